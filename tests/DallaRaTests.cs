@@ -184,6 +184,40 @@ namespace Tests
         }
 
         [Fact]
+        public void ResearchFormulaScoresAChart()
+        {
+            // A research table as the research screens save it: one formula (a rule set run by
+            // ExecuteM, "RaPlDi" over the sun only) and its conditions, whose weights for the sun
+            // in sign s are s, so the score tells the sign that the formula read.
+            string file = Path.Combine(Path.GetTempPath(), "research" + Guid.NewGuid().ToString("N") + ".db");
+            string conn = "Data Source=" + file + ";Version=3;New=True;";
+            try
+            {
+                DBModule.GetExecuteNonQuery("create table Rt(Id INTEGER, Fn_Id INTEGER, ResultType INTEGER, variablename TEXT, ResultField TEXT, lagndeg INTEGER, algorithm TEXT, Bride INTEGER, Sex INTEGER, Dasa TEXT, MaShD TEXT, Calc INTEGER, aryWeightagedScore TEXT, aryWeightagedScoreText TEXT)", conn, true);
+                DBModule.GetExecuteNonQuery("insert into Rt values(1, 1, 2, 'a', 'Planet', 0, 'Icalc', 2, 2, 'ExecuteM', 'RaPlDi:1,0,1,0,0,0,0,0,0,0,0', 0, '', '')", conn, true);
+                DBModule.GetExecuteNonQuery("create table Rt_Condition(ResearchID INTEGER, Condition TEXT, ConditionName TEXT, SelectedType TEXT, SelectedPlanet TEXT, PlanetName TEXT, ConditionalField TEXT)", conn, true);
+                for (int sign = 0; sign <= 12; sign++)
+                    DBModule.GetExecuteNonQuery("insert into Rt_Condition values(1, 'PlnInSgn-Su', 'Lg', 'Rs', 'LaL" + sign + "', '1,2,3,4,5,6,7,8,9,10,11,12', '1')", conn, true);
+
+                ResearchFormula research = new ResearchFormula();
+                research.SetDBConnection(conn);
+                FormulaTable weights = new FormulaTable(1);
+                DataTable rules = research.ReadTable("Rt", ref weights);
+                // 15 January 2000: the sun is about 271 degrees sidereal, in Capricorn.
+                research.GetResultOnTable("15/01/2000", "12:00:00", "28:36N", "77:12E", "82:30E", "Sidereal Time", 2, 0, "15/01/2000", "Rt",
+                    out float total, out int probability, ref weights, rules);
+                double sun = GlobalFunction.ActiveSet.PlanetDegree[1];
+                Assert.InRange(sun, 270.0, 300.0);
+                Assert.Equal((float)Math.Floor(sun / 30), total);
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (File.Exists(file)) File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void DBModuleRoundTripByName()
         {
             string folder = Path.Combine(Path.GetTempPath(), "dallara" + Guid.NewGuid().ToString("N"));

@@ -12,7 +12,7 @@ namespace DallaRa
     {
         public double MuDayNum;
         public byte Vaar, Tithi, Yoga, Karan, Mah, Hora, Chaughariya, Sankranti, TithiEnd, TithiGandaant, NakshatraEnd, NakshatraGandaant;
-        public byte[] Nakshatra = new byte[3];
+        public byte[] Nakshatra = new byte[13];
         public byte[] Rasi = new byte[13];
         public byte[] Rasi_Sayan = new byte[13];
         public byte[] Retro = new byte[13];

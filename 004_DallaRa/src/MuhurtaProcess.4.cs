@@ -355,10 +355,10 @@ namespace DallaRa
                 }
 
                 // Planet Transition Period - Check byte 11
-                if (mmSpecialCheck[11] != 4) { axw(); }
+                if (mmSpecialCheck[11] != 4) { RogaChakraPoints(); }
 
                 // Over Sun Period - Check byte 12
-                if (mmSpecialCheck[12] != 4) { axr(); }
+                if (mmSpecialCheck[12] != 4) { ChoughdyakReset(); }
 
                 // Panchak Pada Steps - Check byte 18
                 if (mmSpecialCheck[18] != 4) //Check for only budha, guru, shukra
@@ -382,7 +382,7 @@ namespace DallaRa
                     }
                 }
 
-                if (mmSpecialCheck[19] != 4) { axu(); }
+                if (mmSpecialCheck[19] != 4) { NripChakraPoints(); }
             }
         }
 
@@ -771,7 +771,7 @@ namespace DallaRa
                 }
 
                 // Drop Shalaka Yoga
-                if (mmVivahSpecial[3] != 4) { axs(); }
+                if (mmVivahSpecial[3] != 4) { axh(); }
             }
         }
 

@@ -99,7 +99,7 @@ namespace DallaRa
                                 {
                                     chartIndex = 12;
                                 }
-                                chartNo = bgp(chartIndex);
+                                chartNo = GetChartType(chartIndex);
                                 cellNo = (byte)i;
                                 break;
                             }
@@ -944,19 +944,19 @@ namespace DallaRa
 
                     // Planet positions are recalculated for every rule, because dasaQNo comes from
                     // that rule's row.
-                    planetDegrees = bgp((byte)dasaQNo, d, n);
+                    planetDegrees = GetPlanetDegrees((byte)dasaQNo, d, n);
 
                     // The active set's degree, sign and nakshatra arrays are replaced for every
                     // rule. Code that reads GlobalFunction.ActiveSet afterwards sees the last
                     // rule's values.
-                    GlobalFunction.ActiveSet.PlanetDegree = planetDegrees.Select(j => bgp(j)).ToArray();
-                    GlobalFunction.ActiveSet.Rasi = planetDegrees.Select(j => ccw(j)).ToArray();
-                    GlobalFunction.ActiveSet.Nakshatra = planetDegrees.Select(j => bgq(j)).ToArray();
+                    GlobalFunction.ActiveSet.PlanetDegree = planetDegrees.Select(j => DegToRadV1(j)).ToArray();
+                    GlobalFunction.ActiveSet.Rasi = planetDegrees.Select(j => DegV1(j)).ToArray();
+                    GlobalFunction.ActiveSet.Nakshatra = planetDegrees.Select(j => ModulusV1(j)).ToArray();
 
-                    F3 = planetDegrees.Select(j => bgr(j)).ToArray();
+                    F3 = planetDegrees.Select(j => TruncateV1(j)).ToArray();
                     // F1 is derived here, but ShowChart overwrites it further down before it is
                     // used for scoring.
-                    F1 = GlobalFunction.ActiveSet.Rasi.Select(i => bgp(i)).ToArray();
+                    F1 = GlobalFunction.ActiveSet.Rasi.Select(i => DegToRadV1(i)).ToArray();
 
                     // Element 2 of the position array is used as the age passed to the period
                     // calculation.
@@ -993,8 +993,8 @@ namespace DallaRa
                         dashaLords[1] = dashaSplit[2];
                         dashaLords[2] = dashaSplit[3];
 
-                        lordOf108Nakshatra_9Lord = lordOf108Nakshatra_9Lord.Select(j => bgp(j)).ToArray();
-                        lordOf108Nakshatra_9Lord_9Lord = lordOf108Nakshatra_9Lord_9Lord.Select(j => bgp(j)).ToArray();
+                        lordOf108Nakshatra_9Lord = lordOf108Nakshatra_9Lord.Select(j => DegV1(j)).ToArray();
+                        lordOf108Nakshatra_9Lord_9Lord = lordOf108Nakshatra_9Lord_9Lord.Select(j => Deg360V1(j)).ToArray();
 
                         // These counters are local to the rule and are not read again in this
                         // method.
@@ -1027,7 +1027,7 @@ namespace DallaRa
 
                         // Both degree lists, joined with the same separator, are passed to bgp to
                         // get the 13 transit longitudes.
-                        planetRasis = bgp((byte)dasaQNo, degreeList, degreeList2);
+                        planetRasis = GetPlanetDegrees((byte)dasaQNo, degreeList, degreeList2);
 
                         for (int p_x = 0; p_x < 13; p_x++)
                         {
@@ -1060,7 +1060,7 @@ namespace DallaRa
                     // formula row of this rule.
                     chart.ShowChart(chartNo, out F1, out F2, out F4, ref buf);
 
-                    natalRasi = F1.Select(i => bgq(i)).ToArray();
+                    natalRasi = F1.Select(i => ModulusV1(i)).ToArray();
 
                     byte[] yogaPlnRasi = new byte[13], yogaPlnOwnerRasi = new byte[13];
                     // Slot 0 is fixed at 1. Slots 1 to 12 hold each position's sign counted from
@@ -1547,7 +1547,7 @@ namespace DallaRa
                                                 // positions, that are in the period lord's sign. The
                                                 // lord itself is excluded here and planet 0 in the
                                                 // loop below.
-                                                int[] together = ExtensionMethods.FindAllIndexof(F1.Take(10), Convert.ToByte(F1[dashaLords[dashaLevel]])).Where(p => p != dashaLords[dashaLevel]).ToArray();
+                                                int[] together = ArrayHelpers.FindAllIndexof(F1.Take(10), Convert.ToByte(F1[dashaLords[dashaLevel]])).Where(p => p != dashaLords[dashaLevel]).ToArray();
                                                 for (int i2 = 0; i2 < together.Length; i2++)
                                                 {
                                                     if (together[i2] != 0)
@@ -2334,12 +2334,12 @@ namespace DallaRa
                     string sourceString = resultDt.Rows[0][q.ahw(340670495)].ToString();
                     string resultString = resultDt.Rows[0][q.ahw(340670472)].ToString();
                     string[] sourcesPoint = sourceString.Split('#');
-                    var booleanPoint = sourcesPoint[0].Split(',').Select(word => cci(word)).ToArray();
-                    var floatPoint = sourcesPoint[1].Split(',').Select(word => ccj(word)).ToArray();
+                    var booleanPoint = sourcesPoint[0].Split(',').Select(word => TruncateV1(word)).ToArray();
+                    var floatPoint = sourcesPoint[1].Split(',').Select(word => ACosV1(word)).ToArray();
 
                     var sourcesResults = resultString.Split('#');
-                    var booleanResults = sourcesResults[0].Split(',').Select(word => cck(word)).ToArray();
-                    var floatResults = sourcesResults[1].Split(',').Select(word => ccl(word)).ToArray();
+                    var booleanResults = sourcesResults[0].Split(',').Select(word => ATan2V1(word)).ToArray();
+                    var floatResults = sourcesResults[1].Split(',').Select(word => RadToDegV1(word)).ToArray();
 
                     // A non-negative total is compared against the first threshold list, a
                     // negative total against the second using its absolute value. In each list the

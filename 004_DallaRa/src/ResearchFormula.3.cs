@@ -9,7 +9,7 @@ namespace DallaRa
 
         /// <summary>
         /// Builds one natal chart and scores it against the rule table for the event date; both out
-        /// values come only from CalculateFor2Person.
+        /// values come only from ExecuteFormulas.
         /// </summary>
         public void GetResultOnTable(string DOB, string TOB, string Latitude, string Longitude, string Zone, string strTCor, int Sex, int SubGroupNo, string EventDate, string TableName, out float GrandAvgTotal, out int Probability, ref DallaRa.FormulaTable _formulaTable, System.Data.DataTable dtRuleTable)
         {
@@ -81,7 +81,7 @@ namespace DallaRa
 
             GrandAvgTotal = 0;
 
-            CalculateFor2Person(SourcePeopleDegree, DestPeopleDegree, DateJulian, dtRuleTable, EventDate, SubGroupNo, out GrandAvgTotal, out Probability, ref _formulaTable);
+            ExecuteFormulas(SourcePeopleDegree, DestPeopleDegree, DateJulian, dtRuleTable, EventDate, SubGroupNo, out GrandAvgTotal, out Probability, ref _formulaTable);
 
 
 

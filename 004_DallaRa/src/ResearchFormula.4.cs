@@ -60,7 +60,7 @@ namespace DallaRa
                     for (int i = 0; i < algorithm.Length; i++)
                     {
                         // The match is by the algorithm name's position in the list. Index 5
-                        // ("Calc6") is passed to GetChartAlgorithm as 12, while the others pass
+                        // ("Calc6") is passed to GetChartType as 12, while the others pass
                         // their own index. Match keeps the list index and is used later as a table
                         // key. A name that is not in the list leaves both values as they were from
                         // the previous row, or 0 on the first row.
@@ -68,7 +68,7 @@ namespace DallaRa
                         {
                             int j = i;
                             if (i == 5) { j = 12; }
-                            algroithmnumber = GetChartAlgorithm(j);
+                            algroithmnumber = GetChartType(j);
                             Match = Convert.ToByte(i);
                             break;
                         }
@@ -79,12 +79,12 @@ namespace DallaRa
                     // The planet longitudes are recomputed for this row's lagndeg and stored in
                     // the shared GlobalFunction.ActiveSet. That state is overwritten on every row,
                     // so other code reading it will see the last row's values.
-                    nl = Get_Navamsa_Longitude((byte)lagndeg, strDegrsn, strNutDeg);
+                    nl = GetPlanetDegrees((byte)lagndeg, strDegrsn, strNutDeg);
                     GlobalFunction.ActiveSet.PlanetDegree = nl.Select(c => c).ToArray();
                     // The sign index is longitude / 30 rounded down, which gives 0..11. For
                     // example, 75.2 degrees gives sign 2.
                     GlobalFunction.ActiveSet.Rasi = nl.Select(c => (byte)Math.Floor((c / 30))).ToArray();
-                    GlobalFunction.ActiveSet.Nakshatra = nl.Select(c => (byte)Astronomy.nskd(c)).ToArray();
+                    GlobalFunction.ActiveSet.Nakshatra = nl.Select(c => ModulusV4(c)).ToArray();
                     // 3.3333 degrees is one ninth of a 30 degree sign, so floor(c/3.3333) counts
                     // ninths of the zodiac and akx(...,9) reduces that count modulo 9. For
                     // example, 75.2 gives 22, and 22 mod 9 gives 4.
@@ -163,13 +163,13 @@ namespace DallaRa
                             deg = new double[4];
                             days1 = ays.Days(dt1, tm1);
                             // Modes 3 and 2 give the two "|" joined degree strings in the same
-                            // form as strDegrsn and strNutDeg, so that Get_Navamsa_Longitude can
+                            // form as strDegrsn and strNutDeg, so that GetPlanetDegrees can
                             // read transit positions the same way as birth positions.
                             deg = ays.CalcPlnDegreeSayan(days1, 3);
                             string trDegrsn = string.Join<double>("|", deg);
                             deg = ays.CalcPlnDegreeSayan(days1, 2);
                             string trNutDeg = string.Join<double>("|", deg);
-                            pgs = Get_Navamsa_Longitude((byte)lagndeg, trDegrsn, trNutDeg);
+                            pgs = GetPlanetDegrees((byte)lagndeg, trDegrsn, trNutDeg);
                         }
                         else
                         {
@@ -184,7 +184,7 @@ namespace DallaRa
                             string trDegrsn = string.Join<double>("|", deg);
                             deg = ays.CalcPlnDegreeSayan(days1, 2);
                             string trNutDeg = string.Join<double>("|", deg);
-                            pgs = Get_Navamsa_Longitude((byte)lagndeg, trDegrsn, trNutDeg);
+                            pgs = GetPlanetDegrees((byte)lagndeg, trDegrsn, trNutDeg);
                         }
                         for (int i = 0; i < 13; i++)
                         {

@@ -66,7 +66,7 @@ namespace DallaRa
 
         /// <summary>
         /// Fills the shared GlobalFunction.ActiveSet once for each person, and only then scores the
-        /// pair through GetResult.
+        /// pair through Formula.
         /// </summary>
         public void GetResultOnMatchTable(string DOB1, string TOB1, string Latitude1, string Longitude1, string Zone1, string strTCor1, int Sex1,
 string DOB2, string TOB2, string Latitude2, string Longitude2, string Zone2, string strTCor2, int Sex2,
@@ -191,10 +191,10 @@ string TableName, out float GrandAvgTotal, out int Probability, ref FormulaTable
             double[] Planet_Sayan2 = _astr.CalcPlnDegreeSayan(Days2, 2);
             string Pln2Sayan = String.Join(",", Planet_Sayan2);
 
-            // GetResult assigns this out value itself, so this starting zero is not what the
+            // Formula assigns this out value itself, so this starting zero is not what the
             // caller receives.
             GrandAvgTotal = 0;
-            GetResult(Pln1SayCal, Pln1Sayan, Pln2SayCal, Pln2Sayan, dtRuleTable, EventDate, out GrandAvgTotal, out Probability, ref _formulaTable);
+            Formula(Pln1SayCal, Pln1Sayan, Pln2SayCal, Pln2Sayan, Days2, TableName, EventDate, out GrandAvgTotal, out Probability);
 
         }
     }

@@ -132,7 +132,7 @@ namespace DallaRa {
 			GrandAvgTotal = 0;
 			// MTime passed here is the second person's day count, since it was overwritten for the
 			// second chart.
-			System.Data.DataTable dt = GetResultOnMatchData(s1, sMVPData, s2, sMVPData1, MTime, TableName, EventDate, out GrandAvgTotal, out Probability);
+			System.Data.DataTable dt = Formula(s1, sMVPData, s2, sMVPData1, MTime, TableName, EventDate, out GrandAvgTotal, out Probability);
 
 			return dt;
 		}

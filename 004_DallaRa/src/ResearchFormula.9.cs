@@ -73,7 +73,7 @@ namespace DallaRa
             double[] PlanetDegree_Sayan = Astro.CalcPlnDegreeSayan(JD, 2);
             string CrrPlDgSayan = String.Join(";", PlanetDegree_Sayan);
             GrandAvgTotal = 0f;
-            Cal_CancerResultApp(CrrPlDg, CrrPlDgSayan, JD, TableName, EventDate, Sex, out GrandAvgTotal, out Probability);
+            bgp(CrrPlDg, CrrPlDgSayan, JD, TableName, EventDate, Sex, out GrandAvgTotal, out Probability);
             string strDate = string.Empty;
             int DateRowIndex = -1;
             int DateRowMax = 1200;
@@ -112,7 +112,7 @@ namespace DallaRa
             FormulaTable _RFT = new FormulaTable(1);
             DataTable dtFormltimg = new DataTable();
             dtFormltimg = ReadTable(TimingTable,ref _RFT);
-            DataTable dTable = Cal_Dasha(GlobalFunction.ActiveSet.DOB, CrrPlDg, CrrPlDgSayan, JD, dtFormltimg, _TransitData, Sex, out DAsha, ref _RFT,
+            DataTable dTable = Planet_Final_Result_vs_Transit_3(GlobalFunction.ActiveSet.DOB, CrrPlDg, CrrPlDgSayan, JD, dtFormltimg, _TransitData, Sex, out DAsha, ref _RFT,
                out _SmoothMax, out _MaxDate);
 
             // One smoothed value per row of the dasha table, in row order.

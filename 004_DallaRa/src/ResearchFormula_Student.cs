@@ -88,12 +88,12 @@ namespace DallaRa
                         if (dt2.Rows[rw]["ConditionName"].ToString() == andStrResearch[loop1])
                         {
                             Indx2 = loop1;
-                            // The last name, Nv, is passed to LoadPlanetSubfactor as 12 rather
+                            // The last name, Nv, is passed to GetChartType as 12 rather
                             // than 5. Indx1 still stores 5.
                             if (loop1 == 5)
                                 Indx2 = 12;
 
-                            LoadPlanetSubfactor(Indx2);
+                            GetChartType(Indx2);
 
                             Indx1 = loop1;
                             break;
@@ -1508,7 +1508,7 @@ namespace DallaRa
                             // 1.
                             string[] Nak28CaseArr = new string[28];
                             Nak28CaseArr[0] = "Am";
-                            ExtensionMethods.ForEachWithIndex(Nakshatra, (item, index) => Nak28CaseArr[index + 1] = item);
+                            ArrayHelpers.ForEachWithIndex(Nakshatra, (item, index) => Nak28CaseArr[index + 1] = item);
 
                             if (myQ1[0].Trim() == "PlanetInNakshatra")
                             {

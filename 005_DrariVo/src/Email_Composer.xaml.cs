@@ -25,7 +25,7 @@ namespace DrariVo
         {
             InitializeComponent();
             this.DataContext = new PageViewModel();
-            this.Background = GlobalVariables.gbrushh;
+            this.Background = ag.aei;
             LanguageSetting();
 
         }
@@ -135,10 +135,10 @@ namespace DrariVo
 
             // Closing removes the control from the nearest parent Grid, so the control must be
             // hosted in one.
-            this.FindVisualParent<Grid>().Children.Remove(this);
+            SearchVisualTree.FindElement<Grid>(this).Children.Remove(this);
         }
 
-        void LanguageSetting()
+        internal void LanguageSetting()
         {
             try
             {
@@ -157,8 +157,8 @@ namespace DrariVo
                     case 9: // Hindi
                         {
                             string LanguageChange = "Hindi";
-                            GlobalVariables.setviewlang = LanguageChange;
-                            rm = GlobalVariables.setlang(LanguageChange);
+                            ag.abm = LanguageChange;
+                            rm = Globals.GetResourceManager(LanguageChange);
                             font = new FontFamily("LeoPalmHindi01K010");
                             fontsize = 18;
                             break;
@@ -166,8 +166,8 @@ namespace DrariVo
 
                     default: // English
                         {
-                            GlobalVariables.setviewlang = "English";
-                            rm = GlobalVariables.setlang("English");
+                            ag.abm = "English";
+                            rm = Globals.GetResourceManager("English");
                             font = new FontFamily("LeopalmEng01");
                             fontsize = 12;
                             break;
@@ -175,9 +175,9 @@ namespace DrariVo
                 }
                 // Depends on setviewlang being assigned in the switch above, so the font scheme
                 // matches the chosen language.
-                GlobalVariables.fontscheme = GlobalVariables.adapter_settinglang("Select schname from fontmaster where schlang='" + GlobalVariables.setviewlang + "' and schselect>=1");
-                GlobalVariables.topmastersetting();
-                GlobalVariables.streamset();
+                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                ag.afd();
+                ag.afe();
                 UIRegister();
             }
 
@@ -225,34 +225,34 @@ namespace DrariVo
             try
             {
 
-                lblFrom.FontFamily = GlobalVariables.ThemeColor.fFace_Label;
+                lblFrom.FontFamily = ag.abr.iz;
                 lblFrom.FontSize = fontsize;
-                lblDear.FontFamily = GlobalVariables.ThemeColor.fFace_Display;
+                lblDear.FontFamily = ag.abr.iz;
                 lblDear.FontSize = fontsize;
 
-                lblEmail.FontFamily = GlobalVariables.ThemeColor.fFace_Display;
+                lblEmail.FontFamily = ag.abr.iz;
                 lblEmail.FontSize = fontsize;
-                lblName.FontFamily = GlobalVariables.ThemeColor.fFace_Display;
+                lblName.FontFamily = ag.abr.iz;
                 lblName.FontSize = fontsize;
-                lblTo.FontFamily = GlobalVariables.ThemeColor.fFace_Display;
+                lblTo.FontFamily = ag.abr.iz;
                 lblTo.FontSize = fontsize;
-                lblName.FontFamily = GlobalVariables.ThemeColor.fFace_Display;
+                lblName.FontFamily = ag.abr.iz;
                 lblName.FontSize = fontsize;
-                lblFile.FontFamily = GlobalVariables.ThemeColor.fFace_Display;
+                lblFile.FontFamily = ag.abr.iz;
                 lblFile.FontSize = fontsize;
 
-                txtRecipient.FontFamily = GlobalVariables.ThemeColor.Font_TextBox;
+                txtRecipient.FontFamily = ag.abr.jx;
                 txtRecipient.FontSize = fontsize;
 
-                btnBrowse.FontFamily = GlobalVariables.ThemeColor.fFace_Button;
+                btnBrowse.FontFamily = ag.abr.kj;
                 btnBrowse.FontSize = fontsize;
-                bvbrows.FontFamily = GlobalVariables.ThemeColor.fFace_Button;
+                bvbrows.FontFamily = ag.abr.kj;
                 bvbrows.FontSize = fontsize;
-                btnSend.FontFamily = GlobalVariables.ThemeColor.fFace_Button;
+                btnSend.FontFamily = ag.abr.kj;
                 btnSend.FontSize = fontsize;
-                btnReset.FontFamily = GlobalVariables.ThemeColor.fFace_Button;
+                btnReset.FontFamily = ag.abr.kj;
                 btnReset.FontSize = fontsize;
-                btnClose.FontFamily = GlobalVariables.ThemeColor.fFace_Button;
+                btnClose.FontFamily = ag.abr.kj;
                 btnClose.FontSize = fontsize;
             }
             catch (Exception ex)

@@ -439,7 +439,7 @@ namespace DrariVo
                         {
                             Email_Composer fEmail = (Email_Composer)oScheme.stackUserControl.Children[i];
                             fEmail.LanguageCode = this.lCode;
-                            fEmail.RefreshControlPropertyValue();
+                            fEmail.LanguageSetting();
                         }
                         else if(oScheme.stackUserControl.Children[i].GetType() == typeof(FrmApps))
                         {

@@ -61,8 +61,8 @@ namespace Horoscope
   predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
   predictionBlock.FontFamily = Fonts.TextFamily11;
   predictionBlock.TextAlignment = TextAlignment.Justify;
-  predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-  predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+  predictionBlock.FontWeight = ReturnFontWeight(Fonts.TextStyle11);
+  predictionBlock.FontStyle = ReturnFontIStyle(Fonts.TextStyle11);
   
   for (int k = 0; k < P.Length; k++)
   {
@@ -227,8 +227,8 @@ namespace Horoscope
                     tbox1.Width = contentPanel.Width;
                     tbox1.FontSize = (HeadingFontSize);
                     tbox1.FontFamily = Fonts.TextFamily12;
-                    tbox1.FontWeight = GetFontWeight(Fonts.TextStyle12);
-                    tbox1.FontStyle = GetFontStyle(Fonts.TextStyle12);
+                    tbox1.FontWeight = ReturnFontWeight(Fonts.TextStyle12);
+                    tbox1.FontStyle = ReturnFontIStyle(Fonts.TextStyle12);
                     tbox1.LineHeight = LineSpacing * FontScale;
                     tbox1.TextWrapping = TextWrapping.Wrap;
                     tbox1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -466,8 +466,8 @@ namespace Horoscope
   predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
   predictionBlock.FontFamily = Fonts.TextFamily11;
   predictionBlock.TextAlignment = TextAlignment.Justify;
-  predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-  predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+  predictionBlock.FontWeight = ReturnFontWeight(Fonts.TextStyle11);
+  predictionBlock.FontStyle = ReturnFontIStyle(Fonts.TextStyle11);
   string outLine = "";
 for (int x = 0; x < 4; x++)
 {

@@ -24,13 +24,13 @@ namespace Horoscope
         {
             double lefti = x1; double rigti = x2; double topi = y2;
             BaseOffset = 0;
-            ComputeScale(pw, ph);
-            double lef = ScaleHorizontal(lefti);
-            double top = ScaleVertical(y1);
+            PrnReportSetting(pw, ph);
+            double lef = PrnGetLeft(lefti);
+            double top = PrnGetTop(y1);
 
             // Font scale is paddingUnit capped at ScaleLimit, so large pages do not grow the text
             // past that ratio. For example, BaseSize + Padding = 12 with rt = 1.5 gives 18.
-            var rt = (paddingUnit <= MarginUnit) ? paddingUnit : MarginUnit;
+            var rt = (paddingUnit <= ScaleLimit) ? paddingUnit : ScaleLimit;
             SmallFontSize2 = (int)((BaseSize + Padding) * rt);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * rt);
             LabelFontSize = (int)((LabelBaseSize + Padding) * rt);
@@ -224,7 +224,7 @@ namespace Horoscope
             {
                 Border brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 1, 1, 1); brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brdr.CornerRadius = new CornerRadius(BorderRadius);
+                brdr.CornerRadius = new CornerRadius(CornerRadiusSize);
                 // Vertical rules span grid rows 2 to inx + 1. A row rule is placed after the
                 // title, then a rule between each data row from row 2 to inx.
                 int rnc = 1; AddVerticalRules(ref gri, 2, inx + 1, rnc); int[] hldrs = { 1 }; AddRowRules(ref gri, hldrs, rnc + 1, 1);
@@ -261,9 +261,9 @@ namespace Horoscope
         private void PrintShodashvargaTextBox(double x1, double x2, double y1, double y2, double pw, double ph)
         {
             double lefti = x1; double rigti = x2; double topi = y2;
-            BaseOffset = 0; ComputeScale(pw, ph);
-            double lef = ScaleHorizontal(lefti);
-            double top = ScaleVertical(y1);
+            BaseOffset = 0; PrnReportSetting(pw, ph);
+            double lef = PrnGetLeft(lefti);
+            double top = PrnGetTop(y1);
             double tmp_val = WidthScale;
             // The larger of the two page scales drives the text size, so the text grows with
             // whichever dimension grew more.
@@ -287,7 +287,7 @@ namespace Horoscope
             }
             // wdp is clamped and not read afterwards. Values above 2.0 become 1.8, and values
             // below 0.6 become 0.8.
-            double wdp = MarginUnit;
+            double wdp = ScaleLimit;
             if (wdp > 2.0)
             {
                 wdp = 1.8;
@@ -449,15 +449,15 @@ namespace Horoscope
         {
             double lefti = x1; double rigti = x2; double topi = y2;
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
+            PrnReportSetting(pageWidth, pageHeight);
             double tmp_val = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > ScaleLimit)
             {
-                tmp_val = MarginUnit;
+                tmp_val = ScaleLimit;
             }
             SmallFontSize2 = (int)((CaptionBaseSize + Padding) * tmp_val);
-            double lef = ScaleHorizontal(lefti);
-            double top = ScaleVertical(y1);
+            double lef = PrnGetLeft(lefti);
+            double top = PrnGetTop(y1);
             StackPanel viewbox1 = new StackPanel();
             viewbox1.Width = pageWidth * WidthScale; viewbox1.Height = pageHeight * HeightScale;
             viewbox1.Margin = new Thickness(lef, top, rigti, topi);

@@ -164,6 +164,7 @@ namespace Horoscope
                     //Fold Mark Code
 
                     #region Fold Mark Code
+                    Border SB;
                     SB = new Border();
                     SB.Name = "FoldMarkF_" + i.ToString() + j.ToString();
                     SB.Width = 0.04;

@@ -1,6 +1,7 @@
 namespace Horoscope
 {
     using System;
+    using DallaRa;
     using System.Data;
     using System.Diagnostics;
     using System.Linq;

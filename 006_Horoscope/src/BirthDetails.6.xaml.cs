@@ -189,14 +189,14 @@ namespace Horoscope
                     val.Direction = 'N';
                 LatitudeBox.Text = val.LatLongToStrShort();
                 ChartData.LatitudeDirectionIndex = GlobalFunction.DirectionLbl(val.Direction);
-                LatitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.LatitudeDirectionIndex];
+                LatitudeDirectionBox.Text = ChartData.SplitLines(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.LatitudeDirectionIndex];
 
                 val.StrToLatLongType(lon);
                 if (val.Direction != 'W')
                     val.Direction = 'E';
                 LongitudeBox2.Text = val.LatLongToStrShort();
                 ChartData.LongitudeDirectionIndex = GlobalFunction.DirectionLbl(val.Direction);
-                LongitudeDirectionBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.LongitudeDirectionIndex];
+                LongitudeDirectionBox.Text = ChartData.SplitLines(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.LongitudeDirectionIndex];
                 LongitudeBox.Text = "";
                 ZoneBox.Text = "";
                 val.StrToLatLongType(Sdt);
@@ -204,7 +204,7 @@ namespace Horoscope
                     val.Direction = 'E';
                 TimeZoneBox.Text = val.LatLongToStrShort();
                 ChartData.ZoneDirectionIndex = GlobalFunction.DirectionLbl(val.Direction);
-                DirectionLabelBox.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.ZoneDirectionIndex];
+                DirectionLabelBox.Text = ChartData.SplitLines(resourceManager.GetString("DirectionLabels"), ref resourceManager)[(int)ChartData.ZoneDirectionIndex];
 
                 ActiveSet.StateTimeCorr = "";
                 GetCountryDataOnDisplay();

@@ -203,9 +203,23 @@ namespace Horoscope
         private byte filterMode;
         private bool isCellSelected;
         private DataGridCellInfo lastSelectedCell;
+        /// <summary>
+        /// The shared data that the pieces read as ChartData: the members that GlobalState holds
+        /// are handed through, the rest only BirthDetails reads.
+        /// </summary>
+        private static class ChartData
+        {
+            public static ref ConfigRecord IdGenerator => ref GlobalState.IdGenerator;
+            public static ref byte LatitudeDirectionIndex => ref GlobalState.LatitudeDirectionIndex;
+            public static ref byte LongitudeDirectionIndex => ref GlobalState.LongitudeDirectionIndex;
+            public static ref byte ZoneDirectionIndex => ref GlobalState.ZoneDirectionIndex;
+            public static string[] SplitLines(string text, ref System.Resources.ResourceManager resources) => GlobalState.SplitLines(text, ref resources);
+            public static byte[] DefaultPhoto;
+            public static System.Collections.Generic.Dictionary<int, string> DefaultInfoDictionary = new System.Collections.Generic.Dictionary<int, string>();
+            public static int CloudMode;
+            public static bool LoadDefaultInfo;
+        }
         // Fields that the pieces use and that no piece declares.
-        // The pieces read the shared chart data (GlobalState.ChartData) as plain ChartData.
-        private static ResearchCache ChartData => GlobalState.ChartData;
         internal bool aaba;
         internal string aabl;
         internal string aabo;

@@ -18,6 +18,12 @@ namespace Horoscope
     /// </summary>
     public sealed partial class Border_ChartSelection : UserControl
     {
+        /// <summary>The title label that shows the chosen style (chartstylemaster's name for TitleLabel).</summary>
+        public Label aand
+        {
+            get { return TitleLabel; }
+        }
+
         public byte ViewMode;
         string directory;
         string strQry;

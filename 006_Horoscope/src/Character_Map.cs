@@ -26,6 +26,12 @@ namespace Horoscope
         public byte ResourceIndex;
         int fontSize;
 
+        /// <summary>The font list (font_mapper's name for fontComboBox).</summary>
+        public ComboBox cmbFonts
+        {
+            get { return fontComboBox; }
+        }
+
         FontFamily mapFontFamily;
         GlyphTypeface glyphTypeface;
 

@@ -331,7 +331,7 @@ public sealed partial class ChartDataBuilder
 
                             // ShowChart receives signs by ref. The house and lord arrays below are
                             // built after it returns, so they use whatever signs it leaves.
-                            leoChart.ShowChart(GlobalState.ChartData2.ChartTypeToken, ref signs, ref chartRc, ref chartTx, ref varshPhal);
+                            leoChart.ShowChart(GlobalState.ChartData2.ChartTypeToken, out signs, out chartRc, out chartTx, ref varshPhal);
                             // A 0-based copy of the signs, used where Astronomy.Mod is given
                             // values with 1 added back.
                             signsFromZero = signs.Select<byte, byte>(DecrementByte).ToArray();

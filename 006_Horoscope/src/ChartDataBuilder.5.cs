@@ -73,7 +73,7 @@ public sealed partial class ChartDataBuilder {
             Teva teva = new Teva();
             // numArray1[1..9] must lie within 0..7, because it indexes the eight entries of
             // numArray5.
-            teva.GetPlacement(out numArray1, numArray, GlobalState.ReportCache.saq[s]);
+            teva.GetPlacement(ref numArray1, numArray, GlobalState.ReportCache.saq[s]);
             // 9x9 table of values from -1 to 4, read row by row. Adding 2 shifts each value into
             // 1..6 so it can index numArray6.
             int[] numArray4 = new int[81] { 4, 1, 1, 0, 1, -1, -1, -1, -1, 1, 4, 0, 1, 0, 0, 0, -1, -1, 1, 1, 4, -1, 1, 0, 0, -1, 1, 1, -1, 0, 4, 0, 1, 0, 0, 0, 1, 1, 1, -1, 4, -1, 0, 0, 0, -1, -1, 0, 1, 0, 4, 1, 1, 1, -1, -1, -1, 1, 0, 1, 4, 1, -1, -1, -1, -1, 0, 0, 1, 1, 4, -1, -1, -1, 1, 0, 0, 1, -1, -1, 4 };
@@ -328,7 +328,7 @@ public sealed partial class ChartDataBuilder {
                 degreeToNakshatraCacheFunc = new Func<double, byte>(DegreeToNakshatraCache);
             GlobalFunction.ActiveSet.Nakshatra = GlobalFunction.ActiveSet.PlanetDegree.Select<double, byte>(degreeToNakshatraCacheFunc).ToArray();
             numArray1 = GlobalFunction.ActiveSet.Rasi;
-            leoChart.ShowChart(GlobalState.ReportCache.ChartTypeToken, out numArray1, out numArray2, out numArray3, out varshPhal);
+            leoChart.ShowChart(GlobalState.ReportCache.ChartTypeToken, out numArray1, out numArray2, out numArray3, ref varshPhal);
             GlobalFunction.ActiveSet = null;
             if (signToSignFunc == null)
                 signToSignFunc = new Func<byte, byte>(SignToSign);

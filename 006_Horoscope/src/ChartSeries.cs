@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Media;
 using System.Windows.Shapes;
+using LineStyle = PlotMapper.LineStyle;
 
 public partial class ChartSeries
 {

@@ -91,7 +91,7 @@ namespace Horoscope
         /// </summary>
         public void InitializeColors(KeyValuePair<Color, string>[] colorsList)
         {
-            colorsList.ForEach(item => AddColor(item.Key, item.Value));
+            System.Array.ForEach(colorsList, item => AddColor(item.Key, item.Value));
 
             // SelectedValue is read as a ColorViewModel elsewhere, so the path must stay
             // consistent with that read.

@@ -8,13 +8,13 @@ using PdfSharp.Drawing.Layout;
 /// Subscribers receive the sender and a PointEventArgs2 argument.
 /// </summary>
 public delegate void ValueChangedHandler(object sender, PointEventArgs2 e);
-public delegate void ItemChangedHandler(object sender, mi e);
+public delegate void ItemChangedHandler(object sender, ResizeEventArgs e);
 
 /// <summary>
 /// A large value type: every assignment or by-value argument copies all of its fields. Colors and
 /// fonts left unassigned stay at their defaults, so a font family is null and a text size is 0.
 /// </summary>
-public struct ThemePalette {
+public partial struct ThemePalette {
 	public System.Windows.Media.Color ThemeColor01;
 	public System.Windows.Media.Color ThemeColor02;
 	public System.Windows.Media.Color ThemeColor03;
@@ -176,6 +176,14 @@ public struct FontSpec {
 	public FontStyle Style;
 	public FontWeight Weight;
 	public TextDecorationCollection Decorations;
+
+	// The names under which the font masters read the same three values.
+	public FontStyle styleFace { get { return Style; } set { Style = value; } }
+	public FontWeight styleWeight { get { return Weight; } set { Weight = value; } }
+	public TextDecorationCollection styleDecoration { get { return Decorations; } set { Decorations = value; } }
+	public FontStyle xny { get { return Style; } set { Style = value; } }
+	public FontWeight xnz { get { return Weight; } set { Weight = value; } }
+	public TextDecorationCollection xoa { get { return Decorations; } set { Decorations = value; } }
 }
 
 /// <summary>

@@ -19,8 +19,8 @@ namespace Horoscope
             try
             {
                 Coloring();
-                // The browse handlers only reuse openDatabase, so they depend on Loaded having run first.
-                openDatabase = new Microsoft.Win32.OpenFileDialog();
+                // The browse handlers only reuse abwx, so they depend on Loaded having run first.
+                abwx = new Microsoft.Win32.OpenFileDialog();
                 // Setting this text raises TargetPathBox.TextChanged, which fills SourceList with
                 // the table checkboxes, so the list is filled as soon as the control loads.
                 TargetPathBox.Text = GlobalFunction.SetDBPath + @"\LeoUser.db";
@@ -39,13 +39,13 @@ namespace Horoscope
         {
             try
             {
-                openDatabase.Filter = "db Files (*.db)|*.db";
-                openDatabase.ShowDialog();
+                abwx.Filter = "db Files (*.db)|*.db";
+                abwx.ShowDialog();
                 // An empty FileName means no file was picked, so the path box keeps its current
                 // text.
-                if (openDatabase.FileName.Length > 0)
+                if (abwx.FileName.Length > 0)
                 {
-                    SourcePathBox.Text = openDatabase.FileName.ToString();
+                    SourcePathBox.Text = abwx.FileName.ToString();
                 }
             }
             catch (Exception ex)
@@ -94,11 +94,11 @@ namespace Horoscope
         {
             try
             {
-                openDatabase.Filter = "db Files (*.db)|*.db";
-                openDatabase.ShowDialog();
-                if (openDatabase.FileName.Length > 0)
+                abwx.Filter = "db Files (*.db)|*.db";
+                abwx.ShowDialog();
+                if (abwx.FileName.Length > 0)
                 {
-                    TargetPathBox.Text = openDatabase.FileName.ToString();
+                    TargetPathBox.Text = abwx.FileName.ToString();
                 }
             }
             catch (Exception ex)

@@ -16,6 +16,8 @@ namespace Horoscope
     public partial class DataSyncronization : UserControl
     {
         OpenFileDialog openDatabase;
+        /// <summary>The same dialog under the name that the load and browse handlers use.</summary>
+        OpenFileDialog abwx { get { return openDatabase; } set { openDatabase = value; } }
         public byte LanguageCode = 0;
         DataTable DatabaseInfo;
 

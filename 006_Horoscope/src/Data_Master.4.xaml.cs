@@ -38,18 +38,18 @@ namespace Horoscope
                 // Only names starting with a backslash count as folders; record rows share the
                 // table but never match here.
                 string strSqrFolder = "select subdirname from leopalmdata where SubDirNo=" + DirNO + " and subdirname like '\\%'";
-                if (DBModule.GetExecuteScalar(strSqrFolder, strPath, false) == null)
+                if (DBModule.GetExecuteScalar(strSqrFolder, strPath, 0) == null)
                 {
                     CheckDir = false;
                 }
                 else
                 {
-                    rFolder = Convert.ToString(DBModule.GetExecuteScalar(strSqrFolder, strPath, false));
+                    rFolder = Convert.ToString(DBModule.GetExecuteScalar(strSqrFolder, strPath, 0));
                     FPath = rFolder + "@" + FPath;
                     string strSqrDirNo = "select dirno from leopalmdata where SubDirNo=" + DirNO + " and subdirname='" + rFolder.Replace("'", "''") + "'";
                     // A missing parent row makes GetExecuteScalar return null, and
                     // Convert.ToInt32(null) gives 0, which ends the walk.
-                    DirNO = Convert.ToInt32(DBModule.GetExecuteScalar(strSqrDirNo, strPath, false));
+                    DirNO = Convert.ToInt32(DBModule.GetExecuteScalar(strSqrDirNo, strPath, 0));
                     if (DirNO == 0)
                     {
                         CheckDir = false;
@@ -155,7 +155,7 @@ namespace Horoscope
                 // and go up by one for each folder inserted. On an empty table Max() is null, so
                 // this reads as 0 and numbering starts at 0.
                 strCmd = "Select Max(SubDirNo)+1 from LeoPalmData";
-                int SubDirNOMax = Convert.ToInt32(DBModule.GetExecuteScalar(strCmd, DBPath, false));
+                int SubDirNOMax = Convert.ToInt32(DBModule.GetExecuteScalar(strCmd, DBPath, 0));
                 int DirNo = 0;
                 string SDRImgBufferPath = "";
                 byte[] btPicBuffer = new byte[1];
@@ -174,7 +174,7 @@ namespace Horoscope
                             // The LIKE match treats '%' and '_' in names as wildcards, so names
                             // holding them can match a different entry.
                             strCmd = "Select count(*) from LeoPalmData where DirNo=" + DirNo + " and SubDirName like '" + sData[i].ToString().Replace("'", "''") + "'";
-                            int SubDircount = Convert.ToInt32(DBModule.GetExecuteScalar(strCmd, DBPath, false));
+                            int SubDircount = Convert.ToInt32(DBModule.GetExecuteScalar(strCmd, DBPath, 0));
                             if (SubDircount == 0)
                             {
                                 SDRImgBufferPath = "";
@@ -191,7 +191,7 @@ namespace Horoscope
                             else
                             {
                                 strCmd = "Select SubDirNo from LeoPalmData where DirNo=" + DirNo + " and SubDirName like '" + sData[i].ToString().Replace("'", "''") + "'";
-                                 DirNo = Convert.ToInt32(DBModule.GetExecuteScalar(strCmd, DBPath, false));
+                                 DirNo = Convert.ToInt32(DBModule.GetExecuteScalar(strCmd, DBPath, 0));
 
                             }
                           
@@ -199,7 +199,7 @@ namespace Horoscope
                         else
                         {
                             strCmd = "Select count(*) from LeoPalmData where DirNo=" + DirNo + " and SubDirName like '" + sData[i].ToString().Replace("'", "''") + "'";
-                            int Subfilecount = Convert.ToInt32(DBModule.GetExecuteScalar(strCmd, DBPath, false));
+                            int Subfilecount = Convert.ToInt32(DBModule.GetExecuteScalar(strCmd, DBPath, 0));
 
 
 
@@ -215,7 +215,7 @@ namespace Horoscope
                             else
                             {
                                 strCmd = "Select ModifyDate from LeoPalmData where DirNo=" + DirNo + " and SubDirName like '" + sData[i].ToString().Replace("'", "''") + "'";
-                                strCmd = DBModule.GetExecuteScalar(strCmd, DBPath, false).ToString();
+                                strCmd = DBModule.GetExecuteScalar(strCmd, DBPath, 0).ToString();
                                 // Dates are read as "dd/MM/yyyy HH:mm:ss". A missing time becomes
                                 // 12:00:00, and a date part shorter than ten characters in the
                                 // target becomes 01/01/2016, so such rows compare as older than

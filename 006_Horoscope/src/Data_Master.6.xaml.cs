@@ -91,6 +91,7 @@ namespace Horoscope
                         {
                             parentCopy = "\\" + parentCopy;
                         }
+                        TreeViewItem tree_itemLocal;
                         // When the selection is the "All" root or a group node (aben), the new
                         // group goes under it. Otherwise the selection is a record, so its parent
                         // group receives the new entry.
@@ -188,6 +189,7 @@ namespace Horoscope
         }
         private void DeleteRecord(object sender, RoutedEventArgs e)
         {
+            TreeViewItem item;
             int cnt;
             string lookupStr;
             try

@@ -20,9 +20,6 @@ namespace Horoscope
     public sealed partial class Data_Master : UserControl
     {
         // Fields that the pieces read and set and that none of them declared.
-        private TreeViewItem tree_itemLocal;
-        private TreeViewItem item;
-        private TreeViewItem targetItem;
         private TreeViewItem abej;
         private TreeViewItem abek;
 
@@ -100,6 +97,10 @@ namespace Horoscope
         string connectionText;
         string queryText;
         private CityDB.Country country;
+        ContextMenu fileContextMenu;
+        ContextMenu folderContextMenu;
+        TreeViewItem parentTreeItem;
+        TreeViewItem selectedTreeItem;
         bool isLoaded = false;
         public static string UserName = "User1";
         public static string Password = "12345";

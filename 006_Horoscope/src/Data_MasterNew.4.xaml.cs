@@ -51,7 +51,7 @@ namespace Horoscope
                 if (dataFileName.Trim() != tb_Dir.Text.Replace('\\', ' ').Trim())
                 {
                     query = "Select subdirno from LeoPalmData where subdirname like '" + EscapeSqlText(tb_Dir.Text) + "'";
-                    dirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, dbPath, false));
+                    dirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, dbPath, 0));
                     query = "Select * from LeoPalmData where dirno=" + dirNo + " and subdirname  like '\\%' order by DirNo,SubDirName";
                 }
 
@@ -82,7 +82,7 @@ namespace Horoscope
                 // New folder numbers continue after the highest SubDirNo already in the target.
                 // For example, a maximum of 41 gives 42 for the first new folder.
                 query = "Select Max(SubDirNo)+1 from LeoPalmData";
-                int subDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, false));
+                int subDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, 0));
                 // A result of 0 becomes 1, so a created folder is never given 0. DirNo 0 means the
                 // root level.
                 if (subDirNo == 0) { subDirNo = 1; }
@@ -107,7 +107,7 @@ namespace Horoscope
                             // SubDirNo. Numbers in the source and target databases are assigned
                             // separately and need not agree.
                             query = "Select count(*) from LeoPalmData where DirNo=" + parentSubDirNo + " and SubDirName like '" + EscapeSqlText(Directory[j].ToString()) + "'";
-                            chk_recNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, false));
+                            chk_recNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, 0));
                             if (chk_recNo == 0)
                             {
                                 buf = "";
@@ -121,7 +121,7 @@ namespace Horoscope
                             else
                             {
                                 query = "Select SubDirNo from LeoPalmData where DirNo=" + parentSubDirNo + " and SubDirName like '" + EscapeSqlText(Directory[j].ToString()) + "'";
-                                parentSubDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, false));
+                                parentSubDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, 0));
                             }
                             // mem
                             if (Directory[j].ToString() == dt.Rows[i]["subDirname"].ToString())
@@ -234,7 +234,7 @@ namespace Horoscope
                 if (dataFileName.Trim() != tb_Dir.Text.Replace('\\', ' ').Trim())
                 {
                     query = "Select subdirno from LeoPalmData where subdirname like '" + EscapeSqlText(tb_Dir.Text) + "'";
-                    dirNo_old = Convert.ToInt32(DBModule.GetExecuteScalar(query, dbPath, false));
+                    dirNo_old = Convert.ToInt32(DBModule.GetExecuteScalar(query, dbPath, 0));
                     query = "Select * from LeoPalmData where dirno=" + dirNo_old + " and subdirno=0 and subdirname not like '\\%'";
                     dirNo_old = CurrentDirNo;
                 }
@@ -415,7 +415,7 @@ namespace Horoscope
                 processedCount = 0;
                 int dirNo_value = CurrentDirNo;
                 query = "Select Max(SubDirNo)+1 from LeoPalmData";
-                int subDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, false));
+                int subDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, 0));
                 if (subDirNo == 0) { subDirNo = 1; }
                 int parentSubDirNo = 0; int chk_recNo;
 
@@ -429,13 +429,13 @@ namespace Horoscope
                         if (strarr[j].ToString().StartsWith("\\"))
                         {
                             query = "Select count(*) from LeoPalmData where DirNo=" + parentSubDirNo + " and SubDirName like '" + EscapeSqlText(strarr[j].ToString()) + "'";
-                            chk_recNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, false));
+                            chk_recNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, 0));
                             // Log entries whose folder cannot be found in the target are skipped.
                             // Nothing is created from the log.
                             if (chk_recNo != 0)
                             {
                                 query = "Select SubDirNo from LeoPalmData where DirNo=" + parentSubDirNo + " and SubDirName like '" + EscapeSqlText(strarr[j].ToString()) + "'";
-                                parentSubDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, false));
+                                parentSubDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, 0));
                                 #region Rename
                                 if (dt1.Rows[i]["action"].ToString() == "Rename")
                                 {

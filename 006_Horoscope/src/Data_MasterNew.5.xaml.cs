@@ -173,13 +173,13 @@ namespace Horoscope
                 string UpdateString = "";
                 UpdateString = "select subdirname from leopalmdata where SubDirNo=" + SubDirNo + " and subdirname like '\\%'";
                 // The same scalar query runs twice: once to test for null, once to read the value.
-                if (DBModule.GetExecuteScalar(UpdateString, BackString, false) == null) { Validate = false; }
+                if (DBModule.GetExecuteScalar(UpdateString, BackString, 0) == null) { Validate = false; }
                 else
                 {
-                    UpdateString = Convert.ToString(DBModule.GetExecuteScalar(UpdateString, BackString, false));
+                    UpdateString = Convert.ToString(DBModule.GetExecuteScalar(UpdateString, BackString, 0));
                     FrontString = UpdateString + "@" + FrontString;
                     UpdateString = "select dirno from leopalmdata where SubDirNo=" + SubDirNo + " and subdirname='" + EscapeSqlText(UpdateString) + "'";
-                    SubDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(UpdateString, BackString, false));
+                    SubDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(UpdateString, BackString, 0));
                     if (SubDirNo == 0) { Validate = false; }
                 }
 

@@ -46,11 +46,11 @@ namespace Horoscope
 
         void OnItemLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            open = true;
+            abli = true;
             if (isSyncing)
                 return;
             TreeViewItem sel = (TreeViewItem)sender;
-            selectedNode = sel;
+            ablf = sel;
             TreeViewItem ti = sel;
             ti.IsSelected = true;
 
@@ -82,20 +82,20 @@ namespace Horoscope
             if (((TreeViewItem)sender).Tag == null)
             {
                 CurrentDirNo = 0;
-                // typeop of 0 means no cut or copy is pending, so the paste target source id
+                // abjs of 0 means no cut or copy is pending, so the paste target source abjo
                 // follows the selection.
-                if (typeop == 0)
+                if (abjs == 0)
                 {
-                    id = CurrentDirNo;
+                    abjo = CurrentDirNo;
                     return;
                 }
             }
             else
             {
                 CurrentDirNo = Convert.ToInt32(((TreeViewItem)sender).Tag);
-                if (typeop == 0)
+                if (abjs == 0)
                 {
-                    id = CurrentDirNo;
+                    abjo = CurrentDirNo;
                     return;
                 }
             }
@@ -103,19 +103,19 @@ namespace Horoscope
 
         void OnFileItemLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            open = false;
+            abli = false;
             if (isSyncing)
                 return;
             TreeViewItem sel = (TreeViewItem)sender;
-            selectedNode = sel;
+            ablf = sel;
 
             this.dataFileName = BuildItemPath(sel);
             // An entry's directory is its parent item's Tag. An entry directly under a database
             // root has a null Tag, which converts to 0.
             CurrentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)sender).Parent).Tag);
-            if (typeop == 0)
+            if (abjs == 0)
             {
-                id = CurrentDirNo;
+                abjo = CurrentDirNo;
             }
             abjn = GetHeaderText(((TreeViewItem)sender).Header);
         }
@@ -463,7 +463,7 @@ namespace Horoscope
         {
             string title = ((MenuItem)sender).Tag.ToString();
             // The menu is shared by all items, so PlacementTarget is the item that was
-            // right-clicked. The handlers act on selectedNode, the last left-clicked item, instead.
+            // right-clicked. The handlers act on ablf, the last left-clicked item, instead.
             TreeViewItem tvi = (TreeViewItem)((ContextMenu)((MenuItem)sender).Parent).PlacementTarget;
 
             switch (title)
@@ -492,14 +492,15 @@ namespace Horoscope
 
         void MoveItems()
         {
-            if (open)
+            TreeViewItem ti;
+            if (abli)
             {
-                ti = selectedNode;
+                ti = ablf;
             }
             else
             {
                 // When an entry is selected, the paste target is its containing folder.
-                ti = (TreeViewItem)selectedNode.Parent;
+                ti = (TreeViewItem)ablf.Parent;
             }
             bool Ok = false;
 
@@ -516,16 +517,17 @@ namespace Horoscope
                     Ok = true;
                 }
             }
+            TreeViewItem tp;
             if ((Ok == false))
             {
                 // A cut folder row sits under the folder's parent, so the source directory is the
                 // parent's Tag, not the folder's own number.
                 if (currentSubDirName.StartsWith("\\"))
-                    id = Convert.ToInt32(((TreeViewItem)tag.Parent).Tag);
+                    abjo = Convert.ToInt32(((TreeViewItem)able.Parent).Tag);
                 // The move is a single update: only the cut row's DirNo changes. Its descendants
                 // follow because they still point at its SubDirNo. The LIKE pattern escapes quotes
                 // but not % or _.
-                string query = "Update LeoPalmData set DirNo=" + CurrentDirNo + " where DirNo=" + id + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
+                string query = "Update LeoPalmData set DirNo=" + CurrentDirNo + " where DirNo=" + abjo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
 
                 DBModule.GetExecuteNonQuery(query, "Data\\" + dataFileName, false);
             }
@@ -544,10 +546,10 @@ namespace Horoscope
             // number here and the source number before the second reload.
             PopulateChildrenFrom(dataFileName, ref ti);
             isSyncing = true;
-            CurrentDirNo = id;
+            CurrentDirNo = abjo;
             // The source folder is reloaded as well so the moved entry disappears from its old
             // place.
-            ti = (TreeViewItem)tag.Parent;
+            ti = (TreeViewItem)able.Parent;
             ti.Items.Clear();
             isSyncing = false;
             PopulateChildrenFrom(dataFileName, ref ti);
@@ -555,7 +557,7 @@ namespace Horoscope
 
             // Resetting to 0 ends the cut, so a second Paste does nothing until the next Cut or
             // Copy.
-            typeop = 0;
+            abjs = 0;
         }
 
         private DataTable LoadDirectoryTable(TreeViewItem tpp)
@@ -591,13 +593,13 @@ namespace Horoscope
             {
                 if (lst.Rows[i]["SubDirName"].ToString().StartsWith("\\"))
                 {
-                    // The recursion descends before the folder row itself is added, so bfrel holds
+                    // The recursion descends before the folder row itself is added, so abjx holds
                     // the deepest rows first. PasteItems re-sorts by DirNo for this reason.
                     CopyRowsRecursive(System.Convert.ToInt32(lst.Rows[i]["SubDirNo"]));
                 }
                 // Rows keep their original DirNo and SubDirNo. Renumbering happens only at paste
                 // time.
-                DataRow pm = bfrel.NewRow();
+                DataRow pm = abjx.NewRow();
                 pm["DirNo"] = lst.Rows[i]["DirNo"];
                 pm["SubDirName"] = lst.Rows[i]["SubDirName"];
                 pm["SubDirNo"] = lst.Rows[i]["SubDirNo"];
@@ -605,7 +607,7 @@ namespace Horoscope
                 pm["Buffer"] = lst.Rows[i]["Buffer"];
                 pm["BufferImg"] = lst.Rows[i]["BufferImg"];
                 pm["ModifyDate"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
-                bfrel.Rows.Add(pm);
+                abjx.Rows.Add(pm);
             }
         }
 
@@ -616,13 +618,13 @@ namespace Horoscope
                 string query;
 
                 lastDbName = dataFileName;
-                tag = selectedNode;
-                id = CurrentDirNo;
-                if (open)
+                able = ablf;
+                abjo = CurrentDirNo;
+                if (abli)
                 {
                     // Folder rows are stored with a leading backslash in SubDirName, and that
                     // marks them apart from entries.
-                    currentSubDirName = "\\" + GetHeaderText(tag.Header);
+                    currentSubDirName = "\\" + GetHeaderText(able.Header);
 
                     // For a folder the lookup is by SubDirNo, because CurrentDirNo was set from
                     // the folder's own Tag when it was clicked.
@@ -630,20 +632,20 @@ namespace Horoscope
                 }
                 else
                 {
-                    currentSubDirName = GetHeaderText(tag.Header);
+                    currentSubDirName = GetHeaderText(able.Header);
                     query = "Select * from LeoPalmData where DirNo=" + CurrentDirNo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
                 }
 
-                bfrel = new DataTable();
-                bfrel = DBModule.GetDataTable(query, "Data\\" + dataFileName, false);
+                abjx = new DataTable();
+                abjx = DBModule.GetDataTable(query, "Data\\" + dataFileName, false);
 
                 // Only folders need their subtree gathered. A single entry is just its own row.
                 if (currentSubDirName.StartsWith("\\"))
                 {
-                    CopyRowsRecursive(Convert.ToInt32(tag.Tag));
+                    CopyRowsRecursive(Convert.ToInt32(able.Tag));
                 }
                 // 1 marks a pending cut. ExecutePaste treats 2 as copy and 0 as nothing pending.
-                typeop = 1;
+                abjs = 1;
             }
             catch (Exception ts)
             {
@@ -656,14 +658,14 @@ namespace Horoscope
             try
             {
                 // A paste into another database file is handled wholesale by SaveDirectoryEntries,
-                // whatever the value of typeop.
+                // whatever the value of abjs.
                 if (lastDbName == dataFileName)
                 {
-                    if (typeop == 1)
+                    if (abjs == 1)
                     {
                         MoveItems();
                     }
-                    else if (typeop == 2)
+                    else if (abjs == 2)
                     {
                         PasteItems();
                     }
@@ -681,13 +683,14 @@ namespace Horoscope
 
         void PasteItems()
         {
-            if (open)
+            TreeViewItem ti;
+            if (abli)
             {
-                ti = selectedNode;
+                ti = ablf;
             }
             else
             {
-                ti = (TreeViewItem)selectedNode.Parent;
+                ti = (TreeViewItem)ablf.Parent;
             }
 
             bool Ok = false;
@@ -714,7 +717,7 @@ namespace Horoscope
                 // Sorting by DirNo ascending makes a parent folder's row come before its children,
                 // so its new SubDirNo is already in the hash when the children are written. This
                 // assumes copied folders have higher numbers than their parents.
-                DataRow[] rows = bfrel.Select("", "DirNo Asc");
+                DataRow[] rows = abjx.Select("", "DirNo Asc");
 
                 for (int i10 = 0; i10 < rows.Length; i10++)
                 {
@@ -722,7 +725,7 @@ namespace Horoscope
                     {
                         // Maps the folder's old SubDirNo to its newly allocated number, so rows
                         // whose DirNo pointed to the old folder are written under the new one. A
-                        // duplicate old SubDirNo in bfrel makes Hashtable.Add throw, and the paste
+                        // duplicate old SubDirNo in abjx makes Hashtable.Add throw, and the paste
                         // ends in the catch message.
                         hash.Add(rows[i10]["SubDirNo"], nn);
                         // Rows whose parent is not in the copied set are top-level and land in the

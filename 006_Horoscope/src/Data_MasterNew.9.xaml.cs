@@ -18,6 +18,7 @@ namespace Horoscope
         /// </summary>
         private void SaveDirectoryEntries()
         {
+            TreeViewItem ti;
             if (typeop == 0)
                 return;
 
@@ -181,6 +182,7 @@ namespace Horoscope
         }
         private void DeleteSelectedEntry(object sender, RoutedEventArgs e)
         {
+            TreeViewItem item;
             int cnt;
             string method1;
             try
@@ -263,6 +265,7 @@ namespace Horoscope
             try
             {
                 string str = string.Empty;
+                TreeViewItem parentItem;
                 args = new string[] { "Enter Group Name", "New Group", "" };
                 DialogOutcome mb = InputDialog.Prompt(args);
                 if (mb.Result != System.Windows.MessageBoxResult.OK)

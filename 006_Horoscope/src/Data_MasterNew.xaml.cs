@@ -37,10 +37,6 @@ namespace Horoscope
         private List<string> abks = new List<string>();
         private List<string> what = new List<string>();
         private ArrayList sqr_SqlCommandAry = new ArrayList();
-        private TreeViewItem ti;
-        private TreeViewItem tp;
-        private TreeViewItem item;
-        private TreeViewItem parentItem;
         private TreeViewItem tag;
         private TreeViewItem selectedNode;
         /// <summary>The pending tree operation: 0 none, 1 cut, 2 copy.</summary>
@@ -57,6 +53,13 @@ namespace Horoscope
         private string OnlineTableName;
         private string OnlineLeolatsTable;
         private string abjn;
+        // The tree's cut/copy/paste state under the names that Data_MasterNew.8 reads and sets.
+        private TreeViewItem ablf { get { return selectedNode; } set { selectedNode = value; } }
+        private TreeViewItem able { get { return tag; } set { tag = value; } }
+        private int abjs { get { return typeop; } set { typeop = value; } }
+        private bool abli { get { return open; } set { open = value; } }
+        private int abjo { get { return id; } set { id = value; } }
+        private DataTable abjx { get { return bfrel; } set { bfrel = value; } }
 
         public string bkpEmail;
         public string bkpNotes;

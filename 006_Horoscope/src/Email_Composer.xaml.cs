@@ -1,4 +1,5 @@
 using System;
+using DallaRa;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

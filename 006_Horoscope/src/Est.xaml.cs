@@ -635,6 +635,7 @@ namespace Horoscope
         /// </summary>
         private void PasteDirectories()
         {
+            TreeViewItem targetItem;
             if (aben)
                 targetItem = abek;
             else
@@ -713,6 +714,7 @@ namespace Horoscope
         {
             if (abcy == 0)
                 return;
+            TreeViewItem targetItem;
             if (aben)
                 targetItem = abek;
             else

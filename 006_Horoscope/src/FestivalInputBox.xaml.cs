@@ -611,8 +611,8 @@ namespace Horoscope
 
             // The city database path and password must be set before LoadCountries and any city
             // lookup.
-            CityDBModule.DBPath = GlobalFunction.SetDBPath;
-            CityDBModule.DBPassword = GlobalFunction.SetDBPassword;
+            DBModule.DBPath = GlobalFunction.SetDBPath;
+            DBModule.DBPassword = GlobalFunction.SetDBPassword;
 
             GlobalCityVar.CityFileExists = true;
 

@@ -30,8 +30,8 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Saves every FrmShow panel in ChartGrid2 as one row of the template named in TemplateNameBox, first
-        /// into the dataTable1 table and then into UserTemplate in both LeoMaster and LeoUser. Existing
+        /// Saves every FrmShow panel in ChartGrid2 as one row of the template named in adce, first
+        /// into the acph table and then into UserTemplate in both LeoMaster and LeoUser. Existing
         /// master rows for this name and package are deleted first, so saving under an existing
         /// name replaces that layout.
         /// </summary>
@@ -53,14 +53,14 @@ namespace Horoscope
                 // built, so the last panel saved leaves its size as the default.
                 GlobalState.DefaultFontSize = b.SetFontSize;
 
-                // PageDesign is a comma list of day label, stateValue2, font size and scroll flag, e.g.
+                // PageDesign is a comma list of day label, acoy, font size and scroll flag, e.g.
                 // "Day,3,12,True". The load side splits it by position, so the order must stay
                 // fixed.
-                string pageDesign = DaySplitButton.Label + "," + stateValue2 + "," + GlobalState.DefaultFontSize;
+                string pageDesign = DaySplitButton.Label + "," + acoy + "," + GlobalState.DefaultFontSize;
                 pageDesign = pageDesign + "," + b.FlagScroll;
 
-                DataRow dr = dataTable1.NewRow();
-                dr["templatename"] = TemplateNameBox.Text;
+                DataRow dr = acph.NewRow();
+                dr["templatename"] = adce.Text;
                 dr["row"] = Grid.GetRow(b);
                 dr["column"] = Grid.GetColumn(b);
                 // Sizes are read from the grid definitions at the panel's own row and column, so a
@@ -182,21 +182,21 @@ namespace Horoscope
                 }
 
                 dr["ExtraOptions"] = extraOptions;
-                dataTable1.Rows.Add(dr);
+                acph.Rows.Add(dr);
             }
 
-            // LIKE with no wildcards added layoutValue15 as an equality test here, but a % or _ typed in
+            // LIKE with no wildcards added acts as an equality test here, but a % or _ typed in
             // the name is still treated as a pattern and can delete other templates.
-            string query = "delete from UserTemplate where templatename like '" + EscapeSqlText(TemplateNameBox.Text) + "' and package=" + optionByte1;
+            string query = "delete from UserTemplate where templatename like '" + EscapeSqlText(adce.Text) + "' and package=" + acot;
             DBModule.GetExecuteNonQuery(query, "LeoMaster", true);
             // Makes sure UserTemplate exists again before the inserts below.
             DBModule.CreateTable("UserTemplate");
 
             string varType = "Add";
             string newName = "";
-            // stateFlag3 false marks this as an update of an existing template; the flag goes into
+            // acrd false marks this as an update of an existing template; the flag goes into
             // RecordType in the user database.
-            if (!stateFlag3)
+            if (!acrd)
                 varType = "Upd";
 
             string resultmsg = "";
@@ -216,26 +216,26 @@ namespace Horoscope
             resultmsg = cdtype.Year + "/" + cdtype.Month + "/" + cdtype.Day + " " + ctime.TimeToStrFull();
 
             int r;
-            for (r = 0; r < dataTable1.Rows.Count; r++)
+            for (r = 0; r < acph.Rows.Count; r++)
             {
                 // The stored screen height is the window height minus GlobalState.MaxLineLength
-                // and the height of PageHostGrid, the same for every row.
-                double height = this.ActualHeight - GlobalState.MaxLineLength - PageHostGrid.ActualHeight;
+                // and the height of adfs, the same for every row.
+                double height = this.ActualHeight - GlobalState.MaxLineLength - adfs.ActualHeight;
 
                 query = "insert into UserTemplate(screenheight,screenwidth,package," +
                 "templatename,row,rowheight," +
                 "column,columnwidth,rowspan,columnspan ,setno,packageno," +
                 "languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign"+
                 ",DisplayFlag,ModifyDate,Research_Type)" +
-                " values(" + height + "," + this.ActualWidth + "," + optionByte1 +
-                    ",'" + EscapeSqlText(dataTable1.Rows[r]["templatename"]) + "'," + dataTable1.Rows[r]["row"] + "," + dataTable1.Rows[r]["rowheight"] +
-                    "," + dataTable1.Rows[r]["column"] + "," + dataTable1.Rows[r]["columnwidth"] + "," + dataTable1.Rows[r]["rowspan"] +
-                    "," + dataTable1.Rows[r]["columnspan"] + ",'" + EscapeSqlText(dataTable1.Rows[r]["setno"]) + "'," + dataTable1.Rows[r]["packageno"] +
-                    "," + dataTable1.Rows[r]["languagecode"] + "," + dataTable1.Rows[r]["optmain"] + "," + dataTable1.Rows[r]["optsub"] +
-                    "," + dataTable1.Rows[r]["optsubsub"] + ",'" + EscapeSqlText(dataTable1.Rows[r]["extraoptions"]) + "','"
-                    + EscapeSqlText(dataTable1.Rows[r]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + resultmsg + "','" + ResearchType + "')";
+                " values(" + height + "," + this.ActualWidth + "," + acot +
+                    ",'" + EscapeSqlText(acph.Rows[r]["templatename"]) + "'," + acph.Rows[r]["row"] + "," + acph.Rows[r]["rowheight"] +
+                    "," + acph.Rows[r]["column"] + "," + acph.Rows[r]["columnwidth"] + "," + acph.Rows[r]["rowspan"] +
+                    "," + acph.Rows[r]["columnspan"] + ",'" + EscapeSqlText(acph.Rows[r]["setno"]) + "'," + acph.Rows[r]["packageno"] +
+                    "," + acph.Rows[r]["languagecode"] + "," + acph.Rows[r]["optmain"] + "," + acph.Rows[r]["optsub"] +
+                    "," + acph.Rows[r]["optsubsub"] + ",'" + EscapeSqlText(acph.Rows[r]["extraoptions"]) + "','"
+                    + EscapeSqlText(acph.Rows[r]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + resultmsg + "','" + ResearchType + "')";
 
-                // The master copy has no RecordType or NewName columns; the user copy below DataMasterButton
+                // The master copy has no RecordType or NewName columns; the user copy below adds
                 // them.
                 DBModule.GetExecuteNonQuery(query, "LeoMaster", true);
 
@@ -244,27 +244,27 @@ namespace Horoscope
                    "column,columnwidth,rowspan,columnspan ,setno,packageno," +
                    "languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign" +
                    ",DisplayFlag,ModifyDate,Research_Type,RecordType,NewName)" +
-                   " values(" + height + "," + this.ActualWidth + "," + optionByte1 +
-                       ",'" + EscapeSqlText(dataTable1.Rows[r]["templatename"]) + "'," + dataTable1.Rows[r]["row"] + "," + dataTable1.Rows[r]["rowheight"] +
-                       "," + dataTable1.Rows[r]["column"] + "," + dataTable1.Rows[r]["columnwidth"] + "," + dataTable1.Rows[r]["rowspan"] +
-                       "," + dataTable1.Rows[r]["columnspan"] + ",'" + EscapeSqlText(dataTable1.Rows[r]["setno"]) + "'," + dataTable1.Rows[r]["packageno"] +
-                       "," + dataTable1.Rows[r]["languagecode"] + "," + dataTable1.Rows[r]["optmain"] + "," + dataTable1.Rows[r]["optsub"] +
-                       "," + dataTable1.Rows[r]["optsubsub"] + ",'" + EscapeSqlText(dataTable1.Rows[r]["extraoptions"]) + "','"
-                       + EscapeSqlText(dataTable1.Rows[r]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + resultmsg + "','" + ResearchType + "','" + varType + "','" + newName + "')";
+                   " values(" + height + "," + this.ActualWidth + "," + acot +
+                       ",'" + EscapeSqlText(acph.Rows[r]["templatename"]) + "'," + acph.Rows[r]["row"] + "," + acph.Rows[r]["rowheight"] +
+                       "," + acph.Rows[r]["column"] + "," + acph.Rows[r]["columnwidth"] + "," + acph.Rows[r]["rowspan"] +
+                       "," + acph.Rows[r]["columnspan"] + ",'" + EscapeSqlText(acph.Rows[r]["setno"]) + "'," + acph.Rows[r]["packageno"] +
+                       "," + acph.Rows[r]["languagecode"] + "," + acph.Rows[r]["optmain"] + "," + acph.Rows[r]["optsub"] +
+                       "," + acph.Rows[r]["optsubsub"] + ",'" + EscapeSqlText(acph.Rows[r]["extraoptions"]) + "','"
+                       + EscapeSqlText(acph.Rows[r]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + resultmsg + "','" + ResearchType + "','" + varType + "','" + newName + "')";
 
                 DBModule.GetExecuteNonQuery(query, "LeoUser", true, "LeoStar");
             }
         }
         /// <summary>
         /// Rebuilds ChartGrid2 from the template picked in DetailsSecondCombo. Package 17 is fixed
-        /// here, unlike SaveTemplate3 which uses optionByte1.
+        /// here, unlike SaveTemplate3 which uses acot.
         /// </summary>
         private void LoadTemplateGrid2()
         {
             try
             {
-                // Clearing stateFlag3 makes the next save of this template an update instead of an add.
-                stateFlag3 = false;
+                // Clearing acrd makes the next save of this template an update instead of an add.
+                acrd = false;
 
                 string query = "";
 
@@ -272,7 +272,7 @@ namespace Horoscope
 
                 // Throws if nothing is selected; the catch below then shows the message and the
                 // cursor is still reset.
-                string templateName = EscapeSqlText(yogaControl.DetailsSecondCombo.SelectedItem.ToString());
+                string templateName = EscapeSqlText(LayoutControls.DetailsSecondCombo.SelectedItem.ToString());
 
                 query = "select max([row]),max([column]) from UserTemplate where templatename like '" +
                         templateName + "' and package=17";
@@ -290,7 +290,7 @@ namespace Horoscope
                 // example, a panel at row 2 with span 2 gives 4 rows, covering rows 0 to 3.
                 RowCount2 = maxrow + Convert.ToInt32(DBModule.GetExecuteScalar(query, "LeoMaster", true));
                 query = "select max(columnspan) from UserTemplate where templatename like '" + templateName + "' and package=17" + " and [column]=" + maxcol + "";
-                ColumnCount2 = maxcol + Convert.ToInt32(DBModule.GetExecuteScalar(query, "LeoMaster", true));
+                acxe = maxcol + Convert.ToInt32(DBModule.GetExecuteScalar(query, "LeoMaster", true));
 
                 // The grid must be cleared before new definitions are added, or the old rows and
                 // columns would remain.
@@ -302,32 +302,32 @@ namespace Horoscope
                     ChartGrid2.RowDefinitions.Add(rd1);
                 }
 
-                for (c = 0; c < ColumnCount2; c++)
+                for (c = 0; c < acxe; c++)
                 {
                     ColumnDefinition cd1 = new ColumnDefinition();
 
                     ChartGrid2.ColumnDefinitions.Add(cd1);
                 }
 
-                // stateFlag2 stays true only while LoadTemplate2 runs.
-                stateFlag2 = true;
+                // acrc stays true only while LoadTemplate2 runs.
+                acrc = true;
 
                 LoadTemplate2();
 
-                stateFlag2 = false;
+                acrc = false;
 
                 ResourceManager LS = GlobalState.GetLanguageResourceManager("English");
                 string[] PackageStr = GlobalState.ExpandTemplateSegments(LS.GetString("DBPackageTypeNm"), ref LS);
 
                 int y;
 
-                for (y = 0; y < byteBuffer.Length; y++)
+                for (y = 0; y < acrb.Length; y++)
                 {
-                    if (optionByte1 == byteBuffer[y])
+                    if (acot == acrb[y])
                     {
                         // PackageStr is zero based and package numbers start at 1, hence the -1.
-                        CurrentTab.Header = PackageStr[byteBuffer[y] - 1].TrimStart() + "/" + yogaControl.DetailsSecondCombo.SelectedItem.ToString();
-                        CurrentTab.Tag = optionByte1;
+                        CurrentTab.Header = PackageStr[acrb[y] - 1].TrimStart() + "/" + LayoutControls.DetailsSecondCombo.SelectedItem.ToString();
+                        CurrentTab.Tag = acot;
                     }
                 }
             }
@@ -352,19 +352,19 @@ namespace Horoscope
 
             if (IsDirectoryMode)
             {
-                // Strips the leading backslashes that LoadDatabaseFiles2 DataMasterButton, e.g. \\Births
+                // Strips the leading backslashes that LoadDatabaseFiles2 adds, e.g. \\Births
                 // becomes Births.
-                DataFileName = yogaControl.viewstyle1combo.SelectedItem.ToString().Replace("\\", "").Trim();
+                DataFileName = LayoutControls.viewstyle1combo.SelectedItem.ToString().Replace("\\", "").Trim();
                 ReadFile(DataFileName);
 
-                yogaControl.FileSearchTextBox.Text = stateText8;
+                LayoutControls.FileSearchTextBox.Text = acwa;
 
-                yogaControl.FileSearchTextBox.CaretIndex = yogaControl.FileSearchTextBox.Text.Length;
-                yogaControl.FileSearchTextBox.ScrollToEnd();
-                yogaControl.FileSearchTextBox.Focus();
-                yogaControl.FileSearchTextBox.SelectionStart = yogaControl.FileSearchTextBox.Text.Length;
+                LayoutControls.FileSearchTextBox.CaretIndex = LayoutControls.FileSearchTextBox.Text.Length;
+                LayoutControls.FileSearchTextBox.ScrollToEnd();
+                LayoutControls.FileSearchTextBox.Focus();
+                LayoutControls.FileSearchTextBox.SelectionStart = LayoutControls.FileSearchTextBox.Text.Length;
 
-                CurrentPath = stateText8;
+                CurrentPath = acwa;
 
                 // Opening a new file clears the view settings kept for the previous one.
                 GlobalState.ServiceClient.FontName = "";
@@ -375,7 +375,7 @@ namespace Horoscope
             }
             else
             {
-                string bandno = yogaControl.viewstyle1combo.SelectedItem.ToString();
+                string bandno = LayoutControls.viewstyle1combo.SelectedItem.ToString();
 
                 if (bandno.StartsWith("\\") == true)
                 {
@@ -387,12 +387,12 @@ namespace Horoscope
                     DirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, "Data\\" + DataFileName, false));
                     LoadSubDirectories();
                     CurrentPath = CurrentPath + bandno;
-                    yogaControl.FileSearchTextBox.Text = CurrentPath;
+                    LayoutControls.FileSearchTextBox.Text = CurrentPath;
 
-                    yogaControl.FileSearchTextBox.CaretIndex = yogaControl.FileSearchTextBox.Text.Length;
-                    yogaControl.FileSearchTextBox.ScrollToEnd();
-                    yogaControl.FileSearchTextBox.Focus();
-                    yogaControl.FileSearchTextBox.SelectionStart = yogaControl.FileSearchTextBox.Text.Length;
+                    LayoutControls.FileSearchTextBox.CaretIndex = LayoutControls.FileSearchTextBox.Text.Length;
+                    LayoutControls.FileSearchTextBox.ScrollToEnd();
+                    LayoutControls.FileSearchTextBox.Focus();
+                    LayoutControls.FileSearchTextBox.SelectionStart = LayoutControls.FileSearchTextBox.Text.Length;
 
                     // SubDirNoList keeps the path of folder numbers as a comma list starting with
                     // 0, e.g. "0,4,9".
@@ -466,45 +466,45 @@ namespace Horoscope
             // Event handlers are suppressed while the combos are refilled so they do not react to
             // a null or reset selection.
             SuppressEvents = true;
-            yogaControl.AspectCombo.ItemsSource = null;
-            yogaControl.AspectCombo.ItemsSource = gchNoNameString;
+            LayoutControls.AspectCombo.ItemsSource = null;
+            LayoutControls.AspectCombo.ItemsSource = gchNoNameString;
 
-            yogaControl.HouseThirdCombo.ItemsSource = null;
-            yogaControl.HouseThirdCombo.ItemsSource = Eventtring;
-            yogaControl.HouseThirdCombo.SelectedIndex = 0;
+            LayoutControls.HouseThirdCombo.ItemsSource = null;
+            LayoutControls.HouseThirdCombo.ItemsSource = Eventtring;
+            LayoutControls.HouseThirdCombo.SelectedIndex = 0;
             SuppressEvents = false;
 
-            yogaControl.HouseSecondLabel.Content = yogaControl.HouseFourthLabel.Content = GlobalState.ServiceClient.YogaTable.Rows.Count;
+            LayoutControls.HouseSecondLabel.Content = LayoutControls.HouseFourthLabel.Content = GlobalState.ServiceClient.YogaTable.Rows.Count;
 
             // The dependent combos are emptied under isUpdating so their handlers skip the change.
             isUpdating = true;
-            yogaControl.AspectSecondCombo.ItemsSource = null;
-            yogaControl.AspectThirdCombo.ItemsSource = null;
-            yogaControl.AspectFourthCombo.ItemsSource = null;
-            yogaControl.AspectFifthCombo.ItemsSource = null;
-            yogaControl.AspectSixthCombo.ItemsSource = null;
-            yogaControl.AspectSeventhCombo.ItemsSource = null;
-            yogaControl.AspectEighthCombo.ItemsSource = null;
-            yogaControl.AspectNinthCombo.ItemsSource = null;
-            yogaControl.S12combo.ItemsSource = null;
-            yogaControl.S13combo.ItemsSource = null;
-            yogaControl.AspectTwelfthCombo.ItemsSource = null;
-            yogaControl.S15combo.ItemsSource = null;
+            LayoutControls.AspectSecondCombo.ItemsSource = null;
+            LayoutControls.AspectThirdCombo.ItemsSource = null;
+            LayoutControls.AspectFourthCombo.ItemsSource = null;
+            LayoutControls.AspectFifthCombo.ItemsSource = null;
+            LayoutControls.AspectSixthCombo.ItemsSource = null;
+            LayoutControls.AspectSeventhCombo.ItemsSource = null;
+            LayoutControls.AspectEighthCombo.ItemsSource = null;
+            LayoutControls.AspectNinthCombo.ItemsSource = null;
+            LayoutControls.S12combo.ItemsSource = null;
+            LayoutControls.S13combo.ItemsSource = null;
+            LayoutControls.AspectTwelfthCombo.ItemsSource = null;
+            LayoutControls.S15combo.ItemsSource = null;
             isUpdating = false;
 
-            Label s1 = yogaControl.S1Label;
-            Label s2 = yogaControl.AspectThirdLabel;
-            Label s3 = yogaControl.S3Label;
-            Label s4 = yogaControl.S4Label;
-            Label s5 = yogaControl.AspectNinthLabel;
-            Label s6 = yogaControl.AspectEleventhLabel;
-            Label s7 = yogaControl.S7Label;
-            Label s8 = yogaControl.AspectFifteenthLabel;
-            Label s9 = yogaControl.AspectSeventeenthLabel;
-            Label s10 = yogaControl.AspectNineteenthLabel;
-            Label s11 = yogaControl.S11Label;
-            Label s12 = yogaControl.AspectTwentyThirdLabel;
-            Label s13 = yogaControl.S13Label;
+            Label s1 = LayoutControls.S1Label;
+            Label s2 = LayoutControls.AspectThirdLabel;
+            Label s3 = LayoutControls.S3Label;
+            Label s4 = LayoutControls.S4Label;
+            Label s5 = LayoutControls.AspectNinthLabel;
+            Label s6 = LayoutControls.AspectEleventhLabel;
+            Label s7 = LayoutControls.S7Label;
+            Label s8 = LayoutControls.AspectFifteenthLabel;
+            Label s9 = LayoutControls.AspectSeventeenthLabel;
+            Label s10 = LayoutControls.AspectNineteenthLabel;
+            Label s11 = LayoutControls.S11Label;
+            Label s12 = LayoutControls.AspectTwentyThirdLabel;
+            Label s13 = LayoutControls.S13Label;
 
             // All counters are reset to zero for the newly loaded data.
             string b = "0";
@@ -530,14 +530,14 @@ namespace Horoscope
             }
             DatabaseFiles.Sort();
             SuppressEvents = true;
-            yogaControl.viewstyle1combo.ItemsSource = null;
-            yogaControl.viewstyle1combo.ItemsSource = DatabaseFiles;
+            LayoutControls.viewstyle1combo.ItemsSource = null;
+            LayoutControls.viewstyle1combo.ItemsSource = DatabaseFiles;
             // Reselects the file opened last time if it is still in the list.
-            yogaControl.viewstyle1combo.SelectedItem = GlobalState.ServiceClient.ProgramTitle;
+            LayoutControls.viewstyle1combo.SelectedItem = GlobalState.ServiceClient.ProgramTitle;
             SuppressEvents = false;
             IsDirectoryMode = true;
 
-            yogaControl.FileSearchTextBox.Text = "*";
+            LayoutControls.FileSearchTextBox.Text = "*";
             CurrentPath = "";
             // Resets the navigation to the root before any file is chosen.
             SubDirNoList = "0";
@@ -551,7 +551,7 @@ namespace Horoscope
                 GlobalState.ServiceClient.ProgramTitle = DataFileName;
 
                 LoadSubDirectories();
-                stateText8 = "\\\\" + DataFileName;
+                acwa = "\\\\" + DataFileName;
                 // After a file is opened, further picks in the combo navigate its sub folders.
                 IsDirectoryMode = false;
                 return;
@@ -601,8 +601,8 @@ namespace Horoscope
                 }
                 gNm2.Sort();
                 SuppressEvents = true;
-                yogaControl.viewstyle1combo.ItemsSource = null;
-                yogaControl.viewstyle1combo.ItemsSource = gNm2;
+                LayoutControls.viewstyle1combo.ItemsSource = null;
+                LayoutControls.viewstyle1combo.ItemsSource = gNm2;
                 SuppressEvents = false;
             }
             catch (Exception ex)

@@ -37,13 +37,13 @@ namespace Horoscope
         {
             #region PDF PAGE SETUP
 
-            layoutValue12 = layoutValue8 / layoutValue16;
-            layoutValue13 = layoutValue9 / layoutValue15;
+            acto = acth / actt;
+            actp = acti / acts;
 
-            // Divides by layoutValue10 and layoutValue11, which are not set here, so they must be non-zero before
+            // Divides by actm and actn, which are not set here, so they must be non-zero before
             // this runs.
-            widthUnits = width * layoutValue12 / layoutValue10;
-            layoutValue14 = height * layoutValue13 / layoutValue11;
+            widthUnits = width * acto / actm;
+            actr = height * actp / actn;
 
             #endregion
         }
@@ -73,36 +73,36 @@ namespace Horoscope
                     switch (index)
                     {
                         case 1:
-                            layoutValue6 = Convert.ToSingle(setupParts[index]);
+                            actf = Convert.ToSingle(setupParts[index]);
                             break;
                         case 2:
-                            layoutValue7 = Convert.ToSingle(setupParts[index]);
+                            actg = Convert.ToSingle(setupParts[index]);
                             break;
                         case 3:
                             marginLeft = Convert.ToSingle(setupParts[index]);
                             break;
                         case 4:
-                            marginRight = Convert.ToSingle(setupParts[index]);
+                            acsy = Convert.ToSingle(setupParts[index]);
                             break;
                         case 5:
                             marginTop = Convert.ToSingle(setupParts[index]);
                             break;
                         case 6:
-                            marginBottom = Convert.ToSingle(setupParts[index]);
+                            acta = Convert.ToSingle(setupParts[index]);
                             break;
                         case 7:
-                            // Items 7 and 8 are present in the row but ignored. layoutValue3 is always 40
-                            // and scaleFactor is always 70.
-                            layoutValue3 = 40;
+                            // Items 7 and 8 are present in the row but ignored. actb is always 40
+                            // and actd is always 70.
+                            actb = 40;
                             break;
                         case 8:
-                            scaleFactor = 70;
+                            actd = 70;
                             break;
                         case 9:
-                            layoutValue4 = Convert.ToSingle(setupParts[index]);
+                            actc = Convert.ToSingle(setupParts[index]);
                             break;
                         case 10:
-                            layoutValue5 = Convert.ToSingle(setupParts[index]);
+                            acte = Convert.ToSingle(setupParts[index]);
                             break;
                     }
                 }
@@ -110,23 +110,23 @@ namespace Horoscope
                 #region Working Area Sizes
                 // Usable width is the paper width minus both side margins, e.g. 800 - (20 + 20) =
                 // 760.
-                layoutValue8 = Convert.ToSingle(layoutValue6 - (marginLeft + marginRight));
+                acth = Convert.ToSingle(actf - (marginLeft + acsy));
                 // Usable height is the paper height minus four margins or bands, e.g. 1100 - (20 +
                 // 20 + 30 + 30) = 1000.
-                layoutValue9 = Convert.ToSingle(layoutValue7 - (marginTop + marginBottom + layoutValue4 + layoutValue5));
+                acti = Convert.ToSingle(actg - (marginTop + acta + actc + acte));
                 #endregion
 
                 #region Fixed Document
-                fixedDocument = new System.Windows.Documents.FixedDocument();
+                actj = new System.Windows.Documents.FixedDocument();
                 // The document page size is the full paper size, not the usable area.
-                fixedDocument.DocumentPaginator.PageSize = new System.Windows.Size(layoutValue6, layoutValue7);
+                actj.DocumentPaginator.PageSize = new System.Windows.Size(actf, actg);
                 #endregion
 
                 #region Rendering Sizes
                 // These are fixed design sizes. All scale factors divide the usable area by them,
-                // e.g. layoutValue12 = 760 / 780 ≈ 0.974.
-                layoutValue16 = System.Convert.ToDouble(780);
-                layoutValue15 = System.Convert.ToDouble(890);
+                // e.g. acto = 760 / 780 ≈ 0.974.
+                actt = System.Convert.ToDouble(780);
+                acts = System.Convert.ToDouble(890);
                 #endregion
             }
             catch (Exception ex)
@@ -137,46 +137,46 @@ namespace Horoscope
 
         /// <summary>
         /// Same factors as CalculateScale, but the width unit is taken against the whole design
-        /// width and the height unit against 45. For example, height 890 with layoutValue13 = 1 gives layoutValue14 ≈
+        /// width and the height unit against 45. For example, height 890 with actp = 1 gives actr ≈
         /// 19.8.
         /// </summary>
         private void CalculateFullPageScale(double width, double height)
         {
             #region PDF PAGE SETUP
 
-            layoutValue12 = layoutValue8 / layoutValue16;
+            acto = acth / actt;
 
-            layoutValue13 = layoutValue9 / layoutValue15;
+            actp = acti / acts;
 
-            widthUnits = width * layoutValue12 / layoutValue16;
+            widthUnits = width * acto / actt;
 
-            layoutValue14 = height * layoutValue13 / 45;
+            actr = height * actp / 45;
 
             #endregion
         }
 
         /// <summary>
-        /// Like CalculateFullPageScale, but the height is divided by 22, so layoutValue14 is about twice as
+        /// Like CalculateFullPageScale, but the height is divided by 22, so actr is about twice as
         /// large for the same height.
         /// </summary>
         private void CalculateCompactScale(double width, double height)
         {
             #region PDF PAGE SETUP
 
-            layoutValue12 = layoutValue8 / layoutValue16;
+            acto = acth / actt;
 
-            layoutValue13 = layoutValue9 / layoutValue15;
+            actp = acti / acts;
 
-            widthUnits = width * layoutValue12 / layoutValue16;
+            widthUnits = width * acto / actt;
 
-            layoutValue14 = height * layoutValue13 / 22;
+            actr = height * actp / 22;
 
             #endregion
         }
 
         /// <summary>
-        /// Lays out one cell per chart number in itemList2, four to a row, below a top gap of layoutValue3 + 15.
-        /// Returns the grid height scaled by layoutValue13. Chart numbers not found in GlobalState.SetCharts
+        /// Lays out one cell per chart number in acsu, four to a row, below a top gap of actb + 15.
+        /// Returns the grid height scaled by actp. Chart numbers not found in GlobalState.SetCharts
         /// are skipped and do not take a cell.
         /// </summary>
         private double BuildAstroGrid(double cellWidth, double cellHeight, double extra)
@@ -184,7 +184,7 @@ namespace Horoscope
             double leftMargin = 0;
             double rightMargin = 0;
 
-            double topLabelMargin = layoutValue3 + 15;
+            double topLabelMargin = actb + 15;
             double bottomMargin = 0;
 
             CalculateScale(cellWidth, cellHeight);
@@ -196,9 +196,9 @@ namespace Horoscope
             double scale = widthUnits;
 
             // The smaller of the two unit sizes is used so text fits both ways.
-            if (widthUnits > layoutValue14)
+            if (widthUnits > actr)
             {
-                scale = layoutValue14;
+                scale = actr;
             }
 
             double fontSize = (double)(13) * scale;
@@ -215,8 +215,8 @@ namespace Horoscope
             System.Windows.Controls.Grid outerGrid = new System.Windows.Controls.Grid();
 
             // Four cells per row, so the row count rounds up, e.g. 5 charts give 2 rows. It counts
-            // every entry in itemList2, including any that are skipped later.
-            int rowCount = Convert.ToInt32(Math.Ceiling((double)itemList2.Count / (double)4));
+            // every entry in acsu, including any that are skipped later.
+            int rowCount = Convert.ToInt32(Math.Ceiling((double)acsu.Count / (double)4));
 
             for (int row = 0; row < rowCount; row++)
             {
@@ -233,8 +233,8 @@ namespace Horoscope
             System.Windows.Controls.StackPanel cellPanel = new System.Windows.Controls.StackPanel();
 
             outerGrid.Margin = new Thickness(leftMargin, topLabelMargin, rightMargin, bottomMargin);
-            outerGrid.Width = layoutValue16 * layoutValue12;
-            outerGrid.Height = totalHeight * layoutValue13;
+            outerGrid.Width = actt * acto;
+            outerGrid.Height = totalHeight * actp;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             ResourceManager englishResources = GlobalState.GetLanguageResourceManager("English");
             SetClass chartSet;
@@ -248,14 +248,14 @@ namespace Horoscope
             DallaRa.Astronomy astronomy = new Astronomy();
 
             // Sorting first makes the cells appear in ascending chart-number order.
-            itemList2.Sort();
-            for (int index = 0; index < itemList2.Count; index++)
+            acsu.Sort();
+            for (int index = 0; index < acsu.Count; index++)
             {
-                if (GlobalState.SetCharts.ContainsKey(Convert.ToInt32(itemList2[index])) == true)
+                if (GlobalState.SetCharts.ContainsKey(Convert.ToInt32(acsu[index])) == true)
                 {
                     cellGrid = new System.Windows.Controls.Grid();
-                    cellGrid.Width = cellWidth * layoutValue12;
-                    cellGrid.Height = cellHeight * layoutValue13;
+                    cellGrid.Width = cellWidth * acto;
+                    cellGrid.Height = cellHeight * actp;
 
                     column = new System.Windows.Controls.ColumnDefinition();
                     column.Width = new GridLength(20 * widthUnits);
@@ -277,7 +277,7 @@ namespace Horoscope
 
                     // SelectSet must come before CopyInputVars, because the copy reads
                     // GlobalState.CurrentSet.
-                    GlobalState.SelectSet(Convert.ToInt32(itemList2[index]));
+                    GlobalState.SelectSet(Convert.ToInt32(acsu[index]));
 
                     chartSet = null;
 
@@ -305,7 +305,7 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
                     System.Windows.Controls.Grid.SetColumn(textBlock, 0);
-                    textBlock.Text = itemList2[index].ToString() + "-";
+                    textBlock.Text = acsu[index].ToString() + "-";
                     cellGrid.Children.Add(textBlock);
 
                     textBlock = new System.Windows.Controls.TextBlock();
@@ -373,8 +373,8 @@ namespace Horoscope
                     }
                 }
             }
-            fixedPage.Children.Add(outerGrid);
-            return totalHeight * layoutValue13;
+            actl.Children.Add(outerGrid);
+            return totalHeight * actp;
 
         }
 
@@ -451,10 +451,10 @@ namespace Horoscope
                 System.Windows.Media.Color[] colors = Colour_Master.ColorSplitter(query);
 
                 // The indices must be within the array returned by ColorSplitter.
-                textColor2 = colors[colorIndex1];
-                textColor1 = colors[colorIndex2];
-                textColor3 = colors[colorIndex3];
-                textColor4 = colors[colorIndex4];
+                actv = colors[colorIndex1];
+                actu = colors[colorIndex2];
+                actw = colors[colorIndex3];
+                actx = colors[colorIndex4];
 
                 // The font scheme name must have the form "language - name". Both halves are
                 // matched against Fontmaster.
@@ -471,10 +471,10 @@ namespace Horoscope
                 query = result.ToString();
                 FontDefinition[] fonts = GlobalState.ParseFontSlots(query);
 
-                fontDef4 = fonts[fontIndex1];
-                fontDef1 = fonts[fontIndex2];
-                fontDef2 = fonts[fontIndex3];
-                fontDef3 = fonts[fontIndex4];
+                acub = fonts[fontIndex1];
+                acty = fonts[fontIndex2];
+                actz = fonts[fontIndex3];
+                acua = fonts[fontIndex4];
             }
             catch (Exception ex)
             {
@@ -502,9 +502,9 @@ namespace Horoscope
                 return;
             }
 
-            // Must run before the text blocks are built, because it sets the fonts (fontDef4, fontDef1,
-            // fontDef2, fontDef3) and colours (textColor2, textColor1, textColor3, textColor4) they read. AddHomeRow also reads
-            // fontDef2.Size afterwards.
+            // Must run before the text blocks are built, because it sets the fonts (acub, acty,
+            // actz, acua) and colours (actv, actu, actw, actx) they read. AddHomeRow also reads
+            // actz.Size afterwards.
             LoadColorAndFontSettings(colorScheme, fontScheme);
 
             // A trailing separator is removed so it does not add an empty last part to the split
@@ -519,10 +519,10 @@ namespace Horoscope
             double rightMargin = 0;
             double bottomMargin = 0;
 
-            // Positions the block scaleFactor + 10 units above the bottom edge of the page. For example,
-            // with layoutValue7 = 1123 and scaleFactor = 70, the top is at 1043. AddHomeRow uses the same
+            // Positions the block actd + 10 units above the bottom edge of the page. For example,
+            // with actg = 1123 and actd = 70, the top is at 1043. AddHomeRow uses the same
             // formula, so both blocks start at the same height.
-            double topPosition = layoutValue7 - (scaleFactor + 10);
+            double topPosition = actg - (actd + 10);
 
             double leftMargin = 0;
 
@@ -543,13 +543,13 @@ namespace Horoscope
 
             sectionGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 
-            // The Viewbox scales the whole text grid to fit width by scaleFactor, however many lines
+            // The Viewbox scales the whole text grid to fit width by actd, however many lines
             // there are, so long text shrinks rather than overflowing.
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
 
             sectionGrid.Margin = new Thickness(leftMargin, topPosition, rightMargin, bottomMargin);
             sectionGrid.Width = width;
-            sectionGrid.Height = scaleFactor;
+            sectionGrid.Height = actd;
             sectionGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             sectionGrid.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -558,16 +558,16 @@ namespace Horoscope
 
             #region Heading
             contentGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
-            // rowIndex starts at -1 so the heading goes in row 0. Every later line DataMasterButton one row
+            // rowIndex starts at -1 so the heading goes in row 0. Every later line adds one row
             // definition and takes the next index, keeping rows and children in step.
             rowIndex = rowIndex + 1;
             textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.FontSize = fontDef4.Size;
-            textBlock.FontFamily = fontDef4.Family;
-            textBlock.FontWeight = fontDef4.Spec.Weight;
+            textBlock.FontSize = acub.Size;
+            textBlock.FontFamily = acub.Family;
+            textBlock.FontWeight = acub.Spec.Weight;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(textColor2);
+            textBlock.Foreground = new SolidColorBrush(actv);
             textBlock.Text = sections[0];
 
             System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -580,7 +580,7 @@ namespace Horoscope
             #region Section 1
             string[] lines = null;
             // Each loop handles exactly one part, so parts are always drawn in the order 1, 2, 3
-            // whatever the array holds. A missing part just DataMasterButton no rows.
+            // whatever the array holds. A missing part just adds no rows.
             for (int sectionIndex = 1; sectionIndex < sections.Length; sectionIndex++)
             {
                 int lineIndex;
@@ -593,11 +593,11 @@ namespace Horoscope
                         contentGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                         rowIndex = rowIndex + 1;
                         textBlock = new System.Windows.Controls.TextBlock();
-                        textBlock.FontSize = fontDef1.Size;
-                        textBlock.FontFamily = fontDef1.Family;
+                        textBlock.FontSize = acty.Size;
+                        textBlock.FontFamily = acty.Family;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Foreground = new SolidColorBrush(textColor1);
+                        textBlock.Foreground = new SolidColorBrush(actu);
                         textBlock.Text = lines[lineIndex];
 
                         System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -623,11 +623,11 @@ namespace Horoscope
                         rowIndex = rowIndex + 1;
                         textBlock = new System.Windows.Controls.TextBlock();
 
-                        textBlock.FontSize = fontDef2.Size;
-                        textBlock.FontFamily = fontDef2.Family;
+                        textBlock.FontSize = actz.Size;
+                        textBlock.FontFamily = actz.Family;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Foreground = new SolidColorBrush(textColor3);
+                        textBlock.Foreground = new SolidColorBrush(actw);
                         textBlock.Text = lines[lineIndex];
 
                         System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -651,11 +651,11 @@ namespace Horoscope
                         contentGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                         rowIndex = rowIndex + 1;
                         textBlock = new System.Windows.Controls.TextBlock();
-                        textBlock.FontSize = fontDef3.Size;
-                        textBlock.FontFamily = fontDef3.Family;
+                        textBlock.FontSize = acua.Size;
+                        textBlock.FontFamily = acua.Family;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Foreground = new SolidColorBrush(textColor4);
+                        textBlock.Foreground = new SolidColorBrush(actx);
                         textBlock.Text = lines[lineIndex];
 
                         System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -676,14 +676,14 @@ namespace Horoscope
 
             sectionGrid.Children.Add(viewbox);
 
-            fixedPage.Children.Add(sectionGrid);
+            actl.Children.Add(sectionGrid);
 
             AddHomeRow(width, height, pageNumber);
         }
 
         /// <summary>
         /// Draws the localized page label followed by " : " and the page number, right-aligned
-        /// inside a Viewbox of height scaleFactor. It sits at the same vertical position as the astrology
+        /// inside a Viewbox of height actd. It sits at the same vertical position as the astrology
         /// section.
         /// </summary>
         private void AddHomeRow(double width, double height, int pageNumber)
@@ -692,7 +692,7 @@ namespace Horoscope
             double bottomMargin = 0;
             double leftMargin = 0;
 
-            double topPosition = layoutValue7 - (scaleFactor + 10);
+            double topPosition = actg - (actd + 10);
 
             System.Windows.Controls.Grid innerGrid = new System.Windows.Controls.Grid();
 
@@ -706,7 +706,7 @@ namespace Horoscope
             }
 
             innerGrid.Width = width;
-            innerGrid.Height = scaleFactor;
+            innerGrid.Height = actd;
 
             System.Windows.Controls.StackPanel rowPanel = new System.Windows.Controls.StackPanel();
             rowPanel.Orientation = System.Windows.Controls.Orientation.Horizontal;
@@ -722,7 +722,7 @@ namespace Horoscope
 
             outerGrid.Margin = new Thickness(leftMargin, topPosition, rightMargin, bottomMargin);
             outerGrid.Width = width;
-            outerGrid.Height = scaleFactor;
+            outerGrid.Height = actd;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             outerGrid.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -745,8 +745,8 @@ namespace Horoscope
             // label before the number.
             run.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("GlobalHomeStr"), ref resourceManager)[4];
 
-            // The size comes from fontDef2, so LoadColorAndFontSettings must have run first.
-            run.FontSize = fontDef2.Size;
+            // The size comes from actz, so LoadColorAndFontSettings must have run first.
+            run.FontSize = actz.Size;
             run.FontWeight = System.Windows.FontWeights.Bold;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor25);
             textBlock.Inlines.Add(run);
@@ -758,7 +758,7 @@ namespace Horoscope
 
             run.Text = " : " + pageNumber.ToString();
 
-            run.FontSize = fontDef2.Size;
+            run.FontSize = actz.Size;
             run.FontWeight = System.Windows.FontWeights.Bold;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor25);
             textBlock.Inlines.Add(run);
@@ -769,11 +769,11 @@ namespace Horoscope
 
             outerGrid.Children.Add(viewbox);
 
-            fixedPage.Children.Add(outerGrid);
+            actl.Children.Add(outerGrid);
         }
 
         /// <summary>
-        /// Draws the two-part title (stateText2, then stateText3) centred 10 units from the top, sized by the
+        /// Draws the two-part title (acuc, then acud) centred 10 units from the top, sized by the
         /// full-page scale.
         /// </summary>
         private void AddHeaderBlock(double width, double height)
@@ -790,9 +790,9 @@ namespace Horoscope
             CalculateFullPageScale(width, height);
 
             double scale = widthUnits;
-            if (widthUnits > layoutValue14)
+            if (widthUnits > actr)
             {
-                scale = layoutValue14;
+                scale = actr;
             }
 
             // The size is cut to a whole number, e.g. 30 × 0.83 = 24.9 becomes 24.
@@ -821,7 +821,7 @@ namespace Horoscope
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             textBlock.Margin = new Thickness(0, 0, 10, 0);
-            textBlock.Text = stateText2;
+            textBlock.Text = acuc;
             headerPanel.Children.Add(textBlock);
 
             textBlock = new System.Windows.Controls.TextBlock();
@@ -840,12 +840,12 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            textBlock.Text = stateText3;
+            textBlock.Text = acud;
             headerPanel.Children.Add(textBlock);
 
             headerGrid.Children.Add(headerPanel);
 
-            fixedPage.Children.Add(headerGrid);
+            actl.Children.Add(headerGrid);
         }
     }
 }

@@ -290,15 +290,15 @@ namespace Horoscope
                 {
                     GridSplitter s = new GridSplitter();
                     // The horizontal splitter is aligned to the cell bottom and the vertical one
-                    // to the right edge. The chart's right and bottom margin of stateValue2 leaves room
+                    // to the right edge. The chart's right and bottom margin of acoy leaves room
                     // for both.
                     s.Name = "row_" + j.ToString() + "_" + k.ToString();
                     s.MouseDoubleClick += MergeSplitterCells;
                     s.ContextMenu = SplitterContextMenu;
-                    s.Height = stateValue2;
+                    s.Height = acoy;
                     s.HorizontalAlignment = HorizontalAlignment.Stretch;
                     s.VerticalAlignment = VerticalAlignment.Bottom;
-                    s.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+                    s.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
                     Grid.SetRow(s, j);
                     Grid.SetColumn(s, k);
                     ChartGrid.Children.Add(s);
@@ -307,18 +307,18 @@ namespace Horoscope
                     g.Name = "col_" + j.ToString() + "_" + k.ToString();
                     g.MouseDoubleClick += MergeSplitterCells;
                     g.ContextMenu = SplitterContextMenu;
-                    g.Width = stateValue2;
+                    g.Width = acoy;
                     g.HorizontalAlignment = HorizontalAlignment.Right;
                     g.VerticalAlignment = VerticalAlignment.Stretch;
-                    g.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+                    g.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
                     Grid.SetRow(g, j);
                     Grid.SetColumn(g, k);
                     ChartGrid.Children.Add(g);
 
                     FrmShow img1 = new FrmShow();
                     img1.Name = "Chart_" + j.ToString() + "_" + k.ToString();
-                    img1.SetLanguageCode = DisplayOption1;
-                    img1.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                    img1.SetLanguageCode = acro;
+                    img1.Margin = new Thickness(0, 0, acoy, acoy);
                     Grid.SetRow(img1, j);
                     Grid.SetColumn(img1, k);
                     img1.MouseLeftButtonDown += BeginChartDrag;
@@ -338,10 +338,10 @@ namespace Horoscope
                         s.Name = "row_" + j.ToString() + "_" + k.ToString();
                         s.MouseDoubleClick += MergeSplitterCells;
                         s.ContextMenu = SplitterContextMenu;
-                        s.Height = stateValue2;
+                        s.Height = acoy;
                         s.HorizontalAlignment = HorizontalAlignment.Stretch;
                         s.VerticalAlignment = VerticalAlignment.Bottom;
-                        s.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+                        s.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
                         Grid.SetRow(s, j);
                         Grid.SetColumn(s, k);
                         ChartGrid.Children.Add(s);
@@ -350,18 +350,18 @@ namespace Horoscope
                         g.Name = "col_" + j.ToString() + "_" + k.ToString();
                         g.MouseDoubleClick += MergeSplitterCells;
                         g.ContextMenu = SplitterContextMenu;
-                        g.Width = stateValue2;
+                        g.Width = acoy;
                         g.HorizontalAlignment = HorizontalAlignment.Right;
                         g.VerticalAlignment = VerticalAlignment.Stretch;
-                        g.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+                        g.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
                         Grid.SetRow(g, j);
                         Grid.SetColumn(g, k);
                         ChartGrid.Children.Add(g);
 
                         FrmShow img1 = new FrmShow();
                         img1.Name = "Chart_" + j.ToString() + "_" + k.ToString();
-                        img1.SetLanguageCode = DisplayOption1;
-                        img1.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                        img1.SetLanguageCode = acro;
+                        img1.Margin = new Thickness(0, 0, acoy, acoy);
                         Grid.SetRow(img1, j);
                         Grid.SetColumn(img1, k);
                         img1.MouseLeftButtonDown += BeginChartDrag;
@@ -385,7 +385,7 @@ namespace Horoscope
             int RowCol = 0;
             // The selected index is clamped to the last row, so choosing past the end deletes the
             // bottom row.
-            RowCol = RowComboBox.SelectedIndex;
+            RowCol = adcl.SelectedIndex;
             if (RowCol >= RowCount)
             {
                 RowCol = RowCount - 1;

@@ -11,48 +11,48 @@ namespace Horoscope
 		private void ShowCloseLayout()
 		{
 			contentGrid.Visibility = System.Windows.Visibility.Hidden;
-			printGrid.Visibility = System.Windows.Visibility.Hidden;
-			chartHostGrid.Visibility = System.Windows.Visibility.Hidden;
+			adib.Visibility = System.Windows.Visibility.Hidden;
+			adgh.Visibility = System.Windows.Visibility.Hidden;
 			ChartTabControl.Visibility = System.Windows.Visibility.Hidden;
 			AccountPanel.Visibility = System.Windows.Visibility.Hidden;
 			settingsGrid.Visibility = System.Windows.Visibility.Hidden;
-			documentGrid.Visibility = System.Windows.Visibility.Visible;
-			viewModeButton.Visibility = System.Windows.Visibility.Visible;
-			printButtonPanel.Visibility = System.Windows.Visibility.Visible;
-			viewModeButton.FontFamily = Fonts.TextFamily15;
-			viewModeButton.FontSize = Fonts.TextSize15;
-			viewModeButton.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
-			viewModeButton.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
-			viewModeButton.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Close"), ref resourceManager)[0];
+			adgr.Visibility = System.Windows.Visibility.Visible;
+			adig.Visibility = System.Windows.Visibility.Visible;
+			adic.Visibility = System.Windows.Visibility.Visible;
+			adig.FontFamily = Fonts.TextFamily15;
+			adig.FontSize = Fonts.TextSize15;
+			adig.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor14);
+			adig.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor15);
+			adig.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Close"), ref resourceManager)[0];
 		}
 		private void OnViewModeClick(object sender, RoutedEventArgs e)
 		{
-			// The branch depends on state. Landscape switches to the chart tabs and raises PageHostGrid to
+			// The branch depends on state. Landscape switches to the chart tabs and raises adfs to
 			// the top of the z-order. Otherwise OptionFlags 1 shows the account panel and 2 shows
-			// printGrid. Any other OptionFlags value leaves the view unchanged.
+			// adib. Any other OptionFlags value leaves the view unchanged.
 			if (IsLandscape)
 			{
 				IsLandscape = false;
 				contentGrid.Visibility = System.Windows.Visibility.Hidden;
-				chartHostGrid.Visibility = System.Windows.Visibility.Hidden;
+				adgh.Visibility = System.Windows.Visibility.Hidden;
 				ChartTabControl.Visibility = System.Windows.Visibility.Visible;
-				documentGrid.Visibility = System.Windows.Visibility.Hidden;
-				viewModeButton.Visibility = System.Windows.Visibility.Collapsed;
-				printButtonPanel.Visibility = System.Windows.Visibility.Collapsed;
-				global::System.Windows.Controls.Panel.SetZIndex(PageHostGrid, 999);
+				adgr.Visibility = System.Windows.Visibility.Hidden;
+				adig.Visibility = System.Windows.Visibility.Collapsed;
+				adic.Visibility = System.Windows.Visibility.Collapsed;
+				global::System.Windows.Controls.Panel.SetZIndex(adfs, 999);
 			}
 			else if (GlobalState.OptionFlags == 1)
 			{
-				printGrid.Visibility = System.Windows.Visibility.Hidden;
+				adib.Visibility = System.Windows.Visibility.Hidden;
 				contentGrid.Visibility = System.Windows.Visibility.Hidden;
-				global::System.Windows.Controls.Panel.SetZIndex(PageHostGrid, 0);
-				chartHostGrid.Visibility = System.Windows.Visibility.Hidden;
+				global::System.Windows.Controls.Panel.SetZIndex(adfs, 0);
+				adgh.Visibility = System.Windows.Visibility.Hidden;
 				ChartTabControl.Visibility = System.Windows.Visibility.Hidden;
 				settingsGrid.Visibility = System.Windows.Visibility.Hidden;
-				documentGrid.Visibility = System.Windows.Visibility.Hidden;
+				adgr.Visibility = System.Windows.Visibility.Hidden;
 				AccountPanel.Visibility = System.Windows.Visibility.Visible;
-				viewModeButton.Visibility = System.Windows.Visibility.Collapsed;
-				printButtonPanel.Visibility = System.Windows.Visibility.Collapsed;
+				adig.Visibility = System.Windows.Visibility.Collapsed;
+				adic.Visibility = System.Windows.Visibility.Collapsed;
 			}
 			else
 			{
@@ -60,24 +60,24 @@ namespace Horoscope
 				{
 					return;
 				}
-				printGrid.Visibility = System.Windows.Visibility.Visible;
+				adib.Visibility = System.Windows.Visibility.Visible;
 				contentGrid.Visibility = System.Windows.Visibility.Hidden;
-				global::System.Windows.Controls.Panel.SetZIndex(PageHostGrid, 0);
-				chartHostGrid.Visibility = System.Windows.Visibility.Hidden;
+				global::System.Windows.Controls.Panel.SetZIndex(adfs, 0);
+				adgh.Visibility = System.Windows.Visibility.Hidden;
 				ChartTabControl.Visibility = System.Windows.Visibility.Hidden;
 				settingsGrid.Visibility = System.Windows.Visibility.Hidden;
-				documentGrid.Visibility = System.Windows.Visibility.Hidden;
+				adgr.Visibility = System.Windows.Visibility.Hidden;
 				GlobalState.ReportPageIndex = 2;
-				// Setting NaN resets Height to Auto, so the ribbon and HelpRibbonTab size to their content.
+				// Setting NaN resets Height to Auto, so the ribbon and adfr size to their content.
 				MainRibbon.Height = double.NaN;
-				HelpRibbonTab.Height = double.NaN;
+				adfr.Height = double.NaN;
 				AccountPanel.Visibility = System.Windows.Visibility.Hidden;
-				viewModeButton.Visibility = System.Windows.Visibility.Collapsed;
-				printButtonPanel.Visibility = System.Windows.Visibility.Collapsed;
+				adig.Visibility = System.Windows.Visibility.Collapsed;
+				adic.Visibility = System.Windows.Visibility.Collapsed;
 			}
 		}
 		/// <summary>
-		/// isUpdating suppresses re-entry while the paired combo boxes TemplateLanguageComboBox and ChartLanguageComboBox are synced to
+		/// isUpdating suppresses re-entry while the paired combo boxes adch and acyk are synced to
 		/// the same index. Setting their SelectedIndex can raise selection events that reach this
 		/// handler.
 		/// </summary>
@@ -88,7 +88,7 @@ namespace Horoscope
 				// layoutComboBox.SelectedIndex indexes PlanetOrderAltCodes directly. Index -1,
 				// meaning no selection, would throw.
 				LanguageCode = GlobalState.PlanetOrderAltCodes[layoutComboBox.SelectedIndex];
-				stateValue6 = layoutComboBox.SelectedIndex;
+				acue = layoutComboBox.SelectedIndex;
 				ApplyLanguage(LanguageCode);
 				ResetPageFlags();
 				RefreshPrintForms(0);
@@ -98,19 +98,19 @@ namespace Horoscope
 				// SelectionSource is 1 during the reload and the sync, and returns to 0 once the
 				// sync finishes.
 				isUpdating = true;
-				TemplateLanguageComboBox.SelectedIndex = stateValue6;
-				ChartLanguageComboBox.SelectedIndex = stateValue6;
+				adch.SelectedIndex = acue;
+				acyk.SelectedIndex = acue;
 				isUpdating = false;
 				SelectionSource = 0;
 			}
 		}
 		/// <summary>
-		/// At least one tab must exist before the grids are rebuilt, so one is added when LookupTable1 is
+		/// At least one tab must exist before the grids are rebuilt, so one is added when acoz is
 		/// empty.
 		/// </summary>
 		public void RefreshLayout()
 		{
-			if (LookupTable1.Count == 0)
+			if (acoz.Count == 0)
 			{
 				AddTab();
 			}
@@ -122,86 +122,86 @@ namespace Horoscope
 		}
 		private void OnSizeTextMouseDown(object sender, MouseButtonEventArgs e)
 		{
-			TemplateComboBox.SelectedItem = NameTextBox.Text;
+			acye.SelectedItem = NameTextBox.Text;
 			StyleCombo.SelectedItem = StyleText.Text;
-			if (LookupTable1.Count == 0)
+			if (acoz.Count == 0)
 			{
 				AddTab();
 			}
 			LoadTemplateGrid();
 		}
 		/// <summary>
-		/// Stores the thickness in stateValue2, which is used later for newly created splitters. Splitters
+		/// Stores the thickness in acoy, which is used later for newly created splitters. Splitters
 		/// with vertical Stretch are column splitters and take it as Width; all others take it as
 		/// Height. Charts get matching right and bottom margins.
 		/// </summary>
 		private void ApplySplitterThickness(int thickness)
 		{
-			stateValue2 = thickness;
-			for (int i = 0; i < HostGrid.Children.Count; i++)
+			acoy = thickness;
+			for (int i = 0; i < acre.Children.Count; i++)
 			{
-				if (HostGrid.Children[i].GetType() == typeof(GridSplitter))
+				if (acre.Children[i].GetType() == typeof(GridSplitter))
 				{
-					if (((GridSplitter)HostGrid.Children[i]).VerticalAlignment == System.Windows.VerticalAlignment.Stretch)
+					if (((GridSplitter)acre.Children[i]).VerticalAlignment == System.Windows.VerticalAlignment.Stretch)
 					{
-						((GridSplitter)HostGrid.Children[i]).Width = stateValue2;
+						((GridSplitter)acre.Children[i]).Width = acoy;
 					}
 					else
 					{
-						((GridSplitter)HostGrid.Children[i]).Height = stateValue2;
+						((GridSplitter)acre.Children[i]).Height = acoy;
 					}
 				}
-				if (HostGrid.Children[i].GetType() == typeof(FrmShow))
+				if (acre.Children[i].GetType() == typeof(FrmShow))
 				{
-					((FrmShow)HostGrid.Children[i]).Margin = new System.Windows.Thickness(0.0, 0.0, stateValue2, stateValue2);
+					((FrmShow)acre.Children[i]).Margin = new System.Windows.Thickness(0.0, 0.0, acoy, acoy);
 				}
 			}
 		}
 		/// <summary>
-		/// stateValue7 selects the target: 1 means rows (RowsButton) and any other value means columns (ColumnsButton).
+		/// acuf selects the target: 1 means rows (adft) and any other value means columns (adfu).
 		/// The old label value is read through Convert.ToByte, so a label outside 0..255 throws.
 		/// ReplaceSetNumber runs only when the value actually changed.
 		/// </summary>
 		public void ApplyValue(int value)
 		{
-			stateValue8 = value;
-			if (stateValue7 == 1)
+			acug = value;
+			if (acuf == 1)
 			{
-				previousValue = global::System.Convert.ToByte(RowsButton.Content);
-				RowsButton.Content = stateValue8.ToString();
+				previousValue = global::System.Convert.ToByte(adft.Content);
+				adft.Content = acug.ToString();
 			}
 			else
 			{
-				previousValue = global::System.Convert.ToByte(ColumnsButton.Content);
-				ColumnsButton.Content = stateValue8.ToString();
+				previousValue = global::System.Convert.ToByte(adfu.Content);
+				adfu.Content = acug.ToString();
 			}
-			if (previousValue != stateValue8)
+			if (previousValue != acug)
 			{
-				ReplaceSetNumber(previousValue, (byte)stateValue8, stateValue7);
+				ReplaceSetNumber(previousValue, (byte)acug, acuf);
 			}
 		}
 		/// <summary>
-		/// Clears the global set names and groups before editing the row count. stateValue7 is then set to
+		/// Clears the global set names and groups before editing the row count. acuf is then set to
 		/// 1 so that ApplyValue targets the row label.
 		/// </summary>
 		private void OnRowsClick(object sender, RoutedEventArgs e)
 		{
 			GlobalState.SetNames.Clear();
 			GlobalState.SetGroups.Clear();
-			stateValue7 = 1;
-			stateValue8 = global::System.Convert.ToInt32(RowsButton.Content);
+			acuf = 1;
+			acug = global::System.Convert.ToInt32(adft.Content);
 			ReservedHook();
 		}
 		/// <summary>
-		/// Same as OnRowsClick, except stateValue7 is set to 2 so that ApplyValue targets the column
+		/// Same as OnRowsClick, except acuf is set to 2 so that ApplyValue targets the column
 		/// label.
 		/// </summary>
 		private void OnColumnsClick(object sender, RoutedEventArgs e)
 		{
 			GlobalState.SetNames.Clear();
 			GlobalState.SetGroups.Clear();
-			stateValue7 = 2;
-			stateValue8 = global::System.Convert.ToInt32(ColumnsButton.Content);
+			acuf = 2;
+			acug = global::System.Convert.ToInt32(adfu.Content);
 			ReservedHook();
 		}
 		private void OnSizeChanged(object sender, SizeChangedEventArgs e)
@@ -231,24 +231,24 @@ namespace Horoscope
 				new DataColumn("Colspan", typeof(int))
 			};
 			columns.AddRange(newColumns);
-			if (insertIndex > 0 && insertIndex < stateValue4)
+			if (insertIndex > 0 && insertIndex < acpe)
 			{
-				for (int i = 0; i < HostGrid.Children.Count; i++)
+				for (int i = 0; i < acre.Children.Count; i++)
 				{
-					if (HostGrid.Children[i].GetType() != typeof(FrmShow))
+					if (acre.Children[i].GetType() != typeof(FrmShow))
 					{
 						continue;
 					}
-					elementName = ((FrmShow)HostGrid.Children[i]).Name;
+					elementName = ((FrmShow)acre.Children[i]).Name;
 					// Panel names must have the form prefix_row_column. A name with fewer than
 					// three parts throws here, and so does a non-numeric row or column part.
 					string[] parts = elementName.Split('_');
 					int nameRow = global::System.Convert.ToInt32(parts[1]);
 					int nameColumn = global::System.Convert.ToInt32(parts[2]);
 					prefix = parts[0].ToString();
-					int row = global::System.Windows.Controls.Grid.GetRow(HostGrid.Children[i]);
-					int column = global::System.Windows.Controls.Grid.GetColumn(HostGrid.Children[i]);
-					int columnSpan = global::System.Windows.Controls.Grid.GetColumnSpan(HostGrid.Children[i]);
+					int row = global::System.Windows.Controls.Grid.GetRow(acre.Children[i]);
+					int column = global::System.Windows.Controls.Grid.GetColumn(acre.Children[i]);
+					int columnSpan = global::System.Windows.Controls.Grid.GetColumnSpan(acre.Children[i]);
 					// Both the grid column and the column encoded in the name are checked. A
 					// spanning chart can start left of insertIndex but carry a name column at or
 					// past it, and it still has to be handled.
@@ -259,24 +259,24 @@ namespace Horoscope
 						// to the new span.
 						if (column <= insertIndex && nameColumn >= insertIndex && columnSpan > 1)
 						{
-							global::System.Windows.Controls.Grid.SetColumnSpan((FrmShow)HostGrid.Children[i], columnSpan + 1);
-							((FrmShow)HostGrid.Children[i]).Name = "NChart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+							global::System.Windows.Controls.Grid.SetColumnSpan((FrmShow)acre.Children[i], columnSpan + 1);
+							((FrmShow)acre.Children[i]).Name = "NChart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 							colSplitterName = "col_" + nameRow.ToString() + "_" + nameColumn.ToString();
 							rowSplitterName = "row_" + nameRow.ToString() + "_" + nameColumn.ToString();
-							for (int j = 0; j < HostGrid.Children.Count; j++)
+							for (int j = 0; j < acre.Children.Count; j++)
 							{
-								if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
+								if (acre.Children[j].GetType() == typeof(GridSplitter))
 								{
-									if (((GridSplitter)HostGrid.Children[j]).Name == colSplitterName)
+									if (((GridSplitter)acre.Children[j]).Name == colSplitterName)
 									{
-										int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(HostGrid.Children[j]);
-										global::System.Windows.Controls.Grid.SetColumn((GridSplitter)HostGrid.Children[j], splitterColumn + 1);
-										((GridSplitter)HostGrid.Children[j]).Name = "Ncol_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+										int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(acre.Children[j]);
+										global::System.Windows.Controls.Grid.SetColumn((GridSplitter)acre.Children[j], splitterColumn + 1);
+										((GridSplitter)acre.Children[j]).Name = "Ncol_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 									}
-									if (((GridSplitter)HostGrid.Children[j]).Name == rowSplitterName)
+									if (((GridSplitter)acre.Children[j]).Name == rowSplitterName)
 									{
-										global::System.Windows.Controls.Grid.SetColumnSpan((GridSplitter)HostGrid.Children[j], columnSpan + 1);
-										((GridSplitter)HostGrid.Children[j]).Name = "Nrow_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+										global::System.Windows.Controls.Grid.SetColumnSpan((GridSplitter)acre.Children[j], columnSpan + 1);
+										((GridSplitter)acre.Children[j]).Name = "Nrow_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 									}
 								}
 							}
@@ -290,29 +290,29 @@ namespace Horoscope
 							dataRow["Name"] = "Chart";
 							dataRow["Row"] = row;
 							dataRow["Col"] = insertIndex;
-							dataRow["rowspan"] = global::System.Windows.Controls.Grid.GetRowSpan((FrmShow)HostGrid.Children[i]);
-							dataRow["colspan"] = global::System.Windows.Controls.Grid.GetColumnSpan((FrmShow)HostGrid.Children[i]);
+							dataRow["rowspan"] = global::System.Windows.Controls.Grid.GetRowSpan((FrmShow)acre.Children[i]);
+							dataRow["colspan"] = global::System.Windows.Controls.Grid.GetColumnSpan((FrmShow)acre.Children[i]);
 							dataTable.Rows.Add(dataRow);
 						}
-						global::System.Windows.Controls.Grid.SetColumn((FrmShow)HostGrid.Children[i], column + 1);
-						((FrmShow)HostGrid.Children[i]).Name = "NChart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+						global::System.Windows.Controls.Grid.SetColumn((FrmShow)acre.Children[i], column + 1);
+						((FrmShow)acre.Children[i]).Name = "NChart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 						colSplitterName = "col_" + nameRow.ToString() + "_" + nameColumn.ToString();
 						rowSplitterName = "row_" + nameRow.ToString() + "_" + nameColumn.ToString();
-						for (int k = 0; k < HostGrid.Children.Count; k++)
+						for (int k = 0; k < acre.Children.Count; k++)
 						{
-							if (HostGrid.Children[k].GetType() == typeof(GridSplitter))
+							if (acre.Children[k].GetType() == typeof(GridSplitter))
 							{
-								if (((GridSplitter)HostGrid.Children[k]).Name == colSplitterName)
+								if (((GridSplitter)acre.Children[k]).Name == colSplitterName)
 								{
-									int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(HostGrid.Children[k]);
-									global::System.Windows.Controls.Grid.SetColumn((GridSplitter)HostGrid.Children[k], splitterColumn + 1);
-									((GridSplitter)HostGrid.Children[k]).Name = "Ncol_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+									int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(acre.Children[k]);
+									global::System.Windows.Controls.Grid.SetColumn((GridSplitter)acre.Children[k], splitterColumn + 1);
+									((GridSplitter)acre.Children[k]).Name = "Ncol_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 								}
-								if (((GridSplitter)HostGrid.Children[k]).Name == rowSplitterName)
+								if (((GridSplitter)acre.Children[k]).Name == rowSplitterName)
 								{
-									int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(HostGrid.Children[k]);
-									global::System.Windows.Controls.Grid.SetColumn((GridSplitter)HostGrid.Children[k], splitterColumn + 1);
-									((GridSplitter)HostGrid.Children[k]).Name = "Nrow_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+									int splitterColumn = global::System.Windows.Controls.Grid.GetColumn(acre.Children[k]);
+									global::System.Windows.Controls.Grid.SetColumn((GridSplitter)acre.Children[k], splitterColumn + 1);
+									((GridSplitter)acre.Children[k]).Name = "Nrow_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 								}
 							}
 						}
@@ -327,22 +327,22 @@ namespace Horoscope
 				{
 					int nameRow = 0;
 					int nameColumn = 0;
-					for (int l = 0; l < HostGrid.Children.Count; l++)
+					for (int l = 0; l < acre.Children.Count; l++)
 					{
 						// GetColumn is read before the type check, because splitters and charts
 						// both shift by this value.
-						int column = global::System.Windows.Controls.Grid.GetColumn(HostGrid.Children[l]);
-						if (HostGrid.Children[l].GetType() == typeof(FrmShow))
+						int column = global::System.Windows.Controls.Grid.GetColumn(acre.Children[l]);
+						if (acre.Children[l].GetType() == typeof(FrmShow))
 						{
-							elementName = ((FrmShow)HostGrid.Children[l]).Name;
+							elementName = ((FrmShow)acre.Children[l]).Name;
 							string[] parts = elementName.Split('_');
 							nameRow = global::System.Convert.ToInt32(parts[1]);
 							nameColumn = global::System.Convert.ToInt32(parts[2]);
 							prefix = parts[0].ToString();
 						}
-						else if (HostGrid.Children[l].GetType() == typeof(GridSplitter))
+						else if (acre.Children[l].GetType() == typeof(GridSplitter))
 						{
-							elementName = ((GridSplitter)HostGrid.Children[l]).Name;
+							elementName = ((GridSplitter)acre.Children[l]).Name;
 							string[] parts = elementName.Split('_');
 							nameRow = global::System.Convert.ToInt32(parts[1]);
 							nameColumn = global::System.Convert.ToInt32(parts[2]);
@@ -353,25 +353,25 @@ namespace Horoscope
 						// prefix branch.
 						if (prefix == "Chart")
 						{
-							global::System.Windows.Controls.Grid.SetColumn((FrmShow)HostGrid.Children[l], column + 1);
-							((FrmShow)HostGrid.Children[l]).Name = "Chart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+							global::System.Windows.Controls.Grid.SetColumn((FrmShow)acre.Children[l], column + 1);
+							((FrmShow)acre.Children[l]).Name = "Chart_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 						}
 						else if (prefix == "row")
 						{
-							global::System.Windows.Controls.Grid.SetColumn((GridSplitter)HostGrid.Children[l], column + 1);
-							((GridSplitter)HostGrid.Children[l]).Name = "row_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+							global::System.Windows.Controls.Grid.SetColumn((GridSplitter)acre.Children[l], column + 1);
+							((GridSplitter)acre.Children[l]).Name = "row_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 						}
 						else if (prefix == "col")
 						{
-							global::System.Windows.Controls.Grid.SetColumn((GridSplitter)HostGrid.Children[l], column + 1);
-							((GridSplitter)HostGrid.Children[l]).Name = "col_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
+							global::System.Windows.Controls.Grid.SetColumn((GridSplitter)acre.Children[l], column + 1);
+							((GridSplitter)acre.Children[l]).Name = "col_" + nameRow.ToString() + "_" + (nameColumn + 1).ToString();
 						}
 					}
 				}
-				// Appending (insertIndex at or past stateValue4) and inserting at 0 both fill the new
-				// column with one 1x1 chart per row, stateValue3 rows in all. An index below 0 also lands
+				// Appending (insertIndex at or past acpe) and inserting at 0 both fill the new
+				// column with one 1x1 chart per row, acpd rows in all. An index below 0 also lands
 				// here.
-				for (int m = 0; m < stateValue3; m++)
+				for (int m = 0; m < acpd; m++)
 				{
 					DataRow newRow = dataTable.NewRow();
 					newRow["Name"] = "Chart";
@@ -385,30 +385,30 @@ namespace Horoscope
 			// Removes the temporary "N" marker. For example, "NChart_2_3" becomes "Chart_2_3" and
 			// "Ncol_2_3" becomes "col_2_3". The row and column parts were already advanced during
 			// the shift.
-			for (int n = 0; n < HostGrid.Children.Count; n++)
+			for (int n = 0; n < acre.Children.Count; n++)
 			{
-				if (HostGrid.Children[n].GetType() == typeof(FrmShow))
+				if (acre.Children[n].GetType() == typeof(FrmShow))
 				{
-					elementName = ((FrmShow)HostGrid.Children[n]).Name;
+					elementName = ((FrmShow)acre.Children[n]).Name;
 					string[] parts = elementName.Split('_');
 					int nameRow = global::System.Convert.ToInt32(parts[1]);
 					int nameColumn = global::System.Convert.ToInt32(parts[2]);
 					prefix = parts[0].ToString();
 					if (prefix.StartsWith("N"))
 					{
-						((FrmShow)HostGrid.Children[n]).Name = "Chart_" + nameRow.ToString() + "_" + nameColumn.ToString();
+						((FrmShow)acre.Children[n]).Name = "Chart_" + nameRow.ToString() + "_" + nameColumn.ToString();
 					}
 				}
-				else if (HostGrid.Children[n].GetType() == typeof(GridSplitter))
+				else if (acre.Children[n].GetType() == typeof(GridSplitter))
 				{
-					elementName = ((GridSplitter)HostGrid.Children[n]).Name;
+					elementName = ((GridSplitter)acre.Children[n]).Name;
 					string[] parts = elementName.Split('_');
 					int nameRow = global::System.Convert.ToInt32(parts[1]);
 					int nameColumn = global::System.Convert.ToInt32(parts[2]);
 					prefix = parts[0].ToString();
 					if (prefix.StartsWith("N"))
 					{
-						((GridSplitter)HostGrid.Children[n]).Name = prefix.Substring(1) + "_" + nameRow.ToString() + "_" + nameColumn.ToString();
+						((GridSplitter)acre.Children[n]).Name = prefix.Substring(1) + "_" + nameRow.ToString() + "_" + nameColumn.ToString();
 					}
 				}
 			}
@@ -429,35 +429,35 @@ namespace Horoscope
 					rowSplitter.Name = "row_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					rowSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
 					rowSplitter.ContextMenu = SplitterContextMenu;
-					rowSplitter.Height = stateValue2;
+					rowSplitter.Height = acoy;
 					rowSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 					rowSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 					rowSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
 					global::System.Windows.Controls.Grid.SetRow(rowSplitter, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(rowSplitter, chartColumn);
-					HostGrid.Children.Add(rowSplitter);
+					acre.Children.Add(rowSplitter);
 					GridSplitter columnSplitter = new GridSplitter();
 					columnSplitter.Name = "col_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					columnSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
 					columnSplitter.ContextMenu = SplitterContextMenu;
-					columnSplitter.Width = stateValue2;
+					columnSplitter.Width = acoy;
 					columnSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 					columnSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 					columnSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
 					global::System.Windows.Controls.Grid.SetRow(columnSplitter, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(columnSplitter, chartColumn);
-					HostGrid.Children.Add(columnSplitter);
+					acre.Children.Add(columnSplitter);
 					FrmShow chart = new FrmShow();
 					chart.Name = "Chart_" + chartRow.ToString() + "_" + chartColumn.ToString();
-					chart.SetLanguageCode = DisplayOption1;
+					chart.SetLanguageCode = acro;
 					// The right and bottom margins equal the splitter thickness, so the chart does
 					// not sit under the splitters that share its cell.
-					chart.Margin = new System.Windows.Thickness(0.0, 0.0, stateValue2, stateValue2);
+					chart.Margin = new System.Windows.Thickness(0.0, 0.0, acoy, acoy);
 					global::System.Windows.Controls.Grid.SetRow(chart, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(chart, chartColumn);
 					chart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);
 					chart.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SwapChartWithSelected);
-					HostGrid.Children.Add(chart);
+					acre.Children.Add(chart);
 				}
 				// When a chart spans several rows, each extra row covered by the span gets its own
 				// splitters and chart. chartRow is advanced once per extra row.
@@ -472,40 +472,40 @@ namespace Horoscope
 					spanRowSplitter.Name = "row_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					spanRowSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
 					spanRowSplitter.ContextMenu = SplitterContextMenu;
-					spanRowSplitter.Height = stateValue2;
+					spanRowSplitter.Height = acoy;
 					spanRowSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 					spanRowSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 					spanRowSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
 					global::System.Windows.Controls.Grid.SetRow(spanRowSplitter, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(spanRowSplitter, chartColumn);
-					HostGrid.Children.Add(spanRowSplitter);
+					acre.Children.Add(spanRowSplitter);
 					GridSplitter spanColumnSplitter = new GridSplitter();
 					spanColumnSplitter.Name = "col_" + chartRow.ToString() + "_" + chartColumn.ToString();
 					spanColumnSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
 					spanColumnSplitter.ContextMenu = SplitterContextMenu;
-					spanColumnSplitter.Width = stateValue2;
+					spanColumnSplitter.Width = acoy;
 					spanColumnSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 					spanColumnSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 					spanColumnSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
 					global::System.Windows.Controls.Grid.SetRow(spanColumnSplitter, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(spanColumnSplitter, chartColumn);
-					HostGrid.Children.Add(spanColumnSplitter);
+					acre.Children.Add(spanColumnSplitter);
 					FrmShow spanChart = new FrmShow();
 					spanChart.Name = "Chart_" + chartRow.ToString() + "_" + chartColumn.ToString();
-					spanChart.SetLanguageCode = DisplayOption1;
-					spanChart.Margin = new System.Windows.Thickness(0.0, 0.0, stateValue2, stateValue2);
+					spanChart.SetLanguageCode = acro;
+					spanChart.Margin = new System.Windows.Thickness(0.0, 0.0, acoy, acoy);
 					global::System.Windows.Controls.Grid.SetRow(spanChart, chartRow);
 					global::System.Windows.Controls.Grid.SetColumn(spanChart, chartColumn);
 					spanChart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);
 					spanChart.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SwapChartWithSelected);
-					HostGrid.Children.Add(spanChart);
+					acre.Children.Add(spanChart);
 				}
 			}
-			// The ColumnDefinition is inserted only after the children are re-indexed. stateValue4 is
+			// The ColumnDefinition is inserted only after the children are re-indexed. acpe is
 			// then incremented to record the new column count.
 			ColumnDefinition element = new ColumnDefinition();
-			HostGrid.ColumnDefinitions.Insert(insertIndex, element);
-			stateValue4++;
+			acre.ColumnDefinitions.Insert(insertIndex, element);
+			acpe++;
 			ResizeTrack("col", 10.0);
 		}
 	}

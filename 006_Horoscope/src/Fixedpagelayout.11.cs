@@ -14,7 +14,7 @@ namespace Horoscope
 		/// <summary>
 		/// Two passes. The first records every FrmShow on ChartGrid as one DataTable row: its cell,
 		/// span, live pixel size and display options. The second builds a fresh FrmShow from each
-		/// row, scales it onto one FixedPage and shows that page in documentViewer. If ChartGrid holds no
+		/// row, scales it onto one FixedPage and shows that page in adgs. If ChartGrid holds no
 		/// FrmShow, the table stays empty, RowCount and ColumnCount become 0 and an empty grid is
 		/// placed on the page.
 		/// </summary>
@@ -41,7 +41,7 @@ namespace Horoscope
 				new DataColumn("ExtraOptions", typeof(string)),
 				new DataColumn("PageDesign", typeof(string))
 			});
-			this.itemList2 = new ArrayList();
+			this.acsu = new ArrayList();
 			int num = 0;
 			int num2 = 0;
 			for (int i = 0; i < this.ChartGrid.Children.Count; i++)
@@ -58,22 +58,22 @@ namespace Horoscope
 					{
 						((RibbonMenuButton)this.DaySplitButton).Label,
 						",",
-						this.stateValue2,
+						this.acoy,
 						",",
 						GlobalState.DefaultFontSize,
 						","
 					});
 					string value = "D";
 					value = frmShow.FlagScroll;
-					// ArrayList.Contains compares boxed ints by value, so itemList2 keeps each set
+					// ArrayList.Contains compares boxed ints by value, so acsu keeps each set
 					// number once. Package 2 panels also add their male and female set numbers.
-					if (!this.itemList2.Contains((int)frmShow.lActiveSetNo))
+					if (!this.acsu.Contains((int)frmShow.lActiveSetNo))
 					{
-						this.itemList2.Add((int)frmShow.lActiveSetNo);
+						this.acsu.Add((int)frmShow.lActiveSetNo);
 					}
 					s += value;
 					DataRow dataRow = dataTable.NewRow();
-					dataRow["templatename"] = this.TemplateNameBox.Text;
+					dataRow["templatename"] = this.adce.Text;
 					// The columns were created as "Row", "Column" and so on. DataTable column
 					// lookup ignores case when only one column matches, so "row" and "column"
 					// resolve to the same columns here and in the Select filters below.
@@ -96,13 +96,13 @@ namespace Horoscope
 					dataRow["SetNo"] = frmShow.lActiveSetNo.ToString();
 					if (frmShow.gPackageType == 2)
 					{
-						if (!this.itemList2.Contains((int)frmShow.gMaleSetNo))
+						if (!this.acsu.Contains((int)frmShow.gMaleSetNo))
 						{
-							this.itemList2.Add((int)frmShow.gMaleSetNo);
+							this.acsu.Add((int)frmShow.gMaleSetNo);
 						}
-						if (!this.itemList2.Contains((int)frmShow.gFemaleSetNo))
+						if (!this.acsu.Contains((int)frmShow.gFemaleSetNo))
 						{
-							this.itemList2.Add((int)frmShow.gFemaleSetNo);
+							this.acsu.Add((int)frmShow.gFemaleSetNo);
 						}
 					}
 					dataRow["MaleSetNo"] = frmShow.gMaleSetNo;
@@ -112,7 +112,7 @@ namespace Horoscope
 					dataRow["OptMain"] = frmShow.optMain;
 					dataRow["OptSub"] = frmShow.optSub;
 					dataRow["OptSubSub"] = frmShow.optSubSub;
-					// PageDesign is "label,stateValue2,fontsize,flag". The rebuild pass reads field 0 as
+					// PageDesign is "label,acoy,fontsize,flag". The rebuild pass reads field 0 as
 					// an integer minimum header height, field 2 as the font size and field 3 as
 					// the scroll flag. DaySplitButton's label must therefore parse as an integer,
 					// and none of the four parts may contain a comma.
@@ -315,60 +315,60 @@ namespace Horoscope
 					dataTable.Rows.Add(dataRow);
 				}
 			}
-			this.pageContent = new PageContent();
-			this.fixedPage = new FixedPage();
-			this.fixedPage.Width = this.fixedDocument.DocumentPaginator.PageSize.Width;
-			this.fixedPage.Height = this.fixedDocument.DocumentPaginator.PageSize.Height;
+			this.actk = new PageContent();
+			this.actl = new FixedPage();
+			this.actl.Width = this.actj.DocumentPaginator.PageSize.Width;
+			this.actl.Height = this.actj.DocumentPaginator.PageSize.Height;
 			string text = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("Minus"), ref this.resourceManager)[0];
 			string[] array = GlobalState.ExpandTemplateSegments(this.resourceManager.GetString("DBPackageTypeNm"), ref this.resourceManager);
 			// Looks up the display name for package code 14, using the code minus one as the index
-			// into DBPackageTypeNm. If 14 is not in PlanetCodeSequence, stateText2 keeps its earlier
+			// into DBPackageTypeNm. If 14 is not in PlanetCodeSequence, acuc keeps its earlier
 			// value before the separator is appended.
 			for (int i = 0; i < GlobalState.PlanetCodeSequence.Length; i++)
 			{
 				if (GlobalState.PlanetCodeSequence[i] == 14)
 				{
-					this.stateText2 = array[(int)(GlobalState.PlanetCodeSequence[i] - 1)].TrimStart(new char[0]);
+					this.acuc = array[(int)(GlobalState.PlanetCodeSequence[i] - 1)].TrimStart(new char[0]);
 					break;
 				}
 			}
-			this.stateText2 = this.stateText2 + " " + text + " ";
-			// The header text is built from the two selections in researchControl, joined by the same
+			this.acuc = this.acuc + " " + text + " ";
+			// The header text is built from the two selections in acur, joined by the same
 			// separator.
-			this.stateText3 = string.Concat(new string[]
+			this.acud = string.Concat(new string[]
 			{
-				this.researchControl.awcz.SelectedItem.ToString(),
+				this.acur.awcz.SelectedItem.ToString(),
 				" ",
 				text,
 				" ",
-				this.researchControl.awdb.SelectedItem.ToString()
+				this.acur.awdb.SelectedItem.ToString()
 			});
 			// The header is added before the chart grid, and the astrology section after it. This
 			// matches the vertical space reserved in num5.
-			this.AddHeaderBlock(this.layoutValue8, 40.0);
+			this.AddHeaderBlock(this.acth, 40.0);
 			double num3 = 0.0;
 			num3 = 0.0;
 			double num4 = 0.0;
 			double num5 = 0.0;
-			num4 = this.layoutValue8;
-			// The chart grid's height is the page height minus layoutValue3 and scaleFactor, which leaves room
+			num4 = this.acth;
+			// The chart grid's height is the page height minus actb and actd, which leaves room
 			// for the header and footer blocks.
-			num5 = this.fixedDocument.DocumentPaginator.PageSize.Height - (this.layoutValue3 + this.scaleFactor + num3);
+			num5 = this.actj.DocumentPaginator.PageSize.Height - (this.actb + this.actd + num3);
 			double num6 = 0.0;
 			double page = 0.0;
-			// MaxLineLength and PageHostGrid's height are subtracted so the ratio uses only the screen
+			// MaxLineLength and adfs's height are subtracted so the ratio uses only the screen
 			// height available to the charts, not the whole window.
-			this.PageHeight = base.ActualHeight - GlobalState.MaxLineLength - this.PageHostGrid.ActualHeight;
+			this.PageHeight = base.ActualHeight - GlobalState.MaxLineLength - this.adfs.ActualHeight;
 			this.PageWidth = base.ActualWidth;
-			this.layoutValue1 = num5;
+			this.acpl = num5;
 			this.screenWidth = num4;
 			// Vertical scale is the printable height over the window's chart area height. For
 			// example, 1000 on the page over 900 on screen gives about 1.111, so a 300-pixel
 			// screen row becomes about 333.
-			this.rowScale = this.layoutValue1 / this.PageHeight;
-			// Horizontal scale is the header width layoutValue8 over the window width. Every column width
+			this.rowScale = this.acpl / this.PageHeight;
+			// Horizontal scale is the header width acth over the window width. Every column width
 			// recorded from the screen is multiplied by it.
-			this.layoutValue2 = this.screenWidth / this.PageWidth;
+			this.acpo = this.screenWidth / this.PageWidth;
 			Grid grid = new Grid();
 			grid.Width = num4;
 			grid.Height = num5;
@@ -407,18 +407,18 @@ namespace Horoscope
 				ColumnDefinition columnDefinition = new ColumnDefinition();
 				grid.ColumnDefinitions.Add(columnDefinition);
 			}
-			double num11 = this.layoutValue2;
+			double num11 = this.acpo;
 			double num12 = this.rowScale;
-			double num13 = num6 * this.layoutValue2 + this.marginLeft;
-			// The chart grid starts 10 units below layoutValue3 so it does not touch the header block.
-			double num14 = this.layoutValue3 + num3 + 10.0;
+			double num13 = num6 * this.acpo + this.marginLeft;
+			// The chart grid starts 10 units below actb so it does not touch the header block.
+			double num14 = this.actb + num3 + 10.0;
 			Grid grid2 = new Grid();
 			grid2.RowDefinitions.Add(new RowDefinition());
 			grid2.ColumnDefinitions.Add(new ColumnDefinition());
 			new StackPanel();
 			// Width and height are the same as the inner grid, so the scaled content fills this
 			// container exactly.
-			grid2.Margin = new Thickness(num13, num14, this.marginRight, page);
+			grid2.Margin = new Thickness(num13, num14, this.acsy, page);
 			grid2.Width = num4;
 			grid2.Height = num5;
 			grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -526,13 +526,13 @@ namespace Horoscope
 				{
 					grid.ColumnDefinitions[Convert.ToInt32(dataTable.Rows[k]["column"])].Width = new GridLength(Convert.ToDouble(dataTable.Rows[k]["columnwidth"]) * num11);
 				}
-				frmShow2.optOnOff = this.stateValue9;
+				frmShow2.optOnOff = this.acui;
 				bool flag = true;
 				if (Convert.ToInt32(dataTable.Rows[k]["packageno"]) > 0)
 				{
 					FrmShow.OuterCall = true;
 					frmShow2.gPackageType = Convert.ToByte(dataTable.Rows[k]["packageno"]);
-					frmShow2.LanguageCode = this.DisplayOption1;
+					frmShow2.LanguageCode = this.acro;
 					string s3 = dataTable.Rows[k]["extraoptions"].ToString();
 					separator = new char[]
 					{
@@ -555,13 +555,13 @@ namespace Horoscope
 						','
 					};
 					// A stored set number larger than the number of loaded sets falls back to the
-					// set shown in RowsButton.
+					// set shown in adft.
 					if (Convert.ToByte(s5.Split(separator)[0]) > GlobalState.SetCharts.Count)
 					{
-						frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.RowsButton.Content);
+						frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.adft.Content);
 					}
-					// For package 2 the male and female sets always come from RowsButton and ColumnsButton. A
-					// stored set number of 1 selects RowsButton and anything above 1 selects ColumnsButton. A
+					// For package 2 the male and female sets always come from adft and adfu. A
+					// stored set number of 1 selects adft and anything above 1 selects adfu. A
 					// stored 0 keeps the value assigned above.
 					if (Convert.ToInt32(dataTable.Rows[k]["packageno"]) == 2)
 					{
@@ -572,8 +572,8 @@ namespace Horoscope
 							','
 						};
 						frmShow4.SetCurrentActiveSetNo = Convert.ToByte(s6.Split(separator)[0]);
-						frmShow2.SetMaleSetNo = Convert.ToByte(this.RowsButton.Content);
-						frmShow2.SetFemaleSetNo = Convert.ToByte(this.ColumnsButton.Content);
+						frmShow2.SetMaleSetNo = Convert.ToByte(this.adft.Content);
+						frmShow2.SetFemaleSetNo = Convert.ToByte(this.adfu.Content);
 						string s7 = dataTable.Rows[k]["setno"].ToString();
 						separator = new char[]
 						{
@@ -581,7 +581,7 @@ namespace Horoscope
 						};
 						if (Convert.ToByte(s7.Split(separator)[0]) == 1)
 						{
-							frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.RowsButton.Content);
+							frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.adft.Content);
 						}
 						string s8 = dataTable.Rows[k]["setno"].ToString();
 						separator = new char[]
@@ -590,7 +590,7 @@ namespace Horoscope
 						};
 						if (Convert.ToByte(s8.Split(separator)[0]) > 1)
 						{
-							frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.ColumnsButton.Content);
+							frmShow2.SetCurrentActiveSetNo = Convert.ToByte(this.adfu.Content);
 						}
 					}
 					// These defaults come from the global chart style. The package branches below
@@ -677,7 +677,7 @@ namespace Horoscope
 						if (array4.Length > 0)
 						{
 							// CurrentYear is set here so this panel's CallShow uses the stored
-							// year. It is restored from StartYearSplitButton after each panel, so the stored year
+							// year. It is restored from acym after each panel, so the stored year
 							// affects only that panel.
 							this.CurrentYear = Convert.ToInt32(array4[0]);
 							if (optMain == 6)
@@ -832,19 +832,19 @@ namespace Horoscope
 				}
 				// Runs for every panel, including those with package number 0, and puts the year
 				// back to the ribbon's value.
-				this.CurrentYear = Convert.ToInt32(((RibbonMenuButton)this.StartYearSplitButton).Label);
+				this.CurrentYear = Convert.ToInt32(((RibbonMenuButton)this.acym).Label);
 				frmShow2.Margin = new Thickness(2.0, 2.0, 2.0, 2.0);
 				grid.Children.Add(frmShow2);
 			}
 			grid2.Children.Add(grid);
-			this.fixedPage.Children.Add(grid2);
-			this.AddAstrologySection(this.layoutValue8, 60.0, 1);
+			this.actl.Children.Add(grid2);
+			this.AddAstrologySection(this.acth, 60.0, 1);
 			// The page is attached to its PageContent and the document before the document is
-			// handed to the viewer, so documentViewer shows the completed page.
-			this.pageContent.Child = this.fixedPage;
-			this.fixedDocument.Pages.Add(this.pageContent);
-			this.documentViewer.Document = this.fixedDocument;
-			Grid.SetColumn(this.documentViewer, 0);
+			// handed to the viewer, so adgs shows the completed page.
+			this.actk.Child = this.actl;
+			this.actj.Pages.Add(this.actk);
+			this.adgs.Document = this.actj;
+			Grid.SetColumn(this.adgs, 0);
 			this.ShowCloseLayout();
 		}
 	}

@@ -46,7 +46,7 @@ namespace Horoscope
             string _Colname = "";
             string _Rowname = "";
             // Elements to delete are only recorded here during the scan and removed afterwards.
-            // Removing from HostGrid.Children inside the index loops would shift later children down
+            // Removing from _Grid.Children inside the index loops would shift later children down
             // and skip them.
             DataTable dttbl = new DataTable();
             DataColumnCollection dtaColl = dttbl.Columns;
@@ -62,11 +62,11 @@ namespace Horoscope
             // block.
             if (_selectedRow < RR)
             {
-             for (int i = 0; i < HostGrid.Children.Count; i++)
+             for (int i = 0; i < _Grid.Children.Count; i++)
                 {
-                    if (HostGrid.Children[i].GetType() == typeof(FrmShow))
+                    if (_Grid.Children[i].GetType() == typeof(FrmShow))
                     {
-                        _ElementName = ((FrmShow)HostGrid.Children[i]).Name;
+                        _ElementName = ((FrmShow)_Grid.Children[i]).Name;
                         // Element names follow Kind_N1_N2. Index 1 is compared with row positions
                         // and index 2 with column positions, so a name without two numeric parts
                         // makes Convert.ToInt32 throw.
@@ -76,11 +76,11 @@ namespace Horoscope
                         _ichartVT = Convert.ToInt32(_names[2]);
 
                         _Name = _names[0].ToString();
-                        _ichartRow = Grid.GetRow(HostGrid.Children[i]);
-                        _ichartCol = Grid.GetColumn(HostGrid.Children[i]);
+                        _ichartRow = Grid.GetRow(_Grid.Children[i]);
+                        _ichartCol = Grid.GetColumn(_Grid.Children[i]);
 
-                        Grid.GetColumnSpan(HostGrid.Children[i]);
-                        _ichartHS = Grid.GetRowSpan(HostGrid.Children[i]);
+                        Grid.GetColumnSpan(_Grid.Children[i]);
+                        _ichartHS = Grid.GetRowSpan(_Grid.Children[i]);
                         // Only charts at or below the deleted row, or whose name row reaches it,
                         // are touched. Charts wholly above keep their place and name.
                         if (_ichartRow >= _selectedRow || _ichartHT >= _selectedRow)
@@ -90,28 +90,28 @@ namespace Horoscope
                             // row 2 deleted keeps row 1 with span 2.
                             if (_ichartRow <= _selectedRow && _ichartHT >= _selectedRow && _ichartHS > 1)
                             {
-                                Grid.SetRowSpan(HostGrid.Children[i], _ichartHS - 1);
-                                ((FrmShow)HostGrid.Children[i]).Name =  "NChart" + '_' + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
+                                Grid.SetRowSpan(_Grid.Children[i], _ichartHS - 1);
+                                ((FrmShow)_Grid.Children[i]).Name =  "NChart" + '_' + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
 
                                 _Colname = "col" + '_' + (_ichartHT).ToString() + '_' + _ichartVT.ToString();
                                 _Rowname = "row" + '_' + (_ichartHT).ToString() + '_' + _ichartVT.ToString();
                                // The shrunk chart's own splitters follow it. The bottom splitter
                                // moves up one row, and the right-hand splitter loses one row of
                                // span.
-                               for (int j = 0; j < HostGrid.Children.Count; j++)
+                               for (int j = 0; j < _Grid.Children.Count; j++)
                                 {
-                                    if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
+                                    if (_Grid.Children[j].GetType() == typeof(GridSplitter))
                                     {
-                                        if (((GridSplitter)HostGrid.Children[j]).Name == _Rowname)
+                                        if (((GridSplitter)_Grid.Children[j]).Name == _Rowname)
                                         {                                    
-                                            int _iRow = Grid.GetRow(HostGrid.Children[j]);
-                                            Grid.SetRow(HostGrid.Children[j], _iRow - 1);
-                                            ((GridSplitter)HostGrid.Children[j]).Name = "Nrow_" + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
+                                            int _iRow = Grid.GetRow(_Grid.Children[j]);
+                                            Grid.SetRow(_Grid.Children[j], _iRow - 1);
+                                            ((GridSplitter)_Grid.Children[j]).Name = "Nrow_" + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
                                         }
-                                        if (((GridSplitter)HostGrid.Children[j]).Name == _Colname)
+                                        if (((GridSplitter)_Grid.Children[j]).Name == _Colname)
                                         {                                          
-                                            Grid.SetRowSpan(HostGrid.Children[j], _ichartHS - 1);
-                                            ((GridSplitter)HostGrid.Children[j]).Name = "Ncol" + '_' + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
+                                            Grid.SetRowSpan(_Grid.Children[j], _ichartHS - 1);
+                                            ((GridSplitter)_Grid.Children[j]).Name = "Ncol" + '_' + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
                                         }
                                     }
                                 }
@@ -129,28 +129,28 @@ namespace Horoscope
                                     row["Name"] = "Chart";
                                     row["Row"] = _ichartRow;
                                     row["Col"] = _ichartCol;
-                                    row["rowspan"] = Grid.GetRowSpan(HostGrid.Children[i]);
+                                    row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
                                     // DataRow lookup by column name ignores case when no other
                                     // column differs only by case, so "colspan" finds the
                                     // "Colspan" column.
-                                    row["colspan"] = Grid.GetColumnSpan(HostGrid.Children[i]);
+                                    row["colspan"] = Grid.GetColumnSpan(_Grid.Children[i]);
                                     dttbl.Rows.Add(row);
                                     
                                 }
                                 else
                                 {
-                                    Grid.SetRow(HostGrid.Children[i], _ichartRow - 1);
-                                   ((FrmShow)HostGrid.Children[i]).Name = "NChart" + '_' + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
+                                    Grid.SetRow(_Grid.Children[i], _ichartRow - 1);
+                                   ((FrmShow)_Grid.Children[i]).Name = "NChart" + '_' + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
                                 }
                                 _Colname = "col" + '_' + (_ichartHT).ToString() + '_' + _ichartVT.ToString();
                                 _Rowname = "row" + '_' + (_ichartHT).ToString() + '_' + _ichartVT.ToString();
-                                for (int j = 0; j < HostGrid.Children.Count; j++)
+                                for (int j = 0; j < _Grid.Children.Count; j++)
                                 {
-                                    if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
+                                    if (_Grid.Children[j].GetType() == typeof(GridSplitter))
                                     {
-                                        if (((GridSplitter)HostGrid.Children[j]).Name == _Rowname)
+                                        if (((GridSplitter)_Grid.Children[j]).Name == _Rowname)
                                         {                                          
-                                            int _iRow = Grid.GetRow(HostGrid.Children[j]);
+                                            int _iRow = Grid.GetRow(_Grid.Children[j]);
 
                                             // A splitter sitting on the deleted row goes away with
                                             // it; any other one moves up one row and gets the
@@ -161,34 +161,34 @@ namespace Horoscope
                                                 row["Name"] = "row";
                                                 row["Row"] = _iRow;
                                                 row["Col"] = _ichartCol;
-                                                row["rowspan"] = Grid.GetRowSpan(HostGrid.Children[j]);
-                                                row["colspan"] = Grid.GetColumnSpan(HostGrid.Children[j]);
+                                                row["rowspan"] = Grid.GetRowSpan(_Grid.Children[j]);
+                                                row["colspan"] = Grid.GetColumnSpan(_Grid.Children[j]);
                                                 dttbl.Rows.Add(row);
                                             }
                                             else
                                             {
-                                                Grid.SetRow(HostGrid.Children[j], _iRow - 1);
-                                                ((GridSplitter)HostGrid.Children[j]).Name = "Nrow_" + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
+                                                Grid.SetRow(_Grid.Children[j], _iRow - 1);
+                                                ((GridSplitter)_Grid.Children[j]).Name = "Nrow_" + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
                                             }
                                         }
-                                        if (((GridSplitter)HostGrid.Children[j]).Name == _Colname)
+                                        if (((GridSplitter)_Grid.Children[j]).Name == _Colname)
                                         {                                        
 
-                                            int _iRow = Grid.GetRow(HostGrid.Children[j]);
+                                            int _iRow = Grid.GetRow(_Grid.Children[j]);
                                             if (_iRow == _selectedRow)
                                             {
                                                 DataRow row = dttbl.NewRow();
                                                 row["Name"] = "col";
                                                 row["Row"] = _iRow;
                                                 row["Col"] = _ichartCol;
-                                                row["rowspan"] = Grid.GetRowSpan(HostGrid.Children[j]);
-                                                row["colspan"] = Grid.GetColumnSpan(HostGrid.Children[j]);
+                                                row["rowspan"] = Grid.GetRowSpan(_Grid.Children[j]);
+                                                row["colspan"] = Grid.GetColumnSpan(_Grid.Children[j]);
                                                 dttbl.Rows.Add(row);
                                             }
                                             else
                                             {
-                                                Grid.SetRow(HostGrid.Children[j], _iRow - 1);
-                                                ((GridSplitter)HostGrid.Children[j]).Name = "Ncol" + '_' + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
+                                                Grid.SetRow(_Grid.Children[j], _iRow - 1);
+                                                ((GridSplitter)_Grid.Children[j]).Name = "Ncol" + '_' + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
                                             }
 
                                             
@@ -215,21 +215,21 @@ namespace Horoscope
                             arrays[3] = "_";
                             arrays[4] = dttbl.Rows[i]["col"].ToString();
                             string ss = string.Concat(arrays);
-                            for (int j = 0; j < HostGrid.Children.Count; j++)
+                            for (int j = 0; j < _Grid.Children.Count; j++)
                             {
-                                if (HostGrid.Children[j].GetType() == typeof(FrmShow))
+                                if (_Grid.Children[j].GetType() == typeof(FrmShow))
                                 {
-                                    if (((FrmShow)HostGrid.Children[j]).Name == ss)
+                                    if (((FrmShow)_Grid.Children[j]).Name == ss)
                                     {
-                                        HostGrid.Children.Remove(HostGrid.Children[j]);
+                                        _Grid.Children.Remove(_Grid.Children[j]);
                                         break;
                                     }
                                 }
-                                else if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
+                                else if (_Grid.Children[j].GetType() == typeof(GridSplitter))
                                 {
-                                    if (((GridSplitter)HostGrid.Children[j]).Name == ss)
+                                    if (((GridSplitter)_Grid.Children[j]).Name == ss)
                                     {
-                                        HostGrid.Children.Remove(HostGrid.Children[j]);
+                                        _Grid.Children.Remove(_Grid.Children[j]);
                                         break;
                                     }
                                 }
@@ -241,30 +241,30 @@ namespace Horoscope
                  // This final pass drops the temporary "N" prefix. Charts always get back "Chart";
                  // splitters keep the rest of their kind, so "Nrow" becomes "row" and "Ncol"
                  // becomes "col".
-                 for (int j = 0; j < HostGrid.Children.Count; j++)
+                 for (int j = 0; j < _Grid.Children.Count; j++)
                         {
-                            if (HostGrid.Children[j].GetType() == typeof(FrmShow))
+                            if (_Grid.Children[j].GetType() == typeof(FrmShow))
                             {
-                                _ElementName = ((FrmShow)HostGrid.Children[j]).Name;
+                                _ElementName = ((FrmShow)_Grid.Children[j]).Name;
                                 string[] _names = _ElementName.Split('_');                                
                                 _ichartHT = Convert.ToInt32(_names[1]);
                                 _ichartVT = Convert.ToInt32(_names[2]);
                                 _Name = _names[0].ToString();
                                 if (_Name.StartsWith("N"))
                                 {
-                                    ((FrmShow)HostGrid.Children[j]).Name = "Chart" + '_' + _ichartHT.ToString() + '_' + _ichartVT.ToString();
+                                    ((FrmShow)_Grid.Children[j]).Name = "Chart" + '_' + _ichartHT.ToString() + '_' + _ichartVT.ToString();
                                 }                                
                             }
-                            else if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
+                            else if (_Grid.Children[j].GetType() == typeof(GridSplitter))
                             {
-                                _ElementName = ((GridSplitter)HostGrid.Children[j]).Name;
+                                _ElementName = ((GridSplitter)_Grid.Children[j]).Name;
                                 string[] _names = _ElementName.Split('_');
                                 _ichartHT = Convert.ToInt32(_names[1]);
                                 _ichartVT = Convert.ToInt32(_names[2]);
                                 _Name = _names[0].ToString();
                                 if (_Name.StartsWith("N"))
                                 {
-                                    ((GridSplitter)HostGrid.Children[j]).Name = _Name.Substring(1) + '_' + _ichartHT.ToString() + '_' + _ichartVT.ToString();
+                                    ((GridSplitter)_Grid.Children[j]).Name = _Name.Substring(1) + '_' + _ichartHT.ToString() + '_' + _ichartVT.ToString();
                                 }                               
                             }
                         }
@@ -277,7 +277,7 @@ namespace Horoscope
 
             // The row definition is removed only after all children have been moved off it and
             // renumbered, so no child refers to an index past the end.
-            HostGrid.RowDefinitions.RemoveAt(_selectedRow);
+            _Grid.RowDefinitions.RemoveAt(_selectedRow);
             RR -= 1;
             // Ten units are added to each remaining row's weight (see ResizeTrack).
             ResizeTrack("row",10);
@@ -325,22 +325,22 @@ namespace Horoscope
 
             if (_selectedRow < RC)
             {
-                for (int i = 0; i < HostGrid.Children.Count; i++)
+                for (int i = 0; i < _Grid.Children.Count; i++)
                 {
-                    if (HostGrid.Children[i].GetType() == typeof(FrmShow))
+                    if (_Grid.Children[i].GetType() == typeof(FrmShow))
                     {
-                        _ElementName = ((FrmShow)HostGrid.Children[i]).Name;
+                        _ElementName = ((FrmShow)_Grid.Children[i]).Name;
                         string[] _names = _ElementName.Split('_');
 
                         _ichartHT = Convert.ToInt32(_names[1]);
                         _ichartVT = Convert.ToInt32(_names[2]);
 
                         _Name = _names[0].ToString();
-                        _ichartRow = Grid.GetRow(HostGrid.Children[i]);
-                        _ichartCol = Grid.GetColumn(HostGrid.Children[i]);
+                        _ichartRow = Grid.GetRow(_Grid.Children[i]);
+                        _ichartCol = Grid.GetColumn(_Grid.Children[i]);
 
-                        _ichartVS = Grid.GetColumnSpan(HostGrid.Children[i]);
-                        Grid.GetRowSpan(HostGrid.Children[i]);
+                        _ichartVS = Grid.GetColumnSpan(_Grid.Children[i]);
+                        Grid.GetRowSpan(_Grid.Children[i]);
 
                         if (_ichartCol >= _selectedRow || _ichartVT >= _selectedRow)
                         {
@@ -348,27 +348,27 @@ namespace Horoscope
                             // one column of span instead of being removed.
                             if (_ichartCol <= _selectedRow && _ichartVT >= _selectedRow && _ichartVS > 1)
                             {
-                                Grid.SetColumnSpan(HostGrid.Children[i], _ichartVS - 1);
+                                Grid.SetColumnSpan(_Grid.Children[i], _ichartVS - 1);
 
-                                ((FrmShow)HostGrid.Children[i]).Name = "NChart" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
+                                ((FrmShow)_Grid.Children[i]).Name = "NChart" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
                                 _Colname = "col" + '_' + (_ichartHT).ToString() + '_' + _ichartVT.ToString();
                                 _Rowname = "row" + '_' + (_ichartHT).ToString() + '_' + _ichartVT.ToString();
-                                for (int j = 0; j < HostGrid.Children.Count; j++)
+                                for (int j = 0; j < _Grid.Children.Count; j++)
                                 {
-                                    if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
+                                    if (_Grid.Children[j].GetType() == typeof(GridSplitter))
                                     {
                                         // The right-hand splitter moves left one column, and the
                                         // bottom splitter loses one column of span.
-                                        if (((GridSplitter)HostGrid.Children[j]).Name == _Colname)
+                                        if (((GridSplitter)_Grid.Children[j]).Name == _Colname)
                                         {                                           
-                                            int _iCol = Grid.GetColumn(HostGrid.Children[j]);
-                                            Grid.SetColumn(HostGrid.Children[j], _iCol - 1);
-                                            ((GridSplitter)HostGrid.Children[j]).Name = "Ncol" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
+                                            int _iCol = Grid.GetColumn(_Grid.Children[j]);
+                                            Grid.SetColumn(_Grid.Children[j], _iCol - 1);
+                                            ((GridSplitter)_Grid.Children[j]).Name = "Ncol" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
                                         }
-                                        if (((GridSplitter)HostGrid.Children[j]).Name == _Rowname)
+                                        if (((GridSplitter)_Grid.Children[j]).Name == _Rowname)
                                         {
-                                            Grid.SetColumnSpan(HostGrid.Children[j], _ichartVS - 1);
-                                            ((GridSplitter)HostGrid.Children[j]).Name = "Nrow" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
+                                            Grid.SetColumnSpan(_Grid.Children[j], _ichartVS - 1);
+                                            ((GridSplitter)_Grid.Children[j]).Name = "Nrow" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
                                         }
                                     }
                                 }
@@ -385,26 +385,26 @@ namespace Horoscope
                                     row["Name"] = "Chart";
                                     row["Row"] = _ichartRow;
                                     row["Col"] = _selectedRow;
-                                    row["rowspan"] = Grid.GetRowSpan(HostGrid.Children[i]);
-                                    row["colspan"] = Grid.GetColumnSpan(HostGrid.Children[i]);
+                                    row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
+                                    row["colspan"] = Grid.GetColumnSpan(_Grid.Children[i]);
                                     dttbl.Rows.Add(row);
                                     
                                 }
                                 else
                                 {
-                                    Grid.SetColumn(HostGrid.Children[i], _ichartCol - 1);
-                                    ((FrmShow)HostGrid.Children[i]).Name = "NChart" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
+                                    Grid.SetColumn(_Grid.Children[i], _ichartCol - 1);
+                                    ((FrmShow)_Grid.Children[i]).Name = "NChart" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
                                 }
                                 _Colname = "col" + '_' + (_ichartHT).ToString() + '_' + _ichartVT.ToString();
                                 _Rowname = "row" + '_' + (_ichartHT).ToString() + '_' + _ichartVT.ToString();
-                                for (int j = 0; j < HostGrid.Children.Count; j++)
+                                for (int j = 0; j < _Grid.Children.Count; j++)
                                 {
-                                    if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
+                                    if (_Grid.Children[j].GetType() == typeof(GridSplitter))
                                     {
-                                        if (((GridSplitter)HostGrid.Children[j]).Name == _Colname)
+                                        if (((GridSplitter)_Grid.Children[j]).Name == _Colname)
                                         {                                           
 
-                                            int _iCol = Grid.GetColumn(HostGrid.Children[j]);
+                                            int _iCol = Grid.GetColumn(_Grid.Children[j]);
                                             // A splitter in the deleted column is queued. Its row
                                             // and span values are read from the chart (child i),
                                             // because only the Name, Row and Col fields form the
@@ -415,20 +415,20 @@ namespace Horoscope
                                                 row["Name"] = "col";
                                                 row["Row"] = _ichartRow;
                                                 row["Col"] = _iCol;
-                                                row["rowspan"] = Grid.GetRowSpan(HostGrid.Children[i]);
-                                                row["colspan"] = Grid.GetColumnSpan(HostGrid.Children[i]);
+                                                row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
+                                                row["colspan"] = Grid.GetColumnSpan(_Grid.Children[i]);
                                                 dttbl.Rows.Add(row);
                                             }
                                             else
                                             {
-                                                Grid.SetColumn(HostGrid.Children[j], _iCol - 1);
-                                                ((GridSplitter)HostGrid.Children[j]).Name = "Ncol" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
+                                                Grid.SetColumn(_Grid.Children[j], _iCol - 1);
+                                                ((GridSplitter)_Grid.Children[j]).Name = "Ncol" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
                                             }
                                         }
-                                        if (((GridSplitter)HostGrid.Children[j]).Name == _Rowname)
+                                        if (((GridSplitter)_Grid.Children[j]).Name == _Rowname)
                                         {                                           
 
-                                            int _iCol = Grid.GetColumn(HostGrid.Children[j]);
+                                            int _iCol = Grid.GetColumn(_Grid.Children[j]);
                                             if (_iCol == _selectedRow)
                                             {
                                                 DataRow row = dttbl.NewRow();
@@ -436,14 +436,14 @@ namespace Horoscope
                                                 row["Name"] = "row";
                                                 row["Row"] = _ichartRow;
                                                 row["Col"] = _iCol;
-                                                row["rowspan"] = Grid.GetRowSpan(HostGrid.Children[i]);
-                                                row["colspan"] = Grid.GetColumnSpan(HostGrid.Children[i]);
+                                                row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
+                                                row["colspan"] = Grid.GetColumnSpan(_Grid.Children[i]);
                                                 dttbl.Rows.Add(row);
                                             }
                                             else
                                             {
-                                                Grid.SetColumn(HostGrid.Children[j], _iCol - 1);
-                                                ((GridSplitter)HostGrid.Children[j]).Name = "Nrow" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
+                                                Grid.SetColumn(_Grid.Children[j], _iCol - 1);
+                                                ((GridSplitter)_Grid.Children[j]).Name = "Nrow" + '_' + (_ichartHT).ToString() + "_" + (_ichartVT - 1).ToString();
                                             }
                                         }
                                     }
@@ -465,21 +465,21 @@ namespace Horoscope
                         arrays[3] = "_";
                         arrays[4] = dttbl.Rows[i]["col"].ToString();
                         string ss = string.Concat(arrays);
-                        for (int j = 0; j < HostGrid.Children.Count; j++)
+                        for (int j = 0; j < _Grid.Children.Count; j++)
                         {
-                            if (HostGrid.Children[j].GetType() == typeof(FrmShow))
+                            if (_Grid.Children[j].GetType() == typeof(FrmShow))
                             {
-                                if (((FrmShow)HostGrid.Children[j]).Name == ss)
+                                if (((FrmShow)_Grid.Children[j]).Name == ss)
                                 {
-                                    HostGrid.Children.Remove(HostGrid.Children[j]);
+                                    _Grid.Children.Remove(_Grid.Children[j]);
                                     break;
                                 }
                             }
-                            else if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
+                            else if (_Grid.Children[j].GetType() == typeof(GridSplitter))
                             {
-                                if (((GridSplitter)HostGrid.Children[j]).Name == ss)
+                                if (((GridSplitter)_Grid.Children[j]).Name == ss)
                                 {
-                                    HostGrid.Children.Remove(HostGrid.Children[j]);
+                                    _Grid.Children.Remove(_Grid.Children[j]);
                                     break;
                                 }
                             }
@@ -488,30 +488,30 @@ namespace Horoscope
 
 
                  // Strips the "N" prefix from every element renamed during this deletion.
-                 for (int j = 0; j < HostGrid.Children.Count; j++)
+                 for (int j = 0; j < _Grid.Children.Count; j++)
                     {
-                        if (HostGrid.Children[j].GetType() == typeof(FrmShow))
+                        if (_Grid.Children[j].GetType() == typeof(FrmShow))
                         {
-                            _ElementName = ((FrmShow)HostGrid.Children[j]).Name;
+                            _ElementName = ((FrmShow)_Grid.Children[j]).Name;
                             string[] _names = _ElementName.Split('_');
                             _ichartHT = Convert.ToInt32(_names[1]);
                             _ichartVT = Convert.ToInt32(_names[2]);
                             _Name = _names[0].ToString();
                             if (_Name.StartsWith("N"))
                             {
-                                ((FrmShow)HostGrid.Children[j]).Name = "Chart" + '_' + _ichartHT.ToString() + '_' + _ichartVT.ToString();
+                                ((FrmShow)_Grid.Children[j]).Name = "Chart" + '_' + _ichartHT.ToString() + '_' + _ichartVT.ToString();
                             }
                         }
-                        else if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
+                        else if (_Grid.Children[j].GetType() == typeof(GridSplitter))
                         {
-                            _ElementName = ((GridSplitter)HostGrid.Children[j]).Name;
+                            _ElementName = ((GridSplitter)_Grid.Children[j]).Name;
                             string[] _names = _ElementName.Split('_');
                             _ichartHT = Convert.ToInt32(_names[1]);
                             _ichartVT = Convert.ToInt32(_names[2]);
                             _Name = _names[0].ToString();
                             if (_Name.StartsWith("N"))
                             {
-                                ((GridSplitter)HostGrid.Children[j]).Name = _Name.Substring(1) + '_' + _ichartHT.ToString() + '_' + _ichartVT.ToString();
+                                ((GridSplitter)_Grid.Children[j]).Name = _Name.Substring(1) + '_' + _ichartHT.ToString() + '_' + _ichartVT.ToString();
                             }                            
                         }
                     }
@@ -520,7 +520,7 @@ namespace Horoscope
 
              // The column definition is removed only after its children have been moved or
              // removed.
-             HostGrid.ColumnDefinitions.RemoveAt(_selectedRow);
+             _Grid.ColumnDefinitions.RemoveAt(_selectedRow);
             RC -= 1;
             ResizeTrack("col", 10);
         }
@@ -544,14 +544,14 @@ namespace Horoscope
                     {
                         // ActualHeight is the value from the last layout pass, taken before the
                         // grid re-measures after the removal.
-                        HostGrid.RowDefinitions[rCount].Height = new GridLength(HostGrid.RowDefinitions[rCount].ActualHeight + _SplitterSize, GridUnitType.Star);
+                        _Grid.RowDefinitions[rCount].Height = new GridLength(_Grid.RowDefinitions[rCount].ActualHeight + _SplitterSize, GridUnitType.Star);
                     }
                 }
                 if (_RowOrCol == "col")
                 {
                     for (cCount = 0; cCount < RC; cCount++)
                     {
-                        HostGrid.ColumnDefinitions[cCount].Width = new GridLength(HostGrid.ColumnDefinitions[cCount].ActualWidth + _SplitterSize, GridUnitType.Star);
+                        _Grid.ColumnDefinitions[cCount].Width = new GridLength(_Grid.ColumnDefinitions[cCount].ActualWidth + _SplitterSize, GridUnitType.Star);
                     }
                 }
                 RefreshIndexItems();
@@ -616,52 +616,52 @@ namespace Horoscope
 
             #region finding the chart element and reduce the row span
 
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < _Grid.Children.Count; i++)
             {
-                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
+                if (_Grid.Children[i].GetType() == typeof(FrmShow))
                 {
                     // Only a chart whose top-left cell is the selected one and which has a row
                     // span over 1 can be split; the first match wins because of the break.
-                    if (Grid.GetRow(HostGrid.Children[i]) == _selectedRow && Grid.GetColumn(HostGrid.Children[i]) == _selectedColumn && Grid.GetRowSpan(HostGrid.Children[i])>1)                      
+                    if (Grid.GetRow(_Grid.Children[i]) == _selectedRow && Grid.GetColumn(_Grid.Children[i]) == _selectedColumn && Grid.GetRowSpan(_Grid.Children[i])>1)                      
                     {
-                        _ElementName = ((FrmShow)HostGrid.Children[i]).Name;
+                        _ElementName = ((FrmShow)_Grid.Children[i]).Name;
                         string[] _names = _ElementName.Split('_');
 
                         _ichartHT = Convert.ToInt32(_names[1]);
                         _ichartVT = Convert.ToInt32(_names[2]);
 
                        
-                        _ichartRow = Grid.GetRow(HostGrid.Children[i]);
-                        _ichartCol = Grid.GetColumn(HostGrid.Children[i]);
+                        _ichartRow = Grid.GetRow(_Grid.Children[i]);
+                        _ichartCol = Grid.GetColumn(_Grid.Children[i]);
 
                        
-                        _ichartVS = Grid.GetColumnSpan(HostGrid.Children[i]);
-                        _ichartHS = Grid.GetRowSpan(HostGrid.Children[i]);
+                        _ichartVS = Grid.GetColumnSpan(_Grid.Children[i]);
+                        _ichartHS = Grid.GetRowSpan(_Grid.Children[i]);
                         // Worked numbers: a chart at row 2 with span 3 covers rows 2–4. It becomes
                         // span 2 covering rows 2–3, and row 4 is filled by the new charts.
-                        Grid.SetRowSpan(HostGrid.Children[i], _ichartHS - 1);
+                        Grid.SetRowSpan(_Grid.Children[i], _ichartHS - 1);
 
-                        ((FrmShow)HostGrid.Children[i]).Name =_FindName + '_' + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
+                        ((FrmShow)_Grid.Children[i]).Name =_FindName + '_' + (_ichartHT - 1).ToString() + "_" + (_ichartVT).ToString();
 
                         string _name1 = "col" + '_' + (_ichartHT).ToString() + '_' +  _ichartVT.ToString() ;
                         string _name2 = "row" + '_' + (_ichartHT ).ToString() + '_' + _ichartVT.ToString();
-                        for (int j = 0; j < HostGrid.Children.Count; j++)
+                        for (int j = 0; j < _Grid.Children.Count; j++)
                         {
-                            if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
+                            if (_Grid.Children[j].GetType() == typeof(GridSplitter))
                             {
                                 // The chart's bottom splitter moves up one row to the new bottom
                                 // edge, and its right splitter is shortened by one row.
-                                if (((GridSplitter)HostGrid.Children[j]).Name ==_name2 )
+                                if (((GridSplitter)_Grid.Children[j]).Name ==_name2 )
                                 {                                  
-                                    int _iRow = Grid.GetRow(HostGrid.Children[j]);
-                                    Grid.SetRow(HostGrid.Children[j], _iRow - 1);
-                                    ((GridSplitter)HostGrid.Children[j]).Name = "row" + '_' + (_ichartHT - 1).ToString() + '_' + (_ichartVT).ToString();
+                                    int _iRow = Grid.GetRow(_Grid.Children[j]);
+                                    Grid.SetRow(_Grid.Children[j], _iRow - 1);
+                                    ((GridSplitter)_Grid.Children[j]).Name = "row" + '_' + (_ichartHT - 1).ToString() + '_' + (_ichartVT).ToString();
                                     
                                 }
-                                if (((GridSplitter)HostGrid.Children[j]).Name == _name1)
+                                if (((GridSplitter)_Grid.Children[j]).Name == _name1)
                                 {                                                                      
-                                    Grid.SetRowSpan(HostGrid.Children[j], _ichartHS - 1);
-                                    ((GridSplitter)HostGrid.Children[j]).Name = "col" + '_' + (_ichartHT - 1).ToString() + '_' + (_ichartVT).ToString();
+                                    Grid.SetRowSpan(_Grid.Children[j], _ichartHS - 1);
+                                    ((GridSplitter)_Grid.Children[j]).Name = "col" + '_' + (_ichartHT - 1).ToString() + '_' + (_ichartVT).ToString();
                                 }
                             }
                         }
@@ -699,10 +699,10 @@ namespace Horoscope
                     // Bottom-aligned with height _GridLine, so it sits on the lower edge of its
                     // cell.
                     _hgridSplit.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                    _hgridSplit.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                    _hgridSplit.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                     Grid.SetRow(_hgridSplit, rr);
                     Grid.SetColumn(_hgridSplit, _ichartCol + i);
-                    HostGrid.Children.Add(_hgridSplit);
+                    _Grid.Children.Add(_hgridSplit);
 
                     #endregion
 
@@ -716,10 +716,10 @@ namespace Horoscope
                     // cell.
                     _vgridSplit.HorizontalAlignment = HorizontalAlignment.Right;
                     _vgridSplit.VerticalAlignment = VerticalAlignment.Stretch; ;
-                    _vgridSplit.Background= new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                    _vgridSplit.Background= new SolidColorBrush(ChartData.ChartPalette.yzw);
                     Grid.SetRow(_vgridSplit, rr);
                     Grid.SetColumn(_vgridSplit, (_ichartCol + i));
-                    HostGrid.Children.Add(_vgridSplit);
+                    _Grid.Children.Add(_vgridSplit);
 
                     #endregion
 
@@ -734,7 +734,7 @@ namespace Horoscope
                     Grid.SetColumn(_Chart, (_ichartCol + i));
                     _Chart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);
                     _Chart.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SwapChartWithSelected);
-                    HostGrid.Children.Add(_Chart);
+                    _Grid.Children.Add(_Chart);
                     #endregion
                
                 }

@@ -26,7 +26,7 @@ namespace Horoscope {
 
         /// <summary>
         /// Removes the grid column picked in ColumnComboBox. It clamps the pick to the last column
-        /// (ColumnCount2 - 1), then shifts every pane and splitter to the right of it one column left.
+        /// (acxe - 1), then shifts every pane and splitter to the right of it one column left.
         /// Panes that span across the column are narrowed rather than moved. Items that start in
         /// the removed column are gathered first and deleted afterwards.
         /// </summary>
@@ -36,8 +36,8 @@ namespace Horoscope {
             // A selection past the last column falls back to the last column, so
             // ColumnDefinitions.RemoveAt below always gets an index inside the current column
             // count.
-            if (columnIndex >= this.ColumnCount2) {
-                columnIndex = this.ColumnCount2 - 1;
+            if (columnIndex >= this.acxe) {
+                columnIndex = this.acxe - 1;
             }
             string itemName = "";
             string colSplitterName = "";
@@ -65,7 +65,7 @@ namespace Horoscope {
             // column names. DataColumnCollection falls back to a case-insensitive match, so they
             // still resolve to "Row", "Col" and "Colspan".
             columns.AddRange(definitions);
-            if (columnIndex < this.ColumnCount2) {
+            if (columnIndex < this.acxe) {
                 for (int i = 0; i < this.ChartGrid2.Children.Count; i++) {
                     if (this.ChartGrid2.Children[i].GetType() == typeof(FrmShow)) {
                         itemName = ((FrmShow)this.ChartGrid2.Children[i]).Name;
@@ -232,7 +232,7 @@ namespace Horoscope {
             // it earlier would leave children in the last column pointing past the end of the
             // grid.
             this.ChartGrid2.ColumnDefinitions.RemoveAt(columnIndex);
-            this.ColumnCount2--;
+            this.acxe--;
             // ResizeDefinitions is called with "col" and 10.0.
             this.ResizeDefinitions("col", 10.0);
             return;
@@ -264,7 +264,7 @@ namespace Horoscope {
                 if (this.ChartGrid2.Children[i].GetType() == typeof(FrmShow)) {
                     row = Grid.GetRow(this.ChartGrid2.Children[i]);
                     column = Grid.GetColumn(this.ChartGrid2.Children[i]);
-                    if (row == this.RowComboBox.SelectedIndex && column == this.ColumnComboBox.SelectedIndex) {
+                    if (row == this.adcl.SelectedIndex && column == this.ColumnComboBox.SelectedIndex) {
                         rowSpan = Grid.GetRowSpan(this.ChartGrid2.Children[i]);
                         colSpan = Grid.GetColumnSpan(this.ChartGrid2.Children[i]);
                         searchName = ((FrmShow)this.ChartGrid2.Children[i]).Name;
@@ -419,7 +419,7 @@ namespace Horoscope {
         /// nothing is added.
         /// </summary>
         private void AddRowSplitter() {
-            int selectedRow = this.RowComboBox.SelectedIndex;
+            int selectedRow = this.adcl.SelectedIndex;
             int selectedCol = this.ColumnComboBox.SelectedIndex;
             int nameRow = 0;
             int nameCol = 0;
@@ -485,13 +485,13 @@ namespace Horoscope {
                 gridSplitter.Name = "row_" + newRow.ToString() + "_" + (startCol + k).ToString();
                 gridSplitter.MouseDoubleClick += new MouseButtonEventHandler(this.MergeSplitterSpan);
                 gridSplitter.ContextMenu = this.SplitterContextMenu;
-                // Each new cell gets a bottom splitter of height stateValue2 and a right splitter of
-                // width stateValue2. The pane margin below leaves the same gap, so the splitters do not
+                // Each new cell gets a bottom splitter of height acoy and a right splitter of
+                // width acoy. The pane margin below leaves the same gap, so the splitters do not
                 // cover the chart.
-                gridSplitter.Height = (double)this.stateValue2;
+                gridSplitter.Height = (double)this.acoy;
                 gridSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                 gridSplitter.VerticalAlignment = VerticalAlignment.Bottom;
-                gridSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                gridSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow((UIElement)gridSplitter, newRow);
                 Grid.SetColumn((UIElement)gridSplitter, startCol + k);
                 this.ChartGrid2.Children.Add(gridSplitter);
@@ -499,17 +499,17 @@ namespace Horoscope {
                 gridSplitter2.Name = "col_" + newRow.ToString() + "_" + (startCol + k).ToString();
                 gridSplitter2.MouseDoubleClick += new MouseButtonEventHandler(this.MergeSplitterSpan);
                 gridSplitter2.ContextMenu = this.SplitterContextMenu;
-                gridSplitter2.Width = (double)this.stateValue2;
+                gridSplitter2.Width = (double)this.acoy;
                 gridSplitter2.HorizontalAlignment = HorizontalAlignment.Right;
                 gridSplitter2.VerticalAlignment = VerticalAlignment.Stretch;
-                gridSplitter2.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                gridSplitter2.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow((UIElement)gridSplitter2, newRow);
                 Grid.SetColumn((UIElement)gridSplitter2, startCol + k);
                 this.ChartGrid2.Children.Add(gridSplitter2);
                 FrmShow frmShow = new FrmShow();
                 frmShow.Name = "Chart_" + newRow.ToString() + "_" + (startCol + k).ToString();
-                frmShow.SetLanguageCode = this.DisplayOption1;
-                frmShow.Margin = new Thickness(0.0, 0.0, (double)this.stateValue2, (double)this.stateValue2);
+                frmShow.SetLanguageCode = this.acro;
+                frmShow.Margin = new Thickness(0.0, 0.0, (double)this.acoy, (double)this.acoy);
                 Grid.SetRow((UIElement)frmShow, newRow);
                 Grid.SetColumn((UIElement)frmShow, startCol + k);
                 frmShow.MouseLeftButtonDown += new MouseButtonEventHandler(this.BeginChartDrag2);
@@ -524,7 +524,7 @@ namespace Horoscope {
         /// pane at the selection spans more than one column.
         /// </summary>
         private void AddColumnSplitter() {
-            int selectedRow = this.RowComboBox.SelectedIndex;
+            int selectedRow = this.adcl.SelectedIndex;
             int selectedCol = this.ColumnComboBox.SelectedIndex;
             int nameRow = 0;
             int nameCol = 0;
@@ -584,10 +584,10 @@ namespace Horoscope {
                 gridSplitter.Name = "row_" + (startRow + k).ToString() + "_" + newCol.ToString();
                 gridSplitter.MouseDoubleClick += new MouseButtonEventHandler(this.MergeSplitterSpan);
                 gridSplitter.ContextMenu = this.SplitterContextMenu;
-                gridSplitter.Height = (double)this.stateValue2;
+                gridSplitter.Height = (double)this.acoy;
                 gridSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                 gridSplitter.VerticalAlignment = VerticalAlignment.Bottom;
-                gridSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                gridSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow((UIElement)gridSplitter, startRow + k);
                 Grid.SetColumn((UIElement)gridSplitter, newCol);
                 this.ChartGrid2.Children.Add(gridSplitter);
@@ -595,17 +595,17 @@ namespace Horoscope {
                 gridSplitter2.Name = "col_" + (startRow + k).ToString() + "_" + newCol.ToString();
                 gridSplitter2.MouseDoubleClick += new MouseButtonEventHandler(this.MergeSplitterSpan);
                 gridSplitter2.ContextMenu = this.SplitterContextMenu;
-                gridSplitter2.Width = (double)this.stateValue2;
+                gridSplitter2.Width = (double)this.acoy;
                 gridSplitter2.HorizontalAlignment = HorizontalAlignment.Right;
                 gridSplitter2.VerticalAlignment = VerticalAlignment.Stretch;
-                gridSplitter2.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                gridSplitter2.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow((UIElement)gridSplitter2, startRow + k);
                 Grid.SetColumn((UIElement)gridSplitter2, newCol);
                 this.ChartGrid2.Children.Add(gridSplitter2);
                 FrmShow frmShow = new FrmShow();
                 frmShow.Name = "Chart_" + (startRow + k).ToString() + "_" + newCol.ToString();
-                frmShow.SetLanguageCode = this.DisplayOption1;
-                frmShow.Margin = new Thickness(0.0, 0.0, (double)this.stateValue2, (double)this.stateValue2);
+                frmShow.SetLanguageCode = this.acro;
+                frmShow.Margin = new Thickness(0.0, 0.0, (double)this.acoy, (double)this.acoy);
                 Grid.SetRow((UIElement)frmShow, startRow + k);
                 Grid.SetColumn((UIElement)frmShow, newCol);
                 frmShow.MouseLeftButtonDown += new MouseButtonEventHandler(this.BeginChartDrag2);

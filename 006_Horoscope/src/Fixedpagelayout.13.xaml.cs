@@ -61,7 +61,7 @@ namespace Horoscope
                     if (TableName == "LeoSinhala")
                     {
                         cond = dtContText.Rows[0][0].ToString();
-                        selQuerry = "Select * from [" + stateText7 + "]";
+                        selQuerry = "Select * from [" + acve + "]";
                         DataTable dtLangFontInfo = DBModule.GetDataTable(selQuerry, masterControl.cmbLangName.SelectedItem.ToString(), true);
                         // The font table holds one row per setting, keyed by TableInfo, with one
                         // column per language. The row tagged TableFont gives the font name for
@@ -73,7 +73,7 @@ namespace Horoscope
                     // Every other table stores the text as a byte array. A cast failure here lands
                     // in the catch below.
                     byte[] tmpdata = (byte[])dtContText.Rows[0][0];
-                    selQuerry = "Select * from [" + stateText7 + "]";
+                    selQuerry = "Select * from [" + acve + "]";
                     DataTable dtLangFont = DBModule.GetDataTable(selQuerry, masterControl.cmbLangName.SelectedItem.ToString(), true);
                     DataRow[] dr = dtLangFont.Select(@"TableInfo=" + "'TableFont'");
                     fonttype = dr[0][LangName].ToString();
@@ -107,8 +107,8 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Rebuilds both views of the current record: notesDocument backs the editable ResultBox, and tableTextBlock
-        /// is the read-only highlighted view. Every call resets to view mode (optionByte18 = 0, ResultBox
+        /// Rebuilds both views of the current record: adia backs the editable ResultBox, and adhd
+        /// is the read-only highlighted view. Every call resets to view mode (acva = 0, ResultBox
         /// hidden). Always returns an empty string.
         /// </summary>
         private string RenderPage()
@@ -120,52 +120,52 @@ namespace Horoscope
                 ResultBox.Visibility = Visibility.Collapsed;
                 masterControl.FifthButton.Visibility = Visibility.Collapsed;
                 masterControl.FourthButton.Visibility = Visibility.Visible;
-                tableTextBlock.Visibility = Visibility.Visible;
+                adhd.Visibility = Visibility.Visible;
                 // This label is "EditOn", while ToggleEditMode sets "EditON"; code that compares
                 // labels must allow for both spellings.
                 masterControl.SecondButton.Label = "EditOn";
-                optionByte18 = 0;
+                acva = 0;
                 // A single column is shown without a heading. With several columns, each one gets
                 // a "#*" heading in the fixed tag font, followed by its text in that column's own
                 // font.
                 if (columnCombo.Items.Count == 1)
                 {
-                    stateText6 = ReadPageContent(masterControl.cmbLangName.SelectedItem.ToString(), columnCombo.Items[0].ToString(), out fontType);
-                    notesDocument.Blocks.Clear();
+                    acuy = ReadPageContent(masterControl.cmbLangName.SelectedItem.ToString(), columnCombo.Items[0].ToString(), out fontType);
+                    adia.Blocks.Clear();
                     // The whole document takes the single column's font here, while the
                     // multi-column path sets fonts per Run instead.
-                    notesDocument.FontFamily = new FontFamily(fontType);
-                    notesDocument.FontSize = stateValue10;
-                    notesDocument.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextColor);
-                    notesDocument.Background = new SolidColorBrush(GlobalState.ThemeColors.BackgroundColor);
-                    notesDocument.Blocks.Add(new Paragraph(new Run(stateText6)));
+                    adia.FontFamily = new FontFamily(fontType);
+                    adia.FontSize = acuz;
+                    adia.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextColor);
+                    adia.Background = new SolidColorBrush(GlobalState.ThemeColors.BackgroundColor);
+                    adia.Blocks.Add(new Paragraph(new Run(acuy)));
                     ResultBox.Focusable = true;
                     ResultBox.IsReadOnly = false;
-                    tableTextBlock.Inlines.Clear();
-                    tableTextBlock.FontSize = stateValue10;
-                    tableTextBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextColor);
-                    AppendWords(stateText6, fontType);
+                    adhd.Inlines.Clear();
+                    adhd.FontSize = acuz;
+                    adhd.Foreground = new SolidColorBrush(GlobalState.ThemeColors.TextColor);
+                    AppendWords(acuy, fontType);
                 }
                 else
                 {
-                    notesDocument.Blocks.Clear();
-                    notesDocument.FontSize = stateValue10;
+                    adia.Blocks.Clear();
+                    adia.FontSize = acuz;
                     ResultBox.Focusable = true;
                     ResultBox.IsReadOnly = false;
-                    tableTextBlock.Inlines.Clear();
-                    tableTextBlock.FontSize = stateValue10;
+                    adhd.Inlines.Clear();
+                    adhd.FontSize = acuz;
                     for (int col = 0; col < columnCombo.Items.Count; col++)
                     {
                         string columnName = columnCombo.Items[col].ToString();
-                        stateText6 = ReadPageContent(masterControl.cmbLangName.SelectedItem.ToString(), columnName, out fontType);
-                        notesDocument.Blocks.Add(new Paragraph(CreateRun("#*" + columnName, "LeoPalmEng01", GlobalState.ThemeColors.HeadingColor)));
-                        notesDocument.Blocks.Add(new Paragraph(CreateRun(stateText6, fontType, GlobalState.ThemeColors.TextColor)));
+                        acuy = ReadPageContent(masterControl.cmbLangName.SelectedItem.ToString(), columnName, out fontType);
+                        adia.Blocks.Add(new Paragraph(CreateRun("#*" + columnName, "LeoPalmEng01", GlobalState.ThemeColors.HeadingColor)));
+                        adia.Blocks.Add(new Paragraph(CreateRun(acuy, fontType, GlobalState.ThemeColors.TextColor)));
                         // Only headings after the first start with a line break, so the view never
                         // opens with a blank line. For example, col 0 gives "#*Name\r\n" and col 1
                         // gives "\r\n#*Name\r\n".
                         string heading = col > 0 ? "\r\n#*" + columnName + "\r\n" : "#*" + columnName + "\r\n";
-                        tableTextBlock.Inlines.Add(CreateRun(heading, "LeoPalmEng01", GlobalState.ThemeColors.HeadingColor));
-                        AppendWords(stateText6, fontType);
+                        adhd.Inlines.Add(CreateRun(heading, "LeoPalmEng01", GlobalState.ThemeColors.HeadingColor));
+                        AppendWords(acuy, fontType);
                     }
                 }
             }
@@ -249,11 +249,11 @@ namespace Horoscope
                 text += " ";
             }
             run.Text = text;
-            tableTextBlock.Inlines.Add(run);
+            adhd.Inlines.Add(run);
         }
 
         /// <summary>
-        /// Padding DataMasterButton empty parts when the tag sits at either end of the word. Those become empty
+        /// Padding adds empty parts when the tag sits at either end of the word. Those become empty
         /// Runs, and no spaces are put back between the parts.
         /// </summary>
         private void AppendSplitWord(string word, string fontType)
@@ -263,7 +263,7 @@ namespace Horoscope
                 Run run = new Run();
                 run.FontFamily = new FontFamily(IsTagWord(part) ? "LeoPalmEng01" : fontType);
                 run.Text = part;
-                tableTextBlock.Inlines.Add(run);
+                adhd.Inlines.Add(run);
             }
         }
 
@@ -515,7 +515,7 @@ namespace Horoscope
             if (!isUpdating)
             {
                 // Starts at 1 because the first selector is counted as always present. Each
-                // visible later selector DataMasterButton one.
+                // visible later selector adds one.
                 int numberOfChoice = 1;
                 if (masterControl.EighthCombo.Visibility == Visibility.Visible)
                 {
@@ -698,24 +698,24 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// optionByte18 0 means the highlighted read-only view is shown; 1 means the editable ResultBox is
+        /// acva 0 means the highlighted read-only view is shown; 1 means the editable ResultBox is
         /// shown. RenderPage always resets this to 0.
         /// </summary>
         public void ToggleEditMode()
         {
-            if (optionByte18 == 0)
+            if (acva == 0)
             {
-                optionByte18 = 1;
+                acva = 1;
                 masterControl.SecondButton.Label = "EditOFF";
                 ResultBox.Visibility = Visibility.Visible;
-                tableTextBlock.Visibility = Visibility.Collapsed;
+                adhd.Visibility = Visibility.Collapsed;
             }
             else
             {
-                optionByte18 = 0;
+                acva = 0;
                 masterControl.SecondButton.Label = "EditON";
                 ResultBox.Visibility = Visibility.Collapsed;
-                tableTextBlock.Visibility = Visibility.Visible;
+                adhd.Visibility = Visibility.Visible;
             }
         }
     }

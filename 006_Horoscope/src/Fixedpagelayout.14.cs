@@ -16,25 +16,25 @@ namespace Horoscope
         {
             UIElement[] rowControls =
             {
-                yogaControl.Row1Label, yogaControl.Row1Title, yogaControl.Row1List, yogaControl.Row1Value,
-                yogaControl.Row2Label, yogaControl.Row2Title, yogaControl.Row2List, yogaControl.Row2Value,
-                yogaControl.Row3Label, yogaControl.Row3Title, yogaControl.Row3List, yogaControl.Row3Value,
-                yogaControl.Row4Label, yogaControl.Row4Title, yogaControl.Row4List, yogaControl.Row4Value,
-                yogaControl.Row5Label, yogaControl.Row5Title, yogaControl.Row5List, yogaControl.Row5Value,
-                yogaControl.Row6Label, yogaControl.Row6Title, yogaControl.Row6List, yogaControl.Row6Value,
-                yogaControl.Row7Label, yogaControl.Row7Title, yogaControl.Row7List, yogaControl.Row7Value,
-                yogaControl.Row8Label, yogaControl.Row8Title, yogaControl.Row8List, yogaControl.Row8Value,
-                yogaControl.Row9Label, yogaControl.Row9Title, yogaControl.Row9List, yogaControl.Row9Value,
-                yogaControl.Row10Label, yogaControl.Row10Title, yogaControl.Row10List, yogaControl.Row10Value,
-                yogaControl.Row11Label, yogaControl.Row11Title, yogaControl.Row11List, yogaControl.Row11Value,
-                yogaControl.Row12Label, yogaControl.Row12Title, yogaControl.Row12List, yogaControl.Row12Value
+                LayoutControls.Row1Label, LayoutControls.Row1Title, LayoutControls.Row1List, LayoutControls.Row1Value,
+                LayoutControls.Row2Label, LayoutControls.Row2Title, LayoutControls.Row2List, LayoutControls.Row2Value,
+                LayoutControls.Row3Label, LayoutControls.Row3Title, LayoutControls.Row3List, LayoutControls.Row3Value,
+                LayoutControls.Row4Label, LayoutControls.Row4Title, LayoutControls.Row4List, LayoutControls.Row4Value,
+                LayoutControls.Row5Label, LayoutControls.Row5Title, LayoutControls.Row5List, LayoutControls.Row5Value,
+                LayoutControls.Row6Label, LayoutControls.Row6Title, LayoutControls.Row6List, LayoutControls.Row6Value,
+                LayoutControls.Row7Label, LayoutControls.Row7Title, LayoutControls.Row7List, LayoutControls.Row7Value,
+                LayoutControls.Row8Label, LayoutControls.Row8Title, LayoutControls.Row8List, LayoutControls.Row8Value,
+                LayoutControls.Row9Label, LayoutControls.Row9Title, LayoutControls.Row9List, LayoutControls.Row9Value,
+                LayoutControls.Row10Label, LayoutControls.Row10Title, LayoutControls.Row10List, LayoutControls.Row10Value,
+                LayoutControls.Row11Label, LayoutControls.Row11Title, LayoutControls.Row11List, LayoutControls.Row11Value,
+                LayoutControls.Row12Label, LayoutControls.Row12Title, LayoutControls.Row12List, LayoutControls.Row12Value
             };
 
             ItemsControl[] rowLists =
             {
-                yogaControl.Row1List, yogaControl.Row2List, yogaControl.Row3List, yogaControl.Row4List,
-                yogaControl.Row5List, yogaControl.Row6List, yogaControl.Row7List, yogaControl.Row8List,
-                yogaControl.Row9List, yogaControl.Row10List, yogaControl.Row11List, yogaControl.Row12List
+                LayoutControls.Row1List, LayoutControls.Row2List, LayoutControls.Row3List, LayoutControls.Row4List,
+                LayoutControls.Row5List, LayoutControls.Row6List, LayoutControls.Row7List, LayoutControls.Row8List,
+                LayoutControls.Row9List, LayoutControls.Row10List, LayoutControls.Row11List, LayoutControls.Row12List
             };
 
             foreach (UIElement control in rowControls)

@@ -33,8 +33,8 @@ namespace Horoscope
             FTC.Width = 450;
             FTC.Height = 400;
             FTC.TableName = masterControl.cbe_Tables.SelectedItem.ToString();
-            dataTable3 = DBModule.GetDataTableSchema("Columns", masterControl.cbe_Databases.SelectedItem.ToString(), true);
-            DataRow[] dr = dataTable3.Select("TABLE_NAME='" + masterControl.cbe_Tables.SelectedItem.ToString() + "'");
+            acut = DBModule.GetDataTableSchema("Columns", masterControl.cbe_Databases.SelectedItem.ToString(), true);
+            DataRow[] dr = acut.Select("TABLE_NAME='" + masterControl.cbe_Tables.SelectedItem.ToString() + "'");
             FTC.lbx_column.Items.Clear();
             for (int i = 0; i < dr.Length; i++)
                 FTC.lbx_column.Items.Add("[" + dr[i]["COLUMN_NAME"].ToString() + "] " + dr[i]["Data_Type"].ToString());
@@ -69,12 +69,12 @@ namespace Horoscope
             encodingCombo.ItemsSource = null;
             encodingCombo.ItemsSource = encodingList;
             encodingCombo.SelectedIndex =0;
-            varsCombo.ItemsSource = null;
-            varsCombo.ItemsSource = varsList;
-            varsCombo.SelectedIndex = 0;
-            contentCombo.ItemsSource = null;
-            contentCombo.ItemsSource = extraList;
-            contentCombo.SelectedIndex = 0;
+            adho.ItemsSource = null;
+            adho.ItemsSource = varsList;
+            adho.SelectedIndex = 0;
+            adhr.ItemsSource = null;
+            adhr.ItemsSource = extraList;
+            adhr.SelectedIndex = 0;
             this.isUpdating = false;
         }
 
@@ -84,11 +84,11 @@ namespace Horoscope
         }
         private void LoadColumns2()
         {
-            dataTable3 = DBModule.GetDataTableSchema("Columns", masterControl.cbe_Databases.SelectedItem.ToString(), true);
+            acut = DBModule.GetDataTableSchema("Columns", masterControl.cbe_Databases.SelectedItem.ToString(), true);
             this.isUpdating = true;
             columnCombo.Items.Clear();
            
-            DataRow[] dr = dataTable3.Select("TABLE_NAME='" + stateText7 + "'");
+            DataRow[] dr = acut.Select("TABLE_NAME='" + acve + "'");
             for (int i = 0; i < dr.Length; i++)
             {
                 // Only blob and text columns hold entry texts; TableInfo is text too but is the
@@ -103,7 +103,7 @@ namespace Horoscope
             // SelectedItem, so the table must have at least one text column.
             columnCombo.SelectedIndex = 0;
             this.isUpdating = false;
-            LoadTable(stateText7);
+            LoadTable(acve);
         }
          private void LoadTable(string strtable)
         {
@@ -131,20 +131,20 @@ namespace Horoscope
             dr = dt1.Select("TableInfo='Vars'");
             varsTextBox.Text = dr[0][columnCombo.SelectedItem.ToString()].ToString();
             this.isUpdating = true;
-            varsCombo.SelectedItem = varsTextBox.Text;
+            adho.SelectedItem = varsTextBox.Text;
             this.isUpdating = false;
 
             this.isUpdating = true;
             if (dt1.Rows.Count > 0)
             {
                 previewDocument.Blocks.Clear();
-                previewDocument.FontSize = stateValue10;
-                previewRichTextBox.Focusable = true;
-                previewRichTextBox.IsReadOnly = false;
-                previewRichTextBox.Visibility = Visibility.Hidden;
+                previewDocument.FontSize = acuz;
+                adht.Focusable = true;
+                adht.IsReadOnly = false;
+                adht.Visibility = Visibility.Hidden;
                 contentBorder.Visibility = Visibility.Visible;
                 previewTextBlock.Inlines.Clear();
-                previewTextBlock.FontSize = stateValue10;
+                previewTextBlock.FontSize = acuz;
                  for (int i = 0; i < dt1.Rows.Count; i++)
                 {
                     // Header rows are skipped; every other row is an entry whose TableInfo value
@@ -220,7 +220,7 @@ namespace Horoscope
         {
             if (this.isUpdating)
                 return;
-            this.LoadTable(stateText7);
+            this.LoadTable(acve);
             RenderPage();
         }
         private void OnSecondPlaceholderClick(object sender, RoutedEventArgs e)
@@ -241,16 +241,16 @@ namespace Horoscope
             encodingEditButton.Content = "Edit";
 
             varsTextBox.Visibility = Visibility.Visible;
-            varsCombo.Visibility = Visibility.Hidden;
+            adho.Visibility = Visibility.Hidden;
             varsEditState = 0;
             varsEditButton.Content = "Edit";
            
-            contentCombo.Visibility = Visibility.Visible;
+            adhr.Visibility = Visibility.Visible;
             contentApplyButton.IsEnabled = false;
             contentEditState = 0;
-            contentEditButton.Content = "Edit";
+            adhs.Content = "Edit";
 
-            previewRichTextBox.Visibility = Visibility.Hidden;
+            adht.Visibility = Visibility.Hidden;
             previewTextBlock.Visibility = Visibility.Visible;
         }
 
@@ -259,20 +259,20 @@ namespace Horoscope
             if (varsEditState == 0)
             {
                 varsTextBox.Visibility = Visibility.Hidden;
-                varsCombo.Visibility = Visibility.Visible;
+                adho.Visibility = Visibility.Visible;
                 varsEditState++;
                  varsEditButton.Content = "Back";
                 this.isUpdating = true;
                 if (varsTextBox.Text.Length > 0)
-                    varsCombo.SelectedItem = varsTextBox.Text;
+                    adho.SelectedItem = varsTextBox.Text;
                 else
-                    varsCombo.SelectedIndex = -1;
+                    adho.SelectedIndex = -1;
                 this.isUpdating = false;
             }
             else
             {
                 varsTextBox.Visibility = Visibility.Visible;
-                varsCombo.Visibility = Visibility.Hidden;
+                adho.Visibility = Visibility.Hidden;
                 varsEditState = 0;
                 varsEditButton.Content = "Edit";
             }
@@ -283,18 +283,18 @@ namespace Horoscope
             {
                 contentApplyButton.IsEnabled = true;
                 contentEditState++;
-                 contentEditButton.Content = "Back";
-                previewRichTextBox.Visibility = Visibility.Visible;
-                previewRichTextBox.Focusable = true;
-                previewRichTextBox.IsReadOnly = false;
+                 adhs.Content = "Back";
+                adht.Visibility = Visibility.Visible;
+                adht.Focusable = true;
+                adht.IsReadOnly = false;
                  contentBorder.Visibility = Visibility.Hidden;
             }
             else
             {
                 contentApplyButton.IsEnabled = false;
                 contentEditState = 0;
-                 contentEditButton.Content = "Edit";
-                 previewRichTextBox.Visibility = Visibility.Hidden;
+                 adhs.Content = "Edit";
+                 adht.Visibility = Visibility.Hidden;
                  contentBorder.Visibility = Visibility.Visible;
             }
         }
@@ -329,7 +329,7 @@ namespace Horoscope
                     {
                         // Only the TableFont header cell of the selected column is updated; the
                         // stored entry texts themselves are not converted here.
-                        query = "Update [" + stateText7 + "] set [" + columnCombo.SelectedItem.ToString() + "]='" + EscapeSqlLiteral(fontCombo.SelectedItem.ToString()) + "' where TableInfo='TableFont'";
+                        query = "Update [" + acve + "] set [" + columnCombo.SelectedItem.ToString() + "]='" + EscapeSqlLiteral(fontCombo.SelectedItem.ToString()) + "' where TableInfo='TableFont'";
                         DBModule.GetExecuteNonQuery(query, masterControl.cbe_Databases.SelectedItem.ToString(), true);
                       
                         fontTextBox.Text = fontCombo.SelectedItem.ToString();
@@ -346,7 +346,7 @@ namespace Horoscope
                 else
                 {
                     
-                    query = "Update [" + stateText7 + "] set [" + columnCombo.SelectedItem.ToString() + "]='" + EscapeSqlLiteral(fontCombo.SelectedItem.ToString()) + "' where TableInfo='TableFont'";
+                    query = "Update [" + acve + "] set [" + columnCombo.SelectedItem.ToString() + "]='" + EscapeSqlLiteral(fontCombo.SelectedItem.ToString()) + "' where TableInfo='TableFont'";
                     DBModule.GetExecuteNonQuery(query, masterControl.cbe_Databases.SelectedItem.ToString(), true);
                   
                     fontTextBox.Text = fontCombo.SelectedItem.ToString();

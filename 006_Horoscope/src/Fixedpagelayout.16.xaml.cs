@@ -17,15 +17,15 @@ namespace Horoscope
     {
         public void ApplySelectedItem()
         {
-            if (SuppressEvents || researchControl.StateComboBox.SelectedItem == null) return;
-            GlobalState.SqlCache.Interpretation = researchControl.StateComboBox.SelectedItem.ToString();
+            if (SuppressEvents || _frmParent.StateComboBox.SelectedItem == null) return;
+            GlobalState.SqlCache.Interpretation = _frmParent.StateComboBox.SelectedItem.ToString();
             // DayTexts is read by the combo box index, so it must have at least as many entries as
             // StateComboBox has items.
-            GlobalState.SqlCache.Summary = GlobalState.SqlCache.DayTexts[researchControl.StateComboBox.SelectedIndex];
+            GlobalState.SqlCache.Summary = GlobalState.SqlCache.DayTexts[_frmParent.StateComboBox.SelectedIndex];
 
-            Label grid_label1 = researchControl.PlanetTwoLabel, grid_label2 = researchControl.PlanetFourLabel, grid_label3 = researchControl.PlanetSixLabel, grid_label4=researchControl.PlanetEightLabel,
-                 grid_label5 = researchControl.PlanetTenLabel, grid_label6 = researchControl.PlanetTwelveLabel, grid_label7 = researchControl.HouseTwoLabel, grid_label8 = researchControl.HouseFourLabel,
-                 grid_label9 = researchControl.HouseSixLabel, grid_label10 = researchControl.HouseEightLabel, grid_label11 = researchControl.HouseTenLabel, grid_label12 = researchControl.HouseTwelveLabel;
+            Label grid_label1 = _frmParent.PlanetTwoLabel, grid_label2 = _frmParent.PlanetFourLabel, grid_label3 = _frmParent.PlanetSixLabel, grid_label4=_frmParent.PlanetEightLabel,
+                 grid_label5 = _frmParent.PlanetTenLabel, grid_label6 = _frmParent.PlanetTwelveLabel, grid_label7 = _frmParent.HouseTwoLabel, grid_label8 = _frmParent.HouseFourLabel,
+                 grid_label9 = _frmParent.HouseSixLabel, grid_label10 = _frmParent.HouseEightLabel, grid_label11 = _frmParent.HouseTenLabel, grid_label12 = _frmParent.HouseTwelveLabel;
             // All twelve grid labels are reset to "0" before any reload, so counts from the
             // earlier choice are not left showing.
             string Grid_label9 = "0", Grid_label12 = "0";
@@ -37,7 +37,7 @@ namespace Horoscope
             // Index 3 and up fills the list from the distinct stored values of the Summary column.
             // Index 2 uses subdirectory names, index 1 uses SignNames, and index 0 resets to the
             // "Full" view.
-            if (researchControl.StateComboBox.SelectedIndex > 2)
+            if (_frmParent.StateComboBox.SelectedIndex > 2)
             {
                 GlobalState.SqlCache.ColorIndexOne = 2;
                 DataTable dt1 = new DataTable();
@@ -84,7 +84,7 @@ namespace Horoscope
                     ApplyLayout(str.Length, str);
                 }
             }
-            else if (researchControl.StateComboBox.SelectedIndex == 2)
+            else if (_frmParent.StateComboBox.SelectedIndex == 2)
             {
                 GlobalState.SqlCache.HouseBlocks = new ArrayList();
                 GlobalState.SqlCache.SignBlocks = new ArrayList();
@@ -108,7 +108,7 @@ namespace Horoscope
                 ApplyLayout(str.Length, str);
 
             }
-            else if (researchControl.StateComboBox.SelectedIndex == 1)
+            else if (_frmParent.StateComboBox.SelectedIndex == 1)
             {
                 GlobalState.SqlCache.ColorIndexOne = 0;
                 // The count 3 is passed with SignNames as it is; how many entries are shown
@@ -128,35 +128,35 @@ namespace Horoscope
                 GlobalState.SqlCache.PlanetBlocks = new ArrayList();
                 GlobalState.SqlCache.AspectBlocks = new ArrayList();
                 GlobalState.SqlCache.CareerText = "";
-                researchControl.ResultLabel.Content = calculator.RegisterSubGroupMember(1, "Full", CompositeSubChakraOptions);
+                _frmParent.ResultLabel.Content = calculator.RegisterSubGroupMember(1, "Full", CompositeSubChakraOptions);
             }            
         }
 
 
         public void HandleViewChanged()
         {
-            if (SuppressEvents || researchControl.DayComboBox.SelectedItem == null) return;
-            researchControl.DayComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.blueclr);
-            if (researchControl.DayComboBox.SelectedIndex == 0)
+            if (SuppressEvents || _frmParent.DayComboBox.SelectedItem == null) return;
+            _frmParent.DayComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.blueclr);
+            if (_frmParent.DayComboBox.SelectedIndex == 0)
             {
                 GlobalState.SqlCache.LoveText = GlobalState.SqlCache.HealthText = "";
                 GlobalState.ReportCache.ViewMode = DisplayMode.Off;
                 // Indexes 1 and 2 of FirstComboBox turn the off state black. Otherwise it stays
                 // blue, the colour also set above.
-                if (researchControl.FirstComboBox.SelectedIndex == 1 || researchControl.FirstComboBox.SelectedIndex == 2)                
-                    researchControl.DayComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.black);                
+                if (_frmParent.FirstComboBox.SelectedIndex == 1 || _frmParent.FirstComboBox.SelectedIndex == 2)                
+                    _frmParent.DayComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.black);                
                 else
-                    researchControl.DayComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.blueclr);
+                    _frmParent.DayComboBox.Foreground = new SolidColorBrush(GlobalState.ThemeColors.blueclr);
             }
             else
             {
-                GlobalState.SqlCache.LoveText = researchControl.DayComboBox.SelectedItem.ToString();
+                GlobalState.SqlCache.LoveText = _frmParent.DayComboBox.SelectedItem.ToString();
                 // HourTexts is indexed the same way by DayComboBox, so the two must stay the same
                 // length.
-                GlobalState.SqlCache.HealthText = GlobalState.SqlCache.HourTexts[researchControl.DayComboBox.SelectedIndex];
+                GlobalState.SqlCache.HealthText = GlobalState.SqlCache.HourTexts[_frmParent.DayComboBox.SelectedIndex];
                 GlobalState.ReportCache.ViewMode = DisplayMode.On;
                 SuppressEvents = true;
-                researchControl.StateComboBox.SelectedIndex = 0;
+                _frmParent.StateComboBox.SelectedIndex = 0;
                 // SuppressEvents stays set only while the index is changed, so the selection
                 // handler does not run from that change; it is then called once below, after
                 // LoveText and HealthText are set.
@@ -169,7 +169,7 @@ namespace Horoscope
             if (GlobalState.SqlCache.HealthText.Length > 0)
                  strWhereCondition = "(" + GlobalState.SqlCache.HealthText + " IS NOT NULL and " + GlobalState.SqlCache.HealthText + "<>'' )";
             DataRow[] rw1 = GlobalState.SqlCache.ResultTableOne.Select(strWhereCondition);
-            researchControl.ItemLabel.Content = (rw1).Length;
+            _frmParent.ItemLabel.Content = (rw1).Length;
             BuildFilteredRows();
             ApplySelections();
         }

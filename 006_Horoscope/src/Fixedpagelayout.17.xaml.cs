@@ -181,7 +181,7 @@ namespace Horoscope
                     break;
             }
 
-            // The summary is rebuilt after the label is written, because it DataMasterButton up the label
+            // The summary is rebuilt after the label is written, because it adds up the label
             // contents.
             RebuildSelectionSummary(GlobalState.SqlCache.ColorIndexOne);
         }
@@ -364,7 +364,7 @@ namespace Horoscope
                 }
             }
 
-            // The total DataMasterButton up the label contents, so a label holding non-numeric text makes
+            // The total adds up the label contents, so a label holding non-numeric text makes
             // Convert.ToInt32 throw.
             researchControl.TotalLabel.Content = total;
 
@@ -398,7 +398,7 @@ namespace Horoscope
                     if (ChartStateTable.ContainsKey(i))
                         ChartStateTable[i] = 1;
                 }
-                // This indexer assignment DataMasterButton the key if it is missing, unlike the ContainsKey
+                // This indexer assignment adds the key if it is missing, unlike the ContainsKey
                 // check in the loop above.
                 ChartStateTable[Convert.ToInt32(currentTab.Name.Split('_')[1])] = 0;
                 ApplyTabFonts();

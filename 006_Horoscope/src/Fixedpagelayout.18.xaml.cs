@@ -173,13 +173,13 @@ namespace Horoscope
                 // forced to false afterwards either way.
                 LoadDirNoData();
                 browseMode = false;
-                researchControl.PageNumberTextBox.Text = currentPath;
+                UC1.PageNumberTextBox.Text = currentPath;
                 // Caret and selection are moved to the end so the right-hand end of a long path
                 // stays visible in the box.
-                researchControl.PageNumberTextBox.CaretIndex = researchControl.PageNumberTextBox.Text.Length;
-                researchControl.PageNumberTextBox.ScrollToEnd();
-                researchControl.PageNumberTextBox.Focus();
-                researchControl.PageNumberTextBox.SelectionStart = researchControl.PageNumberTextBox.Text.Length;
+                UC1.PageNumberTextBox.CaretIndex = UC1.PageNumberTextBox.Text.Length;
+                UC1.PageNumberTextBox.ScrollToEnd();
+                UC1.PageNumberTextBox.Focus();
+                UC1.PageNumberTextBox.SelectionStart = UC1.PageNumberTextBox.Text.Length;
                 RebuildColumnLists();
                 // An empty saved group is turned into "All" for both group and subgroup, and the
                 // first state entry is selected, before the selections are applied.
@@ -187,7 +187,7 @@ namespace Horoscope
                 {
                     GlobalState.SqlCache.DefaultGroupName = "All";
                     GlobalState.SqlCache.DefaultSubGroupName = "All";
-                    researchControl.StateComboBox.SelectedIndex = 0;
+                    UC1.StateComboBox.SelectedIndex = 0;
                 }
                 ApplySelections();
                 UpdateSelection();
@@ -207,82 +207,82 @@ namespace Horoscope
 
             // IsLocked stays true during the updates so the panel's change handlers ignore the
             // values being filled in; it is cleared at the end and left set if parsing throws.
-            researchControl.IsLocked = true;
-            researchControl.FirstFlagCheckBox.IsChecked = false;
-            researchControl.SecondFlagCheckBox.IsChecked = false;
-            researchControl.ThirdFlagCheckBox.IsChecked = false;
+            UC1.IsLocked = true;
+            UC1.FirstFlagCheckBox.IsChecked = false;
+            UC1.SecondFlagCheckBox.IsChecked = false;
+            UC1.ThirdFlagCheckBox.IsChecked = false;
 
-            researchControl.SearchValue01TextBox.Text = "";
-            researchControl.SearchValue02TextBox.Text = "";
-            researchControl.SearchValue03TextBox.Text = "";
-            researchControl.SearchValue04TextBox.Text = "";
-            researchControl.SearchValue05TextBox.Text = "";
-            researchControl.SearchValue06TextBox.Text = "";
-            researchControl.SearchValue07TextBox.Text = "";
-            researchControl.SearchValue08TextBox.Text = "";
-            researchControl.SearchValue09TextBox.Text = "";
-            researchControl.SearchValue10TextBox.Text = "";
-            researchControl.SearchValue11TextBox.Text = "";
-            researchControl.SearchValue12TextBox.Text = "";
-            researchControl.SearchValue13TextBox.Text = "";
-            researchControl.SearchValue14TextBox.Text = "";
-            researchControl.SearchValue15TextBox.Text = "";
-            researchControl.SearchValue16TextBox.Text = "";
-            researchControl.SearchValue17TextBox.Text = "";
-            researchControl.SearchValue18TextBox.Text = "";
-            researchControl.SearchValue19TextBox.Text = "";
-            researchControl.SearchValue20TextBox.Text = "";
+            UC1.SearchValue01TextBox.Text = "";
+            UC1.SearchValue02TextBox.Text = "";
+            UC1.SearchValue03TextBox.Text = "";
+            UC1.SearchValue04TextBox.Text = "";
+            UC1.SearchValue05TextBox.Text = "";
+            UC1.SearchValue06TextBox.Text = "";
+            UC1.SearchValue07TextBox.Text = "";
+            UC1.SearchValue08TextBox.Text = "";
+            UC1.SearchValue09TextBox.Text = "";
+            UC1.SearchValue10TextBox.Text = "";
+            UC1.SearchValue11TextBox.Text = "";
+            UC1.SearchValue12TextBox.Text = "";
+            UC1.SearchValue13TextBox.Text = "";
+            UC1.SearchValue14TextBox.Text = "";
+            UC1.SearchValue15TextBox.Text = "";
+            UC1.SearchValue16TextBox.Text = "";
+            UC1.SearchValue17TextBox.Text = "";
+            UC1.SearchValue18TextBox.Text = "";
+            UC1.SearchValue19TextBox.Text = "";
+            UC1.SearchValue20TextBox.Text = "";
 
             // Any string with a '#' must carry all eleven leading entries, each pair with a comma,
             // or the indexing throws. A string with no '#' leaves every field cleared.
             if (strTotalDasa.Length > 1)
             {
-                researchControl.FirstFlagCheckBox.IsChecked = Convert.ToBoolean(Convert.ToByte(strTotalDasa[0]));
+                UC1.FirstFlagCheckBox.IsChecked = Convert.ToBoolean(Convert.ToByte(strTotalDasa[0]));
 
-                researchControl.SearchValue01TextBox.Text = strTotalDasa[1].Split(',')[0];
-                researchControl.SearchValue02TextBox.Text = strTotalDasa[1].Split(',')[1];
-                researchControl.SearchValue03TextBox.Text = strTotalDasa[2].Split(',')[0];
+                UC1.SearchValue01TextBox.Text = strTotalDasa[1].Split(',')[0];
+                UC1.SearchValue02TextBox.Text = strTotalDasa[1].Split(',')[1];
+                UC1.SearchValue03TextBox.Text = strTotalDasa[2].Split(',')[0];
 
-                researchControl.SearchValue04TextBox.Text = strTotalDasa[2].Split(',')[1];
-                researchControl.SearchValue05TextBox.Text = strTotalDasa[3].Split(',')[0];
+                UC1.SearchValue04TextBox.Text = strTotalDasa[2].Split(',')[1];
+                UC1.SearchValue05TextBox.Text = strTotalDasa[3].Split(',')[0];
 
-                researchControl.SearchValue06TextBox.Text = strTotalDasa[3].Split(',')[1];
-                researchControl.SearchValue07TextBox.Text = strTotalDasa[4].Split(',')[0];
+                UC1.SearchValue06TextBox.Text = strTotalDasa[3].Split(',')[1];
+                UC1.SearchValue07TextBox.Text = strTotalDasa[4].Split(',')[0];
 
-                researchControl.SearchValue08TextBox.Text = strTotalDasa[4].Split(',')[1];
+                UC1.SearchValue08TextBox.Text = strTotalDasa[4].Split(',')[1];
 
-                researchControl.SearchValue09TextBox.Text = strTotalDasa[5].Split(',')[0];
+                UC1.SearchValue09TextBox.Text = strTotalDasa[5].Split(',')[0];
 
-                researchControl.SearchValue10TextBox.Text = strTotalDasa[5].Split(',')[1];
+                UC1.SearchValue10TextBox.Text = strTotalDasa[5].Split(',')[1];
 
-                researchControl.SearchValue11TextBox.Text = strTotalDasa[6].Split(',')[0];
+                UC1.SearchValue11TextBox.Text = strTotalDasa[6].Split(',')[0];
 
-                researchControl.SearchValue12TextBox.Text = strTotalDasa[6].Split(',')[1];
+                UC1.SearchValue12TextBox.Text = strTotalDasa[6].Split(',')[1];
 
-                researchControl.SearchValue13TextBox.Text = strTotalDasa[7].Split(',')[0];
+                UC1.SearchValue13TextBox.Text = strTotalDasa[7].Split(',')[0];
 
-                researchControl.SearchValue14TextBox.Text = strTotalDasa[7].Split(',')[1];
-                researchControl.SearchValue15TextBox.Text = strTotalDasa[8].Split(',')[0];
-                researchControl.SearchValue16TextBox.Text = strTotalDasa[8].Split(',')[1];
-                researchControl.SearchValue17TextBox.Text = strTotalDasa[9].Split(',')[0];
+                UC1.SearchValue14TextBox.Text = strTotalDasa[7].Split(',')[1];
+                UC1.SearchValue15TextBox.Text = strTotalDasa[8].Split(',')[0];
+                UC1.SearchValue16TextBox.Text = strTotalDasa[8].Split(',')[1];
+                UC1.SearchValue17TextBox.Text = strTotalDasa[9].Split(',')[0];
 
-                researchControl.SearchValue18TextBox.Text = strTotalDasa[9].Split(',')[1];
-                researchControl.SearchValue19TextBox.Text = strTotalDasa[10].Split(',')[0];
+                UC1.SearchValue18TextBox.Text = strTotalDasa[9].Split(',')[1];
+                UC1.SearchValue19TextBox.Text = strTotalDasa[10].Split(',')[0];
 
-                researchControl.SearchValue20TextBox.Text = strTotalDasa[10].Split(',')[1];
+                UC1.SearchValue20TextBox.Text = strTotalDasa[10].Split(',')[1];
 
                 if (strTotalDasa.Length > 11)
                 {
-                    researchControl.SecondFlagCheckBox.IsChecked = Convert.ToBoolean(Convert.ToByte(strTotalDasa[11]));
+                    UC1.SecondFlagCheckBox.IsChecked = Convert.ToBoolean(Convert.ToByte(strTotalDasa[11]));
                 }
                 // The third flag is read only when exactly 13 entries exist; longer strings leave
                 // it unchecked.
                 if (strTotalDasa.Length == 13)
                 {
-                    researchControl.ThirdFlagCheckBox.IsChecked = Convert.ToBoolean(Convert.ToByte(strTotalDasa[12]));
+                    UC1.ThirdFlagCheckBox.IsChecked = Convert.ToBoolean(Convert.ToByte(strTotalDasa[12]));
                 }
             }
-            researchControl.IsLocked = false;
+            UC1.IsLocked = false;
         }
         /// <summary>
         /// Maps colour slots 0 to 11 onto the twelve group labels in a fixed order: planet labels
@@ -296,51 +296,51 @@ namespace Horoscope
             {
                 if (intCount == 0)
                 {
-                    researchControl.PlanetOneLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.PlanetOneLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
                 if (intCount == 1)
                 {
-                    researchControl.PlanetTwoLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.PlanetTwoLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
                 if (intCount == 2)
                 {
-                    researchControl.PlanetFourLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.PlanetFourLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
                 if (intCount == 3)
                 {
-                    researchControl.PlanetSixLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.PlanetSixLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
                 if (intCount == 4)
                 {
-                    researchControl.PlanetEightLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.PlanetEightLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
                 if (intCount == 5)
                 {
-                    researchControl.PlanetTenLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.PlanetTenLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
                 if (intCount == 6)
                 {
-                    researchControl.PlanetTwelveLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.PlanetTwelveLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
                 if (intCount == 7)
                 {
-                    researchControl.HouseTwoLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.HouseTwoLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
                 if (intCount == 8)
                 {
-                    researchControl.HouseFourLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.HouseFourLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
                 if (intCount == 9)
                 {
-                    researchControl.HouseSixLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.HouseSixLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
                 if (intCount == 10)
                 {
-                    researchControl.HouseEightLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.HouseEightLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
                 if (intCount == 11)
                 {
-                    researchControl.HouseTenLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
+                    UC1.HouseTenLinkLabel.Background = new SolidColorBrush(GlobalState.SqlCache.GrpColor[intCount]);
                 }
             }
         }
@@ -380,7 +380,7 @@ namespace Horoscope
                     }
                     else if (lngAstroTypeIndex == 11)
                     {
-                        GlobalState.SqlCache.tmpLngAstrForceGridIndex = researchControl.DisplayComboBox.SelectedIndex;
+                        GlobalState.SqlCache.tmpLngAstrForceGridIndex = UC1.DisplayComboBox.SelectedIndex;
                         ((FrmShow)ChartGrid.Children[intListCount]).CallShow();
                     }
                 }
@@ -414,11 +414,11 @@ namespace Horoscope
             // so selection handlers tied to it can tell the change comes from code. ItemsSource is
             // cleared first to force the combo to rebind.
             GlobalState.IsConnected = true;
-            researchControl.BirthYearComboBox.ItemsSource = null;
-            researchControl.BirthYearComboBox.ItemsSource = columnItems;
-            researchControl.BirthYearComboBox.SelectedIndex = 0;
-            researchControl.GenderComboBox.ItemsSource = null;
-            researchControl.GenderComboBox.ItemsSource = genderItems;
+            UC1.BirthYearComboBox.ItemsSource = null;
+            UC1.BirthYearComboBox.ItemsSource = columnItems;
+            UC1.BirthYearComboBox.SelectedIndex = 0;
+            UC1.GenderComboBox.ItemsSource = null;
+            UC1.GenderComboBox.ItemsSource = genderItems;
             GlobalState.IsConnected = false;
         }
         public void LoadChartTypeNames()
@@ -428,9 +428,9 @@ namespace Horoscope
             string[] cmbItems = GlobalState.ExpandTemplateSegments(p_objRecManager.GetString("AstroChartTypeNm"), ref p_objRecManager).Skip(1).Take(24).ToArray();
 
             GlobalState.IsConnected = true;
-            researchControl.ExtraComboBox.ItemsSource = null;
-            researchControl.ExtraComboBox.ItemsSource = cmbItems;
-            researchControl.ExtraComboBox.SelectedIndex = 0;
+            UC1.ExtraComboBox.ItemsSource = null;
+            UC1.ExtraComboBox.ItemsSource = cmbItems;
+            UC1.ExtraComboBox.SelectedIndex = 0;
             GlobalState.IsConnected = false;
         }
         public void ToggleGridChartView()
@@ -480,11 +480,11 @@ namespace Horoscope
             // is used as the fallback target. Package-11 charts never count.
             int intMatchType = 0;
             int intFirstSetNo = 0;
-            for (int intCount = 0; intCount < HostGrid.Children.Count; intCount++)
+            for (int intCount = 0; intCount < grdWindows.Children.Count; intCount++)
             {
-                if (HostGrid.Children[intCount].GetType() == typeof(FrmShow))
+                if (grdWindows.Children[intCount].GetType() == typeof(FrmShow))
                 {
-                    FrmShow frm = (FrmShow)HostGrid.Children[intCount];
+                    FrmShow frm = (FrmShow)grdWindows.Children[intCount];
                     if (Convert.ToInt32(frm.Native1Button.Content) == CurrentFocusedSetNo && frm.gPackageType != 11)
                     {
                         intMatchType = 1;
@@ -502,11 +502,11 @@ namespace Horoscope
                 }
             }
 
-            for (int intCount = 0; intCount < HostGrid.Children.Count; intCount++)
+            for (int intCount = 0; intCount < grdWindows.Children.Count; intCount++)
             {
-                if (HostGrid.Children[intCount].GetType() == typeof(FrmShow))
+                if (grdWindows.Children[intCount].GetType() == typeof(FrmShow))
                 {
-                    FrmShow frm = (FrmShow)HostGrid.Children[intCount];
+                    FrmShow frm = (FrmShow)grdWindows.Children[intCount];
                     byte Multipackage = frm.gPackageType;
                     byte FemaleSetNo = frm.SetFemaleSetNo;
                     byte MaleSetNo = frm.SetMaleSetNo;
@@ -636,7 +636,7 @@ namespace Horoscope
             ChartGrid = (Grid)LogicalTreeHelper.FindLogicalNode(tabclicked, ss);
             try
             {
-                if (researchControl.PageTextBox.Text != "" && !blnSetHeader)
+                if (UC1.PageTextBox.Text != "" && !blnSetHeader)
                 {
                     // Only a header of the form "type/template" reloads the template lists;
                     // "Blank" and other headers are skipped.
@@ -650,7 +650,7 @@ namespace Horoscope
                         string strTabName;
                         gridValues = tabclicked.Header.ToString().Split('/');
                         strTabName = gridValues[0];
-                        researchControl.FirstComboBox.SelectedItem = strTabName;
+                        UC1.FirstComboBox.SelectedItem = strTabName;
                         FontComboBox.SelectedItem = strTabName;
                         // Quotes in the type name are doubled so the value stays inside the SQL
                         // string literal.
@@ -659,20 +659,20 @@ namespace Horoscope
 
                         DataTable dt = new DataTable();
                         dt = DBModule.GetDataTable(cSQLStr, "LeoMaster", true);
-                        researchControl.PageComboBox.Items.Clear();
+                        UC1.PageComboBox.Items.Clear();
                         cmbCloneTemplate.Items.Clear();
                         for (int intCount = 0; intCount < dt.Rows.Count; intCount++)
                         {
-                            researchControl.PageComboBox.Items.Add(dt.Rows[intCount][0]);
+                            UC1.PageComboBox.Items.Add(dt.Rows[intCount][0]);
                             cmbCloneTemplate.Items.Add(dt.Rows[intCount][0]);
                         }
-                        researchControl.PageComboBox.SelectedItem = tabclicked.Header.ToString().Split('/')[1];
-                        researchControl.PageTextBox.Text = tabclicked.Header.ToString().Split('/')[1];
+                        UC1.PageComboBox.SelectedItem = tabclicked.Header.ToString().Split('/')[1];
+                        UC1.PageTextBox.Text = tabclicked.Header.ToString().Split('/')[1];
                         cmbCloneTemplate.SelectedItem = tabclicked.Header.ToString().Split('/')[1];
                         cmbCloneTemplateName.Text = tabclicked.Header.ToString().Split('/')[1];
                         OpenAccount = false;
                         isUpdating = false;
-                        researchControl.UpdateItemPanel(researchControl.FirstComboBox.SelectedIndex);
+                        UC1.UpdateItemPanel(UC1.FirstComboBox.SelectedIndex);
                     }
                 }
             }

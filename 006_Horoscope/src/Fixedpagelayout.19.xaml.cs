@@ -37,15 +37,15 @@ namespace Horoscope
                         byte iFemaleMatchingSetNo = ((FrmShow)ChartGrid.Children[i]).SetFemaleSetNo;
 
                         // A set number beyond the number of loaded sets falls back to the default
-                        // shown in RowsButton or ColumnsButton; a set number of 0 is not clamped here.
+                        // shown in adft or adfu; a set number of 0 is not clamped here.
                         if (Convert.ToByte(iMaleMatchingSetNo) > GlobalState.SetCharts.Count)
                         {
-                            iMaleMatchingSetNo = Convert.ToByte(RowsButton.Content);
+                            iMaleMatchingSetNo = Convert.ToByte(adft.Content);
                         }
 
                         if (Convert.ToByte(iFemaleMatchingSetNo) > GlobalState.SetCharts.Count)
                         {
-                            iFemaleMatchingSetNo = Convert.ToByte(ColumnsButton.Content);
+                            iFemaleMatchingSetNo = Convert.ToByte(adfu.Content);
                         }
 
                         byte lOptMain = ((FrmShow)ChartGrid.Children[i]).optMain;
@@ -53,8 +53,8 @@ namespace Horoscope
                         ((FrmShow)ChartGrid.Children[i]).SetMaleSetNo = iMaleMatchingSetNo;
                         ((FrmShow)ChartGrid.Children[i]).SetFemaleSetNo = iFemaleMatchingSetNo;
 
-                        ((FrmShow)ChartGrid.Children[i]).Native1Button.ContextMenu = this.gridContextMenu;
-                        ((FrmShow)ChartGrid.Children[i]).CloseButton.ContextMenu = this.gridContextMenu;
+                        ((FrmShow)ChartGrid.Children[i]).Native1Button.ContextMenu = this.acrg;
+                        ((FrmShow)ChartGrid.Children[i]).CloseButton.ContextMenu = this.acrg;
 
                         ((FrmShow)ChartGrid.Children[i]).ChartStyle = GlobalFunction.OptChartStyle;
                         ((FrmShow)ChartGrid.Children[i]).ChartType = Convert.ToByte((GlobalFunction.OptChartStyle + 1));
@@ -81,7 +81,7 @@ namespace Horoscope
 
                             if (Convert.ToByte(iMaleMatchingSetNo) > GlobalState.SetCharts.Count)
                             {
-                                iMaleMatchingSetNo = Convert.ToByte(RowsButton.Content);
+                                iMaleMatchingSetNo = Convert.ToByte(adft.Content);
                             }
 
                             ((FrmShow)ChartGrid.Children[i]).SetCurrentActiveSetNo = iMaleMatchingSetNo;
@@ -105,7 +105,7 @@ namespace Horoscope
                 if (ChartGrid.Children[i].GetType() == typeof(FrmShow))
                 {
                     ((FrmShow)ChartGrid.Children[i]).DoCalculationFlag = false;
-                    ((FrmShow)ChartGrid.Children[i]).LanguageCode = DisplayOption1;
+                    ((FrmShow)ChartGrid.Children[i]).LanguageCode = acro;
                     ((FrmShow)ChartGrid.Children[i]).SetLanguageChangeFlag = 1;
 
                     ((FrmShow)ChartGrid.Children[i]).SetShowColor();
@@ -118,14 +118,14 @@ namespace Horoscope
                 }
             }
 
-            for (int i = 0; i < TableTabs.Items.Count; i++)
+            for (int i = 0; i < adgd.Items.Count; i++)
             {
-                ((TabItem)TableTabs.Items[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
-                ((TabItem)TableTabs.Items[i]).Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                ((TabItem)adgd.Items[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
+                ((TabItem)adgd.Items[i]).Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             }
 
-            TableTabs.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
-            TableTabs.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+            adgd.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
+            adgd.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
         }
 
         private void LoadTemplateTabs()
@@ -162,9 +162,9 @@ namespace Horoscope
 
                     // Each new tab is inserted just before the "TabNew" tab, so that tab stays
                     // last.
-                    TabItem tab = (TabItem) LogicalTreeHelper.FindLogicalNode(TableTabs, "TabNew");
+                    TabItem tab = (TabItem) LogicalTreeHelper.FindLogicalNode(adgd, "TabNew");
 
-                    TableTabs.Items.Insert(TableTabs.Items.IndexOf(tab), currentTab);
+                    adgd.Items.Insert(adgd.Items.IndexOf(tab), currentTab);
 
                     // Only the first loaded tab's grid becomes the working ChartGrid.
                     if (i == 0)
@@ -178,18 +178,18 @@ namespace Horoscope
 
                 // Selecting "Tab_1" assumes TabCounter started at 0. The header must contain a "/"
                 // or Split(...)[1] throws.
-                currentTab = (CloseableTabItem) LogicalTreeHelper.FindLogicalNode(TableTabs, "Tab_1");
+                currentTab = (CloseableTabItem) LogicalTreeHelper.FindLogicalNode(adgd, "Tab_1");
 
                 currentTab.IsSelected = true;
 
-                // stateFlag2 is held true while the page controls are set from code.
-                this.stateFlag2 = true;
+                // acrc is held true while the page controls are set from code.
+                this.acrc = true;
 
-                researchControl.PageComboBox.SelectedItem = currentTab.Header.ToString().Split('/')[1];
+                acur.PageComboBox.SelectedItem = currentTab.Header.ToString().Split('/')[1];
 
-                researchControl.PageTextBox.Text = currentTab.Header.ToString().Split('/')[1];
+                acur.PageTextBox.Text = currentTab.Header.ToString().Split('/')[1];
 
-                this.stateFlag2 = false;
+                this.acrc = false;
 
             }
             else
@@ -218,28 +218,28 @@ namespace Horoscope
                 // The template name has single quotes doubled so that a name such as O'Neil stays
                 // inside the SQL string literal; "like" is used, so % or _ in a name act as
                 // wildcards.
-                string s2 = "select * from UserTemplate where templatename like '" + researchControl.PageComboBox.SelectedItem.ToString().Replace("'", "''") + "' and package=" + this.optionByte1;
+                string s2 = "select * from UserTemplate where templatename like '" + acur.PageComboBox.SelectedItem.ToString().Replace("'", "''") + "' and package=" + this.acot;
                 s1 = s2;
                 LayoutTable = new DataTable();
                 LayoutTable = DBModule.GetDataTable(s1, "LeoMaster", true);
 
-                // The page height excludes the tab strip and the height of PageHostGrid, so rows are
+                // The page height excludes the tab strip and the height of adfs, so rows are
                 // scaled only to the space left for charts.
-                PageHeight = this.ActualHeight - GlobalState.MaxLineLength - PageHostGrid.ActualHeight;
+                PageHeight = this.ActualHeight - GlobalState.MaxLineLength - adfs.ActualHeight;
                 PageWidth = this.ActualWidth;
 
                 // Both sizes come from the first layout row only, so this assumes every row of one
                 // template was saved with the same screen size; an empty result throws here and is
                 // reported by the catch below.
-                this.layoutValue1 = Convert.ToDouble(LayoutTable.Rows[0]["screenheight"]);
+                this.acpl = Convert.ToDouble(LayoutTable.Rows[0]["screenheight"]);
 
                 this.screenWidth = Convert.ToDouble(LayoutTable.Rows[0]["screenwidth"]);
 
                 // Scale factors map the saved screen size onto the current page, e.g. a template
                 // saved at 1000 wide shown in a 1500 wide window gives 1.5, so a saved column
                 // width of 200 becomes 300.
-                layoutValue2 = PageWidth / screenWidth;
-                rowScale = PageHeight / layoutValue1;
+                acpo = PageWidth / screenWidth;
+                rowScale = PageHeight / acpl;
 
                 int iRow, iColumn, iRowSpan, iColumnSpan;
 
@@ -260,7 +260,7 @@ namespace Horoscope
                     // index exception and abort the rest of the layout.
                     cStr = LayoutTable.Rows[i]["Pagedesign"].ToString().Split(new char[] { ',' });
                     counter = Convert.ToInt32(cStr[0]);
-                    stateValue2 = Convert.ToInt32(cStr[1]);
+                    acoy = Convert.ToInt32(cStr[1]);
                     // The global default font size is overwritten on every row, so the last row's
                     // value wins and is the one shown on the font size button.
                     GlobalState.DefaultFontSize = Convert.ToInt32(cStr[2]);
@@ -323,7 +323,7 @@ namespace Horoscope
                     // The vertical splitter sits in the chart's last column, aligned to the right
                     // edge, and spans the chart's rows.
                     hSplitter.Name = "col_" + Convert.ToInt32(iRow + iRowSpan - 1).ToString() + "_" + Convert.ToInt32(iColumn + iColumnSpan - 1).ToString();
-                    hSplitter.Width = stateValue2;
+                    hSplitter.Width = acoy;
                     hSplitter.HorizontalAlignment = HorizontalAlignment.Right;
                     hSplitter.VerticalAlignment = VerticalAlignment.Stretch;
                     hSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
@@ -337,7 +337,7 @@ namespace Horoscope
                     // The horizontal splitter sits in the chart's last row, aligned to the bottom
                     // edge, and spans the chart's columns.
                     horizontal.Name = "row_" + Convert.ToInt32(iRow + iRowSpan - 1).ToString() + "_" + Convert.ToInt32(iColumn + iColumnSpan - 1).ToString();
-                    horizontal.Height = stateValue2;
+                    horizontal.Height = acoy;
                     horizontal.HorizontalAlignment = HorizontalAlignment.Stretch;
                     horizontal.VerticalAlignment = VerticalAlignment.Bottom;
                     horizontal.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
@@ -355,9 +355,9 @@ namespace Horoscope
                     }
                     if (Convert.ToInt32(LayoutTable.Rows[i]["column"]) < ColumnCount - 1)
                     {
-                        this.ChartGrid.ColumnDefinitions[Convert.ToInt32(LayoutTable.Rows[i]["column"])].Width = new GridLength(Convert.ToDouble(LayoutTable.Rows[i]["columnwidth"]) * layoutValue2);
+                        this.ChartGrid.ColumnDefinitions[Convert.ToInt32(LayoutTable.Rows[i]["column"])].Width = new GridLength(Convert.ToDouble(LayoutTable.Rows[i]["columnwidth"]) * acpo);
                     }
-                    Show.optOnOff = stateValue9;
+                    Show.optOnOff = acui;
 
                     if (Convert.ToInt32(LayoutTable.Rows[i]["packageno"]) > 0)
                     {
@@ -366,7 +366,7 @@ namespace Horoscope
                         FrmShow.OuterCall = true;
                         Show.gPackageType = Convert.ToByte(LayoutTable.Rows[i]["packageno"]);
 
-                        Show.LanguageCode = DisplayOption1;
+                        Show.LanguageCode = acro;
 
                         // Only the first comma-separated entry of "setno" becomes the active set;
                         // any further entries in the field are ignored here.
@@ -400,7 +400,7 @@ namespace Horoscope
                             // dateChangeFlag brackets the date assignment so the chart can tell
                             // this programmatic change apart from a change made by the user.
                             Show.dateChangeFlag = true;
-                            Show.sDateList.SelectedDate = researchControl.BirthDatePicker.SelectedDate;
+                            Show.sDateList.SelectedDate = acur.BirthDatePicker.SelectedDate;
 
                             Show.dateChangeFlag = false;
 
@@ -418,7 +418,7 @@ namespace Horoscope
 
                     // The right and bottom margins equal the splitter thickness, so the chart does
                     // not cover the splitters that share its last column and row.
-                    Show.Margin = new Thickness(0, 0, this.stateValue2, this.stateValue2);
+                    Show.Margin = new Thickness(0, 0, this.acoy, this.acoy);
                     Show.MouseLeftButtonDown += new MouseButtonEventHandler(this.BeginChartDrag);
                     Show.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(this.SwapCharts);
                     this.ChartGrid.Children.Add(Show);
@@ -430,7 +430,7 @@ namespace Horoscope
 
                 FontSizeButton.Label = GlobalState.DefaultFontSize.ToString();
                 DaySplitButton.Label = counter.ToString();
-                this.MonthSplitButton.Label = stateValue2.ToString();
+                this.MonthSplitButton.Label = acoy.ToString();
 
                 isUpdating = false;
                 RefreshCharts2();
@@ -454,17 +454,17 @@ namespace Horoscope
                 Namex = ((FrmShow)sender).Name;
                 targetItem = (FrmShow)LogicalTreeHelper.FindLogicalNode(ChartGrid, Namex);
 
-                // A release without a recorded drag start does nothing; showWindow is cleared after
+                // A release without a recorded drag start does nothing; acpp is cleared after
                 // every completed or cancelled swap.
-                if (showWindow == null)
+                if (acpp == null)
                 {
                     return;
                 }
 
                 //  if start and drop position  are  equal, it's click
-                if (targetItem.Name == showWindow.Name)
+                if (targetItem.Name == acpp.Name)
                 {
-                    showWindow = null;
+                    acpp = null;
                     return;
                 }
                 // Only the grid position, span and name are exchanged; the panels themselves stay
@@ -475,22 +475,22 @@ namespace Horoscope
                 int dropedrow = Grid.GetRow(targetItem);
                 int dropedcol = Grid.GetColumn(targetItem);
 
-                Grid.SetColumn(targetItem, Grid.GetColumn(showWindow));
-                Grid.SetRow(targetItem, Grid.GetRow(showWindow));
-                Grid.SetRowSpan(targetItem, Grid.GetRowSpan(showWindow));
-                Grid.SetColumnSpan(targetItem, Grid.GetColumnSpan(showWindow));
+                Grid.SetColumn(targetItem, Grid.GetColumn(acpp));
+                Grid.SetRow(targetItem, Grid.GetRow(acpp));
+                Grid.SetRowSpan(targetItem, Grid.GetRowSpan(acpp));
+                Grid.SetColumnSpan(targetItem, Grid.GetColumnSpan(acpp));
 
                 // The names are swapped together with the positions, so each name keeps describing
                 // the cell its chart now covers.
-                targetItem.Name = showWindow.Name;
+                targetItem.Name = acpp.Name;
 
-                Grid.SetColumn(showWindow, dropedcol);
-                Grid.SetRow(showWindow, dropedrow);
-                Grid.SetRowSpan(showWindow, draggedrowSpan);
-                Grid.SetColumnSpan(showWindow, draggedcolSpan);
+                Grid.SetColumn(acpp, dropedcol);
+                Grid.SetRow(acpp, dropedrow);
+                Grid.SetRowSpan(acpp, draggedrowSpan);
+                Grid.SetColumnSpan(acpp, draggedcolSpan);
 
-                showWindow.Name = Namex;
-                showWindow = null;
+                acpp.Name = Namex;
+                acpp = null;
             }
             catch (Exception m3)
             {
@@ -509,32 +509,32 @@ namespace Horoscope
 
                 DragOrigin = e.GetPosition(null);
 
-                showWindow = (FrmShow)LogicalTreeHelper.FindLogicalNode(this.ChartGrid, Name1);
+                acpp = (FrmShow)LogicalTreeHelper.FindLogicalNode(this.ChartGrid, Name1);
 
-                int dropedrow = Grid.GetRow(showWindow);
-                int dropedcol = Grid.GetColumn(showWindow);
+                int dropedrow = Grid.GetRow(acpp);
+                int dropedcol = Grid.GetColumn(acpp);
 
                 // Pressing on a chart makes its active set the global display mode and selects its
                 // column and row in the combo boxes.
-                GlobalState.DisplayMode = showWindow.lActiveSetNo;
+                GlobalState.DisplayMode = acpp.lActiveSetNo;
 
                 ColumnComboBox.SelectedIndex = dropedcol;
 
-                RowComboBox.SelectedIndex = dropedrow;
+                adcl.SelectedIndex = dropedrow;
 
 
                 DragGrid = this.ChartGrid;
 
-                dragLastPoint = e.GetPosition(null);
+                acpr = e.GetPosition(null);
 
                 DragRow = Grid.GetRow((FrmShow)sender);
                 DragColumn = Grid.GetColumn((FrmShow)sender);
 
                 DragColumnSpan = Grid.GetColumnSpan((FrmShow)sender);
-                DragValue5 = Grid.GetRowSpan((FrmShow)sender);
+                acpy = Grid.GetRowSpan((FrmShow)sender);
 
-                DragValue1 = DragGrid.RowDefinitions.Count;
-                DragValue2 = DragGrid.ColumnDefinitions.Count;
+                acps = DragGrid.RowDefinitions.Count;
+                acpt = DragGrid.ColumnDefinitions.Count;
             }
             catch (Exception m2)
             {
@@ -566,7 +566,7 @@ namespace Horoscope
         {
             // This throws if the selected item is not a TabItem whose content is a Grid; the null
             // check only covers empty content.
-            Grid g1 = (Grid)((TabItem)(TableTabs.SelectedItem)).Content;
+            Grid g1 = (Grid)((TabItem)(adgd.SelectedItem)).Content;
 
             if (g1 != null)
             {
@@ -588,13 +588,13 @@ namespace Horoscope
             int maxRow, maxColumn;
             try
             {
-                this.stateFlag3 = false;
+                this.acrd = false;
 
                 Mouse.OverrideCursor = Cursors.Wait;
 
-                string templateName = researchControl.PageComboBox.SelectedItem.ToString().Replace("'", "''");
+                string templateName = acur.PageComboBox.SelectedItem.ToString().Replace("'", "''");
 
-                s1 = "select max([row]),max([column]) from UserTemplate where templatename like '" + templateName + "' and package=" + this.optionByte1;
+                s1 = "select max([row]),max([column]) from UserTemplate where templatename like '" + templateName + "' and package=" + this.acot;
                 dtMax = new DataTable();
                 dtMax = DBModule.GetDataTable(s1, "LeoMaster", true);
 
@@ -603,12 +603,12 @@ namespace Horoscope
                 maxRow = Convert.ToInt32(dtMax.Rows[0][0]);
                 maxColumn = Convert.ToInt32(dtMax.Rows[0][1]);
 
-                s1 = "select max(rowspan) from UserTemplate where templatename like '" + templateName + "' and package=" + this.optionByte1 + " and row=" + maxRow;
+                s1 = "select max(rowspan) from UserTemplate where templatename like '" + templateName + "' and package=" + this.acot + " and row=" + maxRow;
                 // Row count is the highest starting row plus the largest span that starts on it,
                 // e.g. max row 2 and span 2 gives 4 rows.
                 RowCount = maxRow + Convert.ToInt32(DBModule.GetExecuteScalar(s1, "LeoMaster", true));
 
-                s1 = "select max(columnspan) from UserTemplate where templatename like '" + templateName + "' and package=" + this.optionByte1 + " and [column]=" + maxColumn;
+                s1 = "select max(columnspan) from UserTemplate where templatename like '" + templateName + "' and package=" + this.acot + " and [column]=" + maxColumn;
                 ColumnCount = maxColumn + Convert.ToInt32(DBModule.GetExecuteScalar(s1, "LeoMaster", true));
 
                 // The grid is cleared before new definitions are added so they do not pile up on
@@ -629,19 +629,19 @@ namespace Horoscope
                     ChartGrid.ColumnDefinitions.Add(col);
                 }
 
-                this.stateFlag2 = true;
+                this.acrc = true;
                 this.LoadPageLayout();
-                this.stateFlag2 = false;
+                this.acrc = false;
 
                 ResourceManager rm = GlobalState.GetLanguageResourceManager("English");
                 GlobalState.ExpandTemplateSegments(rm.GetString("DBPackageTypeNm"), ref rm);
 
-                for (int k = 0; k < byteBuffer.Length; k++)
+                for (int k = 0; k < acrb.Length; k++)
                 {
-                    if (optionByte1 == byteBuffer[k])
+                    if (acot == acrb[k])
                     {
-                        currentTab.Header = researchControl.FirstComboBox.SelectedItem.ToString().Trim() + "/" + researchControl.PageComboBox.SelectedItem.ToString();
-                        currentTab.Tag = optionByte1;
+                        currentTab.Header = acur.FirstComboBox.SelectedItem.ToString().Trim() + "/" + acur.PageComboBox.SelectedItem.ToString();
+                        currentTab.Tag = acot;
                     }
                 }
             }

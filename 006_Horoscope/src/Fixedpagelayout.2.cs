@@ -35,18 +35,18 @@ namespace Horoscope
             try
             {
                 int I2 = 0, I3 = 0;
-                // Even positions take the next entry from stateText1. Odd positions that are multiples
+                // Even positions take the next entry from acor. Odd positions that are multiples
                 // of three take the next character of GlobalState.LastErrorText. All other
                 // positions copy the keyword character as it is.
                 for (int I0 = 0; I0 < keywords.Length; I0++)
                 {
                     if (I0 % 2 == 0)
                     {
-                        // The stateText1 index goes back by 12 once it passes 12, so it stays between 0
+                        // The acor index goes back by 12 once it passes 12, so it stays between 0
                         // and 12 and reads at most 13 entries.
                         if (I2 > 12)
                             I2 -= 12;
-                        S += stateText1[I2++];
+                        S += acor[I2++];
                     }
                     else if (I0 % 3 == 0)
                     {
@@ -97,7 +97,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Removes a closed chart tab and its entries in LookupTable1 and LookupTable2. Both tables are keyed by
+        /// Removes a closed chart tab and its entries in acoz and acpa. Both tables are keyed by
         /// the number after the first '_' in the tab name. For a tab named "Tab_7", the key is 7.
         /// </summary>
         private void OnChartTabClosed(object sender, RoutedEventArgs e)
@@ -113,8 +113,8 @@ namespace Horoscope
             tabControl.Items.Remove(tabItem);
             // If the name has no '_', IndexOf returns -1 and the whole name is converted. A name
             // that is not numeric throws here, after the tab has already been removed.
-            LookupTable1.Remove(Convert.ToInt32(tabItem.Name.ToString().Substring(tabItem.Name.ToString().IndexOf('_') + 1)));
-            LookupTable2.Remove(Convert.ToInt32(tabItem.Name.ToString().Substring(tabItem.Name.ToString().IndexOf('_') + 1)));
+            acoz.Remove(Convert.ToInt32(tabItem.Name.ToString().Substring(tabItem.Name.ToString().IndexOf('_') + 1)));
+            acpa.Remove(Convert.ToInt32(tabItem.Name.ToString().Substring(tabItem.Name.ToString().IndexOf('_') + 1)));
         }
 
         /// <summary>
@@ -128,8 +128,8 @@ namespace Horoscope
 
             using (DisposableScope frmCode = new DisposableScope())
             {
-                // When stateFlag1 is false, the application shuts down before any settings are loaded.
-                if (!stateFlag1)
+                // When acoq is false, the application shuts down before any settings are loaded.
+                if (!acoq)
                 {
                     Application.Current.Shutdown();
                     return;
@@ -144,16 +144,16 @@ namespace Horoscope
                     LoadLoginDetails();
                     HideRibbonTabs();
 
-                    // ReportRibbonTab is hidden in both grid mode and compact mode.
+                    // adez is hidden in both grid mode and compact mode.
                     if (GlobalState.ShowGrid || GlobalState.CompactMode)
                     {
-                        ReportRibbonTab.Visibility = Visibility.Collapsed;
+                        adez.Visibility = Visibility.Collapsed;
                     }
 
-                    PageMasterButton.Visibility = Visibility.Collapsed;
-                    PageSeparator3.Visibility = Visibility.Collapsed;
-                    FestivalGroup.Visibility = Visibility.Collapsed;
-                    TransitMasterButton.Visibility = Visibility.Collapsed;
+                    adem.Visibility = Visibility.Collapsed;
+                    aden.Visibility = Visibility.Collapsed;
+                    adep.Visibility = Visibility.Collapsed;
+                    adey.Visibility = Visibility.Collapsed;
 
                     // Compact mode keeps its existing title here. Every mode is re-titled further
                     // down by edition anyway.
@@ -174,8 +174,8 @@ namespace Horoscope
                     GlobalState.FontScheme = GlobalState.LoadColorSettings(GlobalState.DisplayColorScheme);
                     // The tab tables are created new on every load, before tabs are read from the
                     // database, so LoadTabsFromDatabase fills empty tables.
-                    LookupTable1 = new Hashtable();
-                    LookupTable2 = new Hashtable();
+                    acoz = new Hashtable();
+                    acpa = new Hashtable();
                     ChartStateTable = new Hashtable();
                     ChartOptionTable = new Hashtable();
 
@@ -191,41 +191,41 @@ namespace Horoscope
                     bool hasCode4 = GlobalState.PlanetCodeSequence.Contains((byte)4);
 
                     if (hasCode4)
-                        HoraryMasterButton.Visibility = Visibility.Visible;
+                        adeu.Visibility = Visibility.Visible;
 
                     if (hasCode9)
                     {
-                        HorarySeparator2.Visibility = Visibility.Visible;
-                        // TransitMasterButton was collapsed above and is shown again only when code 9 is present.
-                        MuhurtaMasterButton.Visibility = TransitMasterButton.Visibility = Visibility.Visible;
+                        adex.Visibility = Visibility.Visible;
+                        // adey was collapsed above and is shown again only when code 9 is present.
+                        adew.Visibility = adey.Visibility = Visibility.Visible;
                     }
 
-                    // HoraryGroup needs at least one of codes 4 and 9, and HorarySeparator1 needs both.
+                    // adet needs at least one of codes 4 and 9, and adev needs both.
                     if (hasCode4 || hasCode9)
-                        HoraryGroup.Visibility = Visibility.Visible;
+                        adet.Visibility = Visibility.Visible;
 
                     if (hasCode4 && hasCode9)
-                        HorarySeparator1.Visibility = Visibility.Visible;
+                        adev.Visibility = Visibility.Visible;
 
                     if (GlobalState.PlanetCodeSequence.Contains((byte)14))
                         ChartTab.Visibility = Visibility.Visible;
 
                     if (GlobalState.PlanetCodeSequence.Contains((byte)6))
                     {
-                        YearRibbonGroup.Visibility = Visibility.Visible;
-                        YearRibbonGroup.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                        acyo.Visibility = Visibility.Visible;
+                        acyo.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     }
                     else
-                        YearRibbonGroup.Visibility = Visibility.Collapsed;
+                        acyo.Visibility = Visibility.Collapsed;
 
                     if (GlobalState.PlanetCodeSequence.Contains((byte)17))
                     {
-                        TableRibbonTab.Visibility = Visibility.Visible;
+                        adfd.Visibility = Visibility.Visible;
                     }
                     else
-                        TableRibbonTab.Visibility = Visibility.Collapsed;
+                        adfd.Visibility = Visibility.Collapsed;
 
-                    printGrid.Children.Clear();
+                    adib.Children.Clear();
 
                     // The edition title is checked in order of priority. MixMode wins over the
                     // legend flag, and the legend flag wins over the grid flag. If none applies,
@@ -256,7 +256,7 @@ namespace Horoscope
         private void SetRibbonYearLabels()
         {
             // The year labels follow the local clock, not FetchOnlineDate.
-            StartYearSplitButton.Label = DateTime.Now.Year.ToString();
+            acym.Label = DateTime.Now.Year.ToString();
             BirthYearSplitButton.Label = DateTime.Now.Year.ToString();
 
             CurrentYear = System.DateTime.Now.Year;
@@ -266,24 +266,24 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Builds a fixed grid of 3 rows and 5 columns in HostGrid, then fills the 15 cells. Calling it
-        /// again DataMasterButton more definitions on top of the existing ones.
+        /// Builds a fixed grid of 3 rows and 5 columns in acre, then fills the 15 cells. Calling it
+        /// again adds more definitions on top of the existing ones.
         /// </summary>
         private void BuildChartGrid()
         {
             try
             {
-                stateValue4 = 5;
-                stateValue3 = 3;
-                for (int row = 0; row < stateValue3; row++)
+                acpe = 5;
+                acpd = 3;
+                for (int row = 0; row < acpd; row++)
                 {
                     RowDefinition rowDefinition = new RowDefinition();
-                    HostGrid.RowDefinitions.Add(rowDefinition);
+                    acre.RowDefinitions.Add(rowDefinition);
                 }
-                for (int col = 0; col < stateValue4; col++)
+                for (int col = 0; col < acpe; col++)
                 {
                     ColumnDefinition columnDefinition = new ColumnDefinition();
-                    HostGrid.ColumnDefinitions.Add(columnDefinition);
+                    acre.ColumnDefinitions.Add(columnDefinition);
                 }
                 PopulateChartCells();
             }
@@ -297,12 +297,12 @@ namespace Horoscope
         {
             try
             {
-                for (int row = 0; row < stateValue3; row++)
+                for (int row = 0; row < acpd; row++)
                 {
-                    for (int col = 0; col < stateValue4; col++)
+                    for (int col = 0; col < acpe; col++)
                     {
                         FrmShow chart = new FrmShow();
-                        chart.SetLanguageCode = DisplayOption1;
+                        chart.SetLanguageCode = acro;
                         chart.SetCurrentActiveSetNo = 1;
                         // The names encode row and column, for example "Chart_1_4", "col_1_4" and
                         // "row_1_4". MergeSpanClick reads these names, so keep the format.
@@ -311,31 +311,31 @@ namespace Horoscope
                         Grid.SetRow(chart, row);
                         Grid.SetColumn(chart, col);
                         chart.MouseDown += new MouseButtonEventHandler(OnChartMouseDown);
-                        HostGrid.Children.Add(chart);
+                        acre.Children.Add(chart);
 
                         GridSplitter colSplitter = new GridSplitter();
                         colSplitter.Name = "col_" + row.ToString() + "_" + col.ToString();
                         colSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
-                        // stateValue2 sets the thickness of both splitters. The row splitter uses it as
+                        // acoy sets the thickness of both splitters. The row splitter uses it as
                         // its height.
-                        colSplitter.Width = stateValue2;
+                        colSplitter.Width = acoy;
                         colSplitter.HorizontalAlignment = HorizontalAlignment.Right;
                         colSplitter.VerticalAlignment = VerticalAlignment.Stretch;
                         colSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                         Grid.SetRow(colSplitter, row);
                         Grid.SetColumn(colSplitter, col);
-                        HostGrid.Children.Add(colSplitter);
+                        acre.Children.Add(colSplitter);
 
                         GridSplitter rowSplitter = new GridSplitter();
                         rowSplitter.Name = "row_" + row.ToString() + "_" + col.ToString();
                         rowSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
-                        rowSplitter.Height = stateValue2;
+                        rowSplitter.Height = acoy;
                         rowSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                         rowSplitter.VerticalAlignment = VerticalAlignment.Bottom;
                         rowSplitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                         Grid.SetRow(rowSplitter, row);
                         Grid.SetColumn(rowSplitter, col);
-                        HostGrid.Children.Add(rowSplitter);
+                        acre.Children.Add(rowSplitter);
                     }
                 }
             }
@@ -349,7 +349,7 @@ namespace Horoscope
         {
             // The gallery is filled lazily on first click. LoadSelectedScheme clears it so that it
             // is rebuilt.
-            if (SchemeGalleryCategory.Items.Count == 0)
+            if (addg.Items.Count == 0)
                 LoadColorSchemes();
         }
 
@@ -372,7 +372,7 @@ namespace Horoscope
                     try
                     {
                         RibbonButton clickedButton = (RibbonButton)sender;
-                        SchemeSplitButton.Label = clickedButton.Label;
+                        addf.Label = clickedButton.Label;
                         string schemeName = clickedButton.Label;
                         GlobalState.DisplayColorScheme = schemeName;
                         GlobalState.FontScheme = GlobalState.LoadColorSettings(schemeName);
@@ -408,7 +408,7 @@ namespace Horoscope
                 schemeButton.Label = schemes.Rows[i]["SchName"].ToString();
                 schemeButton.LargeImageSource = new BitmapImage(new Uri(imagePath + "theme.png"));
                 galleryItem.Content = schemeButton;
-                SchemeGalleryCategory.Items.Add(galleryItem);
+                addg.Items.Add(galleryItem);
             }
         }
 
@@ -425,9 +425,9 @@ namespace Horoscope
                 GlobalState.DisplayColorScheme = selected.Rows[0]["SchName"].ToString();
                 GlobalState.FontScheme = GlobalState.LoadColorSettings(selected.Rows[0]["SchName"].ToString());
                 GlobalState.DisplayColorSchemeAlt = GlobalState.DisplayColorScheme;
-                SchemeGalleryCategory.Items.Clear();
+                addg.Items.Clear();
                 ApplyRibbonColors();
-                SchemeSplitButton.Label = GlobalState.DisplayColorScheme;
+                addf.Label = GlobalState.DisplayColorScheme;
             }
             catch (Exception ex)
             {
@@ -437,19 +437,19 @@ namespace Horoscope
 
         private void ApplySchemeColors()
         {
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < acre.Children.Count; i++)
             {
                 // Only exact FrmShow and GridSplitter types are recoloured. Subclasses are
                 // skipped.
-                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
+                if (acre.Children[i].GetType() == typeof(FrmShow))
                 {
-                    ((FrmShow)HostGrid.Children[i]).LanguageCode = DisplayOption1;
-                    ((FrmShow)HostGrid.Children[i]).SetLanguageChangeFlag = 1;
-                    ((FrmShow)HostGrid.Children[i]).SetShowColor();
+                    ((FrmShow)acre.Children[i]).LanguageCode = acro;
+                    ((FrmShow)acre.Children[i]).SetLanguageChangeFlag = 1;
+                    ((FrmShow)acre.Children[i]).SetShowColor();
                 }
-                if (HostGrid.Children[i].GetType() == typeof(GridSplitter))
+                if (acre.Children[i].GetType() == typeof(GridSplitter))
                 {
-                    ((GridSplitter)HostGrid.Children[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
+                    ((GridSplitter)acre.Children[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                 }
             }
 
@@ -463,7 +463,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Recolours both ChartGrid and HostGrid. Charts whose gPackageType is 0 or less are left as
+        /// Recolours both ChartGrid and acre. Charts whose gPackageType is 0 or less are left as
         /// they are, but splitters always get the new colour.
         /// </summary>
         internal void RefreshCharts()
@@ -484,29 +484,29 @@ namespace Horoscope
                 }
             }
 
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < acre.Children.Count; i++)
             {
-                if (HostGrid.Children[i].GetType() == typeof(FrmShow) && ((FrmShow)HostGrid.Children[i]).gPackageType > 0)
+                if (acre.Children[i].GetType() == typeof(FrmShow) && ((FrmShow)acre.Children[i]).gPackageType > 0)
                 {
-                    ((FrmShow)HostGrid.Children[i]).SetLanguageChangeFlag = 1;
-                    ((FrmShow)HostGrid.Children[i]).SetShowColor();
+                    ((FrmShow)acre.Children[i]).SetLanguageChangeFlag = 1;
+                    ((FrmShow)acre.Children[i]).SetShowColor();
                 }
-                if (HostGrid.Children[i].GetType() == typeof(GridSplitter))
+                if (acre.Children[i].GetType() == typeof(GridSplitter))
                 {
-                    ((GridSplitter)HostGrid.Children[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
+                    ((GridSplitter)acre.Children[i]).Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                 }
             }
 
             ApplyRibbonColors();
-            if (showWindow2 == null)
+            if (acrn == null)
             {
-                showWindow2 = new FrmShow();
+                acrn = new FrmShow();
             }
-            // OuterCall is set only around this one call, so the shared showWindow2 form can tell that it
+            // OuterCall is set only around this one call, so the shared acrn form can tell that it
             // is being repainted from outside. It must be reset afterwards so that later calls
             // behave normally.
             FrmShow.OuterCall = true;
-            showWindow2.SetShowColor();
+            acrn.SetShowColor();
             FrmShow.OuterCall = false;
             // The print forms and printing options are refreshed last, after every chart has been
             // recoloured.

@@ -46,7 +46,7 @@ namespace Horoscope
             cnm = "Chart_" + ii.ToString() + "_" + jj.ToString();
             // The cast fails if Chart_i_j is missing or not a FrmShow; the later lookups instead
             // check for null.
-            FrmShow ff = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, cnm);
+            FrmShow ff = (FrmShow)LogicalTreeHelper.FindLogicalNode(LayoutGrid, cnm);
             colsp = Grid.GetColumnSpan(ff);
             rowsp = Grid.GetRowSpan(ff);
             r1 = Grid.GetRow(ff);
@@ -61,20 +61,20 @@ namespace Horoscope
             {
                 jjj = ii + 1;
                 pnm = "row_" + ii.ToString() + "_" + jj.ToString();
-                gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, pnm);
+                gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, pnm);
                 if (gs != null)
-                    HostGrid.Children.Remove(gs);
+                    LayoutGrid.Children.Remove(gs);
 
                 for (int cc = 0; cc < colsp; cc++)
                 {
                     inm = "col_" + jjj.ToString() + "_" + (c1 + cc).ToString();
                     cnm = "Chart_" + jjj.ToString() + "_" + (c1 + cc).ToString();
-                    gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, inm);
-                    ff = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, cnm);
+                    gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, inm);
+                    ff = (FrmShow)LogicalTreeHelper.FindLogicalNode(LayoutGrid, cnm);
                     if (gs != null)
-                        HostGrid.Children.Remove(gs);
+                        LayoutGrid.Children.Remove(gs);
                     if (ff != null)
-                        HostGrid.Children.Remove(ff);
+                        LayoutGrid.Children.Remove(ff);
 
                     // The first column of the span keeps its row splitter and remembers its name
                     // in pi, so it can become the bottom border of the merged cell; the row
@@ -83,9 +83,9 @@ namespace Horoscope
                     if (c1 < (c1 + cc))
                     {
                         pnm = "row_" + jjj.ToString() + "_" + (c1 + cc).ToString();
-                        gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, pnm);
+                        gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, pnm);
                         if (gs != null)
-                            HostGrid.Children.Remove(gs);
+                            LayoutGrid.Children.Remove(gs);
                         
                     }
                     else
@@ -104,26 +104,26 @@ namespace Horoscope
             {
                 kk = jj + 1;
                 inm = "col_" + ii.ToString() + "_" + jj.ToString();               
-                gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, inm);
+                gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, inm);
                 if (gs != null)
-                    HostGrid.Children.Remove(gs);
+                    LayoutGrid.Children.Remove(gs);
                 for (int rr = 0; rr < rowsp; rr++)
                 {
 
                     pnm = "row_" + (r1+rr).ToString() + "_" + kk.ToString();
                     cnm = "Chart_" + (r1+rr).ToString() + "_" + kk.ToString();
-                    gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, pnm);
-                    ff = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, cnm);
+                    gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, pnm);
+                    ff = (FrmShow)LogicalTreeHelper.FindLogicalNode(LayoutGrid, cnm);
                     if (gs != null)
-                        HostGrid.Children.Remove(gs);
+                        LayoutGrid.Children.Remove(gs);
                     if (ff != null)
-                        HostGrid.Children.Remove(ff);
+                        LayoutGrid.Children.Remove(ff);
                     if (r1< (r1 + rr))
                     {
                     inm = "col_" + (r1+rr).ToString() + "_" + kk.ToString();
-                    gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, inm);
+                    gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, inm);
                     if (gs != null)
-                        HostGrid.Children.Remove(gs);
+                        LayoutGrid.Children.Remove(gs);
                     }
                     else
                     {
@@ -139,8 +139,8 @@ namespace Horoscope
             {
                 inm = "col_" + ii.ToString() + "_" + jj.ToString();
                 cnm = "Chart_" + ii.ToString() + "_" + jj.ToString();
-                gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, inm);
-                ff = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, cnm);
+                gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, inm);
+                ff = (FrmShow)LogicalTreeHelper.FindLogicalNode(LayoutGrid, cnm);
                 if (gs != null)
                 {
                     gs.Name = "col_" + ci;
@@ -155,7 +155,7 @@ namespace Horoscope
                 }
                 if (pi != "")
                 {
-                    gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, pi);
+                    gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, pi);
                     if (gs != null)
                     {
                         gs.Name = "row_" + (ci);
@@ -168,8 +168,8 @@ namespace Horoscope
             {
                 pnm = "row_" + ii.ToString() + "_" + jj.ToString();
                 cnm = "Chart_" + ii.ToString() + "_" + jj.ToString();
-                gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, pnm);
-                ff = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, cnm);
+                gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, pnm);
+                ff = (FrmShow)LogicalTreeHelper.FindLogicalNode(LayoutGrid, cnm);
                 if (gs != null)
                 {
                     Grid.SetColumnSpan(gs, Grid.GetColumnSpan(gs) + 1);
@@ -182,7 +182,7 @@ namespace Horoscope
                 }
                 if (pi != "")
                 {
-                    gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, pi);
+                    gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, pi);
                     if (gs != null)
                     {
                         gs.Name = "col_" + ci;
@@ -227,7 +227,7 @@ namespace Horoscope
                         GlobalState.FontSchemeName = f;
                         GlobalState.ApplyFontScheme();
                         Fonts = GlobalState.BuildControlFontScheme();
-                        // schselect layoutValue15 as a rank per language. 1 is demoted to 0, values above 2
+                        // schselect acts as a rank per language. 1 is demoted to 0, values above 2
                         // drop by one, and then the chosen scheme rises by one. The chosen scheme
                         // should end at 2 and the previous one at 1, although the shown code does
                         // not keep this exact under repeated clicks.

@@ -33,7 +33,7 @@ namespace Horoscope
                     for (j = 0; j <= ColumnCount - 1; j++)
                     {
                         FrmShow chartctrl = new FrmShow();
-                        chartctrl.SetLanguageCode = DisplayOption1;
+                        chartctrl.SetLanguageCode = acro;
                         chartctrl.SetCurrentActiveSetNo = 1;
 
                         // The "Chart_row_col" name is how merge and save code find this panel
@@ -54,10 +54,10 @@ namespace Horoscope
                         // "col" so MergeSplitterCells can tell it from a row splitter.
                         gsplt_c.Name = "col_" + i.ToString() + "_" + j.ToString();
                         gsplt_c.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
-                        // Both splitters take their thickness from stateValue2, which is also saved in
+                        // Both splitters take their thickness from acoy, which is also saved in
                         // the page design string, so a reloaded template keeps the same divider
                         // size.
-                        gsplt_c.Width = (double)stateValue2;
+                        gsplt_c.Width = (double)acoy;
                         gsplt_c.HorizontalAlignment = HorizontalAlignment.Right;
                         gsplt_c.VerticalAlignment = VerticalAlignment.Stretch;
                         gsplt_c.Background = new SolidColorBrush(GlobalState.ThemeColors.BackColor_0_222_222);
@@ -70,7 +70,7 @@ namespace Horoscope
                         GridSplitter gsplt_r = new GridSplitter();
                         gsplt_r.Name = "row_" + i.ToString() + "_" + j.ToString();
                         gsplt_r.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
-                        gsplt_r.Height = (double)stateValue2;
+                        gsplt_r.Height = (double)acoy;
                         gsplt_r.HorizontalAlignment = HorizontalAlignment.Stretch;
                         gsplt_r.VerticalAlignment = VerticalAlignment.Bottom;
                         gsplt_r.Background = new SolidColorBrush(GlobalState.ThemeColors.BackColor_0_222_222);
@@ -291,7 +291,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Saves every chart panel as one row of the template named in TemplateNameBox. The existing rows for
+        /// Saves every chart panel as one row of the template named in adce. The existing rows for
         /// this name and package are deleted from LeoMaster before inserting, so saving again
         /// replaces the template and does not add to it.
         /// </summary>
@@ -315,15 +315,15 @@ namespace Horoscope
                     // This changes GlobalState.DefaultFontSize for each chart, so after saving it
                     // holds the font size of the last chart in the Children order.
                     GlobalState.DefaultFontSize = chartctrl.SetFontSize;
-                    object[] x = { DaySplitButton.Label, ",", stateValue2, ",", GlobalState.DefaultFontSize };
-                    // The result is "label,stateValue2,fontsize", and FlagScroll is then added as a
-                    // fourth field. For example, with label "Day", stateValue2 3, size 12 and FlagScroll
+                    object[] x = { DaySplitButton.Label, ",", acoy, ",", GlobalState.DefaultFontSize };
+                    // The result is "label,acoy,fontsize", and FlagScroll is then added as a
+                    // fourth field. For example, with label "Day", acoy 3, size 12 and FlagScroll
                     // True, the text is "Day,3,12,True".
                     string pageDesign = string.Concat(x);
                     pageDesign = pageDesign + "," + chartctrl.FlagScroll;
 
-                    DataRow dr = dataTable1.NewRow();
-                    dr["templatename"] = TemplateNameBox.Text;
+                    DataRow dr = acph.NewRow();
+                    dr["templatename"] = adce.Text;
                     dr["row"] = Grid.GetRow(chartctrl);
                     dr["column"] = Grid.GetColumn(chartctrl);
                     // Only the size of the starting row and column is stored, not the total height
@@ -554,7 +554,7 @@ namespace Horoscope
                             break;
                     }
 
-                    dataTable1.Rows.Add(dr);
+                    acph.Rows.Add(dr);
                     // Research_Type comes only from package 14 panels. If there are several, the
                     // selection read last is the one used for every inserted row.
                     if (chartctrl.gPackageType == 14)
@@ -566,8 +566,8 @@ namespace Horoscope
 
             string x1 = null;
             // The LIKE comparison has no wildcards added, but a % or _ typed in the template name
-            // layoutValue15 as a wildcard. That can delete other templates of the same package.
-            DallaRa.DBModule.GetExecuteNonQuery("delete from UserTemplate where templatename like '" + EscapeSql(TemplateNameBox.Text) + "' and package=" + optionByte1, "LeoMaster", true);
+            // acts as a wildcard. That can delete other templates of the same package.
+            DallaRa.DBModule.GetExecuteNonQuery("delete from UserTemplate where templatename like '" + EscapeSql(adce.Text) + "' and package=" + acot, "LeoMaster", true);
             DallaRa.DBModule.CreateTable("UserTemplate");
             string y = "Add";
             string y1 = "";
@@ -575,7 +575,7 @@ namespace Horoscope
             int j;
             // The LeoUser copy records whether this was a new template ("Add") or an update
             // ("Upd") in RecordType.
-            if (!stateFlag3 )
+            if (!acrd )
                 y = "Upd";
 
             DallaRa.DtType md_sysdate = new DallaRa.DtType();
@@ -590,25 +590,25 @@ namespace Horoscope
             // rather than 03.
             y1 = md_sysdate.Year + "/" + md_sysdate.Month + "/" + md_sysdate.Day + " " + (md_systime.TimeToStrFull());
 
-            for (j = 0; j <= dataTable1.Rows.Count - 1; j++)
+            for (j = 0; j <= acph.Rows.Count - 1; j++)
             {
-                // The saved screen height leaves out MaxLineLength and the height of PageHostGrid, which
+                // The saved screen height leaves out MaxLineLength and the height of adfs, which
                 // gives the space actually available to the grid.
-                double screenheight = this.ActualHeight - GlobalState.MaxLineLength - (double)PageHostGrid.ActualHeight;
+                double screenheight = this.ActualHeight - GlobalState.MaxLineLength - (double)adfs.ActualHeight;
                 x1 = "insert into UserTemplate(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type) ";
-                x1 = x1 + "values("+ screenheight + ","+this.ActualWidth +","+optionByte1 + ",'" + EscapeSql(dataTable1.Rows[j]["templatename"]) 
-                    +"',"+ dataTable1.Rows[j]["row"] +"," + dataTable1.Rows[j]["rowheight"]+"," + dataTable1.Rows[j]["column"] +"," + dataTable1.Rows[j]["columnwidth"] 
-                    +"," + dataTable1.Rows[j]["rowspan"] + "," + dataTable1.Rows[j]["columnspan"] + ",'" + EscapeSql(dataTable1.Rows[j]["SetNo"]) 
-                    +"'," + dataTable1.Rows[j]["packageno"] + "," + dataTable1.Rows[j]["languagecode"] +"," + dataTable1.Rows[j]["optMain"] + "," + dataTable1.Rows[j]["optsub"] + "," + dataTable1.Rows[j]["optsubsub"] 
-                    +",'" + EscapeSql(dataTable1.Rows[j]["ExtraOptions"]) + "','" + EscapeSql(dataTable1.Rows[j]["PageDesign"]) 
+                x1 = x1 + "values("+ screenheight + ","+this.ActualWidth +","+acot + ",'" + EscapeSql(acph.Rows[j]["templatename"]) 
+                    +"',"+ acph.Rows[j]["row"] +"," + acph.Rows[j]["rowheight"]+"," + acph.Rows[j]["column"] +"," + acph.Rows[j]["columnwidth"] 
+                    +"," + acph.Rows[j]["rowspan"] + "," + acph.Rows[j]["columnspan"] + ",'" + EscapeSql(acph.Rows[j]["SetNo"]) 
+                    +"'," + acph.Rows[j]["packageno"] + "," + acph.Rows[j]["languagecode"] +"," + acph.Rows[j]["optMain"] + "," + acph.Rows[j]["optsub"] + "," + acph.Rows[j]["optsubsub"] 
+                    +",'" + EscapeSql(acph.Rows[j]["ExtraOptions"]) + "','" + EscapeSql(acph.Rows[j]["PageDesign"]) 
                     +"',"+ GlobalState.MinPrintFlag + ",'" + y1 + "','" + EscapeSql(researchType) +"')";
                 // Every panel is written to LeoMaster first and then to LeoUser. No transaction
                 // links the two, so a failure partway can leave the databases out of step.
                 DallaRa.DBModule.GetExecuteNonQuery(x1, "LeoMaster", true);
 
                 //insert into LeoUser
-                object[] leoUserInsert = { "insert into UserTemplate(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type,RecordType,NewName) ", "values(", screenheight, ",", this.ActualWidth, ",", optionByte1, ",'", EscapeSql(dataTable1.Rows[j]["templatename"]), "',", dataTable1.Rows[j]["row"], ",", dataTable1.Rows[j]["rowheight"], ",", dataTable1.Rows[j]["column"], ",", dataTable1.Rows[j]["columnwidth"], ",", dataTable1.Rows[j]["rowspan"], ",", dataTable1.Rows[j]["columnspan"], ",'", EscapeSql(dataTable1.Rows[j]["SetNo"]), "',", dataTable1.Rows[j]["packageno"], ",", dataTable1.Rows[j]["languagecode"], ",", dataTable1.Rows[j]["optMain"], ",", dataTable1.Rows[j]["optsub"], ",", dataTable1.Rows[j]["optsubsub"], ",'", EscapeSql(dataTable1.Rows[j]["ExtraOptions"]), "','", EscapeSql(dataTable1.Rows[j]["PageDesign"]), "',", GlobalState.MinPrintFlag, ",'", y1, "','", EscapeSql(researchType), "','", y, "','", y2, "')" };
-                // The LeoUser row repeats the LeoMaster columns and DataMasterButton RecordType and NewName.
+                object[] leoUserInsert = { "insert into UserTemplate(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type,RecordType,NewName) ", "values(", screenheight, ",", this.ActualWidth, ",", acot, ",'", EscapeSql(acph.Rows[j]["templatename"]), "',", acph.Rows[j]["row"], ",", acph.Rows[j]["rowheight"], ",", acph.Rows[j]["column"], ",", acph.Rows[j]["columnwidth"], ",", acph.Rows[j]["rowspan"], ",", acph.Rows[j]["columnspan"], ",'", EscapeSql(acph.Rows[j]["SetNo"]), "',", acph.Rows[j]["packageno"], ",", acph.Rows[j]["languagecode"], ",", acph.Rows[j]["optMain"], ",", acph.Rows[j]["optsub"], ",", acph.Rows[j]["optsubsub"], ",'", EscapeSql(acph.Rows[j]["ExtraOptions"]), "','", EscapeSql(acph.Rows[j]["PageDesign"]), "',", GlobalState.MinPrintFlag, ",'", y1, "','", EscapeSql(researchType), "','", y, "','", y2, "')" };
+                // The LeoUser row repeats the LeoMaster columns and adds RecordType and NewName.
                 // NewName is always empty here.
                 x1 = string.Concat(leoUserInsert);
                 DallaRa.DBModule.GetExecuteNonQuery(x1, "LeoUser", true, "LeoStar");

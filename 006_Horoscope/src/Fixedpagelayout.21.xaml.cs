@@ -271,7 +271,7 @@ namespace Horoscope
                 if (ChartGrid.Children[i].GetType() == typeof(FrmShow))
                 {
 
-                    if ((Grid.GetRow(this.ChartGrid.Children[i])) == RowComboBox.SelectedIndex && (Grid.GetColumn(this.ChartGrid.Children[i])) == ColumnComboBox.SelectedIndex)
+                    if ((Grid.GetRow(this.ChartGrid.Children[i])) == adcl.SelectedIndex && (Grid.GetColumn(this.ChartGrid.Children[i])) == ColumnComboBox.SelectedIndex)
                     {
                         rowspn = Grid.GetRowSpan(this.ChartGrid.Children[i]);
                         colspan = Grid.GetColumnSpan(this.ChartGrid.Children[i]);
@@ -470,7 +470,7 @@ namespace Horoscope
         /// </summary>
         private void InsertRow2()
         {
-            int l = RowComboBox.SelectedIndex;
+            int l = adcl.SelectedIndex;
             int rnk = ColumnComboBox.SelectedIndex;
             int btmrwest = 0;
             int btmrwspan = 0;
@@ -481,7 +481,7 @@ namespace Horoscope
             string btmsplterspan;
             int k = 0;
             // The first chart at the selected cell with a row span above 1 is used. If none is
-            // found, btmrwcol stays 0 and the loop that DataMasterButton cells does nothing.
+            // found, btmrwcol stays 0 and the loop that adds cells does nothing.
             while (k < ChartGrid.Children.Count)
             {
                 if (ChartGrid.Children[k].GetType() == typeof(FrmShow))
@@ -542,12 +542,12 @@ namespace Horoscope
                 split1.Name = "row_" + btmsplterspan + "_" + (CSL + j);
                 split1.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
                 split1.ContextMenu = SplitterContextMenu;
-                split1.Height = stateValue2;
+                split1.Height = acoy;
                 split1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 // Row splitters sit on the bottom edge and column splitters on the right edge of
-                // their cell. The chart's right and bottom margin of stateValue2 leaves room for them.
+                // their cell. The chart's right and bottom margin of acoy leaves room for them.
                 split1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                split1.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+                split1.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow(split1, Convert.ToInt32(btmsplterspan));
                 Grid.SetColumn(split1, CSL + j);
                 this.ChartGrid.Children.Add(split1);
@@ -556,18 +556,18 @@ namespace Horoscope
                 split2.Name = "col_" + btmsplterspan + "_" + (CSL + j);
                 split2.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
                 split2.ContextMenu = SplitterContextMenu;
-                split2.Width = stateValue2;
+                split2.Width = acoy;
                 split2.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 split2.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-                split2.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+                split2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow(split2, Convert.ToInt32(btmsplterspan));
                 Grid.SetColumn(split2, CSL + j);
                 this.ChartGrid.Children.Add(split2);
 
                 FrmShow frm = new FrmShow();
                 frm.Name = "Chart_" + btmsplterspan + "_" + (CSL + j);
-                frm.SetLanguageCode = this.DisplayOption1;
-                frm.Margin = new Thickness(0.0, 0.0, Convert.ToDouble(stateValue2), Convert.ToDouble(stateValue2));
+                frm.SetLanguageCode = this.acro;
+                frm.Margin = new Thickness(0.0, 0.0, Convert.ToDouble(acoy), Convert.ToDouble(acoy));
                 Grid.SetRow(frm, Convert.ToInt32(btmsplterspan));
                 Grid.SetColumn(frm, CSL + j);
                 frm.MouseLeftButtonDown += new MouseButtonEventHandler(BeginChartDrag);
@@ -584,7 +584,7 @@ namespace Horoscope
         /// </summary>
         private void InsertColumn3()
         {
-            int l = RowComboBox.SelectedIndex;
+            int l = adcl.SelectedIndex;
             int rnk = ColumnComboBox.SelectedIndex;
             int btmrwest = 0;
             int btmrwspan = 0;
@@ -653,10 +653,10 @@ namespace Horoscope
                 split1.Name = "row_" + (rwstLsl + j) + "_" + btmsplterspan;
                 split1.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
                 split1.ContextMenu = SplitterContextMenu;
-                split1.Height = stateValue2;
+                split1.Height = acoy;
                 split1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 split1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                split1.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+                split1.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow(split1, rwstLsl + j);
                 Grid.SetColumn(split1, Convert.ToInt32(btmsplterspan));
                 this.ChartGrid.Children.Add(split1);
@@ -665,18 +665,18 @@ namespace Horoscope
                 split2.Name = "col_" + (rwstLsl + j) + "_" + btmsplterspan;
                 split2.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterCells);
                 split2.ContextMenu = SplitterContextMenu;
-                split2.Width = stateValue2;
+                split2.Width = acoy;
                 split2.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 split2.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-                split2.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+                split2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow(split2, rwstLsl + j);
                 Grid.SetColumn(split2, Convert.ToInt32(btmsplterspan));
                 this.ChartGrid.Children.Add(split2);
 
                 FrmShow frm = new FrmShow();
                 frm.Name = "Chart_" + (rwstLsl + j) + "_" + btmsplterspan;
-                frm.SetLanguageCode = this.DisplayOption1;
-                frm.Margin = new Thickness(0.0, 0.0, Convert.ToDouble(stateValue2), Convert.ToDouble(stateValue2));
+                frm.SetLanguageCode = this.acro;
+                frm.Margin = new Thickness(0.0, 0.0, Convert.ToDouble(acoy), Convert.ToDouble(acoy));
                 Grid.SetRow(frm, rwstLsl + j);
                 Grid.SetColumn(frm, Convert.ToInt32(btmsplterspan));
                 frm.MouseLeftButtonDown += new MouseButtonEventHandler(BeginChartDrag);

@@ -18,7 +18,7 @@ namespace Horoscope
         /// are skipped.
         /// </summary>
         private void ApplyLanguage2(byte b){
-			DisplayOption1 = b;		
+			acro = b;		
 			// OuterCall stays true only while the loop runs, so each FrmShow can tell the change
 			// comes from this window.
 			FrmShow.OuterCall = true;
@@ -28,12 +28,12 @@ namespace Horoscope
 					// when their code differs. The others always get the code.
 					if(((FrmShow)ChartGrid.Children[i]).gPackageType >0){
 						byte ll = ((FrmShow)ChartGrid.Children[i]).LanguageCode;
-						if (ll != DisplayOption1){
-							((FrmShow)ChartGrid.Children[i]).SetLanguageCode = DisplayOption1;							
+						if (ll != acro){
+							((FrmShow)ChartGrid.Children[i]).SetLanguageCode = acro;							
 							((FrmShow)ChartGrid.Children[i]).SetLanguageChangeFlag = 1;
 						}
 					}else{
-						((FrmShow)ChartGrid.Children[i]).SetLanguageCode = DisplayOption1;
+						((FrmShow)ChartGrid.Children[i]).SetLanguageCode = acro;
 					}
 				}
 			}
@@ -41,13 +41,13 @@ namespace Horoscope
 		}
 		public void ShowLandscapeLayout()
 		{
-			Panel.SetZIndex(PageHostGrid, 0);
+			Panel.SetZIndex(adfs, 0);
 			IsLandscape = true;
 			LoadPageSetup("Landscape");         
 		}
 		private void OnLandscapeRequested(object sender, RoutedEventArgs e)
         {
-			Panel.SetZIndex(PageHostGrid, 0);
+			Panel.SetZIndex(adfs, 0);
 			IsLandscape = true;
 			LoadPageSetup("Landscape");            
 			// Unlike ShowLandscapeLayout, this also rebuilds the page layout after loading the
@@ -56,7 +56,7 @@ namespace Horoscope
         }
         public void SwitchToLandscape()
         {
-			Panel.SetZIndex(PageHostGrid, 0);
+			Panel.SetZIndex(adfs, 0);
 			IsLandscape = true;
 			LoadPageSetup("Landscape");            
             BuildPageLayout2();

@@ -30,9 +30,9 @@ namespace Horoscope
             DataColumnCollection dc = dt.Columns;
             dc.AddRange(new DataColumn[] { new DataColumn("Name", typeof(string)), new DataColumn("Row", typeof(int)), new DataColumn("Col", typeof(int)), new DataColumn("rowspan", typeof(int)), new DataColumn("Colspan", typeof(int)) });
             // An index inside the existing columns is handled by shifting only what lies at or
-            // right of it. Index 0, or an index at or past ColumnCount2, takes the else branch, which
+            // right of it. Index 0, or an index at or past acxe, takes the else branch, which
             // fills the new column with one chart per row.
-            if (star > 0 && star < ColumnCount2)
+            if (star > 0 && star < acxe)
             {
                 for (int x = 0; x < ChartGrid2.Children.Count; x++) {
                     if (ChartGrid2.Children[x].GetType() == typeof(FrmShow)) {
@@ -238,12 +238,12 @@ namespace Horoscope
                     vgs.Name = "row_" + rw + "_" + cl;
                     vgs.MouseDoubleClick += MergeSplitterSpan;
                     vgs.ContextMenu = SplitterContextMenu;
-                    // stateValue2 is the splitter thickness. The panel's right and bottom margins are
-                    // also stateValue2, so the splitters sit in that strip and do not cover the chart.
-                    vgs.Height = stateValue2;
+                    // acoy is the splitter thickness. The panel's right and bottom margins are
+                    // also acoy, so the splitters sit in that strip and do not cover the chart.
+                    vgs.Height = acoy;
                     vgs.HorizontalAlignment = HorizontalAlignment.Stretch;
                     vgs.VerticalAlignment = VerticalAlignment.Bottom;
-                    vgs.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                    vgs.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                     Grid.SetRow(vgs, rw);
                     Grid.SetColumn(vgs, cl);
                     ChartGrid2.Children.Add(vgs);
@@ -251,17 +251,17 @@ namespace Horoscope
                     hgs.Name = "col_" + rw + "_" + cl;
                     hgs.MouseDoubleClick += MergeSplitterSpan;
                     hgs.ContextMenu = SplitterContextMenu;
-                    hgs.Width = stateValue2;
+                    hgs.Width = acoy;
                     hgs.HorizontalAlignment = HorizontalAlignment.Right;
                     hgs.VerticalAlignment = VerticalAlignment.Stretch;
-                    hgs.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                    hgs.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                     Grid.SetRow(hgs, rw);
                     Grid.SetColumn(hgs, cl);
                     ChartGrid2.Children.Add(hgs);
                     FrmShow dvshow = new FrmShow();
                     dvshow.Name = "Chart_" + rw + "_" + cl;
-                    dvshow.SetLanguageCode = DisplayOption1;
-                    dvshow.Margin = new System.Windows.Thickness(0, 0, stateValue2, stateValue2);
+                    dvshow.SetLanguageCode = acro;
+                    dvshow.Margin = new System.Windows.Thickness(0, 0, acoy, acoy);
                     Grid.SetRow(dvshow, rw);
                     Grid.SetColumn(dvshow, cl);
                     dvshow.MouseLeftButtonDown += BeginChartDrag2;
@@ -279,10 +279,10 @@ namespace Horoscope
                         vgs.Name = "row_" + rw + "_" + cl;
                         vgs.MouseDoubleClick += MergeSplitterSpan;
                         vgs.ContextMenu = SplitterContextMenu;
-                        vgs.Height = stateValue2;
+                        vgs.Height = acoy;
                         vgs.HorizontalAlignment = HorizontalAlignment.Stretch;
                         vgs.VerticalAlignment = VerticalAlignment.Bottom;
-                        vgs.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                        vgs.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                         Grid.SetRow(vgs, rw);
                         Grid.SetColumn(vgs, cl);
                         ChartGrid2.Children.Add(vgs);
@@ -290,17 +290,17 @@ namespace Horoscope
                         hgs.Name = "col_" + rw + "_" + cl;
                         hgs.MouseDoubleClick += MergeSplitterSpan;
                         hgs.ContextMenu = SplitterContextMenu;
-                        hgs.Width = stateValue2;
+                        hgs.Width = acoy;
                         hgs.HorizontalAlignment = HorizontalAlignment.Right;
                         hgs.VerticalAlignment = VerticalAlignment.Stretch;
-                        hgs.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                        hgs.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                         Grid.SetRow(hgs, rw);
                         Grid.SetColumn(hgs, cl);
                         ChartGrid2.Children.Add(hgs);
                         FrmShow dvshow = new FrmShow();
                         dvshow.Name = "Chart_" + rw + "_" + cl;
-                        dvshow.SetLanguageCode = DisplayOption1;
-                        dvshow.Margin = new System.Windows.Thickness(0, 0, stateValue2, stateValue2);
+                        dvshow.SetLanguageCode = acro;
+                        dvshow.Margin = new System.Windows.Thickness(0, 0, acoy, acoy);
                         Grid.SetRow(dvshow, rw);
                         Grid.SetColumn(dvshow, cl);
                         dvshow.MouseLeftButtonDown += BeginChartDrag2;
@@ -313,19 +313,19 @@ namespace Horoscope
             // set. Children placed in the new column then line up with it once layout runs.
             ColumnDefinition col1 = new ColumnDefinition();
             ChartGrid2.ColumnDefinitions.Insert(star, col1);
-            // ColumnCount2 counts the columns and bounds the insertion index on the next call.
-            ColumnCount2 = ColumnCount2 + 1;
+            // acxe counts the columns and bounds the insertion index on the next call.
+            acxe = acxe + 1;
             ResizeDefinitions("col", 10);
         }
 
         /// <summary>
-        /// Removes the grid row selected in RowComboBox. Panels and splitters in that row are deleted,
+        /// Removes the grid row selected in adcl. Panels and splitters in that row are deleted,
         /// spans that cross it shrink, and everything below moves up one row and is renamed to
         /// match.
         /// </summary>
         private void RemoveRow3()
         {
-            int star = RowComboBox.SelectedIndex;
+            int star = adcl.SelectedIndex;
             // A selection past the last row is clamped to the last row. An empty selection (-1)
             // falls through and nothing changes.
             if (star >= RowCount2)

@@ -38,7 +38,7 @@ namespace Horoscope
             {
                 // Single quotes in the template name are doubled so the name stays inside the SQL
                 // string literal.
-                query = "select * from UserTemplate where templatename like '" + yogaControl.DetailsSecondCombo.SelectedItem.ToString().Replace("'", "''") + "' and package=17";
+                query = "select * from UserTemplate where templatename like '" + acrx.DetailsSecondCombo.SelectedItem.ToString().Replace("'", "''") + "' and package=17";
                 templateTable = new DataTable();
                 templateTable = DallaRa.DBModule.GetDataTable(query, "LeoMaster", true);
 
@@ -46,22 +46,22 @@ namespace Horoscope
                 row = 0;
                 column = 0;
 
-                PageHeight = (this.ActualHeight - GlobalState.MaxLineLength - PageHostGrid.ActualHeight);
+                PageHeight = (this.ActualHeight - GlobalState.MaxLineLength - adfs.ActualHeight);
                 PageWidth = this.ActualWidth;
                 // Rows[0] requires the query to return at least one row. An empty result throws
                 // here, and the catch below shows the message.
-                layoutValue1 = Convert.ToDouble(templateTable.Rows[0]["screenheight"]);
+                acpl = Convert.ToDouble(templateTable.Rows[0]["screenheight"]);
                 screenWidth = Convert.ToDouble(templateTable.Rows[0]["screenwidth"]);
                 // The template's sizes were saved against its own screen size, so they are
                 // rescaled to this window. For example, a 600 page height with a saved
                 // screenheight of 800 gives rowScale 0.75, so a saved rowheight of 200 becomes
                 // 150.
-                rowScale = PageHeight / layoutValue1;
-                layoutValue2 = PageWidth / screenWidth;
+                rowScale = PageHeight / acpl;
+                acpo = PageWidth / screenWidth;
                 String[] pageDesign = new String[4];
                 String[] extraOptions = new String[4];
                 int headerHeight = 0; String scrollMode = ""; int index = 0;
-                // headerHeight, stateValue2, the font size and the scroll mode are overwritten on every
+                // headerHeight, acoy, the font size and the scroll mode are overwritten on every
                 // row, so after the loop they hold the values from the last template row.
                 for (index = 0; index < templateTable.Rows.Count; index++)
                 {
@@ -76,7 +76,7 @@ namespace Horoscope
                     // error.
                     pageDesign = pageDesignText.Split(',');
                     headerHeight = Convert.ToInt32(pageDesign[0]);
-                    stateValue2 = Convert.ToInt32(pageDesign[1]);
+                    acoy = Convert.ToInt32(pageDesign[1]);
                     GlobalState.DefaultFontSize = Convert.ToInt32(pageDesign[2]);
                     scrollMode = pageDesign[3].ToString();
                     FrmShow chart = new FrmShow();
@@ -135,7 +135,7 @@ namespace Horoscope
                     GridSplitter columnSplitter;
                     columnSplitter = new GridSplitter();
                     columnSplitter.Name = "col_" + (row + rowSpan - 1).ToString() + "_" + (columnSpan + column - 1).ToString();
-                    columnSplitter.Width = stateValue2;
+                    columnSplitter.Width = acoy;
                     columnSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     columnSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     columnSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
@@ -148,7 +148,7 @@ namespace Horoscope
                     GridSplitter rowSplitter;
                     rowSplitter = new GridSplitter();
                     rowSplitter.Name = "row_" + (row + rowSpan - 1).ToString() + "_" + (columnSpan + column - 1).ToString();
-                    rowSplitter.Height = stateValue2;
+                    rowSplitter.Height = acoy;
                     rowSplitter.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     rowSplitter.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                     rowSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
@@ -166,16 +166,16 @@ namespace Horoscope
                     {
                         ChartGrid2.RowDefinitions[Convert.ToInt32(templateTable.Rows[index]["row"])].Height = new GridLength(Convert.ToDouble(templateTable.Rows[index]["rowheight"]) * rowScale);
                     }
-                    if (Convert.ToInt32(templateTable.Rows[index]["column"]) < (ColumnCount2 - 1))
+                    if (Convert.ToInt32(templateTable.Rows[index]["column"]) < (acxe - 1))
                     {
-                        ChartGrid2.ColumnDefinitions[Convert.ToInt32(templateTable.Rows[index]["column"])].Width = new GridLength(Convert.ToDouble(templateTable.Rows[index]["columnwidth"]) * layoutValue2);
+                        ChartGrid2.ColumnDefinitions[Convert.ToInt32(templateTable.Rows[index]["column"])].Width = new GridLength(Convert.ToDouble(templateTable.Rows[index]["columnwidth"]) * acpo);
                     }
-                    chart.optOnOff = stateValue9;
+                    chart.optOnOff = acui;
                     if (Convert.ToInt32(templateTable.Rows[index]["packageno"]) > 0)
                     {
                         FrmShow.OuterCall = true;
                         chart.gPackageType = Convert.ToByte(templateTable.Rows[index]["packageno"]);
-                        chart.LanguageCode = DisplayOption1;
+                        chart.LanguageCode = acro;
                         String extraOptionsText = templateTable.Rows[index]["extraoptions"].ToString();
                         extraOptions = extraOptionsText.Split(',');
                         int optMain, optSub, optSubSub;
@@ -190,15 +190,15 @@ namespace Horoscope
                         }
                         chart.SetTableON = tableOn;
                         chart.SetFontSize = GlobalState.DefaultFontSize;
-                        chart._groupName = yogaControl.ayey.SelectedItem.ToString();
-                        chart._subGroupName = yogaControl.SignSecondCombo.SelectedItem.ToString();
+                        chart._groupName = acrx.ayey.SelectedItem.ToString();
+                        chart._subGroupName = acrx.SignSecondCombo.SelectedItem.ToString();
                         chart.CallSetOptIndex((Byte)optMain, (Byte)optSub, (Byte)optSubSub);
                         FrmShow.OuterCall = false;
                     }
                     // The right and bottom margins equal the splitter thickness. The chart is
                     // added after its splitters and so draws above them, and this margin leaves
                     // their strip uncovered.
-                    chart.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                    chart.Margin = new Thickness(0, 0, acoy, acoy);
                     chart.MouseLeftButtonDown +=
                     new MouseButtonEventHandler(BeginChartDrag2);
                     chart.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SwapChartPosition);
@@ -208,7 +208,7 @@ namespace Horoscope
                 isUpdating = true;
                 ((RibbonMenuButton)FontSizeButton).Label = GlobalState.DefaultFontSize.ToString();
                 ((RibbonMenuButton)DaySplitButton).Label = headerHeight.ToString();
-                ((RibbonMenuButton)MonthSplitButton).Label = stateValue2.ToString();
+                ((RibbonMenuButton)MonthSplitButton).Label = acoy.ToString();
                 isUpdating = false;
                 // Charts are rendered only after every chart is in the grid and the sizes are
                 // applied.
@@ -232,16 +232,16 @@ namespace Horoscope
                 // unique in the grid.
                 target = ((FrmShow)(LogicalTreeHelper.FindLogicalNode(ChartGrid2, (chartName))));
 
-                // A null showWindow means no drag was started on a chart, so the release is ignored.
-                if (showWindow == null)
+                // A null acpp means no drag was started on a chart, so the release is ignored.
+                if (acpp == null)
                 {
                     return;
                 }
 
                 // A chart dropped onto itself ends the drag without moving anything.
-                if (target.Name == showWindow.Name)
+                if (target.Name == acpp.Name)
                 {
-                    showWindow = null;
+                    acpp = null;
                     return;
                 }
                 int rowSpan, columnSpan, row, column;
@@ -252,22 +252,22 @@ namespace Horoscope
                 columnSpan = Grid.GetColumnSpan(target);
                 row = Grid.GetRow(target);
                 column = Grid.GetColumn(target);
-                Grid.SetColumn(target, Grid.GetColumn(showWindow));
-                Grid.SetRow(target, Grid.GetRow(showWindow));
-                Grid.SetRowSpan(target, Grid.GetRowSpan(showWindow));
-                Grid.SetColumnSpan(target, Grid.GetColumnSpan(showWindow));
+                Grid.SetColumn(target, Grid.GetColumn(acpp));
+                Grid.SetRow(target, Grid.GetRow(acpp));
+                Grid.SetRowSpan(target, Grid.GetRowSpan(acpp));
+                Grid.SetColumnSpan(target, Grid.GetColumnSpan(acpp));
                 // Names move along with the positions, so each name keeps describing the
                 // bottom-right cell its chart now occupies. chartName still holds the target's old
                 // name for the source chart.
-                target.Name = showWindow.Name;
-                Grid.SetColumn(showWindow, column);
-                Grid.SetRow(showWindow, row);
-                Grid.SetRowSpan(showWindow, rowSpan);
-                Grid.SetColumnSpan(showWindow, columnSpan);
-                showWindow.Name = chartName;
+                target.Name = acpp.Name;
+                Grid.SetColumn(acpp, column);
+                Grid.SetRow(acpp, row);
+                Grid.SetRowSpan(acpp, rowSpan);
+                Grid.SetColumnSpan(acpp, columnSpan);
+                acpp.Name = chartName;
                 // The drag source is cleared so that a later release without a new mouse-down does
                 // nothing.
-                showWindow = null;
+                acpp = null;
             }
             catch (Exception e1)
             {
@@ -282,32 +282,32 @@ namespace Horoscope
             {
                 {
                     chartName = ((FrmShow)b).Name;
-                    // The same position is stored in both DragOrigin and dragLastPoint.
+                    // The same position is stored in both DragOrigin and acpr.
                     DragOrigin = e.GetPosition(null);
                     FrmShow chart = default(FrmShow);
                     chart = ((FrmShow)(LogicalTreeHelper.FindLogicalNode(ChartGrid2, (chartName))));
-                    showWindow = chart;
+                    acpp = chart;
                     int rowSpan, columnSpan;
-                    rowSpan = Grid.GetRowSpan(showWindow);
-                    columnSpan = Grid.GetColumnSpan(showWindow);
+                    rowSpan = Grid.GetRowSpan(acpp);
+                    columnSpan = Grid.GetColumnSpan(acpp);
                     int row, column;
-                    row = Grid.GetRow(showWindow);
-                    column = Grid.GetColumn(showWindow);
+                    row = Grid.GetRow(acpp);
+                    column = Grid.GetColumn(acpp);
                     // The display mode and both combo boxes are switched to match the chart that
                     // was pressed.
-                    GlobalState.DisplayMode = showWindow.lActiveSetNo;
+                    GlobalState.DisplayMode = acpp.lActiveSetNo;
                     ColumnComboBox.SelectedIndex = column;
-                    RowComboBox.SelectedIndex = row;
+                    adcl.SelectedIndex = row;
                     DragGrid = ChartGrid2;
-                    dragLastPoint = e.GetPosition(null);
+                    acpr = e.GetPosition(null);
                     DragRow = Grid.GetRow((FrmShow)b);
                     DragColumn = Grid.GetColumn((FrmShow)b);
                     DragColumnSpan = Grid.GetColumnSpan((FrmShow)b);
-                    DragValue5 = Grid.GetRowSpan((FrmShow)b);
+                    acpy = Grid.GetRowSpan((FrmShow)b);
                     {
                         // The grid's row and column counts are recorded when the drag starts.
-                        DragValue1 = DragGrid.RowDefinitions.Count;
-                        DragValue2 = DragGrid.ColumnDefinitions.Count;
+                        acps = DragGrid.RowDefinitions.Count;
+                        acpt = DragGrid.ColumnDefinitions.Count;
                         return;
                     }
                 }
@@ -338,9 +338,9 @@ namespace Horoscope
 
             try
             {
-                // The default grid has 3 rows and 5 columns. ColumnCount2 and RowCount2 also set the
+                // The default grid has 3 rows and 5 columns. acxe and RowCount2 also set the
                 // limits used when template sizes are applied.
-                ColumnCount2 = 5;
+                acxe = 5;
                 RowCount2 = 3;
                 int i;
                 for (i = 0; i < RowCount2; i++)
@@ -349,7 +349,7 @@ namespace Horoscope
                     ChartGrid2.RowDefinitions.Add(rowDefinition);
                 }
                 System.Windows.Controls.ColumnDefinition columnDefinition;
-                for (int j = 0; j < ColumnCount2; j++)
+                for (int j = 0; j < acxe; j++)
                 {
                     columnDefinition = new System.Windows.Controls.ColumnDefinition();
                     ChartGrid2.ColumnDefinitions.Add(columnDefinition);
@@ -371,10 +371,10 @@ namespace Horoscope
             {
                 for (i = 0; i < RowCount2; i++)
                 {
-                    for (j = 0; j < ColumnCount2; j++)
+                    for (j = 0; j < acxe; j++)
                     {
                         FrmShow chart = new FrmShow();
-                        chart.SetLanguageCode = DisplayOption1;
+                        chart.SetLanguageCode = acro;
                         chart.SetCurrentActiveSetNo = 1;
                         // Every default cell spans one row and one column, so its own row and
                         // column form the same bottom-right name that templates use.
@@ -391,7 +391,7 @@ namespace Horoscope
                         // Only the default cells' splitters react to a double-click. Template
                         // splitters get no such handler.
                         col.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterSpan);
-                        col.Width = stateValue2;
+                        col.Width = acoy;
                         col.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                         col.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                         col.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
@@ -401,7 +401,7 @@ namespace Horoscope
                         GridSplitter row = new GridSplitter();
                         row.Name = "row_" + i.ToString() + "_" + j.ToString();
                         row.MouseDoubleClick += new MouseButtonEventHandler(MergeSplitterSpan);
-                        row.Height = stateValue2;
+                        row.Height = acoy;
                         row.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         row.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                         row.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);

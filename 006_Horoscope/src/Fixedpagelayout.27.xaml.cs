@@ -39,7 +39,7 @@ namespace Horoscope
                         // The data file name is the first segment of the shown path. For
                         // "\Name\Sub", dropping the first character and splitting on '\' gives "",
                         // "Name", "Sub", so index 1 is "Name".
-                        DataFileName = yogaControl.PathTextBox.Text.Substring(1).Split('\\')[1];
+                        DataFileName = LayoutControls.PathTextBox.Text.Substring(1).Split('\\')[1];
                         ReadFile(DataFileName);
                         // Reading a file starts at the root folder, so DirNo is reset before the
                         // parent is worked out below.
@@ -57,11 +57,11 @@ namespace Horoscope
                     // DirNo becomes 0 and the next call takes the else branch.
                     DirNo = Convert.ToInt32(dirNos[dirNos.Length-1]);
                     LoadSubDirectories();
-                    yogaControl.PathTextBox.Text = CurrentPath;
-                    yogaControl.PathTextBox.CaretIndex = yogaControl.PathTextBox.Text.Length;
-                    yogaControl.PathTextBox.ScrollToEnd();
-                    yogaControl.PathTextBox.Focus();
-                    yogaControl.PathTextBox.SelectionStart = yogaControl.PathTextBox.Text.Length;
+                    LayoutControls.PathTextBox.Text = CurrentPath;
+                    LayoutControls.PathTextBox.CaretIndex = LayoutControls.PathTextBox.Text.Length;
+                    LayoutControls.PathTextBox.ScrollToEnd();
+                    LayoutControls.PathTextBox.Focus();
+                    LayoutControls.PathTextBox.SelectionStart = LayoutControls.PathTextBox.Text.Length;
                 }
                 else
                 {
@@ -154,11 +154,11 @@ namespace Horoscope
                 // depend on the current folder.
                 LoadSubDirectories();
                 IsDirectoryMode = false;
-                yogaControl.PathTextBox.Text = CurrentPath;
-                yogaControl.PathTextBox.CaretIndex = yogaControl.PathTextBox.Text.Length;
-                yogaControl.PathTextBox.ScrollToEnd();
-                yogaControl.PathTextBox.Focus();
-                yogaControl.PathTextBox.SelectionStart = yogaControl.PathTextBox.Text.Length;
+                LayoutControls.PathTextBox.Text = CurrentPath;
+                LayoutControls.PathTextBox.CaretIndex = LayoutControls.PathTextBox.Text.Length;
+                LayoutControls.PathTextBox.ScrollToEnd();
+                LayoutControls.PathTextBox.Focus();
+                LayoutControls.PathTextBox.SelectionStart = LayoutControls.PathTextBox.Text.Length;
                 LoadColumnLists();
                 // This check runs after LoadColumnLists, so the "All" fallback is applied to group
                 // selectors that are already filled.
@@ -166,7 +166,7 @@ namespace Horoscope
                 {
                     GlobalState.ServiceClient.OutputFolder = "All";
                     GlobalState.ServiceClient.FontName = "All";
-                    yogaControl.AspectCombo.SelectedIndex = 0;
+                    LayoutControls.AspectCombo.SelectedIndex = 0;
                 }
                 ApplyRowFilter();
                 ApplySettingsToView();
@@ -184,18 +184,18 @@ namespace Horoscope
         /// </summary>
         public void ApplyColorBrushes2()
         {
-            yogaControl.AspectFirstLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[0]);
-            yogaControl.AspectSecondLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[1]); ;
-            yogaControl.AspectThirdLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[2]); ;
-            yogaControl.AspectFourthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[3]); ;
-            yogaControl.AspectFifthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[4]); ;
-            yogaControl.AspectSixthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[5]); ;
-            yogaControl.AspectSeventhLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[6]); ;
-            yogaControl.AspectEighthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[7]); ;
-            yogaControl.AspectNinthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[8]); ;
-            yogaControl.AspectTenthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[9]); ;
-            yogaControl.AspectEleventhLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[10]); ;
-            yogaControl.AspectTwelfthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[11]); ;
+            LayoutControls.AspectFirstLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[0]);
+            LayoutControls.AspectSecondLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[1]); ;
+            LayoutControls.AspectThirdLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[2]); ;
+            LayoutControls.AspectFourthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[3]); ;
+            LayoutControls.AspectFifthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[4]); ;
+            LayoutControls.AspectSixthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[5]); ;
+            LayoutControls.AspectSeventhLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[6]); ;
+            LayoutControls.AspectEighthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[7]); ;
+            LayoutControls.AspectNinthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[8]); ;
+            LayoutControls.AspectTenthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[9]); ;
+            LayoutControls.AspectEleventhLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[10]); ;
+            LayoutControls.AspectTwelfthLink.Background = new SolidColorBrush(GlobalState.ServiceClient.SignColors[11]); ;
         }
 
         /// <summary>
@@ -245,11 +245,11 @@ namespace Horoscope
             SuppressEvents = true;
             // Clearing ItemsSource first makes the combo rebind even when the same collection
             // instance is assigned again.
-            yogaControl.LagnaCombo.ItemsSource = null;
-            yogaControl.LagnaCombo.ItemsSource = columnItems;
-            yogaControl.LagnaCombo.SelectedIndex = 0;
-            yogaControl.StyleCombo.ItemsSource = null;
-            yogaControl.StyleCombo.ItemsSource = genderItems;
+            LayoutControls.LagnaCombo.ItemsSource = null;
+            LayoutControls.LagnaCombo.ItemsSource = columnItems;
+            LayoutControls.LagnaCombo.SelectedIndex = 0;
+            LayoutControls.StyleCombo.ItemsSource = null;
+            LayoutControls.StyleCombo.ItemsSource = genderItems;
             SuppressEvents = false;
         }
 
@@ -261,9 +261,9 @@ namespace Horoscope
             // 24 chart type names are kept.
             string[] chartcase = GlobalState.ExpandTemplateSegments(generalmessage.GetString("AstroChartTypeNm"), ref generalmessage).Skip(1).Take(24).ToArray();
             SuppressEvents = true;
-            yogaControl.ChartTypeCombo.ItemsSource = null;
-            yogaControl.ChartTypeCombo.ItemsSource = chartcase;
-            yogaControl.ChartTypeCombo.SelectedIndex = 0;
+            LayoutControls.ChartTypeCombo.ItemsSource = null;
+            LayoutControls.ChartTypeCombo.ItemsSource = chartcase;
+            LayoutControls.ChartTypeCombo.SelectedIndex = 0;
             SuppressEvents = false;
         }
 
@@ -276,9 +276,9 @@ namespace Horoscope
             ArrayList groups = calculator.GetModelNames();
             // The isUpdating flag is set while the group list is swapped and index 0 is selected.
             isUpdating = true;
-            yogaControl.MoonSecondCombo.ItemsSource = null;
-            yogaControl.MoonSecondCombo.ItemsSource = groups;
-            yogaControl.MoonSecondCombo.SelectedIndex = 0;
+            LayoutControls.MoonSecondCombo.ItemsSource = null;
+            LayoutControls.MoonSecondCombo.ItemsSource = groups;
+            LayoutControls.MoonSecondCombo.SelectedIndex = 0;
             isUpdating = false;
             // The sub-group list always follows the first group, which matches the index 0
             // selected above.
@@ -293,9 +293,9 @@ namespace Horoscope
             }
             ArrayList subGroups = calculator.GetListForMode(groupindex);
             SuppressEvents = true;
-            yogaControl.MoonThirdCombo.ItemsSource = null;
-            yogaControl.MoonThirdCombo.ItemsSource = subGroups;
-            yogaControl.MoonThirdCombo.SelectedIndex = 0;
+            LayoutControls.MoonThirdCombo.ItemsSource = null;
+            LayoutControls.MoonThirdCombo.ItemsSource = subGroups;
+            LayoutControls.MoonThirdCombo.SelectedIndex = 0;
             SuppressEvents = false;
             // Zodiac selection is applied after SuppressEvents is cleared, so it sees the final
             // sub-group selection.
@@ -319,7 +319,7 @@ namespace Horoscope
                 string[] checkcombov = str.Split(':');
                 if (checkcombov[0] == "Auto")
                 {
-                    yogaControl.MoonCheck.IsChecked = checkcombov[1] == "1"?true:false;
+                    LayoutControls.MoonCheck.IsChecked = checkcombov[1] == "1"?true:false;
                 }
                 if (checkcombov[0] == "Lagna")
                 {
@@ -328,46 +328,46 @@ namespace Horoscope
                     // The Lagna value is either "lagna,group,sub" or "lagna,sub". With three
                     // parts, "3,1,2" selects rising sign 3, group 1 and sub-group 2. With two
                     // parts, the group defaults to 0.
-                    yogaControl.LagnaCombo.SelectedIndex = Convert.ToInt32(checkcombov[1].Split(',')[0]);
+                    LayoutControls.LagnaCombo.SelectedIndex = Convert.ToInt32(checkcombov[1].Split(',')[0]);
                     if (checkcombov[1].Split(',').Length > 2)
                     {
-                        yogaControl.MoonSecondCombo.SelectedIndex = Convert.ToInt32(checkcombov[1].Split(',')[1]);
-                        yogaControl.MoonThirdCombo.SelectedIndex = Convert.ToInt32(checkcombov[1].Split(',')[2]);
+                        LayoutControls.MoonSecondCombo.SelectedIndex = Convert.ToInt32(checkcombov[1].Split(',')[1]);
+                        LayoutControls.MoonThirdCombo.SelectedIndex = Convert.ToInt32(checkcombov[1].Split(',')[2]);
                     }
                     else
                     {
-                        yogaControl.MoonSecondCombo.SelectedIndex = 0;
-                        yogaControl.MoonThirdCombo.SelectedIndex = Convert.ToInt32(checkcombov[1].Split(',')[1]);
+                        LayoutControls.MoonSecondCombo.SelectedIndex = 0;
+                        LayoutControls.MoonThirdCombo.SelectedIndex = Convert.ToInt32(checkcombov[1].Split(',')[1]);
                     }
                     SuppressEvents = false;
                 }
                 if (checkcombov[0] == "Male")
                 {
-                    yogaControl.StyleCombo.SelectedIndex = 0;
+                    LayoutControls.StyleCombo.SelectedIndex = 0;
                     // Each gender key selects its combo index and stores the matching record count
                     // in the label.
-                    yogaControl.StyleLabel.Content = RefreshSelectionCount(0);
+                    LayoutControls.StyleLabel.Content = RefreshSelectionCount(0);
                 }
                 if (checkcombov[0] == "Female")
                 {
-                    yogaControl.StyleCombo.SelectedIndex = 1;
-                    yogaControl.StyleLabel.Content = RefreshSelectionCount(1);
+                    LayoutControls.StyleCombo.SelectedIndex = 1;
+                    LayoutControls.StyleLabel.Content = RefreshSelectionCount(1);
                 }
                 if (checkcombov[0] == "Both")
                 {
-                    yogaControl.StyleCombo.SelectedIndex = 2;
-                    yogaControl.StyleLabel.Content = RefreshSelectionCount(2);
+                    LayoutControls.StyleCombo.SelectedIndex = 2;
+                    LayoutControls.StyleLabel.Content = RefreshSelectionCount(2);
                 }
 
             }
             // The count label copies StyleLabel, so it shows the last gender count computed in the
             // loop.
-            yogaControl.MoonCountLabel.Content = yogaControl.StyleLabel.Content;
-            yogaControl.AspectCombo.SelectedItem = GlobalState.ServiceClient.OutputFolder;
+            LayoutControls.MoonCountLabel.Content = LayoutControls.StyleLabel.Content;
+            LayoutControls.AspectCombo.SelectedItem = GlobalState.ServiceClient.OutputFolder;
             // Events are suppressed here so that restoring the sub-group does not run
             // OnSubGroupSelectionChanged, which would reset the group combo.
             SuppressEvents = true;
-            yogaControl.HouseThirdCombo.SelectedItem = GlobalState.ServiceClient.DateFormat;
+            LayoutControls.HouseThirdCombo.SelectedItem = GlobalState.ServiceClient.DateFormat;
             SuppressEvents = false;
             if (GlobalState.ServiceClient.FontName.Length > 0)
             {
@@ -381,116 +381,116 @@ namespace Horoscope
                     // onward. Only lists of 1 to 12 names are applied. Longer lists leave the
                     // combos unchanged.
                     if (s1.Length == 1)
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
                     else if (s1.Length == 2)
                     {
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
-                        yogaControl.AspectThirdCombo.SelectedItem = s1[1];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectThirdCombo.SelectedItem = s1[1];
                     }
                     else if (s1.Length == 3)
                     {
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
-                        yogaControl.AspectThirdCombo.SelectedItem = s1[1];
-                        yogaControl.AspectFourthCombo.SelectedItem = s1[2];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectThirdCombo.SelectedItem = s1[1];
+                        LayoutControls.AspectFourthCombo.SelectedItem = s1[2];
                     }
                     else if (s1.Length == 4)
                     {
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
-                        yogaControl.AspectThirdCombo.SelectedItem = s1[1];
-                        yogaControl.AspectFourthCombo.SelectedItem = s1[2];
-                        yogaControl.AspectFifthCombo.SelectedItem = s1[3];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectThirdCombo.SelectedItem = s1[1];
+                        LayoutControls.AspectFourthCombo.SelectedItem = s1[2];
+                        LayoutControls.AspectFifthCombo.SelectedItem = s1[3];
                     }
                     else if (s1.Length == 5)
                     {
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
-                        yogaControl.AspectThirdCombo.SelectedItem = s1[1];
-                        yogaControl.AspectFourthCombo.SelectedItem = s1[2];
-                        yogaControl.AspectFifthCombo.SelectedItem = s1[3];
-                        yogaControl.AspectSixthCombo.SelectedItem = s1[4];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectThirdCombo.SelectedItem = s1[1];
+                        LayoutControls.AspectFourthCombo.SelectedItem = s1[2];
+                        LayoutControls.AspectFifthCombo.SelectedItem = s1[3];
+                        LayoutControls.AspectSixthCombo.SelectedItem = s1[4];
                     }
                     else if (s1.Length == 6)
                     {
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
-                        yogaControl.AspectThirdCombo.SelectedItem = s1[1];
-                        yogaControl.AspectFourthCombo.SelectedItem = s1[2];
-                        yogaControl.AspectFifthCombo.SelectedItem = s1[3];
-                        yogaControl.AspectSixthCombo.SelectedItem = s1[4];
-                        yogaControl.AspectSeventhCombo.SelectedItem = s1[5];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectThirdCombo.SelectedItem = s1[1];
+                        LayoutControls.AspectFourthCombo.SelectedItem = s1[2];
+                        LayoutControls.AspectFifthCombo.SelectedItem = s1[3];
+                        LayoutControls.AspectSixthCombo.SelectedItem = s1[4];
+                        LayoutControls.AspectSeventhCombo.SelectedItem = s1[5];
                     }
                     else if (s1.Length == 7)
                     {
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
-                        yogaControl.AspectThirdCombo.SelectedItem = s1[1];
-                        yogaControl.AspectFourthCombo.SelectedItem = s1[2];
-                        yogaControl.AspectFifthCombo.SelectedItem = s1[3];
-                        yogaControl.AspectSixthCombo.SelectedItem = s1[4];
-                        yogaControl.AspectSeventhCombo.SelectedItem = s1[5];
-                        yogaControl.AspectEighthCombo.SelectedItem = s1[6];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectThirdCombo.SelectedItem = s1[1];
+                        LayoutControls.AspectFourthCombo.SelectedItem = s1[2];
+                        LayoutControls.AspectFifthCombo.SelectedItem = s1[3];
+                        LayoutControls.AspectSixthCombo.SelectedItem = s1[4];
+                        LayoutControls.AspectSeventhCombo.SelectedItem = s1[5];
+                        LayoutControls.AspectEighthCombo.SelectedItem = s1[6];
                     }
                     else if (s1.Length == 8)
                     {
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
-                        yogaControl.AspectThirdCombo.SelectedItem = s1[1];
-                        yogaControl.AspectFourthCombo.SelectedItem = s1[2];
-                        yogaControl.AspectFifthCombo.SelectedItem = s1[3];
-                        yogaControl.AspectSixthCombo.SelectedItem = s1[4];
-                        yogaControl.AspectSeventhCombo.SelectedItem = s1[5];
-                        yogaControl.AspectEighthCombo.SelectedItem = s1[6];
-                        yogaControl.AspectNinthCombo.SelectedItem = s1[7];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectThirdCombo.SelectedItem = s1[1];
+                        LayoutControls.AspectFourthCombo.SelectedItem = s1[2];
+                        LayoutControls.AspectFifthCombo.SelectedItem = s1[3];
+                        LayoutControls.AspectSixthCombo.SelectedItem = s1[4];
+                        LayoutControls.AspectSeventhCombo.SelectedItem = s1[5];
+                        LayoutControls.AspectEighthCombo.SelectedItem = s1[6];
+                        LayoutControls.AspectNinthCombo.SelectedItem = s1[7];
                     }
                     else if (s1.Length == 9)
                     {
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
-                        yogaControl.AspectThirdCombo.SelectedItem = s1[1];
-                        yogaControl.AspectFourthCombo.SelectedItem = s1[2];
-                        yogaControl.AspectFifthCombo.SelectedItem = s1[3];
-                        yogaControl.AspectSixthCombo.SelectedItem = s1[4];
-                        yogaControl.AspectSeventhCombo.SelectedItem = s1[5];
-                        yogaControl.AspectEighthCombo.SelectedItem = s1[6];
-                        yogaControl.AspectNinthCombo.SelectedItem = s1[7];
-                        yogaControl.AspectTenthCombo.SelectedItem = s1[8];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectThirdCombo.SelectedItem = s1[1];
+                        LayoutControls.AspectFourthCombo.SelectedItem = s1[2];
+                        LayoutControls.AspectFifthCombo.SelectedItem = s1[3];
+                        LayoutControls.AspectSixthCombo.SelectedItem = s1[4];
+                        LayoutControls.AspectSeventhCombo.SelectedItem = s1[5];
+                        LayoutControls.AspectEighthCombo.SelectedItem = s1[6];
+                        LayoutControls.AspectNinthCombo.SelectedItem = s1[7];
+                        LayoutControls.AspectTenthCombo.SelectedItem = s1[8];
                     }
                     else if (s1.Length == 10)
                     {
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
-                        yogaControl.AspectThirdCombo.SelectedItem = s1[1];
-                        yogaControl.AspectFourthCombo.SelectedItem = s1[2];
-                        yogaControl.AspectFifthCombo.SelectedItem = s1[3];
-                        yogaControl.AspectSixthCombo.SelectedItem = s1[4];
-                        yogaControl.AspectSeventhCombo.SelectedItem = s1[5];
-                        yogaControl.AspectEighthCombo.SelectedItem = s1[6];
-                        yogaControl.AspectNinthCombo.SelectedItem = s1[7];
-                        yogaControl.AspectTenthCombo.SelectedItem = s1[8];
-                        yogaControl.AspectEleventhCombo.SelectedItem = s1[9];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectThirdCombo.SelectedItem = s1[1];
+                        LayoutControls.AspectFourthCombo.SelectedItem = s1[2];
+                        LayoutControls.AspectFifthCombo.SelectedItem = s1[3];
+                        LayoutControls.AspectSixthCombo.SelectedItem = s1[4];
+                        LayoutControls.AspectSeventhCombo.SelectedItem = s1[5];
+                        LayoutControls.AspectEighthCombo.SelectedItem = s1[6];
+                        LayoutControls.AspectNinthCombo.SelectedItem = s1[7];
+                        LayoutControls.AspectTenthCombo.SelectedItem = s1[8];
+                        LayoutControls.AspectEleventhCombo.SelectedItem = s1[9];
                     }
                     else if (s1.Length == 11)
                     {
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
-                        yogaControl.AspectThirdCombo.SelectedItem = s1[1];
-                        yogaControl.AspectFourthCombo.SelectedItem = s1[2];
-                        yogaControl.AspectFifthCombo.SelectedItem = s1[3];
-                        yogaControl.AspectSixthCombo.SelectedItem = s1[4];
-                        yogaControl.AspectSeventhCombo.SelectedItem = s1[5];
-                        yogaControl.AspectEighthCombo.SelectedItem = s1[6];
-                        yogaControl.AspectNinthCombo.SelectedItem = s1[7];
-                        yogaControl.AspectTenthCombo.SelectedItem = s1[8];
-                        yogaControl.AspectEleventhCombo.SelectedItem = s1[9];
-                        yogaControl.AspectTwelfthCombo.SelectedItem = s1[10];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectThirdCombo.SelectedItem = s1[1];
+                        LayoutControls.AspectFourthCombo.SelectedItem = s1[2];
+                        LayoutControls.AspectFifthCombo.SelectedItem = s1[3];
+                        LayoutControls.AspectSixthCombo.SelectedItem = s1[4];
+                        LayoutControls.AspectSeventhCombo.SelectedItem = s1[5];
+                        LayoutControls.AspectEighthCombo.SelectedItem = s1[6];
+                        LayoutControls.AspectNinthCombo.SelectedItem = s1[7];
+                        LayoutControls.AspectTenthCombo.SelectedItem = s1[8];
+                        LayoutControls.AspectEleventhCombo.SelectedItem = s1[9];
+                        LayoutControls.AspectTwelfthCombo.SelectedItem = s1[10];
                     }
                     else if (s1.Length == 12)
                     {
-                        yogaControl.AspectSecondCombo.SelectedItem = s1[0];
-                        yogaControl.AspectThirdCombo.SelectedItem = s1[1];
-                        yogaControl.AspectFourthCombo.SelectedItem = s1[2];
-                        yogaControl.AspectFifthCombo.SelectedItem = s1[3];
-                        yogaControl.AspectSixthCombo.SelectedItem = s1[4];
-                        yogaControl.AspectSeventhCombo.SelectedItem = s1[5];
-                        yogaControl.AspectEighthCombo.SelectedItem = s1[6];
-                        yogaControl.AspectNinthCombo.SelectedItem = s1[7];
-                        yogaControl.AspectTenthCombo.SelectedItem = s1[8];
-                        yogaControl.AspectEleventhCombo.SelectedItem = s1[9];
-                        yogaControl.AspectTwelfthCombo.SelectedItem = s1[10];
-                        yogaControl.AspectThirteenthCombo.SelectedItem = s1[11];
+                        LayoutControls.AspectSecondCombo.SelectedItem = s1[0];
+                        LayoutControls.AspectThirdCombo.SelectedItem = s1[1];
+                        LayoutControls.AspectFourthCombo.SelectedItem = s1[2];
+                        LayoutControls.AspectFifthCombo.SelectedItem = s1[3];
+                        LayoutControls.AspectSixthCombo.SelectedItem = s1[4];
+                        LayoutControls.AspectSeventhCombo.SelectedItem = s1[5];
+                        LayoutControls.AspectEighthCombo.SelectedItem = s1[6];
+                        LayoutControls.AspectNinthCombo.SelectedItem = s1[7];
+                        LayoutControls.AspectTenthCombo.SelectedItem = s1[8];
+                        LayoutControls.AspectEleventhCombo.SelectedItem = s1[9];
+                        LayoutControls.AspectTwelfthCombo.SelectedItem = s1[10];
+                        LayoutControls.AspectThirteenthCombo.SelectedItem = s1[11];
                     }
                 }
             }
@@ -498,7 +498,7 @@ namespace Horoscope
             {
                 GlobalState.ServiceClient.ColumnWidths = new int[1];
                 int bb = calculator.AssignSubGroupToAll(ref GlobalState.ServiceClient.HouseTable);
-                yogaControl.TotalCountLabel.Content = bb;
+                LayoutControls.TotalCountLabel.Content = bb;
                 GlobalState.ServiceClient.ColumnWidths[0] = bb;
             }
         }
@@ -525,26 +525,26 @@ namespace Horoscope
         {
             // A null selection happens while ItemsSource is being replaced. Such calls and
             // suppressed calls are ignored.
-            if (SuppressEvents || yogaControl.AspectCombo.SelectedItem == null)
+            if (SuppressEvents || LayoutControls.AspectCombo.SelectedItem == null)
             {
                 return;
             }
-            GlobalState.ServiceClient.OutputFolder = yogaControl.AspectCombo.SelectedItem.ToString();
+            GlobalState.ServiceClient.OutputFolder = LayoutControls.AspectCombo.SelectedItem.ToString();
             // ExcludedPlanets is read with the same index as the combo, so it must line up with
             // the combo items.
-            GlobalState.ServiceClient.ReportTitle = GlobalState.ServiceClient.ExcludedPlanets[yogaControl.AspectCombo.SelectedIndex];
-            Label lbl = yogaControl.AspectThirdLabel;
-            Label lbl2 = yogaControl.AspectFifthLabel;
-            Label lbl3 = yogaControl.AspectSeventhLabel;
-            Label lbl4 = yogaControl.AspectNinthLabel;
-            Label lbl5 = yogaControl.AspectEleventhLabel;
-            Label lbl6 = yogaControl.AspectThirteenthLabel;
-            Label lbl7 = yogaControl.AspectFifteenthLabel;
-            Label lbl8 = yogaControl.AspectSeventeenthLabel;
-            Label lbl9 = yogaControl.AspectNineteenthLabel;
-            Label lbl10 = yogaControl.AspectTwentyFirstLabel;
-            Label lbl11 = yogaControl.AspectTwentyThirdLabel;
-            Label lbl12 = yogaControl.AspectTwentyFifthLabel;
+            GlobalState.ServiceClient.ReportTitle = GlobalState.ServiceClient.ExcludedPlanets[LayoutControls.AspectCombo.SelectedIndex];
+            Label lbl = LayoutControls.AspectThirdLabel;
+            Label lbl2 = LayoutControls.AspectFifthLabel;
+            Label lbl3 = LayoutControls.AspectSeventhLabel;
+            Label lbl4 = LayoutControls.AspectNinthLabel;
+            Label lbl5 = LayoutControls.AspectEleventhLabel;
+            Label lbl6 = LayoutControls.AspectThirteenthLabel;
+            Label lbl7 = LayoutControls.AspectFifteenthLabel;
+            Label lbl8 = LayoutControls.AspectSeventeenthLabel;
+            Label lbl9 = LayoutControls.AspectNineteenthLabel;
+            Label lbl10 = LayoutControls.AspectTwentyFirstLabel;
+            Label lbl11 = LayoutControls.AspectTwentyThirdLabel;
+            Label lbl12 = LayoutControls.AspectTwentyFifthLabel;
             // All twelve count labels are reset to "0" before the new mode fills them.
             string str = "0";
             string str2 = "0";
@@ -555,7 +555,7 @@ namespace Horoscope
             // The group combo index selects a mode. Index 0 is full (ChartScale 3), 1 uses three
             // fixed options (ChartScale 0), 2 uses subfolders (ChartScale 1), and 3 or higher uses
             // the distinct values of a column (ChartScale 2).
-            if (yogaControl.AspectCombo.SelectedIndex>2)
+            if (LayoutControls.AspectCombo.SelectedIndex>2)
             {
                 GlobalState.ServiceClient.ChartScale = 2;
                 DataTable dt = new DataTable();
@@ -604,7 +604,7 @@ namespace Horoscope
             }
             else
             {
-                if (yogaControl.AspectCombo.SelectedIndex==2)
+                if (LayoutControls.AspectCombo.SelectedIndex==2)
                 {
                     GlobalState.ServiceClient.HouseRows = new ArrayList();
                     GlobalState.ServiceClient.AspectRows = new ArrayList();
@@ -629,7 +629,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    if (yogaControl.AspectCombo.SelectedIndex == 1)
+                    if (LayoutControls.AspectCombo.SelectedIndex == 1)
                     {
                         GlobalState.ServiceClient.ChartScale = 0;
                         // This mode always shows exactly three options from the cached layout
@@ -651,7 +651,7 @@ namespace Horoscope
                         GlobalState.ServiceClient.YogaRows = new ArrayList();
                         // Full mode has no sub-groups, so the name list is cleared.
                         GlobalState.ServiceClient.FontName = "";
-                        yogaControl.TotalCountLabel.Content = calculator.RegisterGroupMember(1, "Full", total);
+                        LayoutControls.TotalCountLabel.Content = calculator.RegisterGroupMember(1, "Full", total);
                         // An existing ColumnWidths array is reused as it is, and only slot 0 is
                         // set.
                         if (GlobalState.ServiceClient.ColumnWidths==null)
@@ -669,23 +669,23 @@ namespace Horoscope
         /// </summary>
         public void OnSubGroupSelectionChanged()
         {
-            if (SuppressEvents || yogaControl.HouseThirdCombo.SelectedItem == null)
+            if (SuppressEvents || LayoutControls.HouseThirdCombo.SelectedItem == null)
             {
                 return;
             }
-            if (yogaControl.HouseThirdCombo.SelectedIndex==0)
+            if (LayoutControls.HouseThirdCombo.SelectedIndex==0)
             {
                 GlobalState.ServiceClient.DateFormat = "";
                 GlobalState.ServiceClient.TimeFormat = "";
             }
             else
             {
-                GlobalState.ServiceClient.DateFormat = yogaControl.HouseThirdCombo.SelectedItem.ToString();
-                GlobalState.ServiceClient.TimeFormat = GlobalState.ServiceClient.ExcludedHouses[yogaControl.HouseThirdCombo.SelectedIndex];
+                GlobalState.ServiceClient.DateFormat = LayoutControls.HouseThirdCombo.SelectedItem.ToString();
+                GlobalState.ServiceClient.TimeFormat = GlobalState.ServiceClient.ExcludedHouses[LayoutControls.HouseThirdCombo.SelectedIndex];
                 // Choosing a sub-group resets the group combo to full without raising its event.
                 // The handler is then called directly so full mode is applied exactly once.
                 SuppressEvents = true;
-                yogaControl.AspectCombo.SelectedIndex = 0;
+                LayoutControls.AspectCombo.SelectedIndex = 0;
                 SuppressEvents = false;
                 OnGroupSelectionChanged();
             }
@@ -698,7 +698,7 @@ namespace Horoscope
                 filter = "(" + GlobalState.ServiceClient.TimeFormat + " IS NOT NULL and " + GlobalState.ServiceClient.TimeFormat + "<>'' )";
             }
             DataRow[] dr = GlobalState.ServiceClient.YogaTable.Select(filter);
-            yogaControl.HouseFourthLabel.Content = dr.Length;
+            LayoutControls.HouseFourthLabel.Content = dr.Length;
 
             // The count label above is updated first, then the row filter and saved settings are
             // reapplied.

@@ -13,14 +13,14 @@ namespace Horoscope
     {
         public void RecalculateChart(int tabViewNo)
         {
-            if (ArrayHelpers.qgj<bool>(true, new bool[] { isUpdating, yogaControl.AspectCombo.SelectedItem == null }))
+            if (ArrayHelpers.qgj<bool>(true, new bool[] { isUpdating, LayoutControls.AspectCombo.SelectedItem == null }))
             {
                 return;
             }
 
             // With "All" chosen as the event there is nothing to filter, so no group count is
             // computed.
-            if (yogaControl.AspectCombo.SelectedItem.ToString() == "All")
+            if (LayoutControls.AspectCombo.SelectedItem.ToString() == "All")
             {
                 return;
             }
@@ -33,99 +33,99 @@ namespace Horoscope
             switch (tabViewNo)
             {
                 case 1:
-                    if (yogaControl.AspectSecondCombo.SelectedItem == null)
+                    if (LayoutControls.AspectSecondCombo.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.AspectSecondCombo.SelectedItem.ToString();
+                    groupname = LayoutControls.AspectSecondCombo.SelectedItem.ToString();
                     break;
 
                 case 2:
-                    if (yogaControl.AspectThirdCombo.SelectedItem == null)
+                    if (LayoutControls.AspectThirdCombo.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.AspectThirdCombo.SelectedItem.ToString();
+                    groupname = LayoutControls.AspectThirdCombo.SelectedItem.ToString();
                     break;
 
                 case 3:
-                    if (yogaControl.AspectFourthCombo.SelectedItem == null)
+                    if (LayoutControls.AspectFourthCombo.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.AspectFourthCombo.SelectedItem.ToString();
+                    groupname = LayoutControls.AspectFourthCombo.SelectedItem.ToString();
                     break;
 
                 case 4:
-                    if (yogaControl.AspectFifthCombo.SelectedItem == null)
+                    if (LayoutControls.AspectFifthCombo.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.AspectFifthCombo.SelectedItem.ToString();
+                    groupname = LayoutControls.AspectFifthCombo.SelectedItem.ToString();
                     break;
 
                 case 5:
-                    if (yogaControl.AspectSixthCombo.SelectedItem == null)
+                    if (LayoutControls.AspectSixthCombo.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.AspectSixthCombo.SelectedItem.ToString();
+                    groupname = LayoutControls.AspectSixthCombo.SelectedItem.ToString();
                     break;
 
                 case 6:
-                    if (yogaControl.AspectSeventhCombo.SelectedItem == null)
+                    if (LayoutControls.AspectSeventhCombo.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.AspectSeventhCombo.SelectedItem.ToString();
+                    groupname = LayoutControls.AspectSeventhCombo.SelectedItem.ToString();
                     break;
 
                 case 7:
-                    if (yogaControl.AspectEighthCombo.SelectedItem == null)
+                    if (LayoutControls.AspectEighthCombo.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.AspectEighthCombo.SelectedItem.ToString();
+                    groupname = LayoutControls.AspectEighthCombo.SelectedItem.ToString();
                     break;
 
                 case 8:
-                    if (yogaControl.AspectNinthCombo.SelectedItem == null)
+                    if (LayoutControls.AspectNinthCombo.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.AspectNinthCombo.SelectedItem.ToString();
+                    groupname = LayoutControls.AspectNinthCombo.SelectedItem.ToString();
                     break;
 
                 case 9:
-                    if (yogaControl.ayho.SelectedItem == null)
+                    if (LayoutControls.ayho.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.ayho.SelectedItem.ToString();
+                    groupname = LayoutControls.ayho.SelectedItem.ToString();
                     break;
 
                 case 10:
-                    if (yogaControl.ayhs.SelectedItem == null)
+                    if (LayoutControls.ayhs.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.ayhs.SelectedItem.ToString();
+                    groupname = LayoutControls.ayhs.SelectedItem.ToString();
                     break;
 
                 case 11:
-                    if (yogaControl.AspectTwelfthCombo.SelectedItem == null)
+                    if (LayoutControls.AspectTwelfthCombo.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.AspectTwelfthCombo.SelectedItem.ToString();
+                    groupname = LayoutControls.AspectTwelfthCombo.SelectedItem.ToString();
                     break;
 
                 case 12:
-                    if (yogaControl.ayia.SelectedItem == null)
+                    if (LayoutControls.ayia.SelectedItem == null)
                     {
                         return;
                     }
-                    groupname = yogaControl.ayia.SelectedItem.ToString();
+                    groupname = LayoutControls.ayia.SelectedItem.ToString();
                     break;
             }
 
@@ -153,51 +153,51 @@ namespace Horoscope
             // labels back, so the tab-to-label pairing must stay the same in both methods.
             if (tabViewNo == 1)
             {
-                yogaControl.AspectThirdLabel.Content = tLagnaRashiViewFilter;
+                LayoutControls.AspectThirdLabel.Content = tLagnaRashiViewFilter;
             }
             else if (tabViewNo == 2)
             {
-                yogaControl.aygn.Content = tLagnaRashiViewFilter;
+                LayoutControls.aygn.Content = tLagnaRashiViewFilter;
             }
             else if (tabViewNo == 3)
             {
-                yogaControl.aygr.Content = tLagnaRashiViewFilter;
+                LayoutControls.aygr.Content = tLagnaRashiViewFilter;
             }
             else if (tabViewNo == 4)
             {
-                yogaControl.AspectNinthLabel.Content = tLagnaRashiViewFilter;
+                LayoutControls.AspectNinthLabel.Content = tLagnaRashiViewFilter;
             }
             else if (tabViewNo == 5)
             {
-                yogaControl.AspectEleventhLabel.Content = tLagnaRashiViewFilter;
+                LayoutControls.AspectEleventhLabel.Content = tLagnaRashiViewFilter;
             }
             else if (tabViewNo == 6)
             {
-                yogaControl.ayhd.Content = tLagnaRashiViewFilter;
+                LayoutControls.ayhd.Content = tLagnaRashiViewFilter;
             }
             else if (tabViewNo == 7)
             {
-                yogaControl.AspectFifteenthLabel.Content = tLagnaRashiViewFilter;
+                LayoutControls.AspectFifteenthLabel.Content = tLagnaRashiViewFilter;
             }
             else if (tabViewNo == 8)
             {
-                yogaControl.AspectSeventeenthLabel.Content = tLagnaRashiViewFilter;
+                LayoutControls.AspectSeventeenthLabel.Content = tLagnaRashiViewFilter;
             }
             else if (tabViewNo == 9)
             {
-                yogaControl.AspectNineteenthLabel.Content = tLagnaRashiViewFilter;
+                LayoutControls.AspectNineteenthLabel.Content = tLagnaRashiViewFilter;
             }
             else if (tabViewNo == 10)
             {
-                yogaControl.ayht.Content = tLagnaRashiViewFilter;
+                LayoutControls.ayht.Content = tLagnaRashiViewFilter;
             }
             else if (tabViewNo == 11)
             {
-                yogaControl.AspectTwentyThirdLabel.Content = tLagnaRashiViewFilter;
+                LayoutControls.AspectTwentyThirdLabel.Content = tLagnaRashiViewFilter;
             }
             else if (tabViewNo == 12)
             {
-                yogaControl.ayib.Content = tLagnaRashiViewFilter;
+                LayoutControls.ayib.Content = tLagnaRashiViewFilter;
             }
 
             // The total and the saved selection are rebuilt after every single tab change, so they
@@ -220,21 +220,21 @@ namespace Horoscope
             GlobalState.ServiceClient.YogaRows = new ArrayList();
             // The report title is taken from ExcludedPlanets at the event combo's position, so
             // that array must have an entry for every event item.
-            GlobalState.ServiceClient.ReportTitle = GlobalState.ServiceClient.ExcludedPlanets[yogaControl.AspectCombo.SelectedIndex];
-            GlobalState.ServiceClient.OutputFolder = yogaControl.AspectCombo.Text;
+            GlobalState.ServiceClient.ReportTitle = GlobalState.ServiceClient.ExcludedPlanets[LayoutControls.AspectCombo.SelectedIndex];
+            GlobalState.ServiceClient.OutputFolder = LayoutControls.AspectCombo.Text;
 
-            if ((yogaControl.AspectSecondCombo.SelectedItem != null))
+            if ((LayoutControls.AspectSecondCombo.SelectedItem != null))
             {
                 // A name already taken by an earlier tab is neither added again nor counted again,
-                // so the total never DataMasterButton the same group twice.
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.AspectSecondCombo.SelectedItem.ToString()))
+                // so the total never adds the same group twice.
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectSecondCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.AspectSecondCombo.SelectedItem.ToString());
-                    // "All" is still kept as a name, but it DataMasterButton nothing to the total because it
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectSecondCombo.SelectedItem.ToString());
+                    // "All" is still kept as a name, but it adds nothing to the total because it
                     // does not narrow the set.
-                    if (yogaControl.AspectSecondCombo.SelectedItem.ToString() != "All")
+                    if (LayoutControls.AspectSecondCombo.SelectedItem.ToString() != "All")
                     {
-                        tCount += Convert.ToInt32(yogaControl.AspectThirdLabel.Content);
+                        tCount += Convert.ToInt32(LayoutControls.AspectThirdLabel.Content);
                     }
                 }
                 // The tab number is recorded even when the group name was a duplicate, so YogaRows
@@ -244,14 +244,14 @@ namespace Horoscope
                     GlobalState.ServiceClient.YogaRows.Add(1);
                 }
             }
-            if ((yogaControl.AspectThirdCombo.SelectedItem != null))
+            if ((LayoutControls.AspectThirdCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.AspectThirdCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectThirdCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.AspectThirdCombo.SelectedItem.ToString());
-                    if (yogaControl.AspectThirdCombo.SelectedItem.ToString() != "All")
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectThirdCombo.SelectedItem.ToString());
+                    if (LayoutControls.AspectThirdCombo.SelectedItem.ToString() != "All")
                     {
-                        tCount += Convert.ToInt32(yogaControl.aygn.Content);
+                        tCount += Convert.ToInt32(LayoutControls.aygn.Content);
                     }
                 }
                 if (!GlobalState.ServiceClient.YogaRows.Contains(2))
@@ -259,14 +259,14 @@ namespace Horoscope
                     GlobalState.ServiceClient.YogaRows.Add(2);
                 }
             }
-            if ((yogaControl.AspectFourthCombo.SelectedItem != null))
+            if ((LayoutControls.AspectFourthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.AspectFourthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectFourthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.AspectFourthCombo.SelectedItem.ToString());
-                    if (yogaControl.AspectFourthCombo.SelectedItem.ToString() != "All")
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectFourthCombo.SelectedItem.ToString());
+                    if (LayoutControls.AspectFourthCombo.SelectedItem.ToString() != "All")
                     {
-                        tCount += Convert.ToInt32(yogaControl.aygr.Content);
+                        tCount += Convert.ToInt32(LayoutControls.aygr.Content);
                     }
                 }
                 if (!GlobalState.ServiceClient.YogaRows.Contains(3))
@@ -274,14 +274,14 @@ namespace Horoscope
                     GlobalState.ServiceClient.YogaRows.Add(3);
                 }
             }
-            if ((yogaControl.AspectFifthCombo.SelectedItem != null))
+            if ((LayoutControls.AspectFifthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.AspectFifthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectFifthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.AspectFifthCombo.SelectedItem.ToString());
-                    if (yogaControl.AspectFifthCombo.SelectedItem.ToString() != "All")
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectFifthCombo.SelectedItem.ToString());
+                    if (LayoutControls.AspectFifthCombo.SelectedItem.ToString() != "All")
                     {
-                        tCount += Convert.ToInt32(yogaControl.AspectNinthLabel.Content);
+                        tCount += Convert.ToInt32(LayoutControls.AspectNinthLabel.Content);
                     }
                 }
                 if (!GlobalState.ServiceClient.YogaRows.Contains(4))
@@ -289,14 +289,14 @@ namespace Horoscope
                     GlobalState.ServiceClient.YogaRows.Add(4);
                 }
             }
-            if ((yogaControl.AspectSixthCombo.SelectedItem != null))
+            if ((LayoutControls.AspectSixthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.AspectSixthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectSixthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.AspectSixthCombo.SelectedItem.ToString());
-                    if (yogaControl.AspectSixthCombo.SelectedItem.ToString() != "All")
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectSixthCombo.SelectedItem.ToString());
+                    if (LayoutControls.AspectSixthCombo.SelectedItem.ToString() != "All")
                     {
-                        tCount += Convert.ToInt32(yogaControl.AspectEleventhLabel.Content);
+                        tCount += Convert.ToInt32(LayoutControls.AspectEleventhLabel.Content);
                     }
                 }
                 if (!GlobalState.ServiceClient.YogaRows.Contains(5))
@@ -304,14 +304,14 @@ namespace Horoscope
                     GlobalState.ServiceClient.YogaRows.Add(5);
                 }
             }
-            if ((yogaControl.AspectSeventhCombo.SelectedItem != null))
+            if ((LayoutControls.AspectSeventhCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.AspectSeventhCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectSeventhCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.AspectSeventhCombo.SelectedItem.ToString());
-                    if (yogaControl.AspectSeventhCombo.SelectedItem.ToString() != "All")
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectSeventhCombo.SelectedItem.ToString());
+                    if (LayoutControls.AspectSeventhCombo.SelectedItem.ToString() != "All")
                     {
-                        tCount += Convert.ToInt32(yogaControl.ayhd.Content);
+                        tCount += Convert.ToInt32(LayoutControls.ayhd.Content);
                     }
                 }
                 if (!GlobalState.ServiceClient.YogaRows.Contains(6))
@@ -319,14 +319,14 @@ namespace Horoscope
                     GlobalState.ServiceClient.YogaRows.Add(6);
                 }
             }
-            if ((yogaControl.AspectEighthCombo.SelectedItem != null))
+            if ((LayoutControls.AspectEighthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.AspectEighthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectEighthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.AspectEighthCombo.SelectedItem.ToString());
-                    if (yogaControl.AspectEighthCombo.SelectedItem.ToString() != "All")
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectEighthCombo.SelectedItem.ToString());
+                    if (LayoutControls.AspectEighthCombo.SelectedItem.ToString() != "All")
                     {
-                        tCount += Convert.ToInt32(yogaControl.AspectFifteenthLabel.Content);
+                        tCount += Convert.ToInt32(LayoutControls.AspectFifteenthLabel.Content);
                     }
                 }
                 if (!GlobalState.ServiceClient.YogaRows.Contains(7))
@@ -334,14 +334,14 @@ namespace Horoscope
                     GlobalState.ServiceClient.YogaRows.Add(7);
                 }
             }
-            if ((yogaControl.AspectNinthCombo.SelectedItem != null))
+            if ((LayoutControls.AspectNinthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.AspectNinthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectNinthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.AspectNinthCombo.SelectedItem.ToString());
-                    if (yogaControl.AspectNinthCombo.SelectedItem.ToString() != "All")
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectNinthCombo.SelectedItem.ToString());
+                    if (LayoutControls.AspectNinthCombo.SelectedItem.ToString() != "All")
                     {
-                        tCount += Convert.ToInt32(yogaControl.AspectSeventeenthLabel.Content);
+                        tCount += Convert.ToInt32(LayoutControls.AspectSeventeenthLabel.Content);
                     }
                 }
                 if (!GlobalState.ServiceClient.YogaRows.Contains(8))
@@ -349,14 +349,14 @@ namespace Horoscope
                     GlobalState.ServiceClient.YogaRows.Add(8);
                 }
             }
-            if ((yogaControl.ayho.SelectedItem != null))
+            if ((LayoutControls.ayho.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.ayho.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.ayho.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.ayho.SelectedItem.ToString());
-                    if (yogaControl.ayho.SelectedItem.ToString() != "All")
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.ayho.SelectedItem.ToString());
+                    if (LayoutControls.ayho.SelectedItem.ToString() != "All")
                     {
-                        tCount += Convert.ToInt32(yogaControl.AspectNineteenthLabel.Content);
+                        tCount += Convert.ToInt32(LayoutControls.AspectNineteenthLabel.Content);
                     }
                 }
                 if (!GlobalState.ServiceClient.YogaRows.Contains(9))
@@ -364,14 +364,14 @@ namespace Horoscope
                     GlobalState.ServiceClient.YogaRows.Add(9);
                 }
             }
-            if ((yogaControl.ayhs.SelectedItem != null))
+            if ((LayoutControls.ayhs.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.ayhs.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.ayhs.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.ayhs.SelectedItem.ToString());
-                    if (yogaControl.ayhs.SelectedItem.ToString() != "All")
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.ayhs.SelectedItem.ToString());
+                    if (LayoutControls.ayhs.SelectedItem.ToString() != "All")
                     {
-                        tCount += Convert.ToInt32(yogaControl.ayht.Content);
+                        tCount += Convert.ToInt32(LayoutControls.ayht.Content);
                     }
                 }
                 if (!GlobalState.ServiceClient.YogaRows.Contains(10))
@@ -379,14 +379,14 @@ namespace Horoscope
                     GlobalState.ServiceClient.YogaRows.Add(10);
                 }
             }
-            if ((yogaControl.AspectTwelfthCombo.SelectedItem != null))
+            if ((LayoutControls.AspectTwelfthCombo.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.AspectTwelfthCombo.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.AspectTwelfthCombo.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.AspectTwelfthCombo.SelectedItem.ToString());
-                    if ((yogaControl.AspectTwelfthCombo.SelectedItem.ToString() != "All"))
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.AspectTwelfthCombo.SelectedItem.ToString());
+                    if ((LayoutControls.AspectTwelfthCombo.SelectedItem.ToString() != "All"))
                     {
-                        tCount += Convert.ToInt32(yogaControl.AspectTwentyThirdLabel.Content);
+                        tCount += Convert.ToInt32(LayoutControls.AspectTwentyThirdLabel.Content);
                     }
                 }
                 if (!GlobalState.ServiceClient.YogaRows.Contains(11))
@@ -394,14 +394,14 @@ namespace Horoscope
                     GlobalState.ServiceClient.YogaRows.Add(11);
                 }
             }
-            if ((yogaControl.ayia.SelectedItem != null))
+            if ((LayoutControls.ayia.SelectedItem != null))
             {
-                if (!GlobalState.ServiceClient.DashaRows.Contains(yogaControl.ayia.SelectedItem.ToString()))
+                if (!GlobalState.ServiceClient.DashaRows.Contains(LayoutControls.ayia.SelectedItem.ToString()))
                 {
-                    GlobalState.ServiceClient.DashaRows.Add(yogaControl.ayia.SelectedItem.ToString());
-                    if ((yogaControl.ayia.SelectedItem.ToString() != "All"))
+                    GlobalState.ServiceClient.DashaRows.Add(LayoutControls.ayia.SelectedItem.ToString());
+                    if ((LayoutControls.ayia.SelectedItem.ToString() != "All"))
                     {
-                        tCount += Convert.ToInt32(yogaControl.ayib.Content);
+                        tCount += Convert.ToInt32(LayoutControls.ayib.Content);
                     }
                 }
                 if (!GlobalState.ServiceClient.YogaRows.Contains(12))
@@ -410,7 +410,7 @@ namespace Horoscope
                 }
             }
 
-            yogaControl.ayic.Content = tCount;
+            LayoutControls.ayic.Content = tCount;
 
             GlobalState.ServiceClient.FontName = "";
 
@@ -455,26 +455,26 @@ namespace Horoscope
             // Index 0 is "None", so sign numbers 1-12 index this array directly.
             string[] tRashi = new string[] { "None", "Ari", "Tau", "Gem", "Can", "Leo", "Vir", "Lib", "Sco", "Sag", "Cap", "Aqu", "Pis" };
 
-            GlobalState.ServiceClient.LineWeight = (byte)yogaControl.ayft.SelectedIndex;
+            GlobalState.ServiceClient.LineWeight = (byte)LayoutControls.ayft.SelectedIndex;
 
-            if ((yogaControl.MoonCheck.IsChecked.Value))
+            if ((LayoutControls.MoonCheck.IsChecked.Value))
             {
                 GlobalState.ServiceClient.ShowAspects = true;
-                GlobalState.ServiceClient.MarginSize = (byte)yogaControl.MoonSecondCombo.SelectedIndex;
+                GlobalState.ServiceClient.MarginSize = (byte)LayoutControls.MoonSecondCombo.SelectedIndex;
                 if ((GlobalState.ServiceClient.MarginSize == 0))
                 {
                     GlobalState.ServiceClient.ThemeName = GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight].ToString();
                     // Events are suppressed while the combo is set from code, so its selection
                     // handler does not re-enter this method.
                     SuppressEvents = true;
-                    yogaControl.MoonThirdCombo.SelectedIndex = GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight];
+                    LayoutControls.MoonThirdCombo.SelectedIndex = GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight];
                     SuppressEvents = false;
                 }
                 else if (GlobalState.ServiceClient.MarginSize == 1)
                 {
                     GlobalState.ServiceClient.ThemeName = GlobalState.CurrentSet.Nakshatra[GlobalState.ServiceClient.LineWeight].ToString();
                     SuppressEvents = true;
-                    yogaControl.MoonThirdCombo.SelectedIndex = GlobalState.CurrentSet.Nakshatra[GlobalState.ServiceClient.LineWeight];
+                    LayoutControls.MoonThirdCombo.SelectedIndex = GlobalState.CurrentSet.Nakshatra[GlobalState.ServiceClient.LineWeight];
                     SuppressEvents = false;
                 }
                 else if (GlobalState.ServiceClient.MarginSize == 2)
@@ -485,7 +485,7 @@ namespace Horoscope
                     var tNatchatra = GlobalState.CurrentSet.Nakshatra[GlobalState.ServiceClient.LineWeight] + Convert.ToInt32(tRasiFrac);
                     GlobalState.ServiceClient.ThemeName = tNatchatra.ToString();
                     SuppressEvents = true;
-                    yogaControl.MoonThirdCombo.SelectedIndex = tNatchatra;
+                    LayoutControls.MoonThirdCombo.SelectedIndex = tNatchatra;
                     SuppressEvents = false;
                 }
                 else if (GlobalState.ServiceClient.MarginSize == 3)
@@ -497,7 +497,7 @@ namespace Horoscope
                     GlobalState.ServiceClient.ThemeName = tRashi[GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight]] + "-" + tPada.ToString();
                     int tSelCmbIndex = tPada == 2 ? 0 : 1;
                     SuppressEvents = true;
-                    yogaControl.MoonThirdCombo.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight] * 2) - tSelCmbIndex;
+                    LayoutControls.MoonThirdCombo.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight] * 2) - tSelCmbIndex;
                     SuppressEvents = false;
                 }
                 else if (GlobalState.ServiceClient.MarginSize == 4)
@@ -508,36 +508,36 @@ namespace Horoscope
                     GlobalState.ServiceClient.ThemeName = tRashi[GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight]] + "-" + tPada.ToString();
                     int tSelCmbIndex = tPada == 3 ? 0 : tPada == 2 ? 1 : 2;
                     SuppressEvents = true;
-                    yogaControl.MoonThirdCombo.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight] * 3) - tSelCmbIndex;
+                    LayoutControls.MoonThirdCombo.SelectedIndex = (GlobalState.CurrentSet.Rasi[GlobalState.ServiceClient.LineWeight] * 3) - tSelCmbIndex;
                     SuppressEvents = false;
                 }
-                GlobalState.ServiceClient.TextSize = (byte)yogaControl.MoonThirdCombo.SelectedIndex;
+                GlobalState.ServiceClient.TextSize = (byte)LayoutControls.MoonThirdCombo.SelectedIndex;
             }
             else
             {
                 // For a manual pick, the three numeric modes store the index, while the half and
                 // third modes store the item text such as "Ari-1". Index 0 means no filter.
-                if (yogaControl.MoonThirdCombo.SelectedIndex > 0)
+                if (LayoutControls.MoonThirdCombo.SelectedIndex > 0)
                 {
                     GlobalState.ServiceClient.ShowAspects = true;
-                    if (yogaControl.MoonSecondCombo.SelectedIndex < 3)
+                    if (LayoutControls.MoonSecondCombo.SelectedIndex < 3)
                     {
-                        GlobalState.ServiceClient.ThemeName = yogaControl.MoonThirdCombo.SelectedIndex.ToString();
+                        GlobalState.ServiceClient.ThemeName = LayoutControls.MoonThirdCombo.SelectedIndex.ToString();
                     }
                     else
                     {
-                        GlobalState.ServiceClient.ThemeName = yogaControl.MoonThirdCombo.SelectedItem.ToString();
+                        GlobalState.ServiceClient.ThemeName = LayoutControls.MoonThirdCombo.SelectedItem.ToString();
                     }
                 }
                 else
                 {
                     GlobalState.ServiceClient.ShowAspects = false;
                 }
-                GlobalState.ServiceClient.TextSize = (byte)yogaControl.MoonThirdCombo.SelectedIndex;
+                GlobalState.ServiceClient.TextSize = (byte)LayoutControls.MoonThirdCombo.SelectedIndex;
             }
             // The row filter has to run after ThemeName and TextSize are set, and before the view
             // is refreshed with the new count.
-            yogaControl.ayfy.Content = ApplyRowFilter();
+            LayoutControls.ayfy.Content = ApplyRowFilter();
             ApplySettingsToView();
         }
 
@@ -662,7 +662,7 @@ namespace Horoscope
                 // Set from code with events suppressed, so clearing the combo does not trigger a
                 // second recalculation.
                 SuppressEvents = true;
-                yogaControl.MoonThirdCombo.SelectedIndex = 0;
+                LayoutControls.MoonThirdCombo.SelectedIndex = 0;
                 SuppressEvents = false;
             }
             ApplyZodiacSelection();
@@ -670,7 +670,7 @@ namespace Horoscope
 
         public void ReadCheckboxFlag()
         {
-            if (yogaControl.StyleCheck.IsChecked.Value)
+            if (LayoutControls.StyleCheck.IsChecked.Value)
             {
                 GlobalState.ServiceClient.ShowRetrograde = true;
                 return;
@@ -699,11 +699,11 @@ namespace Horoscope
 
         public void ShowSelectedTemplate()
         {
-            if (stateFlag2)
+            if (acrc)
             {
                 return;
             }
-            yogaControl.ayev.Text = yogaControl.DetailsSecondCombo.SelectedItem.ToString();
+            LayoutControls.ayev.Text = LayoutControls.DetailsSecondCombo.SelectedItem.ToString();
             LoadTemplateGrid2();
         }
 
@@ -714,37 +714,37 @@ namespace Horoscope
         private void RefreshListBox()
         {
             isUpdating = true;
-            yogaControl.ayer.ItemsSource = null;
-            yogaControl.ayer.ItemsSource = itemList1;
-            for (int i = 0; i < byteBuffer.Length; i++)
+            LayoutControls.ayer.ItemsSource = null;
+            LayoutControls.ayer.ItemsSource = acra;
+            for (int i = 0; i < acrb.Length; i++)
             {
-                if (optionByte1 == byteBuffer[i])
+                if (acot == acrb[i])
                 {
-                    yogaControl.ayer.SelectedItem = itemList1[i - 1];
+                    LayoutControls.ayer.SelectedItem = acra[i - 1];
                 }
             }
             isUpdating = false;
         }
 
         /// <summary>
-        /// stateFlag2 is held true while the combo is refilled, so the template selection handler returns
+        /// acrc is held true while the combo is refilled, so the template selection handler returns
         /// early instead of loading a grid for each item added.
         /// </summary>
         public void LoadTemplateNames3()
         {
             string mySQL = "select distinct templatename from usertemplate where package=17 and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
             DataTable myDataTable = DBModule.GetDataTable(mySQL, "LeoMaster", true);
-            stateFlag2 = true;
-            yogaControl.DetailsSecondCombo.Items.Clear();
+            acrc = true;
+            LayoutControls.DetailsSecondCombo.Items.Clear();
             ArrayHelpers.qgd<DataRow>(myDataTable.Select(), AddParticularsRow);
             // The first template is selected only when the query returned rows. Otherwise the
             // combo stays empty and ayev is left unchanged.
             if (myDataTable.Rows.Count > 0)
             {
-                yogaControl.DetailsSecondCombo.SelectedIndex = 0;
-                yogaControl.ayev.Text = yogaControl.DetailsSecondCombo.SelectedItem.ToString();
+                LayoutControls.DetailsSecondCombo.SelectedIndex = 0;
+                LayoutControls.ayev.Text = LayoutControls.DetailsSecondCombo.SelectedItem.ToString();
             }
-            stateFlag2 = false;
+            acrc = false;
         }
 
         /// <summary>
@@ -753,7 +753,7 @@ namespace Horoscope
         /// </summary>
         public void LoadGroupNames2(string groupname)
         {
-            if (stateFlag2)
+            if (acrc)
             {
                 return;
             }
@@ -762,27 +762,27 @@ namespace Horoscope
             // When the master table has no groups, the combo and the subgroups are left untouched.
             if (myDataTable.Rows.Count > 0)
             {
-                stateFlag2 = true;
-                yogaControl.ayey.Items.Clear();
+                acrc = true;
+                LayoutControls.ayey.Items.Clear();
                 ArrayHelpers.qgd<DataRow>(myDataTable.Select(), AddParticularsRowB);
                 if (groupname == "")
                 {
-                    yogaControl.ayey.SelectedIndex = 0;
+                    LayoutControls.ayey.SelectedIndex = 0;
                 }
                 else
                 {
-                    yogaControl.ayey.SelectedItem = groupname;
+                    LayoutControls.ayey.SelectedItem = groupname;
                 }
-                // stateFlag2 must be cleared before LoadSubGroupNames, or that call would return at
+                // acrc must be cleared before LoadSubGroupNames, or that call would return at
                 // once.
-                stateFlag2 = false;
+                acrc = false;
                 LoadSubGroupNames(groupname, "");
             }
         }
 
         public void LoadGroupNamesWithSub(string groupname, string subgroup)
         {
-            if (stateFlag2)
+            if (acrc)
             {
                 return;
             }
@@ -790,18 +790,18 @@ namespace Horoscope
             DataTable myDataTable = DBModule.GetDataTable(mySQL, "LeoStatistics", false);
             if (myDataTable.Rows.Count > 0)
             {
-                stateFlag2 = true;
-                yogaControl.ayey.Items.Clear();
+                acrc = true;
+                LayoutControls.ayey.Items.Clear();
                 ArrayHelpers.qgd<DataRow>(myDataTable.Select(), AddParticularsRowC);
                 if (groupname == "")
                 {
-                    yogaControl.ayey.SelectedIndex = 0;
+                    LayoutControls.ayey.SelectedIndex = 0;
                 }
                 else
                 {
-                    yogaControl.ayey.SelectedItem = groupname;
+                    LayoutControls.ayey.SelectedItem = groupname;
                 }
-                stateFlag2 = false;
+                acrc = false;
                 LoadSubGroupNames(groupname, subgroup);
             }
         }
@@ -822,7 +822,7 @@ namespace Horoscope
         /// </summary>
         public void LoadSubGroupNames(string groupname, string subgroup)
         {
-            if (stateFlag2)
+            if (acrc)
             {
                 return;
             }
@@ -830,7 +830,7 @@ namespace Horoscope
             // An empty groupname falls back to the group currently selected in ayey.
             if (groupname == "")
             {
-                groupname = yogaControl.ayey.SelectedItem.ToString();
+                groupname = LayoutControls.ayey.SelectedItem.ToString();
             }
 
             // Quotes in the group name are doubled so that the name stays inside the string
@@ -841,8 +841,8 @@ namespace Horoscope
 
             myDataTable = DBModule.GetDataTable(mySQL, "LeoStatistics", false);
 
-            stateFlag2 = true;
-            yogaControl.SignSecondCombo.Items.Clear();
+            acrc = true;
+            LayoutControls.SignSecondCombo.Items.Clear();
 
             string[] StrArr = null;
             var tlstSubGrpList = new System.Collections.ArrayList();
@@ -864,43 +864,43 @@ namespace Horoscope
             }
 
             tlstSubGrpList.Sort();
-            yogaControl.SignSecondCombo.Items.Add("All");
+            LayoutControls.SignSecondCombo.Items.Add("All");
             GlobalState.ServiceClient.PlanetRows.Add("All");
             for (int tk = 0; tk < tlstSubGrpList.Count; tk++)
             {
-                yogaControl.SignSecondCombo.Items.Add(tlstSubGrpList[tk].ToString());
+                LayoutControls.SignSecondCombo.Items.Add(tlstSubGrpList[tk].ToString());
                 GlobalState.ServiceClient.PlanetRows.Add(tlstSubGrpList[tk].ToString());
             }
 
             // An empty subgroup selects "All", which is always item 0.
             if (subgroup == "")
             {
-                if (yogaControl.SignSecondCombo.Items.Count > 0)
+                if (LayoutControls.SignSecondCombo.Items.Count > 0)
                 {
-                    yogaControl.SignSecondCombo.SelectedIndex = 0;
+                    LayoutControls.SignSecondCombo.SelectedIndex = 0;
                 }
             }
             else
             {
-                yogaControl.SignSecondCombo.SelectedItem = subgroup;
+                LayoutControls.SignSecondCombo.SelectedItem = subgroup;
             }
 
-            stateFlag2 = false;
+            acrc = false;
 
-            if (yogaControl.ayey.SelectedItem == null)
+            if (LayoutControls.ayey.SelectedItem == null)
             {
-                yogaControl.ayey.SelectedIndex = 0;
+                LayoutControls.ayey.SelectedIndex = 0;
             }
             RefreshGroupView();
         }
 
         /// <summary>
-        /// stateFlag2 suppresses this refresh while the combos are being refilled. Otherwise it would run
+        /// acrc suppresses this refresh while the combos are being refilled. Otherwise it would run
         /// once per intermediate selection.
         /// </summary>
         public void RefreshGroupView()
         {
-            if ((stateFlag2))
+            if ((acrc))
             {
                 return;
             }
@@ -908,12 +908,12 @@ namespace Horoscope
             if ((YogaOnParticularsUserControl.ayeg))
             {
                 contentGrid.Visibility = Visibility.Visible;
-                ReportTabs.Visibility = Visibility.Collapsed;
+                adge.Visibility = Visibility.Collapsed;
                 contentGrid.Children.Clear();
                 contentGrid.Children.Add(new YogaMaster()
                 {
-                    setGroupName = (yogaControl.ayey.SelectedItem == null ? "All" : yogaControl.ayey.SelectedItem.ToString()),
-                    setSubGroupName = (yogaControl.SignSecondCombo.SelectedItem == null ? "All" : yogaControl.SignSecondCombo.SelectedItem.ToString())
+                    setGroupName = (LayoutControls.ayey.SelectedItem == null ? "All" : LayoutControls.ayey.SelectedItem.ToString()),
+                    setSubGroupName = (LayoutControls.SignSecondCombo.SelectedItem == null ? "All" : LayoutControls.SignSecondCombo.SelectedItem.ToString())
                 });
             }
             else
@@ -929,8 +929,8 @@ namespace Horoscope
                         var mf = ((FrmShow)ChartGrid2.Children[i]).SetFemaleSetNo;
                         var ms = ((FrmShow)ChartGrid2.Children[i]).SetMaleSetNo;
 
-                        ((FrmShow)ChartGrid2.Children[i])._groupName = yogaControl.ayey.SelectedItem.ToString();
-                        ((FrmShow)ChartGrid2.Children[i])._subGroupName = yogaControl.SignSecondCombo.SelectedItem.ToString();
+                        ((FrmShow)ChartGrid2.Children[i])._groupName = LayoutControls.ayey.SelectedItem.ToString();
+                        ((FrmShow)ChartGrid2.Children[i])._subGroupName = LayoutControls.SignSecondCombo.SelectedItem.ToString();
                         // Every form gets the new group names, but only forms with package 17 are
                         // recalculated.
                         if ((package >= 1))
@@ -1002,9 +1002,9 @@ namespace Horoscope
         /// </summary>
         public void ValidateAndSave()
         {
-            if ((yogaControl.ayff.Text != null) && (yogaControl.DetailsSecondCombo.SelectedItem != null))
+            if ((LayoutControls.ayff.Text != null) && (LayoutControls.DetailsSecondCombo.SelectedItem != null))
             {
-                if ((yogaControl.AspectCombo.SelectedItem != null) || (yogaControl.HouseThirdCombo.SelectedItem != null))
+                if ((LayoutControls.AspectCombo.SelectedItem != null) || (LayoutControls.HouseThirdCombo.SelectedItem != null))
                 {
                     // The rebuild steps run in this order: fill rows, snapshot, rebuild, apply to
                     // the selected tab's grid, then update flags.
@@ -1015,7 +1015,7 @@ namespace Horoscope
                         FillPalmRowsSimple(GlobalState.ServiceClient.HouseTable);
                         CopyRowsToSnapshot(chartDataTable);
                         RebuildChartData();
-                        var yGrid = ((Grid)((TabItem)ReportTabs.SelectedItem).Content);
+                        var yGrid = ((Grid)((TabItem)adge.SelectedItem).Content);
                         if (yGrid != null)
                         {
                             ApplyToFormsInGrid(yGrid);

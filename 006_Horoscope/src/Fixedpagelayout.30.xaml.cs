@@ -419,7 +419,7 @@ namespace Horoscope
             if (this.contentGrid.Visibility == Visibility.Hidden)
             {
                 this.contentGrid.Visibility = Visibility.Visible;
-                this.ReportTabs.Visibility = Visibility.Collapsed;
+                this.adge.Visibility = Visibility.Collapsed;
                 if (this.contentGrid.Children.Count > 0 && this.contentGrid.Children[0].GetType() == typeof(YogaMaster))
                 {
                     return;
@@ -427,8 +427,8 @@ namespace Horoscope
                 this.contentGrid.Children.Clear();
                 this.contentGrid.Children.Add(new YogaMaster
                 {
-                    setGroupName = this.yogaControl.ayey.SelectedItem.ToString(),
-                    setSubGroupName = this.yogaControl.SignSecondCombo.SelectedItem.ToString()
+                    setGroupName = this.acrx.ayey.SelectedItem.ToString(),
+                    setSubGroupName = this.acrx.SignSecondCombo.SelectedItem.ToString()
                 });
                 return;
             }
@@ -442,7 +442,7 @@ namespace Horoscope
         {
             YogaOnParticularsUserControl.ayeg = false;
             this.contentGrid.Visibility = Visibility.Hidden;
-            this.ReportTabs.Visibility = Visibility.Visible;
+            this.adge.Visibility = Visibility.Visible;
             this.LoadTemplateGrid2();
         }
 
@@ -468,7 +468,7 @@ namespace Horoscope
 
         private void ApplyTabFontFamily()
         {
-            foreach (object obj in this.ReportTabs.Items)
+            foreach (object obj in this.adge.Items)
             {
                 ((TabItem)obj).FontFamily = this.Fonts.TextFamily25;
             }
@@ -508,7 +508,7 @@ namespace Horoscope
             setClass.TCorString = fields[9];
             setClass.TCor = GlobalFunction.GetTCorValFromIndex(GlobalFunction.GetTCorListIndex(Convert.ToChar(fields[9])));
             setClass.GroupId = this.DirNo;
-            setClass.GroupName = this.yogaControl.ayff.Text;
+            setClass.GroupName = this.acrx.ayff.Text;
             setClass.GroupPathArray = this.SubDirNoList;
             string setDetail = string.Concat(new object[]
             {
@@ -564,11 +564,11 @@ namespace Horoscope
             GlobalState.SetObjects.Add(ToSetNo, setClass);
             this.RebuildEntryList();
             this.RebuildValueGrid();
-            this.DisplayOption2 = Convert.ToByte(ToSetNo);
+            this.acrs = Convert.ToByte(ToSetNo);
             this.ResetPageFlags();
             this.RefreshFormsAfterSetChange(EventDateStr);
             Mouse.OverrideCursor = null;
-            this.showWindow = null;
+            this.acpp = null;
         }
 
         public void RefreshFormsAfterSetChange(string EventDateStr)
@@ -602,7 +602,7 @@ namespace Horoscope
             this.ResetPageFlags();
             this.RefreshChartSettings();
             this.ApplySchemeColors();
-            this.LookupTable1[Convert.ToInt32(this.closeableTab1.Name.Split(new char[]
+            this.acoz[Convert.ToInt32(this.acun.Name.Split(new char[]
             {
                 '_'
             })[1])] = 0;
@@ -610,20 +610,20 @@ namespace Horoscope
 
         public void OnRibbonSelectionChanged()
         {
-            if (this.yogaControl.ayer.SelectedIndex < 0)
+            if (this.acrx.ayer.SelectedIndex < 0)
             {
                 return;
             }
-            if (this.yogaControl.ayer.SelectedIndex == 13)
+            if (this.acrx.ayer.SelectedIndex == 13)
             {
-                this.optionByte1 = this.byteBuffer[14];
-                this.TableRibbonTab.IsSelected = true;
+                this.acot = this.acrb[14];
+                this.adfd.IsSelected = true;
                 return;
             }
             this.homeRibbonTab.IsSelected = true;
-            this.optionByte1 = this.byteBuffer[this.yogaControl.ayer.SelectedIndex];
+            this.acot = this.acrb[this.acrx.ayer.SelectedIndex];
             this.SyncPackageSelection();
-            if (this.TemplateComboBox.Items.Count > 0)
+            if (this.acye.Items.Count > 0)
             {
                 this.LoadTemplateGrid();
             }
@@ -640,8 +640,8 @@ namespace Horoscope
                     byte setCurrentActiveSetNo = ((FrmShow)this.ChartGrid2.Children[i]).SetCurrentActiveSetNo;
                     byte optMain = ((FrmShow)this.ChartGrid2.Children[i]).optMain;
                     byte gpackageType = ((FrmShow)this.ChartGrid2.Children[i]).gPackageType;
-                    ((FrmShow)this.ChartGrid2.Children[i]).Native1Button.ContextMenu = this.gridContextMenu;
-                    ((FrmShow)this.ChartGrid2.Children[i]).CloseButton.ContextMenu = this.gridContextMenu;
+                    ((FrmShow)this.ChartGrid2.Children[i]).Native1Button.ContextMenu = this.acrg;
+                    ((FrmShow)this.ChartGrid2.Children[i]).CloseButton.ContextMenu = this.acrg;
                     if (gpackageType == 2)
                     {
                         if (optMain > 3)
@@ -683,14 +683,14 @@ namespace Horoscope
         public void ApplyCurrentTabSelection()
         {
             Grid grid = null;
-            if (this.yogaControl.ayff.Text != null && this.yogaControl.DetailsSecondCombo.SelectedItem != null)
+            if (this.acrx.ayff.Text != null && this.acrx.DetailsSecondCombo.SelectedItem != null)
             {
-                if (this.yogaControl.AspectCombo.SelectedItem != null || this.yogaControl.HouseThirdCombo.SelectedItem != null)
+                if (this.acrx.AspectCombo.SelectedItem != null || this.acrx.HouseThirdCombo.SelectedItem != null)
                 {
                     DisposableScope scope = new DisposableScope();
                     try
                     {
-                        grid = (Grid)((TabItem)this.ReportTabs.SelectedItem).Content;
+                        grid = (Grid)((TabItem)this.adge.SelectedItem).Content;
                         if (grid != null)
                         {
                             this.ApplyToFormsInGrid(grid);

@@ -486,8 +486,8 @@ namespace Horoscope
                 BuildGridDefinitions();
                 LoadTemplateNames3();
                 isSyncingSelection = true;
-                yogaControl.TemplateNameTextBox.Text = "";
-                yogaControl.TemplateComboBox.SelectedIndex = -1;
+                LayoutControls.TemplateNameTextBox.Text = "";
+                LayoutControls.TemplateComboBox.SelectedIndex = -1;
                 isSyncingSelection = false;
             }
             else

@@ -29,28 +29,28 @@ namespace Horoscope
             DBModule.GetExecuteNonQuery(updateQuery, "LeoMaster", true);
 
 
-            for (int childIndex = 0; childIndex < HostGrid.Children.Count; childIndex++)
+            for (int childIndex = 0; childIndex < pagePanel.Children.Count; childIndex++)
             {
-                // Only FrmShow children are redrawn; any other element in HostGrid keeps the
+                // Only FrmShow children are redrawn; any other element in pagePanel keeps the
                 // style it was drawn with.
-                if (HostGrid.Children[childIndex].GetType() == typeof(FrmShow))
+                if (pagePanel.Children[childIndex].GetType() == typeof(FrmShow))
                 {
-                    int mainOption = ((FrmShow)HostGrid.Children[childIndex]).optMain;
-                    int subOption = ((FrmShow)HostGrid.Children[childIndex]).optSub;
-                    int subSubOption = ((FrmShow)HostGrid.Children[childIndex]).optSubSub;
-                    byte packageType = ((FrmShow)HostGrid.Children[childIndex]).gPackageType;
+                    int mainOption = ((FrmShow)pagePanel.Children[childIndex]).optMain;
+                    int subOption = ((FrmShow)pagePanel.Children[childIndex]).optSub;
+                    int subSubOption = ((FrmShow)pagePanel.Children[childIndex]).optSubSub;
+                    byte packageType = ((FrmShow)pagePanel.Children[childIndex]).gPackageType;
                     // A zero package type means the form has no chart loaded yet, so it is left
                     // alone and picks up the new style when it is next shown.
                     if (packageType > 0)
                     {
-                        ((FrmShow)HostGrid.Children[childIndex]).bkpOptMain = -1;
-                        ((FrmShow)HostGrid.Children[childIndex]).ChartStyle = GlobalFunction.OptChartStyle;
-                        ((FrmShow)HostGrid.Children[childIndex]).ChartType = (byte)(GlobalFunction.OptChartStyle + 1);
+                        ((FrmShow)pagePanel.Children[childIndex]).bkpOptMain = -1;
+                        ((FrmShow)pagePanel.Children[childIndex]).ChartStyle = GlobalFunction.OptChartStyle;
+                        ((FrmShow)pagePanel.Children[childIndex]).ChartType = (byte)(GlobalFunction.OptChartStyle + 1);
                         // OuterCall is raised only for the CallShow call and lowered right after.
                         // If CallShow throws, the flag stays true, because nothing resets it in a
                         // finally block.
                         FrmShow.OuterCall = true;
-                        ((FrmShow)HostGrid.Children[childIndex]).CallShow();
+                        ((FrmShow)pagePanel.Children[childIndex]).CallShow();
                         FrmShow.OuterCall = false;
                     }
                 }

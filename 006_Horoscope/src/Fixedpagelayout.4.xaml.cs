@@ -19,27 +19,27 @@ namespace Horoscope
             string OptNewTModify = null;
             CreateTemplateTable();
             string OptTemplatedDesign = "";
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < acre.Children.Count; i++)
             {
-                if (HostGrid.Children[i].GetType() != typeof(FrmShow))
+                if (acre.Children[i].GetType() != typeof(FrmShow))
                     continue;
-                var tmpPageDesign = (FrmShow)HostGrid.Children[i];
+                var tmpPageDesign = (FrmShow)acre.Children[i];
                 GlobalState.DefaultFontSize = tmpPageDesign.SetFontSize;
-                // Every panel writes the day button label, stateValue2, the font size and its scroll flag
+                // Every panel writes the day button label, acoy, the font size and its scroll flag
                 // into PageDesign. The font size comes from the panel, and the shared default is
                 // overwritten by each panel in turn, so the last FrmShow visited leaves its size
                 // in GlobalState.
-                OptTemplatedDesign = ((RibbonMenuButton)DaySplitButton).Label + "," + stateValue2 + "," + GlobalState.DefaultFontSize;
+                OptTemplatedDesign = ((RibbonMenuButton)DaySplitButton).Label + "," + acoy + "," + GlobalState.DefaultFontSize;
                 OptTemplatedDesign = OptTemplatedDesign + "," + tmpPageDesign.FlagScroll;
 
-                var dr = dataTable1.NewRow();
-                dr["templatename"] = TemplateNameBox.Text;
+                var dr = acph.NewRow();
+                dr["templatename"] = adce.Text;
                 dr["row"] = Grid.GetRow(tmpPageDesign);
                 dr["column"] = Grid.GetColumn(tmpPageDesign);
                 // Row and column sizes are taken from the live layout, so a panel in a row that
                 // has not been measured yet is saved with a height or width of 0.
-                dr["rowheight"] = Convert.ToDouble(HostGrid.RowDefinitions[Convert.ToInt32(dr["row"])].ActualHeight);
-                dr["columnwidth"] = Convert.ToDouble(HostGrid.ColumnDefinitions[Convert.ToInt32(dr["column"])].ActualWidth);
+                dr["rowheight"] = Convert.ToDouble(acre.RowDefinitions[Convert.ToInt32(dr["row"])].ActualHeight);
+                dr["columnwidth"] = Convert.ToDouble(acre.ColumnDefinitions[Convert.ToInt32(dr["column"])].ActualWidth);
                 dr["rowspan"] = Grid.GetRowSpan(tmpPageDesign);
                 dr["columnspan"] = Grid.GetColumnSpan(tmpPageDesign);
                 dr["SetNo"] = tmpPageDesign.lActiveSetNo.ToString();
@@ -249,13 +249,13 @@ namespace Horoscope
                 }
 
                 dr["ExtraOptions"] = extraOptions;
-                dataTable1.Rows.Add(dr);
+                acph.Rows.Add(dr);
 
                 // Only the last package 14 panel's combo selection survives. It is written as
                 // Research_Type on every row of the template, not only on package 14 rows.
                 if (tmpPageDesign.gPackageType == 14)
                 {
-                    OptNewTModify = researchControl.FirstComboBox.SelectedItem.ToString();
+                    OptNewTModify = acur.FirstComboBox.SelectedItem.ToString();
                 }
             }
 
@@ -264,7 +264,7 @@ namespace Horoscope
             // deleted from LeoMaster first. LIKE makes % and _ in the name act as wildcards, so
             // the delete can match other template names too. Nothing is deleted from the LeoUser
             // copy.
-            strSQL = "delete from UserTemplate where templatename like '" + EscapeSql(TemplateNameBox.Text) + "' and package=" + optionByte1;
+            strSQL = "delete from UserTemplate where templatename like '" + EscapeSql(adce.Text) + "' and package=" + acot;
 
             DBModule.GetExecuteNonQuery(strSQL, "LeoMaster", true);
 
@@ -272,9 +272,9 @@ namespace Horoscope
             string RecordType = "Add";
             string ModifyDate = "";
             string CreateDate = "";
-            // stateFlag3 is cleared whenever a template is loaded, so re-saving a loaded template is
+            // acrd is cleared whenever a template is loaded, so re-saving a loaded template is
             // recorded as an update. A fresh layout is recorded as an add.
-            if (!stateFlag3)
+            if (!acrd)
             {
                 RecordType = "Upd";
             }
@@ -295,31 +295,31 @@ namespace Horoscope
             // reads. The second goes to LeoUser with RecordType and an always-empty NewName, taken
             // from ModifyDate. Numeric values are concatenated using the current culture, so a
             // decimal comma in rowheight would break the statement.
-            for (int i = 0; i < dataTable1.Rows.Count; i++)
+            for (int i = 0; i < acph.Rows.Count; i++)
             {
                 // The saved screen height leaves out GlobalState.MaxLineLength and the height of
-                // PageHostGrid, so it is the height left for the grid rather than the window height.
-                var screenHeight = ActualHeight - GlobalState.MaxLineLength - PageHostGrid.ActualHeight;
+                // adfs, so it is the height left for the grid rather than the window height.
+                var screenHeight = ActualHeight - GlobalState.MaxLineLength - adfs.ActualHeight;
                 strSQL = "insert into UserTemplate" +
                          "(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain," +
                          "optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type) values(" +
 
-                         screenHeight + "," + ActualWidth + "," + optionByte1 + ",'" + EscapeSql(dataTable1.Rows[i]["templatename"]) + "'," + dataTable1.Rows[i]["row"] + "," +
-                         dataTable1.Rows[i]["rowheight"] + "," + dataTable1.Rows[i]["column"] + "," + dataTable1.Rows[i]["columnwidth"] + "," + dataTable1.Rows[i]["rowspan"] + "," +
-                         dataTable1.Rows[i]["columnspan"] + ",'" + EscapeSql(dataTable1.Rows[i]["setno"]) + "'," + dataTable1.Rows[i]["packageno"] + "," + dataTable1.Rows[i]["languagecode"] + "," +
-                         dataTable1.Rows[i]["optmain"] + "," + dataTable1.Rows[i]["optsub"] + "," + dataTable1.Rows[i]["optsubsub"] + ",'" + EscapeSql(dataTable1.Rows[i]["extraoptions"]) +
-                         "','" + EscapeSql(dataTable1.Rows[i]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + CreateDate + "','" + EscapeSql(OptNewTModify) + "')";
+                         screenHeight + "," + ActualWidth + "," + acot + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
+                         acph.Rows[i]["rowheight"] + "," + acph.Rows[i]["column"] + "," + acph.Rows[i]["columnwidth"] + "," + acph.Rows[i]["rowspan"] + "," +
+                         acph.Rows[i]["columnspan"] + ",'" + EscapeSql(acph.Rows[i]["setno"]) + "'," + acph.Rows[i]["packageno"] + "," + acph.Rows[i]["languagecode"] + "," +
+                         acph.Rows[i]["optmain"] + "," + acph.Rows[i]["optsub"] + "," + acph.Rows[i]["optsubsub"] + ",'" + EscapeSql(acph.Rows[i]["extraoptions"]) +
+                         "','" + EscapeSql(acph.Rows[i]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + CreateDate + "','" + EscapeSql(OptNewTModify) + "')";
                 DBModule.GetExecuteNonQuery(strSQL, "LeoMaster", true);
 
                 strSQL = "insert into UserTemplate" +
                          "(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain," +
                          "optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type,RecordType,NewName) values(" +
 
-                         screenHeight + "," + ActualWidth + "," + optionByte1 + ",'" + EscapeSql(dataTable1.Rows[i]["templatename"]) + "'," + dataTable1.Rows[i]["row"] + "," +
-                         dataTable1.Rows[i]["rowheight"] + "," + dataTable1.Rows[i]["column"] + "," + dataTable1.Rows[i]["columnwidth"] + "," + dataTable1.Rows[i]["rowspan"] + "," +
-                         dataTable1.Rows[i]["columnspan"] + ",'" + EscapeSql(dataTable1.Rows[i]["setno"]) + "'," + dataTable1.Rows[i]["packageno"] + "," + dataTable1.Rows[i]["languagecode"] + "," +
-                         dataTable1.Rows[i]["optmain"] + "," + dataTable1.Rows[i]["optsub"] + "," + dataTable1.Rows[i]["optsubsub"] + ",'" + EscapeSql(dataTable1.Rows[i]["extraoptions"]) + "','" +
-                         EscapeSql(dataTable1.Rows[i]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + CreateDate + "','" + EscapeSql(OptNewTModify) + "','" + RecordType + "','" + ModifyDate + "')";
+                         screenHeight + "," + ActualWidth + "," + acot + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
+                         acph.Rows[i]["rowheight"] + "," + acph.Rows[i]["column"] + "," + acph.Rows[i]["columnwidth"] + "," + acph.Rows[i]["rowspan"] + "," +
+                         acph.Rows[i]["columnspan"] + ",'" + EscapeSql(acph.Rows[i]["setno"]) + "'," + acph.Rows[i]["packageno"] + "," + acph.Rows[i]["languagecode"] + "," +
+                         acph.Rows[i]["optmain"] + "," + acph.Rows[i]["optsub"] + "," + acph.Rows[i]["optsubsub"] + ",'" + EscapeSql(acph.Rows[i]["extraoptions"]) + "','" +
+                         EscapeSql(acph.Rows[i]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + CreateDate + "','" + EscapeSql(OptNewTModify) + "','" + RecordType + "','" + ModifyDate + "')";
                 DBModule.GetExecuteNonQuery(strSQL, "LeoUser", true, "LeoStar");
             }
         }
@@ -335,8 +335,8 @@ namespace Horoscope
         /// </summary>
         private void CreateTemplateTable()
         {
-            dataTable1 = new DataTable();
-            var col = dataTable1.Columns;
+            acph = new DataTable();
+            var col = acph.Columns;
             var p = new DataColumn[15];
             p[0] = new DataColumn("templatename", typeof(string));
             p[1] = new DataColumn("rowspan", typeof(int));
@@ -362,10 +362,10 @@ namespace Horoscope
             {
                 // Marks the layout as coming from a stored template, so the next save is recorded
                 // as "Upd".
-                stateFlag3 = false;
+                acrd = false;
                 Mouse.OverrideCursor = Cursors.Wait;
                 string strSQL;
-                strSQL = "select max([row]),max([column]) from UserTemplate where templatename like '" + EscapeSql(TemplateComboBox.SelectedItem.ToString()) + "' and package=" + optionByte1;
+                strSQL = "select max([row]),max([column]) from UserTemplate where templatename like '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot;
                 DataTable LoadTemplateTable = DBModule.GetDataTable(strSQL, "LeoMaster", true);
                 // Convert.ToInt32 throws on the DBNull that max() returns when no row matches. The
                 // catch below then reports that as a message box instead of building an empty
@@ -373,51 +373,51 @@ namespace Horoscope
                 int LocalCurrenRow = Convert.ToInt32(LoadTemplateTable.Rows[0][0]);
                 int LocalCurrenColumn = Convert.ToInt32(LoadTemplateTable.Rows[0][1]);
 
-                strSQL = "select max(rowspan) from UserTemplate where templatename like '" + EscapeSql(TemplateComboBox.SelectedItem.ToString()) + "' and package=" + optionByte1 + " and row=" + LocalCurrenRow;
+                strSQL = "select max(rowspan) from UserTemplate where templatename like '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot + " and row=" + LocalCurrenRow;
                 // The grid needs as many rows as the last occupied row plus the tallest span
                 // starting there. For example, a highest row of 2 with a max rowspan of 2 gives 4
                 // row definitions. Spans that start on earlier rows are not considered, so they
                 // must not reach past this total.
-                stateValue3 = LocalCurrenRow + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
-                strSQL = "select max(columnspan) from UserTemplate where templatename like '" + EscapeSql(TemplateComboBox.SelectedItem.ToString()) + "' and package=" + optionByte1 + " and [column]=" + LocalCurrenColumn;
+                acpd = LocalCurrenRow + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
+                strSQL = "select max(columnspan) from UserTemplate where templatename like '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot + " and [column]=" + LocalCurrenColumn;
                 // The same rule applies to columns: the last occupied column plus the widest span
                 // starting in it. A highest column of 1 with a columnspan of 1 gives 2 columns.
-                stateValue4 = LocalCurrenColumn + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
+                acpe = LocalCurrenColumn + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
 
                 // The old panels and definitions are cleared before new rows and columns are
                 // added, so the new definitions are not appended after the old ones.
                 ClearContent();
 
-                for (int TDynamicControlsCount = 0; TDynamicControlsCount < stateValue3; TDynamicControlsCount++)
+                for (int TDynamicControlsCount = 0; TDynamicControlsCount < acpd; TDynamicControlsCount++)
                 {
                     var ThisRowDefinition = new RowDefinition();
-                    HostGrid.RowDefinitions.Add(ThisRowDefinition);
+                    acre.RowDefinitions.Add(ThisRowDefinition);
                 }
 
-                for (int TDynamicControlsColumnCounter = 0; TDynamicControlsColumnCounter < stateValue4; TDynamicControlsColumnCounter++)
+                for (int TDynamicControlsColumnCounter = 0; TDynamicControlsColumnCounter < acpe; TDynamicControlsColumnCounter++)
                 {
 
                     var ThisColumnDefinition = new ColumnDefinition();
-                    HostGrid.ColumnDefinitions.Add(ThisColumnDefinition);
+                    acre.ColumnDefinitions.Add(ThisColumnDefinition);
                 }
-                // stateFlag2 is set only for the duration of LoadLayout. If LoadLayout throws, it stays
+                // acrc is set only for the duration of LoadLayout. If LoadLayout throws, it stays
                 // true, because the catch below does not reset it.
-                stateFlag2 = true;
+                acrc = true;
                 LoadLayout();
-                stateFlag2 = false;
+                acrc = false;
                 var ResourceManager = GlobalState.GetLanguageResourceManager("English");
                 // Package names come from the English resource whatever the UI language. The index
                 // is the package number minus one, so package 1 is the first name.
                 string[] DBPackageTypeName = GlobalState.ExpandTemplateSegments(ResourceManager.GetString("DBPackageTypeNm"), ref ResourceManager);
                 // The tab header becomes "package name/template name" and is tagged with the
-                // package. It is only set when optionByte1 appears in byteBuffer. Otherwise the header keeps
+                // package. It is only set when acot appears in acrb. Otherwise the header keeps
                 // its previous text.
-                for (int i = 0; i < byteBuffer.Length; i++)
+                for (int i = 0; i < acrb.Length; i++)
                 {
-                    if (optionByte1 == byteBuffer[i])
+                    if (acot == acrb[i])
                     {
-                        closeableTab1.Header = DBPackageTypeName[byteBuffer[i] - 1].TrimStart() + "/" + TemplateComboBox.SelectedItem.ToString();
-                        closeableTab1.Tag = optionByte1;
+                        acun.Header = DBPackageTypeName[acrb[i] - 1].TrimStart() + "/" + acye.SelectedItem.ToString();
+                        acun.Tag = acot;
                     }
                 }
 

@@ -12,7 +12,7 @@ namespace Horoscope
 	public sealed partial class Fixedpagelayout : System.Windows.Window, System.Windows.Markup.IComponentConnector
 	{
 		/// <summary>
-		/// Two passes build one fixed page. The first pass reads every FrmShow panel in HostGrid
+		/// Two passes build one fixed page. The first pass reads every FrmShow panel in LayoutGrid
 		/// into a row of tempdatatable. The second pass rebuilds each panel from that row into a
 		/// grid scaled to the printable area. The page gets a header block above the grid and an
 		/// astrology section below it.
@@ -53,13 +53,13 @@ namespace Horoscope
 			int maxrowspan = 0;
 			int maxcolumn = 0;
 			int maxcolumnspan = 0;
-			// Only FrmShow children are recorded. Splitters and other children of HostGrid are
+			// Only FrmShow children are recorded. Splitters and other children of LayoutGrid are
 			// skipped.
-			for (int i = 0; i < HostGrid.Children.Count; i++)
+			for (int i = 0; i < LayoutGrid.Children.Count; i++)
 			{
-				if (HostGrid.Children[i].GetType() == typeof(FrmShow))
+				if (LayoutGrid.Children[i].GetType() == typeof(FrmShow))
 				{
-					frmShow = (FrmShow)HostGrid.Children[i];
+					frmShow = (FrmShow)LayoutGrid.Children[i];
 					// Every panel overwrites the shared default font size. The PageDesign string
 					// built from it therefore carries the latest value at the time each row is
 					// added.
@@ -97,8 +97,8 @@ namespace Horoscope
 					// These are the live pixel sizes of the track where the panel starts. They are
 					// not the size of the whole span. The second pass multiplies them by rowScale
 					// or columnScale.
-					dataRow["rowheight"] = System.Convert.ToDouble(HostGrid.RowDefinitions[System.Convert.ToInt32(dataRow["row"])].ActualHeight);
-					dataRow["columnwidth"] = System.Convert.ToDouble(HostGrid.ColumnDefinitions[System.Convert.ToInt32(dataRow["column"])].ActualWidth);
+					dataRow["rowheight"] = System.Convert.ToDouble(LayoutGrid.RowDefinitions[System.Convert.ToInt32(dataRow["row"])].ActualHeight);
+					dataRow["columnwidth"] = System.Convert.ToDouble(LayoutGrid.ColumnDefinitions[System.Convert.ToInt32(dataRow["column"])].ActualWidth);
 					dataRow["rowspan"] = System.Windows.Controls.Grid.GetRowSpan(frmShow);
 					dataRow["columnspan"] = System.Windows.Controls.Grid.GetColumnSpan(frmShow);
 					dataRow["SetNo"] = frmShow.lActiveSetNo.ToString();

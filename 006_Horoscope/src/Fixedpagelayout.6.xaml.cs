@@ -1,4 +1,5 @@
 using System;
+using DallaRa;
 using System.Collections;
 using System.Data;
 using System.Windows;
@@ -28,15 +29,15 @@ namespace Horoscope
         {
 
             string selectcommand;
-            if (optionByte1 == 14)
+            if (acot == 14)
             {
                 // Single quotes in the research type are doubled so the value stays inside its SQL
                 // string literal.
-                selectcommand = "select distinct templatename from usertemplate where package=" + optionByte1 + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
+                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
             }
             else
             {
-                selectcommand = "select distinct templatename from usertemplate where package=" + optionByte1 + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
+                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
             }
             
 
@@ -44,89 +45,89 @@ namespace Horoscope
             DataTable dt = new DataTable();
             dt = DallaRa.DBModule.GetDataTable(selectcommand, "LeoMaster", true);
 
-            // stateFlag2 marks the time while the combos are being refilled and reselected in code. It
+            // acrc marks the time while the combos are being refilled and reselected in code. It
             // is cleared again once every selection is set.
-            stateFlag2 = true;
+            acrc = true;
 
-            if (optionByte1 == 14)
+            if (acot == 14)
             {
-                researchControl.PageComboBox.Items.Clear();
+                acur.PageComboBox.Items.Clear();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    researchControl.PageComboBox.Items.Add(dt.Rows[i][0]);
+                    acur.PageComboBox.Items.Add(dt.Rows[i][0]);
                 }
-                // The saved template name in TemplateNameBox is reselected after the refill. If it is not in
+                // The saved template name in adce is reselected after the refill. If it is not in
                 // the new list, nothing is selected.
-                researchControl.PageComboBox.SelectedItem = TemplateNameBox.Text;
-                researchControl.PageTextBox.Text = TemplateNameBox.Text;
-                TemplateListCombo.SelectedItem = TemplateNameBox.Text;
+                acur.PageComboBox.SelectedItem = adce.Text;
+                acur.PageTextBox.Text = adce.Text;
+                adcd.SelectedItem = adce.Text;
                 LoadTemplate();
             }
-            else if (optionByte1 == 17)
+            else if (acot == 17)
             {
-                yogaControl.DetailsSecondCombo.Items.Clear();
+                acrx.DetailsSecondCombo.Items.Clear();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    yogaControl.DetailsSecondCombo.Items.Add(dt.Rows[i][0]);
+                    acrx.DetailsSecondCombo.Items.Add(dt.Rows[i][0]);
                 }
-                yogaControl.DetailsSecondCombo.SelectedItem = TemplateNameBox.Text;
-                yogaControl.ayev.Text = TemplateNameBox.Text;
-                TemplateListCombo.SelectedItem = TemplateNameBox.Text;
+                acrx.DetailsSecondCombo.SelectedItem = adce.Text;
+                acrx.ayev.Text = adce.Text;
+                adcd.SelectedItem = adce.Text;
                 LoadTemplateGrid2();
             }
 
 
             else
             {
-                TemplateComboBox.Items.Clear();
+                acye.Items.Clear();
                 StyleCombo.Items.Clear();
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    TemplateComboBox.Items.Add(dt.Rows[i][0]);
+                    acye.Items.Add(dt.Rows[i][0]);
                     StyleCombo.Items.Add(dt.Rows[i][0]);
                 }
-                TemplateComboBox.SelectedItem = TemplateNameBox.Text;
-                NameTextBox.Text = TemplateNameBox.Text;
-                TemplateListCombo.SelectedItem = TemplateNameBox.Text;
-                StyleCombo.SelectedItem = TemplateNameBox.Text;
-                StyleText.Text = TemplateNameBox.Text;
+                acye.SelectedItem = adce.Text;
+                NameTextBox.Text = adce.Text;
+                adcd.SelectedItem = adce.Text;
+                StyleCombo.SelectedItem = adce.Text;
+                StyleText.Text = adce.Text;
                 LoadTemplateGrid();
 
             }
 
-            stateFlag2 = false;
+            acrc = false;
         }
 
         private void LoadTemplateList()
         {
             string selectcommand;
-            if (optionByte1 == 14)
+            if (acot == 14)
             {
-                selectcommand = "select distinct templatename from usertemplate where package=" + optionByte1 + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
+                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and research_type='" + FontComboBox.SelectedItem.ToString().Replace("'", "''") + "' and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by TemplateName";
             }
             else
             {
-                selectcommand = "select distinct templatename from usertemplate where package=" + optionByte1 + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
+                selectcommand = "select distinct templatename from usertemplate where package=" + acot + " and DisplayFlag>=" + GlobalState.MinDisplayFlag + " order by templatename";
             }
 
             DataTable dt = new DataTable();
             dt = DallaRa.DBModule.GetDataTable(selectcommand, "LeoMaster", true);
 
-            stateFlag2 = true;
+            acrc = true;
 
 
-            // Refills only the template list TemplateListCombo, without loading a template.
-            TemplateListCombo.Items.Clear();
+            // Refills only the template list adcd, without loading a template.
+            adcd.Items.Clear();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                TemplateListCombo.Items.Add(dt.Rows[i][0]);
+                adcd.Items.Add(dt.Rows[i][0]);
 
             }
-            TemplateListCombo.SelectedItem = TemplateNameBox.Text;
+            adcd.SelectedItem = adce.Text;
 
 
 
-            stateFlag2 = false;
+            acrc = false;
         }
 
 
@@ -154,7 +155,7 @@ namespace Horoscope
                     dc = vf.checkdaysoverplus(1);
                     // An online check is attempted only when either counter is a multiple of 10,
                     // which keeps network calls infrequent.
-                    if ((dc % 10 == 0) || (stateValue1 % 10 == 0))
+                    if ((dc % 10 == 0) || (acos % 10 == 0))
                     {
                         if (GlobalState.IsInternetConnected())
                         {
@@ -166,10 +167,10 @@ namespace Horoscope
                             }
                         }
                     }
-                    // At or beyond the stateValue1 limit, the program cannot continue without a
+                    // At or beyond the acos limit, the program cannot continue without a
                     // successful online check. Going offline or failing the check shuts the
                     // application down.
-                    if ((dc >= stateValue1) || (GlobalState.PageOffsetX >= stateValue1))
+                    if ((dc >= acos) || (GlobalState.PageOffsetX >= acos))
                     {
 
                         bool connectconfirmation_num = true;
@@ -201,7 +202,7 @@ namespace Horoscope
 
                         if (GlobalState.IsInternetConnected() == false)
                         {
-                            stateFlag1 = false;
+                            acoq = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -214,13 +215,13 @@ namespace Horoscope
                         }
                         else
                         {
-                            stateFlag1 = false;
+                            acoq = false;
                             Application.Current.Shutdown();
                             return;
                         }
 
                     }
-                    else if ((dc > stateValue1 - 50) || (GlobalState.PageOffsetX > stateValue1 - 50))
+                    else if ((dc > acos - 50) || (GlobalState.PageOffsetX > acos - 50))
                     {
                         if (dc % 5 == 0)
                         {
@@ -247,12 +248,12 @@ namespace Horoscope
 
 
                     // The hardware key is checked according to ChartFontName. Any failure shuts
-                    // the application down and clears stateFlag1.
+                    // the application down and clears acoq.
                     if (GlobalState.ChartFontName == "Flas")
                     {
                         if (vf.ReturnMasterKey() == -1)
                         {
-                            stateFlag1 = false;
+                            acoq = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -261,7 +262,7 @@ namespace Horoscope
                     {
                         if (vf.ReturnMasterKey("Opt2") != "true")
                         {
-                            stateFlag1 = false;
+                            acoq = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -270,7 +271,7 @@ namespace Horoscope
                     {
                         if (vf.ReturnMasterKey2() == -1)
                         {
-                            stateFlag1 = false;
+                            acoq = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -279,7 +280,7 @@ namespace Horoscope
                     {
                         if (vf.ReturnMasterKey1() == -1)
                         {
-                            stateFlag1 = false;
+                            acoq = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -306,7 +307,7 @@ namespace Horoscope
                     {
                         if (vf.ReturnMasterKey("Opt2") != "true")
                         {
-                            stateFlag1 = false;
+                            acoq = false;
                             Application.Current.Shutdown();
                             return;
                         }
@@ -316,28 +317,28 @@ namespace Horoscope
             }
 
 
-            showWindow = null;
-            // Selector index 13 maps to package byteBuffer[14] and opens its tab. Every other index maps
-            // to byteBuffer at the same position.
-            if (PackageComboBox.SelectedIndex == 13)
+            acpp = null;
+            // Selector index 13 maps to package acrb[14] and opens its tab. Every other index maps
+            // to acrb at the same position.
+            if (acyc.SelectedIndex == 13)
             {
-                optionByte1 = byteBuffer[14];
-                optionByte2 = optionByte1;
-                TableRibbonTab.IsSelected = true;
-                if (yogaControl != null)
+                acot = acrb[14];
+                acou = acot;
+                adfd.IsSelected = true;
+                if (acrx != null)
                 {
-                    if (yogaControl.ayer.Items.Count > 0)
+                    if (acrx.ayer.Items.Count > 0)
                     {
-                        yogaControl.ayer.SelectedItem = itemList1[PackageComboBox.SelectedIndex];
+                        acrx.ayer.SelectedItem = acra[acyc.SelectedIndex];
                     }
                 }
             }
             else
             {
-                optionByte1 = byteBuffer[PackageComboBox.SelectedIndex];
-                optionByte2 = optionByte1;
+                acot = acrb[acyc.SelectedIndex];
+                acou = acot;
                 SyncPackageSelection();
-                if (TemplateComboBox.Items.Count > 0)
+                if (acye.Items.Count > 0)
                 {
                     LoadTemplateGrid();
                 }
@@ -348,17 +349,17 @@ namespace Horoscope
 
         }
         /// <summary>
-        /// Selects, in both package combos, the first index whose package equals optionByte2. isUpdating
+        /// Selects, in both package combos, the first index whose package equals acou. isUpdating
         /// is raised so these assignments are ignored by their own change handlers.
         /// </summary>
         private void SyncPackageSelection()
         {
             isUpdating = true;
-            for (int i = 0; i < byteBuffer.Length; i++)
+            for (int i = 0; i < acrb.Length; i++)
             {
-                if (byteBuffer[i] == optionByte2)
+                if (acrb[i] == acou)
                 {
-                    PackageComboBox.SelectedIndex = i;
+                    acyc.SelectedIndex = i;
                     StyleFilterCombo.SelectedIndex = i;
                     break;
                 }
@@ -377,21 +378,21 @@ namespace Horoscope
 
             isUpdating = true;
             FontComboBox.ItemsSource = null;
-            if (optionByte1 == 14)
+            if (acot == 14)
             {
-                FontComboBox.ItemsSource = researchControl.FirstComboBox.ItemsSource;
-                FontComboBox.SelectedIndex = researchControl.FirstComboBox.SelectedIndex;
+                FontComboBox.ItemsSource = acur.FirstComboBox.ItemsSource;
+                FontComboBox.SelectedIndex = acur.FirstComboBox.SelectedIndex;
             }
-            else if (optionByte1 == 17)
+            else if (acot == 17)
             {
-                FontComboBox.ItemsSource = yogaControl.ayer.ItemsSource;
-                FontComboBox.SelectedIndex = yogaControl.ayer.SelectedIndex;
+                FontComboBox.ItemsSource = acrx.ayer.ItemsSource;
+                FontComboBox.SelectedIndex = acrx.ayer.SelectedIndex;
             }
             else
             {
 
-                FontComboBox.ItemsSource = PackageComboBox.ItemsSource;
-                FontComboBox.SelectedIndex = PackageComboBox.SelectedIndex;
+                FontComboBox.ItemsSource = acyc.ItemsSource;
+                FontComboBox.SelectedIndex = acyc.SelectedIndex;
             }
             isUpdating = false;
 
@@ -405,9 +406,9 @@ namespace Horoscope
             }
             // Packages 14 and 17 keep their package number. Only the others take it from the
             // research-type selection.
-            if ((optionByte1 != 14) && (optionByte1 != 17))
+            if ((acot != 14) && (acot != 17))
             {
-                optionByte1 = byteBuffer[FontComboBox.SelectedIndex];
+                acot = acrb[FontComboBox.SelectedIndex];
             }
             LoadTemplatesForSelection(0);
 
@@ -424,26 +425,26 @@ namespace Horoscope
             }
             // For packages 14 and 17, the page is rebuilt with their own layout and the method
             // returns before the general chart grid is built.
-            stateFlag3 = true;
-            if (optionByte1 == 14)
+            acrd = true;
+            if (acot == 14)
             {
                 ClearPageGrid();
-                TemplateNameBox.Text = "";
+                adce.Text = "";
                 BuildDefaultGrid();
                 PopulateSelectors();
                 return;
             }
-            if (optionByte1 == 17)
+            if (acot == 17)
             {
                 ClearGrid();
-                TemplateNameBox.Text = "";
+                adce.Text = "";
                 BuildGridDefinitions();
                 PopulateSelectors2();
                 return;
             }
             
             ClearContent();
-            TemplateNameBox.Text = "";
+            adce.Text = "";
             BuildChartGrid();
 
             RefreshIndexItems();
@@ -455,12 +456,12 @@ namespace Horoscope
         {
             // Rows and columns are cleared only when content exists, which leaves an empty grid's
             // definitions untouched.
-            if (HostGrid.Children.Count > 0)
+            if (acre.Children.Count > 0)
             {
-                HostGrid.Children.Clear();
-                HostGrid.RowDefinitions.Clear();
+                acre.Children.Clear();
+                acre.RowDefinitions.Clear();
 
-                HostGrid.ColumnDefinitions.Clear();
+                acre.ColumnDefinitions.Clear();
             }
         }
         /// <summary>
@@ -468,11 +469,11 @@ namespace Horoscope
         /// </summary>
         bool HasCalculationForm()
         {
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < acre.Children.Count; i++)
             {
-                if (HostGrid.Children[i].GetType() == typeof(FrmShow))
+                if (acre.Children[i].GetType() == typeof(FrmShow))
                 {
-                    if (((FrmShow)(HostGrid.Children[i])).gPackageType == 11)
+                    if (((FrmShow)(acre.Children[i])).gPackageType == 11)
                     {
                         return true;
                     }
@@ -499,7 +500,7 @@ namespace Horoscope
             {
                 if (vf.ReturnMasterKey() == -1)
                 {
-                    stateFlag1 = false;
+                    acoq = false;
                     Application.Current.Shutdown();
                     return;
                 }
@@ -508,7 +509,7 @@ namespace Horoscope
             {
                 if (vf.ReturnMasterKey("Opt2") != "true")
                 {
-                    stateFlag1 = false;
+                    acoq = false;
                     Application.Current.Shutdown();
                     return;
                 }
@@ -517,13 +518,13 @@ namespace Horoscope
             {
                 if (vf.ReturnMasterKey3() == -1)
                 {
-                    stateFlag1 = false;
+                    acoq = false;
                     Application.Current.Shutdown();
                     return;
                 }
                 if (am.ValidateCard() == -1)
                 {
-                    stateFlag1 = false;
+                    acoq = false;
                     Application.Current.Shutdown();
                     return;
                 }
@@ -532,7 +533,7 @@ namespace Horoscope
             {
                 if (vf.ReturnMasterKey2() == -1)
                 {
-                    stateFlag1 = false;
+                    acoq = false;
                     Application.Current.Shutdown();
                     return;
                 }
@@ -541,14 +542,14 @@ namespace Horoscope
             {
                 if (vf.ReturnMasterKey1() == -1)
                 {
-                    stateFlag1 = false;
+                    acoq = false;
                     Application.Current.Shutdown();
                     return;
                 }
             }
 
 
-            if (stateFlag1 == false)
+            if (acoq == false)
             {
                 return;
             }
@@ -561,20 +562,20 @@ namespace Horoscope
                 return;
             }
 
-            // stateFlag4 toggles on each click. When true, the page is re-enabled and the popup closed;
+            // acrf toggles on each click. When true, the page is re-enabled and the popup closed;
             // when false, the print popup is shown.
-            stateFlag4 = !stateFlag4;
+            acrf = !acrf;
             // Set selections are cleared only when the page was disabled, that is, when leaving
             // the popup state.
-            if (HostGrid.IsEnabled == false)
+            if (acre.IsEnabled == false)
             {
                 GlobalState.SetNames.Clear();
                 GlobalState.SetGroups.Clear();
             }
 
-            if (stateFlag4)
+            if (acrf)
             {
-                HostGrid.IsEnabled = true;
+                acre.IsEnabled = true;
                 SetPopup.IsOpen = false;
                 GlobalState.ReportPageIndex = 0;
                 return;
@@ -592,14 +593,14 @@ namespace Horoscope
         public void RebuildValueGrid()
         {
             canvasWidth = Convert.ToInt32(this.Width) + 500;
-            canvasHeight = Convert.ToInt32(this.Height) + 500;
-            PreviewGrid.Children.Clear();
-            PreviewGrid.ColumnDefinitions.Clear();
+            acrl = Convert.ToInt32(this.Height) + 500;
+            adfx.Children.Clear();
+            adfx.ColumnDefinitions.Clear();
 
 
             for (int i = 0; i < GlobalState.SetEntries.Count; i++)
             {
-                gridContextMenu = new ContextMenu();
+                acrg = new ContextMenu();
                 int j = 0;
                 while (j < GlobalState.SetEntries.Count)
                 {
@@ -643,7 +644,7 @@ namespace Horoscope
                             }
                             else
                             {
-                                Label l = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, it.Name);
+                                Label l = (Label)LogicalTreeHelper.FindLogicalNode(adfx, it.Name);
                                 string s = l.Content.ToString();
                                 char[] sp ={ '-' };
                                 st = s.Split(sp);
@@ -656,12 +657,12 @@ namespace Horoscope
                                 }
                                 SwapSets(mxi, value);
                                 RebuildValueGrid();
-                                if (optionByte1 == 14)
+                                if (acot == 14)
                                 {
                                     ApplyChartSettings();
                                     UpdatePageStates();
                                 }
-                                else if (optionByte1 == 17)
+                                else if (acot == 17)
                                 {
                                     ApplySettingsToCharts();
                                     UpdateTabFlags();
@@ -686,12 +687,12 @@ namespace Horoscope
 
 
 
-                    gridContextMenu.Items.Add(mi);
+                    acrg.Items.Add(mi);
                     j++;
                 }
 
 
-                PreviewGrid.ColumnDefinitions.Add(new ColumnDefinition());
+                adfx.ColumnDefinitions.Add(new ColumnDefinition());
                 MoveableLabel label_name = new MoveableLabel();
                 label_name.Name = "lbl" + i.ToString();
                 label_name.Content = "";
@@ -714,20 +715,20 @@ namespace Horoscope
                     try
                     {
                         string nme = ((Label)b).Name;
-                        infoLabel = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, nme);
+                        acrm = (Label)LogicalTreeHelper.FindLogicalNode(adfx, nme);
                         // Records the left X of every label in child order at the moment of the
                         // press. The drag and drop handlers compare against these positions, so
                         // they stay fixed for the whole drag even while labels move.
-                        Grid.GetColumn(infoLabel);
+                        Grid.GetColumn(acrm);
 
-                        valueArray = new double[GlobalState.SetEntries.Count];
+                        acrh = new double[GlobalState.SetEntries.Count];
                         int count = 0;
-                        foreach (UIElement el in PreviewGrid.Children)
+                        foreach (UIElement el in adfx.Children)
                         {
 
                             if (el.GetType() == typeof(MoveableLabel))
                             {
-                                valueArray[count] = el.TranslatePoint(new Point(), MainLayoutGrid).X;
+                                acrh[count] = el.TranslatePoint(new Point(), MainLayoutGrid).X;
                                 count++;
                             }
 
@@ -744,32 +745,32 @@ namespace Horoscope
 
                     if (e.LeftButton == MouseButtonState.Pressed)
                     {
-                        // infoLabel is null when no press was recorded or after a drop has completed,
+                        // acrm is null when no press was recorded or after a drop has completed,
                         // so mouse movement without an active drag does nothing.
-                        if (infoLabel == null)
+                        if (acrm == null)
                         {
                             return;
                         }
-                        Point point = infoLabel.TranslatePoint(new Point(), MainLayoutGrid);
+                        Point point = acrm.TranslatePoint(new Point(), MainLayoutGrid);
                         double currrentpoint = point.X;
                         double boundarypoint = 0;
                         int identifier = 0;
                         // Finds the first label whose recorded left edge lies to the right of the
                         // dragged label. If none does, identifier ends at the label count. For
-                        // example, with valueArray {0,100,200} and x=150, the loop stops at k=2, so
+                        // example, with acrh {0,100,200} and x=150, the loop stops at k=2, so
                         // identifier=3 and the boundary is 200.
-                        for (int k = 0; k < valueArray.Length; k++)
+                        for (int k = 0; k < acrh.Length; k++)
                         {
-                            if (currrentpoint < valueArray[k])
+                            if (currrentpoint < acrh[k])
                             {
                                 identifier = k + 1;
-                                boundarypoint = valueArray[k];
+                                boundarypoint = acrh[k];
                                 break;
                             }
                             else
                             {
                                 identifier = k + 1;
-                                boundarypoint = valueArray[k];
+                                boundarypoint = acrh[k];
 
                             }
 
@@ -794,10 +795,10 @@ namespace Horoscope
                         {
                             identifier = 1;
                         }
-                        foreach (UIElement el in PreviewGrid.Children)
+                        foreach (UIElement el in adfx.Children)
                         {
 
-                            if (el.GetType() == typeof(MoveableLabel) && infoLabel != el)
+                            if (el.GetType() == typeof(MoveableLabel) && acrm != el)
                             {
 
                                 // Only the label in the target column (identifier - 1, zero-based)
@@ -825,8 +826,8 @@ namespace Horoscope
                 label_name.MouseLeftButtonUp += new MouseButtonEventHandler(OnLabelMouseUp);
                 label_name.ToolTip = "Right click to change value.";
                 Grid.SetColumn(label_name, i);
-                label_name.ContextMenu = gridContextMenu;
-                PreviewGrid.Children.Add(label_name);
+                label_name.ContextMenu = acrg;
+                adfx.Children.Add(label_name);
 
 
 
@@ -854,13 +855,13 @@ namespace Horoscope
             byte value = 0;
             string nme = ((Label)sender).Name;
             string[] st = null;
-            var control = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, nme);
+            var control = (Label)LogicalTreeHelper.FindLogicalNode(adfx, nme);
             Grid.GetColumn(control);
             string s = control.Content.ToString();
             char[] sp ={ '-' };
             st = s.Split(sp);
             value = Convert.ToByte(st[0]);
-            if (optionByte1 == 14)
+            if (acot == 14)
             {
                 ReassignSetNumbers(GlobalState.DisplayMode, value, 1);
             }
@@ -881,9 +882,9 @@ namespace Horoscope
             try
             {
                 string nme = ((Label)sender).Name;
-                infoLabel = (Label)LogicalTreeHelper.FindLogicalNode(PreviewGrid, nme);
-                Grid.GetColumn(infoLabel);
-                infoLabel.Background = System.Windows.Media.Brushes.DarkGoldenrod;
+                acrm = (Label)LogicalTreeHelper.FindLogicalNode(adfx, nme);
+                Grid.GetColumn(acrm);
+                acrm.Background = System.Windows.Media.Brushes.DarkGoldenrod;
             }
             catch (Exception ex)
             {
@@ -898,29 +899,29 @@ namespace Horoscope
 
             try
             {
-                var pnt = infoLabel.TranslatePoint(new Point(), MainLayoutGrid);
+                var pnt = acrm.TranslatePoint(new Point(), MainLayoutGrid);
 
                 double x = pnt.X;
                 double q = 0;
                 int identifier = 0;
                 int i;
-                for (i = 0; i < valueArray.Length; i++)
+                for (i = 0; i < acrh.Length; i++)
                 {
-                    if (x < valueArray[i])
+                    if (x < acrh[i])
                     {
                         identifier = i + 1;
-                        q = valueArray[i];
+                        q = acrh[i];
                         break;
                     }
                     else
                     {
                         identifier = i + 1;
-                        q = valueArray[i];
+                        q = acrh[i];
 
                     }
 
                 }
-                infoLabel.Background = null;
+                acrm.Background = null;
                 string[] st = null;
                 string oldname = ((Label)sender).Name;
                 // Same boundary rule as the drag highlight in RebuildValueGrid, so the drop lands
@@ -944,7 +945,7 @@ namespace Horoscope
 
                 // Label text has the form "number - caption". Only the part before the first '-'
                 // is parsed, so a '-' inside the caption does not matter.
-                string s = infoLabel.Content.ToString();
+                string s = acrm.Content.ToString();
                 char[] sp ={ '-' };
                 st = s.Split(sp);
                 var value = Convert.ToInt32(st[0]);
@@ -957,12 +958,12 @@ namespace Horoscope
                 }
                 SwapSets(value, identifier);
                 RebuildValueGrid();
-                if (optionByte1 == 14)
+                if (acot == 14)
                 {
                     ApplySetChange((byte)value, (byte)identifier);
                     UpdatePageStates();
                 }
-                else if (optionByte1 == 17)
+                else if (acot == 17)
                 {
                     ApplySetNoToForms((byte)value, (byte)identifier);
                     UpdateTabFlags();
@@ -974,8 +975,8 @@ namespace Horoscope
                 }
                 RefreshPrintForms(0);
                 ShowPrintingOptions(1);
-                // Clearing infoLabel ends the drag, so later mouse moves stop highlighting.
-                infoLabel = null;
+                // Clearing acrm ends the drag, so later mouse moves stop highlighting.
+                acrm = null;
 
             }
             catch (Exception ex)

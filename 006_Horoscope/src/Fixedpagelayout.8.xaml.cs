@@ -18,21 +18,21 @@ namespace Horoscope
         public void ApplyYear(int year)
         {
             CurrentYear = year;
-            StartYearSplitButton.Label = year.ToString();
+            acym.Label = year.ToString();
             // Raised for the whole loop and lowered after it, so each view's setter can tell the
             // change comes from this window.
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < acre.Children.Count; i++)
             {
                 // The test is on the exact type, so a class derived from FrmShow is skipped.
-                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
                 // SetVarshYear is assigned only when it differs, so a view already on this year
                 // has its setter left untouched.
-                if (packageType == 3 && CurrentYear != ((FrmShow)HostGrid.Children[i]).SetVarshYear)
+                if (packageType == 3 && CurrentYear != ((FrmShow)acre.Children[i]).SetVarshYear)
                 {
-                    ((FrmShow)HostGrid.Children[i]).SetVarshYear = CurrentYear;
+                    ((FrmShow)acre.Children[i]).SetVarshYear = CurrentYear;
                 }
             }
             FrmShow.OuterCall = false;
@@ -41,28 +41,28 @@ namespace Horoscope
         private void OnYearSelected(object sender, RoutedEventArgs e)
         {
             var button = (RibbonButton)sender;
-            StartYearSplitButton.Label = button.Label;
+            acym.Label = button.Label;
             BirthYearSplitButton.Label = button.Label;
             string label = button.Label;
             // The label must be numeric; Convert.ToInt32 throws FormatException otherwise.
             CurrentYear = Convert.ToInt32(label);
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < acre.Children.Count; i++)
             {
-                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
-                byte optMain = ((FrmShow)HostGrid.Children[i]).optMain;
-                byte optSub = ((FrmShow)HostGrid.Children[i]).optSub;
+                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
+                byte optMain = ((FrmShow)acre.Children[i]).optMain;
+                byte optSub = ((FrmShow)acre.Children[i]).optSub;
 
                 // The year goes to package types 5, 3 and 11, to type 1 only at option 10/4, and
                 // to type 15 only when optMain is above 1. Any other view keeps its own year.
                 if (packageType == 5 || packageType == 3 || packageType == 11 || (packageType == 1 && optMain == 10 && optSub == 4) ||
                     (packageType == 15 && optMain > 1))
                 {
-                    if (CurrentYear != ((FrmShow)HostGrid.Children[i]).SetVarshYear)
+                    if (CurrentYear != ((FrmShow)acre.Children[i]).SetVarshYear)
                     {
-                        ((FrmShow)HostGrid.Children[i]).SetVarshYear = CurrentYear;
+                        ((FrmShow)acre.Children[i]).SetVarshYear = CurrentYear;
                     }
                 }
             }
@@ -116,29 +116,29 @@ namespace Horoscope
         private void OnKpNoSelected(object sender, RoutedEventArgs e)
         {
             var button = (RibbonButton)sender;
-            YearGallerySplitButton.Label = button.Label;
-            YearSplitButton.Label = button.Label;
+            acyp.Label = button.Label;
+            acxt.Label = button.Label;
 
             // The label must be numeric. Values above 255 would make the Convert.ToByte calls
             // below throw OverflowException.
             int kpNumber = Convert.ToInt32(button.Label);
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < acre.Children.Count; i++)
             {
-                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
 
                 if (packageType == 6)
                 {
-                    if (kpNumber != ((FrmShow)HostGrid.Children[i]).SetKPNo)
+                    if (kpNumber != ((FrmShow)acre.Children[i]).SetKPNo)
                     {
-                        ((FrmShow)HostGrid.Children[i]).SetKPNo = Convert.ToByte(kpNumber);
+                        ((FrmShow)acre.Children[i]).SetKPNo = Convert.ToByte(kpNumber);
                     }
                 }
                 else
                 {
-                    ((FrmShow)HostGrid.Children[i]).KpNumber = Convert.ToByte(kpNumber);
+                    ((FrmShow)acre.Children[i]).KpNumber = Convert.ToByte(kpNumber);
                 }
             }
 
@@ -172,7 +172,7 @@ namespace Horoscope
             // The first segment of the resource text is dropped and at most three are kept. A
             // button's Tag i then equals the OptLKCalc value it selects.
             string[] chartTypes = GlobalState.ExpandTemplateSegments(resourceManager.GetString("AstroChartTypeNm"), ref resourceManager).Skip(1).Take(3).ToArray();
-            SystemGalleryCategory.Items.Clear();
+            acyt.Items.Clear();
             for (int i = 0; i < chartTypes.Length; i++)
             {
                 var item = new RibbonGalleryItem();
@@ -182,32 +182,32 @@ namespace Horoscope
                 button.Label = chartTypes[i];
                 button.Tag = i;
                 item.Content = button;
-                SystemGalleryCategory.Items.Add(item);
+                acyt.Items.Add(item);
             }
 
             // OptLKCalc indexes the trimmed array, so it must be below chartTypes.Length (at most
             // 3).
-            SystemSplitButton.Label = chartTypes[GlobalFunction.OptLKCalc];
+            acys.Label = chartTypes[GlobalFunction.OptLKCalc];
         }
 
         private void OnChartTypeSelected(object sender, RoutedEventArgs e)
         {
             var button = (RibbonButton)sender;
-            SystemSplitButton.Label = button.Label;
+            acys.Label = button.Label;
             // The Tag is the gallery index boxed as int; Convert.ToByte turns it into the
             // OptLKCalc value.
             DallaRa.GlobalFunction.OptLKCalc = Convert.ToByte(button.Tag);
             FrmShow.OuterCall = true;
 
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < acre.Children.Count; i++)
             {
-                if (HostGrid.Children[i].GetType() != typeof(FrmShow)) continue;
-                byte packageType = ((FrmShow)HostGrid.Children[i]).gPackageType;
+                if (acre.Children[i].GetType() != typeof(FrmShow)) continue;
+                byte packageType = ((FrmShow)acre.Children[i]).gPackageType;
 
                 // Only package type 5 views are redrawn for a chart-type change.
                 if (packageType == 5)
                 {
-                    ((FrmShow)HostGrid.Children[i]).CallShow();
+                    ((FrmShow)acre.Children[i]).CallShow();
                 }
             }
 
@@ -252,11 +252,11 @@ namespace Horoscope
 
         /// <summary>
         /// This hides Window.UpdateLayout, so it runs only when called through this type. The first
-        /// call only sets stateFlag5 and widths; later calls also resize the tracks.
+        /// call only sets acrv and widths; later calls also resize the tracks.
         /// </summary>
         private new void UpdateLayout()
         {
-            if (stateFlag5 == true)
+            if (acrv == true)
             {
                 ResizeTrack("row", 10);
                 ResizeTrack("col", 10);
@@ -269,9 +269,9 @@ namespace Horoscope
                 }
             }
 
-            stateFlag5 = true;
+            acrv = true;
             if (masterControl != null) { masterControl.Width = MainRibbon.ActualWidth; }
-            if (researchControl != null) { researchControl.Width = MainRibbon.ActualWidth; }
+            if (acur != null) { acur.Width = MainRibbon.ActualWidth; }
         }
 
         /// <summary>
@@ -281,45 +281,45 @@ namespace Horoscope
         /// </summary>
         public void ShowPrintingOptions(byte mode)
         {
-            if (PrintingOptions == null)
+            if (acrr == null)
             {
-                PrintingOptions = new LeoPrintingOpt();
-                PrintingOptions.Name = "lPrint";
-                PrintingOptions.SetLanguageIndex(LanguageCode);
-                PrintingOptions.SetPackageType(optionByte1);
-                PrintingOptions.SetBaseSetNo(DisplayOption2);
-                PrintingOptions.SetCurrentSetNo(DisplayOption3);
-                PrintingOptions.SetAlternateSetNo(DisplayOption4);
-                PrintingOptions.aneg = gridContextMenu;
-                Grid.SetColumn(PrintingOptions, 1);
-                chartHostGrid.Children.Add(PrintingOptions);
-                PrintingOptions.LoadPageData();
+                acrr = new LeoPrintingOpt();
+                acrr.Name = "lPrint";
+                acrr.SetLanguageIndex(LanguageCode);
+                acrr.SetPackageType(acot);
+                acrr.SetBaseSetNo(acrs);
+                acrr.SetCurrentSetNo(acrt);
+                acrr.SetAlternateSetNo(acru);
+                acrr.aneg = acrg;
+                Grid.SetColumn(acrr, 1);
+                adgh.Children.Add(acrr);
+                acrr.LoadPageData();
             }
             else
             {
                 if (mode == 1)
                 {
-                    PrintingOptions.SetLanguageIndex(LanguageCode);
-                    PrintingOptions.SetBaseSetNo(DisplayOption2);
-                    PrintingOptions.SetCurrentSetNo(DisplayOption3);
-                    PrintingOptions.SetAlternateSetNo(DisplayOption4);
-                    PrintingOptions.aneg = gridContextMenu;
-                    PrintingOptions.RefreshAllData();
+                    acrr.SetLanguageIndex(LanguageCode);
+                    acrr.SetBaseSetNo(acrs);
+                    acrr.SetCurrentSetNo(acrt);
+                    acrr.SetAlternateSetNo(acru);
+                    acrr.aneg = acrg;
+                    acrr.RefreshAllData();
                 }
                 else
                 {
-                    PrintingOptions.SetBaseSetNo(DisplayOption2);
-                    PrintingOptions.SetCurrentSetNo(DisplayOption3);
-                    PrintingOptions.SetAlternateSetNo(DisplayOption4);
-                    PrintingOptions.aneg = gridContextMenu;
-                    PrintingOptions.UpdateBirthPanels(true);
+                    acrr.SetBaseSetNo(acrs);
+                    acrr.SetCurrentSetNo(acrt);
+                    acrr.SetAlternateSetNo(acru);
+                    acrr.aneg = acrg;
+                    acrr.UpdateBirthPanels(true);
                 }
             }
         }
 
         /// <summary>
         /// Any print forms left from an earlier build are removed by name first, so each name
-        /// occurs once in tableHostGrid. RefreshPrintForms and UpdateBirthPrint find the forms by these
+        /// occurs once in adgi. RefreshPrintForms and UpdateBirthPrint find the forms by these
         /// names.
         /// </summary>
         public void BuildPrintForms()
@@ -327,22 +327,22 @@ namespace Horoscope
             FrmShow birth = null, chart = null;
             try
             {
-                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintBirth");
+                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintBirth");
                 if (birth != null)
                 {
-                    tableHostGrid.Children.Remove(birth);
+                    adgi.Children.Remove(birth);
                 }
 
-                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintChart");
+                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintChart");
                 if (chart != null)
                 {
-                    tableHostGrid.Children.Remove(chart);
+                    adgi.Children.Remove(chart);
                 }
 
-                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintDasha");
+                chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintDasha");
                 if (chart != null)
                 {
-                    tableHostGrid.Children.Remove(chart);
+                    adgi.Children.Remove(chart);
                 }
 
                 // OuterCall stays raised from construction through CallShow and is lowered before
@@ -352,23 +352,23 @@ namespace Horoscope
                 {
                     Name = "frmPrintBirth",
                     SetPackageType = 11,
-                    SetLanguageCode = DisplayOption1,
-                    SetCurrentActiveSetNo = DisplayOption2,
+                    SetLanguageCode = acro,
+                    SetCurrentActiveSetNo = acrs,
                     SetMuPrintFlag = 1,
 
                     SetDisplayCancelFlag = false,
                     SetDisplayPrintFlag = true,
                     FixedChartViewbox = { Stretch = Stretch.Fill },
                     SetFontSize = GlobalState.DefaultFontSize,
-                    Native1Button = { ContextMenu = gridContextMenu },
-                    CloseButton = { ContextMenu = gridContextMenu },
+                    Native1Button = { ContextMenu = acrg },
+                    CloseButton = { ContextMenu = acrg },
                 };
                 // Option indexes are set before CallShow, which draws with them.
                 tempFrmShow.CallSetOptIndex(0, 0, 0);
                 tempFrmShow.CallShow();
 
-                // The right and bottom margin of stateValue2 leaves a gap between the panels.
-                tempFrmShow.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                // The right and bottom margin of acoy leaves a gap between the panels.
+                tempFrmShow.Margin = new Thickness(0, 0, acoy, acoy);
                 FrmShow.OuterCall = false;
 
                 // The birth panel spans rows 0 to 1 and columns 0 to 2. Row 2 is split between the
@@ -377,43 +377,43 @@ namespace Horoscope
                 Grid.SetColumn(tempFrmShow, 0);
                 Grid.SetColumnSpan(tempFrmShow, 3);
                 Grid.SetRowSpan(tempFrmShow, 2);
-                tableHostGrid.Children.Add(tempFrmShow);
+                adgi.Children.Add(tempFrmShow);
 
                 FrmShow.OuterCall = true;
                 tempFrmShow = new FrmShow()
                 {
                     Name = "frmPrintChart",
                     SetPackageType = 12,
-                    SetLanguageCode = DisplayOption1,
-                    SetCurrentActiveSetNo = DisplayOption2,
+                    SetLanguageCode = acro,
+                    SetCurrentActiveSetNo = acrs,
 
                     FixedChartViewbox = { Stretch = Stretch.Fill },
                     lChartNo = 0x41,
                     ChartType = (byte)(GlobalFunction.OptChartStyle + 1),
                     ChartStyle = GlobalFunction.OptChartStyle,
                     SetFontSize = GlobalState.DefaultFontSize,
-                    Native1Button = { ContextMenu = gridContextMenu },
-                    CloseButton = { ContextMenu = gridContextMenu },
+                    Native1Button = { ContextMenu = acrg },
+                    CloseButton = { ContextMenu = acrg },
                 };
 
                 tempFrmShow.CallSetOptIndex(0, 0, 0);
                 tempFrmShow.CallShow();
 
-                tempFrmShow.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                tempFrmShow.Margin = new Thickness(0, 0, acoy, acoy);
                 FrmShow.OuterCall = false;
 
                 Grid.SetRow(tempFrmShow, 2);
                 Grid.SetColumn(tempFrmShow, 0);
                 Grid.SetColumnSpan(tempFrmShow, 2);
-                tableHostGrid.Children.Add(tempFrmShow);
+                adgi.Children.Add(tempFrmShow);
 
                 FrmShow.OuterCall = true;
                 tempFrmShow = new FrmShow()
                 {
                     Name = "frmPrintDasha",
                     SetPackageType = 12,
-                    SetLanguageCode = DisplayOption1,
-                    SetCurrentActiveSetNo = DisplayOption2,
+                    SetLanguageCode = acro,
+                    SetCurrentActiveSetNo = acrs,
                     FixedChartViewbox = { Stretch = Stretch.Fill },
                     DashaLevel = 2,
                     optSub = 0,
@@ -421,19 +421,19 @@ namespace Horoscope
 
                     settingType = Convert.ToByte(1),
                     SetFontSize = GlobalState.DefaultFontSize,
-                    Native1Button = { ContextMenu = gridContextMenu },
-                    CloseButton = { ContextMenu = gridContextMenu },
+                    Native1Button = { ContextMenu = acrg },
+                    CloseButton = { ContextMenu = acrg },
                 };
                 // The periods panel uses option index 1, while the other two panels use 0.
                 tempFrmShow.CallSetOptIndex(1, 0, 0);
                 tempFrmShow.CallShow();
 
-                tempFrmShow.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                tempFrmShow.Margin = new Thickness(0, 0, acoy, acoy);
                 FrmShow.OuterCall = false;
 
                 Grid.SetRow(tempFrmShow, 2);
                 Grid.SetColumn(tempFrmShow, 2);
-                tableHostGrid.Children.Add(tempFrmShow);
+                adgi.Children.Add(tempFrmShow);
 
                 // Mode 1 makes an existing options panel reload fully for the new forms.
                 ShowPrintingOptions(1);
@@ -451,12 +451,12 @@ namespace Horoscope
             FrmShow birth = null;
             try
             {
-                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintBirth");
+                birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintBirth");
                 if (birth == null) return;
 
                 if (col == 0)
                 {
-                    tableHostGrid.Children.Remove(birth);
+                    adgi.Children.Remove(birth);
 
                     var frm = new FrmShow();
 
@@ -464,13 +464,13 @@ namespace Horoscope
 
                     frm.Name = "frmPrintBirth";
                     frm.SetPackageType = 11;
-                    frm.SetLanguageCode = DisplayOption1;
+                    frm.SetLanguageCode = acro;
 
-                    frm.SetCurrentActiveSetNo = DisplayOption2;
+                    frm.SetCurrentActiveSetNo = acrs;
                     // A set number beyond the number of stored sets falls back to the number shown
-                    // in RowsButton. That content must convert to a byte.
+                    // in adft. That content must convert to a byte.
                     if (frm.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
-                        frm.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
+                        frm.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
 
                     frm.SetMuPrintFlag = 1;
 
@@ -478,40 +478,40 @@ namespace Horoscope
                     frm.SetDisplayPrintFlag = true;
                     frm.FixedChartViewbox.Stretch = Stretch.Fill;
                     frm.SetFontSize = GlobalState.DefaultFontSize;
-                    frm.Native1Button.ContextMenu = gridContextMenu;
-                    frm.CloseButton.ContextMenu = gridContextMenu;
+                    frm.Native1Button.ContextMenu = acrg;
+                    frm.CloseButton.ContextMenu = acrg;
                     frm.SetShowColor();
 
                     frm.CallSetOptIndex(0, 0, 0);
                     frm.CallShow();
 
-                    frm.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                    frm.Margin = new Thickness(0, 0, acoy, acoy);
                     FrmShow.OuterCall = false;
 
                     Grid.SetRow(frm, 0);
                     Grid.SetColumn(frm, 0);
                     Grid.SetColumnSpan(frm, 3);
                     Grid.SetRowSpan(frm, 2);
-                    tableHostGrid.Children.Add(frm);
+                    adgi.Children.Add(frm);
                 }
 
-                var chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintChart");
+                var chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintChart");
 
                 FrmShow.OuterCall = true;
                 chart.SetPackageType = 12;
-                chart.SetLanguageCode = DisplayOption1;
+                chart.SetLanguageCode = acro;
 
-                chart.SetCurrentActiveSetNo = DisplayOption2;
+                chart.SetCurrentActiveSetNo = acrs;
                 if (chart.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
-                    chart.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
+                    chart.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
 
                 chart.FixedChartViewbox.Stretch = Stretch.Fill;
                 chart.lChartNo = 0x41;
                 chart.ChartType = (byte)(GlobalFunction.OptChartStyle + 1);
                 chart.ChartStyle = GlobalFunction.OptChartStyle;
                 chart.SetFontSize = GlobalState.DefaultFontSize;
-                chart.Native1Button.ContextMenu = gridContextMenu;
-                chart.CloseButton.ContextMenu = gridContextMenu;
+                chart.Native1Button.ContextMenu = acrg;
+                chart.CloseButton.ContextMenu = acrg;
                 // Reset to -1 before CallSetOptIndex and CallShow on every refresh.
                 chart.bkpOptMain = -1;
                 chart.SetShowColor();
@@ -519,7 +519,7 @@ namespace Horoscope
                 chart.CallSetOptIndex(0, 0, 0);
                 chart.CallShow();
 
-                chart.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                chart.Margin = new Thickness(0, 0, acoy, acoy);
                 FrmShow.OuterCall = false;
 
                 // The grid position is set again to the same cells used when the panel was first
@@ -528,15 +528,15 @@ namespace Horoscope
                 Grid.SetColumn(chart, 0);
                 Grid.SetColumnSpan(chart, 2);
 
-                var dasha = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintDasha");
+                var dasha = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintDasha");
 
                 FrmShow.OuterCall = true;
                 dasha.SetPackageType = 12;
-                dasha.SetLanguageCode = DisplayOption1;
+                dasha.SetLanguageCode = acro;
 
-                dasha.SetCurrentActiveSetNo = DisplayOption2;
+                dasha.SetCurrentActiveSetNo = acrs;
                 if (dasha.SetCurrentActiveSetNo > GlobalState.SetCharts.Count)
-                    dasha.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
+                    dasha.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
 
                 dasha.FixedChartViewbox.Stretch = Stretch.Fill;
                 dasha.DashaLevel = 2;
@@ -544,14 +544,14 @@ namespace Horoscope
                 dasha.NextSet = 0;
                 dasha.settingType = Convert.ToByte(1);
                 dasha.SetFontSize = GlobalState.DefaultFontSize;
-                dasha.Native1Button.ContextMenu = gridContextMenu;
-                dasha.CloseButton.ContextMenu = gridContextMenu;
+                dasha.Native1Button.ContextMenu = acrg;
+                dasha.CloseButton.ContextMenu = acrg;
                 dasha.SetShowColor();
 
                 dasha.CallSetOptIndex(1, 0, 0);
                 dasha.CallShow();
 
-                dasha.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                dasha.Margin = new Thickness(0, 0, acoy, acoy);
                 FrmShow.OuterCall = false;
 
                 Grid.SetRow(dasha, 2);
@@ -571,15 +571,15 @@ namespace Horoscope
         {
             try
             {
-                FrmShow birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(tableHostGrid, "frmPrintBirth");
+                FrmShow birth = (FrmShow)LogicalTreeHelper.FindLogicalNode(adgi, "frmPrintBirth");
                 if (birth != null)
                 {
                     FrmShow.OuterCall = true;
                     birth.Name = "frmPrintBirth";
                     birth.SetPackageType = 11;
-                    birth.SetLanguageCode = DisplayOption1;
+                    birth.SetLanguageCode = acro;
 
-                    birth.SetCurrentActiveSetNo = DisplayOption2;
+                    birth.SetCurrentActiveSetNo = acrs;
 
                     birth.SetMuPrintFlag = 1;
 
@@ -589,13 +589,13 @@ namespace Horoscope
                     birth.PCnt.SetDetailIndex = detailIndex;
                     birth.FixedChartViewbox.Stretch = Stretch.Fill;
                     birth.SetFontSize = GlobalState.DefaultFontSize;
-                    birth.Native1Button.ContextMenu = gridContextMenu;
-                    birth.CloseButton.ContextMenu = gridContextMenu;
+                    birth.Native1Button.ContextMenu = acrg;
+                    birth.CloseButton.ContextMenu = acrg;
 
                     birth.CallSetOptIndex(0, 0, 0);
                     birth.CallShow();
 
-                    birth.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                    birth.Margin = new Thickness(0, 0, acoy, acoy);
                     FrmShow.OuterCall = false;
 
                     Grid.SetRow(birth, 0);

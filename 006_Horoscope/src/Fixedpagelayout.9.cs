@@ -10,14 +10,14 @@ namespace Horoscope
 	{
 
 		/// <summary>
-		/// Inserts a row of cells at the row chosen in RowComboBox, shifting everything at or below it
+		/// Inserts a row of cells at the row chosen in adcl, shifting everything at or below it
 		/// down one track. Names follow "Kind_row_col", for example "Chart_2_0" or "row_2_0", and
 		/// must stay in step with the Grid row and column.
 		/// </summary>
 		private void InsertRow()
 		{
 			string text = "";
-			int num = RowComboBox.SelectedIndex;
+			int num = adcl.SelectedIndex;
 			int num2 = 0;
 			int num3 = 0;
 			int num4 = 0;
@@ -225,15 +225,15 @@ namespace Horoscope
 				{
 					// Each new cell is a row splitter at its bottom edge, a column splitter at its
 					// right edge, and the chart itself. The chart's right and bottom margins equal
-					// the splitter thickness stateValue2, so the splitters stay clickable.
+					// the splitter thickness acoy, so the splitters stay clickable.
 					GridSplitter gridSplitter = new GridSplitter();
 					gridSplitter.Name = "row_" + num11 + "_" + num12;
 					gridSplitter.MouseDoubleClick += MergeSplitterCells;
 					gridSplitter.ContextMenu = SplitterContextMenu;
-					gridSplitter.Height = stateValue2;
+					gridSplitter.Height = acoy;
 					gridSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
 					gridSplitter.VerticalAlignment = VerticalAlignment.Bottom;
-					gridSplitter.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+					gridSplitter.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
 					Grid.SetRow(gridSplitter, num11);
 					Grid.SetColumn(gridSplitter, num12);
 					ChartGrid.Children.Add(gridSplitter);
@@ -241,17 +241,17 @@ namespace Horoscope
 					gridSplitter2.Name = "col_" + num11 + "_" + num12;
 					gridSplitter2.MouseDoubleClick += MergeSplitterCells;
 					gridSplitter2.ContextMenu = SplitterContextMenu;
-					gridSplitter2.Width = stateValue2;
+					gridSplitter2.Width = acoy;
 					gridSplitter2.HorizontalAlignment = HorizontalAlignment.Right;
 					gridSplitter2.VerticalAlignment = VerticalAlignment.Stretch;
-					gridSplitter2.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+					gridSplitter2.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
 					Grid.SetRow(gridSplitter2, num11);
 					Grid.SetColumn(gridSplitter2, num12);
 					ChartGrid.Children.Add(gridSplitter2);
 					FrmShow frmShow = new FrmShow();
 					frmShow.Name = "Chart_" + num11 + "_" + num12;
-					frmShow.SetLanguageCode = DisplayOption1;
-					frmShow.Margin = new Thickness(0.0, 0.0, stateValue2, stateValue2);
+					frmShow.SetLanguageCode = acro;
+					frmShow.Margin = new Thickness(0.0, 0.0, acoy, acoy);
 					Grid.SetRow(frmShow, num11);
 					Grid.SetColumn(frmShow, num12);
 					frmShow.MouseLeftButtonDown += BeginChartDrag;
@@ -269,10 +269,10 @@ namespace Horoscope
 						gridSplitter3.Name = "row_" + num11 + "_" + num12;
 						gridSplitter3.MouseDoubleClick += MergeSplitterCells;
 						gridSplitter3.ContextMenu = SplitterContextMenu;
-						gridSplitter3.Height = stateValue2;
+						gridSplitter3.Height = acoy;
 						gridSplitter3.HorizontalAlignment = HorizontalAlignment.Stretch;
 						gridSplitter3.VerticalAlignment = VerticalAlignment.Bottom;
-						gridSplitter3.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+						gridSplitter3.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
 						Grid.SetRow(gridSplitter3, num11);
 						Grid.SetColumn(gridSplitter3, num12);
 						ChartGrid.Children.Add(gridSplitter3);
@@ -280,17 +280,17 @@ namespace Horoscope
 						gridSplitter4.Name = "col_" + num11 + "_" + num12;
 						gridSplitter4.MouseDoubleClick += MergeSplitterCells;
 						gridSplitter4.ContextMenu = SplitterContextMenu;
-						gridSplitter4.Width = stateValue2;
+						gridSplitter4.Width = acoy;
 						gridSplitter4.HorizontalAlignment = HorizontalAlignment.Right;
 						gridSplitter4.VerticalAlignment = VerticalAlignment.Stretch;
-						gridSplitter4.Background = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.yzw);
+						gridSplitter4.Background = new System.Windows.Media.SolidColorBrush(ChartData.ChartPalette.yzw);
 						Grid.SetRow(gridSplitter4, num11);
 						Grid.SetColumn(gridSplitter4, num12);
 						ChartGrid.Children.Add(gridSplitter4);
 						FrmShow frmShow2 = new FrmShow();
 						frmShow2.Name = "Chart_" + num11 + "_" + num12;
-						frmShow2.SetLanguageCode = DisplayOption1;
-						frmShow2.Margin = new Thickness(0.0, 0.0, stateValue2, stateValue2);
+						frmShow2.SetLanguageCode = acro;
+						frmShow2.Margin = new Thickness(0.0, 0.0, acoy, acoy);
 						Grid.SetRow(frmShow2, num11);
 						Grid.SetColumn(frmShow2, num12);
 						frmShow2.MouseLeftButtonDown += BeginChartDrag;
@@ -308,13 +308,13 @@ namespace Horoscope
 
 		private void PopulateSelectors()
 		{
-			RowComboBox.Items.Clear();
+			adcl.Items.Clear();
 			ColumnComboBox.Items.Clear();
 			// One more entry than there are rows, so the last choice inserts after the final row.
 			// Item i corresponds to SelectedIndex i-1.
 			for (int i = 1; i <= RowCount + 1; i++)
 			{
-				RowComboBox.Items.Add(i.ToString());
+				adcl.Items.Add(i.ToString());
 			}
 			for (int j = 1; j <= ColumnCount + 1; j++)
 			{
@@ -322,7 +322,7 @@ namespace Horoscope
 			}
 			// Resetting to index 0 means the next insert defaults to the top unless the user picks
 			// again.
-			RowComboBox.SelectedIndex = 0;
+			adcl.SelectedIndex = 0;
 			ColumnComboBox.SelectedIndex = 0;
 		}
 

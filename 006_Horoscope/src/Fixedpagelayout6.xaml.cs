@@ -12,7 +12,7 @@ namespace Horoscope
     {
         private void RebuildLayout()
         {
-            int selectedRow = RowComboBox.SelectedIndex;
+            int selectedRow = adcl.SelectedIndex;
             string prefix = "";
             string[] parts;
             int nameRow = 0;
@@ -30,15 +30,15 @@ namespace Horoscope
                 new DataColumn("Colspan", typeof(int))
             });
 
-            if (selectedRow > 0 && selectedRow < stateValue3)
+            if (selectedRow > 0 && selectedRow < acpd)
             {
-                for (int i = 0; i < HostGrid.Children.Count; i++)
+                for (int i = 0; i < acre.Children.Count; i++)
                 {
-                    if (HostGrid.Children[i].GetType() != typeof(FrmShow))
+                    if (acre.Children[i].GetType() != typeof(FrmShow))
                     {
                         continue;
                     }
-                    FrmShow chart = (FrmShow)HostGrid.Children[i];
+                    FrmShow chart = (FrmShow)acre.Children[i];
                     parts = chart.Name.Split('_');
                     nameRow = Convert.ToInt32(parts[1]);
                     nameCol = Convert.ToInt32(parts[2]);
@@ -92,13 +92,13 @@ namespace Horoscope
                     // otherwise be caught again when the old Chart_3_0 is processed.
                     chart.Name = "NChart" + suffix;
 
-                    for (int j = 0; j < HostGrid.Children.Count; j++)
+                    for (int j = 0; j < acre.Children.Count; j++)
                     {
-                        if (HostGrid.Children[j].GetType() != typeof(GridSplitter))
+                        if (acre.Children[j].GetType() != typeof(GridSplitter))
                         {
                             continue;
                         }
-                        GridSplitter splitter = (GridSplitter)HostGrid.Children[j];
+                        GridSplitter splitter = (GridSplitter)acre.Children[j];
                         if (splitter.Name == rowSplitterName)
                         {
                             Grid.SetRow(splitter, Grid.GetRow(splitter) + 1);
@@ -127,9 +127,9 @@ namespace Horoscope
                 // Each old name row is below the new one, so renaming in place cannot collide.
                 if (selectedRow == 0)
                 {
-                    for (int i = 0; i < HostGrid.Children.Count; i++)
+                    for (int i = 0; i < acre.Children.Count; i++)
                     {
-                        UIElement child = HostGrid.Children[i];
+                        UIElement child = acre.Children[i];
                         gridRow = Grid.GetRow(child);
                         string childName = null;
                         if (child.GetType() == typeof(FrmShow))
@@ -164,8 +164,8 @@ namespace Horoscope
                 }
 
                 // At row 0, or at or beyond the last row, a full row of single-span cells is
-                // queued across all stateValue4 columns.
-                for (int col = 0; col < stateValue4; col++)
+                // queued across all acpe columns.
+                for (int col = 0; col < acpe; col++)
                 {
                     cell = newCells.NewRow();
                     cell["Name"] = "Chart";
@@ -179,14 +179,14 @@ namespace Horoscope
 
             // Strips the temporary "N" prefix: NChart becomes Chart, Nrow becomes row, Ncol
             // becomes col. The name indices are kept.
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < acre.Children.Count; i++)
             {
-                bool isChart = HostGrid.Children[i].GetType() == typeof(FrmShow);
-                if (!isChart && HostGrid.Children[i].GetType() != typeof(GridSplitter))
+                bool isChart = acre.Children[i].GetType() == typeof(FrmShow);
+                if (!isChart && acre.Children[i].GetType() != typeof(GridSplitter))
                 {
                     continue;
                 }
-                FrameworkElement element = (FrameworkElement)HostGrid.Children[i];
+                FrameworkElement element = (FrameworkElement)acre.Children[i];
                 parts = element.Name.Split('_');
                 nameRow = Convert.ToInt32(parts[1]);
                 nameCol = Convert.ToInt32(parts[2]);
@@ -198,7 +198,7 @@ namespace Horoscope
             }
 
             // Each cell is a bottom row splitter, a right column splitter and a chart. The chart's
-            // right and bottom margins equal the splitter thickness stateValue2, so the splitters are not
+            // right and bottom margins equal the splitter thickness acoy, so the splitters are not
             // covered.
             Action<int, int> addCell = (row, col) =>
             {
@@ -206,35 +206,35 @@ namespace Horoscope
                 rowSplitter.Name = "row_" + row + "_" + col;
                 rowSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
                 rowSplitter.ContextMenu = SplitterContextMenu;
-                rowSplitter.Height = stateValue2;
+                rowSplitter.Height = acoy;
                 rowSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rowSplitter.VerticalAlignment = VerticalAlignment.Bottom;
-                rowSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                rowSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow(rowSplitter, row);
                 Grid.SetColumn(rowSplitter, col);
-                HostGrid.Children.Add(rowSplitter);
+                acre.Children.Add(rowSplitter);
 
                 GridSplitter colSplitter = new GridSplitter();
                 colSplitter.Name = "col_" + row + "_" + col;
                 colSplitter.MouseDoubleClick += new MouseButtonEventHandler(MergeSpanClick);
                 colSplitter.ContextMenu = SplitterContextMenu;
-                colSplitter.Width = stateValue2;
+                colSplitter.Width = acoy;
                 colSplitter.HorizontalAlignment = HorizontalAlignment.Right;
                 colSplitter.VerticalAlignment = VerticalAlignment.Stretch;
-                colSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
+                colSplitter.Background = new SolidColorBrush(ChartData.ChartPalette.yzw);
                 Grid.SetRow(colSplitter, row);
                 Grid.SetColumn(colSplitter, col);
-                HostGrid.Children.Add(colSplitter);
+                acre.Children.Add(colSplitter);
 
                 FrmShow chart = new FrmShow();
                 chart.Name = "Chart_" + row + "_" + col;
-                chart.SetLanguageCode = DisplayOption1;
-                chart.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                chart.SetLanguageCode = acro;
+                chart.Margin = new Thickness(0, 0, acoy, acoy);
                 Grid.SetRow(chart, row);
                 Grid.SetColumn(chart, col);
                 chart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);
                 chart.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SwapChartWithSelected);
-                HostGrid.Children.Add(chart);
+                acre.Children.Add(chart);
             };
 
             for (int i = 0; i < newCells.Rows.Count; i++)
@@ -248,8 +248,8 @@ namespace Horoscope
                 {
                     addCell(row, col);
                 }
-                // A queued cell with colspan n also DataMasterButton n-1 single cells to its right. For
-                // example, a cell at col 2 with colspan 3 DataMasterButton cells at cols 3 and 4.
+                // A queued cell with colspan n also adds n-1 single cells to its right. For
+                // example, a cell at col 2 with colspan 3 adds cells at cols 3 and 4.
                 for (int span = 1; span < colSpan; span++)
                 {
                     addCell(row, col + span);
@@ -257,14 +257,14 @@ namespace Horoscope
             }
 
             // The row definition is inserted only after every element has been repositioned, and
-            // stateValue3 is kept equal to the row count.
-            HostGrid.RowDefinitions.Insert(selectedRow, new RowDefinition());
-            stateValue3++;
+            // acpd is kept equal to the row count.
+            acre.RowDefinitions.Insert(selectedRow, new RowDefinition());
+            acpd++;
             ResizeTrack("row", 10);
         }
 
         /// <summary>
-        /// This runs on mouse-up. The first chart clicked is held in showWindow; this call swaps
+        /// This runs on mouse-up. The first chart clicked is held in acpp; this call swaps
         /// position, spans and name with the chart under the pointer. Clicking the same chart again
         /// clears the selection.
         /// </summary>
@@ -275,40 +275,40 @@ namespace Horoscope
             try
             {
                 chartName = ((FrmShow)sender).Name;
-                // The chart is looked up by its name in HostGrid, so names must stay unique among
-                // HostGrid's children.
-                frm = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, chartName);
-                if (showWindow == null)
+                // The chart is looked up by its name in acre, so names must stay unique among
+                // acre's children.
+                frm = (FrmShow)LogicalTreeHelper.FindLogicalNode(acre, chartName);
+                if (acpp == null)
                 {
                     return;
                 }
-                else if (frm.Name == showWindow.Name)
+                else if (frm.Name == acpp.Name)
                 {
-                    showWindow = null;
+                    acpp = null;
                     return;
                 }
                 // The clicked chart's placement is captured before it is overwritten, so it can be
-                // given to showWindow afterwards.
+                // given to acpp afterwards.
                 int RSpan = Grid.GetRowSpan(frm);
                 int CSpan = Grid.GetColumnSpan(frm);
                 int Row = Grid.GetRow(frm);
                 int Col = Grid.GetColumn(frm);
 
-                Grid.SetColumn(frm, Grid.GetColumn(showWindow));
-                Grid.SetRow(frm, Grid.GetRow(showWindow));
-                Grid.SetRowSpan(frm, Grid.GetRowSpan(showWindow));
-                Grid.SetColumnSpan(frm, Grid.GetColumnSpan(showWindow));
+                Grid.SetColumn(frm, Grid.GetColumn(acpp));
+                Grid.SetRow(frm, Grid.GetRow(acpp));
+                Grid.SetRowSpan(frm, Grid.GetRowSpan(acpp));
+                Grid.SetColumnSpan(frm, Grid.GetColumnSpan(acpp));
                 // Names travel with the grid slot rather than with the chart, which keeps the
                 // name-based row and column indices consistent with the position.
-                frm.Name = showWindow.Name;
+                frm.Name = acpp.Name;
 
-                Grid.SetColumn(showWindow, Col);
-                Grid.SetRow(showWindow, Row);
-                Grid.SetRowSpan(showWindow, RSpan);
-                Grid.SetColumnSpan(showWindow, CSpan);
-                showWindow.Name = chartName;
+                Grid.SetColumn(acpp, Col);
+                Grid.SetRow(acpp, Row);
+                Grid.SetRowSpan(acpp, RSpan);
+                Grid.SetColumnSpan(acpp, CSpan);
+                acpp.Name = chartName;
                 // Clearing the selection means the next click starts a new swap.
-                showWindow = null;
+                acpp = null;
             }
             catch (Exception ex)
             {
@@ -367,23 +367,23 @@ namespace Horoscope
                 switch (func)
                 {
                     case "1":
-                        // sharedValue1 and sharedValue2 pass the target index to the confirm handlers, which are
+                        // acuk and acul pass the target index to the confirm handlers, which are
                         // called with null arguments.
-                        sharedValue1 = row;
+                        acuk = row;
                         ConfirmInsertRow(null, null);
                         break;
                     case "2":
                         // An inserted column goes to the right of the splitter's column, so the
                         // target index is col + 1.
-                        sharedValue2 = ++col;
+                        acul = ++col;
                         ConfirmInsertColumn(null, null);
                         break;
                     case "3":
-                        sharedValue1 = row;
+                        acuk = row;
                         ConfirmRemoveRow(null, null);
                         break;
                     case "4":
-                        sharedValue2 = col++;
+                        acul = col++;
                         ConfirmRemoveColumn(null, null);
                         break;
                 }

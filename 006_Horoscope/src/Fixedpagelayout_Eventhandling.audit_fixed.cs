@@ -35,11 +35,11 @@ namespace Horoscope
         /// <summary>
         /// Splits the merged chart at the selected row and column by taking its rightmost column
         /// back out of the span. Only a chart whose column span is above 1 qualifies. If none
-        /// matches, rowspan stays 0 and the loop after the search DataMasterButton nothing.
+        /// matches, rowspan stays 0 and the loop after the search adds nothing.
         /// </summary>
         private void BuildGridSplitters()
         {
-            int selectedRow = RowComboBox.SelectedIndex;
+            int selectedRow = adcl.SelectedIndex;
             int selectedCol = ColumnComboBox.SelectedIndex;
             int gridRow = 0;
             int gridCol = 0;
@@ -47,47 +47,47 @@ namespace Horoscope
             int columnspan = 0;
             int toolRow = 0;
             int toolCol = 0;
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < acre.Children.Count; i++)
             {
                 // The selection is matched against the chart's grid position, not its name. Names
                 // keep the "Chart_row_col" form, but the two can differ once spans have been
                 // changed.
-                if (HostGrid.Children[i].GetType() == typeof(FrmShow) && (System.Windows.Controls.Grid.GetRow((FrmShow)HostGrid.Children[i]) == selectedRow) && (System.Windows.Controls.Grid.GetColumn((FrmShow)HostGrid.Children[i]) == selectedCol) && (System.Windows.Controls.Grid.GetColumnSpan((FrmShow)HostGrid.Children[i]) > 1))
+                if (acre.Children[i].GetType() == typeof(FrmShow) && (System.Windows.Controls.Grid.GetRow((FrmShow)acre.Children[i]) == selectedRow) && (System.Windows.Controls.Grid.GetColumn((FrmShow)acre.Children[i]) == selectedCol) && (System.Windows.Controls.Grid.GetColumnSpan((FrmShow)acre.Children[i]) > 1))
                 {
                     string itemName, colName, rowName;
-                    itemName = ((FrmShow)HostGrid.Children[i]).Name;
+                    itemName = ((FrmShow)acre.Children[i]).Name;
                     // Names follow "Prefix_row_col", so index 1 is the row and index 2 is the
                     // column. Any other form makes Convert.ToInt32 throw.
                     string[] spltDat = itemName.Split(new char[] { '_' });
                     toolRow = Convert.ToInt32(spltDat[1]);
                     toolCol = Convert.ToInt32(spltDat[2]);
-                    gridRow = System.Windows.Controls.Grid.GetRow(HostGrid.Children[i]);
-                    gridCol = System.Windows.Controls.Grid.GetColumn(HostGrid.Children[i]);
-                    columnspan = System.Windows.Controls.Grid.GetColumnSpan(HostGrid.Children[i]);
-                    rowspan = System.Windows.Controls.Grid.GetRowSpan(HostGrid.Children[i]);
+                    gridRow = System.Windows.Controls.Grid.GetRow(acre.Children[i]);
+                    gridCol = System.Windows.Controls.Grid.GetColumn(acre.Children[i]);
+                    columnspan = System.Windows.Controls.Grid.GetColumnSpan(acre.Children[i]);
+                    rowspan = System.Windows.Controls.Grid.GetRowSpan(acre.Children[i]);
                     // The span shrinks by one before any renaming. The freed rightmost column is
                     // then filled by the new cells built after the loop.
-                    System.Windows.Controls.Grid.SetColumnSpan(((FrmShow)HostGrid.Children[i]), (columnspan - 1));
-                    ((FrmShow)HostGrid.Children[i]).Name = "Chart_" + toolRow + "_" + (toolCol - 1);
+                    System.Windows.Controls.Grid.SetColumnSpan(((FrmShow)acre.Children[i]), (columnspan - 1));
+                    ((FrmShow)acre.Children[i]).Name = "Chart_" + toolRow + "_" + (toolCol - 1);
                     colName = ("col_" + toolRow + "_" + toolCol);
                     rowName = ("row_" + toolRow + "_" + toolCol);
                     // The splitters named after the chart's old key are moved to keep them paired
                     // with the renamed chart. The column splitter shifts one column left, and the
                     // row splitter's span is cut to match.
-                    for (int j = 0; j < HostGrid.Children.Count; j++)
+                    for (int j = 0; j < acre.Children.Count; j++)
                     {
-                        if (HostGrid.Children[j].GetType() == typeof(GridSplitter))
+                        if (acre.Children[j].GetType() == typeof(GridSplitter))
                         {
-                            if (((GridSplitter)HostGrid.Children[j]).Name == colName)
+                            if (((GridSplitter)acre.Children[j]).Name == colName)
                             {
-                                int col = System.Windows.Controls.Grid.GetColumn((GridSplitter)HostGrid.Children[j]);
-                                System.Windows.Controls.Grid.SetColumn(((GridSplitter)HostGrid.Children[j]), (col - 1));
-                                ((GridSplitter)HostGrid.Children[j]).Name = "col_" + toolRow + "_" + (toolCol - 1);
+                                int col = System.Windows.Controls.Grid.GetColumn((GridSplitter)acre.Children[j]);
+                                System.Windows.Controls.Grid.SetColumn(((GridSplitter)acre.Children[j]), (col - 1));
+                                ((GridSplitter)acre.Children[j]).Name = "col_" + toolRow + "_" + (toolCol - 1);
                             }
-                            if (((GridSplitter)HostGrid.Children[j]).Name == rowName)
+                            if (((GridSplitter)acre.Children[j]).Name == rowName)
                             {
-                                System.Windows.Controls.Grid.SetColumnSpan(((GridSplitter)HostGrid.Children[j]), (columnspan - 1));
-                                ((GridSplitter)HostGrid.Children[j]).Name = "row_" + toolRow + "_" + (toolCol - 1);
+                                System.Windows.Controls.Grid.SetColumnSpan(((GridSplitter)acre.Children[j]), (columnspan - 1));
+                                ((GridSplitter)acre.Children[j]).Name = "row_" + toolRow + "_" + (toolCol - 1);
                             }
                         }
                     }
@@ -110,45 +110,45 @@ namespace Horoscope
                 gSplitColGridSplitter_7.Name = ((("row_" + (gridRow + k)) + "_") + num);
                 gSplitColGridSplitter_7.MouseDoubleClick += MergeSpanClick;
                 gSplitColGridSplitter_7.ContextMenu = SplitterContextMenu;
-                gSplitColGridSplitter_7.Height = stateValue2;
+                gSplitColGridSplitter_7.Height = acoy;
                 gSplitColGridSplitter_7.HorizontalAlignment = HorizontalAlignment.Stretch;
                 gSplitColGridSplitter_7.VerticalAlignment = VerticalAlignment.Bottom;
                 gSplitColGridSplitter_7.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                 System.Windows.Controls.Grid.SetRow(gSplitColGridSplitter_7, (gridRow + k));
                 System.Windows.Controls.Grid.SetColumn(gSplitColGridSplitter_7, num);
-                HostGrid.Children.Add(gSplitColGridSplitter_7);
+                acre.Children.Add(gSplitColGridSplitter_7);
                 gSplitRowGridSplitter_7 = new GridSplitter();
                 gSplitRowGridSplitter_7.Name = ((("col_" + (gridRow + k)) + "_") + num);
                 gSplitRowGridSplitter_7.MouseDoubleClick += MergeSpanClick;
                 gSplitRowGridSplitter_7.ContextMenu = SplitterContextMenu;
-                gSplitRowGridSplitter_7.Width = stateValue2;
+                gSplitRowGridSplitter_7.Width = acoy;
                 gSplitRowGridSplitter_7.HorizontalAlignment = HorizontalAlignment.Right;
                 gSplitRowGridSplitter_7.VerticalAlignment = VerticalAlignment.Stretch;
                 gSplitRowGridSplitter_7.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
                 System.Windows.Controls.Grid.SetRow(gSplitRowGridSplitter_7, (gridRow + k));
                 System.Windows.Controls.Grid.SetColumn(gSplitRowGridSplitter_7, num);
-                HostGrid.Children.Add(gSplitRowGridSplitter_7);
+                acre.Children.Add(gSplitRowGridSplitter_7);
                 FrmShow sumTools = new FrmShow();
                 sumTools.Name = ("Chart_" + (gridRow + k) + "_" + num);
-                sumTools.SetLanguageCode = DisplayOption1;
-                // The right and bottom margins equal the splitter thickness stateValue2, so the chart
+                sumTools.SetLanguageCode = acro;
+                // The right and bottom margins equal the splitter thickness acoy, so the chart
                 // does not sit under its own splitters.
-                sumTools.Margin = new System.Windows.Thickness(0, 0, stateValue2, stateValue2);
+                sumTools.Margin = new System.Windows.Thickness(0, 0, acoy, acoy);
                 System.Windows.Controls.Grid.SetRow(sumTools, (gridRow + k));
                 System.Windows.Controls.Grid.SetColumn(sumTools, num);
                 sumTools.MouseLeftButtonDown += OnChartMouseDown;
                 sumTools.PreviewMouseLeftButtonUp += SwapChartWithSelected;
-                HostGrid.Children.Add(sumTools);
+                acre.Children.Add(sumTools);
             }
         }
 
         private void RefreshPageSelection(object sender, MouseButtonEventArgs e)
         {
-            TemplateComboBox.SelectedItem = NameTextBox.Text;
+            acye.SelectedItem = NameTextBox.Text;
             GlobalState.ChalitDesignTable.Rows.Clear();
 
             GlobalState.ChartDesignTable.Rows.Clear();
-            if (LookupTable1.Count == 0)
+            if (acoz.Count == 0)
             {
 
                 AddTab();
@@ -159,7 +159,7 @@ namespace Horoscope
 
         public void RefreshColumnSelection()
         {
-            TemplateComboBox.SelectedItem = NameTextBox.Text;
+            acye.SelectedItem = NameTextBox.Text;
             if (ChartStateTable.Count == 0)
             {
 
@@ -175,18 +175,18 @@ namespace Horoscope
         /// </summary>
         private void ConfirmMergeRow(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.DialogResult b=System.Windows.Forms.MessageBox.Show("Do you want to merge Row-" + RowComboBox.SelectedItem.ToString() + " Col- " + ColumnComboBox.SelectedItem.ToString(), "Span", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
+            System.Windows.Forms.DialogResult b=System.Windows.Forms.MessageBox.Show("Do you want to merge Row-" + adcl.SelectedItem.ToString() + " Col- " + ColumnComboBox.SelectedItem.ToString(), "Span", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
             if (b == System.Windows.Forms.DialogResult.Cancel)
             {
                 return;
             }
             // Package types 14 and 17 each use their own routine. Every other package type uses
             // MergeSpan.
-            if (optionByte1 == 14)
+            if (acot == 14)
             {
                 RemoveCell("row");
             }
-            else if (optionByte1 == 17)
+            else if (acot == 17)
             {
                 MergeCell("row");
             }
@@ -198,16 +198,16 @@ namespace Horoscope
 
         private void ConfirmMergeColumn(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.DialogResult b=System.Windows.Forms.MessageBox.Show("Do you want to merge Row-" + RowComboBox.SelectedItem.ToString() + " Col- " + ColumnComboBox.SelectedItem.ToString(), "Span", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
+            System.Windows.Forms.DialogResult b=System.Windows.Forms.MessageBox.Show("Do you want to merge Row-" + adcl.SelectedItem.ToString() + " Col- " + ColumnComboBox.SelectedItem.ToString(), "Span", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
             if (b == System.Windows.Forms.DialogResult.Cancel)
             {
                 return;
             }
-            if(optionByte1 == 14)
+            if(acot == 14)
             {
                 RemoveCell("col");
             }
-            else if (optionByte1 == 17)
+            else if (acot == 17)
             {
                 MergeCell("col");
             }
@@ -229,16 +229,16 @@ namespace Horoscope
             int nextCol = 0;
             int toolRow = 0;
             int toolCol = 0;
-            for (int i = 0; i < HostGrid.Children.Count; i++)
+            for (int i = 0; i < acre.Children.Count; i++)
             {
                 // Unlike BuildGridSplitters, this accepts a chart whose span is 1.
-                if (HostGrid.Children[i].GetType() == typeof(FrmShow) && (System.Windows.Controls.Grid.GetRow((FrmShow)HostGrid.Children[i]) == RowComboBox.SelectedIndex) && (System.Windows.Controls.Grid.GetColumn((FrmShow)HostGrid.Children[i]) == ColumnComboBox.SelectedIndex))
+                if (acre.Children[i].GetType() == typeof(FrmShow) && (System.Windows.Controls.Grid.GetRow((FrmShow)acre.Children[i]) == adcl.SelectedIndex) && (System.Windows.Controls.Grid.GetColumn((FrmShow)acre.Children[i]) == ColumnComboBox.SelectedIndex))
                 {
-                    int rowspan = System.Windows.Controls.Grid.GetRowSpan((FrmShow)HostGrid.Children[i]);
-                    int columnspan = System.Windows.Controls.Grid.GetColumnSpan((FrmShow)HostGrid.Children[i]);
-                    int gridRow = System.Windows.Controls.Grid.GetRow((FrmShow)HostGrid.Children[i]);
-                    int gridCol = System.Windows.Controls.Grid.GetColumn((FrmShow)HostGrid.Children[i]);
-                    string chartName = ((FrmShow)HostGrid.Children[i]).Name;
+                    int rowspan = System.Windows.Controls.Grid.GetRowSpan((FrmShow)acre.Children[i]);
+                    int columnspan = System.Windows.Controls.Grid.GetColumnSpan((FrmShow)acre.Children[i]);
+                    int gridRow = System.Windows.Controls.Grid.GetRow((FrmShow)acre.Children[i]);
+                    int gridCol = System.Windows.Controls.Grid.GetColumn((FrmShow)acre.Children[i]);
+                    string chartName = ((FrmShow)acre.Children[i]).Name;
                     string[] spltDat = chartName.Split(new char[] { '_' });
                     toolRow = Convert.ToInt32(spltDat[1]);
                     toolCol = Convert.ToInt32(spltDat[2]);
@@ -254,10 +254,10 @@ namespace Horoscope
                     {
                         nextRow = toolRow + 1;
                         rowName = "row_" + toolRow + "_" + toolCol;
-                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, rowName);
+                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, rowName);
                         if (splitter != null)
                         {
-                            HostGrid.Children.Remove(splitter);
+                            acre.Children.Remove(splitter);
                         }
                         for (int k = 0; k < columnspan; k++)
                         {
@@ -266,15 +266,15 @@ namespace Horoscope
                             // names and grid positions agreeing.
                             colName = "col_" + nextRow + "_" + (gridCol + k);
                             chartName = "Chart_" + nextRow + "_" + (gridCol + k);
-                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, colName);
-                            chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, chartName);
+                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, colName);
+                            chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(acre, chartName);
                             if (splitter != null)
                             {
-                                HostGrid.Children.Remove(splitter);
+                                acre.Children.Remove(splitter);
                             }
                             if (chart != null)
                             {
-                                HostGrid.Children.Remove(chart);
+                                acre.Children.Remove(chart);
                             }
                             // Only the first cell's splitter (k == 0) is kept, as the outer edge
                             // of the merged cell. It is remembered in edgeName and later stretched
@@ -282,10 +282,10 @@ namespace Horoscope
                             if (k > 0)
                             {
                                 rowName = "row_" + nextRow + "_" + (gridCol + k);
-                                splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, rowName);
+                                splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, rowName);
                                 if (splitter != null)
                                 {
-                                    HostGrid.Children.Remove(splitter);
+                                    acre.Children.Remove(splitter);
                                 }
                             }
                             else
@@ -302,10 +302,10 @@ namespace Horoscope
                     {
                         nextCol = toolCol + 1;
                         colName = "col_" + toolRow + "_" + toolCol;
-                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, colName);
+                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, colName);
                         if (splitter != null)
                         {
-                            HostGrid.Children.Remove(splitter);
+                            acre.Children.Remove(splitter);
                         }
                         // The mirror case for "col": it walks down every row of the span in the
                         // next column.
@@ -313,23 +313,23 @@ namespace Horoscope
                         {
                             rowName = "row_" + (gridRow + k) + "_" + nextCol;
                             chartName = "Chart_" + (gridRow + k) + "_" + nextCol;
-                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, rowName);
-                            chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, chartName);
+                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, rowName);
+                            chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(acre, chartName);
                             if (splitter != null)
                             {
-                                HostGrid.Children.Remove(splitter);
+                                acre.Children.Remove(splitter);
                             }
                             if (chart != null)
                             {
-                                HostGrid.Children.Remove(chart);
+                                acre.Children.Remove(chart);
                             }
                             if (k > 0)
                             {
                                 colName = "col_" + (gridRow + k) + "_" + nextCol;
-                                splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, colName);
+                                splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, colName);
                                 if (splitter != null)
                                 {
-                                    HostGrid.Children.Remove(splitter);
+                                    acre.Children.Remove(splitter);
                                 }
                             }
                             else
@@ -345,8 +345,8 @@ namespace Horoscope
                     {
                         colName = "col_" + toolRow + "_" + toolCol;
                         chartName = "Chart_" + toolRow + "_" + toolCol;
-                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, colName);
-                        chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, chartName);
+                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, colName);
+                        chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(acre, chartName);
                         if (splitter != null)
                         {
                             splitter.Name = "col_" + mergedKey;
@@ -363,7 +363,7 @@ namespace Horoscope
                         // span was 0.
                         if (edgeName != "")
                         {
-                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, edgeName);
+                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, edgeName);
                             if (splitter != null)
                             {
                                 splitter.Name = "row_" + mergedKey;
@@ -375,8 +375,8 @@ namespace Horoscope
                     {
                         rowName = "row_" + toolRow + "_" + toolCol;
                         chartName = "Chart_" + toolRow + "_" + toolCol;
-                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, rowName);
-                        chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(HostGrid, chartName);
+                        splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, rowName);
+                        chart = (FrmShow)LogicalTreeHelper.FindLogicalNode(acre, chartName);
                         if (splitter != null)
                         {
                             System.Windows.Controls.Grid.SetColumnSpan(splitter, System.Windows.Controls.Grid.GetColumnSpan(splitter) + 1);
@@ -389,7 +389,7 @@ namespace Horoscope
                         }
                         if (edgeName != "")
                         {
-                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(HostGrid, edgeName);
+                            splitter = (GridSplitter)LogicalTreeHelper.FindLogicalNode(acre, edgeName);
                             if (splitter != null)
                             {
                                 splitter.Name = "col_" + mergedKey;
@@ -406,7 +406,7 @@ namespace Horoscope
         {
             // Default button is Cancel, as in the merge prompts. Package types 14 and 17 send each
             // command to their own routine.
-            System.Windows.Forms.DialogResult response = MessageBox.Show("Do you want to Insert Row-" + RowComboBox.SelectedItem.ToString(), "Insert", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
+            System.Windows.Forms.DialogResult response = MessageBox.Show("Do you want to Insert Row-" + adcl.SelectedItem.ToString(), "Insert", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
 
             if (response == System.Windows.Forms.DialogResult.Cancel)
             {
@@ -415,13 +415,13 @@ namespace Horoscope
 
             }
 
-            if (optionByte1 == 14)
+            if (acot == 14)
             {
 
                 InsertRow();
 
             }
-            else if (optionByte1 == 17)
+            else if (acot == 17)
             {
 
                 InsertRow3();
@@ -447,13 +447,13 @@ namespace Horoscope
 
             }
 
-            if (optionByte1 == 14)
+            if (acot == 14)
             {
 
                 InsertColumn2();
 
             }
-            else if (optionByte1 == 17)
+            else if (acot == 17)
             {
 
                 InsertColumn4();
@@ -471,20 +471,20 @@ namespace Horoscope
         private void ConfirmRemoveRow(object sender, System.Windows.RoutedEventArgs e)
         {
 
-            System.Windows.Forms.DialogResult response = MessageBox.Show("Do you want to Remove  of Row-" + RowComboBox.SelectedItem.ToString(), "Remove", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
+            System.Windows.Forms.DialogResult response = MessageBox.Show("Do you want to Remove  of Row-" + adcl.SelectedItem.ToString(), "Remove", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
 
             if (response == System.Windows.Forms.DialogResult.Cancel)
             {
                 return;
             }
 
-            if (optionByte1 == 14)
+            if (acot == 14)
             {
 
                 RemoveRow2();
 
             }
-            else if (optionByte1 == 17)
+            else if (acot == 17)
             {
                 RemoveRow3();
 
@@ -508,13 +508,13 @@ namespace Horoscope
                 return;
             }
 
-            if (optionByte1 == 14)
+            if (acot == 14)
             {
 
                 RemoveColumn2();
 
             }
-            else if (optionByte1 == 17)
+            else if (acot == 17)
             {
                 RemoveColumn3();
             }
@@ -529,62 +529,62 @@ namespace Horoscope
 
         /// <summary>
         /// Adds a blank page tab just before the "+" tab and makes its grid the current grid
-        /// (HostGrid). Each call takes the next number from the sharedValue3 counter for the tab and grid
+        /// (acre). Each call takes the next number from the acum counter for the tab and grid
         /// names.
         /// </summary>
         private void AddTab()
         {
 
-            sharedValue3 = sharedValue3 + 1;
+            acum = acum + 1;
 
-            closeableTab1 = new CloseableTabItem();
+            acun = new CloseableTabItem();
 
-            closeableTab1.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
+            acun.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
 
-            closeableTab1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+            acun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
-            closeableTab1.FontFamily = Fonts.TextFamily25;
-            closeableTab1.MouseUp += OnPageTabClick;
-            closeableTab1.PreviewMouseLeftButtonDown += RememberDraggedTab;
+            acun.FontFamily = Fonts.TextFamily25;
+            acun.MouseUp += OnPageTabClick;
+            acun.PreviewMouseLeftButtonDown += RememberDraggedTab;
 
-            closeableTab1.MouseLeftButtonUp += ReorderTab;
-            closeableTab1.Header = "Blank";
+            acun.MouseLeftButtonUp += ReorderTab;
+            acun.Header = "Blank";
 
-            closeableTab1.Name = "Tab_" + sharedValue3;
+            acun.Name = "Tab_" + acum;
 
             Grid grd = new Grid();
 
-            grd.Name = "Grd_" + sharedValue3;
+            grd.Name = "Grd_" + acum;
 
-            closeableTab1.Content = grd;
+            acun.Content = grd;
 
             TabItem MyTab = ((TabItem)(LogicalTreeHelper.FindLogicalNode(ChartTabControl, "TabNew")));
 
             // The tab is inserted at the "+" tab's index, so the "+" tab stays after every page
             // tab.
-            ChartTabControl.Items.Insert(ChartTabControl.Items.IndexOf(MyTab), closeableTab1);
+            ChartTabControl.Items.Insert(ChartTabControl.Items.IndexOf(MyTab), acun);
 
-            HostGrid = null;
+            acre = null;
 
             // Looking the grid up again by name returns the same instance as grd. It is set as the
             // working grid before the tab is selected.
-            HostGrid = ((System.Windows.Controls.Grid)(LogicalTreeHelper.FindLogicalNode(closeableTab1, grd.Name)));
+            acre = ((System.Windows.Controls.Grid)(LogicalTreeHelper.FindLogicalNode(acun, grd.Name)));
 
-            closeableTab1.IsSelected = true;
+            acun.IsSelected = true;
 
-            // The new page is registered in LookupTable1 under its counter value, starting at 0.
-            LookupTable1.Add(sharedValue3, 0);
+            // The new page is registered in acoz under its counter value, starting at 0.
+            acoz.Add(acum, 0);
 
         }
 
         /// <summary>
-        /// Completes a tab drag: the tab pressed on earlier (sharedTab1) moves to where the tab under the
+        /// Completes a tab drag: the tab pressed on earlier (acuo) moves to where the tab under the
         /// mouse is. Nothing happens if no press was recorded or the drop is on the same tab.
         /// </summary>
         private void ReorderTab(object sender, MouseButtonEventArgs e)
         {
 
-            if (sharedTab1 == null)
+            if (acuo == null)
 
             {
 
@@ -594,12 +594,12 @@ namespace Horoscope
 
             TabItem SourceTab = ((TabItem)(sender));
 
-            if (!(SourceTab == sharedTab1))
+            if (!(SourceTab == acuo))
             {
 
                 int MvIdx;
 
-                int srcIdx = ChartTabControl.Items.IndexOf(sharedTab1);
+                int srcIdx = ChartTabControl.Items.IndexOf(acuo);
 
                 // The dragged tab is removed first, so the drop index is read from the shortened
                 // list. A tab dragged rightward lands before the drop target, and one dragged
@@ -608,7 +608,7 @@ namespace Horoscope
 
                 MvIdx = ChartTabControl.Items.IndexOf(SourceTab);
 
-                ChartTabControl.Items.Insert(MvIdx, sharedTab1);
+                ChartTabControl.Items.Insert(MvIdx, acuo);
 
             }
 
@@ -618,7 +618,7 @@ namespace Horoscope
 
         {
 
-            sharedTab1 = ((TabItem)(sender));
+            acuo = ((TabItem)(sender));
 
         }
 
@@ -641,16 +641,16 @@ namespace Horoscope
             if (dt.Rows.Count > 0)
             {
 
-                DisplayOption1 = System.Convert.ToByte(dt.Rows[0]["PageLanguage"]);
+                acro = System.Convert.ToByte(dt.Rows[0]["PageLanguage"]);
 
                 this.LanguageCode = System.Convert.ToByte(dt.Rows[0]["PageLanguage"]);
 
                 GlobalState.LanguageIndex = System.Convert.ToByte(dt.Rows[0]["PageLanguage"]);
 
-                // optionByte2 keeps a copy of the package type as loaded.
-                this.optionByte1 = System.Convert.ToByte(dt.Rows[0]["PackageType"]);
+                // acou keeps a copy of the package type as loaded.
+                this.acot = System.Convert.ToByte(dt.Rows[0]["PackageType"]);
 
-                this.optionByte2 = this.optionByte1;
+                this.acou = this.acot;
 
                 bool boo = false;
 
@@ -671,7 +671,7 @@ namespace Horoscope
                 if (boo == false)
                 {
 
-                    DisplayOption1 = GlobalState.PlanetOrderAltCodes[0];
+                    acro = GlobalState.PlanetOrderAltCodes[0];
 
                     this.LanguageCode = GlobalState.PlanetOrderAltCodes[0];
 
@@ -684,7 +684,7 @@ namespace Horoscope
                 for (int J = 0; J <= GlobalState.PlanetCodeSequence.Length - 1; J++)
                 {
 
-                    if (GlobalState.PlanetCodeSequence[J] == this.optionByte1)
+                    if (GlobalState.PlanetCodeSequence[J] == this.acot)
                     {
 
                         boo = true;
@@ -696,9 +696,9 @@ namespace Horoscope
                 if (boo == false)
                 {
 
-                    this.optionByte1 = GlobalState.PlanetCodeSequence[0];
+                    this.acot = GlobalState.PlanetCodeSequence[0];
 
-                    this.optionByte2 = this.optionByte1;
+                    this.acou = this.acot;
 
                     // An unknown stored package type clears every TabData row, not just the row
                     // read. Saved tabs are lost so the defaults can take over.
@@ -713,15 +713,15 @@ namespace Horoscope
             else
             {
 
-                DisplayOption1 = GlobalState.PlanetOrderAltCodes[0];
+                acro = GlobalState.PlanetOrderAltCodes[0];
 
                 this.LanguageCode = GlobalState.PlanetOrderAltCodes[0];
 
                 GlobalState.LanguageIndex = GlobalState.PlanetOrderAltCodes[0];
 
-                this.optionByte1 = GlobalState.PlanetCodeSequence[0];
+                this.acot = GlobalState.PlanetCodeSequence[0];
 
-                this.optionByte2 = this.optionByte1;
+                this.acou = this.acot;
 
             }
 
@@ -750,76 +750,76 @@ namespace Horoscope
                 for (int i = 0; i <= dt.Rows.Count - 1; i++)
                 {
 
-                    sharedValue3 = sharedValue3 + 1;
+                    acum = acum + 1;
 
-                    closeableTab1 = new CloseableTabItem();
+                    acun = new CloseableTabItem();
 
-                    closeableTab1.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
+                    acun.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
 
-                    closeableTab1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                    acun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
-                    closeableTab1.FontFamily = Fonts.TextFamily25;
+                    acun.FontFamily = Fonts.TextFamily25;
 
-                    closeableTab1.MouseUp += OnPageTabClick;
+                    acun.MouseUp += OnPageTabClick;
 
-                    closeableTab1.PreviewMouseLeftButtonDown += RememberDraggedTab;
+                    acun.PreviewMouseLeftButtonDown += RememberDraggedTab;
 
-                    closeableTab1.MouseLeftButtonUp += ReorderTab;
+                    acun.MouseLeftButtonUp += ReorderTab;
 
-                    closeableTab1.Header = dt.Rows[i]["TemplateName"].ToString();
+                    acun.Header = dt.Rows[i]["TemplateName"].ToString();
 
-                    closeableTab1.Name = "Tab_" + sharedValue3;
+                    acun.Name = "Tab_" + acum;
 
                     // The package type is kept as text in Tag and read back with Convert.ToByte.
-                    closeableTab1.Tag = dt.Rows[i]["PackageType"].ToString();
+                    acun.Tag = dt.Rows[i]["PackageType"].ToString();
 
                     Grid grd = new Grid();
 
-                    grd.Name = "Grd_" + sharedValue3;
+                    grd.Name = "Grd_" + acum;
 
-                    closeableTab1.Content = grd;
+                    acun.Content = grd;
 
                     TabItem MyTab = ((TabItem)(LogicalTreeHelper.FindLogicalNode(ChartTabControl, "TabNew")));
 
-                    ChartTabControl.Items.Insert(ChartTabControl.Items.IndexOf(MyTab), closeableTab1);
+                    ChartTabControl.Items.Insert(ChartTabControl.Items.IndexOf(MyTab), acun);
 
                     if (i == 0)
                     {
 
-                        HostGrid = null;
+                        acre = null;
 
-                        HostGrid = ((System.Windows.Controls.Grid)(LogicalTreeHelper.FindLogicalNode(closeableTab1, grd.Name)));
+                        acre = ((System.Windows.Controls.Grid)(LogicalTreeHelper.FindLogicalNode(acun, grd.Name)));
 
-                        this.optionByte1 = System.Convert.ToByte(closeableTab1.Tag);
+                        this.acot = System.Convert.ToByte(acun.Tag);
 
-                        optionByte2 = this.optionByte1;
+                        acou = this.acot;
 
                     }
 
-                    LookupTable1.Add(sharedValue3, 0);
+                    acoz.Add(acum, 0);
 
                 }
 
                 // The tab named "Tab_1" is selected.
-                closeableTab1 = ((CloseableTabItem)(LogicalTreeHelper.FindLogicalNode(ChartTabControl, "Tab_1")));
+                acun = ((CloseableTabItem)(LogicalTreeHelper.FindLogicalNode(ChartTabControl, "Tab_1")));
 
-                closeableTab1.IsSelected = true;
+                acun.IsSelected = true;
 
-                // stateFlag2 is held true only while the four name controls below are set, and cleared
+                // acrc is held true only while the four name controls below are set, and cleared
                 // straight after.
-                stateFlag2 = true;
+                acrc = true;
 
                 // Headers are expected as "x/name". The part after the first '/' is shown, so a
                 // header without '/' throws IndexOutOfRange here.
-                TemplateComboBox.SelectedItem = closeableTab1.Header.ToString().Split(new char[] { '/' })[1];
+                acye.SelectedItem = acun.Header.ToString().Split(new char[] { '/' })[1];
 
-                NameTextBox.Text = closeableTab1.Header.ToString().Split(new char[] { '/' })[1];
+                NameTextBox.Text = acun.Header.ToString().Split(new char[] { '/' })[1];
 
-                StyleCombo.SelectedItem = closeableTab1.Header.ToString().Split(new char[] { '/' })[1];
+                StyleCombo.SelectedItem = acun.Header.ToString().Split(new char[] { '/' })[1];
 
-                StyleText.Text = closeableTab1.Header.ToString().Split(new char[] { '/' })[1];
+                StyleText.Text = acun.Header.ToString().Split(new char[] { '/' })[1];
 
-                stateFlag2 = false;
+                acrc = false;
 
             }
 
@@ -828,7 +828,7 @@ namespace Horoscope
 
                 AddTab();
 
-                PackageComboBox.SelectedIndex = 0;
+                acyc.SelectedIndex = 0;
 
                 StyleFilterCombo.SelectedIndex = 0;
 
@@ -837,7 +837,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Adds the "+" tab at index 0. Clicking it DataMasterButton a blank page through AddTab. Page tabs are
+        /// Adds the "+" tab at index 0. Clicking it adds a blank page through AddTab. Page tabs are
         /// later inserted at its index, which puts them before it.
         /// </summary>
         private void AddNewTabButton()

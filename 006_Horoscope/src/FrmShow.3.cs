@@ -16,6 +16,9 @@ namespace Horoscope {
         
         private sealed partial class Accessors
         {
+            // Fields that the pieces use and that no piece declares.
+            internal double[][] Tallies;
+            internal float[][] ColumnValues;
             /// <summary>
             /// group selects the Tallies row, and each bucket is mapped by
             /// PercentRatioCalculator.Compute. With no further step, the result has one value per

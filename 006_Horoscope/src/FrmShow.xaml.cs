@@ -348,7 +348,7 @@ namespace Horoscope
 		internal DataTable MainHRrecords;
 		internal DallaRa.Astronomy objAstro;
 		internal byte OptAstHouseAsPer;
-		internal int OptAstPaddhatiType;
+		internal byte OptAstPaddhatiType;
 		internal byte OptAstRasiOrder;
 		internal DallaRa.Panchang panchang;
 		internal Horoscope.PanchangTransit panchangTransitView;
@@ -364,6 +364,10 @@ namespace Horoscope
 		internal bool showKpGroup;
 		internal System.Windows.Media.FontFamily GlobalFormat;
 		internal int afeg;
+		internal DallaRa.DtType afee;
+		internal DallaRa.DtType maxDate;
+		internal DallaRa.DtType afby;
+		internal DallaRa.DtType ResultEndDateTime;
 
 		public FrmShow()
 		{

@@ -17,17 +17,32 @@ namespace Horoscope
     /// </summary>
     public static partial class GlobalState
     {
+        /// <summary>
+        /// The storage of the schemes. Kept in a class of its own, so that GlobalState loads without
+        /// the WPF types of ThemePalette (where they are missing, as under Mono, only a use of a
+        /// scheme fails); the members below return references to these fields.
+        /// </summary>
+        private static class Schemes
+        {
+            internal static ThemePalette DefaultScheme;
+            internal static ThemePalette FontScheme;
+            internal static ThemePalette ThemeColors;
+            internal static ThemePalette Palette;
+            internal static FontDefinition[] SharedFontSlots = new FontDefinition[0];
+            internal static FontDefinition DefaultFont;
+        }
+
         /// <summary>Colours and fonts of the alternate (default) scheme.</summary>
-        public static ThemePalette DefaultScheme;
+        public static ref ThemePalette DefaultScheme => ref Schemes.DefaultScheme;
         /// <summary>Colours and fonts of the current display scheme.</summary>
-        public static ThemePalette FontScheme;
+        public static ref ThemePalette FontScheme => ref Schemes.FontScheme;
         /// <summary>Colours of the screens' controls.</summary>
-        public static ThemePalette ThemeColors;
+        public static ref ThemePalette ThemeColors => ref Schemes.ThemeColors;
         /// <summary>Colours of the printed pages.</summary>
-        public static ThemePalette Palette;
+        public static ref ThemePalette Palette => ref Schemes.Palette;
         /// <summary>The font slots of the current font scheme.</summary>
-        public static FontDefinition[] SharedFontSlots = new FontDefinition[0];
-        public static FontDefinition DefaultFont;
+        public static ref FontDefinition[] SharedFontSlots => ref Schemes.SharedFontSlots;
+        public static ref FontDefinition DefaultFont => ref Schemes.DefaultFont;
 
         /// <summary>The palette of a colormaster scheme: the current fonts with the scheme's colours.</summary>
         public static ThemePalette LoadColorSettings(string schemeName)

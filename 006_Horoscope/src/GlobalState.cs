@@ -418,7 +418,8 @@ namespace Horoscope
         /// <summary>Birth details text of each set by set number, as BirthDetails writes it.</summary>
         public static Hashtable SetDetails = new Hashtable();
         public static Hashtable SetBuffers = new Hashtable();
-        public static ArrayList SetEntries = new ArrayList();
+        /// <summary>The chart-set list that the set menus show, one entry a set in SetDetails.</summary>
+        public static List<LabelPair> SetEntries = new List<LabelPair>();
         public static ArrayList SetNames = new ArrayList();
         public static ArrayList SetGroups = new ArrayList();
 
@@ -439,19 +440,22 @@ namespace Horoscope
             CurrentSet = null;
         }
 
-        /// <summary>The set numbers in order, in SetEntries.</summary>
+        /// <summary>
+        /// Rebuilds SetEntries from SetDetails (keys 1..Count), as the main window lists the sets:
+        /// label the set number, caption name, sex (F for 1, else M), date, time, city and the
+        /// country named by its code.
+        /// </summary>
         public static void BuildSetList()
         {
-            List<int> keys = new List<int>();
-            foreach (object k in SetObjects.Keys)
-            {
-                keys.Add(Convert.ToInt32(k));
-            }
-            keys.Sort();
+            CityDB.Country countries = new CityDB.Country(15026574);
             SetEntries.Clear();
-            foreach (int k in keys)
+            for (int i = 0; i < SetDetails.Count; i++)
             {
-                SetEntries.Add(k);
+                string[] f = SetDetails[i + 1].ToString().Split(',');
+                LabelPair entry = new LabelPair();
+                entry.SetLabel((i + 1).ToString());
+                entry.SetCaption(f[0] + "," + (Convert.ToInt32(f[1]) == 1 ? "F" : "M") + "," + f[2] + "," + f[3] + "," + f[4] + "," + countries.GetCountryOnCountryCode(f[7]));
+                SetEntries.Add(entry);
             }
         }
 

@@ -135,15 +135,15 @@ namespace Horoscope
 			double bottomMargin = bottom;
 			StartPage();
 			BaseOffset = 0;
-			ComputeScale(width, height);
+			SetPageScale(width, height);
 			double scaledLeft = ScaleHorizontal(leftMargin);
 			double scaledTop = ScaleVertical(top);
-			double fontScale = PaddingUnit;
+			double fontScale = ColumnScale;
 			// Fonts scale by the smaller of the two axis scales, so text fits whichever direction
 			// is tighter.
-			if (PaddingUnit > MarginUnit)
+			if (ColumnScale > RowScale)
 			{
-				fontScale = MarginUnit;
+				fontScale = RowScale;
 			}
 			// Chart types other than 0 and 11 get the Hindi-font title and their own size offsets.
 			if (ChartType != 0 && ChartType != 11)
@@ -165,13 +165,13 @@ namespace Horoscope
 			tableGrid.Height = height * HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
 			// The three page columns total 640 units (213 + 213 + 214) before scaling.
-			column.Width = new GridLength(213.0 * PaddingUnit);
+			column.Width = new GridLength(213.0 * ColumnScale);
 			tableGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(213.0 * PaddingUnit);
+			column.Width = new GridLength(213.0 * ColumnScale);
 			tableGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(214.0 * PaddingUnit);
+			column.Width = new GridLength(214.0 * ColumnScale);
 			tableGrid.ColumnDefinitions.Add(column);
 			int lastRow = -1;
 			Grid pageGrid = new Grid();
@@ -190,10 +190,10 @@ namespace Horoscope
 			// next increment lastRow is 1.
 			tableGrid.RowDefinitions.Add(new RowDefinition());
 			lastRow++;
-			tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * MarginUnit);
+			tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * RowScale);
 			tableGrid.RowDefinitions.Add(new RowDefinition());
 			lastRow++;
-			tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * MarginUnit);
+			tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * RowScale);
 			title = "Vrat and Parv";
 			if (ChartType != 0 && ChartType != 11)
 			{
@@ -205,7 +205,7 @@ namespace Horoscope
 			if (ChartType != 0 && ChartType != 11)
 			{
 				textBlock = new TextBlock();
-				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				// The title spans both title rows and all three columns.
 				Grid.SetRow(textBlock, lastRow - 1);
 				Grid.SetRowSpan(textBlock, 2);
@@ -216,7 +216,7 @@ namespace Horoscope
 				run = new System.Windows.Documents.Run();
 				run.FontSize = TitleFontSize;
 				run.FontFamily = Fonts.HindiFont;
-				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				run.FontWeight = FontWeights.Bold;
 				run.Text = title;
 				textBlock.Inlines.Add(run);
@@ -224,15 +224,15 @@ namespace Horoscope
 				// The brackets are drawn 4 points smaller, in the English font, between the
 				// Hindi-font runs.
 				run.FontSize = TitleFontSize - 4;
-				run.FontFamily = Fonts.TextFamily25;
-				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				run.FontFamily = Fonts.EnglishFont;
+				run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				run.FontWeight = FontWeights.Bold;
 				run.Text = " (";
 				textBlock.Inlines.Add(run);
 				run = new System.Windows.Documents.Run();
 				run.FontSize = TitleFontSize;
 				run.FontFamily = Fonts.HindiFont;
-				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				run.FontWeight = FontWeights.Bold;
 				// The end year loses 2000. A range from 2024 to 2025 shows 2024, then Separator,
 				// then 25.
@@ -240,8 +240,8 @@ namespace Horoscope
 				textBlock.Inlines.Add(run);
 				run = new System.Windows.Documents.Run();
 				run.FontSize = TitleFontSize - 4;
-				run.FontFamily = Fonts.TextFamily25;
-				run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				run.FontFamily = Fonts.EnglishFont;
+				run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				run.FontWeight = FontWeights.Bold;
 				run.Text = ")";
 				textBlock.Inlines.Add(run);
@@ -251,8 +251,8 @@ namespace Horoscope
 			{
 				textBlock = new TextBlock();
 				textBlock.FontSize = TitleFontSize;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				textBlock.FontFamily = Fonts.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				textBlock.FontFamily = Fonts.EnglishFont;
 				textBlock.FontWeight = FontWeights.Bold;
 				Grid.SetRow(textBlock, lastRow - 1);
 				Grid.SetRowSpan(textBlock, 2);
@@ -278,13 +278,13 @@ namespace Horoscope
 			column = new ColumnDefinition();
 			// Each column grid is split into date, weekday and name cells: 30 + 33 + 150 = 213
 			// units.
-			column.Width = new GridLength(30.0 * PaddingUnit);
+			column.Width = new GridLength(30.0 * ColumnScale);
 			firstColumnGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(33.0 * PaddingUnit);
+			column.Width = new GridLength(33.0 * ColumnScale);
 			firstColumnGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(150.0 * PaddingUnit);
+			column.Width = new GridLength(150.0 * ColumnScale);
 			firstColumnGrid.ColumnDefinitions.Add(column);
 			// The row count is fixed before filling. Rows default to star height and share the
 			// space left after any fixed-height heading rows.
@@ -294,13 +294,13 @@ namespace Horoscope
 			}
 			Grid secondColumnGrid = new Grid();
 			column = new ColumnDefinition();
-			column.Width = new GridLength(30.0 * PaddingUnit);
+			column.Width = new GridLength(30.0 * ColumnScale);
 			secondColumnGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(33.0 * PaddingUnit);
+			column.Width = new GridLength(33.0 * ColumnScale);
 			secondColumnGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(150.0 * PaddingUnit);
+			column.Width = new GridLength(150.0 * ColumnScale);
 			secondColumnGrid.ColumnDefinitions.Add(column);
 			for (int r = 0; r < secondColumnRows; r++)
 			{
@@ -308,13 +308,13 @@ namespace Horoscope
 			}
 			Grid thirdColumnGrid = new Grid();
 			column = new ColumnDefinition();
-			column.Width = new GridLength(30.0 * PaddingUnit);
+			column.Width = new GridLength(30.0 * ColumnScale);
 			thirdColumnGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(33.0 * PaddingUnit);
+			column.Width = new GridLength(33.0 * ColumnScale);
 			thirdColumnGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(150.0 * PaddingUnit);
+			column.Width = new GridLength(150.0 * ColumnScale);
 			thirdColumnGrid.ColumnDefinitions.Add(column);
 			for (int r = 0; r < thirdColumnRows; r++)
 			{
@@ -349,11 +349,11 @@ namespace Horoscope
 					lastDate = 0;
 					cell = new Border();
 					cell.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-					cell.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+					cell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 					cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 					textBlock = new TextBlock();
 					textBlock.FontSize = SmallFontSize2;
-					textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+					textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 					textBlock.FontFamily = Fonts.HindiFont;
 					textBlock.FontWeight = FontWeights.Bold;
 					textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -368,17 +368,17 @@ namespace Horoscope
 					{
 						// Only heading rows get a fixed height. Festival rows keep star height and
 						// share the remaining space.
-						firstColumnGrid.RowDefinitions[rowIndex].Height = new GridLength(12.0 * MarginUnit);
+						firstColumnGrid.RowDefinitions[rowIndex].Height = new GridLength(12.0 * RowScale);
 						firstColumnGrid.Children.Add(cell);
 					}
 					else if (columnIndex == 1)
 					{
-						secondColumnGrid.RowDefinitions[rowIndex].Height = new GridLength(12.0 * MarginUnit);
+						secondColumnGrid.RowDefinitions[rowIndex].Height = new GridLength(12.0 * RowScale);
 						secondColumnGrid.Children.Add(cell);
 					}
 					else if (columnIndex == 2)
 					{
-						thirdColumnGrid.RowDefinitions[rowIndex].Height = new GridLength(12.0 * MarginUnit);
+						thirdColumnGrid.RowDefinitions[rowIndex].Height = new GridLength(12.0 * RowScale);
 						thirdColumnGrid.Children.Add(cell);
 					}
 					rowIndex++;
@@ -413,8 +413,8 @@ namespace Horoscope
 						tableGrid.Children.Add(thirdColumnGrid);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(BorderRadius);
-						line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+						line.CornerRadius = new CornerRadius(CornerSize);
+						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Top;
 						// Lines at the top and bottom of body row 2, plus one under the title rows
@@ -425,8 +425,8 @@ namespace Horoscope
 						tableGrid.Children.Add(line);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(BorderRadius);
-						line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+						line.CornerRadius = new CornerRadius(CornerSize);
+						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Bottom;
 						Grid.SetRow(line, 2);
@@ -435,8 +435,8 @@ namespace Horoscope
 						tableGrid.Children.Add(line);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(BorderRadius);
-						line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+						line.CornerRadius = new CornerRadius(CornerSize);
+						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Bottom;
 						Grid.SetRow(line, lastRow - 1);
@@ -453,7 +453,7 @@ namespace Horoscope
 						{
 							line = new Border();
 							line.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-							line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+							line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							line.HorizontalAlignment = HorizontalAlignment.Right;
 							line.VerticalAlignment = VerticalAlignment.Stretch;
 							Grid.SetRow(line, 2);
@@ -462,11 +462,11 @@ namespace Horoscope
 							Grid.SetRowSpan(line, lastRow - 1);
 							tableGrid.Children.Add(line);
 						}
-						if (!BordersEnabled)
+						if (!RoundedFrame)
 						{
 							line = new Border();
 							line.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-							line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+							line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							line.HorizontalAlignment = HorizontalAlignment.Right;
 							line.VerticalAlignment = VerticalAlignment.Stretch;
 							Grid.SetRow(line, 2);
@@ -478,7 +478,7 @@ namespace Horoscope
 							tableGrid.Children.Add(line);
 							line = new Border();
 							line.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-							line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+							line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							line.HorizontalAlignment = HorizontalAlignment.Left;
 							line.VerticalAlignment = VerticalAlignment.Stretch;
 							Grid.SetRow(line, 2);
@@ -487,8 +487,8 @@ namespace Horoscope
 							tableGrid.Children.Add(line);
 							line = new Border();
 							line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-							line.CornerRadius = new CornerRadius(BorderRadius);
-							line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+							line.CornerRadius = new CornerRadius(CornerSize);
+							line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							line.HorizontalAlignment = HorizontalAlignment.Stretch;
 							line.VerticalAlignment = VerticalAlignment.Bottom;
 							Grid.SetRow(line, lastRow);
@@ -499,11 +499,11 @@ namespace Horoscope
 						outerBorder = new Border();
 						// With RoundedFrame set, the outer border draws the frame instead of the
 						// straight edge lines above.
-						if (BordersEnabled)
+						if (RoundedFrame)
 						{
 							outerBorder.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-							outerBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-							outerBorder.CornerRadius = new CornerRadius(BorderRadius);
+							outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+							outerBorder.CornerRadius = new CornerRadius(CornerSize);
 						}
 						int headerRows = 1;
 						AddRangeRowRules(ref tableGrid, 2, headerRows + 1, lastRow);
@@ -521,7 +521,7 @@ namespace Horoscope
 						viewbox.Child = outerBorder;
 						pageGrid.Children.Add(viewbox);
 						Page.Children.Add(pageGrid);
-						Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.BackgroundColor);
+						Page.Background = new SolidColorBrush(ChartData.ChartColors.BackgroundColor);
 						// A new page is begun only if rows remain, so a last row that ends exactly
 						// on a full page adds no empty page.
 						if (i < festivalTable.Rows.Count - 1)
@@ -578,13 +578,13 @@ namespace Horoscope
 							bottomMargin = bottom;
 							StartPage();
 							BaseOffset = 0;
-							ComputeScale(width, height);
+							SetPageScale(width, height);
 							scaledLeft = ScaleHorizontal(leftMargin);
 							scaledTop = ScaleVertical(top);
-							fontScale = PaddingUnit;
-							if (PaddingUnit > MarginUnit)
+							fontScale = ColumnScale;
+							if (ColumnScale > RowScale)
 							{
-								fontScale = MarginUnit;
+								fontScale = RowScale;
 							}
 							if (ChartType != 0 && ChartType != 11)
 							{
@@ -607,13 +607,13 @@ namespace Horoscope
 							tableGrid.Width = width * WidthScale;
 							tableGrid.Height = height * HeightScale;
 							column = new ColumnDefinition();
-							column.Width = new GridLength(213.0 * PaddingUnit);
+							column.Width = new GridLength(213.0 * ColumnScale);
 							tableGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(213.0 * PaddingUnit);
+							column.Width = new GridLength(213.0 * ColumnScale);
 							tableGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(214.0 * PaddingUnit);
+							column.Width = new GridLength(214.0 * ColumnScale);
 							tableGrid.ColumnDefinitions.Add(column);
 							// The same layout as the first page is rebuilt, with body row 2
 							// holding the new column grids.
@@ -632,10 +632,10 @@ namespace Horoscope
 							viewbox.Stretch = Stretch.Uniform;
 							tableGrid.RowDefinitions.Add(new RowDefinition());
 							lastRow++;
-							tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * MarginUnit);
+							tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * RowScale);
 							tableGrid.RowDefinitions.Add(new RowDefinition());
 							lastRow++;
-							tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * MarginUnit);
+							tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * RowScale);
 							title = "Vrat and Parv";
 							if (ChartType != 0 && ChartType != 11)
 							{
@@ -644,7 +644,7 @@ namespace Horoscope
 							if (ChartType != 0 && ChartType != 11)
 							{
 								textBlock = new TextBlock();
-								textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+								textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 								Grid.SetRow(textBlock, lastRow - 1);
 								Grid.SetRowSpan(textBlock, 2);
 								Grid.SetColumn(textBlock, 0);
@@ -654,28 +654,28 @@ namespace Horoscope
 								run = new System.Windows.Documents.Run();
 								run.FontSize = TitleFontSize;
 								run.FontFamily = Fonts.HindiFont;
-								run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+								run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 								run.FontWeight = FontWeights.Bold;
 								run.Text = title;
 								textBlock.Inlines.Add(run);
 								run = new System.Windows.Documents.Run();
 								run.FontSize = TitleFontSize - 4;
-								run.FontFamily = Fonts.TextFamily25;
-								run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+								run.FontFamily = Fonts.EnglishFont;
+								run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 								run.FontWeight = FontWeights.Bold;
 								run.Text = " (";
 								textBlock.Inlines.Add(run);
 								run = new System.Windows.Documents.Run();
 								run.FontSize = TitleFontSize;
 								run.FontFamily = Fonts.HindiFont;
-								run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+								run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 								run.FontWeight = FontWeights.Bold;
 								run.Text = $"{fromDate.Year}{Separator}{toDate.Year - 2000}";
 								textBlock.Inlines.Add(run);
 								run = new System.Windows.Documents.Run();
 								run.FontSize = TitleFontSize - 4;
-								run.FontFamily = Fonts.TextFamily25;
-								run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+								run.FontFamily = Fonts.EnglishFont;
+								run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 								run.FontWeight = FontWeights.Bold;
 								run.Text = ")";
 								textBlock.Inlines.Add(run);
@@ -685,8 +685,8 @@ namespace Horoscope
 							{
 								textBlock = new TextBlock();
 								textBlock.FontSize = TitleFontSize;
-								textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-								textBlock.FontFamily = Fonts.TextFamily25;
+								textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+								textBlock.FontFamily = Fonts.EnglishFont;
 								textBlock.FontWeight = FontWeights.Bold;
 								Grid.SetRow(textBlock, lastRow - 1);
 								Grid.SetRowSpan(textBlock, 2);
@@ -710,13 +710,13 @@ namespace Horoscope
 							rowIndex = 0;
 							firstColumnGrid = new Grid();
 							column = new ColumnDefinition();
-							column.Width = new GridLength(30.0 * PaddingUnit);
+							column.Width = new GridLength(30.0 * ColumnScale);
 							firstColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(33.0 * PaddingUnit);
+							column.Width = new GridLength(33.0 * ColumnScale);
 							firstColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(150.0 * PaddingUnit);
+							column.Width = new GridLength(150.0 * ColumnScale);
 							firstColumnGrid.ColumnDefinitions.Add(column);
 							for (int r = 0; r < firstColumnRows; r++)
 							{
@@ -724,13 +724,13 @@ namespace Horoscope
 							}
 							secondColumnGrid = new Grid();
 							column = new ColumnDefinition();
-							column.Width = new GridLength(30.0 * PaddingUnit);
+							column.Width = new GridLength(30.0 * ColumnScale);
 							secondColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(33.0 * PaddingUnit);
+							column.Width = new GridLength(33.0 * ColumnScale);
 							secondColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(150.0 * PaddingUnit);
+							column.Width = new GridLength(150.0 * ColumnScale);
 							secondColumnGrid.ColumnDefinitions.Add(column);
 							for (int r = 0; r < secondColumnRows; r++)
 							{
@@ -738,13 +738,13 @@ namespace Horoscope
 							}
 							thirdColumnGrid = new Grid();
 							column = new ColumnDefinition();
-							column.Width = new GridLength(30.0 * PaddingUnit);
+							column.Width = new GridLength(30.0 * ColumnScale);
 							thirdColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(33.0 * PaddingUnit);
+							column.Width = new GridLength(33.0 * ColumnScale);
 							thirdColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(150.0 * PaddingUnit);
+							column.Width = new GridLength(150.0 * ColumnScale);
 							thirdColumnGrid.ColumnDefinitions.Add(column);
 							for (int r = 0; r < thirdColumnRows; r++)
 							{
@@ -769,8 +769,8 @@ namespace Horoscope
 						cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 						textBlock = new TextBlock();
 						textBlock.FontSize = CellFontSize;
-						textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-						textBlock.FontFamily = Fonts.TextFamily25;
+						textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+						textBlock.FontFamily = Fonts.EnglishFont;
 						textBlock.Margin = new Thickness(2.0, 0.0, 0.0, 0.0);
 						textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 						textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -795,7 +795,7 @@ namespace Horoscope
 						cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 						textBlock = new TextBlock();
 						textBlock.FontSize = SmallFontSize2;
-						textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+						textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 						textBlock.FontFamily = Fonts.HindiFont;
 						textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 						textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -822,7 +822,7 @@ namespace Horoscope
 					cell = new Border();
 					cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 					textBlock = new TextBlock();
-					textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					textBlock.Margin = new Thickness(2.0, 0.0, 0.0, 0.0);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -876,8 +876,8 @@ namespace Horoscope
 						tableGrid.Children.Add(thirdColumnGrid);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(BorderRadius);
-						line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+						line.CornerRadius = new CornerRadius(CornerSize);
+						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Top;
 						Grid.SetRow(line, 2);
@@ -886,8 +886,8 @@ namespace Horoscope
 						tableGrid.Children.Add(line);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(BorderRadius);
-						line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+						line.CornerRadius = new CornerRadius(CornerSize);
+						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Bottom;
 						Grid.SetRow(line, 2);
@@ -896,8 +896,8 @@ namespace Horoscope
 						tableGrid.Children.Add(line);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-						line.CornerRadius = new CornerRadius(BorderRadius);
-						line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+						line.CornerRadius = new CornerRadius(CornerSize);
+						line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Bottom;
 						Grid.SetRow(line, lastRow - 1);
@@ -914,7 +914,7 @@ namespace Horoscope
 						{
 							line = new Border();
 							line.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-							line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+							line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							line.HorizontalAlignment = HorizontalAlignment.Right;
 							line.VerticalAlignment = VerticalAlignment.Stretch;
 							Grid.SetRow(line, 2);
@@ -922,11 +922,11 @@ namespace Horoscope
 							Grid.SetRowSpan(line, lastRow - 1);
 							tableGrid.Children.Add(line);
 						}
-						if (!BordersEnabled)
+						if (!RoundedFrame)
 						{
 							line = new Border();
 							line.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-							line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+							line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							line.HorizontalAlignment = HorizontalAlignment.Right;
 							line.VerticalAlignment = VerticalAlignment.Stretch;
 							Grid.SetRow(line, 2);
@@ -935,7 +935,7 @@ namespace Horoscope
 							tableGrid.Children.Add(line);
 							line = new Border();
 							line.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-							line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+							line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							line.HorizontalAlignment = HorizontalAlignment.Left;
 							line.VerticalAlignment = VerticalAlignment.Stretch;
 							Grid.SetRow(line, 2);
@@ -944,8 +944,8 @@ namespace Horoscope
 							tableGrid.Children.Add(line);
 							line = new Border();
 							line.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-							line.CornerRadius = new CornerRadius(BorderRadius);
-							line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+							line.CornerRadius = new CornerRadius(CornerSize);
+							line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							line.HorizontalAlignment = HorizontalAlignment.Stretch;
 							line.VerticalAlignment = VerticalAlignment.Bottom;
 							Grid.SetRow(line, lastRow);
@@ -954,11 +954,11 @@ namespace Horoscope
 							tableGrid.Children.Add(line);
 						}
 						outerBorder = new Border();
-						if (BordersEnabled)
+						if (RoundedFrame)
 						{
 							outerBorder.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-							outerBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-							outerBorder.CornerRadius = new CornerRadius(BorderRadius);
+							outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+							outerBorder.CornerRadius = new CornerRadius(CornerSize);
 						}
 						int headerRows = 1;
 						AddRangeRowRules(ref tableGrid, 2, headerRows + 1, lastRow);
@@ -973,7 +973,7 @@ namespace Horoscope
 						viewbox.Child = outerBorder;
 						pageGrid.Children.Add(viewbox);
 						Page.Children.Add(pageGrid);
-						Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.BackgroundColor);
+						Page.Background = new SolidColorBrush(ChartData.ChartColors.BackgroundColor);
 						if (i < festivalTable.Rows.Count - 1)
 						{
 							if (PageLimitEnabled)
@@ -1020,13 +1020,13 @@ namespace Horoscope
 							bottomMargin = bottom;
 							StartPage();
 							BaseOffset = 0;
-							ComputeScale(width, height);
+							SetPageScale(width, height);
 							scaledLeft = ScaleHorizontal(leftMargin);
 							scaledTop = ScaleVertical(top);
-							fontScale = PaddingUnit;
-							if (PaddingUnit > MarginUnit)
+							fontScale = ColumnScale;
+							if (ColumnScale > RowScale)
 							{
-								fontScale = MarginUnit;
+								fontScale = RowScale;
 							}
 							if (ChartType != 0 && ChartType != 11)
 							{
@@ -1046,13 +1046,13 @@ namespace Horoscope
 							tableGrid.Width = width * WidthScale;
 							tableGrid.Height = height * HeightScale;
 							column = new ColumnDefinition();
-							column.Width = new GridLength(213.0 * PaddingUnit);
+							column.Width = new GridLength(213.0 * ColumnScale);
 							tableGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(213.0 * PaddingUnit);
+							column.Width = new GridLength(213.0 * ColumnScale);
 							tableGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(214.0 * PaddingUnit);
+							column.Width = new GridLength(214.0 * ColumnScale);
 							tableGrid.ColumnDefinitions.Add(column);
 							lastRow = -1;
 							pageGrid = new Grid();
@@ -1069,10 +1069,10 @@ namespace Horoscope
 							viewbox.Stretch = Stretch.Uniform;
 							tableGrid.RowDefinitions.Add(new RowDefinition());
 							lastRow++;
-							tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * MarginUnit);
+							tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * RowScale);
 							tableGrid.RowDefinitions.Add(new RowDefinition());
 							lastRow++;
-							tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * MarginUnit);
+							tableGrid.RowDefinitions[lastRow].Height = new GridLength(12.0 * RowScale);
 							title = "Vrat and Parv";
 							if (ChartType != 0 && ChartType != 11)
 							{
@@ -1081,7 +1081,7 @@ namespace Horoscope
 							if (ChartType != 0 && ChartType != 11)
 							{
 								textBlock = new TextBlock();
-								textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+								textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 								Grid.SetRow(textBlock, lastRow - 1);
 								Grid.SetRowSpan(textBlock, 2);
 								Grid.SetColumn(textBlock, 0);
@@ -1091,28 +1091,28 @@ namespace Horoscope
 								run = new System.Windows.Documents.Run();
 								run.FontSize = TitleFontSize;
 								run.FontFamily = Fonts.HindiFont;
-								run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+								run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 								run.FontWeight = FontWeights.Bold;
 								run.Text = title;
 								textBlock.Inlines.Add(run);
 								run = new System.Windows.Documents.Run();
 								run.FontSize = TitleFontSize - 4;
-								run.FontFamily = Fonts.TextFamily25;
-								run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+								run.FontFamily = Fonts.EnglishFont;
+								run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 								run.FontWeight = FontWeights.Bold;
 								run.Text = " (";
 								textBlock.Inlines.Add(run);
 								run = new System.Windows.Documents.Run();
 								run.FontSize = TitleFontSize;
 								run.FontFamily = Fonts.HindiFont;
-								run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+								run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 								run.FontWeight = FontWeights.Bold;
 								run.Text = $"{fromDate.Year}{Separator}{toDate.Year - 2000}";
 								textBlock.Inlines.Add(run);
 								run = new System.Windows.Documents.Run();
 								run.FontSize = TitleFontSize - 4;
-								run.FontFamily = Fonts.TextFamily25;
-								run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+								run.FontFamily = Fonts.EnglishFont;
+								run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 								run.FontWeight = FontWeights.Bold;
 								run.Text = ")";
 								textBlock.Inlines.Add(run);
@@ -1122,8 +1122,8 @@ namespace Horoscope
 							{
 								textBlock = new TextBlock();
 								textBlock.FontSize = TitleFontSize;
-								textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-								textBlock.FontFamily = Fonts.TextFamily25;
+								textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+								textBlock.FontFamily = Fonts.EnglishFont;
 								textBlock.FontWeight = FontWeights.Bold;
 								Grid.SetRow(textBlock, lastRow - 1);
 								Grid.SetRowSpan(textBlock, 2);
@@ -1146,13 +1146,13 @@ namespace Horoscope
 							rowIndex = 0;
 							firstColumnGrid = new Grid();
 							column = new ColumnDefinition();
-							column.Width = new GridLength(30.0 * PaddingUnit);
+							column.Width = new GridLength(30.0 * ColumnScale);
 							firstColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(33.0 * PaddingUnit);
+							column.Width = new GridLength(33.0 * ColumnScale);
 							firstColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(150.0 * PaddingUnit);
+							column.Width = new GridLength(150.0 * ColumnScale);
 							firstColumnGrid.ColumnDefinitions.Add(column);
 							for (int r = 0; r < firstColumnRows; r++)
 							{
@@ -1160,13 +1160,13 @@ namespace Horoscope
 							}
 							secondColumnGrid = new Grid();
 							column = new ColumnDefinition();
-							column.Width = new GridLength(30.0 * PaddingUnit);
+							column.Width = new GridLength(30.0 * ColumnScale);
 							secondColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(33.0 * PaddingUnit);
+							column.Width = new GridLength(33.0 * ColumnScale);
 							secondColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(150.0 * PaddingUnit);
+							column.Width = new GridLength(150.0 * ColumnScale);
 							secondColumnGrid.ColumnDefinitions.Add(column);
 							for (int r = 0; r < secondColumnRows; r++)
 							{
@@ -1174,13 +1174,13 @@ namespace Horoscope
 							}
 							thirdColumnGrid = new Grid();
 							column = new ColumnDefinition();
-							column.Width = new GridLength(30.0 * PaddingUnit);
+							column.Width = new GridLength(30.0 * ColumnScale);
 							thirdColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(33.0 * PaddingUnit);
+							column.Width = new GridLength(33.0 * ColumnScale);
 							thirdColumnGrid.ColumnDefinitions.Add(column);
 							column = new ColumnDefinition();
-							column.Width = new GridLength(150.0 * PaddingUnit);
+							column.Width = new GridLength(150.0 * ColumnScale);
 							thirdColumnGrid.ColumnDefinitions.Add(column);
 							for (int r = 0; r < thirdColumnRows; r++)
 							{

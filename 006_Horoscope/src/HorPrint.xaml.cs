@@ -16,15 +16,15 @@ namespace Horoscope
       double bottomMargin = bottom;
       StartPage();
       BaseOffset = 0;
-      ComputeScale(width, height);
-      double leftPx = ScaleHorizontal(leftMargin);
-      double topPx = ScaleVertical(top);
+      SetPageSize(width, height);
+      double leftPx = ToHorizontalPixels(leftMargin);
+      double topPx = ToVerticalPixels(top);
       // The smaller of the column and row scales is used, so text sized for one axis never
       // overflows the other.
-      double scale = PaddingUnit;
-      if (PaddingUnit > MarginUnit)
+      double scale = ColumnScale;
+      if (ColumnScale > RowScale)
       {
-        scale = MarginUnit;
+        scale = RowScale;
       }
       // Charts 0 and 11 get the smaller small-font and cell offsets. All other charts get larger
       // ones.
@@ -51,31 +51,31 @@ namespace Horoscope
       ColumnDefinition column = new ColumnDefinition();
       // The first column holds the minute labels. The eight hour columns are 75 units each, so the
       // total width is (40 + 8 × 75) × ColumnScale = 640 × ColumnScale.
-      column.Width = new GridLength(40d * PaddingUnit);
+      column.Width = new GridLength(40d * ColumnScale);
       table.ColumnDefinitions.Add(column);
       column = new ColumnDefinition();
-      column.Width = new GridLength(75d * PaddingUnit);
+      column.Width = new GridLength(75d * ColumnScale);
       table.ColumnDefinitions.Add(column);
       column = new ColumnDefinition();
-      column.Width = new GridLength(75d * PaddingUnit);
+      column.Width = new GridLength(75d * ColumnScale);
       table.ColumnDefinitions.Add(column);
       column = new ColumnDefinition();
-      column.Width = new GridLength(75d * PaddingUnit);
+      column.Width = new GridLength(75d * ColumnScale);
       table.ColumnDefinitions.Add(column);
       column = new ColumnDefinition();
-      column.Width = new GridLength(75d * PaddingUnit);
+      column.Width = new GridLength(75d * ColumnScale);
       table.ColumnDefinitions.Add(column);
       column = new ColumnDefinition();
-      column.Width = new GridLength(75d * PaddingUnit);
+      column.Width = new GridLength(75d * ColumnScale);
       table.ColumnDefinitions.Add(column);
       column = new ColumnDefinition();
-      column.Width = new GridLength(75d * PaddingUnit);
+      column.Width = new GridLength(75d * ColumnScale);
       table.ColumnDefinitions.Add(column);
       column = new ColumnDefinition();
-      column.Width = new GridLength(75d * PaddingUnit);
+      column.Width = new GridLength(75d * ColumnScale);
       table.ColumnDefinitions.Add(column);
       column = new ColumnDefinition();
-      column.Width = new GridLength(75d * PaddingUnit);
+      column.Width = new GridLength(75d * ColumnScale);
       table.ColumnDefinitions.Add(column);
       TextBlock textBlock;
       // row starts at -1 so that the first row++ makes it 0. From then on, row always indexes the
@@ -173,10 +173,10 @@ namespace Horoscope
       {
         table.RowDefinitions.Add(new RowDefinition());
         row++;
-        table.RowDefinitions[row].Height = new GridLength(16d * MarginUnit);
+        table.RowDefinitions[row].Height = new GridLength(16d * RowScale);
         table.RowDefinitions.Add(new RowDefinition());
         row++;
-        table.RowDefinitions[row].Height = new GridLength(16d * MarginUnit);
+        table.RowDefinitions[row].Height = new GridLength(16d * RowScale);
         textBlock = new TextBlock();
         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
         Grid.SetRow(textBlock, row - 1);
@@ -186,7 +186,7 @@ namespace Horoscope
         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
         run = new Run();
-        run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+        run.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("lBirthDetails"), ref ResourceStrings)[7];
         run.FontFamily = Fonts.TextFamily11;
         run.FontSize = TitleFontSize2;
         run.FontWeight = FontWeights.Bold;
@@ -207,7 +207,7 @@ namespace Horoscope
         run.FontWeight = FontWeights.Bold;
         textBlock.Inlines.Add(run);
         run = new Run();
-        run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+        run.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("DirectionLabelsFullNm"), ref ResourceStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
         run.FontFamily = Fonts.TextFamily11;
         run.FontSize = TitleFontSize2;
         run.FontWeight = FontWeights.Bold;
@@ -240,7 +240,7 @@ namespace Horoscope
         table.Children.Add(textBlock);
         border = new Border();
         border.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-        border.CornerRadius = new CornerRadius(BorderRadius);
+        border.CornerRadius = new CornerRadius(BorderCornerRadius);
         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
         border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -269,7 +269,7 @@ namespace Horoscope
         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
         // This label sits in column 0 of the first block's header row only.
-        textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+        textBlock.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("PanchHMS"), ref ResourceStrings)[1];
         table.Children.Add(textBlock);
         settings = new SetClass();
         settings.DOB.StrToDtType("01/01/2001");
@@ -328,7 +328,7 @@ namespace Horoscope
             // are added again. Later copies overlap the first ones in the same place.
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(BorderCornerRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -338,7 +338,7 @@ namespace Horoscope
             table.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(BorderCornerRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -501,7 +501,7 @@ namespace Horoscope
       }
       border = new Border();
       border.BorderThickness = new Thickness(0d, 0.5, 0d, 0d);
-      border.CornerRadius = new CornerRadius(BorderRadius);
+      border.CornerRadius = new CornerRadius(BorderCornerRadius);
       border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
       border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
       border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -513,7 +513,7 @@ namespace Horoscope
       table.Children.Add(border);
       border = new Border();
       border.BorderThickness = new Thickness(0d, 0.5, 0d, 0.5);
-      border.CornerRadius = new CornerRadius(BorderRadius);
+      border.CornerRadius = new CornerRadius(BorderCornerRadius);
       border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
       border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
       border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -522,7 +522,7 @@ namespace Horoscope
       Grid.SetColumn(border, 0);
       Grid.SetColumnSpan(border, 9);
       table.Children.Add(border);
-      if (!BordersEnabled)
+      if (!ShowFrame)
       {
         border = new Border();
         border.BorderThickness = new Thickness(0.5, 0d, 0.5, 0d);
@@ -546,11 +546,11 @@ namespace Horoscope
       // The outer frame is always created, because the table is placed inside it. It only gets a
       // visible border when ShowFrame is set.
       frame = new Border();
-      if (BordersEnabled)
+      if (ShowFrame)
       {
         frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
         frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-        frame.CornerRadius = new CornerRadius(BorderRadius);
+        frame.CornerRadius = new CornerRadius(BorderCornerRadius);
       }
       columnCount = 9;
       // These helpers receive the finished row count. They must run after all rows are added, and

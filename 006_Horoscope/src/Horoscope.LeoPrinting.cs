@@ -145,7 +145,7 @@ namespace Horoscope
             // every column.
             bd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
             bd.CornerRadius = new CornerRadius(cRad);
-            bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             bd.HorizontalAlignment = HorizontalAlignment.Stretch;
             bd.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(bd, 0); Grid.SetColumn(bd, 0);
@@ -155,16 +155,16 @@ namespace Horoscope
 
             // Latitudes is reused to hold the three calendar titles. Each resource string must
             // split into enough parts for indices 0, 3 and 4.
-            Latitudes = new string[3]{GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0]
-                                     ,GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[3]
-                                     ,GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[4]};
+            Latitudes = new string[3]{ChartData.SplitResourceText(rgg.GetString("PrnAstroGraph"), ref rgg)[0]
+                                     ,ChartData.SplitResourceText(rgg.GetString("AstroCalendarTypeNm"), ref rgg)[3]
+                                     ,ChartData.SplitResourceText(rgg.GetString("AstroCalendarTypeNm"), ref rgg)[4]};
 
             String sw;
             TextBlock yt = new TextBlock();
             yt.FontSize = HeaderFontSize;
             yt.FontFamily = Fonts.TextFamily08;
             yt.FontWeight = FontWeights.Bold;
-            yt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            yt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // Each calendar title spans its name column and the number column after it: columns
             // 0–1, 2–3 and 4–5.
             sw = Latitudes[0];
@@ -178,7 +178,7 @@ namespace Horoscope
             yt.FontSize = HeaderFontSize;
             yt.FontFamily = Fonts.TextFamily08;
             yt.FontWeight = FontWeights.Bold;
-            yt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            yt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(yt, ri); Grid.SetColumn(yt, 2);
             Grid.SetColumnSpan(yt, 2); yt.HorizontalAlignment = HorizontalAlignment.Center;
             yt.VerticalAlignment = VerticalAlignment.Center;
@@ -190,7 +190,7 @@ namespace Horoscope
             yt.FontSize = HeaderFontSize;
             yt.FontFamily = Fonts.TextFamily08;
             yt.FontWeight = FontWeights.Bold;
-            yt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            yt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(yt, ri); Grid.SetColumn(yt, 4);
             Grid.SetColumnSpan(yt, 2); yt.HorizontalAlignment = HorizontalAlignment.Center;
             yt.VerticalAlignment = VerticalAlignment.Center;
@@ -200,9 +200,9 @@ namespace Horoscope
 
             // Six headers for columns 6 through 11, in the same order as the values written in the
             // month loop.
-            String[] strHd = new string[6]{GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"),ref LanguageResources)[2],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"),ref LanguageResources)[3]
-                                         ,GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm"),ref LanguageResources)[10],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm"),ref LanguageResources)[11],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm"),ref LanguageResources)[12]
-                                        ,GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"),ref LanguageResources)[9]};
+            String[] strHd = new string[6]{ChartData.SplitResourceText(rgg.GetString("PrnPunchEphPlanetRpt"),ref rgg)[2],ChartData.SplitResourceText(rgg.GetString("PrnPunchEphPlanetRpt"),ref rgg)[3]
+                                         ,ChartData.SplitResourceText(rgg.GetString("AstroPlanetNm"),ref rgg)[10],ChartData.SplitResourceText(rgg.GetString("AstroPlanetNm"),ref rgg)[11],ChartData.SplitResourceText(rgg.GetString("AstroPlanetNm"),ref rgg)[12]
+                                        ,ChartData.SplitResourceText(rgg.GetString("tPlanetDegree"),ref rgg)[9]};
 
             // pq runs from 1 to 6, so the header goes to column pq + 5 (6 to 11) and takes its
             // text from strHd[pq - 1].
@@ -213,7 +213,7 @@ namespace Horoscope
                 yt.FontSize = HeaderFontSize;
                 yt.FontFamily = Fonts.TextFamily08;
                 yt.FontWeight = FontWeights.Bold;
-                yt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                yt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(yt, ri); Grid.SetColumn(yt, pq + 5);
                 yt.HorizontalAlignment = HorizontalAlignment.Center;
                 yt.VerticalAlignment = VerticalAlignment.Center;
@@ -229,8 +229,8 @@ namespace Horoscope
             // This call fills every ref output. The loop below reads twelve entries from each one.
             Pn.CallEphemeriesReportTamilKerala(dt, ref htDay, ref htDate, ref htTitle, ref htNkt, ref htDeg, ref sYr, ref sMn, ref sDt, ref dtM, ref nmTam, ref nmMal);
 
-            string[] strTam = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnTamilMahNm3"), ref LanguageResources);
-            string[] strMal = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKeralaMahNm3"), ref LanguageResources);
+            string[] strTam = ChartData.SplitResourceText(rgg.GetString("PrnTamilMahNm3"), ref rgg);
+            string[] strMal = ChartData.SplitResourceText(rgg.GetString("PrnKeralaMahNm3"), ref rgg);
             for (int i = 0; i < 12; i++)
             {
                 g1.RowDefinitions.Add(new RowDefinition()); ri++;
@@ -245,7 +245,7 @@ namespace Horoscope
                 // dtM[i].Month is 1-based and MonthNames is 0-based, so March (3) reads
                 // MonthNames[2].
                 sw1 = (MonthNames[dtM[i].Month - 1].ToString());
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
@@ -260,7 +260,7 @@ namespace Horoscope
                 // selects strTam[4]. A non-numeric value throws FormatException, and "0" throws
                 // IndexOutOfRangeException.
                 sw = strTam[System.Convert.ToInt32(sDt[i]) - 1].ToString();
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 2);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
@@ -274,7 +274,7 @@ namespace Horoscope
                 // Like the Tamil column, but the 1-based index comes from nmMal[i]. Column 5 shows
                 // nmTam[i] as raw text instead.
                 sw = strMal[System.Convert.ToInt32(nmMal[i]) - 1].ToString();
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 4);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
@@ -285,7 +285,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 // The Hashtables are keyed by the loop index 0 to 11. A missing key returns null,
                 // and ToString then throws NullReferenceException.
                 sw = htDay[i].ToString();
@@ -298,7 +298,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 sw = sMn[i].ToString();
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 3);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
@@ -310,7 +310,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 sw = (nmTam[i].ToString());
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 5);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
@@ -332,7 +332,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 // D2 pads to at least two digits only. A value of 123 prints as "123", not
                 // truncated.
                 sw = System.String.Format("{0:D2}", System.Convert.ToInt32(d2[8])) + ":" + sRt;
@@ -347,7 +347,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 sw = System.String.Format("{0:D2}", System.Convert.ToInt32(d2[9])) + ":" + sRt;
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 7);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -360,7 +360,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 sw = System.String.Format("{0:D2}", System.Convert.ToInt32(d2[10])) + ":" + sRt;
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 8);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -374,7 +374,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 sw = System.String.Format("{0:D2}", System.Convert.ToInt32(d2[11])) + ":" + sRt;
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 9);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -387,7 +387,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 sw = System.String.Format("{0:D2}", System.Convert.ToInt32(d2[12])) + ":" + sRt;
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 10);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -403,7 +403,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 sw = sRt;
                 Grid.SetRow(txt, ri); Grid.SetColumn(txt, 11);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -422,7 +422,7 @@ namespace Horoscope
 
                     bd = new Border();
                     bd.BorderThickness = new Thickness(1, 0, 0, 0);
-                    bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     bd.HorizontalAlignment = HorizontalAlignment.Right;
                     bd.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(bd, 0); Grid.SetColumn(bd, iarr[j]);
@@ -433,7 +433,7 @@ namespace Horoscope
 
                 bd = new Border();
                 bd.BorderThickness = new Thickness(1, 0, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bd.HorizontalAlignment = HorizontalAlignment.Left;
                 bd.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(bd, 0); Grid.SetColumn(bd, 0);
@@ -443,7 +443,7 @@ namespace Horoscope
                 bd = new Border();
                 bd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
                 bd.CornerRadius = new CornerRadius(cRad);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bd.HorizontalAlignment = HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = VerticalAlignment.Top;
                 Grid.SetRow(bd, 0); Grid.SetColumn(bd, 0);
@@ -454,7 +454,7 @@ namespace Horoscope
                 bd = new Border();
                 bd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
                 bd.CornerRadius = new CornerRadius(cRad);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bd.HorizontalAlignment = HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = VerticalAlignment.Bottom;
                 // Anchored to the last month row, so it closes the bottom of the table.
@@ -471,7 +471,7 @@ namespace Horoscope
             {
 
                 b1.BorderThickness = new Thickness(1, 1, 1, 1);
-                b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                b1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 b1.CornerRadius = new CornerRadius(cRad);
             }
             int iend = 9;

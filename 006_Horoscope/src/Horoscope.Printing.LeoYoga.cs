@@ -18,15 +18,15 @@ namespace Horoscope
         {
             BaseOffset = 0;
             UpdatePageScale(pageWidth, pageHeight);
-            double marginLeft = PaddingUnit(left);
-            double marginTop = ScaleY(top);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
 
             // Fonts use paddingUnit capped at MaxScale, but the column widths below use the
             // uncapped paddingUnit.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > MaxScale)
             {
-                scale = MarginUnit;
+                scale = MaxScale;
             }
             // FontScale sits halfway between the clamped scale and 1, so spacing grows more slowly
             // than fonts. For example, a scale of 1.4 gives 1.2.
@@ -59,8 +59,8 @@ namespace Horoscope
             tb.TextWrapping = TextWrapping.Wrap;
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily01;
-            tb.FontWeight = GetFontWeight(Fonts.TextStyle01);
-            tb.FontStyle = GetFontStyle(Fonts.TextStyle01);
+            tb.FontWeight = ToFontWeight(Fonts.TextStyle01);
+            tb.FontStyle = ToFontStyle(Fonts.TextStyle01);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Top;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
@@ -113,7 +113,7 @@ namespace Horoscope
             for (int col = 0; col < 4; col++)
             {
                 cell = CreateAspectCell(GlobalState.DefaultScheme.ThemeColor03, HeaderFontSize, Fonts.TextFamily08,
-                    GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), row, col);
+                    ToFontWeight(Fonts.TextStyle08), ToFontStyle(Fonts.TextStyle08), row, col);
                 if (col == 0)
                 {
                     cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -133,7 +133,7 @@ namespace Horoscope
                 row++;
 
                 cell = CreateAspectCell(GlobalState.DefaultScheme.ThemeColor10, SmallFontSize2, Fonts.TextFamily05,
-                    GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), row, 0);
+                    ToFontWeight(Fonts.TextStyle05), ToFontStyle(Fonts.TextStyle05), row, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.Margin = new Thickness(CellMargin, 0d, 0d, 0d);
                 cell.Text = HeaderTexts[i];
@@ -143,7 +143,7 @@ namespace Horoscope
                 for (int col = 1; col < 4; col++)
                 {
                     cell = CreateAspectCell(GlobalState.DefaultScheme.ThemeColor10, CellFontSize, Fonts.TextFamily25,
-                        GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), row, col);
+                        ToFontWeight(Fonts.TextStyle05), ToFontStyle(Fonts.TextStyle05), row, col);
                     cell.HorizontalAlignment = HorizontalAlignment.Center;
                     cell.Text = values[col - 1].ToString();
                     table.Children.Add(cell);
@@ -186,8 +186,8 @@ namespace Horoscope
             tb.Width = panel.Width;
             tb.TextWrapping = TextWrapping.Wrap;
             tb.TextAlignment = TextAlignment.Justify;
-            tb.FontWeight = GetFontWeight(Fonts.TextStyle01);
-            tb.FontStyle = GetFontStyle(Fonts.TextStyle01);
+            tb.FontWeight = ToFontWeight(Fonts.TextStyle01);
+            tb.FontStyle = ToFontStyle(Fonts.TextStyle01);
 
             string[] content = comment.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             textString = "";
@@ -374,8 +374,8 @@ namespace Horoscope
             tb.Width = contentPanel.Width;
             tb.TextWrapping = TextWrapping.Wrap;
             tb.TextAlignment = TextAlignment.Justify;
-            tb.FontWeight = GetFontWeight(Fonts.TextStyle02);
-            tb.FontStyle = GetFontStyle(Fonts.TextStyle02);
+            tb.FontWeight = ToFontWeight(Fonts.TextStyle02);
+            tb.FontStyle = ToFontStyle(Fonts.TextStyle02);
             return tb;
         }
     }

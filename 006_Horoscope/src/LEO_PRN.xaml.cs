@@ -56,26 +56,26 @@ namespace Horoscope
             // HeaderTexts is reassigned on every call. This method reads segments 2 to 14, so the
             // template must expand to at least 15 segments or a later row throws
             // IndexOutOfRangeException.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchang1Str"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(local_ci.GetString("PrnPanchang1Str"), ref local_ci);
             // Indexed directly by OptCalanderMode, so the template needs one segment for every
             // mode value that can be set.
-            string sCalType = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[DallaRa.GlobalFunction.OptCalanderMode];
+            string sCalType = GlobalState.ExpandTemplateSegments(local_ci.GetString("AstroCalendarTypeNm"), ref local_ci)[DallaRa.GlobalFunction.OptCalanderMode];
 
             // Segment 2 is the row 3 label when OptCalanderMode is 5 or less.
-            string sSunrise = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[2];
+            string sSunrise = GlobalState.ExpandTemplateSegments(local_ci.GetString("PanchRpt3OptNm"), ref local_ci)[2];
             string sVal = "";
             string sVal2 = "";
 
 
             // sVal2 is always the Samvat term. sVal defaults to Saka and is replaced for mode 2
             // and mode 4 only; every other mode keeps Saka.
-            sVal2 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0];
-            sVal = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0];
+            sVal2 = GlobalState.ExpandTemplateSegments(local_ci.GetString("Samvat"), ref local_ci)[0];
+            sVal = GlobalState.ExpandTemplateSegments(local_ci.GetString("Saka"), ref local_ci)[0];
             if (GlobalFunction.OptCalanderMode == 2)
-                sVal = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("San"), ref LanguageResources)[0];
+                sVal = GlobalState.ExpandTemplateSegments(local_ci.GetString("San"), ref local_ci)[0];
 
             else if (GlobalFunction.OptCalanderMode == 4)
-                sVal = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Kollam"), ref LanguageResources)[0];
+                sVal = GlobalState.ExpandTemplateSegments(local_ci.GetString("Kollam"), ref local_ci)[0];
 
             // The table and BorderGrid get the same size. The Viewbox then stretches the table to
             // fill BorderGrid.
@@ -137,12 +137,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
@@ -165,7 +165,7 @@ namespace Horoscope
                 // The 1-unit height with a 0.25 top edge draws a hairline, not a box.
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // The 3-unit left margin keeps the rule from touching the label text.
@@ -182,8 +182,8 @@ namespace Horoscope
              // The value cell sets no FontSize on the TextBlock. Each run carries its own size,
              // and the colon and value use different colours.
              text = new TextBlock();
-            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -195,14 +195,14 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             // The colon uses DegreeColor to match the label. The value run that follows uses
             // TextColor.
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.DataFontName;
             run.Text = sData;
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
 
@@ -216,16 +216,16 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0];
+            run.Text = GlobalState.ExpandTemplateSegments(local_ci.GetString("Mah"), ref local_ci)[0];
             run.FontFamily = Fonts.LabelFontName;
             text.Inlines.Add(run);
             if (UseTableBorder != true)
@@ -234,7 +234,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -248,8 +248,8 @@ namespace Horoscope
             sData = FestivalNames[ParamaTithi - 1];   
 
             text = new TextBlock();
-            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -259,7 +259,7 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
@@ -269,7 +269,7 @@ namespace Horoscope
             run.FontFamily = Fonts.TitleFontName;
             run.Text = sData;
             run.FontSize = SmallFontSize2;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -281,12 +281,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -307,7 +307,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -324,8 +324,8 @@ namespace Horoscope
                 sData = PakshaNames[(int)aMuhurtham[3]];
 
                 text = new TextBlock();
-                text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-                text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+                text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+                text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -335,14 +335,14 @@ namespace Horoscope
                 run.FontFamily = Fonts.DataFontName;
                 run.Text = ": ";
                 run.FontSize = CellFontSize;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 text.Inlines.Add(run);
 
                 run = new Run();
                 run.FontFamily = Fonts.TitleFontName;
                 run.Text = sData;
                 run.FontSize = SmallFontSize2;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 text.Inlines.Add(run);
 
                 gPanchang.Children.Add(text);
@@ -352,8 +352,8 @@ namespace Horoscope
                 // Sunrise is an int from CallAfterCalanderChange, printed without formatting.
                 sData = Sunrise.ToString();
                 text = new TextBlock();
-                text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-                text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+                text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+                text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -363,14 +363,14 @@ namespace Horoscope
                 run.FontFamily = Fonts.DataFontName;
                 run.Text = ": ";
                 run.FontSize = CellFontSize;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 text.Inlines.Add(run);
 
                 run = new Run();
                 run.FontFamily = Fonts.DataFontName;
                 run.Text = sData;
                 run.FontSize = CellFontSize;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 text.Inlines.Add(run);
 
                 gPanchang.Children.Add(text);
@@ -384,12 +384,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -402,7 +402,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -415,8 +415,8 @@ namespace Horoscope
                   sData =  aMuhurtham[4].ToString();
 
             text = new TextBlock();
-            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -426,14 +426,14 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.DataFontName;
             run.Text = sData;
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -443,12 +443,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -461,7 +461,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -474,8 +474,8 @@ namespace Horoscope
             g1.FormatHourMinuteSecondRound(aMuhurtham[5], out sData);
 
             text = new TextBlock();
-            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -485,14 +485,14 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.DataFontName;
             run.Text = sData;
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -504,12 +504,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -522,7 +522,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -535,8 +535,8 @@ namespace Horoscope
                   sData = aMuhurtham[6].ToString();
 
             text = new TextBlock();
-            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -546,14 +546,14 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.DataFontName;
             run.Text = sData;
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -563,12 +563,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -581,7 +581,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -594,8 +594,8 @@ namespace Horoscope
             sData = NakshatraNames3[(int)aMuhurtham[9]];
 
             text = new TextBlock();
-            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -605,14 +605,14 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.TitleFontName;
             run.Text = sData;
             run.FontSize = SmallFontSize2;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -622,12 +622,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -640,7 +640,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -665,16 +665,16 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.DataFontName;
             run.Text = sData;
-            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             run = new Run();
@@ -683,9 +683,9 @@ namespace Horoscope
             // smaller title font size, not the cell size.
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -695,12 +695,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -713,7 +713,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -726,8 +726,8 @@ namespace Horoscope
                   sData = NakshatraNames3[(int)aMuhurtham[11]];
 
             text = new TextBlock();
-            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -737,14 +737,14 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.TitleFontName;
             run.Text = sData;
             run.FontSize = SmallFontSize2;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -754,12 +754,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -772,7 +772,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -786,8 +786,8 @@ namespace Horoscope
             sData = YogaNames[(int)aMuhurtham[12]];
             
             text = new TextBlock();
-            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -797,14 +797,14 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.TitleFontName;
             run.Text = sData;
             run.FontSize = SmallFontSize2;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -814,12 +814,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -832,7 +832,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -853,25 +853,25 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.DataFontName;
             run.Text = sData;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.TitleFontName;
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -881,12 +881,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -899,7 +899,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -910,8 +910,8 @@ namespace Horoscope
             sData = YogaNames[(int)aMuhurtham[14]];
 
             text = new TextBlock();
-            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -921,14 +921,14 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.TitleFontName;
             run.Text = sData;
             run.FontSize = SmallFontSize2;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -938,12 +938,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -956,7 +956,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -970,8 +970,8 @@ namespace Horoscope
             sData = KaranNames[(int)aMuhurtham[15]];
 
             text = new TextBlock();
-            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -981,14 +981,14 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.TitleFontName;
             run.Text = sData;
             run.FontSize = SmallFontSize2;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -998,12 +998,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -1016,7 +1016,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -1036,25 +1036,25 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.DataFontName;
             run.Text = sData;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.TitleFontName;
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            run.FontStyle = GetFontStyle(Fonts.DataFontAttr);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            run.FontStyle = SetFontStyle(Fonts.DataFontAttr);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -1064,12 +1064,12 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = LabelFontSize;
             text.FontFamily = Fonts.LabelFontName;
-            text.FontWeight = GetFontWeight(Fonts.LabelFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.LabelFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.LabelFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.LabelFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(text, ri);
             Grid.SetColumn(text, 0);
             run = new Run();
@@ -1082,7 +1082,7 @@ namespace Horoscope
                 lBorderLine.Width = 145d * ScalingFactorH;
                 lBorderLine.Height = 1d;
                 lBorderLine.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                lBorderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 lBorderLine.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBorderLine.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lBorderLine.Margin = new Thickness(3d, 0d, 1d, 0d);
@@ -1094,8 +1094,8 @@ namespace Horoscope
             sData = KaranNames[(int)aMuhurtham[17]];
 
             text = new TextBlock();
-            text.FontWeight = GetFontWeight(Fonts.DataFontAttr);
-            text.FontStyle = GetFontStyle(Fonts.DataFontAttr);
+            text.FontWeight = SetFontWeight(Fonts.DataFontAttr);
+            text.FontStyle = SetFontStyle(Fonts.DataFontAttr);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.Margin = new Thickness(TextLeftMargin, 0d, 0d, 0d);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1105,14 +1105,14 @@ namespace Horoscope
             run.FontFamily = Fonts.DataFontName;
             run.Text = ": ";
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             text.Inlines.Add(run);
 
             run = new Run();
             run.FontFamily = Fonts.TitleFontName;
             run.Text = sData;
             run.FontSize = SmallFontSize2;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             text.Inlines.Add(run);
 
             gPanchang.Children.Add(text);
@@ -1126,7 +1126,7 @@ namespace Horoscope
                 Border sBorder = new Border();
         
                 sBorder.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                sBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                sBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
        
                 // BorderCurveRadius rounds the outer frame only. The inner rules come from the
                 // helpers below.

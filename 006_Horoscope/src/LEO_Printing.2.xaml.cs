@@ -230,15 +230,15 @@ namespace Horoscope
         {
             BaseOffset = 0;
             resetParaVariables(width, height);
-            double left = ScaleHorizontal(marL);
-            double top = ScaleVertical(marT);
+            double left = ToPageX(marL);
+            double top = ToPageY(marT);
 
             // The scale factor is capped at alcl, so fonts stop growing on large pages. For
             // example, with BaseSize 10, Padding 2 and ar 1.5, the size is (int)18 = 18.
             double ar = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > alcl)
             {
-                ar = MarginUnit;
+                ar = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * ar);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * ar);
@@ -253,7 +253,7 @@ namespace Horoscope
             }
             Grid grMain = new Grid();
 
-            grMain.Width = width * WidthScale;
+            grMain.Width = width * alci;
             grMain.Height = height * HeightScale;
             ColumnDefinition DefaultColumn = new ColumnDefinition();
             // All ten columns share a fixed width of 64 * paddingUnit. The Viewbox below then
@@ -304,7 +304,7 @@ namespace Horoscope
             grx.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vbx = new Viewbox();
             grx.Margin = new System.Windows.Thickness(left, top, marR, marB);
-            grx.Width = width * WidthScale;
+            grx.Width = width * alci;
             grx.Height = height * HeightScale;
             grx.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbx, 0);
@@ -335,7 +335,7 @@ namespace Horoscope
             runn.FontSize = TitleFontSize2;
             runn.FontFamily = Fonts.TextFamily06;
             runn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            runn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[10];
+            runn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum)[10];
             tb.Inlines.Add(runn);
             runn = new Run();
             runn.FontFamily = Fonts.TextFamily25;
@@ -353,7 +353,7 @@ namespace Horoscope
             // Each friendship code from y is used as an index into u. Codes 1 to 5 pick the
             // localized PrnFriendship labels, and codes 0 and 6 show a triple Separator. Any code
             // above 6 would be out of range.
-            string[] u = new string[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[4], Separator + Separator + Separator };
+            string[] u = new string[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[3], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[4], Separator + Separator + Separator };
             grMain.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             rc++;
             tb = new TextBlock();
@@ -419,12 +419,12 @@ namespace Horoscope
                     grMain.Children.Add(tb);
                 }
             }
-            if (BordersEnabled)
+            if (albc)
             {
                 Border borderw = new Border();
                 borderw.BorderThickness = new Thickness(1, 1, 1, 1);
                 borderw.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                borderw.CornerRadius = new CornerRadius(BorderRadius);
+                borderw.CornerRadius = new CornerRadius(albg);
                 int col = 9;
                 // The rules start at row 2, below the title, and end at the last row, rc + 1 being
                 // the row count. Horizontal rules go under rows 1 and 2 and then under every data
@@ -451,13 +451,13 @@ namespace Horoscope
         {
             BaseOffset = 0;
             resetParaVariables(width, height);
-            double left = ScaleHorizontal(marL);
-            double top = ScaleVertical(marT);
+            double left = ToPageX(marL);
+            double top = ToPageY(marT);
 
             double ar = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > alcl)
             {
-                ar = MarginUnit;
+                ar = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * ar);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * ar);
@@ -471,7 +471,7 @@ namespace Horoscope
                 AdjustedFontSize = (int)((akua - 3 + Padding) * ar);
             }
             Grid grMain = new Grid();
-            grMain.Width = width * WidthScale;
+            grMain.Width = width * alci;
             grMain.Height = height * HeightScale;
 
             ColumnDefinition co = new ColumnDefinition();
@@ -543,7 +543,7 @@ namespace Horoscope
             gr.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb = new Viewbox();
             gr.Margin = new System.Windows.Thickness(left, top, marR, marB);
-            gr.Width = width * WidthScale;
+            gr.Width = width * alci;
             gr.Height = height * HeightScale;
             gr.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
@@ -577,7 +577,7 @@ namespace Horoscope
 
             grMain.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             rc++;
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
             // flt to nhb picks which entries of the order array q are shown. With OptAshtakVarga
             // off, or on with any order other than 1, entries 0 to 7 are shown (8 rows). With
             // order 1, entries 1 to 7 are shown; with order 0 and the option on, entries 0 to 6
@@ -616,7 +616,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.Text = PlanetNames2[q[qsl]];
                 grMain.Children.Add(tb);
             }
@@ -633,7 +633,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            tb.Margin = new Thickness(albd, 0, 0, 0);
             tb.Text = Latitudes[0];
             grMain.Children.Add(tb);
 
@@ -649,7 +649,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            tb.Margin = new Thickness(albd, 0, 0, 0);
             tb.Text = Latitudes[1];
             grMain.Children.Add(tb);
 
@@ -670,7 +670,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, qk);
                 tb.HorizontalAlignment = HorizontalAlignment.Right;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                tb.Margin = new Thickness(0, 0, albe, 0);
                 // Column 13 shows the total label (Latitudes[3]); columns 1 to 12 show
                 // HouseNames[0..11].
                 if (qk < 13)
@@ -697,7 +697,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, qk);
                     tb.HorizontalAlignment = HorizontalAlignment.Right;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    tb.Margin = new Thickness(0, 0, albe, 0);
                     // Scores are looked up through q, so row order follows the chosen planet
                     // order, and the label in column 0 uses the same q index.
                     tb.Text = GlobalFunction.ActiveSet.SarvAshtak[q[ab]][qk].ToString();
@@ -721,20 +721,20 @@ namespace Horoscope
                     Grid.SetColumn(tb, qk);
                     tb.HorizontalAlignment = HorizontalAlignment.Right;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    tb.Margin = new Thickness(0, 0, albe, 0);
                     tb.Text = GlobalFunction.ActiveSet.SarvAshtak[ab][qk].ToString();
                     grMain.Children.Add(tb);
 
                 }
 
             }
-            if (BordersEnabled == true)
+            if (albc == true)
             {
 
                 Border borderx = new Border();
                 borderx.BorderThickness = new Thickness(1, 1, 1, 1);
                 borderx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                borderx.CornerRadius = new CornerRadius(BorderRadius);
+                borderx.CornerRadius = new CornerRadius(albg);
                 int rx = 13;
 
 

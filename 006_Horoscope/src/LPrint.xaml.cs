@@ -59,24 +59,24 @@ namespace Horoscope
             // column. The "  " has no separator after it, so it prefixes the next label in the
             // same piece instead of adding a column. The pieces count to 13, matching the 13
             // column definitions.
-            string[] specialInformation = new string[]{GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0], GlobalState.SegmentSeparator, // Planet Degree
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1], GlobalState.SegmentSeparator,
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2], GlobalState.SegmentSeparator,
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0], GlobalState.SegmentSeparator,
+            string[] specialInformation = new string[]{ChartData.SplitResourceText(resourceManager.GetString("tPlanetDegree"), ref resourceManager)[0], ChartData.Separator, // Planet Degree
+                                        ChartData.SplitResourceText(resourceManager.GetString("tPlanetDegree"), ref resourceManager)[1], ChartData.Separator,
+                                        ChartData.SplitResourceText(resourceManager.GetString("tPlanetDegree"), ref resourceManager)[2], ChartData.Separator,
+                                        ChartData.SplitResourceText(resourceManager.GetString("PrnPlanetDegStr"), ref resourceManager)[0], ChartData.Separator,
                                         "  ",
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4], GlobalState.SegmentSeparator,
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[5], GlobalState.SegmentSeparator,
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5], GlobalState.SegmentSeparator,
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1], GlobalState.SegmentSeparator,
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[11], GlobalState.SegmentSeparator,
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSub"), ref LanguageResources)[4], GlobalState.SegmentSeparator,
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSub"), ref LanguageResources)[5], GlobalState.SegmentSeparator,
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[3], GlobalState.SegmentSeparator,
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[4]
+                                        ChartData.SplitResourceText(resourceManager.GetString("tPlanetDegree"), ref resourceManager)[4], ChartData.Separator,
+                                        ChartData.SplitResourceText(resourceManager.GetString("PrnPlanetDegStr"), ref resourceManager)[5], ChartData.Separator,
+                                        ChartData.SplitResourceText(resourceManager.GetString("tPlanetDegree"), ref resourceManager)[5], ChartData.Separator,
+                                        ChartData.SplitResourceText(resourceManager.GetString("PrnPlanetDegStr"), ref resourceManager)[1], ChartData.Separator,
+                                        ChartData.SplitResourceText(resourceManager.GetString("TevaCommonStr"), ref resourceManager)[11], ChartData.Separator,
+                                        ChartData.SplitResourceText(resourceManager.GetString("tPlanetSub"), ref resourceManager)[4], ChartData.Separator,
+                                        ChartData.SplitResourceText(resourceManager.GetString("tPlanetSub"), ref resourceManager)[5], ChartData.Separator,
+                                        ChartData.SplitResourceText(resourceManager.GetString("PrnPlanetDegStr"), ref resourceManager)[3], ChartData.Separator,
+                                        ChartData.SplitResourceText(resourceManager.GetString("PrnPlanetDegStr"), ref resourceManager)[4]
                                         };
             // The header loop puts Latitudes[k] in column k. If this split yields more than 13
             // entries, WPF places the extras in the last column, on top of its header.
-            Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(specialInformation), ref LanguageResources);
+            Latitudes = ChartData.SplitResourceText(string.Concat(specialInformation), ref resourceManager);
 
             #region
 
@@ -143,8 +143,8 @@ namespace Horoscope
                 TextBlock t0 = new TextBlock();
                 t0.FontSize = HeaderFontSize;
                 t0.FontFamily = Fonts.TextFamily08;
-                t0.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                t0.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                t0.FontWeight = MyStringWeightConverter(Fonts.TextStyle08);
+                t0.FontStyle = MyStringStyleConverter(Fonts.TextStyle08);
                 Grid.SetRow(t0, kprow);
                 Grid.SetColumn(t0, k);
                 // Header columns 4 and 5 sit over the degree and speed values and are centred with
@@ -154,7 +154,7 @@ namespace Horoscope
                 else
                 { t0.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; t0.Margin = new Thickness(cellLeftMargin, 0, 0, 0); }
                 t0.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                t0.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                t0.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 t0.Text = Latitudes[k].Trim();
                 g.Children.Add(t0);
             }
@@ -169,14 +169,14 @@ namespace Horoscope
                 TextBlock t4 = new TextBlock();
                 t4.FontSize = LabelFontSize;
                 t4.FontFamily = Fonts.TextFamily03;
-                t4.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t4.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t4.FontWeight = MyStringWeightConverter(Fonts.TextStyle03);
+                t4.FontStyle = MyStringStyleConverter(Fonts.TextStyle03);
                 Grid.SetRow(t4, kprow);
                 Grid.SetColumn(t4, 0);
                 t4.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t4.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 t4.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                t4.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t4.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 t4.Text = PlanetNames2[iPlanet];
                 g.Children.Add(t4);
 
@@ -184,14 +184,14 @@ namespace Horoscope
                 TextBlock t3 = new TextBlock();
                 t3.FontSize = SmallFontSize2;
                 t3.FontFamily = Fonts.TextFamily05;
-                t3.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t3.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t3.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                t3.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(t3, kprow);
                 Grid.SetColumn(t3, 1);
                 t3.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t3.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 t3.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                t3.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                t3.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // The Retro value is cast and used as an index. It must be a valid index into
                 // statusnames or the lookup throws.
                 t3.Text = statusnames[(int)GlobalFunction.ActiveSet.Retro[iPlanet]];
@@ -200,14 +200,14 @@ namespace Horoscope
                 TextBlock tplanetDeg = new TextBlock();
                 tplanetDeg.FontSize = SmallFontSize2;
                 tplanetDeg.FontFamily = Fonts.TextFamily05;
-                tplanetDeg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tplanetDeg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tplanetDeg.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                tplanetDeg.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(tplanetDeg, kprow);
                 Grid.SetColumn(tplanetDeg, 2);
                 tplanetDeg.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tplanetDeg.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 tplanetDeg.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tplanetDeg.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tplanetDeg.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // The ActiveSet.Combust value must be a valid index into combust120.
                 tplanetDeg.Text = combust120[(int)GlobalFunction.ActiveSet.Combust[iPlanet]];
                 g.Children.Add(tplanetDeg);
@@ -215,14 +215,14 @@ namespace Horoscope
                 TextBlock t7sin = new TextBlock();
                 t7sin.FontSize = SmallFontSize2;
                 t7sin.FontFamily = Fonts.TextFamily05;
-                t7sin.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t7sin.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t7sin.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                t7sin.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(t7sin, kprow);
                 Grid.SetColumn(t7sin, 3);
                 t7sin.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t7sin.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 t7sin.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                t7sin.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                t7sin.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // The planetSign byte indexes SignNames, so every value must be below
                 // SignNames.Length.
                 t7sin.Text = SignNames[(int)planetSign[iPlanet]];
@@ -235,28 +235,28 @@ namespace Horoscope
                 TextBlock t6 = new TextBlock();
                 t6.FontSize = CellFontSize;
                 t6.FontFamily = Fonts.TextFamily25;
-                t6.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t6.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t6.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                t6.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(t6, kprow);
                 Grid.SetColumn(t6, 4);
                 t6.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t6.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 t6.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                t6.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                t6.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 t6.Text = tbr;
                 g.Children.Add(t6);
 
                 TextBlock t6s = new TextBlock();
                 t6s.FontSize = CellFontSize;
                 t6s.FontFamily = Fonts.TextFamily25;
-                t6s.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t6s.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t6s.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                t6s.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(t6s, kprow);
                 Grid.SetColumn(t6s, 5);
                 // The speed cell is right-aligned with a 15-unit right margin, unlike the
                 // left-aligned value cells.
                 t6s.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                t6s.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                t6s.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 t6s.Margin = new Thickness(0, 0, 15, 0);
                 // Row 0 always uses the three-digit format, whatever the sign of its speed. Other
                 // rows choose a format by sign.
@@ -282,14 +282,14 @@ namespace Horoscope
                 TextBlock tNak = new TextBlock();
                 tNak.FontSize = SmallFontSize2;
                 tNak.FontFamily = Fonts.TextFamily05;
-                tNak.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tNak.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tNak.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                tNak.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(tNak, kprow);
                 Grid.SetColumn(tNak, 6);
                 tNak.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tNak.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 tNak.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tNak.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tNak.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // The byte from the third ref array indexes NakshatraNames3 and must be below its
                 // length.
                 tNak.Text = NakshatraNames3[combust[iPlanet]];
@@ -298,12 +298,12 @@ namespace Horoscope
                 TextBlock tpad = new TextBlock();
                 tpad.FontSize = CellFontSize;
                 tpad.FontFamily = Fonts.TextFamily25;
-                tpad.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tpad.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tpad.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                tpad.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(tpad, kprow);
                 Grid.SetColumn(tpad, 7);
                 tpad.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                tpad.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tpad.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // Pada is printed exactly as returned, with no offset.
                 tpad.Text = (planetPada[iPlanet]).ToString();
                 g.Children.Add(tpad);
@@ -311,14 +311,14 @@ namespace Horoscope
                 TextBlock tPada = new TextBlock();
                 tPada.FontSize = CellFontSize;
                 tPada.FontFamily = Fonts.TextFamily25;
-                tPada.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tPada.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tPada.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                tPada.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(tPada, kprow);
                 Grid.SetColumn(tPada, 8);
                 tPada.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tPada.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 tPada.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tPada.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tPada.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // The byte is promoted to int before adding 1, so the printed number is one more
                 // than the stored value. 0 prints "1", and 255 prints "256" without wrapping.
                 tPada.Text = Convert.ToString(combust[iPlanet] + 1);
@@ -328,14 +328,14 @@ namespace Horoscope
                 TextBlock t8 = new TextBlock();
                 t8.FontSize = SmallFontSize2;
                 t8.FontFamily = Fonts.TextFamily05;
-                t8.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t8.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t8.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                t8.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(t8, kprow);
                 Grid.SetColumn(t8, 9);
                 t8.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t8.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 t8.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                t8.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                t8.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // planetSubLord values are used as indices into PlanetNames2 and must be below its
                 // length.
                 t8.Text = PlanetNames2[planetSubLord[iPlanet]];
@@ -344,14 +344,14 @@ namespace Horoscope
                 TextBlock t8s = new TextBlock();
                 t8s.FontSize = SmallFontSize2;
                 t8s.FontFamily = Fonts.TextFamily05;
-                t8s.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t8s.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t8s.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                t8s.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(t8s, kprow);
                 Grid.SetColumn(t8s, 10);
                 t8s.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t8s.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 t8s.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                t8s.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                t8s.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // The NakshatraLord and SubLord values from ActiveSet are cast and used as
                 // PlanetNames2 indices, so the same bound applies.
                 t8s.Text = PlanetNames2[(int)GlobalFunction.ActiveSet.NakshatraLord[iPlanet]];
@@ -360,28 +360,28 @@ namespace Horoscope
                 TextBlock ta8s = new TextBlock();
                 ta8s.FontSize = SmallFontSize2;
                 ta8s.FontFamily = Fonts.TextFamily05;
-                ta8s.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                ta8s.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                ta8s.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                ta8s.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(ta8s, kprow);
                 Grid.SetColumn(ta8s, 11);
                 ta8s.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 ta8s.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 ta8s.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                ta8s.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                ta8s.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 ta8s.Text = PlanetNames2[(int)GlobalFunction.ActiveSet.SubLord[iPlanet]];
                 g.Children.Add(ta8s);
 
                 TextBlock tNl = new TextBlock();
                 tNl.FontSize = SmallFontSize2;
                 tNl.FontFamily = Fonts.TextFamily05;
-                tNl.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tNl.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tNl.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+                tNl.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
                 Grid.SetRow(tNl, kprow);
                 Grid.SetColumn(tNl, 12);
                 tNl.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tNl.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
                 tNl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tNl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tNl.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // Only rows 0 to 9 read planetNak. Rows 10, 11 and 12 always show
                 // NakshatraNames[0], so planetNak needs only 10 entries for this column.
                 if (iPlanet < 10)
@@ -407,8 +407,8 @@ namespace Horoscope
             TextBlock tasp = new TextBlock();
             tasp.FontSize = LabelFontSize;
             tasp.FontFamily = Fonts.TextFamily03;
-            tasp.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            tasp.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            tasp.FontWeight = MyStringWeightConverter(Fonts.TextStyle03);
+            tasp.FontStyle = MyStringStyleConverter(Fonts.TextStyle03);
             Grid.SetRow(tasp, kprow);
             Grid.SetColumn(tasp, 0);
             // The ascendant has no retrograde or combust cell, so its label spans the name, retro
@@ -417,23 +417,23 @@ namespace Horoscope
             tasp.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tasp.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tasp.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tasp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tasp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             // Index 11 of PrnPlanetDegStr must exist in the resource text, or this indexing
             // throws.
-            tasp.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[11];
+            tasp.Text = ChartData.SplitResourceText(resourceManager.GetString("PrnPlanetDegStr"), ref resourceManager)[11];
             g.Children.Add(tasp);
 
             TextBlock ra = new TextBlock();
             ra.FontSize = SmallFontSize2;
             ra.FontFamily = Fonts.TextFamily05;
-            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 3);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             ra.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             ra.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            ra.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            ra.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             // _ascRasi indexes SignNames directly and must be below its length.
             ra.Text = SignNames[_ascRasi];
             g.Children.Add(ra);
@@ -442,26 +442,26 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = CellFontSize;
             ra.FontFamily = Fonts.TextFamily25;
-            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 4);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             ra.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             ra.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            ra.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            ra.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             ra.Text = tbr;
             g.Children.Add(ra);
 
             ra = new TextBlock();
             ra.FontSize = CellFontSize;
             ra.FontFamily = Fonts.TextFamily25;
-            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 5);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            ra.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            ra.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             // Columns 5, 7 and 12 have no ascendant value, so they show a placeholder "--".
             ra.Text = "--";
             g.Children.Add(ra);
@@ -469,14 +469,14 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = SmallFontSize2;
             ra.FontFamily = Fonts.TextFamily05;
-            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 6);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             ra.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             ra.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            ra.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            ra.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             // _ascPada indexes NakshatraNames3 here and is also printed plus one in column 8. Both
             // uses need it in range.
             ra.Text = NakshatraNames3[_ascPada];
@@ -485,26 +485,26 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = CellFontSize;
             ra.FontFamily = Fonts.TextFamily25;
-            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 7);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            ra.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            ra.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             ra.Text = "--";
             g.Children.Add(ra);
 
             ra = new TextBlock();
             ra.FontSize = CellFontSize;
             ra.FontFamily = Fonts.TextFamily25;
-            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 8);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             ra.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             ra.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            ra.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            ra.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             // As with the planet rows, the stored value is shown one higher. 0 prints "1".
             ra.Text = Convert.ToString(_ascPada + 1);
             g.Children.Add(ra);
@@ -512,14 +512,14 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = SmallFontSize2;
             ra.FontFamily = Fonts.TextFamily05;
-            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 9);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             ra.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             ra.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            ra.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            ra.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             // _ascSubLord, _ascNak and _ascRetro each index PlanetNames2 in columns 9, 10 and 11,
             // so each must be below its length.
             ra.Text = PlanetNames2[_ascSubLord];
@@ -528,42 +528,42 @@ namespace Horoscope
             ra = new TextBlock();
             ra.FontSize = SmallFontSize2;
             ra.FontFamily = Fonts.TextFamily05;
-            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 10);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             ra.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             ra.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            ra.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            ra.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             ra.Text = PlanetNames2[_ascNak];
             g.Children.Add(ra);
 
             ra = new TextBlock();
             ra.FontSize = SmallFontSize2;
             ra.FontFamily = Fonts.TextFamily05;
-            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 11);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             ra.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             ra.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            ra.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            ra.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             ra.Text = PlanetNames2[_ascRetro];
             g.Children.Add(ra);
 
             ra = new TextBlock();
             ra.FontSize = CellFontSize;
             ra.FontFamily = Fonts.TextFamily25;
-            ra.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            ra.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            ra.FontWeight = MyStringWeightConverter(Fonts.TextStyle05);
+            ra.FontStyle = MyStringStyleConverter(Fonts.TextStyle05);
             Grid.SetRow(ra, kprow);
             Grid.SetColumn(ra, 12);
             ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             ra.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             ra.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            ra.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            ra.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             ra.Text = "--";
             g.Children.Add(ra);
 
@@ -575,7 +575,7 @@ namespace Horoscope
             {
                 Border br = new Border();
                 br.BorderThickness = new Thickness(1, 1, 1, 1);
-                br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                br.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 br.CornerRadius = new CornerRadius(_borderCornerRadius);
                 g.Margin = new Thickness(0, 0, 0, 0);
 

@@ -355,7 +355,7 @@ namespace Horoscope
       mundaneChart.SetChartWidth(this.aisv);
       mundaneChart.SetChartHeight(this.aisw);
       mundaneChart.isDirty = this.UseAltTheme;
-      mundaneChart.DrawChart();
+      mundaneChart.RenderChart();
       this.aiti.Children.Add((UIElement) mundaneChart);
     }
 

@@ -174,7 +174,7 @@ namespace Horoscope
         internal bool airk;
         internal int airl;
         internal byte airm;
-        internal int airn;
+        internal byte airn;
         internal string[] airo;
         internal string[] airp;
         internal string[] airr;

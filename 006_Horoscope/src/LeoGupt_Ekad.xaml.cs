@@ -42,12 +42,12 @@ namespace Horoscope
             double bottom = marginBottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
-            double scaledLeft = ScaleHorizontal(left);
-            double scaledTop = ScaleVertical(marginTop);
+            amrt(pageWidth, pageHeight);
+            double scaledLeft = amrx(left);
+            double scaledTop = amry(marginTop);
             double scale = paddingUnit;
             // The scale is paddingUnit capped at alcl, so fonts stop growing past that factor.
-            if (paddingUnit > MarginUnit) { scale = MarginUnit; }
+            if (paddingUnit > alcl) { scale = alcl; }
             // Chart types 0 and 11 take one set of font sizes and every other type takes the
             // second set. The same split chooses the city label further down. Sizes are truncated
             // to int after scaling.
@@ -79,7 +79,7 @@ namespace Horoscope
             // adding or removing a column means changing those spans too. Widths are only
             // relative, because the Viewbox stretches the table to the container.
             var table = new Grid();
-            table.Width = pageWidth * WidthScale;
+            table.Width = pageWidth * alci;
             table.Height = pageHeight * HeightScale;
             var column = new System.Windows.Controls.ColumnDefinition();
             column.Width = new System.Windows.GridLength((double)((42d) * paddingUnit));
@@ -134,7 +134,7 @@ namespace Horoscope
             var viewBox = new Viewbox();
             // Only left and top pass through amrx and amry; right and bottom are used as given.
             container.Margin = new Thickness(scaledLeft, scaledTop, right, bottom);
-            container.Width = (pageWidth * WidthScale);
+            container.Width = (pageWidth * alci);
             container.Height = pageHeight * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewBox, 0);
@@ -150,7 +150,7 @@ namespace Horoscope
             fnt += 1;
             clr = new TextBlock();
             clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            clr.Margin = new Thickness((double)(BorderPadLeft), 0, (double)(BorderPadRight), 0);
+            clr.Margin = new Thickness((double)(albd), 0, (double)(albe), 0);
             // fnt is 1 here, so the title starts at row 0 and covers rows 0 and 1.
             Grid.SetRow(clr, (fnt - 1));
             Grid.SetRowSpan(clr, 2);
@@ -160,7 +160,7 @@ namespace Horoscope
             img = new Run();
             img.FontSize = (double)(TitleFontSize);
             img.FontWeight = System.Windows.FontWeights.Bold;
-            img.FontFamily = Fonts.TextFamily05;
+            img.FontFamily = Fonts.zbp;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             // Chart type 1 builds the title from separate runs so that the two years use the
             // numeral font at a smaller size. Other types put the whole title in one run. Both
@@ -168,42 +168,42 @@ namespace Horoscope
             // below.
             if (ChartType == 1)
             {
-                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[1];
+                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[1];
                 clr.Inlines.Add(img);
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize);
                 img.FontWeight = System.Windows.FontWeights.Bold;
-                img.FontFamily = Fonts.TextFamily05;
+                img.FontFamily = Fonts.zbp;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                img.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 clr.Inlines.Add(img);
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize - 3);
                 img.FontWeight = System.Windows.FontWeights.Bold;
-                img.FontFamily = Fonts.TextFamily25;
+                img.FontFamily = Fonts.zdx;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 img.Text = rc.Year + " ";
                 clr.Inlines.Add(img);
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize);
                 img.FontWeight = System.Windows.FontWeights.Bold;
-                img.FontFamily = Fonts.TextFamily05;
+                img.FontFamily = Fonts.zbp;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 clr.Inlines.Add(img);
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize - 3);
                 img.FontWeight = System.Windows.FontWeights.Bold;
-                img.FontFamily = Fonts.TextFamily25;
+                img.FontFamily = Fonts.zdx;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 img.Text = (rc.Year + 49) + " ";
                 clr.Inlines.Add(img);
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize);
                 img.FontWeight = System.Windows.FontWeights.Bold;
-                img.FontFamily = Fonts.TextFamily05;
+                img.FontFamily = Fonts.zbp;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
                 clr.Inlines.Add(img);
                 table.Children.Add(clr);
             }
@@ -212,9 +212,9 @@ namespace Horoscope
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize2);
                 img.FontWeight = System.Windows.FontWeights.Bold;
-                img.FontFamily = Fonts.TextFamily05;
+                img.FontFamily = Fonts.zbp;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[1] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + rc.Year + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (rc.Year + 49);
+                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[1] + " - " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + rc.Year + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] + " " + (rc.Year + 49);
                 clr.Inlines.Add(img);
                 table.Children.Add(clr);
             }
@@ -230,7 +230,7 @@ namespace Horoscope
                 if (ChartType != 0 && ChartType != 11) { cty = "mTtSu"; }
                 timG = " : 23:11 ";
                 timN = " : 82:30 ";
-                noT = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
+                noT = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchCompareRpt"), ref akum)[1];
             }
             else
             {
@@ -255,37 +255,37 @@ namespace Horoscope
             img = new Run();
             img.FontSize = (double)(SmallFontSize2);
             img.FontWeight = System.Windows.FontWeights.Bold;
-            img.FontFamily = Fonts.TextFamily08;
+            img.FontFamily = Fonts.zby;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            img.Text = cty + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            img.Text = cty + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             clr.Inlines.Add(img);
             img = new Run();
             img.FontSize = (double)(CellFontSize);
             img.FontWeight = System.Windows.FontWeights.Bold;
-            img.FontFamily = Fonts.TextFamily25;
+            img.FontFamily = Fonts.zdx;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             img.Text = timG;
             clr.Inlines.Add(img);
             img = new Run();
             img.FontSize = (double)(SmallFontSize2);
             img.FontWeight = System.Windows.FontWeights.Bold;
-            img.FontFamily = Fonts.TextFamily08;
+            img.FontFamily = Fonts.zby;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[0] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
             clr.Inlines.Add(img);
             img = new Run();
             img.FontSize = (double)(CellFontSize);
             img.FontWeight = System.Windows.FontWeights.Bold;
-            img.FontFamily = Fonts.TextFamily25;
+            img.FontFamily = Fonts.zdx;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             img.Text = timN;
             clr.Inlines.Add(img);
             img = new Run();
             img.FontSize = (double)(SmallFontSize2);
             img.FontWeight = System.Windows.FontWeights.Bold;
-            img.FontFamily = Fonts.TextFamily08;
+            img.FontFamily = Fonts.zby;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
+            img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[2];
             clr.Inlines.Add(img);
             table.Children.Add(clr);
             clr = new TextBlock();
@@ -298,7 +298,7 @@ namespace Horoscope
             img = new Run();
             img.FontSize = (double)(SmallFontSize2 - 3);
             img.FontWeight = System.Windows.FontWeights.Bold;
-            img.FontFamily = Fonts.TextFamily20;
+            img.FontFamily = Fonts.zdi;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             // Only "*" is explained in the legend. It is drawn in the same font and size as the
             // per-date symbols.
@@ -307,7 +307,7 @@ namespace Horoscope
             img = new Run();
             img.FontSize = (double)(SmallFontSize2);
             img.FontWeight = System.Windows.FontWeights.Bold;
-            img.FontFamily = Fonts.TextFamily08;
+            img.FontFamily = Fonts.zby;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             img.Text = noT;
             clr.Inlines.Add(img);
@@ -318,19 +318,19 @@ namespace Horoscope
             clr = new TextBlock();
             clr.FontSize = (double)(SmallFontSize2);
             clr.FontWeight = System.Windows.FontWeights.Bold;
-            clr.FontFamily = Fonts.TextFamily08;
+            clr.FontFamily = Fonts.zby;
             clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center; clr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             clr.TextWrapping = System.Windows.TextWrapping.Wrap;
             Grid.SetRow(clr, fnt);
             Grid.SetColumn(clr, 0);
-            clr.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            clr.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
             table.Children.Add(clr);
             for (int i = 0; i < 13; i++)
             {
                 clr = new TextBlock();
                 clr.FontSize = (double)(SmallFontSize2);
                 clr.FontWeight = System.Windows.FontWeights.Bold;
-                clr.FontFamily = Fonts.TextFamily08;
+                clr.FontFamily = Fonts.zby;
                 clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center; clr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 Grid.SetRow(clr, fnt);
                 Grid.SetColumn(clr, i + 1);
@@ -360,8 +360,8 @@ namespace Horoscope
 
                 fnt += 1;
                 clr = new TextBlock();
-                clr.FontSize = (double)(CellFontSize); clr.FontFamily = Fonts.TextFamily25;
-                clr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                clr.FontSize = (double)(CellFontSize); clr.FontFamily = Fonts.zdx;
+                clr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 Grid.SetRow(clr, fnt);
                 Grid.SetColumn(clr, 0);
                 clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -441,22 +441,22 @@ namespace Horoscope
                         clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         clr.Margin = new Thickness(0, 0, 1, 0);
                         img = new Run();
-                        img.FontFamily = Fonts.TextFamily20;
+                        img.FontFamily = Fonts.zdi;
                         img.Text = efi;
                         img.FontSize = (double)(SmallFontSize2 - 3);
-                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                         clr.Inlines.Add(img);
                         img = new Run();
-                        img.FontFamily = Fonts.TextFamily25;
+                        img.FontFamily = Fonts.zdx;
                         img.Text = LA[0] + " ";
                         img.FontSize = (double)(CellFontSize);
-                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                         clr.Inlines.Add(img);
                         img = new Run();
-                        img.FontFamily = Fonts.TextFamily11;
+                        img.FontFamily = Fonts.zch;
                         img.Text = LookupMonthName(LA[1]);
                         img.FontSize = (double)(SmallFontSize2);
-                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                         clr.Inlines.Add(img);
                         Grid.SetColumn(clr, fks);
                         Grid.SetRow(clr, fnt);
@@ -468,10 +468,10 @@ namespace Horoscope
                         clr = new TextBlock();
                         clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         img = new Run();
-                        img.FontFamily = Fonts.TextFamily25;
+                        img.FontFamily = Fonts.zdx;
                         img.Text = "----";
                         img.FontSize = (double)(CellFontSize);
-                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                         clr.Inlines.Add(img);
                         Grid.SetColumn(clr, fks);
                         Grid.SetRow(clr, fnt);
@@ -525,22 +525,22 @@ namespace Horoscope
                             clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             clr.Margin = new Thickness(0, 0, 1, 0);
                             img = new Run();
-                            img.FontFamily = Fonts.TextFamily20;
+                            img.FontFamily = Fonts.zdi;
                             img.Text = efi;
                             img.FontSize = (double)(SmallFontSize2 - 3);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                             clr.Inlines.Add(img);
                             img = new Run();
-                            img.FontFamily = Fonts.TextFamily25;
+                            img.FontFamily = Fonts.zdx;
                             img.Text = LA[0] + " ";
                             img.FontSize = (double)(CellFontSize);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                             clr.Inlines.Add(img);
                             img = new Run();
-                            img.FontFamily = Fonts.TextFamily11;
+                            img.FontFamily = Fonts.zch;
                             img.Text = LookupMonthName(LA[1]);
                             img.FontSize = (double)(SmallFontSize2);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                             clr.Inlines.Add(img);
                             Grid.SetColumn(clr, fks);
                             Grid.SetRow(clr, fnt);
@@ -568,22 +568,22 @@ namespace Horoscope
                             tbt = new TextBlock();
                             tbt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; tbt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             img = new Run();
-                            img.FontFamily = Fonts.TextFamily20;
+                            img.FontFamily = Fonts.zdi;
                             img.Text = efi;
                             img.FontSize = (double)(SmallFontSize2 - 3);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                             tbt.Inlines.Add(img);
                             img = new Run();
-                            img.FontFamily = Fonts.TextFamily25;
+                            img.FontFamily = Fonts.zdx;
                             img.Text = LA1[0];
                             img.FontSize = (double)(CellFontSize);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                             tbt.Inlines.Add(img);
                             img = new Run();
-                            img.FontFamily = Fonts.TextFamily11;
+                            img.FontFamily = Fonts.zch;
                             img.Text = LookupMonthName(LA1[1]);
                             img.FontSize = (double)(SmallFontSize2);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                             tbt.Inlines.Add(img);
                             var LA2 = dtArya.Rows[0][kk].ToString().Split(' ');
                             var LN2 = dtNaya.Rows[0][kk].ToString().Split(' ');
@@ -611,30 +611,30 @@ namespace Horoscope
                             clr = new TextBlock();
                             clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             clr.Margin = new Thickness((double)(1), 0, (double)(1), 0);
-                            clr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            clr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                             img = new Run();
-                            img.FontFamily = Fonts.TextFamily25;
+                            img.FontFamily = Fonts.zdx;
                             img.Text = "/";
                             img.FontSize = (double)(CellFontSize);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                             tbt.Inlines.Add(img);
                             img = new Run();
-                            img.FontFamily = Fonts.TextFamily20;
+                            img.FontFamily = Fonts.zdi;
                             img.Text = efi;
                             img.FontSize = (double)(SmallFontSize2 - 3);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                             tbt.Inlines.Add(img);
                             img = new Run();
-                            img.FontFamily = Fonts.TextFamily25;
+                            img.FontFamily = Fonts.zdx;
                             img.Text = LA2[0];
                             img.FontSize = (double)(CellFontSize);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                             tbt.Inlines.Add(img);
                             img = new Run();
-                            img.FontFamily = Fonts.TextFamily11;
+                            img.FontFamily = Fonts.zch;
                             img.Text = LookupMonthName(LA2[1]);
                             img.FontSize = (double)(SmallFontSize2);
-                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                             tbt.Inlines.Add(img);
                             bx.Child = tbt;
                             Grid.SetColumn(bx, fks);
@@ -656,10 +656,10 @@ namespace Horoscope
                     clr = new TextBlock();
                     clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     img = new Run();
-                    img.FontFamily = Fonts.TextFamily25;
+                    img.FontFamily = Fonts.zdx;
                     img.Text = "----";
                     img.FontSize = (double)(CellFontSize);
-                    img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                     clr.Inlines.Add(img);
                     Grid.SetColumn(clr, i);
                     Grid.SetRow(clr, fnt);
@@ -668,8 +668,8 @@ namespace Horoscope
             }
             var bkt = new Border();
             bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
-            bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+            bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
             bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             // These are the rules under the city line (row 2) and under the month header (row 3).
             Grid.SetRow(bkt, 2);
@@ -678,8 +678,8 @@ namespace Horoscope
             table.Children.Add(bkt);
             bkt = new Border();
             bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
-            bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+            bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
             bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bkt, 3);
             Grid.SetColumn(bkt, 0);
@@ -692,8 +692,8 @@ namespace Horoscope
             {
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5);
-                bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
-                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.zab);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 Grid.SetRow(bkt, ((i * 5) + 4));
                 Grid.SetColumn(bkt, 0);
@@ -706,7 +706,7 @@ namespace Horoscope
             {
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bkt, 3);
                 Grid.SetColumn(bkt, value);
@@ -717,7 +717,7 @@ namespace Horoscope
             {
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(0.5, 0, 0, 0);
-                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bkt, 3);
                 Grid.SetColumn(bkt, value);
@@ -727,11 +727,11 @@ namespace Horoscope
             // When albc is false, the outer frame is drawn as separate rules: right of column 13,
             // left of column 0, and bottom of the last row. When albc is true, the enclosing
             // Border draws the frame instead, so only one of the two frames appears.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bkt, 3);
                 Grid.SetColumn(bkt, 13);
@@ -739,7 +739,7 @@ namespace Horoscope
                 table.Children.Add(bkt);
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bkt, 3);
                 Grid.SetColumn(bkt, 0);
@@ -747,8 +747,8 @@ namespace Horoscope
                 table.Children.Add(bkt);
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-                bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
-                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+                bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(bkt, fnt);
                 Grid.SetColumn(bkt, 0);
@@ -758,11 +758,11 @@ namespace Horoscope
             // bl wraps the table in both cases. Without albc it has no thickness and only passes
             // the table on to the Viewbox.
             var bl = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 bl.BorderThickness = new Thickness((double)(1), 1, (double)(1), 1);
-                bl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                bl.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
+                bl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                bl.CornerRadius = new System.Windows.CornerRadius((double)(albg));
             }
             int sd = 14;
             AddRangeRowRules(ref table, 2, (sd + 1), fnt);

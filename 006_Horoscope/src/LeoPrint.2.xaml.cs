@@ -19,9 +19,9 @@ namespace Horoscope {
     private void amde(double left, double right, double top, double bottom, double width, double height) {
       if (IsDisabled) return;
       BaseOffset = 0;
-      ComputeScale(width, height);
-      double marginLeft = ScaleHorizontal(left);
-      double marginTop = ScaleVertical(top);
+      amrt(width, height);
+      double marginLeft = amrx(left);
+      double marginTop = amry(top);
       ScaleMuhurtaFonts();
       // rc starts at -1 and is raised to 0 here. The title is placed at rc - 1 after the next
       // increment, so it occupies rows 0 and 1, the headers go in rows 2 and 3, and body rows
@@ -41,8 +41,8 @@ namespace Horoscope {
       // throws.
       DataRow[] subRows = subCategories.Select("SubIndex=" + subIndex);
       string text = subRows[0]["SubCategory"].ToString();
-      string[] pakshaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
-      string[] tithiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
+      string[] pakshaNames = GlobalState.ExpandTemplateSegments(akum.GetString("TablesPakshaNm"), ref akum);
+      string[] tithiNames = GlobalState.ExpandTemplateSegments(akum.GetString("PanchKaranTithiNm3"), ref akum);
       Grid table;
       // These two category and sub-index pairs use the nine-column layout with the extra rekha
       // column. Every other pair uses eight columns.
@@ -52,21 +52,21 @@ namespace Horoscope {
         table = CreateMuhurtaTable(width, height, MuhurtaElectionalColumns, maxRows);
         rc++;
         // The title spans two rows and all nine columns.
-        TextBlock title = AddMuhurtaHeaderCell(table, rc - 1, 0, TitleFontSize2, Fonts.TextFamily11, text);
+        TextBlock title = AddMuhurtaHeaderCell(table, rc - 1, 0, TitleFontSize2, Fonts.zch, text);
         Grid.SetRowSpan(title, 2);
         Grid.SetColumnSpan(title, 9);
         title.VerticalAlignment = System.Windows.VerticalAlignment.Center;
         rc++;
-        Latitudes = new string[9] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
-          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
-          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
-          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratLagnaTithiNm"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9],
-          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10] };
+        Latitudes = new string[9] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
+          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8], GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
+          GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
+          GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratLagnaTithiNm"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9],
+          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10] };
         AddMuhurtaHeaderRow(table, rc);
-        AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.TextFamily25, "%");
+        AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.zdx, "%");
         rc++;
-        AddMuhurtaHeaderCell(table, rc, 2, SmallFontSize2, Fonts.TextFamily11, Latitudes[7]);
-        AddMuhurtaHeaderCell(table, rc, 3, SmallFontSize2, Fonts.TextFamily11, Latitudes[8]);
+        AddMuhurtaHeaderCell(table, rc, 2, SmallFontSize2, Fonts.zch, Latitudes[7]);
+        AddMuhurtaHeaderCell(table, rc, 3, SmallFontSize2, Fonts.zch, Latitudes[8]);
         rc++;
         text = "";
         bool started = false;
@@ -382,20 +382,20 @@ namespace Horoscope {
         // branch, but has no rekha cell and no vivah data.
         table = CreateMuhurtaTable(width, height, MuhurtaGeneralColumns, maxRows);
         rc++;
-        TextBlock title = AddMuhurtaHeaderCell(table, rc - 1, 0, TitleFontSize2, Fonts.TextFamily11, text);
+        TextBlock title = AddMuhurtaHeaderCell(table, rc - 1, 0, TitleFontSize2, Fonts.zch, text);
         Grid.SetRowSpan(title, 2);
         Grid.SetColumnSpan(title, 8);
         title.VerticalAlignment = System.Windows.VerticalAlignment.Center;
         rc++;
-        Latitudes = new string[8] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
-          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
-          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
-          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10] };
+        Latitudes = new string[8] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
+          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8], GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
+          GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
+          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9], GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10] };
         AddMuhurtaHeaderRow(table, rc);
-        AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.TextFamily25, "%");
+        AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.zdx, "%");
         rc++;
-        AddMuhurtaHeaderCell(table, rc, 2, SmallFontSize2, Fonts.TextFamily11, Latitudes[6]);
-        AddMuhurtaHeaderCell(table, rc, 3, SmallFontSize2, Fonts.TextFamily11, Latitudes[7]);
+        AddMuhurtaHeaderCell(table, rc, 2, SmallFontSize2, Fonts.zch, Latitudes[6]);
+        AddMuhurtaHeaderCell(table, rc, 3, SmallFontSize2, Fonts.zch, Latitudes[7]);
         rc++;
         text = "";
         bool started = false;
@@ -661,7 +661,7 @@ namespace Horoscope {
       pageGrid.Children.Add(viewbox);
       Page.Children.Add(pageGrid);
       GlobalFunction.ActiveSet = null;
-      PrintButton.Visibility = System.Windows.Visibility.Visible;
+      aldv.Visibility = System.Windows.Visibility.Visible;
     }
 
     /// <summary>
@@ -670,8 +670,8 @@ namespace Horoscope {
     /// </summary>
     private void ScaleMuhurtaFonts()
     {
-      double scale = PaddingUnit;
-      if (PaddingUnit > MarginUnit) scale = MarginUnit;
+      double scale = alck;
+      if (alck > alcl) scale = alcl;
       SmallFontSize2 = (int)((BaseSize + Padding) * scale);
       TitleFontSize2 = (int)((akty + Padding) * scale);
       CellFontSize = (int)((ValueBaseSize + Padding) * scale);
@@ -687,7 +687,7 @@ namespace Horoscope {
       pageGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
       pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
       pageGrid.Margin = new System.Windows.Thickness(marginLeft, marginTop, marginRight, marginBottom);
-      pageGrid.Width = width * WidthScale;
+      pageGrid.Width = width * alci;
       pageGrid.Height = height * HeightScale;
       pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
       return pageGrid;
@@ -701,12 +701,12 @@ namespace Horoscope {
     private Grid CreateMuhurtaTable(double width, double height, double[] columnWidths, int rowCount)
     {
       Grid table = new System.Windows.Controls.Grid();
-      table.Width = width * WidthScale;
+      table.Width = width * alci;
       table.Height = height * HeightScale;
       foreach (double columnWidth in columnWidths)
       {
         ColumnDefinition coldef = new ColumnDefinition();
-        coldef.Width = new GridLength(columnWidth * PaddingUnit);
+        coldef.Width = new GridLength(columnWidth * alck);
         table.ColumnDefinitions.Add(coldef);
       }
       for (int i = 0; i < rowCount; i++)
@@ -745,9 +745,9 @@ namespace Horoscope {
       // CreateMuhurtaTable and ScaleMuhurtaFonts read the scale values that amrt sets.
       StartPage();
       BaseOffset = 0;
-      ComputeScale(width, height);
-      double marginLeft = ScaleHorizontal(left);
-      double marginTop = ScaleVertical(top);
+      amrt(width, height);
+      double marginLeft = amrx(left);
+      double marginTop = amry(top);
       ScaleMuhurtaFonts();
       table = CreateMuhurtaTable(width, height, columnWidths, rowCount);
       pageGrid = CreateMuhurtaPageGrid(marginLeft, marginTop, right, bottom, width, height);
@@ -783,7 +783,7 @@ namespace Horoscope {
       {
         // This skips column 4, which holds the percentage heading.
         if (i == 3) headerColumn++;
-        TextBlock header = AddMuhurtaHeaderCell(table, row, headerColumn, SmallFontSize2, Fonts.TextFamily11, Latitudes[i]);
+        TextBlock header = AddMuhurtaHeaderCell(table, row, headerColumn, SmallFontSize2, Fonts.zch, Latitudes[i]);
         if (i == 2)
         {
           Grid.SetColumnSpan(header, 2);
@@ -805,13 +805,13 @@ namespace Horoscope {
       Grid.SetColumnSpan(cell, columnSpan);
       cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
       Run mTxt = new Run();
-      mTxt.FontFamily = Fonts.TextFamily11;
+      mTxt.FontFamily = Fonts.zch;
       mTxt.Text = akst[month - 1];
       mTxt.FontSize = SmallFontSize2;
       mTxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
       cell.Inlines.Add(mTxt);
       mTxt = new Run();
-      mTxt.FontFamily = Fonts.TextFamily25;
+      mTxt.FontFamily = Fonts.zdx;
       mTxt.Text = "," + year.ToString();
       mTxt.FontSize = CellFontSize;
       mTxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -824,7 +824,7 @@ namespace Horoscope {
       TextBlock cell = new System.Windows.Controls.TextBlock();
       cell.FontSize = fontSize;
       cell.FontFamily = family;
-      cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+      cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.yzb);
       Grid.SetRow(cell, row);
       Grid.SetColumn(cell, column);
       cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -840,15 +840,15 @@ namespace Horoscope {
     {
       if (showDate)
       {
-        AddMuhurtaBodyCell(table, row, 0, CellFontSize, Fonts.TextFamily25, dateTable.Rows[dateIndex][0].ToString());
-        AddMuhurtaBodyCell(table, row, 1, SmallFontSize2, Fonts.TextFamily11, WeekdayNames[Convert.ToInt32(dateTable.Rows[dateIndex][1])]);
+        AddMuhurtaBodyCell(table, row, 0, CellFontSize, Fonts.zdx, dateTable.Rows[dateIndex][0].ToString());
+        AddMuhurtaBodyCell(table, row, 1, SmallFontSize2, Fonts.zch, WeekdayNames[Convert.ToInt32(dateTable.Rows[dateIndex][1])]);
       }
-      AddMuhurtaBodyCell(table, row, 2, CellFontSize, Fonts.TextFamily25, startTime);
-      AddMuhurtaBodyCell(table, row, 3, CellFontSize, Fonts.TextFamily25, endTime);
-      AddMuhurtaBodyCell(table, row, 4, CellFontSize, Fonts.TextFamily25, percent.ToString() + "%");
-      AddMuhurtaBodyCell(table, row, 5, SmallFontSize2, Fonts.TextFamily11, tithiText);
-      AddMuhurtaBodyCell(table, row, 6, SmallFontSize2, Fonts.TextFamily11, signText);
-      AddMuhurtaBodyCell(table, row, 7, SmallFontSize2, Fonts.TextFamily11, nakshatraText);
+      AddMuhurtaBodyCell(table, row, 2, CellFontSize, Fonts.zdx, startTime);
+      AddMuhurtaBodyCell(table, row, 3, CellFontSize, Fonts.zdx, endTime);
+      AddMuhurtaBodyCell(table, row, 4, CellFontSize, Fonts.zdx, percent.ToString() + "%");
+      AddMuhurtaBodyCell(table, row, 5, SmallFontSize2, Fonts.zch, tithiText);
+      AddMuhurtaBodyCell(table, row, 6, SmallFontSize2, Fonts.zch, signText);
+      AddMuhurtaBodyCell(table, row, 7, SmallFontSize2, Fonts.zch, nakshatraText);
     }
 
     /// <summary>

@@ -20,17 +20,17 @@ namespace Horoscope
       BaseOffset = 0;
 
       // This runs before amrx and amry are called and before alck and alcl are read below.
-      ComputeScale(width, height);
+      amrt(width, height);
 
-      double marginLeft = ScaleHorizontal(leftEdge);
-      double marginTop = ScaleVertical(top);
+      double marginLeft = amrx(leftEdge);
+      double marginTop = amry(top);
 
       // Font sizes use the smaller of alck and alcl so that text fits both directions. For
       // example, alck 1.2 and alcl 0.8 give 0.8.
-      double scale = PaddingUnit;
-      if (PaddingUnit > MarginUnit)
+      double scale = alck;
+      if (alck > alcl)
       {
-        scale = MarginUnit;
+        scale = alcl;
       }
 
       // The int cast truncates rather than rounds: (10 + 2) * 0.8 = 9.6 becomes 9.
@@ -48,15 +48,15 @@ namespace Horoscope
       rc = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[2] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[3] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tIshtaphal"), ref LanguageStrings2)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[5] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[6] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[9] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[10] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[11] + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("State"), ref LanguageStrings2)[0], ref LanguageStrings2);
 
       System.Windows.Controls.Grid gr0 = new System.Windows.Controls.Grid();
-      gr0.Width = width * WidthScale;
+      gr0.Width = width * alci;
       gr0.Height = height * HeightScale;
       System.Windows.Controls.ColumnDefinition xcw = new System.Windows.Controls.ColumnDefinition();
       // Column widths scale by alck alone, unlike the fonts, which use the smaller of the two
       // factors.
-      xcw.Width = new System.Windows.GridLength(130 * PaddingUnit);
+      xcw.Width = new System.Windows.GridLength(130 * alck);
       gr0.ColumnDefinitions.Add(xcw);
       xcw = new System.Windows.Controls.ColumnDefinition();
-      xcw.Width = new System.Windows.GridLength(140 * PaddingUnit);
+      xcw.Width = new System.Windows.GridLength(140 * alck);
       gr0.ColumnDefinitions.Add(xcw);
 
       // Every row increments clr before using it, so starting at -1 makes the first row index 0.
@@ -71,7 +71,7 @@ namespace Horoscope
       // Left and top are converted through amrx and amry, while right and bottom pass into the
       // margin unchanged.
       gr1.Margin = new System.Windows.Thickness(marginLeft, marginTop, rightEdge, bottomEdge);
-      gr1.Width = width * WidthScale;
+      gr1.Width = width * alci;
       gr1.Height = height * HeightScale;
       gr1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -89,12 +89,12 @@ namespace Horoscope
       // value in column 1 drawn in TextColor.
       System.Windows.Controls.TextBlock tb0 = new System.Windows.Controls.TextBlock();
       tb0.FontSize = SmallFontSize2;
-      tb0.FontFamily = Fonts.TextFamily11;
+      tb0.FontFamily = Fonts.zch;
       tb0.FontWeight = System.Windows.FontWeights.Bold;
       tb0.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb0.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb0.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb0.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb0.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb0.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb0, clr);
       System.Windows.Controls.Grid.SetColumn(tb0, 0);
       tb0.Text = rc[0];
@@ -102,11 +102,11 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb1 = new System.Windows.Controls.TextBlock();
       tb1.FontSize = SmallFontSize2;
-      tb1.FontFamily = Fonts.TextFamily11;
+      tb1.FontFamily = Fonts.zch;
       tb1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb1.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      tb1.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       System.Windows.Controls.Grid.SetRow(tb1, clr);
       System.Windows.Controls.Grid.SetColumn(tb1, 1);
       // Sex is cast to int and used directly as an index into SexNames; a value outside the array
@@ -119,12 +119,12 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb2 = new System.Windows.Controls.TextBlock();
       tb2.FontSize = SmallFontSize2;
-      tb2.FontFamily = Fonts.TextFamily11;
+      tb2.FontFamily = Fonts.zch;
       tb2.FontWeight = System.Windows.FontWeights.Bold;
       tb2.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb2.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb2.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb2.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb2.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb2, clr);
       System.Windows.Controls.Grid.SetColumn(tb2, 0);
       tb2.Text = rc[1];
@@ -164,11 +164,11 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb3 = new System.Windows.Controls.TextBlock();
       tb3.FontSize = CellFontSize;
-      tb3.FontFamily = Fonts.TextFamily25;
+      tb3.FontFamily = Fonts.zdx;
       tb3.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb3.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb3.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb3.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      tb3.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb3.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       System.Windows.Controls.Grid.SetRow(tb3, clr);
       System.Windows.Controls.Grid.SetColumn(tb3, 1);
       tb3.Text = msg;
@@ -180,12 +180,12 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb4 = new System.Windows.Controls.TextBlock();
       tb4.FontSize = SmallFontSize2;
-      tb4.FontFamily = Fonts.TextFamily11;
+      tb4.FontFamily = Fonts.zch;
       tb4.FontWeight = System.Windows.FontWeights.Bold;
       tb4.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb4.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb4.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb4.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb4.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb4.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb4, clr);
       System.Windows.Controls.Grid.SetColumn(tb4, 0);
       tb4.Text = rc[2];
@@ -222,11 +222,11 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb5 = new System.Windows.Controls.TextBlock();
       tb5.FontSize = SmallFontSize2;
-      tb5.FontFamily = Fonts.TextFamily11;
+      tb5.FontFamily = Fonts.zch;
       tb5.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb5.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb5.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb5.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      tb5.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb5.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       System.Windows.Controls.Grid.SetRow(tb5, clr);
       System.Windows.Controls.Grid.SetColumn(tb5, 1);
       tb5.Text = msg;
@@ -237,12 +237,12 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb6 = new System.Windows.Controls.TextBlock();
       tb6.FontSize = SmallFontSize2;
-      tb6.FontFamily = Fonts.TextFamily11;
+      tb6.FontFamily = Fonts.zch;
       tb6.FontWeight = System.Windows.FontWeights.Bold;
       tb6.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb6.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb6.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb6.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb6.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb6.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb6, clr);
       System.Windows.Controls.Grid.SetColumn(tb6, 0);
       tb6.Text = rc[3];
@@ -251,26 +251,26 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb7 = new System.Windows.Controls.TextBlock();
       tb7.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb7.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb7.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+      tb7.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb7, clr);
       System.Windows.Controls.Grid.SetColumn(tb7, 1);
 
       // The value and its unit share one TextBlock as two Runs. This lets the number use zdx at
       // CellFontSize while the unit uses zch at SmallFontSize2.
       Run r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily25;
+      r1.FontFamily = Fonts.zdx;
       r1.Text = GlobalFunction.ActiveSet.TOB.TimeToStrFull();
       r1.FontSize = CellFontSize;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb7.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily11;
+      r1.FontFamily = Fonts.zch;
       // TimeUnitLabels[0] labels the birth time here and both correction rows below; the ghati row
       // uses TimeUnitLabels[1].
       r1.Text = " " + TimeUnitLabels[0];
       r1.FontSize = SmallFontSize2;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb7.Inlines.Add(r1);
 
       gr0.Children.Add(tb7);
@@ -280,12 +280,12 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb8 = new System.Windows.Controls.TextBlock();
       tb8.FontSize = SmallFontSize2;
-      tb8.FontFamily = Fonts.TextFamily11;
+      tb8.FontFamily = Fonts.zch;
       tb8.FontWeight = System.Windows.FontWeights.Bold;
       tb8.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb8.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb8.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb8.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb8.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb8.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb8, clr);
       System.Windows.Controls.Grid.SetColumn(tb8, 0);
       tb8.Text = rc[4];
@@ -300,22 +300,22 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb9 = new System.Windows.Controls.TextBlock();
       tb9.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb9.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb9.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+      tb9.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb9, clr);
       System.Windows.Controls.Grid.SetColumn(tb9, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily25;
+      r1.FontFamily = Fonts.zdx;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb9.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily11;
+      r1.FontFamily = Fonts.zch;
       r1.Text = " " + TimeUnitLabels[1];
       r1.FontSize = SmallFontSize2;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb9.Inlines.Add(r1);
 
       gr0.Children.Add(tb9);
@@ -325,12 +325,12 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb10 = new System.Windows.Controls.TextBlock();
       tb10.FontSize = SmallFontSize2;
-      tb10.FontFamily = Fonts.TextFamily11;
+      tb10.FontFamily = Fonts.zch;
       tb10.FontWeight = System.Windows.FontWeights.Bold;
       tb10.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb10.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb10.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb10.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb10.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb10.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb10, clr);
       System.Windows.Controls.Grid.SetColumn(tb10, 0);
       tb10.Text = rc[6];
@@ -338,11 +338,11 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb11 = new System.Windows.Controls.TextBlock();
       tb11.FontSize = CellFontSize;
-      tb11.FontFamily = Fonts.TextFamily25;
+      tb11.FontFamily = Fonts.zdx;
       tb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb11.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb11.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb11.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      tb11.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb11.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       System.Windows.Controls.Grid.SetRow(tb11, clr);
       System.Windows.Controls.Grid.SetColumn(tb11, 1);
       tb11.Text = GlobalFunction.ActiveSet.City;
@@ -357,11 +357,11 @@ namespace Horoscope
 
         System.Windows.Controls.TextBlock tb12 = new System.Windows.Controls.TextBlock();
         tb12.FontSize = SmallFontSize2;
-        tb12.FontFamily = Fonts.TextFamily11;
+        tb12.FontFamily = Fonts.zch;
         tb12.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         tb12.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        tb12.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-        tb12.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+        tb12.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        tb12.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
         System.Windows.Controls.Grid.SetRow(tb12, clr);
         System.Windows.Controls.Grid.SetColumn(tb12, 0);
         tb12.Text = rc[rc.Length - 1];
@@ -369,11 +369,11 @@ namespace Horoscope
 
         System.Windows.Controls.TextBlock tb13 = new System.Windows.Controls.TextBlock();
         tb13.FontSize = CellFontSize;
-        tb13.FontFamily = Fonts.TextFamily25;
+        tb13.FontFamily = Fonts.zdx;
         tb13.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         tb13.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        tb13.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-        tb13.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+        tb13.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        tb13.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
         System.Windows.Controls.Grid.SetRow(tb13, clr);
         System.Windows.Controls.Grid.SetColumn(tb13, 1);
         tb13.Text = GlobalFunction.ActiveSet.State;
@@ -384,12 +384,12 @@ namespace Horoscope
       ++clr;
       System.Windows.Controls.TextBlock tb14 = new System.Windows.Controls.TextBlock();
       tb14.FontSize = SmallFontSize2;
-      tb14.FontFamily = Fonts.TextFamily11;
+      tb14.FontFamily = Fonts.zch;
       tb14.FontWeight = System.Windows.FontWeights.Bold;
       tb14.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb14.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb14.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb14.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb14.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb14.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb14, clr);
       System.Windows.Controls.Grid.SetColumn(tb14, 0);
       tb14.Text = rc[5];
@@ -397,11 +397,11 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb15 = new System.Windows.Controls.TextBlock();
       tb15.FontSize = CellFontSize;
-      tb15.FontFamily = Fonts.TextFamily25;
+      tb15.FontFamily = Fonts.zdx;
       tb15.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb15.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb15.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb15.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      tb15.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb15.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       System.Windows.Controls.Grid.SetRow(tb15, clr);
       System.Windows.Controls.Grid.SetColumn(tb15, 1);
       tb15.Text = GlobalFunction.ActiveSet.Country;
@@ -411,12 +411,12 @@ namespace Horoscope
       ++clr;
       System.Windows.Controls.TextBlock tb16 = new System.Windows.Controls.TextBlock();
       tb16.FontSize = SmallFontSize2;
-      tb16.FontFamily = Fonts.TextFamily11;
+      tb16.FontFamily = Fonts.zch;
       tb16.FontWeight = System.Windows.FontWeights.Bold;
       tb16.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb16.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb16.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb16.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb16.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb16.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb16, clr);
       System.Windows.Controls.Grid.SetColumn(tb16, 0);
       tb16.Text = rc[7];
@@ -427,24 +427,24 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb17 = new System.Windows.Controls.TextBlock();
       tb17.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb17.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb17.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+      tb17.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb17, clr);
       System.Windows.Controls.Grid.SetColumn(tb17, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily25;
+      r1.FontFamily = Fonts.zdx;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb17.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily11;
+      r1.FontFamily = Fonts.zch;
       // DirectionLbl turns the latitude's Direction into an index into the DirectionLabelsFullNm
       // segments. The same lookup is repeated for longitude and zone.
       r1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
       r1.FontSize = SmallFontSize2;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb17.Inlines.Add(r1);
 
       gr0.Children.Add(tb17);
@@ -453,12 +453,12 @@ namespace Horoscope
       ++clr;
       System.Windows.Controls.TextBlock tb18 = new System.Windows.Controls.TextBlock();
       tb18.FontSize = SmallFontSize2;
-      tb18.FontFamily = Fonts.TextFamily11;
+      tb18.FontFamily = Fonts.zch;
       tb18.FontWeight = System.Windows.FontWeights.Bold;
       tb18.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb18.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb18.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb18.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb18.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb18.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb18, clr);
       System.Windows.Controls.Grid.SetColumn(tb18, 0);
       tb18.Text = rc[8];
@@ -469,22 +469,22 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb19 = new System.Windows.Controls.TextBlock();
       tb19.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb19.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb19.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+      tb19.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb19, clr);
       System.Windows.Controls.Grid.SetColumn(tb19, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily25;
+      r1.FontFamily = Fonts.zdx;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb19.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily11;
+      r1.FontFamily = Fonts.zch;
       r1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
       r1.FontSize = SmallFontSize2;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb19.Inlines.Add(r1);
 
       gr0.Children.Add(tb19);
@@ -493,12 +493,12 @@ namespace Horoscope
       ++clr;
       System.Windows.Controls.TextBlock tb20 = new System.Windows.Controls.TextBlock();
       tb20.FontSize = SmallFontSize2;
-      tb20.FontFamily = Fonts.TextFamily11;
+      tb20.FontFamily = Fonts.zch;
       tb20.FontWeight = System.Windows.FontWeights.Bold;
       tb20.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb20.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb20.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb20.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb20.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb20.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb20, clr);
       System.Windows.Controls.Grid.SetColumn(tb20, 0);
       tb20.Text = rc[9];
@@ -509,22 +509,22 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb21 = new System.Windows.Controls.TextBlock();
       tb21.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb21.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb21.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+      tb21.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb21, clr);
       System.Windows.Controls.Grid.SetColumn(tb21, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily25;
+      r1.FontFamily = Fonts.zdx;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb21.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily11;
+      r1.FontFamily = Fonts.zch;
       r1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
       r1.FontSize = SmallFontSize2;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb21.Inlines.Add(r1);
 
       gr0.Children.Add(tb21);
@@ -534,12 +534,12 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb22 = new System.Windows.Controls.TextBlock();
       tb22.FontSize = SmallFontSize2;
-      tb22.FontFamily = Fonts.TextFamily11;
+      tb22.FontFamily = Fonts.zch;
       tb22.FontWeight = System.Windows.FontWeights.Bold;
       tb22.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb22.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb22.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb22.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb22.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb22.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb22, clr);
       System.Windows.Controls.Grid.SetColumn(tb22, 0);
       tb22.Text = rc[10];
@@ -553,22 +553,22 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb23 = new System.Windows.Controls.TextBlock();
       tb23.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb23.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb23.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+      tb23.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb23, clr);
       System.Windows.Controls.Grid.SetColumn(tb23, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily25;
+      r1.FontFamily = Fonts.zdx;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb23.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily11;
+      r1.FontFamily = Fonts.zch;
       r1.Text = " " + TimeUnitLabels[0];
       r1.FontSize = SmallFontSize2;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb23.Inlines.Add(r1);
 
       gr0.Children.Add(tb23);
@@ -577,12 +577,12 @@ namespace Horoscope
       ++clr;
       System.Windows.Controls.TextBlock tb24 = new System.Windows.Controls.TextBlock();
       tb24.FontSize = SmallFontSize2;
-      tb24.FontFamily = Fonts.TextFamily11;
+      tb24.FontFamily = Fonts.zch;
       tb24.FontWeight = System.Windows.FontWeights.Bold;
       tb24.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb24.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb24.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb24.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb24.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb24.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb24, clr);
       System.Windows.Controls.Grid.SetColumn(tb24, 0);
       tb24.Text = rc[11];
@@ -593,22 +593,22 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb25 = new System.Windows.Controls.TextBlock();
       tb25.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb25.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb25.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+      tb25.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb25, clr);
       System.Windows.Controls.Grid.SetColumn(tb25, 1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily25;
+      r1.FontFamily = Fonts.zdx;
       r1.Text = msg;
       r1.FontSize = CellFontSize;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb25.Inlines.Add(r1);
 
       r1 = new Run();
-      r1.FontFamily = Fonts.TextFamily11;
+      r1.FontFamily = Fonts.zch;
       r1.Text = " " + TimeUnitLabels[0];
       r1.FontSize = SmallFontSize2;
-      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      r1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb25.Inlines.Add(r1);
 
       gr0.Children.Add(tb25);
@@ -641,12 +641,12 @@ namespace Horoscope
       gr0.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
       ++clr;
       tb26.FontSize = SmallFontSize2;
-      tb26.FontFamily = Fonts.TextFamily11;
+      tb26.FontFamily = Fonts.zch;
       tb26.FontWeight = System.Windows.FontWeights.Bold;
       tb26.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb26.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb26.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
-      tb26.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      tb26.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb26.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb26, clr);
       System.Windows.Controls.Grid.SetColumn(tb26, 0);
       tb26.Text = ayanamsaText;
@@ -657,11 +657,11 @@ namespace Horoscope
 
       System.Windows.Controls.TextBlock tb27 = new System.Windows.Controls.TextBlock();
       tb27.FontSize = CellFontSize;
-      tb27.FontFamily = Fonts.TextFamily25;
-      tb27.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      tb27.FontFamily = Fonts.zdx;
+      tb27.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb27.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb27.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb27.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+      tb27.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
       tb27.Text = msg;
       System.Windows.Controls.Grid.SetRow(tb27, clr);
       System.Windows.Controls.Grid.SetColumn(tb27, 1);

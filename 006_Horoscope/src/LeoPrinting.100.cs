@@ -29,16 +29,16 @@ namespace Horoscope
 	
 			StartPage();
 			BaseOffset = (int)0;
-			ComputeScale(width, height);
-			double lft = ScaleHorizontal(leftValue);
-			double top = ScaleVertical(topMargin);
+			amrt(width, height);
+			double lft = amrx(leftValue);
+			double top = amry(topMargin);
 
 			double scale = (double)paddingUnit; 
 			// scale is the smaller of paddingUnit and alcl, so the fonts never grow past the alcl
 			// factor.
-			if (paddingUnit > MarginUnit)
+			if (paddingUnit > alcl)
 			{
-				scale = (double)MarginUnit;
+				scale = (double)alcl;
 			}
 
 			// The int cast truncates. For example, BaseSize 12, Padding 0 and scale 1.25 give (12
@@ -69,7 +69,7 @@ namespace Horoscope
 
 
 
-			ctl.Width = (double)(width * WidthScale);
+			ctl.Width = (double)(width * alci);
 			ctl.Height = (double)(height * HeightScale);
 
 			ColumnDefinition col = new ColumnDefinition();
@@ -127,7 +127,7 @@ namespace Horoscope
 
 
 			pan0000.Margin = new Thickness(lft, top, rightValue, bottomValue);
-			pan0000.Width = (double)(width * WidthScale);
+			pan0000.Width = (double)(width * alci);
 			pan0000.Height = (double)(height * HeightScale);
 			pan0000.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -139,8 +139,8 @@ namespace Horoscope
 			#region START_PRINT_STRING
 			// Latitudes[0] heads column 0 and reappears in each month title. Latitudes[1] heads
 			// column 1.
-			Latitudes = new string[] { (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources))[0],
-					(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources))[1] };
+			Latitudes = new string[] { (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum))[0],
+					(GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum))[1] };
 			#endregion
 
 			#region panchang header
@@ -161,8 +161,8 @@ namespace Horoscope
 			sntxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
 			Run titleRun = new Run();
-			titleRun.FontFamily = Fonts.TextFamily11;
-			titleRun.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangOptNm"), ref LanguageResources))[2].Trim() + " " + Separator + " ";
+			titleRun.FontFamily = Fonts.zch;
+			titleRun.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("PanchangOptNm"), ref akum))[2].Trim() + " " + Separator + " ";
 			titleRun.FontSize = (double)TitleFontSize;
 			titleRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 			sntxt.Inlines.Add(titleRun);
@@ -184,7 +184,7 @@ namespace Horoscope
 				paar = new Run();
 				paar.FontSize = cityFontSize;
 				paar.FontWeight = FontWeights.Bold;
-				paar.FontFamily = Fonts.TextFamily25;
+				paar.FontFamily = Fonts.zdx;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				paar.Text = DallaRa.GlobalFunction.MaleSet.City;
 				sntxt.Inlines.Add(paar);
@@ -199,7 +199,7 @@ namespace Horoscope
 					paar = new Run();
 					paar.FontSize = (double)TitleFontSize;
 					paar.FontWeight = FontWeights.Bold;
-					paar.FontFamily = Fonts.TextFamily08;
+					paar.FontFamily = Fonts.zby;
 					paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 					paar.Text = tstr;
 					sntxt.Inlines.Add(paar);
@@ -209,30 +209,30 @@ namespace Horoscope
 					paar = new Run();
 					paar.FontSize = cityFontSize;
 					paar.FontWeight = FontWeights.Bold;
-					paar.FontFamily = Fonts.TextFamily25;
+					paar.FontFamily = Fonts.zdx;
 					paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 					paar.Text = DallaRa.GlobalFunction.MaleSet.City;
 					sntxt.Inlines.Add(paar);
 				}
 			}
 			#region START_PRINT_STRING
-			tstr = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources))[1];
+			tstr = (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum))[1];
 			// Segment [2] is used from 12:00 onward and segment [1] before.
 			if (DallaRa.GlobalFunction.ActiveSet.TOB.Hour >= 12)
 			{
-				tstr = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources))[2];
+				tstr = (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum))[2];
 			}
 			#endregion
 			paar = new Run();
 			paar.FontSize = (double)TitleFontSize;
-			paar.FontFamily = Fonts.TextFamily06;
+			paar.FontFamily = Fonts.zbs;
 			paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-			paar.Text = separatorText + " " + (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0]) + " " + tstr;
+			paar.Text = separatorText + " " + (GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0]) + " " + tstr;
 			sntxt.Inlines.Add(paar);
 
 			paar = new Run();
 			paar.FontSize = cityFontSize + 0;
-			paar.FontFamily = Fonts.TextFamily25;
+			paar.FontFamily = Fonts.zdx;
 			paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 			// The " IST" suffix is fixed and does not depend on the city shown.
 			paar.Text = " " + DallaRa.GlobalFunction.ActiveSet.TOB.TimeToStr() + " IST";
@@ -244,14 +244,14 @@ namespace Horoscope
 			#region planet names
 			ctl.RowDefinitions.Add(new RowDefinition());
 			rowIndex++;
-			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * MarginUnit);
+			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * alcl);
 
 
 			for (i = 0; i < 2; i++)
 			{
 				sntxt = new TextBlock();
 				sntxt.FontSize = (double)HeaderFontSize;
-				sntxt.FontFamily = Fonts.TextFamily11;
+				sntxt.FontFamily = Fonts.zch;
 				sntxt.FontWeight = FontWeights.Bold;
 				sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				Grid.SetRow(sntxt, rowIndex);
@@ -269,7 +269,7 @@ namespace Horoscope
 			{
 				sntxt = new TextBlock();
 				sntxt.FontSize = (double)HeaderFontSize;
-				sntxt.FontFamily = Fonts.TextFamily11;
+				sntxt.FontFamily = Fonts.zch;
 				sntxt.FontWeight = FontWeights.Bold;
 				sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -286,8 +286,8 @@ namespace Horoscope
 			Border brd = new Border();
 			// This rule draws the top edge of the planet-name row.
 			brd.BorderThickness = new Thickness(0, 1, 0, 0);
-			brd.CornerRadius = new CornerRadius(BorderRadius);
-			brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brd.CornerRadius = new CornerRadius(albg);
+			brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			brd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 
@@ -299,7 +299,7 @@ namespace Horoscope
 
 			ctl.RowDefinitions.Add(new RowDefinition());
 			rowIndex++;
-			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(16 * MarginUnit);
+			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(16 * alcl);
 
 			// The unit row sits under each planet name in the same columns.
 			for (i = 1; i < 9; i++)
@@ -310,21 +310,21 @@ namespace Horoscope
 
 				sntxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				sntxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				sntxt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+				sntxt.Margin = new Thickness(albd, 0, albe, 0);
 
 				paar = new Run();
 				sntxt.FontSize = (double)SmallFontSize2;
-				sntxt.FontFamily = Fonts.TextFamily11;
+				sntxt.FontFamily = Fonts.zch;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				#region START_PRINT_STRING
-				paar.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[5];
+				paar.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[5];
 				#endregion
 				sntxt.Inlines.Add(paar);
 
 
 				paar = new Run();
 				paar.FontSize = (double)SmallFontSize2;
-				paar.FontFamily = Fonts.TextFamily25;
+				paar.FontFamily = Fonts.zdx;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				paar.Text = ": ˚ : ' : \"";
 				sntxt.Inlines.Add(paar);
@@ -334,8 +334,8 @@ namespace Horoscope
 			//horizontal line separator for ephemeris
 			brd = new Border();
 			brd.BorderThickness = new Thickness(0, 1, 0, 0);
-			brd.CornerRadius = new CornerRadius(BorderRadius);
-			brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brd.CornerRadius = new CornerRadius(albg);
+			brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			brd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -355,7 +355,7 @@ namespace Horoscope
 
 				brd = new Border();
 				brd.BorderThickness = new Thickness(0.5, 0, 0, 0);
-				brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				brd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -420,7 +420,7 @@ namespace Horoscope
 
 				ctl.RowDefinitions.Add(new RowDefinition());
 				rowIndex++;
-				(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * MarginUnit);
+				(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * alcl);
 
 
 				sntxt = new TextBlock();
@@ -435,23 +435,23 @@ namespace Horoscope
 				sntxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily11;
+				paar.FontFamily = Fonts.zch;
 				// DBMonthNm segments are zero-based, hence Month - 1.
-				paar.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources))[dt.Month - 1]
+				paar.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum))[dt.Month - 1]
                     + separatorText + " " + dt.Year + " ";
 				paar.FontSize = (double)TitleFontSize2;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				sntxt.Inlines.Add(paar);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily25;
+				paar.FontFamily = Fonts.zdx;
 				paar.Text = " (";
 				paar.FontSize = (double)CellFontSize;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				sntxt.Inlines.Add(paar);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily11;
+				paar.FontFamily = Fonts.zch;
 				#region START_PRINT_STRING
 				paar.Text = Latitudes[0];
 				#endregion
@@ -460,7 +460,7 @@ namespace Horoscope
 				sntxt.Inlines.Add(paar);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily25;
+				paar.FontFamily = Fonts.zdx;
 				// The literal day "01" matches dt.Day, which is always 1 here.
 				paar.Text = " 01, ";
 				paar.FontSize = (double)CellFontSize;
@@ -472,21 +472,21 @@ namespace Horoscope
 				mnbj.FormatHourMinuteSecondRound(ayana, out tstr);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily11;
-				paar.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources))[14].Trim();
+				paar.FontFamily = Fonts.zch;
+				paar.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum))[14].Trim();
 				paar.FontSize = (double)SmallFontSize2;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				sntxt.Inlines.Add(paar);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily25;
+				paar.FontFamily = Fonts.zdx;
 				paar.Text = " : " + tstr + ", ";
 				paar.FontSize = (double)CellFontSize;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				sntxt.Inlines.Add(paar);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily11;
+				paar.FontFamily = Fonts.zch;
 				paar.Text = PlanetNames[10];
 				paar.FontSize = (double)SmallFontSize2;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -500,7 +500,7 @@ namespace Horoscope
 				mnbj.FormatHourMinuteSecondRound(bd[10], out tstr);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily25;
+				paar.FontFamily = Fonts.zdx;
 				paar.Text = " : "
                     + string.Format("{0:D2}", System.Convert.ToInt32(cd[10])) + ":" + tstr + ", ";
 				paar.FontSize = (double)CellFontSize;
@@ -509,7 +509,7 @@ namespace Horoscope
 				#endregion
 				#region START_PRINT_STRING
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily11;
+				paar.FontFamily = Fonts.zch;
 				paar.Text = PlanetNames[11];
 				#endregion
 				paar.FontSize = (double)SmallFontSize2;
@@ -521,7 +521,7 @@ namespace Horoscope
 				mnbj.FormatHourMinuteSecondRound(bd[11], out tstr);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily25;
+				paar.FontFamily = Fonts.zdx;
 				paar.Text = " : " +
                     string.Format("{0:D2}", System.Convert.ToInt32(cd[11])) + ":" + tstr + ", ";
 				paar.FontSize = (double)CellFontSize;
@@ -530,7 +530,7 @@ namespace Horoscope
 
 				#region START_PRINT_STRING
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily11;
+				paar.FontFamily = Fonts.zch;
 				paar.Text = PlanetNames[12];
 				#endregion
 				paar.FontSize = (double)SmallFontSize2;
@@ -542,7 +542,7 @@ namespace Horoscope
 				mnbj.FormatHourMinuteSecondRound(bd[12], out tstr);
 
 				paar = new Run();
-				paar.FontFamily = Fonts.TextFamily25;
+				paar.FontFamily = Fonts.zdx;
 				paar.Text = " : " +
                     string.Format("{0:D2}", System.Convert.ToInt32(cd[12])) + ":" + tstr + ")";
 				paar.FontSize = (double)CellFontSize;
@@ -555,8 +555,8 @@ namespace Horoscope
 				//horizontal line separator for ephemeris
 				brd = new Border();
 				brd.BorderThickness = new Thickness(0, 1, 0, 0);
-				brd.CornerRadius = new CornerRadius(BorderRadius);
-				brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brd.CornerRadius = new CornerRadius(albg);
+				brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				brd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -577,8 +577,8 @@ namespace Horoscope
 
 					sntxt = new TextBlock();
 					sntxt.FontSize = (double)CellFontSize;
-					sntxt.FontFamily = Fonts.TextFamily25;
-					sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					sntxt.FontFamily = Fonts.zdx;
+					sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 					Grid.SetRow(sntxt, rowIndex);
 					Grid.SetColumn(sntxt, 0);
 
@@ -595,8 +595,8 @@ namespace Horoscope
 
 					sntxt = new TextBlock();
 					sntxt.FontSize = (double)SmallFontSize2;
-					sntxt.FontFamily = Fonts.TextFamily11;
-					sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					sntxt.FontFamily = Fonts.zch;
+					sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 
 					Grid.SetRow(sntxt, rowIndex);
 					Grid.SetColumn(sntxt, 1);
@@ -616,8 +616,8 @@ namespace Horoscope
 
 						sntxt = new TextBlock();
 						sntxt.FontSize = (double)CellFontSize;
-						sntxt.FontFamily = Fonts.TextFamily25;
-						sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+						sntxt.FontFamily = Fonts.zdx;
+						sntxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 						Grid.SetRow(sntxt, rowIndex);
 						Grid.SetColumn(sntxt, k + 1);
 
@@ -633,8 +633,8 @@ namespace Horoscope
 					{
 						brd = new Border();
 						brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						brd.CornerRadius = new CornerRadius(BorderRadius);
-						brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+						brd.CornerRadius = new CornerRadius(albg);
+						brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 						brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 						brd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 
@@ -653,7 +653,7 @@ namespace Horoscope
 				{
 					brd = new Border();
 					brd.BorderThickness = new Thickness(0.5, 0, 0, 0);
-					brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+					brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 					brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 					brd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -667,8 +667,8 @@ namespace Horoscope
 				// This closes each month block with a full-width bottom rule.
 				brd = new Border();
 				brd.BorderThickness = new Thickness(0, 1, 0, 0);
-				brd.CornerRadius = new CornerRadius(BorderRadius);
-				brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brd.CornerRadius = new CornerRadius(albg);
+				brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				brd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -683,7 +683,7 @@ namespace Horoscope
 
 			brd = new Border();
 			brd.BorderThickness = new Thickness(1, 0, 0, 0);
-			brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			brd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -698,7 +698,7 @@ namespace Horoscope
 
 			brd = new Border();
 			brd.BorderThickness = new Thickness(1, 0, 0, 0);
-			brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			brd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -712,11 +712,11 @@ namespace Horoscope
 			Border bordr = new Border();
 
 			// The outer frame is drawn only when albc is set. Otherwise bordr has no border.
-			if (BordersEnabled == true)
+			if (albc == true)
 			{
 				bordr.BorderThickness = new Thickness(1, 1, 1, 1);
-				bordr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-				bordr.CornerRadius = new CornerRadius(BorderRadius);
+				bordr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
+				bordr.CornerRadius = new CornerRadius(albg);
 			}
 			timChar = "13";
 			AddVerticalRules(ref ctl, 3, rowIndex + 1, Convert.ToInt32(timChar));

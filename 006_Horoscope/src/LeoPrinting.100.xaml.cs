@@ -43,9 +43,9 @@ namespace Horoscope
             // The font multiplier is the smaller of paddingUnit and RowScale, so text never grows
             // taller than a scaled row. For example, paddingUnit 1.2 with RowScale 0.9 gives 0.9.
             double mul_factor = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > RowScale)
             {
-                mul_factor = MarginUnit;
+                mul_factor = RowScale;
             }
             // Font sizes are cast to int, so fractional results are truncated. For example, (10 +
             // 1 + 2) * 0.9 = 11.7 becomes 11.
@@ -86,9 +86,9 @@ namespace Horoscope
             // The tithi text below uses paksha[0] and paksha[1], and karantyp[14] and
             // karantyp[15], so these templates must expand to at least that many segments.
             string[] 
-                paksha = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
+                paksha = GlobalState.ExpandTemplateSegments(LangStrings.GetString("TablesPakshaNm"), ref LangStrings);
             string[] 
-                karantyp = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
+                karantyp = GlobalState.ExpandTemplateSegments(LangStrings.GetString("PanchKaranTithiNm3"), ref LangStrings);
             Grid grd = new Grid();
             grd.Width = width * WidthScale;
             grd.Height = height * HeightScale;
@@ -138,24 +138,24 @@ namespace Horoscope
             Border brd = new Border();
             // Only the header row gets a fixed height. All other rows share the remaining height
             // equally.
-            grd.RowDefinitions[2].Height = new GridLength(20 * MarginUnit);
+            grd.RowDefinitions[2].Height = new GridLength(20 * RowScale);
             
             // The header texts are stored in Latitudes on this instance, so each continuation page
             // can reuse them without rebuilding the strings.
             LeoPrinting tbax = this;
             string[] tb_h = new string[10];
-            tb_h[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0];
-            tb_h[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0];
+            tb_h[0] = GlobalState.ExpandTemplateSegments(LangStrings.GetString("PrnPanchRpt4"), ref LangStrings)[0];
+            tb_h[1] = GlobalState.ExpandTemplateSegments(LangStrings.GetString("Day1"), ref LangStrings)[0];
             // The third header joins two labels with Separator, because that column shows month
             // and tithi together.
-            tb_h[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0] + Separator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0];
-            tb_h[3] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[2];
-            tb_h[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5];
-            tb_h[5] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[2] + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3];
-            tb_h[6] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[1] + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3];
-            tb_h[7] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuOptSpecialChk"), ref LanguageResources)[0];
-            tb_h[8] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0];
-            tb_h[9] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroChartTypeNm"), ref LanguageResources)[1];
+            tb_h[2] = GlobalState.ExpandTemplateSegments(LangStrings.GetString("Mah"), ref LangStrings)[0] + Separator + GlobalState.ExpandTemplateSegments(LangStrings.GetString("Tithi"), ref LangStrings)[0];
+            tb_h[3] = GlobalState.ExpandTemplateSegments(LangStrings.GetString("PanchRpt3OptNm"), ref LangStrings)[2];
+            tb_h[4] = GlobalState.ExpandTemplateSegments(LangStrings.GetString("tPlanetDegree"), ref LangStrings)[5];
+            tb_h[5] = GlobalState.ExpandTemplateSegments(LangStrings.GetString("AstroPlanetNm3"), ref LangStrings)[2] + GlobalState.ExpandTemplateSegments(LangStrings.GetString("tPlanetDegree"), ref LangStrings)[3];
+            tb_h[6] = GlobalState.ExpandTemplateSegments(LangStrings.GetString("AstroPlanetNm3"), ref LangStrings)[1] + GlobalState.ExpandTemplateSegments(LangStrings.GetString("tPlanetDegree"), ref LangStrings)[3];
+            tb_h[7] = GlobalState.ExpandTemplateSegments(LangStrings.GetString("MuOptSpecialChk"), ref LangStrings)[0];
+            tb_h[8] = GlobalState.ExpandTemplateSegments(LangStrings.GetString("Time"), ref LangStrings)[0];
+            tb_h[9] = GlobalState.ExpandTemplateSegments(LangStrings.GetString("AstroChartTypeNm"), ref LangStrings)[1];
             tbax.Latitudes = tb_h;
             
             // I2 is a byte and is also the date-loop index below. That caps the loop at 255 dates;
@@ -178,8 +178,8 @@ namespace Horoscope
             // Rule under the header row. It spans all collen columns.
             brd = new Border();
             brd.BorderThickness = new Thickness(0, 0, 0, 1);
-            brd.CornerRadius = new CornerRadius(BorderRadius);
-            brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brd.CornerRadius = new CornerRadius(CornerSize);
+            brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             brd.HorizontalAlignment = HorizontalAlignment.Stretch;
             brd.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(brd, 2);
@@ -279,7 +279,7 @@ namespace Horoscope
                 {
                     brd = new Border();
                     brd.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                    brd.CornerRadius = new CornerRadius(BorderRadius);
+                    brd.CornerRadius = new CornerRadius(CornerSize);
                     brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.DividerColor);
                     brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                     brd.VerticalAlignment = VerticalAlignment.Top;
@@ -318,8 +318,8 @@ namespace Horoscope
                     grd.Children.Add(txt);
                     brd = new Border();
                     brd.BorderThickness = new Thickness(0, 0, 0, 1);
-                    brd.CornerRadius = new CornerRadius(BorderRadius);
-                    brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    brd.CornerRadius = new CornerRadius(CornerSize);
+                    brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                     brd.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(brd, 1);
@@ -330,7 +330,7 @@ namespace Horoscope
                     {
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                        brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                        brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                         brd.HorizontalAlignment = HorizontalAlignment.Right;
                         brd.VerticalAlignment = VerticalAlignment.Stretch;
                         Grid.SetRow(brd, rwfrmnt);
@@ -343,7 +343,7 @@ namespace Horoscope
                     }
                     brd = new Border();
                     brd.BorderThickness = new Thickness(1, 0, 0, 0);
-                    brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     brd.HorizontalAlignment = HorizontalAlignment.Right;
                     brd.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(brd, rwfrmnt);
@@ -355,7 +355,7 @@ namespace Horoscope
                     grd.Children.Add(brd);
                     brd = new Border();
                     brd.BorderThickness = new Thickness(1, 0, 0, 0);
-                    brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     brd.HorizontalAlignment = HorizontalAlignment.Left;
                     brd.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(brd, rwfrmnt);
@@ -365,7 +365,7 @@ namespace Horoscope
 
                     brd = new Border();
                     brd.BorderThickness = new Thickness(0, 0, 0, 1);
-                    brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                     brd.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(brd, rc);
@@ -406,9 +406,9 @@ namespace Horoscope
                     m_left = ScaleLeftMargin(mgn_left);
                     m_top = ScaleTopMargin(topMargin);
                     mul_factor = paddingUnit;
-                    if (paddingUnit > MarginUnit)
+                    if (paddingUnit > RowScale)
                     {
-                        mul_factor = MarginUnit;
+                        mul_factor = RowScale;
                     }
                     SmallFontSize2 = (int)((BaseSize + 1 + Padding) * mul_factor);
                     TitleFontSize = (int)((HeadingSize + 1 + Padding) * mul_factor);
@@ -468,7 +468,7 @@ namespace Horoscope
                     vb.Stretch = Stretch.Uniform;
 
                     // The fixed header height is reapplied because the grid is new.
-                    grd.RowDefinitions[2].Height = new GridLength(20 * MarginUnit);
+                    grd.RowDefinitions[2].Height = new GridLength(20 * RowScale);
                     for (int I = 0; I < Latitudes.Length; I++)
                     {
                         txt = new TextBlock();
@@ -487,8 +487,8 @@ namespace Horoscope
 
                     brd = new Border();
                     brd.BorderThickness = new Thickness(0, 0, 0, 1);
-                    brd.CornerRadius = new CornerRadius(BorderRadius);
-                    brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    brd.CornerRadius = new CornerRadius(CornerSize);
+                    brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                     brd.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(brd, 2);
@@ -517,12 +517,12 @@ namespace Horoscope
                 // date is highlighted.
                 if(svidt.CompareTo(currdt)<=0 && seidt.CompareTo(currdt)>=0)
                 {
-                     blnkbrsh=new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                     blnkbrsh=new SolidColorBrush(GlobalState.Palette.HighlightColor);
                 }
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TableFont;
-                txt.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 txt.Margin = new Thickness(0, 0, 4, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 // dt.Month is 1-based and MonthNames is 0-based, hence the -1.
@@ -537,7 +537,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TableFont;
-                txt.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 txt.Text = WeekdayNames[Convert.ToInt32(dateTable.Rows[I2][1])];
                 brdr= new Border();
@@ -599,7 +599,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TableFont;
-                txt.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 txt.Margin = new Thickness(5, 0, 0, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 txt.Text = tx;
@@ -618,7 +618,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TableFont;
-                txt.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 txt.Margin = new Thickness(5, 0, 0, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 txt.Text = SignNames3[calMonth - 1] + " " + calDate;
@@ -887,7 +887,7 @@ namespace Horoscope
                     txt = new TextBlock();
                     txt.FontSize = SmallFontSize2;
                     txt.FontFamily = Fonts.TableFont;
-                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     txt.Text = arl[I].ToString();
                     brdr = new Border();
@@ -901,7 +901,7 @@ namespace Horoscope
                     txt = new TextBlock();
                     txt.FontSize = SmallFontSize2;
                     txt.FontFamily = Fonts.TableFont;
-                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     txt.Text = arl4[I].ToString();
                     brdr = new Border();
@@ -914,7 +914,7 @@ namespace Horoscope
                     txt = new TextBlock();
                     txt.FontSize = SmallFontSize2;
                     txt.FontFamily = Fonts.TableFont;
-                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     txt.Text = arl6[I].ToString();
                     brdr = new Border();
@@ -930,7 +930,7 @@ namespace Horoscope
                     txt.Text = arl1[I].ToString();
                     txt.FontSize = SmallFontSize2;
                     txt.FontFamily = Fonts.TableFont;
-                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     brdr = new Border();
                     brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     Grid.SetRow(brdr, rc);
@@ -941,7 +941,7 @@ namespace Horoscope
                     txt = new TextBlock();
                     txt.FontSize = SmallFontSize2;
                     txt.FontFamily = Fonts.TableFont;
-                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     txt.Text = arl5[I].ToString();
                     brdr = new Border();
@@ -954,7 +954,7 @@ namespace Horoscope
                     txt = new TextBlock();
                     txt.FontSize = SmallFontSize2;
                     txt.FontFamily = Fonts.TableFont;
-                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    txt.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     txt.Margin = new Thickness(3, 0, 0, 0);
                     txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     txt.VerticalAlignment=VerticalAlignment.Center;
@@ -1050,8 +1050,8 @@ namespace Horoscope
             grd.Children.Add(txt);
             brd = new Border();
             brd.BorderThickness = new Thickness(0, 0, 0, 1);
-            brd.CornerRadius = new CornerRadius(BorderRadius);
-            brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brd.CornerRadius = new CornerRadius(CornerSize);
+            brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             brd.HorizontalAlignment = HorizontalAlignment.Stretch;
             brd.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(brd, 1);
@@ -1062,7 +1062,7 @@ namespace Horoscope
             {
                 brd = new Border();
                 brd.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 brd.HorizontalAlignment = HorizontalAlignment.Right;
                 brd.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(brd, rwfrmnt);
@@ -1075,7 +1075,7 @@ namespace Horoscope
             }
             brd = new Border();
             brd.BorderThickness = new Thickness(1, 0, 0, 0);
-            brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             brd.HorizontalAlignment = HorizontalAlignment.Right;
             brd.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(brd, rwfrmnt);
@@ -1085,7 +1085,7 @@ namespace Horoscope
             grd.Children.Add(brd);
             brd = new Border();
             brd.BorderThickness = new Thickness(1, 0, 0, 0);
-            brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             brd.HorizontalAlignment = HorizontalAlignment.Left;
             brd.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(brd, rwfrmnt);
@@ -1094,8 +1094,8 @@ namespace Horoscope
             grd.Children.Add(brd);
             brd = new Border();
             brd.BorderThickness = new Thickness(0, 0, 0, 1);
-            brd.CornerRadius = new CornerRadius(BorderRadius);
-            brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brd.CornerRadius = new CornerRadius(CornerSize);
+            brd.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             brd.HorizontalAlignment = HorizontalAlignment.Stretch;
             brd.VerticalAlignment = VerticalAlignment.Bottom;
             // rc already points past the last filled row, so the closing rule goes on rc - 1.

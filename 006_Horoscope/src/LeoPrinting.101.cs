@@ -26,16 +26,16 @@ namespace Horoscope
 			double bottomMargin = bottom;
 			StartPage();
 			BaseOffset = 0;
-			ComputeScale(width, height);
-			double scaledLeft = PaddingUnit(leftMargin);
-			double scaledTop = ScaleY(top);
+			SetPageScale(width, height);
+			double scaledLeft = ScaleHorizontal(leftMargin);
+			double scaledTop = ScaleVertical(top);
 			double scale = paddingUnit;
 			// scale is paddingUnit capped at MaxScale. Each font size is (base + offset + Padding)
 			// × scale, truncated to int. For example, base 10, offset -2, Padding 2 and scale 1.5
 			// give 15.
-			if (paddingUnit > MarginUnit)
+			if (paddingUnit > MaxScale)
 			{
-				scale = MarginUnit;
+				scale = MaxScale;
 			}
 			SmallFontSize2 = (int)((BaseSize - 2 + Padding) * scale);
 			TitleFontSize = (int)((dashaOffset - 2 + Padding) * scale);
@@ -121,7 +121,7 @@ namespace Horoscope
 			// thicknesses may be stretched unevenly.
 			viewbox.Stretch = Stretch.Fill;
 			// Element 1 becomes the weekday column heading. Element 0 is not read in this method.
-			Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0] };
+			Latitudes = new string[] { ChartData.SplitResourceText(languageResources.GetString("PrnAstroGraph"), ref languageResources)[0], ChartData.SplitResourceText(languageResources.GetString("Day1"), ref languageResources)[0] };
 			Panchang pc = new Panchang();
 			DtType dob = new DtType();
 			table.RowDefinitions.Add(new RowDefinition());
@@ -137,10 +137,10 @@ namespace Horoscope
 			text.HorizontalAlignment = HorizontalAlignment.Center;
 			text.VerticalAlignment = VerticalAlignment.Center;
 			Run r = new Run();
-			r.FontFamily = Fonts.TextFamily11;
-			r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[6].Trim();
+			r.FontFamily = Fonts.TextFont;
+			r.Text = ChartData.SplitResourceText(languageResources.GetString("TevaAvakhadaOptNm"), ref languageResources)[6].Trim();
 			r.FontSize = TitleFontSize;
-			r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			text.Inlines.Add(r);
 			table.Children.Add(text);
 			table.RowDefinitions.Add(new RowDefinition());
@@ -158,9 +158,9 @@ namespace Horoscope
 			{
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
-				text.FontFamily = Fonts.TextFamily11;
+				text.FontFamily = Fonts.TextFont;
 				text.FontWeight = FontWeights.Bold;
-				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(text, row);
 				// City p spans columns 2p+2 and 2p+3. For example, p = 2 gives columns 6 and 7,
 				// matching the cells written with u*2+2 and u*2+3.
@@ -184,9 +184,9 @@ namespace Horoscope
 			}
 			text = new TextBlock();
 			text.FontSize = SmallFontSize2;
-			text.FontFamily = Fonts.TextFamily11;
+			text.FontFamily = Fonts.TextFont;
 			text.FontWeight = FontWeights.Bold;
-			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 0);
 			text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -195,9 +195,9 @@ namespace Horoscope
 			table.Children.Add(text);
 			text = new TextBlock();
 			text.FontSize = SmallFontSize2;
-			text.FontFamily = Fonts.TextFamily11;
+			text.FontFamily = Fonts.TextFont;
 			text.FontWeight = FontWeights.Bold;
-			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 1);
 			text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -210,25 +210,25 @@ namespace Horoscope
 			{
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
-				text.FontFamily = Fonts.TextFamily11;
+				text.FontFamily = Fonts.TextFont;
 				text.FontWeight = FontWeights.Bold;
-				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, p + 2);
 				text.HorizontalAlignment = HorizontalAlignment.Center;
 				text.VerticalAlignment = VerticalAlignment.Center;
-				text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3];
+				text.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEclipseRpt"), ref languageResources)[3];
 				table.Children.Add(text);
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
-				text.FontFamily = Fonts.TextFamily11;
+				text.FontFamily = Fonts.TextFont;
 				text.FontWeight = FontWeights.Bold;
-				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, p + 3);
 				text.HorizontalAlignment = HorizontalAlignment.Center;
 				text.VerticalAlignment = VerticalAlignment.Center;
-				text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[1];
+				text.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchRahuRpt"), ref languageResources)[1];
 				table.Children.Add(text);
 			}
 			int[] lineRows = new int[1];
@@ -237,8 +237,8 @@ namespace Horoscope
 			{
 				Border rowLine = new Border();
 				rowLine.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-				rowLine.CornerRadius = new CornerRadius(BorderRadius);
-				rowLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				rowLine.CornerRadius = new CornerRadius(CornerSize);
+				rowLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				rowLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 				rowLine.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(rowLine, lineRows[p]);
@@ -248,8 +248,8 @@ namespace Horoscope
 			}
 			Border headerLine = new Border();
 			headerLine.BorderThickness = new Thickness(0.0, 1.0, 0.0, 0.0);
-			headerLine.CornerRadius = new CornerRadius(BorderRadius);
-			headerLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			headerLine.CornerRadius = new CornerRadius(CornerSize);
+			headerLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			headerLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 			headerLine.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(headerLine, 2);
@@ -258,8 +258,8 @@ namespace Horoscope
 			table.Children.Add(headerLine);
 			Border subHeaderLine = new Border();
 			subHeaderLine.BorderThickness = new Thickness(0.0, 1.0, 0.0, 0.0);
-			subHeaderLine.CornerRadius = new CornerRadius(BorderRadius);
-			subHeaderLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			subHeaderLine.CornerRadius = new CornerRadius(CornerSize);
+			subHeaderLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			subHeaderLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 			subHeaderLine.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(subHeaderLine, 3);
@@ -273,7 +273,7 @@ namespace Horoscope
 			{
 				Border columnLine = new Border();
 				columnLine.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-				columnLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				columnLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				columnLine.HorizontalAlignment = HorizontalAlignment.Right;
 				columnLine.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(columnLine, 2);
@@ -288,7 +288,7 @@ namespace Horoscope
 			{
 				Border subColumnLine = new Border();
 				subColumnLine.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-				subColumnLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				subColumnLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				subColumnLine.HorizontalAlignment = HorizontalAlignment.Right;
 				subColumnLine.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(subColumnLine, 3);
@@ -345,27 +345,27 @@ namespace Horoscope
 				// Only month heading rows get a fixed height. Every other row keeps the default
 				// star height and shares the rest of the table's fixed Height, so more days on the
 				// page mean shorter rows.
-				table.RowDefinitions[row].Height = new GridLength(18.0 * MarginUnit);
+				table.RowDefinitions[row].Height = new GridLength(18.0 * MaxScale);
 				text = new TextBlock();
 				text.FontWeight = FontWeights.Bold;
-				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 0);
 				Grid.SetColumnSpan(text, columnCount);
 				text.HorizontalAlignment = HorizontalAlignment.Center;
 				text.VerticalAlignment = VerticalAlignment.Center;
 				r = new Run();
-				r.FontFamily = Fonts.TextFamily11;
+				r.FontFamily = Fonts.TextFont;
 				// DBMonthNm is indexed from 0, so the 1-based month is reduced by one.
-				r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[dob.Month - 1] + separatorText + " " + (int)dob.Year + " ";
+				r.Text = ChartData.SplitResourceText(languageResources.GetString("DBMonthNm"), ref languageResources)[dob.Month - 1] + separatorText + " " + (int)dob.Year + " ";
 				r.FontSize = TitleFontSize2;
-				r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				text.Inlines.Add(r);
 				table.Children.Add(text);
 				Border monthLine = new Border();
 				monthLine.BorderThickness = new Thickness(0.0, 1.0, 0.0, 0.0);
-				monthLine.CornerRadius = new CornerRadius(BorderRadius);
-				monthLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				monthLine.CornerRadius = new CornerRadius(CornerSize);
+				monthLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				monthLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 				monthLine.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(monthLine, row);
@@ -500,8 +500,8 @@ namespace Horoscope
 							row++;
 							text = new TextBlock();
 							text.FontSize = CellFontSize;
-							text.FontFamily = Fonts.TextFamily25;
-							text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							text.FontFamily = Fonts.NumberFont;
+							text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 							Grid.SetRow(text, row);
 							Grid.SetColumn(text, 0);
 							text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -512,8 +512,8 @@ namespace Horoscope
 							table.Children.Add(text);
 							text = new TextBlock();
 							text.FontSize = SmallFontSize2;
-							text.FontFamily = Fonts.TextFamily11;
-							text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							text.FontFamily = Fonts.TextFont;
+							text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 							Grid.SetRow(text, row);
 							Grid.SetColumn(text, 1);
 							text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -527,8 +527,8 @@ namespace Horoscope
 						helper.FormatDegreeMinuteSecond(Convert.ToDouble(rahuStart[p]), out timeText);
 						text = new TextBlock();
 						text.FontSize = CellFontSize;
-						text.FontFamily = Fonts.TextFamily25;
-						text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+						text.FontFamily = Fonts.NumberFont;
+						text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 						Grid.SetRow(text, row);
 						Grid.SetColumn(text, u * 2 + 2);
 						text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -538,8 +538,8 @@ namespace Horoscope
 						helper.FormatDegreeMinuteSecond(Convert.ToDouble(rahuEnd[p]), out timeText);
 						text = new TextBlock();
 						text.FontSize = CellFontSize;
-						text.FontFamily = Fonts.TextFamily25;
-						text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+						text.FontFamily = Fonts.NumberFont;
+						text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 						Grid.SetRow(text, row);
 						Grid.SetColumn(text, u * 2 + 3);
 						text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -553,8 +553,8 @@ namespace Horoscope
 						{
 							Border groupLine = new Border();
 							groupLine.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-							groupLine.CornerRadius = new CornerRadius(BorderRadius);
-							groupLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+							groupLine.CornerRadius = new CornerRadius(CornerSize);
+							groupLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 							groupLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 							groupLine.VerticalAlignment = VerticalAlignment.Top;
 							Grid.SetRow(groupLine, row);
@@ -566,8 +566,8 @@ namespace Horoscope
 				}
 				Border monthEndLine = new Border();
 				monthEndLine.BorderThickness = new Thickness(0.0, 1.0, 0.0, 0.0);
-				monthEndLine.CornerRadius = new CornerRadius(BorderRadius);
-				monthEndLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				monthEndLine.CornerRadius = new CornerRadius(CornerSize);
+				monthEndLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				monthEndLine.HorizontalAlignment = HorizontalAlignment.Stretch;
 				monthEndLine.VerticalAlignment = VerticalAlignment.Bottom;
 				// row now holds the month's last day row, left there by the last city's loop.
@@ -579,7 +579,7 @@ namespace Horoscope
 				{
 					Border gridLine = new Border();
 					gridLine.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-					gridLine.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+					gridLine.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 					gridLine.HorizontalAlignment = HorizontalAlignment.Right;
 					gridLine.VerticalAlignment = VerticalAlignment.Stretch;
 					Grid.SetRow(gridLine, firstDataRow);
@@ -592,8 +592,8 @@ namespace Horoscope
 			}
 			Border outerBorder = new Border();
 			outerBorder.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-			outerBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-			outerBorder.CornerRadius = new CornerRadius(BorderRadius);
+			outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+			outerBorder.CornerRadius = new CornerRadius(CornerSize);
 			// The outer border sits inside the Viewbox, so its thickness is scaled along with the
 			// table.
 			outerBorder.Child = table;

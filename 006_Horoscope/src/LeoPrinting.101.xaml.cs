@@ -1330,7 +1330,7 @@ namespace Horoscope
 
             brdHoz = new Border();
             brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdHoz.CornerRadius = new CornerRadius(BorderRadius);
+            brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
             brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
             brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
             brdHoz.VerticalAlignment = VerticalAlignment.Top;
@@ -1343,7 +1343,7 @@ namespace Horoscope
 
             brdHoz = new Border();
             brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdHoz.CornerRadius = new CornerRadius(BorderRadius);
+            brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
             brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
             brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
             brdHoz.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1357,7 +1357,7 @@ namespace Horoscope
             {
                 brdHoz = new Border();
                 brdHoz.BorderThickness = new Thickness(0, 0, 0, 0.25);
-                brdHoz.CornerRadius = new CornerRadius(BorderRadius);
+                brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
                 brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.lgr1);
                 brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brdHoz.VerticalAlignment = VerticalAlignment.Top;
@@ -1411,7 +1411,7 @@ namespace Horoscope
                 brdHoz = new Border();
 
                 brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdHoz.CornerRadius = new CornerRadius(BorderRadius);
+                brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
                 brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
                 brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brdHoz.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1429,7 +1429,7 @@ namespace Horoscope
             brdHoz = new Border();
 
             brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdHoz.CornerRadius = new CornerRadius(BorderRadius);
+            brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
             brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
             brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
             brdHoz.VerticalAlignment = VerticalAlignment.Top;
@@ -1440,7 +1440,7 @@ namespace Horoscope
 
             brdHoz = new Border();
             brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdHoz.CornerRadius = new CornerRadius(BorderRadius);
+            brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
             brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
             brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
             brdHoz.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1453,7 +1453,7 @@ namespace Horoscope
             {
                 brdHoz = new Border();
                 brdHoz.BorderThickness = new Thickness(0, 0, 0, 0.25);
-                brdHoz.CornerRadius = new CornerRadius(BorderRadius);
+                brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
                 brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.lgr1);
                 brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brdHoz.VerticalAlignment = VerticalAlignment.Top;
@@ -1505,7 +1505,7 @@ namespace Horoscope
                 brdHoz = new Border();
 
                 brdHoz.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdHoz.CornerRadius = new CornerRadius(BorderRadius);
+                brdHoz.CornerRadius = new CornerRadius(CornerRadiusSize);
                 brdHoz.BorderBrush = new SolidColorBrush(GlobalState.Palette.blk1);
                 brdHoz.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brdHoz.VerticalAlignment = VerticalAlignment.Bottom;

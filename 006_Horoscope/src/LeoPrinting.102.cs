@@ -286,10 +286,10 @@ namespace Horoscope
             }
 
             BaseOffset = 0;
-            ComputeScale(wdh, ht);
+            SetPageSize(wdh, ht);
 
-            lft = ScaleHorizontal(lft);
-            tp = ScaleVertical(tp);
+            lft = ScaleLeft(lft);
+            tp = ScaleTop(tp);
             // lwdh is the smaller of paddingUnit and rowHeightUnit, so fonts follow the tighter
             // dimension. With paddingUnit 1.2 and rowHeightUnit 0.9, lwdh is 0.9.
             double lwdh = paddingUnit;
@@ -365,8 +365,8 @@ namespace Horoscope
             // text give the two column headings.
             Latitudes = new string[2]
             {
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4]
+                ChartData.SplitResourceText(languageResources.GetString("PrnPanchEclipseRpt"), ref languageResources)[3],
+                ChartData.SplitResourceText(languageResources.GetString("PrnPanchEclipseRpt"), ref languageResources)[4]
             };
 
             SbGrd = new Grid();
@@ -403,7 +403,7 @@ namespace Horoscope
 
                     txt = new TextBlock();
                     txt.FontSize = TitleFontSize2;
-                    txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     txt.FontFamily = Fonts.HeadingFont;
                     txt.FontWeight = FontWeights.Bold;
                     txt.Margin = new Thickness(6, 0, 0, 0);
@@ -468,8 +468,8 @@ namespace Horoscope
             // 12 of the split resource text.
             Latitudes = new string[2]
             {
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[10],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[12]
+                ChartData.SplitResourceText(languageResources.GetString("ReportsOptNm"), ref languageResources)[10],
+                ChartData.SplitResourceText(languageResources.GetString("ReportsOptNm"), ref languageResources)[12]
             };
 
             for (int t = 1; t <= 2; t++)
@@ -482,7 +482,7 @@ namespace Horoscope
 
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 txt.FontFamily = Fonts.HeadingFont;
                 txt.FontWeight = FontWeights.Bold;
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -491,7 +491,7 @@ namespace Horoscope
 
                 Sbrd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
                 Sbrd.BorderBrush = Brushes.Black;
-                Sbrd.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                Sbrd.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                 Sbrd.Child = txt;
 
                 Grid.SetColumn(Sbrd, 0);
@@ -546,7 +546,7 @@ namespace Horoscope
 
                         txt = new TextBlock();
                         txt.FontSize = SmallFontSize2;
-                        txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         txt.FontFamily = Fonts.HeadingFont;
                         txt.FontWeight = FontWeights.Bold;
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -605,8 +605,8 @@ namespace Horoscope
                                 // of the body row. Each spans both halves.
                                 Sbrd = new Border();
                                 Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(BorderRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Sbrd.VerticalAlignment = VerticalAlignment.Top;
 
@@ -617,8 +617,8 @@ namespace Horoscope
 
                                 Sbrd = new Border();
                                 Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(BorderRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
 
@@ -629,8 +629,8 @@ namespace Horoscope
 
                                 Sbrd = new Border();
                                 Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(BorderRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
 
@@ -648,7 +648,7 @@ namespace Horoscope
                                 {
                                     Sbrd = new Border();
                                     Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -665,7 +665,7 @@ namespace Horoscope
                                 {
                                     Sbrd = new Border();
                                     Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -676,7 +676,7 @@ namespace Horoscope
 
                                     Sbrd = new Border();
                                     Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -687,8 +687,8 @@ namespace Horoscope
 
                                     Sbrd = new Border();
                                     Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    Sbrd.CornerRadius = new CornerRadius(BorderRadius);
-                                    Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
 
@@ -705,8 +705,8 @@ namespace Horoscope
                                 if (useRoundedBorder)
                                 {
                                     tgrd.BorderThickness = new Thickness(1, 1, 1, 1);
-                                    tgrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                    tgrd.CornerRadius = new CornerRadius(BorderRadius);
+                                    tgrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    tgrd.CornerRadius = new CornerRadius(borderCornerRadius);
                                 }
 
                                 int dbcMcl = 1;
@@ -736,7 +736,7 @@ namespace Horoscope
                         Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
                         txt = new TextBlock();
-                        txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         txt.Margin = new Thickness(5, 0, 0, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -782,7 +782,7 @@ namespace Horoscope
 
                         txt = new TextBlock();
                         txt.FontSize = CellFontSize;
-                        txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         txt.FontFamily = Fonts.BodyFont;
                         txt.Margin = new Thickness(5, 0, 0, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -831,8 +831,8 @@ namespace Horoscope
 
                                 Sbrd = new Border();
                                 Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(BorderRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Sbrd.VerticalAlignment = VerticalAlignment.Top;
 
@@ -843,8 +843,8 @@ namespace Horoscope
 
                                 Sbrd = new Border();
                                 Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(BorderRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
 
@@ -855,8 +855,8 @@ namespace Horoscope
 
                                 Sbrd = new Border();
                                 Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(BorderRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
 
@@ -872,7 +872,7 @@ namespace Horoscope
                                 {
                                     Sbrd = new Border();
                                     Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -886,7 +886,7 @@ namespace Horoscope
                                 {
                                     Sbrd = new Border();
                                     Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -897,7 +897,7 @@ namespace Horoscope
 
                                     Sbrd = new Border();
                                     Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -908,8 +908,8 @@ namespace Horoscope
 
                                     Sbrd = new Border();
                                     Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    Sbrd.CornerRadius = new CornerRadius(BorderRadius);
-                                    Sbrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
 
@@ -923,8 +923,8 @@ namespace Horoscope
                                 if (useRoundedBorder)
                                 {
                                     tgrd.BorderThickness = new Thickness(1, 1, 1, 1);
-                                    tgrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                    tgrd.CornerRadius = new CornerRadius(BorderRadius);
+                                    tgrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    tgrd.CornerRadius = new CornerRadius(borderCornerRadius);
                                 }
 
                                 int dbcMcl = 1;

@@ -378,7 +378,7 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             ApplyPageSize(pageWidth, pageHeight);
-            double thick = ScaleHorizontal(left), fortop = ScaleVertical(top);
+            double thick = ScaleLeft(left), fortop = ScaleTop(top);
             // The smaller of the two units scales the fonts, so text fits both directions.
             double scale = paddingUnit;
             if (paddingUnit > rowUnit) scale = rowUnit;
@@ -454,7 +454,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    run = new Run(); run.FontSize = TitleFontSize - 4; run.FontFamily = Fonts.TextFamily25; run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
+                    run = new Run(); run.FontSize = TitleFontSize - 4; run.FontFamily = Fonts.EnglishFont; run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     run.Text = GlobalFunction.MaleSet.City; run.FontWeight = FontWeights.Bold;
                     tb.Inlines.Add(run);
                 }
@@ -465,7 +465,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = TitleFontSize;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily25; tb.FontWeight = FontWeights.Bold;
+                tb.FontFamily = Fonts.EnglishFont; tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, x0i - 1); Grid.SetRowSpan(tb, 2); Grid.SetColumn(tb, 0);
                 Grid.SetColumnSpan(tb, rs);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -553,7 +553,7 @@ namespace Horoscope
                         rowborder = new Border();
                         rowborder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
                         rowborder.BorderBrush = Brushes.Black;
-                        rowborder.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                        rowborder.Background = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                         rowborder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         tb = new TextBlock(); tb.FontSize = SmallFontSize2; tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                         tb.FontFamily = Fonts.HindiFont; tb.FontWeight = FontWeights.Bold;
@@ -596,7 +596,7 @@ namespace Horoscope
                             {
                                 vSe1 = new Border();
                                 vSe1.BorderThickness = new Thickness(0, 0, 0, 1); vSe1.CornerRadius = new CornerRadius(cornerRadius);
-                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                                 Grid.SetRow(vSe1, 2); Grid.SetColumn(vSe1, ctr2);
@@ -604,7 +604,7 @@ namespace Horoscope
                                 grid.Children.Add(vSe1);
                                 vSe1 = new Border();
                                 vSe1.BorderThickness = new Thickness(0, 0, 0, 1); vSe1.CornerRadius = new CornerRadius(cornerRadius);
-                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(vSe1, 2); Grid.SetColumn(vSe1, ctr2);
@@ -612,7 +612,7 @@ namespace Horoscope
                                 grid.Children.Add(vSe1);
                                 vSe1 = new Border();
                                 vSe1.BorderThickness = new Thickness(0, 0, 0, 1); vSe1.CornerRadius = new CornerRadius(cornerRadius);
-                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(vSe1, x0i); Grid.SetColumn(vSe1, ctr2);
@@ -624,7 +624,7 @@ namespace Horoscope
                                 {
                                     vSe1 = new Border();
                                     vSe1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(vSe1, 2); Grid.SetColumn(vSe1, v);
@@ -635,7 +635,7 @@ namespace Horoscope
                                 {
                                     vSe1 = new Border();
                                     vSe1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(vSe1, 2); Grid.SetColumn(vSe1, x - 1);
@@ -643,7 +643,7 @@ namespace Horoscope
                                     grid.Children.Add(vSe1);
                                     vSe1 = new Border();
                                     vSe1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(vSe1, 2); Grid.SetColumn(vSe1, ctr2);
@@ -667,7 +667,7 @@ namespace Horoscope
 
                                     vSe1 = new Border();
                                     vSe1.BorderThickness = new Thickness(0, 0, 0, 1); vSe1.CornerRadius = new CornerRadius(cornerRadius);
-                                    vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                     Grid.SetRow(vSe1, x0i); Grid.SetColumn(vSe1, ctr2);
@@ -677,7 +677,7 @@ namespace Horoscope
                                 vSe2 = new Border();
                                 if (hasOuterBorder)
                                 {
-                                    vSe2.BorderThickness = new Thickness(1, 1, 1, 1); vSe2.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    vSe2.BorderThickness = new Thickness(1, 1, 1, 1); vSe2.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     vSe2.CornerRadius = new CornerRadius(cornerRadius);
                                 }
                                 vSe2.Child = grid;
@@ -748,7 +748,7 @@ namespace Horoscope
                                         }
                                         else
                                         {
-                                            run = new Run(); run.FontSize = TitleFontSize - 4; run.FontFamily = Fonts.TextFamily25; run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
+                                            run = new Run(); run.FontSize = TitleFontSize - 4; run.FontFamily = Fonts.EnglishFont; run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                                             run.Text = GlobalFunction.MaleSet.City; run.FontWeight = FontWeights.Bold;
                                             tb.Inlines.Add(run);
                                         }
@@ -757,7 +757,7 @@ namespace Horoscope
                                     else
                                     {
                                         tb = new TextBlock(); tb.FontSize = TitleFontSize; tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                                        tb.FontFamily = Fonts.TextFamily25; tb.FontWeight = FontWeights.Bold;
+                                        tb.FontFamily = Fonts.EnglishFont; tb.FontWeight = FontWeights.Bold;
                                         Grid.SetRow(tb, x0i - 1); Grid.SetRowSpan(tb, 2); Grid.SetColumn(tb, 0); Grid.SetColumnSpan(tb, rs);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                                         tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -833,7 +833,7 @@ namespace Horoscope
                             {
                                 if (d2.CompareTo(d3) >= 0)
                                 {
-                                    rowborder.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                                    rowborder.Background = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                                 }
                             }
                         }
@@ -863,19 +863,19 @@ namespace Horoscope
                             {
                                 if (d2.CompareTo(d3) >= 0)
                                 {
-                                    vSe1.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                                    vSe1.Background = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                                 }
                             }
                         }
                         vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        tb.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                         tb.Margin = new Thickness(0, 0, 5, 0);
                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                         tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         run = new Run();
                         run.Text = dataRows[i]["Date"].ToString();
-                        run.FontFamily = Fonts.TextFamily25; run.FontSize = CellFontSize;
+                        run.FontFamily = Fonts.EnglishFont; run.FontSize = CellFontSize;
                         tb.Inlines.Add(run);
                         vSe1.Child = tb;
                         Grid.SetColumn(vSe1, 0); Grid.SetRow(vSe1, y);
@@ -893,12 +893,12 @@ namespace Horoscope
                             {
                                 if (d2.CompareTo(d3) >= 0)
                                 {
-                                    vSe1.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                                    vSe1.Background = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                                 }
                             }
                         }
                         tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        tb.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                         tb.FontFamily = Fonts.HindiFont; tb.FontSize = SmallFontSize2;
                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -920,15 +920,15 @@ namespace Horoscope
                             {
                                 if (d2.CompareTo(d3) >= 0)
                                 {
-                                    vSe1.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                                    vSe1.Background = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                                 }
                             }
                         }
 
                         tb = new TextBlock();
                         tb.FontSize = CellFontSize;
-                        tb.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
-                        tb.FontFamily = Fonts.TextFamily25;
+                        tb.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
+                        tb.FontFamily = Fonts.EnglishFont;
                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         tb.Text = dataRows[i]["Time"].ToString();
@@ -966,7 +966,7 @@ namespace Horoscope
                         {
                             vSe1 = new Border();
                             vSe1.BorderThickness = new Thickness(0, 0, 0, 1); vSe1.CornerRadius = new CornerRadius(cornerRadius);
-                            vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                            vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                             vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                             Grid.SetRow(vSe1, 2); Grid.SetColumn(vSe1, ctr2);
@@ -974,7 +974,7 @@ namespace Horoscope
                             grid.Children.Add(vSe1);
                             vSe1 = new Border();
                             vSe1.BorderThickness = new Thickness(0, 0, 0, 1); vSe1.CornerRadius = new CornerRadius(cornerRadius);
-                            vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                            vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                             vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                             Grid.SetRow(vSe1, 2); Grid.SetColumn(vSe1, ctr2);
@@ -982,7 +982,7 @@ namespace Horoscope
                             grid.Children.Add(vSe1);
                             vSe1 = new Border();
                             vSe1.BorderThickness = new Thickness(0, 0, 0, 1); vSe1.CornerRadius = new CornerRadius(cornerRadius);
-                            vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                            vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                             vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                             Grid.SetRow(vSe1, x0i); Grid.SetColumn(vSe1, ctr2);
@@ -992,7 +992,7 @@ namespace Horoscope
                             {
                                 vSe1 = new Border();
                                 vSe1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(vSe1, 2); Grid.SetColumn(vSe1, v);
@@ -1003,7 +1003,7 @@ namespace Horoscope
                             {
                                 vSe1 = new Border();
                                 vSe1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(vSe1, 2); Grid.SetColumn(vSe1, x - 1);
@@ -1011,7 +1011,7 @@ namespace Horoscope
                                 grid.Children.Add(vSe1);
                                 vSe1 = new Border();
                                 vSe1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(vSe1, 2); Grid.SetColumn(vSe1, ctr2);
@@ -1035,7 +1035,7 @@ namespace Horoscope
                                 grid.Children.Add(tb);
                                 vSe1 = new Border();
                                 vSe1.BorderThickness = new Thickness(0, 0, 0, 1); vSe1.CornerRadius = new CornerRadius(cornerRadius);
-                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                vSe1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 vSe1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 vSe1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(vSe1, x0i); Grid.SetColumn(vSe1, ctr2); Grid.SetColumnSpan(vSe1, x);
@@ -1045,7 +1045,7 @@ namespace Horoscope
                             vSe2 = new Border();
                             if (hasOuterBorder)
                             {
-                                vSe2.BorderThickness = new Thickness(1, 1, 1, 1); vSe2.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                vSe2.BorderThickness = new Thickness(1, 1, 1, 1); vSe2.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 vSe2.CornerRadius = new CornerRadius(cornerRadius);
                             }
                             vSe2.Child = grid;
@@ -1111,7 +1111,7 @@ namespace Horoscope
                                     }
                                     else
                                     {
-                                        run = new Run(); run.FontSize = TitleFontSize - 4; run.FontFamily = Fonts.TextFamily25; run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
+                                        run = new Run(); run.FontSize = TitleFontSize - 4; run.FontFamily = Fonts.EnglishFont; run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                                         run.Text = GlobalFunction.MaleSet.City; run.FontWeight = FontWeights.Bold;
                                         tb.Inlines.Add(run);
                                     }
@@ -1120,7 +1120,7 @@ namespace Horoscope
                                 else
                                 {
                                     tb = new TextBlock(); tb.FontSize = TitleFontSize; tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                                    tb.FontFamily = Fonts.TextFamily25; tb.FontWeight = FontWeights.Bold;
+                                    tb.FontFamily = Fonts.EnglishFont; tb.FontWeight = FontWeights.Bold;
                                     Grid.SetRow(tb, x0i - 1); Grid.SetRowSpan(tb, 2); Grid.SetColumn(tb, 0); Grid.SetColumnSpan(tb, rs);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                                     tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;

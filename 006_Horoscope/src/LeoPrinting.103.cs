@@ -770,7 +770,7 @@ namespace Horoscope
             // This same sequence reruns at every page break, so every page is set up from the same
             // margins and scale.
             leftMargin = left; rightMargin = right; bottomMargin = bottom; StartPage();
-            BaseOffset = 0; ComputeScale(pageWidth, pageHeight); scaledLeft = ScaleHorizontal(leftMargin);
+            BaseOffset = 0; SetPageScale(pageWidth, pageHeight); scaledLeft = ScaleHorizontal(leftMargin);
             scaledTop = ScaleVertical(top); double fontScale = 0;
             // fontScale is the smaller of the two axis scales, so text sized with it fits both
             // ways. The casts below truncate: 12 × 0.75 = 9.
@@ -861,7 +861,7 @@ namespace Horoscope
             if ((ChartType != 0) && (ChartType != 11))
             {
                 textBlock = new TextBlock();
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // rowIndex - 1 is row 0. With a span of 2, the title is centred across both
                 // 18-unit rows.
                 Grid.SetRow(textBlock, rowIndex - 1);
@@ -872,8 +872,8 @@ namespace Horoscope
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 run = new Run();
                 run.FontSize = TitleFontSize;
-                run.FontFamily = Fonts.TextFamily11;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.LabelFont;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.FontWeight = FontWeights.Bold;
                 run.Text = text;
                 textBlock.Inlines.Add(run);
@@ -883,8 +883,8 @@ namespace Horoscope
             {
                 textBlock = new TextBlock();
                 textBlock.FontSize = TitleFontSize;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                textBlock.FontFamily = Fonts.NumberFont;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, rowIndex - 1);
                 Grid.SetRowSpan(textBlock, 2);
@@ -904,9 +904,9 @@ namespace Horoscope
             // There are three labels, one over each cell of an entry from left to right. Latitudes
             // is a member, so this replaces its previous contents.
             Latitudes = new string[] {
-               GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
-               GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
-               GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+               ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
+               ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
+               ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
             for (int col = 0; col < columnCount; col++)
             {
                 headerPanel = new StackPanel();
@@ -920,8 +920,8 @@ namespace Horoscope
                 {
                     textBlock = new TextBlock();
                     textBlock.FontSize = TitleFontSize2;
-                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                    textBlock.FontFamily = Fonts.TextFamily11;
+                    textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    textBlock.FontFamily = Fonts.LabelFont;
                     textBlock.FontWeight = FontWeights.Bold;
                     textBlock.Margin = new Thickness(5, 0, 0, 0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -1042,14 +1042,14 @@ namespace Horoscope
             // order: 0, 1, 2, 5, 4, 3 from the first list, then 1, 0 from the second. Reordering
             // this array therefore changes which heading stands over which yoga.
             string[] typeNames = new string[] {
-               GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[0],
-               GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[1],
-               GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[2],
-               GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[5],
-               GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[4],
-               GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[3],
-               GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[1],
-               GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[0] };
+               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[0],
+               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[1],
+               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[2],
+               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[5],
+               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[4],
+               ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[3],
+               ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[1],
+               ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[0] };
 
             // Types are laid out from 1 to 8. Within a type, sorting by "SNo ASC" replays the
             // insertion order, so each month's header row comes before its periods.
@@ -1069,12 +1069,12 @@ namespace Horoscope
                         // background. Month titles use quarter-unit rules.
                         cell.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
                         cell.BorderBrush = Brushes.Black;
-                        cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                        cell.Background = new SolidColorBrush(ChartData.ChartColors.SectionColor);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = SmallFontSize2;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                        textBlock.FontFamily = Fonts.TextFamily11;
+                        textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        textBlock.FontFamily = Fonts.LabelFont;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1157,8 +1157,8 @@ namespace Horoscope
                                 // 2.
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(BorderRadius);
-                                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Top;
                                 Grid.SetRow(line, 2); Grid.SetColumn(line, 0);
@@ -1167,8 +1167,8 @@ namespace Horoscope
 
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(BorderRadius);
-                                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(line, 2); Grid.SetColumn(line, 0);
@@ -1177,8 +1177,8 @@ namespace Horoscope
 
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(BorderRadius);
-                                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(line, rowIndex - 1);
@@ -1194,7 +1194,7 @@ namespace Horoscope
                                 {
                                     line = new Border();
                                     line.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     line.HorizontalAlignment = HorizontalAlignment.Right;
                                     line.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(line, 2);
@@ -1208,11 +1208,11 @@ namespace Horoscope
                                 // of rowIndex + 1 runs past the last row. Grid clamps both, so
                                 // these lines end on the right edge of column 4 and the bottom of
                                 // row 3.
-                                if (BordersEnabled == false)
+                                if (RoundedFrame == false)
                                 {
                                     line = new Border();
                                     line.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     line.HorizontalAlignment = HorizontalAlignment.Right;
                                     line.VerticalAlignment = VerticalAlignment.Stretch;
                                     // Through clamping, this becomes the right edge of the last
@@ -1223,7 +1223,7 @@ namespace Horoscope
 
                                     line = new Border();
                                     line.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     line.HorizontalAlignment = HorizontalAlignment.Left;
                                     line.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(line, 2); Grid.SetColumn(line, 0);
@@ -1232,8 +1232,8 @@ namespace Horoscope
 
                                     line = new Border();
                                     line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    line.CornerRadius = new CornerRadius(BorderRadius);
-                                    line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    line.CornerRadius = new CornerRadius(CornerSize);
+                                    line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     line.VerticalAlignment = VerticalAlignment.Bottom;
                                     Grid.SetRow(line, rowIndex); Grid.SetColumn(line, 0);
@@ -1245,11 +1245,11 @@ namespace Horoscope
                                 // rounded corners. Otherwise it has no border and only holds the
                                 // grid.
                                 frame = new Border();
-                                if (BordersEnabled == true)
+                                if (RoundedFrame == true)
                                 {
                                     frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                    frame.CornerRadius = new CornerRadius(BorderRadius);
+                                    frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    frame.CornerRadius = new CornerRadius(CornerSize);
                                 }
 
                                 // pageGrid is passed by ref, so these calls come before
@@ -1381,7 +1381,7 @@ namespace Horoscope
                                     // The same margins and scale sequence used for the first page
                                     // is rerun for every new page.
                                     leftMargin = left; rightMargin = right; bottomMargin = bottom; StartPage();
-                                    BaseOffset = 0; ComputeScale(pageWidth, pageHeight); scaledLeft = ScaleHorizontal(leftMargin);
+                                    BaseOffset = 0; SetPageScale(pageWidth, pageHeight); scaledLeft = ScaleHorizontal(leftMargin);
                                     scaledTop = ScaleVertical(top);
                                     fontScale = HorizontalScale; if (HorizontalScale > VerticalScale) fontScale = VerticalScale; if ((ChartType != 0)
                                        && (ChartType != 11))
@@ -1451,7 +1451,7 @@ namespace Horoscope
                                     if ((ChartType != 0) && (ChartType != 11))
                                     {
                                         textBlock = new TextBlock();
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
                                         Grid.SetColumn(textBlock, 0);
@@ -1460,8 +1460,8 @@ namespace Horoscope
                                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                                         run = new Run();
                                         run.FontSize = TitleFontSize;
-                                        run.FontFamily = Fonts.TextFamily11;
-                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        run.FontFamily = Fonts.LabelFont;
+                                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         run.FontWeight = FontWeights.Bold;
                                         run.Text = text;
                                         textBlock.Inlines.Add(run);
@@ -1471,8 +1471,8 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                        textBlock.FontFamily = Fonts.TextFamily25;
+                                        textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                        textBlock.FontFamily = Fonts.NumberFont;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
@@ -1490,9 +1490,9 @@ namespace Horoscope
                                     pageGrid.RowDefinitions[2].Height = new GridLength(16 * VerticalScale);
 
                                     Latitudes = new string[] {
-                                       GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
-                                       GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
-                                       GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+                                       ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
+                                       ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
+                                       ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
                                     for (int col = 0; col < columnCount; col++)
                                     {
                                         headerPanel = new StackPanel();
@@ -1504,8 +1504,8 @@ namespace Horoscope
                                         {
                                             textBlock = new TextBlock();
                                             textBlock.FontSize = TitleFontSize2;
-                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                            textBlock.FontFamily = Fonts.TextFamily11;
+                                            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                            textBlock.FontFamily = Fonts.LabelFont;
                                             textBlock.FontWeight = FontWeights.Bold;
                                             textBlock.Margin = new Thickness(5, 0, 0, 0);
                                             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1624,8 +1624,8 @@ namespace Horoscope
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = SmallFontSize2;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                        textBlock.FontFamily = Fonts.TextFamily11;
+                        textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        textBlock.FontFamily = Fonts.LabelFont;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1669,14 +1669,14 @@ namespace Horoscope
                         cell = new Border();
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         run = new Run();
                         // The day of month is padded to two digits, so 5 becomes "05".
                         run.Text = string.Format("{0:D2}", Convert.ToInt32(typeRows[r]["Date"]));
-                        run.FontFamily = Fonts.TextFamily25;
+                        run.FontFamily = Fonts.NumberFont;
                         run.FontSize = CellFontSize;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1705,14 +1705,14 @@ namespace Horoscope
                         cell = new Border();
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         textBlock.HorizontalAlignment =
                            HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                         run = new Run();
                         // Day already holds the weekday name picked when the table was filled.
                         run.Text = typeRows[r]["Day"].ToString();
-                        run.FontFamily = Fonts.TextFamily11;
+                        run.FontFamily = Fonts.LabelFont;
                         run.FontSize = SmallFontSize2;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1742,8 +1742,8 @@ namespace Horoscope
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = CellFontSize;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        textBlock.FontFamily = Fonts.TextFamily25;
+                        textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        textBlock.FontFamily = Fonts.NumberFont;
                         textBlock.HorizontalAlignment =
                            HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1828,8 +1828,8 @@ namespace Horoscope
                                 // heading.
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(BorderRadius);
-                                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Top;
                                 Grid.SetRow(line, 2);
@@ -1839,8 +1839,8 @@ namespace Horoscope
 
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(BorderRadius);
-                                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(line, 2);
@@ -1850,8 +1850,8 @@ namespace Horoscope
 
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(BorderRadius);
-                                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(line, rowIndex - 1);
@@ -1864,7 +1864,7 @@ namespace Horoscope
                                 {
                                     line = new Border();
                                     line.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     line.HorizontalAlignment = HorizontalAlignment.Right;
                                     line.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(line, 2);
@@ -1873,11 +1873,11 @@ namespace Horoscope
                                     pageGrid.Children.Add(line);
                                 }
 
-                                if (BordersEnabled == false)
+                                if (RoundedFrame == false)
                                 {
                                     line = new Border();
                                     line.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     line.HorizontalAlignment = HorizontalAlignment.Right;
                                     line.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(line, 2);
@@ -1887,7 +1887,7 @@ namespace Horoscope
 
                                     line = new Border();
                                     line.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     line.HorizontalAlignment = HorizontalAlignment.Left;
                                     line.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(line, 2);
@@ -1897,8 +1897,8 @@ namespace Horoscope
 
                                     line = new Border();
                                     line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    line.CornerRadius = new CornerRadius(BorderRadius);
-                                    line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    line.CornerRadius = new CornerRadius(CornerSize);
+                                    line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     line.VerticalAlignment = VerticalAlignment.Bottom;
                                     Grid.SetRow(line, rowIndex);
@@ -1908,11 +1908,11 @@ namespace Horoscope
                                 }
 
                                 frame = new Border();
-                                if (BordersEnabled == true)
+                                if (RoundedFrame == true)
                                 {
                                     frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                    frame.CornerRadius = new CornerRadius(BorderRadius);
+                                    frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    frame.CornerRadius = new CornerRadius(CornerSize);
                                 }
 
                                 AddRangeRowRules(ref pageGrid, 2, 2, rowIndex);
@@ -2012,7 +2012,7 @@ namespace Horoscope
                                     }
 
                                     leftMargin = left; rightMargin = right; bottomMargin = bottom; StartPage();
-                                    BaseOffset = 0; ComputeScale(pageWidth, pageHeight); scaledLeft = ScaleHorizontal(leftMargin);
+                                    BaseOffset = 0; SetPageScale(pageWidth, pageHeight); scaledLeft = ScaleHorizontal(leftMargin);
                                     scaledTop = ScaleVertical(top);
                                     fontScale = HorizontalScale; if (HorizontalScale > VerticalScale) fontScale = VerticalScale; if ((ChartType != 0)
                                        && (ChartType != 11))
@@ -2079,7 +2079,7 @@ namespace Horoscope
                                     if ((ChartType != 0) && (ChartType != 11))
                                     {
                                         textBlock = new TextBlock();
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
                                         Grid.SetColumn(textBlock, 0);
@@ -2088,8 +2088,8 @@ namespace Horoscope
                                         textBlock.VerticalAlignment = VerticalAlignment.Center;
                                         run = new Run();
                                         run.FontSize = TitleFontSize;
-                                        run.FontFamily = Fonts.TextFamily11;
-                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        run.FontFamily = Fonts.LabelFont;
+                                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         run.FontWeight = FontWeights.Bold;
                                         run.Text = text;
                                         textBlock.Inlines.Add(run);
@@ -2099,8 +2099,8 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                        textBlock.FontFamily = Fonts.TextFamily25;
+                                        textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                        textBlock.FontFamily = Fonts.NumberFont;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
@@ -2118,9 +2118,9 @@ namespace Horoscope
                                     pageGrid.RowDefinitions[2].Height = new GridLength(16 * VerticalScale);
 
                                     Latitudes = new string[] {
-                                       GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
-                                       GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
-                                       GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+                                       ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
+                                       ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
+                                       ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
                                     for (int col = 0; col < columnCount; col++)
                                     {
                                         headerPanel = new StackPanel();
@@ -2132,8 +2132,8 @@ namespace Horoscope
                                         {
                                             textBlock = new TextBlock();
                                             textBlock.FontSize = TitleFontSize2;
-                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                            textBlock.FontFamily = Fonts.TextFamily11;
+                                            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                            textBlock.FontFamily = Fonts.LabelFont;
                                             textBlock.FontWeight = FontWeights.Bold;
                                             textBlock.Margin = new Thickness(5, 0, 0, 0);
                                             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -2302,8 +2302,8 @@ namespace Horoscope
 
                             line = new Border();
                             line.BorderThickness = new Thickness(0, 0, 0, 1);
-                            line.CornerRadius = new CornerRadius(BorderRadius);
-                            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            line.CornerRadius = new CornerRadius(CornerSize);
+                            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             line.HorizontalAlignment = HorizontalAlignment.Stretch;
                             line.VerticalAlignment = VerticalAlignment.Top;
                             Grid.SetRow(line, 2);
@@ -2313,8 +2313,8 @@ namespace Horoscope
 
                             line = new Border();
                             line.BorderThickness = new Thickness(0, 0, 0, 1);
-                            line.CornerRadius = new CornerRadius(BorderRadius);
-                            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            line.CornerRadius = new CornerRadius(CornerSize);
+                            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             line.HorizontalAlignment = HorizontalAlignment.Stretch;
                             line.VerticalAlignment = VerticalAlignment.Bottom;
                             Grid.SetRow(line, 2);
@@ -2324,8 +2324,8 @@ namespace Horoscope
 
                             line = new Border();
                             line.BorderThickness = new Thickness(0, 0, 0, 1);
-                            line.CornerRadius = new CornerRadius(BorderRadius);
-                            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            line.CornerRadius = new CornerRadius(CornerSize);
+                            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             line.HorizontalAlignment = HorizontalAlignment.Stretch;
                             line.VerticalAlignment = VerticalAlignment.Bottom;
                             Grid.SetRow(line, rowIndex - 1);
@@ -2338,7 +2338,7 @@ namespace Horoscope
                             {
                                 line = new Border();
                                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Right;
                                 line.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(line, 2);
@@ -2347,11 +2347,11 @@ namespace Horoscope
                                 pageGrid.Children.Add(line);
                             }
 
-                            if (BordersEnabled == false)
+                            if (RoundedFrame == false)
                             {
                                 line = new Border();
                                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Right;
                                 line.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(line, 2);
@@ -2361,7 +2361,7 @@ namespace Horoscope
 
                                 line = new Border();
                                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Left;
                                 line.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(line, 2);
@@ -2371,8 +2371,8 @@ namespace Horoscope
 
                                 line = new Border();
                                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                                line.CornerRadius = new CornerRadius(BorderRadius);
-                                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                line.CornerRadius = new CornerRadius(CornerSize);
+                                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 line.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(line, rowIndex);
@@ -2382,11 +2382,11 @@ namespace Horoscope
                             }
 
                             frame = new Border();
-                            if (BordersEnabled == true)
+                            if (RoundedFrame == true)
                             {
                                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                frame.CornerRadius = new CornerRadius(BorderRadius);
+                                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                frame.CornerRadius = new CornerRadius(CornerSize);
                             }
 
                             AddRangeRowRules(ref pageGrid, 2, 2, rowIndex);
@@ -2486,7 +2486,7 @@ namespace Horoscope
                                 }
 
                                 leftMargin = left; rightMargin = right; bottomMargin = bottom; StartPage();
-                                BaseOffset = 0; ComputeScale(pageWidth, pageHeight); scaledLeft = ScaleHorizontal(leftMargin);
+                                BaseOffset = 0; SetPageScale(pageWidth, pageHeight); scaledLeft = ScaleHorizontal(leftMargin);
                                 scaledTop = ScaleVertical(top);
                                 fontScale = HorizontalScale; if (HorizontalScale > VerticalScale) fontScale = VerticalScale; if ((ChartType != 0)
                                    && (ChartType != 11))
@@ -2553,7 +2553,7 @@ namespace Horoscope
                                 if ((ChartType != 0) && (ChartType != 11))
                                 {
                                     textBlock = new TextBlock();
-                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                     Grid.SetRow(textBlock, rowIndex - 1);
                                     Grid.SetRowSpan(textBlock, 2);
                                     Grid.SetColumn(textBlock, 0);
@@ -2562,8 +2562,8 @@ namespace Horoscope
                                     textBlock.VerticalAlignment = VerticalAlignment.Center;
                                     run = new Run();
                                     run.FontSize = TitleFontSize;
-                                    run.FontFamily = Fonts.TextFamily11;
-                                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    run.FontFamily = Fonts.LabelFont;
+                                    run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                     run.FontWeight = FontWeights.Bold;
                                     run.Text = text;
                                     textBlock.Inlines.Add(run);
@@ -2573,8 +2573,8 @@ namespace Horoscope
                                 {
                                     textBlock = new TextBlock();
                                     textBlock.FontSize = TitleFontSize;
-                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                    textBlock.FontFamily = Fonts.TextFamily25;
+                                    textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                    textBlock.FontFamily = Fonts.NumberFont;
                                     textBlock.FontWeight = FontWeights.Bold;
                                     Grid.SetRow(textBlock, rowIndex - 1);
                                     Grid.SetRowSpan(textBlock, 2);
@@ -2592,9 +2592,9 @@ namespace Horoscope
                                 pageGrid.RowDefinitions[2].Height = new GridLength(16 * VerticalScale);
 
                                 Latitudes = new string[] {
-                                   GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
-                                   GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
-                                   GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
+                                   ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0],
+                                   ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2],
+                                   ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
                                 for (int col = 0; col < columnCount; col++)
                                 {
                                     headerPanel = new StackPanel();
@@ -2606,8 +2606,8 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize2;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                        textBlock.FontFamily = Fonts.TextFamily11;
+                                        textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                        textBlock.FontFamily = Fonts.LabelFont;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         textBlock.Margin = new Thickness(5, 0, 0, 0);
                                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;

@@ -436,15 +436,15 @@ namespace Horoscope
             double AdtY = e;
             double AdtZ = s;
             BaseOffset = 0;
-            ComputeScale(@as, by);
+            SetPageScale(@as, by);
 
-            double EdljX = PaddingUnit(AdtX);
-            double EdljY = ScaleY(p);
+            double EdljX = ScaleHorizontal(AdtX);
+            double EdljY = ScaleVertical(p);
             // The font scale is the smaller of paddingUnit and RowScale.
             double esdZ = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > RowScale)
             {
-                esdZ = MarginUnit;
+                esdZ = RowScale;
             }
 
             // Chart types 0 and 11 get a single-line English-font title and slightly smaller
@@ -489,7 +489,7 @@ namespace Horoscope
             int GrdRow = -1;
             Grd1.RowDefinitions.Add(new RowDefinition());
             GrdRow += 1;
-            Grd1.RowDefinitions[0].Height = new GridLength((18 * MarginUnit));
+            Grd1.RowDefinitions[0].Height = new GridLength((18 * RowScale));
 
 
             StackPanel pnlNow = new StackPanel();
@@ -519,14 +519,14 @@ namespace Horoscope
 
             Grd1.RowDefinitions.Add(new RowDefinition());
             GrdRow += 1;
-            Grd1.RowDefinitions[1].Height = new GridLength((18 * MarginUnit));
+            Grd1.RowDefinitions[1].Height = new GridLength((18 * RowScale));
 
-            string Fest = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
+            string Fest = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[0];
 
             if ((ChartType) != 0 && (ChartType != 11))
             {
                 TextBlock TBlk = new TextBlock();
-                TBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                TBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(TBlk, GrdRow - 1);
                 Grid.SetRowSpan(TBlk, 2);
                 Grid.SetColumn(TBlk, 0);
@@ -536,14 +536,14 @@ namespace Horoscope
                 Run Rn = new Run();
                 Rn.FontSize = TitleFontSize;
                 Rn.FontFamily = Fonts.HindiFont;
-                Rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                Rn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Rn.FontWeight = FontWeights.Bold;
                 Rn.Text = Fest;
                 TBlk.Inlines.Add(Rn);
                 Rn = new Run();
                 Rn.FontSize = TitleFontSize;
                 Rn.FontFamily = Fonts.HindiFont;
-                Rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                Rn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Rn.Text = " " + Separator + " ";
                 Rn.FontWeight = FontWeights.Bold;
                 TBlk.Inlines.Add(Rn);
@@ -555,7 +555,7 @@ namespace Horoscope
                     Rn = new Run();
                     Rn.FontSize = TitleFontSize;
                     Rn.FontFamily = Fonts.HindiFont;
-                    Rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    Rn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Rn.FontWeight = FontWeights.Bold;
                     Rn.Text = "fnYyh";
                     TBlk.Inlines.Add(Rn);
@@ -565,7 +565,7 @@ namespace Horoscope
                     Rn = new Run();
                     Rn.FontSize = TitleFontSize;
                     Rn.FontFamily = Fonts.HindiFont;
-                    Rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    Rn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Rn.FontWeight = FontWeights.Bold;
                     Rn.Text = "mTtSu";
                     TBlk.Inlines.Add(Rn);
@@ -574,8 +574,8 @@ namespace Horoscope
                 {
                     Rn = new Run();
                     Rn.FontSize = TitleFontSize - 4;
-                    Rn.FontFamily = Fonts.TextFamily25;
-                    Rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    Rn.FontFamily = Fonts.EnglishFont;
+                    Rn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Rn.Text = DallaRa.GlobalFunction.MaleSet.City;
                     Rn.FontWeight = FontWeights.Bold;
                     TBlk.Inlines.Add(Rn);
@@ -587,8 +587,8 @@ namespace Horoscope
             {
                 TextBlock TBlk = new TextBlock();
                 TBlk.FontSize = TitleFontSize;
-                TBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                TBlk.FontFamily = Fonts.TextFamily25;
+                TBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                TBlk.FontFamily = Fonts.EnglishFont;
                 TBlk.FontWeight = FontWeights.Bold;
                 Grid.SetRow(TBlk, GrdRow - 1);
                 Grid.SetRowSpan(TBlk, 2);
@@ -603,14 +603,14 @@ namespace Horoscope
 
             Grd1.RowDefinitions.Add(new RowDefinition());
             GrdRow += 1;
-            Grd1.RowDefinitions[2].Height = new GridLength((16 * MarginUnit));
+            Grd1.RowDefinitions[2].Height = new GridLength((16 * RowScale));
 
             // Latitudes is reused here as the two column-heading labels, repeated under each of
             // the four columns.
             Latitudes = new string[]
             {
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0]
+                ChartData.SplitResourceText(languageResources.GetString("PrnPanchRpt4"), ref languageResources)[0],
+                ChartData.SplitResourceText(languageResources.GetString("Time"), ref languageResources)[0]
             };
 
             for (int hrc = 0; hrc < labCol; hrc++)
@@ -624,7 +624,7 @@ namespace Horoscope
                 {
                     TextBlock TBlk = new TextBlock();
                     TBlk.FontSize = TitleFontSize2;
-                    TBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    TBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     TBlk.FontFamily = Fonts.HindiFont;
                     TBlk.FontWeight = FontWeights.Bold;
                     TBlk.Margin = new Thickness(6, 0, 0, 0);
@@ -738,20 +738,20 @@ namespace Horoscope
             // headings of the muhurta types
             string[] ba = new string[]
             {
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[1],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[8],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[2],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[3],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[4],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[5],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[6],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[7],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[1],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[2],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[3],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[4],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources)[5]
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[1],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[8],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[2],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[3],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[4],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[5],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[6],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[7],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[0],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[1],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[2],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[3],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[4],
+                ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources)[5]
             };
 
             var cal = new Panchang();
@@ -803,13 +803,13 @@ namespace Horoscope
 
                         Border bdMained = new Border();
                         bdMained.BorderThickness = new Thickness(.25, .25, .25, .25);
-                        bdMained.Background = new SolidColorBrush(GlobalState.DefaultScheme.SectionBackColor);
+                        bdMained.Background = new SolidColorBrush(ChartData.ChartColors.SectionBackColor);
                         bdMained.HorizontalAlignment = HorizontalAlignment.Stretch;
 
 
                         TextBlock TBlk1 = new TextBlock();
                         TBlk1.FontSize = SmallFontSize2;
-                        TBlk1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.SectionForeColor);
+                        TBlk1.Foreground = new SolidColorBrush(ChartData.ChartColors.SectionForeColor);
                         TBlk1.FontFamily = Fonts.HindiFont;
                         TBlk1.FontWeight = FontWeights.Bold;
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
@@ -825,7 +825,7 @@ namespace Horoscope
                         // finishes a column.
                         if (ef2 == 0)
                         {
-                            grActive.RowDefinitions[row1].Height = new GridLength((16 * MarginUnit));
+                            grActive.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                             grActive.Children.Add(bdMained);
                             row1 = row1 + 1;
                             if (row1 >= ncol2)
@@ -838,7 +838,7 @@ namespace Horoscope
                         }
                         else if (ef2 == 1)
                         {
-                            grActive2.RowDefinitions[row1].Height = new GridLength((16 * MarginUnit));
+                            grActive2.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                             grActive2.Children.Add(bdMained);
                             row1 = row1 + 1;
                             if (row1 >= ncol3)
@@ -850,7 +850,7 @@ namespace Horoscope
                         }
                         else if (ef2 == 2)
                         {
-                            grActive3.RowDefinitions[row1].Height = new GridLength((16 * MarginUnit));
+                            grActive3.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                             grActive3.Children.Add(bdMained);
                             row1 = row1 + 1;
                             if (row1 >= ncol4)
@@ -862,7 +862,7 @@ namespace Horoscope
                         }
                         else if (ef2 == 3)
                         {
-                            grActive4.RowDefinitions[row1].Height = new GridLength((16 * MarginUnit));
+                            grActive4.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                             grActive4.Children.Add(bdMained);
                             row1 = row1 + 1;
                             // Filling the fourth column after a heading also finishes the page.
@@ -877,8 +877,8 @@ namespace Horoscope
                                 Border bd1 = new Border();
                                 bd1 = new Border();
                                 bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bd1.CornerRadius = new CornerRadius(BorderRadius);
-                                bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bd1.VerticalAlignment = VerticalAlignment.Top;
                                 Grid.SetRow(bd1, 2);
@@ -888,8 +888,8 @@ namespace Horoscope
 
                                 bd1 = new Border();
                                 bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bd1.CornerRadius = new CornerRadius(BorderRadius);
-                                bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bd1.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(bd1, 2);
@@ -899,8 +899,8 @@ namespace Horoscope
 
                                 bd1 = new Border();
                                 bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bd1.CornerRadius = new CornerRadius(BorderRadius);
-                                bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bd1.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(bd1, GrdRow - 1);
@@ -913,7 +913,7 @@ namespace Horoscope
                                 {
                                     bd1 = new Border();
                                     bd1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     bd1.HorizontalAlignment = HorizontalAlignment.Right;
                                     bd1.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(bd1, 2);
@@ -926,7 +926,7 @@ namespace Horoscope
                                 {
                                     bd1 = new Border();
                                     bd1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     bd1.HorizontalAlignment = HorizontalAlignment.Right;
                                     bd1.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(bd1, 2);
@@ -936,7 +936,7 @@ namespace Horoscope
 
                                     bd1 = new Border();
                                     bd1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     bd1.HorizontalAlignment = HorizontalAlignment.Left;
                                     bd1.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(bd1, 2);
@@ -946,8 +946,8 @@ namespace Horoscope
 
                                     bd1 = new Border();
                                     bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    bd1.CornerRadius = new CornerRadius(BorderRadius);
-                                    bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    bd1.CornerRadius = new CornerRadius(CornerSize);
+                                    bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     bd1.VerticalAlignment = VerticalAlignment.Bottom;
                                     Grid.SetRow(bd1, GrdRow);
@@ -960,8 +960,8 @@ namespace Horoscope
                                 if (ShowOuterBorder)
                                 {
                                     bdOuter.BorderThickness = new Thickness(1, 1, 1, 1);
-                                    bdOuter.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                    bdOuter.CornerRadius = new CornerRadius(BorderRadius);
+                                    bdOuter.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                    bdOuter.CornerRadius = new CornerRadius(CornerSize);
                                 }
 
                                 int PtRow1 = 1;
@@ -996,14 +996,14 @@ namespace Horoscope
                             // Both ends of the period are inclusive.
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
-                                Bder.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                Bder.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                             }
                         }
 
 
                         TextBlock TBlk1 = new TextBlock();
                         TBlk1.FontSize = SmallFontSize2;
-                        TBlk1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        TBlk1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         TBlk1.FontFamily = Fonts.HindiFont;
                         TBlk1.FontWeight = FontWeights.Bold;
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1017,19 +1017,19 @@ namespace Horoscope
                         Grid.SetColumnSpan(Bder, 3);
                         if (ef2 == 0)
                         {
-                            grActive.RowDefinitions[row1].Height = new GridLength((16 * MarginUnit));
+                            grActive.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                         }
                         else if (ef2 == 1)
                         {
-                            grActive2.RowDefinitions[row1].Height = new GridLength((16 * MarginUnit));
+                            grActive2.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                         }
                         else if (ef2 == 2)
                         {
-                            grActive3.RowDefinitions[row1].Height = new GridLength((16 * MarginUnit));
+                            grActive3.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                         }
                         else if (ef2 == 3)
                         {
-                            grActive4.RowDefinitions[row1].Height = new GridLength((16 * MarginUnit));
+                            grActive4.RowDefinitions[row1].Height = new GridLength((16 * RowScale));
                         }
                     }
                     else
@@ -1048,19 +1048,19 @@ namespace Horoscope
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
-                                Bder.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                Bder.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                             }
                         }
 
                         Bder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         TextBlock TBlk1 = new TextBlock();
-                        TBlk1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        TBlk1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         TBlk1.Margin = new Thickness(2, 0, 0, 0);
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
                         Run Rn = new Run();
                         Rn.Text = av[wan]["Date"].ToString();
-                        Rn.FontFamily = Fonts.TextFamily25;
+                        Rn.FontFamily = Fonts.EnglishFont;
                         Rn.FontSize = CellFontSize;
                         TBlk1.Inlines.Add(Rn);
 
@@ -1093,7 +1093,7 @@ namespace Horoscope
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
-                                Bder.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                Bder.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                             }
                         }
 
@@ -1101,7 +1101,7 @@ namespace Horoscope
 
 
                         TBlk1 = new TextBlock();
-                        TBlk1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        TBlk1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
 
@@ -1154,7 +1154,7 @@ namespace Horoscope
 
                             if (Dt1.CompareTo(Dt3) <= 0 && Dt2.CompareTo(Dt3) >= 0)
                             {
-                                Bder.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                Bder.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                             }
                         }
                         Bder.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -1162,8 +1162,8 @@ namespace Horoscope
 
                         TBlk1 = new TextBlock();
                         TBlk1.FontSize = CellFontSize;
-                        TBlk1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        TBlk1.FontFamily = Fonts.TextFamily25;
+                        TBlk1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        TBlk1.FontFamily = Fonts.EnglishFont;
                         TBlk1.HorizontalAlignment = HorizontalAlignment.Center;
                         TBlk1.VerticalAlignment = VerticalAlignment.Center;
                         TBlk1.Text = av[wan]["Time"].ToString();
@@ -1232,8 +1232,8 @@ namespace Horoscope
                             Border bd1 = new Border();
                             bd1 = new Border();
                             bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                            bd1.CornerRadius = new CornerRadius(BorderRadius);
-                            bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            bd1.CornerRadius = new CornerRadius(CornerSize);
+                            bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bd1.VerticalAlignment = VerticalAlignment.Top;
                             Grid.SetRow(bd1, 2);
@@ -1243,8 +1243,8 @@ namespace Horoscope
 
                             bd1 = new Border();
                             bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                            bd1.CornerRadius = new CornerRadius(BorderRadius);
-                            bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            bd1.CornerRadius = new CornerRadius(CornerSize);
+                            bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bd1.VerticalAlignment = VerticalAlignment.Bottom;
                             Grid.SetRow(bd1, 2);
@@ -1254,8 +1254,8 @@ namespace Horoscope
 
                             bd1 = new Border();
                             bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                            bd1.CornerRadius = new CornerRadius(BorderRadius);
-                            bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            bd1.CornerRadius = new CornerRadius(CornerSize);
+                            bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bd1.VerticalAlignment = VerticalAlignment.Bottom;
                             Grid.SetRow(bd1, GrdRow - 1);
@@ -1269,7 +1269,7 @@ namespace Horoscope
 
                                 bd1.BorderThickness = new Thickness(1, 0, 0, 0);
 
-                                bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 bd1.HorizontalAlignment = HorizontalAlignment.Right;
                                 bd1.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(bd1, 2);
@@ -1282,7 +1282,7 @@ namespace Horoscope
                             {
                                 bd1 = new Border();
                                 bd1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 bd1.HorizontalAlignment = HorizontalAlignment.Right;
                                 bd1.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(bd1, 2);
@@ -1292,7 +1292,7 @@ namespace Horoscope
 
                                 bd1 = new Border();
                                 bd1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 bd1.HorizontalAlignment = HorizontalAlignment.Left;
                                 bd1.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(bd1, 2);
@@ -1303,8 +1303,8 @@ namespace Horoscope
 
                                 bd1 = new Border();
                                 bd1.BorderThickness = new Thickness(0, 0, 0, 1);
-                                bd1.CornerRadius = new CornerRadius(BorderRadius);
-                                bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                bd1.CornerRadius = new CornerRadius(CornerSize);
+                                bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bd1.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(bd1, GrdRow);
@@ -1317,8 +1317,8 @@ namespace Horoscope
                             if (ShowOuterBorder)
                             {
                                 bdOuter.BorderThickness = new Thickness(1, 1, 1, 1);
-                                bdOuter.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                bdOuter.CornerRadius = new CornerRadius(BorderRadius);
+                                bdOuter.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                                bdOuter.CornerRadius = new CornerRadius(CornerSize);
                             }
 
                             int PtRow1 = 1;

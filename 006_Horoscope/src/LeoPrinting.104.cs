@@ -679,16 +679,16 @@ namespace Horoscope {
 			StartPage();
 			BaseOffset = 0;
 
-			ComputeScale(width, height);
+			SetScale(width, height);
 
-			double scaledLeft = ScaleHorizontal(leftMargin);
-			double scaledTop = ScaleVertical(top);
+			double scaledLeft = ScaleLeft(leftMargin);
+			double scaledTop = ScaleTop(top);
 
-			double fontScale = PaddingUnit;
+			double fontScale = ColumnScale;
 			// The smaller of the two scales is used so text fits both the column width and the row
 			// height.
-			if (PaddingUnit > MarginUnit) {
-				fontScale = MarginUnit;
+			if (ColumnScale > RowScale) {
+				fontScale = RowScale;
 			}
 			
 			/* Grid Design Start */
@@ -716,26 +716,26 @@ namespace Horoscope {
 			var column = new ColumnDefinition();
 			// Four equal columns of 160 × ColumnScale each, for sign changes in two columns,
 			// rise-set, and retro-direct with Sayan Sankranti.
-			column.Width = new GridLength(160.0 * PaddingUnit);
+			column.Width = new GridLength(160.0 * ColumnScale);
 			tableGrid.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(160.0 * PaddingUnit);
+			column.Width = new GridLength(160.0 * ColumnScale);
 			tableGrid.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(160.0 * PaddingUnit);
+			column.Width = new GridLength(160.0 * ColumnScale);
 			tableGrid.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(160.0 * PaddingUnit);
+			column.Width = new GridLength(160.0 * ColumnScale);
 			tableGrid.ColumnDefinitions.Add(column);
 
 			int rowIndex = -1;
 			
 			tableGrid.RowDefinitions.Add(new RowDefinition());
 			rowIndex++;
-			tableGrid.RowDefinitions[rowIndex].Height = new GridLength(18.0 * MarginUnit);
+			tableGrid.RowDefinitions[rowIndex].Height = new GridLength(18.0 * RowScale);
 			/* Rasi,Retro,Combustion,Title Start */
 			var titleStack = new StackPanel();
 			titleStack.Orientation = Orientation.Vertical;
@@ -761,7 +761,7 @@ namespace Horoscope {
 
 			tableGrid.RowDefinitions.Add(new RowDefinition());
 			rowIndex++;
-			tableGrid.RowDefinitions[rowIndex].Height = new GridLength(18.0 * MarginUnit);
+			tableGrid.RowDefinitions[rowIndex].Height = new GridLength(18.0 * RowScale);
 			
 			text = "Rasi Entry/Retrogression/Combustion";
 			// ChartType 0 and 11 use the English title in the Latin font. Every other type uses
@@ -798,7 +798,7 @@ namespace Horoscope {
 				var titleText = new TextBlock();
 				titleText.FontSize = TitleFontSize;
 				titleText.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-				titleText.FontFamily = Fonts.TextFamily25;
+				titleText.FontFamily = Fonts.LatinFont;
 				titleText.FontWeight = FontWeights.Bold;
 
 				Grid.SetRow(titleText, rowIndex - 1);
@@ -817,7 +817,7 @@ namespace Horoscope {
 			tableGrid.RowDefinitions.Add(new RowDefinition());
 			rowIndex++;
 			// Index 2 is the same row as rowIndex at this point. It holds the section headings.
-			tableGrid.RowDefinitions[2].Height = new GridLength(16.0 * MarginUnit);
+			tableGrid.RowDefinitions[2].Height = new GridLength(16.0 * RowScale);
 			
 			/* Rasi Entry */
 			text = "Rasi Entry";
@@ -828,7 +828,7 @@ namespace Horoscope {
 			/* Rasi Entry */
 			var cell = new Border();
 				cell.BorderThickness = new Thickness(0, 0, 0, 0.5);
-				cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+				cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 				cell.Background = new SolidColorBrush(GlobalState.Palette.HeaderBackColor);
 				cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -865,7 +865,7 @@ namespace Horoscope {
 			
 			cell = new Border();
 			cell.BorderThickness = new Thickness(0, 0, 0, 0.5);
-			cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+			cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 			cell.Background = new SolidColorBrush(GlobalState.Palette.HeaderBackColor);
 			cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 			
@@ -899,7 +899,7 @@ namespace Horoscope {
 
 			cell = new Border();
 			cell.BorderThickness = new Thickness(0, 0, 0, 0.5);
-			cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+			cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 			cell.Background = new SolidColorBrush(GlobalState.Palette.HeaderBackColor);
 			cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -935,15 +935,15 @@ namespace Horoscope {
 			column = new ColumnDefinition();
 			// 50 + 70 + 40 = 160, which matches the parent column width so the sub-grid fills it
 			// exactly.
-			column.Width = new GridLength(50.0 * PaddingUnit);
+			column.Width = new GridLength(50.0 * ColumnScale);
 			firstColumnGrid.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(70.0 * PaddingUnit);
+			column.Width = new GridLength(70.0 * ColumnScale);
 			firstColumnGrid.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(40.0 * PaddingUnit);
+			column.Width = new GridLength(40.0 * ColumnScale);
 			firstColumnGrid.ColumnDefinitions.Add(column);
 
 			for (var firstRow = 0; firstRow < firstColumnRows; firstRow++) {
@@ -954,15 +954,15 @@ namespace Horoscope {
 			var secondColumnGrid = new Grid();
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(50.0 * PaddingUnit);
+			column.Width = new GridLength(50.0 * ColumnScale);
 			secondColumnGrid.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(70.0 * PaddingUnit);
+			column.Width = new GridLength(70.0 * ColumnScale);
 			secondColumnGrid.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(40.0 * PaddingUnit);
+			column.Width = new GridLength(40.0 * ColumnScale);
 			secondColumnGrid.ColumnDefinitions.Add(column);
 
 			for (var secondRow = 0; secondRow < secondColumnRows; secondRow++) {
@@ -974,15 +974,15 @@ namespace Horoscope {
 			
 			column = new ColumnDefinition();
 			// 65 + 45 + 50 = 160, the same total as the sign-change sub-grids.
-			column.Width = new GridLength(65.0 * PaddingUnit);
+			column.Width = new GridLength(65.0 * ColumnScale);
 			riseSetGrid.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(45.0 * PaddingUnit);
+			column.Width = new GridLength(45.0 * ColumnScale);
 			riseSetGrid.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(50.0 * PaddingUnit);
+			column.Width = new GridLength(50.0 * ColumnScale);
 			riseSetGrid.ColumnDefinitions.Add(column);
 
 			for (var riseSetRow = 0; riseSetRow < thirdColumnRows; riseSetRow++) {
@@ -993,15 +993,15 @@ namespace Horoscope {
 			var retroGrid = new Grid();
 			
 			column = new ColumnDefinition();
-			column.Width = new GridLength(65.0 * PaddingUnit);
+			column.Width = new GridLength(65.0 * ColumnScale);
 			retroGrid.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(45.0 * PaddingUnit);
+			column.Width = new GridLength(45.0 * ColumnScale);
 			retroGrid.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(50.0 * PaddingUnit);
+			column.Width = new GridLength(50.0 * ColumnScale);
 			retroGrid.ColumnDefinitions.Add(column);
 
 			for (var retroRow = 0; retroRow < fourthColumnRows; retroRow++) {
@@ -1042,7 +1042,7 @@ namespace Horoscope {
 				if (System.Convert.ToInt32(selected[rasiIndex]["PlanetNo"]) != planetNo) {
 					cell = new Border();
 					cell.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-					cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+					cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 					cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
 					cellText = new TextBlock();
@@ -1079,7 +1079,7 @@ namespace Horoscope {
 					// Every row count computed above must therefore equal the number of rows
 					// written here, or that sub-grid never appears on the page.
 					if (columnIndex == 0) {
-						firstColumnGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * MarginUnit);
+						firstColumnGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * RowScale);
 						firstColumnGrid.Children.Add(cell);
 
 						cellRow++;
@@ -1089,7 +1089,7 @@ namespace Horoscope {
 							tableGrid.Children.Add(firstColumnGrid);
 						}
 					} else if (columnIndex == 1) {
-						secondColumnGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * MarginUnit);
+						secondColumnGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * RowScale);
 						secondColumnGrid.Children.Add(cell);
 						
 						cellRow++;
@@ -1122,7 +1122,7 @@ namespace Horoscope {
 
 					cellRun = new Run();
 					cellRun.Text = "(";
-					cellRun.FontFamily = Fonts.TextFamily25;
+					cellRun.FontFamily = Fonts.LatinFont;
 					cellRun.FontSize = CellFontSize;
 
 					cellText.Inlines.Add(cellRun);
@@ -1136,7 +1136,7 @@ namespace Horoscope {
 
 					cellRun = new Run();
 					cellRun.Text = ")";
-					cellRun.FontFamily = Fonts.TextFamily25;
+					cellRun.FontFamily = Fonts.LatinFont;
 					cellRun.FontSize = CellFontSize;
 
 					cellText.Inlines.Add(cellRun);
@@ -1150,9 +1150,9 @@ namespace Horoscope {
 					// Heading and year rows get a fixed 16 × RowScale height. Data rows keep the
 					// default star height and share whatever height is left.
 					if (columnIndex == 0) {
-						firstColumnGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * MarginUnit);
+						firstColumnGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * RowScale);
 					} else if (columnIndex == 1) {
-						secondColumnGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * MarginUnit);
+						secondColumnGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * RowScale);
 					}
 
 					if (columnIndex == 0) {
@@ -1179,7 +1179,7 @@ namespace Horoscope {
 					cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
 					cellText = new TextBlock();
-					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 					cellText.Margin = new Thickness(3, 0, 0, 0);
 
 					cellText.HorizontalAlignment = HorizontalAlignment.Left;
@@ -1217,7 +1217,7 @@ namespace Horoscope {
 
 					cellText = new TextBlock();
 					cellText.FontSize = SmallFontSize2;
-					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 					cellText.FontFamily = Fonts.LocalFont;
 
 					cellText.Margin = new Thickness(2, 0, 0, 0);
@@ -1249,8 +1249,8 @@ namespace Horoscope {
 
 					cellText = new TextBlock();
 					cellText.FontSize = CellFontSize;
-					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
-					cellText.FontFamily = Fonts.TextFamily25;
+					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
+					cellText.FontFamily = Fonts.LatinFont;
 
 					cellText.HorizontalAlignment = HorizontalAlignment.Right;
 					cellText.Margin = new Thickness(0, 0, 4, 0);
@@ -1294,7 +1294,7 @@ namespace Horoscope {
 				if (System.Convert.ToInt32(selected[riseSetIndex]["PlanetNo"]) != planetNo) {
 					cell = new Border();
 					cell.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-					cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+					cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 					cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
 					cellText = new TextBlock();
@@ -1321,7 +1321,7 @@ namespace Horoscope {
 
 					// Planet heading rows in this column get a fixed height. Data rows stay
 					// star-sized.
-					riseSetGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * MarginUnit);
+					riseSetGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * RowScale);
 					riseSetGrid.Children.Add(cell);
 
 					cellRow++;
@@ -1347,7 +1347,7 @@ namespace Horoscope {
 
 					cellRun = new Run();
 					cellRun.Text = "(";
-					cellRun.FontFamily = Fonts.TextFamily25;
+					cellRun.FontFamily = Fonts.LatinFont;
 					cellRun.FontSize = CellFontSize;
 					cellText.Inlines.Add(cellRun);
 
@@ -1359,7 +1359,7 @@ namespace Horoscope {
 
 					cellRun = new Run();
 					cellRun.Text = ")";
-					cellRun.FontFamily = Fonts.TextFamily25;
+					cellRun.FontFamily = Fonts.LatinFont;
 					cellRun.FontSize = CellFontSize;
 					cellText.Inlines.Add(cellRun);
 
@@ -1369,7 +1369,7 @@ namespace Horoscope {
 					Grid.SetRow(cell, cellRow);
 					Grid.SetColumnSpan(cell, 3);
 
-					riseSetGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * MarginUnit);
+					riseSetGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * RowScale);
 					riseSetGrid.Children.Add(cell);
 
 					cellRow++;
@@ -1386,7 +1386,7 @@ namespace Horoscope {
 
 						cellText = new TextBlock();
 						cellText.FontSize = SmallFontSize2;
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 						cellText.FontFamily = Fonts.LocalFont;
 
 						cellText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1406,7 +1406,7 @@ namespace Horoscope {
 
 						cellText = new TextBlock();
 						cellText.FontSize = SmallFontSize2;
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 						cellText.FontFamily = Fonts.LocalFont;
 
 						cellText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1426,7 +1426,7 @@ namespace Horoscope {
 
 						cellText = new TextBlock();
 						cellText.FontSize = SmallFontSize2;
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 						cellText.FontFamily = Fonts.LocalFont;
 
 						cellText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1446,7 +1446,7 @@ namespace Horoscope {
 
 						cellText = new TextBlock();
 						cellText.FontSize = SmallFontSize2;
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 						cellText.FontFamily = Fonts.LocalFont;
 						cellText.Margin = new Thickness(3, 0, 0, 0);
 
@@ -1466,8 +1466,8 @@ namespace Horoscope {
 
 						cellText = new TextBlock();
 						cellText.FontSize = CellFontSize;
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
-						cellText.FontFamily = Fonts.TextFamily25;
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
+						cellText.FontFamily = Fonts.LatinFont;
 
 						cellText.HorizontalAlignment = HorizontalAlignment.Center;
 						cellText.VerticalAlignment = VerticalAlignment.Center;
@@ -1485,7 +1485,7 @@ namespace Horoscope {
 						cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
 						cellText = new TextBlock();
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 						cellText.Margin = new Thickness(0, 0, 4, 0);
 
 						cellText.HorizontalAlignment = HorizontalAlignment.Right;
@@ -1521,7 +1521,7 @@ namespace Horoscope {
 				if (System.Convert.ToInt32(selected[retroEntryIndex]["PlanetNo"]) != planetNo) {
 					cell = new Border();
 					cell.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-					cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+					cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 					cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
 					cellText = new TextBlock();
@@ -1548,7 +1548,7 @@ namespace Horoscope {
 
 					// As in the rise-set column, headings have a fixed height and data rows share
 					// the rest.
-					retroGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * MarginUnit);
+					retroGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * RowScale);
 					retroGrid.Children.Add(cell);
 
 					cellRow++;
@@ -1576,7 +1576,7 @@ namespace Horoscope {
 
 					cellRun = new Run();
 					cellRun.Text = "(";
-					cellRun.FontFamily = Fonts.TextFamily25;
+					cellRun.FontFamily = Fonts.LatinFont;
 					cellRun.FontSize = CellFontSize;
 					cellText.Inlines.Add(cellRun);
 
@@ -1588,7 +1588,7 @@ namespace Horoscope {
 
 					cellRun = new Run();
 					cellRun.Text = ")";
-					cellRun.FontFamily = Fonts.TextFamily25;
+					cellRun.FontFamily = Fonts.LatinFont;
 					cellRun.FontSize = CellFontSize;
 					cellText.Inlines.Add(cellRun);
 
@@ -1598,7 +1598,7 @@ namespace Horoscope {
 					Grid.SetRow(cell, cellRow);
 					Grid.SetColumnSpan(cell, 3);
 
-					retroGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * MarginUnit);
+					retroGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * RowScale);
 					retroGrid.Children.Add(cell);
 
 					cellRow++;
@@ -1614,7 +1614,7 @@ namespace Horoscope {
 
 						cellText = new TextBlock();
 						cellText.FontSize = SmallFontSize2;
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 						cellText.FontFamily = Fonts.LocalFont;
 
 						cellText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1634,7 +1634,7 @@ namespace Horoscope {
 
 						cellText = new TextBlock();
 						cellText.FontSize = SmallFontSize2;
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 						cellText.FontFamily = Fonts.LocalFont;
 
 						cellText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1654,7 +1654,7 @@ namespace Horoscope {
 
 						cellText = new TextBlock();
 						cellText.FontSize = SmallFontSize2;
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 						cellText.FontFamily = Fonts.LocalFont;
 
 						cellText.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1674,7 +1674,7 @@ namespace Horoscope {
 
 						cellText = new TextBlock();
 						cellText.FontSize = SmallFontSize2;
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 						cellText.FontFamily = Fonts.LocalFont;
 						cellText.Margin = new Thickness(3, 0, 0, 0);
 
@@ -1694,8 +1694,8 @@ namespace Horoscope {
 
 						cellText = new TextBlock();
 						cellText.FontSize = CellFontSize;
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
-						cellText.FontFamily = Fonts.TextFamily25;
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
+						cellText.FontFamily = Fonts.LatinFont;
 
 						cellText.HorizontalAlignment = HorizontalAlignment.Center;
 						cellText.VerticalAlignment = VerticalAlignment.Center;
@@ -1713,7 +1713,7 @@ namespace Horoscope {
 						cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
 						cellText = new TextBlock();
-						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+						cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 						cellText.Margin = new Thickness(0, 0, 4, 0);
 
 						cellText.HorizontalAlignment = HorizontalAlignment.Right;
@@ -1751,7 +1751,7 @@ namespace Horoscope {
 				if (System.Convert.ToInt32(selected[sankrantiEntryIndex]["PlanetNo"]) != planetNo) {
 					cell = new Border();
 					cell.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-					cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+					cell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 					cell.Background = new SolidColorBrush(GlobalState.Palette.HeaderBackColor);
 					cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -1782,7 +1782,7 @@ namespace Horoscope {
 
 					// This heading is 18 × RowScale high with a filled background, which sets it
 					// apart from the planet headings in the same column.
-					retroGrid.RowDefinitions[cellRow].Height = new GridLength(18.0 * MarginUnit);
+					retroGrid.RowDefinitions[cellRow].Height = new GridLength(18.0 * RowScale);
 					retroGrid.Children.Add(cell);
 
 					cellRow++;
@@ -1810,7 +1810,7 @@ namespace Horoscope {
 
 					cellRun = new Run();
 					cellRun.Text = "(";
-					cellRun.FontFamily = Fonts.TextFamily25;
+					cellRun.FontFamily = Fonts.LatinFont;
 					cellRun.FontSize = CellFontSize;
 					cellText.Inlines.Add(cellRun);
 					
@@ -1822,7 +1822,7 @@ namespace Horoscope {
 
 					cellRun = new Run();
 					cellRun.Text = ")";
-					cellRun.FontFamily = Fonts.TextFamily25;
+					cellRun.FontFamily = Fonts.LatinFont;
 					cellRun.FontSize = CellFontSize;
 					cellText.Inlines.Add(cellRun);
 
@@ -1834,7 +1834,7 @@ namespace Horoscope {
 
 					// Year rows in the Sayan Sankranti block use the same 16 × RowScale height as
 					// elsewhere.
-					retroGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * MarginUnit);
+					retroGrid.RowDefinitions[cellRow].Height = new GridLength(16.0 * RowScale);
 					retroGrid.Children.Add(cell);
 
 					cellRow++;
@@ -1848,7 +1848,7 @@ namespace Horoscope {
 					cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
 					cellText = new TextBlock();
-					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 					cellText.Margin = new Thickness(0, 0, 3, 0);
 
 					cellText.HorizontalAlignment = HorizontalAlignment.Right;
@@ -1879,7 +1879,7 @@ namespace Horoscope {
 
 					cellText = new TextBlock();
 					cellText.FontSize = SmallFontSize2;
-					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 					cellText.FontFamily = Fonts.LocalFont;
 
 					cellText.Margin = new Thickness(2, 0, 0, 0);
@@ -1907,8 +1907,8 @@ namespace Horoscope {
 
 					cellText = new TextBlock();
 					cellText.FontSize = CellFontSize;
-					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
-					cellText.FontFamily = Fonts.TextFamily25;
+					cellText.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
+					cellText.FontFamily = Fonts.LatinFont;
 
 					cellText.HorizontalAlignment = HorizontalAlignment.Right;
 					cellText.Margin = new Thickness(0, 0, 4, 0);
@@ -1935,8 +1935,8 @@ namespace Horoscope {
 			var edge = new Border();
 			edge = new Border();
 			edge.BorderThickness = new Thickness(0, 1, 0, 0);
-			edge.CornerRadius = new CornerRadius(BorderRadius);
-			edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+			edge.CornerRadius = new CornerRadius(CornerSize);
+			edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 			edge.HorizontalAlignment = HorizontalAlignment.Stretch;
 			edge.VerticalAlignment = VerticalAlignment.Top;
 			
@@ -1949,8 +1949,8 @@ namespace Horoscope {
 
 			edge = new Border();
 			edge.BorderThickness = new Thickness(0, 0, 0, 1);
-			edge.CornerRadius = new CornerRadius(BorderRadius);
-			edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+			edge.CornerRadius = new CornerRadius(CornerSize);
+			edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 			edge.HorizontalAlignment = HorizontalAlignment.Stretch;
 			edge.VerticalAlignment = VerticalAlignment.Bottom;
 
@@ -1965,7 +1965,7 @@ namespace Horoscope {
 			for (var dividerIndex = 0; dividerIndex < dividerColumns.Length; dividerIndex++) {
 				edge = new Border();
 				edge.BorderThickness = new Thickness(1, 0, 0, 0);
-				edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+				edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 				edge.HorizontalAlignment = HorizontalAlignment.Right;
 				edge.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -1979,7 +1979,7 @@ namespace Horoscope {
 
 			edge = new Border();
 			edge.BorderThickness = new Thickness(1, 0, 0, 0);
-			edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+			edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 			edge.HorizontalAlignment = HorizontalAlignment.Right;
 			edge.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -1994,7 +1994,7 @@ namespace Horoscope {
 			if (!SingleChart) {
 				edge = new Border();
 				edge.BorderThickness = new Thickness(1, 0, 0, 0);
-				edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+				edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 				edge.HorizontalAlignment = HorizontalAlignment.Right;
 				edge.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -2008,7 +2008,7 @@ namespace Horoscope {
 
 				edge = new Border();
 				edge.BorderThickness = new Thickness(1, 0, 0, 0);
-				edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+				edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 				edge.HorizontalAlignment = HorizontalAlignment.Left;
 				edge.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -2020,8 +2020,8 @@ namespace Horoscope {
 
 				edge = new Border();
 				edge.BorderThickness = new Thickness(0, 0, 0, 1);
-				edge.CornerRadius = new CornerRadius(BorderRadius);
-				edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+				edge.CornerRadius = new CornerRadius(CornerSize);
+				edge.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 				edge.HorizontalAlignment = HorizontalAlignment.Stretch;
 				edge.VerticalAlignment = VerticalAlignment.Bottom;
 
@@ -2040,8 +2040,8 @@ namespace Horoscope {
 			// drawn above instead.
 			if (SingleChart) {
 				frame.BorderThickness = new Thickness(1, 1, 1, 1);
-				frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-				frame.CornerRadius = new CornerRadius(BorderRadius);
+				frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
+				frame.CornerRadius = new CornerRadius(CornerSize);
 			}
 			frame.Child = tableGrid;
 

@@ -34,14 +34,14 @@ namespace Horoscope
             SetPageBounds(pageWidth, pageHeight);
             // BaseOffset is reset for each new page.
             BaseOffset = 0;
-            double scaledLeft = PaddingUnit(paddingLeft);
-            double scaledTop = ScaleY(top);
+            double scaledLeft = ScaleHorizontal(paddingLeft);
+            double scaledTop = ScaleVertical(top);
             // paddingUnit sets the font scale but is capped at MaxScale. Column widths below still
             // use the uncapped paddingUnit.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > MaxScale)
             {
-                scale = MarginUnit;
+                scale = MaxScale;
             }
             // All font sizes are fixed here from the capped scale. Later code only lowers
             // SmallFontSize2 for long panels.
@@ -170,8 +170,8 @@ namespace Horoscope
 
             // The paksha names and the two special tithi names are loaded once, before the row
             // loop.
-            string[] pakshaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
-            string[] tithiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
+            string[] pakshaNames = GlobalState.ExpandTemplateSegments(languageStrings.GetString("TablesPakshaNm"), ref languageStrings);
+            string[] tithiNames = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PanchKaranTithiNm3"), ref languageStrings);
             Grid leftGrid = new Grid();
             leftGrid.Width = pageWidth * WidthScale;
             leftGrid.Height = pageHeight * HeightScale;
@@ -279,7 +279,7 @@ namespace Horoscope
 
                 run = new Run();
                 run.FontSize = TitleFontSize - 4;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.LatinFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = " - " + StartDate.Year + " - " + EndDate.Year + ", ";
                 run.FontWeight = FontWeights.Bold;
@@ -308,7 +308,7 @@ namespace Horoscope
                 {
                     run = new Run();
                     run.FontSize = TitleFontSize - 4;
-                    run.FontFamily = Fonts.TextFamily25;
+                    run.FontFamily = Fonts.LatinFont;
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                     run.Text = MaleSet.City;
                     run.FontWeight = FontWeights.Bold;
@@ -321,7 +321,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = TitleFontSize;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.LatinFont;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, 0);
                 Grid.SetRowSpan(textBlock, 2);
@@ -335,8 +335,8 @@ namespace Horoscope
 
             // Spacer row 2 and header row 3 get fixed heights scaled by MaxScale. Rows 0–1 share
             // the rest of the height with the data rows as star rows.
-            leftGrid.RowDefinitions[2].Height = new GridLength(6.00 * MarginUnit);
-            leftGrid.RowDefinitions[3].Height = new GridLength(14.00 * MarginUnit);
+            leftGrid.RowDefinitions[2].Height = new GridLength(6.00 * MaxScale);
+            leftGrid.RowDefinitions[3].Height = new GridLength(14.00 * MaxScale);
 
             if (ChartType != 0 && ChartType != 11)
             {
@@ -359,7 +359,7 @@ namespace Horoscope
 
                 run = new Run();
                 run.FontSize = TitleFontSize - 4;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.LatinFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = " - " + StartDate.Year + " - " + EndDate.Year + ", ";
                 run.FontWeight = FontWeights.Bold;
@@ -388,7 +388,7 @@ namespace Horoscope
                 {
                     run = new Run();
                     run.FontSize = TitleFontSize - 4;
-                    run.FontFamily = Fonts.TextFamily25;
+                    run.FontFamily = Fonts.LatinFont;
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                     run.Text = MaleSet.City;
                     run.FontWeight = FontWeights.Bold;
@@ -401,7 +401,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = TitleFontSize;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.LatinFont;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, 0);
                 Grid.SetRowSpan(textBlock, 2);
@@ -413,22 +413,22 @@ namespace Horoscope
                 rightGrid.Children.Add(textBlock);
             }
 
-            rightGrid.RowDefinitions[2].Height = new GridLength(6.00 * MarginUnit);
-            rightGrid.RowDefinitions[3].Height = new GridLength(14.00 * MarginUnit);
+            rightGrid.RowDefinitions[2].Height = new GridLength(6.00 * MaxScale);
+            rightGrid.RowDefinitions[3].Height = new GridLength(14.00 * MaxScale);
 
             // The header labels are in column order 0..8. Index 7 is the time column and index 8
             // the compatibility column; the data cells below are placed in those same columns.
             Latitudes = new string[9]
             {
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0] + Separator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangSubOptNm"), ref LanguageResources)[10],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[2],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[1],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuOptSpecialChk"), ref LanguageResources)[0]
+                GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchRpt4"), ref languageStrings)[0],
+                GlobalState.ExpandTemplateSegments(languageStrings.GetString("Day1"), ref languageStrings)[0],
+                GlobalState.ExpandTemplateSegments(languageStrings.GetString("Mah"), ref languageStrings)[0] + Separator + GlobalState.ExpandTemplateSegments(languageStrings.GetString("Tithi"), ref languageStrings)[0],
+                GlobalState.ExpandTemplateSegments(languageStrings.GetString("PanchangSubOptNm"), ref languageStrings)[10],
+                GlobalState.ExpandTemplateSegments(languageStrings.GetString("tPlanetDegree"), ref languageStrings)[5],
+                GlobalState.ExpandTemplateSegments(languageStrings.GetString("AstroPlanetNm3"), ref languageStrings)[2],
+                GlobalState.ExpandTemplateSegments(languageStrings.GetString("AstroPlanetNm3"), ref languageStrings)[1],
+                GlobalState.ExpandTemplateSegments(languageStrings.GetString("Time"), ref languageStrings)[0],
+                GlobalState.ExpandTemplateSegments(languageStrings.GetString("MuOptSpecialChk"), ref languageStrings)[0]
             };
             byte headerColumn = 0;
             // Each header label is added to both grids, so both panels show the same header.
@@ -463,7 +463,7 @@ namespace Horoscope
             border = new Border();
             border.BorderThickness = new Thickness(0.00, 0.00, 0.00, 1.00);
             border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(border, 3);
@@ -474,7 +474,7 @@ namespace Horoscope
             border = new Border();
             border.BorderThickness = new Thickness(0.00, 0.00, 0.00, 1.00);
             border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(border, 3);
@@ -993,13 +993,13 @@ namespace Horoscope
                 // hasDevShayan records whether this panel needs the footnote.
                 if (System.Convert.ToInt32(muhurtaTable.Rows[tableRow]["DevShayan"]) == 1)
                 {
-                    brush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                    brush = new SolidColorBrush(GlobalState.DefaultScheme.HighlightColor);
                     hasDevShayan = true;
                 }
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["Date"].ToString();
@@ -1014,7 +1014,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["Vaar"].ToString();
@@ -1029,7 +1029,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.Margin = new Thickness(2.00, 0.00, 0.00, 0.00);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1045,7 +1045,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.Margin = new Thickness(2.00, 0.00, 0.00, 0.00);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1061,7 +1061,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["Nak"].ToString();
@@ -1076,7 +1076,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["MoonSign"].ToString();
@@ -1091,7 +1091,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["SunSign"].ToString();
@@ -1110,7 +1110,7 @@ namespace Horoscope
                 textBlock.Text = muhurtaTable.Rows[tableRow]["Rekha"].ToString();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 cellBorder = new Border();
                 cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 Grid.SetRow(cellBorder, leftRow);
@@ -1123,8 +1123,8 @@ namespace Horoscope
                 // "|"-joined ranges.
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.FontFamily = Fonts.LatinFont;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["Time"].ToString();
@@ -1154,7 +1154,7 @@ namespace Horoscope
                 Grid.SetColumnSpan(textBlock, columnCount);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
+                textBlock.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnMuhurtaRptNote"), ref languageStrings)[0];
                 leftGrid.Children.Add(textBlock);
             }
 
@@ -1167,13 +1167,13 @@ namespace Horoscope
                 brush = Brushes.White;
                 if (System.Convert.ToInt32(muhurtaTable.Rows[tableRow]["DevShayan"]) == 1)
                 {
-                    brush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                    brush = new SolidColorBrush(GlobalState.DefaultScheme.HighlightColor);
                     hasDevShayan = true;
                 }
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["Date"].ToString();
@@ -1188,7 +1188,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["Vaar"].ToString();
@@ -1203,7 +1203,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.Margin = new Thickness(2.00, 0.00, 0.00, 0.00);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1219,7 +1219,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.Margin = new Thickness(2.00, 0.00, 0.00, 0.00);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1235,7 +1235,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["Nak"].ToString();
@@ -1250,7 +1250,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["MoonSign"].ToString();
@@ -1265,7 +1265,7 @@ namespace Horoscope
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["SunSign"].ToString();
@@ -1284,7 +1284,7 @@ namespace Horoscope
                 textBlock.Text = muhurtaTable.Rows[tableRow]["Rekha"].ToString();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.DevanagariFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 cellBorder = new Border();
                 cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 Grid.SetRow(cellBorder, rightRow);
@@ -1295,8 +1295,8 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                textBlock.FontFamily = Fonts.LatinFont;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Text = muhurtaTable.Rows[tableRow]["Time"].ToString();
@@ -1323,13 +1323,13 @@ namespace Horoscope
                 Grid.SetColumnSpan(textBlock, columnCount);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-                textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
+                textBlock.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnMuhurtaRptNote"), ref languageStrings)[0];
                 rightGrid.Children.Add(textBlock);
             }
             cellBorder = new Border();
             cellBorder.BorderThickness = new Thickness(0.00, 0.00, 0.00, 1.00);
             cellBorder.CornerRadius = new CornerRadius(BorderRadius);
-            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(cellBorder, 2);
@@ -1347,7 +1347,7 @@ namespace Horoscope
                     cellBorder = new Border();
                     cellBorder.BorderThickness = new Thickness(0.00, 0.00, 0.00, 0.25);
                     cellBorder.CornerRadius = new CornerRadius(BorderRadius);
-                    cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                     cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                     Grid.SetRow(cellBorder, lineRow + 4);
@@ -1362,7 +1362,7 @@ namespace Horoscope
             {
                 cellBorder = new Border();
                 cellBorder.BorderThickness = new Thickness(0.50, 0.00, 0.00, 0.00);
-                cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(cellBorder, headerRows);
@@ -1374,7 +1374,7 @@ namespace Horoscope
             // the first column, framing the table.
             cellBorder = new Border();
             cellBorder.BorderThickness = new Thickness(1.00, 0.00, 0.00, 0.00);
-            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(cellBorder, headerRows);
@@ -1383,7 +1383,7 @@ namespace Horoscope
             leftGrid.Children.Add(cellBorder);
             cellBorder = new Border();
             cellBorder.BorderThickness = new Thickness(1.00, 0.00, 0.00, 0.00);
-            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(cellBorder, headerRows);
@@ -1393,7 +1393,7 @@ namespace Horoscope
             cellBorder = new Border();
             cellBorder.BorderThickness = new Thickness(0.00, 0.00, 0.00, 1.00);
             cellBorder.CornerRadius = new CornerRadius(BorderRadius);
-            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             // The closing bottom rule goes on the last filled data row, leftRow − 1.
@@ -1404,7 +1404,7 @@ namespace Horoscope
             cellBorder = new Border();
             cellBorder.BorderThickness = new Thickness(0.00, 0.00, 0.00, 1.00);
             cellBorder.CornerRadius = new CornerRadius(BorderRadius);
-            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(cellBorder, 2);
@@ -1418,7 +1418,7 @@ namespace Horoscope
                     cellBorder = new Border();
                     cellBorder.BorderThickness = new Thickness(0.00, 0.00, 0.00, 0.25);
                     cellBorder.CornerRadius = new CornerRadius(BorderRadius);
-                    cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                     cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                     Grid.SetRow(cellBorder, lineRow + 4);
@@ -1431,7 +1431,7 @@ namespace Horoscope
             {
                 cellBorder = new Border();
                 cellBorder.BorderThickness = new Thickness(0.50, 0.00, 0.00, 0.00);
-                cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(cellBorder, headerRows);
@@ -1441,7 +1441,7 @@ namespace Horoscope
             }
             cellBorder = new Border();
             cellBorder.BorderThickness = new Thickness(1.00, 0.00, 0.00, 0.00);
-            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(cellBorder, headerRows);
@@ -1450,7 +1450,7 @@ namespace Horoscope
             rightGrid.Children.Add(cellBorder);
             cellBorder = new Border();
             cellBorder.BorderThickness = new Thickness(1.00, 0.00, 0.00, 0.00);
-            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(cellBorder, headerRows);
@@ -1460,7 +1460,7 @@ namespace Horoscope
             cellBorder = new Border();
             cellBorder.BorderThickness = new Thickness(0.00, 0.00, 0.00, 1.00);
             cellBorder.CornerRadius = new CornerRadius(BorderRadius);
-            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             cellBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             cellBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(cellBorder, rightRow - 1);

@@ -21,21 +21,21 @@ namespace Horoscope
             BaseOffset = 0; // This is for normal page (to be 0 )
             // Must run before the font sizes and positions below, because it sets the width and
             // height scales and units they read.
-            ComputeScale(asw, by);
+            set_graph_page_wh(asw, by);
             // Fonts scale by the smaller of the two unit sizes so text stays in proportion
             // whichever page axis is stretched more. For example, UnitWidth 1.2 and UnitHeight 0.9
             // give divby 0.9.
-            double divby = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                divby = MarginUnit;
+            double divby = UnitWidth;
+            if (UnitWidth > UnitHeight)
+                divby = UnitHeight;
             // The casts truncate toward zero. A base plus padding of 11 at divby 0.9 gives 9.9,
             // which becomes 9, not 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * divby);
             TitleFontSize = (int)((TitleFontBase + Padding) * divby);
             TitleFontSize2 = (int)((TitleFontBase2 + Padding) * divby);
             double ff, ff1;
-            ff = ScaleHorizontal(b1);
-            ff1 = ScaleVertical(p);
+            ff = setHorizPos(b1);
+            ff1 = setVertPos(p);
             StackPanel stackOuterPanel = new StackPanel();
             stackOuterPanel.Width = asw * WidthScale;
             stackOuterPanel.Height = by * HeightScale;
@@ -52,8 +52,8 @@ namespace Horoscope
             innerRectangular.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             // The inner frame and the grid below are 10 units smaller in each direction than the
             // outer frame, which leaves the gap between the two borders.
-            innerRectangular.Width = asw * WidthScale - 10 * PaddingUnit;
-            innerRectangular.Height = by * HeightScale - 10 * MarginUnit;
+            innerRectangular.Width = asw * WidthScale - 10 * UnitWidth;
+            innerRectangular.Height = by * HeightScale - 10 * UnitHeight;
             outerRectangular.Child = innerRectangular;
             StackPanel stackInnerPanel = new StackPanel();
             stackInnerPanel.Width = asw * WidthScale;
@@ -61,17 +61,17 @@ namespace Horoscope
             stackInnerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
             stackInnerPanel.VerticalAlignment = VerticalAlignment.Center;
             Grid g = new Grid();
-            g.Width = asw * WidthScale - 10 * PaddingUnit;
-            g.Height = by * HeightScale - 10 * MarginUnit;
+            g.Width = asw * WidthScale - 10 * UnitWidth;
+            g.Height = by * HeightScale - 10 * UnitHeight;
             g.ColumnDefinitions.Add(new ColumnDefinition());
             g.RowDefinitions.Add(new RowDefinition());
             // The three row heights are in height units and add up to 70 units. Content taller
             // than that in a short block is clipped by the fixed grid height.
-            g.RowDefinitions[0].Height = new GridLength(30 * MarginUnit);
+            g.RowDefinitions[0].Height = new GridLength(30 * UnitHeight);
             g.RowDefinitions.Add(new RowDefinition());
-            g.RowDefinitions[1].Height = new GridLength(20 * MarginUnit);
+            g.RowDefinitions[1].Height = new GridLength(20 * UnitHeight);
             g.RowDefinitions.Add(new RowDefinition());
-            g.RowDefinitions[2].Height = new GridLength(20 * MarginUnit);
+            g.RowDefinitions[2].Height = new GridLength(20 * UnitHeight);
             Viewbox vb = new Viewbox();
             vb.Stretch = System.Windows.Media.Stretch.Uniform;
             TextBlock t = new TextBlock();
@@ -119,16 +119,16 @@ namespace Horoscope
             BaseOffset = 0; // This is for normal page (to be 0 )
             // Uses the header page sizing and header position helpers, not the graph ones, so this
             // block is placed on a different grid from the full header.
-            ComputeScale(asw, by);
-            double divby = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                divby = MarginUnit;
+            set_header_page_wh(asw, by);
+            double divby = UnitWidth;
+            if (UnitWidth > UnitHeight)
+                divby = UnitHeight;
             SmallFontSize2 = (int)((BaseSize + Padding) * divby);
             TitleFontSize = (int)((HeaderFontBase + Padding) * divby);
             TitleFontSize2 = (int)((TitleFontBase2 + Padding) * divby);
             double ff, ff1;
-            ff = ScaleHorizontal(b1);
-            ff1 = ScaleVertical(p);
+            ff = setHeaderHorizPos(b1);
+            ff1 = setHeaderVertPos(p);
             StackPanel stackOuterPanel = new StackPanel();
             stackOuterPanel.Width = asw * WidthScale;
             stackOuterPanel.Height = by * HeightScale;
@@ -141,8 +141,8 @@ namespace Horoscope
             Border innerRectangular = new Border();
             innerRectangular.BorderThickness = new Thickness(1, 1, 1, 1);
             innerRectangular.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            innerRectangular.Width = asw * WidthScale - 10 * PaddingUnit;
-            innerRectangular.Height = by * HeightScale - 10 * MarginUnit;
+            innerRectangular.Width = asw * WidthScale - 10 * UnitWidth;
+            innerRectangular.Height = by * HeightScale - 10 * UnitHeight;
             outerRectangular.Child = innerRectangular;
             StackPanel stackInnerPanel = new StackPanel();
             stackInnerPanel.Width = asw * WidthScale;
@@ -153,8 +153,8 @@ namespace Horoscope
             stackPan.HorizontalAlignment = HorizontalAlignment.Stretch;
             stackPan.Margin = new Thickness(0, 3, 0, 3);
             Grid g = new Grid();
-            g.Width = asw * WidthScale - 10 * PaddingUnit;
-            g.Height = by * HeightScale - 10 * MarginUnit;
+            g.Width = asw * WidthScale - 10 * UnitWidth;
+            g.Height = by * HeightScale - 10 * UnitHeight;
             g.ColumnDefinitions.Add(new ColumnDefinition());
             g.RowDefinitions.Add(new RowDefinition());
             g.RowDefinitions.Add(new RowDefinition());
@@ -213,9 +213,9 @@ namespace Horoscope
             if (IsDisabled)
                 return;
             BaseOffset = 0; // This is for normal page (to be 0 )
-            ComputeScale(awss, aqsd);
-            double apd = ScaleHorizontal(mastf);
-            double p1 = ScaleVertical(asw);
+            set_graph_page_wh(awss, aqsd);
+            double apd = setHorizPos(mastf);
+            double p1 = setVertPos(asw);
             // Unlike the header blocks, graph fonts scale by the larger of the two scales.
             double divby = WidthScale;
             if (HeightScale > WidthScale)
@@ -286,7 +286,7 @@ namespace Horoscope
             // the day count passed after it.
             img.SetAddedDayCount(1);
             img.SetMonthlyDayCount(maxValue);
-            img.ShowAstroGraph(awss * WidthScale, aqsd * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
+            img.ShowAstroGraph(awss * WidthScale, aqsd * HeightScale, SmallFontSize2, UnitWidth, UnitHeight);
             v.Children.Add(img);
             vb.Child = v;
             g.Children.Add(vb);
@@ -304,9 +304,9 @@ namespace Horoscope
             if (IsDisabled)
                 return;
             BaseOffset = 0; // This is for normal page (to be 0 )
-            ComputeScale(awss, aqsd);
-            double er = ScaleHorizontal(f);
-            double er1 = ScaleVertical(asw);
+            set_graph_page_wh(awss, aqsd);
+            double er = setHorizPos(f);
+            double er1 = setVertPos(asw);
             double divby = WidthScale;
             if (HeightScale > WidthScale)
                 divby = HeightScale;
@@ -371,7 +371,7 @@ namespace Horoscope
             img.SetBirthDate(dt);
             img.SetAddedDayCount(2);
             img.SetMonthlyDayCount(maxValue);
-            img.ShowAstroGraph(awss * WidthScale, aqsd * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
+            img.ShowAstroGraph(awss * WidthScale, aqsd * HeightScale, SmallFontSize2, UnitWidth, UnitHeight);
             v.Children.Add(img);
             vb.Child = v;
             g.Children.Add(vb);
@@ -386,9 +386,9 @@ namespace Horoscope
             double t1 = t, s1 = s;
             string fittedText;
             BaseOffset = 0; // This is for normal page (to be 0 )
-            ComputeScale(f2, f3);
-            double ep = ScaleHorizontal(o);
-            double ep1 = ScaleVertical(p);
+            set_graph_page_wh(f2, f3);
+            double ep = setHorizPos(o);
+            double ep1 = setVertPos(p);
             // The whole note is stored in a shared global and is used up from the front as each
             // page is filled, so after this call it holds only the text that was not printed.
             DallaRa.GlobalFunction.gPredictionText = GlobalState.ExpandTemplateSegments(StringResources.GetString("PrnAstroGraphNote"), ref StringResources)[0];
@@ -399,10 +399,10 @@ namespace Horoscope
             StackPanel stackInnerPanel = new StackPanel();
             // The text budget is measured in height units. Each later page resets it to the full
             // block height.
-            double maxHeight = f3 * MarginUnit;
-            double divby = PaddingUnit;
-            if (MarginUnit < PaddingUnit)
-                divby = MarginUnit;
+            double maxHeight = f3 * UnitHeight;
+            double divby = UnitWidth;
+            if (UnitHeight < UnitWidth)
+                divby = UnitHeight;
             stackOuterPanel.Width = f2 * WidthScale;
             stackOuterPanel.Height = f3 * HeightScale;
             stackOuterPanel.Margin = new Thickness(ep, ep1, t1, s1);
@@ -423,7 +423,7 @@ namespace Horoscope
             }
             // Line-height factor clamped to a narrow range. A value above 2 becomes 1.8, and a
             // value below 0.6 becomes 0.8. Values between 0.6 and 0.8 are kept as they are.
-            double forDivHeight = MarginUnit;
+            double forDivHeight = UnitHeight;
             if (forDivHeight > 2)
                 forDivHeight = 1.8;
             else if (forDivHeight < 0.6)
@@ -454,7 +454,7 @@ namespace Horoscope
             // more. That second result is used whether or not it fits.
             while (true)
             {
-                maxFontSize = FitTextLines(f2 * PaddingUnit, maxHeight, DallaRa.GlobalFunction.gPredictionText, forDivHeight, out fittedText);
+                maxFontSize = FitTextLines(f2 * UnitWidth, maxHeight, DallaRa.GlobalFunction.gPredictionText, forDivHeight, out fittedText);
                 if ((maxHeight - maxFontSize >= 20 * forDivHeight && maxFontSize <= maxHeight) || nn != 0)
                     break;
                 maxHeight -= 40 * forDivHeight;
@@ -490,7 +490,7 @@ namespace Horoscope
                     break;
                 stackOuterPanel.Children.Add(stackInnerPanel);
                 Page.Children.Add(stackOuterPanel);
-                AddSignSection(f2 * PaddingUnit, f3, PageNumber);
+                AddSignSection(f2 * UnitWidth, f3, PageNumber);
                 if (nextPage)
                 {
                     // When continuing into already reserved pages, drawing stops once MaxPages is
@@ -509,7 +509,7 @@ namespace Horoscope
                     // for example "-[3]".
                     PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
                 }
-                maxHeight = f3 * MarginUnit;
+                maxHeight = f3 * UnitHeight;
                 // The new page is started and given its title before layout resumes, so the block
                 // sits below that title.
                 StartPage();
@@ -517,10 +517,10 @@ namespace Horoscope
                 stackOuterPanel = new StackPanel();
                 stackOuterPanel.Margin = new Thickness(ep, ep1, t1, s1);
                 BaseOffset = 0;
-                ComputeScale(f2, f3);
-                divby = PaddingUnit;
-                if (MarginUnit < PaddingUnit)
-                    divby = MarginUnit;
+                set_graph_page_wh(f2, f3);
+                divby = UnitWidth;
+                if (UnitHeight < UnitWidth)
+                    divby = UnitHeight;
                 stackOuterPanel.Width = f2 * WidthScale;
                 stackOuterPanel.Height = f3 * HeightScale;
                 SmallFontSize2 = (int)((PredictionFontBase + Padding) * divby);
@@ -536,7 +536,7 @@ namespace Horoscope
                     SmallFontSize2 = 26;
                     TitleFontSize = 36;
                 }
-                forDivHeight = MarginUnit;
+                forDivHeight = UnitHeight;
                 if (forDivHeight > 2)
                     forDivHeight = 1.8;
                 else if (forDivHeight < 0.6)
@@ -552,7 +552,7 @@ namespace Horoscope
                 }
                 while (true)
                 {
-                    maxFontSize = FitTextLines(f2 * PaddingUnit, maxHeight, DallaRa.GlobalFunction.gPredictionText, forDivHeight, out fittedText);
+                    maxFontSize = FitTextLines(f2 * UnitWidth, maxHeight, DallaRa.GlobalFunction.gPredictionText, forDivHeight, out fittedText);
                     if ((maxHeight - maxFontSize >= 20 * forDivHeight && maxFontSize <= maxHeight) || nn != 0)
                         break;
                     maxHeight -= 40 * forDivHeight;
@@ -610,8 +610,8 @@ namespace Horoscope
             PredictionBlock.Width = ContentPanel.Width;
             PredictionBlock.TextWrapping = TextWrapping.Wrap;
             PredictionBlock.TextAlignment = TextAlignment.Justify;
-            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = lstMyFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = lstMyFontStyle(Fonts.TextStyle11);
             int ee1 = 0;
             double myy = 0;
             bool nextPage2 = false;
@@ -628,7 +628,7 @@ namespace Horoscope
                         if (s1.Length == 0)
                             EmptyLineCount++;
                         if (s1.Length > 0)
-                            myy = AppendFittedLine(asw * PaddingUnit, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
+                            myy = AppendFittedLine(asw * UnitWidth, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
                         else
                         {
                             s2 = "";
@@ -684,7 +684,7 @@ namespace Horoscope
                     if (s1.Length == 0)
                         EmptyLineCount++;
                     if (s1.Length > 0)
-                        myy = AppendFittedLine(asw * PaddingUnit, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
+                        myy = AppendFittedLine(asw * UnitWidth, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
                     else
                     {
                         s2 = "";

@@ -26,15 +26,15 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			this.BaseOffset = 0;
-			this.ComputeScale(width, height);
-			double leftMargin = this.ScaleHorizontal(leftOffset);
-			double topMargin = this.ScaleVertical(top);
+			this.amrt(width, height);
+			double leftMargin = this.amrx(leftOffset);
+			double topMargin = this.amry(top);
 			// Fonts scale by the smaller of alck and alcl, while column widths below use alck
 			// alone.
-			double scale = (double)this.PaddingUnit;
-			if (this.PaddingUnit > this.MarginUnit)
+			double scale = (double)this.alck;
+			if (this.alck > this.alcl)
 			{
-				scale = (double)this.MarginUnit;
+				scale = (double)this.alcl;
 			}
 			// The int cast truncates: with BaseSize 10, Padding 0 and scale 0.95, (10 + 1) * 0.95
 			// = 10.45 gives 10.
@@ -44,19 +44,19 @@ namespace Horoscope
 			this.TitleFontSize2 = (int)((float)(this.akty - 1 + this.Padding) * scale);
 			this.CellFontSize = (int)((float)(this.BaseSize - 4 + this.Padding) * scale);
 			Grid grid = new Grid();
-			grid.Width = width * (double)this.WidthScale;
+			grid.Width = width * (double)this.alci;
 			grid.Height = height * (double)this.HeightScale;
 			ColumnDefinition columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(45.0 * (double)this.PaddingUnit);
+			columnDefinition.Width = new GridLength(45.0 * (double)this.alck);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(50.0 * (double)this.PaddingUnit);
+			columnDefinition.Width = new GridLength(50.0 * (double)this.alck);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(55.0 * (double)this.PaddingUnit);
+			columnDefinition.Width = new GridLength(55.0 * (double)this.alck);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(40.0 * (double)this.PaddingUnit);
+			columnDefinition.Width = new GridLength(40.0 * (double)this.alck);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			string cellText = "";
 			TextBlock textBlock;
@@ -68,22 +68,22 @@ namespace Horoscope
 			outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			outerGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			outerGrid.Width = width * (double)this.WidthScale;
+			outerGrid.Width = width * (double)this.alci;
 			outerGrid.Height = height * (double)this.HeightScale;
 			outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);
 			Grid.SetColumn(viewbox, 0);
 			viewbox.HorizontalAlignment = HorizontalAlignment.Left;
 			viewbox.Stretch = Stretch.Fill;
-			GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DayNm2"), ref this.LanguageResources);
+			ChartData.SplitResourceText(this.akum.GetString("DayNm2"), ref this.akum);
 			// One caption per column; the header loop puts Latitudes[i] in column i, so this must
 			// stay in step with the four columns.
 			this.Latitudes = new string[]
 			{
-				GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[0],
-				GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[3],
-				GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("RetroTopHead"), ref this.LanguageResources)[0],
-				GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("RetroTopHead"), ref this.LanguageResources)[1]
+				ChartData.SplitResourceText(this.akum.GetString("tPlanetDegree"), ref this.akum)[0],
+				ChartData.SplitResourceText(this.akum.GetString("tPlanetDegree"), ref this.akum)[3],
+				ChartData.SplitResourceText(this.akum.GetString("RetroTopHead"), ref this.akum)[0],
+				ChartData.SplitResourceText(this.akum.GetString("RetroTopHead"), ref this.akum)[1]
 			};
 			grid.RowDefinitions.Add(new RowDefinition());
 			row++;
@@ -93,7 +93,7 @@ namespace Horoscope
 			textBlock.FontSize = (double)this.TitleFontSize;
 			textBlock.FontFamily = this.Fonts.TextFamily11;
 			textBlock.FontWeight = FontWeights.Bold;
-			textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			// The title spans rows 0 and 1, which is why both were added before it.
 			Grid.SetRow(textBlock, row - 1);
 			Grid.SetRowSpan(textBlock, 2);
@@ -101,13 +101,13 @@ namespace Horoscope
 			Grid.SetColumnSpan(textBlock, 5);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref this.LanguageResources)[0];
+			textBlock.Text = ChartData.SplitResourceText(this.akum.GetString("PrnPunchPlanetEntryRpt"), ref this.akum)[0];
 			grid.Children.Add(textBlock);
 			new Run();
 			Border border = new Border();
 			border.BorderThickness = new Thickness(0.0, 1.0, 0.0, 0.0);
-			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.BorderRadius);
-			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.albg);
+			border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			border.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(border, row);
@@ -126,7 +126,7 @@ namespace Horoscope
 			row++;
 			// The header row gets a fixed height scaled by alcl; the planet rows are left to share
 			// the remaining height.
-			grid.RowDefinitions[row].Height = new GridLength(18.0 * (double)this.MarginUnit);
+			grid.RowDefinitions[row].Height = new GridLength(18.0 * (double)this.alcl);
 			int i;
 			for (i = 0; i < this.Latitudes.Length; i++)
 			{
@@ -134,7 +134,7 @@ namespace Horoscope
 				textBlock.FontSize = (double)this.HeaderFontSize;
 				textBlock.FontFamily = this.Fonts.TextFamily11;
 				textBlock.FontWeight = FontWeights.Bold;
-				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -144,8 +144,8 @@ namespace Horoscope
 			}
 			border = new Border();
 			border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.BorderRadius);
-			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.albg);
+			border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			border.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(border, row);
@@ -187,7 +187,7 @@ namespace Horoscope
 				openMark = "¼";
 				closeMark = "½";
 			}
-			string[] retroNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("RetroDirNm"), ref this.LanguageResources);
+			string[] retroNames = ChartData.SplitResourceText(this.akum.GetString("RetroDirNm"), ref this.akum);
 			byte planet;
 			// Planets are numbered 1 to 9; 8 and 9 take their names from AstroPlanetPanchang
 			// entries 0 and 2 instead of PlanetNames.
@@ -199,11 +199,11 @@ namespace Horoscope
 				planetName = this.PlanetNames[(int)planet];
 				if ((int)planet == 8)
 				{
-					planetName = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetPanchang"), ref this.LanguageResources)[0];
+					planetName = ChartData.SplitResourceText(this.akum.GetString("AstroPlanetPanchang"), ref this.akum)[0];
 				}
 				else if ((int)planet == 9)
 				{
-					planetName = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetPanchang"), ref this.LanguageResources)[2];
+					planetName = ChartData.SplitResourceText(this.akum.GetString("AstroPlanetPanchang"), ref this.akum)[2];
 				}
 				// No entry: one row with the name, the sign read from entrySigns[0], and a doubled
 				// Separator in the date and time columns. entrySigns[0] is read even though the
@@ -215,7 +215,7 @@ namespace Horoscope
 					textBlock = new TextBlock();
 					textBlock.FontSize = (double)this.SmallFontSize2;
 					textBlock.FontFamily = this.Fonts.TextFamily11;
-					textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					Grid.SetRow(textBlock, row);
 					Grid.SetColumn(textBlock, 0);
 					textBlock.Margin = new Thickness(3.0, 0.0, 0.0, 0.0);
@@ -227,7 +227,7 @@ namespace Horoscope
 					textBlock = new TextBlock();
 					textBlock.FontSize = (double)this.SmallFontSize2;
 					textBlock.FontFamily = this.Fonts.TextFamily11;
-					textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					Grid.SetRow(textBlock, row);
 					Grid.SetColumn(textBlock, 1);
 					textBlock.Margin = new Thickness(3.0, 0.0, 0.0, 0.0);
@@ -239,7 +239,7 @@ namespace Horoscope
 					textBlock = new TextBlock();
 					textBlock.FontSize = (double)this.SmallFontSize2;
 					textBlock.FontFamily = this.Fonts.TextFamily11;
-					textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					Grid.SetRow(textBlock, row);
 					Grid.SetColumn(textBlock, 2);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -249,7 +249,7 @@ namespace Horoscope
 					textBlock = new TextBlock();
 					textBlock.FontSize = (double)this.SmallFontSize2;
 					textBlock.FontFamily = this.Fonts.TextFamily11;
-					textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					Grid.SetRow(textBlock, row);
 					Grid.SetColumn(textBlock, 3);
 					textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -282,7 +282,7 @@ namespace Horoscope
 										textBlock = new TextBlock();
 										textBlock.FontSize = (double)this.SmallFontSize2;
 										textBlock.FontFamily = this.Fonts.TextFamily11;
-										textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+										textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 										Grid.SetRow(textBlock, row);
 										Grid.SetColumn(textBlock, 0);
 										textBlock.Margin = new Thickness(3.0, 0.0, 0.0, 0.0);
@@ -307,7 +307,7 @@ namespace Horoscope
 									textBlock = new TextBlock();
 									textBlock.FontSize = (double)this.SmallFontSize2;
 									textBlock.FontFamily = this.Fonts.TextFamily11;
-									textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+									textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 									Grid.SetRow(textBlock, row);
 									Grid.SetColumn(textBlock, 1);
 									textBlock.Margin = new Thickness(3.0, 0.0, 0.0, 0.0);
@@ -318,7 +318,7 @@ namespace Horoscope
 									textBlock = new TextBlock();
 									textBlock.FontSize = (double)this.SmallFontSize2;
 									textBlock.FontFamily = this.Fonts.TextFamily11;
-									textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+									textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 									Grid.SetRow(textBlock, row);
 									Grid.SetColumn(textBlock, 2);
 									textBlock.Margin = new Thickness(3.0, 0.0, 0.0, 0.0);
@@ -342,7 +342,7 @@ namespace Horoscope
 									// Only the time column uses CellFontSize and TextFamily25.
 									textBlock.FontSize = (double)this.CellFontSize;
 									textBlock.FontFamily = this.Fonts.TextFamily25;
-									textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+									textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 									Grid.SetRow(textBlock, row);
 									Grid.SetColumn(textBlock, 3);
 									textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -358,8 +358,8 @@ namespace Horoscope
 				// rows.
 				border = new Border();
 				border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-				border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.BorderRadius);
-				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.albg);
+				border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				border.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(border, row);
@@ -380,7 +380,7 @@ namespace Horoscope
 			{
 				border = new Border();
 				border.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				border.HorizontalAlignment = HorizontalAlignment.Right;
 				border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(border, 2);
@@ -390,8 +390,8 @@ namespace Horoscope
 			}
 			border = new Border();
 			border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.BorderRadius);
-			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.albg);
+			border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			border.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(border, row);
@@ -400,11 +400,11 @@ namespace Horoscope
 			grid.Children.Add(border);
 			// When albc is false, the side edges are drawn as rules; when it is true, the frame
 			// below draws all four edges.
-			if (!Horoscope.LeoPrinting.BordersEnabled)
+			if (!Horoscope.LeoPrinting.albc)
 			{
 				border = new Border();
 				border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				border.HorizontalAlignment = HorizontalAlignment.Right;
 				border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(border, 2);
@@ -413,7 +413,7 @@ namespace Horoscope
 				grid.Children.Add(border);
 				border = new Border();
 				border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				border.HorizontalAlignment = HorizontalAlignment.Left;
 				border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(border, 2);
@@ -423,7 +423,7 @@ namespace Horoscope
 			}
 			border = new Border();
 			border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			border.HorizontalAlignment = HorizontalAlignment.Right;
 			border.VerticalAlignment = VerticalAlignment.Stretch;
 			Grid.SetRow(border, row);
@@ -432,7 +432,7 @@ namespace Horoscope
 			grid.Children.Add(border);
 			border = new Border();
 			border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			border.HorizontalAlignment = HorizontalAlignment.Left;
 			border.VerticalAlignment = VerticalAlignment.Stretch;
 			Grid.SetRow(border, row);
@@ -440,11 +440,11 @@ namespace Horoscope
 			Grid.SetRowSpan(border, row + 1);
 			grid.Children.Add(border);
 			Border frame = new Border();
-			if (Horoscope.LeoPrinting.BordersEnabled)
+			if (Horoscope.LeoPrinting.albc)
 			{
 				frame.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-				frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-				frame.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.BorderRadius);
+				frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+				frame.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.albg);
 			}
 			int columnCount = 3;
 			this.AddVerticalRules(ref grid, 3, row + 1, columnCount);

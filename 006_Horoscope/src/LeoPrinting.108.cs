@@ -40,20 +40,20 @@ namespace Horoscope
 
             // amrt must run before amrx and amry because it takes the page width and height that
             // those conversions appear to depend on.
-            ComputeScale(width, height);
+            amrt(width, height);
 
             double leftMargin;
-            leftMargin = ScaleHorizontal(leftPos);
+            leftMargin = amrx(leftPos);
 
             double topMargin;
-            topMargin = ScaleVertical(top);
+            topMargin = amry(top);
 
             // The smaller of the two scale factors alck and alcl is used, so that fonts fit
             // whichever dimension is tighter.
             double scale;
-            scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            scale = alck;
+            if (alck > alcl)
+                scale = alcl;
 
             // Each size adds Padding to a base offset and then multiplies by scale before
             // truncating to int. For example, a BaseSize of 10, a Padding of 0 and a scale of 0.8
@@ -68,7 +68,7 @@ namespace Horoscope
             //to define the size of the grid
             Grid table;
             table = new Grid();
-            table.Width = width * WidthScale;
+            table.Width = width * alci;
             table.Height = height * HeightScale;
 
             // The table has four columns: planet, date, time and status. The first column is
@@ -76,19 +76,19 @@ namespace Horoscope
             ColumnDefinition rc;
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(40 * PaddingUnit);
+            rc.Width = new GridLength(40 * alck);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * PaddingUnit);
+            rc.Width = new GridLength(50 * alck);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * PaddingUnit);
+            rc.Width = new GridLength(50 * alck);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * PaddingUnit);
+            rc.Width = new GridLength(50 * alck);
             table.ColumnDefinitions.Add(rc);
 
             string tx;
@@ -108,7 +108,7 @@ namespace Horoscope
             // The agrid margin uses leftMargin and topMargin converted through amrx and amry, but
             // the raw right and bottom values passed in.
             agrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin); //Thickness(left,top,right,bottom)
-            agrid.Width = width * WidthScale;
+            agrid.Width = width * alci;
             agrid.Height = height * HeightScale;
             agrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -120,9 +120,9 @@ namespace Horoscope
             //column headings
             string[] heads;
             heads = new string[3];
-            heads[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0];
-            heads[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroTopHead"), ref LanguageResources)[0];
-            heads[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroTopHead"), ref LanguageResources)[1];
+            heads[0] = ChartData.nfs(akum.GetString("tPlanetDegree"), ref akum)[0];
+            heads[1] = ChartData.nfs(akum.GetString("RetroTopHead"), ref akum)[0];
+            heads[2] = ChartData.nfs(akum.GetString("RetroTopHead"), ref akum)[1];
             // The three localized headings are stored in Latitudes and fill columns 0 to 2 of the
             // header row. Column 3 gets the separate "Position" heading.
             Latitudes = heads;
@@ -131,11 +131,11 @@ namespace Horoscope
             //dg: new row
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(18 * alcl);
 
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(18 * alcl);
 
             //DG: title
             tx = "Planet Combustion and Retrogression";
@@ -148,9 +148,9 @@ namespace Horoscope
             //dg: name
             tb = new TextBlock();
             tb.FontSize = (double)TitleFontSize;
-            tb.FontFamily = Fonts.TextFamily11;
+            tb.FontFamily = Fonts.zch;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
             Grid.SetRow(tb, row - 1);
             Grid.SetRowSpan(tb, 2);
             Grid.SetColumn(tb, 0);
@@ -173,8 +173,8 @@ namespace Horoscope
 
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 1, 0, 0);
-            bd.CornerRadius = new CornerRadius(BorderRadius);
-            bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bd.CornerRadius = new CornerRadius(albg);
+            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bd, row);
@@ -198,16 +198,16 @@ namespace Horoscope
             //dg: new row
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(18 * alcl);
 
             for (int col = 0; col < Latitudes.Length; col++)
             {
                 //dg: name
                 tb = new TextBlock();
                 tb.FontSize = (double)HeaderFontSize;
-                tb.FontFamily = Fonts.TextFamily11;
+                tb.FontFamily = Fonts.zch;
                 tb.FontWeight = FontWeights.Bold;
-                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
                 Grid.SetRow(tb, row);
                 Grid.SetColumn(tb, col);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -225,9 +225,9 @@ namespace Horoscope
             //dg: name
             tb = new TextBlock();
             tb.FontSize = (double)HeaderFontSize;
-            tb.FontFamily = Fonts.TextFamily11;
+            tb.FontFamily = Fonts.zch;
             tb.FontWeight = FontWeights.Bold;
-            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
             Grid.SetRow(tb, row);
             Grid.SetColumn(tb, 3);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -238,8 +238,8 @@ namespace Horoscope
             // Create border below row of column headers.
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bd.CornerRadius = new CornerRadius(BorderRadius);
-            bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bd.CornerRadius = new CornerRadius(albg);
+            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bd, row);
@@ -275,10 +275,10 @@ namespace Horoscope
             dtk.Year = dta.Year;
 
             string[] directRetro;
-            directRetro = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroDirectStr"), ref LanguageResources);
+            directRetro = ChartData.nfs(akum.GetString("RetroDirectStr"), ref akum);
 
             string[] riseSet;
-            riseSet = new[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangRiseSet"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangRiseSet"), ref LanguageResources)[2] };
+            riseSet = new[] { ChartData.nfs(akum.GetString("PanchangRiseSet"), ref akum)[1], ChartData.nfs(akum.GetString("PanchangRiseSet"), ref akum)[2] };
 
             int retroCount, combustCount;
             retroCount = 0;
@@ -298,7 +298,7 @@ namespace Horoscope
             }
 
             string[] retroNames;
-            retroNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroDirNm"), ref LanguageResources);
+            retroNames = ChartData.nfs(akum.GetString("RetroDirNm"), ref akum);
 
             Hashtable htb_retrograde, htb_retrograde_statnum, htb_retrograd_status;
             Hashtable htb_combust, htb_combust_planet_type, htb_combust_sun_position;
@@ -351,8 +351,8 @@ namespace Horoscope
                                 {
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    tb.FontFamily = Fonts.zch;
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 0);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -365,8 +365,8 @@ namespace Horoscope
                                 //dg: date
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
-                                tb.FontFamily = Fonts.TextFamily11;
-                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                tb.FontFamily = Fonts.zch;
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 1);
                                 tb.Margin = new Thickness(4, 0, 0, 0);
@@ -395,8 +395,8 @@ namespace Horoscope
                                 tb.FontSize = (double)CellFontSize;
                                 // Time cells use the zdx font and the smaller CellFontSize, while
                                 // the other cells use zch.
-                                tb.FontFamily = Fonts.TextFamily25;
-                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                tb.FontFamily = Fonts.zdx;
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 2);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -418,8 +418,8 @@ namespace Horoscope
                                 //dg: status
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
-                                tb.FontFamily = Fonts.TextFamily11;
-                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                tb.FontFamily = Fonts.zch;
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 3);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -450,8 +450,8 @@ namespace Horoscope
                                 {
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    tb.FontFamily = Fonts.zch;
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 0);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -465,8 +465,8 @@ namespace Horoscope
 
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
-                                tb.FontFamily = Fonts.TextFamily11;
-                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                tb.FontFamily = Fonts.zch;
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 1);
                                 tb.Margin = new Thickness(4, 0, 0, 0);
@@ -491,8 +491,8 @@ namespace Horoscope
                                 //dg: time
                                 tb = new TextBlock();
                                 tb.FontSize = (double)CellFontSize;
-                                tb.FontFamily = Fonts.TextFamily25;
-                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                tb.FontFamily = Fonts.zdx;
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 2);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -514,8 +514,8 @@ namespace Horoscope
                                 //dg: status
                                 tb = new TextBlock();
                                 tb.FontSize = (double)SmallFontSize2;
-                                tb.FontFamily = Fonts.TextFamily11;
-                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                tb.FontFamily = Fonts.zch;
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                 Grid.SetRow(tb, row);
                                 Grid.SetColumn(tb, 3);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -569,8 +569,8 @@ namespace Horoscope
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
-                                            tb.FontFamily = Fonts.TextFamily11;
-                                            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                            tb.FontFamily = Fonts.zch;
+                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -583,8 +583,8 @@ namespace Horoscope
                                         //dg: date
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zch;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -609,8 +609,8 @@ namespace Horoscope
                                         //dg: time
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
-                                        tb.FontFamily = Fonts.TextFamily25;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zdx;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -632,8 +632,8 @@ namespace Horoscope
                                         //dg: status
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zch;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -654,8 +654,8 @@ namespace Horoscope
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
-                                            tb.FontFamily = Fonts.TextFamily11;
-                                            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                            tb.FontFamily = Fonts.zch;
+                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -668,8 +668,8 @@ namespace Horoscope
                                         //date
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zch;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -694,8 +694,8 @@ namespace Horoscope
                                         //dg: time
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
-                                        tb.FontFamily = Fonts.TextFamily25;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zdx;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -717,8 +717,8 @@ namespace Horoscope
                                         //dg: status
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zch;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -743,8 +743,8 @@ namespace Horoscope
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
-                                            tb.FontFamily = Fonts.TextFamily11;
-                                            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                            tb.FontFamily = Fonts.zch;
+                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -757,8 +757,8 @@ namespace Horoscope
                                         //date
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zch;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -782,8 +782,8 @@ namespace Horoscope
                                         //dg: time
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
-                                        tb.FontFamily = Fonts.TextFamily25;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zdx;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -805,8 +805,8 @@ namespace Horoscope
                                         //dg: status
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zch;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -828,8 +828,8 @@ namespace Horoscope
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
-                                            tb.FontFamily = Fonts.TextFamily11;
-                                            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                            tb.FontFamily = Fonts.zch;
+                                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                             Grid.SetRow(tb, row);
                                             Grid.SetColumn(tb, 0);
                                             tb.Margin = new Thickness(4, 0, 0, 0);
@@ -842,8 +842,8 @@ namespace Horoscope
                                         //date
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zch;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 1);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -868,8 +868,8 @@ namespace Horoscope
                                         //dg: time
                                         tb = new TextBlock();
                                         tb.FontSize = (double)CellFontSize;
-                                        tb.FontFamily = Fonts.TextFamily25;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zdx;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 2);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -891,8 +891,8 @@ namespace Horoscope
                                         //dg: status
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zch;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 3);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -918,8 +918,8 @@ namespace Horoscope
                                     {
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zch;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 0);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -932,8 +932,8 @@ namespace Horoscope
                                     //date
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    tb.FontFamily = Fonts.zch;
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 1);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -958,8 +958,8 @@ namespace Horoscope
                                     //dg: time
                                     tb = new TextBlock();
                                     tb.FontSize = (double)CellFontSize;
-                                    tb.FontFamily = Fonts.TextFamily25;
-                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    tb.FontFamily = Fonts.zdx;
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 2);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -981,8 +981,8 @@ namespace Horoscope
                                     //dg: status
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    tb.FontFamily = Fonts.zch;
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 3);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1007,8 +1007,8 @@ namespace Horoscope
                                     {
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
-                                        tb.FontFamily = Fonts.TextFamily11;
-                                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        tb.FontFamily = Fonts.zch;
+                                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                         Grid.SetRow(tb, row);
                                         Grid.SetColumn(tb, 0);
                                         tb.Margin = new Thickness(4, 0, 0, 0);
@@ -1021,8 +1021,8 @@ namespace Horoscope
                                     //date
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    tb.FontFamily = Fonts.zch;
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 1);
                                     tb.Margin = new Thickness(4, 0, 0, 0);
@@ -1047,8 +1047,8 @@ namespace Horoscope
                                     //dg: time
                                     tb = new TextBlock();
                                     tb.FontSize = (double)CellFontSize;
-                                    tb.FontFamily = Fonts.TextFamily25;
-                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    tb.FontFamily = Fonts.zdx;
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 2);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1070,8 +1070,8 @@ namespace Horoscope
                                     //dg: status
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
-                                    tb.FontFamily = Fonts.TextFamily11;
-                                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    tb.FontFamily = Fonts.zch;
+                                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
                                     Grid.SetRow(tb, row);
                                     Grid.SetColumn(tb, 3);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1086,8 +1086,8 @@ namespace Horoscope
                     // Create border below the rows of this planet.
                     bd = new Border();
                     bd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                    bd.CornerRadius = new CornerRadius(BorderRadius);
-                    bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    bd.CornerRadius = new CornerRadius(albg);
+                    bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                     bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                     Grid.SetRow(bd, row);
@@ -1104,7 +1104,7 @@ namespace Horoscope
                 //vertical
                 bd = new Border();
                 bd.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bd, 2);
@@ -1115,8 +1115,8 @@ namespace Horoscope
 
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bd.CornerRadius = new CornerRadius(BorderRadius);
-            bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bd.CornerRadius = new CornerRadius(albg);
+            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bd, row);
@@ -1125,11 +1125,11 @@ namespace Horoscope
             table.Children.Add(bd);
 
             //border left and right
-            if (!BordersEnabled)
+            if (!albc)
             {
                 bd = new Border();
                 bd.BorderThickness = new Thickness(1, 0, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bd, 2);
@@ -1141,7 +1141,7 @@ namespace Horoscope
 
                 bd = new Border();
                 bd.BorderThickness = new Thickness(1, 0, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bd, 2);
@@ -1153,7 +1153,7 @@ namespace Horoscope
             //divider
             bd = new Border();
             bd.BorderThickness = new Thickness(1, 0, 0, 0);
-            bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(bd, row);
@@ -1163,7 +1163,7 @@ namespace Horoscope
 
             bd = new Border();
             bd.BorderThickness = new Thickness(1, 0, 0, 0);
-            bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(bd, row);
@@ -1175,11 +1175,11 @@ namespace Horoscope
             //-----------------------outer rectangular border--------------------
             Border bd_main;
             bd_main = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 bd_main.BorderThickness = new Thickness(1, 1, 1, 1);
-                bd_main.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                bd_main.CornerRadius = new CornerRadius(BorderRadius);
+                bd_main.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                bd_main.CornerRadius = new CornerRadius(albg);
             }
 
             int ruleCount;

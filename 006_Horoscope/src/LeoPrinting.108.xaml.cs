@@ -8,12 +8,16 @@ namespace Horoscope
     public sealed partial class LeoPrinting : UserControl, IComponentConnector
     {
 
-        double HorizontalScale, VerticalScale;
+        ref double HorizontalScale => ref PaddingUnit; ref double VerticalScale => ref MarginUnit;
 
 
-        System.Resources.ResourceManager StringResources;
+        ref System.Resources.ResourceManager StringResources => ref LanguageResources;
 
         int TitleBaseSize;
+
+
+        static ref bool DrawBorder => ref BordersEnabled;
+        static double BorderRadius;
 
         /// <summary>
         /// Builds one month table, starting at the first day of the birth month shifted by
@@ -113,7 +117,7 @@ namespace Horoscope
 
             // Holds one heading per column, in the order the day cells fill columns 0 to 4. The
             // header loop uses its length, so it must stay at five.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(StringResources.GetString("PrnAstroGraph"), ref StringResources)[0], GlobalState.ExpandTemplateSegments(StringResources.GetString("tPanchangSunRise"), ref StringResources)[2], GlobalState.ExpandTemplateSegments(StringResources.GetString("tPanchangSunRise"), ref StringResources)[3], GlobalState.ExpandTemplateSegments(StringResources.GetString("tPanchangMoonRise"), ref StringResources)[2], GlobalState.ExpandTemplateSegments(StringResources.GetString("tPanchangMoonRise"), ref StringResources)[3] };
+            Latitudes = new string[] { ChartData.SplitResourceText(StringResources.GetString("PrnAstroGraph"), ref StringResources)[0], ChartData.SplitResourceText(StringResources.GetString("tPanchangSunRise"), ref StringResources)[2], ChartData.SplitResourceText(StringResources.GetString("tPanchangSunRise"), ref StringResources)[3], ChartData.SplitResourceText(StringResources.GetString("tPanchangMoonRise"), ref StringResources)[2], ChartData.SplitResourceText(StringResources.GetString("tPanchangMoonRise"), ref StringResources)[3] };
 
             #region astrograph-head
 
@@ -124,7 +128,7 @@ namespace Horoscope
             cell.FontSize = TitleFontSize2;
             cell.FontFamily = Fonts.TextFamily25;
             cell.FontWeight = System.Windows.FontWeights.Bold;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 5);
@@ -146,9 +150,9 @@ namespace Horoscope
 
             System.Windows.Documents.Run run = new();
             run.FontFamily = Fonts.TextFamily11;
-            run.Text = GlobalState.ExpandTemplateSegments(StringResources.GetString("lBirthDetails"), ref StringResources)[7];
+            run.Text = ChartData.SplitResourceText(StringResources.GetString("lBirthDetails"), ref StringResources)[7];
             run.FontSize = TitleFontSize2;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             cell.Inlines.Add(run);
             run = new();
             run.FontFamily = Fonts.TextFamily25;
@@ -165,15 +169,15 @@ namespace Horoscope
                 run.FontSize = TitleFontSize2;
             }
 
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             cell.Inlines.Add(run);
             run = new();
             run.FontFamily = Fonts.TextFamily11;
             // DirectionLbl turns the coordinate's direction into an index into the split direction
             // labels.
-            run.Text = GlobalState.ExpandTemplateSegments(StringResources.GetString("DirectionLabels"), ref StringResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+            run.Text = ChartData.SplitResourceText(StringResources.GetString("DirectionLabels"), ref StringResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
             run.FontSize = TitleFontSize2;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             cell = new();
@@ -185,9 +189,9 @@ namespace Horoscope
             cell.VerticalAlignment = VerticalAlignment.Center;
             run = new();
             run.FontFamily = Fonts.TextFamily11;
-            run.Text = GlobalState.ExpandTemplateSegments(StringResources.GetString("lBirthDetails"), ref StringResources)[8];
+            run.Text = ChartData.SplitResourceText(StringResources.GetString("lBirthDetails"), ref StringResources)[8];
             run.FontSize = TitleFontSize2;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             cell.Inlines.Add(run);
             run = new();
             run.FontFamily = Fonts.TextFamily25;
@@ -201,13 +205,13 @@ namespace Horoscope
                 run.FontSize = TitleFontSize2;
             }
 
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             cell.Inlines.Add(run);
             run = new();
             run.FontFamily = Fonts.TextFamily11;
-            run.Text = GlobalState.ExpandTemplateSegments(StringResources.GetString("DirectionLabels"), ref StringResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            run.Text = ChartData.SplitResourceText(StringResources.GetString("DirectionLabels"), ref StringResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             run.FontSize = TitleFontSize2;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
 
@@ -221,7 +225,7 @@ namespace Horoscope
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily11;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, headerIndex);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -240,7 +244,7 @@ namespace Horoscope
                 cell = new();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -252,7 +256,7 @@ namespace Horoscope
                 cell = new();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -264,7 +268,7 @@ namespace Horoscope
                 cell = new();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -274,7 +278,7 @@ namespace Horoscope
                 cell = new();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -284,7 +288,7 @@ namespace Horoscope
                 cell = new();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -293,14 +297,14 @@ namespace Horoscope
                 table.Children.Add(cell);
             }
 
-            // The border is always added to the tree. Without BordersEnabled it keeps zero thickness
+            // The border is always added to the tree. Without DrawBorder it keeps zero thickness
             // and only wraps the table.
             Border border = new();
-            // BordersEnabled and BorderRadius are static, so they apply to every instance.
-            if (BordersEnabled)
+            // DrawBorder and BorderRadius are static, so they apply to every instance.
+            if (DrawBorder)
             {
                 border.BorderThickness = new(1);
-                border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.CornerRadius = new(BorderRadius);
             }
 

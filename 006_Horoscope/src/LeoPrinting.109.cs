@@ -25,10 +25,10 @@ namespace Horoscope
             // The page scale is set before ToPageX, ToPageY and any sizing from PgWDM or PgHM
             // below, so keep it ahead of them.
             BaseOffset = 0;
-            ComputeScale(PgWd, PgHt);
+            SetPageScale(PgWd, PgHt);
 
-            double _OId = ScaleHorizontal(_EId);
-            double _HId = ScaleVertical(Wd);
+            double _OId = ToPageX(_EId);
+            double _HId = ToPageY(Wd);
 
             #region Cor
             // Fonts scale by the smaller of the two page factors so the text fits both ways. For
@@ -149,7 +149,7 @@ namespace Horoscope
                         gh.FontSize = TitleFontSize;
                         gh.FontFamily = Fonts.TextFamily08;
                         gh.FontWeight = FontWeights.Bold;
-                        gh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        gh.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         Grid.SetRow(gh, RowCnt - 1);
                         Grid.SetRowSpan(gh, 2);
                         Grid.SetColumn(gh, 0);
@@ -179,7 +179,7 @@ namespace Horoscope
                         gh.FontSize = TitleFontSize2;
                         gh.FontFamily = Fonts.TextFamily11;
                         gh.FontWeight = FontWeights.Bold;
-                        gh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        gh.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         Grid.SetRow(gh, RowCnt - 1);
                         Grid.SetRowSpan(gh, 2);
                         Grid.SetColumn(gh, 0);
@@ -190,8 +190,8 @@ namespace Horoscope
                         rt.Children.Add(gh);
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        brd.CornerRadius = new CornerRadius(BorderRadius);
-                        brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                        brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                         Grid.SetRow(brd, RowCnt);
@@ -215,14 +215,14 @@ namespace Horoscope
                         gh.FontSize = SmallFontSize2;
                         gh.FontFamily = Fonts.TextFamily06;
                         gh.FontWeight = FontWeights.Bold;
-                        gh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        gh.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         Grid.SetRow(gh, RowCnt);
                         Grid.SetColumn(gh, 0);
                         gh.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         gh.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         // Element 1 of the split resource text goes in the corner cell at row 4,
                         // column 0.
-                        gh.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                        gh.Text = ChartData.SplitResourceText(rm.GetString("PanchHMS"), ref rm)[1];
                         rt.Children.Add(gh);
 
                         // The table always uses one fixed set: 01/01/2001 at 00:00:00, latitude
@@ -278,7 +278,7 @@ namespace Horoscope
                                     for (int j = 0; j < 4; j++)
                                     {
                                         gh = new TextBlock();
-                                        gh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        gh.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         Grid.SetRow(gh, RowCnt);
                                         Grid.SetColumn(gh, Ndx);
                                         gh.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -317,8 +317,8 @@ namespace Horoscope
                                         // columns at the same rows.
                                         brd = new Border();
                                         brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                                        brd.CornerRadius = new CornerRadius(BorderRadius);
-                                        brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                        brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                                        brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                         brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                         brd.VerticalAlignment = VerticalAlignment.Top;
                                         Grid.SetRow(brd, RowCnt);
@@ -328,8 +328,8 @@ namespace Horoscope
 
                                         brd = new Border();
                                         brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                                        brd.CornerRadius = new CornerRadius(BorderRadius);
-                                        brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                        brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                                        brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                         brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                         brd.VerticalAlignment = VerticalAlignment.Bottom;
                                         Grid.SetRow(brd, RowCnt);
@@ -349,7 +349,7 @@ namespace Horoscope
                                             gh = new TextBlock();
                                             gh.FontSize = CellFontSize;
                                             gh.FontFamily = Fonts.TextFamily25;
-                                            gh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                            gh.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                             Grid.SetRow(gh, RowCnt);
                                             Grid.SetColumn(gh, Ndx);
                                             gh.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -384,7 +384,7 @@ namespace Horoscope
                                         else
                                         {
                                             gh = new TextBlock();
-                                            gh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                            gh.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                             Grid.SetRow(gh, RowCnt);
                                             Grid.SetColumn(gh, Ndx);
                                             gh.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -439,7 +439,7 @@ namespace Horoscope
                                                 gh = new TextBlock();
                                                 gh.FontSize = CellFontSize;
                                                 gh.FontFamily = Fonts.TextFamily25;
-                                                gh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                                                gh.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                                                 Grid.SetRow(gh, RowCnt);
                                                 Grid.SetColumn(gh, 0);
                                                 gh.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -454,7 +454,7 @@ namespace Horoscope
                                             gh = new TextBlock();
                                             gh.FontSize = CellFontSize;
                                             gh.FontFamily = Fonts.TextFamily25;
-                                            gh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                            gh.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                             Grid.SetRow(gh, RowCnt);
                                             Grid.SetColumn(gh, Ndx);
                                             gh.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -473,7 +473,7 @@ namespace Horoscope
                                     {
                                         brd = new Border();
                                         brd.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                                        brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                        brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                         brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                         brd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                         Grid.SetRow(brd, Ary);
@@ -486,7 +486,7 @@ namespace Horoscope
                                     // body rows.
                                     brd = new Border();
                                     brd.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                                    brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     brd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(brd, Ary);
@@ -503,8 +503,8 @@ namespace Horoscope
                         // frame the body.
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                        brd.CornerRadius = new CornerRadius(BorderRadius);
-                        brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                        brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = VerticalAlignment.Top;
                         Grid.SetRow(brd, 2);
@@ -514,8 +514,8 @@ namespace Horoscope
 
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                        brd.CornerRadius = new CornerRadius(BorderRadius);
-                        brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        brd.CornerRadius = new CornerRadius(CornerRadiusSize);
+                        brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = VerticalAlignment.Bottom;
                         Grid.SetRow(brd, RowCnt + 1);
@@ -529,7 +529,7 @@ namespace Horoscope
                         if (!FramedBorder) {
                             brd = new Border();
                             brd.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
-                            brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                             brd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                             Grid.SetRow(brd, 2);
@@ -539,7 +539,7 @@ namespace Horoscope
 
                             brd = new Border();
                             brd.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
-                            brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             brd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                             Grid.SetRow(brd, 2);
@@ -558,8 +558,8 @@ namespace Horoscope
                     if (FramedBorder)
                     {
                         bt.BorderThickness = new Thickness(1, 1, 1, 1);
-                        bt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                        bt.CornerRadius = new CornerRadius(BorderRadius);
+                        bt.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                        bt.CornerRadius = new CornerRadius(CornerRadiusSize);
                     }
                     JCnt = 9;
                     AddVerticalRules(ref rt, 4, RowCnt + 1, JCnt);

@@ -25,14 +25,14 @@ namespace Horoscope
             // Every scaled value below, including ScaleLeft, ScaleTop and ScaleFactor, is read
             // after this call. Keep it ahead of them.
             InitPageScale(width, height);
-            double scaledLeft = ScaleHorizontal(marginLeft);
-            double scaledTop = ScaleVertical(top);
+            double scaledLeft = ScaleLeft(marginLeft);
+            double scaledTop = ScaleTop(top);
             // Fonts use a capped copy of ScaleFactor, while column widths and underline widths
             // keep using the uncapped ScaleFactor. For example, with ScaleFactor 1.5 and
             // MaxScaleFactor 1.2, text is sized at 1.2 but each column is 130 × 1.5 = 195 wide. On
             // large pages the table therefore grows faster than its text.
-            double fontScale = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double fontScale = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
             {
                 fontScale = MaxScaleFactor;
             }
@@ -56,45 +56,45 @@ namespace Horoscope
             string valueText = "";
             {
                 // 1. Header + Minus Splits:
-                HeaderTexts = GlobalState.ExpandTemplateSegments(
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[8] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[2] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[3] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4]
-                    .Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4]
-                    .Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5]
-                    .Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5]
-                    .Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6]
-                    .Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6]
-                    .Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7]
-                    .Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7]
-                    .Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8]
-                    .Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8]
-                    .Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"),
-                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[9] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[10] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[11],
+                HeaderTexts = ChartData.SplitResourceText(
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[8] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[2] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[3] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
+                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
+                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
+                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
+                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
+                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
+                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
+                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
+                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
+                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8]
+                    .Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"),
+                                  ref LanguageStrings2)[0] }, StringSplitOptions.None)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[9] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[10] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[11],
                     ref LanguageStrings2);
                 // The table and the container below get the same size, so the Viewbox fills the
                 // container with the table's own proportions as the starting point.
@@ -106,11 +106,11 @@ namespace Horoscope
                     ColumnDefinition column;
                     column = new ColumnDefinition();
                     column.Width = new System.Windows.GridLength
-                        (130.0 * PaddingUnit);
+                        (130.0 * ScaleFactor);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
                     column.Width = new System.Windows.GridLength
-                        (130.0 * PaddingUnit);
+                        (130.0 * ScaleFactor);
                     table.ColumnDefinitions.Add(column);
                 }
                 // The counter starts at -1 and is bumped right after each RowDefinition is added,
@@ -156,9 +156,9 @@ namespace Horoscope
                 row += 1;
                 TextBlock textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 // Both columns share the same left inset, so labels and colons start the same
@@ -166,14 +166,14 @@ namespace Horoscope
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 System.Windows.Controls.Grid.SetRow(textBlock, row);
                 System.Windows.Controls.Grid.SetColumn(textBlock, 0);
                 Run run = new Run();
                 // Each row's label comes from the next HeaderTexts entry in order: row 0 uses
                 // entry 1, and the last row uses entry 17.
                 run.Text = HeaderTexts[1];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 // This first Border is always created, but it is only filled in and used when
                 // UseBorder is false. In that mode each label gets a thin rule after its text
@@ -184,12 +184,12 @@ namespace Horoscope
                 {
                     // The rule is 125 × ScaleFactor wide, plus margins of 3 and 1. At ScaleFactor
                     // 1 that is 129, one unit under the 130-wide column.
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     // Only the top edge is drawn, at 0.25 thick, inside a box 1 high. The result
                     // is a hairline centred on the text line rather than a box.
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -207,8 +207,8 @@ namespace Horoscope
                 // Value cells set no FontSize of their own. Each run carries its size:
                 // CellFontSize for the colon and SmallFontSize2 for the value text.
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -219,27 +219,27 @@ namespace Horoscope
                 run = new Run();
                 // The colon uses its own font family and size, so it lines up the same in every
                 // row whatever the value font is.
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
 
                 // Values use TextColor, while labels and colons use DegreeColor.
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 // This overrides the weight just taken from LabelStyle, so this label is always
                 // bold while still keeping the style's slant.
                 textBlock.FontWeight = System.Windows.FontWeights.Bold;
@@ -248,20 +248,20 @@ namespace Horoscope
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[2];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -283,26 +283,26 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
                 // Bold and DegreeColor here, and at the matching lines of the next row, set these
                 // two rows apart from the TextColor values elsewhere.
                 run.FontWeight = System.Windows.FontWeights.Bold;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
+                textBlock.FontFamily = Fonts.LabelFamily;
                 // This label sets bold directly and never reads LabelStyle. Its FontStyle stays at
                 // the default, unlike the other labels.
                 textBlock.FontWeight = System.Windows.FontWeights.Bold;
@@ -311,20 +311,20 @@ namespace Horoscope
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[3];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -346,53 +346,53 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
                 run.FontWeight = System.Windows.FontWeights.Bold;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 // byte.ToString gives plain decimal digits, 0 to 255, with no padding.
                 run.Text = values[5].ToString();
                 run.FontSize = CellFontSize;
                 run.FontWeight = System.Windows.FontWeights.Bold;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[4];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -404,8 +404,8 @@ namespace Horoscope
                 // This row shows one name only, with no separator.
                 valueText = PlanetNames[values[6]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -414,44 +414,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[5];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -462,8 +462,8 @@ namespace Horoscope
                 table.Children.Add(textBlock);
                 valueText = YogaNames[values[7]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -472,44 +472,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[6];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -520,8 +520,8 @@ namespace Horoscope
                 table.Children.Add(textBlock);
                 valueText = KaranNames[values[8]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -530,44 +530,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[7];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -578,8 +578,8 @@ namespace Horoscope
                 table.Children.Add(textBlock);
                 valueText = GanNames[values[9]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -588,44 +588,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[8];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -636,8 +636,8 @@ namespace Horoscope
                 table.Children.Add(textBlock);
                 valueText = YoniNames[values[10]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -646,44 +646,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[9];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -694,8 +694,8 @@ namespace Horoscope
                 table.Children.Add(textBlock);
                 valueText = NadiNames[values[11]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -704,44 +704,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[10];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -752,8 +752,8 @@ namespace Horoscope
                 table.Children.Add(textBlock);
                 valueText = PlanetNames3[values[12]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -762,44 +762,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[11];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -810,8 +810,8 @@ namespace Horoscope
                 table.Children.Add(textBlock);
                 valueText = SignNames2[values[13]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -820,44 +820,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[12];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -868,8 +868,8 @@ namespace Horoscope
                 table.Children.Add(textBlock);
                 valueText = VargaNames[values[14]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -878,44 +878,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[13];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -926,8 +926,8 @@ namespace Horoscope
                 table.Children.Add(textBlock);
                 valueText = YunjaNames[values[15]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -936,44 +936,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[14];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -984,8 +984,8 @@ namespace Horoscope
                 table.Children.Add(textBlock);
                 valueText = HansakNames[values[16]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -994,44 +994,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[15];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -1053,8 +1053,8 @@ namespace Horoscope
                     valueText = AlphabetNames[values[17]] + Separator + AlphabetNamesFemale[values[17]];
                 }
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -1063,44 +1063,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[16];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -1113,8 +1113,8 @@ namespace Horoscope
                 // each be within its length.
                 valueText = PayaNames[values[18]] + " " + Separator + " " + PayaNames[values[19]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -1123,44 +1123,44 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 table.RowDefinitions.Add(new RowDefinition());
                 row += 1;
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
-                textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontFamily = Fonts.LabelFamily;
+                textBlock.FontWeight = GetFontWeight(Fonts.LabelStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment
                     .Center;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 run = new Run();
                 run.Text = HeaderTexts[17];
-                run.FontFamily = Fonts.TextFamily03;
+                run.FontFamily = Fonts.LabelFamily;
                 textBlock.Inlines.Add(run);
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * PaddingUnit);
+                    border.Width = (125.0 * ScaleFactor);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     border.HorizontalAlignment = System.Windows
                         .HorizontalAlignment.Stretch;
                     border.VerticalAlignment = System.Windows.VerticalAlignment
@@ -1172,8 +1172,8 @@ namespace Horoscope
                 // The last row reuses SignNames, the same table as the first row, at index 20.
                 valueText = SignNames[values[20]];
                 textBlock = new TextBlock();
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = GetFontWeight(Fonts.ValueStyle);
+                textBlock.FontStyle = GetFontStyle(Fonts.ValueStyle);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment
                     .Left;
                 textBlock.Margin = new Thickness(LeftMargin, 0.0, 0.0, 0.0);
@@ -1182,16 +1182,16 @@ namespace Horoscope
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.ColonFamily;
                 run.FontSize = CellFontSize;
                 run.Text = ": ";
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.ValueFamily;
                 run.FontSize = SmallFontSize2;
                 run.Text = valueText;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 textBlock.Inlines.Add(run);
                 table.Children.Add(textBlock);
                 // This is the index of the last column, 1 with two columns. It is not the count.
@@ -1206,8 +1206,8 @@ namespace Horoscope
                 if (UseBorder)
                 {
                     border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                    border.CornerRadius = new CornerRadius(BorderRadius);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                    border.CornerRadius = new CornerRadius(BorderCornerRadius);
                 }
                 // This must run after every row is in place, because it reads the final row
                 // counter. It passes row + 1, the number of rows (17 with the current rows), while

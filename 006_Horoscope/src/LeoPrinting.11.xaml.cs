@@ -18,9 +18,9 @@ namespace Horoscope
             double right = rightMargin;
             double bottom = bottomMargin;
             BaseOffset = 0;
-            ComputeScale(panelWidth, panelHeight);
-            double x = ScaleHorizontal(left);
-            double y = ScaleVertical(topMargin);
+            SetupScale(panelWidth, panelHeight);
+            double x = ScaleLeft(left);
+            double y = ScaleTop(topMargin);
             double x1 = WidthScale;
             // The larger of the two scales drives the font size, so text follows the
             // more-stretched dimension.
@@ -409,15 +409,15 @@ namespace Horoscope
             double right = rightMargin;
             double bottom = bottomMargin;
             BaseOffset = 0;
-            ComputeScale(cellWidth, cellHeight);
-            double x = ScaleHorizontal(left);
-            double y = ScaleVertical(topMargin);
+            SetupScale(cellWidth, cellHeight);
+            double x = ScaleLeft(left);
+            double y = ScaleTop(topMargin);
 
             double num = 0.0;
-            if (MarginUnit >= MarginUnit)
-                num = MarginUnit;
+            if (FontScaleX >= FontScaleY)
+                num = FontScaleX;
             else
-                num = MarginUnit;
+                num = FontScaleY;
             // Scales between 1.0 and 1.6 are raised to 1.6. A value of exactly 1.0 stays 1.0, and
             // values above 2.8 are capped at 2.8. For example, 1.2 becomes 1.6 and 3.5 becomes
             // 2.8.

@@ -27,15 +27,15 @@ namespace Horoscope
             StartPage();
 
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double scaledLeft = ScaleHorizontal(marginLeft);
-            double scaledTop = ScaleVertical(top);
+            amrt(width, height);
+            double scaledLeft = amrx(marginLeft);
+            double scaledTop = amry(top);
 
             // scale is the smaller of paddingUnit and alcl, so fonts never grow beyond the alcl
             // factor even when the padding unit is larger.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
-                scale = MarginUnit;
+            if (paddingUnit > alcl)
+                scale = alcl;
 
             // ChartType 0 and 11 use a smaller heading font and a larger cell font than other
             // types. The int casts truncate; for example, (8 + 3 + 1) × 1.1 = 13.2 becomes 13.
@@ -56,7 +56,7 @@ namespace Horoscope
 
             CalculationHelpers helper = new CalculationHelpers();
             Grid grid = new Grid();
-            grid.Width = width * WidthScale;
+            grid.Width = width * alci;
             grid.Height = height * HeightScale;
             // There are seven columns: a 40-unit minute-label column and six 100-unit columns, one
             // per sign column. The widths total 640 × paddingUnit, and the Viewbox later stretches
@@ -92,7 +92,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(scaledLeft, scaledTop, marginRight, marginBottom);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -176,10 +176,10 @@ namespace Horoscope
                 row++;
                 // The latitude heading takes two fixed-height rows scaled by alcl. Its bottom rule
                 // is drawn on the second of those rows.
-                grid.RowDefinitions[row].Height = new GridLength(16.0 * MarginUnit);
+                grid.RowDefinitions[row].Height = new GridLength(16.0 * alcl);
                 grid.RowDefinitions.Add(new RowDefinition());
                 row++;
-                grid.RowDefinitions[row].Height = new GridLength(16.0 * MarginUnit);
+                grid.RowDefinitions[row].Height = new GridLength(16.0 * alcl);
 
                 textBlock = new TextBlock();
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -191,7 +191,7 @@ namespace Horoscope
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
 
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = (int)TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -212,7 +212,7 @@ namespace Horoscope
                 textBlock.Inlines.Add(run);
 
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = (int)TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -247,7 +247,7 @@ namespace Horoscope
 
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
+                rule.CornerRadius = new CornerRadius(albg);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -281,7 +281,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
 
-                textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
 
                 grid.Children.Add(textBlock);
 
@@ -365,7 +365,7 @@ namespace Horoscope
 
                         rule = new Border();
                         rule.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        rule.CornerRadius = new CornerRadius(BorderRadius);
+                        rule.CornerRadius = new CornerRadius(albg);
                         rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                         rule.VerticalAlignment = VerticalAlignment.Top;
@@ -376,7 +376,7 @@ namespace Horoscope
 
                         rule = new Border();
                         rule.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        rule.CornerRadius = new CornerRadius(BorderRadius);
+                        rule.CornerRadius = new CornerRadius(albg);
                         rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                         rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -544,7 +544,7 @@ namespace Horoscope
             // The rule below closes the table on the row after the last data row.
             rule = new Border();
             rule.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
+            rule.CornerRadius = new CornerRadius(albg);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
@@ -555,7 +555,7 @@ namespace Horoscope
 
             rule = new Border();
             rule.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
+            rule.CornerRadius = new CornerRadius(albg);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -566,7 +566,7 @@ namespace Horoscope
 
             // When albc is set, the outer Border draws the frame. Otherwise, side rules are drawn
             // on the grid instead, so the frame is never drawn twice.
-            if (!LeoPrinting.BordersEnabled)
+            if (!LeoPrinting.albc)
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0.0, 0.5, 0.0);
@@ -590,11 +590,11 @@ namespace Horoscope
             }
 
             Border border = new Border();
-            if (LeoPrinting.BordersEnabled)
+            if (LeoPrinting.albc)
             {
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
             }
             int ruleRow = 9;
             AddVerticalRules(ref grid, 4, row + 1, ruleRow);

@@ -21,15 +21,15 @@ namespace Horoscope
             this.StartPage();
             this.BaseOffset = 0;
 
-            this.ComputeScale(width, height);
+            this.ComputePageScale(width, height);
             double scaledLeft = this.ScaleHorizontal(leftMargin);
             double scaledTop = this.ScaleVertical(top);
             // The smaller of the column and row scale is used for fonts, so the text fits in
             // whichever direction is tighter.
-            double fontScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double fontScale = ColumnScale;
+            if (ColumnScale > RowScale)
             {
-                fontScale = MarginUnit;
+                fontScale = RowScale;
             }
             // ChartType 0 and 11 share one set of font sizes, and every other type takes the other
             // set. ChartType 11 still receives the non-English texts below, because those branches
@@ -57,25 +57,25 @@ namespace Horoscope
 
             // Column 0 is 40 units wide for the degree labels, and the six sign columns are 100
             // units each. The total is 640 × ColumnScale before the Viewbox stretches it.
-            columnDefinition.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            columnDefinition.Width = new System.Windows.GridLength(40 * ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            columnDefinition.Width = new System.Windows.GridLength(100 * ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            columnDefinition.Width = new System.Windows.GridLength(100 * ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            columnDefinition.Width = new System.Windows.GridLength(100 * ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            columnDefinition.Width = new System.Windows.GridLength(100 * ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            columnDefinition.Width = new System.Windows.GridLength(100 * ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            columnDefinition.Width = new System.Windows.GridLength(100 * ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             // row starts at -1 so that each row++ right after a RowDefinitions.Add gives the index
             // of the row just added.
@@ -137,7 +137,7 @@ namespace Horoscope
             text.FontSize = TitleFontSize;
             text.FontFamily = Fonts.TextFamily08;
             text.FontWeight = System.Windows.FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // The title spans rows 0 and 1 across all seven columns.
             Grid.SetRow(text, row - 1);
             Grid.SetRowSpan(text, 2);
@@ -170,12 +170,12 @@ namespace Horoscope
                 row++;
                 // Only the two heading rows get a fixed height. The title rows and the 32 data
                 // rows keep the default star height and share what is left of table.Height.
-                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16 * RowScale);
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16 * RowScale);
                 text = new TextBlock();
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, row - 1);
                 Grid.SetRowSpan(text, 2);
                 Grid.SetColumn(text, 0);
@@ -183,7 +183,7 @@ namespace Horoscope
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                run.Text = ChartData.SplitResourceText(LanguageStrings.GetString("lBirthDetails"), ref LanguageStrings)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = System.Windows.FontWeights.Bold;
@@ -203,7 +203,7 @@ namespace Horoscope
                 run.FontWeight = System.Windows.FontWeights.Bold;
                 text.Inlines.Add(run);
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                run.Text = ChartData.SplitResourceText(LanguageStrings.GetString("DirectionLabelsFullNm"), ref LanguageStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = System.Windows.FontWeights.Bold;
@@ -237,8 +237,8 @@ namespace Horoscope
                 table.Children.Add(text);
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(border, row);
@@ -261,12 +261,12 @@ namespace Horoscope
                 text.FontSize = SmallFontSize2;
                 text.FontFamily = Fonts.TextFamily06;
                 text.FontWeight = System.Windows.FontWeights.Bold;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                text.Text = ChartData.SplitResourceText(LanguageStrings.GetString("PanchHMS"), ref LanguageStrings)[1];
                 table.Children.Add(text);
                 birthSet = new DallaRa.SetClass();
                 // The fixed date, midnight time and a zone on the same meridian as the longitude
@@ -307,7 +307,7 @@ namespace Horoscope
                     {
 
                         text = new TextBlock();
-                        text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         Grid.SetRow(text, row);
                         Grid.SetColumn(text, column);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -330,8 +330,8 @@ namespace Horoscope
                         table.Children.Add(text);
                         border = new Border();
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
-                        border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                        border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                         Grid.SetRow(border, row);
@@ -340,8 +340,8 @@ namespace Horoscope
                         table.Children.Add(border);
                         border = new Border();
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
-                        border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                        border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                         Grid.SetRow(border, row);
@@ -358,7 +358,7 @@ namespace Horoscope
                             text.FontSize = CellFontSize;
                             text.FontFamily = Fonts.TextFamily25;
 
-                            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(text, row);
                             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -392,7 +392,7 @@ namespace Horoscope
                         else
                         {
                             text = new TextBlock();
-                            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(text, row);
                             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -437,7 +437,7 @@ namespace Horoscope
                                 text = new TextBlock();
                                 text.FontSize = CellFontSize;
                                 text.FontFamily = Fonts.TextFamily25;
-                                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                                text.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                                 Grid.SetRow(text, row);
                                 Grid.SetColumn(text, 0);
                                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -453,7 +453,7 @@ namespace Horoscope
                             text = new TextBlock();
                             text.FontSize = CellFontSize;
                             text.FontFamily = Fonts.TextFamily25;
-                            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             Grid.SetRow(text, row);
                             Grid.SetColumn(text, column);
 
@@ -470,7 +470,7 @@ namespace Horoscope
                     {
                         border = new Border();
                         border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                        border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                         border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                         Grid.SetRow(border, firstDataRow);
@@ -481,7 +481,7 @@ namespace Horoscope
                     }
                     border = new Border();
                     border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     Grid.SetRow(border, firstDataRow);
@@ -494,8 +494,8 @@ namespace Horoscope
             // heading.
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(BorderCornerRadius);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(border, 2);
@@ -504,8 +504,8 @@ namespace Horoscope
             table.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(BorderCornerRadius);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             // row + 1 is 37 here, but the table has only rows 0 to 35. Grid clamps an out-of-range
@@ -516,11 +516,11 @@ namespace Horoscope
             table.Children.Add(border);
             // Without the outer border, thin left and right rules close the table sides from row 2
             // down.
-            if (!BordersEnabled)
+            if (!UseOuterBorder)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 2);
@@ -529,7 +529,7 @@ namespace Horoscope
                 table.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 2);
@@ -543,11 +543,11 @@ namespace Horoscope
             // The wrapper border is always created so the table has a parent. When UseOuterBorder
             // is false, its thickness stays at the default of zero and no line shows.
             Border outerBorder = new Border();
-            if (BordersEnabled)
+            if (UseOuterBorder)
             {
                 outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-                outerBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                outerBorder.CornerRadius = new CornerRadius(BorderRadius);
+                outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                outerBorder.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
             ruleStart = 9;
             this.AddVerticalRules(ref table, 4, row + 1, ruleStart);

@@ -27,14 +27,14 @@ namespace Horoscope
             double leftEdge = left, rightEdge = right, bottomEdge = bottom;
 
             // Resets BaseOffset to 0 for this page after the scale is set.
-            ComputeScale(width, height);
+            SetPageScale(width, height);
             BaseOffset = 0;
             double marginLeft = GetLeftMargin(leftEdge);
             double marginTop = GetTopMargin(top);
             // The smaller of the two scales drives the fonts, so text fits both the narrower and
             // the shorter direction of the page.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            double scale = ColumnScale;
+            if (ColumnScale > RowScale) scale = RowScale;
 
             // Each size is truncated to int after scaling, e.g. (8 + 2) * 0.96 = 9.6 gives 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -105,24 +105,24 @@ namespace Horoscope
             // 3 × 86 and 50 + 50 + 80. Each block therefore fills its main column at the same
             // ColumnScale, and a change to one sub-grid width needs the matching main width
             // changed too.
-            CoDef.Width = new GridLength(150 * PaddingUnit); MainGrid.ColumnDefinitions.Add(CoDef);
-            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(310 * PaddingUnit); MainGrid.ColumnDefinitions.Add(CoDef);
-            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(180 * PaddingUnit); MainGrid.ColumnDefinitions.Add(CoDef);
+            CoDef.Width = new GridLength(150 * ColumnScale); MainGrid.ColumnDefinitions.Add(CoDef);
+            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(310 * ColumnScale); MainGrid.ColumnDefinitions.Add(CoDef);
+            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(180 * ColumnScale); MainGrid.ColumnDefinitions.Add(CoDef);
             //----------------
             Grid Grid1 = new Grid();
-            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(75 * PaddingUnit); Grid1.ColumnDefinitions.Add(CoDef);
-            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(75 * PaddingUnit); Grid1.ColumnDefinitions.Add(CoDef);
+            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(75 * ColumnScale); Grid1.ColumnDefinitions.Add(CoDef);
+            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(75 * ColumnScale); Grid1.ColumnDefinitions.Add(CoDef);
             //-----------------
             Grid Grid2 = new Grid();
-            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(52 * PaddingUnit); Grid2.ColumnDefinitions.Add(CoDef);
-            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(86 * PaddingUnit); Grid2.ColumnDefinitions.Add(CoDef);
-            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(86 * PaddingUnit); Grid2.ColumnDefinitions.Add(CoDef);
-            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(86 * PaddingUnit); Grid2.ColumnDefinitions.Add(CoDef);
+            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(52 * ColumnScale); Grid2.ColumnDefinitions.Add(CoDef);
+            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(86 * ColumnScale); Grid2.ColumnDefinitions.Add(CoDef);
+            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(86 * ColumnScale); Grid2.ColumnDefinitions.Add(CoDef);
+            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(86 * ColumnScale); Grid2.ColumnDefinitions.Add(CoDef);
             //------------------
             Grid Grid3 = new Grid();
-            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(50 * PaddingUnit); Grid3.ColumnDefinitions.Add(CoDef);
-            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(50 * PaddingUnit); Grid3.ColumnDefinitions.Add(CoDef);
-            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(80 * PaddingUnit); Grid3.ColumnDefinitions.Add(CoDef);
+            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(50 * ColumnScale); Grid3.ColumnDefinitions.Add(CoDef);
+            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(50 * ColumnScale); Grid3.ColumnDefinitions.Add(CoDef);
+            CoDef = new ColumnDefinition(); CoDef.Width = new GridLength(80 * ColumnScale); Grid3.ColumnDefinitions.Add(CoDef);
             //-------------------
 
             string text = "";
@@ -162,19 +162,19 @@ namespace Horoscope
 
             // Header rows use a fixed 18 * RowScale everywhere. Data rows keep the default star
             // height and share what remains.
-            MainGrid.RowDefinitions[0].Height = new GridLength(18 * MarginUnit);
+            MainGrid.RowDefinitions[0].Height = new GridLength(18 * RowScale);
 
             txttmp = new TextBlock();
             txttmp.FontSize = HeaderFontSize;
             txttmp.FontFamily = Fonts.HeaderFont;
             txttmp.FontWeight = FontWeights.Bold;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txttmp, 0);
             Grid.SetColumn(txttmp, 0);
             Grid.SetColumnSpan(txttmp, 4);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txttmp.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txttmp.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[0];
+            txttmp.Text = ChartData.SplitResourceText(Prn.GetString("PrnPunchPlanetEntryRpt"), ref Prn)[0];
             MainGrid.Children.Add(txttmp);
 
             bool found = false;
@@ -184,8 +184,8 @@ namespace Horoscope
             // Half-unit top and bottom edges aligned to the bottom of the header row draw the rule
             // under the title.
             line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(line, 0);
@@ -200,8 +200,8 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(line, 0);
@@ -212,17 +212,17 @@ namespace Horoscope
             // Header captions in order: 0 and 1 head the moon block, 2 to 5 head the merged planet
             // block, and 6 to 8 head the transit block. Each index picks a part of a split
             // resource string, so it must match that string's part order.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[4], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[6], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLatDistSpeed"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
+            Latitudes = new string[] { ChartData.SplitResourceText(Prn.GetString("PrnPunchPlanetEntryRpt"), ref Prn)[1], ChartData.SplitResourceText(Prn.GetString("PrnPunchPlanetEntryRpt"), ref Prn)[2], ChartData.SplitResourceText(Prn.GetString("tPlanetDegree"), ref Prn)[3], ChartData.SplitResourceText(Prn.GetString("AstroPlanetNm"), ref Prn)[1], ChartData.SplitResourceText(Prn.GetString("AstroPlanetNm"), ref Prn)[4], ChartData.SplitResourceText(Prn.GetString("AstroPlanetNm"), ref Prn)[6], ChartData.SplitResourceText(Prn.GetString("tLatDistSpeed"), ref Prn)[0], ChartData.SplitResourceText(Prn.GetString("tPlanetDegree"), ref Prn)[3], ChartData.SplitResourceText(Prn.GetString("PrnAstroGraph"), ref Prn)[0] + " " + ChartData.SplitResourceText(Prn.GetString("Time"), ref Prn)[0] };
 
 
 
             Grid1.RowDefinitions.Add(new RowDefinition());
-            Grid1.RowDefinitions[0].Height = new GridLength(18 * MarginUnit);
+            Grid1.RowDefinitions[0].Height = new GridLength(18 * RowScale);
             txttmp = new TextBlock();
             txttmp.FontSize = HeaderFontSize;
             txttmp.FontFamily = Fonts.HeaderFont;
             txttmp.FontWeight = FontWeights.Bold;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txttmp, 0);
             Grid.SetColumn(txttmp, 0);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -237,7 +237,7 @@ namespace Horoscope
             txttmp.FontSize = HeaderFontSize;
             txttmp.FontFamily = Fonts.HeaderFont;
             txttmp.FontWeight = FontWeights.Bold;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txttmp, 0);
             Grid.SetColumn(txttmp, 1);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -264,8 +264,8 @@ namespace Horoscope
                     ObjPdf.FormatDegreeMinuteSecond(Convert.ToDouble(hashSp[day]), out text);
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 0);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -298,8 +298,8 @@ namespace Horoscope
                     ObjPdf.FormatDegreeMinuteSecond(Convert.ToDouble(hashEp[day]), out text);
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 1);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -321,13 +321,13 @@ namespace Horoscope
             maxRow = Row;
 
             Grid2.RowDefinitions.Add(new RowDefinition());
-            Grid2.RowDefinitions[0].Height = new GridLength(18 * MarginUnit);
+            Grid2.RowDefinitions[0].Height = new GridLength(18 * RowScale);
 
             lastColumn = 3;
             line = new Border();
             line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(line, 0);
@@ -339,7 +339,7 @@ namespace Horoscope
             txttmp.FontSize = HeaderFontSize;
             txttmp.FontFamily = Fonts.HeaderFont;
             txttmp.FontWeight = FontWeights.Bold;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txttmp, 0);
             Grid.SetColumn(txttmp, 0);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -353,7 +353,7 @@ namespace Horoscope
             txttmp.FontSize = HeaderFontSize;
             txttmp.FontFamily = Fonts.HeaderFont;
             txttmp.FontWeight = FontWeights.Bold;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txttmp, 0);
             Grid.SetColumn(txttmp, 1);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -366,7 +366,7 @@ namespace Horoscope
             txttmp.FontSize = HeaderFontSize;
             txttmp.FontFamily = Fonts.HeaderFont;
             txttmp.FontWeight = FontWeights.Bold;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txttmp, 0);
             Grid.SetColumn(txttmp, 2);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -379,7 +379,7 @@ namespace Horoscope
             txttmp.FontSize = HeaderFontSize;
             txttmp.FontFamily = Fonts.HeaderFont;
             txttmp.FontWeight = FontWeights.Bold;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txttmp, 0);
             Grid.SetColumn(txttmp, 3);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -403,7 +403,7 @@ namespace Horoscope
             bool retro = false;
             byte mode = 0;
             byte planet = 1;
-            string[] retroNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroDirNm"), ref LanguageResources);
+            string[] retroNames = ChartData.SplitResourceText(Prn.GetString("RetroDirNm"), ref Prn);
             DallaRa.DtType entryDate; entryDate = new DallaRa.DtType();
             DallaRa.TmType entryTime; entryTime = new DallaRa.TmType();
 
@@ -589,7 +589,7 @@ namespace Horoscope
                 run = new System.Windows.Documents.Run();
                 run.FontSize = SmallFontSize2;
                 run.FontFamily = Fonts.SignFont;
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 // A flag of 0 appends the bracketed mark from retroNames[0]. The sign and the mark
                 // use the sign font, and the brackets use the text font.
                 if (flag == 0)
@@ -600,20 +600,20 @@ namespace Horoscope
                     txttmp.Inlines.Add(run);
                     run = new System.Windows.Documents.Run();
                     run.FontSize = CellFontSize;
-                    run.FontFamily = Fonts.TextFamily11;
-                    run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    run.FontFamily = Fonts.TextFont;
+                    run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     run.Text = "(";
                     txttmp.Inlines.Add(run);
                     run = new System.Windows.Documents.Run();
                     run.FontSize = SmallFontSize2;
                     run.FontFamily = Fonts.SignFont;
-                    run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     run.Text = retroNames[0];
                     txttmp.Inlines.Add(run);
                     run = new System.Windows.Documents.Run();
                     run.FontSize = CellFontSize;
-                    run.FontFamily = Fonts.TextFamily11;
-                    run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    run.FontFamily = Fonts.TextFont;
+                    run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     run.Text = ")";
                     txttmp.Inlines.Add(run);
                 }
@@ -636,8 +636,8 @@ namespace Horoscope
                         text = String.Format("{0:D2}/{1:D2}", entryDate.Day, entryDate.Month);
                         txttmp = new TextBlock();
                         txttmp.FontSize = CellFontSize;
-                        txttmp.FontFamily = Fonts.TextFamily11;
-                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txttmp.FontFamily = Fonts.TextFont;
+                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         Grid.SetRow(txttmp, Row);
                         Grid.SetColumn(txttmp, 1);
                         txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -651,8 +651,8 @@ namespace Horoscope
                     {
                         txttmp = new TextBlock();
                         txttmp.FontSize = CellFontSize;
-                        txttmp.FontFamily = Fonts.TextFamily11;
-                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txttmp.FontFamily = Fonts.TextFont;
+                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         Grid.SetRow(txttmp, Row);
                         Grid.SetColumn(txttmp, 1);
                         txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -665,8 +665,8 @@ namespace Horoscope
                 {
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 1);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -688,8 +688,8 @@ namespace Horoscope
                         text = String.Format("{0:D2}/{1:D2}", entryDate.Day, entryDate.Month);
                         txttmp = new TextBlock();
                         txttmp.FontSize = CellFontSize;
-                        txttmp.FontFamily = Fonts.TextFamily11;
-                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txttmp.FontFamily = Fonts.TextFont;
+                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         Grid.SetRow(txttmp, Row);
                         Grid.SetColumn(txttmp, 2);
                         txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -703,8 +703,8 @@ namespace Horoscope
                     {
                         txttmp = new TextBlock();
                         txttmp.FontSize = CellFontSize;
-                        txttmp.FontFamily = Fonts.TextFamily11;
-                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txttmp.FontFamily = Fonts.TextFont;
+                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         Grid.SetRow(txttmp, Row);
                         Grid.SetColumn(txttmp, 2);
                         txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -717,8 +717,8 @@ namespace Horoscope
                 {
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 2);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -737,8 +737,8 @@ namespace Horoscope
                         text = String.Format("{0:D2}/{1:D2}", entryDate.Day, entryDate.Month);
                         txttmp = new TextBlock();
                         txttmp.FontSize = CellFontSize;
-                        txttmp.FontFamily = Fonts.TextFamily11;
-                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txttmp.FontFamily = Fonts.TextFont;
+                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         Grid.SetRow(txttmp, Row);
                         Grid.SetColumn(txttmp, 3);
                         txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -752,8 +752,8 @@ namespace Horoscope
                     {
                         txttmp = new TextBlock();
                         txttmp.FontSize = CellFontSize;
-                        txttmp.FontFamily = Fonts.TextFamily11;
-                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txttmp.FontFamily = Fonts.TextFont;
+                        txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         Grid.SetRow(txttmp, Row);
                         Grid.SetColumn(txttmp, 3);
                         txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -766,8 +766,8 @@ namespace Horoscope
                 {
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 3);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -787,13 +787,13 @@ namespace Horoscope
 
             //-------------------
             Grid3.RowDefinitions.Add(new RowDefinition());
-            Grid3.RowDefinitions[0].Height = new GridLength(18 * MarginUnit);
+            Grid3.RowDefinitions[0].Height = new GridLength(18 * RowScale);
             Row = 0;
             lastColumn = 2;
             line = new Border();
             line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(line, 0);
@@ -805,7 +805,7 @@ namespace Horoscope
             txttmp.FontSize = HeaderFontSize;
             txttmp.FontFamily = Fonts.HeaderFont;
             txttmp.FontWeight = FontWeights.Bold;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txttmp, Row);
             Grid.SetColumn(txttmp, 0);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -817,7 +817,7 @@ namespace Horoscope
             txttmp.FontSize = HeaderFontSize;
             txttmp.FontFamily = Fonts.HeaderFont;
             txttmp.FontWeight = FontWeights.Bold;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txttmp, Row);
             Grid.SetColumn(txttmp, 1);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -829,7 +829,7 @@ namespace Horoscope
             txttmp.FontSize = HeaderFontSize;
             txttmp.FontFamily = Fonts.HeaderFont;
             txttmp.FontWeight = FontWeights.Bold;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txttmp, Row);
             Grid.SetColumn(txttmp, 2);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -848,7 +848,7 @@ namespace Horoscope
             txttmp = new TextBlock();
             txttmp.FontSize = SmallFontSize2;
             txttmp.FontFamily = Fonts.SignFont;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txttmp, Row);
             Grid.SetColumn(txttmp, 0);
             txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -886,7 +886,7 @@ namespace Horoscope
                     run = new System.Windows.Documents.Run();
                     run.FontSize = SmallFontSize2;
                     run.FontFamily = Fonts.SignFont;
-                    run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     // A flag of 0 shows the sign one before hashEp's value, followed by the
                     // bracketed retro mark. Any other flag shows hashEp's sign unchanged. For
                     // example, hashEp 3 with flag 0 prints SignNames[2] with the mark.
@@ -896,20 +896,20 @@ namespace Horoscope
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = "(";
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = retroNames[0];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = ")";
                         txttmp.Inlines.Add(run);
                     }
@@ -918,7 +918,7 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(hashEp[i])];
                         txttmp.Inlines.Add(run);
                     }
@@ -930,8 +930,8 @@ namespace Horoscope
                     text = String.Format("{0:D2}/{1:D2}", entryDate.Day, entryDate.Month);
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 2);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -947,7 +947,7 @@ namespace Horoscope
                 txttmp = new TextBlock();
                 txttmp.FontSize = SmallFontSize2;
                 txttmp.FontFamily = Fonts.SignFont;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 1);
                 txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -959,8 +959,8 @@ namespace Horoscope
 
                 txttmp = new TextBlock();
                 txttmp.FontSize = CellFontSize;
-                txttmp.FontFamily = Fonts.TextFamily11;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.FontFamily = Fonts.TextFont;
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 2);
                 txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -979,7 +979,7 @@ namespace Horoscope
             txttmp = new TextBlock();
             txttmp.FontSize = SmallFontSize2;
             txttmp.FontFamily = Fonts.SignFont;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txttmp, Row);
             Grid.SetColumn(txttmp, 0);
             txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1017,25 +1017,25 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(Convert.ToInt32(hashEp[i]) - 1, 12))];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = "(";
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = retroNames[0];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = ")";
                         txttmp.Inlines.Add(run);
                     }
@@ -1046,7 +1046,7 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(hashEp[i])];
                         txttmp.Inlines.Add(run);
                     }
@@ -1056,8 +1056,8 @@ namespace Horoscope
                     text = String.Format("{0:D2}/{1:D2}", entryDate.Day, entryDate.Month);
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 2);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1074,7 +1074,7 @@ namespace Horoscope
                 txttmp = new TextBlock();
                 txttmp.FontSize = SmallFontSize2;
                 txttmp.FontFamily = Fonts.SignFont;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 1);
                 txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1085,8 +1085,8 @@ namespace Horoscope
 
                 txttmp = new TextBlock();
                 txttmp.FontSize = CellFontSize;
-                txttmp.FontFamily = Fonts.TextFamily11;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.FontFamily = Fonts.TextFont;
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 2);
                 txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1109,7 +1109,7 @@ namespace Horoscope
             txttmp = new TextBlock();
             txttmp.FontSize = SmallFontSize2;
             txttmp.FontFamily = Fonts.SignFont;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txttmp, Row);
             Grid.SetColumn(txttmp, 0);
             txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1146,25 +1146,25 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(Convert.ToInt32(hashEp[i]) - 1, 12))];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = "(";
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = retroNames[0];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = ")";
                         txttmp.Inlines.Add(run);
                     }
@@ -1175,7 +1175,7 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(hashEp[i])];
                         txttmp.Inlines.Add(run);
                     }
@@ -1186,8 +1186,8 @@ namespace Horoscope
                     text = String.Format("{0:D2}/{1:D2}", entryDate.Day, entryDate.Month);
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 2);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1203,7 +1203,7 @@ namespace Horoscope
                 txttmp = new TextBlock();
                 txttmp.FontSize = SmallFontSize2;
                 txttmp.FontFamily = Fonts.SignFont;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 1);
                 txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1214,8 +1214,8 @@ namespace Horoscope
 
                 txttmp = new TextBlock();
                 txttmp.FontSize = CellFontSize;
-                txttmp.FontFamily = Fonts.TextFamily11;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.FontFamily = Fonts.TextFont;
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 2);
                 txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1240,14 +1240,14 @@ namespace Horoscope
             txttmp = new TextBlock();
             txttmp.FontSize = SmallFontSize2;
             txttmp.FontFamily = Fonts.SignFont;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txttmp, Row);
             Grid.SetColumn(txttmp, 0);
             txttmp.Margin = new Thickness(3, 0, 0, 0);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             txttmp.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Label for the OptRahu true pass of planet 8.
-            txttmp.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[6];
+            txttmp.Text = ChartData.SplitResourceText(Prn.GetString("PrnPunchPlanetEntryRpt"), ref Prn)[6];
             Grid3.Children.Add(txttmp);
 
             found = false;
@@ -1279,25 +1279,25 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(Convert.ToInt32(hashEp[i]) - 1, 12))];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = "(";
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = retroNames[0];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = ")";
                         txttmp.Inlines.Add(run);
                     }
@@ -1308,7 +1308,7 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(hashEp[i])];
                         txttmp.Inlines.Add(run);
                     }
@@ -1319,8 +1319,8 @@ namespace Horoscope
                     text = String.Format("{0:D2}/{1:D2}", entryDate.Day, entryDate.Month);
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 2);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1335,7 +1335,7 @@ namespace Horoscope
                 txttmp = new TextBlock();
                 txttmp.FontSize = SmallFontSize2;
                 txttmp.FontFamily = Fonts.SignFont;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 1);
                 txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1346,8 +1346,8 @@ namespace Horoscope
 
                 txttmp = new TextBlock();
                 txttmp.FontSize = CellFontSize;
-                txttmp.FontFamily = Fonts.TextFamily11;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.FontFamily = Fonts.TextFont;
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 2);
                 txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1369,14 +1369,14 @@ namespace Horoscope
             txttmp = new TextBlock();
             txttmp.FontSize = SmallFontSize2;
             txttmp.FontFamily = Fonts.SignFont;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txttmp, Row);
             Grid.SetColumn(txttmp, 0);
             txttmp.Margin = new Thickness(3, 0, 0, 0);
             txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             txttmp.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Label for the OptRahu false pass of planet 8.
-            txttmp.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[7];
+            txttmp.Text = ChartData.SplitResourceText(Prn.GetString("PrnPunchPlanetEntryRpt"), ref Prn)[7];
             Grid3.Children.Add(txttmp);
 
             found = false;
@@ -1407,25 +1407,25 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(Convert.ToInt32(hashEp[i]) - 1, 12))];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = "(";
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = retroNames[0];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = ")";
                         txttmp.Inlines.Add(run);
                     }
@@ -1436,7 +1436,7 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(hashEp[i])];
                         txttmp.Inlines.Add(run);
                     }
@@ -1447,8 +1447,8 @@ namespace Horoscope
                     text = String.Format("{0:D2}/{1:D2}", entryDate.Day, entryDate.Month);
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 2);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1463,7 +1463,7 @@ namespace Horoscope
                 txttmp = new TextBlock();
                 txttmp.FontSize = SmallFontSize2;
                 txttmp.FontFamily = Fonts.SignFont;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 1);
                 txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1474,8 +1474,8 @@ namespace Horoscope
 
                 txttmp = new TextBlock();
                 txttmp.FontSize = CellFontSize;
-                txttmp.FontFamily = Fonts.TextFamily11;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.FontFamily = Fonts.TextFont;
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 2);
                 txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1494,7 +1494,7 @@ namespace Horoscope
             txttmp = new TextBlock();
             txttmp.FontSize = SmallFontSize2;
             txttmp.FontFamily = Fonts.SignFont;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txttmp, Row);
             Grid.SetColumn(txttmp, 0);
             txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1531,25 +1531,25 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(Convert.ToInt32(hashEp[i]) - 1, 12))];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = "(";
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = retroNames[0];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = ")";
                         txttmp.Inlines.Add(run);
                     }
@@ -1560,7 +1560,7 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(hashEp[i])];
                         txttmp.Inlines.Add(run);
                     }
@@ -1571,8 +1571,8 @@ namespace Horoscope
                     text = String.Format("{0:D2}/{1:D2}", entryDate.Day, entryDate.Month);
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 2);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1587,7 +1587,7 @@ namespace Horoscope
                 txttmp = new TextBlock();
                 txttmp.FontSize = SmallFontSize2;
                 txttmp.FontFamily = Fonts.SignFont;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 1);
                 txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1598,8 +1598,8 @@ namespace Horoscope
 
                 txttmp = new TextBlock();
                 txttmp.FontSize = CellFontSize;
-                txttmp.FontFamily = Fonts.TextFamily11;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.FontFamily = Fonts.TextFont;
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 2);
                 txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1619,7 +1619,7 @@ namespace Horoscope
             txttmp = new TextBlock();
             txttmp.FontSize = SmallFontSize2;
             txttmp.FontFamily = Fonts.SignFont;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txttmp, Row);
             Grid.SetColumn(txttmp, 0);
             txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1657,25 +1657,25 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(Convert.ToInt32(hashEp[i]) - 1, 12))];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = "(";
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = retroNames[0];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = ")";
                         txttmp.Inlines.Add(run);
                     }
@@ -1686,7 +1686,7 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(hashEp[i])];
                         txttmp.Inlines.Add(run);
                     }
@@ -1697,8 +1697,8 @@ namespace Horoscope
                     text = String.Format("{0:D2}/{1:D2}", entryDate.Day, entryDate.Month);
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 2);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1713,7 +1713,7 @@ namespace Horoscope
                 txttmp = new TextBlock();
                 txttmp.FontSize = SmallFontSize2;
                 txttmp.FontFamily = Fonts.SignFont;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 1);
                 txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1724,8 +1724,8 @@ namespace Horoscope
 
                 txttmp = new TextBlock();
                 txttmp.FontSize = CellFontSize;
-                txttmp.FontFamily = Fonts.TextFamily11;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.FontFamily = Fonts.TextFont;
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 2);
                 txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1746,7 +1746,7 @@ namespace Horoscope
             txttmp = new TextBlock();
             txttmp.FontSize = SmallFontSize2;
             txttmp.FontFamily = Fonts.SignFont;
-            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txttmp, Row);
             Grid.SetColumn(txttmp, 0);
             txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1783,25 +1783,25 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(Convert.ToInt32(hashEp[i]) - 1, 12))];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = "(";
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = retroNames[0];
                         txttmp.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
-                        run.FontFamily = Fonts.TextFamily11;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.FontFamily = Fonts.TextFont;
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = ")";
                         txttmp.Inlines.Add(run);
                     }
@@ -1812,7 +1812,7 @@ namespace Horoscope
                         run = new System.Windows.Documents.Run();
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.SignFont;
-                        run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         run.Text = SignNames[Convert.ToInt32(hashEp[i])];
                         txttmp.Inlines.Add(run);
                     }
@@ -1823,8 +1823,8 @@ namespace Horoscope
                     text = String.Format("{0:D2}/{1:D2}", entryDate.Day, entryDate.Month);
                     txttmp = new TextBlock();
                     txttmp.FontSize = CellFontSize;
-                    txttmp.FontFamily = Fonts.TextFamily11;
-                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txttmp.FontFamily = Fonts.TextFont;
+                    txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(txttmp, Row);
                     Grid.SetColumn(txttmp, 2);
                     txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1839,7 +1839,7 @@ namespace Horoscope
                 txttmp = new TextBlock();
                 txttmp.FontSize = SmallFontSize2;
                 txttmp.FontFamily = Fonts.SignFont;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 1);
                 txttmp.Margin = new Thickness(3, 0, 0, 0);
@@ -1850,8 +1850,8 @@ namespace Horoscope
 
                 txttmp = new TextBlock();
                 txttmp.FontSize = CellFontSize;
-                txttmp.FontFamily = Fonts.TextFamily11;
-                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txttmp.FontFamily = Fonts.TextFont;
+                txttmp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txttmp, Row);
                 Grid.SetColumn(txttmp, 2);
                 txttmp.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1883,7 +1883,7 @@ namespace Horoscope
 
                 Border divider = new Border();
                 divider.BorderThickness = new Thickness(1, 0, 0, 0);
-                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 divider.HorizontalAlignment = HorizontalAlignment.Right;
                 divider.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(divider, 1);
@@ -1897,7 +1897,7 @@ namespace Horoscope
             {
                 Border divider = new Border();
                 divider.BorderThickness = new Thickness(1, 0, 0, 0);
-                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 divider.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 divider.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(divider, 0);
@@ -1917,7 +1917,7 @@ namespace Horoscope
 
                 Border divider = new Border();
                 divider.BorderThickness = new Thickness(1, 0, 0, 0);
-                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 divider.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 divider.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(divider, 0);
@@ -1934,7 +1934,7 @@ namespace Horoscope
 
                 Border divider = new Border();
                 divider.BorderThickness = new Thickness(1, 0, 0, 0);
-                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 divider.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 divider.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(divider, 0);
@@ -1946,11 +1946,11 @@ namespace Horoscope
             // Without the outer border the page draws its own edges. These are a right edge on the
             // transit block's last column, a left edge on MainGrid column 0, and a bottom line
             // under the last row.
-            if (BordersEnabled == false)
+            if (DrawOuterBorder == false)
             {
                 Border divider = new Border();
                 divider.BorderThickness = new Thickness(1, 0, 0, 0);
-                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 divider.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 divider.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(divider, 0);
@@ -1960,7 +1960,7 @@ namespace Horoscope
 
                 divider = new Border();
                 divider.BorderThickness = new Thickness(1, 0, 0, 0);
-                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 divider.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 divider.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(divider, 1);
@@ -1970,8 +1970,8 @@ namespace Horoscope
 
                 divider = new Border();
                 divider.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                divider.CornerRadius = new CornerRadius(BorderRadius);
-                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                divider.CornerRadius = new CornerRadius(CornerSize);
+                divider.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 divider.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 divider.VerticalAlignment = VerticalAlignment.Bottom;
                 // MainGrid's last row is 1, and the row index is clamped to it. The line therefore
@@ -1984,11 +1984,11 @@ namespace Horoscope
             Border MainBorder = new Border();
             // With the outer border, a 1-unit frame around MainGrid takes the place of those three
             // edge lines.
-            if (BordersEnabled)
+            if (DrawOuterBorder)
             {
                 MainBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-                MainBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                MainBorder.CornerRadius = new CornerRadius(BorderRadius);
+                MainBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
+                MainBorder.CornerRadius = new CornerRadius(CornerSize);
             }
             MainBorder.Child = MainGrid;
             viewBox.Child = MainBorder;

@@ -28,8 +28,8 @@ namespace Horoscope
             // The font scale is the smaller of paddingUnit and RowScale. For example, paddingUnit
             // 1.2 and RowScale 0.9 give 0.9. Then BaseSize 10 with Padding 0 gives CellFontSize
             // (int)(13 × 0.9) = 11.
-            if (paddingUnit > MarginUnit)
-                scale = MarginUnit;
+            if (paddingUnit > RowScale)
+                scale = RowScale;
 
             // Types 0 and 11 use the second set of sizes. Every other type gets larger small text
             // and cell text built from HeaderSize.
@@ -153,10 +153,10 @@ namespace Horoscope
                 ++rowIndex;
                 // Only the two heading rows get a fixed height of 16 × RowScale. All other rows
                 // keep the default star height and share what is left equally.
-                tableGrid.RowDefinitions[rowIndex].Height = new GridLength(16.0 * MarginUnit);
+                tableGrid.RowDefinitions[rowIndex].Height = new GridLength(16.0 * RowScale);
                 tableGrid.RowDefinitions.Add(new RowDefinition());
                 ++rowIndex;
-                tableGrid.RowDefinitions[rowIndex].Height = new GridLength(16.0 * MarginUnit);
+                tableGrid.RowDefinitions[rowIndex].Height = new GridLength(16.0 * RowScale);
                 TextBlock cellBlock = new TextBlock();
                 cellBlock.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 // The latitude heading spans heading rows 2 and 3 across all 7 columns.
@@ -167,7 +167,7 @@ namespace Horoscope
                 cellBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 cellBlock.VerticalAlignment = VerticalAlignment.Center;
                 Run firstRun = new Run();
-                firstRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                firstRun.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("lBirthDetails"), ref resourceManager)[7];
                 firstRun.FontFamily = Fonts.TextFamily11;
                 firstRun.FontSize = (double)TitleFontSize2;
                 firstRun.FontWeight = FontWeights.Bold;
@@ -184,7 +184,7 @@ namespace Horoscope
                 secondRun.FontWeight = FontWeights.Bold;
                 cellBlock.Inlines.Add((Inline)secondRun);
                 Run thirdRun = new Run();
-                thirdRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                thirdRun.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabelsFullNm"), ref resourceManager)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                 thirdRun.FontFamily = Fonts.TextFamily11;
                 thirdRun.FontSize = (double)TitleFontSize2;
                 thirdRun.FontWeight = FontWeights.Bold;
@@ -217,7 +217,7 @@ namespace Horoscope
                 // A thin rule under the latitude heading row separates it from the table body that
                 // starts in the next row.
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(Corner);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -245,7 +245,7 @@ namespace Horoscope
                 Grid.SetColumn((UIElement)labelBlock, 0);
                 labelBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 labelBlock.VerticalAlignment = VerticalAlignment.Center;
-                labelBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                labelBlock.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("PanchHMS"), ref resourceManager)[1];
                 tableGrid.Children.Add((UIElement)labelBlock);
                 settings = new SetClass();
                 settings.DOB.StrToDtType("01/01/2001");
@@ -308,7 +308,7 @@ namespace Horoscope
                         tableGrid.Children.Add((UIElement)cellBlock);
                         border = new Border();
                         border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
+                        border.CornerRadius = new CornerRadius(Corner);
                         border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         // Each hour row gets a rule at both its top and bottom edge, across all 7
@@ -320,7 +320,7 @@ namespace Horoscope
                         tableGrid.Children.Add((UIElement)border);
                         border = new Border();
                         border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
+                        border.CornerRadius = new CornerRadius(Corner);
                         border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -477,7 +477,7 @@ namespace Horoscope
             // rows above stay unruled.
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(Corner);
             border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -487,7 +487,7 @@ namespace Horoscope
             tableGrid.Children.Add((UIElement)border);
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(Corner);
             border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -497,7 +497,7 @@ namespace Horoscope
             tableGrid.Children.Add((UIElement)border);
             // When no frame is drawn, these side rules stand in for the frame's left and right
             // edges.
-            if (!BordersEnabled)
+            if (!DrawFrame)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0.0, 0.5, 0.0);
@@ -522,11 +522,11 @@ namespace Horoscope
             // The frame Border is always created and always wraps the table. Only its stroke
             // depends on DrawFrame, so the nesting below stays the same either way.
             Border frame = new Border();
-            if (BordersEnabled)
+            if (DrawFrame)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.CornerRadius = new CornerRadius(Corner);
             }
 
             // ruleRow is set here just before the rule helpers use it. The 7 given at its

@@ -12,15 +12,15 @@ namespace Horoscope {
             double marginLeft = left;
             double marginRight = right;
             double marginBottom = bottom;
-            ComputeScale(width, height);
+            SetPageSize(width, height);
             BaseOffset = 0;
             double offsetLeft = GetLeftMargin(marginLeft);
             double offsetTop = GetTopMargin(top);
             // Fonts follow the tighter of the two scales so text fits both ways. For example, with
             // ColumnScale 1.2 and RowScale 0.9 the scale is 0.9.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) {
-                scale = MarginUnit;
+            double scale = ColumnScale;
+            if (ColumnScale > RowScale) {
+                scale = RowScale;
             }
             // The cast truncates. For example, if BaseSize + Padding were 10 and the scale 0.85,
             // the result is 8.5, which becomes size 8.
@@ -52,36 +52,36 @@ namespace Horoscope {
             // Column 0 holds the planet names and is 60 units wide. Columns 1 to 8 are 64 each and
             // column 9 is 68, for a total of 640 × ColumnScale. At a ColumnScale of 1.5 that is
             // 960.
-            cd.Width = new System.Windows.GridLength(3 * 20 * PaddingUnit);
+            cd.Width = new System.Windows.GridLength(3 * 20 * ColumnScale);
             grid.ColumnDefinitions.Add(cd);
             cd = new System.Windows.Controls.ColumnDefinition();
-            cd.Width = new System.Windows.GridLength(64 * PaddingUnit);
+            cd.Width = new System.Windows.GridLength(64 * ColumnScale);
             grid.ColumnDefinitions.Add(cd);
             cd = new System.Windows.Controls.ColumnDefinition();
-            cd.Width = new System.Windows.GridLength(64 * PaddingUnit);
+            cd.Width = new System.Windows.GridLength(64 * ColumnScale);
             grid.ColumnDefinitions.Add(cd);
             cd = new System.Windows.Controls.ColumnDefinition();
-            cd.Width = new System.Windows.GridLength(64 * PaddingUnit);
+            cd.Width = new System.Windows.GridLength(64 * ColumnScale);
             grid.ColumnDefinitions.Add(cd);
             cd = new System.Windows.Controls.ColumnDefinition();
-            cd.Width = new System.Windows.GridLength(64 * PaddingUnit);
+            cd.Width = new System.Windows.GridLength(64 * ColumnScale);
             grid.ColumnDefinitions.Add(cd);
             cd = new System.Windows.Controls.ColumnDefinition();
-            cd.Width = new System.Windows.GridLength(64 * PaddingUnit);
+            cd.Width = new System.Windows.GridLength(64 * ColumnScale);
             grid.ColumnDefinitions.Add(cd);
             cd = new System.Windows.Controls.ColumnDefinition();
-            cd.Width = new System.Windows.GridLength(64 * PaddingUnit);
+            cd.Width = new System.Windows.GridLength(64 * ColumnScale);
             grid.ColumnDefinitions.Add(cd);
             cd = new System.Windows.Controls.ColumnDefinition();
-            cd.Width = new System.Windows.GridLength(64 * PaddingUnit);
+            cd.Width = new System.Windows.GridLength(64 * ColumnScale);
             grid.ColumnDefinitions.Add(cd);
             cd = new System.Windows.Controls.ColumnDefinition();
-            cd.Width = new System.Windows.GridLength(64 * PaddingUnit);
+            cd.Width = new System.Windows.GridLength(64 * ColumnScale);
             grid.ColumnDefinitions.Add(cd);
             cd = new System.Windows.Controls.ColumnDefinition();
             // Column 9 holds the header that spans both header rows and the per-row labels from
             // the combust passes.
-            cd.Width = new System.Windows.GridLength(68 * PaddingUnit);
+            cd.Width = new System.Windows.GridLength(68 * ColumnScale);
             grid.ColumnDefinitions.Add(cd);
             string linee1 = "";
             string linee2 = "";
@@ -92,12 +92,12 @@ namespace Horoscope {
             headerRow++;
             // The two header rows have a fixed height. Data rows keep the default star height, so
             // they share whatever height is left in the table equally.
-            grid.RowDefinitions[headerRow].Height = new System.Windows.GridLength(18 * MarginUnit);
+            grid.RowDefinitions[headerRow].Height = new System.Windows.GridLength(18 * RowScale);
             System.Windows.Controls.TextBlock txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = FontResources.HeaderFont;
             txt.FontWeight = System.Windows.FontWeights.Bold;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(txt, 0);
             System.Windows.Controls.Grid.SetColumn(txt, 0);
             // Columns 0 and 9 span both header rows, which is why the rule under row 0 leaves them
@@ -108,13 +108,13 @@ namespace Horoscope {
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             // Each header takes one piece of a split resource entry. An entry with fewer pieces
             // than the index fails with an out-of-range exception.
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources)[1];
+            txt.Text = ChartData.SplitResourceText(_res.GetString("tHouseSignificators"), ref _res)[1];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = FontResources.HeaderFont;
             txt.FontWeight = System.Windows.FontWeights.Bold;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(txt, 0);
             System.Windows.Controls.Grid.SetColumn(txt, 1);
             // The row 0 headings each span four columns: 1 to 4 for sign entries and 5 to 8 for
@@ -123,42 +123,42 @@ namespace Horoscope {
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RasiNakRetroNm"), ref LanguageResources)[5];
+            txt.Text = ChartData.SplitResourceText(_res.GetString("RasiNakRetroNm"), ref _res)[5];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = FontResources.HeaderFont;
             txt.FontWeight = System.Windows.FontWeights.Bold;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(txt, 0);
             System.Windows.Controls.Grid.SetColumn(txt, 5);
             System.Windows.Controls.Grid.SetColumnSpan(txt, 4);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstronomyOptNm"), ref LanguageResources)[8];
+            txt.Text = ChartData.SplitResourceText(_res.GetString("AstronomyOptNm"), ref _res)[8];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = FontResources.HeaderFont;
             txt.FontWeight = System.Windows.FontWeights.Bold;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(txt, 0);
             System.Windows.Controls.Grid.SetRowSpan(txt, 2);
             System.Windows.Controls.Grid.SetColumn(txt, 9);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref LanguageResources)[3];
+            txt.Text = ChartData.SplitResourceText(_res.GetString("PrnPunchPlanetEntryRpt"), ref _res)[3];
             grid.Children.Add(txt);
             grid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             headerRow++;
-            grid.RowDefinitions[headerRow].Height = new System.Windows.GridLength(18 * MarginUnit);
+            grid.RowDefinitions[headerRow].Height = new System.Windows.GridLength(18 * RowScale);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = FontResources.HeaderFont;
             txt.FontWeight = System.Windows.FontWeights.Bold;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // Row 1 gives each group two sub-headings of two columns each. Columns 1-2 and 5-6 use
             // piece 3, and 3-4 and 7-8 use piece 4, so both groups share the same pair of
             // sub-headings.
@@ -168,46 +168,46 @@ namespace Horoscope {
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3];
+            txt.Text = ChartData.SplitResourceText(_res.GetString("PrnPanchEclipseRpt"), ref _res)[3];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = FontResources.HeaderFont;
             txt.FontWeight = System.Windows.FontWeights.Bold;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(txt, headerRow);
             System.Windows.Controls.Grid.SetColumn(txt, 3);
             System.Windows.Controls.Grid.SetColumnSpan(txt, 2);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4];
+            txt.Text = ChartData.SplitResourceText(_res.GetString("PrnPanchEclipseRpt"), ref _res)[4];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = FontResources.HeaderFont;
             txt.FontWeight = System.Windows.FontWeights.Bold;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(txt, headerRow);
             System.Windows.Controls.Grid.SetColumn(txt, 5);
             System.Windows.Controls.Grid.SetColumnSpan(txt, 2);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3];
+            txt.Text = ChartData.SplitResourceText(_res.GetString("PrnPanchEclipseRpt"), ref _res)[3];
             grid.Children.Add(txt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = FontResources.HeaderFont;
             txt.FontWeight = System.Windows.FontWeights.Bold;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(txt, headerRow);
             System.Windows.Controls.Grid.SetColumn(txt, 7);
             System.Windows.Controls.Grid.SetColumnSpan(txt, 2);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4];
+            txt.Text = ChartData.SplitResourceText(_res.GetString("PrnPanchEclipseRpt"), ref _res)[4];
             grid.Children.Add(txt);
             DallaRa.Panchang panchang = new DallaRa.Panchang();
             DallaRa.DtType dt;
@@ -227,7 +227,7 @@ namespace Horoscope {
             // retro and pr keep these values for all five entry calls.
             retro = true;
             pr = 3;
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RetroDirNm"), ref LanguageResources);
+            ChartData.SplitResourceText(_res.GetString("RetroDirNm"), ref _res);
             System.Collections.Hashtable retroListRise = null;
             System.Collections.Hashtable retroListSet = null;
             System.Collections.Hashtable retroListType = null;
@@ -251,7 +251,7 @@ namespace Horoscope {
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = FontResources.LabelFont;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             System.Windows.Controls.Grid.SetRow(txt, row);
             System.Windows.Controls.Grid.SetColumn(txt, 0);
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -307,7 +307,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 1);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -318,7 +318,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 2);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -330,7 +330,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -341,7 +341,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0 + 1);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -360,7 +360,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 3);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -371,7 +371,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 4);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -389,7 +389,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -400,7 +400,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0 + 1);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -456,7 +456,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 5);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -467,7 +467,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 6);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -480,7 +480,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -491,7 +491,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0 + 1);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -505,13 +505,13 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = SmallFontSize2;
                         txt.FontFamily = FontResources.LabelFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 9);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                        txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[3];
+                        txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[3];
                         grid.Children.Add(txt);
                     }
                     jcol++;
@@ -522,7 +522,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 7);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -533,7 +533,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 8);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -550,7 +550,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -578,7 +578,7 @@ namespace Horoscope {
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = FontResources.LabelFont;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             System.Windows.Controls.Grid.SetRow(txt, row);
             System.Windows.Controls.Grid.SetColumn(txt, 0);
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -620,7 +620,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 1);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -631,7 +631,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 2);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -644,7 +644,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -655,7 +655,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0 + 1);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -671,7 +671,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 3);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -682,7 +682,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 4);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -700,7 +700,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -742,7 +742,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 5);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -753,7 +753,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 6);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -766,7 +766,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -777,7 +777,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0 + 1);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -789,13 +789,13 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = SmallFontSize2;
                         txt.FontFamily = FontResources.LabelFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 9);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                        txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[3];
+                        txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[3];
                         grid.Children.Add(txt);
                     }
                     jcol++;
@@ -805,7 +805,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 7);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -816,7 +816,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 8);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -833,7 +833,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -854,7 +854,7 @@ namespace Horoscope {
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = FontResources.LabelFont;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             System.Windows.Controls.Grid.SetRow(txt, row);
             System.Windows.Controls.Grid.SetColumn(txt, 0);
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -892,7 +892,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 1);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -903,7 +903,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 2);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -916,7 +916,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -927,7 +927,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0 + 1);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -942,7 +942,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 3);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -953,7 +953,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 4);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -969,7 +969,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1010,7 +1010,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 5);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1021,7 +1021,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 6);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1034,7 +1034,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1045,7 +1045,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0 + 1);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1057,13 +1057,13 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = SmallFontSize2;
                         txt.FontFamily = FontResources.LabelFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 9);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                        txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[3];
+                        txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[3];
                         grid.Children.Add(txt);
                     }
                     jcol++;
@@ -1073,7 +1073,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 7);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1084,7 +1084,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 8);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1100,7 +1100,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1122,7 +1122,7 @@ namespace Horoscope {
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = FontResources.LabelFont;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             System.Windows.Controls.Grid.SetRow(txt, row);
             System.Windows.Controls.Grid.SetColumn(txt, 0);
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1160,7 +1160,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 1);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1171,7 +1171,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 2);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1184,7 +1184,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1195,7 +1195,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0 + 1);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1210,7 +1210,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 3);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1221,7 +1221,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 4);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1237,7 +1237,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1278,7 +1278,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 5);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1289,7 +1289,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 6);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1302,7 +1302,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1313,7 +1313,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0 + 1);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1328,16 +1328,16 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = SmallFontSize2;
                         txt.FontFamily = FontResources.LabelFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 9);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         if (System.Convert.ToBoolean(retroListType[s])) {
-                            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[3];
+                            txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[3];
                         } else {
-                            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[2];
+                            txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[2];
                         }
                         grid.Children.Add(txt);
                     }
@@ -1348,7 +1348,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 7);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1359,7 +1359,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 8);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1375,7 +1375,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1396,7 +1396,7 @@ namespace Horoscope {
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = FontResources.LabelFont;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             System.Windows.Controls.Grid.SetRow(txt, row);
             System.Windows.Controls.Grid.SetColumn(txt, 0);
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1436,7 +1436,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 1);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1447,7 +1447,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 2);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1460,7 +1460,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1471,7 +1471,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0 + 1);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1486,7 +1486,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 3);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1497,7 +1497,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 4);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1513,7 +1513,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1554,7 +1554,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 5);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1565,7 +1565,7 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = CellFontSize;
                         txt.FontFamily = FontResources.CellFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 6);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1578,7 +1578,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1589,7 +1589,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0 + 1);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1603,16 +1603,16 @@ namespace Horoscope {
                         txt = new System.Windows.Controls.TextBlock();
                         txt.FontSize = SmallFontSize2;
                         txt.FontFamily = FontResources.LabelFont;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(txt, row);
                         System.Windows.Controls.Grid.SetColumn(txt, 9);
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         txt.Margin = new System.Windows.Thickness(CellMarginLeft, 0, CellMarginRight, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         if (System.Convert.ToBoolean(retroListType[w])) {
-                            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[3];
+                            txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[3];
                         } else {
-                            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[2];
+                            txt.Text = ChartData.SplitResourceText(_res.GetString("DirectionLabelsFullNm"), ref _res)[2];
                         }
                         grid.Children.Add(txt);
                     }
@@ -1623,7 +1623,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 7);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1634,7 +1634,7 @@ namespace Horoscope {
                 txt = new System.Windows.Controls.TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = FontResources.CellFont;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(txt, row);
                 System.Windows.Controls.Grid.SetColumn(txt, 8);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1650,7 +1650,7 @@ namespace Horoscope {
                     txt = new System.Windows.Controls.TextBlock();
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = FontResources.CellFont;
-                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(txt, row);
                     System.Windows.Controls.Grid.SetColumn(txt, col0);
                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1671,8 +1671,8 @@ namespace Horoscope {
             // both header rows.
             System.Windows.Controls.Border bor = new System.Windows.Controls.Border();
             bor.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            bor.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bor.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bor.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
+            bor.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bor, 0);
@@ -1682,8 +1682,8 @@ namespace Horoscope {
             // This rule runs under row 1 across all ten columns and closes the header block.
             bor = new System.Windows.Controls.Border();
             bor.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            bor.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bor.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bor.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
+            bor.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bor, 1);
@@ -1702,7 +1702,7 @@ namespace Horoscope {
             for (ix = 0; ix < columntosearch.Length; ix++) {
                 bor = new System.Windows.Controls.Border();
                 bor.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bor.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(bor, 0);
@@ -1722,7 +1722,7 @@ namespace Horoscope {
             for (jx = 0; jx < columntosearch.Length; jx++) {
                 bor = new System.Windows.Controls.Border();
                 bor.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bor.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(bor, 1);
@@ -1734,10 +1734,10 @@ namespace Horoscope {
             // Without the outer border the frame is drawn piece by piece: the right edge of column
             // 9, the left edge of column 0, the top of row 0 and the foot of the last row. With
             // the outer border these are left out, so no edge is drawn twice.
-            if (!BordersEnabled) {
+            if (!UseOuterBorder) {
                 bor = new System.Windows.Controls.Border();
                 bor.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bor.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(bor, 0);
@@ -1746,7 +1746,7 @@ namespace Horoscope {
                 grid.Children.Add(bor);
                 bor = new System.Windows.Controls.Border();
                 bor.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 bor.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(bor, 0);
@@ -1755,8 +1755,8 @@ namespace Horoscope {
                 grid.Children.Add(bor);
                 bor = new System.Windows.Controls.Border();
                 bor.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-                bor.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bor.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
+                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bor.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 System.Windows.Controls.Grid.SetRow(bor, 0);
@@ -1765,8 +1765,8 @@ namespace Horoscope {
                 grid.Children.Add(bor);
                 bor = new System.Windows.Controls.Border();
                 bor.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-                bor.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bor.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
+                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(bor, row);
@@ -1777,10 +1777,10 @@ namespace Horoscope {
             // borOut always wraps the table. It only gets a visible frame when UseOuterBorder is
             // set.
             System.Windows.Controls.Border borOut = new System.Windows.Controls.Border();
-            if (BordersEnabled) {
+            if (UseOuterBorder) {
                 borOut.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-                borOut.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                borOut.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                borOut.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
+                borOut.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
             }
             // Column 9 is the last column, so colHeader + 1 equals the ten columns defined above.
             // Row 2 is the first data row.

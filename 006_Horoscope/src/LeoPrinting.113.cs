@@ -21,14 +21,14 @@ namespace Horoscope
             Double marginBottom = bottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
+            PrepareScale(width, height);
             Double pageLeft = ScaleHorizontal(marginLeft);
             Double pageTop =  ScaleVertical(top);
             // The smaller of the two axis scales is used, so text sized from it fits in both
             // directions.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = ColumnScale;
+            if (ColumnScale > RowScale)
+                scale = RowScale;
             // ChartType 0 and 11 share one set of font sizes, and every other type uses the other
             // set. The int casts truncate, so a computed 11.9 becomes 11.
             if (ChartType != 0 && ChartType != 11)
@@ -53,25 +53,25 @@ namespace Horoscope
             table.Width = width*WidthScale;
             table.Height = height*HeightScale;
             ColumnDefinition columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40*PaddingUnit);
+            columnDefinition.Width = new GridLength(40*ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100*PaddingUnit);
+            columnDefinition.Width = new GridLength(100*ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100*PaddingUnit);
+            columnDefinition.Width = new GridLength(100*ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100*PaddingUnit);
+            columnDefinition.Width = new GridLength(100*ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100*PaddingUnit);
+            columnDefinition.Width = new GridLength(100*ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100*PaddingUnit);
+            columnDefinition.Width = new GridLength(100*ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100*PaddingUnit);
+            columnDefinition.Width = new GridLength(100*ColumnScale);
             table.ColumnDefinitions.Add(columnDefinition);
             TextBlock text;
             Border border;
@@ -151,10 +151,10 @@ namespace Horoscope
                 // text spans both.
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16*MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16*RowScale);
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16*MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16*RowScale);
                 text = new TextBlock();
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(text, row - 1);
@@ -195,7 +195,7 @@ namespace Horoscope
                 table.Children.Add(text);
                 border = new Border();
                 border.BorderThickness = new Thickness(0,0.25,0,0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(FrameCornerRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -290,7 +290,7 @@ namespace Horoscope
                         // are added again on every column pass.
                         border = new Border();
                         border.BorderThickness = new Thickness(0,0.25,0,0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
+                        border.CornerRadius = new CornerRadius(FrameCornerRadius);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -300,7 +300,7 @@ namespace Horoscope
                         table.Children.Add(border);
                         border = new Border();
                         border.BorderThickness = new Thickness(0,0.25,0,0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
+                        border.CornerRadius = new CornerRadius(FrameCornerRadius);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -460,7 +460,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0,0.5,0,0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(FrameCornerRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -470,7 +470,7 @@ namespace Horoscope
             table.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0,0.5,0,0.5);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(FrameCornerRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -480,7 +480,7 @@ namespace Horoscope
             table.Children.Add(border);
             // Without the outer frame, the left and right edges are added as separate rules. With
             // it, the frame supplies them.
-            if (!BordersEnabled)
+            if (!DrawOuterFrame)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5,0,0.5,0);
@@ -505,11 +505,11 @@ namespace Horoscope
             // The frame is always created and always wraps the table. Without DrawOuterFrame it
             // has no thickness, so nothing is drawn.
             Border frame = new System.Windows.Controls.Border();
-            if (BordersEnabled)
+            if (DrawOuterFrame)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.CornerRadius = new CornerRadius(FrameCornerRadius);
             }
 
             int ruleStart = 9;

@@ -68,8 +68,8 @@ namespace Horoscope
 		    InitializePage();
 		    LayoutCells(wid, hit);
 		    BaseOffset = 1;
-		    var tm = ScaleHorizontal(mg);
-		    var tmg = ScaleVertical(top);
+		    var tm = ScaleHorizontalMargin(mg);
+		    var tmg = ScaleVerticalMargin(top);
 		    var xyf = HorizontalScale;
 		    // Fonts use the smaller of the two scales so that text fits in both directions. The
 		    // sizes are truncated to whole points.
@@ -153,7 +153,7 @@ namespace Horoscope
 		    // Stretch.Fill scales the table to exactly fill page_grid. Width and height are scaled
 		    // independently, so the aspect ratio can change.
 		    vbox.Stretch = Stretch.Fill;
-		    Latitudes = new[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0] + DateSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[5] };
+		    Latitudes = new[] { GlobalState.ExpandTemplateSegments(Strings.GetString("PrnPanchRpt4"), ref Strings)[0] + DateSeparator + GlobalState.ExpandTemplateSegments(Strings.GetString("tPanchangSunRise"), ref Strings)[1], GlobalState.ExpandTemplateSegments(Strings.GetString("PrnPanchRahuRpt"), ref Strings)[5] };
 		    // Rows 0 and 1 together hold the title, which is placed at cnt − 1 = 0 with a span of
 		    // 2.
 		    grid.RowDefinitions.Add(new RowDefinition());
@@ -172,7 +172,7 @@ namespace Horoscope
 		    tb.HorizontalAlignment = HorizontalAlignment.Center;
 		    tb.VerticalAlignment = VerticalAlignment.Center;
 		    // DBMonthNm segments are zero-based, so month 1 to 12 maps to index 0 to 11.
-		    tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangOptNm"), ref LanguageResources)[2].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[dtm.Month - 1] + TitleSeparator + "   " + dtm.Year;
+		    tb.Text = GlobalState.ExpandTemplateSegments(Strings.GetString("PanchangOptNm"), ref Strings)[2].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(Strings.GetString("DBMonthNm"), ref Strings)[dtm.Month - 1] + TitleSeparator + "   " + dtm.Year;
 		    grid.Children.Add(tb);
 
 		    // Row 2 holds the place line, which is the value computed from Latitude followed by
@@ -180,9 +180,9 @@ namespace Horoscope
 		    grid.RowDefinitions.Add(new RowDefinition());
 		    cnt += 1;
 		    util.FormatHourMinuteSecondRound(Latitude, out ndl);
-		    var BirthDetails_StrRepOK = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " " + ValueSeparator + " " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort().Replace(":", ValueSeparator) + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
-		    BirthDetails_StrRepOK += "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " " + ValueSeparator + " " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
-		    BirthDetails_StrRepOK += "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " " + ValueSeparator + " " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
+		    var BirthDetails_StrRepOK = GlobalState.ExpandTemplateSegments(Strings.GetString("lBirthDetails"), ref Strings)[7] + " " + ValueSeparator + " " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort().Replace(":", ValueSeparator) + " " + GlobalState.ExpandTemplateSegments(Strings.GetString("DirectionLabels"), ref Strings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+		    BirthDetails_StrRepOK += "  " + GlobalState.ExpandTemplateSegments(Strings.GetString("lBirthDetails"), ref Strings)[8] + " " + ValueSeparator + " " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(Strings.GetString("DirectionLabels"), ref Strings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+		    BirthDetails_StrRepOK += "  " + GlobalState.ExpandTemplateSegments(Strings.GetString("lBirthDetails"), ref Strings)[9] + " " + ValueSeparator + " " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(Strings.GetString("DirectionLabels"), ref Strings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
 
 		    tb = new TextBlock();
 		    tb.FontSize = TitleFontSize2;
@@ -194,7 +194,7 @@ namespace Horoscope
 		    Grid.SetColumnSpan(tb, 19);
 		    tb.HorizontalAlignment = HorizontalAlignment.Center;
 		    tb.VerticalAlignment = VerticalAlignment.Center;
-		    tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources)[14].Trim() + " " + ValueSeparator + " " + ndl + "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] + " " + DallaRa.GlobalFunction.ActiveSet.TOB.TimeToStr() + "  " + BirthDetails_StrRepOK;
+		    tb.Text = GlobalState.ExpandTemplateSegments(Strings.GetString("EphemerisOptNm"), ref Strings)[14].Trim() + " " + ValueSeparator + " " + ndl + "  " + GlobalState.ExpandTemplateSegments(Strings.GetString("Time"), ref Strings)[0] + " " + DallaRa.GlobalFunction.ActiveSet.TOB.TimeToStr() + "  " + BirthDetails_StrRepOK;
 		    grid.Children.Add(tb);
 
 		    grid.RowDefinitions.Add(new RowDefinition());
@@ -313,7 +313,7 @@ namespace Horoscope
 		    {
 			    var border = new Border();
 			    border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-			    border.CornerRadius = new CornerRadius(BorderRadius);
+			    border.CornerRadius = new CornerRadius(CornerRadiusSize);
 			    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			    border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			    border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -328,7 +328,7 @@ namespace Horoscope
 		    if (ShowBorder) {
 			parent.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 			parent.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-			parent.CornerRadius = new CornerRadius(BorderRadius);
+			parent.CornerRadius = new CornerRadius(CornerRadiusSize);
 		    }
 		    var num = 18;
 		    // Rules cover rows 4 to cnt only, so they follow the number of days printed.

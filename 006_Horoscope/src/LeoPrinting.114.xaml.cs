@@ -32,15 +32,15 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            ComputeScale(widthFactor, heightFactor);
-            double leftMargin = ScaleHorizontal(leftValue);
-            double topMargin = ScaleVertical(top);
+            amrt(widthFactor, heightFactor);
+            double leftMargin = amrx(leftValue);
+            double topMargin = amry(top);
             // The scale is the smaller of paddingUnit and alcl, so fonts never grow past either
             // factor.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // The int cast truncates: a base sum of 10 at scale 0.85 gives 8.5, which becomes font
             // size 8.
@@ -75,7 +75,7 @@ namespace Horoscope
 
             }
             var table = new Grid();
-            table.Width = widthFactor*WidthScale;
+            table.Width = widthFactor*alci;
             table.Height = heightFactor*HeightScale;
             var column = new ColumnDefinition();
             // Each half is 80 + 80 + 160 = 320 units wide; at paddingUnit 1 the table is 640 wide.
@@ -111,7 +111,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(containerColumn);
             var viewbox = new Viewbox();
             container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            container.Width = widthFactor*WidthScale;
+            container.Width = widthFactor*alci;
             container.Height = heightFactor*HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -123,37 +123,37 @@ namespace Horoscope
             string text = "";
             // The title and heading rows get a fixed height. Data rows keep the default star
             // height, so they share whatever height remains equally.
-            table.RowDefinitions[row].Height = new GridLength(18d*MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(18d*alcl);
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontWeight = FontWeights.Bold;
-            cell.FontFamily = Fonts.TextFamily08;
+            cell.FontFamily = Fonts.zby;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 3);
             // SplitResourceText parts are used by position: [1] and [2] are the half titles,
             // [3]-[5] the column headings. The resource must split into at least six parts.
-            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[1];
+            cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[1];
             cell.VerticalAlignment = VerticalAlignment.Center;
             table.Children.Add(cell);
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontWeight = FontWeights.Bold;
-            cell.FontFamily = Fonts.TextFamily08;
+            cell.FontFamily = Fonts.zby;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 3);
             Grid.SetColumnSpan(cell, 3);
-            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[2];
+            cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[2];
             cell.VerticalAlignment = VerticalAlignment.Center;
             table.Children.Add(cell);
             rowDefinition = new RowDefinition();
             table.RowDefinitions.Add(rowDefinition);
             row++;
-            table.RowDefinitions[row].Height = new GridLength(18d*MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(18d*alcl);
             int half;
             // half 0 writes headings into columns 0-2 and half 1 into columns 3-5, so both halves
             // carry the same three headings.
@@ -162,35 +162,35 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
                 cell.FontWeight = FontWeights.Bold;
-                cell.FontFamily = Fonts.TextFamily08;
+                cell.FontFamily = Fonts.zby;
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, (half*3));
-                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3];
+                cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[3];
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
                 cell.FontWeight = FontWeights.Bold;
-                cell.FontFamily = Fonts.TextFamily08;
+                cell.FontFamily = Fonts.zby;
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, ((half*3) + 1));
-                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4];
+                cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[4];
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
                 cell.FontWeight = FontWeights.Bold;
-                cell.FontFamily = Fonts.TextFamily08;
+                cell.FontFamily = Fonts.zby;
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, ((half*3) + 2));
-                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[5];
+                cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[5];
                 table.Children.Add(cell);
             }
             // date and time are reused for every row. When a time field is empty, time is not
@@ -217,8 +217,8 @@ namespace Horoscope
                     }
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
-                    cell.FontFamily = Fonts.TextFamily25;
-                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.FontFamily = Fonts.zdx;
+                    cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 0);
                     cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -235,8 +235,8 @@ namespace Horoscope
                     }
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
-                    cell.FontFamily = Fonts.TextFamily25;
-                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.FontFamily = Fonts.zdx;
+                    cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 1);
                     cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -250,8 +250,8 @@ namespace Horoscope
                     {
                         cell = new TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily05;
-                        cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        cell.FontFamily = Fonts.zbp;
+                        cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, 2);
@@ -276,8 +276,8 @@ namespace Horoscope
                     {
                         cell = new TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.TextFamily25;
-                        cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        cell.FontFamily = Fonts.zdx;
+                        cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, 2);
@@ -326,8 +326,8 @@ namespace Horoscope
                     }
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
-                    cell.FontFamily = Fonts.TextFamily25;
-                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.FontFamily = Fonts.zdx;
+                    cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 3);
                     cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -344,8 +344,8 @@ namespace Horoscope
                     }
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
-                    cell.FontFamily = Fonts.TextFamily25;
-                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.FontFamily = Fonts.zdx;
+                    cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, 4);
                     cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -357,8 +357,8 @@ namespace Horoscope
                     {
                         cell = new TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily05;
-                        cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        cell.FontFamily = Fonts.zbp;
+                        cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, 5);
@@ -379,8 +379,8 @@ namespace Horoscope
                     {
                         cell = new TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.TextFamily25;
-                        cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        cell.FontFamily = Fonts.zdx;
+                        cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         cell.TextWrapping = TextWrapping.Wrap;
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, 5);
@@ -413,8 +413,8 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0d, 0.5, 0d, 0.5);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.CornerRadius = new CornerRadius(albg);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, ruleRow);
@@ -434,7 +434,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 0);
@@ -449,7 +449,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 1);
@@ -459,11 +459,11 @@ namespace Horoscope
             }
             // Without the frame, the outer right, left and bottom edges are drawn as separate
             // lines. The top edge is not drawn here.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 0);
@@ -472,7 +472,7 @@ namespace Horoscope
                 table.Children.Add(line);
                 line = new Border();
                 line.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Left;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 0);
@@ -481,8 +481,8 @@ namespace Horoscope
                 table.Children.Add(line);
                 line = new Border();
                 line.BorderThickness = new Thickness(0d, 0.5, 0d, 0.5);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.CornerRadius = new CornerRadius(albg);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, row);
@@ -493,11 +493,11 @@ namespace Horoscope
             frame = new Border();
             // With albc set, the frame draws the whole rounded outline instead, so the edge lines
             // above are left out to avoid doubling.
-            if (BordersEnabled)
+            if (albc)
             {
                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new CornerRadius(albg);
             }
             lastColumn = 5;
             // lastColumn + 1 passes the column count, 6.

@@ -50,10 +50,10 @@ namespace Horoscope
             // Uses the smaller of alck and alcl. For example, with alck = 1.2, alcl = 0.9,
             // BaseSize = 10 and Padding = 0, CellFontSize for a chart type other than 0 or 11 is
             // (int)(11 * 0.9) = 9. The cast truncates.
-            double zoomfactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double zoomfactor = alck;
+            if (alck > alcl)
             {
-                zoomfactor = MarginUnit;
+                zoomfactor = alcl;
             }
             // ChartType 11 shares type 0's font sizes, but only type 0 gets the English heading
             // below.
@@ -75,37 +75,37 @@ namespace Horoscope
             CalculationHelpers calcHelper = new CalculationHelpers();
 
             System.Windows.Controls.Grid gridCanvas = new System.Windows.Controls.Grid();
-            gridCanvas.Width = wd * WidthScale;
+            gridCanvas.Width = wd * alci;
             gridCanvas.Height = hgt * HeightScale;
 
             System.Windows.Controls.ColumnDefinition gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
             // Column 0 holds the minute labels and is narrower than the eight hour columns. All
             // widths scale with alck.
-            gridClmn1Rgion.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(40 * alck);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             System.Windows.Controls.TextBlock tBlck;
 
@@ -118,7 +118,7 @@ namespace Horoscope
             // Thickness takes left, top, right, bottom. Left and top are mapped through
             // ExecuteGetX and ExecuteGetY; right and bottom are used as passed.
             g0.Margin = new System.Windows.Thickness(xscale, yscale, y, sm);
-            g0.Width = wd * WidthScale;
+            g0.Width = wd * alci;
             g0.Height = hgt * HeightScale;
 
             g0.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -186,11 +186,11 @@ namespace Horoscope
                 j++;
                 // Rows 2 and 3 have a fixed height for the subtitle; rows 0 and 1, which carry the
                 // heading, stay star-sized.
-                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * MarginUnit);
+                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * alcl);
 
                 gridCanvas.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 j++;
-                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * MarginUnit);
+                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * alcl);
 
                 tBlck = new System.Windows.Controls.TextBlock();
                 tBlck.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -203,7 +203,7 @@ namespace Horoscope
                 tBlck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 run1 = new System.Windows.Documents.Run();
-                run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
 
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
@@ -231,7 +231,7 @@ namespace Horoscope
                 // This reads ActiveSet before it is replaced further down. The direction label
                 // therefore comes from whichever set was active when the method was entered, not
                 // from Setz.
-                run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
 
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
@@ -242,7 +242,7 @@ namespace Horoscope
 
                 System.Windows.Controls.Border bOne = new System.Windows.Controls.Border();
                 bOne.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                bOne.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                bOne.CornerRadius = new System.Windows.CornerRadius(albg);
                 bOne.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 bOne.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bOne.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -278,7 +278,7 @@ namespace Horoscope
                 tBlck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // This header sits in column 0 of band 0's time row only; bands 1 and 2 leave that
                 // cell empty.
-                tBlck.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                tBlck.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 gridCanvas.Children.Add(tBlck);
 
                 Setz = new SetClass();
@@ -358,7 +358,7 @@ namespace Horoscope
                         // is re-added for every column of the band.
                         bOne = new System.Windows.Controls.Border();
                         bOne.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bOne.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                        bOne.CornerRadius = new System.Windows.CornerRadius(albg);
                         bOne.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bOne.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         bOne.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -369,7 +369,7 @@ namespace Horoscope
 
                         bOne = new System.Windows.Controls.Border();
                         bOne.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bOne.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                        bOne.CornerRadius = new System.Windows.CornerRadius(albg);
                         bOne.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bOne.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         bOne.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -564,7 +564,7 @@ namespace Horoscope
             // A heavier rule along the top of row 2 separates the heading from the subtitle.
             System.Windows.Controls.Border bTwo = new System.Windows.Controls.Border();
             bTwo.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            bTwo.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            bTwo.CornerRadius = new System.Windows.CornerRadius(albg);
             bTwo.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bTwo.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bTwo.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -575,7 +575,7 @@ namespace Horoscope
 
             bTwo = new System.Windows.Controls.Border();
             bTwo.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            bTwo.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            bTwo.CornerRadius = new System.Windows.CornerRadius(albg);
             bTwo.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bTwo.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bTwo.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -586,7 +586,7 @@ namespace Horoscope
 
             // Without albc the sides are drawn as separate rules. With albc, bMirror draws a full
             // rounded border instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 bTwo = new System.Windows.Controls.Border();
                 bTwo.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
@@ -610,11 +610,11 @@ namespace Horoscope
             }
             System.Windows.Controls.Border bMirror = new System.Windows.Controls.Border();
 
-            if (BordersEnabled)
+            if (albc)
             {
                 bMirror.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 bMirror.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bMirror.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                bMirror.CornerRadius = new System.Windows.CornerRadius(albg);
             }
 
             int intRowMargin = 9;

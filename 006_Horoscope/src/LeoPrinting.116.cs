@@ -14,9 +14,13 @@ namespace Horoscope
 	{
 		private string separatorText;
 		
-		ResourceManager LanguageStrings2;
-double paddingUnit = 0; double rowUnit = 0;
-int headerSize=0;int dashaOffset=0;		
+		ref ResourceManager LanguageStrings2 => ref LanguageResources;
+ref double paddingUnit => ref PaddingUnit; ref double rowUnit => ref MarginUnit;
+ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBase;		/// <summary>
+		/// These are static, so one setting is shared by every LeoPrinting instance.
+		/// </summary>
+		static ref bool framed => ref BordersEnabled; static ref double cornerRadius => ref BorderRadius;
+
         /// <summary>
         /// Draws the ascendant-by-sidereal-time page: a 9-column grid with a two-row caption, a
         /// two-row subtitle, then three blocks of eight hour columns, each hour split into six
@@ -76,7 +80,7 @@ int headerSize=0;int dashaOffset=0;
 
             // Rows 0 and 1 hold the caption, which spans both of them and all 9 columns.
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); row++; table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); row++;
-            text = new System.Windows.Controls.TextBlock(); text.FontSize = TitleFontSize; text.FontFamily = Fonts.TextFamily08; text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text = new System.Windows.Controls.TextBlock(); text.FontSize = TitleFontSize; text.FontFamily = Fonts.TextFamily08; text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(text, row - 1); System.Windows.Controls.Grid.SetRowSpan(text, 2); System.Windows.Controls.Grid.SetColumn(text, 0);
             System.Windows.Controls.Grid.SetColumnSpan(text, 9); text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             text.Text = caption; table.Children.Add(text);
@@ -90,11 +94,11 @@ int headerSize=0;int dashaOffset=0;
             // so they share what is left equally.
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); row++; table.RowDefinitions[row].Height = new System.Windows.GridLength(16 * rowUnit);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); row++; table.RowDefinitions[row].Height = new System.Windows.GridLength(16 * rowUnit);
-            text = new System.Windows.Controls.TextBlock(); text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text = new System.Windows.Controls.TextBlock(); text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(text, row - 1); System.Windows.Controls.Grid.SetRowSpan(text, 2); System.Windows.Controls.Grid.SetColumn(text, 0);
             System.Windows.Controls.Grid.SetColumnSpan(text, 9); text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7]; run.FontFamily = Fonts.TextFamily11;
+            run.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7]; run.FontFamily = Fonts.TextFamily11;
             run.FontSize = TitleFontSize2;
             run.FontWeight = System.Windows.FontWeights.Bold; text.Inlines.Add(run);
            // The label has no hemisphere letter because the direction word is added as its own
@@ -103,7 +107,7 @@ int headerSize=0;int dashaOffset=0;
             // On types other than 0 and 11, the figures are 4 points smaller than the words around
             // them.
             if (ChartType == 0||ChartType==11) { run.FontSize = TitleFontSize2; }else{ run.FontSize = TitleFontSize2-4; }  run.FontWeight = System.Windows.FontWeights.Bold; text.Inlines.Add(run);
-            run = new System.Windows.Documents.Run(); run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)]; run.FontFamily = Fonts.TextFamily11;
+            run = new System.Windows.Documents.Run(); run.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)]; run.FontFamily = Fonts.TextFamily11;
             run.FontSize = TitleFontSize2;run.FontWeight = System.Windows.FontWeights.Bold; text.Inlines.Add(run);
             // noteParts and subtitleParts are set to "" in both caption branches, so these runs
             // are skipped unless those arrays are filled in.
@@ -112,18 +116,18 @@ int headerSize=0;int dashaOffset=0;
             table.Children.Add(text);
 
             System.Windows.Controls.Border rule;
-            rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0); rule.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0); rule.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.cornerRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom; System.Windows.Controls.Grid.SetRow(rule, row); System.Windows.Controls.Grid.SetColumn(rule, 0);
             System.Windows.Controls.Grid.SetColumnSpan(rule, 9); table.Children.Add(rule);
             string[] localUnits; localUnits = new string[] { "jk", "d", "fo" };
             // 24 rows = 3 blocks × 8 rows (hour heading, units row, six ten-minute rows). Changing
             // the hours per block or the steps per hour means changing this count.
             for (int i = 0; i < 24; i++) { table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); }  row++; blockStart = row;
-            text = new System.Windows.Controls.TextBlock(); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily06; text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text = new System.Windows.Controls.TextBlock(); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.TextFamily06; text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(text, row); System.Windows.Controls.Grid.SetColumn(text, 0); text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             // Written once, in column 0 of the first block's heading row, because it is added
             // before the block loop.
-            text.VerticalAlignment = System.Windows.VerticalAlignment.Center; text.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchHMS"), ref LanguageStrings2)[1]; table.Children.Add(text);
+            text.VerticalAlignment = System.Windows.VerticalAlignment.Center; text.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchHMS"), ref LanguageStrings2)[1]; table.Children.Add(text);
            
             // These are fixed reference settings, not the user's chart. The latitude given here is
             // overwritten on the next line by Latitudes[0].
@@ -145,7 +149,7 @@ int headerSize=0;int dashaOffset=0;
                 {
                     col = j;
                     text = new System.Windows.Controls.TextBlock();
-                    text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     System.Windows.Controls.Grid.SetRow(text, row); System.Windows.Controls.Grid.SetColumn(text, col);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     // Only the hour part of the formatted time is shown. Each column heading is
@@ -154,10 +158,10 @@ int headerSize=0;int dashaOffset=0;
                     run = new System.Windows.Documents.Run(time.Hour + " "); run.FontSize = CellFontSize; run.FontWeight = System.Windows.FontWeights.Bold; run.FontFamily = Fonts.TextFamily25; text.Inlines.Add(run);
                     run = new System.Windows.Documents.Run(); run.Text = TimeUnitLabels[0]; run.FontSize = SmallFontSize2; run.FontWeight = System.Windows.FontWeights.Bold; run.FontFamily = Fonts.TextFamily05; text.Inlines.Add(run);
                     table.Children.Add(text);
-                    rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);rule.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);rule.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.cornerRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                     System.Windows.Controls.Grid.SetRow(rule, row); System.Windows.Controls.Grid.SetColumn(rule, 0);System.Windows.Controls.Grid.SetColumnSpan(rule, 9); table.Children.Add(rule);
-                    rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0); rule.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+                    rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0); rule.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.cornerRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom; System.Windows.Controls.Grid.SetRow(rule, row); System.Windows.Controls.Grid.SetColumn(rule, 0);
                     System.Windows.Controls.Grid.SetColumnSpan(rule, 9); table.Children.Add(rule);
                     row++; 
@@ -166,7 +170,7 @@ int headerSize=0;int dashaOffset=0;
                     // CellFontSize 14 gives 7-point marks.
                     if (ChartType == 0)
                     {
-                        text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         System.Windows.Controls.Grid.SetRow(text, row); System.Windows.Controls.Grid.SetColumn(text, col);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         text.VerticalAlignment = System.Windows.VerticalAlignment.Center; 
@@ -178,7 +182,7 @@ int headerSize=0;int dashaOffset=0;
                     }
                     else
                     {
-                        text = new System.Windows.Controls.TextBlock(); text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        text = new System.Windows.Controls.TextBlock(); text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         System.Windows.Controls.Grid.SetRow(text, row); System.Windows.Controls.Grid.SetColumn(text, col);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -196,7 +200,7 @@ int headerSize=0;int dashaOffset=0;
                     for (int step = 0; step < 6; step++)
                     {
                         row++;
-                        if(col==1){ text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                        if(col==1){ text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                             System.Windows.Controls.Grid.SetRow(text, row); System.Windows.Controls.Grid.SetColumn(text, 0);
                             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                             // Two-digit minute label, for example step 3 gives "30".
@@ -204,7 +208,7 @@ int headerSize=0;int dashaOffset=0;
                             table.Children.Add(text);}
                         // Each value cell consumes one ascDegrees entry, so valueIndex advances 6
                         // per column and 48 per block.
-                        caption = helpers.FormatZodiacPosition(ascDegrees[valueIndex]); valueIndex++; text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        caption = helpers.FormatZodiacPosition(ascDegrees[valueIndex]); valueIndex++; text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.TextFamily25; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         System.Windows.Controls.Grid.SetRow(text, row); System.Windows.Controls.Grid.SetColumn(text, col);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         text.VerticalAlignment = System.Windows.VerticalAlignment.Center; text.Text = caption;
@@ -212,10 +216,10 @@ int headerSize=0;int dashaOffset=0;
                     }
                    // Right edge of column 0, drawn once per block. At this point row is
                    // blockStart+7, so the span covers all 8 rows of the block.
-                   if (col == 1) { rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0.25, 0, 0, 0); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+                   if (col == 1) { rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0.25, 0, 0, 0); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                         rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch; System.Windows.Controls.Grid.SetRow(rule, blockStart); System.Windows.Controls.Grid.SetColumn(rule, 0);
                         System.Windows.Controls.Grid.SetRowSpan(rule, row - blockStart + 1); table.Children.Add(rule); }
-                    rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0.25, 0, 0, 0); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+                    rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0.25, 0, 0, 0); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch; System.Windows.Controls.Grid.SetRow(rule, blockStart); System.Windows.Controls.Grid.SetColumn(rule, col);
                     // Columns 1 to 7 rewind to the block's first row so the next hour fills the
                     // same rows. After column 8, row stays on the block's last row.
@@ -226,27 +230,27 @@ int headerSize=0;int dashaOffset=0;
                 row++; blockStart = row; 
             }
             // Heavier 0.5 rule across the top of row 2, against 0.25 for the inner rules.
-            rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0); rule.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment= System.Windows.HorizontalAlignment.Stretch;
+            rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0); rule.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.cornerRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment= System.Windows.HorizontalAlignment.Stretch;
             rule.VerticalAlignment = System.Windows.VerticalAlignment.Top; System.Windows.Controls.Grid.SetRow(rule, 2);System.Windows.Controls.Grid.SetColumn(rule, 0);
             System.Windows.Controls.Grid.SetColumnSpan(rule, 9); table.Children.Add(rule);
-            rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5); rule.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5); rule.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.cornerRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom; System.Windows.Controls.Grid.SetRow(rule, row+1); System.Windows.Controls.Grid.SetColumn(rule, 0);
             System.Windows.Controls.Grid.SetColumnSpan(rule, 9); table.Children.Add(rule);
-            // Side rules are drawn only without a frame; when BordersEnabled, the frame border supplies
+            // Side rules are drawn only without a frame; when framed, the frame border supplies
             // the outline.
-            if (!BordersEnabled)
+            if (!framed)
             {
-                rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+                rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch; System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0);
                 System.Windows.Controls.Grid.SetRowSpan(rule, row + 1); table.Children.Add(rule);
-                rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+                rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch; System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 14);
                 System.Windows.Controls.Grid.SetRowSpan(rule, row + 1); table.Children.Add(rule);
             }
             System.Windows.Controls.Border frame;
-            frame = new System.Windows.Controls.Border();if (BordersEnabled) { frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1); frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); frame.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius); };
+            frame = new System.Windows.Controls.Border();if (framed) { frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1); frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); frame.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.cornerRadius); };
             // The table goes into the frame, the frame into the viewbox, and the host onto the
-            // page, so the viewbox scales the BordersEnabled table as a whole.
+            // page, so the viewbox scales the framed table as a whole.
             ruleRow = 9; AddVerticalRules(ref table,4, row + 1, ruleRow); AddRowRules(ref table,new int[]{1,2,3}, ruleRow+1, 3); AddRangeRowRules(ref table,5, ruleRow + 1, row); AddVerticalRulesAt(ref table,3, new int[] { 17, 20, 23 }, 1); frame.Child = table; viewbox.Child = frame; host.Children.Add(viewbox); Page.Children.Add(host);
         // Restores the user's ayanamsa choice that was overridden for this table.
         GlobalFunction.OptAyanamsaIndex = savedAyanamsa;

@@ -25,13 +25,13 @@ namespace Horoscope
             StartPage();
 
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
-            double leftMargin = ScaleHorizontal(leftValue), topMargin = ScaleVertical(top);
+            amrt(pageWidth, pageHeight);
+            double leftMargin = amrx(leftValue), topMargin = amry(top);
 
-            double scale = this.PaddingUnit;
+            double scale = this.alck;
             // The scale is the smaller of alck and alcl, so text keeps within whichever dimension
             // is tighter.
-            if (this.PaddingUnit > this.MarginUnit) scale = this.MarginUnit;
+            if (this.alck > this.alcl) scale = this.alcl;
 
             // Each font size is truncated to a whole number after scaling, so small scales can
             // lower it by up to one point.
@@ -51,52 +51,52 @@ namespace Horoscope
             string tithiName = "Amavasya";
             Hashtable ht = null, htcl = null, htsp = null, htnk = null, htKinds = null;
             Grid grd = new Grid();
-            grd.Width = pageWidth * this.WidthScale;
+            grd.Width = pageWidth * this.alci;
             grd.Height = pageHeight * this.HeightScale;
             ColumnDefinition cdf = new ColumnDefinition();
             // The year column is 42 * alck wide and each of the 13 month columns is 46 * alck.
             // These widths use alck, not the clamped scale, because the Viewbox rescales the whole
             // grid afterwards.
-            cdf.Width = new GridLength(42 * this.PaddingUnit);
+            cdf.Width = new GridLength(42 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.alck);
             grd.ColumnDefinitions.Add(cdf);
             TextBlock tb;
             int row = -1;
@@ -108,7 +108,7 @@ namespace Horoscope
             // The page margins go on the outer container, so the Viewbox fills only the area
             // inside them.
             grdcont.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            grdcont.Width = pageWidth * this.WidthScale;
+            grdcont.Width = pageWidth * this.alci;
             grdcont.Height = pageHeight * this.HeightScale;
             grdcont.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
@@ -130,20 +130,20 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily05;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Bottom;
-            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            tb.Margin = new Thickness(albd, 0, albe, 0);
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(tb, row);
             Grid.SetColumn(tb, 0);
             // The title spans columns 0 to 12. The fourteenth column is not covered.
             Grid.SetColumnSpan(tb, 13);
-            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[3];
+            tb.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[3];
             grd.Children.Add(tb);
             grd.RowDefinitions.Add(new RowDefinition());
             row++;
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            tb.Margin = new Thickness(albd, 0, albe, 0);
             Grid.SetRow(tb, row);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 13);
@@ -163,7 +163,7 @@ namespace Horoscope
                 rn.FontWeight = FontWeights.Bold;
                 rn.FontFamily = Fonts.TextFamily05;
                 rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 tb.Inlines.Add(rn);
                 rn = new Run();
                 rn.FontSize = CellFontSize;
@@ -177,7 +177,7 @@ namespace Horoscope
                 rn.FontWeight = FontWeights.Bold;
                 rn.FontFamily = Fonts.TextFamily05;
                 rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 tb.Inlines.Add(rn);
                 rn = new Run();
                 rn.FontSize = CellFontSize;
@@ -194,7 +194,7 @@ namespace Horoscope
                 rn.FontWeight = FontWeights.Bold;
                 rn.FontFamily = Fonts.TextFamily05;
                 rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
                 tb.Inlines.Add(rn);
 
                 rn = new Run();
@@ -214,8 +214,8 @@ namespace Horoscope
 
                 rn.FontFamily = Fonts.TextFamily05;
                 rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                rn.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + dat.Year.ToString() + " " +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (dat.Year + 49).ToString() + ")";
+                rn.Text = "(" + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + dat.Year.ToString() + " " +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] + " " + (dat.Year + 49).ToString() + ")";
                 tb.Inlines.Add(rn);
 
             }
@@ -236,7 +236,7 @@ namespace Horoscope
             Grid.SetRow(tb, 0);
             Grid.SetRowSpan(tb, 3);
             Grid.SetColumn(tb, 0);
-            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            tb.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
             grd.Children.Add(tb);
             for (int month = 0; month < 13; month++)
             {
@@ -475,7 +475,7 @@ namespace Horoscope
             Border border;
             border = new System.Windows.Controls.Border();
             border.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -488,7 +488,7 @@ namespace Horoscope
 
             border = new System.Windows.Controls.Border();
             border.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -500,7 +500,7 @@ namespace Horoscope
             grd.Children.Add(border);
             border = new System.Windows.Controls.Border();
             border.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -515,7 +515,7 @@ namespace Horoscope
             {
                 border = new System.Windows.Controls.Border();
                 border.BorderThickness = new Thickness(0d, 0, 0, 0.5d);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Top;
@@ -555,7 +555,7 @@ namespace Horoscope
             }
             // When albc is false, the outer frame is drawn as separate left, right and bottom
             // rules. When it is true, the enclosing Border supplies a rounded frame instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 border = new System.Windows.Controls.Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -577,7 +577,7 @@ namespace Horoscope
                 grd.Children.Add(border);
                 border = new System.Windows.Controls.Border();
                 border.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -587,11 +587,11 @@ namespace Horoscope
                 grd.Children.Add(border);
             }
             border = new System.Windows.Controls.Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
             }
             int columnCount = 14;
             // The rules begin at row 2, and one past the 14 columns is passed as the bound.

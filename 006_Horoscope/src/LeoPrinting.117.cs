@@ -175,7 +175,7 @@ namespace Horoscope
                 tbTable.HorizontalAlignment = HorizontalAlignment.Center;
                 tbTable.VerticalAlignment = VerticalAlignment.Center;
 
-                Run runTable = new Run(); runTable.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7]; runTable.FontFamily = Fonts.TextFamily11; runTable.FontSize = TitleFontSize2; runTable.FontWeight = FontWeights.Bold;
+                Run runTable = new Run(); runTable.Text = GlobalState.ExpandTemplateSegments(_rmAsm.GetString("lBirthDetails"), ref _rmAsm)[7]; runTable.FontFamily = Fonts.TextFamily11; runTable.FontSize = TitleFontSize2; runTable.FontWeight = FontWeights.Bold;
                 tbTable.Inlines.Add(runTable);
 
                 // Hindi pages shrink the latitude digits by 4 so they sit in line with the wider
@@ -188,7 +188,7 @@ namespace Horoscope
 
                 // The direction label reads ActiveSet, which at this point is still the chart set
                 // before this method. The table itself is computed later for stmpt.
-                runTable = new Run(); runTable.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(byte)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)]; runTable.FontFamily = Fonts.TextFamily11; runTable.FontSize = TitleFontSize2; runTable.FontWeight = FontWeights.Bold;
+                runTable = new Run(); runTable.Text = GlobalState.ExpandTemplateSegments(_rmAsm.GetString("DirectionLabelsFullNm"), ref _rmAsm)[(byte)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)]; runTable.FontFamily = Fonts.TextFamily11; runTable.FontSize = TitleFontSize2; runTable.FontWeight = FontWeights.Bold;
                 tbTable.Inlines.Add(runTable);
 
                 // The empty-string checks let a language skip a segment without leaving stray
@@ -238,7 +238,7 @@ namespace Horoscope
                 Grid.SetRow(tbTable, rowtracker); Grid.SetColumn(tbTable, 0);
                 tbTable.HorizontalAlignment = HorizontalAlignment.Center;
                 tbTable.VerticalAlignment = VerticalAlignment.Center;
-                tbTable.Text = string.Format("{0}", GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1]);
+                tbTable.Text = string.Format("{0}", GlobalState.ExpandTemplateSegments(_rmAsm.GetString("PanchHMS"), ref _rmAsm)[1]);
                 vbTable.Children.Add(tbTable);
 
 

@@ -23,11 +23,11 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(left); double marginTop = ScaleVertical(top);
-            double scale = PaddingUnit;
+            double marginLeft = ToPageX(left); double marginTop = ToPageY(top);
+            double scale = ScaleFactorX;
             // The smaller of the two scale factors is used so that the fonts and column widths fit
             // both the page width and the page height.
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            if (ScaleFactorX > ScaleFactorY) { scale = ScaleFactorY; }
             SmallFontSize2 = (int)(((BaseSize + 2) + Padding) * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((TitleFontBase2 + Padding) * scale);
@@ -70,7 +70,7 @@ namespace Horoscope
             img.RowDefinitions.Add(new RowDefinition()); w++;
             // row 0
             t = new TextBlock(); t.FontSize = TitleFontSize; t.FontWeight = FontWeights.Bold; t.FontFamily = Fonts.TextFamily05; t.HorizontalAlignment = HorizontalAlignment.Center; t.VerticalAlignment = VerticalAlignment.Bottom;
-            t.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            t.Margin = new Thickness(TitleMarginLeft, 0, TitleMarginRight, 0);
             t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(t, w); Grid.SetColumn(t, 0); Grid.SetColumnSpan(t, 13);
             t.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[8];
@@ -78,7 +78,7 @@ namespace Horoscope
             img.RowDefinitions.Add(new RowDefinition()); w++;
             // row 1
             t = new TextBlock(); t.HorizontalAlignment = HorizontalAlignment.Center; t.VerticalAlignment = VerticalAlignment.Center;
-            t.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            t.Margin = new Thickness(TitleMarginLeft, 0, TitleMarginRight, 0);
             Grid.SetRow(t, w); Grid.SetColumn(t, 0); Grid.SetColumnSpan(t, 13); 
             Run r; 
             if (ChartType == 1)
@@ -250,15 +250,15 @@ namespace Horoscope
 
             }
             // The top rule of the table is drawn over row 0 across all columns.
-            Border uie = new Border(); uie.BorderThickness = new Thickness(0, 1, 0, 0); uie.CornerRadius = new CornerRadius(BorderRadius);
+            Border uie = new Border(); uie.BorderThickness = new Thickness(0, 1, 0, 0); uie.CornerRadius = new CornerRadius(CornerRadiusSize);
             uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); uie.HorizontalAlignment = HorizontalAlignment.Stretch; uie.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(uie, 0); Grid.SetColumn(uie, 0); Grid.SetColumnSpan(uie, 14); img.Children.Add(uie);
-            uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(BorderRadius);
+            uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(CornerRadiusSize);
             uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); uie.HorizontalAlignment = HorizontalAlignment.Stretch; uie.VerticalAlignment = VerticalAlignment.Bottom;
             // The rule under row 1 starts at column 1, so it does not cut through the year header
             // that spans rows 0 to 2.
             Grid.SetRow(uie, 1); Grid.SetColumn(uie, 1); Grid.SetColumnSpan(uie, 14); img.Children.Add(uie);
-            uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(BorderRadius);
+            uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(CornerRadiusSize);
             uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); uie.HorizontalAlignment = HorizontalAlignment.Stretch; uie.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(uie, 2); Grid.SetColumn(uie, 0); Grid.SetColumnSpan(uie, 14); img.Children.Add(uie);
             // After the fill loop, w is the last year row, 52, so w / 5 = 10 and k runs from 1 to
@@ -266,7 +266,7 @@ namespace Horoscope
             // since the year rows begin at row 3.
             for (k = 1; k < (w) / 5; k++)
             {
-                uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 0.5); uie.CornerRadius = new CornerRadius(BorderRadius);
+                uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 0.5); uie.CornerRadius = new CornerRadius(CornerRadiusSize);
                 uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34); uie.HorizontalAlignment = HorizontalAlignment.Stretch; uie.VerticalAlignment = VerticalAlignment.Top;
                 Grid.SetRow(uie, (k * 5) + 3); Grid.SetColumn(uie, 0); Grid.SetColumnSpan(uie, 14); img.Children.Add(uie);
             }
@@ -288,7 +288,7 @@ namespace Horoscope
             }
             // Without the outer border, the right, left and bottom edges are drawn here as
             // separate rules.
-            if (!BordersEnabled)
+            if (!UseOuterBorder)
             {
                 uie = new Border(); uie.BorderThickness = new Thickness(1, 0, 0, 0);
                 uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); uie.HorizontalAlignment = HorizontalAlignment.Right; uie.VerticalAlignment = VerticalAlignment.Stretch;
@@ -298,7 +298,7 @@ namespace Horoscope
                 uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); uie.HorizontalAlignment = HorizontalAlignment.Left; uie.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(uie, 0); Grid.SetColumn(uie, 0); Grid.SetRowSpan(uie, w + 1);
                 img.Children.Add(uie);
-                uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(BorderRadius);
+                uie = new Border(); uie.BorderThickness = new Thickness(0, 0, 0, 1); uie.CornerRadius = new CornerRadius(CornerRadiusSize);
                 uie.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); uie.HorizontalAlignment = HorizontalAlignment.Stretch; uie.VerticalAlignment = VerticalAlignment.Bottom;
                 // This is the bottom rule under the last year row.
                 Grid.SetRow(uie, w ); Grid.SetColumn(uie, 0); Grid.SetColumnSpan(uie, 14); img.Children.Add(uie);
@@ -306,9 +306,9 @@ namespace Horoscope
             Border gt = new Border();
             // With UseOuterBorder, the wrapping Border draws all four edges instead of the
             // separate rules.
-            if (BordersEnabled)
+            if (UseOuterBorder)
             {
-                gt.BorderThickness = new Thickness(1, 1, 1, 1); gt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); gt.CornerRadius = new CornerRadius(BorderRadius);
+                gt.BorderThickness = new Thickness(1, 1, 1, 1); gt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); gt.CornerRadius = new CornerRadius(CornerRadiusSize);
             }
             // This must match the 14 column definitions added above.
             int columnCount = 14;

@@ -12,16 +12,16 @@ namespace Horoscope
         private void BuildLayout4(double mLeft, double mRight, double mtop, double mBottom, double Lit1Width, double Lit1Height)
         {
             BaseOffset = 0;
-            ComputeScale(Lit1Width, Lit1Height);
-            double left = ScaleHorizontal(mLeft);
-            double top = ScaleVertical(mtop);
+            amrt(Lit1Width, Lit1Height);
+            double left = amrx(mLeft);
+            double top = amry(mtop);
             // Fonts scale by the smaller of the two factors, so text never outgrows either
             // direction. The int cast truncates: with BaseSize 10, Padding 0 and scale 1.5,
             // SmallFontSize2 for ChartType 0 is (10 + 3) × 1.5 = 19.5, stored as 19.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // ChartType 11 shares the ChartType 0 sizes here and in the heading. Only ChartType 0
             // gets the separator-and-superscript unit row below; 11 gets the hms labels.
@@ -41,18 +41,18 @@ namespace Horoscope
             }
             CalculationHelpers _calc = new CalculationHelpers();
             Grid rc = new Grid();
-            rc.Width = Lit1Width * WidthScale;
+            rc.Width = Lit1Width * alci;
             rc.Height = Lit1Height * HeightScale;
             // One 40-wide label column plus eight 75-wide value columns, all multiplied by alck:
             // 640 × alck in total, e.g. 640 at alck 1. Nine columns is why every full-width span
             // below is 9.
             ColumnDefinition lcol = new ColumnDefinition();
-            lcol.Width = new GridLength(40 * PaddingUnit);
+            lcol.Width = new GridLength(40 * alck);
             rc.ColumnDefinitions.Add(lcol);
             for (int colNo = 0; colNo < 8; colNo++)
             {
                 lcol = new ColumnDefinition();
-                lcol.Width = new GridLength(75 * PaddingUnit);
+                lcol.Width = new GridLength(75 * alck);
                 rc.ColumnDefinitions.Add(lcol);
             }
             Grid lGrid = new Grid();
@@ -62,7 +62,7 @@ namespace Horoscope
             // lGrid carries the page margins. Left and top pass through amrx and amry; right and
             // bottom are used as given.
             lGrid.Margin = new Thickness(left, top, mRight, mBottom);
-            lGrid.Width = Lit1Width * WidthScale;
+            lGrid.Width = Lit1Width * alci;
             lGrid.Height = Lit1Height * HeightScale;
             lGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(_vbx, 0);
@@ -113,10 +113,10 @@ namespace Horoscope
             {
                 rc.RowDefinitions.Add(new RowDefinition());
                 lblRw = lblRw + 1;
-                rc.RowDefinitions[lblRw].Height = new GridLength((16) * MarginUnit);
+                rc.RowDefinitions[lblRw].Height = new GridLength((16) * alcl);
                 rc.RowDefinitions.Add(new RowDefinition());
                 lblRw = lblRw + 1;
-                rc.RowDefinitions[lblRw].Height = new GridLength((16) * MarginUnit);
+                rc.RowDefinitions[lblRw].Height = new GridLength((16) * alcl);
 
                 TextBlock _titleDate1 = new TextBlock();
                 _titleDate1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -128,7 +128,7 @@ namespace Horoscope
                 _titleDate1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 _titleDate1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 Run lrun = new Run();
-                lrun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                lrun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
                 lrun.FontFamily = this.Fonts.TextFamily11;
                 lrun.FontSize = TitleFontSize2;
                 lrun.FontWeight = FontWeights.Bold;
@@ -145,7 +145,7 @@ namespace Horoscope
                 // The direction label is read from the set that is active when the method starts.
                 // ActiveSet is replaced with tmpSet only further down, so moving this after that
                 // swap would change the heading.
-                lrun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                lrun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                 lrun.FontFamily = this.Fonts.TextFamily11;
                 lrun.FontSize = TitleFontSize2;
                 lrun.FontWeight = FontWeights.Bold;
@@ -176,7 +176,7 @@ namespace Horoscope
                 rc.Children.Add(_titleDate1);
                 Border lBrd = new Border();
                 lBrd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                lBrd.CornerRadius = new CornerRadius(BorderRadius);
+                lBrd.CornerRadius = new CornerRadius(albg);
                 lBrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 lBrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBrd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -208,7 +208,7 @@ namespace Horoscope
                 Grid.SetColumn(_eaDATE1, 0);
                 _eaDATE1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 _eaDATE1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                _eaDATE1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                _eaDATE1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 rc.Children.Add(_eaDATE1);
                 tmpSet = new DallaRa.SetClass();
                 tmpSet.DOB.StrToDtType("01/01/2001");
@@ -274,7 +274,7 @@ namespace Horoscope
                         // hour row.
                         Border _eaBRD = new Border();
                         _eaBRD.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        _eaBRD.CornerRadius = new CornerRadius(BorderRadius);
+                        _eaBRD.CornerRadius = new CornerRadius(albg);
                         _eaBRD.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         _eaBRD.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         _eaBRD.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -284,7 +284,7 @@ namespace Horoscope
                         rc.Children.Add(_eaBRD);
                         _eaBRD = new Border();
                         _eaBRD.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        _eaBRD.CornerRadius = new CornerRadius(BorderRadius);
+                        _eaBRD.CornerRadius = new CornerRadius(albg);
                         _eaBRD.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         _eaBRD.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         _eaBRD.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -449,7 +449,7 @@ namespace Horoscope
             Border bdr_ChartBorder1;
             bdr_ChartBorder1 = new Border();
             bdr_ChartBorder1.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bdr_ChartBorder1.CornerRadius = new CornerRadius(BorderRadius);
+            bdr_ChartBorder1.CornerRadius = new CornerRadius(albg);
             bdr_ChartBorder1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bdr_ChartBorder1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr_ChartBorder1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -462,7 +462,7 @@ namespace Horoscope
 
             bdr_ChartBorder1 = new Border();
             bdr_ChartBorder1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            bdr_ChartBorder1.CornerRadius = new CornerRadius(BorderRadius);
+            bdr_ChartBorder1.CornerRadius = new CornerRadius(albg);
             bdr_ChartBorder1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bdr_ChartBorder1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr_ChartBorder1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -472,7 +472,7 @@ namespace Horoscope
             rc.Children.Add(bdr_ChartBorder1);
             // albc chooses the frame. When it is set, chk draws a full border around the grid;
             // otherwise only side lines are drawn inside the grid.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 bdr_ChartBorder1 = new Border();
                 bdr_ChartBorder1.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -497,11 +497,11 @@ namespace Horoscope
 
             Border chk = new Border();
             // chk always wraps rc. Without albc it has no thickness and adds no line.
-            if (BordersEnabled)
+            if (albc)
             {
                 chk.BorderThickness = new Thickness(1, 1, 1, 1);
                 chk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                chk.CornerRadius = new CornerRadius(BorderRadius);
+                chk.CornerRadius = new CornerRadius(albg);
             }
 
 

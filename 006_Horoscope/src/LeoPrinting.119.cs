@@ -16,12 +16,12 @@ namespace Horoscope {
 
 				StartPage();
 				BaseOffset = 0;
-				ComputeScale(pageWidth, pageHeight);
-				double pageLeft = ScaleHorizontal(marginLeft), pageTop = ScaleVertical(top);
+				SetPageSize(pageWidth, pageHeight);
+				double pageLeft = ToPageX(marginLeft), pageTop = ToPageY(top);
 				double dblMargin = paddingUnit;
 				// The scale factor is the smaller of paddingUnit and RowScale.
-				if (paddingUnit > MarginUnit)
-						dblMargin = MarginUnit;
+				if (paddingUnit > RowScale)
+						dblMargin = RowScale;
 
 				// Types 0 and 11 share one set of font sizes. Any other type gets larger small and
 				// cell fonts and bases the second title on HeadingBaseSize.
@@ -117,7 +117,7 @@ namespace Horoscope {
 				cntrl.FontSize = TitleFontSize;
 				cntrl.FontFamily = Fonts.TextFamily08;
 				cntrl.FontWeight = FontWeights.Bold;
-				cntrl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				cntrl.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(cntrl, mrw - 1);
 				Grid.SetRowSpan(cntrl, 2);
 				Grid.SetColumn(cntrl, 0);
@@ -150,14 +150,14 @@ namespace Horoscope {
 
 						// The subtitle rows are fixed at 16 * RowScale, while the table rows share
 						// the remaining height.
-						grd.RowDefinitions[mrw].Height = new GridLength(16 * MarginUnit);
+						grd.RowDefinitions[mrw].Height = new GridLength(16 * RowScale);
 						grd.RowDefinitions.Add(new RowDefinition());
 						mrw++;
 
-						grd.RowDefinitions[mrw].Height = new GridLength(16 * MarginUnit);
+						grd.RowDefinitions[mrw].Height = new GridLength(16 * RowScale);
 
 						cntrl = new TextBlock();
-						cntrl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+						cntrl.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 						Grid.SetRow(cntrl, mrw - 1);
 						Grid.SetRowSpan(cntrl, 2);
 						Grid.SetColumn(cntrl, 0);
@@ -167,7 +167,7 @@ namespace Horoscope {
 
 						Run rn = new Run();
 
-						rn.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+						rn.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
 						rn.FontFamily = Fonts.TextFamily11;
 						rn.FontSize = TitleFontSize2;
 						rn.FontWeight = FontWeights.Bold;
@@ -187,7 +187,7 @@ namespace Horoscope {
 
 						// This reads the direction from whatever active set is current at this
 						// point, because the reference set is only installed further down.
-						rn.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+						rn.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
 						rn.FontFamily = Fonts.TextFamily11;
 						rn.FontSize = TitleFontSize2;
 						rn.FontWeight = FontWeights.Bold;
@@ -220,8 +220,8 @@ namespace Horoscope {
 
 						Border myLn = new Border();
 						myLn.BorderThickness = new Thickness(0, .25, 0, 0);
-						myLn.CornerRadius = new CornerRadius(BorderRadius);
-						myLn.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+						myLn.CornerRadius = new CornerRadius(BorderCornerRadius);
+						myLn.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						myLn.HorizontalAlignment = HorizontalAlignment.Stretch;
 						myLn.VerticalAlignment = VerticalAlignment.Bottom;
 						Grid.SetRow(myLn, mrw);
@@ -242,12 +242,12 @@ namespace Horoscope {
 						cntrl.FontSize = SmallFontSize2;
 						cntrl.FontFamily = Fonts.TextFamily06;
 						cntrl.FontWeight = FontWeights.Bold;
-						cntrl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+						cntrl.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 						Grid.SetRow(cntrl, mrw);
 						Grid.SetColumn(cntrl, 0);
 						cntrl.HorizontalAlignment = HorizontalAlignment.Center;
 						cntrl.VerticalAlignment = VerticalAlignment.Center;
-						cntrl.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchHMS"), ref LanguageStrings2)[1];
+						cntrl.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchHMS"), ref LanguageStrings2)[1];
 						grd.Children.Add(cntrl);
 
 
@@ -293,7 +293,7 @@ namespace Horoscope {
 										int sz4 = k;
 
 										cntrl = new TextBlock();
-										cntrl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+										cntrl.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 										Grid.SetRow(cntrl, mrw);
 										Grid.SetColumn(cntrl, sz4);
 										cntrl.HorizontalAlignment = HorizontalAlignment.Center;
@@ -321,8 +321,8 @@ namespace Horoscope {
 
 										myLn = new Border();
 										myLn.BorderThickness = new Thickness(0, .25, 0, 0);
-										myLn.CornerRadius = new CornerRadius(BorderRadius);
-										myLn.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+										myLn.CornerRadius = new CornerRadius(BorderCornerRadius);
+										myLn.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 										myLn.HorizontalAlignment = HorizontalAlignment.Stretch;
 										myLn.VerticalAlignment = VerticalAlignment.Top;
 										Grid.SetRow(myLn, mrw);
@@ -332,8 +332,8 @@ namespace Horoscope {
 
 										myLn = new Border();
 										myLn.BorderThickness = new Thickness(0, .25, 0, 0);
-										myLn.CornerRadius = new CornerRadius(BorderRadius);
-										myLn.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+										myLn.CornerRadius = new CornerRadius(BorderCornerRadius);
+										myLn.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 										myLn.HorizontalAlignment = HorizontalAlignment.Stretch;
 										myLn.VerticalAlignment = VerticalAlignment.Bottom;
 										Grid.SetRow(myLn, mrw);
@@ -352,7 +352,7 @@ namespace Horoscope {
 												cntrl = new TextBlock();
 												cntrl.FontSize = CellFontSize;
 												cntrl.FontFamily = Fonts.TextFamily25;
-												cntrl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+												cntrl.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 												Grid.SetRow(cntrl, mrw);
 												Grid.SetColumn(cntrl, sz4);
 												cntrl.HorizontalAlignment = HorizontalAlignment.Center;
@@ -386,7 +386,7 @@ namespace Horoscope {
 										else
 										{
 												cntrl = new TextBlock();
-												cntrl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+												cntrl.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 												Grid.SetRow(cntrl, mrw);
 												Grid.SetColumn(cntrl, sz4);
 												cntrl.HorizontalAlignment = HorizontalAlignment.Center;
@@ -436,7 +436,7 @@ namespace Horoscope {
 														cntrl = new TextBlock();
 														cntrl.FontSize = CellFontSize;
 														cntrl.FontFamily = Fonts.TextFamily25;
-														cntrl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+														cntrl.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 														Grid.SetRow(cntrl, mrw);
 														Grid.SetColumn(cntrl, 0);
 														cntrl.HorizontalAlignment = HorizontalAlignment.Center;
@@ -452,7 +452,7 @@ namespace Horoscope {
 												cntrl = new TextBlock();
 												cntrl.FontSize = CellFontSize;
 												cntrl.FontFamily = Fonts.TextFamily25;
-												cntrl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+												cntrl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 												Grid.SetRow(cntrl, mrw);
 												Grid.SetColumn(cntrl, sz4);
 												cntrl.HorizontalAlignment = HorizontalAlignment.Center;
@@ -467,7 +467,7 @@ namespace Horoscope {
 										{
 												myLn = new Border();
 												myLn.BorderThickness = new Thickness(.25, 0, 0, 0);
-												myLn.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+												myLn.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 												myLn.HorizontalAlignment = HorizontalAlignment.Right;
 												myLn.VerticalAlignment = VerticalAlignment.Stretch;
 												Grid.SetRow(myLn, sz);
@@ -480,7 +480,7 @@ namespace Horoscope {
 
 										myLn = new Border();
 										myLn.BorderThickness = new Thickness(.25, 0, 0, 0);
-										myLn.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+										myLn.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 										myLn.HorizontalAlignment = HorizontalAlignment.Right;
 										myLn.VerticalAlignment = VerticalAlignment.Stretch;
 										Grid.SetRow(myLn, sz);
@@ -506,8 +506,8 @@ namespace Horoscope {
 
 				Border myLnn = new Border();
 				myLnn.BorderThickness = new Thickness(0, .5, 0, 0);
-				myLnn.CornerRadius = new CornerRadius(BorderRadius);
-				myLnn.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				myLnn.CornerRadius = new CornerRadius(BorderCornerRadius);
+				myLnn.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				myLnn.HorizontalAlignment = HorizontalAlignment.Stretch;
 				myLnn.VerticalAlignment = VerticalAlignment.Top;
 				Grid.SetRow(myLnn, 2);
@@ -517,8 +517,8 @@ namespace Horoscope {
 
 				myLnn = new Border();
 				myLnn.BorderThickness = new Thickness(0, .5, 0, .5);
-				myLnn.CornerRadius = new CornerRadius(BorderRadius);
-				myLnn.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				myLnn.CornerRadius = new CornerRadius(BorderCornerRadius);
+				myLnn.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				myLnn.HorizontalAlignment = HorizontalAlignment.Stretch;
 				myLnn.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(myLnn, mrw + 1);
@@ -526,11 +526,11 @@ namespace Horoscope {
 				Grid.SetColumnSpan(myLnn, 9);
 				grd.Children.Add(myLnn);
 
-				if (!BordersEnabled)
+				if (!UseOuterBorder)
 				{
 						myLnn = new Border();
 						myLnn.BorderThickness = new Thickness(.5, 0, .5, 0);
-						myLnn.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+						myLnn.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						myLnn.HorizontalAlignment = HorizontalAlignment.Left;
 						myLnn.VerticalAlignment = VerticalAlignment.Stretch;
 						Grid.SetRow(myLnn, 2);
@@ -540,7 +540,7 @@ namespace Horoscope {
 
 						myLnn = new Border();
 						myLnn.BorderThickness = new Thickness(.5, 0, .5, 0);
-						myLnn.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+						myLnn.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 						myLnn.HorizontalAlignment = HorizontalAlignment.Right;
 						myLnn.VerticalAlignment = VerticalAlignment.Stretch;
 						Grid.SetRow(myLnn, 2);
@@ -552,11 +552,11 @@ namespace Horoscope {
 				Border myLn1 = new Border();
 				// Without the outer border this Border only wraps the grid, and the side rules
 				// drawn above take its place.
-				if (BordersEnabled)
+				if (UseOuterBorder)
 				{
 						myLn1.BorderThickness = new Thickness(1, 1, 1, 1);
-						myLn1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-						myLn1.CornerRadius = new CornerRadius(BorderRadius);
+						myLn1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+						myLn1.CornerRadius = new CornerRadius(BorderCornerRadius);
 				}
 
 				// From here on sz holds the column count, 9, for the rule helpers.

@@ -24,18 +24,18 @@ namespace Horoscope
             double bottomMargin = marginBottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
+            amrt(pageWidth, pageHeight);
             // Only the left and top margins go through amrx and amry. The right and bottom margins
             // are used as given.
-            double leftOffset = ScaleHorizontal(leftMargin);
-            double topOffset = ScaleVertical(marginTop);
+            double leftOffset = amrx(leftMargin);
+            double topOffset = amry(marginTop);
             // Fonts use paddingUnit capped at alcl, while column widths use paddingUnit uncapped.
             // For example, paddingUnit 1.5 and alcl 1.2 give 69-unit columns but fonts scaled by
             // 1.2.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // Sizes are truncated to int. For example, (10 + 2 + 0) * 1.2 = 14.4 gives 14.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
@@ -57,7 +57,7 @@ namespace Horoscope
             // Column 0 holds the year and columns 1 to 13 are fortnight columns. The total width
             // is 42 + 13 * 46 = 640 times paddingUnit.
             Grid firstGrid = new Grid();
-            firstGrid.Width = pageWidth * WidthScale;
+            firstGrid.Width = pageWidth * alci;
             firstGrid.Height = pageHeight * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             column.Width = new GridLength(42d * paddingUnit);
@@ -102,7 +102,7 @@ namespace Horoscope
             column.Width = new GridLength(46d * paddingUnit);
             firstGrid.ColumnDefinitions.Add(column);
             Grid secondGrid = new Grid();
-            secondGrid.Width = pageWidth * WidthScale;
+            secondGrid.Width = pageWidth * alci;
             secondGrid.Height = pageHeight * HeightScale;
             column = new ColumnDefinition();
             column.Width = new GridLength(42d * paddingUnit);
@@ -156,7 +156,7 @@ namespace Horoscope
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             pageGrid.Margin = new Thickness(leftOffset, topOffset, rightMargin, bottomMargin);
-            pageGrid.Width = pageWidth * WidthScale;
+            pageGrid.Width = pageWidth * alci;
             pageGrid.Height = pageHeight * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -173,39 +173,39 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = TitleFontSize;
             text.FontWeight = FontWeights.Bold;
-            text.FontFamily = Fonts.TextFamily05;
+            text.FontFamily = Fonts.zbp;
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0d, BorderPadRight, 0d);
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Margin = new Thickness(albd, 0d, albe, 0d);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, firstRow);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
             // The two grids carry different titles, taken from entries 4 and 5 of the same
             // resource.
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[4];
+            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[4];
             firstGrid.Children.Add(text);
             secondGrid.RowDefinitions.Add(new RowDefinition());
             secondRow++;
             text = new TextBlock();
             text.FontSize = TitleFontSize;
             text.FontWeight = FontWeights.Bold;
-            text.FontFamily = Fonts.TextFamily05;
+            text.FontFamily = Fonts.zbp;
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0d, BorderPadRight, 0d);
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Margin = new Thickness(albd, 0d, albe, 0d);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, secondRow);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[5];
+            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[5];
             secondGrid.Children.Add(text);
             firstGrid.RowDefinitions.Add(new RowDefinition());
             firstRow++;
             text = new TextBlock();
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0d, BorderPadRight, 0d);
+            text.Margin = new Thickness(albd, 0d, albe, 0d);
             Grid.SetRow(text, firstRow);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
@@ -217,50 +217,50 @@ namespace Horoscope
                 run = new Run();
                 run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.zdx;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = "(";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = SmallFontSize2;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                run.FontFamily = Fonts.zbp;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.zdx;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = startDate.Year.ToString() + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = SmallFontSize2;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                run.FontFamily = Fonts.zbp;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.zdx;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = (startDate.Year + 49).ToString() + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = SmallFontSize2;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                run.FontFamily = Fonts.zbp;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.zdx;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = ")";
                 text.Inlines.Add(run);
                 firstGrid.Children.Add(text);
@@ -269,9 +269,9 @@ namespace Horoscope
             {
                 run = new Run();
                 run.FontSize = SmallFontSize2;
-                run.FontFamily = Fonts.TextFamily05;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run.Text = "("+ GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] +" "+ GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +" " +startDate.Year.ToString()+" "+ GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9]+" "+(startDate.Year + 49).ToString() + ")";
+                run.FontFamily = Fonts.zbp;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run.Text = "("+ ChartData.SplitResourceText(akum.GetString("tKPTable"), ref akum)[8] +" "+ ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +" " +startDate.Year.ToString()+" "+ ChartData.SplitResourceText(akum.GetString("tKPTable"), ref akum)[9]+" "+(startDate.Year + 49).ToString() + ")";
                 text.Inlines.Add(run);
                 firstGrid.Children.Add(text);
             }
@@ -280,7 +280,7 @@ namespace Horoscope
             text = new TextBlock();
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0d, BorderPadRight, 0d);
+            text.Margin = new Thickness(albd, 0d, albe, 0d);
             Grid.SetRow(text, secondRow);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
@@ -289,50 +289,50 @@ namespace Horoscope
                 run = new Run();
                 run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.zdx;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = "(";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = SmallFontSize2;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                run.FontFamily = Fonts.zbp;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.zdx;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = startDate.Year.ToString() + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = SmallFontSize2;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                run.FontFamily = Fonts.zbp;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.zdx;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = (startDate.Year + 49).ToString() + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = SmallFontSize2;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                run.FontFamily = Fonts.zbp;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.zdx;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = ")";
                 text.Inlines.Add(run);
                 secondGrid.Children.Add(text);
@@ -341,9 +341,9 @@ namespace Horoscope
             {
                 run = new Run();
                 run.FontSize = SmallFontSize2;
-                run.FontFamily = Fonts.TextFamily05;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (startDate.Year + 49).ToString() + ")";
+                run.FontFamily = Fonts.zbp;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run.Text = "(" + ChartData.SplitResourceText(akum.GetString("tKPTable"), ref akum)[8] + " " + ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + startDate.Year.ToString() + " " + ChartData.SplitResourceText(akum.GetString("tKPTable"), ref akum)[9] + " " + (startDate.Year + 49).ToString() + ")";
                 text.Inlines.Add(run);
                 secondGrid.Children.Add(text);
             }
@@ -352,26 +352,26 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = SmallFontSize2;
             text.FontWeight = FontWeights.Bold;
-            text.FontFamily = Fonts.TextFamily08;
+            text.FontFamily = Fonts.zby;
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, firstRow);
             Grid.SetColumn(text, 0);
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
+            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4];
             firstGrid.Children.Add(text);
             secondGrid.RowDefinitions.Add(new RowDefinition());
             secondRow++;
             text = new TextBlock();
             text.FontSize = SmallFontSize2;
             text.FontWeight = FontWeights.Bold;
-            text.FontFamily = Fonts.TextFamily08;
+            text.FontFamily = Fonts.zby;
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, secondRow);
             Grid.SetColumn(text, 0);
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
+            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4];
             secondGrid.Children.Add(text);
             // Month headers wrap through FestivalNames with a floor remainder. Indices 9 to 15 map
             // to 9, 10, 11, 0, 1, 2, 3, each spanning two columns from column 1, so the last month
@@ -382,10 +382,10 @@ namespace Horoscope
                 text = new TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.FontWeight = FontWeights.Bold;
-                text.FontFamily = Fonts.TextFamily08;
+                text.FontFamily = Fonts.zby;
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, firstRow);
                 Grid.SetColumn(text, i * 2 + 1);
                 Grid.SetColumnSpan(text, 2);
@@ -400,10 +400,10 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = SmallFontSize2;
             text.FontWeight = FontWeights.Bold;
-            text.FontFamily = Fonts.TextFamily08;
+            text.FontFamily = Fonts.zby;
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, secondRow);
             Grid.SetColumn(text, 1);
             text.Text = FestivalNames[(int)CalculationHelpers.FloorRemainderFloat(monthIndex, 12f)];
@@ -414,10 +414,10 @@ namespace Horoscope
                 text = new TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.FontWeight = FontWeights.Bold;
-                text.FontFamily = Fonts.TextFamily08;
+                text.FontFamily = Fonts.zby;
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, secondRow);
                 Grid.SetColumn(text, i * 2);
                 Grid.SetColumnSpan(text, 2);
@@ -430,13 +430,13 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = SmallFontSize2;
             text.FontWeight = FontWeights.Bold;
-            text.FontFamily = Fonts.TextFamily08;
+            text.FontFamily = Fonts.zby;
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, firstRow);
             Grid.SetColumn(text, 0);
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
             firstGrid.Children.Add(text);
             // Odd columns carry fortnight name [1] and even columns carry [0]. Column 13 gets only
             // [1], since the month's other half is column 1 of the second grid.
@@ -445,26 +445,26 @@ namespace Horoscope
                 text = new TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.FontWeight = FontWeights.Bold;
-                text.FontFamily = Fonts.TextFamily08;
+                text.FontFamily = Fonts.zby;
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, firstRow);
                 Grid.SetColumn(text, i * 2 + 1);
-                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
+                text.Text = ChartData.SplitResourceText(akum.GetString("AstroPakshaNm"), ref akum)[1];
                 firstGrid.Children.Add(text);
                 if (i < 6)
                 {
                     text = new TextBlock();
                     text.FontSize = SmallFontSize2;
                     text.FontWeight = FontWeights.Bold;
-                    text.FontFamily = Fonts.TextFamily08;
+                    text.FontFamily = Fonts.zby;
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Grid.SetRow(text, firstRow);
                     Grid.SetColumn(text, i * 2 + 2);
-                    text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
+                    text.Text = ChartData.SplitResourceText(akum.GetString("AstroPakshaNm"), ref akum)[0];
                     firstGrid.Children.Add(text);
                 }
             }
@@ -473,13 +473,13 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = SmallFontSize2;
             text.FontWeight = FontWeights.Bold;
-            text.FontFamily = Fonts.TextFamily08;
+            text.FontFamily = Fonts.zby;
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, secondRow);
             Grid.SetColumn(text, 0);
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
             secondGrid.Children.Add(text);
             // The order is reversed from the first grid because each month here starts on an even
             // column. Column 1 holds [0], completing the month that was split at the first grid's
@@ -489,26 +489,26 @@ namespace Horoscope
                 text = new TextBlock();
                 text.FontSize = SmallFontSize2;
                 text.FontWeight = FontWeights.Bold;
-                text.FontFamily = Fonts.TextFamily08;
+                text.FontFamily = Fonts.zby;
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, secondRow);
                 Grid.SetColumn(text, i * 2 + 1);
-                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
+                text.Text = ChartData.SplitResourceText(akum.GetString("AstroPakshaNm"), ref akum)[0];
                 secondGrid.Children.Add(text);
                 if (i < 6)
                 {
                     text = new TextBlock();
                     text.FontSize = SmallFontSize2;
                     text.FontWeight = FontWeights.Bold;
-                    text.FontFamily = Fonts.TextFamily08;
+                    text.FontFamily = Fonts.zby;
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Grid.SetRow(text, secondRow);
                     Grid.SetColumn(text, i * 2 + 2);
-                    text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
+                    text.Text = ChartData.SplitResourceText(akum.GetString("AstroPakshaNm"), ref akum)[1];
                     secondGrid.Children.Add(text);
                 }
             }
@@ -534,8 +534,8 @@ namespace Horoscope
                 firstRow++;
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, firstRow);
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -545,8 +545,8 @@ namespace Horoscope
                 secondRow++;
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, secondRow);
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -621,10 +621,10 @@ namespace Horoscope
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         dayRun = new Run();
-                        dayRun.FontFamily = Fonts.TextFamily25;
+                        dayRun.FontFamily = Fonts.zdx;
                         dayRun.Text = "----";
                         dayRun.FontSize = CellFontSize;
-                        dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text.Inlines.Add(dayRun);
                         Grid.SetColumn(text, leading + 1);
                         Grid.SetRow(text, firstRow);
@@ -657,16 +657,16 @@ namespace Horoscope
                                 lateCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 lateCell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                 dayRun = new Run();
-                                dayRun.FontFamily = Fonts.TextFamily25;
+                                dayRun.FontFamily = Fonts.zdx;
                                 dayRun.Text = eventDate.Day.ToString();
                                 dayRun.FontSize = CellFontSize;
-                                dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 lateCell.Inlines.Add(dayRun);
                                 dayRun = new Run();
-                                dayRun.FontFamily = Fonts.TextFamily11;
+                                dayRun.FontFamily = Fonts.zch;
                                 dayRun.Text = monthName;
                                 dayRun.FontSize = SmallFontSize2;
-                                dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 lateCell.Inlines.Add(dayRun);
                             }
                             else
@@ -676,16 +676,16 @@ namespace Horoscope
                                 earlyCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 earlyCell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                 dayRun = new Run();
-                                dayRun.FontFamily = Fonts.TextFamily25;
+                                dayRun.FontFamily = Fonts.zdx;
                                 dayRun.Text = eventDate.Day.ToString();
                                 dayRun.FontSize = CellFontSize;
-                                dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 earlyCell.Inlines.Add(dayRun);
                                 dayRun = new Run();
-                                dayRun.FontFamily = Fonts.TextFamily11;
+                                dayRun.FontFamily = Fonts.zch;
                                 dayRun.Text = monthName;
                                 dayRun.FontSize = SmallFontSize2;
-                                dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 earlyCell.Inlines.Add(dayRun);
                             }
                         }
@@ -718,12 +718,12 @@ namespace Horoscope
                                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                 text.Margin = new Thickness(1d, 0d, 1d, 0d);
-                                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 dayRun = new Run();
-                                dayRun.FontFamily = Fonts.TextFamily25;
+                                dayRun.FontFamily = Fonts.zdx;
                                 dayRun.Text = "/" + eventDate.Day.ToString();
                                 dayRun.FontSize = CellFontSize;
-                                dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 // Appends "/day month" to the cell kept by the last type-1 entry
                                 // with tithi above 15, so both dates share one cell. The pairing
                                 // depends on that type-1 entry coming earlier in the same year's
@@ -731,10 +731,10 @@ namespace Horoscope
                                 // empty cell created ahead of the loop.
                                 lateCell.Inlines.Add(dayRun);
                                 dayRun = new Run();
-                                dayRun.FontFamily = Fonts.TextFamily11;
+                                dayRun.FontFamily = Fonts.zch;
                                 dayRun.Text = monthName;
                                 dayRun.FontSize = SmallFontSize2;
-                                dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 lateCell.Inlines.Add(dayRun);
                                 // A WPF element can have only one parent, so each kept cell can
                                 // become a Viewbox child only once. Two type-2 late entries in a
@@ -757,18 +757,18 @@ namespace Horoscope
                                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                 text.Margin = new Thickness(1d, 0d, 1d, 0d);
-                                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 dayRun = new Run();
-                                dayRun.FontFamily = Fonts.TextFamily25;
+                                dayRun.FontFamily = Fonts.zdx;
                                 dayRun.Text = "/" + eventDate.Day.ToString();
                                 dayRun.FontSize = CellFontSize;
-                                dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 earlyCell.Inlines.Add(dayRun);
                                 dayRun = new Run();
-                                dayRun.FontFamily = Fonts.TextFamily11;
+                                dayRun.FontFamily = Fonts.zch;
                                 dayRun.Text = monthName;
                                 dayRun.FontSize = SmallFontSize2;
-                                dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 earlyCell.Inlines.Add(dayRun);
                                 earlyBox.Child = earlyCell;
                                 Grid.SetColumn(earlyBox, cellColumn);
@@ -786,16 +786,16 @@ namespace Horoscope
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         dayRun = new Run();
-                        dayRun.FontFamily = Fonts.TextFamily25;
+                        dayRun.FontFamily = Fonts.zdx;
                         dayRun.Text = eventDate.Day.ToString() + " ";
                         dayRun.FontSize = CellFontSize;
-                        dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text.Inlines.Add(dayRun);
                         dayRun = new Run();
-                        dayRun.FontFamily = Fonts.TextFamily11;
+                        dayRun.FontFamily = Fonts.zch;
                         dayRun.Text = monthName;
                         dayRun.FontSize = SmallFontSize2;
-                        dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text.Inlines.Add(dayRun);
                     }
 
@@ -838,10 +838,10 @@ namespace Horoscope
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     dayRun = new Run();
-                    dayRun.FontFamily = Fonts.TextFamily25;
+                    dayRun.FontFamily = Fonts.zdx;
                     dayRun.Text = "----";
                     dayRun.FontSize = CellFontSize;
-                    dayRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    dayRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     text.Inlines.Add(dayRun);
                     Grid.SetColumn(text, trailing);
                     Grid.SetRow(text, secondRow);
@@ -853,8 +853,8 @@ namespace Horoscope
             Border border;
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(albg);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(border, 0);
@@ -863,8 +863,8 @@ namespace Horoscope
             firstGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(albg);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(border, 1);
@@ -873,8 +873,8 @@ namespace Horoscope
             firstGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(albg);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             // Starts at column 1 so the line under the month names does not cross the label
@@ -885,8 +885,8 @@ namespace Horoscope
             firstGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(albg);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(border, 3);
@@ -900,8 +900,8 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0d, 0d, 0d, 0.5);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                border.CornerRadius = new CornerRadius(albg);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.zab);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 Grid.SetRow(border, i * 4 + 4);
@@ -917,7 +917,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 2);
@@ -932,7 +932,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0d, 0d, 0d);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 2);
@@ -947,7 +947,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0d, 0d, 0d);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -958,11 +958,11 @@ namespace Horoscope
             // When albc is false, the outer left, right and bottom lines are drawn here. When albc
             // is true, the frame set up below draws all four sides instead, so the table is closed
             // either way.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 0);
@@ -971,7 +971,7 @@ namespace Horoscope
                 firstGrid.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 0);
@@ -980,8 +980,8 @@ namespace Horoscope
                 firstGrid.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(albg);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(border, firstRow);
@@ -991,8 +991,8 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(albg);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(border, 0);
@@ -1001,8 +1001,8 @@ namespace Horoscope
             secondGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(albg);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(border, 1);
@@ -1011,8 +1011,8 @@ namespace Horoscope
             secondGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(albg);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(border, 2);
@@ -1021,8 +1021,8 @@ namespace Horoscope
             secondGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(albg);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(border, 3);
@@ -1033,8 +1033,8 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0d, 0d, 0d, 0.5);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                border.CornerRadius = new CornerRadius(albg);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.zab);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 Grid.SetRow(border, i * 4 + 4);
@@ -1048,7 +1048,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 2);
@@ -1063,7 +1063,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0d, 0d, 0d);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1076,7 +1076,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0d, 0d, 0d);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 2);
@@ -1084,11 +1084,11 @@ namespace Horoscope
                 Grid.SetRowSpan(border, secondRow);
                 secondGrid.Children.Add(border);
             }
-            if (!BordersEnabled)
+            if (!albc)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 0);
@@ -1097,7 +1097,7 @@ namespace Horoscope
                 secondGrid.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 0);
@@ -1106,8 +1106,8 @@ namespace Horoscope
                 secondGrid.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(albg);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(border, secondRow);
@@ -1116,11 +1116,11 @@ namespace Horoscope
                 secondGrid.Children.Add(border);
             }
             Border frame = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new CornerRadius(albg);
             }
             int ruleRow = 5;
             AddRangeRowRules(ref firstGrid, 2, ruleRow + 1, firstRow);
@@ -1157,13 +1157,13 @@ namespace Horoscope
             // The second grid gets a fresh page, set up the same way as the first.
             StartPage();
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
+            amrt(pageWidth, pageHeight);
             pageGrid = new Grid();
             pageGrid.RowDefinitions.Add(new RowDefinition());
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
             pageGrid.Margin = new Thickness(leftOffset, topOffset, rightMargin, bottomMargin);
-            pageGrid.Width = pageWidth * WidthScale;
+            pageGrid.Width = pageWidth * alci;
             pageGrid.Height = pageHeight * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -1171,11 +1171,11 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.Stretch = Stretch.Fill;
             frame = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new CornerRadius(albg);
             }
             ruleRow = 5;
             // firstRow is passed for the second grid as well. Both counters advanced together from

@@ -24,17 +24,17 @@ namespace Horoscope
 
 			KSIScale(Width, Height);
 
-			double scaledLeft = PaddingUnit(_MarginLeft);
-			double scaledTop = ScaleY(MarginTop);
+			double scaledLeft = ScaleHorizontal(_MarginLeft);
+			double scaledTop = ScaleVertical(MarginTop);
 
 			// The cap affects only the font sizes taken from zoom. Column widths and rule lengths
 			// use zGhatak directly, so above MaxZoom the columns keep growing while the text stays
 			// at the capped size. zGhatak itself is left unchanged.
 			double zoom = zGhatak;
 
-			if (zGhatak > MarginUnit)
+			if (zGhatak > MaxZoom)
 			{
-				zoom = MarginUnit;
+				zoom = MaxZoom;
 			}
 
 			// The int cast truncates toward zero rather than rounding. For example, (9 + 2) * 1.4
@@ -60,11 +60,11 @@ namespace Horoscope
 			// must contain that Minus text, or taking index 1 of the split throws. Any text after
 			// a second occurrence is dropped. lGhatak needs at least 11 items and PrnAstroHeader
 			// at least 8.
-			string _labs = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[7] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[3] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[4].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[4].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[5].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[5].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[6].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[6].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[7].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[7].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[8].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[8].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[9].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[9].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[10];
+			string _labs = ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[7] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[3] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[4].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[4].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[5].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[5].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[6].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[6].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[7].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[7].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[8].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[8].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[9].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[9].Split(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[10];
 			// Below, HeaderTexts[1] to HeaderTexts[17] label the rows in the order the pieces were
 			// joined. HeaderTexts[0] is not read in this method.
 			arr.HeaderTexts =
-				GlobalState.ExpandTemplateSegments(_labs, ref LanguageResources);
+				ChartData.SplitResourceText(_labs, ref LanguageResources);
 
 			// The table and the outer grid both take this same size.
 			table.Width = Width * WidthScale;
@@ -126,13 +126,13 @@ namespace Horoscope
 
 			TextBlock _tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
@@ -140,7 +140,7 @@ namespace Horoscope
 			// enclosing TextBlock.
 			Run _label = new Run();
 			_label.Text = HeaderTexts[1];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			Border _border = new Border();
@@ -155,7 +155,7 @@ namespace Horoscope
 				// Only the top edge is drawn, 0.25 units thick, inside a box 1 unit high and
 				// centred vertically.
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -172,10 +172,10 @@ namespace Horoscope
 			// The value TextBlock sets no FontSize of its own. Each Run carries its own size, so
 			// the colon uses CellFontSize and the value uses SmallFontSize2; the two can differ.
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -186,14 +186,14 @@ namespace Horoscope
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
 			// The colon uses the label colour, DegreeColor, while the value uses TextColor.
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -203,19 +203,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[2];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -226,7 +226,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -243,10 +243,10 @@ namespace Horoscope
 			valueText = ghatakData[1] + "-" + ghatakData[2] + "-" + ghatakData[3];
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -256,14 +256,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -272,19 +272,19 @@ namespace Horoscope
 			row++;
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[3];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -293,7 +293,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -309,10 +309,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -322,14 +322,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -339,19 +339,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[4];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -360,7 +360,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -375,10 +375,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -388,14 +388,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -405,19 +405,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[5];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -426,7 +426,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -441,10 +441,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -454,14 +454,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -471,19 +471,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[6];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -492,7 +492,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -507,10 +507,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -520,14 +520,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -537,19 +537,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[7];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -558,7 +558,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -573,10 +573,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -586,14 +586,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -603,19 +603,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[8];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -624,7 +624,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -639,10 +639,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -652,14 +652,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -669,19 +669,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[9];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -690,7 +690,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -706,10 +706,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -719,14 +719,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -736,19 +736,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[10];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -757,7 +757,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -771,10 +771,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -784,14 +784,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -801,19 +801,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[11];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -822,7 +822,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -836,10 +836,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -849,14 +849,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -866,19 +866,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[12];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -887,7 +887,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -901,10 +901,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -914,14 +914,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -931,19 +931,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[13];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -952,7 +952,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -966,10 +966,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -979,14 +979,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -995,19 +995,19 @@ namespace Horoscope
 			row++;
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[14];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -1016,7 +1016,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -1030,10 +1030,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -1043,14 +1043,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -1060,19 +1060,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[15];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -1081,7 +1081,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -1095,10 +1095,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -1108,14 +1108,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -1125,19 +1125,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[16];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -1146,7 +1146,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -1160,10 +1160,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -1173,14 +1173,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -1190,19 +1190,19 @@ namespace Horoscope
 
 			_tb = new TextBlock();
 			_tb.FontSize = LabelFontSize;
-			_tb.FontFamily = Fonts.TextFamily08;
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			_tb.FontFamily = Fonts.LabelFont;
+			_tb.FontWeight = GetFontWeight(Fonts.LabelStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.LabelStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			Grid.SetRow(_tb, row);
 			Grid.SetColumn(_tb, 0);
 
 			_label = new Run();
 			_label.Text = HeaderTexts[17];
-			_label.FontFamily = Fonts.TextFamily08;
+			_label.FontFamily = Fonts.LabelFont;
 			_tb.Inlines.Add(_label);
 
 			if (!BoxedLayout)
@@ -1211,7 +1211,7 @@ namespace Horoscope
 				_border.Width = 145 * zGhatak;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Center;
 				_border.Margin = new Thickness(3, 0, 1, 0);
@@ -1225,10 +1225,10 @@ namespace Horoscope
 
 
 			_tb = new TextBlock();
-			_tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			_tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			_tb.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			_tb.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			_tb.HorizontalAlignment = HorizontalAlignment.Left;
-			_tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			_tb.Margin = new Thickness(TextIndent, 0, 0, 0);
 			_tb.VerticalAlignment = VerticalAlignment.Center;
 
 			Grid.SetRow(_tb, row);
@@ -1238,14 +1238,14 @@ namespace Horoscope
 			_label.FontFamily = Fonts.PlainFont;
 			_label.FontSize = CellFontSize;
 			_label.Text = ": ";
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			_tb.Inlines.Add(_label);
 
 			_label = new Run();
 			_label.FontFamily = Fonts.ValueFont;
 			_label.FontSize = SmallFontSize2;
 			_label.Text = valueText;
-			_label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			_label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 			_tb.Inlines.Add(_label);
 
 			table.Children.Add(_tb);
@@ -1257,8 +1257,8 @@ namespace Horoscope
 			if (BoxedLayout)
 			{
 				_border.BorderThickness = new Thickness(1, 1, 1, 1);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-				_border.CornerRadius = new CornerRadius(BorderRadius);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+				_border.CornerRadius = new CornerRadius(CornerSize);
 			}
 			int brdr_sz = 1;
 			// row + 1 is the row count, 17, because row holds the last index. The next call

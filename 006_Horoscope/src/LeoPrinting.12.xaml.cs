@@ -22,13 +22,13 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             InitPageScale(width, height);
-            double leftMargin = ScaleHorizontal(leftEdge);
+            double leftMargin = ToLeftMargin(leftEdge);
             double topMargin = ToTopMargin(top);
-            double scale = PaddingUnit;
+            double scale = ScaleFactor;
             // The cap applies only to the font sizes below. Column widths and the unboxed rule
             // widths still use the uncapped ScaleFactor. On a large page the columns keep widening
             // while the text stops growing.
-            if (PaddingUnit > MaxScaleFactor) { scale = MaxScaleFactor; }
+            if (ScaleFactor > MaxScaleFactor) { scale = MaxScaleFactor; }
             // The int cast truncates rather than rounds. With a base of 8, Padding of 1 and scale
             // 1.5, (8 + 1) * 1.5 = 13.5 gives 13.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -65,12 +65,12 @@ namespace Horoscope
             // ScaleFactor 2). They use no star sizing, so they do not stretch to fill grd's width.
             ColumnDefinition cd = new ColumnDefinition
             {
-                Width = new GridLength(125 * PaddingUnit)
+                Width = new GridLength(125 * ScaleFactor)
             };
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition
             {
-                Width = new GridLength(135 * PaddingUnit)
+                Width = new GridLength(135 * ScaleFactor)
             };
             grd.ColumnDefinitions.Add(cd);
             // Starts at -1 so that the first increment gives row 0. Each row adds a RowDefinition
@@ -97,25 +97,25 @@ namespace Horoscope
             TextBlock txtBlock = new TextBlock
             {
                 FontSize = LabelFontSize,
-                FontFamily = Fonts.TextFamily03,
-                FontWeight = GetFontWeight(Fonts.TextStyle03),
-                FontStyle = GetFontStyle(Fonts.TextStyle03),
+                FontFamily = Fonts.LabelFamily,
+                FontWeight = GetFontWeight(Fonts.LabelStyle),
+                FontStyle = GetFontStyle(Fonts.LabelStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor)
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 0);
             // labels must hold at least ten entries, since the rows index up to labels[9]; a
             // shorter list throws here or in a later row.
-            Run run = new Run { Text = labels[0], FontFamily = Fonts.TextFamily03 }; txtBlock.Inlines.Add(run);
+            Run run = new Run { Text = labels[0], FontFamily = Fonts.LabelFamily }; txtBlock.Inlines.Add(run);
             Border border = new Border();
             // In the unboxed layout each label ends with a thin rule in place of grid lines. The
             // rule is a Border 1 unit high with only a 0.25 top edge, added inline after the label
             // text. Its width matches the 125 * ScaleFactor label column.
             if (!BoxedLayout)
             {
-                border.Width = 125 * PaddingUnit;
+                border.Width = 125 * ScaleFactor;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -132,17 +132,17 @@ namespace Horoscope
             // CellFontSize for the colon and value, SmallFontSize2 for the unit text.
             txtBlock = new TextBlock
             {
-                FontWeight = GetFontWeight(Fonts.TextStyle05),
-                FontStyle = GetFontStyle(Fonts.TextStyle05),
+                FontWeight = GetFontWeight(Fonts.ValueStyle),
+                FontStyle = GetFontStyle(Fonts.ValueStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 1);
             // The colon is drawn in the label colour but sits in the value column. The label
             // column holds only the label text and, when unboxed, its rule.
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             // DirectionLbl maps the coordinate's direction to an index into the expanded
             // DirectionLabelsFullNm list. That list needs an entry for every value DirectionLbl
             // can return.
@@ -153,22 +153,22 @@ namespace Horoscope
             txtBlock = new TextBlock
             {
                 FontSize = LabelFontSize,
-                FontFamily = Fonts.TextFamily03,
-                FontWeight = GetFontWeight(Fonts.TextStyle03),
-                FontStyle = GetFontStyle(Fonts.TextStyle03),
+                FontFamily = Fonts.LabelFamily,
+                FontWeight = GetFontWeight(Fonts.LabelStyle),
+                FontStyle = GetFontStyle(Fonts.LabelStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor)
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 0);
-            run = new Run { Text = labels[1], FontFamily = Fonts.TextFamily03 }; txtBlock.Inlines.Add(run);
+            run = new Run { Text = labels[1], FontFamily = Fonts.LabelFamily }; txtBlock.Inlines.Add(run);
             if (!BoxedLayout)
             {
                 // Each row needs a fresh Border. A WPF element can have only one parent, so adding
                 // the previous row's Border again would throw.
                 border = new Border();
-                border.Width = 125 * PaddingUnit;
+                border.Width = 125 * ScaleFactor;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -181,15 +181,15 @@ namespace Horoscope
             valueText = GlobalFunction.ActiveSet.Longitude.LatLongToStrShort();
             txtBlock = new TextBlock
             {
-                FontWeight = GetFontWeight(Fonts.TextStyle05),
-                FontStyle = GetFontStyle(Fonts.TextStyle05),
+                FontWeight = GetFontWeight(Fonts.ValueStyle),
+                FontStyle = GetFontStyle(Fonts.ValueStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 1);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             run = new Run { FontFamily = Fonts.UnitFamily, Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)], FontSize = SmallFontSize2, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             grd.Children.Add(txtBlock);
             grd.RowDefinitions.Add(new RowDefinition());
@@ -197,20 +197,20 @@ namespace Horoscope
             txtBlock = new TextBlock
             {
                 FontSize = LabelFontSize,
-                FontFamily = Fonts.TextFamily03,
-                FontWeight = GetFontWeight(Fonts.TextStyle03),
-                FontStyle = GetFontStyle(Fonts.TextStyle03),
+                FontFamily = Fonts.LabelFamily,
+                FontWeight = GetFontWeight(Fonts.LabelStyle),
+                FontStyle = GetFontStyle(Fonts.LabelStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor)
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 0);
-            run = new Run { Text = labels[2], FontFamily = Fonts.TextFamily03 }; txtBlock.Inlines.Add(run);
+            run = new Run { Text = labels[2], FontFamily = Fonts.LabelFamily }; txtBlock.Inlines.Add(run);
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * PaddingUnit;
+                border.Width = 125 * ScaleFactor;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -225,15 +225,15 @@ namespace Horoscope
             valueText = GlobalFunction.ActiveSet.Zone.LatLongToStrShort();
             txtBlock = new TextBlock
             {
-                FontWeight = GetFontWeight(Fonts.TextStyle05),
-                FontStyle = GetFontStyle(Fonts.TextStyle05),
+                FontWeight = GetFontWeight(Fonts.ValueStyle),
+                FontStyle = GetFontStyle(Fonts.ValueStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 1);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             run = new Run { FontFamily = Fonts.UnitFamily, Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)], FontSize = SmallFontSize2, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             grd.Children.Add(txtBlock);
             grd.RowDefinitions.Add(new RowDefinition());
@@ -241,20 +241,20 @@ namespace Horoscope
             txtBlock = new TextBlock
             {
                 FontSize = LabelFontSize,
-                FontFamily = Fonts.TextFamily03,
-                FontWeight = GetFontWeight(Fonts.TextStyle03),
-                FontStyle = GetFontStyle(Fonts.TextStyle03),
+                FontFamily = Fonts.LabelFamily,
+                FontWeight = GetFontWeight(Fonts.LabelStyle),
+                FontStyle = GetFontStyle(Fonts.LabelStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor)
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 0);
-            run = new Run { Text = labels[3], FontFamily = Fonts.TextFamily03 }; txtBlock.Inlines.Add(run);
+            run = new Run { Text = labels[3], FontFamily = Fonts.LabelFamily }; txtBlock.Inlines.Add(run);
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * PaddingUnit;
+                border.Width = 125 * ScaleFactor;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -270,15 +270,15 @@ namespace Horoscope
             helpers.FormatSignedHms(GlobalFunction.ActiveSet.TotCor - GlobalFunction.ActiveSet.TCor, out valueText);
             txtBlock = new TextBlock
             {
-                FontWeight = GetFontWeight(Fonts.TextStyle05),
-                FontStyle = GetFontStyle(Fonts.TextStyle05),
+                FontWeight = GetFontWeight(Fonts.ValueStyle),
+                FontStyle = GetFontStyle(Fonts.ValueStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 1);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             // Every time-based row, sunrise and sunset included, ends with TimeUnitLabels[0].
             run = new Run { FontFamily = Fonts.UnitFamily, Text = " " + TimeUnitLabels[0], FontSize = SmallFontSize2, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             grd.Children.Add(txtBlock);
@@ -287,20 +287,20 @@ namespace Horoscope
             txtBlock = new TextBlock
             {
                 FontSize = LabelFontSize,
-                FontFamily = Fonts.TextFamily03,
-                FontWeight = GetFontWeight(Fonts.TextStyle03),
-                FontStyle = GetFontStyle(Fonts.TextStyle03),
+                FontFamily = Fonts.LabelFamily,
+                FontWeight = GetFontWeight(Fonts.LabelStyle),
+                FontStyle = GetFontStyle(Fonts.LabelStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor)
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 0);
-            run = new Run { Text = labels[4], FontFamily = Fonts.TextFamily03 }; txtBlock.Inlines.Add(run);
+            run = new Run { Text = labels[4], FontFamily = Fonts.LabelFamily }; txtBlock.Inlines.Add(run);
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * PaddingUnit;
+                border.Width = 125 * ScaleFactor;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -313,15 +313,15 @@ namespace Horoscope
             helpers.FormatSignedHms(GlobalFunction.ActiveSet.TCor, out valueText);
             txtBlock = new TextBlock
             {
-                FontWeight = GetFontWeight(Fonts.TextStyle05),
-                FontStyle = GetFontStyle(Fonts.TextStyle05),
+                FontWeight = GetFontWeight(Fonts.ValueStyle),
+                FontStyle = GetFontStyle(Fonts.ValueStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 1);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             run = new Run { FontFamily = Fonts.UnitFamily, Text = " " + TimeUnitLabels[0], FontSize = SmallFontSize2, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             grd.Children.Add(txtBlock);
             grd.RowDefinitions.Add(new RowDefinition());
@@ -329,20 +329,20 @@ namespace Horoscope
             txtBlock = new TextBlock
             {
                 FontSize = LabelFontSize,
-                FontFamily = Fonts.TextFamily03,
-                FontWeight = GetFontWeight(Fonts.TextStyle03),
-                FontStyle = GetFontStyle(Fonts.TextStyle03),
+                FontFamily = Fonts.LabelFamily,
+                FontWeight = GetFontWeight(Fonts.LabelStyle),
+                FontStyle = GetFontStyle(Fonts.LabelStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor)
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 0);
-            run = new Run { Text = labels[5], FontFamily = Fonts.TextFamily03 }; txtBlock.Inlines.Add(run);
+            run = new Run { Text = labels[5], FontFamily = Fonts.LabelFamily }; txtBlock.Inlines.Add(run);
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * PaddingUnit;
+                border.Width = 125 * ScaleFactor;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -355,15 +355,15 @@ namespace Horoscope
             helpers.FormatSignedHms(equationOfTime, out valueText);
             txtBlock = new TextBlock
             {
-                FontWeight = GetFontWeight(Fonts.TextStyle05),
-                FontStyle = GetFontStyle(Fonts.TextStyle05),
+                FontWeight = GetFontWeight(Fonts.ValueStyle),
+                FontStyle = GetFontStyle(Fonts.ValueStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 1);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             run = new Run { FontFamily = Fonts.UnitFamily, Text = " " + TimeUnitLabels[0], FontSize = SmallFontSize2, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             grd.Children.Add(txtBlock);
             grd.RowDefinitions.Add(new RowDefinition());
@@ -371,20 +371,20 @@ namespace Horoscope
             txtBlock = new TextBlock
             {
                 FontSize = LabelFontSize,
-                FontFamily = Fonts.TextFamily03,
-                FontWeight = GetFontWeight(Fonts.TextStyle03),
-                FontStyle = GetFontStyle(Fonts.TextStyle03),
+                FontFamily = Fonts.LabelFamily,
+                FontWeight = GetFontWeight(Fonts.LabelStyle),
+                FontStyle = GetFontStyle(Fonts.LabelStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor)
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 0);
-            run = new Run { Text = labels[6], FontFamily = Fonts.TextFamily03 }; txtBlock.Inlines.Add(run);
+            run = new Run { Text = labels[6], FontFamily = Fonts.LabelFamily }; txtBlock.Inlines.Add(run);
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * PaddingUnit;
+                border.Width = 125 * ScaleFactor;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -397,15 +397,15 @@ namespace Horoscope
             helpers.FormatSignedHms(GlobalFunction.ActiveSet.Rlst, out valueText);
             txtBlock = new TextBlock
             {
-                FontWeight = GetFontWeight(Fonts.TextStyle05),
-                FontStyle = GetFontStyle(Fonts.TextStyle05),
+                FontWeight = GetFontWeight(Fonts.ValueStyle),
+                FontStyle = GetFontStyle(Fonts.ValueStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 1);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             run = new Run { FontFamily = Fonts.UnitFamily, Text = " " + TimeUnitLabels[0], FontSize = SmallFontSize2, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             grd.Children.Add(txtBlock);
             grd.RowDefinitions.Add(new RowDefinition());
@@ -413,20 +413,20 @@ namespace Horoscope
             txtBlock = new TextBlock
             {
                 FontSize = LabelFontSize,
-                FontFamily = Fonts.TextFamily03,
-                FontWeight = GetFontWeight(Fonts.TextStyle03),
-                FontStyle = GetFontStyle(Fonts.TextStyle03),
+                FontFamily = Fonts.LabelFamily,
+                FontWeight = GetFontWeight(Fonts.LabelStyle),
+                FontStyle = GetFontStyle(Fonts.LabelStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor)
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 0);
-            run = new Run { Text = labels[7], FontFamily = Fonts.TextFamily03 }; txtBlock.Inlines.Add(run);
+            run = new Run { Text = labels[7], FontFamily = Fonts.LabelFamily }; txtBlock.Inlines.Add(run);
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * PaddingUnit;
+                border.Width = 125 * ScaleFactor;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -441,15 +441,15 @@ namespace Horoscope
             valueText = tp.TimeStrFull(sunrise);
             txtBlock = new TextBlock
             {
-                FontWeight = GetFontWeight(Fonts.TextStyle05),
-                FontStyle = GetFontStyle(Fonts.TextStyle05),
+                FontWeight = GetFontWeight(Fonts.ValueStyle),
+                FontStyle = GetFontStyle(Fonts.ValueStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 1);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             run = new Run { FontFamily = Fonts.UnitFamily, Text = " " + TimeUnitLabels[0], FontSize = SmallFontSize2, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             grd.Children.Add(txtBlock);
             grd.RowDefinitions.Add(new RowDefinition());
@@ -457,20 +457,20 @@ namespace Horoscope
             txtBlock = new TextBlock
             {
                 FontSize = LabelFontSize,
-                FontFamily = Fonts.TextFamily03,
-                FontWeight = GetFontWeight(Fonts.TextStyle03),
-                FontStyle = GetFontStyle(Fonts.TextStyle03),
+                FontFamily = Fonts.LabelFamily,
+                FontWeight = GetFontWeight(Fonts.LabelStyle),
+                FontStyle = GetFontStyle(Fonts.LabelStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor)
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 0);
-            run = new Run { Text = labels[8], FontFamily = Fonts.TextFamily03 }; txtBlock.Inlines.Add(run);
+            run = new Run { Text = labels[8], FontFamily = Fonts.LabelFamily }; txtBlock.Inlines.Add(run);
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * PaddingUnit;
+                border.Width = 125 * ScaleFactor;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -483,15 +483,15 @@ namespace Horoscope
             valueText = tp.TimeStrFull(sunset);
             txtBlock = new TextBlock
             {
-                FontWeight = GetFontWeight(Fonts.TextStyle05),
-                FontStyle = GetFontStyle(Fonts.TextStyle05),
+                FontWeight = GetFontWeight(Fonts.ValueStyle),
+                FontStyle = GetFontStyle(Fonts.ValueStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 1);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             run = new Run { FontFamily = Fonts.UnitFamily, Text = " " + TimeUnitLabels[0], FontSize = SmallFontSize2, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             grd.Children.Add(txtBlock);
             grd.RowDefinitions.Add(new RowDefinition());
@@ -499,20 +499,20 @@ namespace Horoscope
             txtBlock = new TextBlock
             {
                 FontSize = LabelFontSize,
-                FontFamily = Fonts.TextFamily03,
-                FontWeight = GetFontWeight(Fonts.TextStyle03),
-                FontStyle = GetFontStyle(Fonts.TextStyle03),
+                FontFamily = Fonts.LabelFamily,
+                FontWeight = GetFontWeight(Fonts.LabelStyle),
+                FontStyle = GetFontStyle(Fonts.LabelStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor)
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 0);
-            run = new Run { Text = labels[9], FontFamily = Fonts.TextFamily03 }; txtBlock.Inlines.Add(run);
+            run = new Run { Text = labels[9], FontFamily = Fonts.LabelFamily }; txtBlock.Inlines.Add(run);
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * PaddingUnit;
+                border.Width = 125 * ScaleFactor;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -527,15 +527,15 @@ namespace Horoscope
             helpers.FormatSignedHms(dayLength, out valueText);
             txtBlock = new TextBlock
             {
-                FontWeight = GetFontWeight(Fonts.TextStyle05),
-                FontStyle = GetFontStyle(Fonts.TextStyle05),
+                FontWeight = GetFontWeight(Fonts.ValueStyle),
+                FontStyle = GetFontStyle(Fonts.ValueStyle),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-                Margin = new Thickness(BorderPadLeft, 0, 0, 0),
+                Margin = new Thickness(TextIndent, 0, 0, 0),
                 VerticalAlignment = VerticalAlignment.Center
             };
             System.Windows.Controls.Grid.SetRow(txtBlock, rwNo); System.Windows.Controls.Grid.SetColumn(txtBlock, 1);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
-            run = new Run { FontFamily = Fonts.TextFamily05, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = ": ", FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor) }; txtBlock.Inlines.Add(run);
+            run = new Run { FontFamily = Fonts.ValueFamily, Text = valueText, FontSize = CellFontSize, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             run = new Run { FontFamily = Fonts.UnitFamily, Text = " " + TimeUnitLabels[0], FontSize = SmallFontSize2, Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueColor) }; txtBlock.Inlines.Add(run);
             grd.Children.Add(txtBlock);
             // In the boxed layout the grid goes inside a rounded Border drawn in FrameColor and

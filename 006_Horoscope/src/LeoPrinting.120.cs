@@ -16,16 +16,16 @@ namespace Horoscope
         private void BuildPrintLayout9(double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(left);
-            double marginTop = ScaleVertical(top);
+            ApplyPrintScale(width, height);
+            double marginLeft = ScaleLeft(left);
+            double marginTop = ScaleTop(top);
 
             // The smaller of paddingUnit and RowScale is used, so that text never grows faster
             // than the row height. For example, paddingUnit 1.2 with RowScale 0.9 gives 0.9.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > RowScale)
             {
-                scale = MarginUnit;
+                scale = RowScale;
             }
 
             // ChartType 0 and 11 get a different set of font steps from the other chart types. The
@@ -123,7 +123,7 @@ namespace Horoscope
             {
                 Border line = new Border();
                 line.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                line.CornerRadius = new CornerRadius(BorderRadius);
+                line.CornerRadius = new CornerRadius(borderCornerRadius);
                 line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = alignment;
@@ -156,10 +156,10 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16d * MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16d * RowScale);
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16d * MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16d * RowScale);
 
                 text = new TextBlock();
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -172,7 +172,7 @@ namespace Horoscope
                 text.VerticalAlignment = VerticalAlignment.Center;
 
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                run.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("lBirthDetails"), ref languageResources)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -195,7 +195,7 @@ namespace Horoscope
                 text.Inlines.Add(run);
 
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                run.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("DirectionLabelsFullNm"), ref languageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -253,7 +253,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                text.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("PanchHMS"), ref languageResources)[1];
                 table.Children.Add(text);
 
                 DallaRa.SetClass settings = new DallaRa.SetClass();
@@ -435,7 +435,7 @@ namespace Horoscope
 
             rule = new Border();
             rule.BorderThickness = new Thickness(0d, 0.5, 0d, 0d);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
+            rule.CornerRadius = new CornerRadius(borderCornerRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
@@ -448,7 +448,7 @@ namespace Horoscope
 
             rule = new Border();
             rule.BorderThickness = new Thickness(0d, 0.5, 0d, 0.5);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
+            rule.CornerRadius = new CornerRadius(borderCornerRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -459,7 +459,7 @@ namespace Horoscope
             Grid.SetColumnSpan(rule, 9);
             table.Children.Add(rule);
 
-            if (!BordersEnabled)
+            if (!surroundBorder)
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0d, 0.5, 0d);
@@ -485,11 +485,11 @@ namespace Horoscope
             Border frame = new Border();
             // When surroundBorder is set, the whole table gets a 1-unit frame, and the separate
             // side rules above are skipped.
-            if (BordersEnabled)
+            if (surroundBorder)
             {
                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.CornerRadius = new CornerRadius(borderCornerRadius);
             }
 
             int columnCount = 9;

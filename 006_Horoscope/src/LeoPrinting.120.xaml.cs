@@ -25,15 +25,15 @@ namespace Horoscope
 				
 				StartPage();
 				BaseOffset = 0;
-                                ComputeScale(width,height);
-				double scaledLeft = PaddingUnit(marginLeft);
-                                double scaledTop = ScaleY(top);
+                                SetPageScale(width,height);
+				double scaledLeft = ScaleHorizontal(marginLeft);
+                                double scaledTop = ScaleVertical(top);
                                 double scale=paddingUnit;
 				// The scale is capped at MaxScale so fonts stop growing on large pages. The column
 				// widths above still use the uncapped paddingUnit.
-				if (paddingUnit>MarginUnit)
+				if (paddingUnit>MaxScale)
 				{
-					scale=MarginUnit;
+					scale=MaxScale;
 				}
 				// Font sizes are truncated to whole units. For example, (8 + 1) * 1.3 = 11.7
 				// becomes 11.
@@ -122,7 +122,7 @@ namespace Horoscope
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				Run rn;
 				rn = new Run();
-				rn.FontFamily = Fonts.TextFamily11;
+				rn.FontFamily = Fonts.TextFont;
 				// The title names the first and fourth month of the page. AddMonths(3) wraps
 				// across the year, so a September start shows December.
 				rn.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DBPackageTypeNm"), ref LanguageStrings2)[7].Trim() + " " + Separator + " " + ShortMonthNames[dtpr.Month-1] + Separator + ShortMonthNames[(dtpr.AddMonths(3)).Month-1] + separatorText + "   ";
@@ -130,7 +130,7 @@ namespace Horoscope
 				rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				tb.Inlines.Add(rn);
 				rn = new Run();
-				rn.FontFamily = Fonts.TextFamily25;
+				rn.FontFamily = Fonts.NumberFont;
 				rn.Text = dtpr.Year.ToString();
 				// The year uses a header-based size except for chart types 0 and 11, which keep
 				// the title size.
@@ -283,7 +283,7 @@ namespace Horoscope
 							lyrw++;
 							col = i3 * 5;
 							tb = new TextBlock();
-							tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							tb.Margin = new Thickness(0, 0, 2, 0);
 							tb.HorizontalAlignment = HorizontalAlignment.Right;
 							tb.VerticalAlignment = VerticalAlignment.Center;
@@ -296,10 +296,10 @@ namespace Horoscope
 								td2 = "";
 							}
 							rn = new Run();
-							rn.FontFamily = Fonts.TextFamily11;
+							rn.FontFamily = Fonts.TextFont;
 							rn.Text = td2;
 							rn.FontSize = SmallFontSize2;
-							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							tb.Inlines.Add(rn);
 							if (dates.Contains(i4))
 							{
@@ -318,10 +318,10 @@ namespace Horoscope
 								td2 = "";
 							}
 							rn = new Run();
-							rn.FontFamily = Fonts.TextFamily25;
+							rn.FontFamily = Fonts.NumberFont;
 							rn.Text = " " + td2;
 							rn.FontSize = CellFontSize;
-							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							tb.Inlines.Add(rn);
 							brd = new Border();
 							brd.Background = new SolidColorBrush(GlobalState.DefaultScheme.CellBackColor);
@@ -378,17 +378,17 @@ namespace Horoscope
 								// that has one.
 								ekaadasi = false;
 								tb = new TextBlock();
-								tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 								Grid.SetRow(tb, lyrw);
 								Grid.SetColumn(tb, col);
 								tb.Margin = new Thickness(0, 0, 2, 0);
 								tb.HorizontalAlignment = HorizontalAlignment.Right;
 								tb.VerticalAlignment = VerticalAlignment.Center;
 								rn = new Run();
-								rn.FontFamily = Fonts.TextFamily11;
+								rn.FontFamily = Fonts.TextFont;
 								rn.Text = td2;
 								rn.FontSize = SmallFontSize2;
-								rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 								tb.Inlines.Add(rn);
 								if (tithiEnds.Contains(i4))
 								{
@@ -413,10 +413,10 @@ namespace Horoscope
 									td2 = "";
 								}
 								rn = new Run();
-								rn.FontFamily = Fonts.TextFamily25;
+								rn.FontFamily = Fonts.NumberFont;
 								rn.Text = " " + td2;
 								rn.FontSize = CellFontSize;
-								rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 								tb.Inlines.Add(rn);
 								td2 = "";
 								if (tithiEnds.Contains(i4))
@@ -435,10 +435,10 @@ namespace Horoscope
 									td2 = "";
 								}
 								rn = new Run();
-								rn.FontFamily = Fonts.TextFamily25;
+								rn.FontFamily = Fonts.NumberFont;
 								rn.Text = " " + td2;
 								rn.FontSize = CellFontSize;
-								rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 								tb.Inlines.Add(rn);
 								lyoutgr.Children.Add(tb);
 							}
@@ -475,10 +475,10 @@ namespace Horoscope
 							tb.HorizontalAlignment = HorizontalAlignment.Right;
 							tb.VerticalAlignment = VerticalAlignment.Center;
 							rn = new Run();
-							rn.FontFamily = Fonts.TextFamily11;
+							rn.FontFamily = Fonts.TextFont;
 							rn.Text = td2;
 							rn.FontSize = SmallFontSize2;
-							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							tb.Inlines.Add(rn);
 							td2 = "";
 							if (nakshatraEnds.Contains(i4))
@@ -497,10 +497,10 @@ namespace Horoscope
 								td2 = "";
 							}
 							rn = new Run();
-							rn.FontFamily = Fonts.TextFamily25;
+							rn.FontFamily = Fonts.NumberFont;
 							rn.Text = " " + td2;
 							rn.FontSize = CellFontSize;
-							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							tb.Inlines.Add(rn);
 							lyoutgr.Children.Add(tb);
 							if (yogaEnds.Contains(i4))
@@ -533,10 +533,10 @@ namespace Horoscope
 							tb.HorizontalAlignment = HorizontalAlignment.Right;
 							tb.VerticalAlignment = VerticalAlignment.Center;
 							rn = new Run();
-							rn.FontFamily = Fonts.TextFamily11;
+							rn.FontFamily = Fonts.TextFont;
 							rn.Text = td2;
 							rn.FontSize = SmallFontSize2;
-							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							tb.Inlines.Add(rn);
 							td2 = "";
 							if (yogaEnds.Contains(i4))
@@ -555,10 +555,10 @@ namespace Horoscope
 								td2 = "";
 							}
 							rn = new Run();
-							rn.FontFamily = Fonts.TextFamily25;
+							rn.FontFamily = Fonts.NumberFont;
 							rn.Text = " " + td2;
 							rn.FontSize = CellFontSize;
-							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							tb.Inlines.Add(rn);
 							lyoutgr.Children.Add(tb);
 							// The karana name depends only on an end-time entry existing. A zero
@@ -586,10 +586,10 @@ namespace Horoscope
 							tb.HorizontalAlignment = HorizontalAlignment.Right;
 							tb.VerticalAlignment = VerticalAlignment.Center;
 							rn = new Run();
-							rn.FontFamily = Fonts.TextFamily11;
+							rn.FontFamily = Fonts.TextFont;
 							rn.Text = td2;
 							rn.FontSize = SmallFontSize2;
-							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							tb.Inlines.Add(rn);
 							if (karanaEnds.Contains(i4))
 							{
@@ -600,10 +600,10 @@ namespace Horoscope
 								td2 = "";
 							}
 							rn = new Run();
-							rn.FontFamily = Fonts.TextFamily25;
+							rn.FontFamily = Fonts.NumberFont;
 							rn.Text = " " + td2;
 							rn.FontSize = CellFontSize;
-							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							tb.Inlines.Add(rn);
 							lyoutgr.Children.Add(tb);
 						}
@@ -631,7 +631,7 @@ namespace Horoscope
 					}
 					brd = new Border();
 					brd.BorderThickness = new Thickness(0,0.5,0,0);
-					brd.CornerRadius = new CornerRadius(BorderRadius);
+					brd.CornerRadius = new CornerRadius(CornerRadiusSize);
 					brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineColor);
 					brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 					brd.VerticalAlignment = VerticalAlignment.Top;
@@ -643,7 +643,7 @@ namespace Horoscope
 					lyoutgr.Children.Add(brd);
 					brd = new Border();
 					brd.BorderThickness = new Thickness(0,0.5,0,0);
-					brd.CornerRadius = new CornerRadius(BorderRadius);
+					brd.CornerRadius = new CornerRadius(CornerRadiusSize);
 					brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineColor);
 					brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 					brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -653,7 +653,7 @@ namespace Horoscope
 					lyoutgr.Children.Add(brd);
 					brd = new Border();
 					brd.BorderThickness = new Thickness(0,0.5,0,0.5);
-					brd.CornerRadius = new CornerRadius(BorderRadius);
+					brd.CornerRadius = new CornerRadius(CornerRadiusSize);
 					brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineColor);
 					brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 					brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -688,7 +688,7 @@ namespace Horoscope
 					}
 					
 				}
-				if ((!BordersEnabled))
+				if ((!DrawOuterBorder))
 				{
 					brd = new Border();
 					brd.BorderThickness = new Thickness(0.5,0,0.5,0);
@@ -713,11 +713,11 @@ namespace Horoscope
 				Border brdr = new Border();
 				// When DrawOuterBorder is set, the outer border replaces the two side rules drawn
 				// above.
-				if ((BordersEnabled))
+				if ((DrawOuterBorder))
 				{
 					brdr.BorderThickness = new Thickness(1,1,1,1);
 					brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineColor);
-					brdr.CornerRadius = new CornerRadius(BorderRadius);
+					brdr.CornerRadius = new CornerRadius(CornerRadiusSize);
 
 				}
 				npan = 9;

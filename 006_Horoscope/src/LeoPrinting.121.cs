@@ -21,12 +21,12 @@ namespace Horoscope
 			StartPage();
 
 			BaseOffset = 0;
-			ComputeScale(w, h);
-			double gkl1 = ScaleHorizontal(tgn);
-			double gkt1 = ScaleVertical(r);
+			GraphCoordinate(w, h);
+			double gkl1 = GrCX(tgn);
+			double gkt1 = GrCY(r);
 			double tSz = paddingUnit;
-			if (paddingUnit > MarginUnit)
-				tSz = MarginUnit;
+			if (paddingUnit > RowScale)
+				tSz = RowScale;
 
 			// Chart types 0 and 11 use their own font scaling; all other types use the other set
 			// of sizes. tSz caps the scale at RowScale so text cannot grow larger than the rows.
@@ -175,10 +175,10 @@ namespace Horoscope
 			{
 				f1.RowDefinitions.Add(new RowDefinition());
 				r1++;
-				f1.RowDefinitions[r1].Height = new GridLength(16 * MarginUnit);
+				f1.RowDefinitions[r1].Height = new GridLength(16 * RowScale);
 				f1.RowDefinitions.Add(new RowDefinition());
 				r1++;
-				f1.RowDefinitions[r1].Height = new GridLength(16 * MarginUnit);
+				f1.RowDefinitions[r1].Height = new GridLength(16 * RowScale);
                 //Adding title to stack panel
                 hd1 = new TextBlock();
 				hd1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -187,7 +187,7 @@ namespace Horoscope
 				hd1.HorizontalAlignment = HorizontalAlignment.Center;
 				hd1.VerticalAlignment = VerticalAlignment.Center;
                 ro = new System.Windows.Documents.Run();
-                ro.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                ro.Text = GlobalState.ExpandTemplateSegments(rsm.GetString("lBirthDetails"), ref rsm)[7];
                 ro.FontFamily = Fonts.TextFamily11; ro.FontSize = TitleFontSize2; ro.FontWeight = FontWeights.Bold;
 				hd1.Inlines.Add(ro);
 				ro = new System.Windows.Documents.Run(" " + dirs[o] + " ");
@@ -202,7 +202,7 @@ namespace Horoscope
 				// The direction word comes from the direction of the active set's latitude. Here
 				// that is still the previous ActiveSet, because ActiveSet is only replaced further
 				// down.
-				ro.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+				ro.Text = GlobalState.ExpandTemplateSegments(rsm.GetString("DirectionLabelsFullNm"), ref rsm)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
 				ro.FontFamily = Fonts.TextFamily11; ro.FontSize = TitleFontSize2; ro.FontWeight = FontWeights.Bold;
 				hd1.Inlines.Add(ro);
                 // An empty entry in timg or tstrar means no extra text is added to the heading.
@@ -225,7 +225,7 @@ namespace Horoscope
                     hd1.Inlines.Add(ro);
                 }
 				f1.Children.Add(hd1);
-				brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(BorderRadius);
+				brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(thk);
 				brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -251,7 +251,7 @@ namespace Horoscope
 				Grid.SetRow(hd1, r1); Grid.SetColumn(hd1, 0);
 				hd1.HorizontalAlignment = HorizontalAlignment.Center;
 				hd1.VerticalAlignment = VerticalAlignment.Center;
-				hd1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+				hd1.Text = GlobalState.ExpandTemplateSegments(rsm.GetString("PanchHMS"), ref rsm)[1];
 				f1.Children.Add(hd1);
 
 				lp = new SetClass();
@@ -309,13 +309,13 @@ namespace Horoscope
 						hd1.Inlines.Add(ro);
 						f1.Children.Add(hd1);
 
-						brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(BorderRadius);
+						brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(thk);
 						brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 						brdr.VerticalAlignment = VerticalAlignment.Top;
 						Grid.SetRow(brdr, r1); Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 9);
 						f1.Children.Add(brdr);
-						brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(BorderRadius);
+						brdr = new Border(); brdr.BorderThickness = new Thickness(0, .25, 0, 0); brdr.CornerRadius = new CornerRadius(thk);
 						brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 						brdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -453,7 +453,7 @@ namespace Horoscope
 			}
 
 			//Horizontal border
-			brdr = new Border(); brdr.BorderThickness = new Thickness(0, .5, 0, 0); brdr.CornerRadius = new CornerRadius(BorderRadius);
+			brdr = new Border(); brdr.BorderThickness = new Thickness(0, .5, 0, 0); brdr.CornerRadius = new CornerRadius(thk);
 			brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brdr.VerticalAlignment = VerticalAlignment.Top;
@@ -461,7 +461,7 @@ namespace Horoscope
 			// latitude heading.
 			Grid.SetRow(brdr, 2); Grid.SetColumn(brdr, 0); Grid.SetColumnSpan(brdr, 9);
 			f1.Children.Add(brdr);
-			brdr = new Border(); brdr.BorderThickness = new Thickness(0, .5, 0, .5); brdr.CornerRadius = new CornerRadius(BorderRadius);
+			brdr = new Border(); brdr.BorderThickness = new Thickness(0, .5, 0, .5); brdr.CornerRadius = new CornerRadius(thk);
 			brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -469,7 +469,7 @@ namespace Horoscope
 			f1.Children.Add(brdr);
 
 			//Vertical border
-			if (!BordersEnabled)
+			if (!noGraph)
 			{
 				brdr = new Border(); brdr.BorderThickness = new Thickness(.5, 0, .5, 0);
 				brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -488,11 +488,11 @@ namespace Horoscope
 			}
 
 			Border bf1 = new Border();
-			if (BordersEnabled)
+			if (noGraph)
 			{
 				bf1.BorderThickness = new Thickness(1, 1, 1, 1);
 				bf1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				bf1.CornerRadius = new CornerRadius(BorderRadius);
+				bf1.CornerRadius = new CornerRadius(thk);
 			}
 
 			// mx1 is the column count, and the rule helpers below depend on it.

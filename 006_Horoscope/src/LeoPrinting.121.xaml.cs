@@ -21,12 +21,12 @@ namespace Horoscope
 			double topId = top;
 			double bottomId = bottom;
 			BaseOffset = 0;
-			ComputeScale(width, height);
+			amrt(width, height);
 			// scl is the smaller of alck and alcl. This keeps text from growing past the tighter
 			// of the two scales.
-			double scl = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				scl = MarginUnit;
+			double scl = alck;
+			if (alck > alcl)
+				scl = alcl;
 			// ChartType 0 and 11 use the branch with smaller offsets. Every other ChartType uses
 			// this one. The same test picks the caption strings further down, so the two must stay
 			// in step.
@@ -46,10 +46,10 @@ namespace Horoscope
 				TitleFontSize2 = (int)((akty - 1) * scl);
 				CellFontSize = (int)((ValueBaseSize - 2 + Padding) * scl);
 			}
-			double leftSecId = ScaleHorizontal(margId);
-			double topSecId = ScaleVertical(topId);
+			double leftSecId = amrx(margId);
+			double topSecId = amry(topId);
 			System.Windows.Controls.StackPanel stckPanl = new System.Windows.Controls.StackPanel();
-			stckPanl.Width = width * this.WidthScale;
+			stckPanl.Width = width * this.alci;
 			stckPanl.Height = height * this.HeightScale;
 			
 			stckPanl.Margin = new System.Windows.Thickness(leftSecId, topSecId, leftId, bottomId);
@@ -83,7 +83,7 @@ namespace Horoscope
 
 			System.Windows.Controls.Viewbox viImg = new System.Windows.Controls.Viewbox();
 			grdSts.Margin = new System.Windows.Thickness(leftSecId, topSecId, leftId, bottomId);
-			grdSts.Width = (width * this.WidthScale);
+			grdSts.Width = (width * this.alci);
 			grdSts.Height = height * this.HeightScale;
 			grdSts.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			System.Windows.Controls.Grid.SetRow(viImg, 0);
@@ -93,27 +93,27 @@ namespace Horoscope
 			// caption row is 1.
 			int rowIdx = -1;
 			System.Windows.Controls.Grid grdIn = new System.Windows.Controls.Grid();
-			grdIn.Width = width * this.WidthScale;
+			grdIn.Width = width * this.alci;
 			grdIn.Height = height * this.HeightScale;
 			System.Windows.Controls.ColumnDefinition colIn = new System.Windows.Controls.ColumnDefinition();
 			// The five columns are 40, 120, 320, 120 and 40 units, 640 * alck in all. The Viewbox
 			// below stretches uniformly, so the whole grid is scaled to fit. Only the ratios
 			// between the columns decide the layout, not the absolute widths.
-			colIn.Width = new System.Windows.GridLength((double)(40 * this.PaddingUnit));
+			colIn.Width = new System.Windows.GridLength((double)(40 * this.alck));
 			grdIn.ColumnDefinitions.Add(colIn);
 			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(120 * this.PaddingUnit));
+			colIn.Width = new System.Windows.GridLength((double)(120 * this.alck));
 			grdIn.ColumnDefinitions.Add(colIn);
 			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(320 * this.PaddingUnit));
-			grdIn.ColumnDefinitions.Add(colIn);
-
-			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(120 * this.PaddingUnit));
+			colIn.Width = new System.Windows.GridLength((double)(320 * this.alck));
 			grdIn.ColumnDefinitions.Add(colIn);
 
 			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(40 * this.PaddingUnit));
+			colIn.Width = new System.Windows.GridLength((double)(120 * this.alck));
+			grdIn.ColumnDefinitions.Add(colIn);
+
+			colIn = new System.Windows.Controls.ColumnDefinition();
+			colIn.Width = new System.Windows.GridLength((double)(40 * this.alck));
 			grdIn.ColumnDefinitions.Add(colIn);
 
 			grdIn.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
@@ -152,7 +152,7 @@ namespace Horoscope
 			rnSts.FontFamily = Fonts.TextFamily11;
 			// Entry 7 of the expanded DBPackageTypeNm template is used as the label before the
 			// year. The resource must expand to at least eight segments.
-			rnSts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[7].Trim() + " ";
+			rnSts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[7].Trim() + " ";
 
 			rnSts.FontSize = this.TitleFontSize;
 			rnSts.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -186,7 +186,7 @@ namespace Horoscope
 				// last two digits of the next year. For example, ref_Samvat 2080 gives "2080" +
 				// Separator + "81". Substring(2) keeps everything after the first two characters,
 				// so this assumes a Samvat of at least three digits; a shorter value would throw.
-				rnSts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " + ref_Samvat + this.Separator + (ref_Samvat + 1).ToString().Substring(2);
+				rnSts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0] + " " + ref_Samvat + this.Separator + (ref_Samvat + 1).ToString().Substring(2);
 				cav.Inlines.Add(rnSts);
 			}
 			else
@@ -196,7 +196,7 @@ namespace Horoscope
 				rnSts.FontFamily = Fonts.TextFamily09;
 				rnSts.FontWeight = FontWeights.Bold;
 				rnSts.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-				rnSts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " + ref_Samvat;
+				rnSts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0] + " " + ref_Samvat;
 				cav.Inlines.Add(rnSts);
 			}
                 rnSts = new System.Windows.Documents.Run();
@@ -342,7 +342,7 @@ namespace Horoscope
                 rnSts.FontFamily = this.Fonts.TextFamily08;
                 rnSts.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 rnSts.Text = 
-					GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Latitude.Direction)];
+					GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Latitude.Direction)];
                 cav.Inlines.Add(rnSts);
                 rnSts = new System.Windows.Documents.Run();
                 rnSts.FontSize = CellFontSize;
@@ -357,7 +357,7 @@ namespace Horoscope
                 rnSts.FontFamily = this.Fonts.TextFamily08;
                 rnSts.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 rnSts.Text = 
-					GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Longitude.Direction)];
+					GlobalState.ExpandTemplateSegments(this.akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Longitude.Direction)];
                 cav.Inlines.Add(rnSts);
                 grdIn.Children.Add(cav);
 

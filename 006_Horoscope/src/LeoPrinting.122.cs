@@ -27,9 +27,9 @@ namespace Horoscope
                 // read, since they apply to this page.
                 StartPage();
                 BaseOffset = 0;
-                ComputeScale(logicalPageWidth, logicalPageHeight);
-                double scaledLeft = ScaleHorizontal(margLeft);
-                double scaledTop = ScaleVertical(top);
+                SetPageMetrics(logicalPageWidth, logicalPageHeight);
+                double scaledLeft = ScaleMarginX(margLeft);
+                double scaledTop = ScaleMarginY(top);
                 // Fonts use the smaller of the two scale factors, so text never grows past what
                 // the tighter page dimension allows. Column widths still use pScale.
                 double fontScale = pScale;
@@ -193,7 +193,7 @@ namespace Horoscope
                     Run run = new Run();
                     // Element 7 of the expanded lBirthDetails template is used as the latitude
                     // caption.
-                    run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                    run.Text = GlobalState.ExpandTemplateSegments(HinRes_v5.GetString("lBirthDetails"), ref HinRes_v5)[7];
                     run.FontFamily = Fonts.TextFamily11;
                     run.FontSize = TitleFontSize2;
                     run.FontWeight = FontWeights.Bold;
@@ -210,7 +210,7 @@ namespace Horoscope
                     run = new Run();
                     // The direction word comes from the active data set's latitude direction at
                     // the moment this heading is built.
-                    run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                    run.Text = GlobalState.ExpandTemplateSegments(HinRes_v5.GetString("DirectionLabelsFullNm"), ref HinRes_v5)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                     run.FontFamily = Fonts.TextFamily11;
                     run.FontSize = TitleFontSize2;
                     run.FontWeight = FontWeights.Bold;
@@ -279,7 +279,7 @@ namespace Horoscope
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
                     // The corner cell of the band shows element 1 of the PanchHMS template.
-                    textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                    textBlock.Text = GlobalState.ExpandTemplateSegments(HinRes_v5.GetString("PanchHMS"), ref HinRes_v5)[1];
                     MainGrid.Children.Add(textBlock);
                     // A fixed reference date, time, place and zone feeds the sidereal calculation.
                     // Only the latitude differs between passes.

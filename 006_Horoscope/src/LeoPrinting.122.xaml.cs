@@ -40,8 +40,8 @@ namespace Horoscope
 
             SetupLines(W, H);
 
-            l = ScaleHorizontal(l);
-            t = ScaleVertical(t);
+            l = ToPageX(l);
+            t = ToPageY(t);
 
             // Fonts scale by the smaller of Factor and HeightTB, so text does not outgrow short
             // rows. The int cast truncates: with Factor 1.5, HeightTB 1.15 and a base sum of 10,
@@ -114,22 +114,22 @@ namespace Horoscope
             tempvb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tempvb.Stretch = Stretch.Fill;
 
-            string[] DayLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("DayNm2"), ref LanguageResources);
-            string[] YogaLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("YogaNm2"), ref LanguageResources);
-            string[] KaranLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("KaranNm2"), ref LanguageResources);
-            string[] NakshatraLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("NakshatraNm2"), ref LanguageResources);
+            string[] DayLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("DayNm2"), ref ResourceObj);
+            string[] YogaLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("YogaNm2"), ref ResourceObj);
+            string[] KaranLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("KaranNm2"), ref ResourceObj);
+            string[] NakshatraLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("NakshatraNm2"), ref ResourceObj);
 
-            string[] PakshaLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
-            string[] MonthLabel = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("PrnPanchMonthNm"), ref LanguageResources);
+            string[] PakshaLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("TablesPakshaNm"), ref ResourceObj);
+            string[] MonthLabel = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("PrnPanchMonthNm"), ref ResourceObj);
 
             string[] SymbolHeadings = new string[6];
             // The index after each expansion picks one segment of the resource text. Reordering a
             // resource string's segments changes the heading.
-            SymbolHeadings[0] = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("Mah"), ref LanguageResources)[0]; // Month
-            SymbolHeadings[1] = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("lGhatak"), ref LanguageResources)[1]; // Dt Day
-            SymbolHeadings[2] = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5]; // Suraj
-            SymbolHeadings[3] = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[0]; // Tithi
-            SymbolHeadings[4] = GlobalState.ExpandTemplateSegments((string)LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[10]; // Nakshatra
+            SymbolHeadings[0] = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("Mah"), ref ResourceObj)[0]; // Month
+            SymbolHeadings[1] = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("lGhatak"), ref ResourceObj)[1]; // Dt Day
+            SymbolHeadings[2] = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("tPlanetDegree"), ref ResourceObj)[5]; // Suraj
+            SymbolHeadings[3] = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("TevaCommonStr"), ref ResourceObj)[0]; // Tithi
+            SymbolHeadings[4] = GlobalState.ExpandTemplateSegments((string)ResourceObj.GetString("TevaCommonStr"), ref ResourceObj)[10]; // Nakshatra
             SymbolHeadings[5] = PlanetNames[2]; // Chandrama
             // Latitudes[k] becomes the heading of column k + 2. The month name spans columns 0 and
             // 1.
@@ -166,7 +166,7 @@ namespace Horoscope
 
             BorderCell = new Border();
             BorderCell.BorderThickness = new Thickness(0, .25, 0, .25);
-            BorderCell.Background = new SolidColorBrush(GlobalState.DefaultScheme.RecHeadingCollor);
+            BorderCell.Background = new SolidColorBrush(ChartData.ChartColors.RecHeadingCollor);
             BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             BorderCell.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(BorderCell, r0);
@@ -182,7 +182,7 @@ namespace Horoscope
             text.FontSize = SmallFontSize2;
             text.FontFamily = Fonts.Font1Name;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, r0);
             Grid.SetColumn(text, ColCount);
             Grid.SetColumnSpan(text, 2);
@@ -200,7 +200,7 @@ namespace Horoscope
             text.FontSize = SmallFontSize2;
             text.FontFamily = Fonts.Font1Name;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, r0);
             Grid.SetColumn(text, ColCount);
             text.Margin = new Thickness(0, 0, 1, 0);
@@ -215,7 +215,7 @@ namespace Horoscope
             text.FontSize = SmallFontSize2;
             text.FontFamily = Fonts.Font1Name;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, r0);
             Grid.SetColumn(text, ColCount);
             text.Margin = new Thickness(0, 0, 1, 0);
@@ -230,7 +230,7 @@ namespace Horoscope
             text.FontSize = SmallFontSize2;
             text.FontFamily = Fonts.Font1Name;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, r0);
             Grid.SetColumn(text, ColCount);
             text.Margin = new Thickness(0, 0, 4, 0);
@@ -245,7 +245,7 @@ namespace Horoscope
             text.FontSize = SmallFontSize2;
             text.FontFamily = Fonts.Font1Name;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, r0);
             Grid.SetColumn(text, ColCount);
             text.Margin = new Thickness(0, 0, 4, 0);
@@ -260,7 +260,7 @@ namespace Horoscope
             text.FontSize = SmallFontSize2;
             text.FontFamily = Fonts.Font1Name;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, r0);
             Grid.SetColumn(text, ColCount);
             text.Margin = new Thickness(0, 0, 4, 0);
@@ -275,7 +275,7 @@ namespace Horoscope
             text.FontSize = SmallFontSize2;
             text.FontFamily = Fonts.Font1Name;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, r0);
             Grid.SetColumn(text, ColCount);
             text.Margin = new Thickness(0, 0, 4, 0);
@@ -372,7 +372,7 @@ namespace Horoscope
                 r0++;
                 ColCount = 0;
                 text1 = new TextBlock();
-                text1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 text1.FontWeight = FontWeights.Bold;
                 text1.HorizontalAlignment = HorizontalAlignment.Center;
                 text1.VerticalAlignment = VerticalAlignment.Center;
@@ -408,11 +408,11 @@ namespace Horoscope
                 run.FontFamily = Fonts.FontNormal1;
                 run.Text = StrTmp;
                 run.FontSize = CellFontSize;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 text1.Inlines.Add(run);
 
                 BorderCell = new Border();
-                BorderCell.Background = new SolidColorBrush(GlobalState.DefaultScheme.RecHeadingCollor);
+                BorderCell.Background = new SolidColorBrush(ChartData.ChartColors.RecHeadingCollor);
                 BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 BorderCell.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -429,7 +429,7 @@ namespace Horoscope
 
 
                 text1 = new TextBlock();
-                text1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 text1.Margin = new Thickness(0, 0, 3, 0);
                 text1.FontWeight = FontWeights.Bold;
                 text1.HorizontalAlignment = HorizontalAlignment.Right;
@@ -455,10 +455,10 @@ namespace Horoscope
                 run.FontFamily = Fonts.FontBold1;
                 run.Text = StrTmp;
                 run.FontSize = SmallFontSize2;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 text1.Inlines.Add(run);
                 BorderCell = new Border();
-                BorderCell.Background = new SolidColorBrush(GlobalState.DefaultScheme.RecHeadingCollor);
+                BorderCell.Background = new SolidColorBrush(ChartData.ChartColors.RecHeadingCollor);
                 BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 BorderCell.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -479,8 +479,8 @@ namespace Horoscope
                     {
                         BorderCell = new Border();
                         BorderCell.BorderThickness = new Thickness(0, 0, 0, .25);
-                        BorderCell.CornerRadius = new CornerRadius(BorderRadius);
-                        BorderCell.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.RowSeparatorColor);
+                        BorderCell.CornerRadius = new CornerRadius(CornerSize);
+                        BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RowSeparatorColor);
                         BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         BorderCell.VerticalAlignment = VerticalAlignment.Top;
 
@@ -536,7 +536,7 @@ namespace Horoscope
                     }
 
                     text1 = new TextBlock();
-                    text1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    text1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(text1, r0);
                     Grid.SetColumn(text1, 2);
                     text1.Margin = new Thickness(0, 0, 2, 0);
@@ -547,7 +547,7 @@ namespace Horoscope
                     run.FontFamily = Fonts.FontBold1;
                     run.Text = StrTmp;
                     run.FontSize = SmallFontSize2;
-                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     text1.Inlines.Add(run);
                     gridi.Children.Add(text1);
 
@@ -578,13 +578,13 @@ namespace Horoscope
                                     ctya = 0;
 
                                     text1 = new TextBlock();
-                                    text1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    text1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                     text1.Margin = new Thickness(0, 0, 2, 0);
                                     text1.HorizontalAlignment = HorizontalAlignment.Right;
                                     text1.VerticalAlignment = VerticalAlignment.Center;
 
                                     BorderCell = new Border();
-                                    BorderCell.Background = new SolidColorBrush(GlobalState.DefaultScheme.RecHeadingCollor);
+                                    BorderCell.Background = new SolidColorBrush(ChartData.ChartColors.RecHeadingCollor);
                                     BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     BorderCell.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -595,7 +595,7 @@ namespace Horoscope
                                     run.FontFamily = Fonts.FontBold1;
                                     run.Text = StrTmp;
                                     run.FontSize = SmallFontSize2;
-                                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                     text1.Inlines.Add(run);
 
                                     BorderCell.Child = text1;
@@ -644,7 +644,7 @@ namespace Horoscope
 
                     ColCount++;
                     text1 = new TextBlock();
-                    text1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    text1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(text1, r0);
                     Grid.SetColumn(text1, 3);
                     text1.Margin = new Thickness(0, 0, 2, 0);
@@ -659,7 +659,7 @@ namespace Horoscope
                         run.FontFamily = Fonts.FontBold1;
                         run.Text = PakshaTableNames[Convert.ToInt32(HProp2[s])];
                         run.FontSize = SmallFontSize2;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Inlines.Add(run);
                     }
                     // Cleared right after use, so a row without a date entry cannot inherit the
@@ -669,7 +669,7 @@ namespace Horoscope
                     run.FontFamily = MasaFont1;
                     run.Text = " " + StrTmp;
                     run.FontSize = CellFontSize;
-                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     text1.Inlines.Add(run);
 
 
@@ -696,7 +696,7 @@ namespace Horoscope
                     run.FontFamily = MasaFont1;
                     run.Text = " " + StrTmp;
                     run.FontSize = CellFontSize;
-                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     text1.Inlines.Add(run);
 
                     gridi.Children.Add(text1);
@@ -737,7 +737,7 @@ namespace Horoscope
                                 StrTmp = "";
                             }
                             text1 = new TextBlock();
-                            text1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            text1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             Grid.SetRow(text1, r0);
                             Grid.SetColumn(text1, 2);
                             text1.Margin = new Thickness(0, 0, 2, 0);
@@ -748,7 +748,7 @@ namespace Horoscope
                             run.FontFamily = Fonts.FontBold1;
                             run.Text = StrTmp;
                             run.FontSize = SmallFontSize2;
-                            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text1.Inlines.Add(run);
                             gridi.Children.Add(text1);
 
@@ -772,13 +772,13 @@ namespace Horoscope
                                         ctya = 0;
 
                                         text1 = new TextBlock();
-                                        text1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        text1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                         text1.Margin = new Thickness(0, 0, 2, 0);
                                         text1.HorizontalAlignment = HorizontalAlignment.Right;
                                         text1.VerticalAlignment = VerticalAlignment.Center;
 
                                         BorderCell = new Border();
-                                        BorderCell.Background = new SolidColorBrush(GlobalState.DefaultScheme.RecHeadingCollor);
+                                        BorderCell.Background = new SolidColorBrush(ChartData.ChartColors.RecHeadingCollor);
                                         BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                         BorderCell.VerticalAlignment = VerticalAlignment.Top;
 
@@ -789,7 +789,7 @@ namespace Horoscope
                                         run.FontFamily = Fonts.FontBold1;
                                         run.Text = StrTmp;
                                         run.FontSize = SmallFontSize2;
-                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                         text1.Inlines.Add(run);
 
                                         BorderCell.Child = text1;
@@ -809,7 +809,7 @@ namespace Horoscope
 
                         StrTmp = string.Format("{0:D2}", TCount);
                         text1 = new TextBlock();
-                        text1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        text1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         Grid.SetRow(text1, r0);
                         Grid.SetColumn(text1, 3);
                         text1.Margin = new Thickness(0, 0, 2, 0);
@@ -826,7 +826,7 @@ namespace Horoscope
                             run.FontFamily = Fonts.FontBold1;
                             run.Text = PakshaTableNames[Convert.ToInt32(HProp2[s + 1])] + " ";
                             run.FontSize = SmallFontSize2;
-                            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text1.Inlines.Add(run);
 
                         }
@@ -837,7 +837,7 @@ namespace Horoscope
                         // day.
                         run.Text = StrTmp + "  -----  ";
                         run.FontSize = CellFontSize;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Inlines.Add(run);
 
                         gridi.Children.Add(text1);
@@ -857,13 +857,13 @@ namespace Horoscope
                         }
                         ctya = 0;
                         text1 = new TextBlock();
-                        text1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        text1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Margin = new Thickness(0, 0, 2, 0);
                         text1.HorizontalAlignment = HorizontalAlignment.Right;
                         text1.VerticalAlignment = VerticalAlignment.Center;
 
                         BorderCell = new Border();
-                        BorderCell.Background = new SolidColorBrush(GlobalState.DefaultScheme.RecHeadingCollor);
+                        BorderCell.Background = new SolidColorBrush(ChartData.ChartColors.RecHeadingCollor);
                         BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         BorderCell.VerticalAlignment = VerticalAlignment.Top;
 
@@ -874,7 +874,7 @@ namespace Horoscope
                         run.FontFamily = Fonts.FontBold1;
                         run.Text = StrTmp;
                         run.FontSize = SmallFontSize2;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Inlines.Add(run);
                         BorderCell.Child = text1;
                         gridi.Children.Add(BorderCell);
@@ -911,7 +911,7 @@ namespace Horoscope
                         run.FontFamily = Fonts.FontBold1;
                         run.Text = StrTmp;
                         run.FontSize = SmallFontSize2;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Inlines.Add(run);
 
 
@@ -921,7 +921,7 @@ namespace Horoscope
                         run.FontFamily = MasaFont1;
                         run.Text = " " + StrTmp;
                         run.FontSize = CellFontSize;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Inlines.Add(run);
                         gridi.Children.Add(text1);
                     }
@@ -948,7 +948,7 @@ namespace Horoscope
                         run.FontFamily = Fonts.FontBold1;
                         run.Text = StrTmp;
                         run.FontSize = SmallFontSize2;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Inlines.Add(run);
 
 
@@ -957,7 +957,7 @@ namespace Horoscope
                         run.FontFamily = MasaFont1;
                         run.Text = " " + StrTmp;
                         run.FontSize = CellFontSize;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Inlines.Add(run);
                         gridi.Children.Add(text1);
 
@@ -989,7 +989,7 @@ namespace Horoscope
                         run.FontFamily = Fonts.FontBold1;
                         run.Text = StrTmp;
                         run.FontSize = SmallFontSize2;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Inlines.Add(run);
 
                         Calc.FormatDegreeMinuteSecond(Convert.ToDouble(HProp8[s]), out StrTmp);
@@ -998,7 +998,7 @@ namespace Horoscope
                         run.FontFamily = MasaFont1;
                         run.Text = " " + StrTmp;
                         run.FontSize = CellFontSize;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Inlines.Add(run);
                         gridi.Children.Add(text1);
                     }
@@ -1026,7 +1026,7 @@ namespace Horoscope
                         run.FontFamily = Fonts.FontBold1;
                         run.Text = StrTmp;
                         run.FontSize = SmallFontSize2;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Inlines.Add(run);
 
 
@@ -1035,7 +1035,7 @@ namespace Horoscope
                         run.FontFamily = MasaFont1;
                         run.Text = " " + StrTmp;
                         run.FontSize = CellFontSize;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text1.Inlines.Add(run);
                         gridi.Children.Add(text1);
                     }
@@ -1066,7 +1066,7 @@ namespace Horoscope
                 run.FontFamily = Fonts.FontBold1;
                 run.Text = StrTmp;
                 run.FontSize = SmallFontSize2;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 text1.Inlines.Add(run);
 
 
@@ -1085,7 +1085,7 @@ namespace Horoscope
                 run.FontFamily = MasaFont1;
                 run.Text = " " + StrTmp;
                 run.FontSize = CellFontSize;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 text1.Inlines.Add(run);
                 gridi.Children.Add(text1);
 
@@ -1200,7 +1200,7 @@ namespace Horoscope
                     run.FontFamily = MasaFont1;
                     run.Text = StrTmp;
                     run.FontSize = CellFontSize;
-                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     text1.Inlines.Add(run);
                 }
                 else
@@ -1212,7 +1212,7 @@ namespace Horoscope
                     run.FontFamily = Fonts.FontBold1;
                     run.Text = SignNames[LalCount1];
                     run.FontSize = SmallFontSize2;
-                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     text1.Inlines.Add(run);
                 }
                 gridi.Children.Add(text1);             
@@ -1220,8 +1220,8 @@ namespace Horoscope
             // Two rules frame the header row: 1 unit at its top and 0.5 at its bottom.
             BorderCell = new Border();
             BorderCell.BorderThickness = new Thickness(0, 1, 0, 0);
-            BorderCell.CornerRadius = new CornerRadius(BorderRadius);
-            BorderCell.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            BorderCell.CornerRadius = new CornerRadius(CornerSize);
+            BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             BorderCell.VerticalAlignment = VerticalAlignment.Top;
 
@@ -1232,8 +1232,8 @@ namespace Horoscope
 
             BorderCell = new Border();
             BorderCell.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            BorderCell.CornerRadius = new CornerRadius(BorderRadius);
-            BorderCell.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            BorderCell.CornerRadius = new CornerRadius(CornerSize);
+            BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             BorderCell.VerticalAlignment = VerticalAlignment.Bottom;
 
@@ -1247,8 +1247,8 @@ namespace Horoscope
             BorderCell = new Border();
             // Closing rule under the last data row.
             BorderCell.BorderThickness = new Thickness(0, 0, 0, 1);
-            BorderCell.CornerRadius = new CornerRadius(BorderRadius);
-            BorderCell.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            BorderCell.CornerRadius = new CornerRadius(CornerSize);
+            BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             BorderCell.VerticalAlignment = VerticalAlignment.Bottom;
 
@@ -1268,7 +1268,7 @@ namespace Horoscope
             {
                 BorderCell = new Border();
                 BorderCell.BorderThickness = new Thickness(.25, 0, 0, 0);
-                BorderCell.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 BorderCell.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -1287,7 +1287,7 @@ namespace Horoscope
                 // outer rect
                 BorderCell = new Border();
                 BorderCell.BorderThickness = new Thickness(1, 0, 0, 0);
-                BorderCell.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 BorderCell.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -1298,7 +1298,7 @@ namespace Horoscope
 
                 BorderCell = new Border();
                 BorderCell.BorderThickness = new Thickness(0, 0, .5, 0);
-                BorderCell.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 BorderCell.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -1309,7 +1309,7 @@ namespace Horoscope
 
                 BorderCell = new Border();
                 BorderCell.BorderThickness = new Thickness(0, 0, 1, 0);
-                BorderCell.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                BorderCell.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 BorderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 BorderCell.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -1325,8 +1325,8 @@ namespace Horoscope
             if (FECutter)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                border.CornerRadius = new CornerRadius(CornerSize);
             }
 
 

@@ -53,19 +53,19 @@ namespace Horoscope
             double theBot = bot;
 
             StartPage();
-            ComputeScale(width, height);
+            amrt(width, height);
             BaseOffset = 0;
 
-            double pchtLeft = ScaleHorizontal(theLeft);
-            double pchtTop = ScaleVertical(top);
+            double pchtLeft = amrx(theLeft);
+            double pchtTop = amry(top);
 
-            double scale = PaddingUnit;
+            double scale = alck;
 
             // Fonts use the smaller of the two scale factors. The int casts truncate, so small
             // scales can drop a size by almost one point.
-            if (PaddingUnit > MarginUnit)
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
 
             //
@@ -134,43 +134,43 @@ namespace Horoscope
             CalculationHelpers fmt = new CalculationHelpers();
 
             Grid Grid_Top = new Grid();
-            Grid_Top.Width = width * WidthScale;
+            Grid_Top.Width = width * alci;
             Grid_Top.Height = height * HeightScale;
             ColumnDefinition Col = new ColumnDefinition();
             //
             // Ephemeris margins, (Date), (Moon Degree), (Time) row of print page
 
-            Col.Width = new GridLength(41 * PaddingUnit);
+            Col.Width = new GridLength(41 * alck);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(30 * PaddingUnit);
+            Col.Width = new GridLength(30 * alck);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(41 * PaddingUnit);
+            Col.Width = new GridLength(41 * alck);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(30 * PaddingUnit);
+            Col.Width = new GridLength(30 * alck);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * alck);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * alck);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * alck);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * alck);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * alck);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * alck);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(72 * PaddingUnit);
+            Col.Width = new GridLength(72 * alck);
             Grid_Top.ColumnDefinitions.Add(Col);
 
             string Pln = "";
@@ -190,7 +190,7 @@ namespace Horoscope
                 pchtTop,
                 theRight,
                 theBot);
-            Grid_Page.Width = width * WidthScale;
+            Grid_Page.Width = width * alci;
             Grid_Page.Height = height * HeightScale;
             Grid_Page.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -207,7 +207,7 @@ namespace Horoscope
             // Only the title row gets a fixed height. Every other row keeps the default star
             // height and shares the rest of Grid_Top.Height equally, so more rows make each row
             // shorter.
-            Grid_Top.RowDefinitions[pR].Height = new GridLength(20 * MarginUnit);
+            Grid_Top.RowDefinitions[pR].Height = new GridLength(20 * alcl);
 
             Run W;
 
@@ -229,10 +229,10 @@ namespace Horoscope
             W.FontFamily = Fonts.TextFamily09;
             W.FontWeight = System.Windows.FontWeights.Bold;
             W.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            W.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[0] +
+            W.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[0] +
                      " " +
                      Separator + " " +
-                     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
+                     GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
                      " " + d.Year;
             Text.Inlines.Add(W);
 
@@ -254,7 +254,7 @@ namespace Horoscope
             // The second year keeps only the digits from the third one on. Example: 2080 prints as
             // "2080" + Separator + "81". Value + 1 must have at least two digits, or Substring(2)
             // throws.
-            W.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " +
+            W.Text = GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0] + " " +
                      Value.ToString() + Separator + (Value + 1).ToString().Substring(2);
             Text.Inlines.Add(W);
 
@@ -295,12 +295,12 @@ namespace Horoscope
 
             string tz;
 
-            tz = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[1];
+            tz = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[1];
 
             // A birth hour of 12 or more switches to the other time-of-day label segment.
             if (DallaRa.GlobalFunction.ActiveSet.TOB.Hour >= 12)
             {
-                tz = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[2];
+                tz = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[2];
             }
             
             wAROW =  HeaderFontSize;
@@ -358,7 +358,7 @@ namespace Horoscope
 
             Border Wbor = new Border();
             Wbor.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            Wbor.CornerRadius = new CornerRadius(BorderRadius);
+            Wbor.CornerRadius = new CornerRadius(albg);
             Wbor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             Wbor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Wbor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -373,8 +373,8 @@ namespace Horoscope
             //=====================================================
             //
             // column titles
-            Latitudes = new string[] {  GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0] ,
-                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[5]};
+            Latitudes = new string[] {  GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0] ,
+                                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchCompareRpt"), ref akum)[5]};
             Text = new TextBlock();
             Text.FontSize = HeaderFontSize;
             Text.FontFamily = Fonts.TextFamily08;
@@ -430,7 +430,7 @@ namespace Horoscope
             Grid.SetColumn(Text, 2);
             Grid.SetColumnSpan(Text, 2);
             Text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            Text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[6];
+            Text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchCompareRpt"), ref akum)[6];
             Grid_Top.Children.Add(Text);
 
             for (int j = 1; j < 8; j++)
@@ -440,14 +440,14 @@ namespace Horoscope
                 Grid.SetColumn(Text, j + 3);
                 Text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 Text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                Text.Margin = new Thickness(BorderPadLeft, 0.0, BorderPadRight, 0.0);
+                Text.Margin = new Thickness(albd, 0.0, albe, 0.0);
 
                 W = new Run();
                 W.FontSize = HeaderFontSize;
                 W.FontFamily = Fonts.TextFamily08;
                 W.FontWeight = System.Windows.FontWeights.Bold;
                 W.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                W.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[5];
+                W.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[5];
                 Text.Inlines.Add(W);
 
                 W = new Run();
@@ -589,7 +589,7 @@ namespace Horoscope
                     pDat = pmDate;
                     Wbor = new Border();
                     Wbor.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    Wbor.CornerRadius = new CornerRadius(BorderRadius);
+                    Wbor.CornerRadius = new CornerRadius(albg);
                     Wbor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     Wbor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     Wbor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -607,7 +607,7 @@ namespace Horoscope
             // panchang border
             // vertical lines
             //
-            if (!BordersEnabled)
+            if (!albc)
             {
                 // With no outer frame, vertical rules are drawn at the right edge of columns 1, 3
                 // and 10. They start at row 2 and span pR - 1 rows, which reaches the last data
@@ -642,7 +642,7 @@ namespace Horoscope
                 Wbor = new Border();
                 // This is the bottom rule under the last data row.
                 Wbor.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-                Wbor.CornerRadius = new CornerRadius(BorderRadius);
+                Wbor.CornerRadius = new CornerRadius(albg);
                 Wbor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 Wbor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 Wbor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -659,11 +659,11 @@ namespace Horoscope
 
             // The outer frame is drawn only when albc is set. Otherwise WB has zero thickness and
             // the rules above stand in for it.
-            if (BordersEnabled)
+            if (albc)
             {
                 WB.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 WB.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                WB.CornerRadius = new CornerRadius(BorderRadius);
+                WB.CornerRadius = new CornerRadius(albg);
             }
             //ephemeris
             int[] pcpj = new int[] { 1, 2};

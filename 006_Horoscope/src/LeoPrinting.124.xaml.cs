@@ -31,9 +31,9 @@ namespace Horoscope
             double xoffset = AdjustToScreen_14(left);
             double yoffset = AdjustToScreen_15(topMargin);
             // Uses the smaller of alck and alcl so text fits whichever way the page is squeezed.
-            double scaleBox=PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-            { scaleBox = MarginUnit; }
+            double scaleBox=alck;
+            if (alck > alcl)
+            { scaleBox = alcl; }
             // Sizes are truncated, not rounded. For example, (10 + 2) * 0.8 = 9.6 gives 9.
             SmallFontSize2 = (Int32)((BaseSize+Padding) * scaleBox);
             HeaderFontSize = (Int32)((HeaderFontBase + Padding) * scaleBox);
@@ -86,7 +86,7 @@ namespace Horoscope
 
 			DegreeFormatter ud = new DegreeFormatter();
             Grid grid = new Grid();
-			grid.Width = pageWidth*WidthScale;
+			grid.Width = pageWidth*alci;
 			grid.Height = pageHeight * HeightScale;
 			ColumnDefinition c;
 			// Thirteen columns: 0 month, 1 day number, 2 and 3 lunar sign and its value, 4 and 5
@@ -94,43 +94,43 @@ namespace Horoscope
 			// alck.
 			c = new ColumnDefinition();
             
-			c.Width = new GridLength(41*PaddingUnit);
+			c.Width = new GridLength(41*alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(23 * PaddingUnit);
+			c.Width = new GridLength(23 * alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(41 * PaddingUnit);
+			c.Width = new GridLength(41 * alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(23 * PaddingUnit);
+			c.Width = new GridLength(23 * alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(41 * PaddingUnit);
+			c.Width = new GridLength(41 * alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(23 * PaddingUnit);
+			c.Width = new GridLength(23 * alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * alck);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * alck);
 			grid.ColumnDefinitions.Add(c);
 			String s = "";
             TextBlock SN;
@@ -142,7 +142,7 @@ namespace Horoscope
 
 			
 			ugrid0.Margin = new Thickness(xoffset, yoffset, right, bottom);
-			ugrid0.Width = pageWidth * WidthScale;
+			ugrid0.Width = pageWidth * alci;
 			ugrid0.Height = pageHeight * HeightScale;
 			ugrid0.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			
@@ -157,7 +157,7 @@ namespace Horoscope
 			a++;
 			// Only the title row gets a fixed height. Every other row keeps the default star
 			// height and shares the remaining space.
-			grid.RowDefinitions[a].Height = new GridLength(20 * MarginUnit);
+			grid.RowDefinitions[a].Height = new GridLength(20 * alcl);
             Int32 Ppfs;
             Ppfs = TitleFontSize;
             // Chart types other than 0 and 11 draw the TextFamily25 runs 3 points smaller. The
@@ -165,7 +165,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             { Ppfs = (Int32)(TitleFontSize - 3); }
             SN = new TextBlock();
-            SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            SN.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
             Grid.SetRow(SN, a);
             Grid.SetColumn(SN, 0);
@@ -177,30 +177,30 @@ namespace Horoscope
                 mhl1.FontSize = TitleFontSize;
                 mhl1.FontFamily = Fonts.TextFamily09;
                 mhl1.FontWeight = FontWeights.Bold;
-                mhl1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                mhl1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[0] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + dob.Year;
+                mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                mhl1.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[0] + " " + Separator + " " + ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + dob.Year;
                 SN.Inlines.Add(mhl1);
                 mhl1 = new Run();
                 mhl1.FontSize = Ppfs;
                 mhl1.FontFamily = Fonts.TextFamily25;
                 mhl1.FontWeight = FontWeights.Bold;
-                mhl1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 mhl1.Text = " (";
                 SN.Inlines.Add(mhl1);
                 mhl1 = new Run();
                 mhl1.FontSize = TitleFontSize;
                 mhl1.FontFamily = Fonts.TextFamily09;
                 mhl1.FontWeight = FontWeights.Bold;
-                mhl1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // The era is printed as the full year followed by the last two digits of the next
                 // year. For example, sv 2080 gives "2080" + Separator + "81".
-                mhl1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " + sv + Separator + (sv + 1).ToString().Substring(2);
+                mhl1.Text = ChartData.SplitResourceText(akum.GetString("Samvat"), ref akum)[0] + " " + sv + Separator + (sv + 1).ToString().Substring(2);
                 SN.Inlines.Add(mhl1);
                 mhl1 = new Run();
                 mhl1.FontSize = Ppfs;
                 mhl1.FontFamily = Fonts.TextFamily25;
                 mhl1.FontWeight = FontWeights.Bold;
-                mhl1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 mhl1.Text = ")";
                 SN.Inlines.Add(mhl1);
 			grid.Children.Add(SN);
@@ -217,11 +217,11 @@ namespace Horoscope
 
 
 			ud.FormatMinuteSecondOffset(DecHour, out s);
-			String am = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[1];
+			String am = ChartData.SplitResourceText(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[1];
 			// The time is fixed at 05:30 above, so this branch is never taken here.
 			if (GlobalFunction.ActiveSet.TOB.Hour >= 12)
 			{
-				am = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[2];
+				am = ChartData.SplitResourceText(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[2];
 			}
             Ppfs = HeaderFontSize;
             if (ChartType != 0 && ChartType != 11)
@@ -236,31 +236,31 @@ namespace Horoscope
             mhl1 = new Run();
             mhl1.FontSize = Ppfs;
             mhl1.FontFamily = Fonts.TextFamily25;
-            mhl1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             mhl1.Text = s + " ";
             SN.Inlines.Add(mhl1);
             mhl1 = new Run();
             mhl1.FontSize = HeaderFontSize;
             mhl1.FontFamily = Fonts.TextFamily06;
-            mhl1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             mhl1.Text = TimeUnitLabels[0];
             SN.Inlines.Add(mhl1);
             mhl1 = new Run();
             mhl1.FontSize = Ppfs;
             mhl1.FontFamily = Fonts.TextFamily25;
-            mhl1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             mhl1.Text = " U.T., " + GlobalFunction.ActiveSet.TOB.TimeToStr();
             SN.Inlines.Add(mhl1);
             mhl1 = new Run();
             mhl1.FontSize = HeaderFontSize;
             mhl1.FontFamily = Fonts.TextFamily06;
-            mhl1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             mhl1.Text = " " + am;
             SN.Inlines.Add(mhl1);
             mhl1 = new Run();
             mhl1.FontSize = Ppfs;
             mhl1.FontFamily = Fonts.TextFamily25;
-            mhl1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             mhl1.Text = " IST";
             SN.Inlines.Add(mhl1);
 			grid.Children.Add(SN);
@@ -270,8 +270,8 @@ namespace Horoscope
 
 			Border BorderBox = new System.Windows.Controls.Border();
             BorderBox.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-			BorderBox.CornerRadius = new CornerRadius(BorderRadius);
-			BorderBox.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			BorderBox.CornerRadius = new CornerRadius(albg);
+			BorderBox.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			BorderBox.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			BorderBox.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 			// Rules above and below the reference-time row, which is row a-1 at this point.
@@ -282,8 +282,8 @@ namespace Horoscope
 
 			LeoPrinting owb = this;
 			String[] temstr = new String[2];
-			temstr[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
-			temstr[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[5];
+			temstr[0] = ChartData.SplitResourceText(akum.GetString("PrnAstroGraph"), ref akum)[0];
+			temstr[1] = ChartData.SplitResourceText(akum.GetString("PrnPanchCompareRpt"), ref akum)[5];
 
 			owb.Latitudes = temstr;
 
@@ -291,7 +291,7 @@ namespace Horoscope
             SN.FontSize = HeaderFontSize;
             SN.FontFamily = Fonts.TextFamily08;
 			SN.FontWeight = FontWeights.Bold;
-            SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            SN.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(SN, a);
 			Grid.SetColumn(SN, 0);
 			Grid.SetColumnSpan(SN, 2);
@@ -303,7 +303,7 @@ namespace Horoscope
             SN.FontSize = HeaderFontSize;
             SN.FontFamily = Fonts.TextFamily08;
 			SN.FontWeight = FontWeights.Bold;
-            SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            SN.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(SN, a);
 			Grid.SetColumn(SN, 2);
 			Grid.SetColumnSpan(SN, 2);
@@ -315,12 +315,12 @@ namespace Horoscope
             SN.FontSize = HeaderFontSize;
             SN.FontFamily = Fonts.TextFamily08;
 			SN.FontWeight = FontWeights.Bold;
-            SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            SN.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(SN, a);
 			Grid.SetColumn(SN, 4);
 			Grid.SetColumnSpan(SN, 2);
 			SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			SN.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[5];
+			SN.Text = ChartData.SplitResourceText(akum.GetString("AstroCalendarTypeNm"), ref akum)[5];
 			grid.Children.Add(SN);
 
 			// Weekday headings fill columns 6 to 12 from WeekdayNames[0] to [6].
@@ -330,7 +330,7 @@ namespace Horoscope
                 SN.FontSize = HeaderFontSize;
                 SN.FontFamily = Fonts.TextFamily08;
 				SN.FontWeight = FontWeights.Bold;
-                SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                SN.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(SN, a);
 				Grid.SetColumn(SN, ul + 5);
 				SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -345,24 +345,24 @@ namespace Horoscope
 			SN.FontSize = HeaderFontSize;
 			SN.FontFamily = Fonts.TextFamily08;
 			SN.FontWeight = FontWeights.Bold;
-			SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			SN.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(SN, a);
 			Grid.SetColumn(SN, 2);
 			Grid.SetColumnSpan(SN, 2);
 			SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			SN.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[6];
+			SN.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchCompareRpt"), ref akum)[6];
 			grid.Children.Add(SN);
 
 			SN = new TextBlock();
 			SN.FontSize = HeaderFontSize;
 			SN.FontFamily = Fonts.TextFamily08;
 			SN.FontWeight = FontWeights.Bold;
-			SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			SN.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(SN, a);
 			Grid.SetColumn(SN, 4);
 			Grid.SetColumnSpan(SN, 2);
 			SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			SN.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[6];
+			SN.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchCompareRpt"), ref akum)[6];
 			grid.Children.Add(SN);
             for (Byte ul = 1; ul < 8; ul++)
             {
@@ -371,19 +371,19 @@ namespace Horoscope
                 Grid.SetColumn(SN, ul + 5);
                 SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 SN.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                SN.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                SN.Margin = new Thickness(albd, 0, albe, 0);
                 mhl1 = new Run();
                 mhl1.FontSize = HeaderFontSize;
                 mhl1.FontFamily = Fonts.TextFamily08;
                 mhl1.FontWeight = FontWeights.Bold;
-                mhl1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				mhl1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[5];
+                mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				mhl1.Text = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[5];
                 SN.Inlines.Add(mhl1);
                 mhl1 = new Run();
                 mhl1.FontSize = HeaderFontSize;
                 mhl1.FontFamily = Fonts.TextFamily25;
                 mhl1.FontWeight = FontWeights.Bold;
-                mhl1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // Degree and minute marks over the value columns.
                 mhl1.Text = "  ˚    '";
                 SN.Inlines.Add(mhl1);
@@ -419,7 +419,7 @@ namespace Horoscope
 					SN = new TextBlock();
                     SN.FontSize = SmallFontSize2;
                     SN.FontFamily = Fonts.TextFamily05;
-                    SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    SN.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					Grid.SetRow(SN, a);
 					Grid.SetColumn(SN, 0);
 					SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -433,7 +433,7 @@ namespace Horoscope
 					SN = new TextBlock();
                     SN.FontSize = SmallFontSize2;
                     SN.FontFamily = Fonts.TextFamily05;
-                    SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    SN.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					Grid.SetRow(SN, a);
 					Grid.SetColumn(SN, 2);
 					SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -444,7 +444,7 @@ namespace Horoscope
 				SN = new TextBlock();
                 SN.FontSize = CellFontSize;
                 SN.FontFamily = Fonts.TextFamily25;
-                SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                SN.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 				Grid.SetRow(SN, a);
 				Grid.SetColumn(SN, 1);
 				SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -460,7 +460,7 @@ namespace Horoscope
 				mhl.FontFamily = Fonts.TextFamily25;
 				mhl.Text = String.Format("{0:D2}", Convert.ToInt32(mShuklaKrsn[i]));
                 mhl.FontSize = CellFontSize;
-                mhl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mhl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 				SN.Inlines.Add(mhl);
 				grid.Children.Add(SN);
 
@@ -472,7 +472,7 @@ namespace Horoscope
 					SN = new TextBlock();
                     SN.FontSize = SmallFontSize2;
                     SN.FontFamily = Fonts.TextFamily05;
-                    SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    SN.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					Grid.SetRow(SN, a);
 					Grid.SetColumn(SN, 4);
 					SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -488,7 +488,7 @@ namespace Horoscope
 				mhl.FontFamily = Fonts.TextFamily25;
 				mhl.Text = String.Format("{0:D2}", Convert.ToInt32(img[i]));
                 mhl.FontSize = CellFontSize;
-                mhl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mhl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 				SN.Inlines.Add(mhl);
 				grid.Children.Add(SN);
 
@@ -502,7 +502,7 @@ namespace Horoscope
 					SN = new TextBlock();
                     SN.FontSize = CellFontSize;
                     SN.FontFamily = Fonts.TextFamily25;
-                    SN.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    SN.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					Grid.SetRow(SN, a);
 					Grid.SetColumn(SN, d + 5);
 					SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -528,8 +528,8 @@ namespace Horoscope
                     // boundary above the current row. This marks the start of a new month.
                     BorderBox = new System.Windows.Controls.Border();
                     BorderBox.BorderThickness = new Thickness(0, 0.25, 0, 0);
-					BorderBox.CornerRadius = new CornerRadius(BorderRadius);
-					BorderBox.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+					BorderBox.CornerRadius = new CornerRadius(albg);
+					BorderBox.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     BorderBox.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 					BorderBox.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 					Grid.SetRow(BorderBox, a - 1);
@@ -544,7 +544,7 @@ namespace Horoscope
 			}
 			// Without the outer frame (albc), interior vertical rules, a left edge and a closing
 			// bottom rule are drawn instead.
-			if (!BordersEnabled)
+			if (!albc)
 			{
 				// The rules sit on the right edge of the day, lunar value, solar value and last
 				// weekday columns.
@@ -553,7 +553,7 @@ namespace Horoscope
 				{
 					BorderBox = new System.Windows.Controls.Border();
 					BorderBox.BorderThickness = new Thickness(1, 0, 0, 0);
-					BorderBox.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+					BorderBox.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 					BorderBox.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 					BorderBox.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 					Grid.SetRow(BorderBox, 2);
@@ -566,7 +566,7 @@ namespace Horoscope
 
 				BorderBox = new System.Windows.Controls.Border();
 				BorderBox.BorderThickness = new Thickness(1, 0, 0, 0);
-				BorderBox.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				BorderBox.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				BorderBox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				BorderBox.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 				Grid.SetRow(BorderBox, 2);
@@ -576,8 +576,8 @@ namespace Horoscope
 
 				BorderBox = new System.Windows.Controls.Border();
 				BorderBox.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-				BorderBox.CornerRadius = new CornerRadius(BorderRadius);
-				BorderBox.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				BorderBox.CornerRadius = new CornerRadius(albg);
+				BorderBox.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				BorderBox.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				BorderBox.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 				Grid.SetRow(BorderBox, a);
@@ -588,11 +588,11 @@ namespace Horoscope
             Border by1 = new Border();
             // With albc the grid gets a single rounded outer frame instead of the separate rules
             // above.
-            if (BordersEnabled)
+            if (albc)
             {
                 by1.BorderThickness = new Thickness(1, 1, 1, 1);
-                by1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-		        by1.CornerRadius = new CornerRadius(BorderRadius);
+                by1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+		        by1.CornerRadius = new CornerRadius(albg);
             }
 
 			Int32[] dPrevRows = new Int32[] {1,2};

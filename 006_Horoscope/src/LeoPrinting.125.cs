@@ -603,7 +603,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 TextBlock tb2 = new TextBlock();
-                tb2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tb2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
                 // rln is 1 here, so the title starts at row 0 and spans both 14-unit rows.
                 Grid.SetRow(tb2, rln - 1);
@@ -616,8 +616,8 @@ namespace Horoscope
 
                 Run r3 = new Run();
                 r3.FontSize = TitleFontSize;
-                r3.FontFamily = Fonts.TextFamily11;
-                r3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                r3.FontFamily = Fonts.zch;
+                r3.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 r3.FontWeight = FontWeights.Bold;
                 r3.Text = tempchk;
                 tb2.Inlines.Add(r3);
@@ -628,8 +628,8 @@ namespace Horoscope
             {
                 TextBlock tb2 = new TextBlock();
                 tb2.FontSize = TitleFontSize;
-                tb2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                tb2.FontFamily = Fonts.TextFamily25;
+                tb2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                tb2.FontFamily = Fonts.zdx;
                 tb2.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb2, rln - 1);
                 Grid.SetRowSpan(tb2, 2);
@@ -733,14 +733,14 @@ namespace Horoscope
                         c1 = Convert.ToInt32(rws01[i]["FestivalType"]);
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        bd1.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
-                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        bd1.Background = new SolidColorBrush(ChartData.ChartColors.zaa);
+                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.FontFamily = Fonts.zch;
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -765,7 +765,7 @@ namespace Horoscope
                     {
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         // The label is segment 3 of the expanded PrnPanchEkadashiRpt text,
@@ -774,7 +774,7 @@ namespace Horoscope
 
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -782,17 +782,17 @@ namespace Horoscope
                         // them uses zch at SmallFontSize2.
                         Run r8 = new Run();
                         r8.Text = "(";
-                        r8.FontFamily = Fonts.TextFamily25;
+                        r8.FontFamily = Fonts.zdx;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = _etval_;
-                        r8.FontFamily = Fonts.TextFamily11;
+                        r8.FontFamily = Fonts.zch;
                         r8.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = ")";
-                        r8.FontFamily = Fonts.TextFamily25;
+                        r8.FontFamily = Fonts.zdx;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
 
@@ -813,13 +813,13 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tb.Margin = new Thickness(5, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         Run r3 = new Run();
                         r3.Text = rws01[i]["FestivalValue"].ToString();
-                        r3.FontFamily = Fonts.TextFamily11;
+                        r3.FontFamily = Fonts.zch;
                         r3.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r3);
 
@@ -834,8 +834,8 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.FontFamily = Fonts.zch;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         // Vaar indexes WeekdayNames directly. MonthNo - 1 indexes mr, so months
@@ -851,8 +851,8 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.FontFamily = Fonts.zch;
                         tb.Margin = new Thickness(5, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -896,14 +896,14 @@ namespace Horoscope
 
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        bd1.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
-                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        bd1.Background = new SolidColorBrush(ChartData.ChartColors.zaa);
+                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.FontFamily = Fonts.zch;
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -922,30 +922,30 @@ namespace Horoscope
                     {
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         string _etval_ = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + Convert.ToInt32(rws01[i]["Year"]);
 
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         Run r8 = new Run();
                         r8.Text = "(";
-                        r8.FontFamily = Fonts.TextFamily25;
+                        r8.FontFamily = Fonts.zdx;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = _etval_;
-                        r8.FontFamily = Fonts.TextFamily11;
+                        r8.FontFamily = Fonts.zch;
                         r8.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = ")";
-                        r8.FontFamily = Fonts.TextFamily25;
+                        r8.FontFamily = Fonts.zdx;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
 
@@ -964,13 +964,13 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tb.Margin = new Thickness(3, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         Run r3 = new Run();
                         r3.Text = rws01[i]["FestivalValue"].ToString();
-                        r3.FontFamily = Fonts.TextFamily11;
+                        r3.FontFamily = Fonts.zch;
                         r3.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r3);
 
@@ -985,8 +985,8 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.FontFamily = Fonts.zch;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         tb.Text = WeekdayNames[Convert.ToInt32(rws01[i]["Vaar"])];
@@ -1000,8 +1000,8 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.FontFamily = Fonts.zch;
                         tb.Margin = new Thickness(2, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -1041,14 +1041,14 @@ namespace Horoscope
 
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        bd1.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
-                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        bd1.Background = new SolidColorBrush(ChartData.ChartColors.zaa);
+                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.FontFamily = Fonts.zch;
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -1067,30 +1067,30 @@ namespace Horoscope
                     {
                         Border bd1 = new Border();
                         bd1.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        bd1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        bd1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         string _etval_ = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + Convert.ToInt32(rws01[i]["Year"]);
 
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         tb.FontWeight = FontWeights.Bold;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         Run r8 = new Run();
                         r8.Text = "(";
-                        r8.FontFamily = Fonts.TextFamily25;
+                        r8.FontFamily = Fonts.zdx;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = _etval_;
-                        r8.FontFamily = Fonts.TextFamily11;
+                        r8.FontFamily = Fonts.zch;
                         r8.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r8);
                         r8 = new Run();
                         r8.Text = ")";
-                        r8.FontFamily = Fonts.TextFamily25;
+                        r8.FontFamily = Fonts.zdx;
                         r8.FontSize = CellFontSize;
                         tb.Inlines.Add(r8);
 
@@ -1109,13 +1109,13 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         TextBlock tb = new TextBlock();
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tb.Margin = new Thickness(5, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         Run r3 = new Run();
                         r3.Text = rws01[i]["FestivalValue"].ToString();
-                        r3.FontFamily = Fonts.TextFamily11;
+                        r3.FontFamily = Fonts.zch;
                         r3.FontSize = SmallFontSize2;
                         tb.Inlines.Add(r3);
 
@@ -1130,8 +1130,8 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.FontFamily = Fonts.zch;
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         tb.Text = WeekdayNames[Convert.ToInt32(rws01[i]["Vaar"])];
@@ -1145,8 +1145,8 @@ namespace Horoscope
                         bd1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tb = new TextBlock();
                         tb.FontSize = SmallFontSize2;
-                        tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.FontFamily = Fonts.zch;
                         tb.Margin = new Thickness(5, 0, 0, 0);
                         tb.HorizontalAlignment = HorizontalAlignment.Left;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -1176,7 +1176,7 @@ namespace Horoscope
 
             ss2.CornerRadius = new CornerRadius(lf);
 
-            ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
             ss2.VerticalAlignment = VerticalAlignment.Top;
             // These lines sit at the top and bottom edges of row 2, the sheet row.
@@ -1191,7 +1191,7 @@ namespace Horoscope
 
             ss2.CornerRadius = new CornerRadius(lf);
 
-            ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
             ss2.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(ss2, 2);
@@ -1202,7 +1202,7 @@ namespace Horoscope
             ss2 = new Border();
             ss2.BorderThickness = new Thickness(0, 0, 0, 1);
             ss2.CornerRadius = new CornerRadius(lf);
-            ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
             ss2.VerticalAlignment = VerticalAlignment.Bottom;
             // This line sits under row 1, the lower title row.
@@ -1217,7 +1217,7 @@ namespace Horoscope
             {
                 ss2 = new Border();
                 ss2.BorderThickness = new Thickness(1, 0, 0, 0);
-                ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 ss2.HorizontalAlignment = HorizontalAlignment.Right;
                 ss2.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(ss2, 2);
@@ -1235,7 +1235,7 @@ namespace Horoscope
 
                 ss2.BorderThickness = new Thickness(1, 0, 0, 0);
 
-                ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 ss2.HorizontalAlignment = HorizontalAlignment.Right;
                 ss2.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(ss2, 2);
@@ -1247,7 +1247,7 @@ namespace Horoscope
 
                 ss2.BorderThickness = new Thickness(1, 0, 0, 0);
 
-                ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 ss2.HorizontalAlignment = HorizontalAlignment.Left;
                 ss2.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(ss2, 2);
@@ -1261,7 +1261,7 @@ namespace Horoscope
 
                 ss2.CornerRadius = new CornerRadius(lf);
 
-                ss2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                ss2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 ss2.HorizontalAlignment = HorizontalAlignment.Stretch;
                 ss2.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(ss2, strt_cnt);
@@ -1279,7 +1279,7 @@ namespace Horoscope
             if (qh)
             {
                 b3.BorderThickness = new Thickness(1, 1, 1, 1);
-                b3.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                b3.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 b3.CornerRadius = new CornerRadius(lf);
             }
 
@@ -1292,7 +1292,7 @@ namespace Horoscope
             vb2.Child = b3;
             tGrid.Children.Add(vb2);
             Page.Children.Add(tGrid);
-            Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.yys);
+            Page.Background = new SolidColorBrush(ChartData.ChartColors.yys);
             GlobalFunction.ActiveSet = null;
 		}
 		#endregion

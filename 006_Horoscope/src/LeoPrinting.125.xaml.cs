@@ -27,16 +27,16 @@ namespace Horoscope
             double leftMargin = left;
             double rightMargin = right;
             double bottomMargin = bottom;
-            ComputeScale(width, height);
+            amrt(width, height);
             BaseOffset = 0;
-            double leftOffset = ScaleHorizontal(leftMargin);
-            double topOffset = ScaleVertical(top);
+            double leftOffset = amrx(leftMargin);
+            double topOffset = amry(top);
             // Fonts scale by the smaller of paddingUnit and alcl. Column widths below still use
             // paddingUnit unclamped.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -93,7 +93,7 @@ namespace Horoscope
             int rowLimit = 76;
             CalculationHelpers formatter = new CalculationHelpers();
             Grid table = new Grid();
-            table.Width = width * WidthScale;
+            table.Width = width * alci;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // Three label/value pairs of 41 + 23 = 64 units, then seven planet columns of 64. That
@@ -145,7 +145,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(leftOffset, topOffset, rightMargin, bottomMargin);
-            container.Width = width * WidthScale;
+            container.Width = width * alci;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -165,20 +165,20 @@ namespace Horoscope
             }
             // Only the title row gets a fixed height. Rows added with a default RowDefinition are
             // star-sized and share the rest of the height equally.
-            table.RowDefinitions[row].Height = new GridLength(20d * MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(20d * alcl);
             text = new TextBlock();
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 13);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            text.Margin = new Thickness(albd, 0, albe, 0);
             Run run = new Run();
             run.FontSize = (double)TitleFontSize;
-            run.FontFamily = Fonts.TextFamily09;
+            run.FontFamily = Fonts.zcb;
             run.FontWeight = FontWeights.Bold;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Run titleRun = run;
             double universalTime;
             string meridiemLabel;
@@ -194,30 +194,30 @@ namespace Horoscope
             object[] titleParts = new object[7];
             // Only element 0 of the split resource text is used here. The title ends with the
             // Gregorian year, and the era year follows in brackets.
-            titleParts[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[0];
+            titleParts[0] = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[0];
             titleParts[1] = " ";
             titleParts[2] = Separator;
             titleParts[3] = " ";
-            titleParts[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            titleParts[4] = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
             titleParts[5] = " ";
             titleParts[6] = startDate.Year;
             titleRun.Text = string.Concat(titleParts);
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = reducedSize;
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.zdx;
             run.FontWeight = FontWeights.Bold;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = " (";
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = (double)TitleFontSize;
-            run.FontFamily = Fonts.TextFamily09;
+            run.FontFamily = Fonts.zcb;
             run.FontWeight = FontWeights.Bold;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Run samvatRun = run;
             object[] samvatParts = new object[5];
-            samvatParts[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0];
+            samvatParts[0] = ChartData.SplitResourceText(akum.GetString("Samvat"), ref akum)[0];
             samvatParts[1] = " ";
             samvatParts[2] = samvatYear;
             samvatParts[3] = Separator;
@@ -232,9 +232,9 @@ namespace Horoscope
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = reducedSize;
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.zdx;
             run.FontWeight = FontWeights.Bold;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = ")";
             text.Inlines.Add(run);
             table.Children.Add(text);
@@ -249,10 +249,10 @@ namespace Horoscope
             formatter.FormatMinuteSecondOffset(universalTime, out formatted);
             // Element 1 is the label before noon and element 2 from 12:00 on. With the 05:30
             // reference time, element 1 is the one shown.
-            meridiemLabel = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[1];
+            meridiemLabel = ChartData.SplitResourceText(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[1];
             if (GlobalFunction.ActiveSet.TOB.Hour >= 12)
             {
-                meridiemLabel = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[2];
+                meridiemLabel = ChartData.SplitResourceText(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[2];
             }
             reducedSize = HeaderFontSize;
             if (ChartType != 0 && ChartType != 11)
@@ -268,32 +268,32 @@ namespace Horoscope
             text.VerticalAlignment = VerticalAlignment.Center;
             run = new Run();
             run.FontSize = reducedSize;
-            run.FontFamily = Fonts.TextFamily25;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.FontFamily = Fonts.zdx;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = string.Concat(formatted, " ");
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = HeaderFontSize;
-            run.FontFamily = Fonts.TextFamily06;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.FontFamily = Fonts.zbs;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = TimeUnitLabels[0];
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = reducedSize;
-            run.FontFamily = Fonts.TextFamily25;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.FontFamily = Fonts.zdx;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = string.Concat(" U.T., ", GlobalFunction.ActiveSet.TOB.TimeToStr());
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = HeaderFontSize;
-            run.FontFamily = Fonts.TextFamily06;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.FontFamily = Fonts.zbs;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = string.Concat(" ", meridiemLabel);
             text.Inlines.Add(run);
             run = new Run();
             run.FontSize = reducedSize;
-            run.FontFamily = Fonts.TextFamily25;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.FontFamily = Fonts.zdx;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run.Text = " IST";
             text.Inlines.Add(run);
             table.Children.Add(text);
@@ -301,12 +301,12 @@ namespace Horoscope
             row++;
             // albc chooses between two styles. When false, rules are drawn across and down the
             // table. When true, the outer frame gets a full border instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0.5, 0.0, 0.5);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(albg);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 // row was already advanced for the heading row, so row - 1 puts this rule under
@@ -318,49 +318,49 @@ namespace Horoscope
             }
             LeoPrinting self = this;
             string[] headings = new string[3];
-            headings[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
-            headings[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[1];
-            headings[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[2];
+            headings[0] = ChartData.SplitResourceText(akum.GetString("PrnAstroGraph"), ref akum)[0];
+            headings[1] = ChartData.SplitResourceText(akum.GetString("AstroCalendarTypeNm"), ref akum)[1];
+            headings[2] = ChartData.SplitResourceText(akum.GetString("AstroCalendarTypeNm"), ref akum)[2];
             // The heading texts are stored in Latitudes before it is read below, so this
             // assignment must stay ahead of the heading cells.
             self.Latitudes = headings;
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.TextFamily08;
+            text.FontFamily = Fonts.zby;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 2);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            text.Margin = new Thickness(albd, 0, albe, 0);
             text.Text = Latitudes[0];
             table.Children.Add(text);
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.TextFamily08;
+            text.FontFamily = Fonts.zby;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
             Grid.SetColumn(text, 2);
             Grid.SetColumnSpan(text, 2);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            text.Margin = new Thickness(albd, 0, albe, 0);
             text.Text = Latitudes[1];
             table.Children.Add(text);
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.TextFamily08;
+            text.FontFamily = Fonts.zby;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
             Grid.SetColumn(text, 4);
             Grid.SetColumnSpan(text, 2);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            text.Margin = new Thickness(albd, 0, albe, 0);
             text.Text = Latitudes[2];
             table.Children.Add(text);
             // These name indices must stay in step with the degree and sign indices read for
@@ -372,28 +372,28 @@ namespace Horoscope
             {
                 text = new TextBlock();
                 text.FontSize = HeaderFontSize;
-                text.FontFamily = Fonts.TextFamily08;
+                text.FontFamily = Fonts.zby;
                 text.FontWeight = FontWeights.Bold;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, planetIndex + 5);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(albd, 0, albe, 0);
                 text.Text = PlanetNames2[planetOrder[planetIndex - 1]];
                 table.Children.Add(text);
             }
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.TextFamily08;
+            text.FontFamily = Fonts.zby;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
             Grid.SetColumn(text, 12);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[4];
+            text.Margin = new Thickness(albd, 0, albe, 0);
+            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[4];
             table.Children.Add(text);
             // This second heading row carries unit labels over the value columns 2 and 4 and over
             // all seven planet columns.
@@ -401,29 +401,29 @@ namespace Horoscope
             row++;
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.TextFamily08;
+            text.FontFamily = Fonts.zby;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
             Grid.SetColumn(text, 2);
             Grid.SetColumnSpan(text, 2);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1];
+            text.Margin = new Thickness(albd, 0, albe, 0);
+            text.Text = ChartData.SplitResourceText(akum.GetString("lGhatak"), ref akum)[1];
             table.Children.Add(text);
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
-            text.FontFamily = Fonts.TextFamily08;
+            text.FontFamily = Fonts.zby;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
             Grid.SetColumn(text, 4);
             Grid.SetColumnSpan(text, 2);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1];
+            text.Margin = new Thickness(albd, 0, albe, 0);
+            text.Text = ChartData.SplitResourceText(akum.GetString("lGhatak"), ref akum)[1];
             table.Children.Add(text);
             // columnIndex 1 to 7 maps to columns 6 to 12, one unit label per planet column
             // including the last.
@@ -434,19 +434,19 @@ namespace Horoscope
                 Grid.SetColumn(text, columnIndex + 5);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(albd, 0, albe, 0);
                 run = new Run();
                 text.FontSize = HeaderFontSize;
-                text.FontFamily = Fonts.TextFamily08;
+                text.FontFamily = Fonts.zby;
                 text.FontWeight = FontWeights.Bold;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[5];
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[5];
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = HeaderFontSize;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.zdx;
                 run.FontWeight = FontWeights.Bold;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // The degree and minute marks are spaced to sit over the "degrees:minutes" text in
                 // the cells below.
                 run.Text = "  ˚    '";
@@ -456,8 +456,8 @@ namespace Horoscope
             // The rule closing the heading block sits at the bottom of the unit row.
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0.0, 0.5);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(albg);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, row);
@@ -490,13 +490,13 @@ namespace Horoscope
                 {
                     text = new TextBlock();
                     text.FontSize = SmallFontSize2;
-                    text.FontFamily = Fonts.TextFamily05;
-                    text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    text.FontFamily = Fonts.zbp;
+                    text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 0);
                     text.HorizontalAlignment = HorizontalAlignment.Right;
                     text.VerticalAlignment = VerticalAlignment.Center;
-                    text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                    text.Margin = new Thickness(albd, 0, albe, 0);
                     text.Text = string.Concat(monthName, " ");
                     table.Children.Add(text);
                 }
@@ -507,20 +507,20 @@ namespace Horoscope
                     lastSign = signName;
                     text = new TextBlock();
                     text.FontSize = SmallFontSize2;
-                    text.FontFamily = Fonts.TextFamily05;
-                    text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    text.FontFamily = Fonts.zbp;
+                    text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 2);
                     text.HorizontalAlignment = HorizontalAlignment.Right;
                     text.VerticalAlignment = VerticalAlignment.Center;
-                    text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                    text.Margin = new Thickness(albd, 0, albe, 0);
                     text.Text = string.Concat(signName, " ");
                     table.Children.Add(text);
                 }
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 1);
                 text.HorizontalAlignment = HorizontalAlignment.Right;
@@ -532,8 +532,8 @@ namespace Horoscope
                 table.Children.Add(text);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 3);
                 text.HorizontalAlignment = HorizontalAlignment.Right;
@@ -547,20 +547,20 @@ namespace Horoscope
                     lastSign2 = signName2;
                     text = new TextBlock();
                     text.FontSize = SmallFontSize2;
-                    text.FontFamily = Fonts.TextFamily05;
-                    text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    text.FontFamily = Fonts.zbp;
+                    text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 4);
                     text.HorizontalAlignment = HorizontalAlignment.Right;
                     text.VerticalAlignment = VerticalAlignment.Center;
-                    text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                    text.Margin = new Thickness(albd, 0, albe, 0);
                     text.Text = string.Concat(signName2, " ");
                     table.Children.Add(text);
                 }
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 5);
                 text.HorizontalAlignment = HorizontalAlignment.Right;
@@ -576,13 +576,13 @@ namespace Horoscope
                 formatter.FormatDegreeMinuteSecond(degrees[1], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 6);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(albd, 0, albe, 0);
                 // D2 pads the sign number to two digits, e.g. sign 3 with its formatted degrees
                 // gives "03:" followed by that text.
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[1])), ":", formatted);
@@ -590,61 +590,61 @@ namespace Horoscope
                 formatter.FormatDegreeMinuteSecond(degrees[3], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 7);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(albd, 0, albe, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[3])), ":", formatted);
                 table.Children.Add(text);
                 formatter.FormatDegreeMinuteSecond(degrees[5], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 8);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(albd, 0, albe, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[5])), ":", formatted);
                 table.Children.Add(text);
                 formatter.FormatDegreeMinuteSecond(degrees[6], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 9);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(albd, 0, albe, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[6])), ":", formatted);
                 table.Children.Add(text);
                 formatter.FormatDegreeMinuteSecond(degrees[7], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 10);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(albd, 0, albe, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[7])), ":", formatted);
                 table.Children.Add(text);
                 formatter.FormatDegreeMinuteSecond(degrees[4], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 11);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(albd, 0, albe, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[4])), ":", formatted);
                 table.Children.Add(text);
                 // Column 12 reads from entry index + 1, the odd entry the loop otherwise steps
@@ -655,13 +655,13 @@ namespace Horoscope
                 formatter.FormatDegreeMinuteSecond(degrees[4], out formatted);
                 text = new TextBlock();
                 text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.TextFamily25;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.FontFamily = Fonts.zdx;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 12);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(albd, 0, albe, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[4])), ":", formatted);
                 table.Children.Add(text);
                 // On a month change the rule goes on the bottom of row - 1, i.e. above this row.
@@ -671,8 +671,8 @@ namespace Horoscope
                     lastMonth = monthName;
                     border = new Border();
                     border.BorderThickness = new Thickness(0, 0.25, 0.0, 0.0);
-                    border.CornerRadius = new CornerRadius(BorderRadius);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    border.CornerRadius = new CornerRadius(albg);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Stretch;
                     border.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(border, row - 1);
@@ -687,7 +687,7 @@ namespace Horoscope
                     AddRangeRowRules(ref table, row - 1, lastColumn + 1, row);
                 }
             }
-            if (!BordersEnabled)
+            if (!albc)
             {
                 // The rules go on the right edge of each label/value pair (columns 1, 3, 5), after
                 // column 10 and on the table's right edge. The left edge of column 0 is added
@@ -697,7 +697,7 @@ namespace Horoscope
                 {
                     border = new Border();
                     border.BorderThickness = new Thickness(1, 0, 0.0, 0.0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Right;
                     border.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(border, 2);
@@ -709,7 +709,7 @@ namespace Horoscope
                 }
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Left;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 2);
@@ -719,8 +719,8 @@ namespace Horoscope
                 // This rule closes the table under the last data row.
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0.5, 0.0, 0.5);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(albg);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, row);
@@ -730,11 +730,11 @@ namespace Horoscope
             }
             // The frame always wraps the table. It only draws a border in the albc style.
             frame = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new CornerRadius(albg);
             }
             int[] rowRuleColumns = new int[2];
             rowRuleColumns[0] = 1;

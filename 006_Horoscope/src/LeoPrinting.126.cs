@@ -31,12 +31,12 @@ namespace Horoscope
             double printedHeadBodyDiff = height3;
             double printedBottomMargin = height4;
             BaseOffset = 0;
-            ComputeScale(page_W, page_H);
-            double leftMargin = ScaleHorizontal(printedPageHeight);
-            double topMargin = ScaleVertical(printedHeadBodyDiff);
+            calculateDPIRate(page_W, page_H);
+            double leftMargin = setLeftMargin(printedPageHeight);
+            double topMargin = setTopMargin(printedHeadBodyDiff);
             // Taking the smaller factor keeps fonts from growing past either the DPI rate or the
             // user scale.
-            double scalest = Math.Min(PaddingUnit, PaddingUnit);
+            double scalest = Math.Min(dpirate, scale);
             // The int cast truncates. For example, a base of 10 with padding 2 at a factor of 0.9
             // gives 10.8, which becomes 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * scalest);
@@ -62,16 +62,16 @@ namespace Horoscope
             // the loop, so both calls must return the festivals in the same order and number.
             int tot = PC.PanchangYearlyFestivalReport(dt, lstr, (byte)2, out theFinalVal, out pan1, out pan2, out pan4, out TheIndex, ChartType);
             Grid gr = new Grid();
-            gr.Width = page_W * WidthScale;
+            gr.Width = page_W * ldpi;
             gr.Height = page_H * HeightScale;
             // There are three pairs of columns, a wide name column followed by a 50-unit date
             // column. The name widths add up to 490 units before the DPI rate is applied.
-            ColumnDefinition cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(163 * PaddingUnit); gr.ColumnDefinitions.Add(cl_def);
-            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * PaddingUnit); gr.ColumnDefinitions.Add(cl_def);
-            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(163 * PaddingUnit); gr.ColumnDefinitions.Add(cl_def);
-            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * PaddingUnit); gr.ColumnDefinitions.Add(cl_def);
-            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(164 * PaddingUnit); gr.ColumnDefinitions.Add(cl_def);
-            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * PaddingUnit); gr.ColumnDefinitions.Add(cl_def);
+            ColumnDefinition cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(163 * dpirate); gr.ColumnDefinitions.Add(cl_def);
+            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * dpirate); gr.ColumnDefinitions.Add(cl_def);
+            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(163 * dpirate); gr.ColumnDefinitions.Add(cl_def);
+            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * dpirate); gr.ColumnDefinitions.Add(cl_def);
+            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(164 * dpirate); gr.ColumnDefinitions.Add(cl_def);
+            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * dpirate); gr.ColumnDefinitions.Add(cl_def);
             TextBlock tb;
            
             int rwNo = -1;
@@ -92,7 +92,7 @@ namespace Horoscope
             mgr.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vbx = new Viewbox();
             mgr.Margin = new Thickness(leftMargin, topMargin, printedPageBottom, printedBottomMargin);
-            mgr.Width = page_W * WidthScale;
+            mgr.Width = page_W * ldpi;
             mgr.Height = page_H * HeightScale;
             mgr.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbx, 0);
@@ -117,7 +117,7 @@ namespace Horoscope
                 if (ChartType != 0 && ChartType != 11) { ttCity = "mTtSu"; }
                 cityOne = " : 23:11 ";
                 cityTwo = " : 82:30 ";
-                cityDiff = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
+                cityDiff = GlobalState.ExpandTemplateSegments(rm.GetString("PrnPanchCompareRpt"), ref rm)[1];
             }
             else
             {
@@ -139,7 +139,7 @@ namespace Horoscope
             rn.FontWeight = FontWeights.Bold;
             rn.FontFamily = Fonts.TextFamily08;
             rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            rn.Text = ttCity + stNm + " " + (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7]);
+            rn.Text = ttCity + stNm + " " + (GlobalState.ExpandTemplateSegments(rm.GetString("lBirthDetails"), ref rm)[7]);
             tb.Inlines.Add(rn);
             rn = new Run();
             rn.FontSize = CellFontSize;
@@ -153,7 +153,7 @@ namespace Horoscope
             rn.FontWeight = FontWeights.Bold;
             rn.FontFamily = Fonts.TextFamily08;
             rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            rn.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources))[0] + " " + (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources))[8];
+            rn.Text = (GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabels"), ref rm))[0] + " " + (GlobalState.ExpandTemplateSegments(rm.GetString("lBirthDetails"), ref rm))[8];
             tb.Inlines.Add(rn);
             rn = new Run();
             rn.FontSize = CellFontSize;
@@ -167,7 +167,7 @@ namespace Horoscope
             rn.FontWeight = FontWeights.Bold;
             rn.FontFamily = Fonts.TextFamily08;
             rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            rn.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources))[2];
+            rn.Text = (GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabels"), ref rm))[2];
             tb.Inlines.Add(rn);
             gr.Children.Add(tb);
             rwNo = 1;
@@ -184,7 +184,7 @@ namespace Horoscope
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(tb, rwNo); Grid.SetColumn(tb, (k * 2));
-                tb.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesRemark"), ref LanguageResources))[1];
+                tb.Text = (GlobalState.ExpandTemplateSegments(rm.GetString("TablesRemark"), ref rm))[1];
                 tb.Margin = new Thickness(3, 0, 0, 0);
                 gr.Children.Add(tb);
                 tb = new TextBlock();
@@ -195,7 +195,7 @@ namespace Horoscope
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(tb, rwNo); Grid.SetColumn(tb, (k * 2) + 1);
-                tb.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources))[0];
+                tb.Text = (GlobalState.ExpandTemplateSegments(rm.GetString("PrnAstroGraph"), ref rm))[0];
                 tb.Margin = new Thickness(0, 0, 3, 0);
                 gr.Children.Add(tb);
             }
@@ -368,7 +368,7 @@ namespace Horoscope
             // columns.
             Border border22 = new Border();
             border22.BorderThickness = new Thickness(0, 0.5, 0, 0.5); 
-            border22.CornerRadius = new CornerRadius(BorderRadius);
+            border22.CornerRadius = new CornerRadius(BorderCornerRadius);
             border22.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border22.HorizontalAlignment = HorizontalAlignment.Stretch;
             border22.VerticalAlignment = VerticalAlignment.Bottom;
@@ -377,7 +377,7 @@ namespace Horoscope
             gr.Children.Add(border22);
             border22 = new Border();
             border22.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            border22.CornerRadius = new CornerRadius(BorderRadius);
+            border22.CornerRadius = new CornerRadius(BorderCornerRadius);
             border22.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border22.HorizontalAlignment = HorizontalAlignment.Stretch;
             border22.VerticalAlignment = VerticalAlignment.Bottom;
@@ -423,7 +423,7 @@ namespace Horoscope
                 gr.Children.Add(border22);
                 border22 = new Border();
                 border22.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                border22.CornerRadius = new CornerRadius(BorderRadius);
+                border22.CornerRadius = new CornerRadius(BorderCornerRadius);
                 border22.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border22.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border22.VerticalAlignment = VerticalAlignment.Bottom;
@@ -438,7 +438,7 @@ namespace Horoscope
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
             int lastCol = (5);
             // Passes the data start row 2, the column count 6 and the last filled row.

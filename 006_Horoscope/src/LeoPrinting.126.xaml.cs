@@ -29,15 +29,15 @@ namespace Horoscope
             double q = bottom;
             StartPage();
             BaseOffset      = 0;
-            ComputeScale(width, height);
-            double x = ScaleHorizontal(l);
-            double y = ScaleVertical(top);
+            amrt(width, height);
+            double x = amrx(l);
+            double y = amry(top);
             // The font scale is the smaller of alck and alcl, so text fits whichever direction is
             // the tighter one.
-            double m = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double m = alck;
+            if (alck > alcl)
             {
-                m = MarginUnit;
+                m = alcl;
             }
             // Chart types 0 and 11 use the base sizes. Every other type uses a slightly larger
             // small font and a smaller title and cell font, all multiplied by the same scale m.
@@ -57,56 +57,56 @@ namespace Horoscope
             }
             new CalculationHelpers();
             Grid gt = new Grid();
-            gt.Width  = width * WidthScale;
+            gt.Width  = width * alci;
             gt.Height = height * HeightScale;
             ColumnDefinition c;
             c       = new ColumnDefinition();
             // There are 15 columns in all: a narrow day column of 31 units, then 14 columns
             // alternating 43 and 44 units, giving two per city. The column-span values of 15 and
             // the last index of 14 used below depend on this count.
-            c.Width = new GridLength(31 * PaddingUnit);
+            c.Width = new GridLength(31 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * alck);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * alck);
             gt.ColumnDefinitions.Add(c);
             TextBlock tx = null;
             // k always holds the index of the newest row added to gt. It starts at -1 so that the
@@ -117,7 +117,7 @@ namespace Horoscope
             gv.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb = new Viewbox();
             gv.Margin              = new Thickness(x, y, r, q);
-            gv.Width               = width * WidthScale;
+            gv.Width               = width * alci;
             gv.Height              = height * HeightScale;
             gv.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
@@ -128,7 +128,7 @@ namespace Horoscope
             vb.Stretch             = System.Windows.Media.Stretch.Fill;
             // One name per expanded segment. The heading loop below puts name i in column 2*i+1,
             // so at most 7 names fit inside the 15 columns.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSunRisePlaceNm"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSunRisePlaceNm"), ref akum);
             DateTime z;
             // The page shows months in pairs counted from January 2001. For example, MonthOffset2
             // = 3 gives nm = 6, so the table covers July and August 2001.
@@ -146,7 +146,7 @@ namespace Horoscope
             k++;
             tx                    = new TextBlock();
             tx.FontSize           = TitleFontSize;
-            tx.FontFamily         = Fonts.TextFamily08;
+            tx.FontFamily         = Fonts.zby;
             tx.FontWeight         = FontWeights.Bold;
             tx.Foreground         = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             // The title sits in rows 0 and 1 together. The ruling code later assumes the city-name
@@ -157,12 +157,12 @@ namespace Horoscope
             Grid.SetColumnSpan(tx, 15);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment   = VerticalAlignment.Center;
-            tx.Text                = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSunRiseHeader"), ref LanguageResources)[0];
+            tx.Text                = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSunRiseHeader"), ref akum)[0];
             gt.Children.Add(tx);
             gt.RowDefinitions.Add(new RowDefinition());
             k++;
             // Row 2 holds the city names, each spanning its sunrise and sunset columns.
-            gt.RowDefinitions[k].Height = new GridLength(18 * MarginUnit);
+            gt.RowDefinitions[k].Height = new GridLength(18 * alcl);
             il                          = -1;
             for(int i = 0; i < Latitudes.Length; i++)
             {
@@ -171,7 +171,7 @@ namespace Horoscope
                 il += 2;
                 tx                     = new TextBlock();
                 tx.FontSize            = TitleFontSize2;
-                tx.FontFamily          = Fonts.TextFamily08;
+                tx.FontFamily          = Fonts.zby;
                 tx.FontWeight          = FontWeights.Bold;
                 tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 Grid.SetRow(tx, k);
@@ -186,10 +186,10 @@ namespace Horoscope
             k++;
             // Row 3 holds the column labels: the date heading in column 0 and the sunrise/sunset
             // labels under every city.
-            gt.RowDefinitions[k].Height = new GridLength(18 * MarginUnit);
+            gt.RowDefinitions[k].Height = new GridLength(18 * alcl);
             tx                          = new TextBlock();
             tx.FontSize                 = SmallFontSize2;
-            tx.FontFamily               = Fonts.TextFamily08;
+            tx.FontFamily               = Fonts.zby;
             tx.Foreground               = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             Grid.SetRow(tx, k);
             Grid.SetColumn(tx, 0);
@@ -197,20 +197,20 @@ namespace Horoscope
             tx.VerticalAlignment        = VerticalAlignment.Center;
             // PrnPanchRpt4 must expand to at least three segments: [0] is the date heading, and
             // [1] and [2] are the two labels repeated for each city.
-            tx.Text                     = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0];
+            tx.Text                     = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0];
             gt.Children.Add(tx);
             // Latitudes is reused here as a two-slot holder for the labels. The city names are no
             // longer needed once row 2 is built.
             Latitudes    = new string[2];
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[1];
-            Latitudes[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[2];
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[1];
+            Latitudes[1] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[2];
             il      = 0;
             for(int j = 0; j < 7; j++)
             {
                 il++;
                 tx           = new TextBlock();
                 tx.FontSize  = SmallFontSize2;
-                tx.FontFamily = Fonts.TextFamily08;
+                tx.FontFamily = Fonts.zby;
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
@@ -221,7 +221,7 @@ namespace Horoscope
                 il++;
                 tx            = new TextBlock();
                 tx.FontSize   = SmallFontSize2;
-                tx.FontFamily = Fonts.TextFamily08;
+                tx.FontFamily = Fonts.zby;
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
@@ -683,8 +683,8 @@ namespace Horoscope
                 {
                     b1                      = new Border();
                     b1.BorderThickness      = new Thickness(0, 0.5, 0, 0);
-                    b1.CornerRadius         = new CornerRadius(BorderRadius);
-                    b1.BorderBrush          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    b1.CornerRadius         = new CornerRadius(albg);
+                    b1.BorderBrush          = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                     b1.HorizontalAlignment  = HorizontalAlignment.Stretch;
                     b1.VerticalAlignment    = VerticalAlignment.Bottom;
                     Grid.SetRow(b1, k);
@@ -695,7 +695,7 @@ namespace Horoscope
                     {
                         b1                     = new Border();
                         b1.BorderThickness     = new Thickness(0.5, 0, 0, 0);
-                        b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                         b1.HorizontalAlignment = HorizontalAlignment.Right;
                         b1.VerticalAlignment   = VerticalAlignment.Stretch;
                         Grid.SetRow(b1, mn);
@@ -708,10 +708,10 @@ namespace Horoscope
                     month = d.Month;
                     gt.RowDefinitions.Add(new RowDefinition());
                     k++;
-                    gt.RowDefinitions[k].Height = new GridLength(18 * MarginUnit);
+                    gt.RowDefinitions[k].Height = new GridLength(18 * alcl);
                     tx                          = new TextBlock();
                     tx.FontSize                 = TitleFontSize2;
-                    tx.FontFamily               = Fonts.TextFamily05;
+                    tx.FontFamily               = Fonts.zbp;
                     tx.FontWeight               = FontWeights.Bold;
                     tx.Foreground               = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                     Grid.SetRow(tx, k);
@@ -727,8 +727,8 @@ namespace Horoscope
                     mn                          = k + 1;
                     b1                          = new Border();
                     b1.BorderThickness          = new Thickness(0, 0.5, 0, 0);
-                    b1.CornerRadius             = new CornerRadius(BorderRadius);
-                    b1.BorderBrush              = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    b1.CornerRadius             = new CornerRadius(albg);
+                    b1.BorderBrush              = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                     b1.HorizontalAlignment      = HorizontalAlignment.Stretch;
                     b1.VerticalAlignment        = VerticalAlignment.Top;
                     Grid.SetRow(b1, mn);
@@ -743,8 +743,8 @@ namespace Horoscope
                 il               = 0;
                 tx               = new TextBlock();
                 tx.FontSize      = CellFontSize;
-                tx.FontFamily    = Fonts.TextFamily25;
-                tx.Foreground    = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily    = Fonts.zdx;
+                tx.Foreground    = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -755,8 +755,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -766,8 +766,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -777,8 +777,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -788,8 +788,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -799,8 +799,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -810,8 +810,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -821,8 +821,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -832,8 +832,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -843,8 +843,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -854,8 +854,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -865,8 +865,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -876,8 +876,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -887,8 +887,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -898,8 +898,8 @@ namespace Horoscope
                 il                     = il + 1;
                 tx                     = new TextBlock();
                 tx.FontSize            = CellFontSize;
-                tx.FontFamily          = Fonts.TextFamily25;
-                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                tx.FontFamily          = Fonts.zdx;
+                tx.Foreground          = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                 Grid.SetRow(tx, k);
                 Grid.SetColumn(tx, il);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -913,7 +913,7 @@ namespace Horoscope
             {
                 b1                     = new Border();
                 b1.BorderThickness     = new Thickness(0.5, 0, 0, 0);
-                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                 b1.HorizontalAlignment = HorizontalAlignment.Right;
                 b1.VerticalAlignment   = VerticalAlignment.Stretch;
                 Grid.SetRow(b1, mn);
@@ -923,8 +923,8 @@ namespace Horoscope
             }
             b1                         = new Border();
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0);
-            b1.CornerRadius            = new CornerRadius(BorderRadius);
-            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            b1.CornerRadius            = new CornerRadius(albg);
+            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Top;
             // These are the top and bottom rules of row 2, the city-name row, which frame the
@@ -935,8 +935,8 @@ namespace Horoscope
             gt.Children.Add(b1);
             b1                         = new Border();
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0);
-            b1.CornerRadius            = new CornerRadius(BorderRadius);
-            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            b1.CornerRadius            = new CornerRadius(albg);
+            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Bottom;
             Grid.SetRow(b1, 2);
@@ -946,8 +946,8 @@ namespace Horoscope
             b1                         = new Border();
             // This border is on the last data row k, with VerticalAlignment Bottom.
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0.5);
-            b1.CornerRadius            = new CornerRadius(BorderRadius);
-            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            b1.CornerRadius            = new CornerRadius(albg);
+            b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Bottom;
             Grid.SetRow(b1, k);
@@ -956,11 +956,11 @@ namespace Horoscope
             gt.Children.Add(b1);
             // Without the outer border, the left and right page edges are drawn as single vertical
             // lines from row 2 down. With albc set, b2 draws a full rounded box instead.
-            if(!BordersEnabled)
+            if(!albc)
             {
                 b1                     = new Border();
                 b1.BorderThickness     = new Thickness(0.5, 0, 0.5, 0);
-                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                 b1.HorizontalAlignment = HorizontalAlignment.Left;
                 b1.VerticalAlignment   = VerticalAlignment.Stretch;
                 Grid.SetRow(b1, 2);
@@ -969,7 +969,7 @@ namespace Horoscope
                 gt.Children.Add(b1);
                 b1                     = new Border();
                 b1.BorderThickness     = new Thickness(0.5, 0, 0.5, 0);
-                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                b1.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                 b1.HorizontalAlignment = HorizontalAlignment.Right;
                 b1.VerticalAlignment   = VerticalAlignment.Stretch;
                 Grid.SetRow(b1, 2);
@@ -978,11 +978,11 @@ namespace Horoscope
                 gt.Children.Add(b1);
             }
             Border b2 = new Border();
-            if(BordersEnabled)
+            if(albc)
             {
                 b2.BorderThickness     = new Thickness(1, 1, 1, 1);
-                b2.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                b2.CornerRadius        = new CornerRadius(BorderRadius);
+                b2.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                b2.CornerRadius        = new CornerRadius(albg);
             }
             rx = 9;
             // The grid is finished here and the helper rules are added to it. These calls run

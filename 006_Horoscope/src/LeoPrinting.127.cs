@@ -33,9 +33,9 @@ namespace Horoscope
       double num5 = this.ScaleTopMargin(top);
       // Both the fonts and the table have to fit the page in both directions, so the smaller of
       // the two scales is used. For example, ColumnScale 1.2 and RowScale 0.9 give 0.9.
-      double val1_1 = this.PaddingUnit;
-      if (this.PaddingUnit > this.MarginUnit)
-        val1_1 = this.MarginUnit;
+      double val1_1 = this.ColumnScale;
+      if (this.ColumnScale > this.RowScale)
+        val1_1 = this.RowScale;
       // The int cast truncates. For example, BaseSize 12 and Padding 1 at scale 0.9 give (13 ×
       // 0.9) = 11.7, which becomes 11.
       this.SmallFontSize2 = (int) (((double) this.BaseSize + (double) this.Padding) * val1_1);
@@ -61,46 +61,46 @@ namespace Horoscope
       ColumnDefinition columnDefinition1 = new ColumnDefinition();
       // Column 0 (year) is 42 units and the 13 month columns are 46 each, 640 units in all before
       // ColumnScale. The outer Viewbox stretches the whole grid to the page area anyway.
-      columnDefinition1.Width = new System.Windows.GridLength(42.0 * this.PaddingUnit);
+      columnDefinition1.Width = new System.Windows.GridLength(42.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition1);
       ColumnDefinition columnDefinition2 = new ColumnDefinition();
-      columnDefinition2.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition2.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition2);
       ColumnDefinition columnDefinition3 = new ColumnDefinition();
-      columnDefinition3.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition3.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition3);
       ColumnDefinition columnDefinition4 = new ColumnDefinition();
-      columnDefinition4.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition4.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition4);
       ColumnDefinition columnDefinition5 = new ColumnDefinition();
-      columnDefinition5.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition5.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition5);
       ColumnDefinition columnDefinition6 = new ColumnDefinition();
-      columnDefinition6.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition6.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition6);
       ColumnDefinition columnDefinition7 = new ColumnDefinition();
-      columnDefinition7.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition7.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition7);
       ColumnDefinition columnDefinition8 = new ColumnDefinition();
-      columnDefinition8.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition8.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition8);
       ColumnDefinition columnDefinition9 = new ColumnDefinition();
-      columnDefinition9.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition9.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition9);
       ColumnDefinition columnDefinition10 = new ColumnDefinition();
-      columnDefinition10.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition10.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition10);
       ColumnDefinition columnDefinition11 = new ColumnDefinition();
-      columnDefinition11.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition11.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition11);
       ColumnDefinition columnDefinition12 = new ColumnDefinition();
-      columnDefinition12.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition12.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition12);
       ColumnDefinition columnDefinition13 = new ColumnDefinition();
-      columnDefinition13.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition13.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition13);
       ColumnDefinition columnDefinition14 = new ColumnDefinition();
-      columnDefinition14.Width = new System.Windows.GridLength(46.0 * this.PaddingUnit);
+      columnDefinition14.Width = new System.Windows.GridLength(46.0 * this.ColumnScale);
       tableGrid.ColumnDefinitions.Add(columnDefinition14);
       // Starts at -1 because each row is added with a pre-increment, so the first row gets index
       // 0.
@@ -122,7 +122,7 @@ namespace Horoscope
       TextBlock textBlock1 = new TextBlock();
       textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
       textBlock1.VerticalAlignment = VerticalAlignment.Bottom;
-      textBlock1.Margin = new Thickness(this.BorderPadLeft, 0.0, this.BorderPadRight, 0.0);
+      textBlock1.Margin = new Thickness(this.TitleMarginLeft, 0.0, this.TitleMarginRight, 0.0);
       Grid.SetRow((UIElement) textBlock1, num6);
       Grid.SetColumn((UIElement) textBlock1, 0);
       // The title spans all 14 columns of row 0.
@@ -135,7 +135,7 @@ namespace Horoscope
         Run run2 = run1 = new Run();
         run1.FontSize = (double) this.TitleFontSize;
         run1.FontWeight = FontWeights.Bold;
-        run1.FontFamily = this.Fonts.TextFamily05;
+        run1.FontFamily = this.Fonts.TitleFont;
         run1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
         run2.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchSankrantiRpt"), ref this.LanguageResources)[7];
         textBlock1.Inlines.Add((Inline) run2);
@@ -143,7 +143,7 @@ namespace Horoscope
         Run run4 = run3 = new Run();
         run3.FontSize = (double) this.SmallFontSize2;
         run3.FontWeight = FontWeights.Bold;
-        run3.FontFamily = this.Fonts.TextFamily05;
+        run3.FontFamily = this.Fonts.TitleFont;
         run3.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
         run4.Text = " " + this.Separator + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3] + " ";
         textBlock1.Inlines.Add((Inline) run3);
@@ -151,7 +151,7 @@ namespace Horoscope
         Run run6 = run5 = new Run();
         run5.FontSize = (double) this.CellFontSize;
         run5.FontWeight = FontWeights.Bold;
-        run5.FontFamily = this.Fonts.TextFamily25;
+        run5.FontFamily = this.Fonts.DigitFont;
         run5.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
         run6.Text = string.Format("{0} ", (object) dt1.Year);
         textBlock1.Inlines.Add((Inline) run5);
@@ -159,7 +159,7 @@ namespace Horoscope
         Run run8 = run7 = new Run();
         run7.FontSize = (double) this.SmallFontSize2;
         run7.FontWeight = FontWeights.Bold;
-        run7.FontFamily = this.Fonts.TextFamily05;
+        run7.FontFamily = this.Fonts.TitleFont;
         run7.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
         run8.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[5] + " ";
         textBlock1.Inlines.Add((Inline) run7);
@@ -167,7 +167,7 @@ namespace Horoscope
         Run run10 = run9 = new Run();
         run9.FontSize = (double) this.CellFontSize;
         run9.FontWeight = FontWeights.Bold;
-        run9.FontFamily = this.Fonts.TextFamily25;
+        run9.FontFamily = this.Fonts.DigitFont;
         run9.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
         // The range is inclusive, so 50 rows cover StartYear to StartYear + 49. For example, 2000
         // gives 2000 to 2049.
@@ -178,7 +178,7 @@ namespace Horoscope
         Run run12 = run11 = new Run();
         run11.FontSize = (double) this.SmallFontSize2;
         run11.FontWeight = FontWeights.Bold;
-        run11.FontFamily = this.Fonts.TextFamily05;
+        run11.FontFamily = this.Fonts.TitleFont;
         run11.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
         run12.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[6];
         textBlock1.Inlines.Add((Inline) run11);
@@ -189,7 +189,7 @@ namespace Horoscope
         Run run;
         Run run1 = run = new Run();
         run.FontSize = (double) this.SmallFontSize2;
-        run.FontFamily = this.Fonts.TextFamily05;
+        run.FontFamily = this.Fonts.TitleFont;
         run.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
         Run run2 = run1;
         string[] strArray = new string[9];
@@ -219,7 +219,7 @@ namespace Horoscope
       Run run14 = run13 = new Run();
       run13.FontSize = (double) this.SmallFontSize2;
       run13.FontWeight = FontWeights.Bold;
-      run13.FontFamily = this.Fonts.TextFamily08;
+      run13.FontFamily = this.Fonts.LabelFont;
       run13.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
       run14.Text = "mTtSu" + this.LabelSuffix + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[7];
       textBlock2.Inlines.Add((Inline) run13);
@@ -227,7 +227,7 @@ namespace Horoscope
       Run run16 = run15 = new Run();
       run15.FontSize = (double) this.CellFontSize;
       run15.FontWeight = FontWeights.Bold;
-      run15.FontFamily = this.Fonts.TextFamily25;
+      run15.FontFamily = this.Fonts.DigitFont;
       run15.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
       run16.Text = " : 23:11 ";
       textBlock2.Inlines.Add((Inline) run15);
@@ -235,7 +235,7 @@ namespace Horoscope
       Run run18 = run17 = new Run();
       run17.FontSize = (double) this.SmallFontSize2;
       run17.FontWeight = FontWeights.Bold;
-      run17.FontFamily = this.Fonts.TextFamily08;
+      run17.FontFamily = this.Fonts.LabelFont;
       run17.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
       run18.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabels"), ref this.LanguageResources)[(int) GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[8];
       textBlock2.Inlines.Add((Inline) run17);
@@ -243,7 +243,7 @@ namespace Horoscope
       Run run20 = run19 = new Run();
       run19.FontSize = (double) this.CellFontSize;
       run19.FontWeight = FontWeights.Bold;
-      run19.FontFamily = this.Fonts.TextFamily25;
+      run19.FontFamily = this.Fonts.DigitFont;
       run19.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
       run20.Text = " : 82:30 ";
       textBlock2.Inlines.Add((Inline) run19);
@@ -251,7 +251,7 @@ namespace Horoscope
       Run run22 = run21 = new Run();
       run21.FontSize = (double) this.SmallFontSize2;
       run21.FontWeight = FontWeights.Bold;
-      run21.FontFamily = this.Fonts.TextFamily08;
+      run21.FontFamily = this.Fonts.LabelFont;
       run21.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
       run22.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabels"), ref this.LanguageResources)[(int) GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
       textBlock2.Inlines.Add((Inline) run21);
@@ -269,7 +269,7 @@ namespace Horoscope
       Run run24 = run23 = new Run();
       run23.FontSize = (double) (this.SmallFontSize2 - 3);
       run23.FontWeight = FontWeights.Bold;
-      run23.FontFamily = this.Fonts.TextFamily20;
+      run23.FontFamily = this.Fonts.SymbolFont;
       run23.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
       run24.Text = this.ComparisonSymbols[1] + " ";
       textBlock3.Inlines.Add((Inline) run23);
@@ -277,7 +277,7 @@ namespace Horoscope
       Run run26 = run25 = new Run();
       run25.FontSize = (double) this.SmallFontSize2;
       run25.FontWeight = FontWeights.Bold;
-      run25.FontFamily = this.Fonts.TextFamily08;
+      run25.FontFamily = this.Fonts.LabelFont;
       run25.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
       run26.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchCompareRpt"), ref this.LanguageResources)[1];
       textBlock3.Inlines.Add((Inline) run25);
@@ -287,7 +287,7 @@ namespace Horoscope
       TextBlock textBlock4 = new TextBlock();
       textBlock4.FontSize = (double) this.SmallFontSize2;
       textBlock4.FontWeight = FontWeights.Bold;
-      textBlock4.FontFamily = this.Fonts.TextFamily08;
+      textBlock4.FontFamily = this.Fonts.LabelFont;
       textBlock4.HorizontalAlignment = HorizontalAlignment.Center;
       textBlock4.VerticalAlignment = VerticalAlignment.Center;
       textBlock4.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -303,7 +303,7 @@ namespace Horoscope
         TextBlock textBlock5 = new TextBlock();
         textBlock5.FontSize = (double) this.SmallFontSize2;
         textBlock5.FontWeight = FontWeights.Bold;
-        textBlock5.FontFamily = this.Fonts.TextFamily08;
+        textBlock5.FontFamily = this.Fonts.LabelFont;
         textBlock5.HorizontalAlignment = HorizontalAlignment.Center;
         textBlock5.VerticalAlignment = VerticalAlignment.Center;
         textBlock5.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -333,8 +333,8 @@ namespace Horoscope
         ++num6;
         TextBlock textBlock5_1 = new TextBlock();
         textBlock5_1.FontSize = (double) this.CellFontSize;
-        textBlock5_1.FontFamily = this.Fonts.TextFamily25;
-        textBlock5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+        textBlock5_1.FontFamily = this.Fonts.DigitFont;
+        textBlock5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.YearColor);
         Grid.SetRow((UIElement) textBlock5_1, num6);
         Grid.SetColumn((UIElement) textBlock5_1, 0);
         textBlock5_1.HorizontalAlignment = HorizontalAlignment.Center;
@@ -408,22 +408,22 @@ namespace Horoscope
             textBlock5_1.VerticalAlignment = VerticalAlignment.Center;
             textBlock5_1.Margin = new Thickness(0.0, 0.0, 1.0, 0.0);
             Run run5_1 = new Run();
-            run5_1.FontFamily = this.Fonts.TextFamily20;
+            run5_1.FontFamily = this.Fonts.SymbolFont;
             run5_1.Text = str4;
             run5_1.FontSize = (double) (this.SmallFontSize2 - 3);
-            run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock5_1.Inlines.Add((Inline) run5_1);
             Run run5_2 = new Run();
-            run5_2.FontFamily = this.Fonts.TextFamily25;
+            run5_2.FontFamily = this.Fonts.DigitFont;
             run5_2.Text = strArray[0] + " ";
             run5_2.FontSize = (double) this.CellFontSize;
-            run5_2.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run5_2.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock5_1.Inlines.Add((Inline) run5_2);
             Run run5_3 = new Run();
-            run5_3.FontFamily = this.Fonts.TextFamily11;
+            run5_3.FontFamily = this.Fonts.MonthFont;
             run5_3.Text = this.LookupMonthName(strArray[1]);
             run5_3.FontSize = (double) this.SmallFontSize2;
-            run5_3.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run5_3.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock5_1.Inlines.Add((Inline) run5_3);
             Grid.SetColumn((UIElement) textBlock5_1, num13);
             Grid.SetRow((UIElement) textBlock5_1, num6);
@@ -436,10 +436,10 @@ namespace Horoscope
             textBlock5_1.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock5_1.VerticalAlignment = VerticalAlignment.Center;
             Run run5_1 = new Run();
-            run5_1.FontFamily = this.Fonts.TextFamily25;
+            run5_1.FontFamily = this.Fonts.DigitFont;
             run5_1.Text = "----";
             run5_1.FontSize = (double) this.CellFontSize;
-            run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock5_1.Inlines.Add((Inline) run5_1);
             Grid.SetColumn((UIElement) textBlock5_1, num13);
             Grid.SetRow((UIElement) textBlock5_1, num6);
@@ -501,22 +501,22 @@ namespace Horoscope
               textBlock5_1.VerticalAlignment = VerticalAlignment.Center;
               textBlock5_1.Margin = new Thickness(0.0, 0.0, 1.0, 0.0);
               Run run5_1 = new Run();
-              run5_1.FontFamily = this.Fonts.TextFamily20;
+              run5_1.FontFamily = this.Fonts.SymbolFont;
               run5_1.Text = str4;
               run5_1.FontSize = (double) (this.SmallFontSize2 - 3);
-              run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+              run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock5_1.Inlines.Add((Inline) run5_1);
               Run run5_2 = new Run();
-              run5_2.FontFamily = this.Fonts.TextFamily25;
+              run5_2.FontFamily = this.Fonts.DigitFont;
               run5_2.Text = strArray1[0] + " ";
               run5_2.FontSize = (double) this.CellFontSize;
-              run5_2.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+              run5_2.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock5_1.Inlines.Add((Inline) run5_2);
               Run run5_3 = new Run();
-              run5_3.FontFamily = this.Fonts.TextFamily11;
+              run5_3.FontFamily = this.Fonts.MonthFont;
               run5_3.Text = this.LookupMonthName(strArray1[1]);
               run5_3.FontSize = (double) this.SmallFontSize2;
-              run5_3.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+              run5_3.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock5_1.Inlines.Add((Inline) run5_3);
               Grid.SetColumn((UIElement) textBlock5_1, num13);
               Grid.SetRow((UIElement) textBlock5_1, num6);
@@ -541,22 +541,22 @@ namespace Horoscope
               textBlock1_1.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock1_1.VerticalAlignment = VerticalAlignment.Center;
               Run run5 = new Run();
-              run5.FontFamily = this.Fonts.TextFamily20;
+              run5.FontFamily = this.Fonts.SymbolFont;
               run5.Text = str4;
               run5.FontSize = (double) (this.SmallFontSize2 - 3);
-              run5.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+              run5.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock1_1.Inlines.Add((Inline) run5);
               Run run6 = new Run();
-              run6.FontFamily = this.Fonts.TextFamily25;
+              run6.FontFamily = this.Fonts.DigitFont;
               run6.Text = strArray1[0];
               run6.FontSize = (double) this.CellFontSize;
-              run6.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+              run6.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock1_1.Inlines.Add((Inline) run6);
               Run run7 = new Run();
-              run7.FontFamily = this.Fonts.TextFamily11;
+              run7.FontFamily = this.Fonts.MonthFont;
               run7.Text = this.LookupMonthName(strArray1[1]);
               run7.FontSize = (double) this.SmallFontSize2;
-              run7.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+              run7.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock1_1.Inlines.Add((Inline) run7);
               string str5_2 = dataTable1.Rows[0][str3].ToString();
               char[] chArray3 = new char[1]{ ' ' };
@@ -585,30 +585,30 @@ namespace Horoscope
               textBlock5_1.HorizontalAlignment = HorizontalAlignment.Right;
               textBlock5_1.VerticalAlignment = VerticalAlignment.Center;
               textBlock5_1.Margin = new Thickness(1.0, 0.0, 1.0, 0.0);
-              textBlock5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+              textBlock5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               Run run5_1 = new Run();
-              run5_1.FontFamily = this.Fonts.TextFamily25;
+              run5_1.FontFamily = this.Fonts.DigitFont;
               run5_1.Text = "/";
               run5_1.FontSize = (double) this.CellFontSize;
-              run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+              run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock1_1.Inlines.Add((Inline) run5_1);
               Run run5_2 = new Run();
-              run5_2.FontFamily = this.Fonts.TextFamily20;
+              run5_2.FontFamily = this.Fonts.SymbolFont;
               run5_2.Text = str4;
               run5_2.FontSize = (double) (this.SmallFontSize2 - 3);
-              run5_2.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+              run5_2.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock1_1.Inlines.Add((Inline) run5_2);
               Run run5_3 = new Run();
-              run5_3.FontFamily = this.Fonts.TextFamily25;
+              run5_3.FontFamily = this.Fonts.DigitFont;
               run5_3.Text = strArray3[0];
               run5_3.FontSize = (double) this.CellFontSize;
-              run5_3.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+              run5_3.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock1_1.Inlines.Add((Inline) run5_3);
               Run run5_4 = new Run();
-              run5_4.FontFamily = this.Fonts.TextFamily11;
+              run5_4.FontFamily = this.Fonts.MonthFont;
               run5_4.Text = this.LookupMonthName(strArray3[1]);
               run5_4.FontSize = (double) this.SmallFontSize2;
-              run5_4.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+              run5_4.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
               textBlock1_1.Inlines.Add((Inline) run5_4);
               cellViewbox.Child = (UIElement) textBlock1_1;
               Grid.SetColumn((UIElement) cellViewbox, num13);
@@ -631,10 +631,10 @@ namespace Horoscope
           textBlock1_1.HorizontalAlignment = HorizontalAlignment.Center;
           textBlock1_1.VerticalAlignment = VerticalAlignment.Center;
           Run run = new Run();
-          run.FontFamily = this.Fonts.TextFamily25;
+          run.FontFamily = this.Fonts.DigitFont;
           run.Text = "----";
           run.FontSize = (double) this.CellFontSize;
-          run.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+          run.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
           textBlock1_1.Inlines.Add((Inline) run);
           Grid.SetColumn((UIElement) textBlock1_1, index5);
           Grid.SetRow((UIElement) textBlock1_1, num6);
@@ -644,8 +644,8 @@ namespace Horoscope
       // Horizontal rules close off the title row, the location row and the month header row.
       Border border1 = new Border();
       border1.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-      border1.CornerRadius = new CornerRadius(this.BorderRadius);
-      border1.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+      border1.CornerRadius = new CornerRadius(this.CornerSize);
+      border1.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
       border1.HorizontalAlignment = HorizontalAlignment.Stretch;
       border1.VerticalAlignment = VerticalAlignment.Top;
       Grid.SetRow((UIElement) border1, 0);
@@ -654,8 +654,8 @@ namespace Horoscope
       tableGrid.Children.Add((UIElement) border1);
       Border border2 = new Border();
       border2.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-      border2.CornerRadius = new CornerRadius(this.BorderRadius);
-      border2.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+      border2.CornerRadius = new CornerRadius(this.CornerSize);
+      border2.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
       border2.HorizontalAlignment = HorizontalAlignment.Stretch;
       border2.VerticalAlignment = VerticalAlignment.Bottom;
       Grid.SetRow((UIElement) border2, 1);
@@ -664,8 +664,8 @@ namespace Horoscope
       tableGrid.Children.Add((UIElement) border2);
       Border border3 = new Border();
       border3.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-      border3.CornerRadius = new CornerRadius(this.BorderRadius);
-      border3.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+      border3.CornerRadius = new CornerRadius(this.CornerSize);
+      border3.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
       border3.HorizontalAlignment = HorizontalAlignment.Stretch;
       border3.VerticalAlignment = VerticalAlignment.Bottom;
       Grid.SetRow((UIElement) border3, 2);
@@ -679,8 +679,8 @@ namespace Horoscope
       {
         Border border4 = new Border();
         border4.BorderThickness = new Thickness(0.0, 0.0, 0.0, 0.5);
-        border4.CornerRadius = new CornerRadius(this.BorderRadius);
-        border4.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+        border4.CornerRadius = new CornerRadius(this.CornerSize);
+        border4.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.GridLineColor);
         border4.HorizontalAlignment = HorizontalAlignment.Stretch;
         border4.VerticalAlignment = VerticalAlignment.Top;
         Grid.SetRow((UIElement) border4, index * 5 + 3);
@@ -693,7 +693,7 @@ namespace Horoscope
       {
         Border border1_1 = new Border();
         border1_1.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-        border1_1.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+        border1_1.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
         border1_1.HorizontalAlignment = HorizontalAlignment.Right;
         border1_1.VerticalAlignment = VerticalAlignment.Stretch;
         Grid.SetRow((UIElement) border1_1, 0);
@@ -721,7 +721,7 @@ namespace Horoscope
       {
         Border border1_1 = new Border();
         border1_1.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-        border1_1.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+        border1_1.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
         border1_1.HorizontalAlignment = HorizontalAlignment.Right;
         border1_1.VerticalAlignment = VerticalAlignment.Stretch;
         Grid.SetRow((UIElement) border1_1, 2);
@@ -731,11 +731,11 @@ namespace Horoscope
       }
       // Without the rounded frame, the right, left and bottom edges are drawn as separate borders.
       // With it, the outer Border below draws the whole frame with rounded corners.
-      if (!this.BordersEnabled)
+      if (!this.RoundedFrame)
       {
         Border border1_1 = new Border();
         border1_1.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-        border1_1.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+        border1_1.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
         border1_1.HorizontalAlignment = HorizontalAlignment.Right;
         border1_1.VerticalAlignment = VerticalAlignment.Stretch;
         Grid.SetRow((UIElement) border1_1, 0);
@@ -744,7 +744,7 @@ namespace Horoscope
         tableGrid.Children.Add((UIElement) border1_1);
         Border border5 = new Border();
         border5.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-        border5.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+        border5.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
         border5.HorizontalAlignment = HorizontalAlignment.Left;
         border5.VerticalAlignment = VerticalAlignment.Stretch;
         Grid.SetRow((UIElement) border5, 0);
@@ -753,8 +753,8 @@ namespace Horoscope
         tableGrid.Children.Add((UIElement) border5);
         Border border6 = new Border();
         border6.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-        border6.CornerRadius = new CornerRadius(this.BorderRadius);
-        border6.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+        border6.CornerRadius = new CornerRadius(this.CornerSize);
+        border6.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
         border6.HorizontalAlignment = HorizontalAlignment.Stretch;
         border6.VerticalAlignment = VerticalAlignment.Bottom;
         // num6 is the last year row here, so this closes the bottom of the table.
@@ -764,11 +764,11 @@ namespace Horoscope
         tableGrid.Children.Add((UIElement) border6);
       }
       Border border = new Border();
-      if (this.BordersEnabled)
+      if (this.RoundedFrame)
       {
         border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-        border.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-        border.CornerRadius = new CornerRadius(this.BorderRadius);
+        border.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
+        border.CornerRadius = new CornerRadius(this.CornerSize);
       }
       // num14 + 1 passes 15 as an argument, one more than the 14 grid columns.
       int num14 = 14;

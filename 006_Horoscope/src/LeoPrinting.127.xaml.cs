@@ -338,7 +338,7 @@ namespace Horoscope
             grid.RowDefinitions[rowm].Height = new GridLength(18 * mxl);
             Fld = new System.Windows.Controls.TextBlock();
             Fld.FontSize = TitleFontSize;
-            Fld.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            Fld.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Fld.FontFamily = Fonts.HeadingFont;
             Fld.FontWeight = System.Windows.FontWeights.Bold;
             Grid.SetRow(Fld, rowm - 1); Grid.SetRowSpan(Fld, 2);
@@ -364,7 +364,7 @@ namespace Horoscope
                 {
                     Fld = new System.Windows.Controls.TextBlock();
                     Fld.FontSize = TitleFontSize2;
-                    Fld.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    Fld.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Fld.FontFamily = Fonts.HeadingFont;
                     Fld.FontWeight = System.Windows.FontWeights.Bold;
                     Fld.Margin = new Thickness(2, 0, 0, 0);
@@ -492,7 +492,7 @@ namespace Horoscope
             ColRow = 0;
 
             // The resource text is split into an array of short labels, indexed by group value.
-            string[] aMarkMaintMonthShort = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2);
+            string[] aMarkMaintMonthShort = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2);
 
             new DallaRa.Panchang();
             DallaRa.DtType SielX = new DallaRa.DtType();
@@ -521,11 +521,11 @@ namespace Horoscope
 
                         kolXur = new System.Windows.Controls.Border();
                         kolXur.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        kolXur.Background = new SolidColorBrush(GlobalState.DefaultScheme.SectionBackColor);
+                        kolXur.Background = new SolidColorBrush(ChartData.ChartColors.SectionBackColor);
                         kolXur.HorizontalAlignment = HorizontalAlignment.Stretch;
                         Fld = new System.Windows.Controls.TextBlock();
                         Fld.FontSize = SmallFontSize2;
-                        Fld.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.SectionTextColor);
+                        Fld.Foreground = new SolidColorBrush(ChartData.ChartColors.SectionTextColor);
                         Fld.FontFamily = Fonts.HeadingFont;
                         Fld.FontWeight = System.Windows.FontWeights.Bold;
                         Fld.HorizontalAlignment = HorizontalAlignment.Center;
@@ -607,11 +607,11 @@ namespace Horoscope
                         {
                             CurDate = new DateTime(Convert.ToInt32(Year), MonthPrev, Convert.ToInt32(QueryRows[j1 + 1]["Date"]));
                             if (sDate.CompareTo(CurDate) <= 0 && eDate.CompareTo(CurDate) >= 0)
-                                kolXur.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                kolXur.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                         }
                         Fld = new System.Windows.Controls.TextBlock();
                         Fld.FontSize = SmallFontSize2;
-                        Fld.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        Fld.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         Fld.FontFamily = Fonts.HeadingFont;
                         Fld.FontWeight = System.Windows.FontWeights.Bold;
                         Fld.HorizontalAlignment = HorizontalAlignment.Center;
@@ -635,12 +635,12 @@ namespace Horoscope
                         {
                             CurDate = new DateTime(Convert.ToInt32(Year), MonthPrev, Convert.ToInt32(QueryRows[j1]["Date"]));
                             if (sDate.CompareTo(CurDate) <= 0 && eDate.CompareTo(CurDate) >= 0)
-                                kolXur.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                kolXur.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                         }
                         kolXur.HorizontalAlignment = HorizontalAlignment.Stretch;
                         Fld = new System.Windows.Controls.TextBlock();
                         Fld.FontSize = CellFontSize;
-                        Fld.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        Fld.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         Fld.FontFamily = Fonts.ValueFont;
                         Fld.HorizontalAlignment = HorizontalAlignment.Center;
                         Fld.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -675,11 +675,11 @@ namespace Horoscope
                         {
                             CurDate = new DateTime(Convert.ToInt32(Year), MonthPrev, Convert.ToInt32(QueryRows[j1]["Date"]));
                             if (sDate.CompareTo(CurDate) <= 0 && eDate.CompareTo(CurDate) >= 0)
-                                kolXur.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                kolXur.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                         }
                         Fld = new System.Windows.Controls.TextBlock();
                         Fld.FontSize = CellFontSize;
-                        Fld.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        Fld.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         Fld.FontFamily = Fonts.ValueFont;
                         Fld.HorizontalAlignment = HorizontalAlignment.Center;
                         Fld.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -842,7 +842,7 @@ namespace Horoscope
             kolXur = new System.Windows.Controls.Border();
             kolXur.BorderThickness = new Thickness(0, 0, 0, 1);
             kolXur.CornerRadius = new CornerRadius(PgBrderRadius);
-            kolXur.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            kolXur.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             kolXur.HorizontalAlignment = HorizontalAlignment.Stretch;
             kolXur.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(kolXur, 2); Grid.SetColumn(kolXur, 0); Grid.SetColumnSpan(kolXur, 6);
@@ -851,7 +851,7 @@ namespace Horoscope
             kolXur = new System.Windows.Controls.Border();
             kolXur.BorderThickness = new Thickness(0, 0, 0, 1);
             kolXur.CornerRadius = new CornerRadius(PgBrderRadius);
-            kolXur.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            kolXur.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             kolXur.HorizontalAlignment = HorizontalAlignment.Stretch;
             kolXur.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(kolXur, 2); Grid.SetColumn(kolXur, 0); Grid.SetColumnSpan(kolXur, 6);
@@ -865,7 +865,7 @@ namespace Horoscope
             {
                 kolXur = new System.Windows.Controls.Border();
                 kolXur.BorderThickness = new Thickness(1, 0, 0, 0);
-                kolXur.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                kolXur.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 kolXur.HorizontalAlignment = HorizontalAlignment.Right;
                 kolXur.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(kolXur, 2); Grid.SetColumn(kolXur, verticalColumns[vc]); Grid.SetRowSpan(kolXur, rowm);
@@ -880,7 +880,7 @@ namespace Horoscope
             {
                 kolXur = new System.Windows.Controls.Border();
                 kolXur.BorderThickness = new Thickness(1, 0, 0, 0);
-                kolXur.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                kolXur.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 kolXur.HorizontalAlignment = HorizontalAlignment.Right;
                 kolXur.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(kolXur, 2); Grid.SetColumn(kolXur, 5); Grid.SetRowSpan(kolXur, rowm + 1);
@@ -888,7 +888,7 @@ namespace Horoscope
 
                 kolXur = new System.Windows.Controls.Border();
                 kolXur.BorderThickness = new Thickness(1, 0, 0, 0);
-                kolXur.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                kolXur.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 kolXur.HorizontalAlignment = HorizontalAlignment.Left;
                 kolXur.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(kolXur, 2); Grid.SetColumn(kolXur, 0); Grid.SetRowSpan(kolXur, rowm + 1);
@@ -897,7 +897,7 @@ namespace Horoscope
                 kolXur = new System.Windows.Controls.Border();
                 kolXur.BorderThickness = new Thickness(0, 0, 0, 1);
                 kolXur.CornerRadius = new CornerRadius(PgBrderRadius);
-                kolXur.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                kolXur.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 kolXur.HorizontalAlignment = HorizontalAlignment.Stretch;
                 kolXur.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(kolXur, rowm); Grid.SetColumn(kolXur, 0); Grid.SetColumnSpan(kolXur, 6);
@@ -908,7 +908,7 @@ namespace Horoscope
             if (PgPageFull)
             {
                 bd.BorderThickness = new Thickness(1, 1, 1, 1);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bd.CornerRadius = new CornerRadius(PgBrderRadius);
             }
 

@@ -45,13 +45,13 @@ namespace Horoscope
             double marginBottom = bottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double leftOffset = ScaleHorizontal(marginLeft);
-            double topOffset = ScaleVertical(top);
+            amrt(width, height);
+            double leftOffset = amrx(marginLeft);
+            double topOffset = amry(top);
             double scale = paddingUnit;
             // The font scale is the padding unit, capped at alcl. Text therefore stops growing on
             // large pages while still shrinking on small ones.
-            if (paddingUnit > MarginUnit) { scale = MarginUnit; }
+            if (paddingUnit > alcl) { scale = alcl; }
             // Chart types other than 0 and 11 get their font sizes from a different set of base
             // values.
             if (ChartType != 0 && ChartType != 11)
@@ -80,13 +80,13 @@ namespace Horoscope
             // The two grids must share the same column layout: one 42-unit year column followed by
             // thirteen 46-unit date columns. A cell moved to the overflow grid keeps its column
             // index.
-            Grid dataGrid = new Grid { Width = width * WidthScale, Height = height * HeightScale };
+            Grid dataGrid = new Grid { Width = width * alci, Height = height * HeightScale };
             dataGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(42 * paddingUnit) });
             for (int i = 0; i < 13; i++)
             {
                 dataGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(46 * paddingUnit) });
             }
-            Grid overflowGrid = new Grid { Width = width * WidthScale, Height = height * HeightScale };
+            Grid overflowGrid = new Grid { Width = width * alci, Height = height * HeightScale };
             overflowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(42 * paddingUnit) });
             for (int i = 0; i < 13; i++)
             {
@@ -102,7 +102,7 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(leftOffset, topOffset, marginRight, marginBottom);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -118,7 +118,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            cell.Margin = new Thickness(albd, 0, albe, 0);
             Grid.SetRow(cell, row - 1);
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
@@ -126,25 +126,25 @@ namespace Horoscope
             Run run;
             if (ChartType == 1)
             {
-                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily05;
+                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[11] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
                 cell.Inlines.Add(run);
-                run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily25;
+                run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = startDate.Year.ToString() + " ";
                 cell.Inlines.Add(run);
-                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily05;
+                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
                 cell.Inlines.Add(run);
-                run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily25;
+                run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 // The last year shown is StartYear + 49, which matches the fifty data rows added
                 // below.
                 run.Text = (startDate.Year + 49).ToString() + " ";
                 cell.Inlines.Add(run);
-                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily05;
+                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
                 cell.Inlines.Add(run);
@@ -152,7 +152,7 @@ namespace Horoscope
             }
             else
             {
-                run = new Run(); run.FontSize = TitleFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily05;
+                run = new Run(); run.FontSize = TitleFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[11] + " - " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (startDate.Year + 49).ToString();
                 cell.Inlines.Add(run);
@@ -165,32 +165,32 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            cell.Margin = new Thickness(albd, 0, albe, 0);
             Grid.SetRow(cell, row2 - 1);
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 14);
             if (ChartType == 1)
             {
-                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily05;
+                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 // The second page uses segment 12 where the first page uses segment 11. Apart from
                 // that, its title is built the same way.
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[12] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
                 cell.Inlines.Add(run);
-                run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily25;
+                run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = startDate.Year.ToString() + " ";
                 cell.Inlines.Add(run);
-                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily05;
+                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
                 cell.Inlines.Add(run);
-                run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily25;
+                run = new Run(); run.FontSize = TitleFontSize - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = (startDate.Year + 49).ToString() + " ";
                 cell.Inlines.Add(run);
-                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily05;
+                run = new Run(); run.FontSize = TitleFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
                 cell.Inlines.Add(run);
@@ -198,7 +198,7 @@ namespace Horoscope
             }
             else
             {
-                run = new Run(); run.FontSize = TitleFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily05;
+                run = new Run(); run.FontSize = TitleFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[12] + " - " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (startDate.Year + 49).ToString();
                 cell.Inlines.Add(run);
@@ -237,23 +237,23 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 7);
-            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily08;
+            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
             cell.Inlines.Add(run);
-            run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily25;
+            run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = latitudeText;
             cell.Inlines.Add(run);
-            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily08;
+            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
             cell.Inlines.Add(run);
-            run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily25;
+            run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = longitudeText;
             cell.Inlines.Add(run);
-            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily08;
+            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
             cell.Inlines.Add(run);
@@ -267,11 +267,11 @@ namespace Horoscope
             // The span runs past the last column. WPF clips a span to the columns that exist, so
             // the cell covers columns 8 to 13.
             Grid.SetColumnSpan(cell, 14);
-            run = new Run(); run.FontSize = SmallFontSize2 - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily20;
+            run = new Run(); run.FontSize = SmallFontSize2 - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdi;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = "* ";
             cell.Inlines.Add(run);
-            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily08;
+            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = noteText;
             cell.Inlines.Add(run);
@@ -285,23 +285,23 @@ namespace Horoscope
             Grid.SetRow(cell, row2);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 7);
-            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily08;
+            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
             cell.Inlines.Add(run);
-            run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily25;
+            run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = latitudeText;
             cell.Inlines.Add(run);
-            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily08;
+            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
             cell.Inlines.Add(run);
-            run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily25;
+            run = new Run(); run.FontSize = CellFontSize; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdx;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = longitudeText;
             cell.Inlines.Add(run);
-            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily08;
+            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
             cell.Inlines.Add(run);
@@ -313,11 +313,11 @@ namespace Horoscope
             Grid.SetRow(cell, row2);
             Grid.SetColumn(cell, 8);
             Grid.SetColumnSpan(cell, 14);
-            run = new Run(); run.FontSize = SmallFontSize2 - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily20;
+            run = new Run(); run.FontSize = SmallFontSize2 - 3; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zdi;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = "* ";
             cell.Inlines.Add(run);
-            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.TextFamily08;
+            run = new Run(); run.FontSize = SmallFontSize2; run.FontWeight = FontWeights.Bold; run.FontFamily = Fonts.zby;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = noteText;
             cell.Inlines.Add(run);
@@ -327,7 +327,7 @@ namespace Horoscope
             dataGrid.RowDefinitions.Add(new RowDefinition());
             row++;
             cell = new TextBlock();
-            cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.TextFamily08;
+            cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.zby;
             cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(cell, row);
@@ -337,7 +337,7 @@ namespace Horoscope
             overflowGrid.RowDefinitions.Add(new RowDefinition());
             row2++;
             cell = new TextBlock();
-            cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.TextFamily08;
+            cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.zby;
             cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(cell, row2);
@@ -351,7 +351,7 @@ namespace Horoscope
             for (int dayIndex = 0; dayIndex < 7; dayIndex++)
             {
                 cell = new TextBlock();
-                cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.TextFamily08;
+                cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.zby;
                 cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Grid.SetRow(cell, row);
@@ -366,7 +366,7 @@ namespace Horoscope
             // pairs from column 2.
             monthCursor = 3;
             cell = new TextBlock();
-            cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.TextFamily08;
+            cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.zby;
             cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(cell, row2);
@@ -377,7 +377,7 @@ namespace Horoscope
             for (int pairIndex = 1; pairIndex < 7; pairIndex++)
             {
                 cell = new TextBlock();
-                cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.TextFamily08;
+                cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.zby;
                 cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Grid.SetRow(cell, row2);
@@ -393,7 +393,7 @@ namespace Horoscope
             dataGrid.RowDefinitions.Add(new RowDefinition());
             row++;
             cell = new TextBlock();
-            cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.TextFamily08;
+            cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.zby;
             cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(cell, row);
@@ -403,7 +403,7 @@ namespace Horoscope
             for (int i = 0; i < 7; i++)
             {
                 cell = new TextBlock();
-                cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.TextFamily08;
+                cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.zby;
                 cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Grid.SetRow(cell, row);
@@ -413,7 +413,7 @@ namespace Horoscope
                 if (i < 6)
                 {
                     cell = new TextBlock();
-                    cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.TextFamily08;
+                    cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.zby;
                     cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
                     cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     Grid.SetRow(cell, row);
@@ -425,7 +425,7 @@ namespace Horoscope
             overflowGrid.RowDefinitions.Add(new RowDefinition());
             row2++;
             cell = new TextBlock();
-            cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.TextFamily08;
+            cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.zby;
             cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(cell, row2);
@@ -437,7 +437,7 @@ namespace Horoscope
             for (int i = 0; i < 7; i++)
             {
                 cell = new TextBlock();
-                cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.TextFamily08;
+                cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.zby;
                 cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Grid.SetRow(cell, row2);
@@ -447,7 +447,7 @@ namespace Horoscope
                 if (i < 6)
                 {
                     cell = new TextBlock();
-                    cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.TextFamily08;
+                    cell.FontSize = SmallFontSize2; cell.FontWeight = FontWeights.Bold; cell.FontFamily = Fonts.zby;
                     cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
                     cell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     Grid.SetRow(cell, row2);
@@ -476,8 +476,8 @@ namespace Horoscope
                 date = date.AddYears(1);
                 row++;
                 cell = new TextBlock();
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.zdx;
+                cell.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
@@ -485,8 +485,8 @@ namespace Horoscope
                 dataGrid.Children.Add(cell);
                 row2++;
                 cell = new TextBlock();
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.zdx;
+                cell.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
                 Grid.SetRow(cell, row2);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Center; cell.VerticalAlignment = VerticalAlignment.Center;
@@ -568,14 +568,14 @@ namespace Horoscope
                             cell.HorizontalAlignment = HorizontalAlignment.Right;
                             cell.VerticalAlignment = VerticalAlignment.Center;
                             cell.Margin = new Thickness(0, 0, 1, 0);
-                            part = new Run(); part.FontFamily = Fonts.TextFamily20; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
-                            part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            part = new Run(); part.FontFamily = Fonts.zdi; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
+                            part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             cell.Inlines.Add(part);
-                            part = new Run(); part.FontFamily = Fonts.TextFamily25; part.Text = primaryParts[0] + " "; part.FontSize = CellFontSize;
-                            part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            part = new Run(); part.FontFamily = Fonts.zdx; part.Text = primaryParts[0] + " "; part.FontSize = CellFontSize;
+                            part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             cell.Inlines.Add(part);
-                            part = new Run(); part.FontFamily = Fonts.TextFamily11; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
-                            part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            part = new Run(); part.FontFamily = Fonts.zch; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
+                            part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             cell.Inlines.Add(part);
                             Grid.SetColumn(cell, column);
                             Grid.SetRow(cell, row);
@@ -587,8 +587,8 @@ namespace Horoscope
                             cell = new TextBlock();
                             cell.HorizontalAlignment = HorizontalAlignment.Center;
                             cell.VerticalAlignment = VerticalAlignment.Center;
-                            part = new Run(); part.FontFamily = Fonts.TextFamily25; part.Text = "----"; part.FontSize = CellFontSize;
-                            part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            part = new Run(); part.FontFamily = Fonts.zdx; part.Text = "----"; part.FontSize = CellFontSize;
+                            part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             cell.Inlines.Add(part);
                             Grid.SetColumn(cell, column);
                             Grid.SetRow(cell, row);
@@ -648,14 +648,14 @@ namespace Horoscope
                                 cell.HorizontalAlignment = HorizontalAlignment.Right;
                                 cell.VerticalAlignment = VerticalAlignment.Center;
                                 cell.Margin = new Thickness(0, 0, 1, 0);
-                                part = new Run(); part.FontFamily = Fonts.TextFamily20; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                part = new Run(); part.FontFamily = Fonts.zdi; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                                 cell.Inlines.Add(part);
-                                part = new Run(); part.FontFamily = Fonts.TextFamily25; part.Text = primaryParts[0] + " "; part.FontSize = CellFontSize;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                part = new Run(); part.FontFamily = Fonts.zdx; part.Text = primaryParts[0] + " "; part.FontSize = CellFontSize;
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                                 cell.Inlines.Add(part);
-                                part = new Run(); part.FontFamily = Fonts.TextFamily11; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                part = new Run(); part.FontFamily = Fonts.zch; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                                 cell.Inlines.Add(part);
                             }
                             else
@@ -685,14 +685,14 @@ namespace Horoscope
                                 pairBlock = new TextBlock();
                                 pairBlock.HorizontalAlignment = HorizontalAlignment.Left;
                                 pairBlock.VerticalAlignment = VerticalAlignment.Center;
-                                part = new Run(); part.FontFamily = Fonts.TextFamily20; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                part = new Run(); part.FontFamily = Fonts.zdi; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                                 pairBlock.Inlines.Add(part);
-                                part = new Run(); part.FontFamily = Fonts.TextFamily25; part.Text = primaryParts[0]; part.FontSize = CellFontSize;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                part = new Run(); part.FontFamily = Fonts.zdx; part.Text = primaryParts[0]; part.FontSize = CellFontSize;
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                                 pairBlock.Inlines.Add(part);
-                                part = new Run(); part.FontFamily = Fonts.TextFamily11; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                part = new Run(); part.FontFamily = Fonts.zch; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                                 pairBlock.Inlines.Add(part);
                                 if (k == 0)
                                 {
@@ -721,18 +721,18 @@ namespace Horoscope
                                 cell.HorizontalAlignment = HorizontalAlignment.Right;
                                 cell.VerticalAlignment = VerticalAlignment.Center;
                                 cell.Margin = new Thickness(1, 0, 1, 0);
-                                cell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
-                                part = new Run(); part.FontFamily = Fonts.TextFamily25; part.Text = "/"; part.FontSize = CellFontSize;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                cell.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                                part = new Run(); part.FontFamily = Fonts.zdx; part.Text = "/"; part.FontSize = CellFontSize;
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                                 pairBlock.Inlines.Add(part);
-                                part = new Run(); part.FontFamily = Fonts.TextFamily20; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                part = new Run(); part.FontFamily = Fonts.zdi; part.Text = marker; part.FontSize = SmallFontSize2 - 3;
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                                 pairBlock.Inlines.Add(part);
-                                part = new Run(); part.FontFamily = Fonts.TextFamily25; part.Text = primaryParts[0]; part.FontSize = CellFontSize;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                part = new Run(); part.FontFamily = Fonts.zdx; part.Text = primaryParts[0]; part.FontSize = CellFontSize;
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                                 pairBlock.Inlines.Add(part);
-                                part = new Run(); part.FontFamily = Fonts.TextFamily11; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
-                                part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                part = new Run(); part.FontFamily = Fonts.zch; part.Text = LookupMonthName(primaryParts[1]); part.FontSize = SmallFontSize2;
+                                part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                                 pairBlock.Inlines.Add(part);
                                 pairBox.Child = pairBlock;
                                 Grid.SetColumn(pairBox, column);
@@ -774,8 +774,8 @@ namespace Horoscope
                     cell = new TextBlock();
                     cell.HorizontalAlignment = HorizontalAlignment.Center;
                     cell.VerticalAlignment = VerticalAlignment.Center;
-                    part = new Run(); part.FontFamily = Fonts.TextFamily25; part.Text = "----"; part.FontSize = CellFontSize;
-                    part.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    part = new Run(); part.FontFamily = Fonts.zdx; part.Text = "----"; part.FontSize = CellFontSize;
+                    part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                     cell.Inlines.Add(part);
                     Grid.SetColumn(cell, j);
                     Grid.SetRow(cell, row2);
@@ -787,24 +787,24 @@ namespace Horoscope
             // month row starts at column 1, leaving the year heading unbroken.
             Border rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            rule.CornerRadius = new CornerRadius(albg);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 2); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
             dataGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            rule.CornerRadius = new CornerRadius(albg);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 3); Grid.SetColumn(rule, 1); Grid.SetColumnSpan(rule, 14);
             dataGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            rule.CornerRadius = new CornerRadius(albg);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 4); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
@@ -816,8 +816,8 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                rule.CornerRadius = new CornerRadius(albg);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(rule, (j * 5) + 4); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
@@ -828,7 +828,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 // This rule starts at row 3 and spans row rows, which runs past the grid's last
@@ -843,7 +843,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row);
@@ -856,7 +856,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 4); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row);
@@ -864,26 +864,26 @@ namespace Horoscope
             }
             // The side and bottom rules are drawn only when albc is false. When albc is true, the
             // surrounding frame draws the outline instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, 13); Grid.SetRowSpan(rule, row + 1);
                 dataGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Left;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, 0); Grid.SetRowSpan(rule, row + 1);
                 dataGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.CornerRadius = new CornerRadius(albg);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(rule, row); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
@@ -891,24 +891,24 @@ namespace Horoscope
             }
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            rule.CornerRadius = new CornerRadius(albg);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 2); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
             overflowGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            rule.CornerRadius = new CornerRadius(albg);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 3); Grid.SetColumn(rule, 1); Grid.SetColumnSpan(rule, 14);
             overflowGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            rule.CornerRadius = new CornerRadius(albg);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(rule, 4); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
@@ -917,8 +917,8 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                rule.CornerRadius = new CornerRadius(albg);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(rule, (j * 5) + 4); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
@@ -929,7 +929,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row2);
@@ -943,7 +943,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 4); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row2);
@@ -954,43 +954,43 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row2);
                 overflowGrid.Children.Add(rule);
             }
-            if (!BordersEnabled)
+            if (!albc)
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, 13); Grid.SetRowSpan(rule, row2 + 1);
                 overflowGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Left;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, 0); Grid.SetRowSpan(rule, row2 + 1);
                 overflowGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.CornerRadius = new CornerRadius(albg);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(rule, row2); Grid.SetColumn(rule, 0); Grid.SetColumnSpan(rule, 14);
                 overflowGrid.Children.Add(rule);
             }
             Border frame = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                frame.CornerRadius = new CornerRadius(albg);
             }
             int headerRows = 5;
             // The header has five rows, so the extra row rules start after row 6.
@@ -1023,13 +1023,13 @@ namespace Horoscope
             }
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
             outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(leftOffset, topOffset, marginRight, marginBottom);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -1037,11 +1037,11 @@ namespace Horoscope
             viewbox.HorizontalAlignment = HorizontalAlignment.Left;
             viewbox.Stretch = Stretch.Fill;
             frame = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                frame.CornerRadius = new CornerRadius(albg);
             }
             headerRows = 5;
             // Passing row here is correct because row and row2 advanced together and are equal

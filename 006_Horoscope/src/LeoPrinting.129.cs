@@ -94,18 +94,18 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            ComputeScale(B_width, B_height);
+            SetPageScale(B_width, B_height);
 
 
-            double x_CMargin = ScaleHorizontal(x_Margin);
-            double y_CMargin = ScaleVertical(y_Margin);
+            double x_CMargin = ScaleMarginX(x_Margin);
+            double y_CMargin = ScaleMarginY(y_Margin);
 
 
             // Font sizes scale by paddingUnit capped at maxPaddingUnit. Column widths use
             // paddingUnit uncapped, so above the cap the columns keep widening while the text
             // stops growing.
             double Psize = paddingUnit;
-            if (paddingUnit > MarginUnit) { Psize = MarginUnit; }
+            if (paddingUnit > maxPaddingUnit) { Psize = maxPaddingUnit; }
             // Chart types 0 and 11 take their font sizes from separate base values. Every other
             // type derives them from BaseSize and dashaOffset. The (int) cast truncates, so a
             // product of 13.9 gives 13.
@@ -281,49 +281,49 @@ namespace Horoscope
                 tr = new Run();
                 tr.FontSize = TitleFontSize;
                 tr.FontWeight = FontWeights.Bold;
-                tr.FontFamily = Fonts.TextFamily05;
-                tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                tr.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[2];
+                tr.FontFamily = Fonts.HeadingFont;
+                tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                tr.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[2];
                 tb.Inlines.Add(tr);
 
                 tr = new Run();
                 tr.FontSize = TitleFontSize;
                 tr.FontWeight = FontWeights.Bold;
-                tr.FontFamily = Fonts.TextFamily05;
-                tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                tr.Text = " "+ Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                tr.FontFamily = Fonts.HeadingFont;
+                tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                tr.Text = " "+ Separator + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 tb.Inlines.Add(tr);
 
                 tr = new Run();
                 tr.FontSize = TitleFontSize-3;
                 tr.FontWeight = FontWeights.Bold;
-                tr.FontFamily = Fonts.TextFamily25;
-                tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tr.FontFamily = Fonts.DigitFont;
+                tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 tr.Text = dtPanch.Year.ToString() + " ";
                 tb.Inlines.Add(tr);
 
                 tr = new Run();
                 tr.FontSize = TitleFontSize;
                 tr.FontWeight = FontWeights.Bold;
-                tr.FontFamily = Fonts.TextFamily05;
-                tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                tr.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                tr.FontFamily = Fonts.HeadingFont;
+                tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                tr.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 tb.Inlines.Add(tr);
 
                 tr = new Run();
                 tr.FontSize = TitleFontSize-3;
                 tr.FontWeight = FontWeights.Bold;
-                tr.FontFamily = Fonts.TextFamily25;
-                tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tr.FontFamily = Fonts.DigitFont;
+                tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 tr.Text = (dtPanch.Year+49).ToString() + " ";
                 tb.Inlines.Add(tr);
 
                 tr = new Run();
                 tr.FontSize = TitleFontSize;
                 tr.FontWeight = FontWeights.Bold;
-                tr.FontFamily = Fonts.TextFamily05;
-                tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                tr.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                tr.FontFamily = Fonts.HeadingFont;
+                tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                tr.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " "+ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 tb.Inlines.Add(tr);
 
                 tbRow.Children.Add(tb);
@@ -333,10 +333,10 @@ namespace Horoscope
                 tr = new Run();
                 tr.FontSize = TitleFontSize2;
                 tr.FontWeight = FontWeights.Bold;
-                tr.FontFamily = Fonts.TextFamily05;
-                tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                tr.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[2] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] 
-                + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3]  + " " + dtPanch.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] 
+                tr.FontFamily = Fonts.HeadingFont;
+                tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                tr.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[2] + " - " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] 
+                + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3]  + " " + dtPanch.Year.ToString() + " " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] 
                 + " " + (dtPanch.Year + 49).ToString()+")";
                 tb.Inlines.Add(tr);
 
@@ -353,7 +353,7 @@ namespace Horoscope
                 sMyCity = "Ujjain";
                 if (ChartType != 0 && ChartType != 11) { sMyCity = "mTtSu"; }
                 sDateOne = " : 23:11 "; sDatetwo = " : 82:30 ";
-                tstr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
+                tstr = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
             }
             else
             {
@@ -379,41 +379,41 @@ namespace Horoscope
             tr = new Run();
             tr.FontSize = SmallFontSize2;
             tr.FontWeight = FontWeights.Bold;
-            tr.FontFamily = Fonts.TextFamily08;
-            tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            tr.Text = sMyCity + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            tr.FontFamily = Fonts.LabelFont;
+            tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            tr.Text = sMyCity + separatorText + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             tb.Inlines.Add(tr);
 
             tr = new Run();
             tr.FontSize = CellFontSize;
             tr.FontWeight = FontWeights.Bold;
-            tr.FontFamily = Fonts.TextFamily25;
-            tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tr.FontFamily = Fonts.DigitFont;
+            tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             tr.Text = sDateOne;
             tb.Inlines.Add(tr);
 
             tr = new Run();
             tr.FontSize = SmallFontSize2;
             tr.FontWeight = FontWeights.Bold;
-            tr.FontFamily = Fonts.TextFamily08;
-            tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            tr.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            tr.FontFamily = Fonts.LabelFont;
+            tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            tr.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             tb.Inlines.Add(tr);
 
             tr = new Run();
             tr.FontSize = CellFontSize;
             tr.FontWeight = FontWeights.Bold;
-            tr.FontFamily = Fonts.TextFamily25;
-            tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tr.FontFamily = Fonts.DigitFont;
+            tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             tr.Text = sDatetwo;
             tb.Inlines.Add(tr);
 
             tr = new Run();
             tr.FontSize = SmallFontSize2;
             tr.FontWeight = FontWeights.Bold;
-            tr.FontFamily = Fonts.TextFamily08;
-            tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            tr.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
+            tr.FontFamily = Fonts.LabelFont;
+            tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            tr.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
             tb.Inlines.Add(tr);
 
             tbRow.Children.Add(tb);
@@ -430,16 +430,16 @@ namespace Horoscope
             tr = new Run();
             tr.FontSize = SmallFontSize2 - 3;
             tr.FontWeight = FontWeights.Bold;
-            tr.FontFamily = Fonts.TextFamily20;
-            tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tr.FontFamily = Fonts.SymbolFont;
+            tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             tr.Text = "* ";
             tb.Inlines.Add(tr);
 
             tr = new Run();
             tr.FontSize = SmallFontSize2;
             tr.FontWeight = FontWeights.Bold;
-            tr.FontFamily = Fonts.TextFamily08;
-            tr.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tr.FontFamily = Fonts.LabelFont;
+            tr.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             tr.Text =  tstr;
             tb.Inlines.Add(tr);
 
@@ -453,14 +453,14 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontWeight = FontWeights.Bold;
-            tb.FontFamily = Fonts.TextFamily08;
+            tb.FontFamily = Fonts.LabelFont;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             tb.TextWrapping = TextWrapping.Wrap;
             Grid.SetRow(tb, JJ);
             Grid.SetColumn(tb, 0);
-            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];  
+            tb.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];  
             tbRow.Children.Add(tb);
 
 
@@ -472,10 +472,10 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = SmallFontSize2;
                 tb.FontWeight = FontWeights.Bold;
-                tb.FontFamily = Fonts.TextFamily08;
+                tb.FontFamily = Fonts.LabelFont;
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tb, JJ);
                 Grid.SetColumn(tb, y + 1);
                 tb.Text = SignNames3[(int)CalculationHelpers.FloorRemainderFloat(9 + y, 12)];
@@ -512,8 +512,8 @@ namespace Horoscope
                 JJ++;
                 tb = new TextBlock();
                 tb.FontSize = CellFontSize;
-                tb.FontFamily = Fonts.TextFamily25;
-                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.FontFamily = Fonts.DigitFont;
+                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(tb, JJ);
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -605,24 +605,24 @@ namespace Horoscope
                         tb.Margin = new Thickness(0, 0, 1, 0);
 
                         tb1 = new Run();
-                        tb1.FontFamily = Fonts.TextFamily20;
+                        tb1.FontFamily = Fonts.SymbolFont;
                         tb1.Text = MY;
                         tb1.FontSize = SmallFontSize2 - 3;
-                        tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tb.Inlines.Add(tb1);
 
                         tb1 = new Run();
-                        tb1.FontFamily = Fonts.TextFamily25;
+                        tb1.FontFamily = Fonts.DigitFont;
                         tb1.Text = x[0] + " ";
                         tb1.FontSize = CellFontSize;
-                        tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tb.Inlines.Add(tb1);
 
                         tb1 = new Run();
-                        tb1.FontFamily = Fonts.TextFamily11;
+                        tb1.FontFamily = Fonts.MonthFont;
                         tb1.Text = LookupMonthName(x[1]);
                         tb1.FontSize = SmallFontSize2;
-                        tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tb.Inlines.Add(tb1);
 
 
@@ -640,10 +640,10 @@ namespace Horoscope
                         tb.VerticalAlignment = VerticalAlignment.Center;
 
                         tb1 = new Run();
-                        tb1.FontFamily = Fonts.TextFamily25;
+                        tb1.FontFamily = Fonts.DigitFont;
                         tb1.Text = "----";
                         tb1.FontSize = CellFontSize;
-                        tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tb.Inlines.Add(tb1);
 
                         Grid.SetColumn(tb, yr);
@@ -707,24 +707,24 @@ namespace Horoscope
                             tb.Margin = new Thickness(0, 0, 1, 0);
 
                             tb1 = new Run();
-                            tb1.FontFamily = Fonts.TextFamily20;
+                            tb1.FontFamily = Fonts.SymbolFont;
                             tb1.Text = MY;
                             tb1.FontSize = SmallFontSize2 - 3;
-                            tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tb.Inlines.Add(tb1);
 
                             tb1 = new Run();
-                            tb1.FontFamily = Fonts.TextFamily25;
+                            tb1.FontFamily = Fonts.DigitFont;
                             tb1.Text = x[0] + " ";
                             tb1.FontSize = CellFontSize;
-                            tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tb.Inlines.Add(tb1);
 
                             tb1 = new Run();
-                            tb1.FontFamily = Fonts.TextFamily11;
+                            tb1.FontFamily = Fonts.MonthFont;
                             tb1.Text = LookupMonthName(x[1]);
                             tb1.FontSize = SmallFontSize2;
-                            tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tb.Inlines.Add(tb1);
 
 
@@ -764,24 +764,24 @@ namespace Horoscope
                             tb2.VerticalAlignment = VerticalAlignment.Center;
 
                             tb1 = new Run();
-                            tb1.FontFamily = Fonts.TextFamily20;
+                            tb1.FontFamily = Fonts.SymbolFont;
                             tb1.Text = MY;
                             tb1.FontSize = SmallFontSize2 - 3;
-                            tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tb2.Inlines.Add(tb1);
 
                             tb1 = new Run();
-                            tb1.FontFamily = Fonts.TextFamily25;
+                            tb1.FontFamily = Fonts.DigitFont;
                             tb1.Text = x[0];
                             tb1.FontSize = CellFontSize;
-                            tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tb2.Inlines.Add(tb1);
 
                             tb1 = new Run();
-                            tb1.FontFamily = Fonts.TextFamily11;
+                            tb1.FontFamily = Fonts.MonthFont;
                             tb1.Text = LookupMonthName(x[1]);
                             tb1.FontSize = SmallFontSize2;
-                            tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tb2.Inlines.Add(tb1);
 
 
@@ -827,36 +827,36 @@ namespace Horoscope
                             tb.HorizontalAlignment = HorizontalAlignment.Right;
                             tb.VerticalAlignment = VerticalAlignment.Center;
                             tb.Margin = new Thickness(1, 0, 1, 0);
-                            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 
 
                             tb1 = new Run();
-                            tb1.FontFamily = Fonts.TextFamily25;
+                            tb1.FontFamily = Fonts.DigitFont;
                             tb1.Text = "/";
                             tb1.FontSize = CellFontSize;
-                            tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tb2.Inlines.Add(tb1);
 
                             tb1 = new Run();
-                            tb1.FontFamily = Fonts.TextFamily20;
+                            tb1.FontFamily = Fonts.SymbolFont;
                             tb1.Text = MY;
                             tb1.FontSize = SmallFontSize2 - 3;
-                            tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tb2.Inlines.Add(tb1);
 
 
                             tb1 = new Run();
-                            tb1.FontFamily = Fonts.TextFamily25;
+                            tb1.FontFamily = Fonts.DigitFont;
                             tb1.Text = x[0];
                             tb1.FontSize = CellFontSize;
-                            tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tb2.Inlines.Add(tb1);
 
                             tb1 = new Run();
-                            tb1.FontFamily = Fonts.TextFamily11;
+                            tb1.FontFamily = Fonts.MonthFont;
                             tb1.Text = LookupMonthName(x[1]);
                             tb1.FontSize = SmallFontSize2;
-                            tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tb2.Inlines.Add(tb1);
 
 
@@ -893,10 +893,10 @@ namespace Horoscope
                     tb.VerticalAlignment = VerticalAlignment.Center;
 
                     tb1 = new Run();
-                    tb1.FontFamily = Fonts.TextFamily25;
+                    tb1.FontFamily = Fonts.DigitFont;
                     tb1.Text = "----";
                     tb1.FontSize = CellFontSize;
-                    tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     tb.Inlines.Add(tb1);
 
                     Grid.SetColumn(tb, j);
@@ -917,7 +917,7 @@ namespace Horoscope
                 Border TableBorder = new Border();
                 TableBorder.BorderThickness = new Thickness(0, 0, 0, 1.0);
                 TableBorder.CornerRadius = new CornerRadius(cornerRadius);
-                TableBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                TableBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 TableBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                 TableBorder.VerticalAlignment = VerticalAlignment.Bottom;
                 // Row 2 is the city and legend row, and row 3 is the month header. Their bottom
@@ -933,7 +933,7 @@ namespace Horoscope
                 TableBorder = new Border();
                 TableBorder.BorderThickness = new Thickness(0, 0, 0, 1.0);
                 TableBorder.CornerRadius = new CornerRadius(cornerRadius);
-                TableBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                TableBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 TableBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                 TableBorder.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(TableBorder, 3);
@@ -952,7 +952,7 @@ namespace Horoscope
                     TableBorder = new Border();
                     TableBorder.BorderThickness = new Thickness(0, 0, 0, 0.5);
                     TableBorder.CornerRadius = new CornerRadius(cornerRadius);
-                    TableBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                    TableBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                     TableBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                     TableBorder.VerticalAlignment = VerticalAlignment.Top;
 
@@ -972,7 +972,7 @@ namespace Horoscope
                 {
                     TableBorder = new Border();
                     TableBorder.BorderThickness = new Thickness(1, 0, 0, 0);
-                    TableBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    TableBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     TableBorder.HorizontalAlignment = HorizontalAlignment.Right;
                     TableBorder.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -993,7 +993,7 @@ namespace Horoscope
                 {
                     TableBorder = new Border();
                     TableBorder.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                    TableBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    TableBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     TableBorder.HorizontalAlignment = HorizontalAlignment.Right;
                     TableBorder.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -1006,12 +1006,12 @@ namespace Horoscope
                 // 13, the left of column 0, and the bottom of the last year row. When frameOnly is
                 // true, the enclosing Border below draws a full frame instead, so the outside is
                 // never lined twice.
-                if (!BordersEnabled)
+                if (!frameOnly)
                 {
 
                     TableBorder = new Border();
                     TableBorder.BorderThickness = new Thickness(1, 0, 0, 0);
-                    TableBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    TableBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     TableBorder.HorizontalAlignment = HorizontalAlignment.Right;
                     TableBorder.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -1024,7 +1024,7 @@ namespace Horoscope
 
                     TableBorder = new Border();
                     TableBorder.BorderThickness = new Thickness(1, 0, 0, 0);
-                    TableBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    TableBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     TableBorder.HorizontalAlignment = HorizontalAlignment.Left;
                     TableBorder.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -1036,7 +1036,7 @@ namespace Horoscope
                     TableBorder = new Border();
                     TableBorder.BorderThickness = new Thickness(0, 0, 0, 1.0);
                     TableBorder.CornerRadius = new CornerRadius(cornerRadius);
-                    TableBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    TableBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     TableBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                     TableBorder.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(TableBorder, JJ);
@@ -1054,10 +1054,10 @@ namespace Horoscope
 
             // The outer Border is always created and always holds the table. It only gets a
             // visible frame in frameOnly mode.
-            if (BordersEnabled)
+            if (frameOnly)
             {
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.CornerRadius = new CornerRadius(cornerRadius);
             }
 

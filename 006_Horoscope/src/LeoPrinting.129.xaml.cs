@@ -20,15 +20,15 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            ComputeScale(@as, by);
+            SetPageSize(@as, by);
 
-            var ex = ScaleHorizontal(pathX);
-            var ey = ScaleVertical(p);
+            var ex = ToPageX(pathX);
+            var ey = ToPageY(p);
 
-            var scale = PaddingUnit;
+            var scale = ScaleFactor;
             // Font sizes use the scale capped at MaxScaleFactor, but the column widths below use
             // ScaleFactor as it is.
-            if (PaddingUnit > MaxScaleFactor)
+            if (ScaleFactor > MaxScaleFactor)
                 scale = MaxScaleFactor;
 
             // Chart types 0 and 11 use the alternative set of font sizes. Only type 0 gets the
@@ -57,25 +57,25 @@ namespace Horoscope
 
             //Grid Dimension
             var col0 = new ColumnDefinition();
-            col0.Width = new GridLength(40*PaddingUnit);
+            col0.Width = new GridLength(40*ScaleFactor);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*PaddingUnit);
+            col0.Width = new GridLength(100*ScaleFactor);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*PaddingUnit);
+            col0.Width = new GridLength(100*ScaleFactor);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*PaddingUnit);
+            col0.Width = new GridLength(100*ScaleFactor);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*PaddingUnit);
+            col0.Width = new GridLength(100*ScaleFactor);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*PaddingUnit);
+            col0.Width = new GridLength(100*ScaleFactor);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*PaddingUnit);
+            col0.Width = new GridLength(100*ScaleFactor);
             gridTable.ColumnDefinitions.Add(col0);
 
             TextBlock x;

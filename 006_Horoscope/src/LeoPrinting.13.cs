@@ -27,16 +27,16 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double pageLeft = ScaleHorizontal(marginLeft);
-            double pageTop = ScaleVertical(top);
+            amrt(width, height);
+            double pageLeft = amrx(marginLeft);
+            double pageTop = amry(top);
             // Fonts use the smaller of alck and alcl. For example, alck 1.2 and alcl 0.9 give 0.9,
             // and a base plus padding of 12 becomes (int)10.8 = 10 because the cast truncates.
             // Column widths below still use alck alone.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)(((BaseSize + Padding) * scale));
             HeaderFontSize = (int)(((HeaderFontBase + Padding) * scale));
@@ -48,24 +48,24 @@ namespace Horoscope
             // HeaderTexts is rebuilt from the fourth piece of PrnAstroHeader joined to the pieces
             // of tBhavaChalitDegree. The heading loop below reads entries 1 to 3, so the combined
             // split must give at least four pieces. Entry 0 is never shown in this table.
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[3], GlobalState.SegmentSeparator, LanguageResources.GetString("tBhavaChalitDegree")), ref LanguageResources);
+            this.HeaderTexts = ChartData.SplitResourceText(string.Concat(ChartData.SplitResourceText(akum.GetString("PrnAstroHeader"), ref akum)[3], ChartData.Separator, akum.GetString("tBhavaChalitDegree")), ref akum);
 
-            table.Width = width * WidthScale;
+            table.Width = width * alci;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * PaddingUnit);
+            column.Width = new GridLength(40.0 * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * PaddingUnit);
+            column.Width = new GridLength(40.0 * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70.0 * PaddingUnit);
+            column.Width = new GridLength(70.0 * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * PaddingUnit);
+            column.Width = new GridLength(40.0 * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70.0 * PaddingUnit);
+            column.Width = new GridLength(70.0 * alck);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             // row starts at -1 and is bumped after each RowDefinition is added, so it always holds
@@ -83,7 +83,7 @@ namespace Horoscope
             // is not kept. The frame is given the same size as the table.
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
             frame.Margin = new Thickness(pageLeft, pageTop, marginRight, marginBottom);
-            frame.Width = width * WidthScale;
+            frame.Width = width * alci;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -106,9 +106,9 @@ namespace Horoscope
             {
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
-                cell.FontFamily = Fonts.TextFamily08;
-                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle08);
-                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle08);
+                cell.FontFamily = Fonts.zby;
+                cell.FontWeight = this.amsk(Fonts.zca);
+                cell.FontStyle = this.amsj(Fonts.zca);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, col);
                 if (col == 1)
@@ -122,7 +122,7 @@ namespace Horoscope
                 }
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 cell.Text = this.HeaderTexts[col + 1];
                 table.Children.Add(cell);
             }
@@ -136,27 +136,27 @@ namespace Horoscope
                 row = row + 1;
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.TextFamily25;
-                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle03);
-                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle03);
+                cell.FontFamily = Fonts.zdx;
+                cell.FontWeight = this.amsk(Fonts.zbl);
+                cell.FontStyle = this.amsj(Fonts.zbl);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 cell.Text = house.ToString();
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
+                cell.FontFamily = Fonts.zbp;
+                cell.FontWeight = this.amsk(Fonts.zbr);
+                cell.FontStyle = this.amsj(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                cell.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 // firstSigns[house] must be a valid index into SignNames. The second pair uses
                 // secondSigns with the same names.
                 cell.Text = this.SignNames[firstSigns[house]];
@@ -166,53 +166,53 @@ namespace Horoscope
                 formatter.xdu(firstDegrees[house], out degreeText);
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.TextFamily25;
-                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
+                cell.FontFamily = Fonts.zdx;
+                cell.FontWeight = this.amsk(Fonts.zbr);
+                cell.FontStyle = this.amsj(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                cell.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 cell.Text = degreeText;
                 table.Children.Add(cell);
 
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
+                cell.FontFamily = Fonts.zbp;
+                cell.FontWeight = this.amsk(Fonts.zbr);
+                cell.FontStyle = this.amsj(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                cell.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 cell.Text = this.SignNames[secondSigns[house]];
                 table.Children.Add(cell);
                 formatter.xdu(secondDegrees[house], out degreeText);
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.TextFamily25;
-                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
+                cell.FontFamily = Fonts.zdx;
+                cell.FontWeight = this.amsk(Fonts.zbr);
+                cell.FontStyle = this.amsj(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                cell.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 cell.Text = degreeText;
                 table.Children.Add(cell);
                 house++;
             }
-            if (BordersEnabled)
+            if (albc)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                border.CornerRadius = new CornerRadius(albg);
                 int headerRows = 5;
                 int[] verticalPattern = new int[] { 0, 1, 0, 1 };
                 // row + 1 is the row count: one heading row plus twelve houses gives 13.
@@ -246,15 +246,15 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double pageLeft = ScaleHorizontal(marginLeft);
-            double pageTop = ScaleVertical(top);
+            amrt(width, height);
+            double pageLeft = amrx(marginLeft);
+            double pageTop = amry(top);
             // Same scale rule as the bhava chalit table: the smaller of alck and alcl drives font
             // sizes, while the column widths (50, 75, 75) use alck.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)(((BaseSize + Padding) * scale));
             HeaderFontSize = (int)(((HeaderFontBase + Padding) * scale));
@@ -263,20 +263,20 @@ namespace Horoscope
             CellFontSize = (int)(((ValueBaseSize + Padding) * scale));
             DegreeFormatter formatter = new DegreeFormatter();
             Grid table = new Grid();
-            table.Width = width * WidthScale;
+            table.Width = width * alci;
             table.Height = height * HeightScale;
             // Four parts are joined and split again. Entry 0 becomes the title and entries 1 to 3
             // the column headings, so the split must give at least four pieces. Each inner split
             // takes a fixed piece of its resource.
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[4], GlobalState.SegmentSeparator, LanguageResources.GetString("tKPSignDetail"), GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvargaShodya"), ref LanguageResources)[0], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4] }), ref LanguageResources);
+            this.HeaderTexts = ChartData.SplitResourceText(string.Concat(new string[] { ChartData.SplitResourceText(akum.GetString("PrnAstroHeader"), ref akum)[4], ChartData.Separator, akum.GetString("tKPSignDetail"), ChartData.Separator, ChartData.SplitResourceText(akum.GetString("tAstakvargaShodya"), ref akum)[0], ChartData.Separator, ChartData.SplitResourceText(akum.GetString("tPlanetDegree"), ref akum)[4] }), ref akum);
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(50.0 * PaddingUnit);
+            column.Width = new GridLength(50.0 * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(75.0 * PaddingUnit);
+            column.Width = new GridLength(75.0 * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(75.0 * PaddingUnit);
+            column.Width = new GridLength(75.0 * alck);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
 
@@ -289,7 +289,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
             frame.Margin = new Thickness(pageLeft, pageTop, marginRight, marginBottom);
-            frame.Width = width * WidthScale;
+            frame.Width = width * alci;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -308,12 +308,12 @@ namespace Horoscope
             row = row + 1;
             cell = new TextBlock();
             cell.FontSize = TitleFontSize2;
-            cell.FontFamily = Fonts.TextFamily06;
-            cell.FontWeight = this.GetFontWeight(Fonts.TextStyle06);
-            cell.FontStyle = this.GetFontStyle(Fonts.TextStyle06);
+            cell.FontFamily = Fonts.zbs;
+            cell.FontWeight = this.amsk(Fonts.zbu);
+            cell.FontStyle = this.amsj(Fonts.zbu);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // The title is placed on row 0 and spans two rows, so rows 0 and 1 both belong to it.
             // The column headings go on row 2, and house n lands on row n + 2.
             Grid.SetRow(cell, 0);
@@ -328,9 +328,9 @@ namespace Horoscope
             {
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
-                cell.FontFamily = Fonts.TextFamily08;
-                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle08);
-                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle08);
+                cell.FontFamily = Fonts.zby;
+                cell.FontWeight = this.amsk(Fonts.zca);
+                cell.FontStyle = this.amsj(Fonts.zca);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, col);
                 // Only the number column is centred. The other headings are right-aligned with
@@ -343,10 +343,10 @@ namespace Horoscope
                 else
                 {
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    cell.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
+                    cell.Margin = new Thickness(0.0, 0.0, albe, 0.0);
                 }
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 cell.Text = this.HeaderTexts[col + 1];
                 table.Children.Add(cell);
             }
@@ -360,27 +360,27 @@ namespace Horoscope
                 row = row + 1;
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.TextFamily25;
-                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
+                cell.FontFamily = Fonts.zdx;
+                cell.FontWeight = this.amsk(Fonts.zbr);
+                cell.FontStyle = this.amsj(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 cell.Text = house.ToString();
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
+                cell.FontFamily = Fonts.zbp;
+                cell.FontWeight = this.amsk(Fonts.zbr);
+                cell.FontStyle = this.amsj(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
+                cell.Margin = new Thickness(0.0, 0.0, albe, 0.0);
                 // The sign name comes from akpr here, not from SignNames as in the bhava chalit
                 // table. The byte in signs must be a valid index into it.
                 cell.Text = this.akpr[signs[house]];
@@ -388,24 +388,24 @@ namespace Horoscope
                 formatter.xdu(degrees[house], out string degreeText);
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.TextFamily25;
-                cell.FontWeight = this.GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = this.GetFontStyle(Fonts.TextStyle05);
+                cell.FontFamily = Fonts.zdx;
+                cell.FontWeight = this.amsk(Fonts.zbr);
+                cell.FontStyle = this.amsj(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
+                cell.Margin = new Thickness(0.0, 0.0, albe, 0.0);
                 cell.Text = degreeText;
                 table.Children.Add(cell);
             }
-            if (BordersEnabled)
+            if (albc)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                border.CornerRadius = new CornerRadius(albg);
                 int headerRows = 2;
                 // row + 1 is the row count here: two title rows, one heading row and twelve houses
                 // give 15.

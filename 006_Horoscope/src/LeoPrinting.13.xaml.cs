@@ -31,17 +31,17 @@ namespace Horoscope
             BaseOffset = 0;
             // This call comes before the scaled margins, paddingUnit, WidthScale and HeightScale
             // are read below.
-            ComputeScale(pageWidth, pageHeight);
+            ApplyPageScale(pageWidth, pageHeight);
             // Only the left and top margins are scaled. marginRight and marginBottom reach
             // scg.Margin as given.
-            double lf = ScaleHorizontal(tp);
-            double tp1 = ScaleVertical(marginTop);
+            double lf = ScaleMarginX(tp);
+            double tp1 = ScaleMarginY(marginTop);
             double ftr = paddingUnit;
 
             // The cap applies to the font scale only. Column and rule widths further down keep
             // using paddingUnit.
-            if (paddingUnit > MarginUnit)
-                ftr = MarginUnit;
+            if (paddingUnit > MaxPaddingUnit)
+                ftr = MaxPaddingUnit;
 
             // The cast truncates. With BaseSize + Padding at 10 and ftr at 1.25, the size is 12,
             // not 12.5.
@@ -52,33 +52,33 @@ namespace Horoscope
             // Indices 2 through 14 of HeaderTexts are read below, so the PrnPanchang1Str resource
             // must expand to at least 15 segments. HeaderTexts is a field, so this assignment
             // replaces whatever it held before.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchang1Str")
-                , ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(Description.GetString("PrnPanchang1Str")
+                , ref Description);
             // The calendar type name is picked by OptCalanderMode. The AstroCalendarTypeNm list
             // therefore needs an entry for every mode value, including the modes above 5 that are
             // handled further down.
             String calt = GlobalState.ExpandTemplateSegments(Description
-                .GetString("AstroCalendarTypeNm"), ref LanguageResources)[
+                .GetString("AstroCalendarTypeNm"), ref Description)[
                 GlobalFunction.OptCalanderMode];
-            String ayan = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"),
-                ref LanguageResources)[2];
+            String ayan = GlobalState.ExpandTemplateSegments(Description.GetString("PanchRpt3OptNm"),
+                ref Description)[2];
             String yr = "";
             String ok = "";
-            ok = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat")
-                , ref LanguageResources)[0];
+            ok = GlobalState.ExpandTemplateSegments(Description.GetString("Samvat")
+                , ref Description)[0];
             // yr defaults to the Saka name. Mode 2 replaces it with San and mode 4 with Kollam;
             // every other mode keeps Saka.
-            yr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka")
-                , ref LanguageResources)[0];
+            yr = GlobalState.ExpandTemplateSegments(Description.GetString("Saka")
+                , ref Description)[0];
             if (GlobalFunction.OptCalanderMode == 2)
             {
-                yr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("San")
-                    , ref LanguageResources)[0];
+                yr = GlobalState.ExpandTemplateSegments(Description.GetString("San")
+                    , ref Description)[0];
             }
             else if (GlobalFunction.OptCalanderMode == 4)
             {
-                yr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Kollam")
-                    , ref LanguageResources)[0];
+                yr = GlobalState.ExpandTemplateSegments(Description.GetString("Kollam")
+                    , ref Description)[0];
             }
 
             Grid g = new Grid();
@@ -151,13 +151,13 @@ namespace Horoscope
             t.FontSize = LabelFontSize;
 
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
@@ -184,7 +184,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -198,11 +198,11 @@ namespace Horoscope
                  endYear.ToString();
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -211,7 +211,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.Text = ": ";
             r.FontSize = CellFontSize;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
@@ -222,7 +222,7 @@ namespace Horoscope
             r.Text = pt;
 
             r.FontSize = CellFontSize;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -231,18 +231,18 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
 
-            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0];
+            r.Text = GlobalState.ExpandTemplateSegments(Description.GetString("Mah"), ref Description)[0];
             r.FontFamily = Fonts.HeadingFamily;
 
             t.Inlines.Add(r);
@@ -255,7 +255,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -269,11 +269,11 @@ namespace Horoscope
                 1];
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -282,18 +282,18 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.Text = ": ";
             r.FontSize = CellFontSize;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
             r = new Run();
 
-            r.FontFamily = Fonts.TextFamily05;
+            r.FontFamily = Fonts.TextFamily;
 
             r.Text = pt;
 
             r.FontSize = SmallFontSize2;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -302,13 +302,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
 
@@ -337,7 +337,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -351,11 +351,11 @@ namespace Horoscope
                 pt = PakshaNames[(int)pans[3]];
 
                 t = new TextBlock();
-                t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-                t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                t.Margin = new Thickness(TextIndent, 0, 0, 0);
                 t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 W.Controls.Grid.SetRow(t, rowi);
                 W.Controls.Grid.SetColumn(t, 1);
@@ -364,17 +364,17 @@ namespace Horoscope
                 r.FontFamily = Fonts.NumberFamily;
                 r.Text = ": ";
                 r.FontSize = CellFontSize;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
                 t.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.TextFamily;
 
                 r.Text = pt;
 
                 r.FontSize = SmallFontSize2;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 t.Inlines.Add(r);
                 g.Children.Add(t);
             }
@@ -384,11 +384,11 @@ namespace Horoscope
                 pt = dayValue.ToString();
 
                 t = new TextBlock();
-                t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-                t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                t.Margin = new Thickness(TextIndent, 0, 0, 0);
                 t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 W.Controls.Grid.SetRow(t, rowi);
                 W.Controls.Grid.SetColumn(t, 1);
@@ -397,7 +397,7 @@ namespace Horoscope
                 r.FontFamily = Fonts.NumberFamily;
                 r.Text = ": ";
                 r.FontSize = CellFontSize;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
                 t.Inlines.Add(r);
 
@@ -407,7 +407,7 @@ namespace Horoscope
                 r.Text = pt;
 
                 r.FontSize = CellFontSize;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 t.Inlines.Add(r);
                 g.Children.Add(t);
 
@@ -418,13 +418,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -440,7 +440,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -455,11 +455,11 @@ namespace Horoscope
             pt = (pans[4]).ToString();
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -468,7 +468,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
@@ -478,7 +478,7 @@ namespace Horoscope
 
             r.Text = pt;
             r.FontSize = CellFontSize;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -487,13 +487,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -509,7 +509,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -523,11 +523,11 @@ namespace Horoscope
             calc.FormatHourMinuteSecondRound(pans[5], out pt);
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -536,7 +536,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
@@ -545,7 +545,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = pt;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -554,13 +554,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -576,7 +576,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -589,11 +589,11 @@ namespace Horoscope
             pt = (pans[6]).ToString();
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -602,7 +602,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
@@ -611,7 +611,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = pt;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -620,13 +620,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -642,7 +642,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -656,11 +656,11 @@ namespace Horoscope
             pt = NakshatraNames3[(int)pans[9]];
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -669,16 +669,16 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
             r = new Run();
 
-            r.FontFamily = Fonts.TextFamily05;
+            r.FontFamily = Fonts.TextFamily;
             r.FontSize = SmallFontSize2;
             r.Text = pt;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -687,13 +687,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -709,7 +709,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -726,7 +726,7 @@ namespace Horoscope
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -735,7 +735,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
@@ -746,21 +746,21 @@ namespace Horoscope
             r.Text = pt;
 
             r.FontSize = CellFontSize;
-            r.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            r.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             r = new Run();
-            r.FontFamily = Fonts.TextFamily05;
+            r.FontFamily = Fonts.TextFamily;
             // TimeUnitLabels[0] follows the formatted time after a space, in the smaller text
             // font. This list must have at least one entry.
             r.Text = " " + TimeUnitLabels[0];
 
             r.FontSize = SmallFontSize2;
 
-            r.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            r.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -769,13 +769,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -791,7 +791,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -803,11 +803,11 @@ namespace Horoscope
             pt = NakshatraNames3[(int)pans[11]];
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -816,16 +816,16 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
             r = new Run();
 
-            r.FontFamily = Fonts.TextFamily05;
+            r.FontFamily = Fonts.TextFamily;
             r.FontSize = SmallFontSize2;
             r.Text = pt;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -834,13 +834,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -856,7 +856,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -869,11 +869,11 @@ namespace Horoscope
             pt = YogaNames[(int)pans[12]];
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -882,16 +882,16 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
             r = new Run();
 
-            r.FontFamily = Fonts.TextFamily05;
+            r.FontFamily = Fonts.TextFamily;
             r.FontSize = SmallFontSize2;
             r.Text = pt;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -900,13 +900,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -922,7 +922,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -937,7 +937,7 @@ namespace Horoscope
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -946,7 +946,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
@@ -957,19 +957,19 @@ namespace Horoscope
             r.Text = pt;
 
             r.FontSize = CellFontSize;
-            r.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            r.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             r = new Run();
-            r.FontFamily = Fonts.TextFamily05;
+            r.FontFamily = Fonts.TextFamily;
             r.Text = " " + TimeUnitLabels[0];
 
             r.FontSize = SmallFontSize2;
 
-            r.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            r.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -978,13 +978,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -1000,7 +1000,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -1012,11 +1012,11 @@ namespace Horoscope
             pt = YogaNames[(int)pans[14]];
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -1025,16 +1025,16 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
             r = new Run();
 
-            r.FontFamily = Fonts.TextFamily05;
+            r.FontFamily = Fonts.TextFamily;
             r.FontSize = SmallFontSize2;
             r.Text = pt;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -1043,13 +1043,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -1065,7 +1065,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -1078,11 +1078,11 @@ namespace Horoscope
             pt = KaranNames[(int)pans[15]];
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -1091,16 +1091,16 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
             r = new Run();
 
-            r.FontFamily = Fonts.TextFamily05;
+            r.FontFamily = Fonts.TextFamily;
             r.FontSize = SmallFontSize2;
             r.Text = pt;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -1109,13 +1109,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -1131,7 +1131,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -1146,7 +1146,7 @@ namespace Horoscope
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -1155,7 +1155,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
@@ -1166,19 +1166,19 @@ namespace Horoscope
             r.Text = pt;
 
             r.FontSize = CellFontSize;
-            r.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            r.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             r = new Run();
-            r.FontFamily = Fonts.TextFamily05;
+            r.FontFamily = Fonts.TextFamily;
             r.Text = " " + TimeUnitLabels[0];
 
             r.FontSize = SmallFontSize2;
 
-            r.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            r.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            r.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -1187,13 +1187,13 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
@@ -1209,7 +1209,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -1221,11 +1221,11 @@ namespace Horoscope
             pt = KaranNames[(int)pans[17]];
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -1234,16 +1234,16 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
             r = new Run();
 
-            r.FontFamily = Fonts.TextFamily05;
+            r.FontFamily = Fonts.TextFamily;
             r.FontSize = SmallFontSize2;
             r.Text = pt;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -1252,21 +1252,21 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
 
             // Segments 8 and 9 of PrnBirthDetailStr label this row and the next one. The resource
             // is expanded again for each.
-            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr")
-                , ref LanguageResources)[8];
+            r.Text = GlobalState.ExpandTemplateSegments(Description.GetString("PrnBirthDetailStr")
+                , ref Description)[8];
             r.FontFamily = Fonts.HeadingFamily;
 
             t.Inlines.Add(r);
@@ -1277,7 +1277,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -1293,11 +1293,11 @@ namespace Horoscope
             calc.FormatHourMinuteSecondRound(abg, out pt);
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -1306,7 +1306,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
@@ -1315,7 +1315,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = pt;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -1324,19 +1324,19 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
 
-            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr")
-                , ref LanguageResources)[9];
+            r.Text = GlobalState.ExpandTemplateSegments(Description.GetString("PrnBirthDetailStr")
+                , ref Description)[9];
             r.FontFamily = Fonts.HeadingFamily;
 
             t.Inlines.Add(r);
@@ -1347,7 +1347,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -1360,11 +1360,11 @@ namespace Horoscope
             calc.FormatHourMinuteSecondRound(bal, out pt);
 
             t = new TextBlock();
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -1373,7 +1373,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
@@ -1383,7 +1383,7 @@ namespace Horoscope
 
             r.Text = pt;
             r.FontSize = CellFontSize;
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             t.Inlines.Add(r);
             g.Children.Add(t);
 
@@ -1394,19 +1394,19 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = LabelFontSize;
             t.FontFamily = Fonts.HeadingFamily;
-            t.FontWeight = GetFontWeight(Fonts.HeadingStyle);
-            t.FontStyle = GetFontStyle(Fonts.HeadingStyle);
+            t.FontWeight = ToFontWeight(Fonts.HeadingStyle);
+            t.FontStyle = ToFontStyle(Fonts.HeadingStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            t.Margin = new W.Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new W.Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 0);
             r = new Run();
 
-            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr")
-                , ref LanguageResources)[0];
+            r.Text = GlobalState.ExpandTemplateSegments(Description.GetString("PrnBalanceDashaStr")
+                , ref Description)[0];
             r.FontFamily = Fonts.HeadingFamily;
 
             t.Inlines.Add(r);
@@ -1417,7 +1417,7 @@ namespace Horoscope
                 bd.Width = 145 * paddingUnit;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd.Margin = new W.Thickness(3, 0, 1, 0);
@@ -1431,7 +1431,7 @@ namespace Horoscope
             r.FontFamily = Fonts.NumberFamily;
             r.FontSize = CellFontSize;
             r.Text = ": ";
-            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 
             t.Inlines.Add(r);
 
@@ -1441,12 +1441,12 @@ namespace Horoscope
             // block as a whole once the runs are in.
             AppendDashaRunsFromResources(1, 0, ref t, SmallFontSize2, CellFontSize);
 
-            t.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            t.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            t.FontStyle = ToFontStyle(Fonts.ValueStyle);
 
             t.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-            t.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            t.Margin = new Thickness(TextIndent, 0, 0, 0);
             t.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             W.Controls.Grid.SetRow(t, rowi);
             W.Controls.Grid.SetColumn(t, 1);
@@ -1459,8 +1459,8 @@ namespace Horoscope
             {
                 bd = new System.Windows.Controls.Border();
                 bd.BorderThickness = new W.Thickness(1, 1, 1, 1);
-                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                bd.CornerRadius = new CornerRadius(BorderRadius);
+                bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
+                bd.CornerRadius = new CornerRadius(CornerSize);
                 int colCount = 1;
                 // Eighteen rows are added above, so rowi is 17 here and rowi + 1 passes 18. Adding
                 // or removing a row changes both rule calls through rowi alone, with no other

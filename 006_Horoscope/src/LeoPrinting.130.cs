@@ -18,15 +18,15 @@ namespace Horoscope
             var bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
-            var leftMargin = ScaleHorizontal(leftValue);
-            var topMargin = ScaleVertical(top);
+            CalculateScale(width, height);
+            var leftMargin = PageLeft(leftValue);
+            var topMargin = PageTop(top);
             // The smaller of the two scale factors is used so text fits in both directions. For
             // example, with FontScaleX 1.2 and FontScaleY 0.9 the scale is 0.9. With BaseSize 10
             // and Padding 1, SmallFontSize2 is then (int)(12 * 0.9) = 10, because the cast
             // truncates.
             var scale = FontScaleX;
-            if (FontScaleX > MarginUnit) scale = MarginUnit;
+            if (FontScaleX > FontScaleY) scale = FontScaleY;
             // ChartType 0 and 11 share the smaller sizing and the English location label. Every
             // other value uses the larger sizing and the second-language label below.
             if (ChartType != 0 && ChartType != 11)
@@ -151,7 +151,7 @@ namespace Horoscope
             text.FontWeight = FontWeights.Bold;
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0d, BorderPadRight, 0d);
+            text.Margin = new Thickness(TitleMarginLeft, 0d, TitleMarginRight, 0d);
             // The title spans rows 0 and 1, which is why two rows are added before it.
             Grid.SetRow(text, row - 1);
             Grid.SetRowSpan(text, 2);

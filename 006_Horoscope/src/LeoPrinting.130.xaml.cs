@@ -24,12 +24,12 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             InitPageScale(width, height);
-            double leftMargin = ScaleHorizontal(left);
-            double topMargin = ScaleVertical(top);
+            double leftMargin = ScaleLeft(left);
+            double topMargin = ScaleTop(top);
             // The smaller of the two scale factors sizes the fonts, so text fits the tighter page
             // axis instead of spilling out on the other.
-            double fontScale = PaddingUnit;
-            if (PaddingUnit > ScaleY)
+            double fontScale = ScaleX;
+            if (ScaleX > ScaleY)
             {
                 fontScale = ScaleY;
             }
@@ -57,12 +57,12 @@ namespace Horoscope
             ColumnDefinition colDef = new ColumnDefinition();
             // One narrow label column (40) plus six data columns (100 each) makes 640 units before
             // scaling. The six data columns hold the 24 hours, four per column.
-            colDef.Width = new GridLength(40d * PaddingUnit);
+            colDef.Width = new GridLength(40d * ScaleX);
             tableGrid.ColumnDefinitions.Add(colDef);
             for (int colIdx = 0; colIdx < 6; colIdx++)
             {
                 colDef = new ColumnDefinition();
-                colDef.Width = new GridLength(100d * PaddingUnit);
+                colDef.Width = new GridLength(100d * ScaleX);
                 tableGrid.ColumnDefinitions.Add(colDef);
             }
 
@@ -168,7 +168,7 @@ namespace Horoscope
                 schCaption.VerticalAlignment = VerticalAlignment.Center;
                 
                 Run schCaptionK = new Run();
-                schCaptionK.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                schCaptionK.Text = GlobalState.ExpandTemplateSegments(CaptionResources.GetString("lBirthDetails"), ref CaptionResources)[7];
                 schCaptionK.FontFamily = Fonts.TextFamily11;
                 schCaptionK.FontSize = TitleFontSize2;
                 schCaptionK.FontWeight = FontWeights.Bold;
@@ -185,7 +185,7 @@ namespace Horoscope
                 // The direction label is read from whatever ActiveSet is current before line 319
                 // installs this latitude's set. For the first block that is the set active on
                 // entry; for the second it is the first reference set.
-                schCaptionK.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                schCaptionK.Text = GlobalState.ExpandTemplateSegments(CaptionResources.GetString("DirectionLabelsFullNm"), ref CaptionResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 schCaptionK.FontFamily = Fonts.TextFamily11;
                 schCaptionK.FontSize = TitleFontSize2;
                 schCaptionK.FontWeight = FontWeights.Bold;
@@ -217,7 +217,7 @@ namespace Horoscope
                 // leaves a thin rule under the second caption row.
                 skBrdr = new Border();
                 skBrdr.BorderThickness = new Thickness(0d, 0.25d, 0, 0);
-                skBrdr.CornerRadius = new CornerRadius(BorderRadius);
+                skBrdr.CornerRadius = new CornerRadius(BorderCornerRadius);
                 skBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 skBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                 skBrdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -335,7 +335,7 @@ namespace Horoscope
                 Grid.SetColumn(schCaption, 0);
                 schCaption.HorizontalAlignment = HorizontalAlignment.Center;
                 schCaption.VerticalAlignment = VerticalAlignment.Center;
-                schCaption.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                schCaption.Text = GlobalState.ExpandTemplateSegments(CaptionResources.GetString("PanchHMS"), ref CaptionResources)[1];
                 tableGrid.Children.Add(schCaption);
 
                 sSc = new SetClass();
@@ -404,7 +404,7 @@ namespace Horoscope
                         // each hour block from the ten-minute rows.
                         skBrdr = new Border();
                         skBrdr.BorderThickness = new Thickness(0d, 0.25, 0, 0);
-                        skBrdr.CornerRadius = new CornerRadius(BorderRadius);
+                        skBrdr.CornerRadius = new CornerRadius(BorderCornerRadius);
                         skBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         skBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         skBrdr.VerticalAlignment = VerticalAlignment.Top;
@@ -415,7 +415,7 @@ namespace Horoscope
 
                         skBrdr = new Border();
                         skBrdr.BorderThickness = new Thickness(0d, 0.25, 0, 0);
-                        skBrdr.CornerRadius = new CornerRadius(BorderRadius);
+                        skBrdr.CornerRadius = new CornerRadius(BorderCornerRadius);
                         skBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         skBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         skBrdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -506,7 +506,7 @@ namespace Horoscope
                     //-----BoxLine
                     skBrdr = new Border();
                     skBrdr.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                    skBrdr.CornerRadius = new CornerRadius(BorderRadius);
+                    skBrdr.CornerRadius = new CornerRadius(BorderCornerRadius);
                     skBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     skBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                     skBrdr.VerticalAlignment = VerticalAlignment.Top;
@@ -520,7 +520,7 @@ namespace Horoscope
             // -----BoxLine
             skBrdr = new Border();
             skBrdr.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            skBrdr.CornerRadius = new CornerRadius(BorderRadius);
+            skBrdr.CornerRadius = new CornerRadius(BorderCornerRadius);
             skBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             skBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             skBrdr.VerticalAlignment = VerticalAlignment.Top;
@@ -535,7 +535,7 @@ namespace Horoscope
             skBrdr = new Border();
             // The last row gets heavy rules at both its top and bottom to close off the table.
             skBrdr.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            skBrdr.CornerRadius = new CornerRadius(BorderRadius);
+            skBrdr.CornerRadius = new CornerRadius(BorderCornerRadius);
             skBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             skBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             skBrdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -577,7 +577,7 @@ namespace Horoscope
             {
                 outBrdrTemp.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 outBrdrTemp.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                outBrdrTemp.CornerRadius = new CornerRadius(BorderRadius);
+                outBrdrTemp.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
 
             // The extra rules are added after all cells so they sit on top of the text in the

@@ -585,7 +585,7 @@ namespace Horoscope
 				TextBlock t9=new TextBlock();
 				t9.FontSize = CellFontSize ;
 				t9.FontFamily = Fonts.Font18;
-				t9.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				t9.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 				Grid.SetRow(t9,col);
 				Grid.SetColumn(t9,0);
 				t9.HorizontalAlignment=HorizontalAlignment.Center;
@@ -597,7 +597,7 @@ namespace Horoscope
 				TextBlock t93=new TextBlock();
 				t93.FontSize = CellFontSize ;
 				t93.FontFamily = Fonts.Font18;
-				t93.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				t93.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 				Grid.SetRow(t93,col2);
 				Grid.SetColumn(t93,0);
 				t93.HorizontalAlignment=HorizontalAlignment.Center;
@@ -662,13 +662,13 @@ namespace Horoscope
 							run27_EkadashiRpt.FontFamily=Fonts.Font18;
 							run27_EkadashiRpt.Text=cloumnValue[0]+" ";
 							run27_EkadashiRpt.FontSize = CellFontSize;
-							run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							t21.Inlines.Add(run27_EkadashiRpt);
 							run27_EkadashiRpt = new Run();
 							run27_EkadashiRpt.FontFamily=Fonts.FnSwaraLys;
 							run27_EkadashiRpt.Text=LookupMonthName(cloumnValue[1]);
 							run27_EkadashiRpt.FontSize = SmallFontSize2 ;
-							run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							t21.Inlines.Add(run27_EkadashiRpt );
 							
 							Grid.SetColumn(t21, tcol);
@@ -686,7 +686,7 @@ namespace Horoscope
 							run27_EkadashiRpt.FontFamily=Fonts.Font18;
 							run27_EkadashiRpt.Text="----";
 							run27_EkadashiRpt.FontSize = CellFontSize;
-							run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							t21.Inlines.Add(run27_EkadashiRpt);
 							Grid.SetColumn(t21, tcol);
 							Grid.SetRow(t21, col);
@@ -745,14 +745,14 @@ namespace Horoscope
 								run27_EkadashiRpt.FontFamily=Fonts.Font18;
 								run27_EkadashiRpt.Text=cloumnValue[0]+" ";
 								run27_EkadashiRpt.FontSize = CellFontSize;
-								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 								t22.Inlines.Add(run27_EkadashiRpt);
 								
 								run27_EkadashiRpt = new Run();
 								run27_EkadashiRpt.FontFamily=Fonts.FnSwaraLys;
 								run27_EkadashiRpt.Text=LookupMonthName(cloumnValue[1]);
 								run27_EkadashiRpt.FontSize = SmallFontSize2 ;
-								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 								t22.Inlines.Add(run27_EkadashiRpt );
 							}
 							else
@@ -777,14 +777,14 @@ namespace Horoscope
 								run27_EkadashiRpt.FontFamily=Fonts.Font18;
 								run27_EkadashiRpt.Text=cloumnValue[0];
 								run27_EkadashiRpt.FontSize = CellFontSize;
-								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 								t21.Inlines.Add(run27_EkadashiRpt);
 								
 								run27_EkadashiRpt = new Run();
 								run27_EkadashiRpt.FontFamily=Fonts.FnSwaraLys;
 								run27_EkadashiRpt.Text=LookupMonthName(cloumnValue[1]);
 								run27_EkadashiRpt.FontSize = SmallFontSize2 ;
-								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 								t21.Inlines.Add(run27_EkadashiRpt );
 								
 								if(j==0)
@@ -812,19 +812,19 @@ namespace Horoscope
 								t22.HorizontalAlignment=HorizontalAlignment.Right;
 								t22.VerticalAlignment=VerticalAlignment.Center;
 								t22.Margin = new Thickness (1,0,1,0);
-								t22.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								t22.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 								run27_EkadashiRpt = new Run();
 								run27_EkadashiRpt.FontFamily=Fonts.Font18;
 								run27_EkadashiRpt.Text="/"+cloumnValue[0];
 								run27_EkadashiRpt.FontSize = CellFontSize;
-								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 								t21.Inlines.Add(run27_EkadashiRpt);
 								
 								run27_EkadashiRpt = new Run();
 								run27_EkadashiRpt.FontFamily=Fonts.FnSwaraLys;
 								run27_EkadashiRpt.Text=LookupMonthName(cloumnValue[1]);
 								run27_EkadashiRpt.FontSize = SmallFontSize2 ;
-								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 								t21.Inlines.Add(run27_EkadashiRpt );
 								
 								vb1.Child=t21;
@@ -871,7 +871,7 @@ namespace Horoscope
 					run27_EkadashiRpt.FontFamily=Fonts.Font18;
 					run27_EkadashiRpt.Text="----";
 					run27_EkadashiRpt.FontSize = CellFontSize;
-					run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 					t21.Inlines.Add(run27_EkadashiRpt);
 					Grid.SetColumn(t21, le);
 					Grid.SetRow(t21, col2);
@@ -882,7 +882,7 @@ namespace Horoscope
 			Border brder0 = new Border();
 			brder0.BorderThickness=new Thickness(0,0,0,1);
 			brder0.CornerRadius=new System.Windows.CornerRadius(border_radius);
-			brder0.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brder0.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder0.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder0.VerticalAlignment = VerticalAlignment.Bottom;
 			// Header underlines go below row 2 (place line), below row 3 from column 1 (month
@@ -895,7 +895,7 @@ namespace Horoscope
 			Border brder = new Border();
 			brder.BorderThickness=new Thickness(0,0,0,1);
 			brder.CornerRadius=new System.Windows.CornerRadius(border_radius);
-			brder.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brder.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(brder,3);
@@ -906,7 +906,7 @@ namespace Horoscope
 			Border brder2 = new Border();
 			brder2.BorderThickness=new Thickness(0,0,0,1);
 			brder2.CornerRadius=new System.Windows.CornerRadius(border_radius);
-			brder2.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brder2.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder2.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder2.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(brder2,4);
@@ -921,7 +921,7 @@ namespace Horoscope
 				Border brder1 = new Border();
 				brder1.BorderThickness=new Thickness(0,0,0,0.5);
 				brder1.CornerRadius=new System.Windows.CornerRadius(border_radius);
-				brder1.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+				brder1.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.GridLineColor);
 				brder1.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brder1.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(brder1,(i)*5+4);
@@ -937,7 +937,7 @@ namespace Horoscope
 			{
 				Border brder3 = new Border();
 				brder3.BorderThickness=new Thickness(1,0,0,0);
-				brder3.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brder3.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder3.HorizontalAlignment = HorizontalAlignment.Right;
 				brder3.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brder3,3);
@@ -952,7 +952,7 @@ namespace Horoscope
 			{
 				Border brder3 = new Border();
 				brder3.BorderThickness=new Thickness(.5,0,0,0);
-				brder3.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brder3.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder3.HorizontalAlignment = HorizontalAlignment.Right;
 				brder3.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brder3,3);
@@ -965,7 +965,7 @@ namespace Horoscope
 			{
 				Border brder3 = new Border();
 				brder3.BorderThickness=new Thickness(.5,0,0,0);
-				brder3.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brder3.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder3.HorizontalAlignment = HorizontalAlignment.Right;
 				brder3.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brder3,4);
@@ -980,7 +980,7 @@ namespace Horoscope
 			{
 				Border brder5=new Border();
 				brder5.BorderThickness=new Thickness(1,0,0,0);
-				brder5.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brder5.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder5.HorizontalAlignment = HorizontalAlignment.Right;
 				brder5.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brder5,3);
@@ -990,7 +990,7 @@ namespace Horoscope
 				
 				Border brder7=new Border();
 				brder7.BorderThickness=new Thickness(1,0,0,0);
-				brder7.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brder7.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder7.HorizontalAlignment = HorizontalAlignment.Left;
 				brder7.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brder7,3);
@@ -1001,7 +1001,7 @@ namespace Horoscope
 				Border brder6 = new Border();
 				brder6.BorderThickness=new Thickness(0,0,0,1);
 				brder6.CornerRadius=new System.Windows.CornerRadius(border_radius);
-				brder6.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brder6.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder6.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brder6.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(brder6,col);
@@ -1013,7 +1013,7 @@ namespace Horoscope
 			Border brder4 = new Border();
 			brder4.BorderThickness=new Thickness(0,0,0,1);
 			brder4.CornerRadius=new System.Windows.CornerRadius(border_radius);
-			brder4.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brder4.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder4.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder4.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(brder4,2);
@@ -1024,7 +1024,7 @@ namespace Horoscope
 			Border brder14 = new Border();
 			brder14.BorderThickness=new Thickness(0,0,0,1);
 			brder14.CornerRadius=new System.Windows.CornerRadius(border_radius);
-			brder14.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brder14.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder14.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder14.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(brder14,3);
@@ -1035,7 +1035,7 @@ namespace Horoscope
 			Border brder1edh = new Border();
 			brder1edh.BorderThickness=new Thickness(0,0,0,1);
 			brder1edh.CornerRadius=new System.Windows.CornerRadius(border_radius);
-			brder1edh.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brder1edh.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brder1edh.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brder1edh.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(brder1edh,4);
@@ -1048,7 +1048,7 @@ namespace Horoscope
 				Border brder1edh1 = new Border();
 				brder1edh1.BorderThickness=new Thickness(0,0,0,.5);
 				brder1edh1.CornerRadius=new System.Windows.CornerRadius(border_radius);
-				brder1edh1.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+				brder1edh1.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.GridLineColor);
 				brder1edh1.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brder1edh1.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(brder1edh1,(i)*5+4);
@@ -1062,7 +1062,7 @@ namespace Horoscope
 			{
 				Border brder13 = new Border();
 				brder13.BorderThickness=new Thickness(1,0,0,0);
-				brder13.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brder13.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder13.HorizontalAlignment = HorizontalAlignment.Right;
 				brder13.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brder13,3);
@@ -1078,7 +1078,7 @@ namespace Horoscope
 			{
 				Border brder132 = new Border();
 				brder132.BorderThickness=new Thickness(.5,0,0,0);
-				brder132.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brder132.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder132.HorizontalAlignment = HorizontalAlignment.Right;
 				brder132.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brder132,4);
@@ -1091,7 +1091,7 @@ namespace Horoscope
 			{
 				Border brder133 = new Border();
 				brder133.BorderThickness=new Thickness(.5,0,0,0);
-				brder133.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brder133.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder133.HorizontalAlignment = HorizontalAlignment.Right;
 				brder133.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brder133,3);
@@ -1104,7 +1104,7 @@ namespace Horoscope
 			{
 				Border brderEdh2=new Border();
 				brderEdh2.BorderThickness=new Thickness(1,0,0,0);
-				brderEdh2.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brderEdh2.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brderEdh2.HorizontalAlignment = HorizontalAlignment.Right;
 				brderEdh2.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brderEdh2,3);
@@ -1114,7 +1114,7 @@ namespace Horoscope
 				
 				Border brderEdh4=new Border();
 				brderEdh4.BorderThickness=new Thickness(1,0,0,0);
-				brderEdh4.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brderEdh4.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brderEdh4.HorizontalAlignment = HorizontalAlignment.Left;
 				brderEdh4.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brderEdh4,3);
@@ -1125,7 +1125,7 @@ namespace Horoscope
 				Border brder5123 = new Border();
 				brder5123.BorderThickness=new Thickness(0,0,0,1);
 				brder5123.CornerRadius=new System.Windows.CornerRadius(border_radius);
-				brder5123.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brder5123.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brder5123.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brder5123.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(brder5123,col2);
@@ -1139,7 +1139,7 @@ namespace Horoscope
 			if(pagebottom_border)
 			{
 				bbd.BorderThickness=new Thickness(1,1,1,1);
-				bbd.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				bbd.BorderBrush=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				bbd.CornerRadius=new System.Windows.CornerRadius(border_radius);
 			}
 			int tthickness=5;
@@ -1194,7 +1194,7 @@ namespace Horoscope
             if (pagebottom_border)
             {
                 bbd1.BorderThickness = new Thickness(1, 1, 1, 1);
-                bbd1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bbd1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 bbd1.CornerRadius = new System.Windows.CornerRadius(border_radius);
             }
             int tthickness1 = 5;

@@ -175,7 +175,7 @@ namespace Horoscope
                 txtBl.HorizontalAlignment = HorizontalAlignment.Center;
                 txtBl.VerticalAlignment = VerticalAlignment.Center;
                 Run r1 = new Run();
-                r1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[nIndex];
+                r1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("lBirthDetails"), ref rm)[nIndex];
                 r1.FontFamily = Fonts.TextFamily11;
                 r1.FontSize = (double)TitleFontSize2;
                 r1.FontWeight = FontWeights.Bold;
@@ -190,7 +190,7 @@ namespace Horoscope
                 // The direction word comes from the active set's latitude direction. On the first
                 // pass this is whatever ActiveSet held before this method ran, because set1 is
                 // only assigned further down.
-                r1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(
+                r1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)GlobalFunction.DirectionLbl(
                     GlobalFunction.ActiveSet.Latitude.Direction)];
                 r1.FontFamily = Fonts.TextFamily11;
                 r1.FontSize = (double)TitleFontSize2;
@@ -330,7 +330,7 @@ namespace Horoscope
                 Grid.SetColumn(txtBl, 0);
                 txtBl.HorizontalAlignment = HorizontalAlignment.Center;
                 txtBl.VerticalAlignment = VerticalAlignment.Center;
-                txtBl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                txtBl.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PanchHMS"), ref rm)[1];
                 grd.Children.Add(txtBl);
                 // A fixed chart is built for each latitude, using date 01/01/2001, midnight, and
                 // longitude and zone 82:30E. Only the latitude changes between blocks; the 00:00N

@@ -53,9 +53,9 @@ namespace Horoscope
             // langStrArr holds the two half-month names at indexes 0 and 1. langStrArr2 supplies
             // the names used for lunar days 15 and 30 at indexes 14 and 15. Both arrays must be at
             // least that long.
-            langStrArr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
+            langStrArr = GlobalState.ExpandTemplateSegments(langResources.GetString("TablesPakshaNm"), ref langResources);
 
-            langStrArr2 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
+            langStrArr2 = GlobalState.ExpandTemplateSegments(langResources.GetString("PanchKaranTithiNm3"), ref langResources);
 
             byte kk, kk6;
             bool m1, m2;
@@ -68,11 +68,11 @@ namespace Horoscope
             /*****************************/
             if (!((CategoryIndex == 1 && subIndex == 4) || (CategoryIndex == 20 && subIndex == 1)))
             {
-                Latitudes = new String[8] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9],
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10] };
+                Latitudes = new String[8] { GlobalState.ExpandTemplateSegments(langResources.GetString("Date"), ref langResources)[0], GlobalState.ExpandTemplateSegments(langResources.GetString("Day1"), ref langResources)[0],
+                    GlobalState.ExpandTemplateSegments(langResources.GetString("PrnMuTimesTopHead"), ref langResources)[8], GlobalState.ExpandTemplateSegments(langResources.GetString("Tithi"), ref langResources)[0],
+                    GlobalState.ExpandTemplateSegments(langResources.GetString("TevaCommonStr"), ref langResources)[7],GlobalState.ExpandTemplateSegments(langResources.GetString("tPlanetDegree"), ref langResources)[5],
+                    GlobalState.ExpandTemplateSegments(langResources.GetString("PrnMuTimesTopHead"), ref langResources)[9],
+                    GlobalState.ExpandTemplateSegments(langResources.GetString("PrnMuTimesTopHead"), ref langResources)[10] };
 
                 // Only the first six labels go on the first header line. The extra tab before
                 // label 1 and the "%" cell before label 3 line the headings up with the
@@ -625,12 +625,12 @@ namespace Horoscope
             /*****************************/
             else
             {
-                Latitudes = new String[9] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratLagnaTithiNm"), ref LanguageResources)[7],
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9],
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10] };
+                Latitudes = new String[9] { GlobalState.ExpandTemplateSegments(langResources.GetString("Date"), ref langResources)[0], GlobalState.ExpandTemplateSegments(langResources.GetString("Day1"), ref langResources)[0],
+                    GlobalState.ExpandTemplateSegments(langResources.GetString("PrnMuTimesTopHead"), ref langResources)[8], GlobalState.ExpandTemplateSegments(langResources.GetString("Tithi"), ref langResources)[0],
+                    GlobalState.ExpandTemplateSegments(langResources.GetString("TevaCommonStr"), ref langResources)[7],GlobalState.ExpandTemplateSegments(langResources.GetString("tPlanetDegree"), ref langResources)[5],
+                    GlobalState.ExpandTemplateSegments(langResources.GetString("MuhuratLagnaTithiNm"), ref langResources)[7],
+                    GlobalState.ExpandTemplateSegments(langResources.GetString("PrnMuTimesTopHead"), ref langResources)[9],
+                    GlobalState.ExpandTemplateSegments(langResources.GetString("PrnMuTimesTopHead"), ref langResources)[10] };
 
                 // Same header scheme as the first layout, but with an extra leading tab at label
                 // 0. The nine-label array moves the two second-line labels to indexes 7 and 8.

@@ -31,13 +31,13 @@ namespace Horoscope
             StartPage();
             // BaseOffset is reset so this page does not inherit an offset from an earlier page.
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
+            amrt(pageWidth, pageHeight);
             // The font scale takes the smaller of the two factors, so text shrinks to fit the
             // tighter dimension. Column widths still use alck.
-            double scaledLeft = ScaleHorizontal(left), scaledTop = ScaleVertical(marginTop), scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scaledLeft = amrx(left), scaledTop = amry(marginTop), scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // ChartType 0 and 11 use the base font sizes; every other type shifts the small, title
             // and subtitle sizes. CellFontSize is the same in both branches.
@@ -61,21 +61,21 @@ namespace Horoscope
                         new CalculationHelpers(); var table = new Grid()
             {
                 Width =
-                        pageWidth * WidthScale,
+                        pageWidth * alci,
 
                 Height =
                         pageHeight * HeightScale
             };
             // Seven columns: a narrow minute-label column followed by six equal data columns, all
             // scaled by alck.
-            var columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(40d * PaddingUnit) };
+            var columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(40d * alck) };
             table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
             TextBlock text;
             int row = -1;
             Grid container = new Grid();
@@ -83,7 +83,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(scaledLeft, scaledTop, right, bottom);
-            container.Width = pageWidth * WidthScale;
+            container.Width = pageWidth * alci;
             container.Height = pageHeight * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -171,7 +171,7 @@ namespace Horoscope
                 Run run = new Run();
                 // The label is taken from segment 7 of the expanded lBirthDetails resource, so
                 // that resource must contain at least eight segments.
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -186,7 +186,7 @@ namespace Horoscope
                 // The direction word comes from the active set's latitude direction, as it stands
                 // when this line runs. For block 1 that is block 0's settings, because ActiveSet
                 // is replaced only later in the loop.
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -213,7 +213,7 @@ namespace Horoscope
                     BorderThickness = new System.Windows.Thickness(0d, 0.25, 0d, 0d),
 
 
-                    CornerRadius = new System.Windows.CornerRadius(BorderRadius),
+                    CornerRadius = new System.Windows.CornerRadius(albg),
 
 
                     BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31),
@@ -345,7 +345,7 @@ namespace Horoscope
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
                 // The column 0 heading is segment 1 of the PanchHMS resource.
-                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 table.Children.Add(text);
                 settings = new SetClass();
                 // The fixed date, time and longitude make both blocks come from the same reference
@@ -428,7 +428,7 @@ namespace Horoscope
 
 
 
-                            CornerRadius = new System.Windows.CornerRadius(BorderRadius),
+                            CornerRadius = new System.Windows.CornerRadius(albg),
 
 
 
@@ -452,7 +452,7 @@ namespace Horoscope
 
 
 
-                            CornerRadius = new System.Windows.CornerRadius(BorderRadius),
+                            CornerRadius = new System.Windows.CornerRadius(albg),
 
 
 
@@ -574,7 +574,7 @@ namespace Horoscope
 
 
 
-                        CornerRadius = new System.Windows.CornerRadius(BorderRadius),
+                        CornerRadius = new System.Windows.CornerRadius(albg),
 
 
 
@@ -600,7 +600,7 @@ namespace Horoscope
 
 
 
-                CornerRadius = new System.Windows.CornerRadius(BorderRadius),
+                CornerRadius = new System.Windows.CornerRadius(albg),
 
 
 
@@ -625,7 +625,7 @@ namespace Horoscope
 
 
 
-                CornerRadius = new System.Windows.CornerRadius(BorderRadius),
+                CornerRadius = new System.Windows.CornerRadius(albg),
 
 
 
@@ -644,7 +644,7 @@ namespace Horoscope
             table.Children.Add(border);
             // When albc is false, side rules are drawn individually. When it is true, the single
             // outer frame below draws the border instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 border = new System.Windows.Controls.Border()
                 {
@@ -676,12 +676,12 @@ namespace Horoscope
             }
             // Without albc the frame keeps its default zero thickness and acts only as a holder
             // for the table.
-            var frame = new System.Windows.Controls.Border(); if (BordersEnabled)
+            var frame = new System.Windows.Controls.Border(); if (albc)
             {
                 frame.BorderThickness = new System.Windows.Thickness(1d, 1d, 1d, 1d);
 
 
-                frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); frame.CornerRadius = new System.Windows.CornerRadius(albg);
             } ruleStart = 9;
             AddVerticalRules(
                             ref table, 4, row + 1, ruleStart);

@@ -32,8 +32,8 @@ namespace Horoscope
 			// AstroSexNm segments.
 			Latitudes = new string[2]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[0]
+				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
+				GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[0]
 			};
 			for (byte b2 = 0; b2 < Latitudes.Length; b2++)
 			{
@@ -142,8 +142,8 @@ namespace Horoscope
 			b.Append(text2);
 			Latitudes = new string[2]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[1]
+				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
+				GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[1]
 			};
 			b.Append("\r\n");
 			for (byte b3 = 0; b3 < Latitudes.Length; b3++)
@@ -261,8 +261,8 @@ namespace Horoscope
 			System.Data.DataRow[] array = dataTable.Select("SubIndex=" + subIndex);
 			string text = array[0]["SubCategory"].ToString();
 			b.Append(text + "\r\n\r\n");
-			string[] array2 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
-			string[] array3 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
+			string[] array2 = GlobalState.ExpandTemplateSegments(akum.GetString("TablesPakshaNm"), ref akum);
+			string[] array3 = GlobalState.ExpandTemplateSegments(akum.GetString("PanchKaranTithiNm3"), ref akum);
 			DallaRa.DtType dtType;
 			DallaRa.TmType tmType;
 			int num;
@@ -280,22 +280,22 @@ namespace Horoscope
 				{
 					Latitudes = new string[16]
 					{
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[0],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[10],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[1],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[2],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhurtaLegend"), ref LanguageResources)[1],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchNumerologyTableSubSub3to6"), ref LanguageResources)[8],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3],
-						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources)[0]
+						GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
+						GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
+						GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8],
+						GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
+						GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
+						GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
+						GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[0],
+						GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[10],
+						GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[1],
+						GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[2],
+						GlobalState.ExpandTemplateSegments(akum.GetString("MuhurtaLegend"), ref akum)[1],
+						GlobalState.ExpandTemplateSegments(akum.GetString("tPanchNumerologyTableSubSub3to6"), ref akum)[8],
+						GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9],
+						GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10],
+						GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[3],
+						GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum)[0]
 					};
 					int b2 = 0;
 					byte b3 = 0;
@@ -473,23 +473,23 @@ namespace Horoscope
 			}
 			Latitudes = new string[17]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[0],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[10],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[1],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[2],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuOptionStr1"), ref LanguageResources)[30],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhurtaLegend"), ref LanguageResources)[1],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchNumerologyTableSubSub3to6"), ref LanguageResources)[8],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3],
-				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources)[0]
+				GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
+				GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
+				GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8],
+				GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
+				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
+				GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
+				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[0],
+				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[10],
+				GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[1],
+				GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[2],
+				GlobalState.ExpandTemplateSegments(akum.GetString("MuOptionStr1"), ref akum)[30],
+				GlobalState.ExpandTemplateSegments(akum.GetString("MuhurtaLegend"), ref akum)[1],
+				GlobalState.ExpandTemplateSegments(akum.GetString("tPanchNumerologyTableSubSub3to6"), ref akum)[8],
+				GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9],
+				GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10],
+				GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[3],
+				GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum)[0]
 			};
 			int b4 = 0;
 			for (byte b3 = 0; b3 < Latitudes.Length - 4; b3++)

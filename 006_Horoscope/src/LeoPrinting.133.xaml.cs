@@ -159,7 +159,7 @@ namespace Horoscope
                 Run inline = new Run();
                 // Index hhh (7) picks one segment of the expanded lBirthDetails resource. That
                 // resource must have at least eight segments.
-                inline.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[hhh];
+                inline.Text = GlobalState.ExpandTemplateSegments(Rman.GetString("lBirthDetails"), ref Rman)[hhh];
                 inline.FontFamily = Fonts.TextFamily11; inline.FontSize = TitleFontSize2; inline.FontWeight = FontWeights.Bold;
                 src.Inlines.Add(inline);
                 inline = new Run();
@@ -171,7 +171,7 @@ namespace Horoscope
                 // The direction word comes from the active set's latitude direction, not from the
                 // N in Latitudes[l]. On the second pass the active set still holds the first
                 // table's set.
-                inline.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                inline.Text = GlobalState.ExpandTemplateSegments(Rman.GetString("DirectionLabelsFullNm"), ref Rman)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 inline.FontFamily = Fonts.TextFamily11; inline.FontSize = TitleFontSize2; inline.FontWeight = FontWeights.Bold;
                 src.Inlines.Add(inline);
                 // An empty place name or place list drops its run from the heading, so either may
@@ -283,7 +283,7 @@ namespace Horoscope
                 Grid.SetRow(src, mrow); Grid.SetColumn(src, 0);
                 src.HorizontalAlignment = HorizontalAlignment.Center;
                 src.VerticalAlignment = VerticalAlignment.Center;
-                src.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                src.Text = GlobalState.ExpandTemplateSegments(Rman.GetString("PanchHMS"), ref Rman)[1];
                 mainGrid.Children.Add(src);
                 
                 

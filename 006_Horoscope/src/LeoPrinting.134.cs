@@ -27,11 +27,11 @@ namespace Horoscope
             double right = rightPos;
             double bottom = bottomPos;
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
             // The smaller of the two fit factors is used, so the text fits in both directions of
             // the block.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            double scale = alck;
+            if (alck > alcl) scale = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
             LabelFontSize = (int)((akub + Padding) * scale);
@@ -47,19 +47,19 @@ namespace Horoscope
                     CellFontSize = (int)((HeaderFontBase - 3 + Padding) * scale);
                 }
             }
-            double leftMargin = ScaleHorizontal(left);
-            double topMargin = ScaleVertical(topPos);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1], ref LanguageResources);
+            double leftMargin = amrx(left);
+            double topMargin = amry(topPos);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1], ref akum);
             Grid dashaGrid = new Grid
             {
-                Width = width * WidthScale,
+                Width = width * alci,
                 Height = height * HeightScale
             };
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(30 * PaddingUnit);
+            column.Width = new GridLength(30 * alck);
             dashaGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * alck);
             dashaGrid.ColumnDefinitions.Add(column);
 
             RowDefinition rowDefinition = new RowDefinition();
@@ -79,7 +79,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(leftMargin, topMargin, right, bottom);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(dashaGrid, 0);
@@ -102,16 +102,16 @@ namespace Horoscope
             {
                 DallaRa.GlobalFunction.ActiveSet = null;
                 GlobalState.SelectSet(setIndex);
-                WorkingSet = null;
-                WorkingSet = new SetClass();
-                WorkingSet = GlobalState.CurrentSet;
+                akus = null;
+                akus = new SetClass();
+                akus = GlobalState.CurrentSet;
 
-                DallaRa.GlobalFunction.ActiveSet = WorkingSet;
+                DallaRa.GlobalFunction.ActiveSet = akus;
 
                 // Positions are computed only when the selected set has not computed them yet.
                 // InitReq is cleared afterwards, so the set is not treated as needing
                 // initialisation again.
-                if (WorkingSet.PlanetDegreeCalcFlag == false)
+                if (akus.PlanetDegreeCalcFlag == false)
                 {
                     if (Astronomy == null)
                     {
@@ -120,7 +120,7 @@ namespace Horoscope
 
                     Astronomy.SetAstroData();
 
-                    WorkingSet.InitReq = false;
+                    akus.InitReq = false;
                 }
             }
 
@@ -174,15 +174,15 @@ namespace Horoscope
                 }
             }
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1], ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1], ref akum);
 
             row++;
             textBlock = new TextBlock();
             textBlock.FontSize = HeaderFontSize;
             textBlock.FontFamily = Fonts.TextFamily08;
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            textBlock.FontWeight = amsk(Fonts.TextStyle08);
+            textBlock.FontStyle = amsj(Fonts.TextStyle08);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             Grid.SetColumnSpan(textBlock, 2);
@@ -267,8 +267,8 @@ namespace Horoscope
 
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            textBlock.FontWeight = amsk(Fonts.TextStyle08);
+            textBlock.FontStyle = amsj(Fonts.TextStyle08);
 
             periodViewbox.Child = textBlock;
             dashaGrid.Children.Add(periodViewbox);
@@ -295,8 +295,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = HeaderFontSize;
             textBlock.FontFamily = Fonts.TextFamily08;
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            textBlock.FontWeight = amsk(Fonts.TextStyle08);
+            textBlock.FontStyle = amsj(Fonts.TextStyle08);
 
             run = new Run();
             run.Text = text;
@@ -343,8 +343,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textBlock.FontWeight = amsk(Fonts.TextStyle08);
+                textBlock.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 Grid.SetColumnSpan(textBlock, 2);
@@ -359,8 +359,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textBlock.FontWeight = amsk(Fonts.TextStyle08);
+                textBlock.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 Grid.SetColumnSpan(textBlock, 2);
@@ -380,8 +380,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textBlock.FontWeight = amsk(Fonts.TextStyle08);
+                textBlock.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 Grid.SetColumnSpan(textBlock, 2);
@@ -396,8 +396,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textBlock.FontWeight = amsk(Fonts.TextStyle08);
+                textBlock.FontStyle = amsj(Fonts.TextStyle08);
 
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
@@ -419,12 +419,12 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    textBlock.Margin = new Thickness(albd, 0, 0, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textBlock.FontSize = LabelFontSize;
                     textBlock.FontFamily = Fonts.TextFamily03;
-                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                    textBlock.FontWeight = amsk(Fonts.TextStyle03);
+                    textBlock.FontStyle = amsj(Fonts.TextStyle03);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 0);
                     // The lord name is left blank when the date is the zero placeholder or equals
@@ -443,12 +443,12 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.HorizontalAlignment = HorizontalAlignment.Right;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    textBlock.Margin = new Thickness(0, 0, albe, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
+                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.Text = DateStrings[slot];
@@ -461,12 +461,12 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    textBlock.Margin = new Thickness(albd, 0, 0, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textBlock.FontSize = LabelFontSize;
                     textBlock.FontFamily = Fonts.TextFamily03;
-                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                    textBlock.FontWeight = amsk(Fonts.TextStyle03);
+                    textBlock.FontStyle = amsj(Fonts.TextStyle03);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 0);
                     // The lord name is blanked for a zero date or a date equal to the active set's
@@ -484,12 +484,12 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.HorizontalAlignment = HorizontalAlignment.Right;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    textBlock.Margin = new Thickness(0, 0, albe, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
+                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.Text = DateStrings[slot] + " " + TimeStrings[slot];
@@ -518,12 +518,12 @@ namespace Horoscope
                 dashaGrid.Children.Add(rule);
             }
 
-            if (BordersEnabled)
+            if (albc)
             {
                 Border frame = new Border();
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.CornerRadius = new CornerRadius(albg);
 
                 int firstRow = 1;
                 // row + 1 is the total row count, because row holds the index of the last row
@@ -548,11 +548,11 @@ namespace Horoscope
 
             // ActiveSet is cleared here, and akus is rebuilt from the snapshot taken on entry.
             DallaRa.GlobalFunction.ActiveSet = null;
-            WorkingSet = null;
-            WorkingSet = new SetClass();
-            WorkingSet.CopyInputVars(ref savedSet);
-            WorkingSet.CopyCalculations(ref savedSet);
-            WorkingSet.CopyAstroOptions(ref savedSet);
+            akus = null;
+            akus = new SetClass();
+            akus.CopyInputVars(ref savedSet);
+            akus.CopyCalculations(ref savedSet);
+            akus.CopyAstroOptions(ref savedSet);
         }
         /// <summary>
         /// Builds a titled chart box on Page. It switches to the set keyed MonthOffset + 1 when one
@@ -566,15 +566,15 @@ namespace Horoscope
             double bottom = bottomPos;
 
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double leftMargin = ScaleHorizontal(left);
-            double topMargin = ScaleVertical(topPos);
+            amrt(width, height);
+            double leftMargin = amrx(left);
+            double topMargin = amry(topPos);
             // Unlike the dasha table, this takes the larger factor and then snaps it into bands.
             // Values below 1 become 1, values between 1 and 1.6 become 1.6, and values above 2.8
             // become 2.8. Exactly 1, and anything from 1.6 to 2.8, is kept. For example, 1.3
             // becomes 1.6 and 2.0 stays 2.0.
-            double scale = PaddingUnit;
-            if (MarginUnit > PaddingUnit) scale = MarginUnit;
+            double scale = alck;
+            if (alcl > alck) scale = alcl;
 
             if (scale < 1)
             {
@@ -596,7 +596,7 @@ namespace Horoscope
             string title = GetChartLabel(chartType);
             // When albu starts with "Varsh", segment 3 of PrnVarshPhalHeader is put before the
             // chart label.
-            if (albu.StartsWith("Varsh")) { title = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVarshPhalHeader"), ref LanguageResources)[3] + " " + title; }
+            if (albu.StartsWith("Varsh")) { title = GlobalState.ExpandTemplateSegments(akum.GetString("PrnVarshPhalHeader"), ref akum)[3] + " " + title; }
 
             Grid chartGrid = new Grid();
             RowDefinition titleRow = new RowDefinition();
@@ -618,7 +618,7 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
             outerGrid.Margin = new Thickness(leftMargin, topMargin, right, bottom);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Left;
 
@@ -642,15 +642,15 @@ namespace Horoscope
             {
                 DallaRa.GlobalFunction.ActiveSet = null;
                 GlobalState.SelectSet(setIndex);
-                WorkingSet = null;
-                WorkingSet = new SetClass();
-                WorkingSet = GlobalState.CurrentSet;
+                akus = null;
+                akus = new SetClass();
+                akus = GlobalState.CurrentSet;
 
-                DallaRa.GlobalFunction.ActiveSet = WorkingSet;
+                DallaRa.GlobalFunction.ActiveSet = akus;
 
                 // Positions are computed only when the selected set lacks them. InitReq is cleared
                 // afterwards so the set is not re-initialised.
-                if (WorkingSet.PlanetDegreeCalcFlag == false)
+                if (akus.PlanetDegreeCalcFlag == false)
                 {
                     if (Astronomy == null)
                     {
@@ -659,7 +659,7 @@ namespace Horoscope
 
                     Astronomy.SetAstroData();
 
-                    WorkingSet.InitReq = false;
+                    akus.InitReq = false;
                 }
             }
 
@@ -720,7 +720,7 @@ namespace Horoscope
 
             LeoChart chart = new LeoChart();
 
-            chart.SetDesignWidth(width * WidthScale);
+            chart.SetDesignWidth(width * alci);
             // The design height leaves out the title row, which uses the same SmallFontSize2 + 2
             // as the row height above. That keeps the drawn chart inside the second row.
             chart.SetDesignHeight((height - (SmallFontSize2 + 2)) * HeightScale);
@@ -768,13 +768,13 @@ namespace Horoscope
 
             // ActiveSet is cleared here, and akus is rebuilt from the entry snapshot.
             DallaRa.GlobalFunction.ActiveSet = null;
-            WorkingSet = null;
+            akus = null;
 
-            WorkingSet = new SetClass();
+            akus = new SetClass();
 
-            WorkingSet.CopyInputVars(ref savedSet);
-            WorkingSet.CopyCalculations(ref savedSet);
-            WorkingSet.CopyAstroOptions(ref savedSet);
+            akus.CopyInputVars(ref savedSet);
+            akus.CopyCalculations(ref savedSet);
+            akus.CopyAstroOptions(ref savedSet);
         }
     }
 }

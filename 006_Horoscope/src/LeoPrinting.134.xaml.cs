@@ -17,15 +17,15 @@ namespace Horoscope
             double bottom = yp;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(xr, yr);
-            double x = ScaleHorizontal(left);
-            double y = ScaleVertical(ye);
+            amrt(xr, yr);
+            double x = amrx(left);
+            double y = amry(ye);
             // Uses the smaller of the two scale factors, so fonts sized from it fit in both
             // directions.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // ChartType 0 and 11 share the smaller header sizes. All other types size from
             // different bases.
@@ -47,30 +47,30 @@ namespace Horoscope
             }
             CalculationHelpers md = new CalculationHelpers();
             var table = new System.Windows.Controls.Grid();
-            table.Width = xr * WidthScale;
+            table.Width = xr * alci;
             table.Height = yr * HeightScale;
             var column = new System.Windows.Controls.ColumnDefinition();
             // Column 0 holds the minute labels and is narrower. The six 100-unit columns hold
             // data. All spans of 7 assume exactly these seven columns.
-            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(40 * alck);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * alck);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * alck);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * alck);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * alck);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * alck);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * alck);
             table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock text;
             // Starts at -1 so the two increments below land on rows 0 and 1 for the title.
@@ -80,7 +80,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             var viewbox = new System.Windows.Controls.Viewbox();
             container.Margin = new System.Windows.Thickness(x, y, right, bottom);
-            container.Width = xr * WidthScale;
+            container.Width = xr * alci;
             container.Height = yr * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -171,7 +171,7 @@ namespace Horoscope
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 System.Windows.Documents.Run run1 = new System.Windows.Documents.Run();
-                run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
                 run1.FontWeight = System.Windows.FontWeights.Bold;
@@ -187,7 +187,7 @@ namespace Horoscope
                 // The direction word comes from whatever ActiveSet holds right now. On the first
                 // pass that is the set active on entry; on the second pass it is the set installed
                 // for the first latitude.
-                run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
                 run1.FontWeight = System.Windows.FontWeights.Bold;
@@ -213,7 +213,7 @@ namespace Horoscope
                 table.Children.Add(text);
                 var headerRule = new System.Windows.Controls.Border();
                 headerRule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                headerRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                headerRule.CornerRadius = new System.Windows.CornerRadius(albg);
                 headerRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 headerRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 headerRule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -321,7 +321,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 table.Children.Add(text);
                 // A fresh settings object is built on each pass, so nothing carries over between
                 // latitudes except the latitude string applied below.
@@ -391,7 +391,7 @@ namespace Horoscope
 
                         cellRule = new System.Windows.Controls.Border();
                         cellRule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        cellRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                        cellRule.CornerRadius = new System.Windows.CornerRadius(albg);
                         cellRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         cellRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         cellRule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -402,7 +402,7 @@ namespace Horoscope
 
                         cellRule = new System.Windows.Controls.Border();
                         cellRule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        cellRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                        cellRule.CornerRadius = new System.Windows.CornerRadius(albg);
                         cellRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         cellRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         cellRule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -479,7 +479,7 @@ namespace Horoscope
                 {
                     cellRule = new System.Windows.Controls.Border();
                     cellRule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-                    cellRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                    cellRule.CornerRadius = new System.Windows.CornerRadius(albg);
                     cellRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     cellRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     cellRule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -491,7 +491,7 @@ namespace Horoscope
             }
             var frameRule = new System.Windows.Controls.Border();
             frameRule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            frameRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            frameRule.CornerRadius = new System.Windows.CornerRadius(albg);
             frameRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             frameRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             frameRule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -501,7 +501,7 @@ namespace Horoscope
             table.Children.Add(frameRule);
             frameRule = new System.Windows.Controls.Border();
             frameRule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            frameRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            frameRule.CornerRadius = new System.Windows.CornerRadius(albg);
             frameRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             frameRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             frameRule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -510,7 +510,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(frameRule, 7);
             table.Children.Add(frameRule);
 
-            if (!BordersEnabled)
+            if (!albc)
             {
                 frameRule = new System.Windows.Controls.Border();
                 frameRule.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
@@ -535,11 +535,11 @@ namespace Horoscope
             var frame = new System.Windows.Controls.Border();
             // The full border is drawn only when albc is set. Otherwise the side rules above stand
             // in for it.
-            if (BordersEnabled)
+            if (albc)
             {
                 frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                frame.CornerRadius = new System.Windows.CornerRadius(albg);
             }
 
             ruleRow = 9;

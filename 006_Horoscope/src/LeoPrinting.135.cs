@@ -40,17 +40,17 @@ namespace Horoscope
             {
                 BaseOffset = 0;
 
-                ComputeScale(width, height);
-                marginLeft = ScaleHorizontal(left);
-                marginTop = ScaleVertical(top);
+                amrt(width, height);
+                marginLeft = amrx(left);
+                marginTop = amry(top);
 
                 // Fonts scale by the smaller of alck and alcl. For example, alck 1.2 and alcl 0.9
                 // give 0.9. Column and rule widths below use alck alone, so they do not shrink
                 // with the fonts.
-                scale = PaddingUnit;
-                if (PaddingUnit > MarginUnit)
+                scale = alck;
+                if (alck > alcl)
                 {
-                    scale = MarginUnit;
+                    scale = alcl;
                 }
 
                 // The int cast truncates toward zero. For example, (10 + 2) * 0.9 = 10.8 becomes
@@ -81,20 +81,20 @@ namespace Horoscope
                     DallaRa.GlobalFunction.ActiveSet = null;
 
                     GlobalState.SelectSet(setIndex);
-                    WorkingSet = null;
-                    WorkingSet = new DallaRa.SetClass();
+                    akus = null;
+                    akus = new DallaRa.SetClass();
 
                     // akus now refers to the object CurrentSet returns; no copy is made at this
                     // point. Any flag written through akus below lands on that object.
-                    WorkingSet = GlobalState.CurrentSet;
+                    akus = GlobalState.CurrentSet;
 
                     // The calculations below read DallaRa.GlobalFunction.ActiveSet, so the switch
                     // must happen before CallAvakhadaCalc and CallRahuKaalCalc.
-                    DallaRa.GlobalFunction.ActiveSet = WorkingSet;
+                    DallaRa.GlobalFunction.ActiveSet = akus;
 
                     // Planet data is computed only when the chart has not yet done it. Astronomy
                     // is created on first need and reused on later calls.
-                    if (WorkingSet.PlanetDegreeCalcFlag == false)
+                    if (akus.PlanetDegreeCalcFlag == false)
                     {
                         if (Astronomy == null)
                         {
@@ -104,7 +104,7 @@ namespace Horoscope
                         Astronomy.SetAstroData();
 
                         // Written on the selected chart itself, because akus shares that object.
-                        WorkingSet.InitReq = false;
+                        akus.InitReq = false;
 
                     }
                             
@@ -136,27 +136,27 @@ namespace Horoscope
                 // Minus text, or reading part [1] throws. When the text occurs more than once,
                 // only the first two parts are kept. The segment order here fixes which label sits
                 // on which row below.
-                HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[8] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[5].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[5].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[6].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[6].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[7].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[7].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[8].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[8].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchangStr"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchangStr"), ref LanguageResources)[5] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[7] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[8], ref LanguageResources);
+                HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[8] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[5].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[5].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[6].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[6].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[7].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[7].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[8].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[8].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchangStr"), ref akum)[4] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchangStr"), ref akum)[5] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[7] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[8], ref akum);
 
                 StackPanel sp1 = new StackPanel();
                 sp1.Orientation = System.Windows.Controls.Orientation.Vertical;
@@ -171,7 +171,7 @@ namespace Horoscope
                 // Only left and top are converted. right and bottom go into the margin
                 // unconverted.
                 gd.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-                gd.Width = width * WidthScale;
+                gd.Width = width * alci;
                 gd.Height = height * HeightScale;
                 gd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -188,18 +188,18 @@ namespace Horoscope
                 gd2.VerticalAlignment = VerticalAlignment.Top;
                 // gd2 gets the same size as gd, so the Fill stretch maps close to one to one
                 // unless the margins shrink the cell.
-                gd2.Width = width * WidthScale;
+                gd2.Width = width * alci;
                 gd2.Height = height * HeightScale;
 
                 ColumnDefinition cd2 = new ColumnDefinition();
                 // Label column width, 85 * alck. The inline rule in each label is 80 * alck wide
                 // plus 4 of margin, which is close to this width.
-                cd2.Width = new GridLength(85 * PaddingUnit);
+                cd2.Width = new GridLength(85 * alck);
                 gd2.ColumnDefinitions.Add(cd2);
 
                 cd2 = new ColumnDefinition();
                 // The value column is 105 * alck wide.
-                cd2.Width = new GridLength(105 * PaddingUnit);
+                cd2.Width = new GridLength(105 * alck);
                 gd2.ColumnDefinitions.Add(cd2);
 
 
@@ -212,9 +212,9 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)HeaderFontSize;
-                tb.FontFamily = Fonts.TextFamily08;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                tb.FontFamily = Fonts.zby;
+                tb.FontWeight = amsk(Fonts.zca);
+                tb.FontStyle = amsj(Fonts.zca);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -228,7 +228,7 @@ namespace Horoscope
 
                 // Title text is HeaderTexts[0]. The label rows use entries 1 to 12 in order.
                 tb.Text = HeaderTexts[0];
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
 
                 gd2.Children.Add(tb);
 
@@ -239,15 +239,15 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
@@ -255,7 +255,7 @@ namespace Horoscope
                 Run r = new Run();
                 r.Text = HeaderTexts[1];
 
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
@@ -263,10 +263,10 @@ namespace Horoscope
                 // top line. Adding a UIElement to Inlines wraps it in an InlineUIContainer, so the
                 // line flows on the same text line, right after the label.
                 Border bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -278,30 +278,30 @@ namespace Horoscope
                 // CellFontSize for the colon and SmallFontSize2 for the value.
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 // Row 1 pairs HeaderTexts[1] with panval[9]. Rows 2 to 8 follow the same step,
                 // with panval[10] to panval[16] in the lists shown.
                 r.Text = GanNames[(int)panval[9]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -314,30 +314,30 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
                 r.Text = HeaderTexts[2];
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -347,29 +347,29 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 // panval[10] must be within YoniNames.
                 r.Text = YoniNames[(int)panval[10]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -382,30 +382,30 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
                 r.Text = HeaderTexts[3];
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -415,29 +415,29 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 // panval[11] must be within NadiNames.
                 r.Text = NadiNames[(int)panval[11]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -450,30 +450,30 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
                 r.Text = HeaderTexts[4];
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -483,31 +483,31 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 // This row indexes PlanetNames3. The later planet row indexes PlanetNames2; the
                 // two lists are not interchangeable.
                 r.Text = PlanetNames3[(int)panval[12]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -520,30 +520,30 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
                 r.Text = HeaderTexts[5];
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -553,29 +553,29 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 // panval[13] must be within SignNames2.
                 r.Text = SignNames2[(int)panval[13]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -588,30 +588,30 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
                 r.Text = HeaderTexts[6];
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -621,29 +621,29 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 // panval[14] must be within VargaNames.
                 r.Text = VargaNames[(int)panval[14]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -656,30 +656,30 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
                 r.Text = HeaderTexts[7];
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -689,29 +689,29 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 // panval[15] must be within YunjaNames.
                 r.Text = YunjaNames[(int)panval[15]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -724,30 +724,30 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
                 r.Text = HeaderTexts[8];
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -757,29 +757,29 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 // panval[16] must be within HansakNames.
                 r.Text = HansakNames[(int)panval[16]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -792,30 +792,30 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
                 r.Text = HeaderTexts[9];
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -826,20 +826,20 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
@@ -856,10 +856,10 @@ namespace Horoscope
                 }
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 r.Text = Text1;
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -872,30 +872,30 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
                 r.Text = HeaderTexts[10];
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -906,30 +906,30 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 // Two entries of the same PayaNames list, at panval[18] and panval[19], are joined
                 // by Separator. Both indices must be within that list.
                 r.Text = PayaNames[(int)panval[18]] + Separator + PayaNames[(int)panval[19]];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -947,30 +947,30 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
                 r.Text = HeaderTexts[11];
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -980,29 +980,29 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 // planetIndex must be within PlanetNames2.
                 r.Text = PlanetNames2[(int)planetIndex];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -1015,30 +1015,30 @@ namespace Horoscope
                 tb = new TextBlock();
 
                 tb.FontSize = (int)LabelFontSize;
-                tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tb.FontFamily = Fonts.zbj;
+                tb.FontWeight = amsk(Fonts.zbl);
+                tb.FontStyle = amsj(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
                 r.Text = HeaderTexts[12];
-                r.FontFamily = Fonts.TextFamily03;
+                r.FontFamily = Fonts.zbj;
 
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * alck;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
                 bd2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 bd2.Margin = new Thickness(3, 0, 1, 0);
@@ -1049,29 +1049,29 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tb.FontWeight = amsk(Fonts.zbr);
+                tb.FontStyle = amsj(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tb.Margin = new Thickness(albd, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.zdx;
                 r.Text = ": ";
                 r.FontSize = (int)CellFontSize;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
                 tb.Inlines.Add(r);
 
                 r = new Run();
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.zbp;
                 // chaughariaIndex must be within ChaughariaNames.
                 r.Text = ChaughariaNames[(int)chaughariaIndex];
                 r.FontSize = (int)SmallFontSize2;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
 
                 tb.Inlines.Add(r);
 
@@ -1081,11 +1081,11 @@ namespace Horoscope
                 // between the Viewbox and the table.
                 Border gd3 = new Border();
 
-                if (BordersEnabled == true)
+                if (albc == true)
                 {
                     gd3.BorderThickness = new Thickness(1, 1, 1, 1);
-                    gd3.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                    gd3.CornerRadius = new CornerRadius(BorderRadius);
+                    gd3.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                    gd3.CornerRadius = new CornerRadius(albg);
                 }
 
                 // fontcounter + 1 equals the row count, 13, including the title row.
@@ -1113,12 +1113,12 @@ namespace Horoscope
                 // on the chart selected above.
                 DallaRa.GlobalFunction.ActiveSet = null;
 
-                WorkingSet = null;
-                WorkingSet = new DallaRa.SetClass();
+                akus = null;
+                akus = new DallaRa.SetClass();
 
-                WorkingSet.CopyInputVars(ref savedSet);
-                WorkingSet.CopyCalculations(ref savedSet);
-                WorkingSet.CopyAstroOptions(ref savedSet);
+                akus.CopyInputVars(ref savedSet);
+                akus.CopyCalculations(ref savedSet);
+                akus.CopyAstroOptions(ref savedSet);
 
             }
             catch (Exception EX)

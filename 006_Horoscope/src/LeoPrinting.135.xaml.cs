@@ -27,8 +27,8 @@ namespace Horoscope
             double bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double txm = ScaleHorizontal(leftMargin);
+            SetPageScale(width, height);
+            double txm = ToLeftMargin(leftMargin);
             double txp = ToTopMargin(top);
             // The font sizes use paddingUnit capped at scaleLimit, but the column widths further
             // down use the uncapped paddingUnit. On large pages the text therefore stops growing
@@ -177,7 +177,7 @@ namespace Horoscope
                 tn.HorizontalAlignment = HorizontalAlignment.Center;
                 tn.VerticalAlignment = VerticalAlignment.Center;
                 Run run = new Run();
-                string[] pstr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources);
+                string[] pstr = GlobalState.ExpandTemplateSegments(resourceManager.GetString("lBirthDetails"), ref resourceManager);
                 run.Text = pstr[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
@@ -190,7 +190,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 tn.Inlines.Add(run);
                 run = new Run();
-                pstr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources);
+                pstr = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabelsFullNm"), ref resourceManager);
                 // The direction label is read from whatever ActiveSet holds at this point. For the
                 // second latitude that is the set assigned in the first pass.
                 run.Text = pstr[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.@Latitude.Direction)];
@@ -220,7 +220,7 @@ namespace Horoscope
                 // This is a thin rule under the latitude heading. It sits on the bottom edge of
                 // the heading's second row.
                 anborder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                anborder.CornerRadius = new CornerRadius(BorderRadius);
+                anborder.CornerRadius = new CornerRadius(borderCornerRadius);
                 anborder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 anborder.HorizontalAlignment = HorizontalAlignment.Stretch;
                 anborder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -344,7 +344,7 @@ namespace Horoscope
                 tn.VerticalAlignment = VerticalAlignment.Center;
                 // The caption in the top-left body cell comes from the second segment of the
                 // "PanchHMS" resource.
-                tn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                tn.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("PanchHMS"), ref resourceManager)[1];
                 grids.Children.Add(tn);
                 ln = new SetClass();
                 // These are fixed reference birth details. Line 311 is overwritten by line 317, so
@@ -404,7 +404,7 @@ namespace Horoscope
                         grids.Children.Add(tn);
                         anborder = new System.Windows.Controls.Border();
                         anborder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        anborder.CornerRadius = new CornerRadius(BorderRadius);
+                        anborder.CornerRadius = new CornerRadius(borderCornerRadius);
                         anborder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         anborder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         // Two full-width rules, on the top and bottom edges, frame every hour row.
@@ -416,7 +416,7 @@ namespace Horoscope
                         grids.Children.Add(anborder);
                         anborder = new System.Windows.Controls.Border();
                         anborder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        anborder.CornerRadius = new CornerRadius(BorderRadius);
+                        anborder.CornerRadius = new CornerRadius(borderCornerRadius);
                         anborder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         anborder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         anborder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -490,7 +490,7 @@ namespace Horoscope
                 {
                     anborder = new System.Windows.Controls.Border();
                     anborder.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                    anborder.CornerRadius = new CornerRadius(BorderRadius);
+                    anborder.CornerRadius = new CornerRadius(borderCornerRadius);
                     anborder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     anborder.HorizontalAlignment = HorizontalAlignment.Stretch;
                     anborder.VerticalAlignment = VerticalAlignment.Top;
@@ -504,7 +504,7 @@ namespace Horoscope
             // the page title.
             anborder = new System.Windows.Controls.Border();
             anborder.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            anborder.CornerRadius = new CornerRadius(BorderRadius);
+            anborder.CornerRadius = new CornerRadius(borderCornerRadius);
             anborder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             anborder.HorizontalAlignment = HorizontalAlignment.Stretch;
             anborder.VerticalAlignment = VerticalAlignment.Top;
@@ -514,7 +514,7 @@ namespace Horoscope
             grids.Children.Add(anborder);
             anborder = new System.Windows.Controls.Border();
             anborder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            anborder.CornerRadius = new CornerRadius(BorderRadius);
+            anborder.CornerRadius = new CornerRadius(borderCornerRadius);
             anborder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             anborder.HorizontalAlignment = HorizontalAlignment.Stretch;
             anborder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -554,7 +554,7 @@ namespace Horoscope
             {
                 outside.BorderThickness = new Thickness(1, 1, 1, 1);
                 outside.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                outside.CornerRadius = new CornerRadius(BorderRadius);
+                outside.CornerRadius = new CornerRadius(borderCornerRadius);
             }
             AddVerticalRules(ref grids, 4, trow2 + 1, 9);
             AddRowRules(ref grids, new int[] { 1, 2, 3 }, 9 + 1, 3);

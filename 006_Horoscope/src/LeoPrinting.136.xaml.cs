@@ -30,15 +30,15 @@ namespace Horoscope
             var bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
-            var pageLeft = ScaleHorizontal(leftMargin);
-            var pageTop = ScaleVertical(top);
+            SetPageSize(width, height);
+            var pageLeft = ToPageX(leftMargin);
+            var pageTop = ToPageY(top);
             // paddingUnit is capped at ScaleLimit for font sizes only. Column widths still use the
             // uncapped paddingUnit.
             var scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > ScaleLimit)
             {
-                scale = MarginUnit;
+                scale = ScaleLimit;
             }
             // ChartType 0 and 11 share one set of font sizes, and every other type uses the
             // smaller bases.
@@ -189,7 +189,7 @@ namespace Horoscope
             // These are the header texts for the 15 columns: parts 6, 7 and 8 of the split
             // birth-details resource, then the twelve sign names. The header loop runs over this
             // array's length, so it must not grow past the 15 grid columns.
-            printer.Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8], SignNames[0], SignNames[1], SignNames[2], SignNames[3], SignNames[4], SignNames[5], SignNames[6], SignNames[7], SignNames[8], SignNames[9], SignNames[10], SignNames[11] };
+            printer.Latitudes = new string[] { ChartData.SplitResourceText(LanguageResource.GetString("lBirthDetails"), ref LanguageResource)[6], ChartData.SplitResourceText(LanguageResource.GetString("lBirthDetails"), ref LanguageResource)[7], ChartData.SplitResourceText(LanguageResource.GetString("lBirthDetails"), ref LanguageResource)[8], SignNames[0], SignNames[1], SignNames[2], SignNames[3], SignNames[4], SignNames[5], SignNames[6], SignNames[7], SignNames[8], SignNames[9], SignNames[10], SignNames[11] };
             title = "";
             columnCount = 15;
             // Only ChartType 0 gets the English title. Every other value, including 11, gets the
@@ -210,9 +210,9 @@ namespace Horoscope
             firstRow++;
             label = new TextBlock();
             label.FontSize = TitleFontSize;
-            label.FontFamily = Fonts.TextFamily05;
+            label.FontFamily = Fonts.TitleFont;
             label.FontWeight = FontWeights.Bold;
-            label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // firstRow is 1 here, so the title starts at row 0 and spans both title rows.
             Grid.SetRow(label, firstRow - 1);
             Grid.SetRowSpan(label, 2);
@@ -229,9 +229,9 @@ namespace Horoscope
             secondRow++;
             label = new TextBlock();
             label.FontSize = TitleFontSize;
-            label.FontFamily = Fonts.TextFamily05;
+            label.FontFamily = Fonts.TitleFont;
             label.FontWeight = FontWeights.Bold;
-            label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(label, secondRow - 1);
             Grid.SetRowSpan(label, 2);
             Grid.SetColumn(label, 0);
@@ -275,17 +275,17 @@ namespace Horoscope
             firstRow++;
             // Only the header row has a fixed height. Title and data rows keep the default star
             // height and share what is left equally.
-            firstGrid.RowDefinitions[firstRow].Height = new GridLength(18 * MarginUnit);
+            firstGrid.RowDefinitions[firstRow].Height = new GridLength(18 * ScaleLimit);
             secondGrid.RowDefinitions.Add(new RowDefinition());
             secondRow++;
-            secondGrid.RowDefinitions[secondRow].Height = new GridLength(18 * MarginUnit);
+            secondGrid.RowDefinitions[secondRow].Height = new GridLength(18 * ScaleLimit);
             for (header = 0; header < Latitudes.Length; header++)
             {
                 label = new TextBlock();
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
                 label.FontWeight = FontWeights.Bold;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(label, firstRow);
                 Grid.SetColumn(label, header);
                 label.HorizontalAlignment = HorizontalAlignment.Center;
@@ -296,7 +296,7 @@ namespace Horoscope
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
                 label.FontWeight = FontWeights.Bold;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(label, secondRow);
                 Grid.SetColumn(label, header);
                 label.HorizontalAlignment = HorizontalAlignment.Center;
@@ -338,7 +338,7 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
                 label.FontFamily = Fonts.BodyFont;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, firstRow);
                 Grid.SetColumn(label, 0);
                 label.Margin = new Thickness(3, 0, 0, 0);
@@ -350,7 +350,7 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
                 label.FontFamily = Fonts.BodyFont;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, firstRow);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = HorizontalAlignment.Center;
@@ -360,7 +360,7 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
                 label.FontFamily = Fonts.BodyFont;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, firstRow);
                 Grid.SetColumn(label, 2);
                 label.HorizontalAlignment = HorizontalAlignment.Center;
@@ -389,7 +389,7 @@ namespace Horoscope
                     label = new TextBlock();
                     label.FontSize = CellFontSize;
                     label.FontFamily = Fonts.BodyFont;
-                    label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(label, firstRow);
                     // Sign columns start at 3, after city, latitude and longitude, so sign 0 lands
                     // in column 3 and sign 11 in column 14.
@@ -425,7 +425,7 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
                 label.FontFamily = Fonts.BodyFont;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, secondRow);
                 Grid.SetColumn(label, 0);
                 label.Margin = new Thickness(3, 0, 0, 0);
@@ -436,7 +436,7 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
                 label.FontFamily = Fonts.BodyFont;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, secondRow);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = HorizontalAlignment.Center;
@@ -446,7 +446,7 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
                 label.FontFamily = Fonts.BodyFont;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, secondRow);
                 Grid.SetColumn(label, 2);
                 label.HorizontalAlignment = HorizontalAlignment.Center;
@@ -469,7 +469,7 @@ namespace Horoscope
                     label = new TextBlock();
                     label.FontSize = CellFontSize;
                     label.FontFamily = Fonts.BodyFont;
-                    label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(label, secondRow);
                     Grid.SetColumn(label, secondSign + 3);
                     label.Margin = new Thickness(0, 0, 3, 0);
@@ -481,8 +481,8 @@ namespace Horoscope
             }
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            rule.CornerRadius = new CornerRadius(CornerSize);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
             // These rules sit at the top of rows 2 and 3, bracketing the header row.
@@ -492,8 +492,8 @@ namespace Horoscope
             firstGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            rule.CornerRadius = new CornerRadius(CornerSize);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(rule, 3);
@@ -507,8 +507,8 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                rule.CornerRadius = new CornerRadius(CornerSize);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(rule, firstBand * 5 + 2);
@@ -522,7 +522,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 2);
@@ -536,7 +536,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 2);
@@ -546,7 +546,7 @@ namespace Horoscope
                 firstGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Left;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 2);
@@ -555,8 +555,8 @@ namespace Horoscope
                 firstGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.CornerRadius = new CornerRadius(CornerSize);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(rule, firstRow);
@@ -566,8 +566,8 @@ namespace Horoscope
             }
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            rule.CornerRadius = new CornerRadius(CornerSize);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(rule, 2);
@@ -576,8 +576,8 @@ namespace Horoscope
             secondGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(BorderRadius);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            rule.CornerRadius = new CornerRadius(CornerSize);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(rule, 3);
@@ -589,8 +589,8 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                rule.CornerRadius = new CornerRadius(CornerSize);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(rule, secondBand * 5 + 2);
@@ -602,7 +602,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 2);
@@ -614,7 +614,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 2);
@@ -624,7 +624,7 @@ namespace Horoscope
                 secondGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Left;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(rule, 2);
@@ -633,8 +633,8 @@ namespace Horoscope
                 secondGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.CornerRadius = new CornerRadius(CornerSize);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(rule, secondRow);
@@ -648,8 +648,8 @@ namespace Horoscope
             if (OuterFrame == true)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new CornerRadius(CornerSize);
             }
             columnCount = 13;
             // This uses the same row and column bounds for both grids, since both end with 60 data
@@ -685,7 +685,7 @@ namespace Horoscope
             // The second page reuses the margins and the origin computed for the first.
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
+            SetPageSize(width, height);
             container = new Grid();
             container.RowDefinitions.Add(new RowDefinition());
             container.ColumnDefinitions.Add(new ColumnDefinition());
@@ -702,8 +702,8 @@ namespace Horoscope
             if (OuterFrame == true)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new CornerRadius(CornerSize);
             }
             columnCount = 13;
             // firstRow and secondRow both end at 62, so passing firstRow gives the second grid the

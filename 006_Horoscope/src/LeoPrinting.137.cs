@@ -37,10 +37,10 @@ namespace Horoscope
 
             // Take the larger of the two ratios, so the names scale with the wider axis. The date
             // stamp uses the smaller one.
-            double b = PaddingUnit;
-            if (PaddingUnit < MarginUnit)
+            double b = alck;
+            if (alck < alcl)
             {
-                b = MarginUnit;
+                b = alcl;
             }
 
             ThemePalette tmpFontType;
@@ -84,13 +84,13 @@ namespace Horoscope
             }
 
             StackPanel stpanel = new StackPanel();
-            stpanel.Width = width * WidthScale;
+            stpanel.Width = width * alci;
             stpanel.Height = height * HeightScale;
             stpanel.Margin = new Thickness(pgLeft, pgTop, right1, bottom1);
 
 
             StackPanel stpanel2 = new StackPanel();
-            stpanel2.Width = width * WidthScale;
+            stpanel2.Width = width * alci;
             stpanel2.Height = height * HeightScale;
             stpanel2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
@@ -99,7 +99,7 @@ namespace Horoscope
             // Three equal rows hold the first name, the symbol and the second name, top to bottom.
             Grid mainGrid = new Grid
             {
-                Width = width * WidthScale,
+                Width = width * alci,
                 Height = height * HeightScale
             };
 
@@ -204,10 +204,10 @@ namespace Horoscope
 
             // Take the smaller ratio so the date text fits both axes. For example, alck 1.2 and
             // alcl 0.9 give 0.9.
-            double b = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double b = alck;
+            if (alck > alcl)
             {
-                b = MarginUnit;
+                b = alcl;
             }
 
             ThemePalette tmpFontType;
@@ -242,7 +242,7 @@ namespace Horoscope
             }
 
             StackPanel stpanel = new StackPanel();
-            stpanel.Width = width * WidthScale;
+            stpanel.Width = width * alci;
             stpanel.Height = height * HeightScale;
             stpanel.Margin = new Thickness(pgLeft, pgTop, right1, bottom1);
 
@@ -258,15 +258,15 @@ namespace Horoscope
             spd.Year = DateTime.Now.Year;
 
             StackPanel stpanel2 = new StackPanel();
-            stpanel2.Width = width * WidthScale;
+            stpanel2.Width = width * alci;
             stpanel2.Height = height * HeightScale;
             stpanel2.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
             TextBlock coltxbk1 = new TextBlock();
             coltxbk1.FontSize = (double)(TitleFontSize2);
             coltxbk1.FontFamily = tmpFontType.TextFamily25;
-            coltxbk1.FontWeight = GetFontWeight(tmpFontType.TextStyle25);
-            coltxbk1.FontStyle = GetFontStyle(tmpFontType.TextStyle25);
+            coltxbk1.FontWeight = textFormatFontWeight(tmpFontType.TextStyle25);
+            coltxbk1.FontStyle = textFormatFontStyle(tmpFontType.TextStyle25);
             coltxbk1.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             coltxbk1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             coltxbk1.Foreground = new SolidColorBrush(Pcolor.ThemeColor25);
@@ -286,10 +286,10 @@ namespace Horoscope
             setPageRatio(width, height);
 
             // Take the smaller ratio so the date text fits both axes.
-            double b = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double b = alck;
+            if (alck > alcl)
             {
-                b = MarginUnit;
+                b = alcl;
             }
 
             ThemePalette tmpFontType;
@@ -325,7 +325,7 @@ namespace Horoscope
             }
 
             StackPanel stpanel = new StackPanel();
-            stpanel.Width = width * WidthScale;
+            stpanel.Width = width * alci;
             stpanel.Height = height * HeightScale;
             stpanel.Margin = new Thickness(pgLeft, pgTop, right1, bottom1);
 
@@ -340,15 +340,15 @@ namespace Horoscope
             spd.Year = DateTime.Now.Year;
 
             StackPanel stpanel2 = new StackPanel();
-            stpanel2.Width = width * WidthScale;
+            stpanel2.Width = width * alci;
             stpanel2.Height = height * HeightScale;
             stpanel2.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
             TextBlock coltxbk1 = new TextBlock();
             coltxbk1.FontSize = (double)(TitleFontSize2);
             coltxbk1.FontFamily = tmpFontType.TextFamily25;
-            coltxbk1.FontWeight = GetFontWeight(tmpFontType.TextStyle25);
-            coltxbk1.FontStyle = GetFontStyle(tmpFontType.TextStyle25);
+            coltxbk1.FontWeight = textFormatFontWeight(tmpFontType.TextStyle25);
+            coltxbk1.FontStyle = textFormatFontStyle(tmpFontType.TextStyle25);
             coltxbk1.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             coltxbk1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             coltxbk1.Foreground = new SolidColorBrush(Pcolor.ThemeColor25);
@@ -409,8 +409,8 @@ namespace Horoscope
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
             // Weight and style come from the control's Fonts, not the scheme loaded above.
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            akye.FontWeight = textFormatFontWeight(Fonts.TextStyle11);
+            akye.FontStyle = textFormatFontStyle(Fonts.TextStyle11);
 
             // Splitting with StringSplitOptions.None keeps empty entries, so a doubled CRLF
             // survives as a paragraph gap.
@@ -431,7 +431,7 @@ namespace Horoscope
                     // Only non-empty lines are measured. The line break is put back because the
                     // Split below removed it.
                     if (fulltxt.Length > 0)
-                        AppendFittedLine(width * PaddingUnit, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
+                        AppendFittedLine(width * alck, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
                     else
                         temp = "";
 
@@ -513,8 +513,8 @@ namespace Horoscope
             akye.FontSize = SmallFontSize2;
             akye.FontFamily = PredictionFont;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(pH.TextStyle05);
-            akye.FontStyle = GetFontStyle(pH.TextStyle05);
+            akye.FontWeight = textFormatFontWeight(pH.TextStyle05);
+            akye.FontStyle = textFormatFontStyle(pH.TextStyle05);
 
             string temp1 = "";
             string temp2 = "";
@@ -537,7 +537,7 @@ namespace Horoscope
                         // Only non-empty text is measured. The "\r\n" is restored so the placed
                         // line ends in a break.
                         if (temp1.Length > 0)
-                            AppendFittedLine(width * PaddingUnit, BlockHeight2, temp1 + "\r\n", LineSpacing2, out temp2, ref OverflowState, tmpSingleLine.Length);
+                            AppendFittedLine(width * alck, BlockHeight2, temp1 + "\r\n", LineSpacing2, out temp2, ref OverflowState, tmpSingleLine.Length);
                         else
                             temp2 = "";
 
@@ -618,8 +618,8 @@ namespace Horoscope
             akye.FontSize = SmallFontSize2;
             akye.FontFamily = PredictionFont;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(pH.TextStyle05);
-            akye.FontStyle = GetFontStyle(pH.TextStyle05);
+            akye.FontWeight = textFormatFontWeight(pH.TextStyle05);
+            akye.FontStyle = textFormatFontStyle(pH.TextStyle05);
 
             string temp2 = "";
             string temp1 = "";
@@ -684,8 +684,8 @@ namespace Horoscope
             akye.FontSize = TitleFontSize;
             akye.FontFamily = pH.TextFamily09;
             akye.TextAlignment = TextAlignment.Center;
-            akye.FontWeight = GetFontWeight(pH.TextStyle09);
-            akye.FontStyle = GetFontStyle(pH.TextStyle09);
+            akye.FontWeight = textFormatFontWeight(pH.TextStyle09);
+            akye.FontStyle = textFormatFontStyle(pH.TextStyle09);
 
             string tmpQuery = "";
             string wholeColumn = "Strings";
@@ -740,8 +740,8 @@ namespace Horoscope
             akye.FontSize = TitleFontSize;
             akye.FontFamily = pH.TextFamily09;
             akye.TextAlignment = TextAlignment.Right;
-            akye.FontWeight = GetFontWeight(pH.TextStyle09);
-            akye.FontStyle = GetFontStyle(pH.TextStyle09);
+            akye.FontWeight = textFormatFontWeight(pH.TextStyle09);
+            akye.FontStyle = textFormatFontStyle(pH.TextStyle09);
             // A fixed line height of 6 packs wrapped header lines tightly regardless of font size.
             akye.LineHeight = 6;
 
@@ -804,8 +804,8 @@ namespace Horoscope
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
             // Weight and style come from the control's Fonts, not the scheme loaded above.
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            akye.FontWeight = textFormatFontWeight(Fonts.TextStyle11);
+            akye.FontStyle = textFormatFontStyle(Fonts.TextStyle11);
 
             tmpPrintText = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
@@ -824,7 +824,7 @@ namespace Horoscope
                     // Only non-empty lines are measured. The line break is put back because the
                     // Split below removed it.
                     if (fulltxt.Length > 0)
-                        AppendFittedLine(width * PaddingUnit, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
+                        AppendFittedLine(width * alck, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
                     else
                         temp = "";
 

@@ -292,7 +292,7 @@ namespace Horoscope
 
             // Segments 3 and 4 of the expanded template become the two captions repeated over each
             // column. The template must therefore expand to at least five segments.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(languageResources.GetString("PrnPanchEclipseRpt"), ref languageResources)[3], GlobalState.ExpandTemplateSegments(languageResources.GetString("PrnPanchEclipseRpt"), ref languageResources)[4] };
 
             Grid tmpGrid = new Grid();
 
@@ -471,7 +471,7 @@ namespace Horoscope
                     pdfBorder1 = new Border();
                     pdfBorder1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     pdfField1 = new TextBlock();
-                    pdfField1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    pdfField1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                     pdfField1.Margin = new Thickness(5, 0, 0,0);
                     pdfField1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     pdfField1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -521,7 +521,7 @@ namespace Horoscope
                     }
                     pdfField1 = new TextBlock();
                     pdfField1.FontSize = CellFontSize;
-                    pdfField1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    pdfField1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                     pdfField1.FontFamily = Fonts.ValueFont;
                     pdfField1.Margin = new Thickness(5, 0, 0, 0);
                     pdfField1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -589,7 +589,7 @@ namespace Horoscope
                         tmpBrdr = new Border();
                         tmpBrdr.BorderThickness = new Thickness(0, 0, 0, 1);
                         tmpBrdr.CornerRadius = new CornerRadius(global_CornerRadius);
-                        tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                         tmpBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tmpBrdr.VerticalAlignment = VerticalAlignment.Top;
                         Grid.SetRow(tmpBrdr, 0);
@@ -600,7 +600,7 @@ namespace Horoscope
                         tmpBrdr = new Border();
                         tmpBrdr.BorderThickness = new Thickness(0, 0, 0, 1);
                         tmpBrdr.CornerRadius = new CornerRadius(global_CornerRadius);
-                        tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                         tmpBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tmpBrdr.VerticalAlignment = VerticalAlignment.Bottom;
                         Grid.SetRow(tmpBrdr, 0);
@@ -611,7 +611,7 @@ namespace Horoscope
                         tmpBrdr = new Border();
                         tmpBrdr.BorderThickness = new Thickness(0, 0, 0, 1);
                         tmpBrdr.CornerRadius = new CornerRadius(global_CornerRadius);
-                        tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                         tmpBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tmpBrdr.VerticalAlignment = VerticalAlignment.Bottom;
                         Grid.SetRow(tmpBrdr, cnter);
@@ -626,7 +626,7 @@ namespace Horoscope
                         {
                             tmpBrdr = new Border();
                             tmpBrdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                            tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                             tmpBrdr.HorizontalAlignment = HorizontalAlignment.Right;
                             tmpBrdr.VerticalAlignment = VerticalAlignment.Stretch;
                             Grid.SetRow(tmpBrdr, 0);
@@ -643,7 +643,7 @@ namespace Horoscope
                         {
                             tmpBrdr = new Border();
                             tmpBrdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                            tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                             tmpBrdr.HorizontalAlignment = HorizontalAlignment.Right;
                             tmpBrdr.VerticalAlignment = VerticalAlignment.Stretch;
                             Grid.SetRow(tmpBrdr, 0);
@@ -653,7 +653,7 @@ namespace Horoscope
 
                             tmpBrdr = new Border();
                             tmpBrdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                            tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                             tmpBrdr.HorizontalAlignment = HorizontalAlignment.Left;
                             tmpBrdr.VerticalAlignment = VerticalAlignment.Stretch;
                             Grid.SetRow(tmpBrdr, 0);
@@ -664,7 +664,7 @@ namespace Horoscope
                             tmpBrdr = new Border();
                             tmpBrdr.BorderThickness = new Thickness(0, 0, 0, 1);
                             tmpBrdr.CornerRadius = new CornerRadius(global_CornerRadius);
-                            tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            tmpBrdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                             tmpBrdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                             tmpBrdr.VerticalAlignment = VerticalAlignment.Bottom;
                             Grid.SetRow(tmpBrdr, cnter);
@@ -678,7 +678,7 @@ namespace Horoscope
                         if (global_verticalLineCover)
                         {
                             pdfBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-                            pdfBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            pdfBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                             pdfBorder.CornerRadius = new CornerRadius(global_CornerRadius);
                         }
 

@@ -60,12 +60,12 @@ namespace Horoscope
             Grid grd = new Grid();
             string tSS = "";
 
-            string[] avakhada = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2);
-            string minus = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0];
+            string[] avakhada = ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2);
+            string minus = ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0];
             List<string> headerParts = new List<string>();
             // Part 8 of PrnAstroHeader becomes HeaderTexts[0], the table title, so that resource
             // must split into at least 9 parts.
-            headerParts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[8]);
+            headerParts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[8]);
             // Entries 0 to 3 and 9 to 11 pass through whole, so lAvakhada must split into at least
             // 12 parts.
             for (int i = 0; i <= 3; i++)
@@ -86,7 +86,7 @@ namespace Horoscope
             // 1 + 4 + 5 * 2 + 3 = 18 entries, indexed 0 to 17 by the rows below. A Separator
             // inside any resource part would split it further and push every later label onto the
             // wrong row.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Join(GlobalState.SegmentSeparator, headerParts), ref LanguageStrings2);
+            HeaderTexts = ChartData.SplitResourceText(string.Join(ChartData.Separator, headerParts), ref LanguageStrings2);
 
             grd.Width = astroWidth * mmToPxl;
             grd.Height = astroHeight * HeightScale;
@@ -127,12 +127,12 @@ namespace Horoscope
             TextBlock tBlk = new TextBlock();
             tBlk.FontSize = TitleFontSize2;
             tBlk.FontFamily = Fonts.HeaderFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.HeaderFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.HeaderFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.HeaderFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.HeaderFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             // Only two columns exist; WPF clamps the span to them, so the title runs across both.
@@ -148,12 +148,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             Run rn = new Run();
@@ -171,7 +171,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -184,8 +184,8 @@ namespace Horoscope
             // independently.
             tSS = SignNames[b[0]] + " " + Separator + " " + PlanetNames[b[1]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -195,13 +195,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -210,15 +210,15 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             // This overrides the weight just taken from LabelFontStyle, so this label is always
             // bold while its italic setting still comes from LabelFontStyle.
             tBlk.FontWeight = FontWeights.Bold;
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -231,7 +231,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -252,14 +252,14 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.FontWeight = FontWeights.Bold;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -273,7 +273,7 @@ namespace Horoscope
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -286,7 +286,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -307,14 +307,14 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.Text = tSS;
             rn.FontSize = SmallFontSize2;
             rn.FontWeight = FontWeights.Bold;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.EnglishFontFamily;
@@ -322,7 +322,7 @@ namespace Horoscope
             rn.Text = b[5].ToString();
             rn.FontSize = CellFontSize;
             rn.FontWeight = FontWeights.Bold;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -331,12 +331,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -349,7 +349,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -361,8 +361,8 @@ namespace Horoscope
             // style from ValueFontStyle.
             tSS = PlanetNames[b[6]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -372,13 +372,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -387,12 +387,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -405,7 +405,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -415,8 +415,8 @@ namespace Horoscope
 
             tSS = YogaNames[b[7]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -426,13 +426,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -441,12 +441,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -459,7 +459,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -469,8 +469,8 @@ namespace Horoscope
 
             tSS = KaranNames[b[8]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -480,13 +480,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -495,12 +495,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -513,7 +513,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -523,8 +523,8 @@ namespace Horoscope
 
             tSS = GanNames[b[9]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -534,13 +534,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -549,12 +549,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -567,7 +567,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -577,8 +577,8 @@ namespace Horoscope
 
             tSS = YoniNames[b[10]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -588,13 +588,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -603,12 +603,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -621,7 +621,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -631,8 +631,8 @@ namespace Horoscope
 
             tSS = NadiNames[b[11]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -642,13 +642,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -657,12 +657,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -675,7 +675,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -685,8 +685,8 @@ namespace Horoscope
 
             tSS = PlanetNames3[b[12]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -696,13 +696,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -711,12 +711,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -729,7 +729,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -739,8 +739,8 @@ namespace Horoscope
 
             tSS = SignNames2[b[13]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -750,13 +750,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -765,12 +765,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -783,7 +783,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -793,8 +793,8 @@ namespace Horoscope
 
             tSS = VargaNames[b[14]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -804,13 +804,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -819,12 +819,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -837,7 +837,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -847,8 +847,8 @@ namespace Horoscope
 
             tSS = YunjaNames[b[15]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -858,13 +858,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -873,12 +873,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -891,7 +891,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -901,8 +901,8 @@ namespace Horoscope
 
             tSS = HansakNames[b[16]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -912,13 +912,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -927,12 +927,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -945,7 +945,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -961,8 +961,8 @@ namespace Horoscope
             else
                 tSS = AlphabetNames[b[17]] + Separator + AlphabetNamesFemale[b[17]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -972,13 +972,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -987,12 +987,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -1005,7 +1005,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -1017,8 +1017,8 @@ namespace Horoscope
             // table.
             tSS = PayaNames[b[18]] + " " + Separator + " " + PayaNames[b[19]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1028,13 +1028,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -1043,12 +1043,12 @@ namespace Horoscope
             tBlk = new TextBlock();
             tBlk.FontSize = LabelFontSize;
             tBlk.FontFamily = Fonts.LabelFontFamily;
-            tBlk.FontWeight = GetFontWeight(Fonts.LabelFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.LabelFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.LabelFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.LabelFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tBlk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tBlk, row_n);
             Grid.SetColumn(tBlk, 0);
             rn = new Run();
@@ -1061,7 +1061,7 @@ namespace Horoscope
                 tBorder.Width = 5 * 25 * mfFactor;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
-                tBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tBorder.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tBorder.Margin = new Thickness(3, 0, 1, 0);
@@ -1072,8 +1072,8 @@ namespace Horoscope
             // Last row: row_n is 17 here, the value the rule helpers receive.
             tSS = SignNames[b[20]];
             tBlk = new TextBlock();
-            tBlk.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
-            tBlk.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
+            tBlk.FontWeight = setFontWeight(Fonts.ValueFontStyle);
+            tBlk.FontStyle = setFontStyle(Fonts.ValueFontStyle);
             tBlk.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tBlk.Margin = new Thickness(cellLeftMargin, 0, 0, 0);
             tBlk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1083,13 +1083,13 @@ namespace Horoscope
             rn.FontFamily = Fonts.EnglishFontFamily;
             rn.FontSize = CellFontSize;
             rn.Text = ": ";
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tBlk.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = Fonts.ValueFontFamily;
             rn.FontSize = SmallFontSize2;
             rn.Text = tSS;
-            rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tBlk.Inlines.Add(rn);
             grd.Children.Add(tBlk);
 
@@ -1099,7 +1099,7 @@ namespace Horoscope
             {
                 Border tmpBrd = new Border();
                 tmpBrd.BorderThickness = new Thickness(1, 1, 1, 1);
-                tmpBrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                tmpBrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 tmpBrd.CornerRadius = new CornerRadius(cornerRadius);
                 // Index of the last column. max_column + 1 is the column count, 2.
                 int max_column = 1;

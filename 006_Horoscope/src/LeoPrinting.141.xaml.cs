@@ -23,12 +23,12 @@ namespace Horoscope {
             // ToLeftMargin and ToTopMargin.
             double leftInput = left; double rightEdge = right; double bottomEdge = bottom;
 
-            StartPage(); BaseOffset = 0; ComputeScale(width, height);
-            double leftEdge = ScaleHorizontal(leftInput); double topEdge = ToTopMargin(top);
+            StartPage(); BaseOffset = 0; SetPageSize(width, height);
+            double leftEdge = ToLeftMargin(leftInput); double topEdge = ToTopMargin(top);
             // Fonts scale by paddingUnit capped at ScaleLimit, while column widths use paddingUnit
             // uncapped. With paddingUnit 2 and ScaleLimit 1.5, fonts scale by 1.5 but a sign
             // column is 76 wide.
-            double scale = paddingUnit; if (paddingUnit > MarginUnit) scale = MarginUnit;
+            double scale = paddingUnit; if (paddingUnit > ScaleLimit) scale = ScaleLimit;
             // Chart types other than 0 and 11 get a header font one point larger and a cell font
             // three points smaller. The int casts truncate: with BaseSize 10, Padding 0 and scale
             // 1.5, the cell font is (int)10.5 = 10 here and 15 in the other branch.
@@ -124,15 +124,15 @@ namespace Horoscope {
             if (ChartType != 0 && ChartType != 11) {
             // Latitudes holds the fifteen column headers, one per grid column. The header loop
             // walks its full length, so its count must match the columns.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8],
+            Latitudes = new string[] { ChartData.SplitResourceText(LanguageStrings.GetString("lBirthDetails"), ref LanguageStrings)[6],
+                ChartData.SplitResourceText(LanguageStrings.GetString("lBirthDetails"), ref LanguageStrings)[7],
+                ChartData.SplitResourceText(LanguageStrings.GetString("lBirthDetails"), ref LanguageStrings)[8],
                 SignNames[0], SignNames[1], SignNames[2], SignNames[3], SignNames[4], SignNames[5],
                 SignNames[6], SignNames[7], SignNames[8], SignNames[9], SignNames[10], SignNames[11] };
             } else {
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAngularDistance"), ref LanguageResources)[1],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAngularDistance"), ref LanguageResources)[2],
+            Latitudes = new string[] { ChartData.SplitResourceText(LanguageStrings.GetString("lBirthDetails"), ref LanguageStrings)[6],
+                ChartData.SplitResourceText(LanguageStrings.GetString("tAngularDistance"), ref LanguageStrings)[1],
+                ChartData.SplitResourceText(LanguageStrings.GetString("tAngularDistance"), ref LanguageStrings)[2],
                 SignNames[0], SignNames[1], SignNames[2], SignNames[3], SignNames[4], SignNames[5],
                 SignNames[6], SignNames[7], SignNames[8], SignNames[9], SignNames[10], SignNames[11] };}
 
@@ -148,8 +148,8 @@ namespace Horoscope {
             // row 0 and spans rows 0–1 and all fifteen columns.
             firstGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); firstRow++;
             firstGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); firstRow++;
-            text = new System.Windows.Controls.TextBlock(); text.FontSize = TitleFontSize; text.FontFamily = Fonts.TextFamily05;
-            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text = new System.Windows.Controls.TextBlock(); text.FontSize = TitleFontSize; text.FontFamily = Fonts.TitleFont;
+            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(text, firstRow - 1); System.Windows.Controls.Grid.SetRowSpan(text, 2);
             System.Windows.Controls.Grid.SetColumn(text, 0); System.Windows.Controls.Grid.SetColumnSpan(text, columnCount);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -157,8 +157,8 @@ namespace Horoscope {
 
             secondGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); secondRow++;
             secondGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); secondRow++;
-            text = new System.Windows.Controls.TextBlock(); text.FontSize = TitleFontSize; text.FontFamily = Fonts.TextFamily05;
-            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text = new System.Windows.Controls.TextBlock(); text.FontSize = TitleFontSize; text.FontFamily = Fonts.TitleFont;
+            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(text, secondRow - 1); System.Windows.Controls.Grid.SetRowSpan(text, 2);
             System.Windows.Controls.Grid.SetColumn(text, 0); System.Windows.Controls.Grid.SetColumnSpan(text, columnCount);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -166,8 +166,8 @@ namespace Horoscope {
 
             thirdGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); thirdRow++;
             thirdGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); thirdRow++;
-            text = new System.Windows.Controls.TextBlock(); text.FontSize = TitleFontSize; text.FontFamily = Fonts.TextFamily05;
-            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text = new System.Windows.Controls.TextBlock(); text.FontSize = TitleFontSize; text.FontFamily = Fonts.TitleFont;
+            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(text, thirdRow - 1); System.Windows.Controls.Grid.SetRowSpan(text, 2);
             System.Windows.Controls.Grid.SetColumn(text, 0); System.Windows.Controls.Grid.SetColumnSpan(text, columnCount);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -202,27 +202,27 @@ namespace Horoscope {
             // is 27 with ScaleLimit 1.5. All other rows keep WPF's default 1* height and share the
             // remaining height equally. The fixed height uses ScaleLimit, not the capped scale, so
             // it does not follow paddingUnit.
-            firstGrid.RowDefinitions[firstRow].Height = new System.Windows.GridLength(18 * MarginUnit);
+            firstGrid.RowDefinitions[firstRow].Height = new System.Windows.GridLength(18 * ScaleLimit);
             secondGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); secondRow++;
-            secondGrid.RowDefinitions[secondRow].Height = new System.Windows.GridLength(18 * MarginUnit);
+            secondGrid.RowDefinitions[secondRow].Height = new System.Windows.GridLength(18 * ScaleLimit);
             thirdGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); thirdRow++;
-            thirdGrid.RowDefinitions[secondRow].Height = new System.Windows.GridLength(18 * MarginUnit);
+            thirdGrid.RowDefinitions[secondRow].Height = new System.Windows.GridLength(18 * ScaleLimit);
 
             // Writes the same header row into all three pages. The column index equals the
             // header's position in Latitudes.
             for (int index = 0; index < Latitudes.Length; index++) {
             text = new System.Windows.Controls.TextBlock(); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.HeaderFont;
-            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(text, firstRow); System.Windows.Controls.Grid.SetColumn(text, index);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             text.Text = Latitudes[index]; firstGrid.Children.Add(text);
             text = new System.Windows.Controls.TextBlock(); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.HeaderFont;
-            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(text, secondRow); System.Windows.Controls.Grid.SetColumn(text, index);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             text.Text = Latitudes[index]; secondGrid.Children.Add(text);
             text = new System.Windows.Controls.TextBlock(); text.FontSize = SmallFontSize2; text.FontFamily = Fonts.HeaderFont;
-            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.FontWeight = System.Windows.FontWeights.Bold; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(text, thirdRow); System.Windows.Controls.Grid.SetColumn(text, index);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             text.Text = Latitudes[index]; thirdGrid.Children.Add(text); }
@@ -250,7 +250,7 @@ namespace Horoscope {
 
                 firstGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); firstRow++;
                 text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(text, firstRow);
                 System.Windows.Controls.Grid.SetColumn(text, 0); text.Margin = new System.Windows.Thickness(3, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -259,14 +259,14 @@ namespace Horoscope {
                 // table text.
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center; text.Text = DallaRa.GlobalFunction.ActiveSet.City; firstGrid.Children.Add(text);
                 text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(text, firstRow);
                 System.Windows.Controls.Grid.SetColumn(text, 1);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 text.Text = DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStr1(); firstGrid.Children.Add(text);
                 text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(text, firstRow);
                 System.Windows.Controls.Grid.SetColumn(text, 2);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -283,7 +283,7 @@ namespace Horoscope {
                     // raw value beyond ±2160 would stay outside the range.
                     if (difference < -720) difference += 360 * 4; else if (difference > 720) difference -= 360 * 4;
                     text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;
-                    text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(text, firstRow);
                     // Sign columns start at 3, after city, latitude and longitude.
                     System.Windows.Controls.Grid.SetColumn(text, sign + 3);
@@ -307,20 +307,20 @@ namespace Horoscope {
 
                 secondGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); secondRow++;
                 text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(text, secondRow);
                 System.Windows.Controls.Grid.SetColumn(text, 0); text.Margin = new System.Windows.Thickness(3, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center; text.Text = DallaRa.GlobalFunction.ActiveSet.City; secondGrid.Children.Add(text);
                 text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(text, secondRow);
                 System.Windows.Controls.Grid.SetColumn(text, 1);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 text.Text = DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStr1(); secondGrid.Children.Add(text);
                 text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(text, secondRow);
                 System.Windows.Controls.Grid.SetColumn(text, 2);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -335,7 +335,7 @@ namespace Horoscope {
                     // the pages disagree.
                     if (difference < -720) difference += 360 * 4; else if (difference > 720) difference -= 360 * 4;
                     text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize;
-                    text.FontFamily = Fonts.CellFont; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    text.FontFamily = Fonts.CellFont; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(text, secondRow);
                     System.Windows.Controls.Grid.SetColumn(text, sign + 3);
                     text.Margin = new System.Windows.Thickness(0, 0, 3, 0);
@@ -356,20 +356,20 @@ namespace Horoscope {
 
                 thirdGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); thirdRow++;
                 text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(text, thirdRow);
                 System.Windows.Controls.Grid.SetColumn(text, 0); text.Margin = new System.Windows.Thickness(3, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center; text.Text = DallaRa.GlobalFunction.ActiveSet.City;
                 thirdGrid.Children.Add(text); text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize;
-                text.FontFamily = Fonts.CellFont; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.FontFamily = Fonts.CellFont; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(text, thirdRow);
                 System.Windows.Controls.Grid.SetColumn(text, 1);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 text.Text = DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStr1(); thirdGrid.Children.Add(text);
                 text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(text, thirdRow);
                 System.Windows.Controls.Grid.SetColumn(text, 2);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -383,7 +383,7 @@ namespace Horoscope {
                     // Same one-turn fold as on the first two pages.
                     if (difference < -720) difference += 360 * 4; else if (difference > 720) difference -= 360 * 4;
                     text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize;
-                    text.FontFamily = Fonts.CellFont; text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    text.FontFamily = Fonts.CellFont; text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(text, thirdRow);
                     System.Windows.Controls.Grid.SetColumn(text, sign + 3);
                     text.Margin = new System.Windows.Thickness(0, 0, 3, 0);
@@ -396,13 +396,13 @@ namespace Horoscope {
             // A bottom border aligned to the top of row 2 draws the line above the header. The
             // next one, on row 3, draws the line between the header and the first city.
             System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
-            rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1); rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1); rule.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); firstGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1); 
-            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); 
+            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 3); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); firstGrid.Children.Add(rule);
@@ -412,7 +412,7 @@ namespace Horoscope {
             // under the last city comes from the outer rule or the frame instead.
             for (int group = 1; group < (firstRow/5); group++) {
                 rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5); 
-                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34); 
+                rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.GridLineColor); 
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, (group * 5) + 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
                 System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); firstGrid.Children.Add(rule); }
@@ -423,7 +423,7 @@ namespace Horoscope {
             // last row.
             for (int index = 0; index < (columnCount - 0); index++) {
                 rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); 
+                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, index); 
                 System.Windows.Controls.Grid.SetRowSpan(rule, firstRow); firstGrid.Children.Add(rule); }
@@ -433,28 +433,28 @@ namespace Horoscope {
             // sides instead.
             if (!BoxedLayout) {
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0); 
-            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; 
+            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; 
             rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 14); 
             System.Windows.Controls.Grid.SetRowSpan(rule, firstRow + 1); firstGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0); 
-            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetRowSpan(rule, firstRow + 1); firstGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); 
+            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(rule, firstRow); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); firstGrid.Children.Add(rule); }
 
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1); 
-            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); 
+            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); secondGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1); 
-            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); 
+            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 3); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); secondGrid.Children.Add(rule);
@@ -463,43 +463,43 @@ namespace Horoscope {
             // the first page.
             for (int group = 1; group < (secondRow / 5); group++) {
                 rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); 
-                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; 
+                rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); 
+                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.GridLineColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; 
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, (group * 5) + 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
                 System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); secondGrid.Children.Add(rule); }
 
             for (int index = 0; index < (columnCount - 0); index++) {
                 rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, index); 
                 System.Windows.Controls.Grid.SetRowSpan(rule, secondRow); secondGrid.Children.Add(rule); }
 
             if (!BoxedLayout) {
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0); 
-            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 14); 
             System.Windows.Controls.Grid.SetRowSpan(rule, secondRow + 1); secondGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0); 
-            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0);
             System.Windows.Controls.Grid.SetRowSpan(rule, secondRow + 1); secondGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); 
+            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(rule, secondRow); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); secondGrid.Children.Add(rule); }
 
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); 
+            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); thirdGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); 
+            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             System.Windows.Controls.Grid.SetRow(rule, 3); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); thirdGrid.Children.Add(rule);
@@ -507,32 +507,32 @@ namespace Horoscope {
             // Same grouping as the first page: rules under every fifth city up to the 35th.
             for (int group = 1; group < (thirdRow / 5); group++) {
                 rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); 
-                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; 
+                rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); 
+                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.GridLineColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; 
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, (group * 5) + 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
                 System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); thirdGrid.Children.Add(rule); }
 
             for (int index = 0; index < (columnCount - 0); index++) {
                 rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); 
+                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, index); 
                 System.Windows.Controls.Grid.SetRowSpan(rule, thirdRow); thirdGrid.Children.Add(rule); }
 
             if (!BoxedLayout) {
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0); 
-            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; 
+            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right; 
             rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 14); 
             System.Windows.Controls.Grid.SetRowSpan(rule, thirdRow + 1); thirdGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0); 
-            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(rule, 2); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetRowSpan(rule, thirdRow + 1); thirdGrid.Children.Add(rule);
             rule = new System.Windows.Controls.Border(); rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); 
+            rule.CornerRadius = new System.Windows.CornerRadius(CornerSize); rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); 
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(rule, thirdRow); System.Windows.Controls.Grid.SetColumn(rule, 0); 
             System.Windows.Controls.Grid.SetColumnSpan(rule, columnCount); thirdGrid.Children.Add(rule); }
@@ -545,7 +545,7 @@ namespace Horoscope {
             // and the rules added earlier form the edges.
             if (BoxedLayout) {
             frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius); }
+            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); frame.CornerRadius = new System.Windows.CornerRadius(CornerSize); }
             // columnCount drops to 13 here, after every span above has used 15. The helpers
             // receive 14 from columnCount + 1.
             columnCount = 13; AddRangeRowRules(ref firstGrid, 2, columnCount + 1, firstRow); int firstRuleStart = 1; AddVerticalRulesAt(ref firstGrid, firstRuleStart, new int[] { 0, 2, 4 }, firstRow);
@@ -564,7 +564,7 @@ namespace Horoscope {
             #region PrintChartNo2
             // The second page repeats the start sequence and reuses the margins computed for the
             // first, so all pages share size and margins.
-            StartPage(); BaseOffset = 0; ComputeScale(width, height); pageGrid = new System.Windows.Controls.Grid();
+            StartPage(); BaseOffset = 0; SetPageSize(width, height); pageGrid = new System.Windows.Controls.Grid();
             pageGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition()); viewbox = new System.Windows.Controls.Viewbox();
             pageGrid.Margin = new System.Windows.Thickness(leftEdge, topEdge, rightEdge, bottomEdge);
@@ -574,7 +574,7 @@ namespace Horoscope {
             frame = new System.Windows.Controls.Border();
             if (BoxedLayout) {
             frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius); }
+            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); frame.CornerRadius = new System.Windows.CornerRadius(CornerSize); }
             columnCount = 13; AddRangeRowRules(ref secondGrid, 2, columnCount + 1, firstRow); int secondRuleStart = 1; AddVerticalRulesAt(ref secondGrid, secondRuleStart, new int[] { 0, 2, 4 }, firstRow);
             frame.Child = secondGrid; viewbox.Child = frame;
             pageGrid.Children.Add(viewbox); Page.Children.Add(pageGrid);
@@ -586,7 +586,7 @@ namespace Horoscope {
 
             #region PrintChartNo3
             // Same start sequence and margins as the first two pages.
-            StartPage(); BaseOffset = 0; ComputeScale(width, height); pageGrid = new System.Windows.Controls.Grid();
+            StartPage(); BaseOffset = 0; SetPageSize(width, height); pageGrid = new System.Windows.Controls.Grid();
             pageGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition()); viewbox = new System.Windows.Controls.Viewbox();
             pageGrid.Margin = new System.Windows.Thickness(leftEdge, topEdge, rightEdge, bottomEdge);
@@ -596,7 +596,7 @@ namespace Horoscope {
             frame = new System.Windows.Controls.Border();
             if (BoxedLayout) {
             frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29); frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius); }
+            frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor); frame.CornerRadius = new System.Windows.CornerRadius(CornerSize); }
             columnCount = 13; AddRangeRowRules(ref thirdGrid, 2, columnCount + 1, firstRow); int thirdRuleStart = 1; AddVerticalRulesAt(ref thirdGrid, thirdRuleStart, new int[] { 0, 2, 4 }, firstRow);
             frame.Child = thirdGrid; viewbox.Child = frame;
             // The third page is added to Page without this method advancing PageNumber or

@@ -35,17 +35,17 @@ namespace Horoscope
 
             // ColumnScale, RowScale, WidthScale and HeightScale are all read after this call, so
             // it must run before any sizing below.
-            ComputeScale(width, height);
+            SetupScale(width, height);
 
-            double scaledLeft = PaddingUnit(leftMargin);
-            double scaledTop = ScaleY(top);
+            double scaledLeft = ScaleHorizontal(leftMargin);
+            double scaledTop = ScaleVertical(top);
 
             // Use the smaller of the two scale factors so the scaled fonts fit both the width and
             // the height of the page.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ColumnScale;
+            if (ColumnScale > RowScale)
             {
-                scale = MarginUnit;
+                scale = RowScale;
             }
 
             // Both branches give the same title and small fonts. Only CellFontSize differs, at
@@ -71,13 +71,13 @@ namespace Horoscope
             table.Height = height * HeightScale;
 
             var firstColumn = new ColumnDefinition();
-            firstColumn.Width = new GridLength(160.0 * PaddingUnit);
+            firstColumn.Width = new GridLength(160.0 * ColumnScale);
             var secondColumn = new ColumnDefinition();
-            secondColumn.Width = new GridLength(160.0 * PaddingUnit);
+            secondColumn.Width = new GridLength(160.0 * ColumnScale);
             var thirdColumn = new ColumnDefinition();
-            thirdColumn.Width = new GridLength(160.0 * PaddingUnit);
+            thirdColumn.Width = new GridLength(160.0 * ColumnScale);
             var fourthColumn = new ColumnDefinition();
-            fourthColumn.Width = new GridLength(160.0 * PaddingUnit);
+            fourthColumn.Width = new GridLength(160.0 * ColumnScale);
 
             table.ColumnDefinitions.Add(firstColumn);
             table.ColumnDefinitions.Add(secondColumn);
@@ -128,18 +128,18 @@ namespace Horoscope
             // Rows 0 and 1 together hold the title, which is placed in row 0 and spans both rows.
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            table.RowDefinitions[rowIndex].Height = new GridLength(14.0 * MarginUnit);
+            table.RowDefinitions[rowIndex].Height = new GridLength(14.0 * RowScale);
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            table.RowDefinitions[rowIndex].Height = new GridLength(14.0 * MarginUnit);
+            table.RowDefinitions[rowIndex].Height = new GridLength(14.0 * RowScale);
 
 
             label = new TextBlock();
 
 
 
-            label.FontSize = TitleFontSize; label.FontFamily = Fonts.TextFamily05; label.FontWeight = FontWeights.Bold;
-            label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            label.FontSize = TitleFontSize; label.FontFamily = Fonts.TitleFont; label.FontWeight = FontWeights.Bold;
+            label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(label, rowIndex - 1); Grid.SetRowSpan(label, 2);
             Grid.SetColumn(label, 0); Grid.SetColumnSpan(label, 15);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -161,10 +161,10 @@ namespace Horoscope
             // raised baseline as the markers placed after leap-year entries.
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            table.RowDefinitions[rowIndex].Height = new GridLength(14.0 * MarginUnit);
+            table.RowDefinitions[rowIndex].Height = new GridLength(14.0 * RowScale);
             label = new TextBlock();
             label.FontWeight = FontWeights.Bold;
-            label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 0);
             Grid.SetColumnSpan(label, 4);
@@ -173,7 +173,7 @@ namespace Horoscope
 
             Run run = new Run();
             run.Text = "* ";
-            run.FontFamily = Fonts.TextFamily20;
+            run.FontFamily = Fonts.SymbolFont;
             run.BaselineAlignment = BaselineAlignment.TextTop;
             run.FontSize = CellFontSize - 2;
             label.Inlines.Add(run);
@@ -181,7 +181,7 @@ namespace Horoscope
 
             run = new Run();
             run.Text = text;
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TitleFont;
             run.FontSize = SmallFontSize2;
             label.Inlines.Add(run);
             table.Children.Add(label);
@@ -201,7 +201,7 @@ namespace Horoscope
             // The first heading is entry 3 of the split "PrnPanchEkadashiRpt" resource text, and
             // the second is the correction heading chosen above. The panels read them back through
             // Latitudes[0] and Latitudes[1].
-            String[] PrnPanchEkadashiColumnHeaders = { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3], text };
+            String[] PrnPanchEkadashiColumnHeaders = { ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3], text };
             Latitudes = PrnPanchEkadashiColumnHeaders;
 
             // Result buffers for the start and end calls. They are reused for every year and
@@ -429,9 +429,9 @@ namespace Horoscope
 
             Grid firstPanel = new Grid();
             var firstPanelYear = new ColumnDefinition();
-            firstPanelYear.Width = new GridLength(80.0 * PaddingUnit);
+            firstPanelYear.Width = new GridLength(80.0 * ColumnScale);
             var firstPanelValue = new ColumnDefinition();
-            firstPanelValue.Width = new GridLength(80.0 * PaddingUnit);
+            firstPanelValue.Width = new GridLength(80.0 * ColumnScale);
             firstPanel.ColumnDefinitions.Add(firstPanelYear);
             firstPanel.ColumnDefinitions.Add(firstPanelValue);
             for (int i = 0; i < firstPanelRows; i++)
@@ -440,9 +440,9 @@ namespace Horoscope
             }
             Grid secondPanel = new Grid();
             var secondPanelYear = new ColumnDefinition();
-            secondPanelYear.Width = new GridLength(80.0 * PaddingUnit);
+            secondPanelYear.Width = new GridLength(80.0 * ColumnScale);
             var secondPanelValue = new ColumnDefinition();
-            secondPanelValue.Width = new GridLength(80.0 * PaddingUnit);
+            secondPanelValue.Width = new GridLength(80.0 * ColumnScale);
             secondPanel.ColumnDefinitions.Add(secondPanelYear);
             secondPanel.ColumnDefinitions.Add(secondPanelValue);
             for (int i = 0; i < secondPanelRows; i++)
@@ -451,9 +451,9 @@ namespace Horoscope
             }
             Grid thirdPanel = new Grid();
             var thirdPanelYear = new ColumnDefinition();
-            thirdPanelYear.Width = new GridLength(80.0 * PaddingUnit);
+            thirdPanelYear.Width = new GridLength(80.0 * ColumnScale);
             var thirdPanelValue = new ColumnDefinition();
-            thirdPanelValue.Width = new GridLength(80.0 * PaddingUnit);
+            thirdPanelValue.Width = new GridLength(80.0 * ColumnScale);
             thirdPanel.ColumnDefinitions.Add(thirdPanelYear);
             thirdPanel.ColumnDefinitions.Add(thirdPanelValue);
             for (int i = 0; i < thirdPanelRows; i++)
@@ -462,9 +462,9 @@ namespace Horoscope
             }
             Grid fourthPanel = new Grid();
             var fourthPanelYear = new ColumnDefinition();
-            fourthPanelYear.Width = new GridLength(80.0 * PaddingUnit);
+            fourthPanelYear.Width = new GridLength(80.0 * ColumnScale);
             var fourthPanelValue = new ColumnDefinition();
-            fourthPanelValue.Width = new GridLength(80.0 * PaddingUnit);
+            fourthPanelValue.Width = new GridLength(80.0 * ColumnScale);
             fourthPanel.ColumnDefinitions.Add(fourthPanelYear);
             fourthPanel.ColumnDefinitions.Add(fourthPanelValue);
             for (int i = 0; i < fourthPanelRows; i++)
@@ -483,12 +483,12 @@ namespace Horoscope
             {
                 // Row 0 of each panel is the 18-unit header row. Every panel needs at least one
                 // row definition for this index to exist.
-                firstPanel.RowDefinitions[0].Height = new GridLength(18.0 * MarginUnit);
+                firstPanel.RowDefinitions[0].Height = new GridLength(18.0 * RowScale);
                 label = new TextBlock();
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
                 label.FontWeight = FontWeights.Bold;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(label, 0); Grid.SetColumn(label, 0);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -498,7 +498,7 @@ namespace Horoscope
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
                 label.FontWeight = FontWeights.Bold;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(label, 0); Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -507,18 +507,18 @@ namespace Horoscope
                 // A bottom rule under the header row, spanning both panel columns.
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(border, 0); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 2);
                 firstPanel.Children.Add(border);
-                secondPanel.RowDefinitions[0].Height = new GridLength(18.0 * MarginUnit);
+                secondPanel.RowDefinitions[0].Height = new GridLength(18.0 * RowScale);
                 label = new TextBlock();
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
                 label.FontWeight = FontWeights.Bold;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(label, 0); Grid.SetColumn(label, 0);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -528,7 +528,7 @@ namespace Horoscope
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
                 label.FontWeight = FontWeights.Bold;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(label, 0); Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -536,18 +536,18 @@ namespace Horoscope
                 secondPanel.Children.Add(label);
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(border, 0); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 2);
                 secondPanel.Children.Add(border);
-                thirdPanel.RowDefinitions[0].Height = new GridLength(18.0 * MarginUnit);
+                thirdPanel.RowDefinitions[0].Height = new GridLength(18.0 * RowScale);
                 label = new TextBlock();
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
                 label.FontWeight = FontWeights.Bold;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(label, 0);
                 Grid.SetColumn(label, 0);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -558,7 +558,7 @@ namespace Horoscope
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
                 label.FontWeight = FontWeights.Bold;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(label, 0); Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -566,18 +566,18 @@ namespace Horoscope
                 thirdPanel.Children.Add(label);
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(border, 0); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 2);
                 thirdPanel.Children.Add(border);
-                fourthPanel.RowDefinitions[0].Height = new GridLength(18.0 * MarginUnit);
+                fourthPanel.RowDefinitions[0].Height = new GridLength(18.0 * RowScale);
                 label = new TextBlock();
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
                 label.FontWeight = FontWeights.Bold;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(label, 0); Grid.SetColumn(label, 0);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -587,7 +587,7 @@ namespace Horoscope
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
                 label.FontWeight = FontWeights.Bold;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(label, 0); Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -595,8 +595,8 @@ namespace Horoscope
                 fourthPanel.Children.Add(label);
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(border, 0); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 2);
@@ -608,7 +608,7 @@ namespace Horoscope
             for (int i = 1; i < firstPanelRows; i++)
             {
                 label = new TextBlock();
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, i);
                 Grid.SetColumn(label, 0);
                 // The year text is left-aligned with a fixed indent so the optional asterisk
@@ -618,7 +618,7 @@ namespace Horoscope
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 run = new Run();
                 run.FontSize = CellFontSize;
-                run.FontFamily = Fonts.TextFamily11;
+                run.FontFamily = Fonts.TextFont;
                 run.Text = corrections.Rows[dataIndex]["Year"].ToString();
                 label.Inlines.Add(run);
                 // A row whose year matches the next row's year is the 28 February entry of a leap
@@ -630,15 +630,15 @@ namespace Horoscope
                     run = new Run();
                     run.BaselineAlignment = BaselineAlignment.TextTop;
                     run.FontSize = CellFontSize - 2;
-                    run.FontFamily = Fonts.TextFamily20;
+                    run.FontFamily = Fonts.SymbolFont;
                     run.Text = "*";
                     label.Inlines.Add(run);
                 }
                 firstPanel.Children.Add(label);
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
-                label.FontFamily = Fonts.TextFamily11;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.FontFamily = Fonts.TextFont;
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, i);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -651,7 +651,7 @@ namespace Horoscope
             // corrections for the whole panel height.
             border = new Border();
             border.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(border, 0); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, firstPanelRows + 1);
@@ -660,13 +660,13 @@ namespace Horoscope
             for (int i = 1; i < secondPanelRows; i++)
             {
                 label = new TextBlock();
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, i); Grid.SetColumn(label, 0); label.Margin = new Thickness(22.0 , 0.0, 0.0, 0.0);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 run = new Run();
                 run.FontSize = CellFontSize;
-                run.FontFamily = Fonts.TextFamily11;
+                run.FontFamily = Fonts.TextFont;
                 run.Text = corrections.Rows[dataIndex]["Year"].ToString();
                 label.Inlines.Add(run);
                 if ((Convert.ToInt32(corrections.Rows[dataIndex]["Year"]) == Convert.ToInt32(corrections.Rows[dataIndex + 1]["Year"])))
@@ -674,15 +674,15 @@ namespace Horoscope
                     run = new Run();
                     run.BaselineAlignment = BaselineAlignment.TextTop;
                     run.FontSize = CellFontSize - 2;
-                    run.FontFamily = Fonts.TextFamily20;
+                    run.FontFamily = Fonts.SymbolFont;
                     run.Text = "*";
                     label.Inlines.Add(run);
                 }
                 secondPanel.Children.Add(label);
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
-                label.FontFamily = Fonts.TextFamily11;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.FontFamily = Fonts.TextFont;
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, i);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -693,7 +693,7 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(border, 0); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, secondPanelRows + 1);
@@ -702,13 +702,13 @@ namespace Horoscope
             for (int i = 1; i < thirdPanelRows; i++)
             {
                 label = new TextBlock();
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, i); Grid.SetColumn(label, 0); label.Margin = new Thickness(22.0 , 0.0, 0.0, 0.0);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 run = new Run();
                 run.FontSize = CellFontSize;
-                run.FontFamily = Fonts.TextFamily11;
+                run.FontFamily = Fonts.TextFont;
                 run.Text = corrections.Rows[dataIndex]["Year"].ToString();
                 label.Inlines.Add(run);
                 if ((Convert.ToInt32(corrections.Rows[dataIndex]["Year"]) == Convert.ToInt32(corrections.Rows[dataIndex + 1]["Year"])))
@@ -716,15 +716,15 @@ namespace Horoscope
                     run = new Run();
                     run.BaselineAlignment = BaselineAlignment.TextTop;
                     run.FontSize = CellFontSize - 2;
-                    run.FontFamily = Fonts.TextFamily20;
+                    run.FontFamily = Fonts.SymbolFont;
                     run.Text = "*";
                     label.Inlines.Add(run);
                 }
                 thirdPanel.Children.Add(label);
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
-                label.FontFamily = Fonts.TextFamily11;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.FontFamily = Fonts.TextFont;
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, i);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -735,7 +735,7 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(border, 0); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, thirdPanelRows + 1);
@@ -744,7 +744,7 @@ namespace Horoscope
             for (int i = 1; i < fourthPanelRows; i++)
             {
                 label = new TextBlock();
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, i);
                 Grid.SetColumn(label, 0);
                 label.Margin = new Thickness(22.0, 0.0, 0.0, 0.0);
@@ -752,7 +752,7 @@ namespace Horoscope
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 run = new Run();
                 run.FontSize = CellFontSize;
-                run.FontFamily = Fonts.TextFamily11;
+                run.FontFamily = Fonts.TextFont;
                 run.Text = corrections.Rows[dataIndex]["Year"].ToString();
                 label.Inlines.Add(run);
                 // The last data row of the fourth panel is the last row in corrections and has no
@@ -763,15 +763,15 @@ namespace Horoscope
                     run = new Run();
                     run.BaselineAlignment = BaselineAlignment.TextTop;
                     run.FontSize = CellFontSize - 2;
-                    run.FontFamily = Fonts.TextFamily20;
+                    run.FontFamily = Fonts.SymbolFont;
                     run.Text = "*";
                     label.Inlines.Add(run);
                 }
                 fourthPanel.Children.Add(label);
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
-                label.FontFamily = Fonts.TextFamily11;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.FontFamily = Fonts.TextFont;
+                label.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(label, i);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -782,7 +782,7 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             Grid.SetRow(border, 0); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, fourthPanelRows + 1);
@@ -792,8 +792,8 @@ namespace Horoscope
             // A rule under row 2 that separates the title and subtitle block from the panels.
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(BorderCornerRadius);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(border, 2); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 15);
@@ -805,7 +805,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3); Grid.SetColumn(border, column); Grid.SetRowSpan(border, rowIndex);
@@ -816,18 +816,18 @@ namespace Horoscope
             // Without a rounded frame, the outer left and right edges and the bottom line are
             // drawn as separate borders. With a rounded frame, the frame border below supplies
             // them.
-            if (BordersEnabled == false)
+            if (RoundedFrame == false)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3); Grid.SetColumn(border, 3); Grid.SetRowSpan(border, rowIndex + 1);
                 table.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, rowIndex + 1);
@@ -835,8 +835,8 @@ namespace Horoscope
 
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(border, rowIndex); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 4);
@@ -848,11 +848,11 @@ namespace Horoscope
 
             // Only the rounded style gives the frame a visible border, with the shared corner
             // radius.
-            if ((BordersEnabled))
+            if ((RoundedFrame))
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
 
             ruleRow = 13;

@@ -32,9 +32,9 @@ namespace Horoscope
             double t1 = calcMillimeterTopixelsY(p);
             
             // The scale factor follows alck but never exceeds alcl.
-            double fontratio = PaddingUnit;
+            double fontratio = alck;
             
-            if (fontratio > MarginUnit) fontratio = MarginUnit;
+            if (fontratio > alcl) fontratio = alcl;
 
             // Sizes are truncated to int after scaling. For example, a base of 13 with ratio 1.25
             // gives 16.25, which becomes 16. Chart types 0 and 11 take the second set, and every
@@ -57,36 +57,36 @@ namespace Horoscope
             CalculationHelpers calc = new CalculationHelpers();
 
             Grid grid = new Grid();
-            grid.Width = @as * WidthScale;
+            grid.Width = @as * alci;
             grid.Height = by * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // Column 0 holds the minute labels and columns 1–6 the table. With alck = 1 the grid
             // is 40 + 6 × 100 = 640 units wide before the Viewbox scales it.
-            column.Width = new GridLength(40 * PaddingUnit);
+            column.Width = new GridLength(40 * alck);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * alck);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * alck);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * alck);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * alck);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * alck);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * alck);
             grid.ColumnDefinitions.Add(column);
 
             // indx tracks the last row added. Starting at -1 makes the first added row 0, so the
@@ -99,7 +99,7 @@ namespace Horoscope
             
             Viewbox viewbox = new Viewbox();            
             pGrid.Margin = new Thickness(l1, t1, t, b1);
-            pGrid.Width = @as * WidthScale;
+            pGrid.Width = @as * alci;
             pGrid.Height = by * HeightScale;
             pGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             
@@ -194,11 +194,11 @@ namespace Horoscope
             indx = indx + 1;
             // Rows 2 and 3 get a fixed height of 16 × alcl. All other rows keep the default star
             // height and share the remaining space equally.
-            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * MarginUnit));
+            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * alcl));
 
             grid.RowDefinitions.Add(new RowDefinition());
             indx = indx + 1;
-            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * MarginUnit));
+            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * alcl));
 
 
             textblock = new TextBlock();
@@ -213,7 +213,7 @@ namespace Horoscope
 
             
             run = new Run();
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             run.FontFamily = Fonts.TextFamily11;
             run.FontSize = TitleFontSize2;
             run.FontWeight = FontWeights.Bold;            
@@ -234,7 +234,7 @@ namespace Horoscope
             run.FontWeight = FontWeights.Bold;
             textblock.Inlines.Add(run);
             run = new Run();
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int) GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
             
             run.FontFamily = Fonts.TextFamily11;
             run.FontSize = TitleFontSize2;
@@ -264,7 +264,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0, .25, 0, 0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
 
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
@@ -299,7 +299,7 @@ namespace Horoscope
             textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // The column 0 caption sits on the first hour row only.
-            textblock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+            textblock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
             grid.Children.Add(textblock);
             // The table uses a fixed date, time, longitude and zone. Only the latitude varies,
             // taken from Latitudes[0] below. This set becomes GlobalFunction.ActiveSet before
@@ -371,7 +371,7 @@ namespace Horoscope
                     // Later columns draw the same lines again over the same rows.
                     border = new Border();
                     border.BorderThickness = new Thickness(0, .25, 0, 0);
-                    border.CornerRadius = new CornerRadius(BorderRadius);
+                    border.CornerRadius = new CornerRadius(albg);
 
                     border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -383,7 +383,7 @@ namespace Horoscope
                     grid.Children.Add(border);
                     border = new Border();
                     border.BorderThickness = new Thickness(0, .25, 0, 0);
-                    border.CornerRadius = new CornerRadius(BorderRadius);
+                    border.CornerRadius = new CornerRadius(albg);
 
                     border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     
@@ -541,7 +541,7 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0, .5, 0, 0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
 
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -553,7 +553,7 @@ namespace Horoscope
             grid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, .5);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
 
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
@@ -566,7 +566,7 @@ namespace Horoscope
 
             // Outer frame: when albc is false, left and right lines are drawn from row 2 down.
             // When albc is true, border1 draws a full rounded frame around the grid instead.
-            if (BordersEnabled == false)
+            if (albc == false)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(.5, 0, .5, 0);
@@ -592,12 +592,12 @@ namespace Horoscope
             }
 
             Border border1 = new Border();
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 border1.BorderThickness = new Thickness(1, 1, 1, 1);
 
                 border1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border1.CornerRadius = new CornerRadius(BorderRadius);
+                border1.CornerRadius = new CornerRadius(albg);
             }
             ph = 9;
             AddVerticalRules(ref grid, 4, (indx + 1), ph);

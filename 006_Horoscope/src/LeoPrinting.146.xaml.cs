@@ -25,7 +25,7 @@ namespace Horoscope
             O = converPointY(top);
             // Fonts are scaled by the smaller of the two units, so text fits whichever axis is
             // tighter. For example, units of 0.8 and 1.2 give 0.8.
-            double headerHtRatio = (MarginUnit < paddingUnit) ? MarginUnit : paddingUnit;
+            double headerHtRatio = (verticalUnit < paddingUnit) ? verticalUnit : paddingUnit;
 
             // ChartType 0 and 11 share one set of font sizes and every other type gets another.
             // Only ChartType 0 uses the English strings chosen below.
@@ -67,7 +67,7 @@ namespace Horoscope
             // One narrow column of 40 units for the minute labels, followed by six columns of 100
             // units each for the table.
             Grid controlPanel = new Grid();
-            controlPanel.Width = width * WidthScale;
+            controlPanel.Width = width * widthScale;
             controlPanel.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             column.Width = new GridLength(40 * paddingUnit);
@@ -84,7 +84,7 @@ namespace Horoscope
             clearField.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewBox = new Viewbox();
             clearField.Margin = new Thickness(A, O, right, bottom);
-            clearField.Width = width * WidthScale;
+            clearField.Width = width * widthScale;
             clearField.Height = height * HeightScale;
             clearField.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewBox, 0);
@@ -151,7 +151,7 @@ namespace Horoscope
             {
                 controlPanel.RowDefinitions.Add(new RowDefinition());
                 row++;
-                controlPanel.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
+                controlPanel.RowDefinitions[row].Height = new GridLength(16 * verticalUnit);
             }
 
 
@@ -171,7 +171,7 @@ namespace Horoscope
 
             // Segment 7 of the expanded "lBirthDetails" template supplies the lead text of the
             // location line.
-            runSMessage.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            runSMessage.Text = GlobalState.ExpandTemplateSegments(res.GetString("lBirthDetails"), ref res)[7];
             runSMessage.FontFamily = Fonts.TextFamily11;
             runSMessage.FontSize = TitleFontSize2;
             runSMessage.FontWeight = FontWeights.Bold;
@@ -198,7 +198,7 @@ namespace Horoscope
             runSMessage = new Run();
             // The direction label is chosen from ActiveSet as it is before the reference set is
             // assigned further down.
-            runSMessage.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+            runSMessage.Text = GlobalState.ExpandTemplateSegments(res.GetString("DirectionLabelsFullNm"), ref res)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
             runSMessage.FontFamily = Fonts.TextFamily11;
             runSMessage.FontSize = TitleFontSize2;
             runSMessage.FontWeight = FontWeights.Bold;
@@ -271,7 +271,7 @@ namespace Horoscope
             txtBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txtBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Segment 1 of "PanchHMS" is the heading of the minute column.
-            txtBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+            txtBlock.Text = GlobalState.ExpandTemplateSegments(res.GetString("PanchHMS"), ref res)[1];
             controlPanel.Children.Add(txtBlock);
 
             aSW = new DallaRa.SetClass();

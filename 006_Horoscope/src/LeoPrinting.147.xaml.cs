@@ -30,9 +30,9 @@ namespace Horoscope
 
             // paddingUnit scales the fonts but is capped at ScaleLimit. Column widths at line 64
             // still use the uncapped paddingUnit.
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > ScaleLimit)
             {
-                scale = MarginUnit;
+                scale = ScaleLimit;
             }
 
             // Font Sizes
@@ -193,10 +193,10 @@ namespace Horoscope
                 rn++;
                 // The heading rows get a fixed height of 16 × ScaleLimit. The data rows share the
                 // remaining height.
-                grd.RowDefinitions[rn].Height = new GridLength(16 * MarginUnit);
+                grd.RowDefinitions[rn].Height = new GridLength(16 * ScaleLimit);
                 grd.RowDefinitions.Add(new RowDefinition());
                 rn++;
-                grd.RowDefinitions[rn].Height = new GridLength(16 * MarginUnit);
+                grd.RowDefinitions[rn].Height = new GridLength(16 * ScaleLimit);
 
                 tb = new TextBlock();
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -271,7 +271,7 @@ namespace Horoscope
 
                 br = new Border();
                 br.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                br.CornerRadius = new CornerRadius(BorderRadius);
+                br.CornerRadius = new CornerRadius(CornerSize);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 br.HorizontalAlignment = HorizontalAlignment.Stretch;
                 br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -380,7 +380,7 @@ namespace Horoscope
                         // Adjoining blocks therefore draw on the same edges.
                         br = new Border();
                         br.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        br.CornerRadius = new CornerRadius(BorderRadius);
+                        br.CornerRadius = new CornerRadius(CornerSize);
                         br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         br.HorizontalAlignment = HorizontalAlignment.Stretch;
                         br.VerticalAlignment = VerticalAlignment.Top;
@@ -393,7 +393,7 @@ namespace Horoscope
 
                         br = new Border();
                         br.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        br.CornerRadius = new CornerRadius(BorderRadius);
+                        br.CornerRadius = new CornerRadius(CornerSize);
                         br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         br.HorizontalAlignment = HorizontalAlignment.Stretch;
                         br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -566,7 +566,7 @@ namespace Horoscope
             // A heavier rule at row 2 separates the title from the latitude heading.
             br = new Border();
             br.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            br.CornerRadius = new CornerRadius(BorderRadius);
+            br.CornerRadius = new CornerRadius(CornerSize);
             br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             br.HorizontalAlignment = HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Top;
@@ -579,7 +579,7 @@ namespace Horoscope
 
             br = new Border();
             br.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            br.CornerRadius = new CornerRadius(BorderRadius);
+            br.CornerRadius = new CornerRadius(CornerSize);
             br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             br.HorizontalAlignment = HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -627,7 +627,7 @@ namespace Horoscope
             {
                 br.BorderThickness = new Thickness(1, 1, 1, 1);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br.CornerRadius = new CornerRadius(BorderRadius);
+                br.CornerRadius = new CornerRadius(CornerSize);
             }
 
 

@@ -20,13 +20,13 @@ namespace Horoscope
             double marginLeft = b; double marginRight = e; double marginBottom = s;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(@as, by);
-            double ol = ScaleHorizontal(marginLeft);
-            double oRs = ScaleVertical(p);
+            SetScale(@as, by);
+            double ol = Adj96Wd(marginLeft);
+            double oRs = Adj96Ht(p);
             double po = paddingUnit; ;
             // paddingUnit is capped by RowScale so text cannot grow past what the fixed-height
             // rows allow.
-            if (paddingUnit > MarginUnit) { po = MarginUnit; }
+            if (paddingUnit > RowScale) { po = RowScale; }
             if ((ChartType != 0) && (ChartType != 11))
             {
                 // The cast truncates. For example, BaseSize 10 and Padding 0 with po 0.9 gives
@@ -154,10 +154,10 @@ namespace Horoscope
                 NH++;
                 // The place line takes rows 2 and 3 at a fixed 16 × RowScale each. Rows with no
                 // set height share the remaining grid height equally.
-                arh.RowDefinitions[NH].Height = new GridLength(16 * MarginUnit);
+                arh.RowDefinitions[NH].Height = new GridLength(16 * RowScale);
                 arh.RowDefinitions.Add(new RowDefinition() { });
                 NH++;
-                arh.RowDefinitions[NH].Height = new GridLength(16 * MarginUnit);
+                arh.RowDefinitions[NH].Height = new GridLength(16 * RowScale);
                 ns = new TextBlock();
                 ns.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(ns, NH - 1);
@@ -167,7 +167,7 @@ namespace Horoscope
                 ns.HorizontalAlignment = HorizontalAlignment.Center;
                 ns.VerticalAlignment = VerticalAlignment.Center;
                 Run nj = new Run();
-                nj.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                nj.Text = GlobalState.ExpandTemplateSegments(rm1.GetString("lBirthDetails"), ref rm1)[7];
                 nj.FontFamily = Fonts.TextFamily11;
                 nj.FontSize = TitleFontSize2;
                 nj.FontWeight = FontWeights.Bold;
@@ -189,7 +189,7 @@ namespace Horoscope
                 nj.FontWeight = FontWeights.Bold;
                 ns.Inlines.Add(nj);
                 nj = new Run();
-                nj.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                nj.Text = GlobalState.ExpandTemplateSegments(rm1.GetString("DirectionLabelsFullNm"), ref rm1)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                 nj.FontFamily = Fonts.TextFamily11;
                 nj.FontSize = TitleFontSize2;
                 nj.FontWeight = FontWeights.Bold;
@@ -226,7 +226,7 @@ namespace Horoscope
                 hu = new Border();
                 // This rule along the bottom of row 3 underlines the place line.
                 hu.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                hu.CornerRadius = new CornerRadius(BorderRadius);
+                hu.CornerRadius = new CornerRadius(CornerSize);
                 hu.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 hu.HorizontalAlignment = HorizontalAlignment.Stretch;
                 hu.VerticalAlignment = VerticalAlignment.Bottom;
@@ -254,7 +254,7 @@ namespace Horoscope
                 ns.VerticalAlignment = VerticalAlignment.Center;
                 // This header sits in column 0 on the first data row, the same row as the first
                 // hour header.
-                ns.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                ns.Text = GlobalState.ExpandTemplateSegments(rm1.GetString("PanchHMS"), ref rm1)[1];
                 arh.Children.Add(ns);
 
 
@@ -320,7 +320,7 @@ namespace Horoscope
                         // Each hour header row gets a rule both above and below it.
                         hu = new Border();
                         hu.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        hu.CornerRadius = new CornerRadius(BorderRadius);
+                        hu.CornerRadius = new CornerRadius(CornerSize);
                         hu.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         hu.HorizontalAlignment = HorizontalAlignment.Stretch;
                         hu.VerticalAlignment = VerticalAlignment.Top;
@@ -328,7 +328,7 @@ namespace Horoscope
                         arh.Children.Add(hu);
                         hu = new Border();
                         hu.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        hu.CornerRadius = new CornerRadius(BorderRadius);
+                        hu.CornerRadius = new CornerRadius(CornerSize);
                         hu.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         hu.HorizontalAlignment = HorizontalAlignment.Stretch;
                         hu.VerticalAlignment = VerticalAlignment.Bottom;
@@ -485,7 +485,7 @@ namespace Horoscope
     // A heavier rule at the top of row 2 separates the title from the place line.
     hu = new Border();
     hu.BorderThickness = new Thickness(0, 0.5, 0, 0);
-    hu.CornerRadius = new CornerRadius(BorderRadius);
+    hu.CornerRadius = new CornerRadius(CornerSize);
     hu.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
     hu.HorizontalAlignment = HorizontalAlignment.Stretch;
     hu.VerticalAlignment = VerticalAlignment.Top;
@@ -493,14 +493,14 @@ namespace Horoscope
     arh.Children.Add(hu);
     hu = new Border();
     hu.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-    hu.CornerRadius = new CornerRadius(BorderRadius);
+    hu.CornerRadius = new CornerRadius(CornerSize);
     hu.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
     hu.HorizontalAlignment = HorizontalAlignment.Stretch;
     hu.VerticalAlignment = VerticalAlignment.Bottom;
     Grid.SetRow(hu, NH + 1); Grid.SetColumn(hu, 0); Grid.SetColumnSpan(hu, 7);
     arh.Children.Add(hu);
 // Side rules are drawn only when there is no outer frame, so edges are not drawn twice.
-if (!BordersEnabled)
+if (!PrintBorder)
 {
     hu = new Border();
     hu.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -522,11 +522,11 @@ if (!BordersEnabled)
                 Border fj = new Border();
                     // With PrintBorder set, the whole table gets a 1-unit rounded frame in the
                     // same colour as the rules.
-                    if (BordersEnabled)
+                    if (PrintBorder)
                     {
                         fj.BorderThickness = new Thickness(1, 1, 1, 1);
                         fj.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                        fj.CornerRadius = new CornerRadius(BorderRadius);
+                        fj.CornerRadius = new CornerRadius(CornerSize);
                     }
 AyNmLoc = 9;
 AddVerticalRules(ref arh, 4, NH + 1, AyNmLoc);

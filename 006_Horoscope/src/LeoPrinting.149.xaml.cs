@@ -46,11 +46,11 @@ namespace Horoscope
             double rawLeft = left, rightMargin = right, bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
+            amrt(pageWidth, pageHeight);
             // Fonts use the smaller of alck and alcl, so text never grows past either factor.
             // Column widths use alck alone and row heights use alcl alone.
-            double leftMargin = ScaleHorizontal(rawLeft), topMargin = ScaleVertical(top), scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            double leftMargin = amrx(rawLeft), topMargin = amry(top), scale = alck;
+            if (alck > alcl) scale = alcl;
             if (ChartType != 0 && ChartType != 11)
             {
                 // The (int) cast truncates. For example, BaseSize 8, Padding 0 and scale 1.5 give
@@ -71,37 +71,37 @@ namespace Horoscope
 
             var helpers = new CalculationHelpers();
             var table = new Grid();
-            table.Width = pageWidth * WidthScale;
+            table.Width = pageWidth * alci;
             table.Height = pageHeight * HeightScale;
 
             var columnDef = new ColumnDefinition();
             // Column widths are 40 + 6 * 100 = 640 units before scaling. Column 0 holds the 00..50
             // row labels and columns 1-6 hold the values.
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * alck);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * alck);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * alck);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * alck);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * alck);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * alck);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * alck);
             table.ColumnDefinitions.Add(columnDef);
             TextBlock cell;
             // The row counter starts at -1 so that the first row++ lands on row 0. Every cell
@@ -114,7 +114,7 @@ namespace Horoscope
             var viewbox = new Viewbox();
             // Left and top go through amrx/amry, but right and bottom are used as passed in.
             pageGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            pageGrid.Width = pageWidth * WidthScale;
+            pageGrid.Width = pageWidth * alci;
             pageGrid.Height = pageHeight * HeightScale;
             pageGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -190,10 +190,10 @@ namespace Horoscope
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
                 // Rows 2 and 3 hold the latitude heading at a fixed height of 16 * alcl each.
-                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16 * alcl);
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16 * alcl);
                 cell = new TextBlock();
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(cell, row - 1);
@@ -203,7 +203,7 @@ namespace Horoscope
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -221,7 +221,7 @@ namespace Horoscope
                 run = new Run();
                 // In the first pass this reads the set that was active before this method ran,
                 // because settings replace GlobalFunction.ActiveSet only further down.
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[
+                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[
                     (int) GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
@@ -253,7 +253,7 @@ namespace Horoscope
                 table.Children.Add(cell);
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -283,7 +283,7 @@ namespace Horoscope
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 table.Children.Add(cell);
                 // The values are computed for a fixed date and time (01/01/2001, 00:00:00) and
                 // fixed coordinates. Only the latitude changes per pass.
@@ -349,7 +349,7 @@ namespace Horoscope
                         // across all 7 columns.
                         border = new Border();
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
+                        border.CornerRadius = new CornerRadius(albg);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Top;
@@ -359,7 +359,7 @@ namespace Horoscope
                         table.Children.Add(border);
                         border = new Border();
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
+                        border.CornerRadius = new CornerRadius(albg);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -520,7 +520,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -531,7 +531,7 @@ namespace Horoscope
             table.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -541,7 +541,7 @@ namespace Horoscope
             table.Children.Add(border);
             // The outer side rules are drawn only when no frame border is used. When albc is set,
             // the 1-unit frame below draws the edge instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -564,12 +564,12 @@ namespace Horoscope
             }
 
             var frame = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.CornerRadius = new CornerRadius(albg);
             }
 
 

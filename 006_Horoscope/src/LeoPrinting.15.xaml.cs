@@ -30,9 +30,9 @@ namespace Horoscope
 		// Only the font sizes are capped at ScaleLimit. Column widths and leader-line widths below
 		// still use the raw zoomValue, so past the limit the text stops growing while the table
 		// keeps widening.
-		if (zoomValue > MarginUnit)
+		if (zoomValue > ScaleLimit)
 		{
-			scaleFactor = MarginUnit;
+			scaleFactor = ScaleLimit;
 		}
 		// The int cast truncates rather than rounds. For example, a base of 8, padding of 1 and
 		// scale of 1.5 give 13.5, which becomes 13.
@@ -59,52 +59,52 @@ namespace Horoscope
 		var Rows = new string[35];
 		// Only the ninth piece (index 8) of PrnAstroHeader is used, so that resource must split
 		// into at least 9 pieces. It becomes HeaderTexts[0], which no row displays.
-		Rows[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[8];
+		Rows[0] = ChartData.SplitResourceText(LanguageStrings.GetString("PrnAstroHeader"), ref LanguageStrings)[8];
 		// lAvakhada must split into at least 12 pieces, because indices 0 to 11 are read. A
 		// shorter translation throws here before anything is drawn.
-		var araya_line = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources);
+		var araya_line = ChartData.SplitResourceText(LanguageStrings.GetString("lAvakhada"), ref LanguageStrings);
 		// Only the first piece of the Minus resource becomes the delimiter. It is wrapped in an
 		// array so the string-based Split overload is used.
-		var minusSign = new[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] };
-		Rows[1] = GlobalState.SegmentSeparator;
+		var minusSign = new[] { ChartData.SplitResourceText(LanguageStrings.GetString("Minus"), ref LanguageStrings)[0] };
+		Rows[1] = ChartData.Separator;
 		Rows[2] = araya_line[0];
-		Rows[3] = GlobalState.SegmentSeparator;
+		Rows[3] = ChartData.Separator;
 		Rows[4] = araya_line[1];
-		Rows[5] = GlobalState.SegmentSeparator;
+		Rows[5] = ChartData.Separator;
 		Rows[6] = araya_line[2];
-		Rows[7] = GlobalState.SegmentSeparator;
+		Rows[7] = ChartData.Separator;
 		Rows[8] = araya_line[3];
-		Rows[9] = GlobalState.SegmentSeparator;
+		Rows[9] = ChartData.Separator;
 		// araya_line[4] to araya_line[8] each carry two labels joined by the Minus text, and each
 		// is split into two rows. If a localized string lacks that delimiter, index [1] throws
 		// IndexOutOfRangeException. StringSplitOptions.None keeps empty pieces, so [0] and [1]
 		// stay the text before and after the first delimiter.
 		Rows[10] = araya_line[4].Split(minusSign, StringSplitOptions.None)[0];
-		Rows[11] = GlobalState.SegmentSeparator;
+		Rows[11] = ChartData.Separator;
 		Rows[12] = araya_line[4].Split(minusSign, StringSplitOptions.None)[1];
-		Rows[13] = GlobalState.SegmentSeparator;
+		Rows[13] = ChartData.Separator;
 		Rows[14] = araya_line[5].Split(minusSign, StringSplitOptions.None)[0];
-		Rows[15] = GlobalState.SegmentSeparator;
+		Rows[15] = ChartData.Separator;
 		Rows[16] = araya_line[5].Split(minusSign, StringSplitOptions.None)[1];
-		Rows[17] = GlobalState.SegmentSeparator;
+		Rows[17] = ChartData.Separator;
 		Rows[18] = araya_line[6].Split(minusSign, StringSplitOptions.None)[0];
-		Rows[19] = GlobalState.SegmentSeparator;
+		Rows[19] = ChartData.Separator;
 		Rows[20] = araya_line[6].Split(minusSign, StringSplitOptions.None)[1];
-		Rows[21] = GlobalState.SegmentSeparator;
+		Rows[21] = ChartData.Separator;
 		Rows[22] = araya_line[7].Split(minusSign, StringSplitOptions.None)[0];
-		Rows[23] = GlobalState.SegmentSeparator;
+		Rows[23] = ChartData.Separator;
 		Rows[24] = araya_line[7].Split(minusSign, StringSplitOptions.None)[1];
-		Rows[25] = GlobalState.SegmentSeparator;
+		Rows[25] = ChartData.Separator;
 		Rows[26] = araya_line[8].Split(minusSign, StringSplitOptions.None)[0];
-		Rows[27] = GlobalState.SegmentSeparator;
+		Rows[27] = ChartData.Separator;
 		Rows[28] = araya_line[8].Split(minusSign, StringSplitOptions.None)[1];
-		Rows[29] = GlobalState.SegmentSeparator;
+		Rows[29] = ChartData.Separator;
 		Rows[30] = araya_line[9];
-		Rows[31] = GlobalState.SegmentSeparator;
+		Rows[31] = ChartData.Separator;
 		Rows[32] = araya_line[10];
-		Rows[33] = GlobalState.SegmentSeparator;
+		Rows[33] = ChartData.Separator;
 		Rows[34] = araya_line[11];
-		aemdk.HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(Rows), ref LanguageResources);
+		aemdk.HeaderTexts = ChartData.SplitResourceText(string.Concat(Rows), ref LanguageStrings);
 		// MainGrid and StackGrid receive the same width and height, so the Viewbox maps the table
 		// onto an area of its own size before stretching.
 		MainGrid.Width = wMax * WidthScale;
@@ -143,21 +143,21 @@ namespace Horoscope
 		var rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
 		// Labels and colons are drawn in DegreeColor, and most values in TextColor.
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		var cdde = new Run();
 		// The label Run sets only its family, so its size, weight and style come from the
 		// enclosing TextBlock.
 		cdde.Text = HeaderTexts[1];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		var LNx1 = new Border();
 		if (!Collection)
@@ -166,7 +166,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -177,8 +177,8 @@ namespace Horoscope
 		// Separator between them and a space on each side.
 		grism = SignNames[(int)PAVK[0]] + " " + Separator + " " + PlanetNames[(int)PAVK[1]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -190,13 +190,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -205,22 +205,22 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		// Bold replaces the weight taken from LabelStyle just above, so this label is bold
 		// whatever LabelStyle says. Its FontStyle still follows LabelStyle.
 		rphbg.FontWeight = FontWeights.Bold;
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[2];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection)
 		{
@@ -229,7 +229,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -249,18 +249,18 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		// The value pairs a sign name from PAVK[2] with a planet name from PAVK[3], in the same
 		// layout as the first row.
 		grism = SignNames[(int)PAVK[2]] + " " + Separator + " " + PlanetNames[(int)PAVK[3]];
 		cdde.FontSize = SmallFontSize2;
 		cdde.FontWeight = FontWeights.Bold;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		
 		MainGrid.Children.Add(rphbg);
@@ -270,20 +270,20 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
+		rphbg.FontFamily = Fonts.LabelFamily;
 		// This label is bold, and its FontStyle is left at the default instead of following
 		// LabelStyle.
 		rphbg.FontWeight = FontWeights.Bold;
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[3];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		
 		if (!Collection)
@@ -293,7 +293,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -314,14 +314,14 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.FontWeight = FontWeights.Bold;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
@@ -329,7 +329,7 @@ namespace Horoscope
 		cdde.Text = PAVK[5].ToString();
 		cdde.FontSize = CellFontSize;
 		cdde.FontWeight = FontWeights.Bold;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -338,19 +338,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[4];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection)
 		{
@@ -359,7 +359,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -371,8 +371,8 @@ namespace Horoscope
 		// added.
 		grism = PlanetNames[(int)PAVK[6]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -382,13 +382,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -400,19 +400,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[5];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection) { 
 			LNx1 = new Border();
@@ -420,7 +420,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -429,8 +429,8 @@ namespace Horoscope
 		MainGrid.Children.Add(rphbg);
 		grism = YogaNames[(int)PAVK[7]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -440,13 +440,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -455,19 +455,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[6];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection)
 		{
@@ -476,7 +476,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -486,8 +486,8 @@ namespace Horoscope
 		MainGrid.Children.Add(rphbg);
 		grism = KaranNames[(int)PAVK[8]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -497,13 +497,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -512,19 +512,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[7];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection) { 
 
@@ -533,7 +533,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -543,8 +543,8 @@ namespace Horoscope
 		MainGrid.Children.Add(rphbg);
 		grism = GanNames[(int)PAVK[9]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -554,13 +554,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -569,19 +569,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[8];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection) { 
 
@@ -590,7 +590,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -599,8 +599,8 @@ namespace Horoscope
 		MainGrid.Children.Add(rphbg);
 		grism = YoniNames[(int)PAVK[10]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -610,13 +610,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -625,19 +625,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[9];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection)
 		{
@@ -646,7 +646,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -656,8 +656,8 @@ namespace Horoscope
 		MainGrid.Children.Add(rphbg);
 		grism = NadiNames[(int)PAVK[11]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -667,13 +667,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -682,19 +682,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[10];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection) { 
 
@@ -703,7 +703,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -713,8 +713,8 @@ namespace Horoscope
 		// PlanetNames3 is a separate table from PlanetNames, with its own bounds for PAVK[12].
 		grism = PlanetNames3[(int)PAVK[12]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -724,13 +724,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -739,19 +739,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[11];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection) { 
 
@@ -760,7 +760,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -771,8 +771,8 @@ namespace Horoscope
 		// length.
 		grism = SignNames2[(int)PAVK[13]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -782,13 +782,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		
 		MainGrid.Children.Add(rphbg);
@@ -798,19 +798,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[12];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection) { 
 
@@ -819,7 +819,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -829,8 +829,8 @@ namespace Horoscope
 		MainGrid.Children.Add(rphbg);
 		grism = VargaNames[(int)PAVK[14]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -840,13 +840,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -855,19 +855,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[13];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection)
 		{
@@ -876,7 +876,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -886,8 +886,8 @@ namespace Horoscope
 		MainGrid.Children.Add(rphbg);
 		grism = YunjaNames[(int)PAVK[15]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -897,13 +897,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		
 		MainGrid.Children.Add(rphbg);
@@ -913,19 +913,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[14];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection) { 
 
@@ -934,7 +934,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -943,8 +943,8 @@ namespace Horoscope
 		MainGrid.Children.Add(rphbg);
 		grism = HansakNames[(int)PAVK[16]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -954,13 +954,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -969,19 +969,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[15];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection) { 
 
@@ -990,7 +990,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -1010,8 +1010,8 @@ namespace Horoscope
 			grism = AlphabetNames[(int)PAVK[17]] + Separator + AlphabetNamesFemale[(int)PAVK[17]];
 		}
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -1021,13 +1021,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -1036,19 +1036,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[16];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection) { 
 
@@ -1057,7 +1057,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -1067,8 +1067,8 @@ namespace Horoscope
 		// Both halves of this row are looked up in PayaNames, using PAVK[18] and PAVK[19].
 		grism = PayaNames[(int)PAVK[18]] + " " + Separator + " " + PayaNames[(int)PAVK[19]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -1078,13 +1078,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 
@@ -1093,19 +1093,19 @@ namespace Horoscope
 		rphbg = new TextBlock();
 		// Add Text to Label
 		rphbg.FontSize = LabelFontSize;
-		rphbg.FontFamily = Fonts.TextFamily03;
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle03);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle03);
+		rphbg.FontFamily = Fonts.LabelFamily;
+		rphbg.FontWeight = GetFontWeight(Fonts.LabelStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.LabelStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
-		rphbg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		rphbg.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		Grid.SetRow(rphbg, min_prn_row);
 		Grid.SetColumn(rphbg, 0);
 		cdde = new Run();
 
 		cdde.Text = HeaderTexts[17];
-		cdde.FontFamily = Fonts.TextFamily03;
+		cdde.FontFamily = Fonts.LabelFamily;
 		rphbg.Inlines.Add(cdde);
 		if (!Collection) { 
 
@@ -1114,7 +1114,7 @@ namespace Horoscope
 			LNx1.Width = 125 * zoomValue;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			LNx1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			LNx1.VerticalAlignment = VerticalAlignment.Center;
 			LNx1.Margin = new Thickness(3, 0, 1, 0);
@@ -1126,8 +1126,8 @@ namespace Horoscope
 		// same bounds.
 		grism = SignNames[(int)PAVK[20]];
 		rphbg = new TextBlock();
-		rphbg.FontWeight = GetFontWeight(Fonts.TextStyle05);
-		rphbg.FontStyle = GetFontStyle(Fonts.TextStyle05);
+		rphbg.FontWeight = GetFontWeight(Fonts.ValueStyle);
+		rphbg.FontStyle = GetFontStyle(Fonts.ValueStyle);
 		rphbg.HorizontalAlignment = HorizontalAlignment.Left;
 		rphbg.Margin = new Thickness(LabelMargin, 0, 0, 0);
 		rphbg.VerticalAlignment = VerticalAlignment.Center;
@@ -1137,13 +1137,13 @@ namespace Horoscope
 		cdde.FontFamily = Fonts.SymbolFamily;
 		cdde.FontSize = CellFontSize;
 		cdde.Text = ": ";
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 		rphbg.Inlines.Add(cdde);
 		cdde = new Run();
-		cdde.FontFamily = Fonts.TextFamily05;
+		cdde.FontFamily = Fonts.ValueFamily;
 		cdde.FontSize = SmallFontSize2;
 		cdde.Text = grism;
-		cdde.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+		cdde.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 		rphbg.Inlines.Add(cdde);
 		MainGrid.Children.Add(rphbg);
 		LNx1 = new Border();
@@ -1152,8 +1152,8 @@ namespace Horoscope
 		if (Collection)
 		{
 			LNx1.BorderThickness = new Thickness(1, 1, 1, 1);
-			LNx1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-			LNx1.CornerRadius = new CornerRadius(BorderRadius);
+			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+			LNx1.CornerRadius = new CornerRadius(CornerSize);
 		}
 		// Rules are added only after all 17 rows exist. With min_prn_row at 16, AddVerticalRules
 		// receives 17 and AddRangeRowRules receives 16.

@@ -20,7 +20,7 @@ namespace Horoscope
 
             // The smaller of the two scale factors is used, so the fonts shrink with whichever
             // page dimension is tighter.
-            double scale_size = paddingUnit > MarginUnit ? MarginUnit : paddingUnit;
+            double scale_size = paddingUnit > scaleY ? scaleY : paddingUnit;
 
             // Types 0 and 11 share the same font sizes. Every other type gets larger small and
             // cell fonts, and TitleFontSize2 is based on akty instead of BaseSize.
@@ -41,7 +41,7 @@ namespace Horoscope
 
             CalculationHelpers formatter = new CalculationHelpers();
             Grid mainGrid = new Grid();
-            mainGrid.Width = w * WidthScale;
+            mainGrid.Width = w * alci;
             mainGrid.Height = h * HeightScale;
             // Column 0 is a narrow 40-unit column for the minute labels. Columns 1 to 6 are 100
             // units each and hold four hours apiece.
@@ -77,7 +77,7 @@ namespace Horoscope
             FixedPageGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox G = new Viewbox();
             FixedPageGrid.Margin = new Thickness(leftMargin, topMargin, right, bottom);
-            FixedPageGrid.Width = w * WidthScale;
+            FixedPageGrid.Width = w * alci;
             FixedPageGrid.Height = h * HeightScale;
             FixedPageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(G, 0);
@@ -157,9 +157,9 @@ namespace Horoscope
                 mainGrid.RowDefinitions.Add(new RowDefinition()); TotalRows++;
                 // The two address rows get a fixed height. The rows added later have no height
                 // set, so they use the default star sizing and share the remaining height equally.
-                mainGrid.RowDefinitions[TotalRows].Height = new GridLength(16 * MarginUnit);
+                mainGrid.RowDefinitions[TotalRows].Height = new GridLength(16 * scaleY);
                 mainGrid.RowDefinitions.Add(new RowDefinition()); TotalRows++;
-                mainGrid.RowDefinitions[TotalRows].Height = new GridLength(16 * MarginUnit);
+                mainGrid.RowDefinitions[TotalRows].Height = new GridLength(16 * scaleY);
                 //------------------------------------------
                 //     Second Heading Block of 2 rows
                 T = new TextBlock();
@@ -172,7 +172,7 @@ namespace Horoscope
                 T.VerticalAlignment = VerticalAlignment.Center;
                 Run R = new Run();
                 // Element 7 of the expanded template is the label that precedes the latitude.
-                R.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[k];
+                R.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[k];
                 R.FontFamily = Fonts.TextFamily11;
                 R.FontSize = TitleFontSize2;
                 R.FontWeight = FontWeights.Bold;
@@ -189,7 +189,7 @@ namespace Horoscope
                 R.FontWeight = FontWeights.Bold;
                 T.Inlines.Add(R);
                 R = new Run();
-                R.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                R.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 R.FontFamily = Fonts.TextFamily11;
                 R.FontSize = TitleFontSize2;
                 R.FontWeight = FontWeights.Bold;
@@ -225,7 +225,7 @@ namespace Horoscope
                 // The rule is drawn only on the top edge, with the border aligned to the bottom of
                 // the row.
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -259,7 +259,7 @@ namespace Horoscope
                 T.HorizontalAlignment = HorizontalAlignment.Center;
                 T.VerticalAlignment = VerticalAlignment.Center;
 
-                T.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                T.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 mainGrid.Children.Add(T);
 
                 SetClass TempSet = new SetClass();
@@ -335,7 +335,7 @@ namespace Horoscope
                         // Each hour row gets two full-width rules, one at its top and one at its
                         // bottom, which brackets the hour label.
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
+                        border.CornerRadius = new CornerRadius(albg);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Top;
@@ -346,7 +346,7 @@ namespace Horoscope
                         //----------border------------------------
                         border = new Border();
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
+                        border.CornerRadius = new CornerRadius(albg);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -512,7 +512,7 @@ namespace Horoscope
             //----------------
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -524,7 +524,7 @@ namespace Horoscope
             mainGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -536,7 +536,7 @@ namespace Horoscope
 
             // When albc is false, rules are drawn only at the sides. When it is true, the whole
             // table is framed by BorderFixedPageGrid instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -561,11 +561,11 @@ namespace Horoscope
             //--
             Border BorderFixedPageGrid = new Border();
 
-            if (BordersEnabled)
+            if (albc)
             {
                 BorderFixedPageGrid.BorderThickness = new Thickness(1, 1, 1, 1);
                 BorderFixedPageGrid.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                BorderFixedPageGrid.CornerRadius = new CornerRadius(BorderRadius);
+                BorderFixedPageGrid.CornerRadius = new CornerRadius(albg);
             }
             
             // The rule helpers below count their row positions from this row.

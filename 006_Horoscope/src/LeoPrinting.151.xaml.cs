@@ -203,7 +203,7 @@ namespace Horoscope
 
 				
 				Run infolbl = new Run();
-				infolbl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+				infolbl.Text = GlobalState.ExpandTemplateSegments(rm.GetString("lBirthDetails"), ref rm)[7];
 				infolbl.FontFamily = Fonts.TextFamily11;
 				infolbl.FontSize = TitleFontSize2;
 				infolbl.FontWeight = FontWeights.Bold;
@@ -227,7 +227,7 @@ namespace Horoscope
 				Run infomsg2 = new Run();
 				// Reads the direction of whichever set is active at this point, which comes before
 				// ActiveSet is replaced further down.
-				infomsg2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+				infomsg2.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
 				infomsg2.FontFamily = Fonts.TextFamily11;
 				infomsg2.FontSize = TitleFontSize2;
 				infomsg2.FontWeight = FontWeights.Bold;
@@ -301,7 +301,7 @@ namespace Horoscope
 				Grid.SetColumn(blkinfo,0);
 				blkinfo.HorizontalAlignment = HorizontalAlignment.Center;
 				blkinfo.VerticalAlignment = VerticalAlignment.Center;
-				blkinfo.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+				blkinfo.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PanchHMS"), ref rm)[1];
 				grdinfo.Children.Add(blkinfo);
 				
 				SetClass obj1= new SetClass();

@@ -29,14 +29,14 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            ComputeScale(wPr, hPr);
+            amrt(wPr, hPr);
 
-            double ML = ScaleHorizontal(bp);
-            double MT = ScaleVertical(tp);
+            double ML = amrx(bp);
+            double MT = amry(tp);
             // The smaller of the two scale factors drives all font sizes, so text fits both
             // dimensions. For example, alck 1.2 and alcl 0.9 give 0.9.
-            double scFact = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scFact = MarginUnit;
+            double scFact = alck;
+            if (alck > alcl) scFact = alcl;
 
             // Types 0 and 11 share the second set of sizes. Only type 0 gets the English text
             // below.
@@ -62,33 +62,33 @@ namespace Horoscope
             // Set Default Grid
 
             System.Windows.Controls.Grid grid1 = new System.Windows.Controls.Grid();
-            grid1.Width = wPr * WidthScale;
+            grid1.Width = wPr * alci;
             grid1.Height = hPr * HeightScale;
             // Set Default 7 Col
 
             System.Windows.Controls.ColumnDefinition objCol = new System.Windows.Controls.ColumnDefinition();
             // Column 0 (40 units) holds the ten-minute labels. Columns 1–6 (100 units each) hold
             // one group of four hours each. All widths scale with alck.
-            objCol.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(40 * alck);
             grid1.ColumnDefinitions.Add(objCol);
 
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * alck);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * alck);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * alck);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * alck);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * alck);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * alck);
             grid1.ColumnDefinitions.Add(objCol);
 
             TextBlock objTxt;
@@ -104,7 +104,7 @@ namespace Horoscope
             Viewbox vbar = new Viewbox();
             // Left and top margins go through amrx and amry. Right and bottom use the raw values.
             prPage.Margin = new Thickness(ML, MT, brPr, bt);
-            prPage.Width = wPr * WidthScale;
+            prPage.Width = wPr * alci;
             prPage.Height = hPr * HeightScale;
             prPage.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vbar, 0);
@@ -181,10 +181,10 @@ namespace Horoscope
 			{
                 grid1.RowDefinitions.Add(new RowDefinition());
                 i+=1;
-				grid1.RowDefinitions[i].Height = new GridLength(16*MarginUnit);
+				grid1.RowDefinitions[i].Height = new GridLength(16*alcl);
                 grid1.RowDefinitions.Add(new RowDefinition());
                 i+=1;
-				grid1.RowDefinitions[i].Height = new GridLength(16*MarginUnit);
+				grid1.RowDefinitions[i].Height = new GridLength(16*alcl);
 
                 objTxt = new TextBlock();
                 objTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -196,7 +196,7 @@ namespace Horoscope
                 objTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				
 				Run arvm=new System.Windows.Documents.Run();
-                arvm.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                arvm.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
                 arvm.FontFamily = Fonts.TextFamily11;
                 arvm.FontSize = TitleFontSize2;
                 arvm.FontWeight = FontWeights.Bold;
@@ -217,7 +217,7 @@ namespace Horoscope
                 arvm.FontWeight = FontWeights.Bold;
 				objTxt.Inlines.Add(arvm);
                 arvm = new System.Windows.Documents.Run();
-                arvm.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                arvm.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 arvm.FontFamily = Fonts.TextFamily11;
                 arvm.FontSize = TitleFontSize2;
 				arvm.FontWeight =FontWeights.Bold;
@@ -253,7 +253,7 @@ namespace Horoscope
                 objBor = new System.Windows.Controls.Border();
                 // A thin rule under the latitude heading separates it from the table.
                 objBor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                objBor.CornerRadius = new CornerRadius(BorderRadius);
+                objBor.CornerRadius = new CornerRadius(albg);
                 objBor.BorderBrush = new SolidColorBrush (GlobalState.DefaultScheme.ThemeColor31);
                 objBor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 objBor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -283,7 +283,7 @@ namespace Horoscope
                 Grid.SetColumn(objTxt, 0);
                 objTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 objTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				objTxt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+				objTxt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
 				grid1.Children.Add(objTxt);
 
                 ST = new SetClass();
@@ -359,7 +359,7 @@ namespace Horoscope
                         // the ten-minute rows.
                         objBor = new System.Windows.Controls.Border();
                         objBor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        objBor.CornerRadius = new CornerRadius(BorderRadius);
+                        objBor.CornerRadius = new CornerRadius(albg);
                         objBor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         objBor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         objBor.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -370,7 +370,7 @@ namespace Horoscope
 
                         objBor = new System.Windows.Controls.Border();
                         objBor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        objBor.CornerRadius = new CornerRadius(BorderRadius);
+                        objBor.CornerRadius = new CornerRadius(albg);
                         objBor.BorderBrush = new SolidColorBrush (GlobalState.DefaultScheme.ThemeColor31);
                         objBor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         objBor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -525,7 +525,7 @@ namespace Horoscope
              }
             objBor = new System.Windows.Controls.Border();
             objBor.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            objBor.CornerRadius = new CornerRadius(BorderRadius);
+            objBor.CornerRadius = new CornerRadius(albg);
             objBor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             objBor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             objBor.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -538,7 +538,7 @@ namespace Horoscope
 
             objBor = new System.Windows.Controls.Border();
             objBor.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            objBor.CornerRadius = new CornerRadius(BorderRadius);
+            objBor.CornerRadius = new CornerRadius(albg);
             objBor.BorderBrush = new SolidColorBrush (GlobalState.DefaultScheme.ThemeColor31);
             objBor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             objBor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -549,7 +549,7 @@ namespace Horoscope
 
             // Without the frame, two side borders outline the table from the latitude heading
             // down.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 objBor = new System.Windows.Controls.Border();
                 objBor.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -574,11 +574,11 @@ namespace Horoscope
             // With albc the outer border draws a 1-unit frame with rounded corners. Otherwise it
             // keeps zero thickness and only wraps the grid.
             objBor = new System.Windows.Controls.Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 objBor.BorderThickness = new Thickness(1, 1, 1, 1);
                 objBor.BorderBrush = new SolidColorBrush (GlobalState.DefaultScheme.ThemeColor31);
-                objBor.CornerRadius = new CornerRadius(BorderRadius);
+                objBor.CornerRadius = new CornerRadius(albg);
             }
             int sM = 9;
 

@@ -15,16 +15,16 @@ namespace Horoscope
 			double bottomMargin = bottom;
 			StartPage();
 			this.BaseOffset = 0;
-			this.ComputeScale(width, height);
-			double leftMargin = this.ScaleHorizontal(leftOffset);
-			double topMargin = this.ScaleVertical(top);
+			this.InitializeScale(width, height);
+			double leftMargin = this.ToPageX(leftOffset);
+			double topMargin = this.ToPageY(top);
 			double scale = this.paddingUnit;
 			// Fonts use the smaller of the horizontal and row scales so text fits both ways. With
 			// paddingUnit 1.2, RowScale 0.9, BaseSize 8 and Padding 0, ChartType 0 gets
 			// CellFontSize (8+3)*0.9 = 9.9, which the cast cuts to 9.
-			if (this.paddingUnit > this.MarginUnit)
+			if (this.paddingUnit > this.RowScale)
 			{
-				scale = this.MarginUnit;
+				scale = this.RowScale;
 			}
 			// ChartType 0 and 11 share one set of sizes, and every other value uses the first
 			// branch.
@@ -170,12 +170,12 @@ namespace Horoscope
 				rowIndex++;
 				// The two header rows get a fixed height. Every other row keeps the default star
 				// height and shares what is left equally.
-				table.RowDefinitions[rowIndex].Height = new GridLength(16.0 * this.MarginUnit);
+				table.RowDefinitions[rowIndex].Height = new GridLength(16.0 * this.RowScale);
 
 				rowDefinition = new RowDefinition();
 				table.RowDefinitions.Add(rowDefinition);
 				rowIndex++;
-				table.RowDefinitions[rowIndex].Height = new GridLength(16.0 * this.MarginUnit);
+				table.RowDefinitions[rowIndex].Height = new GridLength(16.0 * this.RowScale);
 
 				textBlock = new TextBlock();
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -242,7 +242,7 @@ namespace Horoscope
 				table.Children.Add(textBlock);
 				border = new Border();
 				border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-				border.CornerRadius = new CornerRadius(LeoPrinting.CornerSize);
+				border.CornerRadius = new CornerRadius(CornerSize);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -335,7 +335,7 @@ namespace Horoscope
 						table.Children.Add(textBlock);
 						border = new Border();
 						border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-						border.CornerRadius = new CornerRadius(LeoPrinting.CornerSize);
+						border.CornerRadius = new CornerRadius(CornerSize);
 						border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						border.HorizontalAlignment = HorizontalAlignment.Stretch;
 						border.VerticalAlignment = VerticalAlignment.Top;
@@ -345,7 +345,7 @@ namespace Horoscope
 						table.Children.Add(border);
 						border = new Border();
 						border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-						border.CornerRadius = new CornerRadius(LeoPrinting.CornerSize);
+						border.CornerRadius = new CornerRadius(CornerSize);
 						border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						border.HorizontalAlignment = HorizontalAlignment.Stretch;
 						border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -500,7 +500,7 @@ namespace Horoscope
 			}
 			border = new Border();
 			border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-			border.CornerRadius = new CornerRadius(LeoPrinting.CornerSize);
+			border.CornerRadius = new CornerRadius(CornerSize);
 			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			border.VerticalAlignment = VerticalAlignment.Top;
@@ -512,7 +512,7 @@ namespace Horoscope
 			table.Children.Add(border);
 			border = new Border();
 			border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-			border.CornerRadius = new CornerRadius(LeoPrinting.CornerSize);
+			border.CornerRadius = new CornerRadius(CornerSize);
 			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -548,7 +548,7 @@ namespace Horoscope
 			{
 				child.BorderThickness = new Thickness(1.0);
 				child.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				child.CornerRadius = new CornerRadius(LeoPrinting.CornerSize);
+				child.CornerRadius = new CornerRadius(CornerSize);
 			}
 			ruleRow = 9;
 			this.AddVerticalRules(ref table, 4, rowIndex + 1, ruleRow);

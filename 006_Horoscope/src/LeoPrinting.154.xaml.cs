@@ -20,7 +20,7 @@ namespace Horoscope
 
 
             BaseOffset = 0;
-            ComputeScale(fWidth, fHeight);
+            SetScale(fWidth, fHeight);
             var ctTop = TopMargin(iTop);
             var ctLeft = LeftMargin(yb);
             // Fonts scale by the smaller of the two axis scales so text fits in both width and
@@ -183,7 +183,7 @@ namespace Horoscope
                 Run run2 = new Run();
                 // Element 7 of the expanded lBirthDetails template is used as the latitude label.
                 // The template must have at least 8 segments.
-                run2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                run2.Text = GlobalState.ExpandTemplateSegments(objResManager.GetString("lBirthDetails"), ref objResManager)[7];
                 run2.FontFamily = Fonts.TextFamily11;
                 run2.FontSize = TitleFontSize2;
                 run2.FontWeight = FontWeights.Bold;
@@ -204,7 +204,7 @@ namespace Horoscope
                 txtblock.Inlines.Add(run2);
 
                 run2 = new Run();
-                run2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                run2.Text = GlobalState.ExpandTemplateSegments(objResManager.GetString("DirectionLabelsFullNm"), ref objResManager)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 run2.FontFamily = Fonts.TextFamily11;
                 run2.FontSize = TitleFontSize2;
                 run2.FontWeight = FontWeights.Bold;
@@ -271,7 +271,7 @@ namespace Horoscope
                 txtblock.HorizontalAlignment = HorizontalAlignment.Center;
                 txtblock.VerticalAlignment = VerticalAlignment.Center;
                 // Segment 1 of the PanchHMS template labels the minute column header.
-                txtblock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                txtblock.Text = GlobalState.ExpandTemplateSegments(objResManager.GetString("PanchHMS"), ref objResManager)[1];
                 root.Children.Add(txtblock);
 
                 objSetClass = new SetClass();

@@ -41,7 +41,7 @@ namespace Horoscope
             // ways. Example: paddingUnit 1.2, RowScale 0.9, BaseSize 10, Padding 0 gives
             // CellFontSize (10+3)×0.9 = 11.7, truncated to 11.
             double min = paddingUnit;
-            if (paddingUnit > MarginUnit) min = MarginUnit;
+            if (paddingUnit > RowScale) min = RowScale;
             // ChartType 0 and 11 share these sizes. Every other chart type uses the other set.
             if (ChartType != 0 && ChartType != 11)
             {
@@ -172,11 +172,11 @@ namespace Horoscope
             {
                 CntGrd.RowDefinitions.Add(new RowDefinition());
                 AdjR++;
-                CntGrd.RowDefinitions[AdjR].Height = new GridLength(16.0 * MarginUnit);
+                CntGrd.RowDefinitions[AdjR].Height = new GridLength(16.0 * RowScale);
 
                 CntGrd.RowDefinitions.Add(new RowDefinition());
                 AdjR++;
-                CntGrd.RowDefinitions[AdjR].Height = new GridLength(16.0 * MarginUnit);
+                CntGrd.RowDefinitions[AdjR].Height = new GridLength(16.0 * RowScale);
 
                 TextBlock RepTtl = new TextBlock();
                 RepTtl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -188,7 +188,7 @@ namespace Horoscope
                 RepTtl.VerticalAlignment = VerticalAlignment.Center;
 
                 Run TtlRn = new Run();
-                TtlRn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                TtlRn.Text = GlobalState.ExpandTemplateSegments(RS.GetString("lBirthDetails"), ref RS)[7];
                 TtlRn.FontFamily = Fonts.TextFamily11;
                 TtlRn.FontSize = TitleFontSize2;
                 TtlRn.FontWeight = FontWeights.Bold;
@@ -207,7 +207,7 @@ namespace Horoscope
                 TtlRn = new Run();
                 // This reads ActiveSet before the sample set is installed below, so the direction
                 // label comes from whichever set was active when printing started.
-                TtlRn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                TtlRn.Text = GlobalState.ExpandTemplateSegments(RS.GetString("DirectionLabelsFullNm"), ref RS)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
 
                 TtlRn.FontFamily = Fonts.TextFamily11;
                 TtlRn.FontSize = TitleFontSize2;
@@ -274,7 +274,7 @@ namespace Horoscope
                 ItmTxt.HorizontalAlignment = HorizontalAlignment.Center;
                 ItmTxt.VerticalAlignment = VerticalAlignment.Center;
 
-                ItmTxt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                ItmTxt.Text = GlobalState.ExpandTemplateSegments(RS.GetString("PanchHMS"), ref RS)[1];
                 CntGrd.Children.Add(ItmTxt);
 
                 // The sample set uses a fixed date, midnight, and longitude and zone of 82:30E.

@@ -26,7 +26,7 @@ namespace Horoscope
             double bottomValue = bottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
+            SetPageSize(width, height);
             
             // Only the left and top margins pass through the scaling helpers; right and bottom are
             // used as given.
@@ -38,9 +38,9 @@ namespace Horoscope
             // truncated to int; for example, (9 + 5 + 0) × 0.95 = 13.3 becomes 13.
             double scale = paddingUnit;
             
-            if ((paddingUnit > MarginUnit))
+            if ((paddingUnit > RowScale))
             {
-                scale = MarginUnit;
+                scale = RowScale;
             }
             
             // Types 0 and 11 take the sizes in the else branch, and every other type takes this
@@ -212,7 +212,7 @@ namespace Horoscope
             text.FontSize = TitleFontSize;
             text.FontFamily = Fonts.TextFamily08;
             text.FontWeight = FontWeights.Bold;
-            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, (row - 1));
             Grid.SetRowSpan(text, 2);
             Grid.SetColumn(text, 0);
@@ -245,12 +245,12 @@ namespace Horoscope
                 // data rows start right after them.
                 table.RowDefinitions.Add(new RowDefinition());
                 row = (row + 1);
-                table.RowDefinitions[row].Height = new GridLength((16 * MarginUnit));
+                table.RowDefinitions[row].Height = new GridLength((16 * RowScale));
                 table.RowDefinitions.Add(new RowDefinition());
                 row = (row + 1);
-                table.RowDefinitions[row].Height = new GridLength((16 * MarginUnit));
+                table.RowDefinitions[row].Height = new GridLength((16 * RowScale));
                 text = new TextBlock();
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, (row - 1));
                 Grid.SetRowSpan(text, 2);
                 Grid.SetColumn(text, 0);
@@ -259,7 +259,7 @@ namespace Horoscope
                 text.VerticalAlignment = VerticalAlignment.Center;
                 run = new Run();
                 // Index 7 requires the split resource to have at least eight parts.
-                run.Text = GlobalState.ExpandTemplateSegments(StringResources.GetString("lBirthDetails"), ref StringResources)[7];
+                run.Text = ChartData.SplitResourceText(StringResources.GetString("lBirthDetails"), ref StringResources)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -281,7 +281,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 text.Inlines.Add(run);
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[((int)(DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)))];
+                run.Text = ChartData.SplitResourceText(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[((int)(DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)))];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -317,8 +317,8 @@ namespace Horoscope
                 // Thin 0.25 rule under the latitude line.
                 border = new Border();
                 border.BorderThickness = new Thickness(0, .25, 0, 0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, row);
@@ -342,13 +342,13 @@ namespace Horoscope
                 text.FontSize = SmallFontSize2;
                 text.FontFamily = Fonts.TextFamily06;
                 text.FontWeight = FontWeights.Bold;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
                 // Index 1 requires at least two parts.
-                text.Text = GlobalState.ExpandTemplateSegments(StringResources.GetString("PanchHMS"), ref StringResources)[1];
+                text.Text = ChartData.SplitResourceText(StringResources.GetString("PanchHMS"), ref StringResources)[1];
                 table.Children.Add(text);
                 // A fresh set for each latitude, with every field filled before it becomes active.
                 setClass = new DallaRa.SetClass();
@@ -388,7 +388,7 @@ namespace Horoscope
                     for (block = 0; (block < 4); block = (block + 1))
                     {
                         text = new TextBlock();
-                        text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         Grid.SetRow(text, row);
                         Grid.SetColumn(text, columnIndex);
                         text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -414,8 +414,8 @@ namespace Horoscope
                         // table width.
                         border = new Border();
                         border.BorderThickness = new Thickness(0, .25, 0, 0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
-                        border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                        border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Top;
                         Grid.SetRow(border, row);
@@ -424,8 +424,8 @@ namespace Horoscope
                         table.Children.Add(border);
                         border = new Border();
                         border.BorderThickness = new Thickness(0, .25, 0, 0);
-                        border.CornerRadius = new CornerRadius(BorderRadius);
-                        border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        border.CornerRadius = new CornerRadius(BorderCornerRadius);
+                        border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Bottom;
                         Grid.SetRow(border, row);
@@ -440,7 +440,7 @@ namespace Horoscope
                             text = new TextBlock();
                             text.FontSize = CellFontSize;
                             text.FontFamily = Fonts.TextFamily25;
-                            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(text, row);
                             Grid.SetColumn(text, hourColumn);
                             text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -475,7 +475,7 @@ namespace Horoscope
                         else
                         {
                             text = new TextBlock();
-                            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(text, row);
                             Grid.SetColumn(text, hourColumn);
                             text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -520,7 +520,7 @@ namespace Horoscope
                                 text = new TextBlock();
                                 text.FontSize = CellFontSize;
                                 text.FontFamily = Fonts.TextFamily25;
-                                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                                text.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                                 Grid.SetRow(text, row);
                                 Grid.SetColumn(text, 0);
                                 text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -537,7 +537,7 @@ namespace Horoscope
                             text = new TextBlock();
                             text.FontSize = CellFontSize;
                             text.FontFamily = Fonts.TextFamily25;
-                            text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             Grid.SetRow(text, row);
                             Grid.SetColumn(text, columnIndex);
                             text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -553,7 +553,7 @@ namespace Horoscope
                     {
                         border = new Border();
                         border.BorderThickness = new Thickness(.25, 0, 0, 0);
-                        border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         border.HorizontalAlignment = HorizontalAlignment.Right;
                         border.VerticalAlignment = VerticalAlignment.Stretch;
                         Grid.SetRow(border, firstDataRow);
@@ -563,7 +563,7 @@ namespace Horoscope
                     }
                     border = new Border();
                     border.BorderThickness = new Thickness(.25, 0, 0, 0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Right;
                     border.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(border, firstDataRow);
@@ -577,8 +577,8 @@ namespace Horoscope
             // title, and the next closes the bottom after the last data row.
             border = new Border();
             border.BorderThickness = new Thickness(0, .5, 0, 0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(BorderCornerRadius);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(border, 2);
@@ -587,8 +587,8 @@ namespace Horoscope
             table.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, .5, 0, .5);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(BorderCornerRadius);
+            border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, (row + 1));
@@ -597,11 +597,11 @@ namespace Horoscope
             table.Children.Add(border);
             // Without the outer frame, these side lines take the place of its left and right
             // edges.
-            if ((!BordersEnabled))
+            if ((!ShowFrame))
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(.5, 0, .5, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Left;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 2);
@@ -610,7 +610,7 @@ namespace Horoscope
                 table.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(.5, 0, .5, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 2);
@@ -621,11 +621,11 @@ namespace Horoscope
             // The frame always wraps the table. With ShowFrame off it keeps the default zero
             // thickness and only serves as a container.
             frame = new Border();
-            if (BordersEnabled)
+            if (ShowFrame)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
             ruleRow = 9;
             AddVerticalRules(ref table, 4, (row + 1), ruleRow);

@@ -132,7 +132,7 @@ namespace Horoscope
             txtMainTitle.FontSize = TitleFontSize;
             txtMainTitle.FontFamily = Fonts.TextFamily08;
             txtMainTitle.FontWeight = FontWeights.Bold;
-            txtMainTitle.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txtMainTitle.Foreground = (Brush)new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // With intzRow at 1, the title spans rows 0 and 1 across all seven columns.
             Grid.SetRow(txtMainTitle, intzRow - 1);
             Grid.SetRowSpan(txtMainTitle, 2);
@@ -181,7 +181,7 @@ namespace Horoscope
                 gridTable.RowDefinitions[intzRow].Height = new GridLength(16 * FontRatio);
 
                 txtTemp = new TextBlock();
-                txtTemp.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txtTemp.Foreground = (Brush)new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(txtTemp, intzRow - 1);
                 Grid.SetRowSpan(txtTemp, 2);
                 Grid.SetColumn(txtTemp, 0);
@@ -192,7 +192,7 @@ namespace Horoscope
                 runTemp = new Run();
                 // The split resource text must yield at least eight entries. PanchHMS, used
                 // further down, must yield at least two.
-                runTemp.Text = (GlobalState.ExpandTemplateSegments(StringResources.GetString("lBirthDetails"), ref StringResources))[7];
+                runTemp.Text = (ChartData.SplitResourceText(StringResources.GetString("lBirthDetails"), ref StringResources))[7];
                 runTemp.FontFamily = Fonts.TextFamily11;
                 runTemp.FontSize = TitleFontSize2;
                 runTemp.FontWeight = System.Windows.FontWeights.Bold;
@@ -217,7 +217,7 @@ namespace Horoscope
                 txtTemp.Inlines.Add(runTemp);
 
                 runTemp = new Run();
-                runTemp.Text = GlobalState.ExpandTemplateSegments(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                runTemp.Text = ChartData.SplitResourceText(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 runTemp.FontFamily = Fonts.TextFamily11;
                 runTemp.FontSize = TitleFontSize2;
                 runTemp.FontWeight = System.Windows.FontWeights.Bold;
@@ -258,7 +258,7 @@ namespace Horoscope
 
                 borderTemp.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 borderTemp.CornerRadius = new CornerRadius(BorderRadius);
-                borderTemp.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                borderTemp.BorderBrush = (Brush)new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 borderTemp.HorizontalAlignment = HorizontalAlignment.Stretch;
                 borderTemp.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(borderTemp, intzRow);
@@ -282,12 +282,12 @@ namespace Horoscope
                 txtTemp.FontSize = SmallFontSize2;
                 txtTemp.FontFamily = Fonts.TextFamily06;
                 txtTemp.FontWeight = System.Windows.FontWeights.Bold;
-                txtTemp.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txtTemp.Foreground = (Brush)new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(txtTemp, intzRow);
                 Grid.SetColumn(txtTemp, 0);
                 txtTemp.HorizontalAlignment = HorizontalAlignment.Center;
                 txtTemp.VerticalAlignment = VerticalAlignment.Center;
-                txtTemp.Text = (GlobalState.ExpandTemplateSegments(StringResources.GetString("PanchHMS"), ref StringResources))[1];
+                txtTemp.Text = (ChartData.SplitResourceText(StringResources.GetString("PanchHMS"), ref StringResources))[1];
                 gridTable.Children.Add(txtTemp);
 
                 setOneTemp = new SetClass();
@@ -327,7 +327,7 @@ namespace Horoscope
                     for (int rSh = 0; rSh < 4; rSh++)
                     {
                         txtTemp = new TextBlock();
-                        txtTemp.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        txtTemp.Foreground = (Brush)new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         Grid.SetRow(txtTemp, intzRow);
                         Grid.SetColumn(txtTemp, intRaCounter);
                         txtTemp.HorizontalAlignment = HorizontalAlignment.Center;
@@ -360,7 +360,7 @@ namespace Horoscope
 
                         borderTemp1.BorderThickness = new Thickness(0, 0.25, 0, 0);
                         borderTemp1.CornerRadius = new CornerRadius(BorderRadius);
-                        borderTemp1.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        borderTemp1.BorderBrush = (Brush)new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         borderTemp1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         borderTemp1.VerticalAlignment = VerticalAlignment.Top;
                         Grid.SetRow(borderTemp1, intzRow);
@@ -372,7 +372,7 @@ namespace Horoscope
 
                         borderTemp1.BorderThickness = new Thickness(0, 0.25, 0, 0);
                         borderTemp1.CornerRadius = new CornerRadius(BorderRadius);
-                        borderTemp1.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        borderTemp1.BorderBrush = (Brush)new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         borderTemp1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         borderTemp1.VerticalAlignment = VerticalAlignment.Bottom;
                         Grid.SetRow(borderTemp1, intzRow);
@@ -390,7 +390,7 @@ namespace Horoscope
                             txtTemp = new TextBlock();
                             txtTemp.FontSize = CellFontSize;
                             txtTemp.FontFamily = Fonts.TextFamily25;
-                            txtTemp.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            txtTemp.Foreground = (Brush)new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(txtTemp, intzRow);
                             Grid.SetColumn(txtTemp, intRaCounter);
                             txtTemp.HorizontalAlignment = HorizontalAlignment.Center;
@@ -429,7 +429,7 @@ namespace Horoscope
                         else
                         {
                             txtTemp = new TextBlock();
-                            txtTemp.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            txtTemp.Foreground = (Brush)new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(txtTemp, intzRow);
                             Grid.SetColumn(txtTemp, intRaCounter);
                             txtTemp.HorizontalAlignment = HorizontalAlignment.Center;
@@ -482,7 +482,7 @@ namespace Horoscope
                                 txtTemp = new TextBlock();
                                 txtTemp.FontSize = CellFontSize;
                                 txtTemp.FontFamily = Fonts.TextFamily25;
-                                txtTemp.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                                txtTemp.Foreground = (Brush)new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                                 Grid.SetRow(txtTemp, intzRow);
                                 Grid.SetColumn(txtTemp, 0);
                                 txtTemp.HorizontalAlignment = HorizontalAlignment.Center;
@@ -501,7 +501,7 @@ namespace Horoscope
                             txtTemp = new TextBlock();
                             txtTemp.FontSize = CellFontSize;
                             txtTemp.FontFamily = Fonts.TextFamily25;
-                            txtTemp.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            txtTemp.Foreground = (Brush)new SolidColorBrush(ChartData.ChartColors.TextColor);
                             Grid.SetRow(txtTemp, intzRow);
                             Grid.SetColumn(txtTemp, intRaCounter);
                             txtTemp.HorizontalAlignment = HorizontalAlignment.Center;
@@ -522,7 +522,7 @@ namespace Horoscope
                         Border borderTemp1 = new Border();
 
                         borderTemp1.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                        borderTemp1.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        borderTemp1.BorderBrush = (Brush)new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         borderTemp1.HorizontalAlignment = HorizontalAlignment.Right;
                         borderTemp1.VerticalAlignment = VerticalAlignment.Stretch;
                         Grid.SetRow(borderTemp1, rR);
@@ -536,7 +536,7 @@ namespace Horoscope
                     Border borderTemp2 = new Border();
 
                     borderTemp2.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                    borderTemp2.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    borderTemp2.BorderBrush = (Brush)new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     borderTemp2.HorizontalAlignment = HorizontalAlignment.Right;
                     borderTemp2.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -553,7 +553,7 @@ namespace Horoscope
 
             borderTempT.BorderThickness = new Thickness(0, 0.5, 0, 0);
             borderTempT.CornerRadius = new CornerRadius(BorderRadius);
-            borderTempT.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            borderTempT.BorderBrush = (Brush)new SolidColorBrush(ChartData.ChartColors.BorderColor);
             borderTempT.HorizontalAlignment = HorizontalAlignment.Stretch;
             borderTempT.VerticalAlignment = VerticalAlignment.Top;
 
@@ -568,7 +568,7 @@ namespace Horoscope
 
             borderTempB.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
             borderTempB.CornerRadius = new CornerRadius(BorderRadius);
-            borderTempB.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            borderTempB.BorderBrush = (Brush)new SolidColorBrush(ChartData.ChartColors.BorderColor);
             borderTempB.HorizontalAlignment = HorizontalAlignment.Stretch;
             borderTempB.VerticalAlignment = VerticalAlignment.Bottom;
 
@@ -587,7 +587,7 @@ namespace Horoscope
                 Border borderTempL = new Border();
 
                 borderTempL.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
-                borderTempL.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                borderTempL.BorderBrush = (Brush)new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 borderTempL.HorizontalAlignment = HorizontalAlignment.Left;
                 borderTempL.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -600,7 +600,7 @@ namespace Horoscope
                 Border borderTempR = new Border();
 
                 borderTempR.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
-                borderTempR.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                borderTempR.BorderBrush = (Brush)new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 borderTempR.HorizontalAlignment = HorizontalAlignment.Right;
                 borderTempR.VerticalAlignment = VerticalAlignment.Stretch;
 
@@ -615,7 +615,7 @@ namespace Horoscope
             if (ShowBorder)
             {
                 borderMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                borderMain.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                borderMain.BorderBrush = (Brush)new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 borderMain.CornerRadius = new CornerRadius(BorderRadius);
             }
             int tableColumn = 9;

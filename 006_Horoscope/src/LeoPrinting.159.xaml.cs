@@ -38,14 +38,14 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             ApplyPageSize(width, height);
-            double scaledLeft = ScaleHorizontal(left);
-            double scaledTop = ScaleVertical(top);
+            double scaledLeft = ScaleLeft(left);
+            double scaledTop = ScaleTop(top);
             // Fonts use the smaller of paddingUnit and RowScale, so text grows no faster than the
             // rows that hold it.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > RowScale)
             {
-                scale = MarginUnit;
+                scale = RowScale;
             }
             if (ChartType != 0 && ChartType != 11)
             {
@@ -174,10 +174,10 @@ namespace Horoscope
                 // that is left.
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16.0 * MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16.0 * RowScale);
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16.0 * MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16.0 * RowScale);
                 textBlock = new TextBlock();
                 textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row - 1);

@@ -42,9 +42,9 @@ namespace Horoscope
 			// the text stops growing. For example, with paddingUnit 3 and maxPaddingUnit 2, fonts
 			// scale by 2 while column 0 is 145 × 3 = 435 wide.
 			double scale = this.paddingUnit;
-			if (this.paddingUnit > this.MarginUnit)
+			if (this.paddingUnit > this.maxPaddingUnit)
 			{
-				scale = this.MarginUnit;
+				scale = this.maxPaddingUnit;
 			}
 			// Each size is (base + Padding) × scale, truncated toward zero by the int cast: base
 			// 9, Padding 2 and scale 1.25 give 13.75, stored as 13. A product below 1 becomes 0,
@@ -75,43 +75,43 @@ namespace Horoscope
 			// contain that Minus text, because the second half is read without a check; text after
 			// a second occurrence is dropped. lGhatak needs at least 11 parts and PrnAstroHeader
 			// at least 8.
-			target.HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[7] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[3] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[1]
+			target.HeaderTexts = ChartData.SplitResourceText(ChartData.SplitResourceText(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[7] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[3] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[1]
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[1]
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[1]
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[1]
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[1]
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[1]
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[1]
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[1]
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[1]
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[1]
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[1]
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[0] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[1]
 			{
-				GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
-			}, System.StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[10], ref LanguageStrings2);
+				ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]
+			}, System.StringSplitOptions.None)[1] + ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[10], ref LanguageStrings2);
 			// The table and the container get the same scaled page size.
 			table.Width = width * this.WidthScale;
 			table.Height = height * this.HeightScale;
@@ -157,13 +157,13 @@ namespace Horoscope
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.TitleFontSize2;
-			textBlock.FontFamily = this.Fonts.TextFamily08;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+			textBlock.FontFamily = this.Fonts.TitleFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.TitleStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.TitleStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			// The title has no column span, so it is laid out within the label column only.
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
@@ -173,20 +173,20 @@ namespace Horoscope
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			// The label goes in a Run ahead of the optional leader line, so the line follows the
 			// text on the same line.
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[1];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			border = new System.Windows.Controls.Border();
 			// The leader line is drawn only in the unframed style, where no grid rules separate
@@ -197,7 +197,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -211,8 +211,8 @@ namespace Horoscope
 			valueText = this.FestivalNames[(int)ghatakValues[0]];
 			// The value cell sets no FontSize of its own; each Run carries its own size.
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -224,33 +224,33 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			// Name values use ValueFamily at SmallFontSize2; rows that show numbers use
 			// NumberFamily at CellFontSize instead.
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[2];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -260,7 +260,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -273,8 +273,8 @@ namespace Horoscope
 			// above its row number.
 			valueText = ghatakValues[1] + "-" + ghatakValues[2] + "-" + ghatakValues[3];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -284,32 +284,32 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			// This is a numeric row, so the value uses the number font at CellFontSize.
 			run = new System.Windows.Documents.Run();
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[3];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -317,7 +317,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -328,8 +328,8 @@ namespace Horoscope
 			// DayNames.
 			valueText = this.DayNames[(int)ghatakValues[4]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -339,31 +339,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[4];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -371,7 +371,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -382,8 +382,8 @@ namespace Horoscope
 			// NakshatraNames3.
 			valueText = this.NakshatraNames3[(int)ghatakValues[5]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -393,31 +393,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[5];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -425,7 +425,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -436,8 +436,8 @@ namespace Horoscope
 			// YogaNames.
 			valueText = this.YogaNames[(int)ghatakValues[6]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -447,31 +447,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[6];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -479,7 +479,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -490,8 +490,8 @@ namespace Horoscope
 			// KaranNames.
 			valueText = this.KaranNames[(int)ghatakValues[7]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -501,31 +501,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[7];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -533,7 +533,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -544,8 +544,8 @@ namespace Horoscope
 			// decimal from 0 to 255. Like row 2, it uses the number font for the value.
 			valueText = ghatakValues[8].ToString();
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -555,31 +555,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[8];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -587,7 +587,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -598,8 +598,8 @@ namespace Horoscope
 			// VargaNames.
 			valueText = this.VargaNames[(int)ghatakValues[9]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -609,31 +609,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[9];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -641,7 +641,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -653,8 +653,8 @@ namespace Horoscope
 			// label is the first half of lGhatak part 6.
 			valueText = this.SignNames[(int)ghatakValues[10]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -664,31 +664,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[10];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -696,7 +696,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -706,8 +706,8 @@ namespace Horoscope
 			// Row 10 uses the second half of lGhatak part 6 and ghatakValues[11].
 			valueText = this.SignNames[(int)ghatakValues[11]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -717,31 +717,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[11];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -749,7 +749,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -759,8 +759,8 @@ namespace Horoscope
 			// Row 11 uses the first half of lGhatak part 7 and ghatakValues[12].
 			valueText = this.SignNames[(int)ghatakValues[12]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -770,31 +770,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[12];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -802,7 +802,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -812,8 +812,8 @@ namespace Horoscope
 			// Row 12 uses the second half of lGhatak part 7 and ghatakValues[13].
 			valueText = this.SignNames[(int)ghatakValues[13]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -823,31 +823,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[13];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -855,7 +855,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -865,8 +865,8 @@ namespace Horoscope
 			// Row 13 uses the first half of lGhatak part 8 and ghatakValues[14].
 			valueText = this.SignNames[(int)ghatakValues[14]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -876,31 +876,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[14];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -908,7 +908,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -918,8 +918,8 @@ namespace Horoscope
 			// Row 14 uses the second half of lGhatak part 8 and ghatakValues[15].
 			valueText = this.SignNames[(int)ghatakValues[15]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -929,31 +929,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[15];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -961,7 +961,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -971,8 +971,8 @@ namespace Horoscope
 			// Row 15 uses the first half of lGhatak part 9 and ghatakValues[16].
 			valueText = this.SignNames[(int)ghatakValues[16]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -982,31 +982,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[16];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -1014,7 +1014,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -1024,8 +1024,8 @@ namespace Horoscope
 			// Row 16 uses the second half of lGhatak part 9 and ghatakValues[17].
 			valueText = this.SignNames[(int)ghatakValues[17]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1035,31 +1035,31 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
 			textBlock = new System.Windows.Controls.TextBlock();
 			textBlock.FontSize = (double)this.LabelFontSize;
-			textBlock.FontFamily = this.Fonts.TextFamily03;
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+			textBlock.FontFamily = this.Fonts.LabelFamily;
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.LabelStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.LabelStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)textBlock, row);
 			System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
 			run = new System.Windows.Documents.Run();
 			run.Text = this.HeaderTexts[17];
-			run.FontFamily = this.Fonts.TextFamily03;
+			run.FontFamily = this.Fonts.LabelFamily;
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			if (!this.DrawTableBorder)
 			{
@@ -1067,7 +1067,7 @@ namespace Horoscope
 				border.Width = 145.0 * this.paddingUnit;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				border.Margin = new System.Windows.Thickness(3.0, 0.0, 1.0, 0.0);
@@ -1078,8 +1078,8 @@ namespace Horoscope
 			// highest index read.
 			valueText = this.SignNames[(int)ghatakValues[18]];
 			textBlock = new System.Windows.Controls.TextBlock();
-			textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-			textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+			textBlock.FontWeight = this.ToFontWeight(this.Fonts.ValueStyle);
+			textBlock.FontStyle = this.ToFontStyle(this.Fonts.ValueStyle);
 			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			textBlock.Margin = new System.Windows.Thickness(this.LeftIndent, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1089,13 +1089,13 @@ namespace Horoscope
 			run.FontFamily = this.Fonts.NumberFamily;
 			run.FontSize = (double)this.CellFontSize;
 			run.Text = ": ";
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			run = new System.Windows.Documents.Run();
-			run.FontFamily = this.Fonts.TextFamily05;
+			run.FontFamily = this.Fonts.ValueFamily;
 			run.FontSize = (double)this.SmallFontSize2;
 			run.Text = valueText;
-			run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
 			textBlock.Inlines.Add((System.Windows.Documents.Inline)run);
 			table.Children.Add((System.Windows.UIElement)textBlock);
 			// In the framed style, a 1-unit outer border in BorderColor with rounded corners wraps
@@ -1104,9 +1104,9 @@ namespace Horoscope
 			{
 				border = new System.Windows.Controls.Border();
 				border.BorderThickness = new System.Windows.Thickness(1.0, 1.0, 1.0, 1.0);
-				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
 				// The int radius is widened to double and applied to all four corners.
-				border.CornerRadius = new System.Windows.CornerRadius((double)this.BorderRadius);
+				border.CornerRadius = new System.Windows.CornerRadius((double)this.BorderCornerRadius);
 				// The rules divide after column 0, the label column.
 				splitColumn = 1;
 				// row + 1 is the row count, 18, while the range call below receives row itself,

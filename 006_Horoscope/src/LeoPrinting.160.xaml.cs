@@ -23,16 +23,16 @@ namespace Horoscope
         {
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double leftOffset = ScaleHorizontal(marginLeft);
-            double topOffset = ScaleVertical(marginTop);
+            amrt(width, height);
+            double leftOffset = amrx(marginLeft);
+            double topOffset = amry(marginTop);
             // All font sizes use the smaller of alck and alcl, and the (int) casts round down. For
             // example, with alck 1.2, alcl 0.9, BaseSize 10 and Padding 0, a type-0 cell font is
             // (int)(13 × 0.9) = 11.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
 
             // Types 0 and 11 share one size set, while the heading and cell-header choices further
@@ -57,17 +57,17 @@ namespace Horoscope
             CalculationHelpers formatter = new CalculationHelpers();
 
             System.Windows.Controls.Grid rc = new System.Windows.Controls.Grid();
-            rc.Width = width * WidthScale;
+            rc.Width = width * alci;
             rc.Height = height * HeightScale;
             System.Windows.Controls.ColumnDefinition tx = new System.Windows.Controls.ColumnDefinition();
             // There are seven columns: a 40-unit column for minute labels and six 100-unit data
             // columns, all scaled by alck. The title and the full-width rules span all seven.
-            tx.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            tx.Width = new System.Windows.GridLength(40 * alck);
             rc.ColumnDefinitions.Add(tx);
             for (int c = 0; c < 6; c++)
             {
                 tx = new System.Windows.Controls.ColumnDefinition();
-                tx.Width = new System.Windows.GridLength(100 * PaddingUnit);
+                tx.Width = new System.Windows.GridLength(100 * alck);
                 rc.ColumnDefinitions.Add(tx);
             }
 
@@ -80,7 +80,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox Viewbox1 = new System.Windows.Controls.Viewbox();
 
             TabGrid.Margin = new System.Windows.Thickness(leftOffset, topOffset, marginRight, marginBottom);
-            TabGrid.Width = width * WidthScale;
+            TabGrid.Width = width * alci;
             TabGrid.Height = height * HeightScale;
 
             TabGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -161,10 +161,10 @@ namespace Horoscope
                 ln += 1;
                 // The latitude line gets a fixed height. The title and data rows keep the default
                 // star height and share whatever space is left.
-                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * MarginUnit);
+                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * alcl);
                 rc.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 ln += 1;
-                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * MarginUnit);
+                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * alcl);
 
                 Txtblock1 = new TextBlock();
                 Txtblock1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -176,7 +176,7 @@ namespace Horoscope
                 Txtblock1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 Run1 = new System.Windows.Documents.Run();
-                Run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                Run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
                 Run1.FontFamily = Fonts.TextFamily11;
                 Run1.FontSize = TitleFontSize2;
                 Run1.FontWeight = System.Windows.FontWeights.Bold;
@@ -201,7 +201,7 @@ namespace Horoscope
                 Run1 = new System.Windows.Documents.Run();
                 // This runs before ActiveSet is replaced further down, so the direction index
                 // comes from the set that was active when the method was entered.
-                Run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                Run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                 Run1.FontFamily = Fonts.TextFamily11;
                 Run1.FontSize = TitleFontSize2;
                 Run1.FontWeight = System.Windows.FontWeights.Bold;
@@ -241,7 +241,7 @@ namespace Horoscope
                 // from the data.
                 System.Windows.Controls.Border Bor1 = new System.Windows.Controls.Border();
                 Bor1.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                Bor1.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                Bor1.CornerRadius = new System.Windows.CornerRadius(albg);
                 Bor1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 Bor1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 Bor1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -274,7 +274,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(Txtblock1, 0);
                 Txtblock1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 Txtblock1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                Txtblock1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                Txtblock1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 rc.Children.Add(Txtblock1);
 
                 SetData = new DallaRa.SetClass();
@@ -346,7 +346,7 @@ namespace Horoscope
                         // is added again for every data column at the same row.
                         Bor1 = new System.Windows.Controls.Border();
                         Bor1.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        Bor1.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                        Bor1.CornerRadius = new System.Windows.CornerRadius(albg);
                         Bor1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         Bor1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         Bor1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -357,7 +357,7 @@ namespace Horoscope
 
                         Bor1 = new System.Windows.Controls.Border();
                         Bor1.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        Bor1.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                        Bor1.CornerRadius = new System.Windows.CornerRadius(albg);
                         Bor1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         Bor1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         Bor1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -516,7 +516,7 @@ namespace Horoscope
             // This heavier rule sits at the top of row 2, between the title and the latitude line.
             System.Windows.Controls.Border Bor2 = new System.Windows.Controls.Border();
             Bor2.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            Bor2.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            Bor2.CornerRadius = new System.Windows.CornerRadius(albg);
             Bor2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             Bor2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Bor2.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -527,7 +527,7 @@ namespace Horoscope
 
             Bor2 = new System.Windows.Controls.Border();
             Bor2.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            Bor2.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            Bor2.CornerRadius = new System.Windows.CornerRadius(albg);
             Bor2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             Bor2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Bor2.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -537,7 +537,7 @@ namespace Horoscope
             rc.Children.Add(Bor2);
             // Without the outer frame, left and right side rules are drawn instead. When albc is
             // set, the OuterBorder below supplies all four sides.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 Bor2 = new System.Windows.Controls.Border();
                 Bor2.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
@@ -562,11 +562,11 @@ namespace Horoscope
 
             System.Windows.Controls.Border OuterBorder;
             OuterBorder = new System.Windows.Controls.Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 OuterBorder.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 OuterBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                OuterBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                OuterBorder.CornerRadius = new System.Windows.CornerRadius(albg);
             }
             int ruleStart = 9;
             AddVerticalRules(ref rc, 4, (ln + 1), ruleStart);

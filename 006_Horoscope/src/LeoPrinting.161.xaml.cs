@@ -33,8 +33,8 @@ namespace Horoscope
             double _Tmargin = rzTop(m3);
             // The font scale is the smaller of alcl and alck, so text never grows past either
             // factor.
-            double _scale = MarginUnit;
-          if (_scale > PaddingUnit) _scale = PaddingUnit;
+            double _scale = alcl;
+          if (_scale > alck) _scale = alck;
 
             // ChartType 11 uses the same font sizes as 0 but gets the non-English heading below.
             // Only ChartType 0 is treated as English.
@@ -63,33 +63,33 @@ namespace Horoscope
 
             // The columns have fixed widths totalling 640 * alck (40 + 6 * 100). The Viewbox below
             // stretches the grid to fill gv2, so these widths only set proportions.
-            grd.Width = pWidth * WidthScale;
+            grd.Width = pWidth * alci;
             grd.Height = pHeight * HeightScale;
             ColumnDefinition cl = new ColumnDefinition();
-            cl.Width = new GridLength(40 * PaddingUnit);
+            cl.Width = new GridLength(40 * alck);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
+            cl.Width = new GridLength(100 * alck);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
+            cl.Width = new GridLength(100 * alck);
             grd.ColumnDefinitions.Add(cl);
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
-            grd.ColumnDefinitions.Add(cl);
-
-            cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
+            cl.Width = new GridLength(100 * alck);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
+            cl.Width = new GridLength(100 * alck);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
+            cl.Width = new GridLength(100 * alck);
+            grd.ColumnDefinitions.Add(cl);
+
+            cl = new ColumnDefinition();
+            cl.Width = new GridLength(100 * alck);
             grd.ColumnDefinitions.Add(cl);
 
             TextBlock tbl;
@@ -108,7 +108,7 @@ namespace Horoscope
             Viewbox vb_lr = new Viewbox();
 
             gv2.Margin = new Thickness(_Lmargin, _Tmargin, _RmarginDob, _BmarginDob);
-            gv2.Width = pWidth * WidthScale;
+            gv2.Width = pWidth * alci;
             gv2.Height = pHeight * HeightScale;
             gv2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb_lr, 0);
@@ -200,11 +200,11 @@ namespace Horoscope
                 stKol++;
                 // Place-line rows 2 and 3 get a fixed height of 16 * alcl. All later rows stay
                 // star-sized.
-                grd.RowDefinitions[stKol].Height = new GridLength(16 * MarginUnit);
+                grd.RowDefinitions[stKol].Height = new GridLength(16 * alcl);
                 rd = new RowDefinition();
                 grd.RowDefinitions.Add(rd);
                 stKol++;
-                grd.RowDefinitions[stKol].Height = new GridLength(16 * MarginUnit);
+                grd.RowDefinitions[stKol].Height = new GridLength(16 * alcl);
                 tbl = new TextBlock();
 
                 tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -215,7 +215,7 @@ namespace Horoscope
                 tbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 rn = new Run();
-                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
                 rn.FontFamily = Fonts.TextFamily11;
                 rn.FontSize = TitleFontSize2;
                 rn.FontWeight = FontWeights.Bold;
@@ -231,7 +231,7 @@ namespace Horoscope
                 rn.FontWeight = FontWeights.Bold;
                 tbl.Inlines.Add(rn);
                 rn = new Run();
-                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)(GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction))];
+                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)(GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction))];
                 rn.FontFamily = Fonts.TextFamily11;
                 rn.FontSize = TitleFontSize2;
                 rn.FontWeight = FontWeights.Bold;
@@ -259,7 +259,7 @@ namespace Horoscope
                 brdr = new Border();
                 // 25 * 0.01 gives a 0.25-unit hairline. The outer frame further down uses 0.5.
                 brdr.BorderThickness = new Thickness(0, 25 * 0.01, 0, 0);
-                brdr.CornerRadius = new CornerRadius(BorderRadius);
+                brdr.CornerRadius = new CornerRadius(albg);
                 brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -288,7 +288,7 @@ namespace Horoscope
                 Grid.SetColumn(tbl, 0);
                 tbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tbl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                tbl.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 grd.Children.Add(tbl);
 
 
@@ -357,7 +357,7 @@ namespace Horoscope
                         // added again for every column, in the same place.
                         brdr = new Border();
                         brdr.BorderThickness = new Thickness(0, 25 * 0.01, 0, 0);
-                        brdr.CornerRadius = new CornerRadius(BorderRadius);
+                        brdr.CornerRadius = new CornerRadius(albg);
                         brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -367,7 +367,7 @@ namespace Horoscope
                         grd.Children.Add(brdr);
                         brdr = new Border();
                         brdr.BorderThickness = new Thickness(0, 25 * 0.01, 0, 0);
-                        brdr.CornerRadius = new CornerRadius(BorderRadius);
+                        brdr.CornerRadius = new CornerRadius(albg);
                         brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -532,7 +532,7 @@ namespace Horoscope
             }
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 50 * 0.01, 0, 0);
-            brdr.CornerRadius = new CornerRadius(BorderRadius);
+            brdr.CornerRadius = new CornerRadius(albg);
             brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -543,7 +543,7 @@ namespace Horoscope
             grd.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 50 * 0.01, 0, 50 * 0.01);
-            brdr.CornerRadius = new CornerRadius(BorderRadius);
+            brdr.CornerRadius = new CornerRadius(albg);
             brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -555,7 +555,7 @@ namespace Horoscope
             grd.Children.Add(brdr);
             // When albc is false, the table gets 0.5 side rules. When it is true, outBr draws a
             // 1-unit rounded frame instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 brdr = new Border();
 
@@ -585,11 +585,11 @@ namespace Horoscope
             }
 
             Border outBr = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 outBr.BorderThickness = new Thickness(1, 1, 1, 1);
                 outBr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                outBr.CornerRadius = new CornerRadius(BorderRadius);
+                outBr.CornerRadius = new CornerRadius(albg);
             }
             // _st1 is passed to the rule helpers below as the starting row and column offset.
             _st1 = 9;

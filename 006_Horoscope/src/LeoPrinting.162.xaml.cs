@@ -21,15 +21,15 @@ namespace Horoscope {
 
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double leftMargin = ScaleHorizontal(leftEdge);
-            double topMargin = ScaleVertical(top);
+            SetPageScale(width, height);
+            double leftMargin = GetLeftMargin(leftEdge);
+            double topMargin = GetTopMargin(top);
 
             // The smaller of the two page scales drives every font size, so text never grows past
             // the tighter axis.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) {
-                scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY) {
+                scale = ScaleY;
             }
 
             // ChartType 0 and 11 share one set of sizes and every other type gets the other set.
@@ -58,31 +58,31 @@ namespace Horoscope {
             // each and hold the data. Every ColumnSpan of 7 below assumes exactly these seven
             // columns.
             System.Windows.Controls.ColumnDefinition cl = new System.Windows.Controls.ColumnDefinition();
-            cl.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            cl.Width = new System.Windows.GridLength(40 * ScaleX);
             gr.ColumnDefinitions.Add(cl);
 
             cl = new System.Windows.Controls.ColumnDefinition();
-            cl.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            cl.Width = new System.Windows.GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cl);
 
             cl = new System.Windows.Controls.ColumnDefinition();
-            cl.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            cl.Width = new System.Windows.GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cl);
 
             cl = new System.Windows.Controls.ColumnDefinition();
-            cl.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            cl.Width = new System.Windows.GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cl);
 
             cl = new System.Windows.Controls.ColumnDefinition();
-            cl.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            cl.Width = new System.Windows.GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cl);
 
             cl = new System.Windows.Controls.ColumnDefinition();
-            cl.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            cl.Width = new System.Windows.GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cl);
 
             cl = new System.Windows.Controls.ColumnDefinition();
-            cl.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            cl.Width = new System.Windows.GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cl);
 
             System.Windows.Controls.TextBlock pr;
@@ -139,7 +139,7 @@ namespace Horoscope {
             pr.FontSize = TitleFontSize;
             pr.FontFamily = Fonts.TextFamily08;
             pr.FontWeight = System.Windows.FontWeights.Bold;
-            pr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            pr.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(pr, rws - 1);
             System.Windows.Controls.Grid.SetRowSpan(pr, 2);
             System.Windows.Controls.Grid.SetColumn(pr, 0);
@@ -175,15 +175,15 @@ namespace Horoscope {
                 // drawn along the bottom of row 3.
                 gr.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 rws++;
-                gr.RowDefinitions[rws].Height = new System.Windows.GridLength(16 * MarginUnit);
+                gr.RowDefinitions[rws].Height = new System.Windows.GridLength(16 * ScaleY);
 
                 gr.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 rws++;
-                gr.RowDefinitions[rws].Height = new System.Windows.GridLength(16 * MarginUnit);
+                gr.RowDefinitions[rws].Height = new System.Windows.GridLength(16 * ScaleY);
 
                 #region blocks
                 pr = new System.Windows.Controls.TextBlock();
-                pr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                pr.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 System.Windows.Controls.Grid.SetRow(pr, rws - 1);
                 System.Windows.Controls.Grid.SetRowSpan(pr, 2);
                 System.Windows.Controls.Grid.SetColumn(pr, 0);
@@ -194,7 +194,7 @@ namespace Horoscope {
 
                 // Element 7 of the split lBirthDetails resource is the first run of the latitude
                 // line.
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                run.Text = ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
@@ -216,7 +216,7 @@ namespace Horoscope {
                 pr.Inlines.Add(run);
 
                 run = new System.Windows.Documents.Run();
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)]; ;
+                run.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)]; ;
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = System.Windows.FontWeights.Bold;
@@ -226,8 +226,8 @@ namespace Horoscope {
 
                 System.Windows.Controls.Border border = new System.Windows.Controls.Border();
                 border.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
+                border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -256,12 +256,12 @@ namespace Horoscope {
                 pr.FontSize = SmallFontSize2;
                 pr.FontFamily = Fonts.TextFamily06;
                 pr.FontWeight = System.Windows.FontWeights.Bold;
-                pr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                pr.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 System.Windows.Controls.Grid.SetRow(pr, rws);
                 System.Windows.Controls.Grid.SetColumn(pr, 0);
                 pr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 pr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                pr.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                pr.Text = ChartData.SplitResourceText(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 gr.Children.Add(pr);
                 #endregion
 
@@ -303,7 +303,7 @@ namespace Horoscope {
                     for (int ol = 0; ol < 4; ol++) {
                         #region time,degree and min
                         pr = new System.Windows.Controls.TextBlock();
-                        pr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        pr.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         System.Windows.Controls.Grid.SetRow(pr, rws);
                         System.Windows.Controls.Grid.SetColumn(pr, coln);
                         pr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -335,8 +335,8 @@ namespace Horoscope {
                         // for every column at the same rows.
                         border = new System.Windows.Controls.Border();
                         border.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                        border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        border.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
+                        border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 
@@ -347,8 +347,8 @@ namespace Horoscope {
 
                         border = new System.Windows.Controls.Border();
                         border.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                        border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        border.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
+                        border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -365,7 +365,7 @@ namespace Horoscope {
                             pr = new System.Windows.Controls.TextBlock();
                             pr.FontSize = CellFontSize;
                             pr.FontFamily = Fonts.TextFamily25;
-                            pr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            pr.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             System.Windows.Controls.Grid.SetRow(pr, rws);
                             System.Windows.Controls.Grid.SetColumn(pr, kk1);
                             pr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -399,7 +399,7 @@ namespace Horoscope {
                             gr.Children.Add(pr);
                         } else {
                             pr = new System.Windows.Controls.TextBlock();
-                            pr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            pr.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             System.Windows.Controls.Grid.SetRow(pr, rws);
                             System.Windows.Controls.Grid.SetColumn(pr, kk1);
                             pr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -444,7 +444,7 @@ namespace Horoscope {
                                 pr = new System.Windows.Controls.TextBlock();
                                 pr.FontSize = CellFontSize;
                                 pr.FontFamily = Fonts.TextFamily25;
-                                pr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                                pr.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                                 System.Windows.Controls.Grid.SetRow(pr, rws);
                                 System.Windows.Controls.Grid.SetColumn(pr, 0);
                                 pr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -460,7 +460,7 @@ namespace Horoscope {
                             pr = new System.Windows.Controls.TextBlock();
                             pr.FontSize = CellFontSize;
                             pr.FontFamily = Fonts.TextFamily25;
-                            pr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            pr.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                             System.Windows.Controls.Grid.SetRow(pr, rws);
                             System.Windows.Controls.Grid.SetColumn(pr, coln);
                             pr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -484,7 +484,7 @@ namespace Horoscope {
                         border = new System.Windows.Controls.Border();
                         border.BorderThickness = new System.Windows.Thickness(0.25, 0, 0, 0);
 
-                        border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                         border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -498,7 +498,7 @@ namespace Horoscope {
 
                     border = new System.Windows.Controls.Border();
                     border.BorderThickness = new System.Windows.Thickness(0.25, 0, 0, 0);
-                    border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                     border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -514,8 +514,8 @@ namespace Horoscope {
 
             System.Windows.Controls.Border frameBorder = new System.Windows.Controls.Border();
             frameBorder.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            frameBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            frameBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            frameBorder.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
+            frameBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             frameBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             frameBorder.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 
@@ -526,8 +526,8 @@ namespace Horoscope {
             gr.Children.Add(frameBorder);
             frameBorder = new System.Windows.Controls.Border();
             frameBorder.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            frameBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            frameBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            frameBorder.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
+            frameBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             frameBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             frameBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -540,10 +540,10 @@ namespace Horoscope {
 
             // The left and right side rules are drawn only when the outer border is off. Otherwise
             // the full border set below replaces them.
-            if (!BordersEnabled) {
+            if (!DrawOuterBorder) {
                 frameBorder = new System.Windows.Controls.Border();
                 frameBorder.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
-                frameBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                frameBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 frameBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 frameBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -553,7 +553,7 @@ namespace Horoscope {
                 gr.Children.Add(frameBorder);
                 frameBorder = new System.Windows.Controls.Border();
                 frameBorder.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
-                frameBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                frameBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 frameBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 frameBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -567,10 +567,10 @@ namespace Horoscope {
             #endregion
 
             System.Windows.Controls.Border bord = new System.Windows.Controls.Border();
-            if (BordersEnabled) {
+            if (DrawOuterBorder) {
                 bord.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-                bord.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                bord.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                bord.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
+                bord.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
             }
 
             #region Ascendents

@@ -19,16 +19,16 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
 
-            ComputeScale(width, height);
+            MapScale(width, height);
 
-            double X = ScaleHorizontal(left);
-            double LOCX = ScaleVertical(top);
+            double X = MapX(left);
+            double LOCX = MapY(top);
 
-            double SCLX = PaddingUnit;
+            double SCLX = scaleX;
             // Fonts scale by the smaller of the two axis factors so text sized for the tighter
             // direction still fits when the page is stretched unevenly.
-            if (PaddingUnit > MarginUnit)
-                SCLX = MarginUnit;
+            if (scaleX > scaleY)
+                SCLX = scaleY;
 
             // Chart types 0 and 11 share the larger cell fonts of the else branch; every other
             // type gets smaller cell and unit text.
@@ -57,12 +57,12 @@ namespace Horoscope
             // One narrow minute-label column followed by six 100-unit hour columns gives seven
             // columns, which is why full-width items span 7.
             ColumnDefinition _cd = new ColumnDefinition();
-            _cd.Width = new GridLength(40 * PaddingUnit);
+            _cd.Width = new GridLength(40 * scaleX);
             pan.ColumnDefinitions.Add(_cd);
             for (int C = 0; C < 6; C++)
             {
                 _cd = new ColumnDefinition();
-                _cd.Width = new GridLength(100 * PaddingUnit);
+                _cd.Width = new GridLength(100 * scaleX);
                 pan.ColumnDefinitions.Add(_cd);
             }
 
@@ -140,11 +140,11 @@ namespace Horoscope
                 {
                     pan.RowDefinitions.Add(new RowDefinition());
                     ROWCOUNT++;
-                    pan.RowDefinitions[ROWCOUNT].Height = new GridLength(16 * MarginUnit);
+                    pan.RowDefinitions[ROWCOUNT].Height = new GridLength(16 * scaleY);
 
                     pan.RowDefinitions.Add(new RowDefinition());
                     ROWCOUNT++;
-                    pan.RowDefinitions[ROWCOUNT].Height = new GridLength(16 * MarginUnit);
+                    pan.RowDefinitions[ROWCOUNT].Height = new GridLength(16 * scaleY);
 
                     _tb = new TextBlock();
                     _tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -157,7 +157,7 @@ namespace Horoscope
                     _tb.VerticalAlignment = VerticalAlignment.Center;
 
                     _run = new Run();
-                    _run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                    _run.Text = GlobalState.ExpandTemplateSegments(_rm.GetString("lBirthDetails"), ref _rm)[7];
                     _run.FontFamily = Fonts.TextFamily11;
                     _run.FontSize = TitleFontSize2;
                     _run.FontWeight = FontWeights.Bold;
@@ -176,7 +176,7 @@ namespace Horoscope
                     _run = new Run();
                     // The direction is read from the set that is active on entry, because
                     // ActiveSet is replaced only further down.
-                    _run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                    _run.Text = GlobalState.ExpandTemplateSegments(_rm.GetString("DirectionLabelsFullNm"), ref _rm)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                     _run.FontFamily = Fonts.TextFamily11;
                     _run.FontSize = TitleFontSize2;
                     _run.FontWeight = FontWeights.Bold;
@@ -220,7 +220,7 @@ namespace Horoscope
                     Grid.SetColumn(_tb, 0);
                     _tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     _tb.VerticalAlignment = VerticalAlignment.Center;
-                    _tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                    _tb.Text = GlobalState.ExpandTemplateSegments(_rm.GetString("PanchHMS"), ref _rm)[1];
                     pan.Children.Add(_tb);
 
                     _sc = new SetClass();
@@ -509,7 +509,7 @@ namespace Horoscope
 
                 // On screen the outer edges come from these side lines; for PDF the surrounding
                 // border box draws them instead.
-                if (!BordersEnabled)
+                if (!PDFPrint)
                 {
                     // Vertical line for under headings
                     {
@@ -544,7 +544,7 @@ namespace Horoscope
                 }
 
                 Border _winBorder = new Border();
-                if (BordersEnabled)
+                if (PDFPrint)
                 {
                     _winBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                     _winBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);

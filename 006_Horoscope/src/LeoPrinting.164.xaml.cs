@@ -25,14 +25,14 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double x = ScaleHorizontal(leftMargin);
-            double y = ScaleVertical(top);
+            amrt(width, height);
+            double x = amrx(leftMargin);
+            double y = amry(top);
             // Every font is sized by the smaller of the two scale factors. Example for chart type
             // 0: alck 1.2, alcl 0.9, BaseSize 10, Padding 0 gives CellFontSize (10 + 3) × 0.9 =
             // 11.7, which the int cast cuts to 11.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            double scale = alck;
+            if (alck > alcl) { scale = alcl; }
             // Chart types 0 and 11 share one size set. Type 11 still gets the non-English title
             // and label row, because those tests check for 0 alone.
             if ((ChartType != 0) && (ChartType != 11))
@@ -51,30 +51,30 @@ namespace Horoscope
             }
             CalculationHelpers fmt = new CalculationHelpers();
             Grid rc = new Grid();
-            rc.Width = width * WidthScale;
+            rc.Width = width * alci;
             rc.Height = height * HeightScale;
             // Column 0 is 40 × alck wide and each of the six data columns 100 × alck, 640 × alck
             // in all. rc.Width is set separately, above.
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * PaddingUnit);
+            cd.Width = new GridLength(40 * alck);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * alck);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * alck);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * alck);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * alck);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * alck);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * alck);
             rc.ColumnDefinitions.Add(cd);
             TextBlock tb;
             int r = -1;
@@ -84,7 +84,7 @@ namespace Horoscope
             gb.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             Viewbox vb = new Viewbox();
             gb.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
-            gb.Width = width * WidthScale;
+            gb.Width = width * alci;
             gb.Height = height * HeightScale;
             gb.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -120,7 +120,7 @@ namespace Horoscope
             tb.FontSize = TitleFontSize;
             tb.FontFamily = Fonts.TextFamily08;
             tb.FontWeight = System.Windows.FontWeights.Bold;
-            tb.Foreground= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tb.Foreground= new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, r - 1);
             Grid.SetRowSpan(tb, 2);
             Grid.SetColumn(tb, 0);
@@ -151,12 +151,12 @@ namespace Horoscope
                 r++;
                 // The two caption rows get a fixed 16 × alcl height. All other rows keep the
                 // default star sizing and share the remaining height equally.
-                rc.RowDefinitions[r].Height = new GridLength(16 * MarginUnit);
+                rc.RowDefinitions[r].Height = new GridLength(16 * alcl);
                 rc.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 r++;
-                rc.RowDefinitions[r].Height = new GridLength(16 * MarginUnit);
+                rc.RowDefinitions[r].Height = new GridLength(16 * alcl);
                 tb = new TextBlock();
-                tb.Foreground= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tb.Foreground= new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tb, r - 1);
                 Grid.SetRowSpan(tb, 2);
                 Grid.SetColumn(tb, 0);
@@ -165,7 +165,7 @@ namespace Horoscope
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 var run0 = new System.Windows.Documents.Run()
                 {
-                    Text = ((GlobalState.ExpandTemplateSegments((LanguageResources.GetString("lBirthDetails")), ref LanguageResources))[7])
+                    Text = ((ChartData.SplitResourceText((akum.GetString("lBirthDetails")), ref akum))[7])
                 };
                 run0.FontFamily = Fonts.TextFamily11;
                 run0.FontSize = TitleFontSize2;
@@ -187,7 +187,7 @@ namespace Horoscope
 
                 var run1 = new System.Windows.Documents.Run()
                 {
-                    Text = ((GlobalState.ExpandTemplateSegments((LanguageResources.GetString("DirectionLabelsFullNm")), ref LanguageResources))[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)])
+                    Text = ((ChartData.SplitResourceText((akum.GetString("DirectionLabelsFullNm")), ref akum))[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)])
                 };
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
@@ -198,8 +198,8 @@ namespace Horoscope
 
                 bdr = new Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                bdr.CornerRadius = new CornerRadius(BorderRadius);
-                bdr.BorderBrush= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.CornerRadius = new CornerRadius(albg);
+                bdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                 bdr.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(bdr, r);
@@ -226,12 +226,12 @@ namespace Horoscope
                 tb.FontSize = SmallFontSize2;
                 tb.FontFamily = Fonts.TextFamily06;
                 tb.FontWeight = System.Windows.FontWeights.Bold;
-                tb.Foreground= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tb.Foreground= new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tb, r);
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Text = (GlobalState.ExpandTemplateSegments((LanguageResources.GetString("PanchHMS")), ref LanguageResources))[1];
+                tb.Text = (ChartData.SplitResourceText((akum.GetString("PanchHMS")), ref akum))[1];
                 rc.Children.Add(tb);
 
                 // A fresh set with fixed inputs replaces the one made above. Its date, 01/01/2001,
@@ -276,7 +276,7 @@ namespace Horoscope
                         // Each block opens with its time row. The two borders that follow rule it
                         // above and below across all seven columns.
                         tb = new TextBlock();
-                        tb.Foreground= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        tb.Foreground= new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         Grid.SetRow(tb, r);
                         Grid.SetColumn(tb, c);
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -304,8 +304,8 @@ namespace Horoscope
 
                         bdr = new Border();
                         bdr.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bdr.CornerRadius = new CornerRadius(BorderRadius);
-                        bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        bdr.CornerRadius = new CornerRadius(albg);
+                        bdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         bdr.VerticalAlignment = VerticalAlignment.Top;
                         Grid.SetRow(bdr, r);
@@ -315,8 +315,8 @@ namespace Horoscope
 
                         bdr = new Border();
                         bdr.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bdr.CornerRadius = new CornerRadius(BorderRadius);
-                        bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        bdr.CornerRadius = new CornerRadius(albg);
+                        bdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         bdr.VerticalAlignment = VerticalAlignment.Bottom;
                         Grid.SetRow(bdr, r);
@@ -331,7 +331,7 @@ namespace Horoscope
                             tb = new TextBlock();
                             tb.FontSize = CellFontSize;
                             tb.FontFamily = Fonts.TextFamily25;
-                            tb.Foreground= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            tb.Foreground= new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(tb, r);
                             Grid.SetColumn(tb, m);
                             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -368,7 +368,7 @@ namespace Horoscope
                             rc.Children.Add(tb);
                         } else {
                             tb = new TextBlock();
-                            tb.Foreground= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            tb.Foreground= new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(tb, r);
                             Grid.SetColumn(tb, m);
                             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -416,7 +416,7 @@ namespace Horoscope
                                 tb = new TextBlock();
                                 tb.FontSize = CellFontSize;
                                 tb.FontFamily = Fonts.TextFamily25;
-                                tb.Foreground= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                                tb.Foreground= new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                                 Grid.SetRow(tb, r);
                                 Grid.SetColumn(tb, 0);
                                 tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -430,7 +430,7 @@ namespace Horoscope
                             tb = new TextBlock();
                             tb.FontSize = CellFontSize;
                             tb.FontFamily = Fonts.TextFamily25;
-                            tb.Foreground= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tb.Foreground= new SolidColorBrush(ChartData.ChartColors.TextColor);
                             Grid.SetRow(tb, r);
                             Grid.SetColumn(tb, c);
                             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -446,7 +446,7 @@ namespace Horoscope
                     if (c == 1) {
                         bdr = new Border();
                         bdr.BorderThickness = new System.Windows.Thickness(0.25, 0, 0, 0);
-                        bdr.BorderBrush= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        bdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bdr.HorizontalAlignment = HorizontalAlignment.Right;
                         bdr.VerticalAlignment = VerticalAlignment.Stretch;
                         Grid.SetRow(bdr, rx);
@@ -458,7 +458,7 @@ namespace Horoscope
                     // Right-hand rule for column c, spanning the same 32 data rows.
                     bdr = new Border();
                     bdr.BorderThickness = new System.Windows.Thickness(0.25, 0, 0, 0);
-                    bdr.BorderBrush= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    bdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     bdr.HorizontalAlignment = HorizontalAlignment.Right;
                     bdr.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(bdr, rx);
@@ -469,8 +469,8 @@ namespace Horoscope
             }
             bdr = new Border();
             bdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            bdr.CornerRadius = new CornerRadius(BorderRadius);
-            bdr.BorderBrush= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.CornerRadius = new CornerRadius(albg);
+            bdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = VerticalAlignment.Top;
             // Top rule under the title, on row 2. It is twice the weight (0.5) of the 0.25 inner
@@ -482,8 +482,8 @@ namespace Horoscope
 
             bdr = new Border();
             bdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            bdr.CornerRadius = new CornerRadius(BorderRadius);
-            bdr.BorderBrush= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.CornerRadius = new CornerRadius(albg);
+            bdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(bdr, (r + 1));
@@ -493,10 +493,10 @@ namespace Horoscope
 
             // These two side rules stand in for the outer frame. When albc is set, sbdr draws a
             // full border instead.
-            if (!BordersEnabled) {
+            if (!albc) {
                 bdr = new Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
-                bdr.BorderBrush= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = HorizontalAlignment.Left;
                 bdr.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(bdr, 2);
@@ -506,7 +506,7 @@ namespace Horoscope
 
                 bdr = new Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
-                bdr.BorderBrush= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = HorizontalAlignment.Right;
                 bdr.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(bdr, 2);
@@ -517,10 +517,10 @@ namespace Horoscope
 
             // sbdr always wraps the grid but shows a border only when albc is set.
             Border sbdr = new Border();
-            if (BordersEnabled) {
+            if (albc) {
                 sbdr.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-                sbdr.BorderBrush= new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                sbdr.CornerRadius = new CornerRadius(BorderRadius);
+                sbdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                sbdr.CornerRadius = new CornerRadius(albg);
             }
             // gap 9 goes to the vertical-rule helper, and gap + 1 = 10 to both row-rule helpers.
             int gap = 9;

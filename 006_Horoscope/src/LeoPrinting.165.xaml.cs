@@ -25,14 +25,14 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            ComputeScale(pageWidth, pageHeight);
-            var t = ScaleHorizontal(X);
-            var n = ScaleVertical(topMargin);
+            amrt(pageWidth, pageHeight);
+            var t = amrx(X);
+            var n = amry(topMargin);
             // The scale factor is the smaller of alck and alcl, so fonts fit the tighter of the
             // two dimensions.
-            var nt = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                nt = MarginUnit;
+            var nt = alck;
+            if (alck > alcl)
+                nt = alcl;
             // Chart types 0 and 11 share one set of font sizes. Every other type gets the
             // alternate set, which uses different bases for the small, subtitle and cell sizes.
             if (ChartType == 0 || ChartType == 11)
@@ -54,13 +54,13 @@ namespace Horoscope
 
             CalculationHelpers formatter = new CalculationHelpers();
 
-            Grid grdMain = new Grid() { Width = pageWidth * WidthScale, Height = pageHeight * HeightScale };
+            Grid grdMain = new Grid() { Width = pageWidth * alci, Height = pageHeight * HeightScale };
             // Column 0 holds the minute labels and columns 1–8 hold one hour each. Column spans
             // use Column = 9 to cover all of them.
-            grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40d * PaddingUnit) });
+            grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40d * alck) });
             for (int c = 0; c < 8; c++)
             {
-                grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75d * PaddingUnit) });
+                grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75d * alck) });
             }
 
             TextBlock tblkTitle;
@@ -76,7 +76,7 @@ namespace Horoscope
             // Only the left and top margins pass through amrx and amry. The right and bottom
             // margins are used as given.
             grdPage.Margin = new Thickness(t, n, XR, L);
-            grdPage.Width = pageWidth * WidthScale;
+            grdPage.Width = pageWidth * alci;
             grdPage.Height = pageHeight * HeightScale;
             grdPage.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vwb, 0);
@@ -167,11 +167,11 @@ namespace Horoscope
                 Rw += 1;
                 // The latitude heading takes rows 2 and 3 at a fixed height, while the table rows
                 // share the remaining height.
-                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * MarginUnit);
+                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * alcl);
 
                 grdMain.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 Rw += 1;
-                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * MarginUnit);
+                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * alcl);
 
                 tblkTitle = new TextBlock();
                 tblkTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -183,7 +183,7 @@ namespace Horoscope
                 tblkTitle.VerticalAlignment = VerticalAlignment.Center;
                 // Index 7 selects one segment of the expanded lBirthDetails template as the label
                 // before the latitude value.
-                inl = new System.Windows.Documents.Run() { Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] };
+                inl = new System.Windows.Documents.Run() { Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] };
                 inl.FontFamily = Fonts.TextFamily11;
                 inl.FontSize = TitleFontSize2;
                 inl.FontWeight = FontWeights.Bold;
@@ -205,7 +205,7 @@ namespace Horoscope
                 // This reads the direction of GlobalFunction.ActiveSet before SetItms is installed
                 // further down. The direction word therefore comes from whatever set was active
                 // when the page build started, not from Latitudes[j].
-                inl = new System.Windows.Documents.Run() { Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] };
+                inl = new System.Windows.Documents.Run() { Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] };
                 inl.FontFamily = Fonts.TextFamily11;
                 inl.FontSize = TitleFontSize2;
                 inl.FontWeight = FontWeights.Bold;
@@ -238,7 +238,7 @@ namespace Horoscope
 
                 brd = new Border();
                 brd.BorderThickness = new Thickness(0d, 0.25d, 0d, 0d);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.CornerRadius = new CornerRadius(albg);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -269,7 +269,7 @@ namespace Horoscope
                 Grid.SetColumn(tblkTitle, 0);
                 tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
                 tblkTitle.VerticalAlignment = VerticalAlignment.Center;
-                tblkTitle.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                tblkTitle.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 grdMain.Children.Add(tblkTitle);
 
                 // A fresh set is built with a fixed date and midnight time. Only its latitude
@@ -338,7 +338,7 @@ namespace Horoscope
 
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0d, 0.25d, 0d, 0d);
-                        brd.CornerRadius = new CornerRadius(BorderRadius);
+                        brd.CornerRadius = new CornerRadius(albg);
                         brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = VerticalAlignment.Top;
@@ -349,7 +349,7 @@ namespace Horoscope
 
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0d, 0.25d, 0d, 0d);
-                        brd.CornerRadius = new CornerRadius(BorderRadius);
+                        brd.CornerRadius = new CornerRadius(albg);
                         brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -520,7 +520,7 @@ namespace Horoscope
             // under the page title.
             brd = new Border();
             brd.BorderThickness = new Thickness(0d, 0.5d, 0d, 0d);
-            brd.CornerRadius = new CornerRadius(BorderRadius);
+            brd.CornerRadius = new CornerRadius(albg);
             brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             brd.HorizontalAlignment = HorizontalAlignment.Stretch;
             brd.VerticalAlignment = VerticalAlignment.Top;
@@ -531,7 +531,7 @@ namespace Horoscope
 
             brd = new Border();
             brd.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-            brd.CornerRadius = new CornerRadius(BorderRadius);
+            brd.CornerRadius = new CornerRadius(albg);
             brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             brd.HorizontalAlignment = HorizontalAlignment.Stretch;
             brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -542,7 +542,7 @@ namespace Horoscope
 
             // When albc is set, the grid gets a full 1-unit frame from the wrapping Border below
             // instead of separate left and right rules.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 brd = new Border();
                 brd.BorderThickness = new Thickness(0.5d, 0d, 0.5d, 0d);
@@ -567,11 +567,11 @@ namespace Horoscope
 
             brd = new Border();
 
-            if (BordersEnabled)
+            if (albc)
             {
                 brd.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.CornerRadius = new CornerRadius(albg);
             }
 
             // Column is set back to 9 so the rule helpers below receive the same span used for the

@@ -23,16 +23,16 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            ComputeScale(W, H);
+            amrt(W, H);
 
-            double LM = ScaleHorizontal(CLef);
-            double TM = ScaleVertical(T);
+            double LM = amrx(CLef);
+            double TM = amry(T);
 
             // Fonts use the smaller of the two scale factors so text fits both page dimensions.
             // For example, with alck 1.2 and alcl 0.9 the scale is 0.9. With BaseSize 10 and
             // Padding 0, CellFontSize becomes (int)(13 × 0.9) = 11, because the cast truncates.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            double scale = alck;
+            if (alck > alcl) scale = alcl;
 
             // ChartType 0 and 11 share one set of sizes and every other type gets the other set.
             // The heading runs further down test the same two values, so keep the two places in
@@ -55,38 +55,38 @@ namespace Horoscope
             CalculationHelpers calc = new CalculationHelpers();
 
             Grid grdMain = new Grid();
-            grdMain.Width = W * WidthScale;
-            grdMain.Height = H * HeightScale;
+            grdMain.Width = W * alci;
+            grdMain.Height = H * alcj;
 
             // The label column is 40 × alck wide and the eight hour columns are 75 × alck each.
             // The total width is 640 × alck before the Viewbox stretches the grid.
             ColumnDefinition colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(40.0 * PaddingUnit);
+            colDef1.Width = new GridLength(40.0 * alck);
             grdMain.ColumnDefinitions.Add(colDef1);
 
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * alck);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * alck);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * alck);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * alck);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * alck);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * alck);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * alck);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * alck);
             grdMain.ColumnDefinitions.Add(colDef1);
 
             TextBlock txt;
@@ -100,8 +100,8 @@ namespace Horoscope
             Viewbox vbx = new Viewbox();
 
             grd1.Margin = new Thickness(LM, TM, CRig, CBom);
-            grd1.Width = W * WidthScale;
-            grd1.Height = H * HeightScale;
+            grd1.Width = W * alci;
+            grd1.Height = H * alcj;
             grd1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vbx, 0);
             Grid.SetColumn(vbx, 0);
@@ -164,10 +164,10 @@ namespace Horoscope
                 // Only the two heading rows get a fixed height of 16 × alcl. The 24 data rows
                 // added later keep the default star sizing and share the remaining grid height
                 // equally.
-                grdMain.RowDefinitions[rm].Height = new GridLength(16 * MarginUnit);
+                grdMain.RowDefinitions[rm].Height = new GridLength(16 * alcl);
                 grdMain.RowDefinitions.Add(new RowDefinition());
                 rm = rm + 1;
-                grdMain.RowDefinitions[rm].Height = new GridLength(16 * MarginUnit);
+                grdMain.RowDefinitions[rm].Height = new GridLength(16 * alcl);
                 txt = new TextBlock();
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 // The heading text starts one row above rm and spans both heading rows across
@@ -179,7 +179,7 @@ namespace Horoscope
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 Run rn = new Run();
-                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
                 rn.FontFamily = Fonts.TextFamily11;
                 rn.FontSize = TitleFontSize2;
                 rn.FontWeight = FontWeights.Bold;
@@ -196,7 +196,7 @@ namespace Horoscope
                 // The direction label comes from the active set's latitude direction. Here that is
                 // still the set that was active before this method ran, because ActiveSet is
                 // replaced only further down.
-                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 rn.FontFamily = Fonts.TextFamily11;
                 rn.FontSize = TitleFontSize2;
                 rn.FontWeight = FontWeights.Bold;
@@ -227,7 +227,7 @@ namespace Horoscope
 
                 bor = new Border();
                 bor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bor.CornerRadius = new CornerRadius(BorderRadius);
+                bor.CornerRadius = new CornerRadius(albg);
                 bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 bor.HorizontalAlignment = HorizontalAlignment.Stretch;
                 bor.VerticalAlignment = VerticalAlignment.Bottom;
@@ -258,7 +258,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                txt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 grdMain.Children.Add(txt);
 
                 SC = new SetClass();
@@ -326,7 +326,7 @@ namespace Horoscope
                         // stands apart from the band above and from the caption row below.
                         bor = new Border();
                         bor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        bor.CornerRadius = new CornerRadius(BorderRadius);
+                        bor.CornerRadius = new CornerRadius(albg);
                         bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bor.HorizontalAlignment = HorizontalAlignment.Stretch;
                         bor.VerticalAlignment = VerticalAlignment.Top;
@@ -337,7 +337,7 @@ namespace Horoscope
 
                         bor = new Border();
                         bor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        bor.CornerRadius = new CornerRadius(BorderRadius);
+                        bor.CornerRadius = new CornerRadius(albg);
                         bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bor.HorizontalAlignment = HorizontalAlignment.Stretch;
                         bor.VerticalAlignment = VerticalAlignment.Bottom;
@@ -506,7 +506,7 @@ namespace Horoscope
             // table body.
             bor = new Border();
             bor.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bor.CornerRadius = new CornerRadius(BorderRadius);
+            bor.CornerRadius = new CornerRadius(albg);
             bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bor.HorizontalAlignment = HorizontalAlignment.Stretch;
             bor.VerticalAlignment = VerticalAlignment.Top;
@@ -517,7 +517,7 @@ namespace Horoscope
 
             bor = new Border();
             bor.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            bor.CornerRadius = new CornerRadius(BorderRadius);
+            bor.CornerRadius = new CornerRadius(albg);
             bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bor.HorizontalAlignment = HorizontalAlignment.Stretch;
             bor.VerticalAlignment = VerticalAlignment.Bottom;
@@ -529,7 +529,7 @@ namespace Horoscope
             Grid.SetColumnSpan(bor, RwG);
             grdMain.Children.Add(bor);
 
-            if (!BordersEnabled)
+            if (!albc)
             {
                 bor = new Border();
                 bor.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -554,11 +554,11 @@ namespace Horoscope
             Border abor = new Border();
             // When albc is set, the outer border draws the frame and the separate side rules above
             // are skipped.
-            if (BordersEnabled)
+            if (albc)
             {
                 abor.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 abor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                abor.CornerRadius = new CornerRadius(BorderRadius);
+                abor.CornerRadius = new CornerRadius(albg);
             }
             RwG = 9;
 

@@ -32,10 +32,10 @@ namespace Horoscope
 			double l = lg, t = tp, b = bt;
 			StartPage();
 			BaseOffset = 0;
-			ComputeScale(w, h);
+			SetScaleFactors(w, h);
 			// Font sizes follow the smaller of paddingUnit and rowUnit, so text still fits when
 			// the page is scaled more in one direction than the other.
-			double ml = ScaleHorizontal(l), mt = ScaleVertical(lf), msp = paddingUnit;
+			double ml = ToPageX(l), mt = ToPageY(lf), msp = paddingUnit;
 			if (paddingUnit > rowUnit)
 				msp = rowUnit;
 			if (ChartType != 0 && ChartType != 11)
@@ -54,7 +54,7 @@ namespace Horoscope
 			}
 			CalculationHelpers fmt = new CalculationHelpers();
 			Grid gApsc = new Grid();
-			gApsc.Width = w * WidthScale;
+			gApsc.Width = w * widthScale;
 			gApsc.Height = h * HeightScale;
 			ColumnDefinition cl = new ColumnDefinition();
 			cl.Width = new GridLength((double)(40) * paddingUnit);
@@ -73,7 +73,7 @@ namespace Horoscope
 			gd.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox vb = new Viewbox();
 			gd.Margin = new Thickness(ml, mt, t, b);
-			gd.Width = w * WidthScale;
+			gd.Width = w * widthScale;
 			gd.Height = h * HeightScale;
 			gd.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(vb, 0); Grid.SetColumn(vb, 0);
@@ -147,7 +147,7 @@ namespace Horoscope
 				lb.HorizontalAlignment = HorizontalAlignment.Center;
 				lb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				Run rn = new Run();
-				rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+				rn.Text = GlobalState.ExpandTemplateSegments(rm.GetString("lBirthDetails"), ref rm)[7];
 				rn.FontFamily = Fonts.TextFamily11;
 				rn.FontSize = TitleFontSize2;
 				rn.FontWeight = FontWeights.Bold;
@@ -164,7 +164,7 @@ namespace Horoscope
 				rn.FontWeight = FontWeights.Bold;
 				lb.Inlines.Add(rn);
 				rn = new Run();
-				rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+				rn.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
 				rn.FontFamily = Fonts.TextFamily11;
 				rn.FontSize = TitleFontSize2;
 				rn.FontWeight = FontWeights.Bold;
@@ -193,7 +193,7 @@ namespace Horoscope
 				gApsc.Children.Add(lb);
 				bd = new Border();
 				bd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-				bd.CornerRadius = new CornerRadius(BorderRadius);
+				bd.CornerRadius = new CornerRadius(cr);
 				bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				bd.HorizontalAlignment = HorizontalAlignment.Stretch;
 				bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -221,7 +221,7 @@ namespace Horoscope
 				Grid.SetRow(lb, nr); Grid.SetColumn(lb, 0);
 				lb.HorizontalAlignment = HorizontalAlignment.Center;
 				lb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				lb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+				lb.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PanchHMS"), ref rm)[1];
 				gApsc.Children.Add(lb);
 
 				// A fixed chart is built (2001-01-01, 00:00, 82:30E) and replaced by the reference
@@ -278,7 +278,7 @@ namespace Horoscope
 						gApsc.Children.Add(lb);
 						bd = new Border();
 						bd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						bd.CornerRadius = new CornerRadius(BorderRadius);
+						bd.CornerRadius = new CornerRadius(cr);
 						bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						bd.HorizontalAlignment = HorizontalAlignment.Stretch;
 						bd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -289,7 +289,7 @@ namespace Horoscope
 
 						bd = new Border();
 						bd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						bd.CornerRadius = new CornerRadius(BorderRadius);
+						bd.CornerRadius = new CornerRadius(cr);
 						bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						bd.HorizontalAlignment = HorizontalAlignment.Stretch;
 						bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -440,7 +440,7 @@ namespace Horoscope
 			}
 			bd = new Border();
 			bd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-			bd.CornerRadius = new CornerRadius(BorderRadius);
+			bd.CornerRadius = new CornerRadius(cr);
 			bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			bd.HorizontalAlignment = HorizontalAlignment.Stretch;
 			bd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -451,7 +451,7 @@ namespace Horoscope
 
 			bd = new Border();
 			bd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-			bd.CornerRadius = new CornerRadius(BorderRadius);
+			bd.CornerRadius = new CornerRadius(cr);
 			bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			bd.HorizontalAlignment = HorizontalAlignment.Stretch;
 			bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -460,7 +460,7 @@ namespace Horoscope
 			Grid.SetRow(bd, nr + 1); Grid.SetColumn(bd, 0); Grid.SetColumnSpan(bd, 9);
 			gApsc.Children.Add(bd);
 
-			if (!BordersEnabled)
+			if (!showBorder)
 			{
 				bd = new Border();
 				bd.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -484,11 +484,11 @@ namespace Horoscope
 				gApsc.Children.Add(bd);
 			}
 			Border bdr = new Border();
-			if (BordersEnabled)
+			if (showBorder)
 			{
 				bdr.BorderThickness = new Thickness(1, 1, 1, 1);
 				bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				bdr.CornerRadius = new CornerRadius(BorderRadius);
+				bdr.CornerRadius = new CornerRadius(cr);
 			}
 			// cn is reused here as the column count (9) for the helper rule routines. Inside the
 			// loops it held the data column instead.

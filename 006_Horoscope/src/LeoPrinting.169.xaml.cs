@@ -23,15 +23,15 @@ namespace Horoscope
         private void BuildTablePage(double left, double right, double top, double bottom, double wdth, double hght)
         {
             BaseOffset = 0;
-            ComputeScale(wdth, hght);
-            double lm = ScaleHorizontal(left), tm = ScaleHorizontal(top);
+            ApplyPageScale(wdth, hght);
+            double lm = ToLeftMargin(left), tm = ToTopMargin(top);
 
             // Uses the smaller of the horizontal and vertical units so the text fits both page
             // directions. For example, with BaseSize 10, Padding 0 and sc 1.5, CellFontSize is
             // (int)(11*1.5) = 16 in the first branch.
             double sc = paddingUnit;
-            if (paddingUnit > MarginUnit)
-                sc = MarginUnit;
+            if (paddingUnit > verticalUnit)
+                sc = verticalUnit;
             // Chart types 0 and 11 use their own offsets. Every other type gets larger small text
             // (+5 instead of +3) and smaller cell text (+1 instead of +3).
             if (ChartType != 0 && ChartType != 11)
@@ -126,10 +126,10 @@ namespace Horoscope
             {
                 mn.RowDefinitions.Add(new RowDefinition());
                 i3++;
-                mn.RowDefinitions[i3].Height = new GridLength(16 * MarginUnit);
+                mn.RowDefinitions[i3].Height = new GridLength(16 * verticalUnit);
                 mn.RowDefinitions.Add(new RowDefinition());
                 i3++;
-                mn.RowDefinitions[i3].Height = new GridLength(16 * MarginUnit);
+                mn.RowDefinitions[i3].Height = new GridLength(16 * verticalUnit);
 
                 fnt = new TextBlock();
                 fnt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -142,7 +142,7 @@ namespace Horoscope
                 bl = new Run();
                 // The heading is built from separate runs so the latitude number can use its own
                 // font and a smaller size for chart types other than 0 and 11.
-                bl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                bl.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("lBirthDetails"), ref languageResources)[7];
                 bl.FontFamily = Fonts.TextFamily11;
                 bl.FontSize = TitleFontSize2;
                 bl.FontWeight = FontWeights.Bold;
@@ -157,7 +157,7 @@ namespace Horoscope
                 bl.FontWeight = FontWeights.Bold;
                 fnt.Inlines.Add(bl);
                 bl = new Run();
-                bl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                bl.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("DirectionLabelsFullNm"), ref languageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                 bl.FontFamily = Fonts.TextFamily11;
                 bl.FontSize = TitleFontSize2;
                 bl.FontWeight = FontWeights.Bold;
@@ -187,7 +187,7 @@ namespace Horoscope
 
                 bd = new System.Windows.Controls.Border();
                 bd.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                bd.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                bd.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -219,7 +219,7 @@ namespace Horoscope
                 Grid.SetColumn(fnt, 0);
                 fnt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 fnt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                fnt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                fnt.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("PanchHMS"), ref languageResources)[1];
                 mn.Children.Add(fnt);
 
                 mn1 = new DallaRa.SetClass();
@@ -284,7 +284,7 @@ namespace Horoscope
                         mn.Children.Add(fnt);
                         bd = new System.Windows.Controls.Border();
                         bd.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bd.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                        bd.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
                         bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         bd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -295,7 +295,7 @@ namespace Horoscope
 
                         bd = new System.Windows.Controls.Border();
                         bd.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bd.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                        bd.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
                         bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -459,7 +459,7 @@ namespace Horoscope
             // A heavier top rule sits above the first body row (row 2), under the heading.
             bd = new System.Windows.Controls.Border();
             bd.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            bd.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            bd.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
             bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -469,7 +469,7 @@ namespace Horoscope
             mn.Children.Add(bd);
             bd = new System.Windows.Controls.Border();
             bd.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            bd.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            bd.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
             bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -511,7 +511,7 @@ namespace Horoscope
             {
                 but4.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 but4.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                but4.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                but4.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
             }
 
             AddVerticalRules(ref mn, 4, (i3 + 1), 9);

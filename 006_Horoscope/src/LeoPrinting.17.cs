@@ -25,15 +25,15 @@ namespace Horoscope
         {
             double left = b, right = e, bottom = s;
             BaseOffset = 0;
-            ComputeScale(lf, lh);
-            double marginLeft = ScaleHorizontal(left);
-            double marginTop = ScaleVertical(p);
+            amrt(lf, lh);
+            double marginLeft = amrx(left);
+            double marginTop = amry(p);
 
             // Fonts scale by the smaller of alck and alcl. The cast truncates: with BaseSize +
             // Padding = 10 and h = 0.95, the size is 9, not 9.5.
-            double h = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                h = MarginUnit;
+            double h = alck;
+            if (alck > alcl)
+                h = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * h);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * h);
             LabelFontSize = (int)((akub + Padding) * h);
@@ -41,18 +41,18 @@ namespace Horoscope
             _ = new CalculationHelpers();
             Latitudes = new string[10];
             var kries = new System.Windows.Controls.Grid();
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
-            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("GemsOptNm"), ref akum)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourableGems"), ref akum);
+            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
 
-            kries.Width = lf * WidthScale;
+            kries.Width = lf * alci;
             kries.Height = lh * HeightScale;
             System.Windows.Controls.ColumnDefinition gridCol1=new System.Windows.Controls.ColumnDefinition();
             // Both columns are fixed pixel widths, so with alck = 1.2 they are 120 and 300.
-            gridCol1.Width = new GridLength(100 * PaddingUnit);
+            gridCol1.Width = new GridLength(100 * alck);
             kries.ColumnDefinitions.Add(gridCol1);
 			gridCol1 = new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(250 * PaddingUnit);
+            gridCol1.Width = new GridLength(250 * alck);
             kries.ColumnDefinitions.Add(gridCol1);
 			TextBlock Ct;
             int icrw = -1;
@@ -66,7 +66,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox Vb = new System.Windows.Controls.Viewbox();
             Vb.Stretch = System.Windows.Media.Stretch.Uniform;
             Vh.Margin = new System.Windows.Thickness(marginLeft, marginTop, right, bottom);
-            Vh.Width = lf * WidthScale;
+            Vh.Width = lf * alci;
             Vh.Height = lh * HeightScale;
             Vh.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(Vb, 0);
@@ -98,8 +98,8 @@ namespace Horoscope
             Ct = new TextBlock();
             Ct.FontSize = TitleFontSize2;
             Ct.FontFamily = Fonts.TextFamily06;
-            Ct.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            Ct.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            Ct.FontWeight = amsk(Fonts.TextStyle06);
+            Ct.FontStyle = amsj(Fonts.TextStyle06);
             System.Windows.Controls.Grid.SetRow(Ct, icrw - 1);
             System.Windows.Controls.Grid.SetRowSpan(Ct, 2);
             System.Windows.Controls.Grid.SetColumn(Ct, 0);
@@ -123,13 +123,13 @@ namespace Horoscope
                     Ct = new TextBlock();
                     Ct.FontSize = LabelFontSize;
                     Ct.FontFamily = Fonts.TextFamily03;
-                    Ct.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                    Ct.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                    Ct.FontWeight = amsk(Fonts.TextStyle03);
+                    Ct.FontStyle = amsj(Fonts.TextStyle03);
                     System.Windows.Controls.Grid.SetRow(Ct, icrw);
                     System.Windows.Controls.Grid.SetColumn(Ct, 0);
                     Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     Ct.VerticalAlignment = VerticalAlignment.Center;
-                    Ct.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+                    Ct.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
                     Ct.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     Ct.Text = HeaderTexts[RIC];
                     kries.Children.Add(Ct);
@@ -143,13 +143,13 @@ namespace Horoscope
                 Ct = new TextBlock();
                 Ct.FontSize = SmallFontSize2;
                 Ct.FontFamily = Fonts.TextFamily05;
-                Ct.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                Ct.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                Ct.FontWeight = amsk(Fonts.TextStyle05);
+                Ct.FontStyle = amsj(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(Ct, icrw);
                 System.Windows.Controls.Grid.SetColumn(Ct, 1);
                 Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 Ct.VerticalAlignment = VerticalAlignment.Center;
-                Ct.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+                Ct.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
                 Ct.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Ct.Margin = new System.Windows.Thickness(5, 0, 0, 0);
                 Ct.Text = StoneNames[gFav[RIC][0]];
@@ -164,13 +164,13 @@ namespace Horoscope
                 Ct = new TextBlock();
                 Ct.FontSize = SmallFontSize2;
                 Ct.FontFamily = Fonts.TextFamily05;
-                Ct.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                Ct.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                Ct.FontWeight = amsk(Fonts.TextStyle05);
+                Ct.FontStyle = amsj(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(Ct, icrw + 1);
                 System.Windows.Controls.Grid.SetColumn(Ct, 1);
                 Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 Ct.VerticalAlignment = VerticalAlignment.Center;
-                Ct.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+                Ct.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
                 Ct.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Ct.Text = rc;
                 kries.Children.Add(Ct);
@@ -178,11 +178,11 @@ namespace Horoscope
             }
             // Without albc the border has no thickness or brush and only wraps the grid.
             Border bdr = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 bdr.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                bdr.CornerRadius = new System.Windows.CornerRadius(albg);
             }
             int maxc = 1;
             // Here icrw is the index of the last filled row, so icrw + 1 counts the rows from 0
@@ -208,29 +208,29 @@ namespace Horoscope
         {
             double left = b, right = e, bottom = s;
             BaseOffset = 0;
-            ComputeScale(lf, lh);
-            double marginLeft = ScaleHorizontal(left);
-            double marginTop = ScaleVertical(p);
+            amrt(lf, lh);
+            double marginLeft = amrx(left);
+            double marginTop = amry(p);
 
-            double h = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                h = MarginUnit;
+            double h = alck;
+            if (alck > alcl)
+                h = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * h);
             TitleFontSize = (int)((HeaderFontBase + Padding) * h);
             TitleFontSize2 = (int)((akty + Padding) * h);
             _ = new CalculationHelpers();
             Latitudes = new string[10];
             var kries = new System.Windows.Controls.Grid();
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
-            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
-            kries.Width = lf * WidthScale;
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("GemsOptNm"), ref akum)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourableGems"), ref akum);
+            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
+            kries.Width = lf * alci;
             kries.Height = lh * HeightScale;
             System.Windows.Controls.ColumnDefinition gridCol1=new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(120 * PaddingUnit);
+            gridCol1.Width = new GridLength(120 * alck);
             kries.ColumnDefinitions.Add(gridCol1);
 			gridCol1 = new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(160 * PaddingUnit);
+            gridCol1.Width = new GridLength(160 * alck);
             kries.ColumnDefinitions.Add(gridCol1);
 			TextBlock Ct;
             // There is no title row here, so the first pass makes icrw 0.
@@ -242,7 +242,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox Vb = new System.Windows.Controls.Viewbox();
             Vb.Stretch = System.Windows.Media.Stretch.Uniform;
             Vh.Margin = new System.Windows.Thickness(marginLeft, marginTop, right, bottom);
-            Vh.Width = lf * WidthScale;
+            Vh.Width = lf * alci;
             Vh.Height = lh * HeightScale;
             Vh.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(Vb, 0);

@@ -69,32 +69,32 @@ namespace Horoscope
             {
                 // The separator goes before every piece except the first. So 18 pieces carry 17
                 // separators, with no empty entry at either end.
-                if (jj > 6) { linetext = linetext + GlobalState.SegmentSeparator; }
+                if (jj > 6) { linetext = linetext + ChartData.Separator; }
 
                 switch (jj)
                 {
                     case 6:
                         // Entry 7 of the split PrnAstroHeader text becomes HeaderTexts[0]. The
                         // table rows start reading at HeaderTexts[1].
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[7];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnAstroHeader"), ref LanguageStrings2)[7];
                         break;
 
                     case 7:
                         // lGhatak parts 0 to 3 become HeaderTexts[1] to [4]. These label the rows
                         // filled from FestivalNames, the f[1] to f[3] date, DayNames and
                         // NakshatraNames3.
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[0];
                         break;
 
                     case 8:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[1];
                         break;
                     case 9:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[2];
                         break;
 
                     case 10:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[3];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[3];
                         break;
 
                     case 11:
@@ -103,59 +103,59 @@ namespace Horoscope
                         // next case takes the text after it. Every one of those parts must contain
                         // the Minus text, otherwise index [1] in the following case throws. Any
                         // text after a second occurrence is dropped.
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 12:
                         // The text after the Minus piece of part 4 becomes HeaderTexts[6], the
                         // label of the row showing f[5].
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[4].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 13:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 14:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[5].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 15:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 16:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[6].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 17:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 18:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[7].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 19:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 20:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[8].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 21:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0];
                         break;
 
                     case 22:
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[9].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1];
                         break;
 
                     case 23:
                         // Part 10 is taken whole and becomes HeaderTexts[17], the label of the
                         // last row. So lGhatak must split into at least 11 parts.
-                        linetext = linetext + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[10];
+                        linetext = linetext + ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"), ref LanguageStrings2)[10];
                         break;
                 }
             }
@@ -164,7 +164,7 @@ namespace Horoscope
                 // The loop joined 18 pieces with ChartData.Separator. The rows below assume the
                 // split gives back one entry per loop pass, so HeaderTexts[k] comes from jj = k +
                 // 6. Entry 1 is lGhatak part 0 and entry 17 is lGhatak part 10.
-                HeaderTexts = GlobalState.ExpandTemplateSegments(linetext, ref LanguageStrings2);
+                HeaderTexts = ChartData.SplitResourceText(linetext, ref LanguageStrings2);
 
             // The table is sized from the print area times the shared scale fields. The Viewbox
             // later stretches it into the AFGrid cell, so these sizes set the aspect ratio before
@@ -235,7 +235,7 @@ namespace Horoscope
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Labels, colons and rules all use DegreeColor. Only the value text uses TextColor.
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -262,7 +262,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -292,22 +292,22 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             // Every value cell starts with ": " in the header family, CellFontSize and
             // DegreeColor, so the colon matches the labels while the value text after it uses
             // TextColor.
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -323,7 +323,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -343,7 +343,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -375,21 +375,21 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
             // Numeric values use the header family at CellFontSize, the same as the colon. Rows
             // showing names use TextFamily at SmallFontSize2.
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = PName;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -405,7 +405,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -429,7 +429,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -451,19 +451,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -479,7 +479,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -500,7 +500,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -524,19 +524,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -552,7 +552,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -573,7 +573,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -595,19 +595,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -623,7 +623,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -644,7 +644,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -666,19 +666,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -694,7 +694,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -715,7 +715,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -738,19 +738,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -766,7 +766,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -787,7 +787,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -809,19 +809,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -837,7 +837,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -858,7 +858,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -882,19 +882,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -910,7 +910,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -931,7 +931,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -953,19 +953,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -981,7 +981,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -1002,7 +1002,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -1023,19 +1023,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -1051,7 +1051,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -1072,7 +1072,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -1093,19 +1093,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -1121,7 +1121,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -1142,7 +1142,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -1163,19 +1163,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -1191,7 +1191,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -1212,7 +1212,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -1233,19 +1233,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -1261,7 +1261,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -1282,7 +1282,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -1303,19 +1303,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -1331,7 +1331,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -1352,7 +1352,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -1373,19 +1373,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -1401,7 +1401,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             textBlock.Margin = new Thickness(translate_x, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(textBlock, rowctr);
             Grid.SetColumn(textBlock, 0);
@@ -1422,7 +1422,7 @@ namespace Horoscope
                 tbd.Width = 145 * xGridSize;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                tbd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 tbd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 tbd.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tbd.Margin = new Thickness(3, 0, 1, 0);
@@ -1443,19 +1443,19 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.HeaderFamily;
             run.FontSize = CellFontSize;
 
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
 
             run.Text = _alphabet;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
 
             aAstroGrid.Children.Add(textBlock);
@@ -1467,7 +1467,7 @@ namespace Horoscope
             if (isSimpleFonts==true)
             {
                 tabrd.BorderThickness = new Thickness(1, 1, 1, 1);
-                tabrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                tabrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 tabrd.CornerRadius = new CornerRadius(TabRadius);
             }
 

@@ -37,13 +37,13 @@ namespace Horoscope
 			Border brd;
 
 			BaseOffset = 0;
-			ComputeScale(pageWidth, pageHeight);
+			SetPageMetrics(pageWidth, pageHeight);
 			l = ScaleHorizontal(b);
 			t = ScaleVertical(p);
 			// Takes the smaller of the two scales so fonts fit both the width and the height of
 			// the page.
-			sc = PaddingUnit;
-			if (PaddingUnit > MarginUnit) sc = MarginUnit;
+			sc = ColumnScale;
+			if (ColumnScale > RowScale) sc = RowScale;
 
 			// Types 0 and 11 share one set of sizes. TitleFontSize is the same in both branches.
 			if (ChartType != 0 && ChartType != 11)
@@ -68,12 +68,12 @@ namespace Horoscope
 			cd = new ColumnDefinition();
 			// Column 0 holds the ten-minute labels; columns 1 to 8 hold the data, so every
 			// full-width span below is 9 columns.
-			cd.Width = new GridLength(40.0 * PaddingUnit);
+			cd.Width = new GridLength(40.0 * ColumnScale);
 			gr1.ColumnDefinitions.Add(cd);
 			for (i = 1; i < 9; i++)
 			{
 				cd = new ColumnDefinition();
-				cd.Width = new GridLength(75.0 * PaddingUnit);
+				cd.Width = new GridLength(75.0 * ColumnScale);
 				gr1.ColumnDefinitions.Add(cd);
 			}
 			// cn is the index of the last row added, so each RowDefinitions.Add is followed by
@@ -129,10 +129,10 @@ namespace Horoscope
 			{
 				gr1.RowDefinitions.Add(new RowDefinition());
 				cn++;
-				gr1.RowDefinitions[cn].Height = new GridLength(16.0 * MarginUnit);
+				gr1.RowDefinitions[cn].Height = new GridLength(16.0 * RowScale);
 				gr1.RowDefinitions.Add(new RowDefinition());
 				cn++;
-				gr1.RowDefinitions[cn].Height = new GridLength(16.0 * MarginUnit);
+				gr1.RowDefinitions[cn].Height = new GridLength(16.0 * RowScale);
 				tb1 = new TextBlock();
 				tb1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				// The header text spans both 16-unit rows just added and all 9 columns.
@@ -144,7 +144,7 @@ namespace Horoscope
 				tb1.VerticalAlignment = VerticalAlignment.Center;
 
 				rn = new Run();
-				rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+				rn.Text = GlobalState.ExpandTemplateSegments(resMgr.GetString("lBirthDetails"), ref resMgr)[7];
 				rn.FontFamily = Fonts.TextFamily11;
 				rn.FontSize = TitleFontSize2;
 				rn.FontWeight = FontWeights.Bold;
@@ -165,7 +165,7 @@ namespace Horoscope
                 rn = new Run();
 				// The direction is read from the ActiveSet in place before s1 replaces it further
 				// down.
-				rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];   
+				rn.Text = GlobalState.ExpandTemplateSegments(resMgr.GetString("DirectionLabelsFullNm"), ref resMgr)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];   
 				rn.FontFamily = Fonts.TextFamily11;
 				rn.FontSize = TitleFontSize2;
 				rn.FontWeight = FontWeights.Bold;
@@ -197,7 +197,7 @@ namespace Horoscope
 
 				brd = new Border();
 				brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-				brd.CornerRadius = new CornerRadius(BorderRadius);
+				brd.CornerRadius = new CornerRadius(CornerRadiusSize);
 				brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -223,7 +223,7 @@ namespace Horoscope
 				Grid.SetColumn(tb1, 0);
 				tb1.HorizontalAlignment = HorizontalAlignment.Center;
 				tb1.VerticalAlignment = VerticalAlignment.Center;
-				tb1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+				tb1.Text = GlobalState.ExpandTemplateSegments(resMgr.GetString("PanchHMS"), ref resMgr)[1];
 				gr1.Children.Add(tb1);
 
 				s1 = new SetClass();
@@ -297,7 +297,7 @@ namespace Horoscope
 
 						brd = new Border();
 						brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						brd.CornerRadius = new CornerRadius(BorderRadius);
+						brd.CornerRadius = new CornerRadius(CornerRadiusSize);
 						brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 						brd.VerticalAlignment = VerticalAlignment.Top;
@@ -309,7 +309,7 @@ namespace Horoscope
 
 						brd = new Border();
 						brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						brd.CornerRadius = new CornerRadius(BorderRadius);
+						brd.CornerRadius = new CornerRadius(CornerRadiusSize);
 						brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 						brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -485,7 +485,7 @@ namespace Horoscope
 
 			brd = new Border();
 			brd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-			brd.CornerRadius = new CornerRadius(BorderRadius);
+			brd.CornerRadius = new CornerRadius(CornerRadiusSize);
 			brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brd.VerticalAlignment = VerticalAlignment.Top;
@@ -497,7 +497,7 @@ namespace Horoscope
 
 			brd = new Border();
 			brd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-			brd.CornerRadius = new CornerRadius(BorderRadius);
+			brd.CornerRadius = new CornerRadius(CornerRadiusSize);
 			brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brd.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -507,7 +507,7 @@ namespace Horoscope
 			gr1.Children.Add(brd);
 
 
-			if (!BordersEnabled)
+			if (!IsPrintLayout)
 			{
 				brd = new Border();
 				brd.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -537,11 +537,11 @@ namespace Horoscope
 			brd = new Border();
                         // On screen the border keeps its default zero thickness and only wraps
                         // gr1, which keeps the Viewbox child structure the same in both layouts.
-                        if (BordersEnabled)
+                        if (IsPrintLayout)
                         {
                                 brd.BorderThickness = new Thickness(1,1,1,1);
                                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                                brd.CornerRadius = new CornerRadius(BorderRadius);
+                                brd.CornerRadius = new CornerRadius(CornerRadiusSize);
                         }
 
 			rrw = 9;

@@ -27,16 +27,16 @@ namespace Horoscope
             double my1 = my;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(ImgWidth, ImgHeight);
-            double tLeft = ScaleHorizontal(xx);
-            double tSpacing1 = ScaleVertical(mx);
+            amrt(ImgWidth, ImgHeight);
+            double tLeft = amrx(xx);
+            double tSpacing1 = amry(mx);
 
             // The smaller of the two scale factors is used for fonts so text fits in both
             // directions.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
 
             // ChartType 0 and 11 use one set of font sizes and every other type uses larger
@@ -62,18 +62,18 @@ namespace Horoscope
             CalculationHelpers formatter = new CalculationHelpers();
 
             Grid G = new Grid();
-            G.Width = ImgWidth * WidthScale;
+            G.Width = ImgWidth * alci;
             G.Height = ImgHeight * HeightScale;
 
             // One narrow label column plus eight value columns gives the 9 columns that the
             // ColumnSpan(9) elements stretch across.
             ColumnDefinition colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * alck);
             G.ColumnDefinitions.Add(colDef);
             for (int col = 0; col < 8; col++)
             {
                 colDef = new ColumnDefinition();
-                colDef.Width = new GridLength(75 * PaddingUnit);
+                colDef.Width = new GridLength(75 * alck);
                 G.ColumnDefinitions.Add(colDef);
             }
 
@@ -85,7 +85,7 @@ namespace Horoscope
             Viewbox VB = new Viewbox();
 
             FP.Margin = new Thickness(tLeft, tSpacing1, yy, my1);
-            FP.Width = ImgWidth * WidthScale;
+            FP.Width = ImgWidth * alci;
             FP.Height = ImgHeight * HeightScale;
             FP.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(VB, 0);
@@ -166,12 +166,12 @@ namespace Horoscope
                 rowCount++;
                 // The two latitude-heading rows get fixed heights scaled by alcl; the body rows
                 // keep their default sizing.
-                G.RowDefinitions[rowCount].Height = new GridLength(16 * MarginUnit);
+                G.RowDefinitions[rowCount].Height = new GridLength(16 * alcl);
 
                 RowDefinition abc2 = new RowDefinition();
                 G.RowDefinitions.Add(abc2);
                 rowCount++;
-                G.RowDefinitions[rowCount].Height = new GridLength(16 * MarginUnit);
+                G.RowDefinitions[rowCount].Height = new GridLength(16 * alcl);
 
                 TextBlock txt2 = new TextBlock();
                 txt2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -183,7 +183,7 @@ namespace Horoscope
                 txt2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 Run r1 = new Run();
-                r1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                r1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
                 r1.FontFamily = Fonts.TextFamily11;
                 r1.FontSize = TitleFontSize2;
                 r1.FontWeight = FontWeights.Bold;
@@ -200,7 +200,7 @@ namespace Horoscope
                 txt2.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                r1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 r1.FontFamily = Fonts.TextFamily11;
                 r1.FontSize = TitleFontSize2;
                 r1.FontWeight = FontWeights.Bold;
@@ -236,7 +236,7 @@ namespace Horoscope
 
                 Border lineBorder = new Border();
                 lineBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                lineBorder.CornerRadius = new CornerRadius(BorderRadius);
+                lineBorder.CornerRadius = new CornerRadius(albg);
                 lineBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 lineBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lineBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -270,7 +270,7 @@ namespace Horoscope
                 txt1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 txt1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-                txt1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                txt1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 G.Children.Add(txt1);
 
                 cs1 = new SetClass();
@@ -345,7 +345,7 @@ namespace Horoscope
                         // top line
                         Border h_aBorder = new Border();
                         h_aBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        h_aBorder.CornerRadius = new CornerRadius(BorderRadius);
+                        h_aBorder.CornerRadius = new CornerRadius(albg);
                         h_aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         h_aBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         h_aBorder.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -357,7 +357,7 @@ namespace Horoscope
                         // bottom line
                         Border h_bBorder = new Border();
                         h_bBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        h_bBorder.CornerRadius = new CornerRadius(BorderRadius);
+                        h_bBorder.CornerRadius = new CornerRadius(albg);
                         h_bBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         h_bBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         h_bBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -535,7 +535,7 @@ namespace Horoscope
             }
             Border bBorder2 = new Border();
             bBorder2.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bBorder2.CornerRadius = new CornerRadius(BorderRadius);
+            bBorder2.CornerRadius = new CornerRadius(albg);
             bBorder2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bBorder2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bBorder2.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -548,7 +548,7 @@ namespace Horoscope
 
             Border bBorder3a = new Border();
             bBorder3a.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            bBorder3a.CornerRadius = new CornerRadius(BorderRadius);
+            bBorder3a.CornerRadius = new CornerRadius(albg);
             bBorder3a.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bBorder3a.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bBorder3a.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -560,7 +560,7 @@ namespace Horoscope
             G.Children.Add(bBorder3a);
 
 
-            if (!BordersEnabled)
+            if (!albc)
             {
                 Border bBorder3 = new Border();
                 bBorder3.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -584,12 +584,12 @@ namespace Horoscope
             }
 
             Border bBorder = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 // surrounding border
                 bBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 bBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bBorder.CornerRadius = new CornerRadius(BorderRadius);
+                bBorder.CornerRadius = new CornerRadius(albg);
             }
 
             // fntSize is passed to the rule helpers below; it is not used as a text size here.

@@ -212,7 +212,7 @@ namespace Horoscope
                 run = new Run();
                 // Segment 7 of the expanded template is used, so the resource must expand to at
                 // least eight segments.
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                run.Text = GlobalState.ExpandTemplateSegments(RM.GetString("lBirthDetails"), ref RM)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -233,7 +233,7 @@ namespace Horoscope
                 // The direction word is read from whatever ActiveSet holds at this point. The
                 // fixed set built further down is installed only later in the loop, so moving that
                 // assignment above this line changes which set's direction is printed.
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)(GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction))];
+                run.Text = GlobalState.ExpandTemplateSegments(RM.GetString("DirectionLabelsFullNm"), ref RM)[(int)(GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction))];
                 
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
@@ -287,7 +287,7 @@ namespace Horoscope
                 BelroTraText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // This label shares row 4 with the first band's hour row and appears only in that
                 // band.
-                BelroTraText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                BelroTraText.Text = GlobalState.ExpandTemplateSegments(RM.GetString("PanchHMS"), ref RM)[1];
                 grd12.Children.Add(BelroTraText);
 
                 //Date of Birth

@@ -24,14 +24,14 @@ namespace Horoscope {
 			double @do = la;
 			StartPage();
 			BaseOffset = 0;
-			ComputeScale(tw, th);
-			double hs = ScaleHorizontal(hm);
-			double ps = ScaleVertical(@do);
+			amrt(tw, th);
+			double hs = amrx(hm);
+			double ps = amry(@do);
 			// Fonts scale by the smaller of alck and alcl, so text fits in whichever direction is
 			// tighter.
-			double pn = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				pn = MarginUnit;
+			double pn = alck;
+			if (alck > alcl)
+				pn = alcl;
 
 			// ChartType 0 and 11 share one set of font sizes. Every other type uses the other set.
 			if (ChartType != 0 && ChartType != 11) {
@@ -49,34 +49,34 @@ namespace Horoscope {
 			CalculationHelpers calcHelper = new CalculationHelpers();
 
 			Grid gridOuter = new Grid();
-			gridOuter.Width = tw * WidthScale;
+			gridOuter.Width = tw * alci;
 			gridOuter.Height = th * HeightScale;
 			ColumnDefinition aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(40 * PaddingUnit);
+			aCol.Width = new GridLength(40 * alck);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * alck);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * alck);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * alck);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * alck);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * alck);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * alck);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * alck);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * alck);
 			gridOuter.ColumnDefinitions.Add(aCol);
 
 			TextBlock tblckDt;
@@ -96,7 +96,7 @@ namespace Horoscope {
 			// aspect ratio.
 			Viewbox vbx1 = new Viewbox();
 			grdPage.Margin = new Thickness(hs, ps, be, bm);
-			grdPage.Width = tw * WidthScale;
+			grdPage.Width = tw * alci;
 			grdPage.Height = th * HeightScale;
 			grdPage.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -162,11 +162,11 @@ namespace Horoscope {
 				row++;
 				// The two heading rows get a fixed height. Rows without a height keep star sizing
 				// and share the remaining space.
-				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * MarginUnit);
+				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * alcl);
 				dRow = new RowDefinition();
 				gridOuter.RowDefinitions.Add(dRow);
 				row++;
-				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * MarginUnit);
+				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * alcl);
 				tblckDt = new TextBlock();
 				tblckDt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				Grid.SetRow(tblckDt, row - 1);
@@ -176,7 +176,7 @@ namespace Horoscope {
 				tblckDt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				tblckDt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				Run runTimeZoneLbl = new Run();
-				runTimeZoneLbl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+				runTimeZoneLbl.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
 				runTimeZoneLbl.FontFamily = Fonts.TextFamily11;
 				runTimeZoneLbl.FontSize = TitleFontSize2;
 				runTimeZoneLbl.FontWeight = FontWeights.Bold;
@@ -191,7 +191,7 @@ namespace Horoscope {
 				runTimeZoneLbl.FontWeight = FontWeights.Bold;
 				tblckDt.Inlines.Add(runTimeZoneLbl);
 				runTimeZoneLbl = new Run();
-				runTimeZoneLbl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+				runTimeZoneLbl.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
 				runTimeZoneLbl.FontFamily = Fonts.TextFamily11;
 				runTimeZoneLbl.FontSize = TitleFontSize2;
 				runTimeZoneLbl.FontWeight = FontWeights.Bold;
@@ -200,7 +200,7 @@ namespace Horoscope {
 
 				Border aL = new Border();
 				aL.BorderThickness = new Thickness(0, 0.25, 0, 0);
-				aL.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+				aL.CornerRadius = new System.Windows.CornerRadius(albg);
 				aL.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				aL.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				aL.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -229,7 +229,7 @@ namespace Horoscope {
 				Grid.SetColumn(tblckDt, 0);
 				tblckDt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				tblckDt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				tblckDt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1]; ;
+				tblckDt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1]; ;
 				gridOuter.Children.Add(tblckDt);
 				sc1 = new SetClass();
 				// These are fixed placeholder inputs. The latitude set here is overwritten a few
@@ -284,7 +284,7 @@ namespace Horoscope {
 						gridOuter.Children.Add(tblckDt);
 						Border aL1 = new Border();
 						aL1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						aL1.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+						aL1.CornerRadius = new System.Windows.CornerRadius(albg);
 						aL1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						aL1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 						aL1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -294,7 +294,7 @@ namespace Horoscope {
 						gridOuter.Children.Add(aL1);
 						Border aB1 = new Border();
 						aB1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						aB1.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+						aB1.CornerRadius = new System.Windows.CornerRadius(albg);
 						aB1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						aB1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 						aB1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -442,7 +442,7 @@ namespace Horoscope {
 			}
 			Border aTL = new Border();
 			aTL.BorderThickness = new Thickness(0, 0.5, 0, 0);
-			aTL.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+			aTL.CornerRadius = new System.Windows.CornerRadius(albg);
 			aTL.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			aTL.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			aTL.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -453,7 +453,7 @@ namespace Horoscope {
 			gridOuter.Children.Add(aTL);
 			Border aM = new Border();
 			aM.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-			aM.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+			aM.CornerRadius = new System.Windows.CornerRadius(albg);
 			aM.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			aM.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			aM.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -461,7 +461,7 @@ namespace Horoscope {
 			Grid.SetColumn(aM, 0);
 			Grid.SetColumnSpan(aM, 9);
 			gridOuter.Children.Add(aM);
-			if (!BordersEnabled) {
+			if (!albc) {
 				Border aL1 = new Border();
 				aL1.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
 				aL1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -484,10 +484,10 @@ namespace Horoscope {
 			// aOL always wraps the grid. It draws an outer frame only when albc is set; otherwise
 			// the side rules above are used.
 			Border aOL = new Border();
-			if (BordersEnabled) {
+			if (albc) {
 				aOL.BorderThickness = new Thickness(1, 1, 1, 1);
 				aOL.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				aOL.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+				aOL.CornerRadius = new System.Windows.CornerRadius(albg);
 			}
 			gCol = 9;
 			AddVerticalRules(ref gridOuter, 4, row + 1, gCol);

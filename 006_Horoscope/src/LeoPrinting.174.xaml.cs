@@ -750,18 +750,18 @@ namespace Horoscope
             // sequence is repeated each time a later page is begun.
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
             double marginLeft;
-            marginLeft = ScaleHorizontal(pageLeft);
+            marginLeft = amrx(pageLeft);
             double marginTop;
-            marginTop = ScaleVertical(top);
+            marginTop = amry(top);
             double scale;
             // scale is the smaller of alck and alcl, so fonts shrink with whichever factor is
             // tighter. Column widths use alck directly and row heights use alcl directly.
-            scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
 
             // ChartType 0 and 11 take the second branch, with the English title. Any other value
@@ -789,26 +789,26 @@ namespace Horoscope
             // from it.
             var table = new Grid();
             ColumnDefinition columnDef = null;
-            table.Width = width * WidthScale;
+            table.Width = width * alci;
             table.Height = height * HeightScale;
             columnDef = new ColumnDefinition();
             // Each table column is 160·alck wide. This matches the 20 + 40 + 100 = 160 of a column
             // grid's date, weekday and time cells, so a column grid exactly fills its column.
-            columnDef.Width = new GridLength(160d * PaddingUnit);
+            columnDef.Width = new GridLength(160d * alck);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * PaddingUnit);
+            columnDef.Width = new GridLength(160d * alck);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * PaddingUnit);
+            columnDef.Width = new GridLength(160d * alck);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * PaddingUnit);
+            columnDef.Width = new GridLength(160d * alck);
             table.ColumnDefinitions.Add(columnDef);
             int rowIndex = -1;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
+            table.RowDefinitions[0].Height = new GridLength(18d * alcl);
             var pageGrid = new Grid();
             pageGrid.RowDefinitions.Add(new RowDefinition());
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -816,7 +816,7 @@ namespace Horoscope
             // left-aligned. It receives its child only when the page is closed.
             var viewbox = new Viewbox();
             pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-            pageGrid.Width = width * WidthScale;
+            pageGrid.Width = width * alci;
             pageGrid.Height = height * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -825,7 +825,7 @@ namespace Horoscope
             viewbox.Stretch = Stretch.Uniform;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
+            table.RowDefinitions[1].Height = new GridLength(18d * alcl);
             // The title is chosen by the same ChartType test as the fonts, so the title text and
             // its font stay matched.
             timeText = "SarvarthSiddhi and Other Yogas";
@@ -842,7 +842,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 textBlock = new TextBlock();
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
                 Grid.SetRow(textBlock, rowIndex - 1);
                 Grid.SetRowSpan(textBlock, 2);
                 Grid.SetColumn(textBlock, 0);
@@ -851,8 +851,8 @@ namespace Horoscope
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 run = new Run();
                 run.FontSize = TitleFontSize;
-                run.FontFamily = Fonts.TextFamily11;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.zch;
+                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
                 run.FontWeight = FontWeights.Bold;
                 run.Text = timeText;
                 textBlock.Inlines.Add(run);
@@ -862,8 +862,8 @@ namespace Horoscope
             {
                 textBlock = new TextBlock();
                 textBlock.FontSize = TitleFontSize;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                textBlock.FontFamily = Fonts.zdx;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, rowIndex - 1);
                 Grid.SetRowSpan(textBlock, 2);
@@ -877,11 +877,11 @@ namespace Horoscope
 
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
+            table.RowDefinitions[2].Height = new GridLength(16d * alcl);
             // Three column captions are taken from resource strings, each as one segment of the
             // expanded template. The same three captions are shown above every one of the four
             // columns. Latitudes is a shared field and is rebuilt on each page.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
             StackPanel headerPanel = null;
             for (int column = 0; column < columnCount; column++)
             {
@@ -894,8 +894,8 @@ namespace Horoscope
                 {
                     textBlock = new TextBlock();
                     textBlock.FontSize = TitleFontSize2;
-                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                    textBlock.FontFamily = Fonts.TextFamily11;
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                    textBlock.FontFamily = Fonts.zch;
                     textBlock.FontWeight = FontWeights.Bold;
                     textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -925,13 +925,13 @@ namespace Horoscope
             Grid column1, column2, column3, column4;
             column1 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * PaddingUnit);
+            columnDef.Width = new GridLength(20d * alck);
             column1.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * PaddingUnit);
+            columnDef.Width = new GridLength(40d * alck);
             column1.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * PaddingUnit);
+            columnDef.Width = new GridLength(100d * alck);
             column1.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column1Rows; n++)
             {
@@ -940,13 +940,13 @@ namespace Horoscope
 
             column2 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * PaddingUnit);
+            columnDef.Width = new GridLength(20d * alck);
             column2.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * PaddingUnit);
+            columnDef.Width = new GridLength(40d * alck);
             column2.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * PaddingUnit);
+            columnDef.Width = new GridLength(100d * alck);
             column2.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column2Rows; n++)
             {
@@ -955,13 +955,13 @@ namespace Horoscope
 
             column3 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * PaddingUnit);
+            columnDef.Width = new GridLength(20d * alck);
             column3.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * PaddingUnit);
+            columnDef.Width = new GridLength(40d * alck);
             column3.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * PaddingUnit);
+            columnDef.Width = new GridLength(100d * alck);
             column3.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column3Rows; n++)
             {
@@ -970,13 +970,13 @@ namespace Horoscope
 
             column4 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * PaddingUnit);
+            columnDef.Width = new GridLength(20d * alck);
             column4.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * PaddingUnit);
+            columnDef.Width = new GridLength(40d * alck);
             column4.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * PaddingUnit);
+            columnDef.Width = new GridLength(100d * alck);
             column4.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column4Rows; n++)
             {
@@ -1001,7 +1001,7 @@ namespace Horoscope
             // sarvarth, siddhi, amrit, amritSiddhi, dwipushkar, tripushkar, guruPushya,
             // raviPushya, raviYoga. Each heading is looked up as yogaNames[Type − 1], so moving an
             // entry here changes which name a kind is printed under.
-            string[] yogaNames = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[5], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[4], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[7] };
+            string[] yogaNames = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[5], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[4], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[3], GlobalState.ExpandTemplateSegments(akum.GetString("PanchOthersYogaNm"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("PanchOthersYogaNm"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[7] };
             int[] ruleColumns = null;
             int pageCount = 1;
             Border cell = null;
@@ -1027,12 +1027,12 @@ namespace Horoscope
                         currentType = System.Convert.ToInt32(rows[position]["Type"]);
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-                        cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                        cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.zaa);
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = SmallFontSize2;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                        textBlock.FontFamily = Fonts.TextFamily11;
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                        textBlock.FontFamily = Fonts.zch;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1045,7 +1045,7 @@ namespace Horoscope
                         // star height and share whatever is left of the column.
                         if (columnIndex == 0)
                         {
-                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
                             column1.Children.Add(cell);
                             columnRow += 1;
                             // A column grid is added to the table when its last row is filled, and
@@ -1059,7 +1059,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 1)
                         {
-                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
                             column2.Children.Add(cell);
                             columnRow += 1;
                             if (columnRow >= column2Rows)
@@ -1071,7 +1071,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 2)
                         {
-                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
                             column3.Children.Add(cell);
                             columnRow += 1;
                             if (columnRow >= column3Rows)
@@ -1083,7 +1083,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 3)
                         {
-                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
                             column4.Children.Add(cell);
                             columnRow += 1;
                             // Filling column 4 closes the page. The rules, frame and scaling are
@@ -1099,8 +1099,8 @@ namespace Horoscope
                                 table.Children.Add(column4);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                                 // These rules sit on the caption row: one at its top and one at
@@ -1112,8 +1112,8 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, 2);
@@ -1122,8 +1122,8 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, rowIndex - 1);
@@ -1138,7 +1138,7 @@ namespace Horoscope
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1150,11 +1150,11 @@ namespace Horoscope
                                 // Without albc, the outer sides and bottom are drawn as separate
                                 // lines. With albc, the frame border below draws the whole
                                 // outline, with corners rounded by albg.
-                                if (!BordersEnabled)
+                                if (!albc)
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1163,7 +1163,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1172,8 +1172,8 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                    rule.CornerRadius = new CornerRadius(BorderRadius);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    rule.CornerRadius = new CornerRadius(albg);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                     Grid.SetRow(rule, rowIndex);
@@ -1183,11 +1183,11 @@ namespace Horoscope
                                 }
 
                                 frame = new Border();
-                                if (BordersEnabled)
+                                if (albc)
                                 {
                                     frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                    frame.CornerRadius = new CornerRadius(BorderRadius);
+                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    frame.CornerRadius = new CornerRadius(albg);
                                 }
 
                                 // Further rules come from AddRangeRowRules and AddVerticalRulesAt,
@@ -1288,13 +1288,13 @@ namespace Horoscope
                                     pageBottom = bottom;
                                     StartPage();
                                     BaseOffset = 0;
-                                    ComputeScale(width, height);
-                                    marginLeft = ScaleHorizontal(pageLeft);
-                                    marginTop = ScaleVertical(top);
-                                    scale = PaddingUnit;
-                                    if (PaddingUnit > MarginUnit)
+                                    amrt(width, height);
+                                    marginLeft = amrx(pageLeft);
+                                    marginTop = amry(top);
+                                    scale = alck;
+                                    if (alck > alcl)
                                     {
-                                        scale = MarginUnit;
+                                        scale = alcl;
                                     }
 
                                     if (ChartType != 0 && ChartType != 11)
@@ -1316,32 +1316,32 @@ namespace Horoscope
                                     // the first. columnIndex is already 0 from the close, and
                                     // columnRow is reset further down.
                                     table = new Grid();
-                                    table.Width = width * WidthScale;
+                                    table.Width = width * alci;
                                     table.Height = height * HeightScale;
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * alck);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * alck);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * alck);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * alck);
                                     table.ColumnDefinitions.Add(columnDef);
                                     // rowIndex restarts at −1 so the rows added below are numbered
                                     // 0 to 3 again, as the rule placement at page close expects.
                                     rowIndex = -1;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
+                                    table.RowDefinitions[0].Height = new GridLength(18d * alcl);
                                     pageGrid = new Grid();
                                     pageGrid.RowDefinitions.Add(new RowDefinition());
                                     pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
                                     viewbox = new Viewbox();
                                     pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-                                    pageGrid.Width = width * WidthScale;
+                                    pageGrid.Width = width * alci;
                                     pageGrid.Height = height * HeightScale;
                                     pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Grid.SetRow(viewbox, 0);
@@ -1350,11 +1350,11 @@ namespace Horoscope
                                     viewbox.Stretch = Stretch.Uniform;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
+                                    table.RowDefinitions[1].Height = new GridLength(18d * alcl);
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
                                         Grid.SetColumn(textBlock, 0);
@@ -1363,8 +1363,8 @@ namespace Horoscope
                                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                         run = new Run();
                                         run.FontSize = TitleFontSize;
-                                        run.FontFamily = Fonts.TextFamily11;
-                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        run.FontFamily = Fonts.zch;
+                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
                                         run.FontWeight = FontWeights.Bold;
                                         run.Text = timeText;
                                         textBlock.Inlines.Add(run);
@@ -1374,8 +1374,8 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                        textBlock.FontFamily = Fonts.TextFamily25;
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        textBlock.FontFamily = Fonts.zdx;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
@@ -1389,8 +1389,8 @@ namespace Horoscope
 
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
-                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
+                                    table.RowDefinitions[2].Height = new GridLength(16d * alcl);
+                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
                                     for (int column = 0; column < columnCount; column++)
                                     {
                                         headerPanel = new StackPanel();
@@ -1402,8 +1402,8 @@ namespace Horoscope
                                         {
                                             textBlock = new TextBlock();
                                             textBlock.FontSize = TitleFontSize2;
-                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                            textBlock.FontFamily = Fonts.TextFamily11;
+                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                            textBlock.FontFamily = Fonts.zch;
                                             textBlock.FontWeight = FontWeights.Bold;
                                             textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);
                                             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1425,13 +1425,13 @@ namespace Horoscope
                                     columnRow = 0;
                                     column1 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * alck);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * alck);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * alck);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column1Rows; n++)
                                     {
@@ -1440,13 +1440,13 @@ namespace Horoscope
 
                                     column2 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * alck);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * alck);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * alck);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column2Rows; n++)
                                     {
@@ -1455,13 +1455,13 @@ namespace Horoscope
 
                                     column3 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * alck);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * alck);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * alck);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column3Rows; n++)
                                     {
@@ -1470,13 +1470,13 @@ namespace Horoscope
 
                                     column4 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * alck);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * alck);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * alck);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column4Rows; n++)
                                     {
@@ -1507,8 +1507,8 @@ namespace Horoscope
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = SmallFontSize2;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                        textBlock.FontFamily = Fonts.TextFamily11;
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                        textBlock.FontFamily = Fonts.zch;
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1519,19 +1519,19 @@ namespace Horoscope
                         Grid.SetColumnSpan(cell, 3);
                         if (columnIndex == 0)
                         {
-                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
                         }
                         else if (columnIndex == 1)
                         {
-                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
                         }
                         else if (columnIndex == 2)
                         {
-                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
                         }
                         else if (columnIndex == 3)
                         {
-                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
                         }
                     }
                     else
@@ -1543,13 +1543,13 @@ namespace Horoscope
                         cell = new Border();
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                         textBlock.Margin = new Thickness(3d, 0d, 0d, 0d);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         run = new Run();
                         run.Text = string.Format("{0:D2}", System.Convert.ToInt32(rows[position]["Date"]));
-                        run.FontFamily = Fonts.TextFamily25;
+                        run.FontFamily = Fonts.zdx;
                         run.FontSize = CellFontSize;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1575,12 +1575,12 @@ namespace Horoscope
                         cell = new Border();
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         run = new Run();
                         run.Text = rows[position]["Day"].ToString();
-                        run.FontFamily = Fonts.TextFamily11;
+                        run.FontFamily = Fonts.zch;
                         run.FontSize = SmallFontSize2;
                         textBlock.Inlines.Add(run);
                         cell.Child = textBlock;
@@ -1607,8 +1607,8 @@ namespace Horoscope
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         textBlock = new TextBlock();
                         textBlock.FontSize = CellFontSize;
-                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        textBlock.FontFamily = Fonts.TextFamily25;
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        textBlock.FontFamily = Fonts.zdx;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         textBlock.Text = rows[position]["Time"].ToString();
@@ -1676,8 +1676,8 @@ namespace Horoscope
                                 table.Children.Add(column4);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                                 Grid.SetRow(rule, 2);
@@ -1686,8 +1686,8 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, 2);
@@ -1696,8 +1696,8 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, rowIndex - 1);
@@ -1709,7 +1709,7 @@ namespace Horoscope
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1718,11 +1718,11 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                 }
 
-                                if (!BordersEnabled)
+                                if (!albc)
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1731,7 +1731,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                     Grid.SetRow(rule, 2);
@@ -1740,8 +1740,8 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                    rule.CornerRadius = new CornerRadius(BorderRadius);
-                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    rule.CornerRadius = new CornerRadius(albg);
+                                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                     Grid.SetRow(rule, rowIndex);
@@ -1751,11 +1751,11 @@ namespace Horoscope
                                 }
 
                                 frame = new Border();
-                                if (BordersEnabled)
+                                if (albc)
                                 {
                                     frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                    frame.CornerRadius = new CornerRadius(BorderRadius);
+                                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                    frame.CornerRadius = new CornerRadius(albg);
                                 }
 
                                 int firstRule = 1;
@@ -1831,13 +1831,13 @@ namespace Horoscope
                                     pageBottom = bottom;
                                     StartPage();
                                     BaseOffset = 0;
-                                    ComputeScale(width, height);
-                                    marginLeft = ScaleHorizontal(pageLeft);
-                                    marginTop = ScaleVertical(top);
-                                    scale = PaddingUnit;
-                                    if (PaddingUnit > MarginUnit)
+                                    amrt(width, height);
+                                    marginLeft = amrx(pageLeft);
+                                    marginTop = amry(top);
+                                    scale = alck;
+                                    if (alck > alcl)
                                     {
-                                        scale = MarginUnit;
+                                        scale = alcl;
                                     }
 
                                     if (ChartType != 0 && ChartType != 11)
@@ -1856,30 +1856,30 @@ namespace Horoscope
                                     }
 
                                     table = new Grid();
-                                    table.Width = width * WidthScale;
+                                    table.Width = width * alci;
                                     table.Height = height * HeightScale;
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * alck);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * alck);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * alck);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * alck);
                                     table.ColumnDefinitions.Add(columnDef);
                                     rowIndex = -1;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
+                                    table.RowDefinitions[0].Height = new GridLength(18d * alcl);
                                     pageGrid = new Grid();
                                     pageGrid.RowDefinitions.Add(new RowDefinition());
                                     pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
                                     viewbox = new Viewbox();
                                     pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-                                    pageGrid.Width = width * WidthScale;
+                                    pageGrid.Width = width * alci;
                                     pageGrid.Height = height * HeightScale;
                                     pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Grid.SetRow(viewbox, 0);
@@ -1888,11 +1888,11 @@ namespace Horoscope
                                     viewbox.Stretch = Stretch.Uniform;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
+                                    table.RowDefinitions[1].Height = new GridLength(18d * alcl);
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
                                         Grid.SetColumn(textBlock, 0);
@@ -1901,8 +1901,8 @@ namespace Horoscope
                                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                         run = new Run();
                                         run.FontSize = TitleFontSize;
-                                        run.FontFamily = Fonts.TextFamily11;
-                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        run.FontFamily = Fonts.zch;
+                                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
                                         run.FontWeight = FontWeights.Bold;
                                         run.Text = timeText;
                                         textBlock.Inlines.Add(run);
@@ -1912,8 +1912,8 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                        textBlock.FontFamily = Fonts.TextFamily25;
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        textBlock.FontFamily = Fonts.zdx;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         Grid.SetRow(textBlock, rowIndex - 1);
                                         Grid.SetRowSpan(textBlock, 2);
@@ -1927,8 +1927,8 @@ namespace Horoscope
 
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
-                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
+                                    table.RowDefinitions[2].Height = new GridLength(16d * alcl);
+                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
                                     for (int column = 0; column < columnCount; column++)
                                     {
                                         headerPanel = new StackPanel();
@@ -1940,8 +1940,8 @@ namespace Horoscope
                                         {
                                             textBlock = new TextBlock();
                                             textBlock.FontSize = TitleFontSize2;
-                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                            textBlock.FontFamily = Fonts.TextFamily11;
+                                            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                            textBlock.FontFamily = Fonts.zch;
                                             textBlock.FontWeight = FontWeights.Bold;
                                             textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);
                                             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1963,13 +1963,13 @@ namespace Horoscope
                                     columnRow = 0;
                                     column1 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * alck);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * alck);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * alck);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column1Rows; n++)
                                     {
@@ -1978,13 +1978,13 @@ namespace Horoscope
 
                                     column2 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * alck);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * alck);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * alck);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column2Rows; n++)
                                     {
@@ -1993,13 +1993,13 @@ namespace Horoscope
 
                                     column3 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * alck);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * alck);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * alck);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column3Rows; n++)
                                     {
@@ -2008,13 +2008,13 @@ namespace Horoscope
 
                                     column4 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * alck);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * alck);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * alck);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column4Rows; n++)
                                     {
@@ -2089,8 +2089,8 @@ namespace Horoscope
                             table.Children.Add(column4);
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                            rule.CornerRadius = new CornerRadius(BorderRadius);
-                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            rule.CornerRadius = new CornerRadius(albg);
+                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                             Grid.SetRow(rule, 2);
@@ -2099,8 +2099,8 @@ namespace Horoscope
                             table.Children.Add(rule);
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                            rule.CornerRadius = new CornerRadius(BorderRadius);
-                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            rule.CornerRadius = new CornerRadius(albg);
+                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                             Grid.SetRow(rule, 2);
@@ -2109,8 +2109,8 @@ namespace Horoscope
                             table.Children.Add(rule);
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                            rule.CornerRadius = new CornerRadius(BorderRadius);
-                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            rule.CornerRadius = new CornerRadius(albg);
+                            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                             Grid.SetRow(rule, rowIndex - 1);
@@ -2122,7 +2122,7 @@ namespace Horoscope
                             {
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(rule, 2);
@@ -2131,11 +2131,11 @@ namespace Horoscope
                                 table.Children.Add(rule);
                             }
 
-                            if (!BordersEnabled)
+                            if (!albc)
                             {
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(rule, 2);
@@ -2144,7 +2144,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(rule, 2);
@@ -2153,8 +2153,8 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(BorderRadius);
-                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                                 Grid.SetRow(rule, rowIndex);
@@ -2164,11 +2164,11 @@ namespace Horoscope
                             }
 
                             frame = new Border();
-                            if (BordersEnabled)
+                            if (albc)
                             {
                                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                                frame.CornerRadius = new CornerRadius(BorderRadius);
+                                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
+                                frame.CornerRadius = new CornerRadius(albg);
                             }
 
                             int firstRule = 1;
@@ -2244,13 +2244,13 @@ namespace Horoscope
                                 pageBottom = bottom;
                                 StartPage();
                                 BaseOffset = 0;
-                                ComputeScale(width, height);
-                                marginLeft = ScaleHorizontal(pageLeft);
-                                marginTop = ScaleVertical(top);
-                                scale = PaddingUnit;
-                                if (PaddingUnit > MarginUnit)
+                                amrt(width, height);
+                                marginLeft = amrx(pageLeft);
+                                marginTop = amry(top);
+                                scale = alck;
+                                if (alck > alcl)
                                 {
-                                    scale = MarginUnit;
+                                    scale = alcl;
                                 }
 
                                 if (ChartType != 0 && ChartType != 11)
@@ -2269,30 +2269,30 @@ namespace Horoscope
                                 }
 
                                 table = new Grid();
-                                table.Width = width * WidthScale;
+                                table.Width = width * alci;
                                 table.Height = height * HeightScale;
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * PaddingUnit);
+                                columnDef.Width = new GridLength(160d * alck);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * PaddingUnit);
+                                columnDef.Width = new GridLength(160d * alck);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * PaddingUnit);
+                                columnDef.Width = new GridLength(160d * alck);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * PaddingUnit);
+                                columnDef.Width = new GridLength(160d * alck);
                                 table.ColumnDefinitions.Add(columnDef);
                                 rowIndex = -1;
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
+                                table.RowDefinitions[0].Height = new GridLength(18d * alcl);
                                 pageGrid = new Grid();
                                 pageGrid.RowDefinitions.Add(new RowDefinition());
                                 pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
                                 viewbox = new Viewbox();
                                 pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-                                pageGrid.Width = width * WidthScale;
+                                pageGrid.Width = width * alci;
                                 pageGrid.Height = height * HeightScale;
                                 pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Grid.SetRow(viewbox, 0);
@@ -2301,11 +2301,11 @@ namespace Horoscope
                                 viewbox.Stretch = Stretch.Uniform;
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
+                                table.RowDefinitions[1].Height = new GridLength(18d * alcl);
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     textBlock = new TextBlock();
-                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
                                     Grid.SetRow(textBlock, rowIndex - 1);
                                     Grid.SetRowSpan(textBlock, 2);
                                     Grid.SetColumn(textBlock, 0);
@@ -2314,8 +2314,8 @@ namespace Horoscope
                                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                     run = new Run();
                                     run.FontSize = TitleFontSize;
-                                    run.FontFamily = Fonts.TextFamily11;
-                                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    run.FontFamily = Fonts.zch;
+                                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
                                     run.FontWeight = FontWeights.Bold;
                                     run.Text = timeText;
                                     textBlock.Inlines.Add(run);
@@ -2325,8 +2325,8 @@ namespace Horoscope
                                 {
                                     textBlock = new TextBlock();
                                     textBlock.FontSize = TitleFontSize;
-                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                    textBlock.FontFamily = Fonts.TextFamily25;
+                                    textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                    textBlock.FontFamily = Fonts.zdx;
                                     textBlock.FontWeight = FontWeights.Bold;
                                     Grid.SetRow(textBlock, rowIndex - 1);
                                     Grid.SetRowSpan(textBlock, 2);
@@ -2340,8 +2340,8 @@ namespace Horoscope
 
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
-                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
+                                table.RowDefinitions[2].Height = new GridLength(16d * alcl);
+                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
                                 for (int column = 0; column < columnCount; column++)
                                 {
                                     headerPanel = new StackPanel();
@@ -2353,8 +2353,8 @@ namespace Horoscope
                                     {
                                         textBlock = new TextBlock();
                                         textBlock.FontSize = TitleFontSize2;
-                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                        textBlock.FontFamily = Fonts.TextFamily11;
+                                        textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yyu);
+                                        textBlock.FontFamily = Fonts.zch;
                                         textBlock.FontWeight = FontWeights.Bold;
                                         textBlock.Margin = new Thickness(5d, 0d, 0d, 0d);
                                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -2376,13 +2376,13 @@ namespace Horoscope
                                 columnRow = 0;
                                 column1 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * PaddingUnit);
+                                columnDef.Width = new GridLength(20d * alck);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * PaddingUnit);
+                                columnDef.Width = new GridLength(40d * alck);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * PaddingUnit);
+                                columnDef.Width = new GridLength(100d * alck);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column1Rows; n++)
                                 {
@@ -2391,13 +2391,13 @@ namespace Horoscope
 
                                 column2 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * PaddingUnit);
+                                columnDef.Width = new GridLength(20d * alck);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * PaddingUnit);
+                                columnDef.Width = new GridLength(40d * alck);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * PaddingUnit);
+                                columnDef.Width = new GridLength(100d * alck);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column2Rows; n++)
                                 {
@@ -2406,13 +2406,13 @@ namespace Horoscope
 
                                 column3 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * PaddingUnit);
+                                columnDef.Width = new GridLength(20d * alck);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * PaddingUnit);
+                                columnDef.Width = new GridLength(40d * alck);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * PaddingUnit);
+                                columnDef.Width = new GridLength(100d * alck);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column3Rows; n++)
                                 {
@@ -2421,13 +2421,13 @@ namespace Horoscope
 
                                 column4 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * PaddingUnit);
+                                columnDef.Width = new GridLength(20d * alck);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * PaddingUnit);
+                                columnDef.Width = new GridLength(40d * alck);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * PaddingUnit);
+                                columnDef.Width = new GridLength(100d * alck);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column4Rows; n++)
                                 {

@@ -366,16 +366,16 @@ namespace Horoscope
             // read, because those are computed from that setup.
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
 
-            double marginLeft = ScaleHorizontal(leftEdge);
-            double marginTop = ScaleVertical(top);
+            double marginLeft = amrx(leftEdge);
+            double marginTop = amry(top);
             // The smaller of the two scale factors is used, so the fonts fit whichever dimension
             // is tighter.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // ChartType 0 (English) and 11 use the smaller font set. All other chart types get
             // larger sizes, with CellFontSize based on BaseSize instead of ValueBaseSize.
@@ -394,40 +394,40 @@ namespace Horoscope
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * scale);
             }
             System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
-            grid.Width = width * WidthScale;
+            grid.Width = width * alci;
             grid.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // There are ten columns: 30 units for the serial number, 98 for the name and 64 for
             // each of the other eight. All of them are scaled by alck. For example, with alck = 1
             // the table is 30 + 98 + 8 × 64 = 640 units wide before the Viewbox scales it.
-            column.Width = new GridLength(30 * PaddingUnit);
+            column.Width = new GridLength(30 * alck);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(98 * PaddingUnit);
+            column.Width = new GridLength(98 * alck);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * alck);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * alck);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * alck);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * alck);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * alck);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * alck);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * alck);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * alck);
             grid.ColumnDefinitions.Add(column);
 
             // Starts at -1 so the first increment puts the header in row 0. After the loop it
@@ -441,7 +441,7 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -461,8 +461,8 @@ namespace Horoscope
             {
                 System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
                 text.FontSize = TitleFontSize2;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                text.FontFamily = Fonts.TextFamily11;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yyu);
+                text.FontFamily = Fonts.zch;
                 text.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(text, rowIndex);
                 // Offset by one so header i lines up over data column i+1, the column after serial
@@ -484,8 +484,8 @@ namespace Horoscope
                 // cells use Fonts.zch and SmallFontSize2, which is needed for the Hindi strings.
                 System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
                 text.FontSize = CellFontSize;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                text.FontFamily = Fonts.TextFamily25;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.FontFamily = Fonts.zdx;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -496,8 +496,8 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                text.FontFamily = Fonts.TextFamily11;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -508,8 +508,8 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                text.FontFamily = Fonts.TextFamily11;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -520,8 +520,8 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                text.FontFamily = Fonts.TextFamily11;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -532,8 +532,8 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                text.FontFamily = Fonts.TextFamily11;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(8, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -544,8 +544,8 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                text.FontFamily = Fonts.TextFamily11;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -556,8 +556,8 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                text.FontFamily = Fonts.TextFamily11;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -568,8 +568,8 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                text.FontFamily = Fonts.TextFamily11;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -580,8 +580,8 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                text.FontFamily = Fonts.TextFamily11;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -592,8 +592,8 @@ namespace Horoscope
 
                 text = new System.Windows.Controls.TextBlock();
                 text.FontSize = SmallFontSize2;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                text.FontFamily = Fonts.TextFamily11;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.yzb);
+                text.FontFamily = Fonts.zch;
                 text.Margin = new Thickness(5, 0, 0, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -605,8 +605,8 @@ namespace Horoscope
                 // A thin rule along the bottom of each data row that spans all ten columns.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.CornerRadius = new CornerRadius(albg);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, rowIndex);
@@ -623,7 +623,7 @@ namespace Horoscope
             {
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -638,8 +638,8 @@ namespace Horoscope
                 // A heavier rule on top of the header row.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.CornerRadius = new CornerRadius(albg);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -652,8 +652,8 @@ namespace Horoscope
                 // no thin row rule of its own.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.CornerRadius = new CornerRadius(albg);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -665,8 +665,8 @@ namespace Horoscope
                 // A heavier rule under the last data row.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.CornerRadius = new CornerRadius(albg);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, rowIndex);
@@ -676,12 +676,12 @@ namespace Horoscope
             }
             // Without the framed style, the outer left and right edges are drawn as rules. With
             // albc, the frame border below draws all four sides instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 {
                     System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                     rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -692,7 +692,7 @@ namespace Horoscope
                 {
                     System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                     rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                    rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -706,11 +706,11 @@ namespace Horoscope
                 frame = new System.Windows.Controls.Border();
                 // The frame stays an empty Border with no border drawn unless albc is set. It
                 // still wraps the grid either way.
-                if (BordersEnabled)
+                if (albc)
                 {
                     frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                    frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                    frame.CornerRadius = new CornerRadius(BorderRadius);
+                    frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
+                    frame.CornerRadius = new CornerRadius(albg);
                 }
 
                 // The rows are split at row 13 for the two helper calls that follow. One uses rows
@@ -729,7 +729,7 @@ namespace Horoscope
                 Page.Children.Add(outerGrid);
             }
 
-            Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.yys);
+            Page.Background = new SolidColorBrush(ChartData.ChartColors.yys);
             // ActiveSet is cleared after the page is built. It must not be read again for this
             // render.
             GlobalFunction.ActiveSet = null;

@@ -301,14 +301,14 @@ namespace Horoscope
             double originalPrintMarginBottom = marginBottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
-            double pageMarginLeft = ScaleHorizontal(originalPrintMarginLeft);
-            double pageMarginTop = ScaleVertical(marginTop);
+            amrt(pageWidth, pageHeight);
+            double pageMarginLeft = amrx(originalPrintMarginLeft);
+            double pageMarginTop = amry(marginTop);
             double fontFactor = paddingUnit;
             // Fonts scale by the smaller of paddingUnit and alcl; 1.5 and 1.2 give 1.2.
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > alcl)
             {
-                fontFactor = MarginUnit;
+                fontFactor = alcl;
             }
 
             if (ChartType != 0 && ChartType != 11)
@@ -349,7 +349,7 @@ namespace Horoscope
             }
 
             ui = new Grid();
-            ui.Width = pageWidth * WidthScale;
+            ui.Width = pageWidth * alci;
             ui.Height = pageHeight * HeightScale;
 
             ColumnDefinition c1;
@@ -371,7 +371,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox viewBox = new System.Windows.Controls.Viewbox();
             pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                 originalPrintMarginRight, originalPrintMarginBottom);
-            pageGrid.Width = pageWidth * WidthScale;
+            pageGrid.Width = pageWidth * alci;
             pageGrid.Height = pageHeight * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewBox, 0);
@@ -384,10 +384,10 @@ namespace Horoscope
             rowIndex++;
             // Rows 0 and 1 hold the title, which spans both of them and every column. Row 2, added
             // below, holds the column grids, and the ruled borders are placed against it.
-            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * MarginUnit);
+            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * alcl);
             ui.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * MarginUnit);
+            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * alcl);
             headingText = "Important Festivals";
             if (ChartType != 0 && ChartType != 11)
             {
@@ -402,7 +402,7 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 txt = new TextBlock();
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(txt, (rowIndex - 1));
                 Grid.SetRowSpan(txt, 2);
                 Grid.SetColumn(txt, 0);
@@ -411,22 +411,22 @@ namespace Horoscope
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 Run headertxt = new Run();
                 headertxt.FontSize = TitleFontSize;
-                headertxt.FontFamily = Fonts.TextFamily11;
-                headertxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                headertxt.FontFamily = Fonts.zch;
+                headertxt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 headertxt.FontWeight = System.Windows.FontWeights.Bold;
                 headertxt.Text = headingText;
                 txt.Inlines.Add(headertxt);
                 headertxt = new Run();
                 headertxt.FontSize = TitleFontSize - 4;
-                headertxt.FontFamily = Fonts.TextFamily25;
-                headertxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                headertxt.FontFamily = Fonts.zdx;
+                headertxt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 headertxt.FontWeight = System.Windows.FontWeights.Bold;
                 headertxt.Text = " (";
                 txt.Inlines.Add(headertxt);
                 headertxt = new Run();
                 headertxt.FontSize = TitleFontSize;
-                headertxt.FontFamily = Fonts.TextFamily11;
-                headertxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                headertxt.FontFamily = Fonts.zch;
+                headertxt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 headertxt.FontWeight = System.Windows.FontWeights.Bold;
                 // The end year is shown as its offset from 2000, so 2024 to 2025 reads 2024,
                 // Separator, 25.
@@ -434,8 +434,8 @@ namespace Horoscope
                 txt.Inlines.Add(headertxt);
                 headertxt = new Run();
                 headertxt.FontSize = TitleFontSize - 4;
-                headertxt.FontFamily = Fonts.TextFamily25;
-                headertxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                headertxt.FontFamily = Fonts.zdx;
+                headertxt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 headertxt.FontWeight = System.Windows.FontWeights.Bold;
                 headertxt.Text = ")";
                 txt.Inlines.Add(headertxt);
@@ -445,8 +445,8 @@ namespace Horoscope
             {
                 txt = new TextBlock();
                 txt.FontSize = TitleFontSize;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                txt.FontFamily = Fonts.TextFamily25;
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txt.FontFamily = Fonts.zdx;
                 txt.FontWeight = System.Windows.FontWeights.Bold;
                 Grid.SetRow(txt, (rowIndex - 1));
                 Grid.SetRowSpan(txt, 2);
@@ -512,7 +512,7 @@ namespace Horoscope
             currentMM = 0;
             var doeVaarLoop = 1;
 
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DayNm2"), ref LanguageResources);
+            ChartData.SplitResourceText(akum.GetString("DayNm2"), ref akum);
             festivalType = 0;
             // Festival types are visited in query order, 1 through headingRow. Each Select returns
             // one type's rows ordered by SNo, which is insertion order, so every month marker
@@ -534,15 +534,15 @@ namespace Horoscope
                         festivalType = Convert.ToInt32(dr1[xrow]["FestivalType"]);
                         td1 = new Border();
                         td1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                        td1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        td1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         td1.Background =
-                            new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                            new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.zaa);
                         td1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         txt = new TextBlock();
                         txt.FontSize = SmallFontSize2;
-                        txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                        txt.FontFamily = Fonts.TextFamily11;
+                        txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        txt.FontFamily = Fonts.zch;
                         txt.FontWeight = System.Windows.FontWeights.Bold;
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -553,7 +553,7 @@ namespace Horoscope
                         Grid.SetColumnSpan(td1, 3);
                         // This slot gets a fixed height of 16 * alcl. The other rows keep the
                         // default star height and share the rest of the column.
-                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * MarginUnit);
+                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * alcl);
                         tdGrid.Children.Add(td1);
                         headingIndex++;
                         if (headingIndex >= tdRow)
@@ -599,8 +599,8 @@ namespace Horoscope
                                 pqrs = new Border();
                                 pqrs.BorderThickness = new Thickness(0, 0, 0, 1);
                                 pqrs.CornerRadius =
-                                    new CornerRadius(BorderRadius);
-                                pqrs.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    new CornerRadius(albg);
+                                pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 pqrs.HorizontalAlignment =
                                     System.Windows.HorizontalAlignment.Stretch;
                                 pqrs.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -614,8 +614,8 @@ namespace Horoscope
                                 pqrs = new Border();
                                 pqrs.BorderThickness = new Thickness(0, 0, 0, 1);
                                 pqrs.CornerRadius =
-                                    new CornerRadius(BorderRadius);
-                                pqrs.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    new CornerRadius(albg);
+                                pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 pqrs.HorizontalAlignment =
                                     System.Windows.HorizontalAlignment.Stretch;
                                 pqrs.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -627,8 +627,8 @@ namespace Horoscope
                                 pqrs = new Border();
                                 pqrs.BorderThickness = new Thickness(0, 0, 0, 1);
                                 pqrs.CornerRadius =
-                                    new CornerRadius(BorderRadius);
-                                pqrs.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    new CornerRadius(albg);
+                                pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 pqrs.HorizontalAlignment =
                                     System.Windows.HorizontalAlignment.Stretch;
                                 pqrs.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -647,7 +647,7 @@ namespace Horoscope
                                     pqrs.BorderThickness =
                                         new Thickness(1, 0, 0, 0);
                                     pqrs.BorderBrush =
-                                        new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                        new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     pqrs.HorizontalAlignment =
                                         System.Windows.HorizontalAlignment.Right;
                                     pqrs.VerticalAlignment =
@@ -661,11 +661,11 @@ namespace Horoscope
                                 // Without albc, the outer left and right edges get explicit rules.
                                 // With albc, the whole page is framed instead by one rounded
                                 // border of radius albg.
-                                if (!BordersEnabled)
+                                if (!albc)
                                 {
                                     pqrs = new Border();
                                     pqrs.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    pqrs.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     pqrs.HorizontalAlignment =
                                         System.Windows.HorizontalAlignment.Right;
                                     pqrs.VerticalAlignment =
@@ -677,7 +677,7 @@ namespace Horoscope
 
                                     pqrs = new Border();
                                     pqrs.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    pqrs.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     pqrs.HorizontalAlignment =
                                         System.Windows.HorizontalAlignment.Left;
                                     pqrs.VerticalAlignment =
@@ -689,14 +689,14 @@ namespace Horoscope
                                 }
 
                                 var violtBorder = new Border();
-                                if (BordersEnabled)
+                                if (albc)
                                 {
                                     violtBorder.BorderThickness =
                                         new Thickness(1, 1, 1, 1);
                                     violtBorder.BorderBrush =
-                                        new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                        new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     violtBorder.CornerRadius =
-                                        new CornerRadius(BorderRadius);
+                                        new CornerRadius(albg);
                                 }
 
                                 violtBorder.Child = ui;
@@ -738,9 +738,9 @@ namespace Horoscope
                                     pageNo = pageNo + 1;
                                     StartPage();
                                     BaseOffset = 0;
-                                    ComputeScale(pageWidth, pageHeight);
+                                    amrt(pageWidth, pageHeight);
                                     ui = new Grid();
-                                    ui.Width = pageWidth * WidthScale;
+                                    ui.Width = pageWidth * alci;
                                     ui.Height = pageHeight * HeightScale;
                                     for (int cd = 0; cd < columnCount; cd++)
                                     {
@@ -755,7 +755,7 @@ namespace Horoscope
                                     viewBox = new System.Windows.Controls.Viewbox();
                                     pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                                         originalPrintMarginRight, originalPrintMarginBottom);
-                                    pageGrid.Width = pageWidth * WidthScale;
+                                    pageGrid.Width = pageWidth * alci;
                                     pageGrid.Height = pageHeight * HeightScale;
                                     pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Grid.SetRow(viewBox, 0);
@@ -765,10 +765,10 @@ namespace Horoscope
                                     rowIndex = -1;
                                     ui.RowDefinitions.Add(new RowDefinition());
                                     rowIndex++;
-                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
                                     ui.RowDefinitions.Add(new RowDefinition());
                                     rowIndex++;
-                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
                                     headingText = "Important Festivals";
                                     if (ChartType != 0 && ChartType != 11)
                                     {
@@ -778,7 +778,7 @@ namespace Horoscope
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         txt = new TextBlock();
-                                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         Grid.SetRow(txt, (rowIndex - 1));
                                         Grid.SetRowSpan(txt, 2);
                                         Grid.SetColumn(txt, 0);
@@ -787,29 +787,29 @@ namespace Horoscope
                                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                         Run headertxt = new Run();
                                         headertxt.FontSize = TitleFontSize;
-                                        headertxt.FontFamily = Fonts.TextFamily11;
-                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        headertxt.FontFamily = Fonts.zch;
+                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                         headertxt.Text = headingText;
                                         txt.Inlines.Add(headertxt);
                                         headertxt = new Run();
                                         headertxt.FontSize = TitleFontSize - 4;
-                                        headertxt.FontFamily = Fonts.TextFamily25;
-                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        headertxt.FontFamily = Fonts.zdx;
+                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                         headertxt.Text = " (";
                                         txt.Inlines.Add(headertxt);
                                         headertxt = new Run();
                                         headertxt.FontSize = TitleFontSize;
-                                        headertxt.FontFamily = Fonts.TextFamily11;
-                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        headertxt.FontFamily = Fonts.zch;
+                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                         headertxt.Text = string.Concat(p1.Year, Separator, p2.Year - 2000);
                                         txt.Inlines.Add(headertxt);
                                         headertxt = new Run();
                                         headertxt.FontSize = TitleFontSize - 4;
-                                        headertxt.FontFamily = Fonts.TextFamily25;
-                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        headertxt.FontFamily = Fonts.zdx;
+                                        headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                         headertxt.Text = ")";
                                         txt.Inlines.Add(headertxt);
@@ -819,8 +819,8 @@ namespace Horoscope
                                     {
                                         txt = new TextBlock();
                                         txt.FontSize = TitleFontSize;
-                                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                        txt.FontFamily = Fonts.TextFamily25;
+                                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                        txt.FontFamily = Fonts.zdx;
                                         txt.FontWeight = System.Windows.FontWeights.Bold;
                                         Grid.SetRow(txt, (rowIndex - 1));
                                         Grid.SetRowSpan(txt, 2);
@@ -876,13 +876,13 @@ namespace Horoscope
                         currentMM = Convert.ToInt32(dr1[xrow]["MonthNo"]);
                         td1 = new Border();
                         td1.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
-                        td1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        td1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         td1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         txt = new TextBlock();
                         txt.FontSize = SmallFontSize2;
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                        txt.FontFamily = Fonts.TextFamily11;
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        txt.FontFamily = Fonts.zch;
                         txt.FontWeight = System.Windows.FontWeights.Bold;
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -894,7 +894,7 @@ namespace Horoscope
                         Grid.SetColumn(td1, 0);
                         Grid.SetRow(td1, headingIndex);
                         Grid.SetColumnSpan(td1, 3);
-                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * MarginUnit);
+                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * alcl);
                     }
                     else
                     {
@@ -908,8 +908,8 @@ namespace Horoscope
                                 System.Windows.HorizontalAlignment.Stretch;
                             txt = new TextBlock();
                             txt.FontSize = CellFontSize;
-                            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                            txt.FontFamily = Fonts.TextFamily25;
+                            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
+                            txt.FontFamily = Fonts.zdx;
                             txt.Margin = new Thickness(2, 0, 0, 0);
                             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -924,8 +924,8 @@ namespace Horoscope
                                 System.Windows.HorizontalAlignment.Stretch;
                             txt = new TextBlock();
                             txt.FontSize = SmallFontSize2;
-                            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                            txt.FontFamily = Fonts.TextFamily11;
+                            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
+                            txt.FontFamily = Fonts.zch;
                             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             // Vaar was stored as text. It is parsed back and used as an index into
@@ -942,13 +942,13 @@ namespace Horoscope
                         td1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         txt = new TextBlock();
-                        txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                         txt.Margin = new Thickness(2, 0, 0, 0);
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         Run headertxt1 = new Run();
                         headertxt1.Text = dr1[xrow]["FestivalValue"].ToString();
-                        headertxt1.FontFamily = Fonts.TextFamily11;
+                        headertxt1.FontFamily = Fonts.zch;
                         headertxt1.FontSize = SmallFontSize2;
                         txt.Inlines.Add(headertxt1);
                         td1.Child = txt;
@@ -1001,8 +1001,8 @@ namespace Horoscope
                         pqrs1 = new Border();
                         pqrs1.BorderThickness = new Thickness(0, 0, 0, 1);
                         pqrs1.CornerRadius =
-                            new CornerRadius(BorderRadius);
-                        pqrs1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            new CornerRadius(albg);
+                        pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         pqrs1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         pqrs1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -1014,8 +1014,8 @@ namespace Horoscope
                         pqrs1 = new Border();
                         pqrs1.BorderThickness = new Thickness(0, 0, 0, 1);
                         pqrs1.CornerRadius =
-                            new CornerRadius(BorderRadius);
-                        pqrs1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            new CornerRadius(albg);
+                        pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         pqrs1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         pqrs1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1027,8 +1027,8 @@ namespace Horoscope
                         pqrs1 = new Border();
                         pqrs1.BorderThickness = new Thickness(0, 0, 0, 1);
                         pqrs1.CornerRadius =
-                            new CornerRadius(BorderRadius);
-                        pqrs1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            new CornerRadius(albg);
+                        pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         pqrs1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
                         pqrs1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1043,7 +1043,7 @@ namespace Horoscope
                             pqrs1 = new Border();
                             pqrs1.BorderThickness = new Thickness(1, 0, 0, 0);
                             pqrs1.BorderBrush =
-                                new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             pqrs1.HorizontalAlignment =
                                 System.Windows.HorizontalAlignment.Right;
                             pqrs1.VerticalAlignment =
@@ -1054,11 +1054,11 @@ namespace Horoscope
                             ui.Children.Add(pqrs1);
                         }
 
-                        if (!BordersEnabled)
+                        if (!albc)
                         {
                             pqrs1 = new Border();
                             pqrs1.BorderThickness = new Thickness(1, 0, 0, 0);
-                            pqrs1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             pqrs1.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             pqrs1.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                             Grid.SetRow(pqrs1, 2);
@@ -1068,7 +1068,7 @@ namespace Horoscope
 
                             pqrs1 = new Border();
                             pqrs1.BorderThickness = new Thickness(1, 0, 0, 0);
-                            pqrs1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             pqrs1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                             pqrs1.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                             Grid.SetRow(pqrs1, 2);
@@ -1078,14 +1078,14 @@ namespace Horoscope
                         }
 
                         var ppqrs = new Border();
-                        if (BordersEnabled)
+                        if (albc)
                         {
                             ppqrs.BorderThickness =
                                 new Thickness(1, 1, 1, 1);
                             ppqrs.BorderBrush =
-                                new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             ppqrs.CornerRadius =
-                                new CornerRadius(BorderRadius);
+                                new CornerRadius(albg);
                         }
 
                         ppqrs.Child = ui;
@@ -1120,9 +1120,9 @@ namespace Horoscope
                         pageNo = pageNo + 1;
                         StartPage();
                         BaseOffset = 0;
-                        ComputeScale(pageWidth, pageHeight);
+                        amrt(pageWidth, pageHeight);
                         ui = new Grid();
-                        ui.Width = pageWidth * WidthScale;
+                        ui.Width = pageWidth * alci;
                         ui.Height = pageHeight * HeightScale;
                         for (int pqrs = 0; pqrs < columnCount; pqrs++)
                         {
@@ -1137,7 +1137,7 @@ namespace Horoscope
                         viewBox = new System.Windows.Controls.Viewbox();
                         pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                             originalPrintMarginRight, originalPrintMarginBottom);
-                        pageGrid.Width = pageWidth * WidthScale;
+                        pageGrid.Width = pageWidth * alci;
                         pageGrid.Height = pageHeight * HeightScale;
                         pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         Grid.SetRow(viewBox, 0);
@@ -1147,10 +1147,10 @@ namespace Horoscope
                         rowIndex = -1;
                         ui.RowDefinitions.Add(new RowDefinition());
                         rowIndex++;
-                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
                         ui.RowDefinitions.Add(new RowDefinition());
                         rowIndex++;
-                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
                         headingText = "Important Festivals";
                         if (ChartType != 0 && ChartType != 11)
                         {
@@ -1160,7 +1160,7 @@ namespace Horoscope
                         if (ChartType != 0 && ChartType != 11)
                         {
                             txt = new TextBlock();
-                            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(txt, (rowIndex - 1));
                             Grid.SetRowSpan(txt, 2);
                             Grid.SetColumn(txt, 0);
@@ -1169,29 +1169,29 @@ namespace Horoscope
                             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             Run headertxt = new Run();
                             headertxt.FontSize = TitleFontSize;
-                            headertxt.FontFamily = Fonts.TextFamily11;
-                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            headertxt.FontFamily = Fonts.zch;
+                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             headertxt.FontWeight = System.Windows.FontWeights.Bold;
                             headertxt.Text = headingText;
                             txt.Inlines.Add(headertxt);
                             headertxt = new Run();
                             headertxt.FontSize = TitleFontSize - 4;
-                            headertxt.FontFamily = Fonts.TextFamily25;
-                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            headertxt.FontFamily = Fonts.zdx;
+                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             headertxt.FontWeight = System.Windows.FontWeights.Bold;
                             headertxt.Text = " (";
                             txt.Inlines.Add(headertxt);
                             headertxt = new Run();
                             headertxt.FontSize = TitleFontSize;
-                            headertxt.FontFamily = Fonts.TextFamily11;
-                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            headertxt.FontFamily = Fonts.zch;
+                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             headertxt.FontWeight = System.Windows.FontWeights.Bold;
                             headertxt.Text = string.Concat(p1.Year, Separator, p2.Year - 2000);
                             txt.Inlines.Add(headertxt);
                             headertxt = new Run();
                             headertxt.FontSize = TitleFontSize - 4;
-                            headertxt.FontFamily = Fonts.TextFamily25;
-                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            headertxt.FontFamily = Fonts.zdx;
+                            headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             headertxt.FontWeight = System.Windows.FontWeights.Bold;
                             headertxt.Text = ")";
                             txt.Inlines.Add(headertxt);
@@ -1201,8 +1201,8 @@ namespace Horoscope
                         {
                             txt = new TextBlock();
                             txt.FontSize = TitleFontSize;
-                            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                            txt.FontFamily = Fonts.TextFamily25;
+                            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                            txt.FontFamily = Fonts.zdx;
                             txt.FontWeight = System.Windows.FontWeights.Bold;
                             Grid.SetRow(txt, (rowIndex - 1));
                             Grid.SetRowSpan(txt, 2);
@@ -1282,8 +1282,8 @@ namespace Horoscope
                             pqrs2 = new Border();
                             pqrs2.BorderThickness = new Thickness(0, 0, 0, 1);
                             pqrs2.CornerRadius =
-                                new CornerRadius(BorderRadius);
-                            pqrs2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                new CornerRadius(albg);
+                            pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             pqrs2.HorizontalAlignment =
                                 System.Windows.HorizontalAlignment.Stretch;
                             pqrs2.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -1295,8 +1295,8 @@ namespace Horoscope
                             pqrs2 = new Border();
                             pqrs2.BorderThickness = new Thickness(0, 0, 0, 1);
                             pqrs2.CornerRadius =
-                                new CornerRadius(BorderRadius);
-                            pqrs2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                new CornerRadius(albg);
+                            pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             pqrs2.HorizontalAlignment =
                                 System.Windows.HorizontalAlignment.Stretch;
                             pqrs2.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1308,8 +1308,8 @@ namespace Horoscope
                             pqrs2 = new Border();
                             pqrs2.BorderThickness = new Thickness(0, 0, 0, 1);
                             pqrs2.CornerRadius =
-                                new CornerRadius(BorderRadius);
-                            pqrs2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                new CornerRadius(albg);
+                            pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             pqrs2.HorizontalAlignment =
                                 System.Windows.HorizontalAlignment.Stretch;
                             pqrs2.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1323,7 +1323,7 @@ namespace Horoscope
                                 pqrs2 = new Border();
                                 pqrs2.BorderThickness = new Thickness(1, 0, 0, 0);
                                 pqrs2.BorderBrush =
-                                    new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 pqrs2.HorizontalAlignment =
                                     System.Windows.HorizontalAlignment.Right;
                                 pqrs2.VerticalAlignment =
@@ -1334,11 +1334,11 @@ namespace Horoscope
                                 ui.Children.Add(pqrs2);
                             }
 
-                            if (!BordersEnabled)
+                            if (!albc)
                             {
                                 pqrs2 = new Border();
                                 pqrs2.BorderThickness = new Thickness(1, 0, 0, 0);
-                                pqrs2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 pqrs2.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                                 pqrs2.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(pqrs2, 2);
@@ -1348,7 +1348,7 @@ namespace Horoscope
 
                                 pqrs2 = new Border();
                                 pqrs2.BorderThickness = new Thickness(1, 0, 0, 0);
-                                pqrs2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 pqrs2.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 pqrs2.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                                 Grid.SetRow(pqrs2, 2);
@@ -1358,14 +1358,14 @@ namespace Horoscope
                             }
 
                             var pageBorder = new Border();
-                            if (BordersEnabled)
+                            if (albc)
                             {
                                 pageBorder.BorderThickness =
                                     new Thickness(1, 1, 1, 1);
                                 pageBorder.BorderBrush =
-                                    new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 pageBorder.CornerRadius =
-                                    new CornerRadius(BorderRadius);
+                                    new CornerRadius(albg);
                             }
 
                             pageBorder.Child = ui;
@@ -1396,9 +1396,9 @@ namespace Horoscope
                                 pageNo = pageNo + 1;
                                 StartPage();
                                 BaseOffset = 0;
-                                ComputeScale(pageWidth, pageHeight);
+                                amrt(pageWidth, pageHeight);
                                 ui = new Grid();
-                                ui.Width = pageWidth * WidthScale;
+                                ui.Width = pageWidth * alci;
                                 ui.Height = pageHeight * HeightScale;
                                 for (int cd = 0; cd < columnCount; cd++)
                                 {
@@ -1413,7 +1413,7 @@ namespace Horoscope
                                 viewBox = new System.Windows.Controls.Viewbox();
                                 pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                                     originalPrintMarginRight, originalPrintMarginBottom);
-                                pageGrid.Width = pageWidth * WidthScale;
+                                pageGrid.Width = pageWidth * alci;
                                 pageGrid.Height = pageHeight * HeightScale;
                                 pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Grid.SetRow(viewBox, 0);
@@ -1423,10 +1423,10 @@ namespace Horoscope
                                 rowIndex = -1;
                                 ui.RowDefinitions.Add(new RowDefinition());
                                 rowIndex++;
-                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
                                 ui.RowDefinitions.Add(new RowDefinition());
                                 rowIndex++;
-                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
                                 headingText = "Important Festivals";
                                 if (ChartType != 0 && ChartType != 11)
                                 {
@@ -1436,7 +1436,7 @@ namespace Horoscope
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     txt = new TextBlock();
-                                    txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                     Grid.SetRow(txt, (rowIndex - 1));
                                     Grid.SetRowSpan(txt, 2);
                                     Grid.SetColumn(txt, 0);
@@ -1445,29 +1445,29 @@ namespace Horoscope
                                     txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                     Run headertxt = new Run();
                                     headertxt.FontSize = TitleFontSize;
-                                    headertxt.FontFamily = Fonts.TextFamily11;
-                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    headertxt.FontFamily = Fonts.zch;
+                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                     headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                     headertxt.Text = headingText;
                                     txt.Inlines.Add(headertxt);
                                     headertxt = new Run();
                                     headertxt.FontSize = TitleFontSize - 4;
-                                    headertxt.FontFamily = Fonts.TextFamily25;
-                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    headertxt.FontFamily = Fonts.zdx;
+                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                     headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                     headertxt.Text = " (";
                                     txt.Inlines.Add(headertxt);
                                     headertxt = new Run();
                                     headertxt.FontSize = TitleFontSize;
-                                    headertxt.FontFamily = Fonts.TextFamily11;
-                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    headertxt.FontFamily = Fonts.zch;
+                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                     headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                     headertxt.Text = string.Concat(p1.Year, Separator, p2.Year - 2000);
                                     txt.Inlines.Add(headertxt);
                                     headertxt = new Run();
                                     headertxt.FontSize = TitleFontSize - 4;
-                                    headertxt.FontFamily = Fonts.TextFamily25;
-                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    headertxt.FontFamily = Fonts.zdx;
+                                    headertxt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                     headertxt.FontWeight = System.Windows.FontWeights.Bold;
                                     headertxt.Text = ")";
                                     txt.Inlines.Add(headertxt);
@@ -1477,8 +1477,8 @@ namespace Horoscope
                                 {
                                     txt = new TextBlock();
                                     txt.FontSize = TitleFontSize;
-                                    txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                                    txt.FontFamily = Fonts.TextFamily25;
+                                    txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                                    txt.FontFamily = Fonts.zdx;
                                     txt.FontWeight = System.Windows.FontWeights.Bold;
                                     Grid.SetRow(txt, (rowIndex - 1));
                                     Grid.SetRowSpan(txt, 2);

@@ -53,13 +53,13 @@ namespace Horoscope
             this.StartPage();
             BaseOffset = 0;
             this.PreparePageSize(width, height);
-            double leftMargin = this.ScaleHorizontal(leftValue);
-            double topMargin = this.ScaleVertical(top);
+            double leftMargin = this.ScaleLeft(leftValue);
+            double topMargin = this.ScaleTop(top);
             double scale = this.paddingUnit;
             // paddingUnit is capped at MaxPaddingUnit for font sizing only. Column widths below
             // still use the uncapped paddingUnit.
-            if(paddingUnit > MarginUnit) {
-                scale = MarginUnit;
+            if(paddingUnit > MaxPaddingUnit) {
+                scale = MaxPaddingUnit;
             }
             // Chart types 0 and 11 use the smaller base sizes. The casts to int truncate, so 10.8
             // becomes 10.
@@ -184,7 +184,7 @@ namespace Horoscope
             lblText = new System.Windows.Controls.TextBlock();
             lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            lblText.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            lblText.Margin = new System.Windows.Thickness(TitleMarginLeft, 0, TitleMarginRight, 0);
             System.Windows.Controls.Grid.SetRow(lblText, lblCol - 1);
             System.Windows.Controls.Grid.SetRowSpan(lblText, 2);
             System.Windows.Controls.Grid.SetColumn(lblText, 0);
@@ -194,7 +194,7 @@ namespace Horoscope
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[0];
                 lblText.Inlines.Add(r);
@@ -202,35 +202,35 @@ namespace Horoscope
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[3] + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize - 3;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.NumberFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = dt.Year.ToString() + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[5] + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize - 3;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.NumberFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = (dt.Year + 49).ToString() + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[4] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[6];
                 lblText.Inlines.Add(r);
@@ -239,7 +239,7 @@ namespace Horoscope
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize2;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[0] + " - " + GlobalState.ExpandTemplateSegments(StringTable.GetString("tKPTable"), ref StringTable)[8] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[3] + " " + dt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("tKPTable"), ref StringTable)[9] + " " + (dt.Year + 49).ToString();
                 lblText.Inlines.Add(r);
@@ -256,7 +256,7 @@ namespace Horoscope
             lblText = new System.Windows.Controls.TextBlock();
             lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            lblText.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            lblText.Margin = new System.Windows.Thickness(TitleMarginLeft, 0, TitleMarginRight, 0);
             System.Windows.Controls.Grid.SetRow(lblText, lblCol1 - 1);
             System.Windows.Controls.Grid.SetRowSpan(lblText, 2);
             System.Windows.Controls.Grid.SetColumn(lblText, 0);
@@ -266,35 +266,35 @@ namespace Horoscope
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[1] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[3] + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize - 3;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.NumberFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = dt.Year.ToString() + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[5] + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize - 3;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
+                r.FontFamily = Fonts.NumberFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = (dt.Year + 49).ToString() + " ";
                 lblText.Inlines.Add(r);
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[4] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[6];
                 lblText.Inlines.Add(r);
@@ -303,7 +303,7 @@ namespace Horoscope
                 r = new System.Windows.Documents.Run();
                 r.FontSize = TitleFontSize2;
                 r.FontWeight = System.Windows.FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
+                r.FontFamily = Fonts.TitleFont;
                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[1] + " - " + GlobalState.ExpandTemplateSegments(StringTable.GetString("tKPTable"), ref StringTable)[8] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("PrnPanchEkadashiRpt"), ref StringTable)[3] + " " + dt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("tKPTable"), ref StringTable)[9] + " " + (dt.Year + 49).ToString();
                 lblText.Inlines.Add(r);
@@ -355,7 +355,7 @@ namespace Horoscope
 
             r.FontSize = SmallFontSize2;
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily08;
+            r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = category + separatorText + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("lBirthDetails"), ref StringTable)[7];
 
@@ -364,7 +364,7 @@ namespace Horoscope
             r.FontSize = CellFontSize;
 
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily25;
+            r.FontFamily = Fonts.NumberFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = d1;
 
@@ -372,14 +372,14 @@ namespace Horoscope
             r = new System.Windows.Documents.Run();
             r.FontSize = SmallFontSize2;
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily08;
+            r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("DirectionLabels"), ref StringTable)[0] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("lBirthDetails"), ref StringTable)[8];
             lblText.Inlines.Add(r);
             r = new System.Windows.Documents.Run();
             r.FontSize = CellFontSize;
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily25;
+            r.FontFamily = Fonts.NumberFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = d2;
 
@@ -387,7 +387,7 @@ namespace Horoscope
             r = new System.Windows.Documents.Run();
             r.FontSize = SmallFontSize2;
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily08;
+            r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("DirectionLabels"), ref StringTable)[2];
             lblText.Inlines.Add(r);
@@ -412,7 +412,7 @@ namespace Horoscope
             r = new System.Windows.Documents.Run();
             r.FontSize = SmallFontSize2;
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily08;
+            r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = m;
             lblText.Inlines.Add(r);
@@ -432,7 +432,7 @@ namespace Horoscope
 
             r.FontSize = SmallFontSize2;
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily08;
+            r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = category + separatorText + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("lBirthDetails"), ref StringTable)[7];
 
@@ -441,7 +441,7 @@ namespace Horoscope
             r.FontSize = CellFontSize;
 
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily25;
+            r.FontFamily = Fonts.NumberFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = d1;
 
@@ -449,14 +449,14 @@ namespace Horoscope
             r = new System.Windows.Documents.Run();
             r.FontSize = SmallFontSize2;
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily08;
+            r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("DirectionLabels"), ref StringTable)[0] + " " + GlobalState.ExpandTemplateSegments(StringTable.GetString("lBirthDetails"), ref StringTable)[8];
             lblText.Inlines.Add(r);
             r = new System.Windows.Documents.Run();
             r.FontSize = CellFontSize;
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily25;
+            r.FontFamily = Fonts.NumberFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = d2;
 
@@ -464,7 +464,7 @@ namespace Horoscope
             r = new System.Windows.Documents.Run();
             r.FontSize = SmallFontSize2;
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily08;
+            r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = GlobalState.ExpandTemplateSegments(StringTable.GetString("DirectionLabels"), ref StringTable)[2];
             lblText.Inlines.Add(r);
@@ -488,7 +488,7 @@ namespace Horoscope
             r = new System.Windows.Documents.Run();
             r.FontSize = SmallFontSize2;
             r.FontWeight = System.Windows.FontWeights.Bold;
-            r.FontFamily = Fonts.TextFamily08;
+            r.FontFamily = Fonts.LabelFont;
             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             r.Text = m;
             lblText.Inlines.Add(r);
@@ -501,7 +501,7 @@ namespace Horoscope
             lblText = new System.Windows.Controls.TextBlock();
             lblText.FontSize = SmallFontSize2;
             lblText.FontWeight = System.Windows.FontWeights.Bold;
-            lblText.FontFamily = Fonts.TextFamily08;
+            lblText.FontFamily = Fonts.LabelFont;
             lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -515,7 +515,7 @@ namespace Horoscope
             lblText = new System.Windows.Controls.TextBlock();
             lblText.FontSize = SmallFontSize2;
             lblText.FontWeight = System.Windows.FontWeights.Bold;
-            lblText.FontFamily = Fonts.TextFamily08;
+            lblText.FontFamily = Fonts.LabelFont;
             lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -535,7 +535,7 @@ namespace Horoscope
                 lblText = new System.Windows.Controls.TextBlock();
                 lblText.FontSize = SmallFontSize2;
                 lblText.FontWeight = System.Windows.FontWeights.Bold;
-                lblText.FontFamily = Fonts.TextFamily08;
+                lblText.FontFamily = Fonts.LabelFont;
                 lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -554,7 +554,7 @@ namespace Horoscope
             lblText = new System.Windows.Controls.TextBlock();
             lblText.FontSize = SmallFontSize2;
             lblText.FontWeight = System.Windows.FontWeights.Bold;
-            lblText.FontFamily = Fonts.TextFamily08;
+            lblText.FontFamily = Fonts.LabelFont;
             lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -567,7 +567,7 @@ namespace Horoscope
                 lblText = new System.Windows.Controls.TextBlock();
                 lblText.FontSize = SmallFontSize2;
                 lblText.FontWeight = System.Windows.FontWeights.Bold;
-                lblText.FontFamily = Fonts.TextFamily08;
+                lblText.FontFamily = Fonts.LabelFont;
                 lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -583,7 +583,7 @@ namespace Horoscope
             lblText = new System.Windows.Controls.TextBlock();
             lblText.FontSize = SmallFontSize2;
             lblText.FontWeight = System.Windows.FontWeights.Bold;
-            lblText.FontFamily = Fonts.TextFamily08;
+            lblText.FontFamily = Fonts.LabelFont;
             lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -598,7 +598,7 @@ namespace Horoscope
                 lblText = new System.Windows.Controls.TextBlock();
                 lblText.FontSize = SmallFontSize2;
                 lblText.FontWeight = System.Windows.FontWeights.Bold;
-                lblText.FontFamily = Fonts.TextFamily08;
+                lblText.FontFamily = Fonts.LabelFont;
                 lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -611,7 +611,7 @@ namespace Horoscope
                     lblText = new System.Windows.Controls.TextBlock();
                     lblText.FontSize = SmallFontSize2;
                     lblText.FontWeight = System.Windows.FontWeights.Bold;
-                    lblText.FontFamily = Fonts.TextFamily08;
+                    lblText.FontFamily = Fonts.LabelFont;
                     lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -626,7 +626,7 @@ namespace Horoscope
             lblText = new System.Windows.Controls.TextBlock();
             lblText.FontSize = SmallFontSize2;
             lblText.FontWeight = System.Windows.FontWeights.Bold;
-            lblText.FontFamily = Fonts.TextFamily08;
+            lblText.FontFamily = Fonts.LabelFont;
             lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -638,7 +638,7 @@ namespace Horoscope
                 lblText = new System.Windows.Controls.TextBlock();
                 lblText.FontSize = SmallFontSize2;
                 lblText.FontWeight = System.Windows.FontWeights.Bold;
-                lblText.FontFamily = Fonts.TextFamily08;
+                lblText.FontFamily = Fonts.LabelFont;
                 lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -651,7 +651,7 @@ namespace Horoscope
                     lblText = new System.Windows.Controls.TextBlock();
                     lblText.FontSize = SmallFontSize2;
                     lblText.FontWeight = System.Windows.FontWeights.Bold;
-                    lblText.FontFamily = Fonts.TextFamily08;
+                    lblText.FontFamily = Fonts.LabelFont;
                     lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -716,8 +716,8 @@ namespace Horoscope
 
                 lblText = new System.Windows.Controls.TextBlock();
                 lblText.FontSize = CellFontSize;
-                lblText.FontFamily = Fonts.TextFamily25;
-                lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                lblText.FontFamily = Fonts.NumberFont;
+                lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.YearColor);
                 System.Windows.Controls.Grid.SetRow(lblText, lblCol);
                 System.Windows.Controls.Grid.SetColumn(lblText, 0);
                 lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -729,8 +729,8 @@ namespace Horoscope
 
                 lblText = new System.Windows.Controls.TextBlock();
                 lblText.FontSize = CellFontSize;
-                lblText.FontFamily = Fonts.TextFamily25;
-                lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                lblText.FontFamily = Fonts.NumberFont;
+                lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.YearColor);
                 System.Windows.Controls.Grid.SetRow(lblText, lblCol1);
                 System.Windows.Controls.Grid.SetColumn(lblText, 0);
                 lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -818,13 +818,13 @@ namespace Horoscope
                             lblText.Inlines.Add(r);
 
                             r = new System.Windows.Documents.Run();
-                            r.FontFamily = Fonts.TextFamily25;
+                            r.FontFamily = Fonts.NumberFont;
                             r.Text = dgg[0] + " ";
                             r.FontSize = CellFontSize;
                             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
                             lblText.Inlines.Add(r);
                             r = new System.Windows.Documents.Run();
-                            r.FontFamily = Fonts.TextFamily11;
+                            r.FontFamily = Fonts.MonthFont;
                             r.Text = LookupMonthName(dgg[1]);
                             r.FontSize = SmallFontSize2;
                             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
@@ -839,7 +839,7 @@ namespace Horoscope
                             lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                             lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             r = new System.Windows.Documents.Run();
-                            r.FontFamily = Fonts.TextFamily25;
+                            r.FontFamily = Fonts.NumberFont;
                             r.Text = "----";
                             r.FontSize = CellFontSize;
                             r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
@@ -908,13 +908,13 @@ namespace Horoscope
                                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
                                 lblText.Inlines.Add(r);
                                 r = new System.Windows.Documents.Run();
-                                r.FontFamily = Fonts.TextFamily25;
+                                r.FontFamily = Fonts.NumberFont;
                                 r.Text = dgg[0] + " ";
                                 r.FontSize = CellFontSize;
                                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
                                 lblText.Inlines.Add(r);
                                 r = new System.Windows.Documents.Run();
-                                r.FontFamily = Fonts.TextFamily11;
+                                r.FontFamily = Fonts.MonthFont;
                                 r.Text = LookupMonthName(dgg[1]);
                                 r.FontSize = SmallFontSize2;
                                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
@@ -957,13 +957,13 @@ namespace Horoscope
                                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
                                 xNew.Inlines.Add(r);
                                 r = new System.Windows.Documents.Run();
-                                r.FontFamily = Fonts.TextFamily25;
+                                r.FontFamily = Fonts.NumberFont;
                                 r.Text = dgg[0] + " ";
                                 r.FontSize = CellFontSize;
                                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
                                 xNew.Inlines.Add(r);
                                 r = new System.Windows.Documents.Run();
-                                r.FontFamily = Fonts.TextFamily11;
+                                r.FontFamily = Fonts.MonthFont;
                                 r.Text = LookupMonthName(dgg[1]);
                                 r.FontSize = SmallFontSize2;
                                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
@@ -1008,7 +1008,7 @@ namespace Horoscope
                                 lblText.Margin = new System.Windows.Thickness(1, 0, 1, 0);
                                 lblText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
                                 r = new System.Windows.Documents.Run();
-                                r.FontFamily = Fonts.TextFamily25;
+                                r.FontFamily = Fonts.NumberFont;
                                 r.Text = "/";
                                 r.FontSize = CellFontSize;
                                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
@@ -1022,13 +1022,13 @@ namespace Horoscope
                                 xNew.Inlines.Add(r);
 
                                 r = new System.Windows.Documents.Run();
-                                r.FontFamily = Fonts.TextFamily25;
+                                r.FontFamily = Fonts.NumberFont;
                                 r.Text = dgg[0];
                                 r.FontSize = CellFontSize;
                                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
                                 xNew.Inlines.Add(r);
                                 r = new System.Windows.Documents.Run();
-                                r.FontFamily = Fonts.TextFamily11;
+                                r.FontFamily = Fonts.MonthFont;
                                 r.Text = LookupMonthName(dgg[1]);
                                 r.FontSize = SmallFontSize2;
                                 r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
@@ -1065,7 +1065,7 @@ namespace Horoscope
                     lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     r = new System.Windows.Documents.Run();
-                    r.FontFamily = Fonts.TextFamily25;
+                    r.FontFamily = Fonts.NumberFont;
                     r.Text = "----";
                     r.FontSize = CellFontSize;
                     r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
@@ -1079,7 +1079,7 @@ namespace Horoscope
             //upper, 1st row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1091,7 +1091,7 @@ namespace Horoscope
             //months header 2nd row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1103,7 +1103,7 @@ namespace Horoscope
             //months header 3rd row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1115,7 +1115,7 @@ namespace Horoscope
             //list and ekadashi values row line 
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1128,8 +1128,8 @@ namespace Horoscope
             for(int k = 1; k < (lblCol / 5); k++) {
                 b = new System.Windows.Controls.Border();
                 b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5);
-                b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.GridLineColor);
                 b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 //row->this alignment is for row borders, 
@@ -1200,7 +1200,7 @@ namespace Horoscope
                 //bottom line 
                 b = new System.Windows.Controls.Border();
                 b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-                b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
                 b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
                 b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1213,7 +1213,7 @@ namespace Horoscope
             //upper, 1st row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1225,7 +1225,7 @@ namespace Horoscope
             //months header 2nd row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1237,7 +1237,7 @@ namespace Horoscope
             //months header 3rd row
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1249,7 +1249,7 @@ namespace Horoscope
             //list and ekadashi values row line 
             b = new System.Windows.Controls.Border();
             b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
             b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
             b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1262,8 +1262,8 @@ namespace Horoscope
             for(int k = 1; k < (lblCol1 / 5); k++) {
                 b = new System.Windows.Controls.Border();
                 b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5);
-                b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.GridLineColor);
                 b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 //row->this alignment is for row borders, 
@@ -1330,7 +1330,7 @@ namespace Horoscope
                 //bottom horizontal line
                 b = new System.Windows.Controls.Border();
                 b.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-                b.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                b.CornerRadius = new System.Windows.CornerRadius(CornerSize);
                 b.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
                 b.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 b.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1344,7 +1344,7 @@ namespace Horoscope
             if(sep2TableNeeded == true) {
                 xborder.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 xborder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
-                xborder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                xborder.CornerRadius = new System.Windows.CornerRadius(CornerSize);
             }
 
             // Row 5 is the last header row. Rules begin after it.
@@ -1402,7 +1402,7 @@ namespace Horoscope
             if(sep2TableNeeded == true) {
                 xborder.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 xborder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.LineColor);
-                xborder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                xborder.CornerRadius = new System.Windows.CornerRadius(CornerSize);
             }
 
             // Both grids have the same number of rows, so lblCol also bounds the second page's

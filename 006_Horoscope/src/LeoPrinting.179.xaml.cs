@@ -40,14 +40,14 @@ namespace Horoscope
             BaseOffset = 0;
 
             ApplyPageSize(width, height);
-            double leftMargin = ScaleHorizontal(leftInput);
-            double topMargin = ScaleVertical(top);
+            double leftMargin = ScaleHorizontalMargin(leftInput);
+            double topMargin = ScaleVerticalMargin(top);
             // paddingUnit is capped at maxScale for font sizes only. The column widths below still
             // use the uncapped paddingUnit.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > maxScale)
             {
-                scale = MarginUnit;
+                scale = maxScale;
             }
             // Chart types 0 and 11 share the second set of font bases. Every other type uses the
             // first set.
@@ -136,7 +136,7 @@ namespace Horoscope
             textBlock1 = new TextBlock();
             textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock1.VerticalAlignment = VerticalAlignment.Center;
-            textBlock1.Margin = new Thickness(BorderPadLeft, 0.0, BorderPadRight, 0.0);
+            textBlock1.Margin = new Thickness(titleMarginLeft, 0.0, titleMarginRight, 0.0);
             // row1 is 1 here, so row1 - 1 with a span of 2 puts the title across rows 0 and 1.
             Grid.SetRow(textBlock1, row1 - 1);
             Grid.SetRowSpan(textBlock1, 2);
@@ -147,7 +147,7 @@ namespace Horoscope
                 var run = new Run();
                 run.FontSize = TitleFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[4] + " " + Separator +
                            " " +
@@ -156,21 +156,21 @@ namespace Horoscope
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.DigitFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = rc.Year + " ";
                 textBlock1.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = TitleFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
                 textBlock1.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.DigitFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 // The end year is rc.Year + 49 because yearCount is 50 and the first row is
                 // rc.Year itself.
@@ -179,7 +179,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontSize = TitleFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " +
                            GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
@@ -191,7 +191,7 @@ namespace Horoscope
                 var run = new Run();
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[4] + " - " +
                            GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " +
@@ -207,7 +207,7 @@ namespace Horoscope
             textBlock1 = new TextBlock();
             textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock1.VerticalAlignment = VerticalAlignment.Center;
-            textBlock1.Margin = new Thickness(BorderPadLeft, 0.0, BorderPadRight, 0.0);
+            textBlock1.Margin = new Thickness(titleMarginLeft, 0.0, titleMarginRight, 0.0);
             Grid.SetRow(textBlock1, row2 - 1);
             Grid.SetRowSpan(textBlock1, 2);
             Grid.SetColumn(textBlock1, 0);
@@ -217,7 +217,7 @@ namespace Horoscope
                 var run = new Run();
                 run.FontSize = TitleFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 // Page two's title differs from page one's only in using segment [5] instead of
                 // [4] of PrnPanchSankrantiRpt.
@@ -228,28 +228,28 @@ namespace Horoscope
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.DigitFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = rc.Year + " ";
                 textBlock1.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = TitleFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
                 textBlock1.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.DigitFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = (rc.Year + 49) + " ";
                 textBlock1.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = TitleFontSize;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " +
                            GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
@@ -261,7 +261,7 @@ namespace Horoscope
                 var run = new Run();
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.HeaderFont;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[5] + " - " +
                            GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " +
@@ -309,21 +309,21 @@ namespace Horoscope
             var run3 = new Run();
             run3.FontSize = SmallFontSize2;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily08;
+            run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = CellFontSize;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily25;
+            run3.FontFamily = Fonts.DigitFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = latitudeText;
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = SmallFontSize2;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily08;
+            run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " +
                         GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
@@ -331,14 +331,14 @@ namespace Horoscope
             run3 = new Run();
             run3.FontSize = CellFontSize;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily25;
+            run3.FontFamily = Fonts.DigitFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = longitudeText;
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = SmallFontSize2;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily08;
+            run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
             textBlock1.Inlines.Add(run3);
@@ -354,14 +354,14 @@ namespace Horoscope
             run3 = new Run();
             run3.FontSize = SmallFontSize2 - 3;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily20;
+            run3.FontFamily = Fonts.SymbolFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = "* ";
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = SmallFontSize2;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily08;
+            run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = noteText;
             textBlock1.Inlines.Add(run3);
@@ -378,21 +378,21 @@ namespace Horoscope
             run3 = new Run();
             run3.FontSize = SmallFontSize2;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily08;
+            run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = cityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = CellFontSize;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily25;
+            run3.FontFamily = Fonts.DigitFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = latitudeText;
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = SmallFontSize2;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily08;
+            run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " +
                         GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
@@ -400,14 +400,14 @@ namespace Horoscope
             run3 = new Run();
             run3.FontSize = CellFontSize;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily25;
+            run3.FontFamily = Fonts.DigitFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = longitudeText;
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = SmallFontSize2;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily08;
+            run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
             textBlock1.Inlines.Add(run3);
@@ -422,14 +422,14 @@ namespace Horoscope
             run3 = new Run();
             run3.FontSize = SmallFontSize2 - 3;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily20;
+            run3.FontFamily = Fonts.SymbolFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = "* ";
             textBlock1.Inlines.Add(run3);
             run3 = new Run();
             run3.FontSize = SmallFontSize2;
             run3.FontWeight = FontWeights.Bold;
-            run3.FontFamily = Fonts.TextFamily08;
+            run3.FontFamily = Fonts.LabelFont;
             run3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             run3.Text = noteText;
             textBlock1.Inlines.Add(run3);
@@ -439,7 +439,7 @@ namespace Horoscope
             textBlock1 = new TextBlock();
             textBlock1.FontSize = SmallFontSize2;
             textBlock1.FontWeight = FontWeights.Bold;
-            textBlock1.FontFamily = Fonts.TextFamily08;
+            textBlock1.FontFamily = Fonts.LabelFont;
             textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock1.VerticalAlignment = VerticalAlignment.Center;
             textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -452,7 +452,7 @@ namespace Horoscope
             textBlock1 = new TextBlock();
             textBlock1.FontSize = SmallFontSize2;
             textBlock1.FontWeight = FontWeights.Bold;
-            textBlock1.FontFamily = Fonts.TextFamily08;
+            textBlock1.FontFamily = Fonts.LabelFont;
             textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock1.VerticalAlignment = VerticalAlignment.Center;
             textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -468,7 +468,7 @@ namespace Horoscope
                 textBlock1 = new TextBlock();
                 textBlock1.FontSize = SmallFontSize2;
                 textBlock1.FontWeight = FontWeights.Bold;
-                textBlock1.FontFamily = Fonts.TextFamily08;
+                textBlock1.FontFamily = Fonts.LabelFont;
                 textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock1.VerticalAlignment = VerticalAlignment.Center;
                 textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -486,7 +486,7 @@ namespace Horoscope
             textBlock1 = new TextBlock();
             textBlock1.FontSize = SmallFontSize2;
             textBlock1.FontWeight = FontWeights.Bold;
-            textBlock1.FontFamily = Fonts.TextFamily08;
+            textBlock1.FontFamily = Fonts.LabelFont;
             textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock1.VerticalAlignment = VerticalAlignment.Center;
             textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -500,7 +500,7 @@ namespace Horoscope
                 textBlock1 = new TextBlock();
                 textBlock1.FontSize = SmallFontSize2;
                 textBlock1.FontWeight = FontWeights.Bold;
-                textBlock1.FontFamily = Fonts.TextFamily08;
+                textBlock1.FontFamily = Fonts.LabelFont;
                 textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock1.VerticalAlignment = VerticalAlignment.Center;
                 textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -516,7 +516,7 @@ namespace Horoscope
             textBlock1 = new TextBlock();
             textBlock1.FontSize = SmallFontSize2;
             textBlock1.FontWeight = FontWeights.Bold;
-            textBlock1.FontFamily = Fonts.TextFamily08;
+            textBlock1.FontFamily = Fonts.LabelFont;
             textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock1.VerticalAlignment = VerticalAlignment.Center;
             textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -531,7 +531,7 @@ namespace Horoscope
                 textBlock1 = new TextBlock();
                 textBlock1.FontSize = SmallFontSize2;
                 textBlock1.FontWeight = FontWeights.Bold;
-                textBlock1.FontFamily = Fonts.TextFamily08;
+                textBlock1.FontFamily = Fonts.LabelFont;
                 textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock1.VerticalAlignment = VerticalAlignment.Center;
                 textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -544,7 +544,7 @@ namespace Horoscope
                     textBlock1 = new TextBlock();
                     textBlock1.FontSize = SmallFontSize2;
                     textBlock1.FontWeight = FontWeights.Bold;
-                    textBlock1.FontFamily = Fonts.TextFamily08;
+                    textBlock1.FontFamily = Fonts.LabelFont;
                     textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock1.VerticalAlignment = VerticalAlignment.Center;
                     textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -559,7 +559,7 @@ namespace Horoscope
             textBlock1 = new TextBlock();
             textBlock1.FontSize = SmallFontSize2;
             textBlock1.FontWeight = FontWeights.Bold;
-            textBlock1.FontFamily = Fonts.TextFamily08;
+            textBlock1.FontFamily = Fonts.LabelFont;
             textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock1.VerticalAlignment = VerticalAlignment.Center;
             textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -574,7 +574,7 @@ namespace Horoscope
                 textBlock1 = new TextBlock();
                 textBlock1.FontSize = SmallFontSize2;
                 textBlock1.FontWeight = FontWeights.Bold;
-                textBlock1.FontFamily = Fonts.TextFamily08;
+                textBlock1.FontFamily = Fonts.LabelFont;
                 textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock1.VerticalAlignment = VerticalAlignment.Center;
                 textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -587,7 +587,7 @@ namespace Horoscope
                     textBlock1 = new TextBlock();
                     textBlock1.FontSize = SmallFontSize2;
                     textBlock1.FontWeight = FontWeights.Bold;
-                    textBlock1.FontFamily = Fonts.TextFamily08;
+                    textBlock1.FontFamily = Fonts.LabelFont;
                     textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock1.VerticalAlignment = VerticalAlignment.Center;
                     textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -616,8 +616,8 @@ namespace Horoscope
                 row1++;
                 textBlock1 = new TextBlock();
                 textBlock1.FontSize = CellFontSize;
-                textBlock1.FontFamily = Fonts.TextFamily25;
-                textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock1.FontFamily = Fonts.DigitFont;
+                textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.YearBrushColor);
                 Grid.SetRow(textBlock1, row1);
                 Grid.SetColumn(textBlock1, 0);
                 textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
@@ -627,8 +627,8 @@ namespace Horoscope
                 row2++;
                 textBlock1 = new TextBlock();
                 textBlock1.FontSize = CellFontSize;
-                textBlock1.FontFamily = Fonts.TextFamily25;
-                textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                textBlock1.FontFamily = Fonts.DigitFont;
+                textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.YearBrushColor);
                 Grid.SetRow(textBlock1, row2);
                 Grid.SetColumn(textBlock1, 0);
                 textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
@@ -725,22 +725,22 @@ namespace Horoscope
                             textBlock1.VerticalAlignment = VerticalAlignment.Center;
                             textBlock1.Margin = new Thickness(0.0, 0.0, 1.0, 0.0);
                             run2 = new Run();
-                            run2.FontFamily = Fonts.TextFamily20;
+                            run2.FontFamily = Fonts.SymbolFont;
                             run2.Text = text;
                             run2.FontSize = SmallFontSize2 - 3;
-                            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                             textBlock1.Inlines.Add(run2);
                             run2 = new Run();
-                            run2.FontFamily = Fonts.TextFamily25;
+                            run2.FontFamily = Fonts.DigitFont;
                             run2.Text = primaryParts[0] + " ";
                             run2.FontSize = CellFontSize;
-                            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                             textBlock1.Inlines.Add(run2);
                             run2 = new Run();
-                            run2.FontFamily = Fonts.TextFamily11;
+                            run2.FontFamily = Fonts.MonthFont;
                             run2.Text = LookupMonthName(primaryParts[1]);
                             run2.FontSize = SmallFontSize2;
-                            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                             textBlock1.Inlines.Add(run2);
                             Grid.SetColumn(textBlock1, column);
                             Grid.SetRow(textBlock1, row1);
@@ -753,10 +753,10 @@ namespace Horoscope
                             textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
                             textBlock1.VerticalAlignment = VerticalAlignment.Center;
                             run2 = new Run();
-                            run2.FontFamily = Fonts.TextFamily25;
+                            run2.FontFamily = Fonts.DigitFont;
                             run2.Text = "----";
                             run2.FontSize = CellFontSize;
-                            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                             textBlock1.Inlines.Add(run2);
                             Grid.SetColumn(textBlock1, column);
                             Grid.SetRow(textBlock1, row1);
@@ -829,22 +829,22 @@ namespace Horoscope
                                 textBlock1.VerticalAlignment = VerticalAlignment.Center;
                                 textBlock1.Margin = new Thickness(0.0, 0.0, 1.0, 0.0);
                                 run2 = new Run();
-                                run2.FontFamily = Fonts.TextFamily20;
+                                run2.FontFamily = Fonts.SymbolFont;
                                 run2.Text = text;
                                 run2.FontSize = SmallFontSize2 - 3;
-                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                                 textBlock1.Inlines.Add(run2);
                                 run2 = new Run();
-                                run2.FontFamily = Fonts.TextFamily25;
+                                run2.FontFamily = Fonts.DigitFont;
                                 run2.Text = primaryParts[0] + " ";
                                 run2.FontSize = CellFontSize;
-                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                                 textBlock1.Inlines.Add(run2);
                                 run2 = new Run();
-                                run2.FontFamily = Fonts.TextFamily11;
+                                run2.FontFamily = Fonts.MonthFont;
                                 run2.Text = LookupMonthName(primaryParts[1]);
                                 run2.FontSize = SmallFontSize2;
-                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                                 textBlock1.Inlines.Add(run2);
                             }
                             else
@@ -895,22 +895,22 @@ namespace Horoscope
                                 textBlock2.HorizontalAlignment = HorizontalAlignment.Left;
                                 textBlock2.VerticalAlignment = VerticalAlignment.Center;
                                 run2 = new Run();
-                                run2.FontFamily = Fonts.TextFamily20;
+                                run2.FontFamily = Fonts.SymbolFont;
                                 run2.Text = text;
                                 run2.FontSize = SmallFontSize2 - 3;
-                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                                 textBlock2.Inlines.Add(run2);
                                 run2 = new Run();
-                                run2.FontFamily = Fonts.TextFamily25;
+                                run2.FontFamily = Fonts.DigitFont;
                                 run2.Text = primaryParts[0];
                                 run2.FontSize = CellFontSize;
-                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                                 textBlock2.Inlines.Add(run2);
                                 run2 = new Run();
-                                run2.FontFamily = Fonts.TextFamily11;
+                                run2.FontFamily = Fonts.MonthFont;
                                 run2.Text = LookupMonthName(primaryParts[1]);
                                 run2.FontSize = SmallFontSize2;
-                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                                 textBlock2.Inlines.Add(run2);
                                 if (half == 0)
                                 {
@@ -963,30 +963,30 @@ namespace Horoscope
                                 textBlock1.HorizontalAlignment = HorizontalAlignment.Right;
                                 textBlock1.VerticalAlignment = VerticalAlignment.Center;
                                 textBlock1.Margin = new Thickness(1.0, 0.0, 1.0, 0.0);
-                                textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                textBlock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                                 run2 = new Run();
-                                run2.FontFamily = Fonts.TextFamily25;
+                                run2.FontFamily = Fonts.DigitFont;
                                 run2.Text = "/";
                                 run2.FontSize = CellFontSize;
-                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                                 textBlock2.Inlines.Add(run2);
                                 run2 = new Run();
-                                run2.FontFamily = Fonts.TextFamily20;
+                                run2.FontFamily = Fonts.SymbolFont;
                                 run2.Text = text;
                                 run2.FontSize = SmallFontSize2 - 3;
-                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                                 textBlock2.Inlines.Add(run2);
                                 run2 = new Run();
-                                run2.FontFamily = Fonts.TextFamily25;
+                                run2.FontFamily = Fonts.DigitFont;
                                 run2.Text = primaryParts[0];
                                 run2.FontSize = CellFontSize;
-                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                                 textBlock2.Inlines.Add(run2);
                                 run2 = new Run();
-                                run2.FontFamily = Fonts.TextFamily11;
+                                run2.FontFamily = Fonts.MonthFont;
                                 run2.Text = LookupMonthName(primaryParts[1]);
                                 run2.FontSize = SmallFontSize2;
-                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                                 textBlock2.Inlines.Add(run2);
                                 viewbox2.Child = textBlock2;
                                 Grid.SetColumn(viewbox2, column);
@@ -1024,10 +1024,10 @@ namespace Horoscope
                     textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock1.VerticalAlignment = VerticalAlignment.Center;
                     run2 = new Run();
-                    run2.FontFamily = Fonts.TextFamily25;
+                    run2.FontFamily = Fonts.DigitFont;
                     run2.Text = "----";
                     run2.FontSize = CellFontSize;
-                    run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                     textBlock1.Inlines.Add(run2);
                     Grid.SetColumn(textBlock1, emptyColumn);
                     Grid.SetRow(textBlock1, row2);
@@ -1036,8 +1036,8 @@ namespace Horoscope
             }
             Border border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(borderCornerRadius);
+            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             // Bottom rules are drawn under the city row (2), the month row (3, starting at column
@@ -1048,8 +1048,8 @@ namespace Horoscope
             grid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(borderCornerRadius);
+            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 3);
@@ -1058,8 +1058,8 @@ namespace Horoscope
             grid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(borderCornerRadius);
+            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 4);
@@ -1072,8 +1072,8 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 0.5);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                border.CornerRadius = new CornerRadius(borderCornerRadius);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LightLineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, (ruleRow * 5) + 4);
@@ -1088,7 +1088,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1113,7 +1113,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1133,7 +1133,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 4);
@@ -1143,11 +1143,11 @@ namespace Horoscope
             }
             // Without the outer border, the left, right and bottom edges are drawn as separate
             // rules instead.
-            if (!BordersEnabled)
+            if (!useOuterBorder)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1156,7 +1156,7 @@ namespace Horoscope
                 grid.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Left;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1165,8 +1165,8 @@ namespace Horoscope
                 grid.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(borderCornerRadius);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, row1);
@@ -1176,8 +1176,8 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(borderCornerRadius);
+            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 2);
@@ -1186,8 +1186,8 @@ namespace Horoscope
             grid2.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(borderCornerRadius);
+            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 3);
@@ -1196,8 +1196,8 @@ namespace Horoscope
             grid2.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            border.CornerRadius = new CornerRadius(borderCornerRadius);
+            border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 4);
@@ -1208,8 +1208,8 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 0.5);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                border.CornerRadius = new CornerRadius(borderCornerRadius);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LightLineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, (ruleRow * 5) + 4);
@@ -1224,7 +1224,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1246,7 +1246,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 4);
@@ -1266,7 +1266,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1274,11 +1274,11 @@ namespace Horoscope
                 Grid.SetRowSpan(border, row2);
                 grid2.Children.Add(border);
             }
-            if (!BordersEnabled)
+            if (!useOuterBorder)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1287,7 +1287,7 @@ namespace Horoscope
                 grid2.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Left;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1296,8 +1296,8 @@ namespace Horoscope
                 grid2.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-                border.CornerRadius = new CornerRadius(BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                border.CornerRadius = new CornerRadius(borderCornerRadius);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, row2);
@@ -1306,11 +1306,11 @@ namespace Horoscope
                 grid2.Children.Add(border);
             }
             var border2 = new Border();
-            if (BordersEnabled)
+            if (useOuterBorder)
             {
                 border2.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-                border2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                border2.CornerRadius = new CornerRadius(BorderRadius);
+                border2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
+                border2.CornerRadius = new CornerRadius(borderCornerRadius);
             }
             // headerRows + 1 passes row 6 as the start, just below the first data row.
             var headerRows = 5;
@@ -1365,11 +1365,11 @@ namespace Horoscope
             viewbox.HorizontalAlignment = HorizontalAlignment.Left;
             viewbox.Stretch = Stretch.Fill;
             border2 = new Border();
-            if (BordersEnabled)
+            if (useOuterBorder)
             {
                 border2.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-                border2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                border2.CornerRadius = new CornerRadius(BorderRadius);
+                border2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
+                border2.CornerRadius = new CornerRadius(borderCornerRadius);
             }
             headerRows = 5;
             // row1 is passed for grid2 because row1 and row2 are always equal at this point.

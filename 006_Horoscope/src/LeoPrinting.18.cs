@@ -19,15 +19,15 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			ComputeScale(width, height);
-			double marginLeft = ScaleHorizontal(leftMargin);
-			double marginTop = ScaleVertical(top);
+			amrt(width, height);
+			double marginLeft = amrx(leftMargin);
+			double marginTop = amry(top);
 			// Take the smaller of the two factors so text fits both ways. For example, alck 1.2
 			// and alcl 0.9 give a scale of 0.9.
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
+			double scale = alck;
+			if (alck > alcl)
 			{
-				scale = MarginUnit;
+				scale = alcl;
 			}
 			// The cast truncates rather than rounds. For example, a base plus padding of 10 at
 			// scale 0.85 gives 8.5, which becomes font size 8.
@@ -41,25 +41,25 @@ namespace Horoscope
 			// from the dasha results below.
 			Latitudes = new string[10];
 			System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-			Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
-			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
-			StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
-			table.Width = width * WidthScale;
+			Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("GemsOptNm"), ref akum)[0];
+			HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourableGems"), ref akum);
+			StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
+			table.Width = width * alci;
 			table.Height = height * HeightScale;
 			string text;
 			System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
 			// Four columns: a label column 70 wide and three value columns 100 wide, all
 			// multiplied by alck.
-			column.Width = new System.Windows.GridLength(70d * PaddingUnit);
+			column.Width = new System.Windows.GridLength(70d * alck);
 			table.ColumnDefinitions.Add(column);
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(100d * PaddingUnit);
+			column.Width = new System.Windows.GridLength(100d * alck);
 			table.ColumnDefinitions.Add(column);
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(100d * PaddingUnit);
+			column.Width = new System.Windows.GridLength(100d * alck);
 			table.ColumnDefinitions.Add(column);
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(100d * PaddingUnit);
+			column.Width = new System.Windows.GridLength(100d * alck);
 			table.ColumnDefinitions.Add(column);
 			System.Windows.Controls.TextBlock cell;
 			int row = -1;
@@ -69,7 +69,7 @@ namespace Horoscope
 			System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
 			viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
 			container.Margin = new System.Windows.Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
-			container.Width = width * WidthScale;
+			container.Width = width * alci;
 			container.Height = height * HeightScale;
 			container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -103,11 +103,11 @@ namespace Horoscope
 			DallaRa.Remedies remedies = new DallaRa.Remedies();
 			byte[][] dashaGems = null;
 			remedies.DashaGems(ref dashaGems);
-			string[] remedyHeaders = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPrintDashaRemedies"), ref LanguageResources);
-			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRemDashaPlanets"), ref LanguageResources);
-			CerealNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstCerealsNm"), ref LanguageResources);
-			LiquidNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstLiquidsNm"), ref LanguageResources);
-			ItemNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstItemNm"), ref LanguageResources);
+			string[] remedyHeaders = GlobalState.ExpandTemplateSegments(akum.GetString("tPrintDashaRemedies"), ref akum);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lRemDashaPlanets"), ref akum);
+			CerealNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstCerealsNm"), ref akum);
+			LiquidNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstLiquidsNm"), ref akum);
+			ItemNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstItemNm"), ref akum);
 			string[] dayLabels;
 			// Labels are the remedy headers followed by the dasha-planet headers. Only entries 0
 			// to 6 are read, one per line of a block, so the combined array needs at least seven
@@ -146,13 +146,13 @@ namespace Horoscope
 						cell = new System.Windows.Controls.TextBlock();
 						cell.FontSize = HeaderFontSize;
 						cell.FontFamily = Fonts.TextFamily08;
-						cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-						cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+						cell.FontWeight = amsk(Fonts.TextStyle08);
+						cell.FontStyle = amsj(Fonts.TextStyle08);
 						System.Windows.Controls.Grid.SetRow(cell, row);
 						System.Windows.Controls.Grid.SetColumn(cell, 0);
 						cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 						cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-						cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+						cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 						cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 						cell.Text = rowLabels[line];
 						table.Children.Add(cell);
@@ -161,13 +161,13 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = LabelFontSize;
 							cell.FontFamily = Fonts.TextFamily03;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+							cell.FontWeight = amsk(Fonts.TextStyle03);
+							cell.FontStyle = amsj(Fonts.TextStyle03);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 							// periodPlanet must be a valid index into PlanetNames.
 							cell.Text = PlanetNames[periodPlanet];
@@ -175,26 +175,26 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = CellFontSize;
 							cell.FontFamily = Fonts.TextFamily25;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 2);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = gemTexts[0];
 							table.Children.Add(cell);
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = CellFontSize;
 							cell.FontFamily = Fonts.TextFamily25;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = gemTexts[1];
 							table.Children.Add(cell);
@@ -204,13 +204,13 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							// stoneIndices needs three entries, each a valid index into
 							// StoneNames.
@@ -219,26 +219,26 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 2);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = StoneNames[stoneIndices[1]];
 							table.Children.Add(cell);
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = StoneNames[stoneIndices[2]];
 							table.Children.Add(cell);
@@ -248,13 +248,13 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = CellFontSize;
 							cell.FontFamily = Fonts.TextFamily25;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							// remedyTexts needs at least three entries.
 							cell.Text = remedyTexts[0];
@@ -262,26 +262,26 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = CellFontSize;
 							cell.FontFamily = Fonts.TextFamily25;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 2);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = remedyTexts[1];
 							table.Children.Add(cell);
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = CellFontSize;
 							cell.FontFamily = Fonts.TextFamily25;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = remedyTexts[2];
 							table.Children.Add(cell);
@@ -294,13 +294,13 @@ namespace Horoscope
 						cell = new System.Windows.Controls.TextBlock();
 						cell.FontSize = HeaderFontSize;
 						cell.FontFamily = Fonts.TextFamily08;
-						cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-						cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+						cell.FontWeight = amsk(Fonts.TextStyle08);
+						cell.FontStyle = amsj(Fonts.TextStyle08);
 						System.Windows.Controls.Grid.SetRow(cell, row);
 						System.Windows.Controls.Grid.SetColumn(cell, 0);
 						cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 						cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-						cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+						cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 						cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 						cell.Text = rowLabels[line];
 						table.Children.Add(cell);
@@ -316,9 +316,9 @@ namespace Horoscope
 							System.Windows.Controls.Grid.SetColumnSpan(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							run = new System.Windows.Documents.Run();
 							run.FontSize = SmallFontSize2;
 							run.FontFamily = Fonts.TextFamily05;
@@ -350,14 +350,14 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							System.Windows.Controls.Grid.SetColumnSpan(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							// dayIndex selects from the nine labels built above.
 							cell.Text = dayLabels[dayIndex];
@@ -387,14 +387,14 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							System.Windows.Controls.Grid.SetColumnSpan(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = text;
 							table.Children.Add(cell);
@@ -411,14 +411,14 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+							cell.FontWeight = amsk(Fonts.TextStyle05);
+							cell.FontStyle = amsj(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							System.Windows.Controls.Grid.SetColumnSpan(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = text;
 							table.Children.Add(cell);
@@ -435,11 +435,11 @@ namespace Horoscope
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
 			// The border always wraps the table, but it has thickness, colour and rounded corners
 			// only when albc is set.
-			if (BordersEnabled)
+			if (albc)
 			{
 				border.BorderThickness = new System.Windows.Thickness(1d, 1d, 1d, 1d);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+				border.CornerRadius = new System.Windows.CornerRadius(albg);
 			}
 			int lastColumn;
 			int fullRuleRow;
@@ -494,8 +494,8 @@ namespace Horoscope
 			double top, double bottom,
 			double width, double height)
 		{
-			string headers = LanguageResources.GetString("PrnPocketSizeHeaders");
-			AddStretchedTitle(GlobalState.ExpandTemplateSegments(headers, ref LanguageResources)[1], left, right, top, bottom, width, height);
+			string headers = akum.GetString("PrnPocketSizeHeaders");
+			AddStretchedTitle(GlobalState.ExpandTemplateSegments(headers, ref akum)[1], left, right, top, bottom, width, height);
 		}
 	}
 }

@@ -55,9 +55,9 @@ namespace Horoscope
 			// The font scale follows paddingUnit but is capped at MaxPaddingUnit, so large pages
 			// don't grow the text without limit. Column widths still use the uncapped paddingUnit.
 			double scale = paddingUnit;
-			if (paddingUnit > MarginUnit)
+			if (paddingUnit > MaxPaddingUnit)
 			{
-				scale = MarginUnit;
+				scale = MaxPaddingUnit;
 			}
 			// Chart types 0 and 11 take their sizes from the header and value bases. Every other
 			// type derives them from BaseSize.
@@ -119,7 +119,7 @@ namespace Horoscope
 			cell = new TextBlock();
 			cell.HorizontalAlignment = HorizontalAlignment.Center;
 			cell.VerticalAlignment = VerticalAlignment.Center;
-			cell.Margin = new Thickness(BorderPadLeft, 0.0, BorderPadRight, 0.0);
+			cell.Margin = new Thickness(TitleMarginLeft, 0.0, TitleMarginRight, 0.0);
 			Grid.SetRow(cell, row - 1);
 			Grid.SetRowSpan(cell, 2);
 			Grid.SetColumn(cell, 0);
@@ -129,13 +129,13 @@ namespace Horoscope
 			// points smaller. Other types use one plain string at TitleFontSize2.
 			if (ChartType == 1)
 			{
-				cell.Inlines.Add(CreateFestivalRun(ReportText("PrnPanchSankrantiRpt", 10), Fonts.TextFamily05, TitleFontSize, headerColor, true));
-				cell.Inlines.Add(CreateFestivalRun(" " + Separator + " " + ReportText("PrnPanchEkadashiRpt", 3) + " ", Fonts.TextFamily05, TitleFontSize, headerColor, true));
-				cell.Inlines.Add(CreateFestivalRun(startDate.Year.ToString() + " ", Fonts.TextFamily25, TitleFontSize - 3, headerColor, true));
-				cell.Inlines.Add(CreateFestivalRun(ReportText("PrnPanchEkadashiRpt", 5) + " ", Fonts.TextFamily05, TitleFontSize, headerColor, true));
+				cell.Inlines.Add(CreateFestivalRun(ReportText("PrnPanchSankrantiRpt", 10), Fonts.TitleFont, TitleFontSize, headerColor, true));
+				cell.Inlines.Add(CreateFestivalRun(" " + Separator + " " + ReportText("PrnPanchEkadashiRpt", 3) + " ", Fonts.TitleFont, TitleFontSize, headerColor, true));
+				cell.Inlines.Add(CreateFestivalRun(startDate.Year.ToString() + " ", Fonts.NumberFont, TitleFontSize - 3, headerColor, true));
+				cell.Inlines.Add(CreateFestivalRun(ReportText("PrnPanchEkadashiRpt", 5) + " ", Fonts.TitleFont, TitleFontSize, headerColor, true));
 				int lastYear = startDate.Year + 49;
-				cell.Inlines.Add(CreateFestivalRun(lastYear.ToString() + " ", Fonts.TextFamily25, TitleFontSize - 3, headerColor, true));
-				cell.Inlines.Add(CreateFestivalRun(ReportText("PrnPanchEkadashiRpt", 4) + " " + ReportText("PrnPanchEkadashiRpt", 6), Fonts.TextFamily05, TitleFontSize, headerColor, true));
+				cell.Inlines.Add(CreateFestivalRun(lastYear.ToString() + " ", Fonts.NumberFont, TitleFontSize - 3, headerColor, true));
+				cell.Inlines.Add(CreateFestivalRun(ReportText("PrnPanchEkadashiRpt", 4) + " " + ReportText("PrnPanchEkadashiRpt", 6), Fonts.TitleFont, TitleFontSize, headerColor, true));
 				table.Children.Add(cell);
 			}
 			else
@@ -146,7 +146,7 @@ namespace Horoscope
 					+ " " + startDate.Year.ToString()
 					+ " " + ReportText("tKPTable", 9)
 					+ " " + (startDate.Year + 49).ToString();
-				cell.Inlines.Add(CreateFestivalRun(titleText, Fonts.TextFamily05, TitleFontSize2, headerColor, true));
+				cell.Inlines.Add(CreateFestivalRun(titleText, Fonts.TitleFont, TitleFontSize2, headerColor, true));
 				table.Children.Add(cell);
 			}
 			string cityName = "";
@@ -186,11 +186,11 @@ namespace Horoscope
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
 			Grid.SetColumnSpan(cell, 8);
-			cell.Inlines.Add(CreateFestivalRun(cityName + separatorText + " " + ReportText("lBirthDetails", 7), Fonts.TextFamily08, SmallFontSize2, headerColor, true));
-			cell.Inlines.Add(CreateFestivalRun(latitudeText, Fonts.TextFamily25, CellFontSize, headerColor, true));
-			cell.Inlines.Add(CreateFestivalRun(ReportText("DirectionLabels", 0) + " " + ReportText("lBirthDetails", 8), Fonts.TextFamily08, SmallFontSize2, headerColor, true));
-			cell.Inlines.Add(CreateFestivalRun(longitudeText, Fonts.TextFamily25, CellFontSize, headerColor, true));
-			cell.Inlines.Add(CreateFestivalRun(ReportText("DirectionLabels", 2), Fonts.TextFamily08, SmallFontSize2, headerColor, true));
+			cell.Inlines.Add(CreateFestivalRun(cityName + separatorText + " " + ReportText("lBirthDetails", 7), Fonts.LabelFont, SmallFontSize2, headerColor, true));
+			cell.Inlines.Add(CreateFestivalRun(latitudeText, Fonts.NumberFont, CellFontSize, headerColor, true));
+			cell.Inlines.Add(CreateFestivalRun(ReportText("DirectionLabels", 0) + " " + ReportText("lBirthDetails", 8), Fonts.LabelFont, SmallFontSize2, headerColor, true));
+			cell.Inlines.Add(CreateFestivalRun(longitudeText, Fonts.NumberFont, CellFontSize, headerColor, true));
+			cell.Inlines.Add(CreateFestivalRun(ReportText("DirectionLabels", 2), Fonts.LabelFont, SmallFontSize2, headerColor, true));
 			table.Children.Add(cell);
 			cell = new TextBlock();
 			cell.HorizontalAlignment = HorizontalAlignment.Right;
@@ -201,15 +201,15 @@ namespace Horoscope
 			Grid.SetColumnSpan(cell, 14);
 			// The "*" legend is drawn before the note so it reads as the key for the marks in the
 			// table.
-			cell.Inlines.Add(CreateFestivalRun("* ", Fonts.TextFamily20, SmallFontSize2 - 3, headerColor, true));
-			cell.Inlines.Add(CreateFestivalRun(noteText, Fonts.TextFamily08, SmallFontSize2, headerColor, true));
+			cell.Inlines.Add(CreateFestivalRun("* ", Fonts.SymbolFont, SmallFontSize2 - 3, headerColor, true));
+			cell.Inlines.Add(CreateFestivalRun(noteText, Fonts.LabelFont, SmallFontSize2, headerColor, true));
 			table.Children.Add(cell);
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
 			cell = new TextBlock();
 			cell.FontSize = (double)SmallFontSize2;
 			cell.FontWeight = FontWeights.Bold;
-			cell.FontFamily = Fonts.TextFamily08;
+			cell.FontFamily = Fonts.LabelFont;
 			cell.HorizontalAlignment = HorizontalAlignment.Center;
 			cell.VerticalAlignment = VerticalAlignment.Center;
 			cell.Foreground = new SolidColorBrush(headerColor);
@@ -223,7 +223,7 @@ namespace Horoscope
 				cell = new TextBlock();
 				cell.FontSize = (double)SmallFontSize2;
 				cell.FontWeight = FontWeights.Bold;
-				cell.FontFamily = Fonts.TextFamily08;
+				cell.FontFamily = Fonts.LabelFont;
 				cell.HorizontalAlignment = HorizontalAlignment.Center;
 				cell.VerticalAlignment = VerticalAlignment.Center;
 				cell.Foreground = new SolidColorBrush(headerColor);
@@ -250,8 +250,8 @@ namespace Horoscope
 				row++;
 				cell = new TextBlock();
 				cell.FontSize = (double)CellFontSize;
-				cell.FontFamily = Fonts.TextFamily25;
-				cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				cell.FontFamily = Fonts.NumberFont;
+				cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 				Grid.SetRow(cell, row);
 				Grid.SetColumn(cell, 0);
 				cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -263,7 +263,7 @@ namespace Horoscope
 			// goes back to the header row, so data lands in rows 4 to 53.
 			currentDate = new System.DateTime(startDate.Year - 1, startDate.Month, startDate.Day);
 			row = headerRow;
-			System.Windows.Media.Color textColor = GlobalState.DefaultScheme.ThemeColor08;
+			System.Windows.Media.Color textColor = GlobalState.DefaultScheme.TextColor;
 			string firstKey = "_0_K";
 			string secondKey = "_0_S";
 			string symbol = "";
@@ -384,7 +384,7 @@ namespace Horoscope
 							cell.VerticalAlignment = VerticalAlignment.Center;
 							cell.Margin = new Thickness(1.0, 0.0, 1.0, 0.0);
 							cell.Foreground = new SolidColorBrush(textColor);
-							datePair.Inlines.Add(CreateFestivalRun("/", Fonts.TextFamily25, CellFontSize, textColor, false));
+							datePair.Inlines.Add(CreateFestivalRun("/", Fonts.NumberFont, CellFontSize, textColor, false));
 							AddFestivalDateRuns(datePair, symbol, primaryParts, "", textColor);
 							pairBox.Child = datePair;
 							Grid.SetColumn(pairBox, dataColumn);
@@ -403,7 +403,7 @@ namespace Horoscope
 					table.Children.Add(CreateFestivalDashCell(emptyColumn, row, textColor));
 				}
 			}
-			System.Windows.Media.Color borderColor = GlobalState.DefaultScheme.ThemeColor29;
+			System.Windows.Media.Color borderColor = GlobalState.DefaultScheme.BorderColor;
 			// Rules under the legend row (2) and the month header row (3).
 			Border rule = CreateFestivalRule(new Thickness(0.0, 0.0, 0.0, 1.0), borderColor, HorizontalAlignment.Stretch, VerticalAlignment.Bottom, true);
 			Grid.SetRow(rule, 2);
@@ -419,7 +419,7 @@ namespace Horoscope
 			// a separator after every fifth year: after 5, 10, ... 45.
 			for (int group = 1; group < row / 5; group++)
 			{
-				rule = CreateFestivalRule(new Thickness(0.0, 0.0, 0.0, 0.5), GlobalState.DefaultScheme.ThemeColor34, HorizontalAlignment.Stretch, VerticalAlignment.Top, true);
+				rule = CreateFestivalRule(new Thickness(0.0, 0.0, 0.0, 0.5), GlobalState.DefaultScheme.GridLineColor, HorizontalAlignment.Stretch, VerticalAlignment.Top, true);
 				Grid.SetRow(rule, group * 5 + 4);
 				Grid.SetColumn(rule, 0);
 				Grid.SetColumnSpan(rule, 14);
@@ -459,7 +459,7 @@ namespace Horoscope
 			}
 			// The outer frame Border draws the outline when enabled. Without it, the right edge of
 			// column 13, the left edge of column 0 and the bottom row are ruled here instead.
-			if (!BordersEnabled)
+			if (!DrawOuterBorder)
 			{
 				rule = CreateFestivalRule(new Thickness(1.0, 0.0, 0.0, 0.0), borderColor, HorizontalAlignment.Right, VerticalAlignment.Stretch, false);
 				Grid.SetRow(rule, 3);
@@ -478,11 +478,11 @@ namespace Horoscope
 				table.Children.Add(rule);
 			}
 			Border frame = new Border();
-			if (BordersEnabled)
+			if (DrawOuterBorder)
 			{
 				frame.BorderThickness = new Thickness(1.0);
 				frame.BorderBrush = new SolidColorBrush(borderColor);
-				frame.CornerRadius = new CornerRadius(BorderRadius);
+				frame.CornerRadius = new CornerRadius(BorderCornerRadius);
 			}
 			int columnCount = 14;
 			AddRangeRowRules(ref table, 2, 1 + columnCount, row);
@@ -554,9 +554,9 @@ namespace Horoscope
 		/// </summary>
 		private void AddFestivalDateRuns(TextBlock target, string symbol, string[] dateParts, string daySuffix, System.Windows.Media.Color color)
 		{
-			target.Inlines.Add(CreateFestivalRun(symbol, Fonts.TextFamily20, SmallFontSize2 - 3, color, false));
-			target.Inlines.Add(CreateFestivalRun(dateParts[0] + daySuffix, Fonts.TextFamily25, CellFontSize, color, false));
-			target.Inlines.Add(CreateFestivalRun(LookupMonthName(dateParts[1]), Fonts.TextFamily11, SmallFontSize2, color, false));
+			target.Inlines.Add(CreateFestivalRun(symbol, Fonts.SymbolFont, SmallFontSize2 - 3, color, false));
+			target.Inlines.Add(CreateFestivalRun(dateParts[0] + daySuffix, Fonts.NumberFont, CellFontSize, color, false));
+			target.Inlines.Add(CreateFestivalRun(LookupMonthName(dateParts[1]), Fonts.MonthFont, SmallFontSize2, color, false));
 		}
 
 		private TextBlock CreateFestivalDashCell(int column, int row, System.Windows.Media.Color color)
@@ -564,7 +564,7 @@ namespace Horoscope
 			TextBlock cell = new TextBlock();
 			cell.HorizontalAlignment = HorizontalAlignment.Center;
 			cell.VerticalAlignment = VerticalAlignment.Center;
-			cell.Inlines.Add(CreateFestivalRun("----", Fonts.TextFamily25, CellFontSize, color, false));
+			cell.Inlines.Add(CreateFestivalRun("----", Fonts.NumberFont, CellFontSize, color, false));
 			Grid.SetColumn(cell, column);
 			Grid.SetRow(cell, row);
 			return cell;
@@ -576,7 +576,7 @@ namespace Horoscope
 			rule.BorderThickness = thickness;
 			if (rounded)
 			{
-				rule.CornerRadius = new CornerRadius(BorderRadius);
+				rule.CornerRadius = new CornerRadius(BorderCornerRadius);
 			}
 			rule.BorderBrush = new SolidColorBrush(color);
 			rule.HorizontalAlignment = horizontal;

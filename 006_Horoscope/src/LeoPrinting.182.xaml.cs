@@ -42,12 +42,12 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             ApplyPageSize(w, h);
-            double Page_Headder = ScaleHorizontal(PageHeadderControl1);
-            double PageLeftMargin = ScaleVertical(PageFooterControlc);
+            double Page_Headder = ScaleMarginX(PageHeadderControl1);
+            double PageLeftMargin = ScaleMarginY(PageFooterControlc);
             // Font sizes scale by paddingUnit capped at ScaleLimit, so text stops growing past
             // that limit. Results truncate to int, e.g. (12 + 1) × 1.5 = 19.5 gives 19.
             double myMinCurr = paddingUnit;
-            if (paddingUnit > MarginUnit) myMinCurr = MarginUnit;
+            if (paddingUnit > ScaleLimit) myMinCurr = ScaleLimit;
             // Chart types 0 and 11 take the second size set. Every other type takes the first and
             // also gets the alternate city label strings further down.
             if (ChartType != 0 && ChartType != 11)
@@ -129,40 +129,40 @@ namespace Horoscope
                 run_block = new Run();
                 run_block.FontSize = TitleFontSize;
                 run_block.FontWeight = FontWeights.Bold;
-                run_block.FontFamily = Fonts.TextFamily05;
-                run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run_block.Text = Convert.ToString(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[9]);
+                run_block.FontFamily = Fonts.HeadingFont;
+                run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run_block.Text = Convert.ToString(ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[9]);
                 text_block.Inlines.Add(run_block);
 
                 run_block = new Run();
                 run_block.FontSize = TitleFontSize;
                 run_block.FontWeight = FontWeights.Bold;
-                run_block.FontFamily = Fonts.TextFamily05;
-                run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run_block.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+                run_block.FontFamily = Fonts.HeadingFont;
+                run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run_block.Text = " " + Separator + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
                 text_block.Inlines.Add(run_block);
 
                 run_block = new Run();
                 run_block.FontSize = (TitleFontSize - 3);
                 run_block.FontWeight = FontWeights.Bold;
-                run_block.FontFamily = Fonts.TextFamily25;
-                run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run_block.FontFamily = Fonts.NumberFont;
+                run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run_block.Text = Convert.ToString(BirthDate.Year) + " ";
                 text_block.Inlines.Add(run_block);
 
                 run_block = new Run();
                 run_block.FontSize = TitleFontSize;
                 run_block.FontWeight = FontWeights.Bold;
-                run_block.FontFamily = Fonts.TextFamily05;
-                run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run_block.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+                run_block.FontFamily = Fonts.HeadingFont;
+                run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
                 text_block.Inlines.Add(run_block);
 
                 run_block = new Run();
                 run_block.FontSize = (TitleFontSize - 3);
                 run_block.FontWeight = FontWeights.Bold;
-                run_block.FontFamily = Fonts.TextFamily25;
-                run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run_block.FontFamily = Fonts.NumberFont;
+                run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // The last year is the first plus 49, because the table holds fifty consecutive
                 // years inclusive.
                 run_block.Text = Convert.ToString(BirthDate.Year + 49) + " ";
@@ -171,10 +171,10 @@ namespace Horoscope
                 run_block = new Run();
                 run_block.FontSize = TitleFontSize;
                 run_block.FontWeight = FontWeights.Bold;
-                run_block.FontFamily = Fonts.TextFamily05;
-                run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run_block.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+                run_block.FontFamily = Fonts.HeadingFont;
+                run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
                 text_block.Inlines.Add(run_block);
                 gridTB.Children.Add(text_block);
             }
@@ -183,11 +183,11 @@ namespace Horoscope
                 run_block = new Run();
                 run_block.FontSize = TitleFontSize2;
                 run_block.FontWeight = FontWeights.Bold;
-                run_block.FontFamily = Fonts.TextFamily05;
-                run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run_block.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[9] + " - " +
-                    GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3]
-                    + " " + Convert.ToString(BirthDate.Year) + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9]
+                run_block.FontFamily = Fonts.HeadingFont;
+                run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[9] + " - " +
+                    ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3]
+                    + " " + Convert.ToString(BirthDate.Year) + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9]
                     + " " + Convert.ToString(BirthDate.Year + 49);
                 text_block.Inlines.Add(run_block);
                 gridTB.Children.Add(text_block);
@@ -204,7 +204,7 @@ namespace Horoscope
                 if (ChartType != 0 && ChartType != 11) stateName = "mTtSu";
                 sunriseTime = " : 23:11 ";
                 sunsetTime = " : 82:30 ";
-                chai_label = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+                chai_label = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
             }
             else
             {
@@ -229,41 +229,41 @@ namespace Horoscope
             run_block = new Run();
             run_block.FontSize = SmallFontSize2;
             run_block.FontWeight = FontWeights.Bold;
-            run_block.FontFamily = Fonts.TextFamily08;
-            run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            run_block.Text = stateName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+            run_block.FontFamily = Fonts.LabelFont;
+            run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            run_block.Text = stateName + separatorText + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
             text_block.Inlines.Add(run_block);
 
             run_block = new Run();
             run_block.FontSize = CellFontSize;
             run_block.FontWeight = FontWeights.Bold;
-            run_block.FontFamily = Fonts.TextFamily25;
-            run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run_block.FontFamily = Fonts.NumberFont;
+            run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run_block.Text = sunriseTime;
             text_block.Inlines.Add(run_block);
 
             run_block = new Run();
             run_block.FontSize = SmallFontSize2;
             run_block.FontWeight = FontWeights.Bold;
-            run_block.FontFamily = Fonts.TextFamily08;
-            run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            run_block.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+            run_block.FontFamily = Fonts.LabelFont;
+            run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            run_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
             text_block.Inlines.Add(run_block);
 
             run_block = new Run();
             run_block.FontSize = CellFontSize;
             run_block.FontWeight = FontWeights.Bold;
-            run_block.FontFamily = Fonts.TextFamily25;
-            run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run_block.FontFamily = Fonts.NumberFont;
+            run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run_block.Text = sunsetTime;
             text_block.Inlines.Add(run_block);
 
             run_block = new Run();
             run_block.FontSize = SmallFontSize2;
             run_block.FontWeight = FontWeights.Bold;
-            run_block.FontFamily = Fonts.TextFamily08;
-            run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            run_block.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
+            run_block.FontFamily = Fonts.LabelFont;
+            run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            run_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
             text_block.Inlines.Add(run_block);
             gridTB.Children.Add(text_block);
 
@@ -278,16 +278,16 @@ namespace Horoscope
             run_block = new Run();
             run_block.FontSize = (SmallFontSize2 - 3);
             run_block.FontWeight = FontWeights.Bold;
-            run_block.FontFamily = Fonts.TextFamily20;
-            run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run_block.FontFamily = Fonts.SymbolFont;
+            run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run_block.Text = "* ";
             text_block.Inlines.Add(run_block);
 
             run_block = new Run();
             run_block.FontSize = SmallFontSize2;
             run_block.FontWeight = FontWeights.Bold;
-            run_block.FontFamily = Fonts.TextFamily08;
-            run_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run_block.FontFamily = Fonts.LabelFont;
+            run_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run_block.Text = chai_label;
             text_block.Inlines.Add(run_block);
             gridTB.Children.Add(text_block);
@@ -297,26 +297,26 @@ namespace Horoscope
             text_block = new TextBlock();
             text_block.FontSize = SmallFontSize2;
             text_block.FontWeight = FontWeights.Bold;
-            text_block.FontFamily = Fonts.TextFamily08;
+            text_block.FontFamily = Fonts.LabelFont;
             text_block.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text_block.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            text_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             text_block.TextWrapping = TextWrapping.Wrap;
             // Row 3 equals gridrow at this point. This caption sits over the year column, and the
             // loop below fills columns 1–13 with month names.
             Grid.SetRow(text_block, 3);
             Grid.SetColumn(text_block, 0);
-            text_block.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+            text_block.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
             gridTB.Children.Add(text_block);
             for (int pageRow = 0; pageRow < 13; pageRow++)
             {
                 text_block = new TextBlock();
                 text_block.FontSize = SmallFontSize2;
                 text_block.FontWeight = FontWeights.Bold;
-                text_block.FontFamily = Fonts.TextFamily08;
+                text_block.FontFamily = Fonts.LabelFont;
                 text_block.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text_block.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                text_block.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
                 Grid.SetRow(text_block, gridrow);
                 Grid.SetColumn(text_block, (pageRow + 1));
@@ -348,8 +348,8 @@ namespace Horoscope
                 gridrow++;
                 text_block = new TextBlock();
                 text_block.FontSize = CellFontSize;
-                text_block.FontFamily = Fonts.TextFamily25;
-                text_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text_block.FontFamily = Fonts.NumberFont;
+                text_block.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text_block, gridrow);
                 Grid.SetColumn(text_block, 0);
                 text_block.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -449,24 +449,24 @@ namespace Horoscope
                         text_block.Margin = new System.Windows.Thickness(0, 0, 1, 0);
 
                         run_block1 = new Run();
-                        run_block1.FontFamily = Fonts.TextFamily20;
+                        run_block1.FontFamily = Fonts.SymbolFont;
                         run_block1.Text = fs1;
                         run_block1.FontSize = (SmallFontSize2-3);
-                        run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text_block.Inlines.Add(run_block1);
 
                         run_block1 = new Run();
-                        run_block1.FontFamily = Fonts.TextFamily25;
+                        run_block1.FontFamily = Fonts.NumberFont;
                         run_block1.Text = cqk[0] + " ";
                         run_block1.FontSize = CellFontSize;
-                        run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text_block.Inlines.Add(run_block1);
 
                         run_block1 = new Run();
-                        run_block1.FontFamily = Fonts.TextFamily11;
+                        run_block1.FontFamily = Fonts.MonthFont;
                         run_block1.Text = LookupMonthName(cqk[1]);
                         run_block1.FontSize = SmallFontSize2;
-                        run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text_block.Inlines.Add(run_block1);
 
                         Grid.SetColumn(text_block, monthCount);
@@ -481,10 +481,10 @@ namespace Horoscope
                         text_block.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                         run_block1 = new Run();
-                        run_block1.FontFamily = Fonts.TextFamily25;
+                        run_block1.FontFamily = Fonts.NumberFont;
                         run_block1.Text = "----";
                         run_block1.FontSize = CellFontSize;
-                        run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         text_block.Inlines.Add(run_block1);
 
                         Grid.SetColumn(text_block, monthCount);
@@ -548,24 +548,24 @@ namespace Horoscope
                             text_block.Margin = new System.Windows.Thickness(0, 0, 1, 0);
 
                             run_block1 = new Run();
-                            run_block1.FontFamily = Fonts.TextFamily20;
+                            run_block1.FontFamily = Fonts.SymbolFont;
                             run_block1.Text = fs1;
                             run_block1.FontSize = (SmallFontSize2 - 3);
-                            run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text_block.Inlines.Add(run_block1);
 
                             run_block1 = new Run();
-                            run_block1.FontFamily = Fonts.TextFamily25;
+                            run_block1.FontFamily = Fonts.NumberFont;
                             run_block1.Text = cqk[0] + " ";
                             run_block1.FontSize = CellFontSize;
-                            run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text_block.Inlines.Add(run_block1);
 
                             run_block1 = new Run();
-                            run_block1.FontFamily = Fonts.TextFamily11;
+                            run_block1.FontFamily = Fonts.MonthFont;
                             run_block1.Text = LookupMonthName(cqk[1]);
                             run_block1.FontSize = SmallFontSize2;
-                            run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text_block.Inlines.Add(run_block1);
 
                             Grid.SetColumn(text_block, monthCount);
@@ -604,24 +604,24 @@ namespace Horoscope
                             text_block2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                             run_block1 = new Run();
-                            run_block1.FontFamily = Fonts.TextFamily20;
+                            run_block1.FontFamily = Fonts.SymbolFont;
                             run_block1.Text = fs1;
                             run_block1.FontSize = (SmallFontSize2 - 3);
-                            run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text_block2.Inlines.Add(run_block1);
 
                             run_block1 = new Run();
-                            run_block1.FontFamily = Fonts.TextFamily25;
+                            run_block1.FontFamily = Fonts.NumberFont;
                             run_block1.Text = cqn[0];
                             run_block1.FontSize = CellFontSize;
-                            run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text_block2.Inlines.Add(run_block1);
 
                             run_block1 = new Run();
-                            run_block1.FontFamily = Fonts.TextFamily11;
+                            run_block1.FontFamily = Fonts.MonthFont;
                             run_block1.Text = LookupMonthName(cqn[1]);
                             run_block1.FontSize = SmallFontSize2;
-                            run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text_block2.Inlines.Add(run_block1);
 
                             cqk = dtShivratriName.Rows[0][fs].ToString().Split(' ');
@@ -657,34 +657,34 @@ namespace Horoscope
                             text_block.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             text_block.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             text_block.Margin = new System.Windows.Thickness(1, 0, 1, 0);
-                            text_block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            text_block.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 
                             run_block1 = new Run();
-                            run_block1.FontFamily = Fonts.TextFamily25;
+                            run_block1.FontFamily = Fonts.NumberFont;
                             run_block1.Text = "/";
                             run_block1.FontSize = CellFontSize;
-                            run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text_block2.Inlines.Add(run_block1);
 
                             run_block1 = new Run();
-                            run_block1.FontFamily = Fonts.TextFamily20;
+                            run_block1.FontFamily = Fonts.SymbolFont;
                             run_block1.Text = fs1;
                             run_block1.FontSize = (SmallFontSize2 - 3);
-                            run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text_block2.Inlines.Add(run_block1);
 
                             run_block1 = new Run();
-                            run_block1.FontFamily = Fonts.TextFamily25;
+                            run_block1.FontFamily = Fonts.NumberFont;
                             run_block1.Text = cqk[0];
                             run_block1.FontSize = CellFontSize;
-                            run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text_block2.Inlines.Add(run_block1);
 
                             run_block1 = new Run();
-                            run_block1.FontFamily = Fonts.TextFamily11;
+                            run_block1.FontFamily = Fonts.MonthFont;
                             run_block1.Text = LookupMonthName(cqk[1]);
                             run_block1.FontSize = SmallFontSize2;
-                            run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             text_block2.Inlines.Add(run_block1);
 
                             VB.Child = text_block2;
@@ -708,10 +708,10 @@ namespace Horoscope
                     text_block.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                     run_block1 = new Run();
-                    run_block1.FontFamily = Fonts.TextFamily25;
+                    run_block1.FontFamily = Fonts.NumberFont;
                     run_block1.Text = "----";
                     run_block1.FontSize = CellFontSize;
-                    run_block1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     text_block.Inlines.Add(run_block1);
 
                     Grid.SetColumn(text_block, pagecol1);
@@ -722,8 +722,8 @@ namespace Horoscope
 
             Border bor = new Border();
             bor.BorderThickness = new Thickness(0, 0, 0, 1);
-            bor.CornerRadius = new CornerRadius(BorderRadius);
-            bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bor.CornerRadius = new CornerRadius(BorderCornerRadius);
+            bor.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             // Rows 2 and 3 each get a bottom rule, closing off the city line and the month header
@@ -735,8 +735,8 @@ namespace Horoscope
 
             bor = new Border();
             bor.BorderThickness = new Thickness(0, 0, 0, 1);
-            bor.CornerRadius = new CornerRadius(BorderRadius);
-            bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bor.CornerRadius = new CornerRadius(BorderCornerRadius);
+            bor.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bor, 3);
@@ -749,8 +749,8 @@ namespace Horoscope
             {
                 bor = new Border();
                 bor.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                bor.CornerRadius = new CornerRadius(BorderRadius);
-                bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                bor.CornerRadius = new CornerRadius(BorderCornerRadius);
+                bor.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bor.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 Grid.SetRow(bor, ((cyclerow * 5) + 4));
@@ -764,7 +764,7 @@ namespace Horoscope
             {
                 bor = new Border();
                 bor.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bor.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bor.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bor, 3);
@@ -778,11 +778,11 @@ namespace Horoscope
 
             // Without the frame, the outer left, right and bottom lines are drawn as grid borders.
             // With it, grdbor draws a full rounded rectangle instead, so the two never double up.
-            if (!BordersEnabled)
+            if (!DrawFrame)
             {
                 bor = new Border();
                 bor.BorderThickness = new Thickness(1, 0, 0, 0);
-                bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bor.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bor.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bor, 3);
@@ -792,7 +792,7 @@ namespace Horoscope
 
                 bor = new Border();
                 bor.BorderThickness = new Thickness(1, 0, 0, 0);
-                bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bor.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 bor.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(bor, 3);
@@ -802,8 +802,8 @@ namespace Horoscope
 
                 bor = new Border();
                 bor.BorderThickness = new Thickness(0, 0, 0, 1);
-                bor.CornerRadius = new CornerRadius(BorderRadius);
-                bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bor.CornerRadius = new CornerRadius(BorderCornerRadius);
+                bor.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(bor, gridrow);
@@ -813,11 +813,11 @@ namespace Horoscope
             }
 
             Border grdbor = new Border();
-            if (BordersEnabled)
+            if (DrawFrame)
             {
                 grdbor.BorderThickness = new Thickness(1, 1, 1, 1);
-                grdbor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                grdbor.CornerRadius = new CornerRadius(BorderRadius);
+                grdbor.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                grdbor.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
             #region:Header_Footer:
 

@@ -59,7 +59,7 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            ComputeScale(width, height);
+            SetPageMetrics(width, height);
 
             double scaledLeft = ScaleHorizontal(leftMargin);
             double scaledTop = ScaleVertical(top);
@@ -67,9 +67,9 @@ namespace Horoscope
             // Font scaling is capped at paddingLimit. For example, paddingUnit 1.4 with a limit of
             // 1.2 scales fonts by 1.2, while the column widths below still use the full 1.4.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > paddingLimit)
             {
-                scale = MarginUnit;
+                scale = paddingLimit;
             }
 
             // Chart types 0 and 11 take their sizes from the header and value bases. All other
@@ -232,7 +232,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
 
-            textBlock.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            textBlock.Margin = new Thickness(TitleMarginLeft, 0, TitleMarginRight, 0);
 
             Grid.SetRow(textBlock, (row - 1));
             Grid.SetRowSpan(textBlock, 2);
@@ -256,11 +256,11 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontWeight = FontWeights.Bold;
 
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.TitleFont;
 
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[8];
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchSankrantiRpt"), ref languageStrings)[8];
 
                 textBlock.Inlines.Add(run);
 
@@ -269,11 +269,11 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontWeight = FontWeights.Bold;
 
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.TitleFont;
 
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
-                run.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                run.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3] + " ";
 
                 textBlock.Inlines.Add(run);
 
@@ -282,7 +282,7 @@ namespace Horoscope
                 run.FontSize = (TitleFontSize - 3);
                 run.FontWeight = FontWeights.Bold;
 
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.NumberFont;
 
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
@@ -295,11 +295,11 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontWeight = FontWeights.Bold;
 
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.TitleFont;
 
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[5] + " ";
 
                 textBlock.Inlines.Add(run);
 
@@ -308,7 +308,7 @@ namespace Horoscope
                 run.FontSize = (TitleFontSize - 3);
                 run.FontWeight = FontWeights.Bold;
 
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.NumberFont;
 
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
@@ -323,11 +323,11 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontWeight = FontWeights.Bold;
 
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.TitleFont;
 
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[4] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[6];
 
                 textBlock.Inlines.Add(run);
 
@@ -340,11 +340,11 @@ namespace Horoscope
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
 
-                run.FontFamily = Fonts.TextFamily05;
+                run.FontFamily = Fonts.TitleFont;
 
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[8] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (startDate.Year + 49).ToString();
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchSankrantiRpt"), ref languageStrings)[8] + " - " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("tKPTable"), ref languageStrings)[8] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("tKPTable"), ref languageStrings)[9] + " " + (startDate.Year + 49).ToString();
 
                 textBlock.Inlines.Add(run);
 
@@ -364,7 +364,7 @@ namespace Horoscope
 
                 latitudeText = " : 23:11 ";
                 longitudeText = " : 82:30 ";
-                noteText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
+                noteText = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchCompareRpt"), ref languageStrings)[1];
             }
             else
             {
@@ -403,11 +403,11 @@ namespace Horoscope
             run.FontSize = SmallFontSize2;
             run.FontWeight = FontWeights.Bold;
 
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
 
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
-            run.Text = placeName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            run.Text = placeName + separatorText + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("lBirthDetails"), ref languageStrings)[7];
 
             textBlock.Inlines.Add(run);
 
@@ -416,7 +416,7 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.FontWeight = FontWeights.Bold;
 
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.NumberFont;
 
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
@@ -428,11 +428,11 @@ namespace Horoscope
             run.FontSize = SmallFontSize2;
             run.FontWeight = FontWeights.Bold;
 
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
 
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("DirectionLabels"), ref languageStrings)[0] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("lBirthDetails"), ref languageStrings)[8];
 
             textBlock.Inlines.Add(run);
 
@@ -441,7 +441,7 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.FontWeight = FontWeights.Bold;
 
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.NumberFont;
 
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
@@ -453,11 +453,11 @@ namespace Horoscope
             run.FontSize = SmallFontSize2;
             run.FontWeight = FontWeights.Bold;
 
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
 
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
+            run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("DirectionLabels"), ref languageStrings)[2];
 
             textBlock.Inlines.Add(run);
 
@@ -481,7 +481,7 @@ namespace Horoscope
             run.FontSize = (SmallFontSize2 - 3);
             run.FontWeight = FontWeights.Bold;
 
-            run.FontFamily = Fonts.TextFamily20;
+            run.FontFamily = Fonts.SymbolFont;
 
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
@@ -495,7 +495,7 @@ namespace Horoscope
             run.FontSize = SmallFontSize2;
             run.FontWeight = FontWeights.Bold;
 
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
 
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 
@@ -515,7 +515,7 @@ namespace Horoscope
             textBlock.FontSize = SmallFontSize2;
             textBlock.FontWeight = FontWeights.Bold;
 
-            textBlock.FontFamily = Fonts.TextFamily08;
+            textBlock.FontFamily = Fonts.LabelFont;
 
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -525,7 +525,7 @@ namespace Horoscope
 
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
-            textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[4] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3];
 
             table.Children.Add(textBlock);
 
@@ -536,7 +536,7 @@ namespace Horoscope
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontWeight = FontWeights.Bold;
 
-                textBlock.FontFamily = Fonts.TextFamily08;
+                textBlock.FontFamily = Fonts.LabelFont;
 
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -582,9 +582,9 @@ namespace Horoscope
 
                 textBlock.FontSize = CellFontSize;
 
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.NumberFont;
 
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.YearColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
 
@@ -693,32 +693,32 @@ namespace Horoscope
                         textBlock.Margin = new Thickness(0, 0, 1, 0);
 
                         cellRun = new Run();
-                        cellRun.FontFamily = Fonts.TextFamily20;
+                        cellRun.FontFamily = Fonts.SymbolFont;
 
                         cellRun.Text = marker;
 
                         cellRun.FontSize = (SmallFontSize2 - 3);
-                        cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                         textBlock.Inlines.Add(cellRun);
 
                         cellRun = new Run();
-                        cellRun.FontFamily = Fonts.TextFamily25;
+                        cellRun.FontFamily = Fonts.NumberFont;
 
                         cellRun.Text = primaryParts[0] + " ";
 
                         cellRun.FontSize = CellFontSize;
-                        cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                         textBlock.Inlines.Add(cellRun);
 
                         cellRun = new Run();
-                        cellRun.FontFamily = Fonts.TextFamily11;
+                        cellRun.FontFamily = Fonts.MonthFont;
 
                         cellRun.Text = LookupMonthName(primaryParts[1]);
 
                         cellRun.FontSize = SmallFontSize2;
-                        cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                         textBlock.Inlines.Add(cellRun);
 
@@ -739,12 +739,12 @@ namespace Horoscope
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
 
                         cellRun = new Run();
-                        cellRun.FontFamily = Fonts.TextFamily25;
+                        cellRun.FontFamily = Fonts.NumberFont;
 
                         cellRun.Text = "----";
 
                         cellRun.FontSize = CellFontSize;
-                        cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                         textBlock.Inlines.Add(cellRun);
 
@@ -827,32 +827,32 @@ namespace Horoscope
                             textBlock.Margin = new Thickness(0, 0, 1, 0);
 
                             cellRun = new Run();
-                            cellRun.FontFamily = Fonts.TextFamily20;
+                            cellRun.FontFamily = Fonts.SymbolFont;
 
                             cellRun.Text = marker;
 
                             cellRun.FontSize = (SmallFontSize2 - 3);
-                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                             textBlock.Inlines.Add(cellRun);
 
                             cellRun = new Run();
-                            cellRun.FontFamily = Fonts.TextFamily25;
+                            cellRun.FontFamily = Fonts.NumberFont;
 
                             cellRun.Text = primaryParts[0] + " ";
 
                             cellRun.FontSize = CellFontSize;
-                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                             textBlock.Inlines.Add(cellRun);
 
                             cellRun = new Run();
-                            cellRun.FontFamily = Fonts.TextFamily11;
+                            cellRun.FontFamily = Fonts.MonthFont;
 
                             cellRun.Text = LookupMonthName(primaryParts[1]);
 
                             cellRun.FontSize = SmallFontSize2;
-                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                             textBlock.Inlines.Add(cellRun);
 
@@ -893,32 +893,32 @@ namespace Horoscope
                             pairBlock.VerticalAlignment = VerticalAlignment.Center;
 
                             cellRun = new Run();
-                            cellRun.FontFamily = Fonts.TextFamily20;
+                            cellRun.FontFamily = Fonts.SymbolFont;
 
                             cellRun.Text = marker;
 
                             cellRun.FontSize = (SmallFontSize2 - 3);
-                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                             pairBlock.Inlines.Add(cellRun);
 
                             cellRun = new Run();
-                            cellRun.FontFamily = Fonts.TextFamily25;
+                            cellRun.FontFamily = Fonts.NumberFont;
 
                             cellRun.Text = primaryParts[0];
 
                             cellRun.FontSize = CellFontSize;
-                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                             pairBlock.Inlines.Add(cellRun);
 
                             cellRun = new Run();
-                            cellRun.FontFamily = Fonts.TextFamily11;
+                            cellRun.FontFamily = Fonts.MonthFont;
 
                             cellRun.Text = LookupMonthName(primaryParts[1]);
 
                             cellRun.FontSize = SmallFontSize2;
-                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                             pairBlock.Inlines.Add(cellRun);
 
@@ -965,47 +965,47 @@ namespace Horoscope
 
                             textBlock.Margin = new Thickness(1, 0, 1, 0);
 
-                            textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                             cellRun = new Run();
-                            cellRun.FontFamily = Fonts.TextFamily25;
+                            cellRun.FontFamily = Fonts.NumberFont;
 
                             cellRun.Text = "/";
 
                             cellRun.FontSize = CellFontSize;
-                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                             // The "/" separator goes into pairBlock between the two dates, so it
                             // scales together with them.
                             pairBlock.Inlines.Add(cellRun);
 
                             cellRun = new Run();
-                            cellRun.FontFamily = Fonts.TextFamily20;
+                            cellRun.FontFamily = Fonts.SymbolFont;
 
                             cellRun.Text = marker;
 
                             cellRun.FontSize = (SmallFontSize2 - 3);
-                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                             pairBlock.Inlines.Add(cellRun);
 
                             cellRun = new Run();
-                            cellRun.FontFamily = Fonts.TextFamily25;
+                            cellRun.FontFamily = Fonts.NumberFont;
 
                             cellRun.Text = primaryParts[0];
 
                             cellRun.FontSize = CellFontSize;
-                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                             pairBlock.Inlines.Add(cellRun);
 
                             cellRun = new Run();
-                            cellRun.FontFamily = Fonts.TextFamily11;
+                            cellRun.FontFamily = Fonts.MonthFont;
 
                             cellRun.Text = LookupMonthName(primaryParts[1]);
 
                             cellRun.FontSize = SmallFontSize2;
-                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                             pairBlock.Inlines.Add(cellRun);
 
@@ -1038,12 +1038,12 @@ namespace Horoscope
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
 
                         cellRun = new Run();
-                        cellRun.FontFamily = Fonts.TextFamily25;
+                        cellRun.FontFamily = Fonts.NumberFont;
 
                         cellRun.Text = "----";
 
                         cellRun.FontSize = CellFontSize;
-                        cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 
                         textBlock.Inlines.Add(cellRun);
 
@@ -1060,9 +1060,9 @@ namespace Horoscope
 
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
 
-            rule.CornerRadius = new CornerRadius(BorderRadius);
+            rule.CornerRadius = new CornerRadius(CornerSize);
 
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1077,9 +1077,9 @@ namespace Horoscope
 
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
 
-            rule.CornerRadius = new CornerRadius(BorderRadius);
+            rule.CornerRadius = new CornerRadius(CornerSize);
 
-            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1099,9 +1099,9 @@ namespace Horoscope
 
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
 
-                rule.CornerRadius = new CornerRadius(BorderRadius);
+                rule.CornerRadius = new CornerRadius(CornerSize);
 
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.LightLineColor);
 
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1120,7 +1120,7 @@ namespace Horoscope
                 rule = new Border();
 
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
@@ -1139,7 +1139,7 @@ namespace Horoscope
                 rule = new Border();
 
                 rule.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
@@ -1153,12 +1153,12 @@ namespace Horoscope
 
             // Without the outer frame, the right edge of column 13, the left edge of column 0 and
             // the rule under the last row are drawn here instead.
-            if (!BordersEnabled)
+            if (!DrawOuterBorder)
             {
                 rule = new Border();
 
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 
                 rule.HorizontalAlignment = HorizontalAlignment.Right;
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
@@ -1172,7 +1172,7 @@ namespace Horoscope
 
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
 
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Left;
 
                 rule.VerticalAlignment = VerticalAlignment.Stretch;
@@ -1187,9 +1187,9 @@ namespace Horoscope
 
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
 
-                rule.CornerRadius = new CornerRadius(BorderRadius);
+                rule.CornerRadius = new CornerRadius(CornerSize);
 
-                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -1203,12 +1203,12 @@ namespace Horoscope
 
             Border frame = new Border();
 
-            if (BordersEnabled)
+            if (DrawOuterBorder)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
 
-                frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
+                frame.CornerRadius = new CornerRadius(CornerSize);
             }
 
             int columnTotal = 14;

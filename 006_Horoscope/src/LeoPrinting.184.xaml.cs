@@ -10,14 +10,14 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             SetupPageSize(width, height);
-            double marginLeft = ScaleHorizontal(leftEdge);
-            double marginTop = ScaleVertical(top);
+            double marginLeft = ToPageX(leftEdge);
+            double marginTop = ToPageY(top);
             // paddingUnit is capped at MaxScale for font sizes. Column widths still use the
             // uncapped paddingUnit.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > MaxScale)
             {
-                scale = MarginUnit;
+                scale = MaxScale;
             }
             if (ChartType != 0 && ChartType != 11)
             {
@@ -73,7 +73,7 @@ namespace Horoscope
                 }
             }
 
-            System.Func<string, int, string> label = (key, index) => GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString(key), ref LanguageStrings2)[index];
+            System.Func<string, int, string> label = (key, index) => ChartData.SplitResourceText(LanguageStrings2.GetString(key), ref LanguageStrings2)[index];
 
             System.Func<double, System.Windows.Media.FontFamily, bool, string, System.Windows.Documents.Run> headerRun = (size, family, bold, text) =>
             {
@@ -84,7 +84,7 @@ namespace Horoscope
                     run.FontWeight = System.Windows.FontWeights.Bold;
                 }
                 run.FontFamily = family;
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = text;
                 return run;
             };
@@ -95,10 +95,10 @@ namespace Horoscope
                 block.LayoutTransform = new System.Windows.Media.RotateTransform(-90d);
                 block.FontSize = SmallFontSize2;
                 block.FontWeight = System.Windows.FontWeights.Bold;
-                block.FontFamily = Fonts.TextFamily08;
+                block.FontFamily = Fonts.LabelFont;
                 block.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 block.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                block.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                block.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 System.Windows.Controls.Grid.SetRow(block, 2);
                 System.Windows.Controls.Grid.SetRowSpan(block, 7);
                 System.Windows.Controls.Grid.SetColumn(block, column);
@@ -113,7 +113,7 @@ namespace Horoscope
                 rule.BorderThickness = thickness;
                 if (rounded)
                 {
-                    rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                    rule.CornerRadius = new System.Windows.CornerRadius(CornerSize);
                 }
                 rule.BorderBrush = new System.Windows.Media.SolidColorBrush(color);
                 rule.HorizontalAlignment = horizontal;
@@ -146,10 +146,10 @@ namespace Horoscope
                 if (ChartType == 1)
                 {
                     title.Inlines.Add(headerRun(TitleFontSize, Fonts.HeaderFont, false, label("PrnFestivalList", g) + " " + Separator + " " + label("PrnPanchEkadashiRpt", 3) + " "));
-                    title.Inlines.Add(headerRun(CellFontSize, Fonts.TextFamily25, false, startDate.Year.ToString() + " "));
+                    title.Inlines.Add(headerRun(CellFontSize, Fonts.NumberFont, false, startDate.Year.ToString() + " "));
                     title.Inlines.Add(headerRun(TitleFontSize, Fonts.HeaderFont, false, label("PrnPanchEkadashiRpt", 5) + " "));
                     // The end year, StartYear + 49, is bold only on the first page's title.
-                    title.Inlines.Add(headerRun(CellFontSize, Fonts.TextFamily25, g == 0, (startDate.Year + 49).ToString() + " "));
+                    title.Inlines.Add(headerRun(CellFontSize, Fonts.NumberFont, g == 0, (startDate.Year + 49).ToString() + " "));
                     title.Inlines.Add(headerRun(TitleFontSize, Fonts.HeaderFont, false, label("PrnPanchEkadashiRpt", 4) + " " + label("PrnPanchEkadashiRpt", 6)));
                 }
                 else
@@ -176,11 +176,11 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(location, 0);
                 // The location line spans 8 columns on the first page and 7 on the others.
                 System.Windows.Controls.Grid.SetColumnSpan(location, g == 0 ? 8 : 7);
-                location.Inlines.Add(headerRun(SmallFontSize2, Fonts.TextFamily08, true, place + separatorText + " " + label("lBirthDetails", 7)));
-                location.Inlines.Add(headerRun(CellFontSize, Fonts.TextFamily25, true, " : 23:11 "));
-                location.Inlines.Add(headerRun(SmallFontSize2, Fonts.TextFamily08, true, label("DirectionLabels", (int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)) + " " + label("lBirthDetails", 8)));
-                location.Inlines.Add(headerRun(CellFontSize, Fonts.TextFamily25, true, " : 82:30 "));
-                location.Inlines.Add(headerRun(SmallFontSize2, Fonts.TextFamily08, true, label("DirectionLabels", (int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction))));
+                location.Inlines.Add(headerRun(SmallFontSize2, Fonts.LabelFont, true, place + separatorText + " " + label("lBirthDetails", 7)));
+                location.Inlines.Add(headerRun(CellFontSize, Fonts.NumberFont, true, " : 23:11 "));
+                location.Inlines.Add(headerRun(SmallFontSize2, Fonts.LabelFont, true, label("DirectionLabels", (int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)) + " " + label("lBirthDetails", 8)));
+                location.Inlines.Add(headerRun(CellFontSize, Fonts.NumberFont, true, " : 82:30 "));
+                location.Inlines.Add(headerRun(SmallFontSize2, Fonts.LabelFont, true, label("DirectionLabels", (int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction))));
                 grids[g].Children.Add(location);
 
                 var legend = new System.Windows.Controls.TextBlock();
@@ -192,8 +192,8 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumnSpan(legend, 14);
                 // The legend explains only the "later" symbol, shown 3 points smaller than its
                 // label.
-                legend.Inlines.Add(headerRun(SmallFontSize2 - 3, Fonts.TextFamily20, true, ComparisonSymbols[1] + " "));
-                legend.Inlines.Add(headerRun(SmallFontSize2, Fonts.TextFamily08, true, label("PrnPanchCompareRpt", 1)));
+                legend.Inlines.Add(headerRun(SmallFontSize2 - 3, Fonts.SymbolFont, true, ComparisonSymbols[1] + " "));
+                legend.Inlines.Add(headerRun(SmallFontSize2, Fonts.LabelFont, true, label("PrnPanchCompareRpt", 1)));
                 grids[g].Children.Add(legend);
             }
 
@@ -238,8 +238,8 @@ namespace Horoscope
                     rows[g]++;
                     var yearLabel = new System.Windows.Controls.TextBlock();
                     yearLabel.FontSize = CellFontSize;
-                    yearLabel.FontFamily = Fonts.TextFamily25;
-                    yearLabel.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                    yearLabel.FontFamily = Fonts.NumberFont;
+                    yearLabel.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                     System.Windows.Controls.Grid.SetRow(yearLabel, rows[g]);
                     System.Windows.Controls.Grid.SetColumn(yearLabel, 0);
                     yearLabel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -305,13 +305,13 @@ namespace Horoscope
                         mark = ComparisonSymbols[1];
                     }
                     var cell = new System.Windows.Controls.TextBlock();
-                    cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     cell.Margin = new System.Windows.Thickness(0d, 0d, 1d, 0d);
                     var dayRun = new System.Windows.Documents.Run();
                     dayRun.FontSize = CellFontSize;
-                    dayRun.FontFamily = Fonts.TextFamily25;
+                    dayRun.FontFamily = Fonts.NumberFont;
                     // Only a single-character mark skips the trailing space. An empty mark, from
                     // equal dates, gets a space after the day instead.
                     if (mark.Length == 1)
@@ -345,26 +345,26 @@ namespace Horoscope
                 // Row 0 is the title, row 1 holds the location and legend, and rows 2–8 hold the
                 // rotated headers. These three rules underline the title and box in the header
                 // block.
-                addRule(grid, new System.Windows.Thickness(0d, 0d, 0d, 1d), true, GlobalState.DefaultScheme.ThemeColor29, System.Windows.HorizontalAlignment.Stretch, System.Windows.VerticalAlignment.Top, 0, 0, 1, 16);
-                addRule(grid, new System.Windows.Thickness(0d, 0d, 0d, 1d), true, GlobalState.DefaultScheme.ThemeColor29, System.Windows.HorizontalAlignment.Stretch, System.Windows.VerticalAlignment.Top, 2, 0, 1, 16);
-                addRule(grid, new System.Windows.Thickness(0d, 0d, 0d, 1d), true, GlobalState.DefaultScheme.ThemeColor29, System.Windows.HorizontalAlignment.Stretch, System.Windows.VerticalAlignment.Bottom, 8, 0, 1, 16);
+                addRule(grid, new System.Windows.Thickness(0d, 0d, 0d, 1d), true, ChartData.ChartColors.BorderColor, System.Windows.HorizontalAlignment.Stretch, System.Windows.VerticalAlignment.Top, 0, 0, 1, 16);
+                addRule(grid, new System.Windows.Thickness(0d, 0d, 0d, 1d), true, ChartData.ChartColors.BorderColor, System.Windows.HorizontalAlignment.Stretch, System.Windows.VerticalAlignment.Top, 2, 0, 1, 16);
+                addRule(grid, new System.Windows.Thickness(0d, 0d, 0d, 1d), true, ChartData.ChartColors.BorderColor, System.Windows.HorizontalAlignment.Stretch, System.Windows.VerticalAlignment.Bottom, 8, 0, 1, 16);
                 // lastRow is the last year row (58 with 50 years), so bands run from 2 to 13. This
                 // draws thin lines at the top of rows 12, 16 and so on up to 56.
                 for (var band = 2; band < lastRow / 4; band++)
                 {
-                    addRule(grid, new System.Windows.Thickness(0d, 0d, 0d, 0.5), true, GlobalState.DefaultScheme.ThemeColor34, System.Windows.HorizontalAlignment.Stretch, System.Windows.VerticalAlignment.Top, band * 4 + 4, 0, 1, 16);
+                    addRule(grid, new System.Windows.Thickness(0d, 0d, 0d, 0.5), true, ChartData.ChartColors.GridLineColor, System.Windows.HorizontalAlignment.Stretch, System.Windows.VerticalAlignment.Top, band * 4 + 4, 0, 1, 16);
                 }
                 for (var c = 0; c < 15; c++)
                 {
-                    addRule(grid, new System.Windows.Thickness(0.25, 0d, 0d, 0d), false, GlobalState.DefaultScheme.ThemeColor29, System.Windows.HorizontalAlignment.Right, System.Windows.VerticalAlignment.Stretch, 2, c, lastRow + 1, 1);
+                    addRule(grid, new System.Windows.Thickness(0.25, 0d, 0d, 0d), false, ChartData.ChartColors.BorderColor, System.Windows.HorizontalAlignment.Right, System.Windows.VerticalAlignment.Stretch, 2, c, lastRow + 1, 1);
                 }
                 // With UseFrameBorder the outer Border draws the outline instead. The edge and
                 // bottom rules are added only when that frame is off.
                 if (!UseFrameBorder)
                 {
-                    addRule(grid, new System.Windows.Thickness(1d, 0d, 0d, 0d), false, GlobalState.DefaultScheme.ThemeColor29, System.Windows.HorizontalAlignment.Right, System.Windows.VerticalAlignment.Stretch, 0, 15, lastRow + 1, 1);
-                    addRule(grid, new System.Windows.Thickness(1d, 0d, 0d, 0d), false, GlobalState.DefaultScheme.ThemeColor29, System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Stretch, 0, 0, lastRow + 1, 1);
-                    addRule(grid, new System.Windows.Thickness(0d, 0d, 0d, 1d), true, GlobalState.DefaultScheme.ThemeColor29, System.Windows.HorizontalAlignment.Stretch, System.Windows.VerticalAlignment.Bottom, lastRow, 0, 1, 16);
+                    addRule(grid, new System.Windows.Thickness(1d, 0d, 0d, 0d), false, ChartData.ChartColors.BorderColor, System.Windows.HorizontalAlignment.Right, System.Windows.VerticalAlignment.Stretch, 0, 15, lastRow + 1, 1);
+                    addRule(grid, new System.Windows.Thickness(1d, 0d, 0d, 0d), false, ChartData.ChartColors.BorderColor, System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Stretch, 0, 0, lastRow + 1, 1);
+                    addRule(grid, new System.Windows.Thickness(0d, 0d, 0d, 1d), true, ChartData.ChartColors.BorderColor, System.Windows.HorizontalAlignment.Stretch, System.Windows.VerticalAlignment.Bottom, lastRow, 0, 1, 16);
                 }
             }
 
@@ -394,8 +394,8 @@ namespace Horoscope
                 if (UseFrameBorder)
                 {
                     frame.BorderThickness = new System.Windows.Thickness(1d, 1d, 1d, 1d);
-                    frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                    frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                    frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
+                    frame.CornerRadius = new System.Windows.CornerRadius(CornerSize);
                 }
                 var rowRuleCount = 5;
                 AddRangeRowRules(ref grids[g], 2, rowRuleCount + 1, rows[g]);

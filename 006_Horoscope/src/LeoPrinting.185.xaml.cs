@@ -36,9 +36,9 @@ namespace Horoscope
 			// paddingUnit is capped at maxPaddingUnit for the font sizes only; the column widths
 			// below use the uncapped paddingUnit. Example: BaseSize 12, Padding 1 and a ratio of
 			// 1.2 give (12 + 1) * 1.2 = 15.6, and the cast cuts it to 15.
-			if (paddingUnit > MarginUnit)
+			if (paddingUnit > maxPaddingUnit)
 			{
-				_Ratio = MarginUnit;
+				_Ratio = maxPaddingUnit;
 			}
 			// ChartType 0 and 11 use the second set of sizes and print the Ujjain name. Every
 			// other type uses this first set.
@@ -227,34 +227,34 @@ namespace Horoscope
 			{
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[0] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[0] + " " + Separator + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
-				_r_Festival.FontFamily = Fonts.TextFamily25;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				_r_Festival.FontFamily = Fonts.NumberFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				_r_Festival.Text = _BirthDt.Year.ToString() + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
 				_r_Festival.FontWeight = FontWeights.Bold;
-				_r_Festival.FontFamily = Fonts.TextFamily25;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				_r_Festival.FontFamily = Fonts.NumberFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				_r_Festival.Text = (_BirthDt.Year + 49).ToString() + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_2.Children.Add(_tb);
 			}
@@ -262,9 +262,9 @@ namespace Horoscope
 			{
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize2;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[0] + " - " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + _BirthDt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (_BirthDt.Year + 49).ToString();
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[0] + " - " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + _BirthDt.Year.ToString() + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (_BirthDt.Year + 49).ToString();
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_2.Children.Add(_tb);
 			}
@@ -284,33 +284,33 @@ namespace Horoscope
 			{
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[1] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[1] + " " + Separator + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
-				_r_Festival.FontFamily = Fonts.TextFamily25;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				_r_Festival.FontFamily = Fonts.NumberFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				_r_Festival.Text = _BirthDt.Year.ToString() + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
-				_r_Festival.FontFamily = Fonts.TextFamily25;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				_r_Festival.FontFamily = Fonts.NumberFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				_r_Festival.Text = (_BirthDt.Year + 49).ToString() + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_1.Children.Add(_tb);
 			}
@@ -318,9 +318,9 @@ namespace Horoscope
 			{
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize2;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[1] + " - " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + _BirthDt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (_BirthDt.Year + 49).ToString();
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[1] + " - " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + _BirthDt.Year.ToString() + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (_BirthDt.Year + 49).ToString();
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_1.Children.Add(_tb);
 			}
@@ -340,33 +340,33 @@ namespace Horoscope
 			{
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[2] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[2] + " " + Separator + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
-				_r_Festival.FontFamily = Fonts.TextFamily25;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				_r_Festival.FontFamily = Fonts.NumberFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				_r_Festival.Text = _BirthDt.Year.ToString() + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize - 3;
-				_r_Festival.FontFamily = Fonts.TextFamily25;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				_r_Festival.FontFamily = Fonts.NumberFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				_r_Festival.Text = (_BirthDt.Year + 49).ToString() + " ";
 				_tb.Inlines.Add(_r_Festival);
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_0.Children.Add(_tb);
 			}
@@ -374,9 +374,9 @@ namespace Horoscope
 			{
 				_r_Festival = new Run();
 				_r_Festival.FontSize = TitleFontSize2;
-				_r_Festival.FontFamily = Fonts.TextFamily05;
-				_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[2] + " - " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + _BirthDt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (_BirthDt.Year + 49).ToString();
+				_r_Festival.FontFamily = Fonts.TitleFont;
+				_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnFestivalList"), ref LanguageStrings2)[2] + " - " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + _BirthDt.Year.ToString() + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (_BirthDt.Year + 49).ToString();
 				_tb.Inlines.Add(_r_Festival);
 				_subgrid_0.Children.Add(_tb);
 			}
@@ -394,39 +394,39 @@ namespace Horoscope
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			// The figures between the labels are fixed text. Only the direction labels follow
 			// GlobalFunction.ActiveSet.
-			_r_Festival.Text = _CityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+			_r_Festival.Text = _CityName + separatorText + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily25;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_r_Festival.FontFamily = Fonts.NumberFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			_r_Festival.Text = " : 23:11 ";
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily25;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_r_Festival.FontFamily = Fonts.NumberFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			_r_Festival.Text = " : 82:30 ";
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_2.Children.Add(_tb);
 			_tb = new TextBlock();
@@ -441,8 +441,8 @@ namespace Horoscope
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2 - 3;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily20;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_r_Festival.FontFamily = Fonts.SymbolFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			// This is the legend for ComparisonSymbols[1], the mark put in cells where the Ujjain
 			// date is later.
 			_r_Festival.Text = ComparisonSymbols[1] + " ";
@@ -450,9 +450,9 @@ namespace Horoscope
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_2.Children.Add(_tb);
 			_subgrid_1.RowDefinitions.Add(new RowDefinition()); _row_1++;
@@ -467,37 +467,37 @@ namespace Horoscope
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			_r_Festival.Text = _CityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			_r_Festival.Text = _CityName + separatorText + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily25;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_r_Festival.FontFamily = Fonts.NumberFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			_r_Festival.Text = " : 23:11 ";
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily25;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_r_Festival.FontFamily = Fonts.NumberFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			_r_Festival.Text = " : 82:30 ";
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_1.Children.Add(_tb);
 			_tb = new TextBlock();
@@ -510,16 +510,16 @@ namespace Horoscope
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2 - 3;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily20;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_r_Festival.FontFamily = Fonts.SymbolFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			_r_Festival.Text = ComparisonSymbols[1] + " ";
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_1.Children.Add(_tb);
 			_subgrid_0.RowDefinitions.Add(new RowDefinition()); _row_0++;
@@ -533,37 +533,37 @@ namespace Horoscope
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			_r_Festival.Text = _CityName + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			_r_Festival.Text = _CityName + separatorText + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily25;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_r_Festival.FontFamily = Fonts.NumberFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			_r_Festival.Text = " : 23:11 ";
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = CellFontSize;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily25;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_r_Festival.FontFamily = Fonts.NumberFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			_r_Festival.Text = " : 82:30 ";
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_0.Children.Add(_tb);
 			_tb = new TextBlock();
@@ -576,16 +576,16 @@ namespace Horoscope
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2 - 3;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily20;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_r_Festival.FontFamily = Fonts.SymbolFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			_r_Festival.Text = ComparisonSymbols[1] + " ";
 			_tb.Inlines.Add(_r_Festival);
 			_r_Festival = new Run();
 			_r_Festival.FontSize = SmallFontSize2;
 			_r_Festival.FontWeight = FontWeights.Bold;
-			_r_Festival.FontFamily = Fonts.TextFamily08;
-			_r_Festival.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			_r_Festival.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+			_r_Festival.FontFamily = Fonts.LabelFont;
+			_r_Festival.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			_r_Festival.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
 			_tb.Inlines.Add(_r_Festival);
 			_subgrid_0.Children.Add(_tb);
 			// Six rows here and one more below complete the heading band in rows 3 to 9. Each row
@@ -616,42 +616,42 @@ namespace Horoscope
 			_tb.LayoutTransform = new RotateTransform(-90);
 			_tb.FontSize = SmallFontSize2;
 			_tb.FontWeight = FontWeights.Bold;
-			_tb.FontFamily = Fonts.TextFamily08;
+			_tb.FontFamily = Fonts.LabelFont;
 			_tb.HorizontalAlignment = HorizontalAlignment.Center;
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(_tb, 3);
 			Grid.SetRowSpan(_tb, 7);
 			Grid.SetColumn(_tb, 0);
-			_tb.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+			_tb.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
 			_subgrid_2.Children.Add(_tb);
 			_subgrid_1.RowDefinitions.Add(new RowDefinition()); _row_1++;
 			_tb = new TextBlock();
 			_tb.LayoutTransform = new RotateTransform(-90);
 			_tb.FontSize = SmallFontSize2;
 			_tb.FontWeight = FontWeights.Bold;
-			_tb.FontFamily = Fonts.TextFamily08;
+			_tb.FontFamily = Fonts.LabelFont;
 			_tb.HorizontalAlignment = HorizontalAlignment.Center;
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(_tb, 3);
 			Grid.SetRowSpan(_tb, 7);
 			Grid.SetColumn(_tb, 0);
-			_tb.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+			_tb.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
 			_subgrid_1.Children.Add(_tb);
 			_subgrid_0.RowDefinitions.Add(new RowDefinition()); _row_0++;
 			_tb = new TextBlock();
 			_tb.LayoutTransform = new RotateTransform(-90);
 			_tb.FontSize = SmallFontSize2;
 			_tb.FontWeight = FontWeights.Bold;
-			_tb.FontFamily = Fonts.TextFamily08;
+			_tb.FontFamily = Fonts.LabelFont;
 			_tb.HorizontalAlignment = HorizontalAlignment.Center;
 			_tb.VerticalAlignment = VerticalAlignment.Center;
-			_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(_tb, 3);
 			Grid.SetRowSpan(_tb, 7);
 			Grid.SetColumn(_tb, 0);
-			_tb.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+			_tb.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
 			_subgrid_0.Children.Add(_tb);
 			string _MuhuratDescription = "";
 			int _pNum, _pDeg;
@@ -684,13 +684,13 @@ namespace Horoscope
 							// Wraps pNum 12 back to index 0, so that a pDeg above 15 in the last
 							// entry starts again at the first name.
 							_pNum = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(_pNum, 12f));
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[3];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[3];
 						}
 						else
 						{
 							// When pDeg is 15 or less, pNum - 1 is the index, so pNum must be at
 							// least 1 here.
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[1];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[1];
 						}
 					}
 					else
@@ -715,10 +715,10 @@ namespace Horoscope
 				_tb.FontWeight = FontWeights.Bold;
 				_tb.TextWrapping = TextWrapping.Wrap;
 				_tb.TextAlignment = TextAlignment.Center;
-				_tb.FontFamily = Fonts.TextFamily08;
+				_tb.FontFamily = Fonts.LabelFont;
 				_tb.HorizontalAlignment = HorizontalAlignment.Center;
 				_tb.VerticalAlignment = VerticalAlignment.Center;
-				_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(_tb, 3);
 				Grid.SetRowSpan(_tb, 7);
 				Grid.SetColumn(_tb, i + 1);
@@ -738,11 +738,11 @@ namespace Horoscope
 						if (_pDeg > 15)
 						{
 							_pNum = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(_pNum, 12f));
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[3];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[3];
 						}
 						else
 						{
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[1];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[1];
 						}
 					}
 					else
@@ -765,10 +765,10 @@ namespace Horoscope
 				_tb.FontWeight = FontWeights.Bold;
 				_tb.TextWrapping = TextWrapping.Wrap;
 				_tb.TextAlignment = TextAlignment.Center;
-				_tb.FontFamily = Fonts.TextFamily08;
+				_tb.FontFamily = Fonts.LabelFont;
 				_tb.HorizontalAlignment = HorizontalAlignment.Center;
 				_tb.VerticalAlignment = VerticalAlignment.Center;
-				_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(_tb, 3);
 				Grid.SetRowSpan(_tb, 7);
 				Grid.SetColumn(_tb, i + 1);
@@ -787,11 +787,11 @@ namespace Horoscope
 						if (_pDeg > 15)
 						{
 							_pNum = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(_pNum, 12f));
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[3];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[3];
 						}
 						else
 						{
-							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[1];
+							_MuhuratDescription = "\r\n" + FestivalNames[_pNum - 1] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("MuhuratPakshAmavasPurnima"), ref LanguageStrings2)[1];
 						}
 					}
 					else
@@ -814,10 +814,10 @@ namespace Horoscope
 				_tb.FontWeight = FontWeights.Bold;
 				_tb.TextWrapping = TextWrapping.Wrap;
 				_tb.TextAlignment = TextAlignment.Center;
-				_tb.FontFamily = Fonts.TextFamily08;
+				_tb.FontFamily = Fonts.LabelFont;
 				_tb.HorizontalAlignment = HorizontalAlignment.Center;
 				_tb.VerticalAlignment = VerticalAlignment.Center;
-				_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(_tb, 3);
 				Grid.SetRowSpan(_tb, 7);
 				Grid.SetColumn(_tb, i + 1);
@@ -845,8 +845,8 @@ namespace Horoscope
 				_row_2++;
 				_tb = new TextBlock();
 				_tb.FontSize = CellFontSize;
-				_tb.FontFamily = Fonts.TextFamily25;
-				_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_tb.FontFamily = Fonts.NumberFont;
+				_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				Grid.SetRow(_tb, _row_2);
 				Grid.SetColumn(_tb, 0);
 				_tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -856,8 +856,8 @@ namespace Horoscope
 				_row_1++;
 				_tb = new TextBlock();
 				_tb.FontSize = CellFontSize;
-				_tb.FontFamily = Fonts.TextFamily25;
-				_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_tb.FontFamily = Fonts.NumberFont;
+				_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				Grid.SetRow(_tb, _row_1);
 				Grid.SetColumn(_tb, 0);
 				_tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -867,8 +867,8 @@ namespace Horoscope
 				_row_0++;
 				_tb = new TextBlock();
 				_tb.FontSize = CellFontSize;
-				_tb.FontFamily = Fonts.TextFamily25;
-				_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				_tb.FontFamily = Fonts.NumberFont;
+				_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				Grid.SetRow(_tb, _row_0);
 				Grid.SetColumn(_tb, 0);
 				_tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -932,22 +932,22 @@ namespace Horoscope
 						_DisplayText = ComparisonSymbols[1];
 					}
 					_tb = new TextBlock();
-					_tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					_tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					_tb.HorizontalAlignment = HorizontalAlignment.Right;
 					_tb.VerticalAlignment = VerticalAlignment.Center;
 					_tb.Margin = new Thickness(0, 0, 1, 0);
 
 					_RunVar = new Run();
-					_RunVar.FontFamily = Fonts.TextFamily20;
+					_RunVar.FontFamily = Fonts.SymbolFont;
 					_RunVar.Text = _DisplayText;
 					_RunVar.FontSize = SmallFontSize2 - 3;
-					_RunVar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					_RunVar.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					_tb.Inlines.Add(_RunVar);
 					_RunVar = new Run();
 
 
 					_RunVar.FontSize = CellFontSize;
-					_RunVar.FontFamily = Fonts.TextFamily25;
+					_RunVar.FontFamily = Fonts.NumberFont;
 					// The day gets a trailing space unless the symbol is exactly one character, so
 					// a cell with no symbol shows "07 " before the month. D2 pads the day to two
 					// digits, e.g. 7 becomes "07".
@@ -963,7 +963,7 @@ namespace Horoscope
 					_RunVar = new Run();
 
 					_RunVar.FontSize = SmallFontSize2;
-					_RunVar.FontFamily = Fonts.TextFamily05;
+					_RunVar.FontFamily = Fonts.TitleFont;
 					// MonthNames counts from zero, so month 1 reads entry 0.
 					_RunVar.Text = MonthNames[_UjjainEqDT.Month - 1];
 					_tb.Inlines.Add(_RunVar);
@@ -996,8 +996,8 @@ namespace Horoscope
 			_border = new Border();
 			// The top edge of row 3 and the bottom edge of row 9 frame the heading band.
 			_border.BorderThickness = new Thickness(0, 0, 0, 1);
-			_border.CornerRadius = new CornerRadius(BorderRadius);
-			_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+			_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			_border.VerticalAlignment = VerticalAlignment.Top;
 			Grid.SetRow(_border, 3);
@@ -1006,8 +1006,8 @@ namespace Horoscope
 			_subgrid_2.Children.Add(_border);
 			_border = new Border();
 			_border.BorderThickness = new Thickness(0, 0, 0, 1);
-			_border.CornerRadius = new CornerRadius(BorderRadius);
-			_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+			_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			_border.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(_border, 9);
@@ -1021,8 +1021,8 @@ namespace Horoscope
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(0, 0, 0, 0.5);
-				_border.CornerRadius = new CornerRadius(BorderRadius);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+				_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(_border, (t * 5) + 9);
@@ -1036,7 +1036,7 @@ namespace Horoscope
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Right;
 				_border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(_border, 3);
@@ -1051,7 +1051,7 @@ namespace Horoscope
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(1, 0, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Right;
 				_border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(_border, 3);
@@ -1060,7 +1060,7 @@ namespace Horoscope
 				_subgrid_2.Children.Add(_border);
 				_border = new Border();
 				_border.BorderThickness = new Thickness(1, 0, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Left;
 				_border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(_border, 3);
@@ -1069,8 +1069,8 @@ namespace Horoscope
 				_subgrid_2.Children.Add(_border);
 				_border = new Border();
 				_border.BorderThickness = new Thickness(0, 0, 0, 1);
-				_border.CornerRadius = new CornerRadius(BorderRadius);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Bottom;
 				// The bottom edge of the last year row, 59 after the fill loop.
@@ -1081,8 +1081,8 @@ namespace Horoscope
 			}
 			_border = new Border();
 			_border.BorderThickness = new Thickness(0, 0, 0, 1);
-			_border.CornerRadius = new CornerRadius(BorderRadius);
-			_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+			_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			_border.VerticalAlignment = VerticalAlignment.Top;
 			Grid.SetRow(_border, 3);
@@ -1091,8 +1091,8 @@ namespace Horoscope
 			_subgrid_1.Children.Add(_border);
 			_border = new Border();
 			_border.BorderThickness = new Thickness(0, 0, 0, 1);
-			_border.CornerRadius = new CornerRadius(BorderRadius);
-			_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+			_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			_border.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(_border, 9);
@@ -1103,8 +1103,8 @@ namespace Horoscope
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(0, 0, 0, 0.5);
-				_border.CornerRadius = new CornerRadius(BorderRadius);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+				_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(_border, (t * 5) + 9);
@@ -1116,7 +1116,7 @@ namespace Horoscope
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Right;
 				_border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(_border, 3);
@@ -1128,7 +1128,7 @@ namespace Horoscope
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(1, 0, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Right;
 				_border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(_border, 3);
@@ -1137,7 +1137,7 @@ namespace Horoscope
 				_subgrid_1.Children.Add(_border);
 				_border = new Border();
 				_border.BorderThickness = new Thickness(1, 0, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Left;
 				_border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(_border, 3);
@@ -1146,8 +1146,8 @@ namespace Horoscope
 				_subgrid_1.Children.Add(_border);
 				_border = new Border();
 				_border.BorderThickness = new Thickness(0, 0, 0, 1);
-				_border.CornerRadius = new CornerRadius(BorderRadius);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(_border, _row_1);
@@ -1157,8 +1157,8 @@ namespace Horoscope
 			}
 			_border = new Border();
 			_border.BorderThickness = new Thickness(0, 0, 0, 1);
-			_border.CornerRadius = new CornerRadius(BorderRadius);
-			_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+			_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			_border.VerticalAlignment = VerticalAlignment.Top;
 			Grid.SetRow(_border, 3);
@@ -1167,8 +1167,8 @@ namespace Horoscope
 			_subgrid_0.Children.Add(_border);
 			_border = new Border();
 			_border.BorderThickness = new Thickness(0, 0, 0, 1);
-			_border.CornerRadius = new CornerRadius(BorderRadius);
-			_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+			_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			_border.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(_border, 9);
@@ -1179,8 +1179,8 @@ namespace Horoscope
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(0, 0, 0, 0.5);
-				_border.CornerRadius = new CornerRadius(BorderRadius);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+				_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(_border, (t * 5) + 9);
@@ -1192,7 +1192,7 @@ namespace Horoscope
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Right;
 				_border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(_border, 3);
@@ -1204,7 +1204,7 @@ namespace Horoscope
 			{
 				_border = new Border();
 				_border.BorderThickness = new Thickness(1, 0, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Right;
 				_border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(_border, 3);
@@ -1213,7 +1213,7 @@ namespace Horoscope
 				_subgrid_0.Children.Add(_border);
 				_border = new Border();
 				_border.BorderThickness = new Thickness(1, 0, 0, 0);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Left;
 				_border.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(_border, 3);
@@ -1222,8 +1222,8 @@ namespace Horoscope
 				_subgrid_0.Children.Add(_border);
 				_border = new Border();
 				_border.BorderThickness = new Thickness(0, 0, 0, 1);
-				_border.CornerRadius = new CornerRadius(BorderRadius);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				_border.CornerRadius = new CornerRadius(BorderCornerRadius);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				_border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				_border.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(_border, _row_0);
@@ -1237,8 +1237,8 @@ namespace Horoscope
 			if (IsPrinterFriendlyPrint)
 			{
 				_borderFrame.BorderThickness = new Thickness(1, 1, 1, 1);
-				_borderFrame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-				_borderFrame.CornerRadius = new CornerRadius(BorderRadius);
+				_borderFrame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+				_borderFrame.CornerRadius = new CornerRadius(BorderCornerRadius);
 			}
 			int _SizeCol = 5;
 			// This runs after every row exists, since it receives the final row count _row_2.
@@ -1292,8 +1292,8 @@ namespace Horoscope
 			if (IsPrinterFriendlyPrint)
 			{
 				_border.BorderThickness = new Thickness(1, 1, 1, 1);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-				_border.CornerRadius = new CornerRadius(BorderRadius);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+				_border.CornerRadius = new CornerRadius(BorderCornerRadius);
 			}
 			_SizeCol = 5;
 			// Same rules as page one, applied to the second grid with its own final row count.
@@ -1342,8 +1342,8 @@ namespace Horoscope
 			if (IsPrinterFriendlyPrint)
 			{
 				_border.BorderThickness = new Thickness(1, 1, 1, 1);
-				_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-				_border.CornerRadius = new CornerRadius(BorderRadius);
+				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+				_border.CornerRadius = new CornerRadius(BorderCornerRadius);
 			}
 			_SizeCol = 5;
 			// Same rules again for the third grid.

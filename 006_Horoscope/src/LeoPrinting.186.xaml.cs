@@ -32,15 +32,15 @@ namespace Horoscope
             BaseOffset = 0;
             SetContentSize(width, height);
 
-            double posX = ScaleHorizontal(left);
-            double posY = ScaleVertical(top);
+            double posX = ToPageX(left);
+            double posY = ToPageY(top);
             // paddingUnit is capped at maxScale for font sizes only; the column widths below use
             // the uncapped paddingUnit. For example, BaseSize 10, Padding 1 and scl 1.2 give
             // SmallFontSize2 = (int)(11 × 1.2) = 13, because the cast truncates.
             double scl = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > maxScale)
             {
-                scl = MarginUnit;
+                scl = maxScale;
             }
             // ChartType 0 and 11 share one set of font sizes and every other type uses the other
             // set. The same test picks dl1 below.
@@ -80,7 +80,7 @@ namespace Horoscope
             panch.PanchangYearlyFestivalReport(dtX, FestName, 2, out xD1, out xD3, out xD4, out xD6, out xD5, ChartType);
 
             Grid aijGrid = new Grid();
-            aijGrid.Width = width * WidthScale;
+            aijGrid.Width = width * widthScale;
             aijGrid.Height = height * HeightScale;
             ColumnDefinition col = new ColumnDefinition();
             // Column widths are in paddingUnit steps. Here the total is 40 for the year column,
@@ -127,7 +127,7 @@ namespace Horoscope
             aijGrid.ColumnDefinitions.Add(col);
 
             Grid bijGrid = new Grid();
-            bijGrid.Width = width * WidthScale;
+            bijGrid.Width = width * widthScale;
             bijGrid.Height = height * HeightScale;
             col = new ColumnDefinition();
             col.Width = new GridLength(40 * paddingUnit);
@@ -170,7 +170,7 @@ namespace Horoscope
             bijGrid.ColumnDefinitions.Add(col);
 
             Grid cijGrid = new Grid();
-            cijGrid.Width = width * WidthScale;
+            cijGrid.Width = width * widthScale;
             cijGrid.Height = height * HeightScale;
             col = new ColumnDefinition();
             col.Width = new GridLength(40 * paddingUnit);
@@ -228,7 +228,7 @@ namespace Horoscope
             Viewbox BluePrint = new Viewbox();
 
             HT.Margin = new Thickness(posX, posY, right, bottom);
-            HT.Width = width * WidthScale;
+            HT.Width = width * widthScale;
             HT.Height = height * HeightScale;
             HT.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -270,12 +270,12 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[13] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchSankrantiRpt"), ref languageStrings)[13] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3] + " ";
                 GridTB.Inlines.Add(run);
 
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.NumberFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = tx.Year.ToString() + " ";
                 GridTB.Inlines.Add(run);
@@ -284,13 +284,13 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[5] + " ";
                 GridTB.Inlines.Add(run);
 
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
                 run.FontWeight = System.Windows.FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.NumberFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = (tx.Year + 49).ToString() + " ";
                 GridTB.Inlines.Add(run);
@@ -299,7 +299,7 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[4] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[6];
                 GridTB.Inlines.Add(run);
 
                 aijGrid.Children.Add(GridTB);
@@ -310,7 +310,7 @@ namespace Horoscope
                 run.FontSize = TitleFontSize2;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[13] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (tx.Year + 49).ToString();
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchSankrantiRpt"), ref languageStrings)[13] + " - " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("tKPTable"), ref languageStrings)[8] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3] + " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("tKPTable"), ref languageStrings)[9] + " " + (tx.Year + 49).ToString();
                 GridTB.Inlines.Add(run);
                 aijGrid.Children.Add(GridTB);
             }
@@ -338,12 +338,12 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[14] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchSankrantiRpt"), ref languageStrings)[14] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3] + " ";
                 GridTB.Inlines.Add(run);
 
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.NumberFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = tx.Year.ToString() + " ";
                 GridTB.Inlines.Add(run);
@@ -352,13 +352,13 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[5] + " ";
                 GridTB.Inlines.Add(run);
 
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
                 run.FontWeight = System.Windows.FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.NumberFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = (tx.Year + 49).ToString() + " ";
                 GridTB.Inlines.Add(run);
@@ -367,7 +367,7 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[4] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[6];
                 GridTB.Inlines.Add(run);
 
                 bijGrid.Children.Add(GridTB);
@@ -378,7 +378,7 @@ namespace Horoscope
                 run.FontSize = TitleFontSize2;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[14] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (tx.Year + 49).ToString();
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchSankrantiRpt"), ref languageStrings)[14] + " - " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("tKPTable"), ref languageStrings)[8] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3] + " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("tKPTable"), ref languageStrings)[9] + " " + (tx.Year + 49).ToString();
                 GridTB.Inlines.Add(run);
                 bijGrid.Children.Add(GridTB);
             }
@@ -406,12 +406,12 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[15] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchSankrantiRpt"), ref languageStrings)[15] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3] + " ";
                 GridTB.Inlines.Add(run);
 
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.NumberFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = tx.Year.ToString() + " ";
                 GridTB.Inlines.Add(run);
@@ -420,13 +420,13 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[5] + " ";
                 GridTB.Inlines.Add(run);
 
                 run = new Run();
                 run.FontSize = TitleFontSize - 3;
                 run.FontWeight = System.Windows.FontWeights.Bold;
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.NumberFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = (tx.Year + 49).ToString() + " ";
                 GridTB.Inlines.Add(run);
@@ -435,7 +435,7 @@ namespace Horoscope
                 run.FontSize = TitleFontSize;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[4] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[6];
                 GridTB.Inlines.Add(run);
 
                 cijGrid.Children.Add(GridTB);
@@ -446,7 +446,7 @@ namespace Horoscope
                 run.FontSize = TitleFontSize2;
                 run.FontFamily = Fonts.HeadingFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[15] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (tx.Year + 49).ToString();
+                run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchSankrantiRpt"), ref languageStrings)[15] + " - " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("tKPTable"), ref languageStrings)[8] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3] + " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("tKPTable"), ref languageStrings)[9] + " " + (tx.Year + 49).ToString();
                 GridTB.Inlines.Add(run);
                 cijGrid.Children.Add(GridTB);
             }
@@ -465,15 +465,15 @@ namespace Horoscope
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = dl1 + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            run.Text = dl1 + separatorText + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("lBirthDetails"), ref languageStrings)[7];
             GridTB.Inlines.Add(run);
 
             run = new Run();
             run.FontSize = CellFontSize;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.NumberFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             // The coordinate numbers are fixed text. Only the direction labels after them follow
             // ActiveSet.
@@ -483,14 +483,14 @@ namespace Horoscope
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("DirectionLabels"), ref languageStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("lBirthDetails"), ref languageStrings)[8];
             GridTB.Inlines.Add(run);
             run = new Run();
             run.FontSize = CellFontSize;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.NumberFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = " : " + "77:13" + " ";
             GridTB.Inlines.Add(run);
@@ -498,9 +498,9 @@ namespace Horoscope
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("DirectionLabels"), ref languageStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             GridTB.Inlines.Add(run);
 
             aijGrid.Children.Add(GridTB);
@@ -518,29 +518,29 @@ namespace Horoscope
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = dl1 + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            run.Text = dl1 + separatorText + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("lBirthDetails"), ref languageStrings)[7];
             GridTB.Inlines.Add(run);
             run = new Run();
             run.FontSize = CellFontSize;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.NumberFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = " : " + "28:39" + " ";
             GridTB.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("DirectionLabels"), ref languageStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("lBirthDetails"), ref languageStrings)[8];
             GridTB.Inlines.Add(run);
 
             run = new Run();
             run.FontSize = CellFontSize;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.NumberFont;
             run.Text = " : " + "77:13" + " ";
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             GridTB.Inlines.Add(run);
@@ -548,9 +548,9 @@ namespace Horoscope
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("DirectionLabels"), ref languageStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             GridTB.Inlines.Add(run);
 
             bijGrid.Children.Add(GridTB);
@@ -568,14 +568,14 @@ namespace Horoscope
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = dl1 + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            run.Text = dl1 + separatorText + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("lBirthDetails"), ref languageStrings)[7];
             GridTB.Inlines.Add(run);
             run = new Run();
             run.FontSize = CellFontSize;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.NumberFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             run.Text = " : " + "28:39" + " ";
             GridTB.Inlines.Add(run);
@@ -583,15 +583,15 @@ namespace Horoscope
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("DirectionLabels"), ref languageStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("lBirthDetails"), ref languageStrings)[8];
             GridTB.Inlines.Add(run);
 
             run = new Run();
             run.FontSize = CellFontSize;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.NumberFont;
             run.Text = " : " + "77:13" + " ";
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             GridTB.Inlines.Add(run);
@@ -599,9 +599,9 @@ namespace Horoscope
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
             run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            run.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("DirectionLabels"), ref languageStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             GridTB.Inlines.Add(run);
 
             cijGrid.Children.Add(GridTB);
@@ -655,7 +655,7 @@ namespace Horoscope
             GridTB.LayoutTransform = new RotateTransform(-90);
             GridTB.FontSize = TitleFontSize2;
             GridTB.FontWeight = System.Windows.FontWeights.Bold;
-            GridTB.FontFamily = Fonts.TextFamily08;
+            GridTB.FontFamily = Fonts.LabelFont;
             GridTB.HorizontalAlignment = HorizontalAlignment.Center;
             GridTB.VerticalAlignment = VerticalAlignment.Center;
             GridTB.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -665,7 +665,7 @@ namespace Horoscope
             Grid.SetRow(GridTB, 3);
             Grid.SetRowSpan(GridTB, 7);
             Grid.SetColumn(GridTB, 0);
-            GridTB.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            GridTB.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3];
             aijGrid.Children.Add(GridTB);
 
             // Ekd2
@@ -675,14 +675,14 @@ namespace Horoscope
             GridTB.LayoutTransform = new RotateTransform(-90);
             GridTB.FontSize = TitleFontSize2;
             GridTB.FontWeight = System.Windows.FontWeights.Bold;
-            GridTB.FontFamily = Fonts.TextFamily08;
+            GridTB.FontFamily = Fonts.LabelFont;
             GridTB.HorizontalAlignment = HorizontalAlignment.Center;
             GridTB.VerticalAlignment = VerticalAlignment.Center;
             GridTB.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(GridTB, 3);
             Grid.SetRowSpan(GridTB, 7);
             Grid.SetColumn(GridTB, 0);
-            GridTB.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            GridTB.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3];
             bijGrid.Children.Add(GridTB);
 
             // Ekd3
@@ -692,14 +692,14 @@ namespace Horoscope
             GridTB.LayoutTransform = new RotateTransform(-90);
             GridTB.FontSize = TitleFontSize2;
             GridTB.FontWeight = System.Windows.FontWeights.Bold;
-            GridTB.FontFamily = Fonts.TextFamily08;
+            GridTB.FontFamily = Fonts.LabelFont;
             GridTB.HorizontalAlignment = HorizontalAlignment.Center;
             GridTB.VerticalAlignment = VerticalAlignment.Center;
             GridTB.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(GridTB, 3);
             Grid.SetRowSpan(GridTB, 7);
             Grid.SetColumn(GridTB, 0);
-            GridTB.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            GridTB.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchEkadashiRpt"), ref languageStrings)[3];
             cijGrid.Children.Add(GridTB);
 
             string li1 = ""; int laj = 0, lak = 0, lal = 0;
@@ -726,11 +726,11 @@ namespace Horoscope
                         if (lak > 15)
                         {
                             laj = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(laj, 12.0f));
-                            li1 = "\r\n" + FestivalNames[laj] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3];
+                            li1 = "\r\n" + FestivalNames[laj] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("MuhuratPakshAmavasPurnima"), ref languageStrings)[3];
                         }
                         else
                         {
-                            li1 = "\r\n" + FestivalNames[laj - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1];
+                            li1 = "\r\n" + FestivalNames[laj - 1] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("MuhuratPakshAmavasPurnima"), ref languageStrings)[1];
                         }
                     }
                     else
@@ -752,7 +752,7 @@ namespace Horoscope
                 GridTB.LayoutTransform = new RotateTransform(-90);
                 GridTB.FontSize = TitleFontSize2;
                 GridTB.FontWeight = System.Windows.FontWeights.Bold;
-                GridTB.FontFamily = Fonts.TextFamily08;
+                GridTB.FontFamily = Fonts.LabelFont;
                 GridTB.HorizontalAlignment = HorizontalAlignment.Center;
                 GridTB.TextWrapping = TextWrapping.Wrap;
                 GridTB.TextAlignment = TextAlignment.Center;
@@ -781,11 +781,11 @@ namespace Horoscope
                         if (lak > 15)
                         {
                             laj = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(laj, 12.0f));
-                            li1 = "\r\n" + FestivalNames[laj] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3];
+                            li1 = "\r\n" + FestivalNames[laj] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("MuhuratPakshAmavasPurnima"), ref languageStrings)[3];
                         }
                         else
                         {
-                            li1 = "\r\n" + FestivalNames[laj - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1];
+                            li1 = "\r\n" + FestivalNames[laj - 1] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("MuhuratPakshAmavasPurnima"), ref languageStrings)[1];
                         }
                     }
                     else
@@ -807,7 +807,7 @@ namespace Horoscope
                 GridTB.LayoutTransform = new RotateTransform(-90);
                 GridTB.FontSize = TitleFontSize2;
                 GridTB.FontWeight = System.Windows.FontWeights.Bold;
-                GridTB.FontFamily = Fonts.TextFamily08;
+                GridTB.FontFamily = Fonts.LabelFont;
                 GridTB.HorizontalAlignment = HorizontalAlignment.Center;
                 GridTB.TextWrapping = TextWrapping.Wrap;
                 GridTB.TextAlignment = TextAlignment.Center;
@@ -834,11 +834,11 @@ namespace Horoscope
                         if (lak > 15)
                         {
                             laj = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(laj, 12.0f));
-                            li1 = "\r\n" + FestivalNames[laj] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3];
+                            li1 = "\r\n" + FestivalNames[laj] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("MuhuratPakshAmavasPurnima"), ref languageStrings)[3];
                         }
                         else
                         {
-                            li1 = "\r\n" + FestivalNames[laj - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1];
+                            li1 = "\r\n" + FestivalNames[laj - 1] + " " + GlobalState.ExpandTemplateSegments(languageStrings.GetString("MuhuratPakshAmavasPurnima"), ref languageStrings)[1];
                         }
                     }
                     else
@@ -866,7 +866,7 @@ namespace Horoscope
                     GridTB.LayoutTransform = new RotateTransform(-90);
                     GridTB.FontSize = TitleFontSize2;
                     GridTB.FontWeight = System.Windows.FontWeights.Bold;
-                    GridTB.FontFamily = Fonts.TextFamily08;
+                    GridTB.FontFamily = Fonts.LabelFont;
                     GridTB.HorizontalAlignment = HorizontalAlignment.Center;
                     GridTB.TextWrapping = TextWrapping.Wrap;
                     GridTB.TextAlignment = TextAlignment.Center;
@@ -907,8 +907,8 @@ namespace Horoscope
 
                 GridTB = new TextBlock();
                 GridTB.FontSize = CellFontSize;
-                GridTB.FontFamily = Fonts.TextFamily25;
-                GridTB.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                GridTB.FontFamily = Fonts.NumberFont;
+                GridTB.Foreground = new SolidColorBrush(GlobalState.Palette.DegreeColor);
                 Grid.SetRow(GridTB, i);
                 Grid.SetColumn(GridTB, 0);
 
@@ -924,8 +924,8 @@ namespace Horoscope
 
                 GridTB = new TextBlock();
                 GridTB.FontSize = CellFontSize;
-                GridTB.FontFamily = Fonts.TextFamily25;
-                GridTB.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                GridTB.FontFamily = Fonts.NumberFont;
+                GridTB.Foreground = new SolidColorBrush(GlobalState.Palette.DegreeColor);
                 Grid.SetRow(GridTB, j);
                 Grid.SetColumn(GridTB, 0);
 
@@ -941,8 +941,8 @@ namespace Horoscope
 
                 GridTB = new TextBlock();
                 GridTB.FontSize = CellFontSize;
-                GridTB.FontFamily = Fonts.TextFamily25;
-                GridTB.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                GridTB.FontFamily = Fonts.NumberFont;
+                GridTB.Foreground = new SolidColorBrush(GlobalState.Palette.DegreeColor);
                 Grid.SetRow(GridTB, k);
                 Grid.SetColumn(GridTB, 0);
 
@@ -1013,7 +1013,7 @@ namespace Horoscope
                             DateTime dtj1 = new DateTime(Convert.ToInt32(dtja[2]), IndexOfMonth(dtja[1]) + 1, Convert.ToInt32(dtja[0]));
                             run1 = new Run();
                             run1.FontSize = CellFontSize;
-                            run1.FontFamily = Fonts.TextFamily25;
+                            run1.FontFamily = Fonts.NumberFont;
                             // "D2" pads the day to two digits, so 5 prints as "05".
                             run1.Text = lfb + dtj1.Day.ToString("D2") + " ";
                             outputTextBlock.Inlines.Add(run1);
@@ -1029,7 +1029,7 @@ namespace Horoscope
                         if (lfa.Length > 1)
                         {
                             viewBox1 = new TextBlock();
-                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                             viewBox1.HorizontalAlignment = HorizontalAlignment.Right;
                             viewBox1.VerticalAlignment = VerticalAlignment.Center;
                             viewBox1.Margin = new Thickness(0, 0, 2, 0);
@@ -1040,7 +1040,7 @@ namespace Horoscope
                         else
                         {
                             viewBox1 = new TextBlock();
-                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                             viewBox1.HorizontalAlignment = HorizontalAlignment.Right;
                             viewBox1.VerticalAlignment = VerticalAlignment.Center;
                             viewBox1.Margin = new Thickness(0, 0, 2, 0);
@@ -1051,13 +1051,13 @@ namespace Horoscope
                     {
                         // Empty grids need to be filled to avoid white gaps printing.
                         viewBox1 = new TextBlock();
-                        viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                         viewBox1.HorizontalAlignment = HorizontalAlignment.Center;
                         viewBox1.VerticalAlignment = VerticalAlignment.Center;
                         viewBox1.Margin = new Thickness(0, 0, 2, 0);
                         run1 = new Run();
                         run1.FontSize = CellFontSize;
-                        run1.FontFamily = Fonts.TextFamily25;
+                        run1.FontFamily = Fonts.NumberFont;
                         run1.Text = "-----";
                         viewBox1.Inlines.Add(run1);
                     }
@@ -1093,7 +1093,7 @@ namespace Horoscope
                             DateTime dtj1 = new DateTime(Convert.ToInt32(dtja[2]), IndexOfMonth(dtja[1]) + 1, Convert.ToInt32(dtja[0]));
                             run1 = new Run();
                             run1.FontSize = CellFontSize;
-                            run1.FontFamily = Fonts.TextFamily25;
+                            run1.FontFamily = Fonts.NumberFont;
                             run1.Text = lfb + dtj1.Day.ToString("D2") + " ";
                             outputTextBlock.Inlines.Add(run1);
                             run1 = new Run();
@@ -1107,7 +1107,7 @@ namespace Horoscope
                             outputTextBlock.Margin = new Thickness(0, 1, 0, 1);
                             viewBox.Child = outputTextBlock;
                             viewBox1 = new TextBlock();
-                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                             viewBox1.HorizontalAlignment = HorizontalAlignment.Right;
                             viewBox1.VerticalAlignment = VerticalAlignment.Center;
                             viewBox1.Margin = new Thickness(0, 0, 2, 0);
@@ -1116,7 +1116,7 @@ namespace Horoscope
                         else
                         {
                             viewBox1 = new TextBlock();
-                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                             viewBox1.HorizontalAlignment = HorizontalAlignment.Right;
                             viewBox1.VerticalAlignment = VerticalAlignment.Center;
                             viewBox1.Margin = new Thickness(0, 0, 2, 0);
@@ -1127,13 +1127,13 @@ namespace Horoscope
                     {
                         // Empty grids need to be filled to avoid white gaps printing.
                         viewBox1 = new TextBlock();
-                        viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                         viewBox1.HorizontalAlignment = HorizontalAlignment.Center;
                         viewBox1.VerticalAlignment = VerticalAlignment.Center;
                         viewBox1.Margin = new Thickness(0, 0, 2, 0);
                         run1 = new Run();
                         run1.FontSize = CellFontSize;
-                        run1.FontFamily = Fonts.TextFamily25;
+                        run1.FontFamily = Fonts.NumberFont;
                         run1.Text = "-----";
                         viewBox1.Inlines.Add(run1);
                     }
@@ -1168,7 +1168,7 @@ namespace Horoscope
                             DateTime dtj1 = new DateTime(Convert.ToInt32(dtja[2]), IndexOfMonth(dtja[1]) + 1, Convert.ToInt32(dtja[0]));
                             run1 = new Run();
                             run1.FontSize = CellFontSize;
-                            run1.FontFamily = Fonts.TextFamily25;
+                            run1.FontFamily = Fonts.NumberFont;
                             run1.Text = lfb + dtj1.Day.ToString("D2") + " ";
                             outputTextBlock.Inlines.Add(run1);
                             run1 = new Run();
@@ -1182,7 +1182,7 @@ namespace Horoscope
                             outputTextBlock.Margin = new Thickness(0, 1, 0, 1);
                             viewBox.Child = outputTextBlock;
                             viewBox1 = new TextBlock();
-                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                             viewBox1.HorizontalAlignment = HorizontalAlignment.Right;
                             viewBox1.VerticalAlignment = VerticalAlignment.Center;
                             viewBox1.Margin = new Thickness(0, 0, 2, 0);
@@ -1191,7 +1191,7 @@ namespace Horoscope
                         else
                         {
                             viewBox1 = new TextBlock();
-                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                             viewBox1.HorizontalAlignment = HorizontalAlignment.Right;
                             viewBox1.VerticalAlignment = VerticalAlignment.Center;
                             viewBox1.Margin = new Thickness(0, 0, 2, 0);
@@ -1202,13 +1202,13 @@ namespace Horoscope
                     {
                         // Empty grids need to be filled to avoid white gaps printing.
                         viewBox1 = new TextBlock();
-                        viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        viewBox1.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                         viewBox1.HorizontalAlignment = HorizontalAlignment.Center;
                         viewBox1.VerticalAlignment = VerticalAlignment.Center;
                         viewBox1.Margin = new Thickness(0, 0, 2, 0);
                         run1 = new Run();
                         run1.FontSize = CellFontSize;
-                        run1.FontFamily = Fonts.TextFamily25;
+                        run1.FontFamily = Fonts.NumberFont;
                         run1.Text = "-----";
                         viewBox1.Inlines.Add(run1);
                     }
@@ -1224,7 +1224,7 @@ namespace Horoscope
             // The top rule on row 3 and the bottom rule on row 9 frame the heading block.
             border.BorderThickness = new Thickness(0, 0, 0, 1);
             border.CornerRadius = new CornerRadius(cornerSize);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(border, 3);
@@ -1236,7 +1236,7 @@ namespace Horoscope
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
             border.CornerRadius = new CornerRadius(cornerSize);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 9);
@@ -1250,7 +1250,7 @@ namespace Horoscope
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 0.5);
                 border.CornerRadius = new CornerRadius(cornerSize);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.GridLineColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, (r * 5) + 9);
@@ -1266,7 +1266,7 @@ namespace Horoscope
                 // that line wide. This draws a hairline on the right edge of each column from 0 to
                 // 12.
                 border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1281,7 +1281,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1295,7 +1295,7 @@ namespace Horoscope
 
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Left;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1307,7 +1307,7 @@ namespace Horoscope
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 1);
                 border.CornerRadius = new CornerRadius(cornerSize);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 // The bottom rule on row i closes the table under the last year row.
@@ -1320,7 +1320,7 @@ namespace Horoscope
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
             border.CornerRadius = new CornerRadius(cornerSize);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(border, 3);
@@ -1332,7 +1332,7 @@ namespace Horoscope
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
             border.CornerRadius = new CornerRadius(cornerSize);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 9);
@@ -1346,7 +1346,7 @@ namespace Horoscope
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 0.5);
                 border.CornerRadius = new CornerRadius(cornerSize);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.GridLineColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, (r * 5) + 9);
@@ -1359,7 +1359,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1372,7 +1372,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1382,7 +1382,7 @@ namespace Horoscope
 
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Left;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1394,7 +1394,7 @@ namespace Horoscope
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 1);
                 border.CornerRadius = new CornerRadius(cornerSize);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, j);
@@ -1406,7 +1406,7 @@ namespace Horoscope
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
             border.CornerRadius = new CornerRadius(cornerSize);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(border, 3);
@@ -1418,7 +1418,7 @@ namespace Horoscope
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
             border.CornerRadius = new CornerRadius(cornerSize);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 9);
@@ -1432,7 +1432,7 @@ namespace Horoscope
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 0.5);
                 border.CornerRadius = new CornerRadius(cornerSize);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.GridLineColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, (r * 5) + 9);
@@ -1445,7 +1445,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1458,7 +1458,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1468,7 +1468,7 @@ namespace Horoscope
 
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Left;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1480,7 +1480,7 @@ namespace Horoscope
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 1);
                 border.CornerRadius = new CornerRadius(cornerSize);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, k);
@@ -1496,7 +1496,7 @@ namespace Horoscope
             if (framedLayout)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.CornerRadius = new CornerRadius(cornerSize);
             }
 
@@ -1548,7 +1548,7 @@ namespace Horoscope
             BluePrint = new Viewbox();
 
             HT.Margin = new Thickness(posX, posY, right, bottom);
-            HT.Width = width * WidthScale;
+            HT.Width = width * widthScale;
             HT.Height = height * HeightScale;
             HT.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -1561,7 +1561,7 @@ namespace Horoscope
             if (framedLayout)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.CornerRadius = new CornerRadius(cornerSize);
             }
 
@@ -1607,7 +1607,7 @@ namespace Horoscope
             BluePrint = new Viewbox();
 
             HT.Margin = new Thickness(posX, posY, right, bottom);
-            HT.Width = width * WidthScale;
+            HT.Width = width * widthScale;
             HT.Height = height * HeightScale;
             HT.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -1620,7 +1620,7 @@ namespace Horoscope
             if (framedLayout)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.CornerRadius = new CornerRadius(cornerSize);
             }
 

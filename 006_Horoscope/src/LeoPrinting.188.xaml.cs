@@ -164,39 +164,39 @@ namespace Horoscope
             if (ChartType == 1)
             {
                 txtEng = new Run();
-                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.TextFamily11; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuslimFestRpt"), ref LanguageResources)[0] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.LanguageFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("PrnMuslimFestRpt"), ref LangResource)[0] + " " + Separator + " " + ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[3] + " ";
                 txt.Inlines.Add(txtEng);
 
                 txtEng = new Run();
-                txtEng.FontSize = TitleFontSize - 3; txtEng.FontFamily = Fonts.TextFamily25; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txtEng.FontSize = TitleFontSize - 3; txtEng.FontFamily = Fonts.EnglishFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 txtEng.Text = dtToday.Year.ToString() + " ";
                 txt.Inlines.Add(txtEng);
 
                 txtEng = new Run();
-                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.TextFamily11; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.LanguageFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[5] + " ";
                 txt.Inlines.Add(txtEng);
 
                 txtEng = new Run();
                 txtEng.FontSize = TitleFontSize - 3; txtEng.FontWeight = FontWeights.Bold;
-                txtEng.FontFamily = Fonts.TextFamily25; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txtEng.FontFamily = Fonts.EnglishFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // The title names a 50-year span: the start year plus 49, so 2000 gives 2049.
                 txtEng.Text = (dtToday.Year + 49) + " ";
                 txt.Inlines.Add(txtEng);
 
                 txtEng = new Run();
-                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.TextFamily11; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.LanguageFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[4] + " " + ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[6];
                 txt.Inlines.Add(txtEng);
                 gridBanner1.Children.Add(txt);
             }
             else
             {
                 txtEng = new Run();
-                txtEng.FontSize = TitleFontSize2; txtEng.FontFamily = Fonts.TextFamily11; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[17] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " "
-                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + dtToday.Year + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (dtToday.Year + 49);
+                txtEng.FontSize = TitleFontSize2; txtEng.FontFamily = Fonts.LanguageFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("PrnPanchSankrantiRpt"), ref LangResource)[17] + " - " + ChartData.SplitResourceText(LangResource.GetString("tKPTable"), ref LangResource)[8] + " "
+                    + ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[3] + " " + dtToday.Year + " " + ChartData.SplitResourceText(LangResource.GetString("tKPTable"), ref LangResource)[9] + " " + (dtToday.Year + 49);
                 txt.Inlines.Add(txtEng);
                 gridBanner1.Children.Add(txt);
             }
@@ -216,38 +216,38 @@ namespace Horoscope
             if (ChartType == 1)
             {
                 txtEng = new Run();
-                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.TextFamily11; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuslimFestRpt"), ref LanguageResources)[1] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.LanguageFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("PrnMuslimFestRpt"), ref LangResource)[1] + " " + Separator + " " + ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[3] + " ";
                 txt.Inlines.Add(txtEng);
 
                 txtEng = new Run();
-                txtEng.FontSize = TitleFontSize - 3; txtEng.FontFamily = Fonts.TextFamily25; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txtEng.FontSize = TitleFontSize - 3; txtEng.FontFamily = Fonts.EnglishFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 txtEng.Text = dtToday.Year.ToString() + " ";
                 txt.Inlines.Add(txtEng);
 
                 txtEng = new Run();
-                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.TextFamily11; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.LanguageFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[5] + " ";
                 txt.Inlines.Add(txtEng);
 
                 txtEng = new Run();
                 txtEng.FontSize = TitleFontSize - 3; txtEng.FontWeight = FontWeights.Bold;
-                txtEng.FontFamily = Fonts.TextFamily25; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txtEng.FontFamily = Fonts.EnglishFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 txtEng.Text = (dtToday.Year + 49) + " ";
                 txt.Inlines.Add(txtEng);
 
                 txtEng = new Run();
-                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.TextFamily11; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                txtEng.FontSize = TitleFontSize; txtEng.FontFamily = Fonts.LanguageFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[4] + " " + ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[6];
                 txt.Inlines.Add(txtEng);
                 gridBanner3.Children.Add(txt);
             }
             else
             {
                 txtEng = new Run();
-                txtEng.FontSize = TitleFontSize2; txtEng.FontFamily = Fonts.TextFamily11; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[17] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " "
-                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + dtToday.Year + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (dtToday.Year + 49);
+                txtEng.FontSize = TitleFontSize2; txtEng.FontFamily = Fonts.LanguageFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("PrnPanchSankrantiRpt"), ref LangResource)[17] + " - " + ChartData.SplitResourceText(LangResource.GetString("tKPTable"), ref LangResource)[8] + " "
+                    + ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[3] + " " + dtToday.Year + " " + ChartData.SplitResourceText(LangResource.GetString("tKPTable"), ref LangResource)[9] + " " + (dtToday.Year + 49);
                 txt.Inlines.Add(txtEng);
                 gridBanner3.Children.Add(txt);
             }
@@ -268,7 +268,7 @@ namespace Horoscope
                 lat = " : 23:11 ";
                 lon = " : 82:30 ";
 
-                string br = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
+                string br = ChartData.SplitResourceText(LangResource.GetString("PrnPanchCompareRpt"), ref LangResource)[1];
 
             }
             else
@@ -293,32 +293,32 @@ namespace Horoscope
             txtEng = new Run();
             txtEng.FontSize = SmallFontSize2;
             txtEng.FontWeight = FontWeights.Bold;
-            txtEng.FontFamily = Fonts.TextFamily08; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            txtEng.Text = place + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            txtEng.FontFamily = Fonts.LabelFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            txtEng.Text = place + separatorText + " " + ChartData.SplitResourceText(LangResource.GetString("lBirthDetails"), ref LangResource)[7];
             txt.Inlines.Add(txtEng);
             txtEng = new Run();
             txtEng.FontSize = CellFontSize;
             txtEng.FontWeight = FontWeights.Bold;
-            txtEng.FontFamily = Fonts.TextFamily25; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txtEng.FontFamily = Fonts.EnglishFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             txtEng.Text = lat;
             txt.Inlines.Add(txtEng);
             txtEng = new Run();
             txtEng.FontSize = SmallFontSize2;
             txtEng.FontWeight = FontWeights.Bold;
-            txtEng.FontFamily = Fonts.TextFamily08; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            txtEng.FontFamily = Fonts.LabelFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("DirectionLabels"), ref LangResource)[0] + " " + ChartData.SplitResourceText(LangResource.GetString("lBirthDetails"), ref LangResource)[8];
             txt.Inlines.Add(txtEng);
             txtEng = new Run();
             txtEng.FontSize = CellFontSize;
             txtEng.FontWeight = FontWeights.Bold;
-            txtEng.FontFamily = Fonts.TextFamily25; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txtEng.FontFamily = Fonts.EnglishFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             txtEng.Text = lon;
             txt.Inlines.Add(txtEng);
             txtEng = new Run();
             txtEng.FontSize = SmallFontSize2;
             txtEng.FontWeight = FontWeights.Bold;
-            txtEng.FontFamily = Fonts.TextFamily08; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
+            txtEng.FontFamily = Fonts.LabelFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("DirectionLabels"), ref LangResource)[2];
             txt.Inlines.Add(txtEng);
             gridBanner1.Children.Add(txt);
 
@@ -331,32 +331,32 @@ namespace Horoscope
             txtEng = new Run();
             txtEng.FontSize = SmallFontSize2;
             txtEng.FontWeight = FontWeights.Bold;
-            txtEng.FontFamily = Fonts.TextFamily08; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            txtEng.Text = place + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            txtEng.FontFamily = Fonts.LabelFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            txtEng.Text = place + separatorText + " " + ChartData.SplitResourceText(LangResource.GetString("lBirthDetails"), ref LangResource)[7];
             txt.Inlines.Add(txtEng);
             txtEng = new Run();
             txtEng.FontSize = CellFontSize;
             txtEng.FontWeight = FontWeights.Bold;
-            txtEng.FontFamily = Fonts.TextFamily25; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txtEng.FontFamily = Fonts.EnglishFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             txtEng.Text = lat;
             txt.Inlines.Add(txtEng);
             txtEng = new Run();
             txtEng.FontSize = SmallFontSize2;
             txtEng.FontWeight = FontWeights.Bold;
-            txtEng.FontFamily = Fonts.TextFamily08; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            txtEng.FontFamily = Fonts.LabelFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("DirectionLabels"), ref LangResource)[0] + " " + ChartData.SplitResourceText(LangResource.GetString("lBirthDetails"), ref LangResource)[8];
             txt.Inlines.Add(txtEng);
             txtEng = new Run();
             txtEng.FontSize = CellFontSize;
             txtEng.FontWeight = FontWeights.Bold;
-            txtEng.FontFamily = Fonts.TextFamily25; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txtEng.FontFamily = Fonts.EnglishFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             txtEng.Text = lon;
             txt.Inlines.Add(txtEng);
             txtEng = new Run();
             txtEng.FontSize = SmallFontSize2;
             txtEng.FontWeight = FontWeights.Bold;
-            txtEng.FontFamily = Fonts.TextFamily08; txtEng.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            txtEng.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
+            txtEng.FontFamily = Fonts.LabelFont; txtEng.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            txtEng.Text = ChartData.SplitResourceText(LangResource.GetString("DirectionLabels"), ref LangResource)[2];
             txt.Inlines.Add(txtEng);
             gridBanner3.Children.Add(txt);
 
@@ -404,25 +404,25 @@ namespace Horoscope
             txt.LayoutTransform = new RotateTransform(-90);
             txt.FontSize = SmallFontSize2;
             txt.FontWeight = FontWeights.Bold;
-            txt.FontFamily = Fonts.TextFamily08;
+            txt.FontFamily = Fonts.LabelFont;
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txt, 3); Grid.SetRowSpan(txt, 7);
             Grid.SetColumn(txt, 0);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            txt.Text = ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[3];
             gridBanner1.Children.Add(txt);
             txt = new TextBlock();
             txt.LayoutTransform = new RotateTransform(-90);
             txt.FontSize = SmallFontSize2;
             txt.FontWeight = FontWeights.Bold;
-            txt.FontFamily = Fonts.TextFamily08;
+            txt.FontFamily = Fonts.LabelFont;
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txt, 3); Grid.SetRowSpan(txt, 7);
             Grid.SetColumn(txt, 1);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuslimSamvat"), ref LanguageResources)[0] + "\r\n" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            txt.Text = ChartData.SplitResourceText(LangResource.GetString("PrnMuslimSamvat"), ref LangResource)[0] + "\r\n" + ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[3];
             gridBanner1.Children.Add(txt);
 
             // second month
@@ -433,25 +433,25 @@ namespace Horoscope
             txt.LayoutTransform = new RotateTransform(-90);
             txt.FontSize = SmallFontSize2;
             txt.FontWeight = FontWeights.Bold;
-            txt.FontFamily = Fonts.TextFamily08;
+            txt.FontFamily = Fonts.LabelFont;
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txt, 3); Grid.SetRowSpan(txt, 7);
             Grid.SetColumn(txt, 0);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            txt.Text = ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[3];
             gridBanner3.Children.Add(txt);
             txt = new TextBlock();
             txt.LayoutTransform = new RotateTransform(-90);
             txt.FontSize = SmallFontSize2;
             txt.FontWeight = FontWeights.Bold;
-            txt.FontFamily = Fonts.TextFamily08;
+            txt.FontFamily = Fonts.LabelFont;
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txt, 3); Grid.SetRowSpan(txt, 7);
             Grid.SetColumn(txt, 1);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuslimSamvat"), ref LanguageResources)[0] + "\r\n" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            txt.Text = ChartData.SplitResourceText(LangResource.GetString("PrnMuslimSamvat"), ref LangResource)[0] + "\r\n" + ChartData.SplitResourceText(LangResource.GetString("PrnPanchEkadashiRpt"), ref LangResource)[3];
             gridBanner3.Children.Add(txt);
 
             int nYrs = 50, j = 0, d;
@@ -473,17 +473,17 @@ namespace Horoscope
 
                 crrMTST = "";
                 if (d > 0)
-                    crrMTST = "\r\n" + d + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuslimMonthNm"), ref LanguageResources)[j - 1].Replace("\r\n", " ");
+                    crrMTST = "\r\n" + d + separatorText + " " + ChartData.SplitResourceText(LangResource.GetString("PrnMuslimMonthNm"), ref LangResource)[j - 1].Replace("\r\n", " ");
                 txt = new TextBlock();
                 txt.LayoutTransform = new RotateTransform(-90);
                 txt.FontSize = SmallFontSize2;
                 txt.FontWeight = FontWeights.Bold;
                 txt.TextWrapping = TextWrapping.Wrap;
                 txt.TextAlignment = TextAlignment.Center;
-                txt.FontFamily = Fonts.TextFamily08;
+                txt.FontFamily = Fonts.LabelFont;
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(txt, 3); Grid.SetRowSpan(txt, 7);
                 // The heading column is offset by 2 to skip the year and Hijri columns.
                 Grid.SetColumn(txt, i + 2);
@@ -496,17 +496,17 @@ namespace Horoscope
                 jj = Convert.ToInt32(dtOut[i + 11]);
                 j = Convert.ToInt32(Math.Floor(jj / 100)); d = Convert.ToInt32(jj % 100);
                 if (d > 0)
-                    crrMTST = "\r\n" + d + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuslimMonthNm"), ref LanguageResources)[j - 1].Replace("\r\n", " ");
+                    crrMTST = "\r\n" + d + separatorText + " " + ChartData.SplitResourceText(LangResource.GetString("PrnMuslimMonthNm"), ref LangResource)[j - 1].Replace("\r\n", " ");
                 txt = new TextBlock();
                 txt.LayoutTransform = new RotateTransform(-90);
                 txt.FontSize = SmallFontSize2;
                 txt.FontWeight = FontWeights.Bold;
                 txt.TextWrapping = TextWrapping.Wrap;
                 txt.TextAlignment = TextAlignment.Center;
-                txt.FontFamily = Fonts.TextFamily08;
+                txt.FontFamily = Fonts.LabelFont;
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(txt, 3); Grid.SetRowSpan(txt, 7);
                 Grid.SetColumn(txt, i + 2);
                 txt.Text = fstOUt[i + 11].ToString() + crrMTST;
@@ -553,26 +553,26 @@ namespace Horoscope
                     // Both cells must hold "day month year" text, or the [2] index fails.
                     showFestMw = dtFstDataTable.Rows[k][fstNmList[0].ToString().Replace(' ', '_')].ToString().Split(' ')[2] + "-" + dtFstDataTable.Rows[k][fstNmList[fstNmList.Count - 1].ToString().Replace(' ', '_')].ToString().Split(' ')[2].Substring(2);
                     txt = new TextBlock();
-                    txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     txt.HorizontalAlignment = HorizontalAlignment.Center;
                     txt.VerticalAlignment = VerticalAlignment.Center;
                     txt.Margin = new Thickness(0, 0, 1, 0);
                     txtEng = new Run();
                     txtEng.FontSize = CellFontSize;
-                    txtEng.FontFamily = Fonts.TextFamily25;
+                    txtEng.FontFamily = Fonts.EnglishFont;
                     txtEng.Text = showFestMw;
                     txt.Inlines.Add(txtEng);
                     Grid.SetRow(txt, crr);
                     Grid.SetColumn(txt, 0);
                     gridBanner1.Children.Add(txt);
                     txt = new TextBlock();
-                    txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     txt.HorizontalAlignment = HorizontalAlignment.Center;
                     txt.VerticalAlignment = VerticalAlignment.Center;
                     txt.Margin = new Thickness(0, 0, 1, 0);
                     txtEng = new Run();
                     txtEng.FontSize = CellFontSize;
-                    txtEng.FontFamily = Fonts.TextFamily25;
+                    txtEng.FontFamily = Fonts.EnglishFont;
                     txtEng.Text = dtFstDataTable.Rows[k]["Hijri"].ToString();
                     txt.Inlines.Add(txtEng);
                     Grid.SetRow(txt, crr);
@@ -582,26 +582,26 @@ namespace Horoscope
 
                     showFestMw = dtFstDataTable.Rows[k][fstNmList[0].ToString().Replace(' ', '_')].ToString().Split(' ')[2] + "-" + dtFstDataTable.Rows[k][fstNmList[fstNmList.Count - 1].ToString().Replace(' ', '_')].ToString().Split(' ')[2].Substring(2);
                     txt = new TextBlock();
-                    txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     txt.HorizontalAlignment = HorizontalAlignment.Center;
                     txt.VerticalAlignment = VerticalAlignment.Center;
                     txt.Margin = new Thickness(0, 0, 1, 0);
                     txtEng = new Run();
                     txtEng.FontSize = CellFontSize;
-                    txtEng.FontFamily = Fonts.TextFamily25;
+                    txtEng.FontFamily = Fonts.EnglishFont;
                     txtEng.Text = showFestMw;
                     txt.Inlines.Add(txtEng);
                     Grid.SetRow(txt, crr3);
                     Grid.SetColumn(txt, 0);
                     gridBanner3.Children.Add(txt);
                     txt = new TextBlock();
-                    txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     txt.HorizontalAlignment = HorizontalAlignment.Center;
                     txt.VerticalAlignment = VerticalAlignment.Center;
                     txt.Margin = new Thickness(0, 0, 1, 0);
                     txtEng = new Run();
                     txtEng.FontSize = CellFontSize;
-                    txtEng.FontFamily = Fonts.TextFamily25;
+                    txtEng.FontFamily = Fonts.EnglishFont;
                     txtEng.Text = dtFstDataTable.Rows[k]["Hijri"].ToString();
                     txt.Inlines.Add(txtEng);
                     Grid.SetRow(txt, crr3);
@@ -613,7 +613,7 @@ namespace Horoscope
                     for (int rr = 0; rr < 11; rr++)
                     {
                         txt = new TextBlock();
-                        txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         txt.HorizontalAlignment = HorizontalAlignment.Center;
                         txt.VerticalAlignment = VerticalAlignment.Center;
                         txt.Margin = new Thickness(0, 0, 1, 0);
@@ -628,13 +628,13 @@ namespace Horoscope
                             dt = new DateTime(Convert.ToInt32(tmp1[2]), IndexOfMonth(tmp1[1]) + 1, Convert.ToInt32(tmp1[0]));
                             txtEng = new Run();
                             txtEng.FontSize = CellFontSize;
-                            txtEng.FontFamily = Fonts.TextFamily25;
+                            txtEng.FontFamily = Fonts.EnglishFont;
                             txtEng.Text = string.Format("{0:D2}", dt.Day) + " ";
                             txt.Inlines.Add(txtEng);
 
                             txtEng = new Run();
                             txtEng.FontSize = SmallFontSize2;
-                            txtEng.FontFamily = Fonts.TextFamily11;
+                            txtEng.FontFamily = Fonts.LanguageFont;
                             // The month name uses the language font at the smaller size, while the
                             // day uses the English font.
                             txtEng.Text = MonthNames[dt.Month - 1];
@@ -644,7 +644,7 @@ namespace Horoscope
                         {
                             txtEng = new Run();
                             txtEng.FontSize = CellFontSize;
-                            txtEng.FontFamily = Fonts.TextFamily25;
+                            txtEng.FontFamily = Fonts.EnglishFont;
                             txtEng.Text = "-----";
                             txt.Inlines.Add(txtEng);
                         }
@@ -661,7 +661,7 @@ namespace Horoscope
                     for (int rr = 11; rr < fstNmList.Count; rr++)
                     {
                         txt = new TextBlock();
-                        txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         txt.HorizontalAlignment = HorizontalAlignment.Center;
                         txt.VerticalAlignment = VerticalAlignment.Center;
                         txt.Margin = new Thickness(0, 0, 1, 0);
@@ -672,13 +672,13 @@ namespace Horoscope
                             dt = new DateTime(Convert.ToInt32(tmp1[2]), IndexOfMonth(tmp1[1]) + 1, Convert.ToInt32(tmp1[0]));
                             txtEng = new Run();
                             txtEng.FontSize = CellFontSize;
-                            txtEng.FontFamily = Fonts.TextFamily25;
+                            txtEng.FontFamily = Fonts.EnglishFont;
                             txtEng.Text = string.Format("{0:D2}", dt.Day) + " ";
                             txt.Inlines.Add(txtEng);
 
                             txtEng = new Run();
                             txtEng.FontSize = SmallFontSize2;
-                            txtEng.FontFamily = Fonts.TextFamily11;
+                            txtEng.FontFamily = Fonts.LanguageFont;
                             txtEng.Text = MonthNames[dt.Month - 1];
                             txt.Inlines.Add(txtEng);
                         }
@@ -686,7 +686,7 @@ namespace Horoscope
                         {
                             txtEng = new Run();
                             txtEng.FontSize = CellFontSize;
-                            txtEng.FontFamily = Fonts.TextFamily25;
+                            txtEng.FontFamily = Fonts.EnglishFont;
                             txtEng.Text = "-----";
                             txt.Inlines.Add(txtEng);
                         }
@@ -700,15 +700,15 @@ namespace Horoscope
             // A line at the top of row 3 and one at the bottom of row 9 box in the heading band.
             Border hbr = new Border();
             hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-            hbr.CornerRadius = new CornerRadius(BorderRadius);
-            hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            hbr.CornerRadius = new CornerRadius(CornerSize);
+            hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(hbr, 3); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
             gridBanner1.Children.Add(hbr);
             hbr = new Border();
             hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-            hbr.CornerRadius = new CornerRadius(BorderRadius);
-            hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            hbr.CornerRadius = new CornerRadius(CornerSize);
+            hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(hbr, 9); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
             gridBanner1.Children.Add(hbr);
@@ -719,8 +719,8 @@ namespace Horoscope
             {
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                hbr.CornerRadius = new CornerRadius(BorderRadius);
-                hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DividerColor);
+                hbr.CornerRadius = new CornerRadius(CornerSize);
+                hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DividerColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(hbr, rr * 5 + 9); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
                 gridBanner1.Children.Add(hbr);
@@ -731,49 +731,49 @@ namespace Horoscope
             {
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Right; hbr.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(hbr, 3); Grid.SetColumn(hbr, rr); Grid.SetRowSpan(hbr, crr + 1);
                 gridBanner1.Children.Add(hbr);
             }
             // Without a frame, the outer right edge, left edge and the line under the last row are
             // drawn here. With a frame, br1 draws the outline instead.
-            if (BordersEnabled == false)
+            if (ShowFrame == false)
             {
 
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(1, 0, 0, 0);
-                hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Right; hbr.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(hbr, 3); Grid.SetColumn(hbr, 12); Grid.SetRowSpan(hbr, crr + 1);
                 gridBanner1.Children.Add(hbr);
 
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(1, 0, 0, 0);
-                hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Left; hbr.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(hbr, 3); Grid.SetColumn(hbr, 0); Grid.SetRowSpan(hbr, crr + 1);
                 gridBanner1.Children.Add(hbr);
 
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-                hbr.CornerRadius = new CornerRadius(BorderRadius);
-                hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                hbr.CornerRadius = new CornerRadius(CornerSize);
+                hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(hbr, crr); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
                 gridBanner1.Children.Add(hbr);
             }
             hbr = new Border();
             hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-            hbr.CornerRadius = new CornerRadius(BorderRadius);
-            hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            hbr.CornerRadius = new CornerRadius(CornerSize);
+            hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(hbr, 3); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
             gridBanner3.Children.Add(hbr);
             hbr = new Border();
             hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-            hbr.CornerRadius = new CornerRadius(BorderRadius);
-            hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            hbr.CornerRadius = new CornerRadius(CornerSize);
+            hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(hbr, 9); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
             gridBanner3.Children.Add(hbr);
@@ -781,8 +781,8 @@ namespace Horoscope
             {
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                hbr.CornerRadius = new CornerRadius(BorderRadius);
-                hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DividerColor);
+                hbr.CornerRadius = new CornerRadius(CornerSize);
+                hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DividerColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(hbr, rr * 5 + 9); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
                 gridBanner3.Children.Add(hbr);
@@ -791,43 +791,43 @@ namespace Horoscope
             {
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Right; hbr.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(hbr, 3); Grid.SetColumn(hbr, rr); Grid.SetRowSpan(hbr, crr3 + 1);
                 gridBanner3.Children.Add(hbr);
             }
-            if (BordersEnabled == false)
+            if (ShowFrame == false)
             {
 
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(1, 0, 0, 0);
-                hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Right; hbr.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(hbr, 3); Grid.SetColumn(hbr, 12); Grid.SetRowSpan(hbr, crr3 + 1);
                 gridBanner3.Children.Add(hbr);
 
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(1, 0, 0, 0);
-                hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Left; hbr.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(hbr, 3); Grid.SetColumn(hbr, 0); Grid.SetRowSpan(hbr, crr3 + 1);
                 gridBanner3.Children.Add(hbr);
 
                 hbr = new Border();
                 hbr.BorderThickness = new Thickness(0, 0, 0, 1);
-                hbr.CornerRadius = new CornerRadius(BorderRadius);
-                hbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                hbr.CornerRadius = new CornerRadius(CornerSize);
+                hbr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hbr.HorizontalAlignment = HorizontalAlignment.Stretch; hbr.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(hbr, crr3); Grid.SetColumn(hbr, 0); Grid.SetColumnSpan(hbr, 13);
                 gridBanner3.Children.Add(hbr);
             }
 
             Border br1 = new Border();
-            if (BordersEnabled == true)
+            if (ShowFrame == true)
             {
                 br1.BorderThickness = new Thickness(1, 1, 1, 1);
-                br1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                br1.CornerRadius = new CornerRadius(BorderRadius);
+                br1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                br1.CornerRadius = new CornerRadius(CornerSize);
             }
             int colEnd = 13;
 
@@ -881,11 +881,11 @@ namespace Horoscope
             gridYr_vb.HorizontalAlignment = HorizontalAlignment.Left;
             gridYr_vb.Stretch = Stretch.Fill;
             br1 = new Border();
-            if (BordersEnabled == true)
+            if (ShowFrame == true)
             {
                 br1.BorderThickness = new Thickness(1, 1, 1, 1);
-                br1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                br1.CornerRadius = new CornerRadius(BorderRadius);
+                br1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                br1.CornerRadius = new CornerRadius(CornerSize);
             }
             colEnd = 13;
 

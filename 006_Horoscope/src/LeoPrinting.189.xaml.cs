@@ -30,14 +30,14 @@ namespace Horoscope
             double rt = bottom;
             // StartPage comes before anything is added to the page. The same StartPage, BaseOffset
             // and amrt sequence is repeated for each later page with the same width and height.
-            StartPage(); BaseOffset = 0; ComputeScale(width, height);
+            StartPage(); BaseOffset = 0; amrt(width, height);
             // Only left and top pass through amrx and amry; right and bottom go into the margin as
             // given.
-            double lf1 = ScaleHorizontal(lf); double tp1 = ScaleVertical(top);
+            double lf1 = amrx(lf); double tp1 = amry(top);
             double fc = paddingUnit;
             // fc is the smaller of paddingUnit and alcl. Fonts stop growing once paddingUnit
             // passes alcl, while the column widths keep using paddingUnit itself.
-            if (paddingUnit > MarginUnit) { fc = MarginUnit; }
+            if (paddingUnit > alcl) { fc = alcl; }
             // Chart types 0 and 11 share one set of font sizes and the "Delhi" place label. Every
             // other type uses the other sizes and the other label string.
             if (ChartType != 0 && ChartType != 11)
@@ -72,7 +72,7 @@ namespace Horoscope
             // Each of the five grids has the same columns: column 0 at 40 units for the years,
             // then twelve columns at 50 units each. That makes 40 + 12 × 50 = 640 units times
             // paddingUnit in all. This grid holds occasions 0..11.
-            System.Windows.Controls.Grid grLeft = new Grid(); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
+            System.Windows.Controls.Grid grLeft = new Grid(); grLeft.Width = width * alci; grLeft.Height = height * HeightScale;
             System.Windows.Controls.ColumnDefinition cd11 = new System.Windows.Controls.ColumnDefinition();
             cd11.Width = new GridLength(40 * paddingUnit); grLeft.ColumnDefinitions.Add(cd11);
             cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
@@ -89,7 +89,7 @@ namespace Horoscope
             grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grLeft.ColumnDefinitions.Add(cd11);
             // Same column layout as grLeft; this grid holds occasions 12..23.
-            System.Windows.Controls.Grid grRight1 = new Grid(); grRight1.Width = width * WidthScale; grRight1.Height = height * HeightScale;
+            System.Windows.Controls.Grid grRight1 = new Grid(); grRight1.Width = width * alci; grRight1.Height = height * HeightScale;
             cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
             grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
@@ -105,7 +105,7 @@ namespace Horoscope
             grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight1.ColumnDefinitions.Add(cd11);
             // Same column layout; this grid holds occasions 24..35.
-            System.Windows.Controls.Grid grRight2 = new Grid(); grRight2.Width = width * WidthScale; grRight2.Height = height * HeightScale;
+            System.Windows.Controls.Grid grRight2 = new Grid(); grRight2.Width = width * alci; grRight2.Height = height * HeightScale;
             cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
             grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
@@ -121,7 +121,7 @@ namespace Horoscope
             grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight2.ColumnDefinitions.Add(cd11);
             // Same column layout; this grid holds occasions 36..47.
-            System.Windows.Controls.Grid grRight3 = new Grid(); grRight3.Width = width * WidthScale; grRight3.Height = height * HeightScale;
+            System.Windows.Controls.Grid grRight3 = new Grid(); grRight3.Width = width * alci; grRight3.Height = height * HeightScale;
             cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
             grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
@@ -137,7 +137,7 @@ namespace Horoscope
             grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight3.ColumnDefinitions.Add(cd11);
             // Same column layout; this grid holds occasion 48 and whatever follows it.
-            System.Windows.Controls.Grid grRight4 = new Grid(); grRight4.Width = width * WidthScale; grRight4.Height = height * HeightScale;
+            System.Windows.Controls.Grid grRight4 = new Grid(); grRight4.Width = width * alci; grRight4.Height = height * HeightScale;
             cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
             grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
@@ -166,7 +166,7 @@ namespace Horoscope
             // grtital11 is the outer container of the first page. The table grid goes inside a
             // Viewbox inside it, and Stretch.Fill scales the table to this size without keeping
             // its aspect ratio.
-            grtital11.Margin = new Thickness(lf1, tp1, tp, rt); grtital11.Width = width * WidthScale; grtital11.Height = height * HeightScale;
+            grtital11.Margin = new Thickness(lf1, tp1, tp, rt); grtital11.Width = width * alci; grtital11.Height = height * HeightScale;
             grtital11.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -180,7 +180,7 @@ namespace Horoscope
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            tbCts.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
             Grid.SetRow(tbCts, tr - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             Run rnEle11;
@@ -193,38 +193,38 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 // PrnPanchSankrantiRpt entry 21 is this page's title. The next pages use entries
                 // 22, 23, 24 and 25 in the same place.
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[21] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[21] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
-                rnEle11.FontFamily = Fonts.TextFamily25;
+                rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = tx.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-                rnEle11.FontFamily = Fonts.TextFamily25;
+                rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 // tx.Year + 49 is written here as a literal offset. It is not derived from krd.
                 rnEle11.Text = (tx.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
                 tbCts.Inlines.Add(rnEle11);
                 grLeft.Children.Add(tbCts);
             }
@@ -232,11 +232,11 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize2;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[21] + " - " +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[21] + " - " +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
+                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
                     " " + (tx.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grLeft.Children.Add(tbCts);
@@ -250,42 +250,42 @@ namespace Horoscope
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            tbCts.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
             Grid.SetRow(tbCts, jra1 - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[22] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[22] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
-                rnEle11.FontFamily = Fonts.TextFamily25;
+                rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = tx.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-                rnEle11.FontFamily = Fonts.TextFamily25;
+                rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = (tx.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
                 tbCts.Inlines.Add(rnEle11);
                 grRight1.Children.Add(tbCts);
             }
@@ -293,11 +293,11 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize2;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[22] + " - " +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[22] + " - " +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
+                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
                     " " + (tx.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight1.Children.Add(tbCts);
@@ -313,42 +313,42 @@ namespace Horoscope
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            tbCts.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
             Grid.SetRow(tbCts, jro1 - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[23] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[23] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
-                rnEle11.FontFamily = Fonts.TextFamily25;
+                rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = tx.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-                rnEle11.FontFamily = Fonts.TextFamily25;
+                rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = (tx.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
                 tbCts.Inlines.Add(rnEle11);
                 grRight2.Children.Add(tbCts);
             }
@@ -356,11 +356,11 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize2;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[23] + " - " +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[23] + " - " +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
+                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
                     " " + (tx.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight2.Children.Add(tbCts);
@@ -372,42 +372,42 @@ namespace Horoscope
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            tbCts.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
             Grid.SetRow(tbCts, jro2 - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[24] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[24] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
-                rnEle11.FontFamily = Fonts.TextFamily25;
+                rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = tx.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-                rnEle11.FontFamily = Fonts.TextFamily25;
+                rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = (tx.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
                 tbCts.Inlines.Add(rnEle11);
                 grRight3.Children.Add(tbCts);
             }
@@ -415,11 +415,11 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize2;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[24] + " - " +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[24] + " - " +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
+                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
                     " " + (tx.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight3.Children.Add(tbCts);
@@ -431,42 +431,42 @@ namespace Horoscope
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            tbCts.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
             Grid.SetRow(tbCts, jro3 - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[25] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[25] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
-                rnEle11.FontFamily = Fonts.TextFamily25;
+                rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = tx.Year.ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
                 rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-                rnEle11.FontFamily = Fonts.TextFamily25;
+                rnEle11.FontFamily = Fonts.zdx;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 rnEle11.Text = (tx.Year + 49).ToString() + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
                 tbCts.Inlines.Add(rnEle11);
                 grRight4.Children.Add(tbCts);
             }
@@ -474,11 +474,11 @@ namespace Horoscope
             {
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize2;
-                rnEle11.FontFamily = Fonts.TextFamily05;
+                rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[25] + " - " +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[25] + " - " +
+                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
+                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
                     " " + (tx.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight4.Children.Add(tbCts);
@@ -497,14 +497,14 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily25;
+            rnEle11.FontFamily = Fonts.zdx;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             // The numeric text is a literal and stays the same whatever ActiveSet holds. Only the
             // direction labels that follow it are looked up from ActiveSet.
@@ -513,25 +513,25 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             // DirectionLbl's result is cast to int and used as an index into the DirectionLabels
             // entries.
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily25;
+            rnEle11.FontFamily = Fonts.zdx;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 77:13 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
             grLeft.Children.Add(tbCts);
 
@@ -546,37 +546,37 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily25;
+            rnEle11.FontFamily = Fonts.zdx;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 28:39 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily25;
+            rnEle11.FontFamily = Fonts.zdx;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 77:13 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
             grRight1.Children.Add(tbCts);
 
@@ -590,37 +590,37 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily25;
+            rnEle11.FontFamily = Fonts.zdx;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 28:39 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily25;
+            rnEle11.FontFamily = Fonts.zdx;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 77:13 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
             grRight2.Children.Add(tbCts);
 
@@ -634,37 +634,37 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily25;
+            rnEle11.FontFamily = Fonts.zdx;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 28:39 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily25;
+            rnEle11.FontFamily = Fonts.zdx;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 77:13 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
             grRight3.Children.Add(tbCts);
 
@@ -678,37 +678,37 @@ namespace Horoscope
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily25;
+            rnEle11.FontFamily = Fonts.zdx;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 28:39 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily25;
+            rnEle11.FontFamily = Fonts.zdx;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             rnEle11.Text = " : 77:13 ";
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = SmallFontSize2;
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
-            rnEle11.FontFamily = Fonts.TextFamily08;
+            rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
             grRight4.Children.Add(tbCts);
 
@@ -766,7 +766,7 @@ namespace Horoscope
             tbCts.LayoutTransform = new RotateTransform(-90);
             tbCts.FontSize = TitleFontSize2;
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
-            tbCts.FontFamily = Fonts.TextFamily08;
+            tbCts.FontFamily = Fonts.zby;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -775,7 +775,7 @@ namespace Horoscope
             // borders at rows 3 and 9.
             Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
             Grid.SetColumn(tbCts, 0);
-            tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            tbCts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
             grLeft.Children.Add(tbCts);
 
             grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
@@ -784,13 +784,13 @@ namespace Horoscope
             tbCts.LayoutTransform = new RotateTransform(-90);
             tbCts.FontSize = TitleFontSize2;
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
-            tbCts.FontFamily = Fonts.TextFamily08;
+            tbCts.FontFamily = Fonts.zby;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
             Grid.SetColumn(tbCts, 0);
-            tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            tbCts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
             grRight1.Children.Add(tbCts);
 
             grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
@@ -799,13 +799,13 @@ namespace Horoscope
             tbCts.LayoutTransform = new RotateTransform(-90);
             tbCts.FontSize = TitleFontSize2;
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
-            tbCts.FontFamily = Fonts.TextFamily08;
+            tbCts.FontFamily = Fonts.zby;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
             Grid.SetColumn(tbCts, 0);
-            tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            tbCts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
             grRight2.Children.Add(tbCts);
 
 
@@ -815,13 +815,13 @@ namespace Horoscope
             tbCts.LayoutTransform = new RotateTransform(-90);
             tbCts.FontSize = TitleFontSize2;
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
-            tbCts.FontFamily = Fonts.TextFamily08;
+            tbCts.FontFamily = Fonts.zby;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
             Grid.SetColumn(tbCts, 0);
-            tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            tbCts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
             grRight3.Children.Add(tbCts);
 
             grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
@@ -830,13 +830,13 @@ namespace Horoscope
             tbCts.LayoutTransform = new RotateTransform(-90);
             tbCts.FontSize = TitleFontSize2;
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
-            tbCts.FontFamily = Fonts.TextFamily08;
+            tbCts.FontFamily = Fonts.zby;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
             Grid.SetColumn(tbCts, 0);
-            tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            tbCts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
             grRight4.Children.Add(tbCts);
 
 
@@ -872,8 +872,8 @@ namespace Horoscope
                         // else branch: a non-zero remainder picks PakshaNames[1] above 15 and
                         // PakshaNames[0] otherwise, and then appends the remainder.
                         if (gri > 15)
-                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3]; }
-                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1]; }
+                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[3]; }
+                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[1]; }
                     }
                     else { if (gri > 15) { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + PakshaNames[1]; } else { sb = "\r\n" + FestivalNames[hu - 1] + " " + PakshaNames[0]; } sb = sb + " " + gpk; }
                 }
@@ -884,7 +884,7 @@ namespace Horoscope
                 tbCts.LayoutTransform = new RotateTransform(-90);
                 tbCts.FontSize = TitleFontSize2;
                 tbCts.FontWeight = System.Windows.FontWeights.Bold;
-                tbCts.FontFamily = Fonts.TextFamily08;
+                tbCts.FontFamily = Fonts.zby;
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbCts.TextWrapping = TextWrapping.Wrap;
                 tbCts.TextAlignment = TextAlignment.Center;
@@ -923,7 +923,7 @@ namespace Horoscope
                 tbCts.LayoutTransform = new RotateTransform(-90);
                 tbCts.FontSize = TitleFontSize2;
                 tbCts.FontWeight = System.Windows.FontWeights.Bold;
-                tbCts.FontFamily = Fonts.TextFamily08;
+                tbCts.FontFamily = Fonts.zby;
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbCts.TextWrapping = TextWrapping.Wrap;
                 tbCts.TextAlignment = TextAlignment.Center;
@@ -947,8 +947,8 @@ namespace Horoscope
                     gpk = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(gri, 15)); if (gpk == 0)
                     {
                         if (gri > 15)
-                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3]; }
-                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1]; }
+                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[3]; }
+                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[1]; }
                     }
                     else { if (gri > 15) { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + PakshaNames[1]; } else { sb = "\r\n" + FestivalNames[hu - 1] + " " + PakshaNames[0]; } sb = sb + " " + gpk; }
                 }
@@ -960,7 +960,7 @@ namespace Horoscope
                 { tbCts = new System.Windows.Controls.TextBlock(); tbCts.LayoutTransform = new RotateTransform(-90);
                     tbCts.FontSize = TitleFontSize2;
                     tbCts.FontWeight = System.Windows.FontWeights.Bold;
-                    tbCts.FontFamily = Fonts.TextFamily08;
+                    tbCts.FontFamily = Fonts.zby;
                     tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tbCts.TextWrapping = TextWrapping.Wrap;
                     tbCts.TextAlignment = TextAlignment.Center;
@@ -982,8 +982,8 @@ namespace Horoscope
                     gpk = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(gri, 15)); if (gpk == 0)
                     {
                         if (gri > 15)
-                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3]; }
-                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1]; }
+                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[3]; }
+                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[1]; }
                     }
                     else { if (gri > 15) { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + PakshaNames[1]; } else { sb = "\r\n" + FestivalNames[hu - 1] + " " + PakshaNames[0]; } sb = sb + " " + gpk; }
                 }
@@ -992,7 +992,7 @@ namespace Horoscope
                     tbCts = new System.Windows.Controls.TextBlock(); tbCts.LayoutTransform = new RotateTransform(-90);
                     tbCts.FontSize = TitleFontSize2;
                     tbCts.FontWeight = System.Windows.FontWeights.Bold;
-                    tbCts.FontFamily = Fonts.TextFamily08;
+                    tbCts.FontFamily = Fonts.zby;
                     tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tbCts.TextWrapping = TextWrapping.Wrap;
                     tbCts.TextAlignment = TextAlignment.Center;
@@ -1016,8 +1016,8 @@ namespace Horoscope
                     gpk = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(gri, 15)); if (gpk == 0)
                     {
                         if (gri > 15)
-                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3]; }
-                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1]; }
+                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[3]; }
+                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[1]; }
                     }
                     else { if (gri > 15) { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + PakshaNames[1]; } else { sb = "\r\n" + FestivalNames[hu - 1] + " " + PakshaNames[0]; } sb = sb + " " + gpk; }
                 }
@@ -1026,7 +1026,7 @@ namespace Horoscope
                     tbCts = new System.Windows.Controls.TextBlock(); tbCts.LayoutTransform = new RotateTransform(-90);
                     tbCts.FontSize = TitleFontSize2;
                     tbCts.FontWeight = System.Windows.FontWeights.Bold;
-                    tbCts.FontFamily = Fonts.TextFamily08;
+                    tbCts.FontFamily = Fonts.zby;
                     tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tbCts.TextWrapping = TextWrapping.Wrap;
                     tbCts.TextAlignment = TextAlignment.Center;
@@ -1070,8 +1070,8 @@ namespace Horoscope
                 // lists the same 50 years.
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
-                tbCts.FontFamily = Fonts.TextFamily25;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                tbCts.FontFamily = Fonts.zdx;
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
                 Grid.SetRow(tbCts, tr);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1082,8 +1082,8 @@ namespace Horoscope
                 jra1++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
-                tbCts.FontFamily = Fonts.TextFamily25;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                tbCts.FontFamily = Fonts.zdx;
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
                 Grid.SetRow(tbCts, jra1);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1094,8 +1094,8 @@ namespace Horoscope
                 jro1++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
-                tbCts.FontFamily = Fonts.TextFamily25;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                tbCts.FontFamily = Fonts.zdx;
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
                 Grid.SetRow(tbCts, jro1);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1107,8 +1107,8 @@ namespace Horoscope
                 jro2++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
-                tbCts.FontFamily = Fonts.TextFamily25;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                tbCts.FontFamily = Fonts.zdx;
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
                 Grid.SetRow(tbCts, jro2);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1120,8 +1120,8 @@ namespace Horoscope
                 jro3++;
                 tbCts = new System.Windows.Controls.TextBlock();
                 tbCts.FontSize = CellFontSize;
-                tbCts.FontFamily = Fonts.TextFamily25;
-                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                tbCts.FontFamily = Fonts.zdx;
+                tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yyw);
                 Grid.SetRow(tbCts, jro3);
                 Grid.SetColumn(tbCts, 0);
                 tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1192,14 +1192,14 @@ namespace Horoscope
                             string[] ht = dts[i].Split(' '); DateTime dp = new DateTime(Convert.ToInt32(ht[2]), IndexOfMonth(ht[1]) + 1, Convert.ToInt32(ht[0]));
                             ON = new Run();
                             ON.FontSize = CellFontSize;
-                            ON.FontFamily = Fonts.TextFamily25;
+                            ON.FontFamily = Fonts.zdx;
                             // D2 pads the day to two digits, so 5 becomes "05". Every date after
                             // the first in a cell starts with "/", which gives "05 " plus the
                             // month text, then "/19 " plus the month text.
                             ON.Text = ty + String.Format("{0:D2}", dp.Day) + " "; twBl.Inlines.Add(ON);
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
-                            ON.FontFamily = Fonts.TextFamily05;
+                            ON.FontFamily = Fonts.zbp;
                             // akss is indexed by month 1..12 minus one, so it needs at least
                             // twelve entries.
                             ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
@@ -1213,7 +1213,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1225,7 +1225,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1237,12 +1237,12 @@ namespace Horoscope
                         // Empty cells are centred. Date cells are right-aligned with a 2-unit
                         // right margin.
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
                         ON.FontSize = CellFontSize;
-                        ON.FontFamily = Fonts.TextFamily25;
+                        ON.FontFamily = Fonts.zdx;
                         ON.Text = "-----"; tbCts.Inlines.Add(ON);
                     }
 
@@ -1275,11 +1275,11 @@ namespace Horoscope
                             string[] ht = dts[i].Split(' '); DateTime dp = new DateTime(Convert.ToInt32(ht[2]), IndexOfMonth(ht[1]) + 1, Convert.ToInt32(ht[0]));
                             ON = new Run();
                             ON.FontSize = CellFontSize;
-                            ON.FontFamily = Fonts.TextFamily25;
+                            ON.FontFamily = Fonts.zdx;
                             ON.Text = ty + String.Format("{0:D2}", dp.Day) + " "; twBl.Inlines.Add(ON);
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
-                            ON.FontFamily = Fonts.TextFamily05;
+                            ON.FontFamily = Fonts.zbp;
                             ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
@@ -1287,7 +1287,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1296,7 +1296,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1307,12 +1307,12 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
                         ON.FontSize = CellFontSize;
-                        ON.FontFamily = Fonts.TextFamily25;
+                        ON.FontFamily = Fonts.zdx;
                         ON.Text = "-----"; tbCts.Inlines.Add(ON);
                     }
 
@@ -1342,11 +1342,11 @@ namespace Horoscope
                             string[] ht = dts[i].Split(' '); DateTime dp = new DateTime(Convert.ToInt32(ht[2]), IndexOfMonth(ht[1]) + 1, Convert.ToInt32(ht[0]));
                             ON = new Run();
                             ON.FontSize = CellFontSize;
-                            ON.FontFamily = Fonts.TextFamily25;
+                            ON.FontFamily = Fonts.zdx;
                             ON.Text = ty + String.Format("{0:D2}", dp.Day) + " "; twBl.Inlines.Add(ON);
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
-                            ON.FontFamily = Fonts.TextFamily05;
+                            ON.FontFamily = Fonts.zbp;
                             ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
@@ -1354,7 +1354,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1363,7 +1363,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1374,12 +1374,12 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
                         ON.FontSize = CellFontSize;
-                        ON.FontFamily = Fonts.TextFamily25;
+                        ON.FontFamily = Fonts.zdx;
                         ON.Text = "-----"; tbCts.Inlines.Add(ON);
                     }
 
@@ -1408,11 +1408,11 @@ namespace Horoscope
                             string[] ht = dts[i].Split(' '); DateTime dp = new DateTime(Convert.ToInt32(ht[2]), IndexOfMonth(ht[1]) + 1, Convert.ToInt32(ht[0]));
                             ON = new Run();
                             ON.FontSize = CellFontSize;
-                            ON.FontFamily = Fonts.TextFamily25;
+                            ON.FontFamily = Fonts.zdx;
                             ON.Text = ty + String.Format("{0:D2}", dp.Day) + " "; twBl.Inlines.Add(ON);
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
-                            ON.FontFamily = Fonts.TextFamily05;
+                            ON.FontFamily = Fonts.zbp;
                             ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
@@ -1420,7 +1420,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1429,7 +1429,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1440,12 +1440,12 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
                         ON.FontSize = CellFontSize;
-                        ON.FontFamily = Fonts.TextFamily25;
+                        ON.FontFamily = Fonts.zdx;
                         ON.Text = "-----"; tbCts.Inlines.Add(ON);
                     }
 
@@ -1477,11 +1477,11 @@ namespace Horoscope
                             string[] ht = dts[i].Split(' '); DateTime dp = new DateTime(Convert.ToInt32(ht[2]), IndexOfMonth(ht[1]) + 1, Convert.ToInt32(ht[0]));
                             ON = new Run();
                             ON.FontSize = CellFontSize;
-                            ON.FontFamily = Fonts.TextFamily25;
+                            ON.FontFamily = Fonts.zdx;
                             ON.Text = ty + String.Format("{0:D2}", dp.Day) + " "; twBl.Inlines.Add(ON);
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
-                            ON.FontFamily = Fonts.TextFamily05;
+                            ON.FontFamily = Fonts.zbp;
                             ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
@@ -1489,7 +1489,7 @@ namespace Horoscope
                             twBl.Margin = new Thickness(0, 1, 0, 1);  //Left, Top, Right, Bottom
                             vPoVi.Child = twBl;
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1498,7 +1498,7 @@ namespace Horoscope
                         else
                         {
                             tbCts = new System.Windows.Controls.TextBlock();
-                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                             tbCts.Margin = new Thickness(0, 0, 2, 0);
@@ -1509,12 +1509,12 @@ namespace Horoscope
                     else
                     {
                         tbCts = new System.Windows.Controls.TextBlock();
-                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
                         tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         ON = new Run();
                         ON.FontSize = CellFontSize;
-                        ON.FontFamily = Fonts.TextFamily25;
+                        ON.FontFamily = Fonts.zdx;
                         ON.Text = "-----"; tbCts.Inlines.Add(ON);
                     }
 
@@ -1538,7 +1538,7 @@ namespace Horoscope
             // on row 9 and separates the headings from the first year row.
             Border brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1546,7 +1546,7 @@ namespace Horoscope
             grLeft.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1558,7 +1558,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 // (i * 5) + 9 puts the first line under row 14, the fifth year row, because year
@@ -1573,7 +1573,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1584,11 +1584,11 @@ namespace Horoscope
             // line and a bottom line on the last year row. With albc, brMain draws one rounded
             // frame instead, so exactly one of the two frames appears. The top line on row 3 is
             // drawn either way.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1596,7 +1596,7 @@ namespace Horoscope
                 grLeft.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1604,7 +1604,7 @@ namespace Horoscope
                 grLeft.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, tr);
@@ -1615,7 +1615,7 @@ namespace Horoscope
             // last row.
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1623,7 +1623,7 @@ namespace Horoscope
             grRight1.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1633,7 +1633,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1644,18 +1644,18 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
                 Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jra1 + 1);
                 grRight1.Children.Add(brdr);
             }
-            if (!BordersEnabled)
+            if (!albc)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1663,7 +1663,7 @@ namespace Horoscope
                 grRight1.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1671,7 +1671,7 @@ namespace Horoscope
                 grRight1.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jra1);
@@ -1681,7 +1681,7 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1689,7 +1689,7 @@ namespace Horoscope
             grRight2.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1699,7 +1699,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1710,18 +1710,18 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
                 Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jro1 + 1);
                 grRight2.Children.Add(brdr);
             }
-            if (!BordersEnabled)
+            if (!albc)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1729,7 +1729,7 @@ namespace Horoscope
                 grRight2.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1737,7 +1737,7 @@ namespace Horoscope
                 grRight2.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro1);
@@ -1746,7 +1746,7 @@ namespace Horoscope
             }
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1754,7 +1754,7 @@ namespace Horoscope
             grRight3.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1764,7 +1764,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1775,18 +1775,18 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
                 Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jro2 + 1);
                 grRight3.Children.Add(brdr);
             }
-            if (!BordersEnabled)
+            if (!albc)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1794,7 +1794,7 @@ namespace Horoscope
                 grRight3.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1802,7 +1802,7 @@ namespace Horoscope
                 grRight3.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro2);
@@ -1812,7 +1812,7 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1820,7 +1820,7 @@ namespace Horoscope
             grRight4.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1830,7 +1830,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1841,18 +1841,18 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
                 Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jro3 + 1);
                 grRight4.Children.Add(brdr);
             }
-            if (!BordersEnabled)
+            if (!albc)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1860,7 +1860,7 @@ namespace Horoscope
                 grRight4.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 3);
@@ -1868,7 +1868,7 @@ namespace Horoscope
                 grRight4.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro3);
@@ -1881,11 +1881,11 @@ namespace Horoscope
             // brMain gets a visible rounded edge only when albc is set. Otherwise it wraps the
             // grid with no border, and the separate outer lines drawn earlier act as the frame.
             Border brMain = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                brMain.CornerRadius = new CornerRadius(BorderRadius);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.CornerRadius = new CornerRadius(albg);
             }
 
             int a1 = 5; int a2 = 2;
@@ -1914,22 +1914,22 @@ namespace Horoscope
             // From here the variable grLeft is reused as the outer container of each later page.
             // The first table grid is already placed on the previous page, so reassigning the
             // variable leaves that page as it is.
-            StartPage(); BaseOffset = 0; ComputeScale(width, height); 
+            StartPage(); BaseOffset = 0; amrt(width, height); 
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * alci; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             vb11.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                brMain.CornerRadius = new CornerRadius(BorderRadius);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.CornerRadius = new CornerRadius(albg);
             }
             // a1 is set back to 5 before each use. Each grid passes its own counter as the last
             // row.
@@ -1949,22 +1949,22 @@ namespace Horoscope
                 PageNumber++; AddCurrentPage(); PageNumber2++; PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
             }
 
-            StartPage(); BaseOffset = 0; ComputeScale(width, height);
+            StartPage(); BaseOffset = 0; amrt(width, height);
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * alci; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             vb11.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                brMain.CornerRadius = new CornerRadius(BorderRadius);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.CornerRadius = new CornerRadius(albg);
             }
             a1 = 5; AddRangeRowRules(ref grRight2, a2, a1 + 1, jro1);
             row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight2, r11, row11, jro1);
@@ -1982,22 +1982,22 @@ namespace Horoscope
                 PageNumber++; AddCurrentPage(); PageNumber2++; PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
             }
 
-            StartPage(); BaseOffset = 0; ComputeScale(width, height);
+            StartPage(); BaseOffset = 0; amrt(width, height);
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * alci; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             vb11.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                brMain.CornerRadius = new CornerRadius(BorderRadius);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.CornerRadius = new CornerRadius(albg);
             }
             a1 = 5; AddRangeRowRules(ref grRight3, a2, a1 + 1, jro2);
             row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight3, r11, row11, jro2);
@@ -2015,22 +2015,22 @@ namespace Horoscope
                 PageNumber++; AddCurrentPage(); PageNumber2++; PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
             }
 
-            StartPage(); BaseOffset = 0; ComputeScale(width, height);
+            StartPage(); BaseOffset = 0; amrt(width, height);
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * alci; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             vb11.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
-                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                brMain.CornerRadius = new CornerRadius(BorderRadius);
+                brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brMain.CornerRadius = new CornerRadius(albg);
             }
             a1 = 5; AddRangeRowRules(ref grRight4, a2, a1 + 1, jro3);
             row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight4, r11, row11, jro3);

@@ -31,8 +31,8 @@ namespace Horoscope
             // large pages while column widths keep scaling.
             double fontSzFctr = paddingUnit;
 
-            if (paddingUnit > MarginUnit)
-            { fontSzFctr = MarginUnit; }
+            if (paddingUnit > alcl)
+            { fontSzFctr = alcl; }
 
             // Each size is (base + Padding) * factor, truncated to int. For example, (10 + 2) *
             // 0.95 = 11.4 becomes 11.
@@ -57,7 +57,7 @@ namespace Horoscope
 
             // The inner grid and the outer grid get the same size, and the Viewbox with
             // Stretch.Fill scales the table to fit that box.
-            gdFavPoints.Width = pageWidth * WidthScale;
+            gdFavPoints.Width = pageWidth * alci;
             gdFavPoints.Height = pageHeight * HeightScale;
 
             ColumnDefinition colFavPoints = new ColumnDefinition();
@@ -87,7 +87,7 @@ namespace Horoscope
             Viewbox ImgBlkFav = new Viewbox();
 
             grdMainFav.Margin = new System.Windows.Thickness(pgLeft, pgTop, RightMargin, BottomMargin);
-            grdMainFav.Width = pageWidth * WidthScale;
+            grdMainFav.Width = pageWidth * alci;
             grdMainFav.Height = pageHeight * HeightScale;
             grdMainFav.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -102,22 +102,22 @@ namespace Horoscope
             // StoneNames serves as both the row labels and the lookup table for the
             // conflicting-stone indexes further down, so its order must match the indexes returned
             // by the Calc methods.
-            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
 
             gdFavPoints.RowDefinitions.Add(new RowDefinition());
             iRowCntr++;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemMantra"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemMantra"), ref akum);
 
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 0);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -129,12 +129,12 @@ namespace Horoscope
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 1);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -142,17 +142,17 @@ namespace Horoscope
 
             gdFavPoints.Children.Add(LabelTxt);
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemContradictory"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemContradictory"), ref akum);
 
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 2);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -160,17 +160,17 @@ namespace Horoscope
 
             gdFavPoints.Children.Add(LabelTxt);
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemItems"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemItems"), ref akum);
 
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 3);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -188,12 +188,12 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = LabelFontSize;
                 LabelTxt.FontFamily = Fonts.TextFamily03;
-                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle03);
+                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle03);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 0);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -204,12 +204,12 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
-                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 1);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -262,13 +262,13 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
-                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
 
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 2);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -309,13 +309,13 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
-                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
 
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 3);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -324,12 +324,12 @@ namespace Horoscope
                 gdFavPoints.Children.Add(LabelTxt);
             }
 
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 Border brdRem = new Border();
                 brdRem.BorderThickness = new Thickness(1, 1, 1, 1);
                 brdRem.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brdRem.CornerRadius = new CornerRadius(BorderRadius);
+                brdRem.CornerRadius = new CornerRadius(albg);
                 // RemInc equals the index of the last column: 3 in this four-column table and 2 in
                 // the compact three-column one.
                 int RemInc = 3;
@@ -369,8 +369,8 @@ namespace Horoscope
 
             double fontSzFctr = paddingUnit;
 
-            if (paddingUnit > MarginUnit)
-            { fontSzFctr = MarginUnit; }
+            if (paddingUnit > alcl)
+            { fontSzFctr = alcl; }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * fontSzFctr);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontSzFctr);
@@ -385,7 +385,7 @@ namespace Horoscope
 
             Grid gdFavPoints = new Grid();
 
-            gdFavPoints.Width = pageWidth * WidthScale;
+            gdFavPoints.Width = pageWidth * alci;
             gdFavPoints.Height = pageHeight * HeightScale;
 
             ColumnDefinition colFavPoints = new ColumnDefinition();
@@ -411,7 +411,7 @@ namespace Horoscope
             Viewbox ImgBlkFav = new Viewbox();
 
             grdMainFav.Margin = new System.Windows.Thickness(pgLeft, pgTop, RightMargin, BottomMargin);
-            grdMainFav.Width = pageWidth * WidthScale;
+            grdMainFav.Width = pageWidth * alci;
             grdMainFav.Height = pageHeight * HeightScale;
             grdMainFav.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -421,22 +421,22 @@ namespace Horoscope
             ImgBlkFav.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             ImgBlkFav.Stretch = System.Windows.Media.Stretch.Fill;
 
-            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
 
             gdFavPoints.RowDefinitions.Add(new RowDefinition());
             iRowCntr++;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemMantra"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemMantra"), ref akum);
 
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 0);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -447,12 +447,12 @@ namespace Horoscope
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 1);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -460,17 +460,17 @@ namespace Horoscope
 
             gdFavPoints.Children.Add(LabelTxt);
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemContradictory"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemContradictory"), ref akum);
 
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
             LabelTxt.FontFamily = Fonts.TextFamily08;
-            LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle08);
+            LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle08);
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 2);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -486,12 +486,12 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = LabelFontSize;
                 LabelTxt.FontFamily = Fonts.TextFamily03;
-                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle03);
+                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle03);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 0);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -502,12 +502,12 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
-                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 1);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -552,13 +552,13 @@ namespace Horoscope
                 LabelTxt = new TextBlock();
                 LabelTxt.FontSize = SmallFontSize2;
                 LabelTxt.FontFamily = Fonts.TextFamily05;
-                LabelTxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                LabelTxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                LabelTxt.FontWeight = GetStyleWeight(Fonts.TextStyle05);
+                LabelTxt.FontStyle = GetStyleFont(Fonts.TextStyle05);
 
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 2);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -570,11 +570,11 @@ namespace Horoscope
             // The Border is always created and always wraps the grid. The albc flag only controls
             // whether it gets a visible outline and corner radius.
             Border brdRem = new Border();
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 brdRem.BorderThickness = new Thickness(1, 1, 1, 1);
                 brdRem.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brdRem.CornerRadius = new CornerRadius(BorderRadius);
+                brdRem.CornerRadius = new CornerRadius(albg);
             }
             // Rules are drawn here whether or not albc is set, unlike in the four-column table.
             int RemInc = 2;
@@ -591,7 +591,7 @@ namespace Horoscope
         private void RenderSadeSatiOption(double Left, double Right, double Top, double Bottom, double pageWidth, double pageHeight)
         {
             // Only segment 4 of the expanded option names is used as the title.
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("SadeSatiOptNm"), ref LanguageResources)[4], Left, Right, Top, Bottom, pageWidth, pageHeight);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("SadeSatiOptNm"), ref akum)[4], Left, Right, Top, Bottom, pageWidth, pageHeight);
         }
 
         //Sade Sati
@@ -599,7 +599,7 @@ namespace Horoscope
         {
             SetupColumnLayout(Left, Right, Top, Bottom, pageWidth, pageHeight);
 
-            string strValues11 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSadesatiConsider"), ref LanguageResources)[0];
+            string strValues11 = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSadesatiConsider"), ref akum)[0];
 
             PredictionFont = Fonts.TextFamily02;
             // The measuring state must be cleared before every layout attempt, or earlier attempts
@@ -618,8 +618,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
+            predictionBlock.FontWeight = GetStyleWeight(Fonts.TextStyle02);
+            predictionBlock.FontStyle = GetStyleFont(Fonts.TextStyle02);
 
             int i = 0;
             double yValue = 0;
@@ -713,8 +713,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
+            predictionBlock.FontWeight = GetStyleWeight(Fonts.TextStyle02);
+            predictionBlock.FontStyle = GetStyleFont(Fonts.TextStyle02);
             int outJTxt;
             // This pass does not check for leftover text. It relies on the LineSpacing chosen by
             // the search loop.

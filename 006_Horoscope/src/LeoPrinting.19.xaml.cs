@@ -17,7 +17,7 @@ namespace Horoscope
         /// </summary>
         private void PrintPocketSizeHeaders(double left, double right, double top, double bottom, double width, double height)
         {
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPocketSizeHeaders"), ref LanguageResources);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPocketSizeHeaders"), ref akum);
             AddStretchedTitle(tmpPkt[0], left, right, top, bottom, width, height);
         }
         
@@ -25,7 +25,7 @@ namespace Horoscope
         {
             // The birth-detail template must yield at least 13 segments, because index 12 is
             // printed.
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBirthDetailStr"), ref akum);
             AddStretchedTitle(tmpPkt[12], left, right, top, bottom, width, height);
         }
         
@@ -33,7 +33,7 @@ namespace Horoscope
         {
             // Uses segment 7 of the same PrnAstroHeader template that the sub-header and title
             // read at indices 8 and 2.
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum);
             AddStretchedTitle(tmpPkt[7], left, right, top, bottom, width, height);
         }
         
@@ -41,25 +41,25 @@ namespace Horoscope
         {
             // Uses segment 7 of TevaAvakhadaOptNm. PrintAvakhadaTitle reads segment 5 of the same
             // template.
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum);
             AddStretchedTitle(tmpPkt[7], left, right, top, bottom, width, height);
         }
         
         private void PrintAstroSubHeader(double left, double right, double top, double bottom, double width, double height)
         {
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum);
             AddStretchedTitle(tmpPkt[8], left, right, top, bottom, width, height);
         }
 
         private void PrintAstroTitle(double left, double right, double top, double bottom, double width, double height)
         {
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum);
             AddStretchedTitle(tmpPkt[2], left, right, top, bottom, width, height);
         }
         
         private void PrintAvakhadaTitle(double left, double right, double top, double bottom, double width, double height)
         {
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum);
             AddStretchedTitle(tmpPkt[5], left, right, top, bottom, width, height);
         }
         
@@ -71,10 +71,10 @@ namespace Horoscope
         {
             double ml = left, mr = right, mb = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double cal_Ratio = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                cal_Ratio = MarginUnit;
+            amrt(width, height);
+            double cal_Ratio = alck;
+            if (alck > alcl)
+                cal_Ratio = alcl;
             SmallFontSize2 = (int)((akua + Padding) * cal_Ratio);
             // For chart types other than 0 and 11, the value font uses a base four points smaller.
             if ((ChartType != 0) && (ChartType != 11))
@@ -85,7 +85,7 @@ namespace Horoscope
             {
                 CellFontSize = (int)((akua + Padding) * cal_Ratio);
             }
-            double mx = ScaleHorizontal(ml), my = ScaleVertical(top);
+            double mx = amrx(ml), my = amry(top);
 
             Grid g_Rah_Ret_Sts = new Grid();
             g_Rah_Ret_Sts.RowDefinitions.Add(new RowDefinition());
@@ -94,7 +94,7 @@ namespace Horoscope
             Viewbox v_Rah_Ret_Sts = new Viewbox();
 
             g_Rah_Ret_Sts.Margin = new Thickness(mx, my, mr, mb);
-            g_Rah_Ret_Sts.Width = width * WidthScale;
+            g_Rah_Ret_Sts.Width = width * alci;
             g_Rah_Ret_Sts.Height = height * HeightScale;
             g_Rah_Ret_Sts.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -130,8 +130,8 @@ namespace Horoscope
 
             s_Rah_Retro_Status.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             TextBlock t_Rah_Retro_Status = new TextBlock();
-            t_Rah_Retro_Status.FontWeight = GetFontWeight(Fonts.TextStyle01);
-            t_Rah_Retro_Status.FontStyle = GetFontStyle(Fonts.TextStyle01);
+            t_Rah_Retro_Status.FontWeight = amsk(Fonts.TextStyle01);
+            t_Rah_Retro_Status.FontStyle = amsj(Fonts.TextStyle01);
             t_Rah_Retro_Status.HorizontalAlignment = HorizontalAlignment.Center;
             Run Rhu_Retorg_1 = new Run();
             Rhu_Retorg_1.FontFamily = Fonts.TextFamily01;
@@ -165,25 +165,25 @@ namespace Horoscope
         {
             double ml = left, mr = right, mb = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double cal_Ratio = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                cal_Ratio = MarginUnit;
+            amrt(width, height);
+            double cal_Ratio = alck;
+            if (alck > alcl)
+                cal_Ratio = alcl;
             SmallFontSize2 = (int)((akua + Padding) * cal_Ratio);
-            double mx = ScaleHorizontal(ml), my = ScaleVertical(top);
+            double mx = amrx(ml), my = amry(top);
             // The template must split into at least four segments, because indices 0 to 3 are
             // joined in pairs below.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnRetroCombustRahuStr"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnRetroCombustRahuStr"), ref akum);
 
             Grid gRetroRahu = new Grid();
-            gRetroRahu.Width = width * WidthScale;
+            gRetroRahu.Width = width * alci;
             gRetroRahu.Height = height * HeightScale;
 
             Grid g_RetroRahu = new Grid();
             g_RetroRahu.RowDefinitions.Add(new RowDefinition());
             g_RetroRahu.ColumnDefinitions.Add(new ColumnDefinition());
             g_RetroRahu.Margin = new Thickness(mx, my, mr, mb);
-            g_RetroRahu.Width = width * WidthScale;
+            g_RetroRahu.Width = width * alci;
             g_RetroRahu.Height = height * HeightScale;
             g_RetroRahu.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             g_RetroRahu.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -206,8 +206,8 @@ namespace Horoscope
                 TextBlock txtblck = new TextBlock();
                 txtblck.FontSize = SmallFontSize2;
                 txtblck.FontFamily = Fonts.TextFamily01;
-                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle01);
-                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle01);
+                txtblck.FontWeight = amsk(Fonts.TextStyle01);
+                txtblck.FontStyle = amsj(Fonts.TextStyle01);
                 txtblck.HorizontalAlignment = HorizontalAlignment.Center;
                 // Only the first two lines are vertically centred in their rows. The third keeps
                 // the default alignment.
@@ -234,12 +234,12 @@ namespace Horoscope
         {
             double ml = left, mr = right, mb = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double mx = ScaleHorizontal(ml), my = ScaleVertical(top);
-            double cal_Ratio = PaddingUnit;
+            amrt(width, height);
+            double mx = amrx(ml), my = amry(top);
+            double cal_Ratio = alck;
 
-            if (PaddingUnit > MarginUnit)
-                cal_Ratio = MarginUnit;
+            if (alck > alcl)
+                cal_Ratio = alcl;
 
             // The casts to int truncate. For example, (10 + 2) * 0.9 = 10.8 gives font size 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * cal_Ratio);
@@ -253,26 +253,26 @@ namespace Horoscope
             // segment separator and then split again. This makes HeaderTexts[0] the table title
             // and HeaderTexts[1..3] the three column headings, so the combined text must yield at
             // least four segments.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[3], GlobalState.SegmentSeparator, LanguageResources.GetString("tBhavaChalitDegree")), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[3], GlobalState.SegmentSeparator, akum.GetString("tBhavaChalitDegree")), ref akum);
             Grid gBChalit = new Grid();
 
-            gBChalit.Width = width * WidthScale;
+            gBChalit.Width = width * alci;
             gBChalit.Height = height * HeightScale;
 
             ColumnDefinition col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(50 * PaddingUnit);
+            col_Httl.Width = new GridLength(50 * alck);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(70 * PaddingUnit);
+            col_Httl.Width = new GridLength(70 * alck);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(65 * PaddingUnit);
+            col_Httl.Width = new GridLength(65 * alck);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(70 * PaddingUnit);
+            col_Httl.Width = new GridLength(70 * alck);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(65 * PaddingUnit);
+            col_Httl.Width = new GridLength(65 * alck);
             gBChalit.ColumnDefinitions.Add(col_Httl);
 
             TextBlock txtblck;
@@ -290,7 +290,7 @@ namespace Horoscope
             v_BChalit.Stretch = Stretch.Fill;
             g_BChalit.Margin = new Thickness(mx, my, mr, mb);
 
-            g_BChalit.Width = width * WidthScale;
+            g_BChalit.Width = width * alci;
             g_BChalit.Height = height * HeightScale;
             g_BChalit.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -313,8 +313,8 @@ namespace Horoscope
             txtblck = new TextBlock();
             txtblck.FontSize = TitleFontSize2;
             txtblck.FontFamily = Fonts.TextFamily06;
-            txtblck.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            txtblck.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            txtblck.FontWeight = amsk(Fonts.TextStyle06);
+            txtblck.FontStyle = amsj(Fonts.TextStyle06);
             txtblck.HorizontalAlignment = HorizontalAlignment.Center;
             txtblck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txtblck.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -338,8 +338,8 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = HeaderFontSize;
                 txtblck.FontFamily = Fonts.TextFamily08;
-                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                txtblck.FontWeight = amsk(Fonts.TextStyle08);
+                txtblck.FontStyle = amsj(Fonts.TextStyle08);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, i);
@@ -363,8 +363,8 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = CellFontSize;
                 txtblck.FontFamily = Fonts.TextFamily25;
-                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtblck.FontWeight = amsk(Fonts.TextStyle05);
+                txtblck.FontStyle = amsj(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 0);
@@ -378,15 +378,15 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = SmallFontSize2;
                 txtblck.FontFamily = Fonts.TextFamily05;
-                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtblck.FontWeight = amsk(Fonts.TextStyle05);
+                txtblck.FontStyle = amsj(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 1);
                 txtblck.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 txtblck.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtblck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txtblck.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtblck.Margin = new Thickness(0, 0, albe, 0);
                 // HouseNum[i] is used as an index into akpr, so each value must be a valid index
                 // into that array.
                 txtblck.Text = akpr[(HouseNum[i])];
@@ -399,30 +399,30 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = CellFontSize;
                 txtblck.FontFamily = Fonts.TextFamily25;
-                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtblck.FontWeight = amsk(Fonts.TextStyle05);
+                txtblck.FontStyle = amsj(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 2);
                 txtblck.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 txtblck.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtblck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txtblck.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtblck.Margin = new Thickness(0, 0, albe, 0);
                 txtblck.Text = s_deg;
                 gBChalit.Children.Add(txtblck);
                 // Bhava Cusps Sign
                 txtblck = new TextBlock();
                 txtblck.FontSize = SmallFontSize2;
                 txtblck.FontFamily = Fonts.TextFamily05;
-                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtblck.FontWeight = amsk(Fonts.TextStyle05);
+                txtblck.FontStyle = amsj(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 3);
                 txtblck.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 txtblck.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtblck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txtblck.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtblck.Margin = new Thickness(0, 0, albe, 0);
 
                 // ChalitSign[i] indexes akpr in the same way and must stay within its bounds.
                 txtblck.Text = akpr[(ChalitSign[i])];
@@ -434,27 +434,27 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = CellFontSize;
                 txtblck.FontFamily = Fonts.TextFamily25;
-                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtblck.FontWeight = amsk(Fonts.TextStyle05);
+                txtblck.FontStyle = amsj(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 4);
                 txtblck.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 txtblck.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtblck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txtblck.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtblck.Margin = new Thickness(0, 0, albe, 0);
                 txtblck.Text = s_deg;
                 gBChalit.Children.Add(txtblck);
             }
 
             // The border and rule lines are drawn only when albc is set. Otherwise the bare grid
             // goes straight into the Viewbox.
-            if (BordersEnabled)
+            if (albc)
             {
                 Border bor_chalit_grid = new Border();
                 bor_chalit_grid.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 bor_chalit_grid.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bor_chalit_grid.CornerRadius = new CornerRadius(BorderRadius);
+                bor_chalit_grid.CornerRadius = new CornerRadius(albg);
                 int cnt_of_col = 4;
                 // rownum + 1 is the total row count, 15 after the loop, so the vertical rules
                 // reach the last house row.

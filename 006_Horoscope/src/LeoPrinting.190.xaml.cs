@@ -298,7 +298,7 @@ namespace Horoscope
 				countY++;
 				PdPt1Dt = new TextBlock();
 				PdPt1Dt.FontSize = CellFontSize; PdPt1Dt.FontFamily = Fonts.Gaamaa;
-				PdPt1Dt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				PdPt1Dt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
 				Grid.SetRow(PdPt1Dt, countY); Grid.SetColumn(PdPt1Dt, 0);
 				PdPt1Dt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				PdPt1Dt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -364,12 +364,12 @@ namespace Horoscope
 						run = new Run();
 						run.FontFamily = Fonts.Gaamaa; run.Text = pTime[0] + " ";
 						run.FontSize = CellFontSize;
-						run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+						run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 						PdPt2T.Inlines.Add(run);
 						
 						run = new Run();
 						run.FontFamily = Fonts.Robotic; run.Text = LookupMonthName(pTime[1]);
-						run.FontSize = SmallFontSize2; run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+						run.FontSize = SmallFontSize2; run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 						PdPt2T.Inlines.Add(run);
 						
 						Grid.SetColumn(PdPt2T, j1); Grid.SetRow(PdPt2T, countY);
@@ -389,7 +389,7 @@ namespace Horoscope
                         Run run = new Run();
                         run.FontFamily = Fonts.Gaamaa; run.Text = "----";
                         run.FontSize = CellFontSize;
-                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                         PdPt2T.Inlines.Add(run);
                         
                         Grid.SetColumn(PdPt2T, j1); Grid.SetRow(PdPt2T, countY);
@@ -440,12 +440,12 @@ namespace Horoscope
                             run = new Run();
                             run.FontFamily = Fonts.Gaamaa; run.Text = pTime[0] + " ";
                             run.FontSize = CellFontSize; 
-                            run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                             PdPt2T.Inlines.Add(run);
                             
                             run = new Run();
                             run.FontFamily = Fonts.Robotic; run.Text = LookupMonthName(pTime[1]);
-                            run.FontSize = SmallFontSize2; run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run.FontSize = SmallFontSize2; run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                             PdPt2T.Inlines.Add(run);
                             
                             Grid.SetColumn(PdPt2T, j1); Grid.SetRow(PdPt2T, countY);
@@ -472,12 +472,12 @@ namespace Horoscope
                             run.FontFamily = Fonts.Gaamaa; run.Text = pTime[0];
                             
                             run.FontSize = CellFontSize;
-                            run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                             PdPt2T.Inlines.Add(run);
                             
                             run = new Run();
                             run.FontFamily = Fonts.Robotic; run.Text = LookupMonthName(pTime[1]);
-                            run.FontSize = SmallFontSize2; run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            run.FontSize = SmallFontSize2; run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                             PdPt2T.Inlines.Add(run);
                             
 							resultString = dBResult.Rows[0][sDate].ToString();
@@ -499,16 +499,16 @@ namespace Horoscope
 							PdPt1Dt.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 							PdPt1Dt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 							PdPt1Dt.Margin = new Thickness(1, 0, 1, 0);
-							PdPt1Dt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08); 
+							PdPt1Dt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor); 
 							
 							run = new Run();
 							run.FontFamily = Fonts.Gaamaa; run.Text = "/" + pTime[0];
-							run.FontSize = CellFontSize; run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							run.FontSize = CellFontSize; run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							PdPt2T.Inlines.Add(run);
 
 							run = new Run();
 							run.FontFamily = Fonts.Robotic; run.Text = LookupMonthName(pTime[1]);
-							run.FontSize = SmallFontSize2; run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							run.FontSize = SmallFontSize2; run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							PdPt2T.Inlines.Add(run);
 							
 							pSrhv.Child = PdPt2T;
@@ -536,7 +536,7 @@ namespace Horoscope
 					Run run = new Run();
 					run.FontFamily = Fonts.Gaamaa; run.Text = "----";
 					run.FontSize = CellFontSize; 
-					run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					run.Foreground =  new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 					PdPt2T.Inlines.Add(run);
 					
 					Grid.SetColumn(PdPt2T, j); Grid.SetRow(PdPt2T, countY);
@@ -549,7 +549,7 @@ namespace Horoscope
 			// Rule under the coordinate row (2); the next one goes under the header row (3).
 			border.BorderThickness = new Thickness(0, 0, 0, 1);
 			border.CornerRadius = new CornerRadius(oRdus);
-			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 			Grid.SetRow(border, 2);  Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 14);
@@ -558,7 +558,7 @@ namespace Horoscope
 			border = new Border();
 			border.BorderThickness = new Thickness(0, 0, 0, 1);
 			border.CornerRadius = new CornerRadius(oRdus);
-			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 			Grid.SetRow(border, 3);  Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 14);
@@ -571,7 +571,7 @@ namespace Horoscope
 				border = new Border();
 				border.BorderThickness = new Thickness(0, 0, 0, .5);
 				border.CornerRadius = new CornerRadius(oRdus);
-				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.GridLineColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 				Grid.SetRow(border, j * 5 + 4);  Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 14);
@@ -586,7 +586,7 @@ namespace Horoscope
 			{
 				border = new Border();
 				border.BorderThickness = new Thickness(.5, 0, 0, 0);
-				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 				Grid.SetRow(border, 3); Grid.SetColumn(border, ColArray[j]); Grid.SetRowSpan(border, countY);
@@ -599,7 +599,7 @@ namespace Horoscope
 			{
 				border = new Border();
 				border.BorderThickness = new Thickness(1, 0, 0, 0);
-				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
@@ -608,7 +608,7 @@ namespace Horoscope
 				
 				border = new Border();
 				border.BorderThickness = new Thickness(1, 0, 0, 0);
-				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 				Grid.SetRow(border, 3); Grid.SetColumn(border, 0); Grid.SetRowSpan(border, countY + 1);
@@ -617,7 +617,7 @@ namespace Horoscope
 				border = new Border();
 				border.BorderThickness = new Thickness(0, 0, 0, 1);
 				border.CornerRadius = new CornerRadius(oRdus);
-				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 				Grid.SetRow(border, countY); Grid.SetColumn(border, 0); Grid.SetColumnSpan(border, 14);
@@ -628,7 +628,7 @@ namespace Horoscope
 			if (BlnGridLine)
 			{
 				rBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-				rBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				rBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				rBorder.CornerRadius = new CornerRadius(oRdus);
 			}
 

@@ -54,22 +54,22 @@ namespace Horoscope
             // With Day fixed at 1, this equals the number of days in the month. For example, a
             // 31-day month gives 31 - 1 + 1 = 31 rows.
             int daysdelt = daysg - CurDt_Ascend_Panchanga1.Day + 1;
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1] };
             string strOut;
             // DBMonthNm is indexed from zero, so January (Month 1) maps to entry 0.
-            strOut = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources)[1].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[CurDt_Ascend_Panchanga1.Month - 1] + separatorText + "   " + CurDt_Ascend_Panchanga1.Year;
+            strOut = GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum)[1].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[CurDt_Ascend_Panchanga1.Month - 1] + separatorText + "   " + CurDt_Ascend_Panchanga1.Year;
             b.Append(strOut + "\r\n");
             // dbmoonas is an output of CallAscEndingReport, so that call has to run before this
             // line formats it.
             mn1.FormatHourMinuteSecondRound(dbmoonas, out strOut);
-            strOut = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources)[14].Trim() + " " + akth + " " + strOut;
+            strOut = GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum)[14].Trim() + " " + akth + " " + strOut;
             b.Append(strOut + "\r\n");
-            strOut = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " " + akth + " " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
-                   + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
-                   "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " " + akth + " " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
-                   + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
-                   "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " " + akth + " " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
-                   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
+            strOut = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + " " + akth + " " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
+                   + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
+                   "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + " " + akth + " " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
+                   + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
+                   "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + " " + akth + " " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
+                   + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
             b.Append(strOut + "\r\n\r\n");
             // Two tabs follow the date heading because every data row has two cells before the
             // sign times: the date and the weekday. The second heading lines up over the first
@@ -162,42 +162,42 @@ namespace Horoscope
             // The order of these headings is the order in which the row cells are written below.
             // Adding or moving a column means changing both places together.
             Latitudes = new string[15] {
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0],						/*! (1), Astro Graphics !*/
-		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1],					/*! (2), Sunrise  !*/
-		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[2],					/*! (3), Sunset  !*/
-		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[3],					/*! (4), Noon  !*/
+            GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0],						/*! (1), Astro Graphics !*/
+		    GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1],					/*! (2), Sunrise  !*/
+		    GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[2],					/*! (3), Sunset  !*/
+		    GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[3],					/*! (4), Noon  !*/
 
 		   /*! (5), Nakshatra nada prEndovati  !*/
-		   GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[3],
+		   GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[3],
 		    /*! (6), Nak nadi ghatika   !*/
-		  GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1],
+		  GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[1],
 		    /*! (7), Ending  !*/
-		     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
+		     GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
 		    /*! (8), Saka   !*/
-		     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[7] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0],
+		     GlobalState.ExpandTemplateSegments(akum.GetString("AstroCalendarTypeNm"), ref akum)[7] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("Saka"), ref akum)[0],
 		    /*! (9), Maha  !*/
-		     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0],
+		     GlobalState.ExpandTemplateSegments(akum.GetString("Mah"), ref akum)[0],
 		    /*! (10), Vikrama   !*/
-		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[6] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0],
+		    GlobalState.ExpandTemplateSegments(akum.GetString("AstroCalendarTypeNm"), ref akum)[6] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0],
 		    /*! (11), Saka   !*/
-		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0],
+		    GlobalState.ExpandTemplateSegments(akum.GetString("Saka"), ref akum)[0],
 		    /*! (12), Maha   !*/
-		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0],
+		    GlobalState.ExpandTemplateSegments(akum.GetString("Mah"), ref akum)[0],
 		    /*! (13), Ayanam   !*/
-		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[2],
+		    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[2],
 		     /*! (14), Rtuhu / Season  !*/
-		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[3],
+		    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[3],
 		   /*! (15), Maasam   !*/
-		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[4]};
+		    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[4]};
             string strOut;
-            strOut = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[7].Trim() + "- " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[CurDt_Ascend_Panchanga1.Month - 1] + ",   " + CurDt_Ascend_Panchanga1.Year;
+            strOut = GlobalState.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[7].Trim() + "- " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[CurDt_Ascend_Panchanga1.Month - 1] + ",   " + CurDt_Ascend_Panchanga1.Year;
             b.Append(strOut + "\r\n");
-            strOut = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
-              + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
-              "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
-              + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
-              "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
-              + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
+            strOut = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
+              + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
+              "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
+              + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
+              "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
+              + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
             b.Append(strOut + "\r\n\r\n");
             // Headings are separated by single tabs. Rows below sometimes write a double tab,
             // which leaves an empty cell after the era-year column.
@@ -381,71 +381,71 @@ namespace Horoscope
 
             string strName;
             Latitudes = new string[27] {
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0],			/*! (1), Astro Graphics !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1],		/*! (2), Sunrise  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[2],		/*! (3), Sunset  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[3],		/*! (4), NOON  !*/
+            GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0],			/*! (1), Astro Graphics !*/
+			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1],		/*! (2), Sunrise  !*/
+			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[2],		/*! (3), Sunset  !*/
+			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[3],		/*! (4), NOON  !*/
 
 			/*! (5), NakNada   !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[8],
+			GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[8],
 			/*! (6), nadi   !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[3],
+			GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[3],
 			/*! (7), Ngatiaka   !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1],
+			GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[1],
 			 /*! (8), Ending  !*/
-			 GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
+			 GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
 			  /*! (9), Nakshatra Day   !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangNakshatra"), ref LanguageResources)[3],
+			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangNakshatra"), ref akum)[3],
 			 /*! (10), Ending  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
+			GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
 			 /*! (11), Day Lord  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[5],
+			GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[5],
 			 /*! (12), Ending  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
+			GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
 			 /*! (13), Moon Rasi  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[6],
+			GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[6],
 			 /*! (14), Ending  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
+			GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
 			 /*! (15), Aarambam  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
+			GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
 
 			/*! (16), Vedanta Navari  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[9],
+			GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[9],
 			/*! (17), Moon Rise  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[2],
+			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangMoonRise"), ref akum)[2],
 			/*! (18), Moon Set  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[3],
+			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangMoonRise"), ref akum)[3],
 
 			 /*! (19), Shaka   !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[7] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0],
+			GlobalState.ExpandTemplateSegments(akum.GetString("AstroCalendarTypeNm"), ref akum)[7] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0],
 			/*! (20), Saka   !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0],
+			GlobalState.ExpandTemplateSegments(akum.GetString("Saka"), ref akum)[0],
 			/*! (21), Maha   !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0],
+			GlobalState.ExpandTemplateSegments(akum.GetString("Mah"), ref akum)[0],
 
 			 /*! (22), Vikrama   !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[6]  + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0],
+			GlobalState.ExpandTemplateSegments(akum.GetString("AstroCalendarTypeNm"), ref akum)[6]  + " " + GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0],
 			/*! (23), Saka   !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0],
+			GlobalState.ExpandTemplateSegments(akum.GetString("Saka"), ref akum)[0],
 			/*! (24), Maha  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0],
+			GlobalState.ExpandTemplateSegments(akum.GetString("Mah"), ref akum)[0],
 
 			      /*! (25), Ayanam  !*/
-			    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[2],
+			    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[2],
 			     /*! (26), Rutuhu  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[3],
+			GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[3],
 				 /*! (27), Maasam  !*/
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[4]};
+			GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[4]};
 
-            strName = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[7].Trim() + "- " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[CurDt_Ascend_Panchanga2.Month - 1] + ",   " + CurDt_Ascend_Panchanga2.Year;
+            strName = GlobalState.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[7].Trim() + "- " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[CurDt_Ascend_Panchanga2.Month - 1] + ",   " + CurDt_Ascend_Panchanga2.Year;
 
             b.Append(strName + "\r\n");
-            strName = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
-                  + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
-                  "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
-                  + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
-                  "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
-                  + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
+            strName = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
+                  + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
+                  "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
+                  + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
+                  "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
+                  + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
             b.Append(strName + "\r\n\r\n");
             for (byte bloop = 0; bloop < Latitudes.Length; bloop++)
             {

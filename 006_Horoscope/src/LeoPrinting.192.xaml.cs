@@ -34,8 +34,8 @@ namespace Horoscope
             System.Data.DataRow[] subCategoryRows = subCategoryTable.Select(("SubIndex=" + this.subIndex));
             string subCategory = subCategoryRows[0]["SubCategory"].ToString();
             b.Append((subCategory + "\r\n\r\n"));
-            string[] pakshaNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TablesPakshaNm"), ref this.LanguageResources);
-            string[] tithiNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PanchKaranTithiNm3"), ref this.LanguageResources);
+            string[] pakshaNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("TablesPakshaNm"), ref this.akum);
+            string[] tithiNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("PanchKaranTithiNm3"), ref this.akum);
             // Only the pairs (1,4) and (20,1) skip this block and fall through to the score layout
             // after it.
             if (((this.CategoryIndex != 1) || (this.subIndex != 4)))
@@ -45,20 +45,20 @@ namespace Horoscope
                     // Fourteen headings: ten go on the first header line and the last four (10 to
                     // 13) on the second, which is why the loop below stops at Length - 4.
                     this.Latitudes = new string[] {
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Date"), ref this.LanguageResources)[0],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Day1"), ref this.LanguageResources)[0],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[8],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Tithi"), ref this.LanguageResources)[0],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[7],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[5],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[0],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[10],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[1],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[2],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[9],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[10],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[3],
-                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tHouseSignificators"), ref this.LanguageResources)[0]};
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("Date"), ref this.akum)[0],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("Day1"), ref this.akum)[0],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[8],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("Tithi"), ref this.akum)[0],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[7],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("tPlanetDegree"), ref this.akum)[5],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[0],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[10],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroPlanetNm3"), ref this.akum)[1],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroPlanetNm3"), ref this.akum)[2],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[9],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[10],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("tPlanetDegree"), ref this.akum)[3],
+                            GlobalState.ExpandTemplateSegments(this.akum.GetString("tHouseSignificators"), ref this.akum)[0]};
                     byte dateRow = 0;
                     for (byte column = 0; (column < (this.Latitudes.Length - 4)); column = ((byte)(column + 1)))
                     {
@@ -200,21 +200,21 @@ namespace Horoscope
             // index 10, so the second-line headings move to 11 through 14 while the first line
             // still takes Length - 4 of them.
             this.Latitudes = new string[] {
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Date"), ref this.LanguageResources)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Day1"), ref this.LanguageResources)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[8],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Tithi"), ref this.LanguageResources)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[7],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[5],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[0],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[10],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[1],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[2],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("MuOptionStr1"), ref this.LanguageResources)[30],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[9],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[10],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[3],
-                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tHouseSignificators"), ref this.LanguageResources)[0]};
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("Date"), ref this.akum)[0],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("Day1"), ref this.akum)[0],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[8],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("Tithi"), ref this.akum)[0],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[7],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("tPlanetDegree"), ref this.akum)[5],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[0],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[10],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroPlanetNm3"), ref this.akum)[1],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroPlanetNm3"), ref this.akum)[2],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("MuOptionStr1"), ref this.akum)[30],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[9],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[10],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("tPlanetDegree"), ref this.akum)[3],
+                    GlobalState.ExpandTemplateSegments(this.akum.GetString("tHouseSignificators"), ref this.akum)[0]};
             byte rowIndex = 0;
             for (byte headerIndex = 0; (headerIndex < (this.Latitudes.Length - 4)); headerIndex = ((byte)(headerIndex + 1)))
             {

@@ -600,15 +600,15 @@ namespace Horoscope
 		private void RenderPredictionBlock(double left, double right, double top, double bottom, double width, double height, string template)
 		{
 			BaseOffset = 0;
-			ComputeScale(width, height);
-			double scale = PaddingUnit;
+			amrt(width, height);
+			double scale = alck;
 			// Uses the smaller of the two scale factors so the block fits both directions.
-			if (PaddingUnit > MarginUnit)
+			if (alck > alcl)
 			{
-				scale = MarginUnit;
+				scale = alcl;
 			}
-			double offsetX = ScaleHorizontal(left);
-			double offsetY = ScaleVertical(top);
+			double offsetX = amrx(left);
+			double offsetY = amry(top);
 			string blockSeparator = "*#*";
 			string[] array = template.Split(new string[1] { blockSeparator }, StringSplitOptions.None);
 			// The shared prediction text is reset first, so a short template renders an empty
@@ -713,13 +713,13 @@ namespace Horoscope
 			TitleFontSize2 = (int)((double)(akue + extraSize) * scale);
 			FontFamily font = new FontFamily(fontName);
 			StackPanel stackPanel = new StackPanel();
-			stackPanel.Width = width * WidthScale;
+			stackPanel.Width = width * alci;
 			stackPanel.Height = height * HeightScale;
 			stackPanel.Margin = new Thickness(offsetX, offsetY, right, bottom);
 			Viewbox viewbox = new Viewbox();
 			viewbox.Stretch = Stretch.Uniform;
 			StackPanel innerPanel = new StackPanel();
-			innerPanel.Width = width * WidthScale;
+			innerPanel.Width = width * alci;
 			innerPanel.Height = height * HeightScale;
 			innerPanel.HorizontalAlignment = HorizontalAlignment.Center;
 			TextBlock textBlock = new TextBlock();
@@ -738,7 +738,7 @@ namespace Horoscope
 				run.FontFamily = font;
 				run.FontWeight = fontWeight;
 				run.FontStyle = fontStyle;
-				wordText = ReplacePredictionYear(words[i], width * PaddingUnit, Fonts.TextFamily09, left, top, width, height);
+				wordText = ReplacePredictionYear(words[i], width * alck, Fonts.TextFamily09, left, top, width, height);
 				run.Text = wordText + " ";
 				textBlock.Inlines.Add(run);
 			}

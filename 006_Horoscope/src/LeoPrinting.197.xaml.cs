@@ -24,7 +24,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 		{
 			double marginLeft = left;
 			this.BaseOffset = 0;
-			this.ComputeScale(width, height);
+			this.ApplyPageScale(width, height);
 			double scale = this.paddingUnit;
 			this.SetLeftMargin(marginLeft);
 			this.SetTopMargin(top);
@@ -573,7 +573,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											// SelectResourceByLanguage then switches back before
 											// layout continues.
 											DallaRa.GlobalFunction.TableLangName = GlobalState.IntToLanguageName((int)language);
-											this.LanguageResources = GlobalState.GetCurrentResourceManager();
+											this.languageResources = GlobalState.GetCurrentResourceManager();
 											this.LoadResourceStrings();
 											if (text.Contains("<Planet"))
 											{

@@ -575,23 +575,23 @@ namespace Horoscope
             BaseOffset = 0;
 
             // This sets ScaleX and ScaleY, which every size below depends on.
-            ComputeScale(dblWidth, dblHeight);
+            GetStringWidthHeight(dblWidth, dblHeight);
 
-            double _xx = PaddingUnit;
+            double _xx = ScaleX;
 
             // The smaller of the two scales is used, so the fonts fit both directions without
             // stretching.
-            if (_xx > MarginUnit)
+            if (_xx > ScaleY)
             {
-                _xx = MarginUnit;
+                _xx = ScaleY;
             }
 
             SmallFontSize2 = (int)(BaseSize * _xx);
             TitleFontSize = (int)((HeaderFontBase + Padding) * _xx);
             TitleFontSize2 = (int)((SubHeaderFontBase + Padding) * _xx);
 
-            double intdblX = ScaleHorizontal(dblX);
-            double intdblY = ScaleVertical(dblY);
+            double intdblX = AddCmToXPath(dblX);
+            double intdblY = AddCmToYPath(dblY);
 
             StackPanel sp = new StackPanel();
             sp.Width = dblWidth * WidthScale;
@@ -609,8 +609,8 @@ namespace Horoscope
             bdr2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             // The inner border is inset by 10 scaled units on each axis, which gives the
             // double-line frame.
-            bdr2.Width = (dblWidth * WidthScale) - 10 * PaddingUnit;
-            bdr2.Height = (dblHeight * HeightScale) - 10 * MarginUnit;
+            bdr2.Width = (dblWidth * WidthScale) - 10 * ScaleX;
+            bdr2.Height = (dblHeight * HeightScale) - 10 * ScaleY;
 
             bdr.Child = bdr2;
 
@@ -625,8 +625,8 @@ namespace Horoscope
 
             Grid grd = new Grid();
             // The grid matches the inner border so the rows fill it exactly.
-            grd.Width = (dblWidth * WidthScale) - 10 * (PaddingUnit);
-            grd.Height = (dblHeight * HeightScale) - 10 * (MarginUnit);
+            grd.Width = (dblWidth * WidthScale) - 10 * (ScaleX);
+            grd.Height = (dblHeight * HeightScale) - 10 * (ScaleY);
             grd.ColumnDefinitions.Add(new ColumnDefinition()); // column 0
             grd.RowDefinitions.Add(new RowDefinition()); //title
             grd.RowDefinitions.Add(new RowDefinition()); //name

@@ -46,7 +46,7 @@ namespace Horoscope
 			header.FontWeight = FontWeights.Bold;
 			header.HorizontalAlignment = HorizontalAlignment.Center;
 			header.Margin = new Thickness(0.0, 0.0, 0.0, 20.0);
-			header.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthPredictionHead"), ref LanguageResources)[0];
+			header.Text = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnBirthPredictionHead"), ref LanguageStrings)[0];
 			header.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
 			header.TextAlignment = TextAlignment.Justify;
 			headerPanel.Children.Add(header);

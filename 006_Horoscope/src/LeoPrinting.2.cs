@@ -34,14 +34,14 @@ namespace Horoscope
             string sql8 = "Select * from [PageDesign_SetUpMaster] where PaperName='" + EscapeSqlLiteral(b) + "' and PageType='" + EscapeSqlLiteral(e) + "'";
             DataTable selDT8 = new DataTable();
             selDT8 = DallaRa.DBModule.GetDataTable(sql8, "LeoMaster", true);
-            WorkingSet = null;
+            akus = null;
             // Slot 1 of GlobalState becomes the active set while the astronomy data is set up.
             // Right after that, ActiveSet is cleared again, and PrintElement picks a set for each
             // element.
             GlobalState.SelectSet(1);
-            WorkingSet = GlobalState.CurrentSet;
+            akus = GlobalState.CurrentSet;
             DallaRa.GlobalFunction.ActiveSet = null;
-            DallaRa.GlobalFunction.ActiveSet = WorkingSet;
+            DallaRa.GlobalFunction.ActiveSet = akus;
 
             // The flag is forced false here, so the astronomy setup below always runs.
             DallaRa.GlobalFunction.ActiveSet.PlanetDegreeCalcFlag = false;
@@ -277,7 +277,7 @@ namespace Horoscope
                 else
                 {
                     DallaRa.GlobalFunction.ActiveSet = null;
-                    DallaRa.GlobalFunction.ActiveSet = WorkingSet;
+                    DallaRa.GlobalFunction.ActiveSet = akus;
                 }
                 // Every routine gets x, 0, y, 0, width and height, in that order. An unknown name
                 // draws nothing.

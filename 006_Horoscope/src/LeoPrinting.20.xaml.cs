@@ -17,16 +17,16 @@ namespace Horoscope
 			double marginRight = right;
 			double marginBottom = bottom;
 			this.BaseOffset = 0;
-			this.ComputeScale(width, height);
-			double scaledLeft = this.ScaleHorizontal(marginLeft);
-			double scaledTop = this.ScaleVertical(top);
-			double fontScale = this.PaddingUnit;
+			this.SetLayoutArea(width, height);
+			double scaledLeft = this.ScaleLeft(marginLeft);
+			double scaledTop = this.ScaleTop(top);
+			double fontScale = this.ColumnScale;
 			// Column widths scale with ColumnScale without limit, but fonts stop growing at
 			// MaxFontScale. Sizes truncate to int: base 10, Padding 2 and scale 1.25 give 15;
 			// scale 1.3 gives 15.6, which is stored as 15.
-			if (this.PaddingUnit > this.MarginUnit)
+			if (this.ColumnScale > this.MaxFontScale)
 			{
-				fontScale = this.MarginUnit;
+				fontScale = this.MaxFontScale;
 			}
 			// All five sizes live on shared fields and are recomputed here before any cell reads
 			// them, so sizes left by another builder do not carry over.
@@ -44,19 +44,19 @@ namespace Horoscope
 			table.Width = width * this.WidthScale;
 			table.Height = height * this.HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new GridLength(40.0 * this.PaddingUnit);
+			column.Width = new GridLength(40.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(70.0 * this.PaddingUnit);
+			column.Width = new GridLength(70.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(70.0 * this.PaddingUnit);
+			column.Width = new GridLength(70.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(70.0 * this.PaddingUnit);
+			column.Width = new GridLength(70.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(70.0 * this.PaddingUnit);
+			column.Width = new GridLength(70.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			// row starts at -1 and is incremented as each row definition is added, so it always
 			// names the last row. It is 0 for the header and 12 after the houses, and row + 1 is
@@ -236,13 +236,13 @@ namespace Horoscope
 			double marginRight = right;
 			double marginBottom = bottom;
 			this.BaseOffset = 0;
-			this.ComputeScale(width, height);
-			double scaledLeft = this.ScaleHorizontal(marginLeft);
-			double scaledTop = this.ScaleVertical(top);
-			double fontScale = this.PaddingUnit;
-			if (this.PaddingUnit > this.MarginUnit)
+			this.SetLayoutArea(width, height);
+			double scaledLeft = this.ScaleLeft(marginLeft);
+			double scaledTop = this.ScaleTop(top);
+			double fontScale = this.ColumnScale;
+			if (this.ColumnScale > this.MaxFontScale)
 			{
-				fontScale = this.MarginUnit;
+				fontScale = this.MaxFontScale;
 			}
 			this.SmallFontSize2 = (int)(((double)this.BaseSize + (double)this.Padding) * fontScale);
 			this.HeaderFontSize = (int)(((double)this.HeaderFontBase + (double)this.Padding) * fontScale);
@@ -260,37 +260,37 @@ namespace Horoscope
 			table.Width = width * this.WidthScale;
 			table.Height = height * this.HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new GridLength(50.0 * this.PaddingUnit);
+			column.Width = new GridLength(50.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(40.0 * this.PaddingUnit);
+			column.Width = new GridLength(40.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(65.0 * this.PaddingUnit);
+			column.Width = new GridLength(65.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(35.0 * this.PaddingUnit);
+			column.Width = new GridLength(35.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(35.0 * this.PaddingUnit);
+			column.Width = new GridLength(35.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(35.0 * this.PaddingUnit);
+			column.Width = new GridLength(35.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(40.0 * this.PaddingUnit);
+			column.Width = new GridLength(40.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(65.0 * this.PaddingUnit);
+			column.Width = new GridLength(65.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(35.0 * this.PaddingUnit);
+			column.Width = new GridLength(35.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(35.0 * this.PaddingUnit);
+			column.Width = new GridLength(35.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(35.0 * this.PaddingUnit);
+			column.Width = new GridLength(35.0 * this.ColumnScale);
 			table.ColumnDefinitions.Add(column);
 			// The same counter applies here. Rows 0 and 1 hold the title, row 2 holds the column
 			// headers and rows 3 to 14 hold the houses, ending with row = 14.

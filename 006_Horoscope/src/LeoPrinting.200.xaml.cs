@@ -33,8 +33,8 @@ namespace Horoscope
             // The scale factor is capped at MaxFontScale. For example, with paddingUnit 1.8 and a
             // cap of 1.5, the fonts use 1.5.
             double dFontFactor = paddingUnit;
-            if (paddingUnit > MarginUnit)
-                dFontFactor = MarginUnit;
+            if (paddingUnit > MaxFontScale)
+                dFontFactor = MaxFontScale;
 
             // These font sizes are shared fields, so drawing a line also resets them for later
             // text. The int cast truncates, so a base of 10 at factor 1.25 gives 12, not 12.5.
@@ -111,8 +111,8 @@ namespace Horoscope
             // The factor is capped at MaxFontScale, and the font fields are recomputed just as for
             // the horizontal line.
             double dFontFactor = paddingUnit;
-            if (paddingUnit > MarginUnit)
-                dFontFactor = MarginUnit;
+            if (paddingUnit > MaxFontScale)
+                dFontFactor = MaxFontScale;
 
             SmallFontSize2 = (int)(BaseSize * dFontFactor);
             TitleFontSize = (int)((HeaderFontBase + Padding) * dFontFactor);
@@ -213,7 +213,7 @@ namespace Horoscope
             // still comes from WieVielPasstRein.
             predictionBlock.TextAlignment = TextAlignment.Justify;
             predictionBlock.FontWeight = DeinFontBoldsellen(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontStyle = DeinFontItalic(Fonts.TextStyle11);
 
             // The reading kinds are walked in a fixed order: kinds 1 to 5 give one reading each,
             // kinds 6 to 10 give up to twelve readings each, and kinds 11 to 15 give one reading

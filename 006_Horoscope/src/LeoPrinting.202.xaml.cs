@@ -45,16 +45,16 @@ namespace Horoscope
 			bottomEdge = bottom;
 
             BaseOffset = 0;
-			ComputeScale(widthScale, heightScale);
+			amrt(widthScale, heightScale);
 
-			marginLeft = ScaleHorizontal(leftEdge);
-			marginTop = ScaleVertical(top);
+			marginLeft = amrx(leftEdge);
+			marginTop = amry(top);
 
 			// Takes the smaller of the two scale factors so text and columns grow evenly and never
 			// overflow the tighter axis.
-			scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				scale = MarginUnit;
+			scale = alck;
+			if (alck > alcl)
+				scale = alcl;
 
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
@@ -80,22 +80,22 @@ namespace Horoscope
 				// sees no active set in between.
 				DallaRa.GlobalFunction.ActiveSet = null;
 				GlobalState.SelectSet(rc);
-				WorkingSet = null;
+				akus = null;
 				// This new SetClass is replaced at once by CurrentSet, so akus and ActiveSet end
 				// up as the same object as GlobalState.CurrentSet.
-				WorkingSet = new DallaRa.SetClass();
-				WorkingSet = GlobalState.CurrentSet;
-				DallaRa.GlobalFunction.ActiveSet = WorkingSet;
+				akus = new DallaRa.SetClass();
+				akus = GlobalState.CurrentSet;
+				DallaRa.GlobalFunction.ActiveSet = akus;
 				// Degree data is computed only once per set. After SetAstroData runs, InitReq is
 				// cleared so later passes skip the recalculation.
-				if (!WorkingSet.PlanetDegreeCalcFlag)
+				if (!akus.PlanetDegreeCalcFlag)
 				{
 					if (Astronomy == null)
 					{
 						Astronomy = new DallaRa.Astronomy();
 					}
 					Astronomy.SetAstroData();
-					WorkingSet.InitReq = false;
+					akus.InitReq = false;
 				}
 			}
 			// The package type is a global setting and stays at 12 after this method returns,
@@ -160,7 +160,7 @@ namespace Horoscope
 			Viewbox vb = new Viewbox();
 
 			grd.Margin = new Thickness(marginLeft, marginTop, rightEdge, bottomEdge);
-			grd.Width = widthScale * WidthScale;
+			grd.Width = widthScale * alci;
 			grd.Height = heightScale * HeightScale;
 			grd.HorizontalAlignment = HorizontalAlignment.Left;
 
@@ -170,7 +170,7 @@ namespace Horoscope
 			vb.VerticalAlignment = VerticalAlignment.Top;
 
 			grid.VerticalAlignment = VerticalAlignment.Top;
-			grid.Width = widthScale * WidthScale;
+			grid.Width = widthScale * alci;
 			grid.Height = heightScale * HeightScale;
 
 			string str = "";
@@ -180,51 +180,51 @@ namespace Horoscope
 			// Column widths are relative units times alck, giving twelve columns numbered 0 to 11.
 			// The cell writes below use these index numbers, so adding or reordering a column
 			// means updating every SetColumn call.
-			grd3.Width = new GridLength(30 * PaddingUnit);
+			grd3.Width = new GridLength(30 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(10 * PaddingUnit);
+			grd3.Width = new GridLength(10 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(15 * PaddingUnit);
+			grd3.Width = new GridLength(15 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(60 * PaddingUnit);
+			grd3.Width = new GridLength(60 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(35 * PaddingUnit);
+			grd3.Width = new GridLength(35 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(35 * PaddingUnit);
+			grd3.Width = new GridLength(35 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(30 * PaddingUnit);
+			grd3.Width = new GridLength(30 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(40 * PaddingUnit);
+			grd3.Width = new GridLength(40 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(40 * PaddingUnit);
+			grd3.Width = new GridLength(40 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(70 * PaddingUnit);
+			grd3.Width = new GridLength(70 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(35 * PaddingUnit);
+			grd3.Width = new GridLength(35 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(50 * PaddingUnit);
+			grd3.Width = new GridLength(50 * alck);
 			grid.ColumnDefinitions.Add(grd3);
 			// stat is computed but never read here. The call may still matter if it updates shared
 			// state.
@@ -433,11 +433,11 @@ namespace Horoscope
 			// Only akus receives a copy of the snapshot. ActiveSet stays null after this method
 			// returns, and the earlier global state is not put back into it here.
 			DallaRa.GlobalFunction.ActiveSet = null;
-			WorkingSet = null;
-			WorkingSet = new DallaRa.SetClass();
-			WorkingSet.CopyInputVars(ref tempActiveSet);
-			WorkingSet.CopyCalculations(ref tempActiveSet);
-			WorkingSet.CopyAstroOptions(ref tempActiveSet);
+			akus = null;
+			akus = new DallaRa.SetClass();
+			akus.CopyInputVars(ref tempActiveSet);
+			akus.CopyCalculations(ref tempActiveSet);
+			akus.CopyAstroOptions(ref tempActiveSet);
 		}
 
 		#endregion Planet degree table

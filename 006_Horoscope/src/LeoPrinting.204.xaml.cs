@@ -39,8 +39,8 @@ namespace Horoscope
 
             double top = getTop(t);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double scale = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
             {
                 scale = MaxScaleFactor;
             }
@@ -121,17 +121,17 @@ namespace Horoscope
             // tPlanetDegree is replaced by two spaces. When Latitudes has five entries, they fill
             // the five columns.
             obn.Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(new string[10] {
-                               GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0],
+                               GlobalState.ExpandTemplateSegments(sm.GetString("tPlanetDegree"), ref sm)[0],
                                GlobalState.SegmentSeparator,
-                               GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1],
+                               GlobalState.ExpandTemplateSegments(sm.GetString("tPlanetDegree"), ref sm)[1],
                                GlobalState.SegmentSeparator,
-                               GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2],
+                               GlobalState.ExpandTemplateSegments(sm.GetString("tPlanetDegree"), ref sm)[2],
                                GlobalState.SegmentSeparator,
                                "  ",
-                               GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4],
+                               GlobalState.ExpandTemplateSegments(sm.GetString("tPlanetDegree"), ref sm)[4],
                                GlobalState.SegmentSeparator,
-                               GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0]
-                              }), ref LanguageResources);
+                               GlobalState.ExpandTemplateSegments(sm.GetString("PrnPlanetDegStr"), ref sm)[0]
+                              }), ref sm);
 
             StackPanel sp = new StackPanel();
             sp.Orientation = Orientation.Vertical;
@@ -166,19 +166,19 @@ namespace Horoscope
             ColumnDefinition obj = new ColumnDefinition();
             // Column widths use ScaleFactor directly, while font sizes use the capped scale. Above
             // MaxScaleFactor the columns keep growing but the text does not.
-            obj.Width = new GridLength(30 * PaddingUnit);
+            obj.Width = new GridLength(30 * ScaleFactor);
             midGrid.ColumnDefinitions.Add(obj);
             obj = new ColumnDefinition();
-            obj.Width = new GridLength(10 * PaddingUnit);
+            obj.Width = new GridLength(10 * ScaleFactor);
             midGrid.ColumnDefinitions.Add(obj);
             obj = new ColumnDefinition();
-            obj.Width = new GridLength(15 * PaddingUnit);
+            obj.Width = new GridLength(15 * ScaleFactor);
             midGrid.ColumnDefinitions.Add(obj);
             obj = new ColumnDefinition();
-            obj.Width = new GridLength(60 * PaddingUnit);
+            obj.Width = new GridLength(60 * ScaleFactor);
             midGrid.ColumnDefinitions.Add(obj);
             obj = new ColumnDefinition();
-            obj.Width = new GridLength(35 * PaddingUnit);
+            obj.Width = new GridLength(35 * ScaleFactor);
             midGrid.ColumnDefinitions.Add(obj);
 
             midGrid.RowDefinitions.Add(new RowDefinition());
@@ -326,8 +326,8 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowCol(w, h);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double scale = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
             {
                 scale = MaxScaleFactor;
             }
@@ -505,8 +505,8 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowColAlt(w, h);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double scale = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
             {
                 scale = MaxScaleFactor;
             }
@@ -667,8 +667,8 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowCol(w, h);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double scale = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
             {
                 scale = MaxScaleFactor;
             }
@@ -731,8 +731,8 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowCol(w, h);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double scale = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
             {
                 scale = MaxScaleFactor;
             }
@@ -793,8 +793,8 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowColAlt(w, h);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double scale = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
             {
                 scale = MaxScaleFactor;
             }
@@ -855,8 +855,8 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowColAlt(w, h);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double scale = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
             {
                 scale = MaxScaleFactor;
             }
@@ -918,8 +918,8 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowColAlt(w, h);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double scale = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
             {
                 scale = MaxScaleFactor;
             }
@@ -953,7 +953,7 @@ namespace Horoscope
 
             b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b.BorderThickness = new Thickness(1);
-            b.CornerRadius = new CornerRadius(BorderRadius);
+            b.CornerRadius = new CornerRadius(radngs);
 
             Grid.SetRow(b, 0);
             Grid.SetColumn(b, 0);

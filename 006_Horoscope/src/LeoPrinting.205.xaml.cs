@@ -32,20 +32,20 @@ namespace Horoscope
             // earlier section does not carry into this one.
             BaseOffset = 0;
 
-            ComputeScale(width, height);
+            SetScale(width, height);
             // The larger of the two axis scales is used here. In an area that is wider than it is
             // tall, the text is first laid out too large, and the Uniform Viewbox then brings it
             // back inside the box.
-            double scale = PaddingUnit;
-            if (PaddingUnit < MarginUnit) scale = MarginUnit;
+            double scale = FontScaleX;
+            if (FontScaleX < FontScaleY) scale = FontScaleY;
             // Casting to int truncates the size. For example, BaseSize 10 at scale 1.37 gives
             // 13.7, which becomes 13.
             SmallFontSize2 = (int)(BaseSize * scale);
             CellFontSize = (int)(ValueBaseSize * scale);
             // Only left and top go through the page conversion. Right and bottom are passed to the
             // margin exactly as they were received.
-            double marginLeft = ScaleHorizontal(posX);
-            double marginTop = ScaleVertical(posY);
+            double marginLeft = ToPageX(posX);
+            double marginTop = ToPageY(posY);
             Grid container = new Grid();
             container.RowDefinitions.Add(new RowDefinition());
             container.ColumnDefinitions.Add(new ColumnDefinition());
@@ -366,10 +366,10 @@ namespace Horoscope
             double posX = left; double rightMargin = right; double bottomMargin = bottom;
             BaseOffset = 0;
             SetScaledScale(width, height);
-            double scale = PaddingUnit;
+            double scale = FontScaleX;
             // This picks the smaller axis scale, the opposite of the name and birth-detail
             // headers, so the label is never laid out larger than the tighter side allows.
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            if (FontScaleX > FontScaleY) scale = FontScaleY;
             ThemePalette fontSet;
 
             fontSet = new ThemePalette();
@@ -442,9 +442,9 @@ namespace Horoscope
             double posX = left; double rightMargin = right; double bottomMargin = bottom;
             BaseOffset = 0;
 
-            ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            SetScale(width, height);
+            double scale = FontScaleX;
+            if (FontScaleX > FontScaleY) scale = FontScaleY;
             ThemePalette fontSet;
 
             fontSet = new ThemePalette();
@@ -461,7 +461,7 @@ namespace Horoscope
             }
             else fontSet = Fonts;
             TitleFontSize2 = (int)((fontSet.TextSize25 + Padding) * scale);
-            double marginLeft = ScaleHorizontal(posX), marginTop = ScaleVertical(top);
+            double marginLeft = ToPageX(posX), marginTop = ToPageY(top);
             ThemePalette colors = GlobalState.DefaultScheme;
             string colorKey = "Print-spl-color1";
             table = new DataTable();
@@ -508,10 +508,10 @@ namespace Horoscope
             double posX = left; double rightMargin = right; double bottomMargin = bottom;
             BaseOffset = 0;
             SetScaledScale(width, height);
-            double scale = PaddingUnit;
+            double scale = FontScaleX;
             // This uses the larger axis scale and leaves the Viewbox to shrink the name back into
             // the area, so a long name only gets smaller and never spills outside the box.
-            if (PaddingUnit < MarginUnit) scale = MarginUnit;
+            if (FontScaleX < FontScaleY) scale = FontScaleY;
             ThemePalette fontSet;
 
             fontSet = new ThemePalette();
@@ -591,9 +591,9 @@ namespace Horoscope
             string personName = GlobalFunction.ActiveSet.Name;
             double posX = left; double rightMargin = right; double bottomMargin = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit < MarginUnit) scale = MarginUnit;
+            SetScale(width, height);
+            double scale = FontScaleX;
+            if (FontScaleX < FontScaleY) scale = FontScaleY;
             ThemePalette fontSet;
 
             fontSet = new ThemePalette();
@@ -614,8 +614,8 @@ namespace Horoscope
             }
             SmallFontSize2 = (int)(fontSet.TextSize25 * scale);
             CellFontSize = (int)(fontSet.TextSize25 * scale);
-            double marginLeft = ScaleHorizontal(posX);
-            double marginTop = ScaleVertical(top);
+            double marginLeft = ToPageX(posX);
+            double marginTop = ToPageY(top);
             ThemePalette colors = GlobalState.DefaultScheme;
             string colorKey = "Print-spl-color1";
             table = new DataTable();

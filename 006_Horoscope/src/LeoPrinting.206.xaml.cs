@@ -66,13 +66,13 @@ namespace Horoscope
                 // The base offset is reset before amrt so that this block is not shifted by an
                 // offset left over from the previous block.
                 this.BaseOffset = 0;
-                ComputeScale(@as, by);
-                double num = ScaleHorizontal(x);
-                double num2 = ScaleVertical(p);
+                amrt(@as, by);
+                double num = amrx(x);
+                double num2 = amry(p);
                 // The smaller of the two scale factors is used so the text fits in both
                 // directions. For example, scales of 1.2 and 0.9 give 0.9.
-                double scale = this.PaddingUnit;
-                if (this.PaddingUnit > this.MarginUnit) scale = this.MarginUnit;
+                double scale = this.alck;
+                if (this.alck > this.alcl) scale = this.alcl;
 
                 this.SmallFontSize2 = (int)((this.akud + this.Padding) * scale);
                 this.LabelFontSize = (int)((this.akud + this.Padding) * scale);
@@ -102,7 +102,7 @@ namespace Horoscope
 
                 var viewbox = new System.Windows.Controls.Viewbox();
                 grid.Margin = new Thickness(num, num2, x2, x3);
-                grid.Width = @as * this.WidthScale;
+                grid.Width = @as * this.alci;
                 grid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                 System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -116,17 +116,17 @@ namespace Horoscope
 
                 viewbox.VerticalAlignment = VerticalAlignment.Top;
                 nestedGrid.VerticalAlignment = VerticalAlignment.Top;
-                nestedGrid.Width = @as * this.WidthScale;
+                nestedGrid.Width = @as * this.alci;
                 ColumnDefinition columnDefinition = new ColumnDefinition();
                 // Three columns in the ratio 30:420:50, for number, title and page. The middle
                 // width also sets the rule line drawn under each title.
-                columnDefinition.Width = new GridLength(30.0 * this.PaddingUnit);
+                columnDefinition.Width = new GridLength(30.0 * this.alck);
                 nestedGrid.ColumnDefinitions.Add(columnDefinition);
                 columnDefinition = new ColumnDefinition();
-                columnDefinition.Width = new GridLength(420.0 * this.PaddingUnit);
+                columnDefinition.Width = new GridLength(420.0 * this.alck);
                 nestedGrid.ColumnDefinitions.Add(columnDefinition);
                 columnDefinition = new ColumnDefinition();
-                columnDefinition.Width = new GridLength(50.0 * this.PaddingUnit);
+                columnDefinition.Width = new GridLength(50.0 * this.alck);
                 nestedGrid.ColumnDefinitions.Add(columnDefinition);
                 int num5 = 0;
                 string text = "";
@@ -172,8 +172,8 @@ namespace Horoscope
                             {
                                 FontSize = this.CellFontSize,
                                 FontFamily = Fonts.TextFamily25,
-                                FontWeight = GetFontWeight(Fonts.TextStyle25),
-                                FontStyle = GetFontStyle(Fonts.TextStyle25),
+                                FontWeight = amsk(Fonts.TextStyle25),
+                                FontStyle = amsj(Fonts.TextStyle25),
                                 HorizontalAlignment = HorizontalAlignment.Right,
                                 VerticalAlignment = VerticalAlignment.Center,
                                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
@@ -192,10 +192,10 @@ namespace Horoscope
                             {
                                 FontSize = this.SmallFontSize2,
                                 FontFamily = Fonts.TextFamily05,
-                                FontWeight = GetFontWeight(Fonts.TextStyle05),
-                                FontStyle = GetFontStyle(Fonts.TextStyle05),
+                                FontWeight = amsk(Fonts.TextStyle05),
+                                FontStyle = amsj(Fonts.TextStyle05),
                                 HorizontalAlignment = HorizontalAlignment.Left,
-                                Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0),
+                                Margin = new Thickness(albd, 0.0, 0.0, 0.0),
                                 VerticalAlignment = VerticalAlignment.Center,
                                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
                             };
@@ -212,7 +212,7 @@ namespace Horoscope
                             textBlock.Inlines.Add(run);
 
                             var border = new System.Windows.Controls.Border();
-                            border.Width = 420.0 * this.PaddingUnit;
+                            border.Width = 420.0 * this.alck;
                             border.Height = 1.0;
                             border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -232,8 +232,8 @@ namespace Horoscope
                             {
                                 FontSize = this.CellFontSize,
                                 FontFamily = Fonts.TextFamily25,
-                                FontWeight = GetFontWeight(Fonts.TextStyle25),
-                                FontStyle = GetFontStyle(Fonts.TextStyle25),
+                                FontWeight = amsk(Fonts.TextStyle25),
+                                FontStyle = amsj(Fonts.TextStyle25),
                                 HorizontalAlignment = HorizontalAlignment.Right,
                                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
                             };
@@ -244,7 +244,7 @@ namespace Horoscope
                             // j is the label index, and it is printed as the page number.
                             textBlock.Text = j.ToString();
 
-                            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0.0, 0.0);
+                            textBlock.Margin = new Thickness(albd, 0, 0.0, 0.0);
                             textBlock.VerticalAlignment = VerticalAlignment.Center;
                             nestedGrid.Children.Add(textBlock);
                         }
@@ -277,7 +277,7 @@ namespace Horoscope
             double by)
         {
             this.SetupColumnLayout(b, e, p, s, @as, by);
-            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
             var systemFontInfo = default(ThemePalette);
             systemFontInfo = this.Fonts;
             this.PredictionFont = systemFontInfo.TextFamily05;
@@ -312,8 +312,8 @@ namespace Horoscope
             this.akye.FontSize = this.SmallFontSize2;
             this.akye.FontFamily = this.PredictionFont;
             this.akye.TextAlignment = TextAlignment.Justify;
-            this.akye.FontWeight = GetFontWeight(systemFontInfo.TextStyle05);
-            this.akye.FontStyle = GetFontStyle(systemFontInfo.TextStyle05);
+            this.akye.FontWeight = amsk(systemFontInfo.TextStyle05);
+            this.akye.FontStyle = amsj(systemFontInfo.TextStyle05);
             this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
             this.akyc.Children.Add(this.akye);
             this.akyd.Children.Add(this.akyc);
@@ -328,7 +328,7 @@ namespace Horoscope
             double by)
         {
             this.SetupColumnLayoutA(b, e, p, s, @as, by);
-            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             // The font scheme is named after alct with "1" appended and must exist for the current
             // table language. If it does not, the control's own palette is used.
@@ -394,8 +394,8 @@ namespace Horoscope
             this.akye.FontSize = this.TitleFontSize;
             this.akye.FontFamily = this.PredictionFont;
             this.akye.TextAlignment = TextAlignment.Center;
-            this.akye.FontWeight = GetFontWeight(result.TextStyle09);
-            this.akye.FontStyle = GetFontStyle(result.TextStyle09);
+            this.akye.FontWeight = amsk(result.TextStyle09);
+            this.akye.FontStyle = amsj(result.TextStyle09);
             this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
             this.akyc.Children.Add(this.akye);
             this.akyd.Children.Add(this.akyc);
@@ -413,19 +413,19 @@ namespace Horoscope
             var left = e;
             var num2 = s;
             this.BaseOffset = 0;
-            ComputeScale(@as, by);
-            var num5 = this.PaddingUnit;
+            amrt(@as, by);
+            var num5 = this.alck;
             // This uses the same rule as the index: the smaller scale factor keeps the block in
             // proportion.
-            if (this.PaddingUnit > this.MarginUnit) num5 = this.MarginUnit;
+            if (this.alck > this.alcl) num5 = this.alcl;
 
             this.SmallFontSize2 = (int)((double)this.BaseSize * num5);
             this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num5);
             this.TitleFontSize2 = (int)((double)(this.akty + this.Padding) * num5);
-            var num6 = ScaleHorizontal(x);
-            var top = ScaleVertical(p);
+            var num6 = amrx(x);
+            var top = amry(p);
             var stackPanel = new System.Windows.Controls.StackPanel();
-            stackPanel.Width = @as * this.WidthScale;
+            stackPanel.Width = @as * this.alci;
             stackPanel.Height = by * this.HeightScale;
             stackPanel.Margin = new Thickness(num6, top, left, num2);
             var num7 = by * this.HeightScale;
@@ -434,7 +434,7 @@ namespace Horoscope
             stackPanel2.HorizontalAlignment = HorizontalAlignment.Center;
             stackPanel2.VerticalAlignment = VerticalAlignment.Top;
             var border = new System.Windows.Controls.Border();
-            border.Width = @as * this.WidthScale;
+            border.Width = @as * this.alci;
             border.Height = num7;
             var imageBrush = new ImageBrush();
             // An image is loaded only when alba is 0 and albb is not empty. Otherwise the border
@@ -474,8 +474,8 @@ namespace Horoscope
             var num2 = s;
             this.BaseOffset = 0;
             amrv(@as, by);
-            var num5 = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit) num5 = this.MarginUnit;
+            var num5 = this.alck;
+            if (this.alck > this.alcl) num5 = this.alcl;
 
             this.SmallFontSize2 = (int)((double)this.BaseSize * num5);
             this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num5);
@@ -483,7 +483,7 @@ namespace Horoscope
             var num6 = amrz(x);
             var top = amsa(p);
             var stackPanel = new System.Windows.Controls.StackPanel();
-            stackPanel.Width = @as * this.WidthScale;
+            stackPanel.Width = @as * this.alci;
             stackPanel.Height = by * this.HeightScale;
             stackPanel.Margin = new Thickness(num6, top, left, num2);
             var num7 = by * this.HeightScale;
@@ -491,7 +491,7 @@ namespace Horoscope
             stackPanel2.HorizontalAlignment = HorizontalAlignment.Center;
             stackPanel2.VerticalAlignment = VerticalAlignment.Top;
             var border = new System.Windows.Controls.Border();
-            border.Width = @as * this.WidthScale;
+            border.Width = @as * this.alci;
             border.Height = num7;
             var imageBrush = new ImageBrush();
             if (Horoscope.LeoPrinting.alba == 0 && this.albb != "")
@@ -524,7 +524,7 @@ namespace Horoscope
         private void PrintRightAligned(double b, double e, double p, double s, double @as,
             double by)
         {
-            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             string sname = this.alct + "1";
             var dt = new System.Data.DataTable();
@@ -567,8 +567,8 @@ namespace Horoscope
             this.akye.FontSize = this.TitleFontSize;
             this.akye.FontFamily = result.TextFamily09;
             this.akye.TextAlignment = TextAlignment.Right;
-            this.akye.FontWeight = GetFontWeight(result.TextStyle09);
-            this.akye.FontStyle = GetFontStyle(result.TextStyle09);
+            this.akye.FontWeight = amsk(result.TextStyle09);
+            this.akye.FontStyle = amsj(result.TextStyle09);
             // A line height of 6 is far below the font size, so wrapped lines sit very close
             // together or overlap. Only short, single-line headers print cleanly.
             this.akye.LineHeight = 6.0;
@@ -592,7 +592,7 @@ namespace Horoscope
             double by)
         {
             this.SetupColumnLayout(b, e, p, s, @as, by);
-            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             string sname = this.alct + "1";
             var dt = new System.Data.DataTable();
@@ -645,8 +645,8 @@ namespace Horoscope
             this.akye.LineHeight = 30.0;
             this.akye.FontFamily = this.PredictionFont;
             this.akye.TextAlignment = TextAlignment.Center;
-            this.akye.FontWeight = GetFontWeight(result.TextStyle06);
-            this.akye.FontStyle = GetFontStyle(result.TextStyle06);
+            this.akye.FontWeight = amsk(result.TextStyle06);
+            this.akye.FontStyle = amsj(result.TextStyle06);
             this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
             this.akyc.Children.Add(this.akye);
             this.akyd.Children.Add(this.akyc);
@@ -663,7 +663,7 @@ namespace Horoscope
             this.SetupColumnLayout(b, e, p, s, @as, by);
             int num = 0;
             
-            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             string sname = this.alct + "1";
             var dt = new System.Data.DataTable();
@@ -714,8 +714,8 @@ namespace Horoscope
             this.akye.FontSize = this.SmallFontSize2;
             this.akye.FontFamily = this.PredictionFont;
             this.akye.TextAlignment = TextAlignment.Justify;
-            this.akye.FontWeight = GetFontWeight(result.TextStyle03);
-            this.akye.FontStyle = GetFontStyle(result.TextStyle03);
+            this.akye.FontWeight = amsk(result.TextStyle03);
+            this.akye.FontStyle = amsj(result.TextStyle03);
             string str3 = "";
             string empty = "";
             // Splitting with None keeps empty entries, so blank lines survive as paragraph breaks
@@ -729,7 +729,7 @@ namespace Horoscope
                 do
                 {
                     if (str3.Length > 0)
-                        this.AppendFittedLine(this.PaddingUnit * @as, this.BlockHeight2, str3 + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, array.Length);
+                        this.AppendFittedLine(this.alck * @as, this.BlockHeight2, str3 + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, array.Length);
                     else
                         empty = "";
                     // qdx returns how many characters of str3 were placed. The placed part is cut
@@ -764,7 +764,7 @@ namespace Horoscope
         private void PrintRotatedText(double b, double e, double p, double s, double @as,
             double by)
         {
-            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             string sname = this.alct + "1";
             var dt = new System.Data.DataTable();
@@ -806,8 +806,8 @@ namespace Horoscope
             this.akye.FontSize = this.TitleFontSize;
             this.akye.FontFamily = result.TextFamily08;
             this.akye.TextAlignment = TextAlignment.Right;
-            this.akye.FontWeight = GetFontWeight(result.TextStyle08);
-            this.akye.FontStyle = GetFontStyle(result.TextStyle08);
+            this.akye.FontWeight = amsk(result.TextStyle08);
+            this.akye.FontStyle = amsj(result.TextStyle08);
             // A LayoutTransform takes part in layout, unlike a RenderTransform, so the rotated
             // block takes up its turned size in the page.
             this.akye.LayoutTransform = new RotateTransform(-90.0);

@@ -31,13 +31,13 @@ namespace Horoscope
 {
     public sealed partial class LeoPrinting : System.Windows.Controls.UserControl
     {
-        ResourceManager Rm1;
-        double DGIX;
-        double ratio, ratioh;
+        ref ResourceManager Rm1 => ref LanguageResources;
+        ref double DGIX => ref WidthScale;
+        ref double ratio => ref PaddingUnit; ref double ratioh => ref MarginUnit;
         int LabelBaseSize;
-        static Boolean PrnBrdr = false;
-        static double PrnRds;
-        static double PrnMrgn;
+        static ref Boolean PrnBrdr => ref BordersEnabled;
+        static ref double PrnRds => ref BorderRadius;
+        static ref double PrnMrgn => ref BorderPadLeft;
 
       
         /// <summary>
@@ -55,9 +55,9 @@ namespace Horoscope
             
             BaseOffset = 0;
             
-            ComputeScale(Width, Height);
-            ix = ScaleHorizontal(Left);
-            iy = ScaleVertical(Top);
+            KPCalendarResize(Width, Height);
+            ix = ImgClcLeft(Left);
+            iy = ImgClcTop(Top);
 
             // Fonts scale by the smaller of the width and height ratios, so text fits the tighter
             // dimension. Column widths below use ratio alone, and the Viewbox absorbs any
@@ -354,9 +354,9 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            ComputeScale(Width, Height);
-            ix = ScaleHorizontal(Left);
-            iy = ScaleVertical(Top);
+            KPCalendarResize(Width, Height);
+            ix = ImgClcLeft(Left);
+            iy = ImgClcTop(Top);
 
             rat = ratio;
             if (ratio > ratioh)

@@ -29,7 +29,7 @@ namespace Horoscope
             // SetPageScale must run before any ScaleHorizontal or ScaleVertical call and before
             // the fields HorizontalScale, VerticalScale, WidthScale and HeightScale are read,
             // because everything after this line depends on them.
-            ComputeScale(width, height);
+            SetPageScale(width, height);
 
             double scaledLeft = ScaleHorizontal(leftMargin);
             double scaledTop = ScaleVertical(top);
@@ -167,7 +167,7 @@ namespace Horoscope
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, planet);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                text.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(0, 0, RightTextMargin, 0);
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // PlanetNames2 is read at indices 1 to 9, so it must have at least ten entries.
                 text.Text = PlanetNames2[planet];
@@ -187,7 +187,7 @@ namespace Horoscope
             Grid.SetRow(text, row);
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            text.Margin = new Thickness(LeftTextMargin, 0, 0, 0);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Each row label joins segment 5 of the Vimsopaka template to a row-specific segment,
             // so segment 5 is shared by all four labels.
@@ -205,7 +205,7 @@ namespace Horoscope
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, planet);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                text.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(0, 0, RightTextMargin, 0);
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // The rows are not in array order: the first data row shows fourthStrengths,
                 // followed by firstStrengths, secondStrengths and thirdStrengths. The labels use
@@ -227,7 +227,7 @@ namespace Horoscope
             Grid.SetRow(text, row);
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            text.Margin = new Thickness(LeftTextMargin, 0, 0, 0);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             text.Text = Latitudes[2] + Latitudes[5];
             table.Children.Add(text);
@@ -243,7 +243,7 @@ namespace Horoscope
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, planet);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                text.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(0, 0, RightTextMargin, 0);
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 text.Text = string.Format("{0:F2}", firstStrengths[planet]);
                 table.Children.Add(text);
@@ -262,7 +262,7 @@ namespace Horoscope
             Grid.SetRow(text, row);
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            text.Margin = new Thickness(LeftTextMargin, 0, 0, 0);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             text.Text = Latitudes[3] + Latitudes[5];
             table.Children.Add(text);
@@ -278,7 +278,7 @@ namespace Horoscope
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, planet);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                text.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(0, 0, RightTextMargin, 0);
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 text.Text = string.Format("{0:F2}", secondStrengths[planet]);
                 table.Children.Add(text);
@@ -297,7 +297,7 @@ namespace Horoscope
             Grid.SetRow(text, row);
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            text.Margin = new Thickness(LeftTextMargin, 0, 0, 0);
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             text.Text = Latitudes[4] + Latitudes[5];
             table.Children.Add(text);
@@ -313,7 +313,7 @@ namespace Horoscope
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, planet);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                text.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(0, 0, RightTextMargin, 0);
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 text.Text = string.Format("{0:F2}", thirdStrengths[planet]);
                 table.Children.Add(text);
@@ -322,11 +322,11 @@ namespace Horoscope
             Border border = new Border();
             // The border object is always created and always wraps the table. When DrawBorder is
             // false it simply has no thickness or brush, so nothing is drawn.
-            if (BordersEnabled)
+            if (DrawBorder)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
 
             int ruleColumns = 9;
@@ -379,7 +379,7 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            ComputeScale(width, height);
+            SetPageScale(width, height);
 
             double scaledLeft = ScaleHorizontal(leftMargin);
             double scaledTop = ScaleVertical(top);
@@ -592,12 +592,12 @@ namespace Horoscope
 
             // Unlike the Vimsopaka table, the grid rules here are added only when a border is
             // drawn; without a border the table is placed in the viewbox with no rules at all.
-            if (BordersEnabled)
+            if (DrawBorder)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
 
                 ruleColumns = 9;
 

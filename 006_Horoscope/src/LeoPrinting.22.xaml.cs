@@ -13,14 +13,14 @@ namespace Horoscope
       double rightMargin = right;
       double bottomMargin = bottom;
       this.BaseOffset = 0;
-      this.ComputeScale(width, height);
+      this.UpdateScale(width, height);
       double marginLeft = LeoPrinting.ToLeftMargin(leftInput);
       double marginTop = LeoPrinting.ToTopMargin(top);
       double scale = this.paddingUnit;
       // Fonts are capped at MaxScale so large print areas do not give oversized text. Example:
       // paddingUnit 2.4 with MaxScale 1.5 uses 1.5.
-      if (this.paddingUnit > this.MarginUnit)
-        scale = this.MarginUnit;
+      if (this.paddingUnit > this.MaxScale)
+        scale = this.MaxScale;
       // Each size is (base + Padding) × scale, truncated by the int cast. Example: BaseSize 10,
       // Padding 2, scale 1.3 gives 12 × 1.3 = 15.6, which becomes 15. These fields are shared with
       // the narrow layout, so whichever builder runs last leaves its values.
@@ -34,7 +34,7 @@ namespace Horoscope
       // AstroTaraNm1 text with the segment separator. That string is then expanded again, so
       // HeaderTexts[0] becomes the table title. PrnAstroHeader must yield at least six segments or
       // the indexer throws.
-      this.HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[5] + GlobalState.SegmentSeparator + this.LanguageResources.GetString("AstroTaraNm1"), ref this.LanguageResources);
+      this.HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.languageResources.GetString("PrnAstroHeader"), ref this.languageResources)[5] + GlobalState.SegmentSeparator + this.languageResources.GetString("AstroTaraNm1"), ref this.languageResources);
       grid1.Width = width * this.WidthScale;
       grid1.Height = height * this.HeightScale;
       ColumnDefinition columnDefinition = new ColumnDefinition();
@@ -190,12 +190,12 @@ namespace Horoscope
       double rightMargin = right;
       double bottomMargin = bottom;
       this.BaseOffset = 0;
-      this.ComputeScale(width, height);
+      this.UpdateScale(width, height);
       double marginLeft = LeoPrinting.ToLeftMargin(leftInput);
       double marginTop = LeoPrinting.ToTopMargin(top);
       double scale = this.paddingUnit;
-      if (this.paddingUnit > this.MarginUnit)
-        scale = this.MarginUnit;
+      if (this.paddingUnit > this.MaxScale)
+        scale = this.MaxScale;
       this.SmallFontSize2 = (int) (((double) this.BaseSize + (double) this.Padding) * scale);
       this.HeaderFontSize = (int) (((double) this.HeaderFontBase + (double) this.Padding) * scale);
       this.LabelFontSize = (int) (((double) this.LabelFontBase + (double) this.Padding) * scale);
@@ -204,7 +204,7 @@ namespace Horoscope
       Grid grid1 = new Grid();
       // This is the same header composition as the wide chart, and it has the same six-segment
       // requirement on PrnAstroHeader.
-      this.HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[5] + GlobalState.SegmentSeparator + this.LanguageResources.GetString("AstroTaraNm1"), ref this.LanguageResources);
+      this.HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(this.languageResources.GetString("PrnAstroHeader"), ref this.languageResources)[5] + GlobalState.SegmentSeparator + this.languageResources.GetString("AstroTaraNm1"), ref this.languageResources);
       grid1.Width = width * this.WidthScale;
       grid1.Height = height * this.HeightScale;
       ColumnDefinition columnDefinition = new ColumnDefinition();
@@ -325,12 +325,12 @@ namespace Horoscope
       // so each part is localized in turn.
       this.HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(new string[5]
       {
-        GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("JaiminiOptNm"), ref this.LanguageResources)[0],
+        GlobalState.ExpandTemplateSegments(this.languageResources.GetString("JaiminiOptNm"), ref this.languageResources)[0],
         GlobalState.SegmentSeparator,
-        GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("JaiminiOptNm"), ref this.LanguageResources)[1],
+        GlobalState.ExpandTemplateSegments(this.languageResources.GetString("JaiminiOptNm"), ref this.languageResources)[1],
         GlobalState.SegmentSeparator,
-        GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("JaiminiOptNm"), ref this.LanguageResources)[2]
-      }), ref this.LanguageResources);
+        GlobalState.ExpandTemplateSegments(this.languageResources.GetString("JaiminiOptNm"), ref this.languageResources)[2]
+      }), ref this.languageResources);
       // The display title joins the three parts with separatorText rather than SegmentSeparator,
       // because the joined string is printed rather than expanded. HeaderTexts must hold at least
       // three entries.

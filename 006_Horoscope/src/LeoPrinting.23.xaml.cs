@@ -21,11 +21,11 @@ namespace Horoscope
             double lg_ = rg, rg_ = lg, rlg_ = pts;
             BaseOffset = 0;
             // This must run before ScaleLeft, ScaleTop and any use of paddingUnit below.
-            ComputeScale(wp_, hp_);
-            double rlg1 = ScaleHorizontal(lg_), rlg2 = ScaleVertical(rlg);
+            SetPageScale(wp_, hp_);
+            double rlg1 = ScaleLeft(lg_), rlg2 = ScaleTop(rlg);
             double ptsFactor = paddingUnit;
-            if (paddingUnit > MarginUnit)
-                ptsFactor = MarginUnit;
+            if (paddingUnit > MaxScale)
+                ptsFactor = MaxScale;
             // The (int) cast truncates. For example, a base of 10 with a factor of 1.45 gives
             // 14.5, which becomes 14.
             SmallFontSize2 = (int)((BaseSize + Padding) * ptsFactor);
@@ -489,7 +489,7 @@ namespace Horoscope
             {
                 bord.BorderThickness = new Thickness(1);
                 bord.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bord.CornerRadius = new CornerRadius(BorderRadius);
+                bord.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
 
             // colSpanNum is one less than the eight columns. widthDivsn1 has one entry for each of

@@ -32,9 +32,9 @@ namespace Horoscope
 
             // Fonts scale by the smaller of the two factors alck and alcl so text keeps fitting
             // along the tighter axis. With alck 1.2 and alcl 0.9, the scale is 0.9.
-            double dScaleSize = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                dScaleSize = MarginUnit;
+            double dScaleSize = alck;
+            if (alck > alcl)
+                dScaleSize = alcl;
 
             // Get Table properties value
             SmallFontSize2 = (int)((BaseSize + Padding) * dScaleSize);
@@ -48,33 +48,33 @@ namespace Horoscope
             Grid tableAll = new Grid();
             // The table's overall size uses alci and HeightScale, while its columns use alck. Any
             // difference is taken up when the Viewbox stretches the whole table.
-            tableAll.Width = dTableWidth * WidthScale;
+            tableAll.Width = dTableWidth * alci;
             tableAll.Height = dTableHeight * HeightScale;
             ColumnDefinition cdx = new ColumnDefinition();
             // Column 0 holds the 25 row labels; columns 1 to 7 hold one planet each. Widths follow
             // alck only: at alck 1.0 they sum to 170 + 7 × 35 = 415.
-            cdx.Width = new GridLength(170 * PaddingUnit);
+            cdx.Width = new GridLength(170 * alck);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * alck);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * alck);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * alck);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * alck);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * alck);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * alck);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * alck);
             tableAll.ColumnDefinitions.Add(cdx);
             TextBlock txtBlockAll;
 
@@ -97,7 +97,7 @@ namespace Horoscope
             // GetTableMarginL/GetTableMarginT, while right and bottom use the dMonthLen and dSec
             // arguments unchanged.
             TitleTableN.Margin = new Thickness(dPageMargin0, dPageMargin1, dMargin2, dMargin4);
-            TitleTableN.Width = dTableWidth * WidthScale;
+            TitleTableN.Width = dTableWidth * alci;
             TitleTableN.Height = dTableHeight * HeightScale;
             TitleTableN.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(ViwTableN, 0);
@@ -118,8 +118,8 @@ namespace Horoscope
             txtBlockAll = new TextBlock();
             txtBlockAll.FontSize = TitleFontSize2;
             txtBlockAll.FontFamily = Fonts.TextFamily06;
-            txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle06);
+            txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle06);
             txtBlockAll.HorizontalAlignment = HorizontalAlignment.Center;
             txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
             txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -130,7 +130,7 @@ namespace Horoscope
             Grid.SetColumn(txtBlockAll, 0);
             Grid.SetColumnSpan(txtBlockAll, 8);
             // Only the first segment of the expanded title template is shown.
-            txtBlockAll.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[0];
+            txtBlockAll.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[0];
             tableAll.Children.Add(txtBlockAll);
 
             // Shadbala Chart Description Columns
@@ -138,21 +138,21 @@ namespace Horoscope
             _TableRow++;
             // HeaderTexts is replaced on every call. The label loop below reads entries 1 to 25,
             // so the expanded template must have at least 26 entries.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadBalaStr"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadBalaStr"), ref akum);
             for (int iLoop = 1; iLoop <= 7; iLoop++)
             {
                 txtBlockAll = new TextBlock();
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txtBlockAll.FontSize = HeaderFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily08;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle08);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
                 // The right inset albe matches the one on the data cells, so each planet name
                 // lines up over its right-aligned figures.
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 // PlanetNames2 is indexed from 1, so column iLoop carries planet iLoop, and the
                 // array needs at least 8 entries.
@@ -170,14 +170,14 @@ namespace Horoscope
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txtBlockAll.FontSize = LabelFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily03;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle03);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, 0);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Left;
                 // Labels are left-aligned with the albd inset, in contrast to the right-aligned
                 // numeric columns.
-                txtBlockAll.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txtBlockAll.Margin = new Thickness(albd, 0, 0, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Text = HeaderTexts[iLoop + 1];
                 tableAll.Children.Add(txtBlockAll);
@@ -194,12 +194,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // SHAD is indexed by planet number 1 to 7 directly, so each of its rows needs at
@@ -213,12 +213,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[1][iLoop]);
@@ -228,12 +228,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[2][iLoop]);
@@ -243,12 +243,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[3][iLoop]);
@@ -258,12 +258,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[4][iLoop]);
@@ -273,12 +273,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // Rows 8 and 9 take their figures from the drShadBala result computed at the top
@@ -291,12 +291,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[1][iLoop - 1]);
@@ -306,12 +306,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[6][iLoop]);
@@ -321,12 +321,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[7][iLoop]);
@@ -336,12 +336,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[8][iLoop]);
@@ -351,12 +351,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[9][iLoop]);
@@ -366,12 +366,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[10][iLoop]);
@@ -381,12 +381,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[11][iLoop]);
@@ -396,12 +396,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[12][iLoop]);
@@ -411,12 +411,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[13][iLoop]);
@@ -426,12 +426,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[14][iLoop]);
@@ -441,12 +441,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // Rows 19 to 27 come from drShadBala rows 2 to 10, so CallShadBalCalc must return
@@ -459,12 +459,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[3][iLoop - 1]);
@@ -474,12 +474,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[4][iLoop - 1]);
@@ -489,12 +489,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[5][iLoop - 1]);
@@ -504,12 +504,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[6][iLoop - 1]);
@@ -519,12 +519,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // This row and drShadBala[9] use "F1", one decimal place, where every other figure
@@ -536,12 +536,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[8][iLoop - 1]);
@@ -551,12 +551,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F1}", drShadBala[9][iLoop - 1]);
@@ -566,12 +566,12 @@ namespace Horoscope
                 txtBlockAll = new TextBlock();
                 txtBlockAll.FontSize = CellFontSize;
                 txtBlockAll.FontFamily = Fonts.TextFamily25;
-                txtBlockAll.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtBlockAll.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtBlockAll.FontWeight = GetStringToFontWeight(Fonts.TextStyle05);
+                txtBlockAll.FontStyle = GetStringToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[10][iLoop - 1]);
@@ -581,13 +581,13 @@ namespace Horoscope
             Border b_ShdBala = new Border();
             // With albc off the Border is still created and keeps the same place in the tree, just
             // without a line or rounding.
-            if (BordersEnabled)
+            if (albc)
             {
                 b_ShdBala.BorderThickness = new Thickness(1, 1, 1, 1);
                 b_ShdBala.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 // albg sets the corner rounding. The line stays 1 unit thick whatever the scale,
                 // before the Viewbox stretches it.
-                b_ShdBala.CornerRadius = new CornerRadius(BorderRadius);
+                b_ShdBala.CornerRadius = new CornerRadius(albg);
             }
             int iCellCol = 7;
             // After the data loop _TableRow is 27, the last label row, so _TableRow + 1 passes 28,

@@ -32,16 +32,16 @@ namespace Horoscope
             double thickness1 = right;
             double thickness2 = bottom;
             BaseOffset = 0;
-            ComputeScale(FormWidth, FormHeight);
-            double X = ScaleHorizontal(thickness);
-            double Y = ScaleVertical(top);
+            ApplyFormScale(FormWidth, FormHeight);
+            double X = ScaleMarginX(thickness);
+            double Y = ScaleMarginY(top);
             // The scale is capped at ScaleLimit for font sizes only. Column widths below still use
             // the uncapped paddingUnit, so on large forms the columns grow while the text stops
             // growing.
             double ActualScale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > ScaleLimit)
             {
-                ActualScale = MarginUnit;
+                ActualScale = ScaleLimit;
             }
             // The casts to int truncate. For example, (10 + 2) * 1.45 = 17.4 gives a font size of
             // 17.
@@ -56,11 +56,11 @@ namespace Horoscope
             Latitudes = new string[10];
             Grid stackPanel = new Grid();
 
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(rm.GetString("GemsOptNm"), ref rm)[0];
 
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(rm.GetString("lFavourableGems"), ref rm);
 
-            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAstFavStoneNm"), ref rm);
             stackPanel.Width = FormWidth * WidthScale;
             stackPanel.Height = FormHeight * HeightScale;
 
@@ -127,11 +127,11 @@ namespace Horoscope
             DallaRa.Remedies remedies = new DallaRa.Remedies();
             byte[][] DTib = null;
             remedies.DashaGems(ref DTib);
-            string[] PrintDashaRemedies = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPrintDashaRemedies"), ref LanguageResources);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRemDashaPlanets"), ref LanguageResources);
-            CerealNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstCerealsNm"), ref LanguageResources);
-            LiquidNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstLiquidsNm"), ref LanguageResources);
-            ItemNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstItemNm"), ref LanguageResources);
+            string[] PrintDashaRemedies = GlobalState.ExpandTemplateSegments(rm.GetString("tPrintDashaRemedies"), ref rm);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(rm.GetString("lRemDashaPlanets"), ref rm);
+            CerealNames = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAstCerealsNm"), ref rm);
+            LiquidNames = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAstLiquidsNm"), ref rm);
+            ItemNames = GlobalState.ExpandTemplateSegments(rm.GetString("AstroAstItemNm"), ref rm);
             string[] RemedyDays;
             // RowLabels is PrintDashaRemedies followed by lRemDashaPlanets. ddw indexes it from 0
             // to 6, so the two lists together must have at least seven entries. Their order
@@ -179,7 +179,7 @@ namespace Horoscope
                         Grid.SetColumn(TxBlock, 0);
                         TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                        TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                        TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                         TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         TxBlock.Text = RowLabels[ddw];
                         stackPanel.Children.Add(TxBlock);
@@ -195,7 +195,7 @@ namespace Horoscope
                             Grid.SetColumn(TxBlock, 1);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                             // dsn1 comes back from the remedy call. It is the planet index for
                             // this block's header row, not k1.
@@ -211,7 +211,7 @@ namespace Horoscope
                             Grid.SetColumn(TxBlock, 2);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             // The header row shows the first two RemDetails entries in columns 2
                             // and 3. Entries beyond index 1 are not printed.
@@ -227,7 +227,7 @@ namespace Horoscope
                             Grid.SetColumn(TxBlock, 3);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             TxBlock.Text = RemDetails[1];
                             stackPanel.Children.Add(TxBlock);
@@ -244,7 +244,7 @@ namespace Horoscope
                             Grid.SetColumn(TxBlock, 1);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             // dsrem1 must hold at least three stone indices, each valid in
                             // StoneNames.
@@ -260,7 +260,7 @@ namespace Horoscope
                             Grid.SetColumn(TxBlock, 2);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             TxBlock.Text = StoneNames[dsrem1[1]];
                             stackPanel.Children.Add(TxBlock);
@@ -274,7 +274,7 @@ namespace Horoscope
                             Grid.SetColumn(TxBlock, 3);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             TxBlock.Text = StoneNames[dsrem1[2]];
                             stackPanel.Children.Add(TxBlock);
@@ -291,7 +291,7 @@ namespace Horoscope
                             Grid.SetColumn(TxBlock, 1);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             // drem2 must hold at least three strings, one for each value column.
                             TxBlock.Text = drem2[0];
@@ -306,7 +306,7 @@ namespace Horoscope
                             Grid.SetColumn(TxBlock, 2);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             TxBlock.Text = drem2[1];
                             stackPanel.Children.Add(TxBlock);
@@ -320,7 +320,7 @@ namespace Horoscope
                             Grid.SetColumn(TxBlock, 3);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             TxBlock.Text = drem2[2];
                             stackPanel.Children.Add(TxBlock);
@@ -339,7 +339,7 @@ namespace Horoscope
                         Grid.SetColumn(TxBlock, 0);
                         TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                        TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                        TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                         TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         TxBlock.Text = RowLabels[ddw];
                         stackPanel.Children.Add(TxBlock);
@@ -355,7 +355,7 @@ namespace Horoscope
                             Grid.SetColumnSpan(TxBlock, 3);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Stretch;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
                             TxBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                             // The colour name and the text in brackets use the smaller font. The
@@ -402,7 +402,7 @@ namespace Horoscope
                             Grid.SetColumnSpan(TxBlock, 3);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             TxBlock.Text = RemedyDays[dsrem6];
                             stackPanel.Children.Add(TxBlock);
@@ -439,7 +439,7 @@ namespace Horoscope
                             Grid.SetColumnSpan(TxBlock, 3);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             TxBlock.Text = remedyText;
                             stackPanel.Children.Add(TxBlock);
@@ -464,7 +464,7 @@ namespace Horoscope
                             Grid.SetColumnSpan(TxBlock, 3);
                             TxBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             TxBlock.VerticalAlignment = VerticalAlignment.Center;
-                            TxBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            TxBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
                             TxBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             TxBlock.Text = remedyText;
                             stackPanel.Children.Add(TxBlock);
@@ -483,11 +483,11 @@ namespace Horoscope
             Border gs1t1 = new Border();
             // Without ShowTableBorder the Border keeps zero thickness but still wraps the grid, so
             // the Viewbox scales it the same way.
-            if (BordersEnabled)
+            if (ShowTableBorder)
             {
                 gs1t1.BorderThickness = new Thickness(1, 1, 1, 1);
                 gs1t1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                gs1t1.CornerRadius = new CornerRadius(BorderRadius);
+                gs1t1.CornerRadius = new CornerRadius(TableCornerRadius);
             }
 
             int gs1t2 = 3;
@@ -532,8 +532,8 @@ namespace Horoscope
         /// </summary>
         private void PrintSadeSatiOptions(double left, double right, double top, double bottom, double FormWidth, double FormHeight)
         {
-            string s = LanguageResources.GetString("SadeSatiOptNm");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(s, ref LanguageResources)[5], left, right, top, bottom, FormWidth, FormHeight);
+            string s = rm.GetString("SadeSatiOptNm");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(s, ref rm)[5], left, right, top, bottom, FormWidth, FormHeight);
         }
 
         /// <summary>
@@ -545,7 +545,7 @@ namespace Horoscope
             SetupColumnLayout(left, right, top, bottom, FormWidth, FormHeight);
             string fittedText;
             int consumed = 0;
-            string remedyText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSati"), ref LanguageResources)[0];
+            string remedyText = GlobalState.ExpandTemplateSegments(rm.GetString("RemSadeSati"), ref rm)[0];
             PredictionFont = Fonts.TextFamily11;
             // Trailing line breaks are removed first. Otherwise the split would produce empty last
             // lines, and these could force a page break after the text has ended.
@@ -588,7 +588,7 @@ namespace Horoscope
                         // numbers run from 1 to 9. The number is 1-based, and a non-digit there
                         // throws. Note that the check uses the raw line, not the variable line.
                         shlokaNumber = Convert.ToInt32(lines[rn7].Substring(lines[rn7].IndexOf("<Shloka(") + 8, 1));
-                        line = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[shlokaNumber - 1];
+                        line = GlobalState.ExpandTemplateSegments(rm.GetString("RemSadeSatiShloka"), ref rm)[shlokaNumber - 1];
                         AddHeading(line, FormWidth * paddingUnit, left, top, FormWidth, FormHeight);
                     }
                     else

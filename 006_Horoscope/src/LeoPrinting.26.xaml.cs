@@ -27,7 +27,7 @@ namespace Horoscope
             // Only the first template segment holds the body text. Trailing CRLFs are removed
             // below so the split does not add empty last lines, which would count as blank lines
             // and use up height.
-            string text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSati"), ref LanguageResources)[0];
+            string text = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSati"), ref akum)[0];
             PredictionFont = Fonts.TextFamily11;
             while (text.EndsWith("\r\n"))
             {
@@ -43,8 +43,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            akye.FontWeight = amsk(Fonts.TextStyle11);
+            akye.FontStyle = amsj(Fonts.TextStyle11);
 
             int shlokaIndex = 0;
             double usedHeight = 0d;
@@ -74,8 +74,8 @@ namespace Horoscope
                             // character is read, so this supports verses 1 to 9, and a non-digit
                             // there makes Convert.ToInt32 throw.
                             shlokaIndex = Convert.ToInt32(lines[i].Substring(lines[i].IndexOf("<Shloka(") + 8, 1));
-                            line = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[shlokaIndex - 1];
-                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            line = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiShloka"), ref akum)[shlokaIndex - 1];
+                            usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -83,7 +83,7 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -144,8 +144,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            akye.FontWeight = amsk(Fonts.TextStyle11);
+            akye.FontStyle = amsj(Fonts.TextStyle11);
             for (int i = 0; i < lines.Length; i++)
             {
                 line = lines[i];
@@ -158,14 +158,14 @@ namespace Horoscope
                     if (lines[i].Contains("<Shloka("))
                     {
                         shlokaIndex = Convert.ToInt32(lines[i].Substring(lines[i].IndexOf("<Shloka(") + 8, 1));
-                        line = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[shlokaIndex - 1];
-                        AddHeading(line, pageWidth * PaddingUnit, left, top, pageWidth, pageHeight);
+                        line = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiShloka"), ref akum)[shlokaIndex - 1];
+                        AddHeading(line, pageWidth * alck, left, top, pageWidth, pageHeight);
                     }
                     else
                     {
                         if (line.Length > 0)
                         {
-                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -186,15 +186,15 @@ namespace Horoscope
 
         private void RenderRemediesOption(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
-            string optionNames = LanguageResources.GetString("RemediesOptNm");
+            string optionNames = akum.GetString("RemediesOptNm");
             // Segment 1 of the remedies option names is the title for this page.
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionNames, ref LanguageResources)[1], left, right, top, bottom, pageWidth, pageHeight);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionNames, ref akum)[1], left, right, top, bottom, pageWidth, pageHeight);
         }
 
         private void RenderWearStone(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
             SetupColumnLayout(left, right, top, bottom, pageWidth, pageHeight);
-            string text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemHowToWearStone"), ref LanguageResources)[0];
+            string text = GlobalState.ExpandTemplateSegments(akum.GetString("RemHowToWearStone"), ref akum)[0];
             while (text.EndsWith("\r\n"))
             {
                 text = text.Substring(0, text.Length - 2);
@@ -210,8 +210,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle02);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle02);
+            akye.FontWeight = amsk(Fonts.TextStyle02);
+            akye.FontStyle = amsj(Fonts.TextStyle02);
 
             int consumed = 0;
             double usedHeight = 0d;
@@ -233,7 +233,7 @@ namespace Horoscope
                         }
                         if (line.Length > 0)
                         {
-                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -282,8 +282,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle02);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle02);
+            akye.FontWeight = amsk(Fonts.TextStyle02);
+            akye.FontStyle = amsj(Fonts.TextStyle02);
             for (int i = 0; i < lines.Length; i++)
             {
                 line = lines[i];
@@ -295,7 +295,7 @@ namespace Horoscope
                     }
                     if (line.Length > 0)
                     {
-                        usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                        usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                     }
                     else
                     {
@@ -315,15 +315,15 @@ namespace Horoscope
         private void RenderStoneTable(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
-            double offsetLeft = ScaleHorizontal(left);
-            double offsetTop = ScaleVertical(top);
-            double scale = PaddingUnit;
+            amrt(pageWidth, pageHeight);
+            double offsetLeft = amrx(left);
+            double offsetTop = amry(top);
+            double scale = alck;
             // Font sizes scale by the smaller of alck and alcl, so text never outgrows the tighter
             // of the two axes.
-            if (PaddingUnit > MarginUnit)
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -340,7 +340,7 @@ namespace Horoscope
             string nakshatras = "";
 
             Grid table = new Grid();
-            table.Width = pageWidth * WidthScale;
+            table.Width = pageWidth * alci;
             table.Height = pageHeight * HeightScale;
             // Eight fixed column widths, each scaled by alck. Column 7 is widest because it holds
             // three joined nakshatra names.
@@ -348,7 +348,7 @@ namespace Horoscope
             foreach (double columnWidth in columnWidths)
             {
                 ColumnDefinition column = new ColumnDefinition();
-                column.Width = new GridLength(columnWidth * PaddingUnit);
+                column.Width = new GridLength(columnWidth * alck);
                 table.ColumnDefinitions.Add(column);
             }
 
@@ -361,7 +361,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(offsetLeft, offsetTop, right, bottom);
-            container.Width = pageWidth * WidthScale;
+            container.Width = pageWidth * alci;
             container.Height = pageHeight * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -370,23 +370,23 @@ namespace Horoscope
             // Stretch.Fill lets the table scale non-uniformly to fill the fixed container size.
             viewbox.Stretch = Stretch.Fill;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemStoneFinger"), ref LanguageResources);
-            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemStoneFinger"), ref akum);
+            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
 
             // The header row uses the finger-template segments. Segment 0 goes in column 0, and
             // segments 1 to 5 go in columns 2 to 6, since segment index = column - 1. Columns 1
             // and 7 come from the nakshatra template below.
-            AddStoneCell(table, row, 0, Latitudes[0], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+            AddStoneCell(table, row, 0, Latitudes[0], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
             for (byte column = 2; column < 7; column++)
             {
-                AddStoneCell(table, row, column, Latitudes[column - 1], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+                AddStoneCell(table, row, column, Latitudes[column - 1], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
             }
 
             // This reassignment overwrites the finger headers already placed. Segment 1 heads
             // column 1 and segment 2 heads column 7.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemStoneNakshatra"), ref LanguageResources);
-            AddStoneCell(table, row, 1, Latitudes[1], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
-            AddStoneCell(table, row, 7, Latitudes[2], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemStoneNakshatra"), ref akum);
+            AddStoneCell(table, row, 1, Latitudes[1], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+            AddStoneCell(table, row, 7, Latitudes[2], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
 
             // One row per planet, 0 to 8. PlanetNames is offset by one, so its entry 0 is never
             // shown here. Every lookup array must hold at least 9 entries, or this throws.
@@ -394,13 +394,13 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                AddStoneCell(table, row, 0, StoneNames[planet], LabelFontSize, Fonts.TextFamily03, GetFontWeight(Fonts.TextStyle03), GetFontStyle(Fonts.TextStyle03), GlobalState.DefaultScheme.ThemeColor05);
-                AddStoneCell(table, row, 1, PlanetNames[planet + 1], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 2, stoneWeights[planet], CellFontSize, Fonts.TextFamily25, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 3, akry[metalIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 4, Ranks[fingerIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 5, DayNames[dayIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 6, aksa[timeIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 0, StoneNames[planet], LabelFontSize, Fonts.TextFamily03, amsk(Fonts.TextStyle03), amsj(Fonts.TextStyle03), GlobalState.DefaultScheme.ThemeColor05);
+                AddStoneCell(table, row, 1, PlanetNames[planet + 1], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 2, stoneWeights[planet], CellFontSize, Fonts.TextFamily25, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 3, akry[metalIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 4, Ranks[fingerIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 5, DayNames[dayIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 6, aksa[timeIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
 
                 nakshatras = string.Empty;
                 // Each planet has exactly three nakshatras, joined as "A<akte> B<akte> C", with no
@@ -413,15 +413,15 @@ namespace Horoscope
                         nakshatras = string.Concat(nakshatras, akte, " ");
                     }
                 }
-                AddStoneCell(table, row, 7, nakshatras, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 7, nakshatras, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
             }
 
-            if (BordersEnabled)
+            if (albc)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
                 int lastColumn = 7;
                 // Vertical rules span rows 0 to row+1, which covers the header and all nine planet
                 // rows.
@@ -458,7 +458,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, column);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
-            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(color);
             cell.Text = text;

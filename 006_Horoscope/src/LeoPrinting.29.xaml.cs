@@ -26,8 +26,8 @@ namespace Horoscope
             // CalculateScale must run before ScaleX, ScaleY and the scale fields are read. All of
             // them depend on the width and height passed here.
             CalculateScale(width, height);
-            double scaledLeft = PaddingUnit(leftMargin);
-            double scaledTop = ScaleY(top);
+            double scaledLeft = ScaleHorizontal(leftMargin);
+            double scaledTop = ScaleVertical(top);
             double scale = HorizontalScale;
             if (HorizontalScale > VerticalScale)
             {
@@ -110,8 +110,8 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                cell.FontWeight = ToFontWeight(Fonts.TextStyle03);
+                cell.FontStyle = ToFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -133,8 +133,8 @@ namespace Horoscope
                     cell.FontSize = SmallFontSize2;
                     cell.FontFamily = Fonts.TextFamily05;
                 }
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = ToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -269,7 +269,7 @@ namespace Horoscope
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
                 int columnIndex = 1;
                 AddVerticalRules(ref table, 0, row + 1, columnIndex);
                 AddRangeRowRules(ref table, 0, columnIndex + 1, row);
@@ -298,8 +298,8 @@ namespace Horoscope
             double offsetBottom = 0;
             BaseOffset = 0;
             CalculateScale(width, height);
-            double marginLeft = PaddingUnit(offsetLeft);
-            double marginTop = ScaleY(offsetTop);
+            double marginLeft = ScaleHorizontal(offsetLeft);
+            double marginTop = ScaleVertical(offsetTop);
             StackPanel panel = new StackPanel();
             // The right margin reuses offsetTop, which is zero here.
             panel.Margin = new Thickness(marginLeft, marginTop, offsetTop, offsetBottom);
@@ -543,8 +543,8 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             CalculateScale(width, height);
-            double scaledLeft = PaddingUnit(leftMargin);
-            double scaledTop = ScaleY(top);
+            double scaledLeft = ScaleHorizontal(leftMargin);
+            double scaledTop = ScaleVertical(top);
             double scale = HorizontalScale;
             if (HorizontalScale > VerticalScale)
             {
@@ -651,8 +651,8 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                cell.FontWeight = ToFontWeight(Fonts.TextStyle03);
+                cell.FontStyle = ToFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -672,8 +672,8 @@ namespace Horoscope
                     cell.FontSize = SmallFontSize2;
                     cell.FontFamily = Fonts.TextFamily05;
                 }
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = ToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -797,7 +797,7 @@ namespace Horoscope
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
             int columnIndex = 1;
             // The vertical rules start at row 2 here. Row 1 gets a separate horizontal rule, and

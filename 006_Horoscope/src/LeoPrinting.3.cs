@@ -23,15 +23,15 @@ namespace Horoscope
             try
             {
                 SetPrintArea(wp, al);
-                double de = ScaleHorizontal(abs);
-                double ef = ScaleVertical(cs);
+                double de = ScaleLeft(abs);
+                double ef = ScaleTop(cs);
                 double fg = paddingUnit;
                 // Fonts grow with paddingUnit only up to MaxPaddingUnit. Column widths and leader
                 // lines below still use the uncapped paddingUnit, so on large pages the table
                 // widens faster than its text.
-                if (paddingUnit > MarginUnit)
+                if (paddingUnit > MaxPaddingUnit)
                 {
-                    fg = MarginUnit;
+                    fg = MaxPaddingUnit;
                 }
 
                 // Each size is (base + Padding) * factor, truncated by the Int32 cast. For
@@ -66,12 +66,12 @@ namespace Horoscope
                 // labels. Indices 9 and 10 come from PrnPanchangStr[4] and [5], and 11 and 12 from
                 // lRahuKaal[7] and [8]. A lAvakhada entry without that separator has no part [1]
                 // and throws here, before any element is built.
-                HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[8] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[5].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[5].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[6].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0]
-                    + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[6].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[7].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[7].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[8].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[8].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchangStr"), ref LanguageResources)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchangStr"), ref LanguageResources)[5] + GlobalState.SegmentSeparator
-                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[7] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[8], ref LanguageResources);
+                HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnAstroHeader"), ref LanguageStrings)[8] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("lAvakhada"), ref LanguageStrings)[5].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("Minus"), ref LanguageStrings)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("lAvakhada"), ref LanguageStrings)[5].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("Minus"), ref LanguageStrings)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("lAvakhada"), ref LanguageStrings)[6].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("Minus"), ref LanguageStrings)[0] }, StringSplitOptions.None)[0]
+                    + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("lAvakhada"), ref LanguageStrings)[6].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("Minus"), ref LanguageStrings)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("lAvakhada"), ref LanguageStrings)[7].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("Minus"), ref LanguageStrings)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("lAvakhada"), ref LanguageStrings)[7].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("Minus"), ref LanguageStrings)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("lAvakhada"), ref LanguageStrings)[8].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("Minus"), ref LanguageStrings)[0] }, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("lAvakhada"), ref LanguageStrings)[8].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("Minus"), ref LanguageStrings)[0] }, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnPanchangStr"), ref LanguageStrings)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnPanchangStr"), ref LanguageStrings)[5] + GlobalState.SegmentSeparator
+                    + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("lRahuKaal"), ref LanguageStrings)[7] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("lRahuKaal"), ref LanguageStrings)[8], ref LanguageStrings);
 
 
                 // listStackPanel is never added to the visual tree.
@@ -119,9 +119,9 @@ namespace Horoscope
                 TextBlock t1;
                 t1 = new TextBlock();
                 t1.FontSize = HeaderFontSize;
-                t1.FontFamily = Fonts.TextFamily08;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                t1.FontFamily = Fonts.HeaderFamily;
+                t1.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                t1.FontStyle = ToFontStyle(Fonts.HeaderStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -143,13 +143,13 @@ namespace Horoscope
 
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
 
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
@@ -159,7 +159,7 @@ namespace Horoscope
                 Run r1 = new Run();
          
                 r1.Text = HeaderTexts[1];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 // A one-pixel-high border inline after the label draws a thin leader line from the
@@ -168,7 +168,7 @@ namespace Horoscope
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -177,8 +177,8 @@ namespace Horoscope
                 avkhad.Children.Add(t1);
 
                 t1 = new TextBlock();
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
@@ -189,19 +189,19 @@ namespace Horoscope
                 // The colon Run uses CellFontSize, while the value Run uses SmallFontSize2. The
                 // two sizes are set apart from each other.
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
 
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 t1.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 // Position 9 of the calculation result selects the group name.
                 r1.Text = GanNames[Panchang1[9]];
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                 t1.Inlines.Add(r1);
                 avkhad.Children.Add(t1);
                 avkhad.RowDefinitions.Add(new RowDefinition());
@@ -209,11 +209,11 @@ namespace Horoscope
                 t1 = new TextBlock();
 
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
 
@@ -221,14 +221,14 @@ namespace Horoscope
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
                 r1.Text = HeaderTexts[2];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 border = new Border();
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -237,8 +237,8 @@ namespace Horoscope
                 avkhad.Children.Add(t1);
 
                 t1 = new TextBlock();
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -246,29 +246,29 @@ namespace Horoscope
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 t1.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 // Position 10 selects the animal-sign name.
                 r1.Text = YoniNames[Panchang1[10]];
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                 t1.Inlines.Add(r1);
                 avkhad.Children.Add(t1);
                 avkhad.RowDefinitions.Add(new RowDefinition());
                 rig++;
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
 
@@ -276,14 +276,14 @@ namespace Horoscope
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
                 r1.Text = HeaderTexts[3];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 border = new Border();
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -293,8 +293,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -302,19 +302,19 @@ namespace Horoscope
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
 
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 t1.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 // Position 11 selects the pulse-type name.
                 r1.Text = NadiNames[Panchang1[11]];
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
 
                 t1.Inlines.Add(r1);
                 avkhad.Children.Add(t1);
@@ -322,11 +322,11 @@ namespace Horoscope
                 rig++;
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
 
@@ -334,14 +334,14 @@ namespace Horoscope
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
                 r1.Text = HeaderTexts[4];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 border = new Border();
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -351,32 +351,32 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 // Only this value cell sets a TextBlock foreground. Its Runs override it anyway.
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
 
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
 
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 t1.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 // Position 12 indexes PlanetNames3, a different table from the PlanetNames2 used
                 // for the Rahu Kaal row.
                 r1.Text = PlanetNames3[Panchang1[12]];
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
 
                 t1.Inlines.Add(r1);
                 avkhad.Children.Add(t1);
@@ -384,11 +384,11 @@ namespace Horoscope
                 rig++;
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
 
@@ -396,14 +396,14 @@ namespace Horoscope
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
                 r1.Text = HeaderTexts[5];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 border = new Border();
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -413,8 +413,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -423,30 +423,30 @@ namespace Horoscope
 
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
 
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 t1.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 // Position 13 indexes SignNames2.
                 r1.Text = SignNames2[Panchang1[13]];
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                 t1.Inlines.Add(r1);
                 avkhad.Children.Add(t1);
                 avkhad.RowDefinitions.Add(new RowDefinition());
                 rig++;
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
 
@@ -454,14 +454,14 @@ namespace Horoscope
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
                 r1.Text = HeaderTexts[6];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 border = new Border();
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -471,8 +471,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -480,19 +480,19 @@ namespace Horoscope
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
 
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 t1.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 // Position 14 indexes VargaNames.
                 r1.Text = VargaNames[Panchang1[14]];
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
 
                 t1.Inlines.Add(r1);
                 avkhad.Children.Add(t1);
@@ -501,11 +501,11 @@ namespace Horoscope
                 t1 = new TextBlock();
 
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
 
@@ -513,14 +513,14 @@ namespace Horoscope
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
                 r1.Text = HeaderTexts[7];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 border = new Border();
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -530,8 +530,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -539,19 +539,19 @@ namespace Horoscope
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
 
                 t1.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 // Position 15 indexes YunjaNames.
                 r1.Text = YunjaNames[Panchang1[15]];
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
 
                 t1.Inlines.Add(r1);
                 avkhad.Children.Add(t1);
@@ -559,11 +559,11 @@ namespace Horoscope
                 rig++;
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
 
@@ -571,14 +571,14 @@ namespace Horoscope
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
                 r1.Text = HeaderTexts[8];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 border = new Border();
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -588,8 +588,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -597,29 +597,29 @@ namespace Horoscope
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
 
                 t1.Inlines.Add(r1);
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 // Position 16 indexes HansakNames.
                 r1.Text = HansakNames[Panchang1[16]];
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                 t1.Inlines.Add(r1);
                 avkhad.Children.Add(t1);
                 avkhad.RowDefinitions.Add(new RowDefinition());
                 rig++;
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
 
@@ -627,14 +627,14 @@ namespace Horoscope
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
                 r1.Text = HeaderTexts[9];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 border = new Border();
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -658,37 +658,37 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
 
                 t1.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 r1.Text = tx;
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                 t1.Inlines.Add(r1);
                 avkhad.Children.Add(t1);
                 avkhad.RowDefinitions.Add(new RowDefinition());
                 rig++;
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
 
@@ -696,14 +696,14 @@ namespace Horoscope
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
                 r1.Text = HeaderTexts[10];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 border = new Border();
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -713,28 +713,28 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
 
                 t1.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 // This row joins two entries from PayaNames, at positions 18 and 19, with
                 // Separator.
                 r1.Text = PayaNames[Panchang1[18]] + Separator + PayaNames[Panchang1[19]];
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                 t1.Inlines.Add(r1);
                 avkhad.Children.Add(t1);
 
@@ -755,11 +755,11 @@ namespace Horoscope
                 rig++;
                 t1 = new TextBlock();
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
 
@@ -767,14 +767,14 @@ namespace Horoscope
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
                 r1.Text = HeaderTexts[11];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 border = new Border();
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -784,8 +784,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -793,20 +793,20 @@ namespace Horoscope
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
 
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
 
                 t1.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 // Pn1 indexes PlanetNames2 for the planet that rules the inauspicious period.
                 r1.Text = PlanetNames2[Pn1];
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
 
                 t1.Inlines.Add(r1);
                 avkhad.Children.Add(t1);
@@ -815,11 +815,11 @@ namespace Horoscope
                 t1 = new TextBlock();
 
                 t1.FontSize = LabelFontSize;
-                t1.FontFamily = Fonts.TextFamily03;
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                t1.FontFamily = Fonts.LabelFamily;
+                t1.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                t1.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                t1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 0);
 
@@ -827,14 +827,14 @@ namespace Horoscope
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
                 r1.Text = HeaderTexts[12];
-                r1.FontFamily = Fonts.TextFamily03;
+                r1.FontFamily = Fonts.LabelFamily;
                 t1.Inlines.Add(r1);
 
                 border = new Border();
                 border.Width = 80 * paddingUnit;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 border.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -844,8 +844,8 @@ namespace Horoscope
 
                 t1 = new TextBlock();
 
-                t1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                t1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                t1.FontWeight = ToFontWeight(Fonts.ValueStyle);
+                t1.FontStyle = ToFontStyle(Fonts.ValueStyle);
                 Grid.SetRow(t1, rig);
                 Grid.SetColumn(t1, 1);
 
@@ -853,19 +853,19 @@ namespace Horoscope
                 t1.Margin = new System.Windows.Thickness(LeftMargin, 0, 0, 0);
                 t1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily25;
+                r1.FontFamily = Fonts.ColonFamily;
                 r1.Text = ": ";
                 r1.FontSize = CellFontSize;
 
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 t1.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.FontFamily = Fonts.TextFamily05;
+                r1.FontFamily = Fonts.ValueFamily;
                 // Pn2 indexes ChaughariaNames for the current day segment.
                 r1.Text = ChaughariaNames[Pn2];
                 r1.FontSize = SmallFontSize2;
-                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                r1.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
                 t1.Inlines.Add(r1);
 
                 avkhad.Children.Add(t1);
@@ -876,14 +876,14 @@ namespace Horoscope
                 // the same with or without a frame. When ShowFrame is false it has zero thickness
                 // and draws nothing.
                 border = new Border();
-                if (BordersEnabled == true)
+                if (ShowFrame == true)
                 {
                     
                     border.BorderThickness = new Thickness(1, 1, 1, 1);
-                    border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.FrameBrushColor);
                     // FrameCornerRadius rounds the frame. It has a visible effect only when the
                     // thickness above is non-zero.
-                    border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                    border.CornerRadius = new System.Windows.CornerRadius(FrameCornerRadius);
                 }
 
                 // The rules are added after the last row so that rig holds the final row index.

@@ -68,8 +68,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = SmallFontSize2;
             text.FontFamily = Fonts.TextFamily13;
-            text.FontWeight = GetFontWeight(Fonts.TextStyle13);
-            text.FontStyle = GetFontStyle(Fonts.TextStyle13);
+            text.FontWeight = ToFontWeight(Fonts.TextStyle13);
+            text.FontStyle = ToFontStyle(Fonts.TextStyle13);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -130,10 +130,10 @@ namespace Horoscope
             ComputeScale(panelWidth, panelHeight);
             double  scaledLeft = ScaleHorizontal(marginLeft);
             double  scaledTop = ScaleVertical(marginTop);
-            double  scale = PaddingUnit;
+            double  scale = TableWidthScale;
             // The table font scale takes the smaller of the two table scales, so text fits the
             // tighter dimension.
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            if (TableWidthScale > TableHeightScale) { scale = TableHeightScale; }
             // Font sizes are (base + Padding) * scale, truncated to int. For example, with base
             // 10, Padding 2 and scale 0.75 the size is 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -148,43 +148,43 @@ namespace Horoscope
             // The first column holds the row labels and is 100 wide. The twelve value columns are
             // 45 each, giving 640 * TableWidthScale in total. The 13 columns match the title's
             // ColumnSpan of 13 and cell + 1 for cells 0-11.
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * PaddingUnit);
+            column.Width = new GridLength(45 * TableWidthScale);
             tableGrid.ColumnDefinitions.Add(column);
             // rowIndex always points at the last row added. Starting at -1 makes the first added
             // row index 0.
@@ -214,8 +214,8 @@ namespace Horoscope
             text = new TextBlock();
             text.FontSize = TitleFontSize2;
             text.FontFamily = Fonts.TextFamily06;
-            text.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            text.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            text.FontWeight = ToFontWeight(Fonts.TextStyle06);
+            text.FontStyle = ToFontStyle(Fonts.TextStyle06);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -267,8 +267,8 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     text.FontSize = LabelFontSize;
                     text.FontFamily = Fonts.TextFamily03;
-                    text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                    text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                    text.FontWeight = ToFontWeight(Fonts.TextStyle03);
+                    text.FontStyle = ToFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(text, rowIndex);
                     Grid.SetColumn(text, 0);
                     text.HorizontalAlignment = HorizontalAlignment.Left;
@@ -295,8 +295,8 @@ namespace Horoscope
                         {
                             text.FontSize = CellFontSize;
                             text.FontFamily = Fonts.TextFamily25;
-                            text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                            text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                            text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                            text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                             text.Text = firstNumbers[number].ToString();
                             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                             tableGrid.Children.Add(text);
@@ -305,8 +305,8 @@ namespace Horoscope
                         {
                             text.FontSize = CellFontSize;
                             text.FontFamily = Fonts.TextFamily25;
-                            text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                            text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                            text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                            text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                             text.Text = secondNumbers[number].ToString();
                             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                             tableGrid.Children.Add(text);
@@ -315,8 +315,8 @@ namespace Horoscope
                         {
                             text.FontSize = CellFontSize;
                             text.FontFamily = Fonts.TextFamily25;
-                            text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                            text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                            text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                            text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                             text.Text = thirdNumbers[number].ToString();
                             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                             tableGrid.Children.Add(text);
@@ -327,8 +327,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 // Planet rows read tripapa at 100 + block*36 + (index-3)*12 +
                                 // cell, so the six-row blocks use offsets 100 to 207. tripapa must
                                 // hold at least 208 entries, and each value there must be a valid
@@ -341,8 +341,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[112 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -351,8 +351,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[124 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -364,8 +364,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[136 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -374,8 +374,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[148 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -384,8 +384,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[160 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -397,8 +397,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[172 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -407,8 +407,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[184 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -417,8 +417,8 @@ namespace Horoscope
                             {
                                 text.FontSize = SmallFontSize2;
                                 text.FontFamily = Fonts.TextFamily05;
-                                text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                text.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                text.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 text.Text = PlanetNames2[tripapa[196 + cell]];
                                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 tableGrid.Children.Add(text);
@@ -431,11 +431,11 @@ namespace Horoscope
             // A Border always wraps the table. It gets a line and rounded corners only when
             // ShowBorder is set.
             Border  border = new Border();
-            if (BordersEnabled)
+            if (ShowBorder)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(CornerRadiusSize);
             }
             int  columnCount = 12;
             // columnCount is the number of value columns. The rule helpers receive columnCount + 1

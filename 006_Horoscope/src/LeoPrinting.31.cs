@@ -17,15 +17,15 @@ namespace Horoscope
             double rMargin = y;
             double bMargin = newMargin;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double left = ScaleHorizontal(lft);
-            double top = ScaleVertical(z);
+            cwh(width, height);
+            double left = cw(lft);
+            double top = ch(z);
             double scale_factor = 0;
             // Fonts scale by the smaller of the two page factors so the text fits in both
             // directions. For example, temp_newwidth 1.2 and temp_newheight 0.8 give 0.8, and
             // (BaseSize + Padding) * 0.8 is truncated to an int.
-            if (temp_newheight > WidthScale)
-            { scale_factor = WidthScale; }
+            if (temp_newheight > temp_newwidth)
+            { scale_factor = temp_newwidth; }
             else
             { scale_factor = temp_newheight; }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale_factor);
@@ -34,20 +34,20 @@ namespace Horoscope
             TitleFontSize2 = (int)((TitleFontBase + Padding) * scale_factor);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale_factor);
             Grid myGrid = new Grid();
-            myGrid.Width = width * WidthScale;
+            myGrid.Width = width * newwidth;
             myGrid.Height = height * HeightScale;
             ColumnDefinition cd;
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(70 * WidthScale);
+            cd.Width = new GridLength(70 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * WidthScale);
+            cd.Width = new GridLength(40 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * WidthScale);
+            cd.Width = new GridLength(40 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(300 * WidthScale);
+            cd.Width = new GridLength(300 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             TextBlock txt;
             // i always holds the index of the last row added. It starts at -1, so the first
@@ -64,7 +64,7 @@ namespace Horoscope
             temp.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox figure = new Viewbox();
             temp.Margin = new Thickness(left, top, rMargin, bMargin);
-            temp.Width = width * WidthScale;
+            temp.Width = width * newwidth;
             temp.Height = height * HeightScale;
             temp.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(figure, 0);
@@ -72,11 +72,11 @@ namespace Horoscope
             figure.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // Fill stretches the grid to the panel's exact size, so its aspect ratio can change.
             figure.Stretch = System.Windows.Media.Stretch.Fill;
-            string[] area; area = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstRatnaBadAreaNm"), ref LanguageResources);
-            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+            string[] area; area = GlobalState.ExpandTemplateSegments(res_manager.GetString("AstroAstRatnaBadAreaNm"), ref res_manager);
+            StoneNames = GlobalState.ExpandTemplateSegments(res_manager.GetString("AstroAstFavStoneNm"), ref res_manager);
             // The four header captions come from different resource lists, each picked by
             // position.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnRatnaVicharStr"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLatDistSpeed"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnRatnaVicharStr"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tSadesati"), ref LanguageResources)[5] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(res_manager.GetString("PrnRatnaVicharStr"), ref res_manager)[1], GlobalState.ExpandTemplateSegments(res_manager.GetString("tLatDistSpeed"), ref res_manager)[0], GlobalState.ExpandTemplateSegments(res_manager.GetString("PrnRatnaVicharStr"), ref res_manager)[3], GlobalState.ExpandTemplateSegments(res_manager.GetString("tSadesati"), ref res_manager)[5] };
             DallaRa.Remedies myRemedies = new Remedies();
             byte[][] good = null; int[] edge = null;
             myRemedies.GemStrength(ref good, ref edge);
@@ -91,7 +91,7 @@ namespace Horoscope
                 txt.FontSize = HeaderFontSize;
                 txt.FontFamily = Fonts.TextFamily08;
                 txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-                txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, col);
                 // Name and planet headers are left-aligned. The percentage header is right-aligned
@@ -114,7 +114,7 @@ namespace Horoscope
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = Fonts.TextFamily08;
             txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-            txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
             Grid.SetRow(txt, i);
             Grid.SetColumn(txt, 3);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -187,7 +187,7 @@ namespace Horoscope
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
                 txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -202,7 +202,7 @@ namespace Horoscope
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
                 txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -218,7 +218,7 @@ namespace Horoscope
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
                 txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 2);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -263,7 +263,7 @@ namespace Horoscope
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
                 txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 3);
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -303,12 +303,12 @@ namespace Horoscope
             double rMargin = y;
             double bMargin = newMargin;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double left = ScaleHorizontal(lft);
-            double top = ScaleVertical(z);
+            cwh(width, height);
+            double left = cw(lft);
+            double top = ch(z);
             double scale_factor = 0;
-            if (temp_newheight > WidthScale)
-            { scale_factor = WidthScale; }
+            if (temp_newheight > temp_newwidth)
+            { scale_factor = temp_newwidth; }
             else
             { scale_factor = temp_newheight; }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale_factor);
@@ -317,41 +317,41 @@ namespace Horoscope
             TitleFontSize2 = (int)((TitleFontBase + Padding) * scale_factor);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale_factor);
             Grid myGrid = new Grid();
-            myGrid.Width = width * WidthScale;
+            myGrid.Width = width * newwidth;
             myGrid.Height = height * HeightScale;
             ColumnDefinition cd;
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(43 * WidthScale);
+            cd.Width = new GridLength(43 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(66 * WidthScale);
+            cd.Width = new GridLength(66 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * WidthScale);
+            cd.Width = new GridLength(59 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * WidthScale);
+            cd.Width = new GridLength(59 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * WidthScale);
+            cd.Width = new GridLength(59 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * WidthScale);
+            cd.Width = new GridLength(59 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * WidthScale);
+            cd.Width = new GridLength(59 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * WidthScale);
+            cd.Width = new GridLength(59 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * WidthScale);
+            cd.Width = new GridLength(59 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * WidthScale);
+            cd.Width = new GridLength(59 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(59 * WidthScale);
+            cd.Width = new GridLength(59 * temp_newwidth);
             myGrid.ColumnDefinitions.Add(cd);
             TextBlock txt;
             int i = -1;
@@ -363,14 +363,14 @@ namespace Horoscope
             temp.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox figure = new Viewbox();
             temp.Margin = new Thickness(left, top, rMargin, bMargin);
-            temp.Width = width * WidthScale;
+            temp.Width = width * newwidth;
             temp.Height = height * HeightScale;
             temp.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(figure, 0);
             Grid.SetColumn(figure, 0);
             figure.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             figure.Stretch = System.Windows.Media.Stretch.Fill;
-            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(res_manager.GetString("AstroAstFavStoneNm"), ref res_manager);
             byte[] quiz_number_planet = null;
             int[][] hours = null; int[] sum = null;
             string[] Remedies = null;
@@ -389,7 +389,7 @@ namespace Horoscope
             txt.FontSize = TitleFontSize2;
             txt.FontFamily = Fonts.TextFamily08;
             txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-            txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
             Grid.SetRow(txt, i - 1);
             Grid.SetRowSpan(txt, 2);
             Grid.SetColumn(txt, 0);
@@ -398,7 +398,7 @@ namespace Horoscope
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Rows 0 and 1 hold the title, row 2 holds the headers, and the nine data rows follow
             // from row 3.
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnRatnaVicharStr"), ref LanguageResources)[0];
+            txt.Text = GlobalState.ExpandTemplateSegments(res_manager.GetString("PrnRatnaVicharStr"), ref res_manager)[0];
             myGrid.Children.Add(txt);
             myGrid.RowDefinitions.Add(new RowDefinition());
             i++;
@@ -407,25 +407,25 @@ namespace Horoscope
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = Fonts.TextFamily08;
             txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-            txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
             Grid.SetRow(txt, i);
             Grid.SetColumn(txt, 0);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             txt.Margin = new Thickness(marginlength1, 0, 0, 0);
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaOptNm"), ref LanguageResources)[1];
+            txt.Text = GlobalState.ExpandTemplateSegments(res_manager.GetString("TevaOptNm"), ref res_manager)[1];
             myGrid.Children.Add(txt);
             txt = new TextBlock();
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             txt.FontSize = HeaderFontSize;
             txt.FontFamily = Fonts.TextFamily08;
             txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-            txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
             Grid.SetRow(txt, i);
             Grid.SetColumn(txt, 1);
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnRatnaVicharStr"), ref LanguageResources)[4];
+            txt.Text = GlobalState.ExpandTemplateSegments(res_manager.GetString("PrnRatnaVicharStr"), ref res_manager)[4];
             myGrid.Children.Add(txt);
             // Stone headers start at column 2, after the planet and remedy columns.
             for (var col = 0; col < 9; col++)
@@ -435,7 +435,7 @@ namespace Horoscope
                 txt.FontSize = HeaderFontSize;
                 txt.FontFamily = Fonts.TextFamily08;
                 txt.FontWeight = ChangeFontBold(Fonts.TextStyle08);
-                txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle08);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, col + 2);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -452,7 +452,7 @@ namespace Horoscope
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
                 txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -467,7 +467,7 @@ namespace Horoscope
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
                 txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -487,7 +487,7 @@ namespace Horoscope
                     txt.FontSize = CellFontSize;
                     txt.FontFamily = Fonts.TextFamily25;
                     txt.FontWeight = ChangeFontBold(Fonts.TextStyle05);
-                    txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    txt.FontStyle = ChangeFontItalic(Fonts.TextStyle05);
                     Grid.SetRow(txt, i);
                     // Column col + 1 with col from 1 puts the first stone in column 2, matching
                     // the headers.
@@ -530,28 +530,28 @@ namespace Horoscope
             if (IsDisabled == true)
                 return;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double left = ScaleHorizontal(l_ft);
-            double top = ScaleVertical(z);
+            cwh(width, height);
+            double left = cw(l_ft);
+            double top = ch(z);
             double scale_factor = 0;
             // This panel scales fonts by the smaller of newwidth and HeightScale. The tables use
             // the temp_ factors instead, while this panel's own size still uses the temp_ factors.
-            if (WidthScale > HeightScale)
+            if (newwidth > HeightScale)
             { scale_factor = HeightScale; }
             else
-            { scale_factor = WidthScale; }
+            { scale_factor = newwidth; }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale_factor);
             Grid myGrid = new Grid();
             myGrid.RowDefinitions.Add(new RowDefinition());
             myGrid.ColumnDefinitions.Add(new ColumnDefinition());
-            myGrid.Width = width * WidthScale;
+            myGrid.Width = width * temp_newwidth;
             myGrid.Height = height * temp_newheight;
             Grid tempGrid = new Grid();
             tempGrid.RowDefinitions.Add(new RowDefinition());
             tempGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox figure = new Viewbox();
             tempGrid.Margin = new Thickness(left, top, r_Margin, b_Margin);
-            tempGrid.Width = width * WidthScale;
+            tempGrid.Width = width * temp_newwidth;
             tempGrid.Height = height * temp_newheight;
             // Left alignment keeps the panel at the left margin instead of stretching it like the
             // tables.
@@ -569,11 +569,11 @@ namespace Horoscope
             pr.SetPackageType(1);
             pr.SetCultureId(ChartType);
             pr.SetChartCultureId(1);
-            pr.Width = width * WidthScale;
+            pr.Width = width * temp_newwidth;
             pr.Height = height * temp_newheight;
             // The graph receives the already-scaled size, font and both scale factors, so it can
             // lay out its own content to match.
-            pr.ShowRatnaVichar(0, width * WidthScale, height * temp_newheight, SmallFontSize2, WidthScale, temp_newheight);
+            pr.ShowRatnaVichar(0, width * temp_newwidth, height * temp_newheight, SmallFontSize2, temp_newwidth, temp_newheight);
             text.Child = pr;
             myGrid.Children.Add(text);
             tempGrid.Children.Add(myGrid);
@@ -585,8 +585,8 @@ namespace Horoscope
         /// </summary>
         private void PrintTitledGraph(double x, double y, double z, double newMargin, double width, double height)
         {
-            string optionText = LanguageResources.GetString("TevaOptNm");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionText, ref LanguageResources)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratTabContrlText"), ref LanguageResources)[3], x, y, z, newMargin, width, height);
+            string optionText = res_manager.GetString("TevaOptNm");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionText, ref res_manager)[1] + " " + GlobalState.ExpandTemplateSegments(res_manager.GetString("MuhuratTabContrlText"), ref res_manager)[3], x, y, z, newMargin, width, height);
         }
 
         /// <summary>
@@ -601,21 +601,21 @@ namespace Horoscope
             if (IsDisabled == true)
                 return;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double left = ScaleHorizontal(lft);
-            double top = ScaleVertical(z);
+            cwh(width, height);
+            double left = cw(lft);
+            double top = ch(z);
             double scale_factor = 0;
-            if (WidthScale > HeightScale)
+            if (newwidth > HeightScale)
             { scale_factor = HeightScale; }
             else
-            { scale_factor = WidthScale; }
+            { scale_factor = newwidth; }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale_factor);
             Grid myGrid = new Grid();
             myGrid.RowDefinitions.Add(new RowDefinition());
             myGrid.ColumnDefinitions.Add(new ColumnDefinition());
             // Unlike the bar graph, this panel is sized with newwidth and HeightScale. It passes
             // the temp_ factors on to the graph.
-            myGrid.Width = width * WidthScale;
+            myGrid.Width = width * newwidth;
             myGrid.Height = height * HeightScale;
             StackPanel mystk = new StackPanel();
             Grid temp = new Grid();
@@ -623,7 +623,7 @@ namespace Horoscope
             temp.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox figure = new Viewbox();
             temp.Margin = new Thickness(left, top, rMargin, bMargin);
-            temp.Width = width * WidthScale;
+            temp.Width = width * newwidth;
             temp.Height = height * HeightScale;
             temp.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(myGrid, 0);
@@ -640,7 +640,7 @@ namespace Horoscope
             pr.SetPackageType(1);
             pr.SetCultureId(ChartType);
             pr.SetChartCultureId(1);
-            pr.ShowGemRemedy(round, width * WidthScale, height * HeightScale, SmallFontSize2, WidthScale, temp_newheight);
+            pr.ShowGemRemedy(round, width * newwidth, height * HeightScale, SmallFontSize2, temp_newwidth, temp_newheight);
             // The graph sits in a StackPanel inside the Viewbox, so the Viewbox stretches the
             // panel's measured size rather than the graph directly.
             mystk.Children.Add(pr);

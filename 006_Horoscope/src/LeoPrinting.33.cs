@@ -18,19 +18,19 @@ namespace Horoscope
             BaseOffset = 0;
             
             // amrt uses the page size before the margin conversions below.
-            ComputeScale(pageWidth, pageHeight);
+            amrt(pageWidth, pageHeight);
             
-            double lft = ScaleHorizontal(lef);
+            double lft = amrx(lef);
            
-            double top = ScaleVertical(topMargin);
+            double top = amry(topMargin);
 
             // The font scale is the smaller of alck and alcl. Sizes are then truncated to int, so
             // (10 + 2) * 0.8 = 9.6 gives size 9.
-            double pnscl = PaddingUnit;
+            double pnscl = alck;
 
-            if (PaddingUnit > MarginUnit)
+            if (alck > alcl)
             {
-                pnscl = MarginUnit;
+                pnscl = alcl;
             }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * pnscl);
@@ -48,54 +48,54 @@ namespace Horoscope
            
             // The columns total 164 + 7 * 68 = 640 units times alck. Column 0 holds the row labels
             // and columns 1 to 7 hold the planets.
-            grd.Width = pageWidth * WidthScale;
+            grd.Width = pageWidth * alci;
             
             grd.Height = pageHeight * HeightScale;
 
             System.Windows.Controls.ColumnDefinition c10 = new System.Windows.Controls.ColumnDefinition();
            
-            c10.Width = new System.Windows.GridLength(164d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(164d * alck);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * alck);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * alck);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * alck);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * alck);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * alck);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * alck);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * alck);
             grd.ColumnDefinitions.Add(c10);
 
             System.Windows.Controls.TextBlock tx;
@@ -114,7 +114,7 @@ namespace Horoscope
 
             grd1.Margin = new System.Windows.Thickness(lft, top, rt, bt);
 
-            grd1.Width = pageWidth * WidthScale;
+            grd1.Width = pageWidth * alci;
         
             grd1.Height = pageHeight * HeightScale;
          
@@ -127,9 +127,9 @@ namespace Horoscope
             // aspect ratio.
             brd1.Stretch = System.Windows.Media.Stretch.Fill;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tIshtaphal"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tIshtaphal"), ref akum);
 
-            double pnt = WorkingSet.PlanetDegree[0];
+            double pnt = akus.PlanetDegree[0];
             
             int dgr = 0;
             int mnt = 0;
@@ -169,7 +169,7 @@ namespace Horoscope
 
             // st starts as a copy of the chart inputs, and only its date is moved to the transit
             // day.
-            st.CopyInputVars(ref WorkingSet);
+            st.CopyInputVars(ref akus);
 
             st.DOB = transitDate;
 
@@ -243,9 +243,9 @@ namespace Horoscope
             
             tx.FontFamily = Fonts.TextFamily06;
             
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tx.FontWeight = amsk(Fonts.TextStyle06);
             
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            tx.FontStyle = amsj(Fonts.TextStyle06);
 
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             
@@ -262,7 +262,7 @@ namespace Horoscope
            
             System.Windows.Controls.Grid.SetColumnSpan(tx, 8);
 
-            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[1];
+            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[1];
             
             grd.Children.Add(tx);
 
@@ -284,9 +284,9 @@ namespace Horoscope
                
                 tx.FontFamily = Fonts.TextFamily08;
                 
-                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontWeight = amsk(Fonts.TextStyle08);
                
-                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                tx.FontStyle = amsj(Fonts.TextStyle08);
 
                 System.Windows.Controls.Grid.SetRow(tx, rws);
                
@@ -296,7 +296,7 @@ namespace Horoscope
                
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 
-                tx.Margin = new System.Windows.Thickness(0, 0, BorderPadRight, 0);
+                tx.Margin = new System.Windows.Thickness(0, 0, albe, 0);
                 
                 tx.Text = PlanetNames2[clsm];
                 
@@ -315,9 +315,9 @@ namespace Horoscope
             
             tx.FontFamily = Fonts.TextFamily03;
            
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tx.FontWeight = amsk(Fonts.TextStyle03);
             
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            tx.FontStyle = amsj(Fonts.TextStyle03);
 
             System.Windows.Controls.Grid.SetRow(tx, rws);
             
@@ -325,7 +325,7 @@ namespace Horoscope
             
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             
-            tx.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            tx.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
            
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             
@@ -344,12 +344,12 @@ namespace Horoscope
             tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = LabelFontSize;
             tx.FontFamily = Fonts.TextFamily03;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            tx.FontWeight = amsk(Fonts.TextStyle03);
+            tx.FontStyle = amsj(Fonts.TextStyle03);
             System.Windows.Controls.Grid.SetRow(tx, rws);
             System.Windows.Controls.Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            tx.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            tx.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Text = Latitudes[1] + " " + Latitudes[2];
             grd.Children.Add(tx);
@@ -364,13 +364,13 @@ namespace Horoscope
                 tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tx.FontSize = CellFontSize;
                 tx.FontFamily = Fonts.TextFamily25;
-                tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tx.FontWeight = amsk(Fonts.TextStyle05);
+                tx.FontStyle = amsj(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(tx, rws);
                 System.Windows.Controls.Grid.SetColumn(tx, clsm);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tx.Margin = new System.Windows.Thickness(0, 0, BorderPadRight, 0);
+                tx.Margin = new System.Windows.Thickness(0, 0, albe, 0);
                 // F2 always prints two decimals, which keeps the right-aligned columns lined up.
                 tx.Text = string.Format("{0:F2}",ishtaKashta[0][clsm - 1]);
                 grd.Children.Add(tx);
@@ -385,9 +385,9 @@ namespace Horoscope
                 
                 tx.FontFamily = Fonts.TextFamily25;
                 
-                tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tx.FontWeight = amsk(Fonts.TextStyle05);
                 
-                tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tx.FontStyle = amsj(Fonts.TextStyle05);
                 
                 System.Windows.Controls.Grid.SetRow(tx, rws);
                 
@@ -397,14 +397,14 @@ namespace Horoscope
                 
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 
-                tx.Margin = new System.Windows.Thickness(0, 0, BorderPadRight, 0);
+                tx.Margin = new System.Windows.Thickness(0, 0, albe, 0);
                 
                 tx.Text = string.Format("{0:F2}",ishtaKashta[1][clsm - 1]);
                 
                 grd.Children.Add(tx);
             };
 
-            if (BordersEnabled == true)
+            if (albc == true)
             {
               
                 System.Windows.Controls.Border brdr = new System.Windows.Controls.Border();
@@ -413,7 +413,7 @@ namespace Horoscope
 
                 brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                
-                brdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                brdr.CornerRadius = new System.Windows.CornerRadius(albg);
 
                 // nw is the number of planet columns. nw + 1 also counts the label column.
                 int nw = 7;

@@ -18,16 +18,16 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double scaledLeft = ScaleHorizontal(marginLeft);
-            double scaledTop = ScaleVertical(top);
+            amrt(width, height);
+            double scaledLeft = amrx(marginLeft);
+            double scaledTop = amry(top);
             // Fonts use the smaller of alck and alcl, while the column widths below use alck
             // alone. When alcl is the smaller factor, the text therefore shrinks more than the
             // columns do.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // The cast truncates toward zero and does not round. For example, with a base plus
             // padding of 12 and a scale of 0.7, the result is 8.4, which becomes 8.
@@ -37,28 +37,28 @@ namespace Horoscope
             TitleFontSize2 = (Int32)((akty + Padding) * scale);
             CellFontSize = (Int32)((ValueBaseSize + Padding) * scale);
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            table.Width = width * WidthScale;
+            table.Width = width * alci;
             table.Height = height * HeightScale;
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
             // The width units are 40 for the label column and 67 for each of the five level
             // columns, or 375 in total, all times alck. Six columns are defined here, and
             // lastColumn = 5 and the span of 6 below depend on that count.
-            column.Width = new GridLength(40.0d * PaddingUnit);
+            column.Width = new GridLength(40.0d * alck);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * PaddingUnit);
+            column.Width = new GridLength(67.0d * alck);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * PaddingUnit);
+            column.Width = new GridLength(67.0d * alck);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * PaddingUnit);
+            column.Width = new GridLength(67.0d * alck);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * PaddingUnit);
+            column.Width = new GridLength(67.0d * alck);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * PaddingUnit);
+            column.Width = new GridLength(67.0d * alck);
             table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock cell;
             Int32 row = -1;
@@ -69,7 +69,7 @@ namespace Horoscope
             // Only the left and top margins pass through amrx and amry, which follow amrt(width,
             // height) above. The right and bottom values are used exactly as they are passed in.
             container.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, marginRight, marginBottom);
-            container.Width = width * WidthScale;
+            container.Width = width * alci;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -86,29 +86,29 @@ namespace Horoscope
             // Indexes 1 to 5 hold template segments 0 to 4, so segment n labels friendship value n
             // + 1. The template must split into at least five segments. Entries 0 and 6 are the
             // separator padding and are never read below.
-            String[] headers = new String[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[4], Separator + Separator + Separator };
+            String[] headers = new String[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[3], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[4], Separator + Separator + Separator };
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row = row + 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            cell.FontWeight = amsk(Fonts.TextStyle08);
+            cell.FontStyle = amsj(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // The label over the planet column is taken from segment 0 of a different template
             // than the level headers use.
-            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLatDistSpeed"), ref LanguageResources)[0];
+            cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("tLatDistSpeed"), ref akum)[0];
             table.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            cell.FontWeight = amsk(Fonts.TextStyle08);
+            cell.FontStyle = amsj(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -122,8 +122,8 @@ namespace Horoscope
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            cell.FontWeight = amsk(Fonts.TextStyle08);
+            cell.FontStyle = amsj(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -134,8 +134,8 @@ namespace Horoscope
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            cell.FontWeight = amsk(Fonts.TextStyle08);
+            cell.FontStyle = amsj(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 3);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -146,8 +146,8 @@ namespace Horoscope
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            cell.FontWeight = amsk(Fonts.TextStyle08);
+            cell.FontStyle = amsj(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 4);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -158,8 +158,8 @@ namespace Horoscope
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            cell.FontWeight = amsk(Fonts.TextStyle08);
+            cell.FontStyle = amsj(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 5);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -178,14 +178,14 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                cell.FontWeight = amsk(Fonts.TextStyle03);
+                cell.FontStyle = amsj(Fonts.TextStyle03);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 // The planet name is left-aligned and pushed in by albd + 3, while the header text
                 // above it is centred.
-                cell.Margin = new System.Windows.Thickness(BorderPadLeft + 3, 0, 0, 0);
+                cell.Margin = new System.Windows.Thickness(albd + 3, 0, 0, 0);
                 cell.Text = PlanetNames2[planet];
                 table.Children.Add(cell);
                 String level5 = "";
@@ -228,8 +228,8 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -244,8 +244,8 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -257,8 +257,8 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -270,8 +270,8 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -283,8 +283,8 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -296,12 +296,12 @@ namespace Horoscope
             // With albc set, a rounded Border forms the outer frame and the helper methods draw
             // the inner rules. Otherwise, thin GridSplitters serve as the lines, and no border is
             // drawn.
-            if (BordersEnabled)
+            if (albc)
             {
                 System.Windows.Controls.Border border = new System.Windows.Controls.Border();
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
                 Int32 lastColumn = 5;
                 // The vertical rules run from row 0 across row + 1 rows, so they cover the header
                 // row and all nine planet rows.

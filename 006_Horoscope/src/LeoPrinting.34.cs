@@ -105,7 +105,7 @@ namespace Horoscope
 			Grid.SetColumn(cNamaFont, 0);
 			cNamaFont.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			cNamaFont.Stretch = System.Windows.Media.Stretch.Fill;
-			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBhavaBalaStr"), ref LanguageResources);
+			Latitudes = GlobalState.ExpandTemplateSegments(LMan.GetString("PrnBhavaBalaStr"), ref LMan);
 			// The first CallBhavaBalaCalc runs on the chart currently in ActiveSet. Its row 3
 			// values are captured into dgr and per before ActiveSet is replaced below. Reordering
 			// these steps would make both halves of the later sum come from the same chart.
@@ -186,7 +186,7 @@ namespace Horoscope
 			tx.FontSize = TitleFontSize2;
 			tx.FontFamily = Fonts.TextFamily06;
 			tx.FontWeight = SetBoldStatus(Fonts.TextStyle06);
-			tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
+			tx.FontStyle = SetItalicStatus(Fonts.TextStyle06);
 			tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -196,7 +196,7 @@ namespace Horoscope
 			Grid.SetRowSpan(tx, 2);
 			Grid.SetColumn(tx, 0);
 			Grid.SetColumnSpan(tx, 13);
-			tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[2];
+			tx.Text = GlobalState.ExpandTemplateSegments(LMan.GetString("ShadbalOptNm"), ref LMan)[2];
 			gridCP.Children.Add(tx);
 			gridCP.RowDefinitions.Add(new RowDefinition());
 			i += 1;
@@ -208,7 +208,7 @@ namespace Horoscope
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
 				tx.FontWeight = SetBoldStatus(Fonts.TextStyle08);
-				tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
+				tx.FontStyle = SetItalicStatus(Fonts.TextStyle08);
 				Grid.SetRow(tx, i);
 				Grid.SetColumn(tx, a + 1);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -223,13 +223,13 @@ namespace Horoscope
 			tx.FontSize = LabelFontSize;
 			tx.FontFamily = Fonts.TextFamily03;
 			tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-			tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
 			tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(tx, i);
 			Grid.SetColumn(tx, 0);
-			tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3];
+			tx.Text = GlobalState.ExpandTemplateSegments(LMan.GetString("tPlanetDegree"), ref LMan)[3];
 			gridCP.Children.Add(tx);
 			// House numbers start at Rasi[0] and wrap after 12 back to 1. For example, a start of
 			// 11 gives 11, 12, 1, 2 and so on, because FloorRemainderFloat(12, 12) + 1 is 1.
@@ -241,7 +241,7 @@ namespace Horoscope
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
 				tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+				tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -260,7 +260,7 @@ namespace Horoscope
 				tx.FontSize = LabelFontSize;
 				tx.FontFamily = Fonts.TextFamily03;
 				tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+				tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
 				Grid.SetRow(tx, i);
 				Grid.SetColumn(tx, 0);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -290,7 +290,7 @@ namespace Horoscope
 					tx.FontSize = CellFontSize;
 					tx.FontFamily = Fonts.TextFamily25;
 					tx.FontWeight = SetBoldStatus(Fonts.TextStyle05);
-					tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+					tx.FontStyle = SetItalicStatus(Fonts.TextStyle05);
 					Grid.SetRow(tx, i);
 					Grid.SetColumn(tx, a + 1);
 					tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -331,13 +331,13 @@ namespace Horoscope
 			tx.FontSize = LabelFontSize;
 			tx.FontFamily = Fonts.TextFamily03;
 			tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-			tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
 			tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(tx, i);
 			Grid.SetColumn(tx, 0);
-			tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRashmi"), ref LanguageResources)[4];
+			tx.Text = GlobalState.ExpandTemplateSegments(LMan.GetString("tRashmi"), ref LMan)[4];
 			gridCP.Children.Add(tx);
 			for (a = 0; a <= 11; a++)
 			{
@@ -345,7 +345,7 @@ namespace Horoscope
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
 				tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+				tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -401,13 +401,13 @@ namespace Horoscope
 			tx.FontSize = LabelFontSize;
 			tx.FontFamily = Fonts.TextFamily03;
 			tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-			tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+			tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
 			tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(tx, i);
 			Grid.SetColumn(tx, 0);
-			tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratTableHeader"), ref LanguageResources)[6];
+			tx.Text = GlobalState.ExpandTemplateSegments(LMan.GetString("MuhuratTableHeader"), ref LMan)[6];
 			gridCP.Children.Add(tx);
 			for (a = 0; a <= 11; a++)
 			{
@@ -415,7 +415,7 @@ namespace Horoscope
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
 				tx.FontWeight = SetBoldStatus(Fonts.TextStyle03);
-				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+				tx.FontStyle = SetItalicStatus(Fonts.TextStyle03);
 				tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -501,7 +501,7 @@ namespace Horoscope
 			act.TextWrapping = System.Windows.TextWrapping.Wrap;
 			act.TextAlignment = TextAlignment.Justify;
 			act.FontWeight = SetBoldStatus(Fonts.TextStyle11);
-			act.FontStyle = GetFontStyle(Fonts.TextStyle11);
+			act.FontStyle = SetItalicStatus(Fonts.TextStyle11);
 			string tTemp;
 			TextBlock Tmp_LB = new TextBlock();
 			for (int I = 0; I < Tmp_Prediction.Length; I++)

@@ -33,7 +33,7 @@ namespace Horoscope
             double SclLftMrg = GetExX(lcl_pgelft), SclTpMrg = GetExY(tpmrg);
 
             // Determine the Actual Font Size based on Scale Factor
-            double fcty = PaddingUnit; if (PaddingUnit > MarginUnit) fcty = MarginUnit;
+            double fcty = alck; if (alck > alcl) fcty = alcl;
 
             // fcty is the smaller of alck and alcl, so text follows whichever factor is tighter.
             // The int cast truncates rather than rounds: with Padding 2 and fcty 0.9, (10 + 2) *
@@ -48,21 +48,21 @@ namespace Horoscope
             Grid mygrid = new Grid();
             // This is the unscaled layout size; the Viewbox below stretches the whole grid to its
             // own space, so these sizes set proportions rather than printed size.
-            mygrid.Width = wth * WidthScale;
+            mygrid.Width = wth * alci;
             mygrid.Height = hgt * HeightScale;
 
 
             // The label column is 164 units wide and each planet column is 68, so the table is 164
             // + 7 × 68 = 640 units times alck, e.g. 768 at alck 1.2. There are eight columns in
             // all, and the title span and the rule calls below count on that.
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(164 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(164 * alck) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
 
             TextBlock txti;
 
@@ -84,7 +84,7 @@ namespace Horoscope
             // Only the left and top margins pass through GetExX/GetExY; the right and bottom
             // margins are used as given.
             mygridTit.Margin = new Thickness(SclLftMrg, SclTpMrg, lcl_pgertmrg, lcl_pgebtmrg);
-            mygridTit.Width = wth * WidthScale;
+            mygridTit.Width = wth * alci;
             mygridTit.Height = hgt * HeightScale;
             mygridTit.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -113,7 +113,7 @@ namespace Horoscope
             txti = new TextBlock();
             txti.FontSize = TitleFontSize2;
             txti.FontFamily = Fonts.TextFamily06;
-            txti.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txti.FontWeight = GetFontWt(Fonts.TextStyle06);
             txti.FontStyle = GetFontStly(Fonts.TextStyle06);
             txti.HorizontalAlignment = HorizontalAlignment.Center;
             txti.VerticalAlignment = VerticalAlignment.Center;
@@ -128,7 +128,7 @@ namespace Horoscope
             Grid.SetColumnSpan(txti, 8);
 
             // Only the first segment of the expanded template is used as the title.
-            txti.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[0];
+            txti.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[0];
 
             mygrid.Children.Add(txti);
 
@@ -139,7 +139,7 @@ namespace Horoscope
 
             // Segment 0 of this array is not read by the label loop. Segments 1–25 label rows
             // 3–27, so the template must expand to at least 26 segments.
-            string[] lccnt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadBalaStr"), ref LanguageResources);
+            string[] lccnt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadBalaStr"), ref akum);
 
             HeaderTexts = lccnt;
 
@@ -152,14 +152,14 @@ namespace Horoscope
 
                 txti.FontSize = HeaderFontSize;
                 txti.FontFamily = Fonts.TextFamily08;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle08);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle08);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 // The right inset albe is the same one used on every value cell, so each planet
                 // name lines up with the numbers under it.
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.VerticalAlignment = VerticalAlignment.Center;
                 txti.Text = PlanetNames2[i];
 
@@ -178,12 +178,12 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txti.FontSize = LabelFontSize;
                 txti.FontFamily = Fonts.TextFamily03;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle03);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle03);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, 0);
                 txti.HorizontalAlignment = HorizontalAlignment.Left;
-                txti.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txti.Margin = new Thickness(albd, 0, 0, 0);
                 txti.VerticalAlignment = VerticalAlignment.Center;
                 // Label i + 1 goes on row i + 3, e.g. segment 1 on row 3 and segment 25 on row 27.
                 txti.Text = HeaderTexts[i + 1];
@@ -206,13 +206,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 // The sources go in this order: SHAD[0]–[4] on rows 3–7, PRNVALS[0]–[1] on rows
                 // 8–9, SHAD[6]–[14] on rows 10–18, and PRNVALS[2]–[10] on rows 19–27. Adding or
                 // removing a cell shifts every later value against its label. F0 rounds to a whole
@@ -227,13 +227,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
 
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[1][i]);
 
@@ -245,13 +245,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[2][i]);
 
                 mygrid.Children.Add(txti);
@@ -262,13 +262,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[3][i]);
 
                 mygrid.Children.Add(txti);
@@ -279,13 +279,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[4][i]);
 
                 mygrid.Children.Add(txti);
@@ -296,13 +296,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 // Rows 8 and 9 take their values from PRNVALS rather than SHAD, and SHAD index 5
                 // is not read anywhere in this table.
                 txti.Text = String.Format("{0:F0}", PRNVALS[0][i - 1]);
@@ -315,13 +315,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[1][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -332,13 +332,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[6][i]);
 
                 mygrid.Children.Add(txti);
@@ -349,13 +349,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[7][i]);
 
                 mygrid.Children.Add(txti);
@@ -366,13 +366,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[8][i]);
 
                 mygrid.Children.Add(txti);
@@ -383,13 +383,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[9][i]);
 
                 mygrid.Children.Add(txti);
@@ -400,13 +400,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[10][i]);
 
                 mygrid.Children.Add(txti);
@@ -417,13 +417,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[11][i]);
 
                 mygrid.Children.Add(txti);
@@ -434,13 +434,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[12][i]);
 
                 mygrid.Children.Add(txti);
@@ -451,13 +451,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[13][i]);
 
                 mygrid.Children.Add(txti);
@@ -468,13 +468,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[14][i]);
 
                 mygrid.Children.Add(txti);
@@ -485,13 +485,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[2][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -502,13 +502,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[3][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -519,13 +519,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[4][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -536,13 +536,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[5][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -553,13 +553,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[6][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -570,13 +570,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 // F1 keeps one decimal for this row, so 12.46 shows as "12.5", where the F0 rows
                 // would show "12".
                 txti.Text = String.Format("{0:F1}", PRNVALS[7][i - 1]);
@@ -589,13 +589,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[8][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -606,13 +606,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 // This row also keeps one decimal, the same as the PRNVALS[7] row above.
                 txti.Text = String.Format("{0:F1}", PRNVALS[9][i - 1]);
 
@@ -624,13 +624,13 @@ namespace Horoscope
                 txti.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txti.FontSize = CellFontSize;
                 txti.FontFamily = Fonts.TextFamily25;
-                txti.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txti.FontWeight = GetFontWt(Fonts.TextStyle05);
                 txti.FontStyle = GetFontStly(Fonts.TextStyle05);
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txti.Margin = new Thickness(0, 0, albe, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[10][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -642,12 +642,12 @@ namespace Horoscope
 
             // When albc is false the table is printed without a border or ruling lines; only this
             // branch adds them.
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 Border br = new Border();
                 br.BorderThickness = new Thickness(1, 1, 1, 1);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br.CornerRadius = new CornerRadius(BorderRadius);
+                br.CornerRadius = new CornerRadius(albg);
 
                 // Planets + 1 gives 8, the number of columns defined above (the label column plus
                 // seven planets).

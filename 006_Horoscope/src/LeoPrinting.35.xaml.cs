@@ -12,11 +12,11 @@ namespace Horoscope
 	{
 		private void PrintShadbalGraph(double left, double right, double top, double bottom, double width, double height)
 		{
-			AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadbalGraphStr"), ref LanguageResources)[0], left, right, top, bottom, width, height);
+			AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadbalGraphStr"), ref akum)[0], left, right, top, bottom, width, height);
 		}
 		private void PrintShadBhavabalaGraph(double left, double right, double top, double bottom, double width, double height)
 		{
-			AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadBhavabalaGraphStr"), ref LanguageResources)[0], left, right, top, bottom, width, height);
+			AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadBhavabalaGraphStr"), ref akum)[0], left, right, top, bottom, width, height);
 		}
 		/// <summary>
 		/// Adds one titled bar graph for strength component index to the page; does nothing when
@@ -34,13 +34,13 @@ namespace Horoscope
 			// BaseOffset is reset before amrt recomputes the layout factors that amrx, amry, alci
 			// and HeightScale supply below.
 			BaseOffset = 0;
-			ComputeScale(width, height);
-			double leftMargin = ScaleHorizontal(leftValue);
-			double topMargin = ScaleVertical(top);
-			double scale = WidthScale;
+			amrt(width, height);
+			double leftMargin = amrx(leftValue);
+			double topMargin = amry(top);
+			double scale = alci;
 			// The font scale uses the larger of the two axis factors, so text grows with whichever
 			// dimension is stretched more.
-			if (HeightScale > WidthScale)
+			if (HeightScale > alci)
 			{
 				scale = HeightScale;
 			}
@@ -59,14 +59,14 @@ namespace Horoscope
 			cellGrid.RowDefinitions.Add(new RowDefinition());
 			cellGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			cellGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			cellGrid.Width = width * WidthScale;
+			cellGrid.Width = width * alci;
 			cellGrid.Height = height * HeightScale;
 			cellGrid.HorizontalAlignment = HorizontalAlignment.Left;
 			Grid.SetRow(outerGrid, 0);
 			Grid.SetColumn(outerGrid, 0);
 			Viewbox viewbox = new Viewbox();
 			panel = new StackPanel();
-			string[] titles = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadbalGraphStr"), ref LanguageResources);
+			string[] titles = GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadbalGraphStr"), ref akum);
 			TextBlock titleBlock = new TextBlock();
 			titleBlock.FontSize = SmallFontSize2;
 			titleBlock.FontFamily = Fonts.TextFamily11;
@@ -174,7 +174,7 @@ namespace Horoscope
 			}
 			// The graph area is grown by one title font size in each direction beyond the scaled
 			// cell size before drawing.
-			graph.ShowPlanetStrengths(width * WidthScale + SmallFontSize2, height * HeightScale + SmallFontSize2, SmallFontSize2 + 2, CellFontSize);
+			graph.ShowPlanetStrengths(width * alci + SmallFontSize2, height * HeightScale + SmallFontSize2, SmallFontSize2 + 2, CellFontSize);
 			panel.Children.Add(graph);
 			viewbox.Child = panel;
 			outerGrid.Children.Add(viewbox);

@@ -6,11 +6,11 @@ namespace Horoscope
 		private void AddMahaPhalWithSections(double x, double y, double width, double height, double scale, double pageHeight)
 		{
 			byte lordIndex = 0, subIndex = 0;
-			// albr is recorded once in RenderedKeys. The check keeps repeated layout passes from adding it
+			// albr is recorded once in aldc. The check keeps repeated layout passes from adding it
 			// twice.
-			if (!RenderedKeys.Contains (albr)) 
+			if (!aldc.Contains (albr)) 
 			{
-				RenderedKeys.Add (albr);
+				aldc.Add (albr);
 			}
 			// When an edited prediction exists it replaces the generated text, and none of the
 			// layout below runs.
@@ -25,7 +25,7 @@ namespace Horoscope
 			akyc = new System.Windows.Controls.StackPanel();							// initialize
 			akye = new System.Windows.Controls.TextBlock(); 
 			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = GetFontWeight(Fonts.TextStyle11); akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
 
 			// Month and year come from akwe - 1 + MonthOffset2 with a floored remainder and
 			// floored division, so the month is always 1..12 and the year carries over. For
@@ -45,7 +45,7 @@ namespace Horoscope
 					// runs through the line loop below.
 					if (DallaRa.GlobalFunction.gPredictionText.Length > 10)  
 					{
-						AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+						AddCenteredSection(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
 					}
 					// Trailing CRLF pairs are removed before the split; otherwise Split with
 					// StringSplitOptions.None would return empty entries at the end and print
@@ -91,7 +91,7 @@ namespace Horoscope
 												if (line.Length > 0) {
 													// The CRLF is added back so that each source line
 													// ends its own paragraph in the fitted block.
-													AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+													AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 												}
 												else {
 													text = "";
@@ -137,9 +137,9 @@ namespace Horoscope
 		private void AddMahaPhalWithWeekly(double x, double y, double width, double height, double scale, double pageHeight) 
 		{
 			byte lordIndex = 0, subIndex = 0;
-			if (!RenderedKeys.Contains (albr)) 
+			if (!aldc.Contains (albr)) 
 			{
-				RenderedKeys.Add (albr);
+				aldc.Add (albr);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{
@@ -152,7 +152,7 @@ namespace Horoscope
 			akyc = new System.Windows.Controls.StackPanel();	// initialize
 			akye = new System.Windows.Controls.TextBlock(); 
 			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = GetFontWeight(Fonts.TextStyle11); akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
 			string line = "";  string text = "";  string[] lines; byte[] dasaValues = null; ThemePalette palette = new ThemePalette() ; 
 			int lineIndex; System.Windows.Controls.TextBlock spacer; int week; 
 			int month = (int)(CalculationHelpers.FloorRemainderFloat(akwe - 1 + MonthOffset2, 12)) + 1; 
@@ -165,7 +165,7 @@ namespace Horoscope
 					palette = GlobalState.LoadFontSchemeWithCount(); prediction.GetMahPrediction((byte)section, lordIndex, subIndex, dasaValues[section - 1], ChartType);
 					if (DallaRa.GlobalFunction.gPredictionText.Length > 10)  
 					{
-						AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+						AddCenteredSection(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
 					}
 					while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))  
 					{
@@ -197,7 +197,7 @@ namespace Horoscope
 												}
 												if (line.Length > 0) 
 												{
-													AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+													AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 												}
 												else {
 													text = "";
@@ -224,7 +224,7 @@ namespace Horoscope
 			// so far we added the mahadasa predictions
 			// time to write the weekly predictions
 			text = DallaRa.GlobalFunction.GetTable_Header("WeeklyPredictionText", ChartType, (byte)0);		 
-			palette = GlobalState.LoadFontSchemeWithCount(); AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+			palette = GlobalState.LoadFontSchemeWithCount(); AddCenteredSection(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
 			// The week runs from 1 to 4, and header index 0 is kept for the overall weekly heading
 			// printed above.
 			for (week = 1; week < 5; week++) {
@@ -233,7 +233,7 @@ namespace Horoscope
 				palette = GlobalState.LoadFontSchemeWithCount(); prediction.GetWeeklyPrediction(month, year, week, ChartType);
 				if (DallaRa.GlobalFunction.gPredictionText.Length > 10) 
 				{
-					AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+					AddCenteredSection(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
 				}
 				while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))  
 				{
@@ -265,7 +265,7 @@ namespace Horoscope
 							}
 							if (line.Length > 0) 
 							{
-								AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+								AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 							}
 							else {
 									text = "";
@@ -315,9 +315,9 @@ namespace Horoscope
 		
 		private void AddYearlyDetailed(double x, double y, double width, double height, double scale, double pageHeight) 
 		{
-			if (!RenderedKeys.Contains (albr)) 
+			if (!aldc.Contains (albr)) 
 			{
-				RenderedKeys.Add (albr);
+				aldc.Add (albr);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{
@@ -336,7 +336,7 @@ namespace Horoscope
 			akyc = new System.Windows.Controls.StackPanel();	// initialize
 			akye = new System.Windows.Controls.TextBlock(); 
 			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = GetFontWeight(Fonts.TextStyle11); akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
 
 			string line = "";  string text = ""; string[] lines; string tableName = "";
 			// Sections run from 0 to 8. Section 0 is printed with no heading, and the later ones
@@ -362,7 +362,7 @@ namespace Horoscope
 				{
 					tableName = "YearlyPredictionNew";
 					text = DallaRa.GlobalFunction.GetTable_Header(tableName, ChartType, section); palette = new ThemePalette(); palette = GlobalState.LoadFontSchemeWithCount();
-					AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+					AddCenteredSection(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
 				}
 
 				string predictionText = DallaRa.GlobalFunction.gPredictionText;
@@ -382,7 +382,7 @@ namespace Horoscope
 						{
 							if (line.Length > 0) 
 							{
-								AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+								AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 							}
 							else 
 							{
@@ -424,9 +424,9 @@ namespace Horoscope
 		private void AddMonthlyPredictions(double x, double y, double width, double height, double scale, double pageHeight, int sectionIndex) 
 		{
 			byte lordIndex = 0, subIndex = 0;
-			if (!RenderedKeys.Contains (albr)) 
+			if (!aldc.Contains (albr)) 
 			{
-				RenderedKeys.Add (albr);
+				aldc.Add (albr);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{
@@ -440,7 +440,7 @@ namespace Horoscope
 			akyc = new System.Windows.Controls.StackPanel();			// initialize
 			akye = new System.Windows.Controls.TextBlock(); 
 			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = GetFontWeight(Fonts.TextStyle11); akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
 
 			string line; string text; string[] lines; byte[] dasaValues = null; int year = StartYear; 
 			// This maps sectionIndex to a yearly prediction code. sectionIndex has to stay within
@@ -482,7 +482,7 @@ namespace Horoscope
 					{
 						if (line.Length > 0) 
 						{
-							AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+							AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 						}
 						else 
 						{
@@ -514,7 +514,7 @@ namespace Horoscope
 				palette = GlobalState.LoadFontSchemeWithCount(); 
 				// akst is indexed by MonthNumber - 1 and so needs 12 month names.
 				text = text.Replace("<MonthYear>", akst[MonthNumber - 1] + " " + monthDate.Year.ToString()); 
-				AddSectionHeading(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+				AddSectionHeading(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
 
 				prediction.MahPredictionCalc(MonthNumber, monthDate.Year, ref lordIndex, ref subIndex, ref dasaValues);
 				
@@ -548,7 +548,7 @@ namespace Horoscope
 								SmallFontSize2 = (int)((palette.TextSize16 + Padding) * FontScale);
 							}
 							if (line.Length > 0) {
-								AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+								AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 							}
 							else {
 								text = "";

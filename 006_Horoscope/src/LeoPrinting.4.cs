@@ -33,13 +33,13 @@ namespace Horoscope
             // The fonts scale by the smaller of alck and alcl, so text fits the tighter of the two
             // factors. With alck = 1.2 and alcl = 0.9, vK is 0.9. A base of 10 plus a Padding of 2
             // then gives (int)(12 * 0.9) = 10, because the cast drops the fraction.
-            if (PaddingUnit > MarginUnit)
+            if (alck > alcl)
             {
-                vK = MarginUnit;
+                vK = alcl;
             }
             else
             {
-                vK = PaddingUnit;
+                vK = alck;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * vK);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * vK);
@@ -70,20 +70,20 @@ namespace Horoscope
             // Header texts are built by joining resource segments with SegmentSeparator and then
             // expanding the result again. Header i goes into column i, so the order of the pieces
             // sets the column order and their count must fit the fourteen columns.
-            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2] + GlobalState.SegmentSeparator + new string(' ', 2) +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[3] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[6] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[2] + new string(' ', 2) + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstrologyOptNm"), ref LanguageResources)[4], ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2] + GlobalState.SegmentSeparator + new string(' ', 2) +
+                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[1] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[2] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[3] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[4] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[6] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[2] + new string(' ', 2) + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[1] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("AstrologyOptNm"), ref akum)[4], ref akum);
             StackPanel panelPrinting = new StackPanel();
             panelPrinting.Orientation = Orientation.Vertical;
             Grid gridRaw = new Grid();
@@ -94,7 +94,7 @@ namespace Horoscope
             // The left and top margins go through PageLeft and PageTop, while the right and bottom
             // margins are used as given.
             gridRaw.Margin = new Thickness(lLeft, lTop, eMargin, sMargin);
-            gridRaw.Width = chartWidth * WidthScale;
+            gridRaw.Width = chartWidth * alci;
             gridRaw.Height = chartHeight * HeightScale;
             gridRaw.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(vb, 0);
@@ -104,53 +104,53 @@ namespace Horoscope
             vb.VerticalAlignment = VerticalAlignment.Center;
 
             imgMrNorth.VerticalAlignment = VerticalAlignment.Top;
-            imgMrNorth.Width = chartWidth * WidthScale;
+            imgMrNorth.Width = chartWidth * alci;
             imgMrNorth.Height = chartHeight * HeightScale;
             bN = "";
             colDef = new ColumnDefinition();
             // There are fourteen columns, indexes 0 to 13, and their widths sum to 640 units times
             // alck. At alck = 1.5 the table is 960 units wide before the Viewbox rescales it.
             // Every Grid.SetColumn in the loops below depends on this order.
-            colDef.Width = new GridLength(35 * PaddingUnit);
+            colDef.Width = new GridLength(35 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(17 * PaddingUnit);
+            colDef.Width = new GridLength(17 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(18 * PaddingUnit);
+            colDef.Width = new GridLength(18 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(60 * PaddingUnit);
+            colDef.Width = new GridLength(60 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(45 * PaddingUnit);
+            colDef.Width = new GridLength(45 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(70 * PaddingUnit);
+            colDef.Width = new GridLength(70 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(65 * PaddingUnit);
+            colDef.Width = new GridLength(65 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(50 * PaddingUnit);
+            colDef.Width = new GridLength(50 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(50 * PaddingUnit);
+            colDef.Width = new GridLength(50 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(70 * PaddingUnit);
+            colDef.Width = new GridLength(70 * alck);
             imgMrNorth.ColumnDefinitions.Add(colDef);
            
             aktK.CallGrahTaraCalc(out aktD1);
@@ -172,7 +172,7 @@ namespace Horoscope
             imgRow++;
             for (int i = 0; i < Latitudes.Length; i++)
             {
-                ctrPeF = new TextBlock(); ctrPeF.FontSize = HeaderFontSize; ctrPeF.FontFamily = Fonts.TextFamily08; ctrPeF.FontWeight = sMFC(Fonts.TextStyle08); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                ctrPeF = new TextBlock(); ctrPeF.FontSize = HeaderFontSize; ctrPeF.FontFamily = Fonts.TextFamily08; ctrPeF.FontWeight = sMFC(Fonts.TextStyle08); ctrPeF.FontStyle = sMFS(Fonts.TextStyle08);
                 Grid.SetRow(ctrPeF, imgRow);
                 // The last header moves one column left, spans two columns and is right-aligned,
                 // so it ends at the right edge of the last column it covers. The degree header in
@@ -196,7 +196,7 @@ namespace Horoscope
                     Grid.SetColumnSpan(ctrPeF, 2);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Right;
                 }
-                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0); ctrPeF.VerticalAlignment = VerticalAlignment.Center;
+                ctrPeF.Margin = new Thickness(albd, 0, 0, 0); ctrPeF.VerticalAlignment = VerticalAlignment.Center;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 ctrPeF.Text = Latitudes[i].Trim();
                 imgMrNorth.Children.Add(ctrPeF);
@@ -210,18 +210,18 @@ namespace Horoscope
                 imgMrNorth.RowDefinitions.Add(new RowDefinition());
                 imgRow++;
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = LabelFontSize; ctrPeF.FontFamily = Fonts.TextFamily03;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle03); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                ctrPeF.FontWeight = sMFC(Fonts.TextStyle03); ctrPeF.FontStyle = sMFS(Fonts.TextStyle03);
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 0);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
-                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 ctrPeF.Text = PlanetNames2[i];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 1);
@@ -234,7 +234,7 @@ namespace Horoscope
                 ctrPeF.Text = akps[(int)GlobalFunction.ActiveSet.Retro[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 2);
@@ -245,13 +245,13 @@ namespace Horoscope
                 ctrPeF.Text = akpt[(int)GlobalFunction.ActiveSet.Combust[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 4);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 // aktE[i] indexes SignNames directly, so every value must be a valid index there.
@@ -262,7 +262,7 @@ namespace Horoscope
                 // fills column 3.
                 calcHelper.FormatHourMinuteSecondRound(aktIs[i], out bN);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = CellFontSize; ctrPeF.FontFamily = Fonts.TextFamily25;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 3);
@@ -273,37 +273,37 @@ namespace Horoscope
                 ctrPeF.Text = bN;
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 5);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 ctrPeF.Text = NakshatraNames3[aktL[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = CellFontSize; ctrPeF.FontFamily = Fonts.TextFamily25;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 6);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 ctrPeF.Text = aktJ[i].ToString();
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 7);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 // Star and sub lords are planet indexes, so they reuse the PlanetNames2 list that
@@ -311,25 +311,25 @@ namespace Horoscope
                 ctrPeF.Text = PlanetNames2[(int)GlobalFunction.ActiveSet.NakshatraLord[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 8);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 ctrPeF.Text = PlanetNames2[(int)GlobalFunction.ActiveSet.SubLord[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                 Grid.SetRow(ctrPeF, imgRow);
                 Grid.SetColumn(ctrPeF, 9);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
                 if (i < 10)
                     ctrPeF.Text = NakshatraNames[(int)aktBh[i]];
@@ -342,13 +342,13 @@ namespace Horoscope
                 if (i > 0 && i < 8)
                 {
                     ctrPeF = new TextBlock(); ctrPeF.FontSize = CellFontSize; ctrPeF.FontFamily = Fonts.TextFamily25;
-                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                     Grid.SetRow(ctrPeF, imgRow);
                     Grid.SetColumn(ctrPeF, 10);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                     ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                     ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                     // Two decimals are formatted in the current culture, so 6.456 prints as 6.46,
@@ -359,13 +359,13 @@ namespace Horoscope
                 else if (i == 0)
                 {
                     ctrPeF = new TextBlock(); ctrPeF.FontSize = CellFontSize; ctrPeF.FontFamily = Fonts.TextFamily25;
-                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                     Grid.SetRow(ctrPeF, imgRow);
                     Grid.SetColumn(ctrPeF, 10);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                     ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                     ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                     ctrPeF.Text = "0:00";
@@ -377,13 +377,13 @@ namespace Horoscope
                 if (i > 0 && i < 10)
                 {
                     ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                     Grid.SetRow(ctrPeF, imgRow);
                     Grid.SetColumn(ctrPeF, 12);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                     ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                     ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                    
@@ -391,13 +391,13 @@ namespace Horoscope
                
                     imgMrNorth.Children.Add(ctrPeF);
                     ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
-                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                     Grid.SetRow(ctrPeF, imgRow);
                     Grid.SetColumn(ctrPeF, 11);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                     ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                     ctrPeF.VerticalAlignment = VerticalAlignment.Center;
                 
                     // aktK4 holds 1-based values. A value of 1 selects KarakNames[0], and a value
@@ -412,13 +412,13 @@ namespace Horoscope
                 if (i < 8)
                 {
                     ctrPeF = new TextBlock(); ctrPeF.FontSize = CellFontSize; ctrPeF.FontFamily = Fonts.TextFamily25;
-                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
 
                     Grid.SetRow(ctrPeF, imgRow);
                     Grid.SetColumn(ctrPeF, 13);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Center;
                     ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
                     ctrPeF.VerticalAlignment = VerticalAlignment.Center;
               
                     ctrPeF.Text = aktB[i].ToString();
@@ -427,11 +427,11 @@ namespace Horoscope
             }
             Border rectt = new Border();
             // Without albc the Border keeps its default zero thickness and only wraps the table.
-            if (BordersEnabled)
+            if (albc)
             {
                 rectt.BorderThickness = new Thickness(1, 1, 1, 1);
                 rectt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                rectt.CornerRadius = new CornerRadius(BorderRadius);
+                rectt.CornerRadius = new CornerRadius(albg);
             }
             // imgRow + 1 is the total row count: the header plus ten planet rows gives 11.
             AddVerticalRules(ref imgMrNorth, 0, imgRow + 1, 13);

@@ -49,7 +49,7 @@ namespace Horoscope {
           // contentPanel.Width and the block heights used below come from it.
           SetupColumnLayout (marginLeft, marginTop, marginRight, marginBottom, scale, pageHeight);
           
-          HeaderTexts = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("MatchingPredOptNm"), ref LanguageResources);
+          HeaderTexts = GlobalState.ExpandTemplateSegments (akum.GetString ("MatchingPredOptNm"), ref akum);
           
           DallaRa.Matrimony matrimony = new DallaRa.Matrimony ();
           
@@ -87,7 +87,7 @@ namespace Horoscope {
           // from 1 to 12. Index 0 is left unused by the planet-based lookups.
           short[] primaryHouses=new short[13], secondaryHouses=new short[13];
           
-          string[] severityNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroSeverityNm"), ref LanguageResources), reasonNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroReasonNm"), ref LanguageResources), ashtakootResultNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroAshtakootResultNm"), ref LanguageResources), vargaRelationshipNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroVargaRelationshipNm"), ref LanguageResources), houseNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroHouseNm"), ref LanguageResources);
+          string[] severityNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroSeverityNm"), ref akum), reasonNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroReasonNm"), ref akum), ashtakootResultNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroAshtakootResultNm"), ref akum), vargaRelationshipNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroVargaRelationshipNm"), ref akum), houseNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroHouseNm"), ref akum);
           // Every lookup selects a single column of the "Matching" table by [Case] number. "Text1"
           // holds the body text, and where "Text" is also read it is printed as a lead-in before
           // the body.
@@ -99,7 +99,7 @@ namespace Horoscope {
           // shorter by "consumed" characters on each pass of the inner do-while loop.
           string remaining="", fittedLine;
           
-          PredictionFont=Fonts.TextFamily11;
+          PredictionFont=Fonts.zch;
           
           sectionStack=new StackPanel();
           predictionBlock=new TextBlock();
@@ -107,8 +107,8 @@ namespace Horoscope {
           predictionBlock.Width=contentPanel.Width;
           predictionBlock.TextWrapping=TextWrapping.Wrap;
           predictionBlock.TextAlignment=TextAlignment.Justify;
-          predictionBlock.FontWeight = GetFontWeight (Fonts.TextStyle11);
-          predictionBlock.FontStyle = GetFontStyle (Fonts.TextStyle11);
+          predictionBlock.FontWeight = amsk (Fonts.zcj);
+          predictionBlock.FontStyle = amsj (Fonts.zcj);
           
           TextBlock spacer=new TextBlock();
           
@@ -236,7 +236,7 @@ namespace Horoscope {
                          // qdw lays out fittedLine into predictionBlock, with both partners' names
                          // as the strings it treats specially, and returns how many characters of
                          // it were used. That count is what moves "remaining" forward.
-                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.TextFamily25.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.ThemeColor25, ChartType, predictionBlock);
+                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, predictionBlock);
                          
                          remaining=remaining.Substring (consumed);
                          
@@ -256,7 +256,7 @@ namespace Horoscope {
                 
              }
              else if (section==2) {
-                sectionTitle=GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("PrnMatchStr"), ref LanguageResources) [4];
+                sectionTitle=GlobalState.ExpandTemplateSegments (akum.GetString ("PrnMatchStr"), ref akum) [4];
                 
                 // This call fills the Mars-affliction values for both charts through ref. Its
                 // return value, manglikResult, selects the branch of case 46 used at the end of
@@ -1094,7 +1094,7 @@ namespace Horoscope {
                 
                 // The section heading is read from the table's header row. It is added before the
                 // body, so the heading lands on the page ahead of the first line.
-                AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.TextFamily04, marginLeft, 0, scale, pageHeight);
+                AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.zbm, marginLeft, 0, scale, pageHeight);
                 
                 // The section text is first split on "<Bold>". Each part is then split into lines,
                 // and any line containing "<Font>" or "</Font>" is printed as a heading instead of
@@ -1132,7 +1132,7 @@ namespace Horoscope {
                                      
                                      if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
                                      
-                                     consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.TextFamily25.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.ThemeColor25, ChartType, predictionBlock);
+                                     consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, predictionBlock);
                                      
                                      remaining=remaining.Substring (consumed);
                                      
@@ -1156,9 +1156,9 @@ namespace Horoscope {
                 
              }
              else if (section==3) {
-                sectionTitle=GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("PrnMatchStr"), ref LanguageResources) [5];
+                sectionTitle=GlobalState.ExpandTemplateSegments (akum.GetString ("PrnMatchStr"), ref akum) [5];
                 
-                AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.TextFamily04, marginLeft, marginRight, scale, pageHeight);
+                AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.zbm, marginLeft, marginRight, scale, pageHeight);
                 
                 // This call refills manglikResult, predictionCodes and marksObtained for the
                 // conclusion, replacing the values from the earlier sections.
@@ -1220,7 +1220,7 @@ namespace Horoscope {
                          
                          if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
                          
-                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.TextFamily25.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.ThemeColor25, ChartType, predictionBlock);
+                         consumed=TextLayout.qdw (fittedLine, PredictionFont.Source, SmallFontSize2, LineSpacing*FontScale, new string[] {DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name}, Fonts.zdx.Source, GlobalState.Palette.PrimaryBrushColor, GlobalState.Palette.yzs, ChartType, predictionBlock);
                          
                          remaining=remaining.Substring (consumed);
                          

@@ -39,17 +39,17 @@ namespace Horoscope
             double bottomValue = (double)bottom;
             BaseOffset = 0;
 
-            ComputeScale(widthUnits, heightUnits);
+            amrt(widthUnits, heightUnits);
 
 
-            double leftOffset = ScaleHorizontal(leftValue);
-            double topOffset = ScaleVertical(top);
+            double leftOffset = amrx(leftValue);
+            double topOffset = amry(top);
 
             // Fonts use the smaller of the two factors. Sizes are truncated to int, so (10 + 2) *
             // 0.7 = 8.4 becomes 8.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = alck;
+            if (alck > alcl)
+                scale = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
             LabelFontSize = (int)((akub + Padding) * scale);
@@ -63,7 +63,7 @@ namespace Horoscope
             Grid main = new Grid
             {
 
-                Width = widthUnits * WidthScale,
+                Width = widthUnits * alci,
                 Height = heightUnits * HeightScale,
             };
 
@@ -71,59 +71,59 @@ namespace Horoscope
             // total column of equal width, all proportional to alck. The title span of 14 and the
             // loop bound of 13 depend on this count.
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(55 * PaddingUnit);
+            cd.Width = new GridLength(55 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * alck);
             main.ColumnDefinitions.Add(cd);
 
             #endregion
@@ -156,7 +156,7 @@ namespace Horoscope
             // The outer grid gets the same size as the table grid; the Viewbox inside it then
             // scales the table to that box.
             bigchar.Margin = new Thickness(leftOffset, topOffset, rightValue, bottomValue);
-            bigchar.Width = widthUnits * WidthScale;
+            bigchar.Width = widthUnits * alci;
             bigchar.Height = heightUnits * HeightScale;
 
             bigchar.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -184,8 +184,8 @@ namespace Horoscope
             {
                 FontSize = (double)TitleFontSize2,
                 FontFamily = Fonts.TextFamily06,
-                FontWeight = GetFontWeight(Fonts.TextStyle06),
-                FontStyle = GetFontStyle(Fonts.TextStyle06),
+                FontWeight = amsk(Fonts.TextStyle06),
+                FontStyle = amsj(Fonts.TextStyle06),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -198,11 +198,11 @@ namespace Horoscope
             Grid.SetRowSpan(text, 2);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
-            text.Text =  GlobalState.ExpandTemplateSegments( LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[4];
+            text.Text =  GlobalState.ExpandTemplateSegments( akum.GetString("PrnAshtakTableStr"), ref akum)[4];
             main.Children.Add(text);
             main.RowDefinitions.Add(new RowDefinition());
             row++;
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
 
             byte firstPlanet = 0;
             byte lastPlanet = 7;
@@ -237,13 +237,13 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 text.FontSize = (double)LabelFontSize;
                 text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontWeight = amsk(Fonts.TextStyle03);
+                text.FontStyle = amsj(Fonts.TextStyle03);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                text.Margin = new Thickness(albd, 0, 0, 0);
                 text.Text = PlanetNames2[order[planet]];
                 main.Children.Add(text);
             }
@@ -257,13 +257,13 @@ namespace Horoscope
             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             text.FontSize = (double)LabelFontSize;
             text.FontFamily = Fonts.TextFamily03;
-            text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            text.FontWeight = amsk(Fonts.TextStyle03);
+            text.FontStyle = amsj(Fonts.TextStyle03);
             Grid.SetRow(text, (int)row);
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            text.Margin = new Thickness(albd, 0, 0, 0);
             text.Text = Latitudes[2];
             main.Children.Add(text);
 
@@ -279,13 +279,13 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 text.FontSize = (double)HeaderFontSize;
                 text.FontFamily = Fonts.TextFamily08;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                text.FontWeight = amsk(Fonts.TextStyle08);
+                text.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, (int)column);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(0, 0, albe, 0);
                 // Columns 1 to 12 are the houses, read from HouseNames[0] to [11]. Column 13 is
                 // the total column.
                 if (column < 13) 
@@ -304,13 +304,13 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    text.FontWeight = amsk(Fonts.TextStyle05);
+                    text.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    text.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    text.Margin = new Thickness(0, 0, albe, 0);
                     // order maps a display position to a planet index. The label loop uses the
                     // same mapping to pick the name, so a row's name and values refer to the same
                     // planet. Column 13 of the array is the per-planet total shown under
@@ -328,24 +328,24 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    text.FontWeight = amsk(Fonts.TextStyle05);
+                    text.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    text.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    text.Margin = new Thickness(0, 0, albe, 0);
                     text.Text = DallaRa.GlobalFunction.ActiveSet.Ekadhipatya[totalRow, column].ToString();
                     main.Children.Add(text);
                 }
 
             }
-            if (BordersEnabled)
+            if (albc)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
                 int lastColumn = 13;
                 // These indices follow the fixed row layout. Row 1 is the lower half of the title
                 // and row 2 is the header row. row - 1 is the last planet row, because row now
@@ -389,15 +389,15 @@ namespace Horoscope
             double bottomValue = (double)bottom;
             BaseOffset = 0;
 
-            ComputeScale(widthUnits, heightUnits);
+            amrt(widthUnits, heightUnits);
 
 
-            double leftOffset = ScaleHorizontal(leftValue);
-            double topOffset = ScaleVertical(top);
+            double leftOffset = amrx(leftValue);
+            double topOffset = amry(top);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = alck;
+            if (alck > alcl)
+                scale = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
             LabelFontSize = (int)((akub + Padding) * scale);
@@ -411,66 +411,66 @@ namespace Horoscope
             Grid main = new Grid
             {
 
-                Width = widthUnits * WidthScale,
+                Width = widthUnits * alci,
                 Height = heightUnits * HeightScale,
             };
 
             // Widths are 44 then 32 per unit of alck, against 55 and 45 in the wide layout. There
             // are still 14 columns, matching the spans and indices below.
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(44 * PaddingUnit);
+            cd.Width = new GridLength(44 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd= new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * alck);
             main.ColumnDefinitions.Add(cd);
 
             #endregion
@@ -499,7 +499,7 @@ namespace Horoscope
 
 
             bigchar.Margin = new Thickness(leftOffset, topOffset, rightValue, bottomValue);
-            bigchar.Width = widthUnits * WidthScale;
+            bigchar.Width = widthUnits * alci;
             bigchar.Height = heightUnits * HeightScale;
             bigchar.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -522,8 +522,8 @@ namespace Horoscope
             {
                 FontSize = (double)TitleFontSize2,
                 FontFamily = Fonts.TextFamily06,
-                FontWeight = GetFontWeight(Fonts.TextStyle06),
-                FontStyle = GetFontStyle(Fonts.TextStyle06),
+                FontWeight = amsk(Fonts.TextStyle06),
+                FontStyle = amsj(Fonts.TextStyle06),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -535,11 +535,11 @@ namespace Horoscope
             Grid.SetRowSpan(text, 2);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[4];
+            text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakTableStr"), ref akum)[4];
             main.Children.Add(text);
             main.RowDefinitions.Add(new RowDefinition());
             row++;
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
 
             byte firstPlanet=0 ;
             byte lastPlanet = 7;
@@ -573,13 +573,13 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 text.FontSize = (double)LabelFontSize;
                 text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontWeight = amsk(Fonts.TextStyle03);
+                text.FontStyle = amsj(Fonts.TextStyle03);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                text.Margin = new Thickness(albd, 0, 0, 0);
                 text.Text = PlanetNames2[order[planet]];
                 main.Children.Add(text);
             }
@@ -591,13 +591,13 @@ namespace Horoscope
             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             text.FontSize = (double)LabelFontSize;
             text.FontFamily = Fonts.TextFamily03;
-            text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            text.FontWeight = amsk(Fonts.TextStyle03);
+            text.FontStyle = amsj(Fonts.TextStyle03);
             Grid.SetRow(text, (int)row);
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            text.Margin = new Thickness(albd, 0, 0, 0);
             text.Text = Latitudes[2];
             main.Children.Add(text);
 
@@ -611,13 +611,13 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 text.FontSize = (double)HeaderFontSize;
                 text.FontFamily = Fonts.TextFamily08;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                text.FontWeight = amsk(Fonts.TextStyle08);
+                text.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, (int)column);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                text.Margin = new Thickness(0, 0, albe, 0);
                 if (column < 13)
                 {
                     text.Text = HouseNames[column - 1];
@@ -634,12 +634,12 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    text.FontWeight = amsk(Fonts.TextStyle05);
+                    text.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    text.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    text.Margin = new Thickness(0, 0, albe, 0);
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     text.Text = DallaRa.GlobalFunction.ActiveSet.Ekadhipatya[order[planet], column].ToString();
                     main.Children.Add(text);
@@ -652,12 +652,12 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    text.FontWeight = amsk(Fonts.TextStyle05);
+                    text.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    text.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    text.Margin = new Thickness(0, 0, albe, 0);
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     text.Text = DallaRa.GlobalFunction.ActiveSet.Ekadhipatya[totalRow, column].ToString();
                     main.Children.Add(text);
@@ -667,11 +667,11 @@ namespace Horoscope
             // When albc is false the border keeps the WPF default zero thickness, so it wraps the
             // grid without a visible frame.
             Border border = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
             }
             int lastColumn = 13;
             // Here the rules are drawn whatever albc is; only the frame stroke depends on it. The

@@ -30,15 +30,15 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double leftMargin = ScaleHorizontal(leftValue);
-            double topMargin = ScaleVertical(top);
+            double leftMargin = ScaleLeft(leftValue);
+            double topMargin = ScaleTop(top);
             // Fonts use the smaller of the two scale factors so text fits along both axes. Column
             // widths below still use ScaleX alone.
-            double scale = PaddingUnit;
+            double scale = ScaleX;
 
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             // The cast to int truncates rather than rounds. If base plus Padding were 9 and scale
@@ -57,91 +57,91 @@ namespace Horoscope
             // 49 = 640 units wide before ScaleX.
             var column = new ColumnDefinition
             {
-                Width = new SW.GridLength(52 * PaddingUnit),
+                Width = new SW.GridLength(52 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(49 * PaddingUnit),
+                Width = new SW.GridLength(49 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
@@ -181,8 +181,8 @@ namespace Horoscope
             {
                 FontSize = TitleFontSize2,
                 FontFamily = Fonts.TextFamily06,
-                FontWeight = GetFontWeight(Fonts.TextStyle06),
-                FontStyle = GetFontStyle(Fonts.TextStyle06),
+                FontWeight = ToFontWeight(Fonts.TextStyle06),
+                FontStyle = ToFontStyle(Fonts.TextStyle06),
                 HorizontalAlignment = SW.HorizontalAlignment.Center,
                 VerticalAlignment = SW.VerticalAlignment.Center,
                 Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -194,13 +194,13 @@ namespace Horoscope
             Grid.SetRowSpan(text, 2);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 13);
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[1];
+            text.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("PrnAspectStr"), ref ResourceStrings)[1];
             table.Children.Add(text);
             table.RowDefinitions.Add(new RowDefinition());
             row++;
             table.RowDefinitions.Add(new RowDefinition());
             row++;
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("tAspects"), ref ResourceStrings);
             // This fills the left label column from row 4 on: names in even rows 4 to 26 and
             // degrees in odd rows 5 to 27. The grid ends with 28 row definitions, and the column
             // loop below relies on that count.
@@ -213,8 +213,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05),
                     FontSize = LabelFontSize,
                     FontFamily = Fonts.TextFamily03,
-                    FontWeight = GetFontWeight(Fonts.TextStyle03),
-                    FontStyle = GetFontStyle(Fonts.TextStyle03)
+                    FontWeight = ToFontWeight(Fonts.TextStyle03),
+                    FontStyle = ToFontStyle(Fonts.TextStyle03)
                 };
 
                 Grid.SetRow(text, row);
@@ -233,8 +233,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05),
                     FontSize = CellFontSize,
                     FontFamily = Fonts.TextFamily25,
-                    FontWeight = GetFontWeight(Fonts.TextStyle03),
-                    FontStyle = GetFontStyle(Fonts.TextStyle03),
+                    FontWeight = ToFontWeight(Fonts.TextStyle03),
+                    FontStyle = ToFontStyle(Fonts.TextStyle03),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = String.Format("{0:F2}", GlobalFunction.ActiveSet.PlanetDegree[planet])
@@ -255,8 +255,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                     FontSize = HeaderFontSize,
                     FontFamily = Fonts.TextFamily08,
-                    FontWeight = GetFontWeight(Fonts.TextStyle08),
-                    FontStyle = GetFontStyle(Fonts.TextStyle08),
+                    FontWeight = ToFontWeight(Fonts.TextStyle08),
+                    FontStyle = ToFontStyle(Fonts.TextStyle08),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = PlanetNames2[planet]
@@ -272,8 +272,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                     FontSize = CellFontSize,
                     FontFamily = Fonts.TextFamily25,
-                    FontWeight = GetFontWeight(Fonts.TextStyle08),
-                    FontStyle = GetFontStyle(Fonts.TextStyle08),
+                    FontWeight = ToFontWeight(Fonts.TextStyle08),
+                    FontStyle = ToFontStyle(Fonts.TextStyle08),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = String.Format("{0:F2}", degrees[planet])
@@ -297,8 +297,8 @@ namespace Horoscope
                         Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10),
                         FontSize = SmallFontSize2,
                         FontFamily = Fonts.TextFamily05,
-                        FontWeight = GetFontWeight(Fonts.TextStyle05),
-                        FontStyle = GetFontStyle(Fonts.TextStyle05),
+                        FontWeight = ToFontWeight(Fonts.TextStyle05),
+                        FontStyle = ToFontStyle(Fonts.TextStyle05),
                         HorizontalAlignment = SW.HorizontalAlignment.Center,
                         VerticalAlignment = SW.VerticalAlignment.Center,
                         Text = signNames[aspects[other][planet]]
@@ -313,8 +313,8 @@ namespace Horoscope
                         Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10),
                         FontSize = CellFontSize,
                         FontFamily = Fonts.TextFamily25,
-                        FontWeight = GetFontWeight(Fonts.TextStyle05),
-                        FontStyle = GetFontStyle(Fonts.TextStyle05),
+                        FontWeight = ToFontWeight(Fonts.TextStyle05),
+                        FontStyle = ToFontStyle(Fonts.TextStyle05),
                         HorizontalAlignment = SW.HorizontalAlignment.Center,
                         VerticalAlignment = SW.VerticalAlignment.Center,
                         Text = String.Format("{0:F2}", orbs[other][planet])
@@ -328,7 +328,7 @@ namespace Horoscope
 
             // In this layout the frame and all rule lines are drawn only when ShowBorders is set.
             // Otherwise the bare table goes into the Viewbox.
-            if (BordersEnabled)
+            if (ShowBorders)
             {
                 var border = new Border();
                 border.BorderThickness = new SW.Thickness(1, 1, 1, 1);
@@ -370,13 +370,13 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double leftMargin = ScaleHorizontal(leftValue);
-            double topMargin = ScaleVertical(top);
-            double scale = PaddingUnit;
+            double leftMargin = ScaleLeft(leftValue);
+            double topMargin = ScaleTop(top);
+            double scale = ScaleX;
 
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -390,49 +390,49 @@ namespace Horoscope
 
             var column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * PaddingUnit),
+                Width = new SW.GridLength(60 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * PaddingUnit),
+                Width = new SW.GridLength(60 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * PaddingUnit),
+                Width = new SW.GridLength(60 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * PaddingUnit),
+                Width = new SW.GridLength(60 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * PaddingUnit),
+                Width = new SW.GridLength(60 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * PaddingUnit),
+                Width = new SW.GridLength(60 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition
             {
-                Width = new SW.GridLength(60 * PaddingUnit),
+                Width = new SW.GridLength(60 * ScaleX),
             };
 
             table.ColumnDefinitions.Add(column);
@@ -466,8 +466,8 @@ namespace Horoscope
             {
                 FontSize = TitleFontSize2,
                 FontFamily = Fonts.TextFamily06,
-                FontWeight = GetFontWeight(Fonts.TextStyle06),
-                FontStyle = GetFontStyle(Fonts.TextStyle06),
+                FontWeight = ToFontWeight(Fonts.TextStyle06),
+                FontStyle = ToFontStyle(Fonts.TextStyle06),
                 HorizontalAlignment = SW.HorizontalAlignment.Center,
                 VerticalAlignment = SW.VerticalAlignment.Center,
                 Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -478,13 +478,13 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             // The title spans the 7 columns of this layout.
             Grid.SetColumnSpan(text, 7);
-            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[1];
+            text.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("PrnAspectStr"), ref ResourceStrings)[1];
             table.Children.Add(text);
             table.RowDefinitions.Add(new RowDefinition());
             row++;
             table.RowDefinitions.Add(new RowDefinition());
             row++;
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("tAspects"), ref ResourceStrings);
             for (var planet = 1; planet <= 12; planet++)
             {
                 table.RowDefinitions.Add(new RowDefinition());
@@ -494,8 +494,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05),
                     FontSize = LabelFontSize,
                     FontFamily = Fonts.TextFamily03,
-                    FontWeight = GetFontWeight(Fonts.TextStyle03),
-                    FontStyle = GetFontStyle(Fonts.TextStyle03)
+                    FontWeight = ToFontWeight(Fonts.TextStyle03),
+                    FontStyle = ToFontStyle(Fonts.TextStyle03)
                 };
 
                 Grid.SetRow(text, row);
@@ -511,8 +511,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05),
                     FontSize = CellFontSize,
                     FontFamily = Fonts.TextFamily25,
-                    FontWeight = GetFontWeight(Fonts.TextStyle03),
-                    FontStyle = GetFontStyle(Fonts.TextStyle03),
+                    FontWeight = ToFontWeight(Fonts.TextStyle03),
+                    FontStyle = ToFontStyle(Fonts.TextStyle03),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = String.Format("{0:F2}", GlobalFunction.ActiveSet.PlanetDegree[planet])
@@ -535,8 +535,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                     FontSize = HeaderFontSize,
                     FontFamily = Fonts.TextFamily08,
-                    FontWeight = GetFontWeight(Fonts.TextStyle08),
-                    FontStyle = GetFontStyle(Fonts.TextStyle08),
+                    FontWeight = ToFontWeight(Fonts.TextStyle08),
+                    FontStyle = ToFontStyle(Fonts.TextStyle08),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = PlanetNames2[planet]
@@ -551,8 +551,8 @@ namespace Horoscope
                     Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                     FontSize = CellFontSize,
                     FontFamily = Fonts.TextFamily25,
-                    FontWeight = GetFontWeight(Fonts.TextStyle08),
-                    FontStyle = GetFontStyle(Fonts.TextStyle08),
+                    FontWeight = ToFontWeight(Fonts.TextStyle08),
+                    FontStyle = ToFontStyle(Fonts.TextStyle08),
                     HorizontalAlignment = SW.HorizontalAlignment.Center,
                     VerticalAlignment = SW.VerticalAlignment.Center,
                     Text = String.Format("{0:F2}", degrees[planet])
@@ -570,8 +570,8 @@ namespace Horoscope
                         Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10),
                         FontSize = SmallFontSize2,
                         FontFamily = Fonts.TextFamily05,
-                        FontWeight = GetFontWeight(Fonts.TextStyle05),
-                        FontStyle = GetFontStyle(Fonts.TextStyle05),
+                        FontWeight = ToFontWeight(Fonts.TextStyle05),
+                        FontStyle = ToFontStyle(Fonts.TextStyle05),
                         HorizontalAlignment = SW.HorizontalAlignment.Center,
                         VerticalAlignment = SW.VerticalAlignment.Center,
                         Text = signNames[aspects[other][planet]]
@@ -586,8 +586,8 @@ namespace Horoscope
                         Foreground = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10),
                         FontSize = CellFontSize,
                         FontFamily = Fonts.TextFamily25,
-                        FontWeight = GetFontWeight(Fonts.TextStyle05),
-                        FontStyle = GetFontStyle(Fonts.TextStyle05),
+                        FontWeight = ToFontWeight(Fonts.TextStyle05),
+                        FontStyle = ToFontStyle(Fonts.TextStyle05),
                         HorizontalAlignment = SW.HorizontalAlignment.Center,
                         VerticalAlignment = SW.VerticalAlignment.Center,
                         Text = String.Format("{0:F2}", orbs[other][planet])
@@ -603,7 +603,7 @@ namespace Horoscope
             // thickness, so no frame shows, but the table is still nested the same way.
             var border = new Border();
 
-            if (BordersEnabled)
+            if (ShowBorders)
             {
                 border.BorderThickness = new SW.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SW.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);

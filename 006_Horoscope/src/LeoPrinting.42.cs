@@ -14,9 +14,9 @@ namespace Horoscope
 		{
 			// Added only when absent, so building the page again does not insert the same element
 			// twice.
-			if (!RenderedKeys.Contains(albr))
+			if (!aldc.Contains(albr))
 			{
-				RenderedKeys.Add(albr);
+				aldc.Add(albr);
 			}
 			// A prediction from TryPrintEditedPrediction takes precedence. The computed dasa
 			// forecast below is built only when that call returns false.
@@ -89,15 +89,15 @@ namespace Horoscope
 				string[] lines = null;
 				string outputText = "";
 				SetupColumnLayout(originX, originY, left, right , top, bottom);
-				string aHeader = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[11];
+				string aHeader = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[11];
 				akyc = new StackPanel();
 				akye = new TextBlock();
 				akye.Height = BlockHeight2;
 				akye.Width = akyd.Width;
 				akye.TextWrapping = TextWrapping.Wrap;
 				akye.TextAlignment = TextAlignment.Justify;
-				akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
-				akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+				akye.FontWeight = amsk(Fonts.TextStyle11);
+				akye.FontStyle = amsj(Fonts.TextStyle11);
 				ResetMeasure();
 				// Pass 0 prints the male set and pass 1 the female set. The index range used by
 				// each pass comes from that partner's own dates.
@@ -116,7 +116,7 @@ namespace Horoscope
 							prediction.GetDasaReading(2, ChartType, dasaIndex, maleDasaPlanets, maleDasaValues);
 							// The resource manager and strings are reloaded after each reading,
 							// before the heading text is filled in.
-							LanguageResources = GlobalState.GetCurrentResourceManager();
+							akum = GlobalState.GetCurrentResourceManager();
 							LoadResourceStrings();
 							SetMahaDasaString2(maleDasaDates, dasaIndex);
 							outputText = outputText.Replace("<Planet1>", PlanetNames[maleDasaPlanets[dasaIndex]]);
@@ -126,12 +126,12 @@ namespace Horoscope
 							GlobalFunction.ActiveSet = null;
 							GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
 							prediction.GetDasaReading(2, ChartType, dasaIndex, femaleDasaPlanets, femaleDasaValues);
-							LanguageResources = GlobalState.GetCurrentResourceManager();
+							akum = GlobalState.GetCurrentResourceManager();
 							LoadResourceStrings();
 							SetMahaDasaString2(femaleDasaDates, dasaIndex);
 							outputText = outputText.Replace("<Planet1>", PlanetNames[femaleDasaPlanets[dasaIndex]]);
 						}
-						AddCenteredSection(GlobalFunction.ActiveSet.Name, top * PaddingUnit , Fonts.TextFamily25, originX, left, top, bottom);
+						AddCenteredSection(GlobalFunction.ActiveSet.Name, top * alck , Fonts.TextFamily25, originX, left, top, bottom);
 						ThemePalette palette = default(ThemePalette);
 						palette = GlobalState.LoadFontSchemeWithCount();
 						if (GlobalFunction.PredictionFontFamily == 1)
@@ -142,7 +142,7 @@ namespace Horoscope
 						{
 							PredictionFont = palette.TextFamily16;
 						}
-						AddHeadingBlock(outputText, top * PaddingUnit , palette.TextFamily04, originX, left, top, bottom);
+						AddHeadingBlock(outputText, top * alck , palette.TextFamily04, originX, left, top, bottom);
 						// Chart types other than 0 and 11 use a cell font four points smaller
 						// before scaling.
 						CellFontSize = ((ChartType != 0 && ChartType != 11) ? ((int)((akue - 4) * FontScale)) : ((int)(akue * FontScale)));
@@ -155,7 +155,7 @@ namespace Horoscope
 						{
 							outputText = outputText.Replace("<Date1>", femaleDasaDates[dasaIndex]).Replace("<Date2>", femaleDasaDates[dasaIndex + 1]);
 						}
-						AddSizedSection(outputText, top * PaddingUnit , palette.TextFamily25, CellFontSize, originX, left, top, bottom);
+						AddSizedSection(outputText, top * alck , palette.TextFamily25, CellFontSize, originX, left, top, bottom);
 						// Trailing CRLF pairs are stripped so the split does not produce empty
 						// final lines that would be counted as blank output.
 						while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -181,7 +181,7 @@ namespace Horoscope
 							{
 								if (remainingText.Length > 0)
 								{
-									AppendFittedLine(top * PaddingUnit , BlockHeight2, remainingText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
+									AppendFittedLine(top * alck , BlockHeight2, remainingText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
 								}
 								else
 								{
@@ -268,13 +268,13 @@ namespace Horoscope
 				return;
 			}
 			BaseOffset = 0;
-			ComputeScale(width, height);
-			double marginX = ScaleHorizontal(leftEdge);
-			double marginY = ScaleVertical(top);
-			double scale = WidthScale;
+			amrt(width, height);
+			double marginX = amrx(leftEdge);
+			double marginY = amry(top);
+			double scale = alci;
 			// The larger of alci and HeightScale is used as the scale, so fonts follow whichever
 			// dimension grows more.
-			if (HeightScale > WidthScale)
+			if (HeightScale > alci)
 			{
 				scale = HeightScale;
 			}
@@ -288,14 +288,14 @@ namespace Horoscope
 			chartGrid.RowDefinitions.Add(titleRow);
 			chartGrid.RowDefinitions.Add(new RowDefinition());
 			chartGrid.ColumnDefinitions.Add(new ColumnDefinition());
-			chartGrid.Width = width * WidthScale;
+			chartGrid.Width = width * alci;
 			chartGrid.Height = height * HeightScale;
 			StackPanel stackPanel = new StackPanel();
 			Grid outerGrid = new Grid();
 			outerGrid.RowDefinitions.Add(new RowDefinition());
 			outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			outerGrid.Margin = new Thickness(marginX, marginY, rightEdge, bottomEdge);
-			outerGrid.Width = width * WidthScale;
+			outerGrid.Width = width * alci;
 			outerGrid.Height = height * HeightScale;
 			outerGrid.HorizontalAlignment = HorizontalAlignment.Left;
 			Grid.SetRow(chartGrid, 0);
@@ -357,12 +357,12 @@ namespace Horoscope
 			graph.SetGraphCategory(1);
 			graph.SetChartType(chartType);
 			graph.SetDisplayMode(displayMode);
-			graph.SetLineOneText(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[2]);
-			graph.SetLineTwoText(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[3]);
+			graph.SetLineOneText(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[2]);
+			graph.SetLineTwoText(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[3]);
 			graph.SetBirthDate(startDay);
 			graph.SetAddedDayCount(1);
 			graph.SetMonthlyDayCount(daysInMonth);
-			graph.ShowAstroGraph(width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
+			graph.ShowAstroGraph(width * alci, height * HeightScale, SmallFontSize2, alck, alcl);
 			stackPanel.Children.Add(graph);
 			viewbox.Child = stackPanel;
 			chartGrid.Children.Add(viewbox);

@@ -27,10 +27,10 @@ namespace Horoscope
         private void PrintAspectPage(double left, double right, double top, double bottom,
         double width, double height)
         {
-            string aspectTemplate = LanguageResources.GetString("PrnAspectStr");
+            string aspectTemplate = akum.GetString("PrnAspectStr");
             // Segment 4 of the template is the page title. The grid title uses segment 3 of the
             // same template.
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(aspectTemplate, ref LanguageResources)[4],
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(aspectTemplate, ref akum)[4],
                 left, right, top, bottom, width, height);
         }
 
@@ -38,15 +38,15 @@ namespace Horoscope
         double width, double height, int firstAspect)
         {
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(left);
-            double marginTop = ScaleVertical(top);
+            amrt(width, height);
+            double marginLeft = amrx(left);
+            double marginTop = amry(top);
             // The smaller of alck and alcl is used as the scale, so fonts shrink to fit the
             // tighter dimension.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // The int cast truncates the size. For example, (10 + 2) * 0.75 gives 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -56,7 +56,7 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
             Grid table = new Grid();
-            table.Width = width * WidthScale;
+            table.Width = width * alci;
             table.Height = height * HeightScale;
             // There are seven columns: column 0 holds the planet labels and columns 1 to 6 hold
             // this half's six aspects.
@@ -65,7 +65,7 @@ namespace Horoscope
                 ColumnDefinition columnDef = new ColumnDefinition();
                 // The column width is scaled by alck alone, not by the clamped scale used for the
                 // fonts.
-                columnDef.Width = new GridLength(60 * PaddingUnit);
+                columnDef.Width = new GridLength(60 * alck);
                 table.ColumnDefinitions.Add(columnDef);
             }
 
@@ -80,7 +80,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox box = new Viewbox();
             container.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            container.Width = width * WidthScale;
+            container.Width = width * alci;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(box, 0);
@@ -99,9 +99,9 @@ namespace Horoscope
             table.RowDefinitions.Add(new RowDefinition());
             row++;
             TextBlock title = AddCell(table,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[3],
+                GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[3],
                 GlobalState.DefaultScheme.ThemeColor03, TitleFontSize2, Fonts.TextFamily06,
-                GetFontWeight(Fonts.TextStyle06), GetFontStyle(Fonts.TextStyle06), row - 1, 0);
+                amsk(Fonts.TextStyle06), amsj(Fonts.TextStyle06), row - 1, 0);
             // The title cell is placed at row - 1, which is 0, and spans rows 0 and 1 across all
             // seven columns.
             Grid.SetRowSpan(title, 2);
@@ -112,7 +112,7 @@ namespace Horoscope
             table.RowDefinitions.Add(new RowDefinition());
             row++;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAspects"), ref akum);
 
             // Planets are numbered from 1 to 12, so PlanetNames2 and PlanetDegree are read from
             // index 1. Each planet takes two rows, a name row and a degree row, which fills rows 4
@@ -123,13 +123,13 @@ namespace Horoscope
                 row++;
                 AddCell(table, PlanetNames2[planet],
                     GlobalState.DefaultScheme.ThemeColor05, LabelFontSize, Fonts.TextFamily03,
-                    GetFontWeight(Fonts.TextStyle03), GetFontStyle(Fonts.TextStyle03), row, 0);
+                    amsk(Fonts.TextStyle03), amsj(Fonts.TextStyle03), row, 0);
 
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
                 AddCell(table, string.Format("{0:F2}", DallaRa.GlobalFunction.ActiveSet.PlanetDegree[planet]),
                     GlobalState.DefaultScheme.ThemeColor05, CellFontSize, Fonts.TextFamily25,
-                    GetFontWeight(Fonts.TextStyle03), GetFontStyle(Fonts.TextStyle03), row, 0);
+                    amsk(Fonts.TextStyle03), amsj(Fonts.TextStyle03), row, 0);
             }
 
             // Row numbering restarts at 2 for each aspect column so that the header and position
@@ -144,35 +144,35 @@ namespace Horoscope
                 // aspects and orbs arrays are indexed by the aspect number itself.
                 AddCell(table, Latitudes[aspect - 1],
                     GlobalState.DefaultScheme.ThemeColor03, HeaderFontSize, Fonts.TextFamily08,
-                    GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), row, column);
+                    amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), row, column);
 
                 row++;
                 AddCell(table, string.Format("{0:F2}", positions[aspect]),
                     GlobalState.DefaultScheme.ThemeColor03, CellFontSize, Fonts.TextFamily25,
-                    GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), row, column);
+                    amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), row, column);
 
                 for (int planet = 1; planet <= 12; planet++)
                 {
                     row++;
                     AddCell(table, signNames[aspects[planet][aspect]],
                         GlobalState.DefaultScheme.ThemeColor10, SmallFontSize2, Fonts.TextFamily05,
-                        GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), row, column);
+                        amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), row, column);
 
                     row++;
                     AddCell(table, string.Format("{0:F2}", orbs[planet][aspect]),
                         GlobalState.DefaultScheme.ThemeColor10, CellFontSize, Fonts.TextFamily25,
-                        GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), row, column);
+                        amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), row, column);
                 }
             }
 
             Border frame = new Border();
             // Without albc, the border is created with no thickness or brush, so it only wraps the
             // table.
-            if (BordersEnabled)
+            if (albc)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.CornerRadius = new CornerRadius(albg);
             }
 
             int lastColumn = 6;

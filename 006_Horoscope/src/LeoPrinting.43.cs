@@ -31,9 +31,9 @@ namespace Horoscope
             // Fonts scale by paddingUnit capped at maxPaddingUnit, but the column widths below use
             // the uncapped paddingUnit. On large layouts the columns keep widening after the text
             // has stopped growing.
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > maxPaddingUnit)
             {
-                mrgScale = MarginUnit;
+                mrgScale = maxPaddingUnit;
             }
 
             // The int cast truncates. With BaseSize 10, Padding 2 and mrgScale 1.3, (10 + 2) * 1.3
@@ -46,24 +46,24 @@ namespace Horoscope
             CalculationHelpers mgg = new CalculationHelpers();
             // Row labels come from HeaderTexts indexes 2 through 14, so this split resource must
             // yield at least 15 entries.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchang1Str"), ref LanguageStrings2);
+            HeaderTexts = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchang1Str"), ref LanguageStrings2);
 
             // OptCalanderMode indexes the split calendar-type names directly, so every mode value
             // needs a matching entry.
-            String Calltype = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroCalendarTypeNm"), ref LanguageStrings2)[(int)GlobalFunction.OptCalanderMode];
-            String PanchangType = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchRpt3OptNm"), ref LanguageStrings2)[2];
+            String Calltype = ChartData.SplitResourceText(LanguageStrings2.GetString("AstroCalendarTypeNm"), ref LanguageStrings2)[(int)GlobalFunction.OptCalanderMode];
+            String PanchangType = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchRpt3OptNm"), ref LanguageStrings2)[2];
             String smstr = string.Empty;
             String sakstr = string.Empty;
 
-            smstr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0];
-            sakstr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Saka"), ref LanguageStrings2)[0];
+            smstr = ChartData.SplitResourceText(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0];
+            sakstr = ChartData.SplitResourceText(LanguageStrings2.GetString("Saka"), ref LanguageStrings2)[0];
 
             // Modes 2 and 4 replace the second era label, and every other mode keeps the Saka
             // text.
             if (GlobalFunction.OptCalanderMode == 2)
-                sakstr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("San"), ref LanguageStrings2)[0];
+                sakstr = ChartData.SplitResourceText(LanguageStrings2.GetString("San"), ref LanguageStrings2)[0];
             else if (GlobalFunction.OptCalanderMode == 4)
-                sakstr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Kollam"), ref LanguageStrings2)[0];
+                sakstr = ChartData.SplitResourceText(LanguageStrings2.GetString("Kollam"), ref LanguageStrings2)[0];
 
             Grid gdmpch = new Grid();
             gdmpch.Width = Width * WidthScale;
@@ -155,14 +155,14 @@ namespace Horoscope
             txt.FontWeight = FontWeights.Bold;
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txt, 0);
             Grid.SetColumn(txt, 0);
             Grid.SetColumnSpan(txt, 3);
             Grid.SetRowSpan(txt, 2);
             // The title spans all three columns and rows 0 and 1, and no other cell is placed in
             // those rows.
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMatchingHeader"), ref LanguageStrings2)[1];
+            txt.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMatchingHeader"), ref LanguageStrings2)[1];
             gdmpch.Children.Add(txt);
             gdmpch.RowDefinitions.Add(new RowDefinition());
 
@@ -173,7 +173,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             // Labels are centred in column 1. The male value is right-aligned in column 0 and the
             // female value left-aligned in column 2, each with a margin only on the side facing
             // the labels, so both sit against the middle column. Every row below repeats this
@@ -194,7 +194,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 0);
             txt.Text = panchTxt;
@@ -208,7 +208,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 2);
             txt.Text = panchTxt;
@@ -223,10 +223,10 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Mah"), ref LanguageStrings2)[0];
+            txt.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("Mah"), ref LanguageStrings2)[0];
             gdmpch.Children.Add(txt);
 
             // MIN is treated as 1-based, so MIN 1 reads FestivalNames[0]. A MIN of 0, or one above
@@ -239,7 +239,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 0);
             txt.Text = panchTxt;
@@ -253,7 +253,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 2);
             txt.Text = panchTxt;
@@ -268,7 +268,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             // Both the label and the contents of this row switch on OptCalanderMode > 5. Above 5
@@ -291,7 +291,7 @@ namespace Horoscope
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txt, rit);
                 Grid.SetColumn(txt, 0);
                 txt.Text = panchTxt;
@@ -305,7 +305,7 @@ namespace Horoscope
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txt, rit);
                 Grid.SetColumn(txt, 2);
                 txt.Text = panchTxt;
@@ -321,7 +321,7 @@ namespace Horoscope
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txt, rit);
                 Grid.SetColumn(txt, 0);
                 txt.Text = panchTxt;
@@ -334,7 +334,7 @@ namespace Horoscope
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(txt, rit);
                 Grid.SetColumn(txt, 2);
                 txt.Text = panchTxt;
@@ -350,7 +350,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[3];
@@ -365,7 +365,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 0);
             txt.Text = panchTxt;
@@ -378,7 +378,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 2);
             txt.Text = panchTxt;
@@ -393,7 +393,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[4];
@@ -408,7 +408,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 0);
             txt.Text = panchTxt;
@@ -421,7 +421,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 2);
             txt.Text = panchTxt;
@@ -436,7 +436,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[5];
@@ -449,7 +449,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 0);
             txt.Text = panchTxt;
@@ -462,7 +462,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 2);
             txt.Text = panchTxt;
@@ -480,7 +480,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[6];
@@ -496,7 +496,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 0);
             txt.Text = panchTxt;
@@ -509,7 +509,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 2);
             txt.Text = panchTxt;
@@ -524,7 +524,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[7];
@@ -545,13 +545,13 @@ namespace Horoscope
             inl.FontFamily = Fonts.NumeralFont;
             inl.Text = panchTxt;
             inl.FontSize = CellFontSize;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             inl = new System.Windows.Documents.Run();
             inl.FontFamily = Fonts.CultureFont;
             inl.Text = " " + TimeUnitLabels[0];
             inl.FontSize = SmallFontSize2;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             gdmpch.Children.Add(txt);
 
@@ -566,13 +566,13 @@ namespace Horoscope
             inl.FontFamily = Fonts.NumeralFont;
             inl.Text = panchTxt;
             inl.FontSize = CellFontSize;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             inl = new System.Windows.Documents.Run();
             inl.FontFamily = Fonts.CultureFont;
             inl.Text = " " + TimeUnitLabels[0];
             inl.FontSize = SmallFontSize2;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             gdmpch.Children.Add(txt);
             gdmpch.RowDefinitions.Add(new RowDefinition());
@@ -584,7 +584,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[8];
@@ -598,7 +598,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 0);
             txt.Text = panchTxt;
@@ -612,7 +612,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 2);
             txt.Text = panchTxt;
@@ -627,7 +627,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[9];
@@ -640,7 +640,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 0);
             txt.Text = panchTxt;
@@ -653,7 +653,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 2);
             txt.Text = panchTxt;
@@ -668,7 +668,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[10];
@@ -685,13 +685,13 @@ namespace Horoscope
             inl.FontFamily = Fonts.NumeralFont;
             inl.Text = panchTxt;
             inl.FontSize = CellFontSize;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             inl = new System.Windows.Documents.Run();
             inl.FontFamily = Fonts.CultureFont;
             inl.Text = " " + TimeUnitLabels[0];
             inl.FontSize = SmallFontSize2;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             gdmpch.Children.Add(txt);
 
@@ -706,13 +706,13 @@ namespace Horoscope
             inl.FontFamily = Fonts.NumeralFont;
             inl.Text = panchTxt;
             inl.FontSize = CellFontSize;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             inl = new System.Windows.Documents.Run();
             inl.FontFamily = Fonts.CultureFont;
             inl.Text = " " + TimeUnitLabels[0];
             inl.FontSize = SmallFontSize2;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             gdmpch.Children.Add(txt);
 
@@ -725,7 +725,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[11];
@@ -738,7 +738,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 0);
             txt.Text = panchTxt;
@@ -751,7 +751,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 2);
             txt.Text = panchTxt;
@@ -766,7 +766,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[12];
@@ -779,7 +779,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 0);
             txt.Text = panchTxt;
@@ -792,7 +792,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 2);
             txt.Text = panchTxt;
@@ -807,7 +807,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[13];
@@ -824,13 +824,13 @@ namespace Horoscope
             inl.FontFamily = Fonts.NumeralFont;
             inl.Text = panchTxt;
             inl.FontSize = CellFontSize;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             inl = new System.Windows.Documents.Run();
             inl.FontFamily = Fonts.CultureFont;
             inl.Text = " " + TimeUnitLabels[0];
             inl.FontSize = SmallFontSize2;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             gdmpch.Children.Add(txt);
 
@@ -845,13 +845,13 @@ namespace Horoscope
             inl.FontFamily = Fonts.NumeralFont;
             inl.Text = panchTxt;
             inl.FontSize = CellFontSize;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             inl = new System.Windows.Documents.Run();
             inl.FontFamily = Fonts.CultureFont;
             inl.Text = " " + TimeUnitLabels[0];
             inl.FontSize = SmallFontSize2;
-            inl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            inl.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             txt.Inlines.Add(inl);
             gdmpch.Children.Add(txt);
 
@@ -864,7 +864,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.Margin = new Thickness(CellMarginLeft, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 1);
             txt.Text = HeaderTexts[14];
@@ -877,7 +877,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.Margin = new Thickness(0, 0, CellMarginRight, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 0);
             txt.Text = panchTxt;
@@ -890,7 +890,7 @@ namespace Horoscope
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.Margin = new Thickness(CellMarginLeft, 0, 0, 0);
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             Grid.SetRow(txt, rit);
             Grid.SetColumn(txt, 2);
             txt.Text = panchTxt;
@@ -903,8 +903,8 @@ namespace Horoscope
             {
                 Border brd = new Border();
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
-                brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                brd.CornerRadius = new CornerRadius(CornerSize);
 
                 int rowsSpan = 2;
                 // rit + 1 is the row count, 17 with the rows built above. rowsSpan is 2, matching

@@ -25,15 +25,15 @@ namespace Horoscope
             // BaseOffset is zeroed before amrt(@as, by) runs, and the left and top margins below
             // come from amrx and amry after that call.
             BaseOffset = 0;
-            ComputeScale(@as, by);
-            double bk = ScaleHorizontal(bl);
-            double pk = ScaleVertical(p);
+            amrt(@as, by);
+            double bk = amrx(bl);
+            double pk = amry(p);
             // The font scale is the smaller of alck and alcl, so text never grows past either
             // factor. Column widths below still use alck alone.
-            double nw = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            double nw = this.alck;
+            if (this.alck > this.alcl)
             {
-                nw = this.MarginUnit;
+                nw = this.alcl;
             }
             // The cast to int truncates. For example, with a base of 10, a Padding of 1 and nw =
             // 0.75, 11 * 0.75 = 8.25 gives a font size of 8.
@@ -44,50 +44,50 @@ namespace Horoscope
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * nw);
             System.Windows.Controls.Grid gd;
             gd = new Grid();
-            gd.Width = @as * this.WidthScale;
+            gd.Width = @as * this.alci;
             gd.Height = by * this.HeightScale;
 
             ColumnDefinition cd;
             cd = new ColumnDefinition();
             // Column 0 is 52 * alck wide for the labels, and the twelve aspect columns are 49 *
             // alck each. This column count must match the span of 13 used by the title.
-            cd.Width = new GridLength(52 * this.PaddingUnit);
+            cd.Width = new GridLength(52 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.alck);
             gd.ColumnDefinitions.Add(cd);
 
             TextBlock tx;
@@ -108,7 +108,7 @@ namespace Horoscope
             // Only the left and top margins pass through amrx and amry. The right and bottom
             // margins use e and s as they were given.
             grd.Margin = new System.Windows.Thickness(bk, pk, ed, sd);
-            grd.Width = @as * this.WidthScale;
+            grd.Width = @as * this.alci;
             grd.Height = by * this.HeightScale;
             grd.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(img, 0);
@@ -133,8 +133,8 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = this.TitleFontSize2;
             tx.FontFamily = this.Fonts.TextFamily06;
-            tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
-            tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
+            tx.FontWeight = this.amsk(this.Fonts.TextStyle06);
+            tx.FontStyle = this.amsj(this.Fonts.TextStyle06);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -145,7 +145,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(tx, 0);
             System.Windows.Controls.Grid.SetColumnSpan(tx, 13);
             // Segment 5, the sixth one, of the expanded PrnAspectStr template is the title text.
-            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[5];
+            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[5];
             gd.Children.Add(tx);
 
             gd.RowDefinitions.Add(new RowDefinition());
@@ -155,7 +155,7 @@ namespace Horoscope
             cic++;
             // Latitudes is read with a zero-based index (cpg - 1), unlike the one-based planet
             // arrays, so it needs at least 12 entries here.
-            this.Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAspects"), ref akum);
             int cpg;
             cpg = 1;
             // Each planet takes two rows: its name on even rows 4, 6 and so on up to 26, and its
@@ -170,8 +170,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = this.LabelFontSize;
                 tx.FontFamily = this.Fonts.TextFamily03;
-                tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-                tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+                tx.FontWeight = this.amsk(this.Fonts.TextStyle03);
+                tx.FontStyle = this.amsj(this.Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(tx, cic);
                 System.Windows.Controls.Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -188,8 +188,8 @@ namespace Horoscope
                 yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 yu.FontSize = this.CellFontSize;
                 yu.FontFamily = Fonts.TextFamily25;
-                yu.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                yu.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                yu.FontWeight = amsk(Fonts.TextStyle03);
+                yu.FontStyle = amsj(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(yu, cic);
                 System.Windows.Controls.Grid.SetColumn(yu, 0);
                 yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -213,8 +213,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = this.HeaderFontSize;
                 tx.FontFamily = this.Fonts.TextFamily08;
-                tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-                tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+                tx.FontWeight = this.amsk(this.Fonts.TextStyle08);
+                tx.FontStyle = this.amsj(this.Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(tx, cic);
                 System.Windows.Controls.Grid.SetColumn(tx, cpg);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -229,8 +229,8 @@ namespace Horoscope
                 yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 yu.FontSize = this.CellFontSize;
                 yu.FontFamily = Fonts.TextFamily25;
-                yu.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                yu.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                yu.FontWeight = amsk(Fonts.TextStyle08);
+                yu.FontStyle = amsj(Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(yu, cic);
                 System.Windows.Controls.Grid.SetColumn(yu, cpg);
                 yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -250,8 +250,8 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = this.SmallFontSize2;
                     tx.FontFamily = this.Fonts.TextFamily05;
-                    tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-                    tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+                    tx.FontWeight = this.amsk(this.Fonts.TextStyle05);
+                    tx.FontStyle = this.amsj(this.Fonts.TextStyle05);
                     System.Windows.Controls.Grid.SetRow(tx, cic);
                     System.Windows.Controls.Grid.SetColumn(tx, cpg);
                     tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -268,8 +268,8 @@ namespace Horoscope
                     yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     yu.FontSize = this.CellFontSize;
                     yu.FontFamily = Fonts.TextFamily25;
-                    yu.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    yu.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    yu.FontWeight = amsk(Fonts.TextStyle05);
+                    yu.FontStyle = amsj(Fonts.TextStyle05);
                     System.Windows.Controls.Grid.SetRow(yu, cic);
                     System.Windows.Controls.Grid.SetColumn(yu, cpg);
                     yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -285,11 +285,11 @@ namespace Horoscope
             Border bd = new Border();
             // If albc is false, the Border stays in the tree with no thickness, brush or corner
             // radius and only wraps the grid.
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 bd.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 bd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bd.CornerRadius = new CornerRadius(BorderRadius);
+                bd.CornerRadius = new CornerRadius(albg);
             }
 
             // The rules below rely on cic being the last row index (27), so cic + 1 is the total
@@ -320,14 +320,14 @@ namespace Horoscope
             double ed = e;
             double sd = s;
             BaseOffset = 0;
-            ComputeScale(@as, by);
-            double bk = ScaleHorizontal(bl);
-            double pk = ScaleVertical(p);
+            amrt(@as, by);
+            double bk = amrx(bl);
+            double pk = amry(p);
             // The font scale is the smaller of alck and alcl, the same as in the full table.
-            double nw = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            double nw = this.alck;
+            if (this.alck > this.alcl)
             {
-                nw = this.MarginUnit;
+                nw = this.alcl;
             }
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * nw);
             this.HeaderFontSize = (int)((this.HeaderFontBase + this.Padding) * nw);
@@ -336,32 +336,32 @@ namespace Horoscope
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * nw);
             System.Windows.Controls.Grid gd;
             gd = new Grid();
-            gd.Width = @as * this.WidthScale;
+            gd.Width = @as * this.alci;
             gd.Height = by * this.HeightScale;
 
             ColumnDefinition cd;
             cd = new ColumnDefinition();
             // All seven columns are 60 * alck wide, label column included, which is wider than in
             // the full table. The column count must match the title span of 7.
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.alck);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.alck);
             gd.ColumnDefinitions.Add(cd);
 
 
@@ -382,7 +382,7 @@ namespace Horoscope
             // Only the left and top margins go through amrx and amry. The right and bottom margins
             // use e and s unchanged.
             grd.Margin = new System.Windows.Thickness(bk, pk, ed, sd);
-            grd.Width = @as * this.WidthScale;
+            grd.Width = @as * this.alci;
             grd.Height = by * this.HeightScale;
             grd.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(img, 0);
@@ -405,8 +405,8 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = this.TitleFontSize2;
             tx.FontFamily = this.Fonts.TextFamily06;
-            tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
-            tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
+            tx.FontWeight = this.amsk(this.Fonts.TextStyle06);
+            tx.FontStyle = this.amsj(this.Fonts.TextStyle06);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -416,7 +416,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(tx, 0);
             System.Windows.Controls.Grid.SetColumnSpan(tx, 7);
             // Segment 5 of the expanded PrnAspectStr template is the title text.
-            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[5];
+            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[5];
             gd.Children.Add(tx);
 
             gd.RowDefinitions.Add(new RowDefinition());
@@ -425,7 +425,7 @@ namespace Horoscope
             gd.RowDefinitions.Add(new RowDefinition());
             cic++;
             // Only Latitudes[0] to Latitudes[5] are read in this layout.
-            this.Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAspects"), ref akum);
             int cpg;
             cpg = 1;
             // This adds 24 rows for planet names and degrees, rows 4 to 27, and leaves cic at 27.
@@ -439,8 +439,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = this.LabelFontSize;
                 tx.FontFamily = this.Fonts.TextFamily03;
-                tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-                tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+                tx.FontWeight = this.amsk(this.Fonts.TextStyle03);
+                tx.FontStyle = this.amsj(this.Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(tx, cic);
                 System.Windows.Controls.Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -455,8 +455,8 @@ namespace Horoscope
                 yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 yu.FontSize = this.CellFontSize;
                 yu.FontFamily = Fonts.TextFamily25;
-                yu.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                yu.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                yu.FontWeight = amsk(Fonts.TextStyle03);
+                yu.FontStyle = amsj(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(yu, cic);
                 System.Windows.Controls.Grid.SetColumn(yu, 0);
                 yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -478,8 +478,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = this.HeaderFontSize;
                 tx.FontFamily = this.Fonts.TextFamily08;
-                tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-                tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+                tx.FontWeight = this.amsk(this.Fonts.TextStyle08);
+                tx.FontStyle = this.amsj(this.Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(tx, cic);
                 System.Windows.Controls.Grid.SetColumn(tx, cpg);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -494,8 +494,8 @@ namespace Horoscope
                 yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 yu.FontSize = this.CellFontSize;
                 yu.FontFamily = Fonts.TextFamily25;
-                yu.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                yu.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                yu.FontWeight = amsk(Fonts.TextStyle08);
+                yu.FontStyle = amsj(Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(yu, cic);
                 System.Windows.Controls.Grid.SetColumn(yu, cpg);
                 yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -514,8 +514,8 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = this.SmallFontSize2;
                     tx.FontFamily = this.Fonts.TextFamily05;
-                    tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-                    tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+                    tx.FontWeight = this.amsk(this.Fonts.TextStyle05);
+                    tx.FontStyle = this.amsj(this.Fonts.TextStyle05);
                     System.Windows.Controls.Grid.SetRow(tx, cic);
                     System.Windows.Controls.Grid.SetColumn(tx, cpg);
                     tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -531,8 +531,8 @@ namespace Horoscope
                     yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     yu.FontSize = this.CellFontSize;
                     yu.FontFamily = Fonts.TextFamily25;
-                    yu.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    yu.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    yu.FontWeight = amsk(Fonts.TextStyle05);
+                    yu.FontStyle = amsj(Fonts.TextStyle05);
                     System.Windows.Controls.Grid.SetRow(yu, cic);
                     System.Windows.Controls.Grid.SetColumn(yu, cpg);
                     yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -546,11 +546,11 @@ namespace Horoscope
 
 
             Border bd = new Border();
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 bd.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 bd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bd.CornerRadius = new CornerRadius(BorderRadius);
+                bd.CornerRadius = new CornerRadius(albg);
             }
 
             // cl = 6 aspect columns plus the label column matches the seven ColumnDefinitions, and

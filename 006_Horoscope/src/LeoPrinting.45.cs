@@ -51,8 +51,8 @@ namespace Horoscope
             this.txttext.Width = this.parentforheading.Width;
             this.txttext.TextWrapping = TextWrapping.Wrap;
             this.txttext.TextAlignment = TextAlignment.Justify;
-            this.txttext.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            this.txttext.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            this.txttext.FontWeight = PrintFontWeight(Fonts.TextStyle11);
+            this.txttext.FontStyle = PrintFontStyle(Fonts.TextStyle11);
 
             // All four arrays and the font name are filled by this call; the loop below indexes
             // points, addpoints and clrs from 0 to 7, so each must hold at least eight entries.
@@ -158,7 +158,7 @@ namespace Horoscope
                 string qstrHeaderTextTable = DallaRa.GlobalFunction.GetTable_Header(strrotationlable, ChartType, 1);
                 // The heading is fitted against the page before it is placed, so it may begin a
                 // new page on its own.
-                AddCenteredSection(qstrHeaderTextTable, (PaperRep_Width * PaddingUnit), utp.TextFamily04, mgLt, mgTp, PaperRep_Width, PaperRep_Height);
+                AddCenteredSection(qstrHeaderTextTable, (PaperRep_Width * pRes_Scale), utp.TextFamily04, mgLt, mgTp, PaperRep_Width, PaperRep_Height);
 
                 // StringSplitOptions.None keeps empty entries, so a blank line between paragraphs
                 // stays as an empty string.
@@ -183,7 +183,7 @@ namespace Horoscope
                                 // The fitter gets the full line and returns in qstrHeaderTextTable
                                 // the part that fits on the page; the heading variable is reused
                                 // here to hold that fitted text.
-                                AppendFittedLine(PaperRep_Width * PaddingUnit, BlockHeight2, strrotationlable + "\r\n", LineSpacing2, out qstrHeaderTextTable, ref OverflowState, breakedstrarr.Length);
+                                AppendFittedLine(PaperRep_Width * pRes_Scale, BlockHeight2, strrotationlable + "\r\n", LineSpacing2, out qstrHeaderTextTable, ref OverflowState, breakedstrarr.Length);
                             }
                             else
                             {
@@ -260,14 +260,14 @@ namespace Horoscope
             this.parentforheading.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
             // The writable height is the paper height times the writable fraction; the fitter uses
             // it as the page capacity.
-            BlockHeight2 = PaperRep_Height * MarginUnit;
-            Longitude = PaddingUnit;
+            BlockHeight2 = PaperRep_Height * lngPaper_Write_Height;
+            Longitude = pRes_Scale;
             // The font scale is moved halfway toward 1, so it changes more gently than the page.
             // For example, a scale of 2 gives 1.5 and 0.5 gives 0.75.
             Longitude = (Longitude + 1) / 2;
             FontScale = Longitude;
 
-            parentforheading.Width = PaperRep_Width * WidthScale;
+            parentforheading.Width = PaperRep_Width * lngPaper_Write_Width;
 
             // The sizes are truncated to int after scaling.
             SmallFontSize2 = (int)((baseSmallFontSize + Padding) * Longitude);
@@ -293,7 +293,7 @@ namespace Horoscope
             }
             // Line spacing follows the writable-height fraction: above 2 it becomes 1.8 and below
             // 0.6 it becomes 0.8, each set inside the range rather than at the limit.
-            LineSpacing2 = MarginUnit;
+            LineSpacing2 = lngPaper_Write_Height;
             if (LineSpacing2 > 2)
             {
                 LineSpacing2 = 1.8;
@@ -321,18 +321,18 @@ namespace Horoscope
 
             this.Calc_Scale_Factors(PaperRep_Width, PaperRep_Height);
 
-            double mrgin_lft = ScaleHorizontal(mrgn_lft);
-            double mrgin_tp = ScaleVertical(mgTp);
+            double mrgin_lft = get_Global_Scaled_width(mrgn_lft);
+            double mrgin_tp = get_Global_Scaled_height(mgTp);
 
             this.parentforheading = new System.Windows.Controls.StackPanel();
 
             this.parentforheading.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
-            BlockHeight2 = PaperRep_Height * MarginUnit;
-            Longitude = PaddingUnit;
+            BlockHeight2 = PaperRep_Height * lngPaper_Write_Height;
+            Longitude = pRes_Scale;
             Longitude = (Longitude + 1) / 2;
             FontScale = Longitude;
 
-            parentforheading.Width = PaperRep_Width * WidthScale;
+            parentforheading.Width = PaperRep_Width * lngPaper_Write_Width;
 
             SmallFontSize2 = (int)((baseSmallFontSize + Padding) * Longitude);
             TitleFontSize = (int)((baseTitleFontSize + Padding) * Longitude);
@@ -353,7 +353,7 @@ namespace Horoscope
                 TitleFontSize2 = 30;
                 BodyFontSize = 26;
             }
-            LineSpacing2 = MarginUnit;
+            LineSpacing2 = lngPaper_Write_Height;
             if (LineSpacing2 > 2)
             {
                 LineSpacing2 = 1.8;
@@ -382,20 +382,20 @@ namespace Horoscope
 
             this.Calc_Scale_Factors(PaperRep_Width, PaperRep_Height);
 
-            double mrgin_lft = ScaleHorizontal(mrgn_lft);
-            double mrgin_tp = ScaleVertical(0);
+            double mrgin_lft = get_Global_Scaled_width(mrgn_lft);
+            double mrgin_tp = get_Global_Scaled_height(0);
 
             this.parentforheading = new System.Windows.Controls.StackPanel();
 
             this.parentforheading.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
             // For example, a height of 1000 with mgTp 50 and a fraction of 0.9 gives (1000+50)*0.9
             // = 945.
-            BlockHeight2 = (PaperRep_Height + mgTp) * MarginUnit;
-            Longitude = PaddingUnit;
+            BlockHeight2 = (PaperRep_Height + mgTp) * lngPaper_Write_Height;
+            Longitude = pRes_Scale;
             Longitude = (Longitude + 1) / 2;
             FontScale = Longitude;
 
-            parentforheading.Width = PaperRep_Width * WidthScale;
+            parentforheading.Width = PaperRep_Width * lngPaper_Write_Width;
 
             SmallFontSize2 = (int)((baseSmallFontSize + Padding) * Longitude);
             TitleFontSize = (int)(baseTitleFontSize * Longitude);
@@ -416,7 +416,7 @@ namespace Horoscope
                 TitleFontSize2 = 30;
                 BodyFontSize = 26;
             }
-            LineSpacing2 = MarginUnit;
+            LineSpacing2 = lngPaper_Write_Height;
             if (LineSpacing2 > 2)
             {
                 LineSpacing2 = 1.8;
@@ -440,8 +440,8 @@ namespace Horoscope
             TextBlock titleBlock = new TextBlock();
             titleBlock.FontSize = TitleFontSize;
             titleBlock.FontFamily = titleFontFamily;
-            titleBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
-            titleBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
+            titleBlock.FontWeight = PrintFontWeight(Fonts.TextStyle09);
+            titleBlock.FontStyle = PrintFontStyle(Fonts.TextStyle09);
             titleBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             titleBlock.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             titleBlock.Margin = new Thickness(0, 0, 0, 10);
@@ -482,8 +482,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = headingFontFamily;
-            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -534,8 +534,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = sectionFontFamily;
-            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -583,8 +583,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = sectionFontSize;
             Blockset.FontFamily = sectionFontFamily;
-            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -632,8 +632,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = sectionFontFamily;
-            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -664,8 +664,8 @@ namespace Horoscope
             paragraphBlock.TextAlignment = System.Windows.TextAlignment.Center;
             paragraphBlock.LineHeight = (LineSpacing * FontScale);
             paragraphBlock.Width = parentforheading.Width;
-            paragraphBlock.FontWeight = GetFontWeight(Fonts.TextStyle04);
-            paragraphBlock.FontStyle = GetFontStyle(Fonts.TextStyle04);
+            paragraphBlock.FontWeight = PrintFontWeight(Fonts.TextStyle04);
+            paragraphBlock.FontStyle = PrintFontStyle(Fonts.TextStyle04);
             int lineLimit = 0;
             Run textRun;
             int runFontSize = 0;
@@ -738,8 +738,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = TitleFontSize2;
             Blockset.FontFamily = headingFontFamily;
-            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -767,8 +767,8 @@ namespace Horoscope
             Blockset.Width = parentforheading.Width;
             Blockset.FontSize = blockFontSize;
             Blockset.FontFamily = blockFontFamily;
-            Blockset.FontWeight = GetFontWeight(Fonts.TextStyle04);
-            Blockset.FontStyle = GetFontStyle(Fonts.TextStyle04);
+            Blockset.FontWeight = PrintFontWeight(Fonts.TextStyle04);
+            Blockset.FontStyle = PrintFontStyle(Fonts.TextStyle04);
             Blockset.LineHeight = (LineSpacing * FontScale);
             Blockset.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             Blockset.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -806,8 +806,8 @@ namespace Horoscope
             paragraphBlock.TextAlignment = System.Windows.TextAlignment.Center;
             paragraphBlock.LineHeight = (LineSpacing * FontScale);
             paragraphBlock.Width = parentforheading.Width;
-            paragraphBlock.FontWeight = GetFontWeight(Fonts.TextStyle04);
-            paragraphBlock.FontStyle = GetFontStyle(Fonts.TextStyle04);
+            paragraphBlock.FontWeight = PrintFontWeight(Fonts.TextStyle04);
+            paragraphBlock.FontStyle = PrintFontStyle(Fonts.TextStyle04);
             Run textRun;
             int runFontSize = 0;
             for (int runIndex = 0; runIndex < runTexts.Length; runIndex++)
@@ -860,8 +860,8 @@ namespace Horoscope
             this.txttext.Width = this.parentforheading.Width;
             this.txttext.TextWrapping = TextWrapping.Wrap;
             this.txttext.TextAlignment = TextAlignment.Justify;
-            this.txttext.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            this.txttext.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            this.txttext.FontWeight = PrintFontWeight(Fonts.TextStyle11);
+            this.txttext.FontStyle = PrintFontStyle(Fonts.TextStyle11);
         }
 
         /// <summary>
@@ -896,8 +896,8 @@ namespace Horoscope
             this.txttext.Width = this.parentforheading.Width;
             this.txttext.TextWrapping = TextWrapping.Wrap;
             this.txttext.TextAlignment = TextAlignment.Justify;
-            this.txttext.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            this.txttext.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            this.txttext.FontWeight = PrintFontWeight(Fonts.TextStyle11);
+            this.txttext.FontStyle = PrintFontStyle(Fonts.TextStyle11);
         }
 
         /// <summary>
@@ -911,23 +911,23 @@ namespace Horoscope
             double mrgn_btm = mgBtm;
             BaseOffset = 0;
 
-            this.ComputeScale(PaperRep_Width, PaperRep_Height);
+            this.Calc_Scale_Factors_Title(PaperRep_Width, PaperRep_Height);
 
-            double titleScale = PaddingUnit;
+            double titleScale = pRes_Scale;
             // The title scale is limited to the writable-height fraction and then moved halfway
             // toward 1. For example, a scale of 3 with a fraction of 0.9 gives (0.9+1)/2 = 0.95.
-            if (PaddingUnit > MarginUnit)
+            if (pRes_Scale > lngPaper_Write_Height)
             {
-                titleScale = MarginUnit;
+                titleScale = lngPaper_Write_Height;
             }
             titleScale = (titleScale + 1) / 2;
             TitleFontSize = (int)((baseTitleFontSize + Padding) * titleScale);
 
-            double mrgin_lft = ScaleHorizontal(mrgn_lft + moveHeadingX);
-            double mrgin_tp = ScaleVertical(mgTp + moveHeadingY);
+            double mrgin_lft = get_Global_Scaled_width(mrgn_lft + moveHeadingX);
+            double mrgin_tp = get_Global_Scaled_height(mgTp + moveHeadingY);
 
             StackPanel titlePanel = new StackPanel();
-            titlePanel.Width = PaperRep_Width * WidthScale;
+            titlePanel.Width = PaperRep_Width * lngPaper_Write_Width;
             titlePanel.Height = PaperRep_Height * HeightScale;
             titlePanel.Margin = new Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
 
@@ -936,15 +936,15 @@ namespace Horoscope
             titleViewbox.Stretch = Stretch.Uniform;
 
             StackPanel innerPanel = new StackPanel();
-            innerPanel.Width = PaperRep_Width * WidthScale;
+            innerPanel.Width = PaperRep_Width * lngPaper_Write_Width;
             innerPanel.Height = PaperRep_Height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
             TextBlock titleBlock = new TextBlock();
             titleBlock.FontSize = TitleFontSize;
             titleBlock.FontFamily = Fonts.TextFamily09;
-            titleBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
-            titleBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            titleBlock.FontStyle = PrintFontStyle(Fonts.TextStyle09);
+            titleBlock.FontWeight = PrintFontWeight(Fonts.TextStyle09);
             titleBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             titleBlock.Text = titleText;
             titleBlock.TextAlignment = System.Windows.TextAlignment.Center;
@@ -954,7 +954,7 @@ namespace Horoscope
             titleViewbox.Child = innerPanel;
             titlePanel.Children.Add(titleViewbox);
             this.Page.Children.Add(titlePanel);
-            return PaperRep_Height * MarginUnit - TitleFontSize;
+            return PaperRep_Height * lngPaper_Write_Height - TitleFontSize;
         }
 
     }

@@ -30,10 +30,10 @@ namespace Horoscope
             // The font scale is the smaller of alck and alcl, so text never grows faster than
             // either factor. For example, alck 1.2 and alcl 0.9 give 0.9. A base of 12 then
             // becomes (int)(12 * 0.9) = 10, because the cast truncates 10.8.
-            double fnt0 = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double fnt0 = alck;
+            if (alck > alcl)
             {
-                fnt0 = MarginUnit;
+                fnt0 = alcl;
             }
             // Every size below is truncated to a whole point size after scaling. A small product
             // can therefore drop to 0.
@@ -44,24 +44,24 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * fnt0);
 
             Grid grd = new Grid();
-            grd.Width = width * WidthScale;
+            grd.Width = width * alci;
             grd.Height = height * HeightScale;
 
             ColumnDefinition grdcol = new ColumnDefinition();
             // Keep the idx of ColumnDefinitions.Add statements
-            grdcol.Width = new GridLength(120 * PaddingUnit);  // 0
+            grdcol.Width = new GridLength(120 * alck);  // 0
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(40 * PaddingUnit);   // 1
+            grdcol.Width = new GridLength(40 * alck);   // 1
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(100 * PaddingUnit);  // 2
+            grdcol.Width = new GridLength(100 * alck);  // 2
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(40 * PaddingUnit);   // 3
+            grdcol.Width = new GridLength(40 * alck);   // 3
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(100 * PaddingUnit);  // 4
+            grdcol.Width = new GridLength(100 * alck);  // 4
             grd.ColumnDefinitions.Add(grdcol);
 
             TextBlock tx;
@@ -90,7 +90,7 @@ namespace Horoscope
             // The outer grid carries the page position. It uses the converted left and top, but
             // the right and bottom values are passed through unconverted.
             border.Margin = new Thickness(pageLeft, pageTop, right, bottom);
-            border.Width = width * WidthScale;
+            border.Width = width * alci;
             border.Height = height * HeightScale;
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(imgvb, 0);
@@ -112,8 +112,8 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = TitleFontSize2;
             tx.FontFamily = Fonts.TextFamily06;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle06);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle06);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -125,24 +125,24 @@ namespace Horoscope
             Grid.SetColumnSpan(tx, 5);               // 0  to 4 = 5
             // Element 0 of the expanded header is used here. The planet-strength table uses
             // element 1 of the same string.
-            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnYogaKarakasHeader"), ref LanguageResources)[0];
+            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnYogaKarakasHeader"), ref akum)[0];
             grd.Children.Add(tx);
 
             grd.RowDefinitions.Add(new RowDefinition());
             ++grdrowidx;
             // The expanded labels are read at indexes 0 to 3. Here 0 and 1 are the two row labels,
             // and 2 and 3 are the sub-labels in column 2.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tYogaKarka"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tYogaKarka"), ref akum);
             tx = new TextBlock();
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = LabelFontSize;
             tx.FontFamily = Fonts.TextFamily03;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle03);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle03);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            tx.Margin = new Thickness(albd, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = Latitudes[0];
             grd.Children.Add(tx);
@@ -150,8 +150,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = CellFontSize;
             tx.FontFamily = Fonts.TextFamily25;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle03);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle03);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 1);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -162,8 +162,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = SmallFontSize2;
             tx.FontFamily = Fonts.TextFamily05;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 2);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -174,8 +174,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = CellFontSize;
             tx.FontFamily = Fonts.TextFamily25;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 3);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -198,12 +198,12 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = SmallFontSize2;
             tx.FontFamily = Fonts.TextFamily05;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 4);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            tx.Margin = new Thickness(albd, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = strHasNums;
             grd.Children.Add(tx);
@@ -216,8 +216,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = SmallFontSize2;
             tx.FontFamily = Fonts.TextFamily05;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 2);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -228,8 +228,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = CellFontSize;
             tx.FontFamily = Fonts.TextFamily25;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 3);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -248,12 +248,12 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = SmallFontSize2;
             tx.FontFamily = Fonts.TextFamily05;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 4);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            tx.Margin = new Thickness(albd, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = strHasNums;
             grd.Children.Add(tx);
@@ -264,12 +264,12 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = LabelFontSize;
             tx.FontFamily = Fonts.TextFamily03;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle03);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle03);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            tx.Margin = new Thickness(albd, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = Latitudes[1];
             grd.Children.Add(tx);
@@ -277,8 +277,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = CellFontSize;
             tx.FontFamily = Fonts.TextFamily25;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle03);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle03);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 1);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -289,8 +289,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = SmallFontSize2;
             tx.FontFamily = Fonts.TextFamily05;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 2);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -301,8 +301,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = CellFontSize;
             tx.FontFamily = Fonts.TextFamily25;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 3);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -322,12 +322,12 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = SmallFontSize2;
             tx.FontFamily = Fonts.TextFamily05;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 4);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            tx.Margin = new Thickness(albd, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = strHasNums;
             grd.Children.Add(tx);
@@ -338,8 +338,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = SmallFontSize2;
             tx.FontFamily = Fonts.TextFamily05;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 2);
             tx.HorizontalAlignment = HorizontalAlignment.Right;
@@ -350,8 +350,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = CellFontSize;
             tx.FontFamily = Fonts.TextFamily25;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 3);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -369,12 +369,12 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tx.FontSize = SmallFontSize2;
             tx.FontFamily = Fonts.TextFamily05;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 4);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            tx.Margin = new Thickness(albd, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = strHasNums;
             grd.Children.Add(tx);
@@ -382,11 +382,11 @@ namespace Horoscope
             Border brd = new Border();
             // The border lines and rounded corners appear only when albc is set. Otherwise the
             // Border still wraps the grid but draws nothing.
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.CornerRadius = new CornerRadius(albg);
             }
 
             // iv is the last column index, 4, so iv + 1 passes the count of 5 columns to the rule
@@ -428,10 +428,10 @@ namespace Horoscope
             double pageLeft = ToPageLeft(left);
             double pageTop = ToPageTop(top);
 
-            double fnt0 = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double fnt0 = alck;
+            if (alck > alcl)
             {
-                fnt0 = MarginUnit;
+                fnt0 = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * fnt0);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fnt0);
@@ -440,19 +440,19 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * fnt0);
 
             Grid grd = new Grid();
-            grd.Width = width * WidthScale;
+            grd.Width = width * alci;
             grd.Height = height * HeightScale;
 
             ColumnDefinition grdcol = new ColumnDefinition();
             // These are three columns, 70, 50 and 280 units wide before scaling by alck: name,
             // percentage and related names.
-            grdcol.Width = new GridLength(70 * PaddingUnit);
+            grdcol.Width = new GridLength(70 * alck);
             grd.ColumnDefinitions.Add(grdcol);  // 0
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(50 * PaddingUnit);
+            grdcol.Width = new GridLength(50 * alck);
             grd.ColumnDefinitions.Add(grdcol);  // 1
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(280 * PaddingUnit);
+            grdcol.Width = new GridLength(280 * alck);
             grd.ColumnDefinitions.Add(grdcol);  // 2
 
             TextBlock tx;
@@ -472,7 +472,7 @@ namespace Horoscope
             border.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox imgvb = new Viewbox();
             border.Margin = new Thickness(pageLeft, pageTop, right, bottom);
-            border.Width = width * WidthScale;
+            border.Width = width * alci;
             border.Height = height * HeightScale;
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(imgvb, 0);
@@ -493,8 +493,8 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = TitleFontSize2;
             tx.FontFamily = Fonts.TextFamily06;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            tx.FontWeight = ToFontWeight(Fonts.TextStyle06);
+            tx.FontStyle = ToFontStyle(Fonts.TextStyle06);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -503,7 +503,7 @@ namespace Horoscope
             Grid.SetRowSpan(tx, 2);
             Grid.SetColumn(tx, 0);
             Grid.SetColumnSpan(tx, 3);               // 0  to 2 = 3
-            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnYogaKarakasHeader"), ref LanguageResources)[1];
+            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnYogaKarakasHeader"), ref akum)[1];
             grd.Children.Add(tx);
 
             int i;
@@ -518,12 +518,12 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = LabelFontSize;
                 tx.FontFamily = Fonts.TextFamily03;
-                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tx.FontWeight = ToFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = ToFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tx, grdrowidx);
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
-                tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tx.Margin = new Thickness(albd, 0, 0, 0);
                 tx.VerticalAlignment = VerticalAlignment.Center;
                 tx.Text = PlanetNames[i];
                 grd.Children.Add(tx);
@@ -531,12 +531,12 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tx.FontSize = CellFontSize;
                 tx.FontFamily = Fonts.TextFamily25;
-                tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tx, grdrowidx);
                 Grid.SetColumn(tx, 1);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
-                tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tx.Margin = new Thickness(albd, 0, 0, 0);
                 tx.VerticalAlignment = VerticalAlignment.Center;
                 // The values are bytes, so the percentage text runs from "0%" to "255%". No
                 // clamping to 100 is done here.
@@ -557,23 +557,23 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tx.FontSize = SmallFontSize2;
                 tx.FontFamily = Fonts.TextFamily05;
-                tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tx.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                tx.FontStyle = ToFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tx, grdrowidx);
                 Grid.SetColumn(tx, 2);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
-                tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                tx.Margin = new Thickness(albd, 0, 0, 0);
                 tx.VerticalAlignment = VerticalAlignment.Center;
                 tx.Text = strHasNum;
                 grd.Children.Add(tx);
             }
 
             Border brd = new Border();
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.CornerRadius = new CornerRadius(albg);
             }
 
             int wtxk = 2;

@@ -15,7 +15,7 @@ namespace Horoscope
         
         private void PrintSetNameFirstLayout(double left, double right, double top, double bottom, double width, double height)
         {
-            string setName = this.WorkingSet.Name;
+            string setName = this.akus.Name;
             // When RepeatCount is 1 the female set's name is used instead of akus.Name. Mode 3
             // below can still override it.
             if ((this.RepeatCount == 1))
@@ -27,7 +27,7 @@ namespace Horoscope
             // "Name(Year 2020-2021)", with no space before the bracket.
             if ((this.printMode == 3))
             {
-                setName = (this.WorkingSet.Name + ("(Year " 
+                setName = (this.akus.Name + ("(Year " 
                             + (this.Year + ("-" 
                             + ((this.Year + 1) + ")")))));
             }
@@ -58,13 +58,13 @@ namespace Horoscope
             this.BaseOffset = 0;
             // alck and alcl are read only after this call, so keep the call ahead of the scale
             // lines.
-            this.ComputeScale(width, height);
+            this.amrt(width, height);
             // The scale is the larger of alck and alcl. Sizes keep growing with whichever value is
             // bigger.
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            scale = this.alck;
+            if ((this.alck < this.alcl))
             {
-                scale = this.MarginUnit;
+                scale = this.alcl;
             }
             // The casts to int cut off the fraction, not round it. For example, a BaseSize of 12
             // at scale 1.75 gives 21, and 1.99 gives 23.
@@ -72,8 +72,8 @@ namespace Horoscope
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
             // Only the left and top margins are converted. The right and bottom values go into the
             // Thickness unchanged.
-            leftMargin = this.ScaleHorizontal(left);
-            topMargin = this.ScaleVertical(top);
+            leftMargin = this.amrx(left);
+            topMargin = this.amry(top);
             outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -81,7 +81,7 @@ namespace Horoscope
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
             // The outer box and the inner grid get the same scaled size, so the Uniform Viewbox
             // fits the label into the area without distorting it.
-            outerGrid.Width = (width * this.WidthScale);
+            outerGrid.Width = (width * this.alci);
             outerGrid.Height = (height * this.HeightScale);
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -92,15 +92,15 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             innerGrid = new Grid();
-            innerGrid.Width = (width * this.WidthScale);
+            innerGrid.Width = (width * this.alci);
             innerGrid.Height = (height * this.HeightScale);
             innerGrid.RowDefinitions.Add(new RowDefinition());
             innerGrid.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -124,7 +124,7 @@ namespace Horoscope
         /// </summary>
         private void PrintSetNameLayout(double left, double right, double top, double bottom, double width, double height)
         {
-            String setName = WorkingSet.Name;
+            String setName = akus.Name;
 
             if ((this.RepeatCount == 1))
             {
@@ -133,7 +133,7 @@ namespace Horoscope
 
             if ((this.printMode == 3))
             {
-                setName = (this.WorkingSet.Name + ("(Year " 
+                setName = (this.akus.Name + ("(Year " 
                             + (this.Year + ("-" 
                             + ((this.Year + 1) + ")")))));
             }
@@ -149,22 +149,22 @@ namespace Horoscope
             rightMargin = right;
             bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.ComputeScale(width, height);
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            this.amrt(width, height);
+            scale = this.alck;
+            if ((this.alck < this.alcl))
             {
-                scale = this.MarginUnit;
+                scale = this.alcl;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
-            leftMargin = this.ScaleHorizontal(left);
-            topMargin = this.ScaleVertical(top);
+            leftMargin = this.amrx(left);
+            topMargin = this.amry(top);
             outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = (width * this.WidthScale);
+            outerGrid.Width = (width * this.alci);
             outerGrid.Height = (height * this.HeightScale);
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -173,15 +173,15 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             innerGrid = new Grid();
-            innerGrid.Width = (width * this.WidthScale);
+            innerGrid.Width = (width * this.alci);
             innerGrid.Height = (height * this.HeightScale);
             innerGrid.RowDefinitions.Add(new RowDefinition());
             innerGrid.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -210,21 +210,21 @@ namespace Horoscope
             rightMargin = right;
             bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.ComputeScale(width, height);
+            this.amrt(width, height);
             double scale;
             double leftMargin;
             double topMargin;
             Grid nameGrid;
             TextBlock label;
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            scale = this.alck;
+            if ((this.alck < this.alcl))
             {
-                scale = this.MarginUnit;
+                scale = this.alcl;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
-            leftMargin = this.ScaleHorizontal(leftInput);
-            topMargin = this.ScaleVertical(top);
+            leftMargin = this.amrx(leftInput);
+            topMargin = this.amry(top);
             nameGrid = new Grid();
             nameGrid.Width = width;
             nameGrid.Height = this.BlockHeight;
@@ -328,7 +328,7 @@ namespace Horoscope
         /// </summary>
         private void PrintSetNameAltLayout(double left, double right, double top, double bottom, double width, double height)
         {
-            string setName = this.WorkingSet.Name;
+            string setName = this.akus.Name;
 
             if ((this.RepeatCount == 1))
             {
@@ -336,7 +336,7 @@ namespace Horoscope
             }
             if ((this.printMode == 3))
             {
-                setName = (this.WorkingSet.Name + ("(Year " 
+                setName = (this.akus.Name + ("(Year " 
                             + (this.Year + ("-" 
                             + ((this.Year + 1) + ")")))));
             }
@@ -367,10 +367,10 @@ namespace Horoscope
             // alck and alcl are read after this call. Moving the scale lines above it would break
             // that order.
             this.amrv(width, height);
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            scale = this.alck;
+            if ((this.alck < this.alcl))
             {
-                scale = this.MarginUnit;
+                scale = this.alcl;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
@@ -383,7 +383,7 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = (width * this.WidthScale);
+            outerGrid.Width = (width * this.alci);
             outerGrid.Height = (height * this.HeightScale);
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -392,15 +392,15 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             innerGrid = new Grid();
-            innerGrid.Width = (width * this.WidthScale);
+            innerGrid.Width = (width * this.alci);
             innerGrid.Height = (height * this.HeightScale);
             innerGrid.RowDefinitions.Add(new RowDefinition());
             innerGrid.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -420,14 +420,14 @@ namespace Horoscope
         /// </summary>
         private void PrintSetNameAltPlain(double left, double right, double top, double bottom, double width, double height)
         {
-            string setName = this.WorkingSet.Name;
+            string setName = this.akus.Name;
             if ((this.RepeatCount == 1))
             {
                 setName = DallaRa.GlobalFunction.FemaleSet.Name;
             }
             if ((this.printMode == 3))
             {
-                setName = (this.WorkingSet.Name + ("(Year " 
+                setName = (this.akus.Name + ("(Year " 
                             + (this.Year + ("-" 
                             + ((this.Year + 1) + ")")))));
             }
@@ -444,10 +444,10 @@ namespace Horoscope
             bottomMargin = bottom;
             this.BaseOffset = 0;
             this.amrv(width, height);
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            scale = this.alck;
+            if ((this.alck < this.alcl))
             {
-                scale = this.MarginUnit;
+                scale = this.alcl;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
@@ -458,7 +458,7 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = (width * this.WidthScale);
+            outerGrid.Width = (width * this.alci);
             outerGrid.Height = (height * this.HeightScale);
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -467,15 +467,15 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             innerGrid = new Grid();
-            innerGrid.Width = (width * this.WidthScale);
+            innerGrid.Width = (width * this.alci);
             innerGrid.Height = (height * this.HeightScale);
             innerGrid.RowDefinitions.Add(new RowDefinition());
             innerGrid.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -520,17 +520,17 @@ namespace Horoscope
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            scale = this.alck;
+            if ((this.alck < this.alcl))
             {
-                scale = this.MarginUnit;
+                scale = this.alcl;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
             leftMargin = this.amrz(leftInput);
             topMargin = this.amsa(top);
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = (width * this.WidthScale);
+            outerGrid.Width = (width * this.alci);
             outerGrid.Height = (height * this.HeightScale);
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -541,7 +541,7 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             nameGrid = new Grid();
-            nameGrid.Width = (width * this.WidthScale);
+            nameGrid.Width = (width * this.alci);
             nameGrid.Height = (height * this.HeightScale);
             nameGrid.ColumnDefinitions.Add(new ColumnDefinition());
             nameGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -556,8 +556,8 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = this.CellFontSize;
                 label.FontFamily = this.Fonts.TextFamily25;
-                label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-                label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+                label.FontWeight = this.amsk(this.Fonts.TextStyle05);
+                label.FontStyle = this.amsj(this.Fonts.TextStyle05);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -574,8 +574,8 @@ namespace Horoscope
                     label = new global::System.Windows.Controls.TextBlock();
                     label.FontSize = this.CellFontSize;
                     label.FontFamily = this.Fonts.TextFamily25;
-                    label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-                    label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+                    label.FontWeight = this.amsk(this.Fonts.TextStyle05);
+                    label.FontStyle = this.amsj(this.Fonts.TextStyle05);
                     label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -590,8 +590,8 @@ namespace Horoscope
                     label = new TextBlock();
                     label.FontSize = this.CellFontSize;
                     label.FontFamily = this.Fonts.TextFamily25;
-                    label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-                    label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+                    label.FontWeight = this.amsk(this.Fonts.TextStyle05);
+                    label.FontStyle = this.amsj(this.Fonts.TextStyle05);
                     label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -603,8 +603,8 @@ namespace Horoscope
                     label = new TextBlock();
                     label.FontSize = this.CellFontSize;
                     label.FontFamily = this.Fonts.TextFamily25;
-                    label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-                    label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+                    label.FontWeight = this.amsk(this.Fonts.TextStyle05);
+                    label.FontStyle = this.amsj(this.Fonts.TextStyle05);
                     label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);

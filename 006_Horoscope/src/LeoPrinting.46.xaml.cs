@@ -31,15 +31,15 @@ namespace Horoscope
             // page does not carry into this page's scale.
             BaseOffset = 0;
             ComputeScale(width, height);
-            double posX = ScaleHorizontal(marginLeft);
-            double posY = ScaleVertical(top);
+            double posX = ToPageX(marginLeft);
+            double posY = ToPageY(top);
             // The smaller of the two scale factors is used for fonts, so text sized for one axis
             // does not overflow the other. The results are truncated to int. For example, base 10
             // with Padding 2 at scale 0.8 gives 9.6, which becomes 9.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -47,48 +47,48 @@ namespace Horoscope
             TitleFontSize2 = (int)((akty + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             Grid MainG = new Grid();
-            MainG.Width = width * WidthScale;
+            MainG.Width = width * alci;
             MainG.Height = height * HeightScale;
             ColumnDefinition newCol = new ColumnDefinition();
             // The label column is 100 units wide and each of the 12 data columns is 30, so the
             // grid totals 460*alck before the Viewbox scales it.
-            newCol.Width = new GridLength(100 * PaddingUnit);
+            newCol.Width = new GridLength(100 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * alck);
             MainG.ColumnDefinitions.Add(newCol);
             TextBlock cellBlock;
             // rowCount starts at -1 so that the first added row becomes index 0. After the loops
@@ -109,7 +109,7 @@ namespace Horoscope
             // The table is placed at the page-mapped left and top offsets, while the right and
             // bottom margins are passed through unmapped.
             grid_SubSubTripaptha.Margin = new System.Windows.Thickness(posX, posY, marginRight, marginBottom);
-            grid_SubSubTripaptha.Width = width * WidthScale;
+            grid_SubSubTripaptha.Width = width * alci;
             grid_SubSubTripaptha.Height = height * HeightScale;
             grid_SubSubTripaptha.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -125,8 +125,8 @@ namespace Horoscope
             cellBlock = new TextBlock();
             cellBlock.FontSize = TitleFontSize2;
             cellBlock.FontFamily = Fonts.TextFamily06;
-            cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle06);
+            cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle06);
             cellBlock.HorizontalAlignment = HorizontalAlignment.Center;
             cellBlock.VerticalAlignment = VerticalAlignment.Center;
             cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -139,13 +139,13 @@ namespace Horoscope
             // full table width.
             Grid.SetColumnSpan(cellBlock, 13);
             // Only the first segment of the expanded PrnTripapaHead is used as the title.
-            cellBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnTripapaHead"), ref LanguageResources)[0];
+            cellBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnTripapaHead"), ref akum)[0];
 
             MainG.Children.Add(cellBlock);
 
             // Each segment of PrnTripapaLeftHead becomes one row label in every block. Its length
             // sets how many rows each block has.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnTripapaLeftHead"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnTripapaLeftHead"), ref akum);
 
             // The three arrays hold the running numbers 1..36, 37..72 and 73..108. The counter is
             // not reset between loops, so row 1 continues where row 0 ended.
@@ -190,13 +190,13 @@ namespace Horoscope
                     cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     cellBlock.FontSize = LabelFontSize;
                     cellBlock.FontFamily = Fonts.TextFamily03;
-                    cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                    cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                    cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle03);
+                    cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(cellBlock, rowCount); Grid.SetColumn(cellBlock, 0);
                     cellBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     cellBlock.VerticalAlignment = VerticalAlignment.Center;
                     // The albd left margin indents the row labels from the cell edge.
-                    cellBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    cellBlock.Margin = new Thickness(albd, 0, 0, 0);
                     cellBlock.Text = Latitudes[i];
                     MainG.Children.Add(cellBlock);
 
@@ -219,8 +219,8 @@ namespace Horoscope
                         {
                             cellBlock.FontSize = CellFontSize;
                             cellBlock.FontFamily = Fonts.TextFamily25;
-                            cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                            cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                            cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                            cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                             cellBlock.Text = tripapa1[counter].ToString();
 
                             cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -230,8 +230,8 @@ namespace Horoscope
                         {
                             cellBlock.FontSize = CellFontSize;
                             cellBlock.FontFamily = Fonts.TextFamily25;
-                            cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                            cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                            cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                            cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                             cellBlock.Text = tripapa2[counter].ToString();
 
                             cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -241,8 +241,8 @@ namespace Horoscope
                         {
                             cellBlock.FontSize = CellFontSize;
                             cellBlock.FontFamily = Fonts.TextFamily25;
-                            cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                            cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                            cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                            cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                             cellBlock.Text = tripapa3[counter].ToString();
 
                             cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -255,8 +255,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 // Planet codes start at tripapa[100]. Each block k and planet row
                                 // i (3 to 5) reads the 12 entries from 100 + k*36 + (i-3)*12. For
                                 // example, k=1, i=4 starts at 148. The nine runs cover 100..207,
@@ -271,8 +271,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[112 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -282,8 +282,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[124 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -296,8 +296,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[136 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -307,8 +307,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[148 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -318,8 +318,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[160 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -332,8 +332,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[172 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -343,8 +343,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[184 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -354,8 +354,8 @@ namespace Horoscope
                             {
                                 cellBlock.FontSize = SmallFontSize2;
                                 cellBlock.FontFamily = Fonts.TextFamily05;
-                                cellBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                cellBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                cellBlock.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                                cellBlock.FontStyle = ToFontStyle(Fonts.TextStyle05);
                                 cellBlock.Text = PlanetNames2[(tripapa[196 + j])];
 
                                 cellBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -370,11 +370,11 @@ namespace Horoscope
             Border outerBorder = new Border();
             // The border frames the table only when albc is set. Otherwise the Border is still
             // created and holds the grid without drawing an outline.
-            if (BordersEnabled)
+            if (albc)
             {
                 outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 outerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                outerBorder.CornerRadius = new CornerRadius(BorderRadius);
+                outerBorder.CornerRadius = new CornerRadius(albg);
             }
 
             int mygr = 12;
@@ -406,10 +406,10 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)((akty + Padding) * scale);
             // Chart types 0 and 11 draw the value runs at the same size as the heading. All other
@@ -422,15 +422,15 @@ namespace Horoscope
             {
                 CellFontSize = (int)((akty - 4 + Padding) * scale);
             }
-            double posX = ScaleHorizontal(marginLeft);
-            double posY = ScaleVertical(top);
+            double posX = ToPageX(marginLeft);
+            double posY = ToPageY(top);
             Grid myGrid = new Grid();
             myGrid.RowDefinitions.Add(new RowDefinition());
             myGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
             Viewbox viewbox = new Viewbox();
             myGrid.Margin = new System.Windows.Thickness(posX, posY, marginRight, marginBottom);
-            myGrid.Width = width * WidthScale;
+            myGrid.Width = width * alci;
             myGrid.Height = height * HeightScale;
             myGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -443,7 +443,7 @@ namespace Horoscope
             string headingText = "";
             // Index 14 of the expanded PrnAstroHeader segments is the label shown here. The
             // resource string must therefore expand to at least 15 segments.
-            headingText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[14];
+            headingText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[14];
             TextBlock myTextBlock = new TextBlock();
             System.Windows.Documents.Run newRun = new System.Windows.Documents.Run();
             newRun.FontFamily = Fonts.TextFamily06;
@@ -483,8 +483,8 @@ namespace Horoscope
             sp.HorizontalAlignment = HorizontalAlignment.Center;
             // Weight and style are set on the TextBlock, so every run inherits them. Each run sets
             // only its own family, size and colour.
-            myTextBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            myTextBlock.FontWeight = ToFontWeight(Fonts.TextStyle06);
+            myTextBlock.FontStyle = ToFontStyle(Fonts.TextStyle06);
             myTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
             sp.Children.Add(myTextBlock);
             viewbox.Child = sp;
@@ -505,10 +505,10 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)((akty + Padding) * scale);
             if (ChartType == 0 || ChartType == 11)
@@ -520,14 +520,14 @@ namespace Horoscope
                 CellFontSize = (int)((akty - 4 + Padding) * scale);
             }
 
-            double posX = ScaleHorizontal(marginLeft);
-            double posY = ScaleVertical(top);
+            double posX = ToPageX(marginLeft);
+            double posY = ToPageY(top);
             Grid myGrid = new Grid();
             myGrid.RowDefinitions.Add(new RowDefinition());
             myGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             myGrid.Margin = new System.Windows.Thickness(posX, posY, marginRight, marginBottom);
-            myGrid.Width = width * WidthScale;
+            myGrid.Width = width * alci;
             myGrid.Height = height * HeightScale;
             myGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -539,7 +539,7 @@ namespace Horoscope
             string headingText = "";
             // Index 6 of the expanded PrnKPHeader segments is used, so that resource must expand
             // to at least seven segments.
-            headingText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources)[6];
+            headingText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum)[6];
             TextBlock myTextBlock = new TextBlock();
             System.Windows.Documents.Run newRun = new System.Windows.Documents.Run();
             newRun.FontFamily = Fonts.TextFamily06;
@@ -574,8 +574,8 @@ namespace Horoscope
             myTextBlock.Inlines.Add(newRun);
             StackPanel sp = new StackPanel();
             sp.HorizontalAlignment = HorizontalAlignment.Center;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            myTextBlock.FontWeight = ToFontWeight(Fonts.TextStyle06);
+            myTextBlock.FontStyle = ToFontStyle(Fonts.TextStyle06);
             myTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
             sp.Children.Add(myTextBlock);
             viewbox.Child = sp;
@@ -595,10 +595,10 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)((akty + Padding) * scale);
             if (ChartType == 0 || ChartType == 11)
@@ -610,14 +610,14 @@ namespace Horoscope
                 CellFontSize = (int)((akty - 4 + Padding) * scale);
             }
 
-            double posX = ScaleHorizontal(marginLeft);
-            double posY = ScaleVertical(top);
+            double posX = ToPageX(marginLeft);
+            double posY = ToPageY(top);
             Grid myGrid = new Grid();
             myGrid.RowDefinitions.Add(new RowDefinition());
             myGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             myGrid.Margin = new System.Windows.Thickness(posX, posY, marginRight, marginBottom);
-            myGrid.Width = width * WidthScale;
+            myGrid.Width = width * alci;
             myGrid.Height = height * HeightScale;
             myGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -629,7 +629,7 @@ namespace Horoscope
             string headingText = "";
             // Uses segment 1 of AstroUpagrahaNm, so that resource must expand to at least two
             // segments.
-            headingText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroUpagrahaNm"), ref LanguageResources)[1];
+            headingText = GlobalState.ExpandTemplateSegments(akum.GetString("AstroUpagrahaNm"), ref akum)[1];
             TextBlock myTextBlock = new TextBlock();
             System.Windows.Documents.Run newRun = new System.Windows.Documents.Run();
             newRun.FontFamily = Fonts.TextFamily06;
@@ -662,8 +662,8 @@ namespace Horoscope
             myTextBlock.Inlines.Add(newRun);
             StackPanel sp = new StackPanel();
             sp.HorizontalAlignment = HorizontalAlignment.Center;
-            myTextBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            myTextBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            myTextBlock.FontWeight = ToFontWeight(Fonts.TextStyle06);
+            myTextBlock.FontStyle = ToFontStyle(Fonts.TextStyle06);
             myTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
             sp.Children.Add(myTextBlock);
             viewbox.Child = sp;

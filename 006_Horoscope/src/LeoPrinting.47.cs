@@ -21,14 +21,14 @@ namespace Horoscope
             // BaseOffset is reset before amrt, which takes the page units used by amrx and amry
             // below.
             BaseOffset = 0;
-            ComputeScale(widthUnits, heightUnits);
-            double width = ScaleHorizontal(left);
-            double height = ScaleVertical(top);
+            amrt(widthUnits, heightUnits);
+            double width = amrx(left);
+            double height = amry(top);
             // temp is the smaller of alck and alcl. All font sizes below scale by it.
-            double temp = PaddingUnit;
-            if (MarginUnit < PaddingUnit)
+            double temp = alck;
+            if (alcl < alck)
             {
-                temp = MarginUnit;
+                temp = alcl;
             }
             // Sizes are truncated to int. For example, (10 + 2) * 0.75 = 9, and (10 + 2) * 0.8 =
             // 9.6, which becomes 9.
@@ -43,15 +43,15 @@ namespace Horoscope
                 CellFontSize = (int)((HeaderFontBase - 3 + Padding) * temp);
             }
             var grid = new Grid();
-            grid.Width = widthUnits * WidthScale;
+            grid.Width = widthUnits * alci;
             grid.Height = heightUnits * HeightScale;
             var colD1 = new ColumnDefinition();
             // Both columns scale with alck alone, not with the smaller factor temp. The 30:90
             // split keeps the ruler column a third the width of the date column.
-            colD1.Width = new GridLength(30 * PaddingUnit); // fixed value 30 multipled by scaling value 
+            colD1.Width = new GridLength(30 * alck); // fixed value 30 multipled by scaling value 
             grid.ColumnDefinitions.Add(colD1);
             var colD2 = new ColumnDefinition();
-            colD2.Width = new GridLength(90 * PaddingUnit);// fixed value 90 multipled by scaling value
+            colD2.Width = new GridLength(90 * alck);// fixed value 90 multipled by scaling value
             grid.ColumnDefinitions.Add(colD2);
             Grid grid1 = new Grid();
             RowDefinition rowD1 = new RowDefinition();
@@ -61,7 +61,7 @@ namespace Horoscope
             // The outer grid is placed by margins. The left and top values come from amrx and
             // amry, while right and bottom are passed through unchanged.
             grid1.Margin = new Thickness(width, height, right, bottom);
-            grid1.Width = widthUnits * WidthScale;
+            grid1.Width = widthUnits * alci;
             grid1.Height = heightUnits * HeightScale;
             grid1.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -150,12 +150,12 @@ namespace Horoscope
             }
             // Latitudes is filled here. AppendDashaRuns falls back to it when passed null labels,
             // so it must run after at least one call that got this far.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
 
             // The header texts combine the "DasaOptNm" template with element 1 of the expanded
             // "VPDashaOptNm" template, joined by the segment separator.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1], ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1], ref akum);
 
             Run run = new Run();
             textblock1 = new TextBlock();
@@ -169,8 +169,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     // The result is a double cast to int to index akys, so any fraction is
                     // dropped.
                     run.Text = akys[(int)DashaResults[15]];
@@ -179,8 +179,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = " - ";
 
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -188,8 +188,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[16]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -198,16 +198,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[15]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -215,16 +215,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[16]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -232,8 +232,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[17]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -242,16 +242,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[15]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -259,16 +259,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[16]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -276,16 +276,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[17]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -293,8 +293,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[18]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -303,8 +303,8 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.FontWeight = amsk(Fonts.TextStyle08);
+                    run.FontStyle = amsj(Fonts.TextStyle08);
                     run.Text = akys[(int)DashaResults[15]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -350,8 +350,8 @@ namespace Horoscope
                 textblock1 = new TextBlock();
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textblock1.FontWeight = amsk(Fonts.TextStyle08);
+                textblock1.FontStyle = amsj(Fonts.TextStyle08);
 
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
@@ -367,8 +367,8 @@ namespace Horoscope
                 textblock1 = new TextBlock();
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textblock1.FontWeight = amsk(Fonts.TextStyle08);
+                textblock1.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
                 Grid.SetColumnSpan(textblock1, 2);
@@ -388,8 +388,8 @@ namespace Horoscope
                 textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textblock1.FontWeight = amsk(Fonts.TextStyle08);
+                textblock1.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
                 Grid.SetColumnSpan(textblock1, 2);
@@ -405,8 +405,8 @@ namespace Horoscope
                 textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textblock1.FontWeight = amsk(Fonts.TextStyle08);
+                textblock1.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
                 Grid.SetColumnSpan(textblock1, 2);
@@ -427,12 +427,12 @@ namespace Horoscope
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Left;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    textblock1.Margin = new Thickness(albd, 0, 0, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textblock1.FontSize = LabelFontSize;
                     textblock1.FontFamily = Fonts.TextFamily03;
-                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                    textblock1.FontWeight = amsk(Fonts.TextStyle03);
+                    textblock1.FontStyle = amsj(Fonts.TextStyle03);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 0);
                     // The ruler name is left blank when the date is empty or equals the active
@@ -449,12 +449,12 @@ namespace Horoscope
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Right;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    textblock1.Margin = new Thickness(0, 0, albe, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textblock1.FontSize = CellFontSize;
                     textblock1.FontFamily = Fonts.TextFamily25;
-                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    textblock1.FontWeight = amsk(Fonts.TextStyle05);
+                    textblock1.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 1);
                     textblock1.Text = DateStrings[dateIndex];
@@ -467,12 +467,12 @@ namespace Horoscope
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Left;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    textblock1.Margin = new Thickness(albd, 0, 0, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textblock1.FontSize = LabelFontSize;
                     textblock1.FontFamily = Fonts.TextFamily03;
-                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                    textblock1.FontWeight = amsk(Fonts.TextStyle03);
+                    textblock1.FontStyle = amsj(Fonts.TextStyle03);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 0);
                     if (DateStrings[dateIndex] == "00/00/0000" || DateStrings[dateIndex] == DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr())
@@ -487,12 +487,12 @@ namespace Horoscope
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Right;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    textblock1.Margin = new Thickness(0, 0, albe, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textblock1.FontSize = CellFontSize;
                     textblock1.FontFamily = Fonts.TextFamily25;
-                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    textblock1.FontWeight = amsk(Fonts.TextStyle05);
+                    textblock1.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 1);
                     textblock1.Text = DateStrings[dateIndex] + " " + TimeStrings[dateIndex];
@@ -529,12 +529,12 @@ namespace Horoscope
             }
             // The outer rounded frame and the extra rules are added only when albc is set.
             // Otherwise the grid goes into the viewbox bare.
-            if (BordersEnabled)
+            if (albc)
             {
                 var borderGridOuter = new Border();
                 borderGridOuter.BorderThickness = new Thickness(1, 1, 1, 1);
                 borderGridOuter.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                borderGridOuter.CornerRadius = new CornerRadius(BorderRadius);
+                borderGridOuter.CornerRadius = new CornerRadius(albg);
                 int colspan = 1;
                 // The rules start at row 5 and run to rowCount + 1, so they count the rows
                 // actually added. If the list stops early, fewer rules are drawn.
@@ -686,8 +686,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
+                run.FontWeight = amsk(Fonts.TextStyle06);
+                run.FontStyle = amsj(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 // The numbers use the default double ToString, so fractions print as they are, in
@@ -697,8 +697,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily25;
                 run.Text = runString;
                 run.FontSize = smallsize;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
+                run.FontWeight = amsk(Fonts.TextStyle06);
+                run.FontStyle = amsj(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 runString = labelTexts[1] + " ";
@@ -706,8 +706,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
+                run.FontWeight = amsk(Fonts.TextStyle06);
+                run.FontStyle = amsj(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 runString = DashaResults[7].ToString() + " ";
@@ -715,8 +715,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily25;
                 run.Text = runString;
                 run.FontSize = smallsize;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
+                run.FontWeight = amsk(Fonts.TextStyle06);
+                run.FontStyle = amsj(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
 
@@ -725,8 +725,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
+                run.FontWeight = amsk(Fonts.TextStyle06);
+                run.FontStyle = amsj(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 runString = DashaResults[8].ToString() + " ";
@@ -734,8 +734,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily25;
                 run.Text = runString;
                 run.FontSize = smallsize;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
+                run.FontWeight = amsk(Fonts.TextStyle06);
+                run.FontStyle = amsj(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
 
@@ -746,8 +746,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
+                run.FontWeight = amsk(Fonts.TextStyle06);
+                run.FontStyle = amsj(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
             }

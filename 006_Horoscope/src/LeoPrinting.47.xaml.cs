@@ -35,8 +35,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
+            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle02);
+            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle02);
             int consumed;
             double usedHeight = 0;
             var retried = false;
@@ -120,8 +120,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
+            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle02);
+            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle02);
 
             for (var index = 0; index < lines.Length; index++)
             {

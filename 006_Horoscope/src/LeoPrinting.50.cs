@@ -26,14 +26,14 @@ namespace Horoscope {
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
             outerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             this.BaseOffset = 0;
-            this.ComputeScale(width, height);
-            double scaledLeft = this.ScaleHorizontal(leftMargin);
-            double scaledTop = this.ScaleVertical(top);
+            this.amrt(width, height);
+            double scaledLeft = this.amrx(leftMargin);
+            double scaledTop = this.amry(top);
             // The scale is the smaller of alck and alcl, so fonts follow the tighter axis. For
             // example, alck 1.2 and alcl 0.8 give 0.8.
-            double scale = this.PaddingUnit;
-            if ((this.PaddingUnit > this.MarginUnit)) {
-                scale = this.MarginUnit;
+            double scale = this.alck;
+            if ((this.alck > this.alcl)) {
+                scale = this.alcl;
             }
             // Each size is truncated to int after scaling. With BaseSize 10, Padding 2 and scale
             // 0.8 the result is 12 × 0.8 = 9.6, which becomes 9. A scale small enough to give 0
@@ -52,7 +52,7 @@ namespace Horoscope {
             // Only left and top go through amrx and amry; right and bottom are used exactly as
             // passed in.
             grid.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            grid.Width = (width * this.WidthScale);
+            grid.Width = (width * this.alci);
             grid.Height = (height * this.HeightScale);
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             // Each row gets its own Viewbox in its own grid row. A Viewbox stretches uniformly by
@@ -65,34 +65,34 @@ namespace Horoscope {
             // own. One embedded comma moves every later label along by one. The rows below read
             // HeaderTexts 0 to 3 (row 0), 5 to 8 (row 1) and 9 (row 2).
             string[] headerParts = new string[21];
-            headerParts[0] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Date"), ref this.LanguageResources)[0];
+            headerParts[0] = ChartData.SplitResourceText(this.akum.GetString("Date"), ref this.akum)[0];
             headerParts[1] = ",";
-            headerParts[2] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Time"), ref this.LanguageResources)[0];
+            headerParts[2] = ChartData.SplitResourceText(this.akum.GetString("Time"), ref this.akum)[0];
             headerParts[3] = ",";
-            headerParts[4] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Day1"), ref this.LanguageResources)[0];
+            headerParts[4] = ChartData.SplitResourceText(this.akum.GetString("Day1"), ref this.akum)[0];
             headerParts[5] = ",";
-            headerParts[6] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lRahuKaal"), ref this.LanguageResources)[2];
+            headerParts[6] = ChartData.SplitResourceText(this.akum.GetString("lRahuKaal"), ref this.akum)[2];
             headerParts[7] = ",";
-            headerParts[8] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[9];
+            headerParts[8] = ChartData.SplitResourceText(this.akum.GetString("tPlanetDegree"), ref this.akum)[9];
             headerParts[9] = ",";
-            headerParts[10] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[7];
+            headerParts[10] = ChartData.SplitResourceText(this.akum.GetString("lBirthDetails"), ref this.akum)[7];
             headerParts[11] = ",";
-            headerParts[12] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[8];
+            headerParts[12] = ChartData.SplitResourceText(this.akum.GetString("lBirthDetails"), ref this.akum)[8];
             headerParts[13] = ",";
-            headerParts[14] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[9];
+            headerParts[14] = ChartData.SplitResourceText(this.akum.GetString("lBirthDetails"), ref this.akum)[9];
             headerParts[15] = ",";
-            headerParts[16] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TimeCorrection"), ref this.LanguageResources)[0];
+            headerParts[16] = ChartData.SplitResourceText(this.akum.GetString("TimeCorrection"), ref this.akum)[0];
             headerParts[17] = ",";
-            headerParts[18] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnKPHeader"), ref this.LanguageResources)[5];
+            headerParts[18] = ChartData.SplitResourceText(this.akum.GetString("PrnKPHeader"), ref this.akum)[5];
             headerParts[19] = ",";
-            headerParts[20] = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnKPHeader"), ref this.LanguageResources)[6];
+            headerParts[20] = ChartData.SplitResourceText(this.akum.GetString("PrnKPHeader"), ref this.akum)[6];
             string text = string.Concat(headerParts);
             this.HeaderTexts = text.Split(',');
             System.Windows.Controls.StackPanel rowPanel = new System.Windows.Controls.StackPanel();
             rowPanel.Orientation = System.Windows.Controls.Orientation.Horizontal;
             rowPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.FontSize = ((double)(this.LabelFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily03;
             textBlock.FontWeight = System.Windows.FontWeights.Bold;
@@ -104,13 +104,13 @@ namespace Horoscope {
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = this.WorkingSet.DOB.DateToStr();
+            textBlock.Text = this.akus.DOB.DateToStr();
             rowPanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.LabelFontSize));
@@ -118,20 +118,20 @@ namespace Horoscope {
             textBlock.FontWeight = System.Windows.FontWeights.Bold;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.HeaderTexts[1];
             rowPanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = this.WorkingSet.TOB.TimeToStrFull();
+            textBlock.Text = this.akus.TOB.TimeToStrFull();
             rowPanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.LabelFontSize));
@@ -139,7 +139,7 @@ namespace Horoscope {
             textBlock.FontWeight = System.Windows.FontWeights.Bold;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.HeaderTexts[2];
             rowPanel.Children.Add(textBlock);
@@ -147,15 +147,15 @@ namespace Horoscope {
             // down to a short. It indexes DayNames, so DayNames needs at least seven entries. For
             // example, DayNum 10 with dZone 90 gives 10.25 − 1 = 9.25, a remainder of 2.25 by 7,
             // and index 2.
-            short dayIndex = ((short)(DegreeFormatter.FloorRemainder(((this.WorkingSet.DayNum + (this.WorkingSet.dZone / 360d)) - 1), 7)));
+            short dayIndex = ((short)(DegreeFormatter.FloorRemainder(((this.akus.DayNum + (this.akus.dZone / 360d)) - 1), 7)));
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.SmallFontSize2));
             textBlock.FontFamily = this.Fonts.TextFamily05;
-            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.DayNames[dayIndex];
             rowPanel.Children.Add(textBlock);
@@ -165,20 +165,20 @@ namespace Horoscope {
             textBlock.FontWeight = System.Windows.FontWeights.Bold;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.HeaderTexts[3];
             rowPanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = this.WorkingSet.City;
+            textBlock.Text = this.akus.City;
             rowPanel.Children.Add(textBlock);
             outerPanel.Children.Add(rowPanel);
             viewbox.Child = outerPanel;
@@ -197,11 +197,11 @@ namespace Horoscope {
             textBlock.FontWeight = System.Windows.FontWeights.Bold;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.HeaderTexts[5];
             rowPanel.Children.Add(textBlock);
-            text = this.WorkingSet.Latitude.LatLongToStrShort();
+            text = this.akus.Latitude.LatLongToStrShort();
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -210,21 +210,21 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
             // The index into DirectionLabelsFullNm is DirectionLbl's result cast to int. The entry
             // order in that resource must therefore match the values DirectionLbl returns. A value
             // outside the split array throws IndexOutOfRangeException. Longitude and zone below
             // follow the same rule.
-            run.Text = (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabelsFullNm"), ref this.LanguageResources)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.WorkingSet.Latitude.Direction)))]);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Text = (" " + ChartData.SplitResourceText(this.akum.GetString("DirectionLabelsFullNm"), ref this.akum)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.akus.Latitude.Direction)))]);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             rowPanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
@@ -233,11 +233,11 @@ namespace Horoscope {
             textBlock.FontWeight = System.Windows.FontWeights.Bold;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.HeaderTexts[6];
             rowPanel.Children.Add(textBlock);
-            text = this.WorkingSet.Longitude.LatLongToStrShort();
+            text = this.akus.Longitude.LatLongToStrShort();
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -246,17 +246,17 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
-            run.Text = (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabelsFullNm"), ref this.LanguageResources)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.WorkingSet.Longitude.Direction)))]);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.Text = (" " + ChartData.SplitResourceText(this.akum.GetString("DirectionLabelsFullNm"), ref this.akum)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.akus.Longitude.Direction)))]);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             rowPanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
@@ -265,11 +265,11 @@ namespace Horoscope {
             textBlock.FontWeight = System.Windows.FontWeights.Bold;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.HeaderTexts[7];
             rowPanel.Children.Add(textBlock);
-            text = this.WorkingSet.Zone.LatLongToStrShort();
+            text = this.akus.Zone.LatLongToStrShort();
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -278,17 +278,17 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
-            run.Text = (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabelsFullNm"), ref this.LanguageResources)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.WorkingSet.Zone.Direction)))]);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.Text = (" " + ChartData.SplitResourceText(this.akum.GetString("DirectionLabelsFullNm"), ref this.akum)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.akus.Zone.Direction)))]);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             rowPanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
@@ -297,12 +297,12 @@ namespace Horoscope {
             textBlock.FontWeight = System.Windows.FontWeights.Bold;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.HeaderTexts[8];
             rowPanel.Children.Add(textBlock);
             // FormatSignedHms writes its result into text, replacing the zone string left there.
-            formatter.FormatSignedHms(this.WorkingSet.TotCor, out text);
+            formatter.FormatSignedHms(this.akus.TotCor, out text);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -311,18 +311,18 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
             // The correction is followed by TimeUnitLabels[0] as its unit suffix.
             run.Text = (" " + this.TimeUnitLabels[0]);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             rowPanel.Children.Add(textBlock);
             outerPanel.Children.Add(rowPanel);
@@ -342,18 +342,18 @@ namespace Horoscope {
             textBlock.FontWeight = System.Windows.FontWeights.Bold;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.HeaderTexts[9];
             rowPanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.albn.ToString();
             rowPanel.Children.Add(textBlock);
@@ -374,10 +374,10 @@ namespace Horoscope {
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.ComputeScale(width, height);
-            double scale = this.PaddingUnit;
-            if ((this.PaddingUnit > this.MarginUnit)) {
-                scale = this.MarginUnit;
+            this.amrt(width, height);
+            double scale = this.alck;
+            if ((this.alck > this.alcl)) {
+                scale = this.alcl;
             }
             this.SmallFontSize2 = ((int)((this.akty + this.Padding) * scale));
             // ChartType 0 and 11 keep the full akty base; every other type takes 4 off before
@@ -390,14 +390,14 @@ namespace Horoscope {
             else {
                 this.CellFontSize = ((int)((this.akty + this.Padding) * scale));
             }
-            double scaledLeft = this.ScaleHorizontal(leftMargin);
-            double scaledTop = this.ScaleVertical(top);
+            double scaledLeft = this.amrx(leftMargin);
+            double scaledTop = this.amry(top);
             System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
             grid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             grid.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            grid.Width = (width * this.WidthScale);
+            grid.Width = (width * this.alci);
             grid.Height = (height * this.HeightScale);
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -443,20 +443,20 @@ namespace Horoscope {
             System.Windows.Controls.StackPanel panel = new System.Windows.Controls.StackPanel();
             panel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
-            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
+            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle06);
+            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
             run.FontFamily = this.Fonts.TextFamily06;
             run.Text = ayanamsaLabel;
             run.FontSize = ((double)(this.SmallFontSize2));
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = (" : " + ayanamsaText);
             run.FontSize = ((double)(this.CellFontSize));
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             textBlock.Inlines.Add(run);
             panel.Children.Add(textBlock);
             viewbox.Child = panel;
@@ -476,10 +476,10 @@ namespace Horoscope {
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.ComputeScale(width, height);
-            double scale = this.PaddingUnit;
-            if ((this.PaddingUnit > this.MarginUnit)) {
-                scale = this.MarginUnit;
+            this.amrt(width, height);
+            double scale = this.alck;
+            if ((this.alck > this.alcl)) {
+                scale = this.alcl;
             }
             this.TitleFontSize2 = ((int)((this.HeaderFontBase + this.Padding) * scale));
             // The ChartType rule matches the planet degree row, applied here to HeaderFontBase:
@@ -492,10 +492,10 @@ namespace Horoscope {
             else {
                 this.CellFontSize = ((int)((this.HeaderFontBase + this.Padding) * scale));
             }
-            double scaledLeft = this.ScaleHorizontal(leftMargin);
-            double scaledTop = this.ScaleVertical(top);
+            double scaledLeft = this.amrx(leftMargin);
+            double scaledTop = this.amry(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = (width * this.WidthScale);
+            outerPanel.Width = (width * this.alci);
             outerPanel.Height = (height * this.HeightScale);
             outerPanel.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             outerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -506,27 +506,27 @@ namespace Horoscope {
             System.Windows.Controls.StackPanel innerPanel = new System.Windows.Controls.StackPanel();
             // The inner panel has an explicit Width and Height. The Viewbox therefore scales that
             // fixed box, not the text's own extent.
-            innerPanel.Width = (width * this.WidthScale);
+            innerPanel.Width = (width * this.alci);
             innerPanel.Height = (height * this.HeightScale);
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
-            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
+            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle06);
+            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
             run.FontFamily = this.Fonts.TextFamily06;
             // labelIndex must be a valid index into the split PrnBalanceDashaStr. The same
             // resource is split again and passed whole to AppendKpBalanceRuns.
-            run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnBalanceDashaStr"), 
-                    ref this.LanguageResources)[((int)(labelIndex))];
+            run.Text = ChartData.SplitResourceText(this.akum.GetString("PrnBalanceDashaStr"), 
+                    ref this.akum)[((int)(labelIndex))];
             run.FontSize = ((double)(this.TitleFontSize2));
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = " : ";
             run.FontSize = ((double)(this.CellFontSize));
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             textBlock.Inlines.Add(run);
             // The switch comes after the label and separator runs are built, so only
             // AppendKpBalanceRuns runs under the printing ayanamsa. The restore follows once the
@@ -534,8 +534,8 @@ namespace Horoscope {
             this.SwitchToPrintingAyanamsa();
             // textBlock is passed by ref, so AppendKpBalanceRuns may replace it. innerPanel
             // receives whatever textBlock holds after the call.
-            this.AppendKpBalanceRuns(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnBalanceDashaStr"), 
-                    ref this.LanguageResources), this.ChartType, lord, balance, ref textBlock, this.TitleFontSize2, this.CellFontSize);
+            this.AppendKpBalanceRuns(ChartData.SplitResourceText(this.akum.GetString("PrnBalanceDashaStr"), 
+                    ref this.akum), this.ChartType, lord, balance, ref textBlock, this.TitleFontSize2, this.CellFontSize);
             innerPanel.Children.Add(textBlock);
             viewbox.Child = innerPanel;
             outerPanel.Children.Add(viewbox);

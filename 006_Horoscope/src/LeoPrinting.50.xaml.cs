@@ -20,14 +20,14 @@ namespace Horoscope {
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
+            SetPageScale(width, height);
             double leftMargin = ScaleHorizontal(leftEdge);
             double topMargin = ScaleVertical(top);
-            double fontScale = PaddingUnit;
+            double fontScale = ScaleFactor;
             // Only font sizes are capped at MaxScaleFactor. Column widths below still use the
             // uncapped ScaleFactor, so on large pages the columns grow while the text stops
             // growing.
-            if (PaddingUnit > MaxScaleFactor) {
+            if (ScaleFactor > MaxScaleFactor) {
                 fontScale = MaxScaleFactor;
             }
 
@@ -44,43 +44,43 @@ namespace Horoscope {
             // The grid has 13 columns: one 112-unit label column, then twelve 44-unit columns for
             // houses 1 to 12. The rules below span all 13, and cell column indexes are house index
             // + 1.
-            column.Width = new System.Windows.GridLength(112 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(112 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             CalculationHelpers formatter = new CalculationHelpers();
             System.Windows.Controls.TextBlock cell;
@@ -128,11 +128,11 @@ namespace Horoscope {
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = (double)this.CellFontSize;
             cell.FontFamily = this.Fonts.ValueFont;
-            cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-            cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+            cell.FontWeight = this.GetFontWeight(this.Fonts.HeaderStyle);
+            cell.FontStyle = this.GetFontStyle(this.Fonts.HeaderStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             cell.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             cell.Text = this.BirthData.DOB.DateToStr();
             headerLine.Children.Add(cell);
@@ -149,11 +149,11 @@ namespace Horoscope {
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = (double)this.CellFontSize;
             cell.FontFamily = this.Fonts.ValueFont;
-            cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-            cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+            cell.FontWeight = this.GetFontWeight(this.Fonts.HeaderStyle);
+            cell.FontStyle = this.GetFontStyle(this.Fonts.HeaderStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             cell.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             cell.Text = this.BirthData.TOB.TimeToStrFull();
             headerLine.Children.Add(cell);
@@ -170,11 +170,11 @@ namespace Horoscope {
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = (double)this.CellFontSize;
             cell.FontFamily = this.Fonts.ValueFont;
-            cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-            cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+            cell.FontWeight = this.GetFontWeight(this.Fonts.HeaderStyle);
+            cell.FontStyle = this.GetFontStyle(this.Fonts.HeaderStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             cell.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             cell.Text = this.BirthData.City;
             headerLine.Children.Add(cell);
@@ -198,11 +198,11 @@ namespace Horoscope {
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = (double)this.LabelFontSize;
             cell.FontFamily = this.Fonts.HeadingFont;
-            cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-            cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+            cell.FontWeight = this.GetFontWeight(this.Fonts.HeaderStyle);
+            cell.FontStyle = this.GetFontStyle(this.Fonts.HeaderStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             cell.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             // Rasi[0] is 1-based here, so it is shifted down by one to index SignNames.
             cell.Text = this.SignNames[this.BirthData.Rasi[0] - 1];
@@ -212,11 +212,11 @@ namespace Horoscope {
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = (double)this.CellFontSize;
             cell.FontFamily = this.Fonts.ValueFont;
-            cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-            cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+            cell.FontWeight = this.GetFontWeight(this.Fonts.HeaderStyle);
+            cell.FontStyle = this.GetFontStyle(this.Fonts.HeaderStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             cell.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             cell.Text = ": " + label;
             // label is reset because it is reused for the ayanamsa caption.
@@ -243,11 +243,11 @@ namespace Horoscope {
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = (double)this.CellFontSize;
             cell.FontFamily = this.Fonts.ValueFont;
-            cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-            cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+            cell.FontWeight = this.GetFontWeight(this.Fonts.HeaderStyle);
+            cell.FontStyle = this.GetFontStyle(this.Fonts.HeaderStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             cell.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             cell.Text = ": " + valueText;
             headerLine.Children.Add(cell);
@@ -279,7 +279,7 @@ namespace Horoscope {
                 cell.FontStyle = this.GetFontStyle(this.Fonts.TableStyle);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)cell, row);
                 System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)cell, house);
                 cell.Text = house.ToString();
@@ -306,7 +306,7 @@ namespace Horoscope {
                 cell.FontStyle = this.GetFontStyle(this.Fonts.TableStyle);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)cell, row);
                 System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)cell, signColumn + 1);
                 cell.Text = sign.ToString();
@@ -345,7 +345,7 @@ namespace Horoscope {
                 cell.FontStyle = this.GetFontStyle(this.Fonts.TableStyle);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)cell, row);
                 // Each strength is kept twice. The rounded int (F0 formatting, then Convert) feeds
                 // the displayed sums. The raw double feeds the summed ranks. For example, 412.6 is
@@ -400,7 +400,7 @@ namespace Horoscope {
                 cell.FontStyle = this.GetFontStyle(this.Fonts.TableStyle);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)cell, row);
                 System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)cell, rankColumn + 1);
                 cell.Text = ranks[rankColumn].ToString();
@@ -495,7 +495,7 @@ namespace Horoscope {
                     cell.FontStyle = this.GetFontStyle(this.Fonts.TableStyle);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                     System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)cell, row);
                     System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)cell, transitColumn + 1); transitStrength[transitColumn] = Convert.ToInt32(string.Format("{0:F0}", GlobalFunction.ActiveSet.Bhava[3][transitColumn])); transitStrengthValues[transitColumn] = GlobalFunction.ActiveSet.Bhava[3][transitColumn];
                     cell.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.Bhava[3][transitColumn]);
@@ -521,7 +521,7 @@ namespace Horoscope {
                     cell.FontStyle = this.GetFontStyle(this.Fonts.TableStyle);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                     System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)cell, row);
                     // The displayed total is the sum of the two rounded ints. The rank below uses
                     // the sum of the raw doubles. For example, 412.4 + 300.4 shows 712, but ranks
@@ -568,7 +568,7 @@ namespace Horoscope {
                     cell.FontStyle = this.GetFontStyle(this.Fonts.TableStyle);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                     System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)cell, row);
                     System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)cell, totalRankColumn + 1);
                     cell.Text = ranks[totalRankColumn].ToString();
@@ -581,11 +581,11 @@ namespace Horoscope {
                 Grid.SetRow(rule, row); Grid.SetColumn(rule, 0);
                 Grid.SetColumnSpan(rule, 13);
                 table.Children.Add(rule);
-            } if (this.BordersEnabled) {
+            } if (this.DrawBorder) {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 1, 1, 1);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.FrameColor);
-                rule.CornerRadius = new CornerRadius(this.BorderRadius);
+                rule.CornerRadius = new CornerRadius(this.BorderCornerRadius);
                 int headerRows = 7;
                 this.AddVerticalRules(ref table, 2, row + 1, headerRows);
                 this.AddRowRules(ref table, new int[2] { 1, 2 }, headerRows + 1, 2);

@@ -55,8 +55,8 @@ namespace Horoscope
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
 
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
 
             ThemePalette reSet;
             reSet = GlobalState.LoadFontSchemeWithCount();
@@ -215,8 +215,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
 
             ThemePalette reSet;
             reSet = GlobalState.LoadFontSchemeWithCount();
@@ -331,7 +331,7 @@ namespace Horoscope
             // suffixes 1 to 3 of the placeholders.
             p.GetRecForTransitReadingDasa(StartYear, ref RasiPosS, ref PlanetPos, ref DateStr, ref PlanetPosM, ref PlanetPosS);
             string temp = GlobalFunction.gPredictionText;
-            LanguageResources = GlobalState.GetCurrentResourceManager();
+            akum = GlobalState.GetCurrentResourceManager();
             // PlanetNames, HouseNames2 and akpr are read after this call. The language is switched
             // back with SelectResourceByLanguage at the end.
             LoadResourceStrings();
@@ -527,8 +527,8 @@ namespace Horoscope
 
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ConvertFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ConvertFontStyle(Fonts.TextStyle11);
 
 
             string clr = GlobalFunction.gPredictionText;

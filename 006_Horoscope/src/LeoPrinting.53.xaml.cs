@@ -190,7 +190,7 @@ namespace Horoscope
                 {
                     // The title is taken from element 2 of the expanded resource template, and
                     // "{0}" inside it is filled with month, separator and year.
-                    title = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMonthlyPredictionStr"), ref LanguageResources)[2];
+                    title = GlobalState.ExpandTemplateSegments(resourceManager.GetString("PrnMonthlyPredictionStr"), ref resourceManager)[2];
                     title = title.Replace("{0}", MonthNames[monthDate.Month - 1] + " " + Separator + " " + monthDate.Year);
                     // The "<SplitChar>" and "<Bold>" markers are plain text in the result and are
                     // handled by whatever formats it later.
@@ -226,7 +226,7 @@ namespace Horoscope
             // Uses the smaller of paddingUnit and verticalScale so fonts shrink with the tighter
             // dimension.
             if (paddingUnit > verticalScale) scale = verticalScale;
-            pagePanel.Width = olHeight * WidthScale;
+            pagePanel.Width = olHeight * widthScale;
             pagePanel.Height = olWidth * HeightScale;
 
 
@@ -258,7 +258,7 @@ namespace Horoscope
             titleBlock.FontWeight = System.Windows.FontWeights.Bold;
             titleBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             titleBlock.Margin = new Thickness(0, 0, 0, 20);
-            titleBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMonthlyPredictionStr"), ref LanguageResources)[1];
+            titleBlock.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("PrnMonthlyPredictionStr"), ref resourceManager)[1];
             titleBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             titleBlock.TextAlignment = TextAlignment.Justify;
             blockPanel.Children.Add(titleBlock);
@@ -359,7 +359,7 @@ namespace Horoscope
 
                 scale = paddingUnit;
                 if (paddingUnit > verticalScale) scale = verticalScale;
-                pagePanel.Width = olHeight * WidthScale;
+                pagePanel.Width = olHeight * widthScale;
                 pagePanel.Height = olWidth * HeightScale;
 
                 SmallFontSize2 = (int)((textFontSize + Padding) * scale);

@@ -14,20 +14,20 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			ComputeScale(width, height);
+			amrt(width, height);
 			// The smaller of the two axis factors is used so the font fits both the width and the
 			// height of the box; for example, alck 1.2 and alcl 0.9 give scale 0.9.
-			double scale = PaddingUnit;
-			bool useHeightScale = PaddingUnit > MarginUnit;
+			double scale = alck;
+			bool useHeightScale = alck > alcl;
 			if (useHeightScale)
 			{
-				scale = MarginUnit;
+				scale = alcl;
 			}
 			TitleFontSize = (int)((double)(akty + Padding) * scale);
-			double x = ScaleHorizontal(leftPos);
-			double y = ScaleVertical(top);
+			double x = amrx(leftPos);
+			double y = amry(top);
 			System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
-			container.Width = width * WidthScale;
+			container.Width = width * alci;
 			container.Height = height * HeightScale;
 			container.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
 			// Chart types 0 and 11 always take the Hindi resources, whatever akum holds.
@@ -40,7 +40,7 @@ namespace Horoscope
 			}
 			else
 			{
-				resources = LanguageResources;
+				resources = akum;
 			}
 			System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
 			viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
@@ -48,13 +48,13 @@ namespace Horoscope
 			panel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			panel.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-			border.Width = width * WidthScale;
+			border.Width = width * alci;
 			border.Height = height * HeightScale;
 			System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
 			text.FontSize = (double)TitleFontSize;
 			text.FontFamily = Fonts.TextFamily26;
-			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
-			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
+			text.FontWeight = amsk(Fonts.TextStyle06);
+			text.FontStyle = amsj(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			// The template is expanded into segments and only index 9 is shown, so the resource
 			// must yield at least ten segments.
@@ -80,18 +80,18 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			ComputeScale(width, height);
-			double scale = PaddingUnit;
-			bool useHeightScale = PaddingUnit > MarginUnit;
+			amrt(width, height);
+			double scale = alck;
+			bool useHeightScale = alck > alcl;
 			if (useHeightScale)
 			{
-				scale = MarginUnit;
+				scale = alcl;
 			}
 			TitleFontSize = (int)((double)(akty + Padding) * scale);
-			double x = ScaleHorizontal(leftPos);
-			double y = ScaleVertical(top);
+			double x = amrx(leftPos);
+			double y = amry(top);
 			System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
-			container.Width = width * WidthScale;
+			container.Width = width * alci;
 			container.Height = height * HeightScale;
 			container.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
 			string leftText = "";
@@ -105,7 +105,7 @@ namespace Horoscope
 			}
 			else
 			{
-				resources = LanguageResources;
+				resources = akum;
 			}
 			// Both calls expand the same template again and take neighbouring segments, so the
 			// template must give at least twelve segments.
@@ -115,7 +115,7 @@ namespace Horoscope
 			grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 			grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 			grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-			grid.Width = width * WidthScale;
+			grid.Width = width * alci;
 			grid.Height = height * HeightScale;
 			System.Windows.Controls.StackPanel cell = new System.Windows.Controls.StackPanel();
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -124,8 +124,8 @@ namespace Horoscope
 			System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
 			text.FontSize = (double)TitleFontSize;
 			text.FontFamily = Fonts.TextFamily26;
-			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
-			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
+			text.FontWeight = amsk(Fonts.TextStyle06);
+			text.FontStyle = amsj(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			text.Text = leftText;
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -145,8 +145,8 @@ namespace Horoscope
 			// The middle glyph "@" comes from the LeoPalmSymbol font, so it shows as intended only
 			// when that font is installed.
 			text.FontFamily = new System.Windows.Media.FontFamily("LeoPalmSymbol");
-			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
-			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
+			text.FontWeight = amsk(Fonts.TextStyle06);
+			text.FontStyle = amsj(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			text.Text = "@";
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -164,8 +164,8 @@ namespace Horoscope
 			text = new System.Windows.Controls.TextBlock();
 			text.FontSize = (double)TitleFontSize;
 			text.FontFamily = Fonts.TextFamily26;
-			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
-			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
+			text.FontWeight = amsk(Fonts.TextStyle06);
+			text.FontStyle = amsj(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			text.Text = rightText;
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -190,20 +190,20 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			ComputeScale(width, height);
-			double scale = PaddingUnit;
-			bool useHeightScale = PaddingUnit > MarginUnit;
+			amrt(width, height);
+			double scale = alck;
+			bool useHeightScale = alck > alcl;
 			if (useHeightScale)
 			{
-				scale = MarginUnit;
+				scale = alcl;
 			}
 			SmallFontSize2 = (int)((double)BaseSize * scale);
 			TitleFontSize = (int)((double)(HeaderFontBase + Padding) * scale);
 			TitleFontSize2 = (int)((double)(akty + Padding) * scale);
-			double x = ScaleHorizontal(leftPos);
-			double y = ScaleVertical(top);
+			double x = amrx(leftPos);
+			double y = amry(top);
 			System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
-			container.Width = width * WidthScale;
+			container.Width = width * alci;
 			container.Height = height * HeightScale;
 			container.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
 			double imageHeight = height * HeightScale;
@@ -212,7 +212,7 @@ namespace Horoscope
 			panel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			panel.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-			border.Width = width * WidthScale;
+			border.Width = width * alci;
 			border.Height = imageHeight;
 			string imageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Ganeshji\\";
 			System.Windows.Media.ImageBrush brush = new System.Windows.Media.ImageBrush();
@@ -250,12 +250,12 @@ namespace Horoscope
 		/// </summary>
 		private void AddPredictionParagraphs(double left, double right, double top, double bottom, double width, double height)
 		{
-			// albr is recorded in RenderedKeys once, so repeated calls for the same key do not add
+			// albr is recorded in aldc once, so repeated calls for the same key do not add
 			// duplicates.
-			bool isNewKey = !RenderedKeys.Contains(albr);
+			bool isNewKey = !aldc.Contains(albr);
 			if (isNewKey)
 			{
-				RenderedKeys.Add(albr);
+				aldc.Add(albr);
 			}
 			// An edited prediction, if one is printed, replaces the generated text completely, and
 			// nothing else is added for this block.
@@ -277,8 +277,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = System.Windows.TextWrapping.Wrap;
             akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            akye.FontWeight = amsk(Fonts.TextStyle11);
+            akye.FontStyle = amsj(Fonts.TextStyle11);
             lalKitab.CallGetLkVarshReadingSpl(3, ChartType, 16, StartYear);
             string line;
             ThemePalette palette = default(ThemePalette);
@@ -329,7 +329,7 @@ namespace Horoscope
                             // The "\r\n" is added back because Split removed it, and
                             // AppendFittedLine measures the line together with its break against
                             // the block height.
-                            AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -375,10 +375,10 @@ namespace Horoscope
 		/// </summary>
 		private void AddPredictionSections(double left, double right, double top, double bottom, double width, double height)
 		{
-			bool isNewKey = !RenderedKeys.Contains(albr);
+			bool isNewKey = !aldc.Contains(albr);
 			if (isNewKey)
 			{
-				RenderedKeys.Add(albr);
+				aldc.Add(albr);
 			}
 			bool printedEdited = TryPrintEditedPrediction(left, right, top, bottom, width, height);
 			if (printedEdited)
@@ -395,8 +395,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = System.Windows.TextWrapping.Wrap;
             akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            akye.FontWeight = amsk(Fonts.TextStyle11);
+            akye.FontStyle = amsj(Fonts.TextStyle11);
             string line;
             string fittedText;
             System.Windows.Controls.TextBlock spacer;
@@ -453,7 +453,7 @@ namespace Horoscope
                             bool hasText = line.Length > 0;
                             if (hasText)
                             {
-                                AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                             }
                             else
                             {

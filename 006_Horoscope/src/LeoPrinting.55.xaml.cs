@@ -20,10 +20,10 @@ namespace Horoscope
             double d9 = ConvertWinMillimeter(top);
             // Every font size is scaled by the smaller of alck and alcl, so text never grows past
             // what the tighter direction allows.
-            double smallValueAsIs = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double smallValueAsIs = alck;
+            if (alck > alcl)
             {
-                smallValueAsIs = MarginUnit;
+                smallValueAsIs = alcl;
             }
 
             // The (int) cast truncates. With a base plus Padding of 12 and a factor of 0.9, the
@@ -41,38 +41,38 @@ namespace Horoscope
             // splits them again. planetAndSign[0] is the degree header, [1] the sign header and
             // [2] the planet header.
             string[] planetAndSign = GlobalState.ExpandTemplateSegments(
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4]
+                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4]
                 + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetDegree"), ref LanguageResources)[1]
+                + GlobalState.ExpandTemplateSegments(akum.GetString("tLKPlanetDegree"), ref akum)[1]
                 + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSub"), ref LanguageResources)[0], ref LanguageResources);
+                + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSub"), ref akum)[0], ref akum);
 
             Grid table = new Grid();
-            table.Width = width * WidthScale;
+            table.Width = width * alci;
             table.Height = height * HeightScale;
 
             ColumnDefinition colDef1 = new ColumnDefinition();
             // The 60/30/20/30/20/30/60 widths are scaled by alck only, so the table stays
             // symmetric around the planet-name column.
-            colDef1.Width = new GridLength(60 * PaddingUnit);
+            colDef1.Width = new GridLength(60 * alck);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(30 * PaddingUnit);
+            colDef1.Width = new GridLength(30 * alck);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(20 * PaddingUnit);
+            colDef1.Width = new GridLength(20 * alck);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(30 * PaddingUnit);
+            colDef1.Width = new GridLength(30 * alck);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(20 * PaddingUnit);
+            colDef1.Width = new GridLength(20 * alck);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(30 * PaddingUnit);
+            colDef1.Width = new GridLength(30 * alck);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(60 * PaddingUnit);
+            colDef1.Width = new GridLength(60 * alck);
             table.ColumnDefinitions.Add(colDef1);
 
             // x99 tracks the last row added. It starts at -1 so the header row becomes row 0 and
@@ -93,7 +93,7 @@ namespace Horoscope
             Viewbox boxAll = new Viewbox();
 
             alpa.Margin = new Thickness(d8, d9, right, d7);
-            alpa.Width = width * WidthScale;
+            alpa.Width = width * alci;
             alpa.Height = height * HeightScale;
             alpa.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(boxAll, 0);
@@ -140,11 +140,11 @@ namespace Horoscope
             TextBlock chartData = new TextBlock();
             chartData.FontSize = HeaderFontSize;
             chartData.FontFamily = Fonts.TextFamily08;
-            chartData.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            chartData.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            chartData.FontWeight = TextFontWeight(Fonts.TextStyle08);
+            chartData.FontStyle = TextFontStyle(Fonts.TextStyle08);
             chartData.HorizontalAlignment = HorizontalAlignment.Left;
             chartData.VerticalAlignment = VerticalAlignment.Center;
-            chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            chartData.Margin = new Thickness(albd, 0, 0, 0);
             chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(chartData, x99);
             Grid.SetColumn(chartData, 0);
@@ -154,11 +154,11 @@ namespace Horoscope
             chartData = new TextBlock();
             chartData.FontSize = HeaderFontSize;
             chartData.FontFamily = Fonts.TextFamily08;
-            chartData.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            chartData.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            chartData.FontWeight = TextFontWeight(Fonts.TextStyle08);
+            chartData.FontStyle = TextFontStyle(Fonts.TextStyle08);
             chartData.HorizontalAlignment = HorizontalAlignment.Left;
             chartData.VerticalAlignment = VerticalAlignment.Center;
-            chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            chartData.Margin = new Thickness(albd, 0, 0, 0);
             chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(chartData, x99);
             Grid.SetColumn(chartData, 1);
@@ -168,11 +168,11 @@ namespace Horoscope
             chartData = new TextBlock();
             chartData.FontSize = HeaderFontSize;
             chartData.FontFamily = Fonts.TextFamily08;
-            chartData.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            chartData.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            chartData.FontWeight = TextFontWeight(Fonts.TextStyle08);
+            chartData.FontStyle = TextFontStyle(Fonts.TextStyle08);
             chartData.HorizontalAlignment = HorizontalAlignment.Left;
             chartData.VerticalAlignment = VerticalAlignment.Center;
-            chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            chartData.Margin = new Thickness(albd, 0, 0, 0);
             chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(chartData, x99);
             Grid.SetColumn(chartData, 3);
@@ -182,11 +182,11 @@ namespace Horoscope
             chartData = new TextBlock();
             chartData.FontSize = HeaderFontSize;
             chartData.FontFamily = Fonts.TextFamily08;
-            chartData.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            chartData.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            chartData.FontWeight = TextFontWeight(Fonts.TextStyle08);
+            chartData.FontStyle = TextFontStyle(Fonts.TextStyle08);
             chartData.HorizontalAlignment = HorizontalAlignment.Left;
             chartData.VerticalAlignment = VerticalAlignment.Center;
-            chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            chartData.Margin = new Thickness(albd, 0, 0, 0);
             chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(chartData, x99);
             Grid.SetColumn(chartData, 5);
@@ -197,8 +197,8 @@ namespace Horoscope
             chartData = new TextBlock();
             chartData.FontSize = HeaderFontSize;
             chartData.FontFamily = Fonts.TextFamily08;
-            chartData.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            chartData.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            chartData.FontWeight = TextFontWeight(Fonts.TextStyle08);
+            chartData.FontStyle = TextFontStyle(Fonts.TextStyle08);
             chartData.HorizontalAlignment = HorizontalAlignment.Center;
             chartData.VerticalAlignment = VerticalAlignment.Center;
             chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -224,11 +224,11 @@ namespace Horoscope
                 chartData = new TextBlock();
                 chartData.FontSize = CellFontSize;
                 chartData.FontFamily = Fonts.TextFamily25;
-                chartData.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                chartData.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                chartData.FontWeight = TextFontWeight(Fonts.TextStyle05);
+                chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                chartData.Margin = new Thickness(albd, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 0);
@@ -238,11 +238,11 @@ namespace Horoscope
                 chartData = new TextBlock();
                 chartData.FontSize = SmallFontSize2;
                 chartData.FontFamily = Fonts.TextFamily05;
-                chartData.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                chartData.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                chartData.FontWeight = TextFontWeight(Fonts.TextStyle05);
+                chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                chartData.Margin = new Thickness(albd, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 1);
@@ -254,11 +254,11 @@ namespace Horoscope
                 chartData = new TextBlock();
                 chartData.FontSize = SmallFontSize2;
                 chartData.FontFamily = Fonts.TextFamily05;
-                chartData.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                chartData.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                chartData.FontWeight = TextFontWeight(Fonts.TextStyle05);
+                chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                chartData.Margin = new Thickness(albd, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 2);
@@ -270,11 +270,11 @@ namespace Horoscope
                 chartData = new TextBlock();
                 chartData.FontSize = SmallFontSize2;
                 chartData.FontFamily = Fonts.TextFamily05;
-                chartData.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                chartData.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                chartData.FontWeight = TextFontWeight(Fonts.TextStyle05);
+                chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                chartData.Margin = new Thickness(albd, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 3);
@@ -284,11 +284,11 @@ namespace Horoscope
                 chartData = new TextBlock();
                 chartData.FontSize = SmallFontSize2;
                 chartData.FontFamily = Fonts.TextFamily05;
-                chartData.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                chartData.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                chartData.FontWeight = TextFontWeight(Fonts.TextStyle05);
+                chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                chartData.Margin = new Thickness(albd, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 4);
@@ -298,11 +298,11 @@ namespace Horoscope
                 chartData = new TextBlock();
                 chartData.FontSize = SmallFontSize2;
                 chartData.FontFamily = Fonts.TextFamily05;
-                chartData.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                chartData.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                chartData.FontWeight = TextFontWeight(Fonts.TextStyle05);
+                chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                chartData.Margin = new Thickness(albd, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 5);
@@ -315,8 +315,8 @@ namespace Horoscope
                 chartData = new TextBlock();
                 chartData.FontSize = CellFontSize;
                 chartData.FontFamily = Fonts.TextFamily25;
-                chartData.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                chartData.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                chartData.FontWeight = TextFontWeight(Fonts.TextStyle05);
+                chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Center;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -330,11 +330,11 @@ namespace Horoscope
 
             // The rounded border is drawn only when albc is set. Otherwise the Border is still
             // used as a plain wrapper.
-            if (BordersEnabled)
+            if (albc)
             {
                 brdMisc1.BorderThickness = new Thickness(1, 1, 1, 1);
                 brdMisc1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brdMisc1.CornerRadius = new CornerRadius(BorderRadius);
+                brdMisc1.CornerRadius = new CornerRadius(albg);
             }
 
             // block is used as the column span here and block + 1 below, which matches the seven
@@ -375,10 +375,10 @@ namespace Horoscope
             PageSettings(width, height);
             double d8 = ConvertWpfMillimeter(d5);
             double d9 = ConvertWinMillimeter(top);
-            double smallValueAsIs = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double smallValueAsIs = alck;
+            if (alck > alcl)
             {
-                smallValueAsIs = MarginUnit;
+                smallValueAsIs = alcl;
             }
 
 
@@ -413,13 +413,13 @@ namespace Horoscope
             Viewbox boxRasi = new Viewbox();
 
             grdRasi.Margin = new Thickness(d8, d9, d6, d7);
-            grdRasi.Width = width * WidthScale;
+            grdRasi.Width = width * alci;
             grdRasi.Height = height * HeightScale;
             grdRasi.HorizontalAlignment = HorizontalAlignment.Center;
             Grid.SetRow(boxRasi, 0);
             Grid.SetColumn(boxRasi, 0);
 
-            string[] p2 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroYesNoNm"), ref LanguageResources);
+            string[] p2 = GlobalState.ExpandTemplateSegments(akum.GetString("AstroYesNoNm"), ref akum);
 
             string matchStrt = "";
             string s3 = "";
@@ -463,8 +463,8 @@ namespace Horoscope
             grdRasiFil.RowDefinitions.Add(new RowDefinition());
             x99++;
             alpa = new TextBlock();
-            alpa.FontWeight = GetFontWeight(Fonts.TextStyle01);
-            alpa.FontStyle = GetFontStyle(Fonts.TextStyle01);
+            alpa.FontWeight = TextFontWeight(Fonts.TextStyle01);
+            alpa.FontStyle = TextFontStyle(Fonts.TextStyle01);
             alpa.HorizontalAlignment = HorizontalAlignment.Center;
             alpa.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(alpa, x99);
@@ -474,7 +474,7 @@ namespace Horoscope
             runtxt2.FontFamily = Fonts.TextFamily01;
             // Segment 0 is the score label. Segments 1 to 3 are the labels for the three flags
             // below.
-            runtxt2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMAshtakootStr"), ref LanguageResources)[0];
+            runtxt2.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMAshtakootStr"), ref akum)[0];
             runtxt2.FontSize = SmallFontSize2;
             runtxt2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
             alpa.Inlines.Add(runtxt2);
@@ -496,7 +496,7 @@ namespace Horoscope
                 matchStrt = p2[1];
             }
 
-            s3 += GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMAshtakootStr"), ref LanguageResources)[1] + " " +
+            s3 += GlobalState.ExpandTemplateSegments(akum.GetString("PrnMAshtakootStr"), ref akum)[1] + " " +
                   matchStrt;
             if (matchFlags[6] == "*")
             {
@@ -509,7 +509,7 @@ namespace Horoscope
 
             // akte separates the three results within the one run.
             s3 += akte + GlobalState
-                .ExpandTemplateSegments(LanguageResources.GetString("PrnMAshtakootStr"), ref LanguageResources)[2] + " " +
+                .ExpandTemplateSegments(akum.GetString("PrnMAshtakootStr"), ref akum)[2] + " " +
                   matchStrt;
             if (matchFlags[7] == "*")
             {
@@ -521,7 +521,7 @@ namespace Horoscope
             }
 
             s3 += akte + GlobalState
-                .ExpandTemplateSegments(LanguageResources.GetString("PrnMAshtakootStr"), ref LanguageResources)[3] + " " +
+                .ExpandTemplateSegments(akum.GetString("PrnMAshtakootStr"), ref akum)[3] + " " +
                   matchStrt;
             runtxt2 = new Run();
             runtxt2.FontFamily = Fonts.TextFamily01;

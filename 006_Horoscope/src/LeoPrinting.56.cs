@@ -13,13 +13,13 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         double bottomEdge = bottom;
         BaseOffset = 0;
         SetAspects(width, height);
-        double leftMargin = PaddingUnit(leftEdge);
-        double topMargin = ScaleY(top);
-        double scale = PaddingUnit;
+        double leftMargin = ScaleHorizontal(leftEdge);
+        double topMargin = ScaleVertical(top);
+        double scale = ScaleFactor;
         // Only the font sizes are capped at MaxScale; the column widths below still use the
         // uncapped ScaleFactor. Each size is truncated to int, so with a base plus Padding of 12,
         // scales of 1.25 and 1.3 both give 15.
-        if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+        if (ScaleFactor > MaxScale) { scale = MaxScale; }
         SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
         HeaderFontSize = (int) ((HeaderFontBase + Padding) * scale);
         LabelFontSize = (int) ((LabelFontBase + Padding) * scale);
@@ -35,28 +35,28 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         // The first column holds the row captions at 64 units and the seven planet columns take 48
         // each. That makes eight columns in all, which the title's ColumnSpan of 8 and lastColumn
         // = 7 rely on. At ScaleFactor 1 the total is 64 + 7 * 48 = 400.
-        column.Width = new System.Windows.GridLength(64 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(64 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         System.Windows.Controls.TextBlock label;
         // Row starts at -1 and is bumped after each RowDefinition, so it always holds the index of
@@ -90,14 +90,14 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         label.FontStyle = GetFontStyle(Fonts.TextStyle06);
         label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
         label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+        label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
         System.Windows.Controls.Grid.SetRow(label, 0);
         System.Windows.Controls.Grid.SetRowSpan(label, 2); ;
         System.Windows.Controls.Grid.SetColumn(label, 0);
         System.Windows.Controls.Grid.SetColumnSpan(label, 8);
         // The title is entry 5 of the split VPBalaOptNm text, so that resource must split into at
         // least six parts.
-        label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPBalaOptNm"), ref LanguageResources)[5];
+        label.Text = ChartData.SplitResourceText(ResourceStrings.GetString("VPBalaOptNm"), ref ResourceStrings)[5];
         table.Children.Add(label);
 
         short[][] bala = null;
@@ -107,8 +107,8 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
 
         // HeaderTexts supplies the five score-row captions (entries 0-4) and the verdict-row
         // caption (entry 5). Latitudes supplies the five verdict words used in the bottom row.
-        HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnHarshBala"), ref LanguageResources);
-        Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHarshBala"), ref LanguageResources);
+        HeaderTexts = ChartData.SplitResourceText(ResourceStrings.GetString("PrnHarshBala"), ref ResourceStrings);
+        Latitudes = ChartData.SplitResourceText(ResourceStrings.GetString("tHarshBala"), ref ResourceStrings);
 
         table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
         row++;
@@ -121,7 +121,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
             label.FontFamily = Fonts.TextFamily08;
             label.FontWeight = GetFontWeight(Fonts.TextStyle08);
             label.FontStyle = GetFontStyle(Fonts.TextStyle08);
-            label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(label, row);
             System.Windows.Controls.Grid.SetColumn(label, i);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -141,7 +141,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
             label.FontFamily = Fonts.TextFamily03;
             label.FontWeight = GetFontWeight(Fonts.TextStyle03);
             label.FontStyle = GetFontStyle(Fonts.TextStyle03);
-            label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             System.Windows.Controls.Grid.SetRow(label, row);
             System.Windows.Controls.Grid.SetColumn(label, 0);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -166,7 +166,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
                 label.FontFamily = Fonts.TextFamily25;
                 label.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 label.FontStyle = GetFontStyle(Fonts.TextStyle05);
-                label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(label, row);
                 System.Windows.Controls.Grid.SetColumn(label, j);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -189,7 +189,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         label.FontFamily = Fonts.TextFamily01;
         label.FontWeight = GetFontWeight(Fonts.TextStyle01);
         label.FontStyle = GetFontStyle(Fonts.TextStyle01);
-        label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TotalColor);
+        label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TotalColor);
         System.Windows.Controls.Grid.SetRow(label, row);
         System.Windows.Controls.Grid.SetColumn(label, 0);
         label.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -213,7 +213,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
             label.FontFamily = Fonts.TextFamily01;
             label.FontWeight = GetFontWeight(Fonts.TextStyle01);
             label.FontStyle = GetFontStyle(Fonts.TextStyle01);
-            label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TotalColor);
+            label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TotalColor);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(label, row);
@@ -227,8 +227,8 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         if (ShowBorder)
         {
             border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-            border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-            border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
+            border.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
         }
         int lastColumn = 7;
         // Row is 8 here, the verdict row, so row + 1 is one past the last row.
@@ -257,10 +257,10 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         double bottomEdge = bottom;
         BaseOffset = 0;
         SetAspects(width, height);
-        double leftMargin = PaddingUnit(leftEdge);
-        double topMargin = ScaleY(top);
-        double scale = PaddingUnit;
-        if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+        double leftMargin = ScaleHorizontal(leftEdge);
+        double topMargin = ScaleVertical(top);
+        double scale = ScaleFactor;
+        if (ScaleFactor > MaxScale) { scale = MaxScale; }
         SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
         HeaderFontSize = (int) ((HeaderFontBase + Padding) * scale);
         LabelFontSize = (int) ((LabelFontBase + Padding) * scale);
@@ -273,28 +273,28 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         table.Width = width * WidthScale;
         table.Height = height * HeightScale;
         System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(64 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(64 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * PaddingUnit);
+        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
         table.ColumnDefinitions.Add(column);
         System.Windows.Controls.TextBlock label;
         int row = -1;
@@ -324,12 +324,12 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         label.FontStyle = GetFontStyle(Fonts.TextStyle06);
         label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
         label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+        label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
         System.Windows.Controls.Grid.SetRow(label, 0);
         System.Windows.Controls.Grid.SetRowSpan(label, 2); ;
         System.Windows.Controls.Grid.SetColumn(label, 0);
         System.Windows.Controls.Grid.SetColumnSpan(label, 8);
-        label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPBalaOptNm"), ref LanguageResources)[5];
+        label.Text = ChartData.SplitResourceText(ResourceStrings.GetString("VPBalaOptNm"), ref ResourceStrings)[5];
         table.Children.Add(label);
 
         short[][] bala = null;
@@ -338,10 +338,10 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         // One split supplies every caption here: entries 0-4 are the verdict words, 5-9 the
         // score-row captions and 10 the verdict-row caption. The text must therefore split into at
         // least eleven parts.
-        HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnHarshBalaShort"), ref LanguageResources);
+        HeaderTexts = ChartData.SplitResourceText(ResourceStrings.GetString("PrnHarshBalaShort"), ref ResourceStrings);
         // This is the same split as the line above, cut to its first five entries for the verdict
         // lookup.
-        Latitudes = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Take(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnHarshBalaShort"), ref LanguageResources), 5));
+        Latitudes = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Take(ChartData.SplitResourceText(ResourceStrings.GetString("PrnHarshBalaShort"), ref ResourceStrings), 5));
 
         table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
         row++;
@@ -354,7 +354,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
             label.FontFamily = Fonts.TextFamily08;
             label.FontWeight = GetFontWeight(Fonts.TextStyle08);
             label.FontStyle = GetFontStyle(Fonts.TextStyle08);
-            label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(label, row);
             System.Windows.Controls.Grid.SetColumn(label, i);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -372,7 +372,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
             label.FontFamily = Fonts.TextFamily03;
             label.FontWeight = GetFontWeight(Fonts.TextStyle03);
             label.FontStyle = GetFontStyle(Fonts.TextStyle03);
-            label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
             System.Windows.Controls.Grid.SetRow(label, row);
             System.Windows.Controls.Grid.SetColumn(label, 0);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -395,7 +395,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
                 label.FontFamily = Fonts.TextFamily25;
                 label.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 label.FontStyle = GetFontStyle(Fonts.TextStyle05);
-                label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(label, row);
                 System.Windows.Controls.Grid.SetColumn(label, j);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -415,7 +415,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         label.FontFamily = Fonts.TextFamily01;
         label.FontWeight = GetFontWeight(Fonts.TextStyle01);
         label.FontStyle = GetFontStyle(Fonts.TextStyle01);
-        label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TotalColor);
+        label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TotalColor);
         System.Windows.Controls.Grid.SetRow(label, row);
         System.Windows.Controls.Grid.SetColumn(label, 0);
         label.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -437,7 +437,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
             label.FontFamily = Fonts.TextFamily01;
             label.FontWeight = GetFontWeight(Fonts.TextStyle01);
             label.FontStyle = GetFontStyle(Fonts.TextStyle01);
-            label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TotalColor);
+            label.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TotalColor);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(label, row);
@@ -449,8 +449,8 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         if (ShowBorder)
         {
             border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-            border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-            border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+            border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
+            border.CornerRadius = new System.Windows.CornerRadius(BorderCornerRadius);
         }
         int lastColumn = 7;
         AddVerticalRules(ref table, 2, row + 1, lastColumn);

@@ -57,17 +57,17 @@ namespace Horoscope
 			// after it.
 			SetupPageScale(width, height);
 
-			double x = ScaleHorizontal(marginLeft);
-			double y = ScaleVertical(top);
+			double x = ToPageX(marginLeft);
+			double y = ToPageY(top);
 
 			// Fonts use a capped factor, but column widths and rules below use paddingUnit
 			// uncapped. Above MaxScale the table keeps widening while text stops growing. Example:
 			// paddingUnit 1.4 with MaxScale 1.2 gives scale 1.2.
 			double scale = paddingUnit;
 
-			if (paddingUnit > MarginUnit)
+			if (paddingUnit > MaxScale)
 			{
-				scale = MarginUnit;
+				scale = MaxScale;
 			}
 
 			// The int cast truncates toward zero. Example: base 8, Padding 1, scale 1.2 gives 9 *
@@ -108,50 +108,50 @@ namespace Horoscope
 
 			// LanguageStrings2 is passed by ref on every call, so any call may replace it for the
 			// calls that follow. The resource is fetched and split again for each piece.
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[0]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[1]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[2]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[3]);
-			parts.Add(GlobalState.SegmentSeparator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[0]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[1]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[2]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[3]);
+			parts.Add(ChartData.Separator);
 			// Pieces 4 to 8 are each split at the first entry of the "Minus" resource, and both
 			// halves are added separately. If a piece lacks that text, String.Split returns one
 			// element and the [1] on the next line throws IndexOutOfRangeException.
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4].Split(new string[] {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4].Split(new string[] {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5].Split(new string[] {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5].Split(new string[] {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6].Split(new string[] {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6].Split(new string[] {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7].Split(new string[] {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7].Split(new string[] {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8].Split(new string[] {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8].Split(new string[] {GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
-			parts.Add(GlobalState.SegmentSeparator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[4].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[5].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[6].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[7].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[0]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[8].Split(new string[] {ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0]}, StringSplitOptions.None)[1]);
+			parts.Add(ChartData.Separator);
 			// Pieces 9 to 11 are added whole. The code reads up to index 11, so the resource must
 			// split into at least 12 pieces.
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[9]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[10]);
-			parts.Add(GlobalState.SegmentSeparator);
-			parts.Add(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[11]);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[9]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[10]);
+			parts.Add(ChartData.Separator);
+			parts.Add(ChartData.SplitResourceText(LanguageStrings2.GetString("lAvakhada"), ref LanguageStrings2)[11]);
 
 			// If each piece contributes one label, the order is: 0 to 3 for pieces 0 to 3, 4 and 5
 			// for the halves of piece 4, 6 and 7 for piece 5, 8 and 9 for piece 6, 10 and 11 for
 			// piece 7, 12 and 13 for piece 8, then 14 to 16 for pieces 9 to 11. The rows below use
 			// indices up to 16.
-			string[] labels = GlobalState.ExpandTemplateSegments(String.Concat(parts.ToArray()), ref LanguageStrings2);
+			string[] labels = ChartData.SplitResourceText(String.Concat(parts.ToArray()), ref LanguageStrings2);
 
 			
 			// The table gets the same outer size as the host and the Viewbox, so Stretch.Fill only
@@ -228,20 +228,20 @@ namespace Horoscope
 			// The value comes first and the colon after it, so in the right-aligned first column
 			// the colon sits next to the centre column.
 			Run run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 			run.FontSize = (double)SmallFontSize2;
 			// The byte is widened to int and used as an index. A value outside SignNames throws
 			// IndexOutOfRangeException and ends the method before host is added to Page, so
 			// nothing is drawn.
 			run.Text = SignNames[( int)maleValues[0]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -252,7 +252,7 @@ namespace Horoscope
 			// Size, family, weight, style and colour set on this cell reach the inner label
 			// TextBlock through property inheritance. That label sets only its family and margin.
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -261,7 +261,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -272,7 +272,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -282,9 +282,9 @@ namespace Horoscope
 
 			// Keeps the text before the first "Minus" entry. If that text is absent, the whole
 			// label is kept.
-			TextBlock label = new TextBlock { Text = labels[0].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] };
+			TextBlock label = new TextBlock { Text = labels[0].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0] };
 			
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -293,7 +293,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -318,14 +318,14 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = SignNames[( int)femaleValues[0]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 			
@@ -345,17 +345,17 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = PlanetNames[( int)maleValues[1]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -364,7 +364,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -373,7 +373,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -383,7 +383,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -394,7 +394,7 @@ namespace Horoscope
 			// labels were joined.
 			label = new TextBlock { Text = labels[0].Replace(Separator, " ")};
 			
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -404,7 +404,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -428,15 +428,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = PlanetNames[( int)femaleValues[1]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -456,18 +456,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = SignNames[( int)maleValues[2]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -476,7 +476,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -485,7 +485,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -495,16 +495,16 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
 			cell.Inlines.Add(rule);
 
 
-			label = new TextBlock { Text = labels[1].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0]};
+			label = new TextBlock { Text = labels[1].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[0]};
 			
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -513,7 +513,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -536,15 +536,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = SignNames[( int)femaleValues[2]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			
 			table.Children.Add(cell);
@@ -564,18 +564,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = PlanetNames[( int)maleValues[3]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -584,7 +584,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -593,7 +593,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -603,7 +603,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -612,7 +612,7 @@ namespace Horoscope
 
 			label = new TextBlock { Text = labels[1]};
 			
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -622,7 +622,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -646,15 +646,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = PlanetNames[( int)femaleValues[3]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -673,18 +673,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = NakshatraNames3[( int)maleValues[4]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -693,7 +693,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -702,7 +702,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -712,7 +712,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -723,7 +723,7 @@ namespace Horoscope
 			// the first element is an empty string and the label is blank.
 			label = new TextBlock { Text = labels[3].Split(' ')[0]};
 			
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -732,7 +732,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -755,15 +755,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = NakshatraNames3[( int)femaleValues[4]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -782,18 +782,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = PlanetNames[( int)maleValues[6]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -802,7 +802,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -811,7 +811,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -821,7 +821,7 @@ namespace Horoscope
 			rule.Width = 145*paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -831,7 +831,7 @@ namespace Horoscope
 			// The full labels[3], of which row 4 shows only the first word.
 			label = new TextBlock { Text = labels[3]};
 			
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -841,7 +841,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -865,15 +865,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = PlanetNames[( int)femaleValues[6]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -898,14 +898,14 @@ namespace Horoscope
 
 			run.FontSize = (double)CellFontSize;
 			run.Text = maleValues[5].ToString();
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -914,7 +914,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -923,7 +923,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -933,7 +933,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -942,9 +942,9 @@ namespace Horoscope
 
 			// Takes the text after the first "Minus" entry. If labels[2] lacks that text, Split
 			// returns one element and [1] throws IndexOutOfRangeException.
-			label = new TextBlock { Text = labels[2].Split(new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1]};
+			label = new TextBlock { Text = labels[2].Split(new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Minus"), ref LanguageStrings2)[0] }, StringSplitOptions.None)[1]};
 			
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -953,7 +953,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -976,7 +976,7 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			// Matches the male side of this row: symbol font at CellFontSize for the number.
@@ -985,7 +985,7 @@ namespace Horoscope
 
 			run.FontSize = (double)CellFontSize;
 			run.Text = femaleValues[5].ToString();
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -1004,18 +1004,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = YogaNames[( int)maleValues[7]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -1024,7 +1024,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -1033,7 +1033,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -1043,7 +1043,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1052,7 +1052,7 @@ namespace Horoscope
 
 			label = new TextBlock { Text = labels[4]};
 			
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -1062,7 +1062,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1087,15 +1087,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = YogaNames[( int)femaleValues[7]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -1114,18 +1114,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = KaranNames[( int)maleValues[8]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -1134,7 +1134,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -1143,7 +1143,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -1153,7 +1153,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1162,7 +1162,7 @@ namespace Horoscope
 
 			label = new TextBlock { Text = labels[5]};
 		  
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -1172,7 +1172,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1196,15 +1196,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = KaranNames[( int)femaleValues[8]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 			
@@ -1224,20 +1224,20 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			// The same index goes into both AlphabetNames and AlphabetNamesMale, so both tables
 			// need more entries than the largest value at index 17.
 			run.Text = AlphabetNames[( int)maleValues[17]] + Separator + AlphabetNamesMale[( int)maleValues[17]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -1246,7 +1246,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -1255,7 +1255,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -1265,7 +1265,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1274,7 +1274,7 @@ namespace Horoscope
 
 			label = new TextBlock { Text = labels[14]};
 			 
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -1284,7 +1284,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1308,17 +1308,17 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			// The second profile uses AlphabetNamesFemale for the second name, so the two sides
 			// can differ even when the index is the same.
 			run.Text = AlphabetNames[( int)femaleValues[17]] + Separator + AlphabetNamesFemale[( int)femaleValues[17]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -1337,18 +1337,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = SignNames[( int)maleValues[20]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -1357,7 +1357,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -1366,7 +1366,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -1376,7 +1376,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1385,7 +1385,7 @@ namespace Horoscope
 
 			label = new TextBlock { Text = labels[16]};
 		   
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -1395,7 +1395,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1419,15 +1419,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = SignNames[( int)femaleValues[20]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -1446,18 +1446,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = PlanetNames3[( int)maleValues[12]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -1466,7 +1466,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -1475,7 +1475,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -1485,7 +1485,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1494,7 +1494,7 @@ namespace Horoscope
 
 			label = new TextBlock { Text = labels[9]};
 		    
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -1504,7 +1504,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1528,15 +1528,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = PlanetNames3[( int)femaleValues[12]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -1555,18 +1555,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = SignNames2[( int)maleValues[13]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -1575,7 +1575,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -1584,7 +1584,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -1594,7 +1594,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1603,7 +1603,7 @@ namespace Horoscope
 
 			label = new TextBlock { Text = labels[10]};
 		  
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -1613,7 +1613,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1637,15 +1637,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = SignNames2[( int)femaleValues[13]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -1664,18 +1664,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = YoniNames[( int)maleValues[10]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -1684,7 +1684,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -1693,7 +1693,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -1703,7 +1703,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1712,7 +1712,7 @@ namespace Horoscope
 
 			label = new TextBlock { Text = labels[7]};
 		    
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -1722,7 +1722,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1746,15 +1746,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = YoniNames[( int)femaleValues[10]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -1773,18 +1773,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = GanNames[( int)maleValues[9]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -1793,7 +1793,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -1802,7 +1802,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -1812,7 +1812,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1821,7 +1821,7 @@ namespace Horoscope
 
 			label = new TextBlock { Text = labels[6]};
 		    
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -1831,7 +1831,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1855,15 +1855,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = GanNames[( int)femaleValues[9]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -1882,18 +1882,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = NadiNames[( int)maleValues[11]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -1902,7 +1902,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -1911,7 +1911,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -1921,7 +1921,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1930,7 +1930,7 @@ namespace Horoscope
 
 			label = new TextBlock { Text = labels[8]};
 		    
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -1940,7 +1940,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -1964,15 +1964,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = NadiNames[( int)femaleValues[11]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
 
@@ -1992,18 +1992,18 @@ namespace Horoscope
 			Grid.SetColumn(cell, 0);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = VargaNames[( int)maleValues[14]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			run = new Run();
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = " :" ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			cell.Inlines.Add(run);
 			table.Children.Add(cell);
@@ -2012,7 +2012,7 @@ namespace Horoscope
 			cell = new TextBlock();
 
 			cell.FontSize = (double)LabelFontSize  ;
-			cell.FontFamily = Fonts.TextFamily03;
+			cell.FontFamily = Fonts.LabelFamily;
 
 			cell.FontWeight = GetFontWeight(Fonts.LabelFontSpec);
 
@@ -2021,7 +2021,7 @@ namespace Horoscope
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			
-			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
@@ -2031,7 +2031,7 @@ namespace Horoscope
 			rule.Width = 145 * paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -2040,7 +2040,7 @@ namespace Horoscope
 
 			label = new TextBlock { Text = labels[11]};
 		    
-			label.FontFamily = Fonts.TextFamily03;
+			label.FontFamily = Fonts.LabelFamily;
 			
 			label.Margin = new Thickness(2, 0, 2, 0);
 			cell.Inlines.Add(label);
@@ -2050,7 +2050,7 @@ namespace Horoscope
 			rule.Width = 145*paddingUnit;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-			rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			rule.Margin = new Thickness(3, 0, 1, 0);
@@ -2074,15 +2074,15 @@ namespace Horoscope
 			run.FontFamily = Fonts.SymbolFamily;
 			run.FontSize = (double)CellFontSize  ;
 			run.Text = ": " ;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 			cell.Inlines.Add(run);
 
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily05;
+			run.FontFamily = Fonts.ValueFamily;
 
 			run.FontSize = (double)SmallFontSize2;
 			run.Text = VargaNames[( int)femaleValues[14]];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08) ;
+			run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor) ;
 			cell.Inlines.Add(run);
 
 			table.Children.Add(cell);
@@ -2098,8 +2098,8 @@ namespace Horoscope
 			if (ShowBorder) {
 				
 				rule.BorderThickness = new Thickness(1, 1, 1, 1);
-				rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-				rule.CornerRadius = new CornerRadius(BorderRadius);
+				rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+				rule.CornerRadius = new CornerRadius(BorderCornerRadius);
 			}
 
 			// The last column index, 2; the table has three columns.

@@ -26,7 +26,7 @@ namespace Horoscope
 			short maleNakshatraFlag = default, femaleNakshatraFlag = default, maleMarsRasiFlag = default, femaleMarsRasiFlag = default;
 			byte[] maleMarsData = default, femaleMarsData = default;
 			SetupColumnLayout(left, top, right, bottom, scale, availableHeight);
-			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MatchingPredOptNm"), ref LanguageResources);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("MatchingPredOptNm"), ref LanguageStrings);
 			DallaRa.Matrimony matrimony = new DallaRa.Matrimony();
 			// In "MixMode" the whole section is skipped unless LeoStarEvaluationData returns true.
 			// An exception from that call is treated as "blocked", so nothing is printed and the
@@ -104,11 +104,11 @@ namespace Horoscope
 			// These name arrays are indexed by codes from the calculation. The one-based codes
 			// (houses, Ashtakoot result) are read with "- 1" and the zero-based ones (severity,
 			// reason, relationship) without, so each array's order must match its code range.
-			string[] severityNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSeverityNm"), ref LanguageResources);
-			string[] reasonNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroReasonNm"), ref LanguageResources);
-			string[] ashtakootResultNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAshtakootResultNm"), ref LanguageResources);
-			string[] vargaRelationshipNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroVargaRelationshipNm"), ref LanguageResources);
-			string[] houseNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroHouseNm"), ref LanguageResources);
+			string[] severityNames = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("AstroSeverityNm"), ref LanguageStrings);
+			string[] reasonNames = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("AstroReasonNm"), ref LanguageStrings);
+			string[] ashtakootResultNames = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("AstroAshtakootResultNm"), ref LanguageStrings);
+			string[] vargaRelationshipNames = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("AstroVargaRelationshipNm"), ref LanguageStrings);
+			string[] houseNames = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("AstroHouseNm"), ref LanguageStrings);
 			string prediction = string.Empty;
 			string header = "";
 			string query = "";

@@ -26,8 +26,8 @@ namespace Horoscope
 
 			// Text is capped at MaxTextScale, while column widths still use the full ScaleFactor.
 			// Large pages therefore get wider cells without oversized text.
-			double textScale = PaddingUnit;
-			if (PaddingUnit > MaxTextScale)
+			double textScale = ScaleFactor;
+			if (ScaleFactor > MaxTextScale)
 			{
 				textScale = MaxTextScale;
 			}
@@ -56,26 +56,26 @@ namespace Horoscope
 			if (GlobalFunction.ActiveSet.OptAshtakVarga == false)
 			{
 				ucCnvsCols = new ColumnDefinition();
-				ucCnvsCols.Width = new GridLength(160 * PaddingUnit);
+				ucCnvsCols.Width = new GridLength(160 * ScaleFactor);
 				ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 
 				for (int c = 0; c < 8; c++)
 				{
 					ucCnvsCols = new ColumnDefinition();
-					ucCnvsCols.Width = new GridLength(60 * PaddingUnit);
+					ucCnvsCols.Width = new GridLength(60 * ScaleFactor);
 					ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 				}
 			}
 			else
 			{
 				ucCnvsCols = new ColumnDefinition();
-				ucCnvsCols.Width = new GridLength(150 * PaddingUnit);
+				ucCnvsCols.Width = new GridLength(150 * ScaleFactor);
 				ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 
 				for (int c = 0; c < 7; c++)
 				{
 					ucCnvsCols = new ColumnDefinition();
-					ucCnvsCols.Width = new GridLength(70 * PaddingUnit);
+					ucCnvsCols.Width = new GridLength(70 * ScaleFactor);
 					ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 				}
 			}
@@ -114,8 +114,8 @@ namespace Horoscope
 			ucCanvas.RowDefinitions.Add(new RowDefinition());
 			RowCnt += 1;
 			tBlock = new TextBlock();
-			tBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
-			tBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
+			tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle06);
+			tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle06);
 			tBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			tBlock.VerticalAlignment = VerticalAlignment.Center;
 			Grid.SetRow(tBlock, RowCnt - 1);
@@ -128,7 +128,7 @@ namespace Horoscope
 			run1.FontFamily = Fonts.TextFamily06;
 			run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			// Entry 5 of the expanded template is used as the title.
-			run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[5];
+			run1.Text = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("PrnAshtakTableStr"), ref FormStringRM)[5];
 
 			tBlock.Inlines.Add(run1);
 
@@ -144,7 +144,7 @@ namespace Horoscope
 			ucCanvas.RowDefinitions.Add(new RowDefinition());
 			RowCnt += 1;
 
-			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvargaShodya"), ref LanguageResources);
+			Latitudes = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("tAstakvargaShodya"), ref FormStringRM);
 
 			// This start index must match the column count chosen above. From 1 the loop yields 7
 			// columns, and from 0 it yields 8.
@@ -172,13 +172,13 @@ namespace Horoscope
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				tBlock.FontSize = LabelFontSize;
 				tBlock.FontFamily = Fonts.TextFamily03;
-				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle03);
+				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle03);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, 0);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				tBlock.VerticalAlignment = VerticalAlignment.Center;
-				tBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+				tBlock.Margin = new Thickness(LeftCellMargin, 0, 0, 0);
 				tBlock.Text = Latitudes[i].Trim() + " " + Latitudes[3];
 				ucCanvas.Children.Add(tBlock);
 			}
@@ -198,14 +198,14 @@ namespace Horoscope
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				tBlock.FontSize = HeaderFontSize;
 				tBlock.FontFamily = Fonts.TextFamily08;
-				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
-				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
+				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle08);
+				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle08);
 
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, k);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Right;
 				tBlock.VerticalAlignment = VerticalAlignment.Center;
-				tBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+				tBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 				tBlock.Text = PlanetNames2[i];
 				ucCanvas.Children.Add(tBlock);
 
@@ -214,13 +214,13 @@ namespace Horoscope
 				tBlock.FontSize = CellFontSize;
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				tBlock.FontFamily = Fonts.TextFamily25;
-				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle05);
+				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle05);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, k);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Right;
 				tBlock.VerticalAlignment = VerticalAlignment.Center;
-				tBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+				tBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 				tBlock.Text = GlobalFunction.ActiveSet.RASHIPINDA[i].ToString();
 				ucCanvas.Children.Add(tBlock);
 
@@ -229,13 +229,13 @@ namespace Horoscope
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				tBlock.FontSize = CellFontSize;
 				tBlock.FontFamily = Fonts.TextFamily25;
-				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle05);
+				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle05);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, k);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Right;
 				tBlock.VerticalAlignment = VerticalAlignment.Center;
-				tBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+				tBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 				tBlock.Text = GlobalFunction.ActiveSet.GRAHAPINDA[i].ToString();
 				ucCanvas.Children.Add(tBlock);
 
@@ -244,13 +244,13 @@ namespace Horoscope
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				tBlock.FontSize = CellFontSize;
 				tBlock.FontFamily = Fonts.TextFamily25;
-				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle05);
+				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle05);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, k);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Right;
 				tBlock.VerticalAlignment = VerticalAlignment.Center;
-				tBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+				tBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 				tBlock.Text = GlobalFunction.ActiveSet.SHODYAPINDA[i].ToString();
 				ucCanvas.Children.Add(tBlock);
 			}
@@ -260,7 +260,7 @@ namespace Horoscope
 				Border GridBorder = new Border();
 				GridBorder.BorderThickness = new Thickness(1, 1, 1, 1);
 				GridBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				GridBorder.CornerRadius = new CornerRadius(BorderRadius);
+				GridBorder.CornerRadius = new CornerRadius(FrameCornerRadius);
 
 				// This count must equal the number of value columns built above.
 				int ColCnt = 8;
@@ -307,8 +307,8 @@ namespace Horoscope
 			double leftMargin = GetLeftMargin(Xoffset);
 			double topMargin = GetTopMargin(Y);
 
-			double textScale = PaddingUnit;
-			if (PaddingUnit > MaxTextScale)
+			double textScale = ScaleFactor;
+			if (ScaleFactor > MaxTextScale)
 			{
 				textScale = MaxTextScale;
 			}
@@ -325,15 +325,15 @@ namespace Horoscope
 
 			ColumnDefinition ucCnvsCols = new ColumnDefinition();
 
-			ucCnvsCols.Width = new GridLength(200 * PaddingUnit);
+			ucCnvsCols.Width = new GridLength(200 * ScaleFactor);
 			ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 
 			ucCnvsCols = new ColumnDefinition();
-			ucCnvsCols.Width = new GridLength(120 * PaddingUnit);
+			ucCnvsCols.Width = new GridLength(120 * ScaleFactor);
 			ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 
 			ucCnvsCols = new ColumnDefinition();
-			ucCnvsCols.Width = new GridLength(200 * PaddingUnit);
+			ucCnvsCols.Width = new GridLength(200 * ScaleFactor);
 			ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 
 			TextBlock tBlock;
@@ -374,18 +374,18 @@ namespace Horoscope
 
 			DallaRa.GlobalFunction.ActiveSet = null;
 
-			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourabllepoints1") + GlobalState.SegmentSeparator + LanguageResources.GetString("lFavourabllepoints2"), ref LanguageResources);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("lFavourabllepoints1") + GlobalState.SegmentSeparator + FormStringRM.GetString("lFavourabllepoints2"), ref FormStringRM);
 
-			StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
-			GodNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstGodNm"), ref LanguageResources);
-			OtherStoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstOtherStoneNm"), ref LanguageResources);
-			MetalNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavMetalNm"), ref LanguageResources);
-			FavColorNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavColorNm"), ref LanguageResources);
-			DirectionNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavDirectionNm"), ref LanguageResources);
-			TimeNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavTimeNm"), ref LanguageResources);
-			CerealNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstCerealsNm"), ref LanguageResources);
-			LiquidNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstLiquidsNm"), ref LanguageResources);
-			ItemNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstItemNm"), ref LanguageResources);
+			StoneNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstFavStoneNm"), ref FormStringRM);
+			GodNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstGodNm"), ref FormStringRM);
+			OtherStoneNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstOtherStoneNm"), ref FormStringRM);
+			MetalNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstFavMetalNm"), ref FormStringRM);
+			FavColorNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstFavColorNm"), ref FormStringRM);
+			DirectionNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstFavDirectionNm"), ref FormStringRM);
+			TimeNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstFavTimeNm"), ref FormStringRM);
+			CerealNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstCerealsNm"), ref FormStringRM);
+			LiquidNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstLiquidsNm"), ref FormStringRM);
+			ItemNames = GlobalState.ExpandTemplateSegments(FormStringRM.GetString("AstroAstItemNm"), ref FormStringRM);
 
 			int fPoints = 0;
 			int RowsRequired = 20;
@@ -402,12 +402,12 @@ namespace Horoscope
 				tBlock = new TextBlock();
 				tBlock.FontSize = LabelFontSize;
 				tBlock.FontFamily = Fonts.TextFamily03;
-				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle03);
+				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle03);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, 1);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Center;
-				tBlock.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+				tBlock.Margin = new Thickness(LeftCellMargin, 0, RightCellMargin, 0);
 				tBlock.VerticalAlignment = VerticalAlignment.Center;
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				tBlock.Text = HeaderTexts[a];
@@ -427,12 +427,12 @@ namespace Horoscope
 					tBlock.FontSize = SmallFontSize2;
 					tBlock.FontFamily = Fonts.TextFamily05;
 				}
-				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle05);
+				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle05);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, 0);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				tBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+				tBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 				tBlock.VerticalAlignment = VerticalAlignment.Center;
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				// Column 0 holds the first person's value, right-aligned towards the centred label
@@ -566,12 +566,12 @@ namespace Horoscope
 					tBlock.FontSize = SmallFontSize2;
 					tBlock.FontFamily = Fonts.TextFamily05;
 				}
-				tBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-				tBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+				tBlock.FontWeight = GetFontWeightToBeAssigned(Fonts.TextStyle05);
+				tBlock.FontStyle = GetFontStyleToBeAssigned(Fonts.TextStyle05);
 				Grid.SetRow(tBlock, RowCnt);
 				Grid.SetColumn(tBlock, 2);
 				tBlock.HorizontalAlignment = HorizontalAlignment.Left;
-				tBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+				tBlock.Margin = new Thickness(LeftCellMargin, 0, 0, 0);
 				tBlock.VerticalAlignment = VerticalAlignment.Center;
 				tBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				if (a < 5)
@@ -688,7 +688,7 @@ namespace Horoscope
 				Border GridBorder = new Border();
 				GridBorder.BorderThickness = new Thickness(1, 1, 1, 1);
 				GridBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				GridBorder.CornerRadius = new CornerRadius(BorderRadius);
+				GridBorder.CornerRadius = new CornerRadius(FrameCornerRadius);
 
 				// The comparison table has two gaps between its three columns.
 				int ColCnt = 2;

@@ -102,14 +102,14 @@ namespace Horoscope {
             byte varshphalVarsheshFlag = 0;
             varshPhal.CallVarshphalVarsheshwar(ref varshphalVarsheshMunthaRasi, ref varshphalVarshesh, ref varshphalVarsheshMunthaPada, ref varshphalVarsheshFlag);
             CalculationHelpers vphalDeg = new CalculationHelpers();
-            MonthTitle = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroMunthaNm"), ref LanguageResources)[1];
+            MonthTitle = GlobalState.ExpandTemplateSegments(rm.GetString("AstroMunthaNm"), ref rm)[1];
             // The header labels are picked out of the expanded template segments in the order 6,
             // 5, 4, 1, 3, one for each of the five columns.
-            Latitudes = new string[] {GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources)[6],
-                                             GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources)[5],
-                                             GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources)[4],
-                                             GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources)[1],
-                                             GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources)[3]};
+            Latitudes = new string[] {GlobalState.ExpandTemplateSegments(rm.GetString("PrnVPlanetDegreeStr"), ref rm)[6],
+                                             GlobalState.ExpandTemplateSegments(rm.GetString("PrnVPlanetDegreeStr"), ref rm)[5],
+                                             GlobalState.ExpandTemplateSegments(rm.GetString("PrnVPlanetDegreeStr"), ref rm)[4],
+                                             GlobalState.ExpandTemplateSegments(rm.GetString("PrnVPlanetDegreeStr"), ref rm)[1],
+                                             GlobalState.ExpandTemplateSegments(rm.GetString("PrnVPlanetDegreeStr"), ref rm)[3]};
 
             mainGrid.RowDefinitions.Add(new RowDefinition());
             RowCount++;
@@ -117,8 +117,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle08);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
@@ -137,8 +137,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = LabelFontSize;
                 textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle03);
+                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle03);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
@@ -151,8 +151,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily05;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
+                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -166,8 +166,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily05;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
+                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
@@ -182,8 +182,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily05;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
+                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
@@ -196,8 +196,8 @@ namespace Horoscope {
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
+                textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(data_left_gap, 0, 0, 0);
@@ -213,8 +213,8 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             textBlock.FontSize = LabelFontSize;
             textBlock.FontFamily = Fonts.TextFamily03;
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle03);
+            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle03);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 0);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -226,8 +226,8 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.FontSize = SmallFontSize2;
             textBlock.FontFamily = Fonts.TextFamily05;
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 1);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -240,8 +240,8 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.FontSize = SmallFontSize2;
             textBlock.FontFamily = Fonts.TextFamily05;
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 2);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -256,8 +256,8 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.FontSize = SmallFontSize2;
             textBlock.FontFamily = Fonts.TextFamily05;
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 3);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -272,8 +272,8 @@ namespace Horoscope {
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.FontSize = CellFontSize;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle05);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 4);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -290,8 +290,8 @@ namespace Horoscope {
             RowCount++;
 
             textBlock = new TextBlock();
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
+            textBlock.FontWeight = Get_FontWeight(Fonts.TextStyle01);
+            textBlock.FontStyle = Get_FontStyle(Fonts.TextStyle01);
             Grid.SetRow(textBlock, RowCount);
             Grid.SetColumn(textBlock, 0);
             // The ruler line spans four columns so the label, separator and planet name stay on
@@ -303,7 +303,7 @@ namespace Horoscope {
 
             Run run = new Run();
             run.FontFamily = Fonts.TextFamily01;
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVarshPhalHeader"), ref LanguageResources)[5];
+            run.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PrnVarshPhalHeader"), ref rm)[5];
             run.FontSize = FooterFontSize;
             run.FontWeight = FontWeights.Bold;
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
@@ -403,8 +403,8 @@ namespace Horoscope {
             textFn.Width = pgContPanel.Width;
             textFn.TextWrapping = TextWrapping.Wrap;
             textFn.TextAlignment = TextAlignment.Justify;
-            textFn.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            textFn.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            textFn.FontWeight = Get_FontWeight(Fonts.TextStyle11);
+            textFn.FontStyle = Get_FontStyle(Fonts.TextStyle11);
             double totalLines = 0.0;
             bool counterFlag = true;
             bool readdFlag = false;
@@ -466,8 +466,8 @@ namespace Horoscope {
             textFn.Width = pgContPanel.Width;
             textFn.TextWrapping = TextWrapping.Wrap;
             textFn.TextAlignment = TextAlignment.Justify;
-            textFn.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            textFn.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            textFn.FontWeight = Get_FontWeight(Fonts.TextStyle11);
+            textFn.FontStyle = Get_FontStyle(Fonts.TextStyle11);
 
             for (int i = 0; i < splitTexts.Length; i++) {
                 intStr = splitTexts[i];
@@ -526,8 +526,8 @@ namespace Horoscope {
             textFn.Width = pgContPanel.Width;
             textFn.TextWrapping = TextWrapping.Wrap;
             textFn.TextAlignment = TextAlignment.Justify;
-            textFn.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            textFn.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            textFn.FontWeight = Get_FontWeight(Fonts.TextStyle11);
+            textFn.FontStyle = Get_FontStyle(Fonts.TextStyle11);
             TextBlock spacer;
 
             for (int makeCount1 = 0; makeCount1 < 12; makeCount1++) {

@@ -44,8 +44,8 @@ namespace Horoscope
             predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             predictionBlock.FontFamily = Fonts.TextFamily11;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             TextBlock spacer = new TextBlock();
             string line = "";
 
@@ -278,8 +278,8 @@ namespace Horoscope
             // This block takes no foreground or font family. Colour and font come from each inline
             // added by AddWrappedText.
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             string fitted;
             TextBlock spacer = new TextBlock();
 
@@ -464,8 +464,8 @@ namespace Horoscope
             predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             predictionBlock.FontFamily = Fonts.TextFamily11;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             for (int person = 0; person < 2; person++)
             {
                 if (person == 0)
@@ -656,8 +656,8 @@ namespace Horoscope
                                     row.Width = contentPanel.Width;
                                     row.FontSize = HeadingFontSize;
                                     row.FontFamily = Fonts.TextFamily12;
-                                    row.FontWeight = GetFontWeight(Fonts.TextStyle12);
-                                    row.FontStyle = GetFontStyle(Fonts.TextStyle12);
+                                    row.FontWeight = ToFontWeight(Fonts.TextStyle12);
+                                    row.FontStyle = ToFontStyle(Fonts.TextStyle12);
                                     row.LineHeight = LineSpacing * FontScale;
                                     row.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     row.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);
@@ -774,8 +774,8 @@ namespace Horoscope
             predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             predictionBlock.FontFamily = Fonts.TextFamily11;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             for (int person = 0; person < 2; person++)
             {
                 if (person == 0)
@@ -997,8 +997,8 @@ namespace Horoscope
                                     row.Width = contentPanel.Width;
                                     row.FontSize = HeadingFontSize;
                                     row.FontFamily = Fonts.TextFamily12;
-                                    row.FontWeight = GetFontWeight(Fonts.TextStyle12);
-                                    row.FontStyle = GetFontStyle(Fonts.TextStyle12);
+                                    row.FontWeight = ToFontWeight(Fonts.TextStyle12);
+                                    row.FontStyle = ToFontStyle(Fonts.TextStyle12);
                                     row.LineHeight = LineSpacing * FontScale;
                                     row.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     row.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);

@@ -13,13 +13,13 @@ namespace Horoscope
         private double AddCenteredText(FontFamily family, string text, double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double scale = PaddingUnit;
+            amrt(width, height);
+            double scale = alck;
             // The smaller of the two factors is used, so the text never grows more in one
             // direction than the other allows.
-            if (PaddingUnit > MarginUnit)
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // The scale factor is pulled halfway toward 1 so titles shrink or grow only half as
             // much as the page. For example, alck 0.8 and alcl 1.2 give min 0.8, then (0.8 + 1) /
@@ -28,10 +28,10 @@ namespace Horoscope
             // The cast truncates rather than rounds. For example, akuf 20 and Padding 2 at scale
             // 0.9 give 22 * 0.9 = 19.8, so the size becomes 19.
             TitleFontSize = (int)((akuf + Padding) * scale);
-            double marginLeft = ScaleHorizontal(left + moveHeadingX);
-            double marginTop = ScaleVertical(top + moveHeadingY);
+            double marginLeft = amrx(left + moveHeadingX);
+            double marginTop = amry(top + moveHeadingY);
             StackPanel outerPanel = new StackPanel();
-            outerPanel.Width = width * WidthScale;
+            outerPanel.Width = width * alci;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             // A uniform Viewbox scales the whole panel to fit the outer panel. The text keeps its
@@ -39,14 +39,14 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
             viewbox.Stretch = Stretch.Uniform;
             StackPanel innerPanel = new StackPanel();
-            innerPanel.Width = width * WidthScale;
+            innerPanel.Width = width * alci;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = HorizontalAlignment.Center;
             TextBlock textBlock = new TextBlock();
             textBlock.FontSize = (double)TitleFontSize;
             textBlock.FontFamily = family;
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            textBlock.FontStyle = amsj(Fonts.TextStyle09);
+            textBlock.FontWeight = amsk(Fonts.TextStyle09);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.Text = text;
             textBlock.TextAlignment = TextAlignment.Center;
@@ -57,38 +57,38 @@ namespace Horoscope
             Page.Children.Add(outerPanel);
             // The caller gets the page height scaled by alcl, minus the title size in use. For
             // example, height 100, alcl 1.2 and TitleFontSize 19 give 101.
-            return height * MarginUnit - TitleFontSize;
+            return height * alcl - TitleFontSize;
         }
 
         private void AddStyledRuns(string[] texts, FontFamily[] families, int[] sizes, double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            amrt(width, height);
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // This is the same halfway-to-1 scaling as for centred titles. Each run's own size is
             // scaled by it.
             scale = (scale + 1d) / 2d;
-            double marginLeft = ScaleHorizontal(left + moveHeadingX);
-            double marginTop = ScaleVertical(top + moveHeadingY);
+            double marginLeft = amrx(left + moveHeadingX);
+            double marginTop = amry(top + moveHeadingY);
             StackPanel outerPanel = new StackPanel();
-            outerPanel.Width = width * WidthScale;
+            outerPanel.Width = width * alci;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             Viewbox viewbox = new Viewbox();
             viewbox.Stretch = Stretch.Uniform;
             StackPanel innerPanel = new StackPanel();
-            innerPanel.Width = width * WidthScale;
+            innerPanel.Width = width * alci;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = HorizontalAlignment.Center;
             TextBlock textBlock = new TextBlock();
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.TextAlignment = TextAlignment.Justify;
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            textBlock.FontStyle = amsj(Fonts.TextStyle09);
+            textBlock.FontWeight = amsk(Fonts.TextStyle09);
             Run run;
             int runSize = 0;
             // texts, families and sizes are read by the same index. families and sizes must have
@@ -131,8 +131,8 @@ namespace Horoscope
             headingBlock.Width = akyd.Width;
             headingBlock.FontSize = (double)HeadingFontSize;
             headingBlock.FontFamily = Fonts.TextFamily12;
-            headingBlock.FontWeight = GetFontWeight(Fonts.TextStyle12);
-            headingBlock.FontStyle = GetFontStyle(Fonts.TextStyle12);
+            headingBlock.FontWeight = amsk(Fonts.TextStyle12);
+            headingBlock.FontStyle = amsj(Fonts.TextStyle12);
             headingBlock.LineHeight = LineSpacing * FontScale;
             headingBlock.HorizontalAlignment = HorizontalAlignment.Center;
             headingBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);
@@ -204,8 +204,8 @@ namespace Horoscope
             textBlock.Width = akyd.Width;
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = family;
-            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle04);
-            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle04);
+            textBlock.FontWeight = amsk(Fonts.TextStyle04);
+            textBlock.FontStyle = amsj(Fonts.TextStyle04);
             textBlock.LineHeight = LineSpacing * FontScale;
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -403,7 +403,7 @@ namespace Horoscope
                     content = content.Substring(0, content.Length - GlobalState.SegmentSeparator.Length);
                 }
                 string[] sections = content.Split(new string[] { sectionSeparator }, StringSplitOptions.None);
-                double marginLeft = ScaleHorizontal(0d);
+                double marginLeft = amrx(0d);
                 // This uses the same vertical position and band height as AddPageHeader. The
                 // footer and the page-number line share the band above the bottom margin. For
                 // example, akve 1000, ColumnGap 40 and akuy 20 give a top of 940.
@@ -561,7 +561,7 @@ namespace Horoscope
         /// </summary>
         private void AddPageHeader(double width, double height, int pageNumber)
         {
-            double marginLeft = ScaleHorizontal(0d);
+            double marginLeft = amrx(0d);
             double marginTop = akve - (ColumnGap + akuy);
             Grid contentGrid = new Grid();
             contentGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -605,7 +605,7 @@ namespace Horoscope
             Grid.SetRow(pageText, 0);
             // The expanded home strings must have at least five entries, because the label is the
             // fifth.
-            string[] homeStrings = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GlobalHomeStr"), ref LanguageResources);
+            string[] homeStrings = GlobalState.ExpandTemplateSegments(akum.GetString("GlobalHomeStr"), ref akum);
             Run run = new Run();
             run.FontFamily = Fonts.TextFamily01;
             run.Text = homeStrings[4];

@@ -94,16 +94,16 @@ namespace Horoscope
             double scale;
             // BaseOffset is reset before amrt runs, and the left and top margins are converted
             // only after it. amrx and amry therefore work from the size set for this block.
-            BaseOffset = 0; ComputeScale(width, height);
-            marginLeft = ScaleHorizontal(left);
-            marginTop = ScaleVertical(top);
+            BaseOffset = 0; amrt(width, height);
+            marginLeft = amrx(left);
+            marginTop = amry(top);
             // The scale is the smaller of alck and alcl, so the text block never grows past the
             // tighter of the two factors. For example, alck 1.2 and alcl 0.9 give 0.9. A BaseSize
             // of 12 then becomes (int)10.8, which is 10, because the cast truncates rather than
             // rounds.
-            scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            scale = alck;
+            if (alck > alcl)
+                scale = alcl;
             // These font sizes are fields, so they stay set after this call, and later drawing
             // code sees the scaled values.
             SmallFontSize2 = (int)(BaseSize * scale);
@@ -131,7 +131,7 @@ namespace Horoscope
             container.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             // The container is the requested size scaled by alci horizontally and by HeightScale
             // vertically. The Viewbox fits all rows inside this box.
-            container.Width = width * WidthScale;
+            container.Width = width * alci;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -317,9 +317,9 @@ namespace Horoscope
             BaseOffset = 0; amrv(width, height);
             marginLeft = amrz(left);
             marginTop = amsa(top);
-            scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            scale = alck;
+            if (alck > alcl)
+                scale = alcl;
             SmallFontSize2 = (int)(BaseSize * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((akty + Padding) * scale);
@@ -337,7 +337,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
             // Only left and top are converted. Right and bottom are used exactly as passed.
             container.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            container.Width = width * WidthScale;
+            container.Width = width * alci;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -459,7 +459,7 @@ namespace Horoscope
 
             if (PrintStage == 1 && ChartStyleB == 1)
             {
-                string title = WorkingSet.Name;
+                string title = akus.Name;
                 // Print mode 3 adds a year span covering Year and the year after it, so a Year of
                 // N reads "(Year N-N+1)" straight after the name with no space.
                 if (printMode == 3)
@@ -481,13 +481,13 @@ namespace Horoscope
                 titleGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 StackPanel panel = new StackPanel();
                 amsd(width, height);
-                double marginLeft = ScaleHorizontal(left);
+                double marginLeft = amrx(left);
                 // The top margin is LeftMargin plus a top of 0, so the title sits LeftMargin below
                 // the page edge.
                 double marginTop = top + LeftMargin;
-                double scale = PaddingUnit;
-                if (PaddingUnit > MarginUnit)
-                    scale = MarginUnit;
+                double scale = alck;
+                if (alck > alcl)
+                    scale = alcl;
                 // The title size is (HeaderFontBase + Padding) scaled by the smaller of alck and
                 // alcl, then banded. Below 10 it becomes 18, above 26 it becomes 36, and 10 to 26
                 // is kept. For example, a base of 20 at scale 0.4 gives 8, which becomes 18.
@@ -539,7 +539,7 @@ namespace Horoscope
                 double left, right, top, bottom;
                 left = 0; right = 0; top = 0; bottom = 0;
                 amsd(width, height);
-                double marginLeft = ScaleHorizontal(left);
+                double marginLeft = amrx(left);
                 double marginTop = top + LeftMargin;
                 // The font size here is HeaderFontBase with no scaling. The uniform Viewbox
                 // shrinks or grows the names to fit the width and BlockHeight.

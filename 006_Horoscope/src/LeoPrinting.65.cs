@@ -31,15 +31,15 @@ namespace Horoscope
             BaseOffset = 0;
             // CheckPrintStyle runs before fSize, fSizeW and HeightScale are read below, so the
             // sizes it leaves behind are the ones used here.
-            ComputeScale(w, h);
-            double x = ScaleHorizontal(a);
-            double y = ScaleVertical(ry);
-            double f = PaddingUnit;
+            CheckPrintStyle(w, h);
+            double x = XAdjust(a);
+            double y = YAdjust(ry);
+            double f = fSize;
             // The font scale is capped at max1 so text stops growing on large pages; the column
             // widths below still use the uncapped fSize. For example, with fSize 1.5 and max1 1.2,
             // the labels scale by 1.2 but the first column is 195 wide.
-            if (PaddingUnit > MarginUnit)
-                f = MarginUnit;
+            if (fSize > max1)
+                f = max1;
             // The (int) cast truncates, so for example (10 + 2) * 1.25 = 15 and (10 + 2) * 1.3 =
             // 15.6 both give 15.
             SmallFontSize2 = (int)((BaseSize + Padding) * f);
@@ -49,25 +49,25 @@ namespace Horoscope
             // The label template is expanded once, and segments 5 to 11 are joined with the
             // separator and split again, so s[0]..s[6] are the seven row labels in display order.
             // The resource must yield at least twelve segments, or the indexing throws.
-            s = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[5] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10] + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[11], ref LanguageResources);
+            s = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[5] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[6] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[7] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[8] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[9] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[10] + GlobalState.SegmentSeparator
+                + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("lBirthDetails"), ref resmgrLng)[11], ref resmgrLng);
 
 
             // Only columns 0 and 1 are defined, yet values are placed in column 2. WPF clamps an
             // out-of-range column index to the last column, so the values render in column 1.
             Grid panel = new Grid();
-            panel.Width = w * WidthScale;
+            panel.Width = w * fSizeW;
             panel.Height = h * HeightScale;
             ColumnDefinition cc = new ColumnDefinition();
-            cc.Width = new GridLength(130 * PaddingUnit);
+            cc.Width = new GridLength(130 * fSize);
             panel.ColumnDefinitions.Add(cc);
             cc = new ColumnDefinition();
-            cc.Width = new GridLength(140 * PaddingUnit);
+            cc.Width = new GridLength(140 * fSize);
             panel.ColumnDefinitions.Add(cc);
             CalculationHelpers tClass = new CalculationHelpers();
             // BirthDetails
@@ -84,7 +84,7 @@ namespace Horoscope
             // The outer grid carries the page position. The Viewbox inside it stretches the
             // bordered table to fill that box, so the table's proportions can distort to fit.
             b.Margin = new System.Windows.Thickness(x, y, rx, z);
-            b.Width = w * WidthScale;
+            b.Width = w * fSizeW;
             b.Height = h * HeightScale;
             b.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(v, 0);
@@ -100,7 +100,7 @@ namespace Horoscope
             TextBlock ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -114,7 +114,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = CellFontSize;
             ltxt.FontFamily = Fonts.TextFamily25;
-            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ltxt.FontWeight = GetFontWt(Fonts.TextStyle05);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -132,7 +132,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -146,7 +146,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = CellFontSize;
             ltxt.FontFamily = Fonts.TextFamily25;
-            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            ltxt.FontWeight = GetFontWt(Fonts.TextStyle05);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle05);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -162,7 +162,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -187,18 +187,18 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             // The direction enum, mapped through DirectionLbl, is used as an index into the
             // localised DirectionLabelsFullNm list, so the list order must match those values.
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(activeSet.Latitude.Direction)];
+            run1.Text = " " + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("DirectionLabelsFullNm"), ref resmgrLng)[(int)GlobalFunction.DirectionLbl(activeSet.Latitude.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
 
@@ -209,7 +209,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -231,16 +231,16 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(activeSet.Longitude.Direction)];
+            run1.Text = " " + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("DirectionLabelsFullNm"), ref resmgrLng)[(int)GlobalFunction.DirectionLbl(activeSet.Longitude.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             panel.Children.Add(ltxt);
@@ -250,7 +250,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -272,16 +272,16 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(activeSet.Zone.Direction)];
+            run1.Text = " " + GlobalState.ExpandTemplateSegments(resmgrLng.GetString("DirectionLabelsFullNm"), ref resmgrLng)[(int)GlobalFunction.DirectionLbl(activeSet.Zone.Direction)];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             panel.Children.Add(ltxt);
@@ -291,7 +291,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -316,14 +316,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             // Both correction rows take their unit from TimeUnitLabels[0].
             run1.Text = " " + TimeUnitLabels[0];
@@ -336,7 +336,7 @@ namespace Horoscope
             ltxt = new TextBlock();
             ltxt.FontSize = LabelFontSize;
             ltxt.FontFamily = Fonts.TextFamily03;
-            ltxt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            ltxt.FontWeight = GetFontWt(Fonts.TextStyle03);
             ltxt.FontStyle = GetFontStyle(Fonts.TextStyle03);
             ltxt.HorizontalAlignment = HorizontalAlignment.Left;
             ltxt.VerticalAlignment = VerticalAlignment.Center;
@@ -358,14 +358,14 @@ namespace Horoscope
             run1.FontFamily = Fonts.TextFamily25;
             run1.Text = s1;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             ltxt.Inlines.Add(run1);
             run1 = new Run();
             run1.FontSize = SmallFontSize2;
             run1.FontFamily = Fonts.TextFamily05;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run1.FontWeight = GetFontWt(Fonts.TextStyle05);
             run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run1.Text = " " + TimeUnitLabels[0];
             run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -424,19 +424,19 @@ namespace Horoscope
             // BaseOffset is reset and CheckPrintStyle is run before any sizes are read, just as in
             // BuildBirthPanel.
             BaseOffset = 0;
-            ComputeScale(w, h);
-            double fFactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                fFactor = MarginUnit;
+            CheckPrintStyle(w, h);
+            double fFactor = fSize;
+            if (fSize > max1)
+                fFactor = max1;
             // The heading size uses the capped factor and is truncated. For example, (14 + 2) *
             // 1.2 = 19.2 gives 19.
             TitleFontSize2 = (int)((pTextSz1 + Padding) * fFactor);
             // Writes Muhurta Header onto the StackPanel
-            double x = ScaleHorizontal(a);
-            double y = ScaleVertical(ry);
+            double x = XAdjust(a);
+            double y = YAdjust(ry);
 
             StackPanel panel = new StackPanel();
-            panel.Width = w * WidthScale;
+            panel.Width = w * fSizeW;
             panel.Height = h * HeightScale;
             panel.Margin = new System.Windows.Thickness(x, y, rx, z);
 
@@ -449,20 +449,20 @@ namespace Horoscope
             // scales a box the size of the page block rather than the bare text. The text is then
             // centred within that box.
             StackPanel stPanel = new StackPanel();
-            stPanel.Width = w * WidthScale;
+            stPanel.Width = w * fSizeW;
             stPanel.Height = h * HeightScale;
             stPanel.HorizontalAlignment = HorizontalAlignment.Center;
 
             TextBlock hdrtxt = new TextBlock();
             hdrtxt.FontSize = TitleFontSize2;
             hdrtxt.FontFamily = Fonts.TextFamily06;
-            hdrtxt.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            hdrtxt.FontWeight = GetFontWt(Fonts.TextStyle06);
             hdrtxt.FontStyle = GetFontStyle(Fonts.TextStyle06);
             hdrtxt.HorizontalAlignment = HorizontalAlignment.Center;
             hdrtxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // Segment 1 of the PrnMuhurtaHeader template is used as the heading, so the resource
             // needs at least two segments.
-            hdrtxt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[1];
+            hdrtxt.Text = GlobalState.ExpandTemplateSegments(resmgrLng.GetString("PrnMuhurtaHeader"), ref resmgrLng)[1];
             stPanel.Children.Add(hdrtxt);
             l1Viewbox.Child = stPanel;
             panel.Children.Add(l1Viewbox);

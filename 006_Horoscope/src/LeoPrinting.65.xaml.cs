@@ -26,14 +26,14 @@ namespace Horoscope
             double marginRight = rightMargin;
             double marginBottom = bottomMargin;
             BaseOffset = 0;
-            ComputeScale(widthUnits, heightUnits);
-            double leftPosInChartArea = ScaleHorizontal(posX);
-            double tm = ScaleVertical(top);
+            amrt(widthUnits, heightUnits);
+            double leftPosInChartArea = amrx(posX);
+            double tm = amry(top);
             // The font factor is the smaller of alck and alcl. With alck 1.2 and alcl 0.9, every
             // size below uses 0.9.
-            double fontMultiplier = PaddingUnit;
-            if (MarginUnit < PaddingUnit)
-                fontMultiplier = MarginUnit;
+            double fontMultiplier = alck;
+            if (alcl < alck)
+                fontMultiplier = alcl;
 
             // The cast truncates and does not round: (8 + 2) * 0.95 = 9.5 becomes 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontMultiplier);
@@ -45,7 +45,7 @@ namespace Horoscope
             // gr and c get identical sizes, so the grid fills its container before the Viewbox
             // scales it.
             Grid gr = new Grid();
-            gr.Width = widthUnits * WidthScale;
+            gr.Width = widthUnits * alci;
             gr.Height = heightUnits * HeightScale;
 
             ColumnDefinition coldef = new ColumnDefinition();
@@ -53,18 +53,18 @@ namespace Horoscope
             // units. Both widths scale by alck alone, not by the smaller font factor.
             if (level >= 4)
             {
-                coldef.Width = new GridLength(30 * PaddingUnit);
+                coldef.Width = new GridLength(30 * alck);
                 gr.ColumnDefinitions.Add(coldef);
                 coldef = new ColumnDefinition();
-                coldef.Width = new GridLength(110 * PaddingUnit);
+                coldef.Width = new GridLength(110 * alck);
                 gr.ColumnDefinitions.Add(coldef);
             }
             else
             {
-                coldef.Width = new GridLength(30 * PaddingUnit);
+                coldef.Width = new GridLength(30 * alck);
                 gr.ColumnDefinitions.Add(coldef);
                 coldef = new ColumnDefinition();
-                coldef.Width = new GridLength(70 * PaddingUnit);
+                coldef.Width = new GridLength(70 * alck);
                 gr.ColumnDefinitions.Add(coldef);
             }
 
@@ -77,7 +77,7 @@ namespace Horoscope
             // c is placed on Page by its margin. Left and top pass through amrx and amry, while
             // the right and bottom margins are used as given.
             c.Margin = new Thickness(leftPosInChartArea, tm, marginRight, marginBottom);
-            c.Width = widthUnits * WidthScale;
+            c.Width = widthUnits * alci;
             c.Height = heightUnits * HeightScale;
             c.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
@@ -161,8 +161,8 @@ namespace Horoscope
                 rnTemp = new Run();
                 rnTemp.FontSize = HeaderFontSize;
                 rnTemp.FontFamily = Fonts.TextFamily08;
-                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                 rnTemp.Text = sTemp;
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
@@ -171,16 +171,16 @@ namespace Horoscope
                 rnTemp.FontFamily = Fonts.TextFamily25;
                 rnTemp.Text = sTemp;
                 rnTemp.FontSize = CellFontSize;
-                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
                 sTemp = Latitudes[1];
                 rnTemp = new Run();
                 rnTemp.FontSize = HeaderFontSize;
                 rnTemp.FontFamily = Fonts.TextFamily08;
-                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                 rnTemp.Text = sTemp;
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
@@ -189,16 +189,16 @@ namespace Horoscope
                 rnTemp.FontFamily = Fonts.TextFamily25;
                 rnTemp.Text = sTemp;
                 rnTemp.FontSize = CellFontSize;
-                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
                 sTemp = Latitudes[2];
                 rnTemp = new Run();
                 rnTemp.FontSize = HeaderFontSize;
                 rnTemp.FontFamily = Fonts.TextFamily08;
-                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                 rnTemp.Text = sTemp;
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
@@ -207,16 +207,16 @@ namespace Horoscope
                 rnTemp.FontFamily = Fonts.TextFamily25;
                 rnTemp.Text = sTemp;
                 rnTemp.FontSize = CellFontSize;
-                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
                 sTemp = Latitudes[3];
                 rnTemp = new Run();
                 rnTemp.FontSize = HeaderFontSize;
                 rnTemp.FontFamily = Fonts.TextFamily08;
-                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                 rnTemp.Text = sTemp;
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
@@ -233,24 +233,24 @@ namespace Horoscope
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = akys[(int)DashaResults[15]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = akys[(int)DashaResults[16]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
@@ -260,40 +260,40 @@ namespace Horoscope
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = akys[(int)DashaResults[15]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = akys[(int)DashaResults[16]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = akys[(int)DashaResults[17]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
@@ -303,56 +303,56 @@ namespace Horoscope
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = akys[(int)DashaResults[15]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = akys[(int)DashaResults[16]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = akys[(int)DashaResults[17]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = akys[(int)DashaResults[18]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
@@ -362,8 +362,8 @@ namespace Horoscope
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                         rnTemp.Text = akys[(int)DashaResults[15]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
@@ -380,20 +380,20 @@ namespace Horoscope
                             else
                                 rnTemp.FontSize = HeaderFontSize;
                             rnTemp.FontFamily = Fonts.TextFamily25;
-                            rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                            rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                            rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                            rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                             rnTemp.Text = " " + (int)DashaResults[1] + " ";
                             rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                             textobj.Inlines.Add(rnTemp);
                             rnTemp = new Run();
                             rnTemp.FontSize = HeaderFontSize;
                             rnTemp.FontFamily = Fonts.TextFamily08;
-                            rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                            rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                            rnTemp.FontWeight = amsk(Fonts.TextStyle08);
+                            rnTemp.FontStyle = amsj(Fonts.TextStyle08);
                             // This uses the second segment of the expanded PrnBalanceDashaStr
                             // template, trimmed, so the template must expand into at least two
                             // segments.
-                            rnTemp.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr"), ref LanguageResources)[1].Trim();
+                            rnTemp.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBalanceDashaStr"), ref akum)[1].Trim();
                             rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                             textobj.Inlines.Add(rnTemp);
                         }
@@ -437,8 +437,8 @@ namespace Horoscope
                 textobj = new TextBlock();
                 textobj.FontSize = CellFontSize;
                 textobj.FontFamily = Fonts.TextFamily25;
-                textobj.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textobj.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textobj.FontWeight = amsk(Fonts.TextStyle08);
+                textobj.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(textobj, count);
                 Grid.SetColumn(textobj, 0);
                 Grid.SetColumnSpan(textobj, 2);
@@ -453,8 +453,8 @@ namespace Horoscope
                 textobj = new TextBlock();
                 textobj.FontSize = CellFontSize;
                 textobj.FontFamily = Fonts.TextFamily25;
-                textobj.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textobj.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textobj.FontWeight = amsk(Fonts.TextStyle08);
+                textobj.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(textobj, count);
                 Grid.SetColumn(textobj, 0);
                 Grid.SetColumnSpan(textobj, 2);
@@ -474,8 +474,8 @@ namespace Horoscope
                 textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.FontSize = CellFontSize;
                 textobj.FontFamily = Fonts.TextFamily25;
-                textobj.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textobj.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textobj.FontWeight = amsk(Fonts.TextStyle08);
+                textobj.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(textobj, count);
                 Grid.SetColumn(textobj, 0);
                 Grid.SetColumnSpan(textobj, 2);
@@ -491,8 +491,8 @@ namespace Horoscope
                 textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.FontSize = CellFontSize;
                 textobj.FontFamily = Fonts.TextFamily25;
-                textobj.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                textobj.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                textobj.FontWeight = amsk(Fonts.TextStyle08);
+                textobj.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(textobj, count);
                 Grid.SetColumn(textobj, 0);
                 Grid.SetColumnSpan(textobj, 2);
@@ -513,12 +513,12 @@ namespace Horoscope
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    textobj.Margin = new Thickness(albd, 0, 0, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textobj.FontSize = LabelFontSize;
                     textobj.FontFamily = Fonts.TextFamily03;
-                    textobj.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                    textobj.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                    textobj.FontWeight = amsk(Fonts.TextStyle03);
+                    textobj.FontStyle = amsj(Fonts.TextStyle03);
                     Grid.SetRow(textobj, count);
                     Grid.SetColumn(textobj, 0);
                     // The name is left blank when the date is the empty marker or equals the birth
@@ -532,12 +532,12 @@ namespace Horoscope
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    textobj.Margin = new Thickness(0, 0, albe, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textobj.FontSize = CellFontSize;
                     textobj.FontFamily = Fonts.TextFamily25;
-                    textobj.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    textobj.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    textobj.FontWeight = amsk(Fonts.TextStyle05);
+                    textobj.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(textobj, count);
                     Grid.SetColumn(textobj, 1);
                     textobj.Text = DateStrings[i];
@@ -550,12 +550,12 @@ namespace Horoscope
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    textobj.Margin = new Thickness(albd, 0, 0, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textobj.FontSize = LabelFontSize;
                     textobj.FontFamily = Fonts.TextFamily03;
-                    textobj.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                    textobj.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                    textobj.FontWeight = amsk(Fonts.TextStyle03);
+                    textobj.FontStyle = amsj(Fonts.TextStyle03);
                     Grid.SetRow(textobj, count);
                     Grid.SetColumn(textobj, 0);
                     // This uses the same blanking rule as the date-only rows; only the right-hand
@@ -569,12 +569,12 @@ namespace Horoscope
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    textobj.Margin = new Thickness(0, 0, albe, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textobj.FontSize = CellFontSize;
                     textobj.FontFamily = Fonts.TextFamily25;
-                    textobj.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    textobj.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    textobj.FontWeight = amsk(Fonts.TextStyle05);
+                    textobj.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(textobj, count);
                     Grid.SetColumn(textobj, 1);
                     textobj.Text = DateStrings[i] + " " + TimeStrings[i];
@@ -606,12 +606,12 @@ namespace Horoscope
             }
             // gr can have only one parent in WPF, so it goes either into the rounded frame or
             // straight into the Viewbox, never both.
-            if (BordersEnabled)
+            if (albc)
             {
                 br = new Border();
                 br.BorderThickness = new Thickness(1, 1, 1, 1);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br.CornerRadius = new CornerRadius(BorderRadius);
+                br.CornerRadius = new CornerRadius(albg);
                 // count is the last row index at this point, so count + 1 passed to
                 // AddVerticalRules equals the number of rows, and AddRangeRowRules gets rows 2
                 // through count.

@@ -36,8 +36,8 @@ namespace Horoscope
 			{
 				return;
 			}
-			double pageLeft = ScaleHorizontal(marginLeft);
-			double pageTop = ScaleVertical(top);
+			double pageLeft = ToPageX(marginLeft);
+			double pageTop = ToPageY(top);
 			double scale = ContentScale;
 			// The clamp only affects the font sizes below. The column widths use the unclamped
 			// ContentScale, so above MaxContentScale the columns keep widening while the text
@@ -91,30 +91,30 @@ namespace Horoscope
 			viewbox.Stretch = Stretch.Fill;
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			TextBlock cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[0]);
+			TextBlock cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[0]);
 			textGrid.Children.Add(cell);
 			// SexNames needs an entry for every value of BirthInfo.Sex.
-			cell = CreateDetailCell(SmallFontSize2, Fonts.ValueFont, GetFontStyle(Fonts.TextStyle05), GetFontWeight(Fonts.TextStyle05), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08), row, 2, SexNames[(int)BirthInfo.Sex]);
+			cell = CreateDetailCell(SmallFontSize2, Fonts.ValueFont, GetFontStyle(Fonts.ValueStyle), GetFontWeight(Fonts.ValueStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.TextColor), row, 2, SexNames[(int)BirthInfo.Sex]);
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[1]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[1]);
 			textGrid.Children.Add(cell);
-			cell = CreateDetailCell(CellFontSize, Fonts.TextFamily25, GetFontStyle(Fonts.TextStyle05), GetFontWeight(Fonts.TextStyle05), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08), row, 2, BirthInfo.DOB.DateToStr());
+			cell = CreateDetailCell(CellFontSize, Fonts.NumberFont, GetFontStyle(Fonts.ValueStyle), GetFontWeight(Fonts.ValueStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.TextColor), row, 2, BirthInfo.DOB.DateToStr());
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[2]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[2]);
 			textGrid.Children.Add(cell);
 			// The weekday is a floor remainder of the day number, shifted by a fraction of dZone.
 			// For DayNum 10 and dZone 90: 10 + 0.25 - 1 = 9.25; the remainder by 7 is 2.25, and
 			// the short cast truncates it to DayNames[2].
 			short dayIndex = (short)CalculationHelpers.FloorRemainder(BirthInfo.DayNum + BirthInfo.dZone / 360.0 - 1.0, 7.0);
-			cell = CreateDetailCell(SmallFontSize2, Fonts.ValueFont, GetFontStyle(Fonts.TextStyle05), GetFontWeight(Fonts.TextStyle05), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08), row, 2, DayNames[(int)dayIndex]);
+			cell = CreateDetailCell(SmallFontSize2, Fonts.ValueFont, GetFontStyle(Fonts.ValueStyle), GetFontWeight(Fonts.ValueStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.TextColor), row, 2, DayNames[(int)dayIndex]);
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[3]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[3]);
 			textGrid.Children.Add(cell);
 			// Value cells with units are built as two runs. The number uses NumberFont at
 			// CellFontSize, and the unit word uses ValueFont at SmallFontSize2 after a leading
@@ -128,25 +128,25 @@ namespace Horoscope
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 			Run run = new Run();
-			run.FontFamily = Fonts.TextFamily25;
+			run.FontFamily = Fonts.NumberFont;
 			run.FontSize = CellFontSize;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			run.Text = BirthInfo.TOB.TimeToStrFull();
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			run = new Run();
 			run.FontSize = SmallFontSize2;
 			run.FontFamily = Fonts.ValueFont;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			run.Text = " " + TimeUnitLabels[0];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[4]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[4]);
 			textGrid.Children.Add(cell);
 			string text = "";
 			// Replaces the Astronomy field with a new instance on every build. Anything else
@@ -165,37 +165,37 @@ namespace Horoscope
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily25;
+			run.FontFamily = Fonts.NumberFont;
 			run.FontSize = CellFontSize;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			run.Text = text;
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			run = new Run();
 			run.FontSize = SmallFontSize2;
 			run.FontFamily = Fonts.ValueFont;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			run.Text = " " + TimeUnitLabels[1];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[5]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[5]);
 			textGrid.Children.Add(cell);
-			cell = CreateDetailCell(CellFontSize, Fonts.TextFamily25, GetFontStyle(Fonts.TextStyle05), GetFontWeight(Fonts.TextStyle05), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08), row, 2, BirthInfo.Country);
-			textGrid.Children.Add(cell);
-			textGrid.RowDefinitions.Add(new RowDefinition());
-			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[6]);
-			textGrid.Children.Add(cell);
-			cell = CreateDetailCell(CellFontSize, Fonts.TextFamily25, GetFontStyle(Fonts.TextStyle05), GetFontWeight(Fonts.TextStyle05), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08), row, 2, BirthInfo.City);
+			cell = CreateDetailCell(CellFontSize, Fonts.NumberFont, GetFontStyle(Fonts.ValueStyle), GetFontWeight(Fonts.ValueStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.TextColor), row, 2, BirthInfo.Country);
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[7]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[6]);
+			textGrid.Children.Add(cell);
+			cell = CreateDetailCell(CellFontSize, Fonts.NumberFont, GetFontStyle(Fonts.ValueStyle), GetFontWeight(Fonts.ValueStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.TextColor), row, 2, BirthInfo.City);
+			textGrid.Children.Add(cell);
+			textGrid.RowDefinitions.Add(new RowDefinition());
+			row++;
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[7]);
 			textGrid.Children.Add(cell);
 			text = BirthInfo.Latitude.LatLongToStrShort();
 			cell = new TextBlock
@@ -207,27 +207,27 @@ namespace Horoscope
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily25;
+			run.FontFamily = Fonts.NumberFont;
 			run.Text = text;
 			run.FontSize = CellFontSize;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			run = new Run();
 			run.FontSize = SmallFontSize2;
 			run.FontFamily = Fonts.ValueFont;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			// The index comes from the coordinate's direction, so DirectionLabelsFullNm needs an
 			// entry for every index DirectionLbl can return.
 			run.Text = " " + GlobalState.ExpandTemplateSegments(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[(int)DallaRa.GlobalFunction.DirectionLbl(BirthInfo.Latitude.Direction)];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[8]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[8]);
 			textGrid.Children.Add(cell);
 			text = BirthInfo.Longitude.LatLongToStrShort();
 			cell = new TextBlock
@@ -239,25 +239,25 @@ namespace Horoscope
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily25;
+			run.FontFamily = Fonts.NumberFont;
 			run.Text = text;
 			run.FontSize = CellFontSize;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			run = new Run();
 			run.FontSize = SmallFontSize2;
 			run.FontFamily = Fonts.ValueFont;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			run.Text = " " + GlobalState.ExpandTemplateSegments(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[(int)DallaRa.GlobalFunction.DirectionLbl(BirthInfo.Longitude.Direction)];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[9]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[9]);
 			textGrid.Children.Add(cell);
 			// The time zone uses the same short lat/long formatter and direction label as latitude
 			// and longitude.
@@ -271,26 +271,26 @@ namespace Horoscope
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily25;
+			run.FontFamily = Fonts.NumberFont;
 			run.Text = text;
 			run.FontSize = CellFontSize;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			run = new Run();
 			run.FontSize = SmallFontSize2;
 			run.FontFamily = Fonts.ValueFont;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			// Same direction lookup as latitude, applied to the zone's direction.
 			run.Text = " " + GlobalState.ExpandTemplateSegments(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[(int)DallaRa.GlobalFunction.DirectionLbl(BirthInfo.Zone.Direction)];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[10]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[10]);
 			textGrid.Children.Add(cell);
 			// This row shows the part of the total correction other than TCor, and the next row
 			// shows TCor itself. Together the two rows add up to TotCor. For example, TotCor 0.5
@@ -305,25 +305,25 @@ namespace Horoscope
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily25;
+			run.FontFamily = Fonts.NumberFont;
 			run.Text = text;
 			run.FontSize = CellFontSize;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			run = new Run();
 			run.FontSize = SmallFontSize2;
 			run.FontFamily = Fonts.ValueFont;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			run.Text = " " + TimeUnitLabels[0];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[11]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[11]);
 			textGrid.Children.Add(cell);
 			formatter.FormatSignedHms(BirthInfo.TCor, out text);
 			cell = new TextBlock
@@ -335,34 +335,34 @@ namespace Horoscope
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
 			run = new Run();
-			run.FontFamily = Fonts.TextFamily25;
+			run.FontFamily = Fonts.NumberFont;
 			run.Text = text;
 			run.FontSize = CellFontSize;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			run = new Run();
 			run.FontSize = SmallFontSize2;
 			run.FontFamily = Fonts.ValueFont;
-			run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-			run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+			run.FontWeight = GetFontWeight(Fonts.ValueStyle);
+			run.FontStyle = GetFontStyle(Fonts.ValueStyle);
 			run.Text = " " + TimeUnitLabels[0];
-			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+			run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 			cell.Inlines.Add(run);
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[12]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[12]);
 			textGrid.Children.Add(cell);
 			// SignIndex is non-negative here because of the early return at the top.
-			cell = CreateDetailCell(SmallFontSize2, Fonts.ValueFont, GetFontStyle(Fonts.TextStyle05), GetFontWeight(Fonts.TextStyle05), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08), row, 2, SignNames[SignIndex]);
+			cell = CreateDetailCell(SmallFontSize2, Fonts.ValueFont, GetFontStyle(Fonts.ValueStyle), GetFontWeight(Fonts.ValueStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.TextColor), row, 2, SignNames[SignIndex]);
 			textGrid.Children.Add(cell);
 			textGrid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			cell = CreateDetailCell(LabelFontSize, Fonts.TextFamily08, GetFontStyle(Fonts.TextStyle03), GetFontWeight(Fonts.TextStyle03), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03), row, 0, labels[13]);
+			cell = CreateDetailCell(LabelFontSize, Fonts.LabelFont, GetFontStyle(Fonts.LabelStyle), GetFontWeight(Fonts.LabelStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor), row, 0, labels[13]);
 			textGrid.Children.Add(cell);
-			cell = CreateDetailCell(SmallFontSize2, Fonts.ValueFont, GetFontStyle(Fonts.TextStyle05), GetFontWeight(Fonts.TextStyle05), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08), row, 2, NakshatraNames3[NakshatraIndex]);
+			cell = CreateDetailCell(SmallFontSize2, Fonts.ValueFont, GetFontStyle(Fonts.ValueStyle), GetFontWeight(Fonts.ValueStyle), HorizontalAlignment.Left, VerticalAlignment.Center, new Thickness(CellMargin, 0.0, 0.0, 0.0), new SolidColorBrush(GlobalState.DefaultScheme.TextColor), row, 2, NakshatraNames3[NakshatraIndex]);
 			textGrid.Children.Add(cell);
 			// The Border is always created and always wraps the table. With ShowBorder off, it
 			// simply has no thickness or brush, so the nesting below is the same either way.
@@ -370,8 +370,8 @@ namespace Horoscope
 			if (ShowBorder)
 			{
 				border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-				border.CornerRadius = new CornerRadius(BorderRadius);
+				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
+				border.CornerRadius = new CornerRadius(BorderCornerRadius);
 			}
 			// Column 1 is the value column. The vertical rules are drawn against it.
 			int labelColumn = 1;

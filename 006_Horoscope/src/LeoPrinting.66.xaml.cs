@@ -22,9 +22,9 @@ namespace Horoscope
             double borderY = CalTopAlign(Y);
             // The smaller of the two scale factors is used for both fonts, so text fits the
             // tighter direction.
-            double scale = PaddingUnit;
-            if (MarginUnit < PaddingUnit)
-                scale = MarginUnit;
+            double scale = alck;
+            if (alcl < alck)
+                scale = alcl;
             // The font sizes are truncated to whole points after scaling. For example, (10 + 2) *
             // 0.75 = 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -33,30 +33,30 @@ namespace Horoscope
             {
                 Grid CDashColDefi = new Grid()
                 {
-                    Width = width * WidthScale,
+                    Width = width * alci,
                     Height = height * HeightScale,
                 };
 
                 // The column widths are 40, 100, 40 and 100, each times alck. That gives a narrow
                 // name column and a wide date column for each half of the table.
-                var oneColum = new ColumnDefinition() { Width = new GridLength(40 * PaddingUnit) };
+                var oneColum = new ColumnDefinition() { Width = new GridLength(40 * alck) };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);
 
                 oneColum = new ColumnDefinition()
                 {
-                    Width = new GridLength(100 * PaddingUnit)
+                    Width = new GridLength(100 * alck)
                 };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);
 
-                oneColum = new ColumnDefinition() { Width = new GridLength(40 * PaddingUnit) };
+                oneColum = new ColumnDefinition() { Width = new GridLength(40 * alck) };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);
 
                 oneColum = new ColumnDefinition()
                 {
-                    Width = new GridLength(100 * PaddingUnit)
+                    Width = new GridLength(100 * alck)
                 };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);
@@ -72,7 +72,7 @@ namespace Horoscope
                 // The outer grid carries the page position and size. The Viewbox inside it then
                 // fits the table to that box.
                 grid2.Margin = new Thickness(borderX, borderY, off_right, off_bottom);
-                grid2.Width = width * WidthScale;
+                grid2.Width = width * alci;
                 grid2.Height = height * HeightScale;
                 grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -89,10 +89,10 @@ namespace Horoscope
 
                 int RowNo1 = -1, RowNo, j, cVal = 0;
 
-                Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
+                Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
                 // The header choices combine the DasaOptNm segments with the second segment of
                 // VPDashaOptNm. dashaOption indexes this combined list.
-                HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1], ref LanguageResources);
+                HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1], ref akum);
 
                 Run run = new Run();
                 string txt_sbCdashalordA = "";
@@ -403,7 +403,7 @@ namespace Horoscope
                             grdDasaName = new TextBlock();
                             grdDasaName.HorizontalAlignment = HorizontalAlignment.Center;
                             grdDasaName.VerticalAlignment = VerticalAlignment.Center;
-                            grdDasaName.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            grdDasaName.Margin = new Thickness(albd, 0, 0, 0);
                             grdDasaName.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                             grdDasaName.FontSize = SmallFontSize2;
                             grdDasaName.FontFamily = Fonts.TextFamily11;
@@ -423,7 +423,7 @@ namespace Horoscope
                             grdDasaName = new TextBlock();
                             grdDasaName.HorizontalAlignment = HorizontalAlignment.Center;
                             grdDasaName.VerticalAlignment = VerticalAlignment.Center;
-                            grdDasaName.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                            grdDasaName.Margin = new Thickness(0, 0, albe, 0);
                             grdDasaName.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             grdDasaName.FontSize = CellFontSize;
                             grdDasaName.FontFamily = Fonts.TextFamily25;
@@ -441,7 +441,7 @@ namespace Horoscope
                             grdDasaName = new TextBlock();
                             grdDasaName.HorizontalAlignment = HorizontalAlignment.Center;
                             grdDasaName.VerticalAlignment = VerticalAlignment.Center;
-                            grdDasaName.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                            grdDasaName.Margin = new Thickness(albd, 0, 0, 0);
                             grdDasaName.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                             grdDasaName.FontSize = SmallFontSize2;
                             grdDasaName.FontFamily = Fonts.TextFamily11;
@@ -459,7 +459,7 @@ namespace Horoscope
                             grdDasaName = new TextBlock();
                             grdDasaName.HorizontalAlignment = HorizontalAlignment.Center;
                             grdDasaName.VerticalAlignment = VerticalAlignment.Center;
-                            grdDasaName.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                            grdDasaName.Margin = new Thickness(0, 0, albe, 0);
                             grdDasaName.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             grdDasaName.FontSize = CellFontSize;
                             grdDasaName.FontFamily = Fonts.TextFamily25;
@@ -487,7 +487,7 @@ namespace Horoscope
                     RowNo1 = 1;
                 }
 
-                if ((BordersEnabled))
+                if ((albc))
                 {
                     // Horizontal rules are drawn under rows 0 and 3, which are the header row and
                     // the end-date row. They separate the header, the period range and the
@@ -511,7 +511,7 @@ namespace Horoscope
                     Border BorderPath = new Border();
                     BorderPath.BorderThickness = new Thickness(1, 1, 1, 1);
                     BorderPath.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                    BorderPath.CornerRadius = new CornerRadius(BorderRadius);
+                    BorderPath.CornerRadius = new CornerRadius(albg);
 
                     // Col3Total is the last column index of the four-column table.
                     int Col3Total = 3;

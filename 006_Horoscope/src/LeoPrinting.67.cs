@@ -40,13 +40,13 @@ namespace Horoscope
             {
                 return;
             }
-            double marginLeft = ScaleHorizontal(x);
-            double marginTop = ScaleVertical(top);
-            double scale = PaddingUnit;
+            double marginLeft = ToPageX(x);
+            double marginTop = ToPageY(top);
+            double scale = ScaleFactor;
             // Only the font sizes below use the capped scale. The column widths use ScaleFactor
             // directly, so above MaxScaleFactor the columns keep widening while the text stops
             // growing.
-            if (PaddingUnit > MaxScaleFactor)
+            if (ScaleFactor > MaxScaleFactor)
             {
                 scale = MaxScaleFactor;
             }
@@ -67,21 +67,21 @@ namespace Horoscope
                 // lBirthDetails become labels 5 to 11. Items 2 and 3 of AvakhadaTablesOptNm become
                 // labels 12 and 13. Item 0 of lBirthDetails is never used. Inserting or removing a
                 // piece shifts every later label onto a different row.
-                string[] labels = GlobalState.ExpandTemplateSegments(
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[3] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tIshtaphal"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[5] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[11] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AvakhadaTablesOptNm"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AvakhadaTablesOptNm"), ref LanguageResources)[3], ref LanguageResources);
+                string[] labels = ChartData.SplitResourceText(
+                    ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[1] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[2] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[3] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[4] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("tIshtaphal"), ref LanguageResources)[0] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[5] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[11] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("AvakhadaTablesOptNm"), ref LanguageResources)[2] + ChartData.Separator +
+                    ChartData.SplitResourceText(LanguageResources.GetString("AvakhadaTablesOptNm"), ref LanguageResources)[3], ref LanguageResources);
                 Grid table = new Grid();
                 // The table gets the same scaled size as the container set below. Changing one
                 // without the other makes the viewbox's fill stretch the table unevenly.
@@ -90,10 +90,10 @@ namespace Horoscope
                 ColumnDefinition column = new ColumnDefinition();
                 // The design widths 105 and 120 are scaled by ScaleFactor. At 1.2 they become 126
                 // and 144.
-                column.Width = new GridLength((105) * PaddingUnit);
+                column.Width = new GridLength((105) * ScaleFactor);
                 table.ColumnDefinitions.Add(column);
                 column = new ColumnDefinition();
-                column.Width = new GridLength((120) * PaddingUnit);
+                column.Width = new GridLength((120) * ScaleFactor);
                 table.ColumnDefinitions.Add(column);
 
                 // Starts at -1 so that each increment after RowDefinitions.Add leaves row equal to
@@ -123,13 +123,13 @@ namespace Horoscope
                 // use TextColor. Worded values use TextFamily at SmallFontSize2, and numeric
                 // values use NumberFamily at CellFontSize.
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[0];
@@ -137,13 +137,13 @@ namespace Horoscope
 
                 text = new TextBlock();
                 text.FontSize = (SmallFontSize2);
-                text.FontFamily = Fonts.TextFamily05;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle);
+                text.FontFamily = Fonts.TextFamily;
+                text.FontWeight = ToFontWeight(Fonts.TextStyle);
+                text.FontStyle = ToFontStyle(Fonts.TextStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 // Only columns 0 and 1 are defined. WPF places a child whose column index is past
                 // the defined columns in the last column, so every value cell set to column 2
@@ -159,13 +159,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[1];
@@ -174,12 +174,12 @@ namespace Horoscope
                 text = new TextBlock();
                 text.FontSize = (CellFontSize);
                 text.FontFamily = Fonts.NumberFamily;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle);
+                text.FontWeight = ToFontWeight(Fonts.TextStyle);
+                text.FontStyle = ToFontStyle(Fonts.TextStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                  Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 text.Text = BirthData.DOB.DateToStr();
@@ -189,13 +189,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[2];
@@ -207,13 +207,13 @@ namespace Horoscope
                 short dayIndex = (short)CalculationHelpers.FloorRemainder(BirthData.DayNum + (BirthData.dZone / 360) - 1, 7);
                 text = new TextBlock();
                 text.FontSize = (SmallFontSize2);
-                text.FontFamily = Fonts.TextFamily05;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle);
+                text.FontFamily = Fonts.TextFamily;
+                text.FontWeight = ToFontWeight(Fonts.TextStyle);
+                text.FontStyle = ToFontStyle(Fonts.TextStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 text.Text = DayNames[(int)dayIndex];
@@ -223,13 +223,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[3];
@@ -238,7 +238,7 @@ namespace Horoscope
                 text = new TextBlock();
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 // The time cell holds two runs. This keeps the number in NumberFamily at
@@ -248,17 +248,17 @@ namespace Horoscope
                 run.FontFamily = Fonts.NumberFamily;
                 run.Text = BirthData.TOB.TimeToStrFull();
                 run.FontSize = (CellFontSize);
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                  run = new System.Windows.Documents.Run();
                 run.FontSize = (SmallFontSize2);
-                run.FontFamily = Fonts.TextFamily05;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
+                run.FontFamily = Fonts.TextFamily;
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
                 run.Text = " " + TimeUnitLabels[0];
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                 table.Children.Add(text);
 
@@ -266,13 +266,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[4];
@@ -289,26 +289,26 @@ namespace Horoscope
                 text = new TextBlock();
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 run = new System.Windows.Documents.Run();
                 run.FontFamily = Fonts.NumberFamily;
                 run.Text = value;
                 run.FontSize = (CellFontSize);
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                  run = new System.Windows.Documents.Run();
                 run.FontSize = (SmallFontSize2);
-                run.FontFamily = Fonts.TextFamily05;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
+                run.FontFamily = Fonts.TextFamily;
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
                 // The ghati row uses TimeUnitLabels[1]. The birth time and both correction rows
                 // use TimeUnitLabels[0].
                 run.Text = " " + TimeUnitLabels[1];
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                 table.Children.Add(text);
 
@@ -316,13 +316,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[5];
@@ -331,12 +331,12 @@ namespace Horoscope
                 text = new TextBlock();
                 text.FontSize = (CellFontSize);
                 text.FontFamily = Fonts.NumberFamily;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle);
+                text.FontWeight = ToFontWeight(Fonts.TextStyle);
+                text.FontStyle = ToFontStyle(Fonts.TextStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 text.Text = BirthData.Country;
@@ -346,13 +346,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[6];
@@ -361,12 +361,12 @@ namespace Horoscope
                 text = new TextBlock();
                 text.FontSize = (CellFontSize);
                 text.FontFamily = Fonts.NumberFamily;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle);
+                text.FontWeight = ToFontWeight(Fonts.TextStyle);
+                text.FontStyle = ToFontStyle(Fonts.TextStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 text.Text = BirthData.City;
@@ -376,13 +376,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[7];
@@ -392,28 +392,28 @@ namespace Horoscope
                 text = new TextBlock();
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 run = new System.Windows.Documents.Run();
                 run.FontFamily = Fonts.NumberFamily;
                 run.Text =value;
                 run.FontSize = (CellFontSize);
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                  run = new System.Windows.Documents.Run();
                 run.FontSize = (SmallFontSize2);
-                run.FontFamily = Fonts.TextFamily05;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
+                run.FontFamily = Fonts.TextFamily;
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
                 // The direction suffix indexes the split DirectionLabelsFullNm list with the int
                 // value of DirectionLbl for the latitude's direction. The list order must match
                 // the values DirectionLbl returns. The longitude and zone rows use the same
                 // lookup.
-                run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(BirthData.Latitude.Direction)];
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(BirthData.Latitude.Direction)];
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                 table.Children.Add(text);
 
@@ -421,13 +421,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[8];
@@ -437,24 +437,24 @@ namespace Horoscope
                 text = new TextBlock();
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 run = new System.Windows.Documents.Run();
                 run.FontFamily = Fonts.NumberFamily;
                 run.Text = value;
                 run.FontSize = (CellFontSize);
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                  run = new System.Windows.Documents.Run();
                 run.FontSize = (SmallFontSize2);
-                run.FontFamily = Fonts.TextFamily05;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
-                run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(BirthData.Longitude.Direction)];
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.FontFamily = Fonts.TextFamily;
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
+                run.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(BirthData.Longitude.Direction)];
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                 table.Children.Add(text);
 
@@ -462,13 +462,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[9];
@@ -478,24 +478,24 @@ namespace Horoscope
                 text = new TextBlock();
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 run = new System.Windows.Documents.Run();
                 run.FontFamily = Fonts.NumberFamily;
                 run.Text = value;
                 run.FontSize = (CellFontSize);
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                  run = new System.Windows.Documents.Run();
                 run.FontSize = (SmallFontSize2);
-                run.FontFamily = Fonts.TextFamily05;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
-                run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(BirthData.Zone.Direction)];
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.FontFamily = Fonts.TextFamily;
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
+                run.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(BirthData.Zone.Direction)];
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                 table.Children.Add(text);
 
@@ -503,13 +503,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[10];
@@ -522,24 +522,24 @@ namespace Horoscope
                 text = new TextBlock();
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 run = new System.Windows.Documents.Run();
                 run.FontFamily = Fonts.NumberFamily;
                 run.Text = value;
                 run.FontSize = (CellFontSize);
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                  run = new System.Windows.Documents.Run();
                 run.FontSize = (SmallFontSize2);
-                run.FontFamily = Fonts.TextFamily05;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
+                run.FontFamily = Fonts.TextFamily;
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
                 run.Text = " " + TimeUnitLabels[0];
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                 table.Children.Add(text);
 
@@ -547,13 +547,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[11];
@@ -565,24 +565,24 @@ namespace Horoscope
                 text = new TextBlock();
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 run = new System.Windows.Documents.Run();
                 run.FontFamily = Fonts.NumberFamily;
                 run.Text = value;
                 run.FontSize = (CellFontSize);
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
                  run = new System.Windows.Documents.Run();
                 run.FontSize = (SmallFontSize2);
-                run.FontFamily = Fonts.TextFamily05;
-                run.FontWeight = GetFontWeight(Fonts.TextStyle);
-                run.FontStyle = GetFontStyle(Fonts.TextStyle);
+                run.FontFamily = Fonts.TextFamily;
+                run.FontWeight = ToFontWeight(Fonts.TextStyle);
+                run.FontStyle = ToFontStyle(Fonts.TextStyle);
                 run.Text = " " + TimeUnitLabels[0];
-                run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 text.Inlines.Add(run);
 
                 table.Children.Add(text);
@@ -591,13 +591,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[12];
@@ -606,13 +606,13 @@ namespace Horoscope
                 text = new TextBlock();
              
                 text.FontSize = (SmallFontSize2);
-                text.FontFamily = Fonts.TextFamily05;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle);
+                text.FontFamily = Fonts.TextFamily;
+                text.FontWeight = ToFontWeight(Fonts.TextStyle);
+                text.FontStyle = ToFontStyle(Fonts.TextStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 // AyanamsaIndex is non-negative here because of the early return at the top.
@@ -623,13 +623,13 @@ namespace Horoscope
                 row++;
                 text = new TextBlock();
                 text.FontSize = (LabelFontSize);
-                text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                text.FontFamily = Fonts.LabelFamily;
+                text.FontWeight = ToFontWeight(Fonts.LabelStyle);
+                text.FontStyle = ToFontStyle(Fonts.LabelStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
                 text.Text = labels[13];
@@ -638,13 +638,13 @@ namespace Horoscope
                 text = new TextBlock();
           
                 text.FontSize = (SmallFontSize2);
-                text.FontFamily = Fonts.TextFamily05;
-                text.FontWeight = GetFontWeight(Fonts.TextStyle);
-                text.FontStyle = GetFontStyle(Fonts.TextStyle);
+                text.FontFamily = Fonts.TextFamily;
+                text.FontWeight = ToFontWeight(Fonts.TextStyle);
+                text.FontStyle = ToFontStyle(Fonts.TextStyle);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
-                text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                text.Margin = new Thickness(TextIndent, 0, 0, 0);
+                text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 2);
                 text.Text = NakshatraNames3[NakshatraIndex];
@@ -654,10 +654,10 @@ namespace Horoscope
                 // keeps WPF's default zero thickness and no brush, so no frame is drawn, but the
                 // element tree keeps the same shape either way.
                 System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-                if (BordersEnabled)
+                if (ShowBorders)
                 {
                     border.BorderThickness = new Thickness(1, 1, 1, 1);
-                    border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                     border.CornerRadius = new CornerRadius(BorderRadius);
                 }
 

@@ -26,16 +26,16 @@ namespace Horoscope
             double n1 = locTimeInMin;
             double n2 = year;
             BaseOffset = 0;
-            ComputeScale(month, day);
-            double baseX = ScaleHorizontal(n);
-            double baseY = ScaleVertical(timeZone);
+            amrt(month, day);
+            double baseX = amrx(n);
+            double baseY = amry(timeZone);
 
             // The scale is the smaller of alck and alcl, so both fonts shrink to fit the tighter
             // of the two factors.
-            double scale = PaddingUnit;
+            double scale = alck;
 
-            if (MarginUnit < PaddingUnit)
-                scale = MarginUnit;
+            if (alcl < alck)
+                scale = alcl;
 
             // The cast to int truncates. For example, (BaseSize + Padding) = 10 with scale 0.85
             // gives 8.5, so the font size is 8.
@@ -46,26 +46,26 @@ namespace Horoscope
             Grid grid = new Grid();
             // The inner grid and the outer grid1 get the same size, from month times alci and day
             // times HeightScale, so the Viewbox scales the table into exactly that box.
-            grid.Width = month * WidthScale;
+            grid.Width = month * alci;
             grid.Height = day * HeightScale;
 
             // There are four columns, a narrow name column and a wide date column per table. The
             // left table uses columns 0 and 1 and the right table uses 2 and 3, selected through
             // beginCol.
             ColumnDefinition colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * alck);
             grid.ColumnDefinitions.Add(colDef);
 
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(100 * PaddingUnit);
+            colDef.Width = new GridLength(100 * alck);
             grid.ColumnDefinitions.Add(colDef);
 
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * alck);
             grid.ColumnDefinitions.Add(colDef);
 
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(100 * PaddingUnit);
+            colDef.Width = new GridLength(100 * alck);
             grid.ColumnDefinitions.Add(colDef);
 
             Grid grid1 = new Grid();
@@ -79,7 +79,7 @@ namespace Horoscope
             grid1.Margin =
                 new Thickness(baseX, baseY, n1, n2);
 
-            grid1.Width = month * WidthScale;
+            grid1.Width = month * alci;
             grid1.Height = day * HeightScale;
             grid1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -102,10 +102,10 @@ namespace Horoscope
             // Latitudes is also the fallback label list for AppendDashaRuns and
             // AppendKpBalanceRuns, so those methods rely on this assignment when they get no
             // names.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
             // HeaderTexts is the DasaOptNm segments followed by segment [1] of the expanded
             // VPDashaOptNm, and it is indexed by dasaSysId for the title row.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(LanguageResources.GetString("DasaOptNm"), GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1]), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(akum.GetString("DasaOptNm"), GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1]), ref akum);
 
             int grow;
             Run runnow = new Run();
@@ -389,7 +389,7 @@ namespace Horoscope
 
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                        textBlock.Margin = new Thickness(albd, 0, 0, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                         textBlock.FontSize = SmallFontSize2;
                         textBlock.FontFamily = Fonts.TextFamily11;
@@ -413,7 +413,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                        textBlock.Margin = new Thickness(0, 0, albe, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         textBlock.FontSize = CellFontSize;
                         textBlock.FontFamily = Fonts.TextFamily25;
@@ -433,7 +433,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                        textBlock.Margin = new Thickness(albd, 0, 0, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                         textBlock.FontSize = SmallFontSize2;
                         textBlock.FontFamily = Fonts.TextFamily11;
@@ -455,7 +455,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                        textBlock.Margin = new Thickness(0, 0, albe, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         textBlock.FontSize = CellFontSize;
                         textBlock.FontFamily = Fonts.TextFamily25;
@@ -487,7 +487,7 @@ namespace Horoscope
 
 
             /// we add a border 
-            if (BordersEnabled)
+            if (albc)
             {
                 Border border1;
 
@@ -511,7 +511,7 @@ namespace Horoscope
                 Border border2 = new Border();
                 border2.BorderThickness = new Thickness(1, 1, 1, 1);
                 border2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border2.CornerRadius = new CornerRadius(BorderRadius);
+                border2.CornerRadius = new CornerRadius(albg);
 
                 // num1 marks the last row of the heading block. The rule helpers use it to
                 // separate the heading from the listed periods.
@@ -794,7 +794,7 @@ namespace Horoscope
             // dType goes in the slot where the other methods pass sysType, so here it picks the
             // calculation system as well as gating the output.
             akyo.CallDashaCalc(1, 0, dType, lang, ref DashaResults, ref akyr);
-            rasie = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
+            rasie = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
 
             int m;
             int num = 0;

@@ -21,15 +21,15 @@ namespace Horoscope
 				return;
 			}
 			this.BaseOffset = 0;
-			this.ComputeScale(width, height);
-			double marginLeft = this.ScaleHorizontal(left);
-			double marginTop = this.ScaleVertical(top);
+			this.SetPageScale(width, height);
+			double marginLeft = this.ToPageX(left);
+			double marginTop = this.ToPageY(top);
 			double scale = this.paddingUnit;
 			// The padding unit is capped at MaxScale for font sizes only; column widths in
 			// AddColumns still use the uncapped paddingUnit.
-			if (this.paddingUnit > this.MarginUnit)
+			if (this.paddingUnit > this.MaxScale)
 			{
-				scale = this.MarginUnit;
+				scale = this.MaxScale;
 			}
 			// Sizes are truncated to int after scaling, so e.g. (10 + 2) * 1.25 = 15 but (10 + 2)
 			// * 1.3 = 15.6 becomes 15.
@@ -328,7 +328,7 @@ namespace Horoscope
 			if (this.ShowBorder)
 			{
 				border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-				border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+				border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
 				border.CornerRadius = new CornerRadius(this.BorderRadius);
 			}
 			border.Child = table;

@@ -21,25 +21,25 @@ namespace Horoscope
             // Holding only a reference would not survive the switch, because akus is reassigned
             // below.
             DallaRa.SetClass savedSet = new DallaRa.SetClass();
-            savedSet.CopyInputVars(ref WorkingSet);
-            savedSet.CopyCalculations(ref WorkingSet);
-            savedSet.CopyAstroOptions(ref WorkingSet);
+            savedSet.CopyInputVars(ref akus);
+            savedSet.CopyCalculations(ref akus);
+            savedSet.CopyAstroOptions(ref akus);
             // When akun names no saved set, nothing is switched and the second chart is drawn from
             // the current set.
-            if (GlobalState.SetCharts.ContainsKey(MaleSetIndex))
+            if (GlobalState.SetCharts.ContainsKey(akun))
             {
                 // ActiveSet is cleared before SelectSet and set again once akus points at
                 // GlobalState.CurrentSet. Calculation code that reads ActiveSet then never sees a
                 // half-switched state.
                 DallaRa.GlobalFunction.ActiveSet = null;
-                GlobalState.SelectSet(MaleSetIndex);
-                WorkingSet = null;
-                WorkingSet = new DallaRa.SetClass();
-                WorkingSet = GlobalState.CurrentSet;
-                DallaRa.GlobalFunction.ActiveSet = WorkingSet;
+                GlobalState.SelectSet(akun);
+                akus = null;
+                akus = new DallaRa.SetClass();
+                akus = GlobalState.CurrentSet;
+                DallaRa.GlobalFunction.ActiveSet = akus;
                 // Planet degrees are computed only when the selected set has not done it yet.
                 // InitReq is then cleared so the set is not initialised a second time.
-                if (!WorkingSet.PlanetDegreeCalcFlag)
+                if (!akus.PlanetDegreeCalcFlag)
                 {
                     if (Astronomy == null)
                     {
@@ -47,20 +47,20 @@ namespace Horoscope
                     }
 
                     Astronomy.SetAstroData();
-                    WorkingSet.InitReq = false;
+                    akus.InitReq = false;
                 }
             }
 
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
             // The larger of the two axis factors drives the font scale. Values below 1 become 1,
             // values in the open range 1 to 1.6 become 1.3, and values above 2 are capped at 2.
             // For example, 1.4 gives 1.3 and 2.5 gives 2. Exactly 1.6, and values between 1.6 and
             // 2, pass through unchanged.
-            double scale = PaddingUnit;
-            if (MarginUnit > PaddingUnit)
+            double scale = alck;
+            if (alcl > alck)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
 
             if (scale < 1d)
@@ -89,12 +89,12 @@ namespace Horoscope
             double chartBottom = bottom;
             // The margin steps back from the chart origin by a fraction of each offset:
             // xOffset/3.5 horizontally and yOffset/4 vertically.
-            double marginLeft = ScaleHorizontal(chartLeft - xOffset / 3.5);
-            double marginTop = ScaleVertical(chartTop - yOffset / 4d);
+            double marginLeft = amrx(chartLeft - xOffset / 3.5);
+            double marginTop = amry(chartTop - yOffset / 4d);
             // The width and height parameters are reused here for the chart's own size, so the
             // values passed in no longer apply below this line.
-            width = PageWidth2 / 1.62 * PaddingUnit;
-            height = alch / 1.76 * MarginUnit;
+            width = PageWidth2 / 1.62 * alck;
+            height = alch / 1.76 * alcl;
             Grid innerGrid = new Grid();
             innerGrid.Width = width;
             innerGrid.Height = height;
@@ -153,12 +153,12 @@ namespace Horoscope
             // The snapshot taken on entry is copied into a fresh SetClass, and ActiveSet is
             // pointed back at it. RestoreAyanamsa runs last to undo SwitchToPrintingAyanamsa.
             DallaRa.GlobalFunction.ActiveSet = null;
-            WorkingSet = null;
-            WorkingSet = new DallaRa.SetClass();
-            WorkingSet.CopyInputVars(ref savedSet);
-            WorkingSet.CopyCalculations(ref savedSet);
-            WorkingSet.CopyAstroOptions(ref savedSet);
-            DallaRa.GlobalFunction.ActiveSet = WorkingSet;
+            akus = null;
+            akus = new DallaRa.SetClass();
+            akus.CopyInputVars(ref savedSet);
+            akus.CopyCalculations(ref savedSet);
+            akus.CopyAstroOptions(ref savedSet);
+            DallaRa.GlobalFunction.ActiveSet = akus;
             RestoreAyanamsa();
         }
 
@@ -173,13 +173,13 @@ namespace Horoscope
             double rightPos = right;
             double bottomPos = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(leftPos);
-            double marginTop = ScaleVertical(top);
-            double scale = PaddingUnit;
-            if (MarginUnit > PaddingUnit)
+            amrt(width, height);
+            double marginLeft = amrx(leftPos);
+            double marginTop = amry(top);
+            double scale = alck;
+            if (alcl > alck)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
 
             // The scale ladder snaps values into bands. Below 0.5 becomes 0.8. Between 0.5 and 1.3
@@ -217,7 +217,7 @@ namespace Horoscope
             frame.RowDefinitions.Add(new RowDefinition());
             frame.ColumnDefinitions.Add(new ColumnDefinition());
             frame.Margin = new Thickness(marginLeft, marginTop, rightPos, bottomPos);
-            frame.Width = width * WidthScale;
+            frame.Width = width * alci;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(cellGrid, 0);
@@ -227,8 +227,8 @@ namespace Horoscope
             titleText = new TextBlock();
             titleText.FontSize = SmallFontSize2;
             titleText.FontFamily = Fonts.TextFamily13;
-            titleText.FontWeight = GetFontWeight(Fonts.TextStyle13);
-            titleText.FontStyle = GetFontStyle(Fonts.TextStyle13);
+            titleText.FontWeight = amsk(Fonts.TextStyle13);
+            titleText.FontStyle = amsj(Fonts.TextStyle13);
             titleText.HorizontalAlignment = HorizontalAlignment.Center;
             titleText.VerticalAlignment = VerticalAlignment.Center;
             titleText.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -246,7 +246,7 @@ namespace Horoscope
             Grid.SetColumn(box, 0);
             box.Stretch = Stretch.Fill;
             LeoChart chart = new LeoChart();
-            chart.SetDesignWidth(width * WidthScale);
+            chart.SetDesignWidth(width * alci);
             // The chart's design height leaves out the title row, so the chart and title together
             // fit height times HeightScale.
             chart.SetDesignHeight((height - (SmallFontSize2 + 5)) * HeightScale);
@@ -285,13 +285,13 @@ namespace Horoscope
             double rightPos = right;
             double bottomPos = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(leftPos);
-            double marginTop = ScaleVertical(top);
-            double scale = PaddingUnit;
-            if (MarginUnit > PaddingUnit)
+            amrt(width, height);
+            double marginLeft = amrx(leftPos);
+            double marginTop = amry(top);
+            double scale = alck;
+            if (alcl > alck)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
 
             // This ladder differs from RenderSignCell's at the low end: below 0.8 becomes 0.8.
@@ -327,7 +327,7 @@ namespace Horoscope
             frame.RowDefinitions.Add(new RowDefinition());
             frame.ColumnDefinitions.Add(new ColumnDefinition());
             frame.Margin = new Thickness(marginLeft, marginTop, rightPos, bottomPos);
-            frame.Width = width * WidthScale;
+            frame.Width = width * alci;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(cellGrid, 0);
@@ -337,8 +337,8 @@ namespace Horoscope
             titleText = new TextBlock();
             titleText.FontSize = SmallFontSize2;
             titleText.FontFamily = Fonts.TextFamily13;
-            titleText.FontWeight = GetFontWeight(Fonts.TextStyle13);
-            titleText.FontStyle = GetFontStyle(Fonts.TextStyle13);
+            titleText.FontWeight = amsk(Fonts.TextStyle13);
+            titleText.FontStyle = amsj(Fonts.TextStyle13);
             titleText.HorizontalAlignment = HorizontalAlignment.Center;
             titleText.VerticalAlignment = VerticalAlignment.Center;
             titleText.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -356,7 +356,7 @@ namespace Horoscope
             Grid.SetColumn(box, 0);
             box.Stretch = Stretch.Fill;
             LeoChart chart = new LeoChart();
-            chart.SetDesignWidth(width * WidthScale);
+            chart.SetDesignWidth(width * alci);
             chart.SetDesignHeight((height - (SmallFontSize2 + 5)) * HeightScale);
             chart.SetLayoutHeight(height * HeightScale);
             chart.SetOriginX(0d);
@@ -384,8 +384,8 @@ namespace Horoscope
 
         private void RenderKpHeader(double left, double right, double top, double bottom, double width, double height)
         {
-            string header = LanguageResources.GetString("PrnKPHeader");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(header, ref LanguageResources)[0], left, right, top, bottom, width, height);
+            string header = akum.GetString("PrnKPHeader");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(header, ref akum)[0], left, right, top, bottom, width, height);
         }
 
         /// <summary>
@@ -400,15 +400,15 @@ namespace Horoscope
             double rightPos = right;
             double bottomPos = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(leftPos);
-            double marginTop = ScaleVertical(top);
+            amrt(width, height);
+            double marginLeft = amrx(leftPos);
+            double marginTop = amry(top);
             // Unlike the chart cells, the table uses the smaller axis factor, so text is never
             // scaled past the tighter dimension.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
 
             // Each font size is (base + Padding) times scale, truncated to an int. For example,
@@ -420,35 +420,35 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             CalculationHelpers formatter = new CalculationHelpers();
             Grid table = new Grid();
-            string text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetDegree"), ref LanguageResources))[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSub"), ref LanguageResources);
-            table.Width = width * WidthScale;
+            string text = (GlobalState.ExpandTemplateSegments(akum.GetString("tLKPlanetDegree"), ref akum))[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSub"), ref akum);
+            table.Width = width * alci;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // Column widths scale only with alck. The degree column is twice as wide as the others
             // because it holds the formatted degree string.
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(20d * PaddingUnit);
+            column.Width = new GridLength(20d * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * PaddingUnit);
+            column.Width = new GridLength(60d * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * alck);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             int row = -1;
@@ -459,7 +459,7 @@ namespace Horoscope
             frame.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox box = new Viewbox();
             frame.Margin = new Thickness(marginLeft, marginTop, rightPos, bottomPos);
-            frame.Width = width * WidthScale;
+            frame.Width = width * alci;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(box, 0);
@@ -476,8 +476,8 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = TitleFontSize2;
             cell.FontFamily = Fonts.TextFamily06;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            cell.FontWeight = amsk(Fonts.TextStyle06);
+            cell.FontStyle = amsj(Fonts.TextStyle06);
             Grid.SetRow(cell, 0);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 8);
@@ -493,12 +493,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
                 cell.FontFamily = Fonts.TextFamily08;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                cell.FontWeight = amsk(Fonts.TextStyle08);
+                cell.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, col);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 cell.Text = HeaderTexts[col];
@@ -512,12 +512,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                cell.FontWeight = amsk(Fonts.TextStyle03);
+                cell.FontStyle = amsj(Fonts.TextStyle03);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 cell.Text = PlanetNames2[planet];
@@ -525,12 +525,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = akps[DallaRa.GlobalFunction.ActiveSet.Retro[planet]];
@@ -538,12 +538,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = SignNames[signs[planet]];
@@ -554,12 +554,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = text;
@@ -567,12 +567,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = PlanetNames2[signLords[planet]];
@@ -580,12 +580,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = PlanetNames2[DallaRa.GlobalFunction.ActiveSet.NakshatraLord[planet]];
@@ -593,12 +593,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 6);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = PlanetNames2[DallaRa.GlobalFunction.ActiveSet.SubLord[planet]];
@@ -606,12 +606,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 7);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = PlanetNames2[DallaRa.GlobalFunction.ActiveSet.SubSubLord[planet]];
@@ -621,12 +621,12 @@ namespace Horoscope
             // With albc set, the table is wrapped in a rounded border, and vertical and horizontal
             // rule lines are added over the header and planet rows. Without it, the plain table
             // goes into the viewbox.
-            if (BordersEnabled)
+            if (albc)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
                 int lastColumn = 7;
                 AddVerticalRules(ref table, 1, row + 1, lastColumn);
                 int[] ruleRows = new int[2];

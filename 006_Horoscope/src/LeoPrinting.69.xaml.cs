@@ -41,15 +41,15 @@ namespace Horoscope
             double block_tb_margin_Y = paddingButtom;
 
             BaseOffset = 0;
-            ComputeScale(justifiedx, justifiedy);
-            PFontTextPositionX = ScaleHorizontal(block_tb_X);
-            PFontTextPositionY = ScaleVertical(paddingTop);
+            amrt(justifiedx, justifiedy);
+            PFontTextPositionX = amrx(block_tb_X);
+            PFontTextPositionY = amry(paddingTop);
             //minimum font size
-            double Transform_Monitor = PaddingUnit;
+            double Transform_Monitor = alck;
             // Uses the smaller of alck and alcl so one factor scales every font. For example,
             // BaseSize + Padding = 10 with a factor of 0.85 gives 8.5, which the int cast
             // truncates to 8.
-            if (PaddingUnit > MarginUnit) Transform_Monitor = MarginUnit;
+            if (alck > alcl) Transform_Monitor = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * Transform_Monitor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * Transform_Monitor);
             LabelFontSize = (int)((akub + Padding) * Transform_Monitor);
@@ -58,29 +58,29 @@ namespace Horoscope
 
             CalculationHelpers formatter = new CalculationHelpers();
             Grid newgrid = new Grid();
-            Prnasp_Header = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetCusp&Sub"), ref LanguageResources);
-            newgrid.Width = justifiedx * WidthScale;
+            Prnasp_Header = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetCusp&Sub"), ref akum);
+            newgrid.Width = justifiedx * alci;
             newgrid.Height = justifiedy * HeightScale;
             // Six columns with base widths 30, 40, 60, 40, 40 and 40, all scaled by alck. The
             // header loop and the cell code address columns 0 to 5, so the count must stay six.
             ColumnDefinition Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((30d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((30d) * alck);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * alck);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((60d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((60d) * alck);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * alck);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * alck);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * alck);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
 
             TextBlock tbTemp;
@@ -96,7 +96,7 @@ namespace Horoscope
             BackgraundTableGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox Backgraund = new Viewbox();
             BackgraundTableGrid.Margin = new Thickness(PFontTextPositionX, PFontTextPositionY, block_tb_Z, block_tb_margin_Y);
-            BackgraundTableGrid.Width = justifiedx * WidthScale;
+            BackgraundTableGrid.Width = justifiedx * alci;
             BackgraundTableGrid.Height = justifiedy * HeightScale;
             BackgraundTableGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -116,8 +116,8 @@ namespace Horoscope
             tbTemp = new TextBlock();
             tbTemp.FontSize = TitleFontSize2;
             tbTemp.FontFamily = Fonts.TextFamily06;
-            tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            tbTemp.FontWeight = amsk(Fonts.TextStyle06);
+            tbTemp.FontStyle = amsj(Fonts.TextStyle06);
             Grid.SetRow(tbTemp, 0);
             Grid.SetColumn(tbTemp, 0);
             Grid.SetColumnSpan(tbTemp, 6);
@@ -137,12 +137,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = HeaderFontSize;
                 tbTemp.FontFamily = Fonts.TextFamily08;
-                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                tbTemp.FontWeight = amsk(Fonts.TextStyle08);
+                tbTemp.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, s);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tbTemp.Text = HeaderTexts[s];
@@ -157,8 +157,8 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = CellFontSize;
                 tbTemp.FontFamily = Fonts.TextFamily25;
-                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tbTemp.FontWeight = amsk(Fonts.TextStyle03);
+                tbTemp.FontStyle = amsj(Fonts.TextStyle03);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 0);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Center;
@@ -170,12 +170,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = SmallFontSize2;
                 tbTemp.FontFamily = Fonts.TextFamily05;
-                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
+                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 1);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // cuspSigns values are used directly as indices into SignNames, and the lord
@@ -189,12 +189,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = CellFontSize;
                 tbTemp.FontFamily = Fonts.TextFamily25;
-                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
+                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 2);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tbTemp.Text = Prnasp_Header;
@@ -203,12 +203,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = SmallFontSize2;
                 tbTemp.FontFamily = Fonts.TextFamily05;
-                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
+                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 3);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tbTemp.Text = PlanetNames2[signLords[q]];
@@ -217,12 +217,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = SmallFontSize2;
                 tbTemp.FontFamily = Fonts.TextFamily05;
-                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
+                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 4);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tbTemp.Text = PlanetNames2[starLords[q]];
@@ -231,23 +231,23 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = SmallFontSize2;
                 tbTemp.FontFamily = Fonts.TextFamily05;
-                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
+                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 5);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tbTemp.Text = PlanetNames2[subLords[q]];
                 newgrid.Children.Add(tbTemp);
             }
-            if (BordersEnabled)
+            if (albc)
             {
                 var newgrida = new Border();
                 newgrida.BorderThickness = new Thickness(1, 1, 1, 1);
                 newgrida.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                newgrida.CornerRadius = new CornerRadius(BorderRadius);
+                newgrida.CornerRadius = new CornerRadius(albg);
                 int iNTE = 5;
                 // The vertical rules start at row 2 and cover invertedColor + 1 = 15 rows. They
                 // are drawn only in framed mode.
@@ -282,7 +282,7 @@ namespace Horoscope
         {
             SetKpNo(albn);
             SwitchToPrintingAyanamsa();
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources)[4], paddingLeft, paddingRight, paddingTop, paddingButtom, justifiedx, justifiedy);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum)[4], paddingLeft, paddingRight, paddingTop, paddingButtom, justifiedx, justifiedy);
             RestoreAyanamsa();
         }
 
@@ -302,16 +302,16 @@ namespace Horoscope
             double block_tb_delsat_Y = paddingButtom;
 
             BaseOffset = 0;
-            ComputeScale(justifiedx, justifiedy);
-            Pbase_PFontTextPositionX = ScaleHorizontal(block_tb_X);
-            Pbase_PFontTextPositionY = ScaleVertical(paddingTop);
+            amrt(justifiedx, justifiedy);
+            Pbase_PFontTextPositionX = amrx(block_tb_X);
+            Pbase_PFontTextPositionY = amry(paddingTop);
 
             //minimum font size
             double left;
             // Takes the smaller scale factor, as in the cusp table, so all font sizes shrink
             // together.
-            left = PaddingUnit;
-            if (PaddingUnit > MarginUnit) left = MarginUnit;
+            left = alck;
+            if (alck > alcl) left = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * left);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * left);
             LabelFontSize = (int)((akub + Padding) * left);
@@ -320,17 +320,17 @@ namespace Horoscope
 
             Grid Headergrid = new Grid();
             // Segment 1 of the same PrnKPHeader template that supplies the title page's segment 4.
-            string Prnkp_Header = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources)[1];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources);
-            Headergrid.Width = justifiedx * WidthScale;
+            string Prnkp_Header = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum)[1];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum);
+            Headergrid.Width = justifiedx * alci;
             Headergrid.Height = justifiedy * HeightScale;
             // Two columns with base widths 30 and 220 scaled by alck: house number, then the
             // significator list.
             ColumnDefinition Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((30d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((30d) * alck);
             Headergrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((220d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((220d) * alck);
             Headergrid.ColumnDefinitions.Add(Shirt_1811);
 
             TextBlock tbTemp;
@@ -345,7 +345,7 @@ namespace Horoscope
             Table_3_Figures.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox Backgraund = new Viewbox();
             Table_3_Figures.Margin = new Thickness(Pbase_PFontTextPositionX, Pbase_PFontTextPositionY, block_tb_Z, block_tb_delsat_Y);
-            Table_3_Figures.Width = justifiedx * WidthScale;
+            Table_3_Figures.Width = justifiedx * alci;
             Table_3_Figures.Height = justifiedy * HeightScale;
             Table_3_Figures.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -366,8 +366,8 @@ namespace Horoscope
             tbTemp = new TextBlock();
             tbTemp.FontSize = TitleFontSize2;
             tbTemp.FontFamily = Fonts.TextFamily06;
-            tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            tbTemp.FontWeight = amsk(Fonts.TextStyle06);
+            tbTemp.FontStyle = amsj(Fonts.TextStyle06);
             Grid.SetRow(tbTemp, 0);
             Grid.SetColumn(tbTemp, 0);
             Grid.SetColumnSpan(tbTemp, 2);
@@ -385,13 +385,13 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = HeaderFontSize;
                 tbTemp.FontFamily = Fonts.TextFamily08;
-                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                tbTemp.FontWeight = amsk(Fonts.TextStyle08);
+                tbTemp.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, iINR);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Text = HeaderTexts[iINR];
                 Headergrid.Children.Add(tbTemp);
@@ -406,13 +406,13 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = CellFontSize;
                 tbTemp.FontFamily = Fonts.TextFamily25;
-                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tbTemp.FontWeight = amsk(Fonts.TextStyle03);
+                tbTemp.FontStyle = amsj(Fonts.TextStyle03);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 0);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
-                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Text = Convert.ToString((q + 1));
                 Headergrid.Children.Add(tbTemp);
@@ -448,12 +448,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = SmallFontSize2;
                 tbTemp.FontFamily = Fonts.TextFamily05;
-                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
+                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 1);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tbTemp.Text = Prnkp_Header;
@@ -467,7 +467,7 @@ namespace Horoscope
             bor.HorizontalAlignment = HorizontalAlignment.Right;
             bor.VerticalAlignment = VerticalAlignment.Stretch;
             // The right margin albf moves the divider inward from the column edge.
-            bor.Margin = new Thickness(0, 0, CellGap, 0);
+            bor.Margin = new Thickness(0, 0, albf, 0);
             Grid.SetRow(bor, 1);
             Grid.SetColumn(bor, 0);
             Grid.SetRowSpan(bor, invertedColor + 1);
@@ -484,12 +484,12 @@ namespace Horoscope
             Grid.SetColumn(bor, 0);
             Grid.SetColumnSpan(bor, 2);
             Headergrid.Children.Add(bor);
-            if (BordersEnabled)
+            if (albc)
             {
                 var bor2 = new Border();
                 bor2.BorderThickness = new Thickness(1, 1, 1, 1);
                 bor2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bor2.CornerRadius = new CornerRadius(BorderRadius);
+                bor2.CornerRadius = new CornerRadius(albg);
                 int inte = 1;
                 // The array's single element is 0, so AddRowRules receives row 0, the title row.
                 int[] or = new int[1];

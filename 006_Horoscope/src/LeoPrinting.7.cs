@@ -26,7 +26,7 @@ namespace Horoscope
             // Reset before the page scale and the offsets below are computed.
             BaseOffset = 0;  
                   
-            ComputeScale(pageWidth, pageHeight);  
+            SetPageScale(pageWidth, pageHeight);  
 
             double marginLeft = GetLeftOffset(leftEdge); 
             double marginTop = GetTopOffset(top); 
@@ -34,9 +34,9 @@ namespace Horoscope
             // Only the font sizes use the capped scale. Column widths and rule widths use
             // ColumnScale uncapped. With ColumnScale 1.5 and ScaleLimit 1.2, fonts scale by 1.2
             // but column 0 is 145 * 1.5 = 217.5 wide.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = ColumnScale;
+            if (ColumnScale > ScaleLimit)
+                scale = ScaleLimit;
 
             // The int cast truncates toward zero. (10 + 2) * 1.3 = 15.6 gives a font size of 15.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -50,15 +50,15 @@ namespace Horoscope
             // fewer than five segments, the indexing throws before any layout is built. labels[0]
             // to labels[4] are read below, one per row.
             var labels = GlobalState.ExpandTemplateSegments(string.Concat(new string[] { 
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[0],
+                GlobalState.ExpandTemplateSegments(Strings.GetString("PrnBirthDetailStr"), ref Strings)[0],
                 GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[1],
+                GlobalState.ExpandTemplateSegments(Strings.GetString("PrnBirthDetailStr"), ref Strings)[1],
                 GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[2],
+                GlobalState.ExpandTemplateSegments(Strings.GetString("PrnBirthDetailStr"), ref Strings)[2],
                 GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[3],
+                GlobalState.ExpandTemplateSegments(Strings.GetString("PrnBirthDetailStr"), ref Strings)[3],
                 GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[4] }), ref LanguageResources);
+                GlobalState.ExpandTemplateSegments(Strings.GetString("PrnBirthDetailStr"), ref Strings)[4] }), ref Strings);
 
             Grid table = new Grid();
             ColumnDefinition column;
@@ -71,11 +71,11 @@ namespace Horoscope
             column = new ColumnDefinition();
             // The 145 and 125 base widths are scaled by the uncapped ColumnScale. The separator
             // rules below reuse 145 so that they match this column.
-            column.Width = new GridLength(145 * PaddingUnit);
+            column.Width = new GridLength(145 * ColumnScale);
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(125 * PaddingUnit);
+            column.Width = new GridLength(125 * ColumnScale);
             table.ColumnDefinitions.Add(column);
 
             // Starts at -1 because it is incremented right after each RowDefinition is added. It
@@ -130,12 +130,12 @@ namespace Horoscope
             Border rule;
             // Without a frame, each label is followed by a thin ruled line. With a frame, the
             // rules come from AddVerticalRules and AddRangeRowRules instead.
-            if (!BordersEnabled)
+            if (!ShowFrame)
             {
                 rule = new Border();
                 // Adding a UIElement to Inlines wraps it in an InlineUIContainer, so the Border
                 // flows after the label text on the same line.
-                rule.Width = 145 * PaddingUnit;
+                rule.Width = 145 * ColumnScale;
                 rule.Height = 1;
                 rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -201,10 +201,10 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFamily03;
             text.Inlines.Add(run);
 
-            if (!BordersEnabled)
+            if (!ShowFrame)
             {
                 rule = new Border();
-                rule.Width = 145 * PaddingUnit;
+                rule.Width = 145 * ColumnScale;
                 rule.Height = 1;
                 rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -263,10 +263,10 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFamily03;
             text.Inlines.Add(run);
 
-            if (!BordersEnabled)
+            if (!ShowFrame)
             {
                 rule = new Border();
-                rule.Width = 145 * PaddingUnit;
+                rule.Width = 145 * ColumnScale;
                 rule.Height = 1;
                 rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -325,10 +325,10 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFamily03;
             text.Inlines.Add(run);
 
-            if (!BordersEnabled)
+            if (!ShowFrame)
             {
                 rule = new Border();
-                rule.Width = 145 * PaddingUnit;
+                rule.Width = 145 * ColumnScale;
                 rule.Height = 1;
                 rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -387,10 +387,10 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFamily03;
             text.Inlines.Add(run);
 
-            if (!BordersEnabled)
+            if (!ShowFrame)
             {
                 rule = new Border();
-                rule.Width = 145 * PaddingUnit;
+                rule.Width = 145 * ColumnScale;
                 rule.Height = 1;
                 rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -430,13 +430,13 @@ namespace Horoscope
 
             // Framed mode puts the table inside a rounded Border using ThemeColor31 and
             // CornerSize.
-            if (BordersEnabled)  
+            if (ShowFrame)  
             {
                 
                 Border frame = new Border();
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.CornerRadius = new CornerRadius(CornerSize);
                 // row + 1 is the row count, 5 here. table is passed by ref, so either helper may
                 // replace it. It is handed to the frame only after both calls.
                 AddVerticalRules(ref table, 0, row + 1, 1);

@@ -37,13 +37,13 @@ namespace Horoscope
             // Fonts scale by the smaller of alck and alcl so text fits both ways. For example,
             // alck 1.2 and alcl 0.9 give atq 0.9; a base of 12 then gives 10.8, and the int cast
             // truncates it to 10.
-            double atq = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                atq = MarginUnit;
+            double atq = alck;
+            if (alck > alcl)
+                atq = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * atq);
             CellFontSize = (int)((ValueBaseSize + Padding) * atq);
             SetClass TempSet = new SetClass();
-            TempSet.CopyInputVars(ref WorkingSet);
+            TempSet.CopyInputVars(ref akus);
             DtType TP;
             TmType Ti;
             TP = new DtType();
@@ -84,15 +84,15 @@ namespace Horoscope
             // planet, retrograde, combust, degree, sign, which is why segment 3 of tPlanetDegree
             // is skipped. The leading spaces added to segment 4 are removed again by Trim when the
             // header is drawn.
-            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2] + GlobalState.SegmentSeparator + "  " +
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0], ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2] + GlobalState.SegmentSeparator + "  " +
+                                        GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0], ref akum);
             // Segments 7 and 8 of lRahuKaal label the two closing rows, the Rahu Kaal planet and
             // the Chaughadia. HeaderTexts must therefore end up with at least two entries.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[7] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[8], ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[7] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[8], ref akum);
 
             StackPanel SPgraph = new StackPanel();
             SPgraph.Orientation = Orientation.Vertical;
@@ -101,7 +101,7 @@ namespace Horoscope
             TPgrid.ColumnDefinitions.Add(new ColumnDefinition() { });
             Viewbox vb = new Viewbox();
             TPgrid.Margin = new Thickness(LaganPos, TaganPos, RPos, BPos);
-            TPgrid.Width = width * WidthScale;
+            TPgrid.Width = width * alci;
             TPgrid.Height = height * HeightScale;
             TPgrid.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(vb, 0);
@@ -112,25 +112,25 @@ namespace Horoscope
             vb.HorizontalAlignment = HorizontalAlignment.Left;
             vb.VerticalAlignment = VerticalAlignment.Center;
             graphGrid.VerticalAlignment = VerticalAlignment.Top;
-            graphGrid.Width = width * WidthScale;
+            graphGrid.Width = width * alci;
             graphGrid.Height = height * HeightScale;
             degs = "";
             ColumnDefinition CD = new ColumnDefinition();
             // These widths are absolute units, but the Viewbox rescales the whole grid, so they
             // act as proportions: 35:17:18:60:40, totalling 170 × alck.
-            CD.Width = new GridLength(35 * PaddingUnit);
+            CD.Width = new GridLength(35 * alck);
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(17 * PaddingUnit);
+            CD.Width = new GridLength(17 * alck);
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(18 * PaddingUnit);
+            CD.Width = new GridLength(18 * alck);
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(60 * PaddingUnit); 
+            CD.Width = new GridLength(60 * alck); 
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(40 * PaddingUnit);
+            CD.Width = new GridLength(40 * alck);
             graphGrid.ColumnDefinitions.Add(CD);
             graphGrid.RowDefinitions.Add(new RowDefinition() { });
             // row starts at -1 and is incremented right after each RowDefinition is added, so it
@@ -141,12 +141,12 @@ namespace Horoscope
             Grid.SetColumn(txBl, 0);
             Grid.SetColumnSpan(txBl, 5);
             txBl.HorizontalAlignment = HorizontalAlignment.Left;
-            txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            txBl.Margin = new Thickness(albd, 0, 0, 0);
             txBl.VerticalAlignment = VerticalAlignment.Center;
             Run rn = new Run();
             rn.FontSize = SmallFontSize2 - 1;
             rn.FontFamily = Fonts.TextFamily11;
-            rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0];
+            rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0];
             rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             txBl.Inlines.Add(rn);
 
@@ -179,7 +179,7 @@ namespace Horoscope
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, j);
                 txBl.HorizontalAlignment = HorizontalAlignment.Center;
-                txBl.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                txBl.Margin = new Thickness(albd, 0, albe, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txBl.Text = (Latitudes[j]).Trim();
@@ -200,7 +200,7 @@ namespace Horoscope
                 Grid.SetColumn(txBl, 0);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
-                txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txBl.Margin = new Thickness(albd, 0, 0, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Text = PlanetNames2[p];
                 graphGrid.Children.Add(txBl);
@@ -236,7 +236,7 @@ namespace Horoscope
                 Grid.SetColumn(txBl, 4);
                 txBl.HorizontalAlignment = HorizontalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                txBl.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                txBl.Margin = new Thickness(albd, 0, albe, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Text = SignNames[pldeg_Ja[p]];
                 graphGrid.Children.Add(txBl);
@@ -327,11 +327,11 @@ namespace Horoscope
             Border TpBOrder = new Border();
             // With the border on, the grid is wrapped in a rounded Border before it goes into the
             // Viewbox; otherwise the grid is the Viewbox child directly.
-            if (BordersEnabled)
+            if (albc)
             {
                 TpBOrder.BorderThickness = new Thickness(1, 1, 1, 1);
                 TpBOrder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                TpBOrder.CornerRadius = new CornerRadius(BorderRadius);
+                TpBOrder.CornerRadius = new CornerRadius(albg);
                 int RepeatCnt = 11;
                 // By now row is 13: the date row, the header row, ten planet rows and two closing
                 // rows. row + 1 is therefore the row count, 14.
@@ -371,9 +371,9 @@ namespace Horoscope
             double TaganPos = TopCalc(TPos);
             // Fonts scale by the smaller of alck and alcl, as in BuildDegreeTable; the int casts
             // truncate.
-            double atq = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                atq = MarginUnit;
+            double atq = alck;
+            if (alck > alcl)
+                atq = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * atq);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * atq);
             LabelFontSize = (int)((akub + Padding) * atq);
@@ -397,11 +397,11 @@ namespace Horoscope
             string degs;
             // Same segments as in BuildDegreeTable, but the sign text comes before the degree
             // text. This matches this table's columns: sign in column 3, degree in column 4.
-            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
-                                        "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4], ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0] + GlobalState.SegmentSeparator +
+                                        "  " + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4], ref akum);
             StackPanel SPgraph = new StackPanel();
             SPgraph.Orientation = Orientation.Vertical;
             Grid TPgrid = new Grid();
@@ -409,7 +409,7 @@ namespace Horoscope
             TPgrid.ColumnDefinitions.Add(new ColumnDefinition() { });
             Viewbox vb = new Viewbox();
             TPgrid.Margin = new Thickness(LaganPos, TaganPos, RPos, BPos);
-            TPgrid.Width = width * WidthScale;
+            TPgrid.Width = width * alci;
             TPgrid.Height = height * HeightScale;
             TPgrid.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(vb, 0);
@@ -419,24 +419,24 @@ namespace Horoscope
             vb.HorizontalAlignment = HorizontalAlignment.Left;
             vb.VerticalAlignment = VerticalAlignment.Top;
             gridTp0.VerticalAlignment = VerticalAlignment.Top;
-            gridTp0.Width = width * WidthScale;
+            gridTp0.Width = width * alci;
             gridTp0.Height = height * HeightScale;
             degs = "";
             ColumnDefinition CD = new ColumnDefinition();
             // The widths are proportions under the Viewbox: 60:15:20:40:70, totalling 205 × alck.
-            CD.Width = new GridLength(60 * PaddingUnit);
+            CD.Width = new GridLength(60 * alck);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(15 * PaddingUnit);
+            CD.Width = new GridLength(15 * alck);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(20 * PaddingUnit);
+            CD.Width = new GridLength(20 * alck);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(40 * PaddingUnit);
+            CD.Width = new GridLength(40 * alck);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(70 * PaddingUnit);
+            CD.Width = new GridLength(70 * alck);
             gridTp0.ColumnDefinitions.Add(CD);
             Je.CallGrahTaraCalc(out byte[] GrahTara);
             // Only this builder creates the Astronomy instance when it is missing;
@@ -456,8 +456,8 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = HeaderFontSize;
                 txBl.FontFamily = Fonts.TextFamily08;
-                txBl.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                txBl.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                txBl.FontWeight = getFontWeight(Fonts.TextStyle08);
+                txBl.FontStyle = getFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, j);
                 // Column 4 holds the degree values, which are centred, so its header is centred to
@@ -470,7 +470,7 @@ namespace Horoscope
                 else
                 {
                     txBl.HorizontalAlignment = HorizontalAlignment.Left;
-                    txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    txBl.Margin = new Thickness(albd, 0, 0, 0);
                 }
                 
                 txBl.VerticalAlignment = VerticalAlignment.Center;
@@ -489,12 +489,12 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = LabelFontSize;
                 txBl.FontFamily = Fonts.TextFamily03;
-                txBl.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                txBl.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                txBl.FontWeight = getFontWeight(Fonts.TextStyle03);
+                txBl.FontStyle = getFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 0);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
-                txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txBl.Margin = new Thickness(albd, 0, 0, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txBl.Text = PlanetNames2[p];
@@ -503,12 +503,12 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = SmallFontSize2;
                 txBl.FontFamily = Fonts.TextFamily05;
-                txBl.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txBl.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txBl.FontWeight = getFontWeight(Fonts.TextStyle05);
+                txBl.FontStyle = getFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 1);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
-                txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txBl.Margin = new Thickness(albd, 0, 0, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txBl.Text = akps[GlobalFunction.ActiveSet.Retro[p]];
@@ -517,12 +517,12 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = SmallFontSize2;
                 txBl.FontFamily = Fonts.TextFamily05;
-                txBl.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txBl.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txBl.FontWeight = getFontWeight(Fonts.TextStyle05);
+                txBl.FontStyle = getFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 2);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
-                txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txBl.Margin = new Thickness(albd, 0, 0, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txBl.Text = akpt[(int)GlobalFunction.ActiveSet.Combust[p]];
@@ -531,12 +531,12 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = SmallFontSize2;
                 txBl.FontFamily = Fonts.TextFamily05;
-                txBl.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txBl.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txBl.FontWeight = getFontWeight(Fonts.TextStyle05);
+                txBl.FontStyle = getFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 3);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
-                txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txBl.Margin = new Thickness(albd, 0, 0, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txBl.Text = SignNames[(int)pldeg_Ja[p]];
@@ -547,8 +547,8 @@ namespace Horoscope
                 txBl = new TextBlock();
                 txBl.FontSize = CellFontSize;
                 txBl.FontFamily = Fonts.TextFamily25;
-                  txBl.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txBl.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                  txBl.FontWeight = getFontWeight(Fonts.TextStyle05);
+                txBl.FontStyle = getFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 4);
                 txBl.HorizontalAlignment = HorizontalAlignment.Center;
@@ -559,11 +559,11 @@ namespace Horoscope
             }
 
             Border TpBOrder = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 TpBOrder.BorderThickness = new Thickness(1, 1, 1, 1);
                 TpBOrder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                TpBOrder.CornerRadius = new CornerRadius(BorderRadius);
+                TpBOrder.CornerRadius = new CornerRadius(albg);
                 int beforeBrdr = 4;
                 // By now row is 13: one header row plus thirteen planet rows, so row + 1 is the
                 // row count, 14.

@@ -91,8 +91,8 @@ namespace Horoscope
 
             Latitudes = new string[]
             {
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0]
+                GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
+                GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0]
             };
 
             int j;
@@ -381,7 +381,7 @@ namespace Horoscope
 
             DallaRa.GlobalFunction.ActiveSet = null;
 
-            PrintButton.Visibility = System.Windows.Visibility.Visible;
+            aldv.Visibility = System.Windows.Visibility.Visible;
         }
 
         private void LayoutTwoColumnPages(double left, double right, double top, double bottom, double width, double height)
@@ -447,8 +447,8 @@ namespace Horoscope
 
             Latitudes = new string[]
             {
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0]
+                GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
+                GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0]
             };
 
             int j;
@@ -563,7 +563,7 @@ namespace Horoscope
 
             DallaRa.GlobalFunction.ActiveSet = null;
 
-            PrintButton.Visibility = System.Windows.Visibility.Visible;
+            aldv.Visibility = System.Windows.Visibility.Visible;
         }
 
         /// <summary>
@@ -575,13 +575,13 @@ namespace Horoscope
         private void ScaleMuhurtaPage(double left, double top, double width, double height, out double left_region, out double top_region)
         {
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
 
-            left_region = ScaleHorizontal(left);
-            top_region = ScaleVertical(top);
+            left_region = amrx(left);
+            top_region = amry(top);
 
-            double MyScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) MyScale = MarginUnit;
+            double MyScale = alck;
+            if (alck > alcl) MyScale = alcl;
 
             SmallFontSize2 = (int)((BaseSize + Padding) * MyScale);
             TitleFontSize2 = (int)((akty + Padding) * MyScale);
@@ -598,7 +598,7 @@ namespace Horoscope
             grid_main = new System.Windows.Controls.Grid();
 
             //give width and height to the main grid
-            grid_main.Width = width * WidthScale;
+            grid_main.Width = width * alci;
             grid_main.Height = height * HeightScale;
 
             System.Windows.Controls.ColumnDefinition column;
@@ -606,7 +606,7 @@ namespace Horoscope
             for (i = 0; i < columnWidths.Length; i++)
             {
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(columnWidths[i] * PaddingUnit);
+                column.Width = new System.Windows.GridLength(columnWidths[i] * alck);
                 grid_main.ColumnDefinitions.Add(column);
             }
 
@@ -632,7 +632,7 @@ namespace Horoscope
             grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 
             grid.Margin = new System.Windows.Thickness(left_region, top_region, right, bottom);
-            grid.Width = width * WidthScale;
+            grid.Width = width * alci;
             grid.Height = height * HeightScale;
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 

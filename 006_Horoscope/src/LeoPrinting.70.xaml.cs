@@ -26,17 +26,17 @@ namespace Horoscope
 
             // amrt must run before amrx and amry, since they use the page size it sets from wmm
             // and hmm.
-            ComputeScale(wmm, hmm);
+            amrt(wmm, hmm);
 
-            double actl = ScaleHorizontal(LeftT);
-            double actTop = ScaleVertical(w);
+            double actl = amrx(LeftT);
+            double actTop = amry(w);
 
 
             // The scale is the smaller of alck and alcl, so fonts do not outgrow the narrower page
             // axis. Each size is truncated to int; for example, a base plus Padding of 11 with sc
             // 0.95 gives 10.
-            double sc = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { sc = MarginUnit;}
+            double sc = alck;
+            if (alck > alcl) { sc = alcl;}
 
             SmallFontSize2 = (int)((BaseSize + Padding) * sc);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sc);
@@ -51,41 +51,41 @@ namespace Horoscope
             Grid mg = new Grid();
             // Element 1 of the expanded header template is the house table title. DrawPlanetChart
             // uses element 2 for its own title.
-            string outval = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"),ref LanguageResources)[1];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"),ref LanguageResources);
-            mg.Width = wmm * WidthScale;
+            string outval = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"),ref akum)[1];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"),ref akum);
+            mg.Width = wmm * alci;
             mg.Height = hmm * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
             // There are ten equal columns: one holds the house number and nine hold up to nine
             // significator entries.
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * alck);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * alck);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * alck);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * alck);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * alck);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * alck);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * alck);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * alck);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * alck);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * alck);
             mg.ColumnDefinitions.Add(cd);
 
             TextBlock txb;
@@ -111,7 +111,7 @@ namespace Horoscope
             Viewbox ImageCrlUser = new Viewbox();
 
             p1.Margin = new Thickness(actl, actTop, TopT, BottomT);
-            p1.Width = wmm * WidthScale;
+            p1.Width = wmm * alci;
             p1.Height = hmm * HeightScale;
             p1.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(ImageCrlUser, 0);
@@ -136,8 +136,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = TitleFontSize2;
             txb.FontFamily = Fonts.TextFamily06;
-            txb.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            txb.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            txb.FontWeight = amsk(Fonts.TextStyle06);
+            txb.FontStyle = amsj(Fonts.TextStyle06);
             Grid.SetRow(txb, 0);
             Grid.SetColumn(txb, 0);
             Grid.SetColumnSpan(txb, 10);
@@ -161,8 +161,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = HeaderFontSize;
                 txb.FontFamily = Fonts.TextFamily08;
-                txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                txb.FontWeight = amsk(Fonts.TextStyle08);
+                txb.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, j);
                 // The second header skips column 1 and spans columns 2..6. The first header stays
@@ -174,7 +174,7 @@ namespace Horoscope
 
                 }
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txb.Margin = new Thickness(albd, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txb.Text = HeaderTexts[j];
@@ -192,12 +192,12 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = CellFontSize;
                 txb.FontFamily = Fonts.TextFamily25;
-                txb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                txb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                txb.FontWeight = amsk(Fonts.TextStyle03);
+                txb.FontStyle = amsj(Fonts.TextStyle03);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 0);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txb.Margin = new Thickness(albd, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txb.Text = Convert.ToString(k + 1);
@@ -233,12 +233,12 @@ namespace Horoscope
                     txb = new TextBlock();
                     txb.FontSize = SmallFontSize2;
                     txb.FontFamily = Fonts.TextFamily05;
-                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    txb.FontWeight = amsk(Fonts.TextStyle05);
+                    txb.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(txb, r);
                     Grid.SetColumn(txb, i + 1);
                     txb.HorizontalAlignment = HorizontalAlignment.Left;
-                    txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    txb.Margin = new Thickness(albd, 0, 0, 0);
                     txb.VerticalAlignment = VerticalAlignment.Center;
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.Text = outval;
@@ -252,7 +252,7 @@ namespace Horoscope
             bb.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bb.HorizontalAlignment = HorizontalAlignment.Right;
             bb.VerticalAlignment = VerticalAlignment.Stretch;
-            bb.Margin = new Thickness(0, 0, CellGap, 0);
+            bb.Margin = new Thickness(0, 0, albf, 0);
 
             Grid.SetRow(bb, 2);
             Grid.SetColumn(bb, 0);
@@ -282,12 +282,12 @@ namespace Horoscope
 
             // The outer frame and the row rules are drawn only when bordered printing is on.
             // Without it, the grid goes into the Viewbox bare.
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 Border bbtbl = new Border();
                 bbtbl.BorderThickness = new Thickness(1, 1, 1, 1);
                 bbtbl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bbtbl.CornerRadius = new CornerRadius(BorderRadius);
+                bbtbl.CornerRadius = new CornerRadius(albg);
 
 
                 int[] fngr = new int[1] { 1 };
@@ -330,14 +330,14 @@ namespace Horoscope
             double BottomT = h;
             BaseOffset = 0;
 
-            ComputeScale(wmm, hmm);
+            amrt(wmm, hmm);
 
-            double actl = ScaleHorizontal(LeftT);
-            double actTop = ScaleVertical(w);
+            double actl = amrx(LeftT);
+            double actTop = amry(w);
 
             // The scale is the smaller of alck and alcl. Each font size is truncated to int.
-            double sc = PaddingUnit;
-            if (PaddingUnit > MarginUnit){ sc = MarginUnit;}
+            double sc = alck;
+            if (alck > alcl){ sc = alcl;}
 
             SmallFontSize2 = (int)((BaseSize + Padding) * sc);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sc);
@@ -346,17 +346,17 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * sc);
             CalculationHelpers cms = new CalculationHelpers();
             Grid mg = new Grid();
-            string outval = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"),ref LanguageResources)[2];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSignificators"),ref LanguageResources);
-            mg.Width = wmm * WidthScale;
+            string outval = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"),ref akum)[2];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSignificators"),ref akum);
+            mg.Width = wmm * alci;
             mg.Height = hmm * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * alck);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
             // The second column is wide because it holds all of a planet's entries joined into one
             // string.
-            cd.Width = new GridLength(170 * PaddingUnit);
+            cd.Width = new GridLength(170 * alck);
             mg.ColumnDefinitions.Add(cd);
 
             TextBlock txb;
@@ -381,7 +381,7 @@ namespace Horoscope
             Viewbox ImageCrlUser = new Viewbox();
 
             p1.Margin = new Thickness(actl, actTop, TopT, BottomT);
-            p1.Width = wmm * WidthScale;
+            p1.Width = wmm * alci;
             p1.Height = hmm * HeightScale;
             p1.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(ImageCrlUser, 0);
@@ -403,8 +403,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = TitleFontSize2;
             txb.FontFamily = Fonts.TextFamily06;
-            txb.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            txb.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            txb.FontWeight = amsk(Fonts.TextStyle06);
+            txb.FontStyle = amsj(Fonts.TextStyle06);
             Grid.SetRow(txb, 0);
             Grid.SetColumn(txb, 0);
             Grid.SetColumnSpan(txb, 2);
@@ -425,13 +425,13 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = HeaderFontSize;
                 txb.FontFamily = Fonts.TextFamily08;
-                txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                txb.FontWeight = amsk(Fonts.TextStyle08);
+                txb.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, j);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txb.Margin = new Thickness(albd, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Text = HeaderTexts[j];
                 mg.Children.Add(txb);
@@ -448,12 +448,12 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = LabelFontSize;
                 txb.FontFamily = Fonts.TextFamily03;
-                txb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                txb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                txb.FontWeight = amsk(Fonts.TextStyle03);
+                txb.FontStyle = amsj(Fonts.TextStyle03);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 0);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txb.Margin = new Thickness(albd, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txb.Text = PlanetNames2[k];
@@ -494,12 +494,12 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = CellFontSize;
                 txb.FontFamily = Fonts.TextFamily25;
-                txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txb.FontWeight = amsk(Fonts.TextStyle05);
+                txb.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 1);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txb.Margin = new Thickness(albd, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txb.Text = outval;
@@ -514,7 +514,7 @@ namespace Horoscope
             bb.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bb.HorizontalAlignment = HorizontalAlignment.Right;
             bb.VerticalAlignment = VerticalAlignment.Stretch;
-            bb.Margin = new Thickness(0, 0, CellGap, 0);
+            bb.Margin = new Thickness(0, 0, albf, 0);
 
             Grid.SetRow(bb, 1);
             Grid.SetColumn(bb, 0);
@@ -538,12 +538,12 @@ namespace Horoscope
             mg.Children.Add(bb);
 
 
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 Border bbtbl = new Border();
                 bbtbl.BorderThickness = new Thickness(1, 1, 1, 1);
                 bbtbl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bbtbl.CornerRadius = new CornerRadius(BorderRadius);
+                bbtbl.CornerRadius = new CornerRadius(albg);
 
 
                 int[] fngr = new int[1];

@@ -39,37 +39,37 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            ComputeScale(widthFactor, heightFactor);
+            amrt(widthFactor, heightFactor);
 
-            double offsetX = ScaleHorizontal(leftMargin);
-            double offsetY = ScaleVertical(top);
+            double offsetX = amrx(leftMargin);
+            double offsetY = amry(top);
 
-            double scale = PaddingUnit;
+            double scale = alck;
             // The fonts use the smaller of the two factors. With a base of 10, padding 2 and scale
             // 0.75, (10 + 2) * 0.75 = 9. The int cast truncates, so 9.9 becomes 9. Column widths
             // still use alck alone.
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            if (alck > alcl)
+                scale = alcl;
 
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             TitleFontSize2 = (int)((akty + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
             Grid table = new Grid();
-            table.Width = widthFactor * WidthScale;
+            table.Width = widthFactor * alci;
             table.Height = heightFactor * HeightScale;
 
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(80 * PaddingUnit);
+            column.Width = new GridLength(80 * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(80 * PaddingUnit);
+            column.Width = new GridLength(80 * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * alck);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40 * PaddingUnit);
+            column.Width = new GridLength(40 * alck);
             table.ColumnDefinitions.Add(column);
 
             // Every table gets exactly this many equal rows. The Viewbox then scales the whole
@@ -94,7 +94,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             pageGrid.Margin = new Thickness(offsetX, offsetY, rightMargin, bottomMargin);
-            pageGrid.Width = widthFactor * WidthScale;
+            pageGrid.Width = widthFactor * alci;
             pageGrid.Height = heightFactor * HeightScale;
             pageGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -142,9 +142,9 @@ namespace Horoscope
             // font, which sets it apart from the text headers.
             Latitudes = new string[3]
             {
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0]
+                GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
+                GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
+                GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0]
             };
 
             byte dateIndex = 0;
@@ -210,7 +210,7 @@ namespace Horoscope
 
                     // In this mode the full page is already added to Page when the limit is hit.
                     // The return then skips the final page add, the clearing of
-                    // GlobalFunction.ActiveSet and the PrintButton visibility change.
+                    // GlobalFunction.ActiveSet and the aldv visibility change.
                     if (alcy == true)
                     {
                         if (MaxPages == PageNumber2)
@@ -239,34 +239,34 @@ namespace Horoscope
 
                     BaseOffset = 0;
 
-                    ComputeScale(widthFactor, heightFactor);
+                    amrt(widthFactor, heightFactor);
 
-                    offsetX = ScaleHorizontal(leftMargin);
-                    offsetY = ScaleVertical(top);
+                    offsetX = amrx(leftMargin);
+                    offsetY = amry(top);
 
-                    scale = PaddingUnit;
-                    if (PaddingUnit > MarginUnit)
-                        scale = MarginUnit;
+                    scale = alck;
+                    if (alck > alcl)
+                        scale = alcl;
 
                     SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                     TitleFontSize2 = (int)((akty + Padding) * scale);
                     CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
                     table = new Grid();
-                    table.Width = widthFactor * WidthScale;
+                    table.Width = widthFactor * alci;
                     table.Height = heightFactor * HeightScale;
 
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(80 * PaddingUnit);
+                    column.Width = new GridLength(80 * alck);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(80 * PaddingUnit);
+                    column.Width = new GridLength(80 * alck);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(100 * PaddingUnit);
+                    column.Width = new GridLength(100 * alck);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(40 * PaddingUnit);
+                    column.Width = new GridLength(40 * alck);
                     table.ColumnDefinitions.Add(column);
 
                     for (i = 0; i < rowsPerPage; i++)
@@ -282,7 +282,7 @@ namespace Horoscope
 
                     viewbox = new Viewbox();
                     pageGrid.Margin = new Thickness(offsetX, offsetY, rightMargin, bottomMargin);
-                    pageGrid.Width = widthFactor * WidthScale;
+                    pageGrid.Width = widthFactor * alci;
                     pageGrid.Height = heightFactor * HeightScale;
                     pageGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
                     Grid.SetRow(viewbox, 0);
@@ -377,34 +377,34 @@ namespace Horoscope
 
                         BaseOffset = 0;
 
-                        ComputeScale(widthFactor, heightFactor);
+                        amrt(widthFactor, heightFactor);
 
-                        offsetX = ScaleHorizontal(leftMargin);
-                        offsetY = ScaleVertical(top);
+                        offsetX = amrx(leftMargin);
+                        offsetY = amry(top);
 
-                        scale = PaddingUnit;
-                        if (PaddingUnit > MarginUnit)
-                            scale = MarginUnit;
+                        scale = alck;
+                        if (alck > alcl)
+                            scale = alcl;
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                         TitleFontSize2 = (int)((akty + Padding) * scale);
                         CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
                         table = new Grid();
-                        table.Width = widthFactor * WidthScale;
+                        table.Width = widthFactor * alci;
                         table.Height = heightFactor * HeightScale;
 
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(80 * PaddingUnit);
+                        column.Width = new GridLength(80 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(80 * PaddingUnit);
+                        column.Width = new GridLength(80 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(100 * PaddingUnit);
+                        column.Width = new GridLength(100 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(40 * PaddingUnit);
+                        column.Width = new GridLength(40 * alck);
                         table.ColumnDefinitions.Add(column);
 
                         for (i = 0; i < rowsPerPage; i++)
@@ -420,7 +420,7 @@ namespace Horoscope
 
                         viewbox = new Viewbox();
                         pageGrid.Margin = new Thickness(offsetX, offsetY, rightMargin, bottomMargin);
-                        pageGrid.Width = widthFactor * WidthScale;
+                        pageGrid.Width = widthFactor * alci;
                         pageGrid.Height = heightFactor * HeightScale;
                         pageGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
                         Grid.SetRow(viewbox, 0);
@@ -479,7 +479,7 @@ namespace Horoscope
                                     cell.FontSize = CellFontSize;
                                     cell.FontFamily = Fonts.TextFamily25;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                        new SolidColorBrush(GlobalState.Palette.yzb);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 0);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -489,7 +489,7 @@ namespace Horoscope
                                     cell.FontSize = SmallFontSize2;
                                     cell.FontFamily = Fonts.TextFamily11;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                        new SolidColorBrush(GlobalState.Palette.yzb);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 1);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -503,7 +503,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                    new SolidColorBrush(GlobalState.Palette.yzb);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 2);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -515,7 +515,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                    new SolidColorBrush(GlobalState.Palette.yzb);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 3);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -553,7 +553,7 @@ namespace Horoscope
                                     cell.FontSize = CellFontSize;
                                     cell.FontFamily = Fonts.TextFamily25;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                        new SolidColorBrush(GlobalState.Palette.yzb);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 0);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -563,7 +563,7 @@ namespace Horoscope
                                     cell.FontSize = SmallFontSize2;
                                     cell.FontFamily = Fonts.TextFamily11;
                                     cell.Foreground =
-                                        new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                        new SolidColorBrush(GlobalState.Palette.yzb);
                                     Grid.SetRow(cell, row);
                                     Grid.SetColumn(cell, 1);
                                     cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -575,7 +575,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                    new SolidColorBrush(GlobalState.Palette.yzb);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 2);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -587,7 +587,7 @@ namespace Horoscope
                                 cell.FontSize = CellFontSize;
                                 cell.FontFamily = Fonts.TextFamily25;
                                 cell.Foreground =
-                                    new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                    new SolidColorBrush(GlobalState.Palette.yzb);
                                 Grid.SetRow(cell, row);
                                 Grid.SetColumn(cell, 3);
                                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -613,7 +613,7 @@ namespace Horoscope
 
             GlobalFunction.ActiveSet = null;
 
-            PrintButton.Visibility = Visibility.Visible;
+            aldv.Visibility = Visibility.Visible;
         }
     }
 }

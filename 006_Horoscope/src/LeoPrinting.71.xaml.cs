@@ -26,15 +26,15 @@ namespace Horoscope
             // BaseOffset is cleared before amrt so the position conversions by amrx and amry start
             // from no offset.
             BaseOffset = 0;
-            ComputeScale(PageW, PageH);
-            double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
-            double kpheaderLeftB = ScaleVertical(Top);
+            amrt(PageW, PageH);
+            double kpheaderLeft = amrx(kpheaderLeftPos);
+            double kpheaderLeftB = amry(Top);
             // Font sizes scale with the smaller of alck and alcl, so text grows no faster than the
             // narrower axis allows; for example alck 1.2 and alcl 0.9 give factor 0.9, and a base
             // of 10 with Padding 2 becomes (int)(12 * 0.9) = 10.
-            double maxsize = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                maxsize = MarginUnit;
+            double maxsize = alck;
+            if (alck > alcl)
+                maxsize = alcl;
             // The cast to int truncates, so sizes only round down.
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * maxsize);
@@ -46,47 +46,47 @@ namespace Horoscope
 
             Grid PrintRetMain = new Grid();
             String[] strbirth;
-            strbirth = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources);
+            strbirth = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum);
             // Segment 2 of the "PrnKPHeader" template is this table's title; the ruling-planets
             // grids use segment 3.
             String strtext = strbirth[2];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSignificators"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSignificators"), ref akum);
 
-            PrintRetMain.Width = PageW * WidthScale;
+            PrintRetMain.Width = PageW * alci;
             PrintRetMain.Height = PageH * HeightScale;
 
             // Ten equal columns: column 0 holds the planet name and columns 1..10 the signs; a
             // planet with more than ten signs would place entries in grid columns beyond the
             // defined ones, which WPF folds into the last column.
             ColumnDefinition listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header
@@ -107,7 +107,7 @@ namespace Horoscope
             Viewbox vbImg = new Viewbox();
 
             PrintRetMainForImag.Margin = new Thickness(kpheaderLeft, kpheaderLeftB, kpheaderRight, kpheaderBottom);
-            PrintRetMainForImag.Width = PageW * WidthScale;
+            PrintRetMainForImag.Width = PageW * alci;
             PrintRetMainForImag.Height = PageH * HeightScale;
             PrintRetMainForImag.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbImg, 0);
@@ -134,8 +134,8 @@ namespace Horoscope
 
             txtServerity.FontSize = TitleFontSize2;
             txtServerity.FontFamily = Fonts.TextFamily06;
-            txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            txtServerity.FontWeight = amsk(Fonts.TextStyle06);
+            txtServerity.FontStyle = amsj(Fonts.TextStyle06);
 
             Grid.SetRow(txtServerity, 0);
             Grid.SetColumn(txtServerity, 0);
@@ -158,8 +158,8 @@ namespace Horoscope
 
                 txtServerity.FontSize = HeaderFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily08;
-                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                txtServerity.FontWeight = amsk(Fonts.TextStyle08);
+                txtServerity.FontStyle = amsj(Fonts.TextStyle08);
 
                 // rowBasic is 2 here, so the two headers share row 2; the second header is moved
                 // to column 2 and spans five columns.
@@ -171,7 +171,7 @@ namespace Horoscope
                     Grid.SetColumnSpan(txtServerity, 5);
                 }
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txtServerity.Text = HeaderTexts[k];
@@ -188,13 +188,13 @@ namespace Horoscope
 
                 txtServerity.FontSize = LabelFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily03;
-                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                txtServerity.FontWeight = amsk(Fonts.TextStyle03);
+                txtServerity.FontStyle = amsj(Fonts.TextStyle03);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 0);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txtServerity.Text = akpo[j];
@@ -222,13 +222,13 @@ namespace Horoscope
 
                     txtServerity.FontSize = CellFontSize;
                     txtServerity.FontFamily = Fonts.TextFamily25;
-                    txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    txtServerity.FontWeight = amsk(Fonts.TextStyle05);
+                    txtServerity.FontStyle = amsj(Fonts.TextStyle05);
 
                     Grid.SetRow(txtServerity, (int)rowBasic);
                     Grid.SetColumn(txtServerity, k + 1);
                     txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                    txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                    txtServerity.Margin = new Thickness(albd, 0, 0, 0);
                     txtServerity.VerticalAlignment = VerticalAlignment.Center;
                     txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txtServerity.Text = strtext;
@@ -244,7 +244,7 @@ namespace Horoscope
             brdmain.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             brdmain.HorizontalAlignment = HorizontalAlignment.Right;
             brdmain.VerticalAlignment = VerticalAlignment.Stretch;
-            brdmain.Margin = new Thickness(0, 0, CellGap, 0);
+            brdmain.Margin = new Thickness(0, 0, albf, 0);
             // The vertical rule starts at row 2, the header row, and its span of rowBasic + 1 runs
             // past the last row, which the Grid clamps.
             Grid.SetRow(brdmain, (int)2);
@@ -269,12 +269,12 @@ namespace Horoscope
             #endregion Border footer rule
 
             // With albc off the table is placed without an outer border or the extra rules.
-            if (BordersEnabled)
+            if (albc)
             {
                 Border brd = new Border();
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.CornerRadius = new CornerRadius(albg);
 
                 // pdfMax + 1 = 13 is passed as the column count to the rule helpers, more than the
                 // ten columns defined here.
@@ -309,12 +309,12 @@ namespace Horoscope
             double kpheaderRight = Right;
             double kpheaderBottom = Bottom;
             BaseOffset = 0;
-            ComputeScale(PageW, PageH);
-            double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
-            double kpheaderLeftB = ScaleVertical(Top);
-            double maxsize = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                maxsize = MarginUnit;
+            amrt(PageW, PageH);
+            double kpheaderLeft = amrx(kpheaderLeftPos);
+            double kpheaderLeftB = amry(Top);
+            double maxsize = alck;
+            if (alck > alcl)
+                maxsize = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * maxsize);
             LabelFontSize = (int)((akub + Padding) * maxsize);
@@ -325,19 +325,19 @@ namespace Horoscope
 
             Grid PrintRetMain = new Grid();
             String[] strbirth;
-            strbirth = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources);
+            strbirth = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum);
             String strtext = strbirth[3];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRulingPlanets"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lRulingPlanets"), ref akum);
 
-            PrintRetMain.Width = PageW * WidthScale;
+            PrintRetMain.Width = PageW * alci;
             PrintRetMain.Height = PageH * HeightScale;
 
             ColumnDefinition listColumn = new ColumnDefinition();
             // Two columns at a 3:1 ratio, label then planet name.
-            listColumn.Width = new GridLength(150 * PaddingUnit);
+            listColumn.Width = new GridLength(150 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(50 * PaddingUnit);
+            listColumn.Width = new GridLength(50 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header
@@ -358,7 +358,7 @@ namespace Horoscope
             Viewbox vbImg = new Viewbox();
 
             PrintRetMainForImag.Margin = new Thickness(kpheaderLeft, kpheaderLeftB, kpheaderRight, kpheaderBottom);
-            PrintRetMainForImag.Width = PageW * WidthScale;
+            PrintRetMainForImag.Width = PageW * alci;
             PrintRetMainForImag.Height = PageH * HeightScale;
             PrintRetMainForImag.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbImg, 0);
@@ -383,8 +383,8 @@ namespace Horoscope
 
             txtServerity.FontSize = TitleFontSize2;
             txtServerity.FontFamily = Fonts.TextFamily06;
-            txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            txtServerity.FontWeight = amsk(Fonts.TextStyle06);
+            txtServerity.FontStyle = amsj(Fonts.TextStyle06);
 
             Grid.SetRow(txtServerity, 0);
             Grid.SetColumn(txtServerity, 0);
@@ -408,13 +408,13 @@ namespace Horoscope
 
                 txtServerity.FontSize = LabelFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily03;
-                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                txtServerity.FontWeight = amsk(Fonts.TextStyle03);
+                txtServerity.FontStyle = amsj(Fonts.TextStyle03);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 0);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txtServerity.Text = HeaderTexts[j];
@@ -424,13 +424,13 @@ namespace Horoscope
 
                 txtServerity.FontSize = SmallFontSize2;
                 txtServerity.FontFamily = Fonts.TextFamily05;
-                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtServerity.FontWeight = amsk(Fonts.TextStyle05);
+                txtServerity.FontStyle = amsj(Fonts.TextStyle05);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 1);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtServerity.Text = PlanetNames[KPLevelsSignLordForCalc[j]];
@@ -439,12 +439,12 @@ namespace Horoscope
 
             }
 
-            if (BordersEnabled)
+            if (albc)
             {
                 Border brd = new Border();
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.CornerRadius = new CornerRadius(albg);
 
                 int pdfMax = 1;
 
@@ -481,12 +481,12 @@ namespace Horoscope
             double kpheaderRight = Right;
             double kpheaderBottom = Bottom;
             BaseOffset = 0;
-            ComputeScale(PageW, PageH);
-            double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
-            double kpheaderLeftB = ScaleVertical(Top);
-            double maxsize = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                maxsize = MarginUnit;
+            amrt(PageW, PageH);
+            double kpheaderLeft = amrx(kpheaderLeftPos);
+            double kpheaderLeftB = amry(Top);
+            double maxsize = alck;
+            if (alck > alcl)
+                maxsize = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
             LabelFontSize = (int)((akub + Padding) * maxsize);
             TitleFontSize2 = (int)((akty + Padding) * maxsize);
@@ -496,18 +496,18 @@ namespace Horoscope
 
             Grid PrintRetMain = new Grid();
             String[] strbirth;
-            strbirth = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources);
+            strbirth = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum);
             String strtext = strbirth[3];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRulingPlanets"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lRulingPlanets"), ref akum);
 
-            PrintRetMain.Width = PageW * WidthScale;
+            PrintRetMain.Width = PageW * alci;
             PrintRetMain.Height = PageH * HeightScale;
 
             ColumnDefinition listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(150 * PaddingUnit);
+            listColumn.Width = new GridLength(150 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(50 * PaddingUnit);
+            listColumn.Width = new GridLength(50 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header
@@ -528,7 +528,7 @@ namespace Horoscope
             Viewbox vbImg = new Viewbox();
 
             PrintRetMainForImag.Margin = new Thickness(kpheaderLeft, kpheaderLeftB, kpheaderRight, kpheaderBottom);
-            PrintRetMainForImag.Width = PageW * WidthScale;
+            PrintRetMainForImag.Width = PageW * alci;
             PrintRetMainForImag.Height = PageH * HeightScale;
             PrintRetMainForImag.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbImg, 0);
@@ -549,8 +549,8 @@ namespace Horoscope
 
             txtServerity.FontSize = TitleFontSize2;
             txtServerity.FontFamily = Fonts.TextFamily06;
-            txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            txtServerity.FontWeight = amsk(Fonts.TextStyle06);
+            txtServerity.FontStyle = amsj(Fonts.TextStyle06);
 
             // No row span here and no second header row is added, so planet rows begin at row 1
             // directly under the title.
@@ -574,14 +574,14 @@ namespace Horoscope
 
                 txtServerity.FontSize = LabelFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily03;
-                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                txtServerity.FontWeight = amsk(Fonts.TextStyle03);
+                txtServerity.FontStyle = amsj(Fonts.TextStyle03);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 0);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
-                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txtServerity.Text = HeaderTexts[j];
                 PrintRetMain.Children.Add(txtServerity);
@@ -590,14 +590,14 @@ namespace Horoscope
 
                 txtServerity.FontSize = SmallFontSize2;
                 txtServerity.FontFamily = Fonts.TextFamily05;
-                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                txtServerity.FontWeight = amsk(Fonts.TextStyle05);
+                txtServerity.FontStyle = amsj(Fonts.TextStyle05);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 1);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
-                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtServerity.Text = PlanetNames[KPLevelsSignLordForCalc[j]];
                 PrintRetMain.Children.Add(txtServerity);
@@ -607,11 +607,11 @@ namespace Horoscope
             // In this layout the border is always created and the rules always drawn; albc only
             // decides whether the border has a visible outline and rounded corners.
             Border brd = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.CornerRadius = new CornerRadius(albg);
             }
             int pdfMax = 1;
 

@@ -40,7 +40,7 @@ namespace Horoscope
             Grid grid = new Grid();
             // The inner grid has the same size as its container grd, and the Uniform viewbox
             // scales it to fit.
-            grid.Width = pWidth * PaddingUnit;
+            grid.Width = pWidth * scale;
             grid.Height = pHeight * HeightScale;
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(60 * fg) });
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(290 * fg) });
@@ -62,7 +62,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             grd.Margin = new Thickness(wm, sm, wid, htp);
-            grd.Width = pWidth * PaddingUnit;
+            grd.Width = pWidth * scale;
             grd.Height = pHeight * HeightScale;
             grd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -100,9 +100,9 @@ namespace Horoscope
             grid.RowDefinitions.Add(new RowDefinition());
             crowcv++;
             string[] tit1 = new string[3];
-            tit1[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7];
-            tit1[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[0];
-            tit1[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[1];
+            tit1[0] = GlobalState.ExpandTemplateSegments(resources.GetString("TevaCommonStr"), ref resources)[7];
+            tit1[1] = GlobalState.ExpandTemplateSegments(resources.GetString("AstroSexNm"), ref resources)[0];
+            tit1[2] = GlobalState.ExpandTemplateSegments(resources.GetString("AstroSexNm"), ref resources)[1];
             Latitudes = tit1;
             for (byte te = 0; te < Latitudes.Length; te++)
             {

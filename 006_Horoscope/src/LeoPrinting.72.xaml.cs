@@ -31,19 +31,19 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
 
-            ComputeScale( pageWidth, pageHeight );
+            amrt( pageWidth, pageHeight );
 
-            double scaledLeft = ScaleHorizontal( marginLeft );
-            double scaledTop = ScaleVertical( top );
+            double scaledLeft = amrx( marginLeft );
+            double scaledTop = amry( top );
 
                 // The smaller of alck and alcl scales every font, so text fits the tighter of the
                 // two factors. For example, with (BaseSize + Padding) = 10 and a scale of 0.85,
                 // the font size is (int)8.5 = 8. The cast truncates the fraction rather than
                 // rounding it.
-                double scale = PaddingUnit;
-                if ( PaddingUnit > MarginUnit )
+                double scale = alck;
+                if ( alck > alcl )
                 {
-                    scale = MarginUnit;
+                    scale = alcl;
                 }
                 SmallFontSize2 = (int)( ( BaseSize + Padding ) * scale );
                 HeaderFontSize = (int)( ( HeaderFontBase + Padding ) * scale );
@@ -54,36 +54,36 @@ namespace Horoscope
 	    CalculationHelpers helpers = new CalculationHelpers();
 
 	    Grid grid = new Grid();
-            grid.Width = pageWidth * WidthScale;
+            grid.Width = pageWidth * alci;
             grid.Height = pageHeight * HeightScale;
 
             // Only the second segment of the expanded template is used as the title, so the
             // "PrnKPHead" string must expand to at least two segments.
-            string context = GlobalState.ExpandTemplateSegments( LanguageResources.GetString( "PrnKPHead" ), ref LanguageResources )[1];
+            string context = GlobalState.ExpandTemplateSegments( akum.GetString( "PrnKPHead" ), ref akum )[1];
             // Each header goes into column i, one per segment. The grid has five columns, which
             // matches the five cells in each planet row.
-            Latitudes = GlobalState.ExpandTemplateSegments( LanguageResources.GetString( "PrnKPStarLordStr" ), ref LanguageResources );
+            Latitudes = GlobalState.ExpandTemplateSegments( akum.GetString( "PrnKPStarLordStr" ), ref akum );
 
             ColumnDefinition column=new ColumnDefinition();
             // The column widths 48, 80, 80, 114 and 88 are multiplied by alck. The fourth column
             // is the widest because it holds the occupant names.
-            column.Width=new GridLength(48*PaddingUnit);
+            column.Width=new GridLength(48*alck);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(80*PaddingUnit);
+            column.Width=new GridLength(80*alck);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(80*PaddingUnit);
+            column.Width=new GridLength(80*alck);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(114*PaddingUnit);
+            column.Width=new GridLength(114*alck);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(88*PaddingUnit);
+            column.Width=new GridLength(88*alck);
             grid.ColumnDefinitions.Add( column );
 
             TextBlock textBlock;
@@ -108,7 +108,7 @@ namespace Horoscope
             // while right and bottom are used as given.
             gridX.Margin = new Thickness( scaledLeft, scaledTop , marginRight, marginBottom );
 
-            gridX.Width = pageWidth * WidthScale;
+            gridX.Width = pageWidth * alci;
             gridX.Height = pageHeight * HeightScale;
 
             gridX.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -138,8 +138,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily06;
-            textBlock.FontWeight = GetFontWeight( Fonts.TextStyle06 );
-            textBlock.FontStyle = GetFontStyle( Fonts.TextStyle06 );
+            textBlock.FontWeight = amsk( Fonts.TextStyle06 );
+            textBlock.FontStyle = amsj( Fonts.TextStyle06 );
             Grid.SetRow(textBlock, 0 );
             Grid.SetColumn(textBlock, 0 );
             Grid.SetColumnSpan(textBlock, 5 );
@@ -163,8 +163,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor03 );
                 textBlock.FontSize = HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle08 );
-                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle08 );
+                textBlock.FontWeight = amsk( Fonts.TextStyle08 );
+                textBlock.FontStyle = amsj( Fonts.TextStyle08 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, i);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -185,8 +185,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor05 );
                 textBlock.FontSize = LabelFontSize;
                 textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle03 );
-                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle03 );
+                textBlock.FontWeight = amsk( Fonts.TextStyle03 );
+                textBlock.FontStyle = amsj( Fonts.TextStyle03 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -201,8 +201,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
-                    textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
+                    textBlock.FontWeight = amsk( Fonts.TextStyle05 );
+                    textBlock.FontStyle = amsj( Fonts.TextStyle05 );
                     Grid.SetRow(textBlock, rn);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -215,8 +215,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
-                    textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
+                    textBlock.FontWeight = amsk( Fonts.TextStyle05 );
+                    textBlock.FontStyle = amsj( Fonts.TextStyle05 );
                     Grid.SetRow(textBlock, rn);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -228,8 +228,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
-                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
+                textBlock.FontWeight = amsk( Fonts.TextStyle05 );
+                textBlock.FontStyle = amsj( Fonts.TextStyle05 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -240,8 +240,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily05;
-                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
-                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
+                textBlock.FontWeight = amsk( Fonts.TextStyle05 );
+                textBlock.FontStyle = amsj( Fonts.TextStyle05 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -254,8 +254,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
-                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
+                textBlock.FontWeight = amsk( Fonts.TextStyle05 );
+                textBlock.FontStyle = amsj( Fonts.TextStyle05 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 4);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -267,12 +267,12 @@ namespace Horoscope
 
             // The outer border and the rule lines are drawn only when albc is set. Otherwise the
             // border is still created but only wraps the grid, with no visible edge.
-            if ( BordersEnabled == true )
+            if ( albc == true )
             {
 
                 border.BorderThickness = new Thickness( 1, 1, 1, 1 );
                 border.BorderBrush = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor31 );
-                border.CornerRadius = new CornerRadius( BorderRadius );
+                border.CornerRadius = new CornerRadius( albg );
           
                 // The vertical rules all start at row 2, the header row, so they do not cut
                 // through the title. They sit at the right edge of columns 0 to 3, which leaves

@@ -34,15 +34,15 @@ if (IsDisabled == true)
 StartPage();
 BaseOffset = 0;
 
-ComputeScale(width, height);
+amrt(width, height);
 
-double leftMargin = ScaleHorizontal(leftValue);
-double topMargin = ScaleVertical(top);
+double leftMargin = amrx(leftValue);
+double topMargin = amry(top);
 // The smaller of the two scale factors sizes the fonts, so text fits whichever dimension is
 // tighter. For example, with alck 1.2 and alcl 0.9, the scale is 0.9.
-double scale = PaddingUnit;
-if (PaddingUnit > MarginUnit)
-    scale = MarginUnit;
+double scale = alck;
+if (alck > alcl)
+    scale = alcl;
 // Chart types 0 and 11 use the plain title with the city in the same font. All other types get a
 // larger, mixed-font title.
 if (ChartType != 0 && ChartType != 11)
@@ -60,19 +60,19 @@ if (ChartType != 0 && ChartType != 11)
         CellFontSize = (int)((ValueBaseSize + Padding) * scale);
     }
 System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
-grid.Width = width * WidthScale;
+grid.Width = width * alci;
 grid.Height = height * HeightScale;
 ColumnDefinition colDef = new ColumnDefinition();
-colDef.Width = new GridLength(320*PaddingUnit);
+colDef.Width = new GridLength(320*alck);
 grid.ColumnDefinitions.Add(colDef);
 colDef = new ColumnDefinition();
-colDef.Width = new GridLength(320 * PaddingUnit);
+colDef.Width = new GridLength(320 * alck);
 grid.ColumnDefinitions.Add(colDef);
 System.Windows.Controls.TextBlock textblock;
 Int32 row = -1;
 grid.RowDefinitions.Add(new RowDefinition());
 row += 1;
-grid.RowDefinitions[0].Height = new GridLength(18 * MarginUnit);
+grid.RowDefinitions[0].Height = new GridLength(18 * alcl);
 StackPanel ra = new StackPanel();
 ra.Orientation = System.Windows.Controls.Orientation.Vertical;
 ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -81,7 +81,7 @@ grd.RowDefinitions.Add(new RowDefinition());
 grd.ColumnDefinitions.Add(new ColumnDefinition());
 Viewbox vb = new Viewbox();
 grd.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-grd.Width = width * WidthScale;
+grd.Width = width * alci;
 grd.Height = height * HeightScale;
 grd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 System.Windows.Controls.Grid.SetRow(vb, 0);
@@ -153,10 +153,10 @@ if (ChartType != 0 && ChartType != 11)
     }
 grid.RowDefinitions.Add(new RowDefinition());
 row += 1;
-grid.RowDefinitions[1].Height = new GridLength(18 * MarginUnit);
+grid.RowDefinitions[1].Height = new GridLength(18 * alcl);
 // The two column headings are the first two parts of the AstroSexNm resource string. The left
 // column is heading [0] and the right column is heading [1].
-Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[1] };
+Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[1] };
 Byte count = 0;
         for(byte matia = 0 ; matia < Latitudes.Length ; matia++)
         {
@@ -356,7 +356,7 @@ Byte count = 0;
         // These two underlines frame the heading row: one on its top edge and one on its bottom
         // edge.
         border.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-        border.CornerRadius = new CornerRadius(BorderRadius);
+        border.CornerRadius = new CornerRadius(albg);
         border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
         border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -367,7 +367,7 @@ Byte count = 0;
 
         border = new System.Windows.Controls.Border();
         border.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-        border.CornerRadius = new CornerRadius(BorderRadius);
+        border.CornerRadius = new CornerRadius(albg);
         border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
         border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -392,7 +392,7 @@ Byte count = 0;
         }
         // When the page has no outer frame, the side and bottom rules are drawn on individual
         // cells instead. When albc is true, border2 draws the full frame.
-        if (BordersEnabled == false)
+        if (albc == false)
         {
             border = new System.Windows.Controls.Border();
             border.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
@@ -414,7 +414,7 @@ Byte count = 0;
             grid.Children.Add(border);
             border = new System.Windows.Controls.Border();
             border.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
             border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -427,11 +427,11 @@ Byte count = 0;
 
         System.Windows.Controls.Border border2 = new System.Windows.Controls.Border();
 
-        if (BordersEnabled == true)
+        if (albc == true)
         {
             border2.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
             border2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            border2.CornerRadius = new CornerRadius(BorderRadius);
+            border2.CornerRadius = new CornerRadius(albg);
         }
 
         Int32 bv = 1;

@@ -25,8 +25,8 @@ namespace Horoscope
             double Settop = GetTop(q);
             // Fonts use the smaller of the two scale factors, while column widths below use alck
             // alone.
-            double geoScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { geoScale = MarginUnit; }
+            double geoScale = alck;
+            if (alck > alcl) { geoScale = alcl; }
             // The cast truncates toward zero; for example (12 + 1) * 0.9 = 11.7 gives a size of
             // 11.
             SmallFontSize2 = (int)((BaseSize + Padding) * geoScale);
@@ -58,39 +58,39 @@ namespace Horoscope
             lk.CallLKPlanetAndhaSoya(1, out img, out not, out let, out ent, StartYear);
             // These headings fill columns 0, 2, 3 and 4 from indexes 0 to 3; the retrograde column
             // 1 gets no heading.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetDegree"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKPlanetDegree"), ref akum);
 
             Grid HeadLine = new Grid();
-            HeadLine.Width = u * WidthScale;
+            HeadLine.Width = u * alci;
             HeadLine.Height = v * HeightScale;
             ColumnDefinition TitleColumn = new ColumnDefinition();
             // The nine fixed widths add up to 640 units times alck, for example 768 at alck 1.2.
             // Any column added or removed must also change LastColumn.
-            TitleColumn.Width = (new GridLength(90.0 * PaddingUnit));
+            TitleColumn.Width = (new GridLength(90.0 * alck));
             HeadLine.ColumnDefinitions.Add(TitleColumn);
             ColumnDefinition DegreeColumn = new ColumnDefinition();
-            DegreeColumn.Width = (new GridLength(30.0 * PaddingUnit));
+            DegreeColumn.Width = (new GridLength(30.0 * alck));
             HeadLine.ColumnDefinitions.Add(DegreeColumn);
             ColumnDefinition SignColumn = new ColumnDefinition();
-            SignColumn.Width = (new GridLength(80.0 * PaddingUnit));
+            SignColumn.Width = (new GridLength(80.0 * alck));
             HeadLine.ColumnDefinitions.Add(SignColumn);
             ColumnDefinition HouseColumn = new ColumnDefinition();
-            HouseColumn.Width = (new GridLength(75.0 * PaddingUnit));
+            HouseColumn.Width = (new GridLength(75.0 * alck));
             HeadLine.ColumnDefinitions.Add(HouseColumn);
             ColumnDefinition AstroColumn = new ColumnDefinition();
-            AstroColumn.Width = (new GridLength(70.0 * PaddingUnit));
+            AstroColumn.Width = (new GridLength(70.0 * alck));
             HeadLine.ColumnDefinitions.Add(AstroColumn);
             ColumnDefinition NavamsaColumn = new ColumnDefinition();
-            NavamsaColumn.Width = (new GridLength(70.0 * PaddingUnit));
+            NavamsaColumn.Width = (new GridLength(70.0 * alck));
             HeadLine.ColumnDefinitions.Add(NavamsaColumn);
             ColumnDefinition VargaNavamsaColumn = new ColumnDefinition();
-            VargaNavamsaColumn.Width = (new GridLength(65.0 * PaddingUnit));
+            VargaNavamsaColumn.Width = (new GridLength(65.0 * alck));
             HeadLine.ColumnDefinitions.Add(VargaNavamsaColumn);
             ColumnDefinition RetrogradColumn = new ColumnDefinition();
-            RetrogradColumn.Width = (new GridLength(70.0 * PaddingUnit));
+            RetrogradColumn.Width = (new GridLength(70.0 * alck));
             HeadLine.ColumnDefinitions.Add(RetrogradColumn);
             ColumnDefinition SymbolColumn = new ColumnDefinition();
-            SymbolColumn.Width = (new GridLength(90.0 * PaddingUnit));
+            SymbolColumn.Width = (new GridLength(90.0 * alck));
             HeadLine.ColumnDefinitions.Add(SymbolColumn);
 
             TextBlock TextBlockTitle;
@@ -106,7 +106,7 @@ namespace Horoscope
             // Setleft and Settop come from GetLeft and GetTop; the right and bottom margins are
             // passed through unchanged.
             chart.Margin = new Thickness(Setleft, Settop, Y, Z);
-            chart.Width = u * WidthScale;
+            chart.Width = u * alci;
             chart.Height = v * HeightScale;
             chart.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(DrawPage, 0);
@@ -122,47 +122,47 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 0);
             TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
             TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-            TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
             TextBlockTitle.Text = Latitudes[0];
             HeadLine.Children.Add(TextBlockTitle);
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 2);
             TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
             TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-            TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
             TextBlockTitle.Text = Latitudes[1];
             HeadLine.Children.Add(TextBlockTitle);
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 3);
             TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
             TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-            TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
             TextBlockTitle.Text = Latitudes[2];
             HeadLine.Children.Add(TextBlockTitle);
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 4);
@@ -173,15 +173,15 @@ namespace Horoscope
             // Latitudes is reused here for a second set of headings, so this must stay after the
             // column 4 heading that still reads the first set. Index 0 of the new set is never
             // shown; columns 5 to 8 take indexes 1 to 4.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetPosition"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKPlanetPosition"), ref akum);
             // aksp must be loaded before the row loop, which reads aksp[0] and aksp[1] for column
             // 8.
-            aksp = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNekMandaNm"), ref LanguageResources);
+            aksp = GlobalState.ExpandTemplateSegments(akum.GetString("AstroNekMandaNm"), ref akum);
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 5);
@@ -192,8 +192,8 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 6);
@@ -204,8 +204,8 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 7);
@@ -216,8 +216,8 @@ namespace Horoscope
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
-            TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle08);
+            TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle08);
             TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(TextBlockTitle, Column);
             Grid.SetColumn(TextBlockTitle, 8);
@@ -239,21 +239,21 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = LabelFontSize;
                 TextBlockTitle.FontFamily = Fonts.TextFamily03;
-                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle03);
+                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle03);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 0);
                 TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
                 TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-                TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
                 TextBlockTitle.Text = PlanetNames[j];
                 HeadLine.Children.Add(TextBlockTitle);
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 1);
@@ -265,14 +265,14 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 2);
                 TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
                 TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-                TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
                 // deg holds one-based sign numbers, so 1 picks akpr[0]; a 0 would index -1 and
                 // throw an IndexOutOfRangeException partway through the rows.
                 TextBlockTitle.Text = akpr[deg[j] - 1];
@@ -285,21 +285,21 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = CellFontSize;
                 TextBlockTitle.FontFamily = Fonts.TextFamily25;
-                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 3);
                 TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
                 TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-                TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
                 TextBlockTitle.Text = Text;
                 HeadLine.Children.Add(TextBlockTitle);
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 4);
@@ -315,8 +315,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 5);
@@ -329,8 +329,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 6);
@@ -343,8 +343,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 7);
@@ -359,8 +359,8 @@ namespace Horoscope
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
-                TextBlockTitle.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                TextBlockTitle.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                TextBlockTitle.FontWeight = Define_FontWeight(Fonts.TextStyle05);
+                TextBlockTitle.FontStyle = Define_FontStyle(Fonts.TextStyle05);
                 TextBlockTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(TextBlockTitle, Column);
                 Grid.SetColumn(TextBlockTitle, 8);
@@ -372,11 +372,11 @@ namespace Horoscope
             Border BorderLevel = new Border();
             // When albc is false the Border is still created and wraps the grid, but it draws no
             // frame.
-            if (BordersEnabled)
+            if (albc)
             {
                 BorderLevel.BorderThickness = new Thickness(1, 1, 1, 1);
                 BorderLevel.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                BorderLevel.CornerRadius = new CornerRadius(BorderRadius);
+                BorderLevel.CornerRadius = new CornerRadius(albg);
             }
             // This is the index of the last of the nine columns, zero-based.
             int LastColumn = 8;

@@ -33,8 +33,8 @@ namespace Horoscope
             double tabletop = GetTableTop(insp);
             // ps is the smaller of the two scale factors. Using it keeps the font sizes from
             // growing past the tighter page dimension.
-            double ps = PaddingUnit;
-            if (PaddingUnit > ScaleY)
+            double ps = ScaleX;
+            if (ScaleX > ScaleY)
                 ps = ScaleY;
 
             // ChartType 0 and 11 take the English-title layout. Every other chart type gets the
@@ -59,11 +59,11 @@ namespace Horoscope
             ColumnDefinition ColumnsML = new ColumnDefinition();
             // Column 0 is 285 units and column 1 is 355 units, both scaled by ScaleX. The same
             // widths are repeated for gridFemale so the two pages line up.
-            ColumnsML.Width = new GridLength(285 * PaddingUnit);
+            ColumnsML.Width = new GridLength(285 * ScaleX);
             gridML.ColumnDefinitions.Add(ColumnsML);
 
             ColumnsML = new ColumnDefinition();
-            ColumnsML.Width = new GridLength(355 * PaddingUnit);
+            ColumnsML.Width = new GridLength(355 * ScaleX);
             gridML.ColumnDefinitions.Add(ColumnsML);
 
 
@@ -71,11 +71,11 @@ namespace Horoscope
             gridFemale.Width = w * WidthScale;
             gridFemale.Height = h * HeightScale;
             ColumnsML = new ColumnDefinition();
-            ColumnsML.Width = new GridLength(285 * PaddingUnit);
+            ColumnsML.Width = new GridLength(285 * ScaleX);
             gridFemale.ColumnDefinitions.Add(ColumnsML);
 
             ColumnsML = new ColumnDefinition();
-            ColumnsML.Width = new GridLength(355 * PaddingUnit);
+            ColumnsML.Width = new GridLength(355 * ScaleX);
             gridFemale.ColumnDefinitions.Add(ColumnsML);
 
             TextBlock text;
@@ -126,7 +126,7 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
 
-            var txtFont = Fonts.TextFamily25;
+            var txtFont = Fonts.EnglishFont;
             // The range is 1 January to 31 December of StartYear. Convert.ToInt16 throws if
             // StartYear is not numeric or falls outside the Int16 range.
             DateTime from = new DateTime(Convert.ToInt16(StartYear), 1, 1);

@@ -297,7 +297,7 @@ namespace Horoscope
 
 			//  code for common.
 			Border myBorder = new Border();
-			if (BordersEnabled == true)
+			if (PrintBorder == true)
 			{
 				myBorder.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
 				myBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -631,7 +631,7 @@ namespace Horoscope
 
 			//  code for common.
 			Border myBorder = new Border();
-			if (BordersEnabled == true)
+			if (PrintBorder == true)
 			{
 				myBorder.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
 				myBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);

@@ -46,15 +46,15 @@ namespace Horoscope
 
             StartPage();
             this.BaseOffset = 0;
-            ComputeScale(wdh, hgt);
+            amrt(wdh, hgt);
             
-            double lftTu = ScaleHorizontal(lft);
-            double tpTu = ScaleVertical(pms);
+            double lftTu = amrx(lft);
+            double tpTu = amry(pms);
             // The font scale is paddingUnit capped at alcl; e.g. paddingUnit 1.4 with alcl 1.2
             // gives 1.2.
             double fsz_cng = this.paddingUnit;
-            if (this.paddingUnit > MarginUnit)
-            { fsz_cng = MarginUnit; }
+            if (this.paddingUnit > alcl)
+            { fsz_cng = alcl; }
 
             #region Change Font Size
             // Chart types 0 and 11 use sizes a step smaller than the other types. With BaseSize
@@ -79,7 +79,7 @@ namespace Horoscope
             #region 1. Create Table, Define Columns and Rows
             Grid tbl = new Grid();            
 
-            tbl.Width = wdh * this.WidthScale;
+            tbl.Width = wdh * this.alci;
             tbl.Height = hgt * this.HeightScale;
 
             ColumnDefinition cd1;
@@ -122,7 +122,7 @@ namespace Horoscope
             rw++;
             // Rows 0 and 1 are fixed-height caption rows that the title spans together. Heights
             // are set by row index, so the order of these additions matters.
-            tbl.RowDefinitions[0].Height = new System.Windows.GridLength(18 * this.MarginUnit);            
+            tbl.RowDefinitions[0].Height = new System.Windows.GridLength(18 * this.alcl);            
             #endregion            
 
             StackPanel H1 = new StackPanel();
@@ -137,7 +137,7 @@ namespace Horoscope
             // The right margin takes tp (pps) as given, while left and top go through amrx and
             // amry.
             V1.Margin = new System.Windows.Thickness(lftTu, tpTu, tp, bm);
-            V1.Width = wdh * this.WidthScale;
+            V1.Width = wdh * this.alci;
             V1.Height = hgt * this.HeightScale;
             V1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(box, 0);
@@ -370,16 +370,16 @@ namespace Horoscope
 
             // The first part of the PrnMuhurtaRpt resource is the page title; the remaining parts
             // are the category names read into mut1 below.
-            str = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+            str = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
             rd = new RowDefinition();
             tbl.RowDefinitions.Add(rd);
             rw++;
-            tbl.RowDefinitions[1].Height = new System.Windows.GridLength(18 * this.MarginUnit);
+            tbl.RowDefinitions[1].Height = new System.Windows.GridLength(18 * this.alcl);
             if (this.ChartType != 0 && this.ChartType != 11)
             {
                 tx = new TextBlock();
 
-                tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
                 // rw is 1 here, so the title starts at row 0 and spans both caption rows.
                 Grid.SetRow(tx, rw - 1);
@@ -391,8 +391,8 @@ namespace Horoscope
 
                 Run run0 = new Run();
                 run0.FontSize = this.TitleFontSize;
-                run0.FontFamily = this.Fonts.TextFamily11;
-                run0.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run0.FontFamily = this.Fonts.zch;
+                run0.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 run0.FontWeight = FontWeights.Bold;
                 run0.Text = str;
 
@@ -400,15 +400,15 @@ namespace Horoscope
 
                 run0 = new Run();
                 run0.FontSize = this.TitleFontSize - 4;
-                run0.FontFamily = this.Fonts.TextFamily25;
-                run0.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run0.FontFamily = this.Fonts.zdx;
+                run0.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 run0.Text = " - " + StartDate.Year + ", ";
                 tx.Inlines.Add(run0);
 
                 run0 = new Run();
                 run0.FontSize = this.TitleFontSize;
-                run0.FontFamily = this.Fonts.TextFamily11;
-                run0.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                run0.FontFamily = this.Fonts.zch;
+                run0.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 run0.FontWeight = FontWeights.Bold;
                 run0.Text = "fnYYkh";
                 tx.Inlines.Add(run0);
@@ -419,8 +419,8 @@ namespace Horoscope
                 tx = new TextBlock();
 
                 tx.FontSize = this.TitleFontSize;
-                tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                tx.FontFamily = this.Fonts.TextFamily25;
+                tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                tx.FontFamily = this.Fonts.zdx;
                 tx.FontWeight = FontWeights.Bold;
 
                 Grid.SetRow(tx, rw - 1);
@@ -438,12 +438,12 @@ namespace Horoscope
             rd = new RowDefinition();
             tbl.RowDefinitions.Add(rd);
             rw++;
-            tbl.RowDefinitions[2].Height = new System.Windows.GridLength(16 * this.MarginUnit);
+            tbl.RowDefinitions[2].Height = new System.Windows.GridLength(16 * this.alcl);
             // Latitudes is reused to hold the two column labels, Date and Time, which repeat in
             // each of the six columns.
-            this.Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Date"), ref 
+            this.Latitudes = new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Date"), ref 
                                 LanguageStrings2)[0],
-                                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref 
+                                ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref 
                                 LanguageStrings2)[0] };
             for (Byte k = 0; k < 6; k++)
             {
@@ -458,8 +458,8 @@ namespace Horoscope
                 {
                     tx = new TextBlock();
                     tx.FontSize = this.TitleFontSize2;
-                    tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                    tx.FontFamily = this.Fonts.TextFamily11;
+                    tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    tx.FontFamily = this.Fonts.zch;
                     tx.FontWeight = FontWeights.Bold;
                     tx.Margin = new Thickness(2,0,0,0);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -584,7 +584,7 @@ namespace Horoscope
             // Category names are indexed by mut - 1, so the resource must hold a title and at
             // least five names.
             string[] mut1 = 
-                                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2).Skip(1).ToArray();
+                                ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2).Skip(1).ToArray();
 
             DallaRa.Panchang pnc = new DallaRa.Panchang();
             DallaRa.DtType dtX = new DallaRa.DtType();
@@ -642,13 +642,13 @@ namespace Horoscope
                         #region Row 0
                         brdr = new Border();
                         brdr.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        brdr.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor12);
+                        brdr.Background = new SolidColorBrush(ChartData.ChartColors.yzf);
                         brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
                         tx = new TextBlock();
                         tx.FontSize = (this.SmallFontSize2);
-                        tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor13);
-                        tx.FontFamily = this.Fonts.TextFamily11;
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.yzg);
+                        tx.FontFamily = this.Fonts.zch;
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -755,14 +755,14 @@ namespace Horoscope
                             if (md1.CompareTo(cpr) <= 0)
                             {
                                 if(md2.CompareTo(cpr) >= 0)
-                                    brdr.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                    brdr.Background = new SolidColorBrush(ChartData.ChartColors.zaa);
                             }
                         }
 
                         tx = new TextBlock();
                         tx.FontSize = (this.SmallFontSize2);
-                        tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                        tx.FontFamily = this.Fonts.TextFamily11;
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        tx.FontFamily = this.Fonts.zch;
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -854,15 +854,15 @@ namespace Horoscope
                             if (md1.CompareTo(cpr) <= 0)
                             {
                                 if (md2.CompareTo(cpr) >= 0)
-                                    brdr.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                    brdr.Background = new SolidColorBrush(ChartData.ChartColors.zaa);
                             }
                         }
 
                         brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         tx = new TextBlock();
                         tx.FontSize = (this.CellFontSize);
-                        tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tx.FontFamily = this.Fonts.TextFamily25;
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tx.FontFamily = this.Fonts.zdx;
                         tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         tx.Text = rs[i]["Date"].ToString();
@@ -892,14 +892,14 @@ namespace Horoscope
                             if (md1.CompareTo(cpr) <= 0)
                             {
                                 if (md2.CompareTo(cpr) >= 0)
-                                    brdr.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                    brdr.Background = new SolidColorBrush(ChartData.ChartColors.zaa);
                             }
                         }
 
                         tx = new TextBlock();
                         tx.FontSize = (this.CellFontSize);
-                        tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tx.FontFamily = this.Fonts.TextFamily25;
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tx.FontFamily = this.Fonts.zdx;
                         tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         tx.Text = rs[i]["Time"].ToString();
@@ -996,11 +996,11 @@ namespace Horoscope
             tbl.RowDefinitions.Add(rd);
             rw++;
             // rw is 4 here, so the footer row directly follows the body row.
-            tbl.RowDefinitions[rw].Height = new System.Windows.GridLength(16 * this.MarginUnit);
+            tbl.RowDefinitions[rw].Height = new System.Windows.GridLength(16 * this.alcl);
             tx = new TextBlock();
             tx.FontSize = this.SmallFontSize2;
-            tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            tx.FontFamily = this.Fonts.TextFamily11;
+            tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            tx.FontFamily = this.Fonts.zch;
             tx.FontWeight = FontWeights.Bold;
             tx.Margin = new System.Windows.Thickness(10, 0, 0, 0);
             Grid.SetRow(tx, rw);
@@ -1009,7 +1009,7 @@ namespace Horoscope
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-            tx.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
+            tx.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
             tbl.Children.Add(tx);
             #endregion
 
@@ -1018,8 +1018,8 @@ namespace Horoscope
             brdr = new Border();
             brdr = new Border();
             brdr.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new System.Windows.CornerRadius(this.BorderRadius);
-            brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            brdr.CornerRadius = new System.Windows.CornerRadius(albg);
+            brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             // Horizontal rules above and below the label row (row 2) come first, then one under
@@ -1031,8 +1031,8 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new System.Windows.CornerRadius(this.BorderRadius);
-            brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            brdr.CornerRadius = new System.Windows.CornerRadius(albg);
+            brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 2);
@@ -1042,8 +1042,8 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new System.Windows.CornerRadius(this.BorderRadius);
-            brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            brdr.CornerRadius = new System.Windows.CornerRadius(albg);
+            brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, rw-1);
@@ -1059,7 +1059,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 2);
@@ -1071,11 +1071,11 @@ namespace Horoscope
             // Without albc the outer frame is drawn piece by piece: right and left edges from row
             // 2 down, plus a rule under the footer. With albc the outer Border draws the whole
             // frame with rounded corners instead.
-            if (!this.BordersEnabled)
+            if (!albc)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 2);
@@ -1085,7 +1085,7 @@ namespace Horoscope
 
                 brdr = new Border();
                 brdr.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(brdr, 2);
@@ -1095,8 +1095,8 @@ namespace Horoscope
 
                 brdr = new Border();
                 brdr.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new System.Windows.CornerRadius(this.BorderRadius);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                brdr.CornerRadius = new System.Windows.CornerRadius(albg);
+                brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, rw);
@@ -1106,11 +1106,11 @@ namespace Horoscope
             }
 
             Border outer = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 outer.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-                outer.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                outer.CornerRadius = new System.Windows.CornerRadius(this.BorderRadius);
+                outer.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                outer.CornerRadius = new System.Windows.CornerRadius(albg);
             }
             #endregion
 

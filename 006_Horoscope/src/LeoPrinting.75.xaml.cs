@@ -24,14 +24,14 @@ namespace Horoscope
 		{
 			double Dxb = b, Dxe = e, Dxs = s; ;
 			BaseOffset = 0;
-			ComputeScale(meW, meH);
-			double top = ScaleHorizontal(Dxb), lef = GleftH(p);
+			GetProp(meW, meH);
+			double top = GtopW(Dxb), lef = GleftH(p);
 			// Font sizes use the smaller of limp and limp2, while column widths below use limp
 			// alone. The two scale factors can differ, so text and columns do not always scale
 			// together.
-			double limf = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				limf = MarginUnit;
+			double limf = limp;
+			if (limp > limp2)
+				limf = limp2;
 			// These sizes are stored in class fields, and the int cast truncates. For example, (10
 			// + 2) * 0.95 = 11.4 gives size 11. The later table methods overwrite the same fields.
 			SmallFontSize2 = (int)((BaseSize + Padding) * limf);
@@ -41,40 +41,40 @@ namespace Horoscope
 			CellFontSize = (int)((ValueBaseSize + Padding) * limf);
 		
 			Grid gr1 = new Grid();
-			gr1.Width = meW * WidthScale;
+			gr1.Width = meW * tproW;
 			gr1.Height = meH * HeightScale;
 			ColumnDefinition clD0 = new ColumnDefinition();
 
 			// There are ten equal columns: column 0 holds the planet labels and columns 1-9 the
 			// nine planets. In the compact table the width is 40 * limp instead of 64 * limp.
-			clD0.Width = new GridLength(64 * PaddingUnit);
+			clD0.Width = new GridLength(64 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * PaddingUnit);
+			clD0.Width = new GridLength(64 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * PaddingUnit);
+			clD0.Width = new GridLength(64 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * PaddingUnit);
+			clD0.Width = new GridLength(64 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * PaddingUnit);
+			clD0.Width = new GridLength(64 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * PaddingUnit);
+			clD0.Width = new GridLength(64 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * PaddingUnit);
+			clD0.Width = new GridLength(64 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * PaddingUnit);
+			clD0.Width = new GridLength(64 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * PaddingUnit);
+			clD0.Width = new GridLength(64 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * PaddingUnit);
+			clD0.Width = new GridLength(64 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 
 			TextBlock txt;
@@ -91,7 +91,7 @@ namespace Horoscope
 			// the left offset and GleftH(p) the top offset.
 			gr00.Margin = new Thickness(top, lef, Dxe, Dxs)
 			  ;
-			gr00.Width = meW * WidthScale;
+			gr00.Width = meW * tproW;
 			gr00.Height = meH * HeightScale;
 			gr00.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -123,7 +123,7 @@ namespace Horoscope
 			  
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("NatalOptNm"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBChartLabelNm"), ref LanguageResources)[1];
+			txt.Text = GlobalState.ExpandTemplateSegments(resMgr.GetString("NatalOptNm"), ref resMgr)[8] + " " + GlobalState.ExpandTemplateSegments(resMgr.GetString("DBChartLabelNm"), ref resMgr)[1];
 
 			gr1.Children.Add(txt);
 
@@ -140,7 +140,7 @@ namespace Horoscope
             // the three friendship labels. This overwrites the shared Latitudes field, so any
             // later reader of the field sees these labels.
             Latitudes = new string[] { Separator + Separator + Separator, 
-			   GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKFriendship"), ref LanguageResources)[0] , GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKFriendship"), ref LanguageResources)[1]  , GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKFriendship"), ref LanguageResources)[2]  
+			   GlobalState.ExpandTemplateSegments(resMgr.GetString("tLKFriendship"), ref resMgr)[0] , GlobalState.ExpandTemplateSegments(resMgr.GetString("tLKFriendship"), ref resMgr)[1]  , GlobalState.ExpandTemplateSegments(resMgr.GetString("tLKFriendship"), ref resMgr)[2]  
 			};
 			 
 			gr1.RowDefinitions.Add(new RowDefinition());
@@ -156,7 +156,7 @@ namespace Horoscope
 			Grid.SetColumn(txt, 0);
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			txt.Margin = new Thickness(offlt, 0, 0, 0);
 			txt.Text = HeaderLabels[0];
 			gr1.Children.Add(txt);
 
@@ -174,7 +174,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, i1);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+				txt.Margin = new Thickness(offlt, 0, 0, 0);
 				txt.Text = PlanetNames2[i1];
 				gr1.Children.Add(txt);
 
@@ -196,7 +196,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 0);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+				txt.Margin = new Thickness(offlt, 0, 0, 0);
 				txt.Text = PlanetNames2[Irw + 1];
 				gr1.Children.Add(txt);
 
@@ -215,7 +215,7 @@ namespace Horoscope
 					Grid.SetRow(txt, Irow);
 					Grid.SetColumn(txt, Icl + 1);
 					txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-					txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+					txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness(offlt, 0, 0, 0);
 					txt.Text = nLKf;
 					gr1.Children.Add(txt);
 				 }
@@ -225,12 +225,12 @@ namespace Horoscope
 
 			// The border is drawn only when bbol is set. Without it, the Border still wraps the
 			// grid but stays invisible.
-			if (BordersEnabled)
+			if (bbol)
 			{
 				brd.BorderThickness = new Thickness(1, 1, 1, 1);
 				brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-				brd.CornerRadius = new CornerRadius(BorderRadius);
+				brd.CornerRadius = new CornerRadius(offbs);
 			}
 
 			// sth equals the number of data columns, 9. The Graha table passes 2 instead, to match
@@ -261,49 +261,49 @@ namespace Horoscope
 		{
 			double Dxb = b, Dxe = e, Dxs = s; ;
 			BaseOffset = 0;
-			ComputeScale(meW, meH);
-			double top = ScaleHorizontal(Dxb), lef = GleftH(p);
-			double limf = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				limf = MarginUnit;
+			GetProp(meW, meH);
+			double top = GtopW(Dxb), lef = GleftH(p);
+			double limf = limp;
+			if (limp > limp2)
+				limf = limp2;
 			SmallFontSize2 = (int)((BaseSize + Padding) * limf);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * limf);
 			LabelFontSize = (int)((_fnt4sz + Padding) * limf);
 			TitleFontSize2 = (int)((_fnt3sz + Padding) * limf);
 			 
 			Grid gr1 = new Grid();
-			gr1.Width = meW * WidthScale;
+			gr1.Width = meW * tproW;
 			gr1.Height = meH * HeightScale;
 			ColumnDefinition clD0 = new ColumnDefinition();
 
-			clD0.Width = new GridLength(40 * PaddingUnit);
+			clD0.Width = new GridLength(40 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * PaddingUnit);
+			clD0.Width = new GridLength(40 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * PaddingUnit);
+			clD0.Width = new GridLength(40 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * PaddingUnit);
+			clD0.Width = new GridLength(40 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * PaddingUnit);
+			clD0.Width = new GridLength(40 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * PaddingUnit);
+			clD0.Width = new GridLength(40 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * PaddingUnit);
+			clD0.Width = new GridLength(40 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * PaddingUnit);
+			clD0.Width = new GridLength(40 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * PaddingUnit);
+			clD0.Width = new GridLength(40 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * PaddingUnit);
+			clD0.Width = new GridLength(40 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 
 			TextBlock txt;
@@ -319,7 +319,7 @@ namespace Horoscope
 
 			gr00.Margin = new Thickness(top, lef, Dxe, Dxs)
 			  ;
-			gr00.Width = meW * WidthScale;
+			gr00.Width = meW * tproW;
 			gr00.Height = meH * HeightScale;
 			gr00.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -346,7 +346,7 @@ namespace Horoscope
  
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("NatalOptNm"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBChartLabelNm"), ref LanguageResources)[1];
+            txt.Text = GlobalState.ExpandTemplateSegments(resMgr.GetString("NatalOptNm"), ref resMgr)[8] + " " + GlobalState.ExpandTemplateSegments(resMgr.GetString("DBChartLabelNm"), ref resMgr)[1];
 
 			gr1.Children.Add(txt);
 
@@ -360,7 +360,7 @@ namespace Horoscope
             // The index meaning matches the wide table: 0 is the empty marker and 1-3 are labels.
             // The frj values must therefore stay in the range 0 to 3.
             Latitudes = new string[] { Separator + Separator + Separator, 
-			   GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tFriendship3"), ref LanguageResources)[0] , GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tFriendship3"), ref LanguageResources)[1]  , GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tFriendship3"), ref LanguageResources)[2]  
+			   GlobalState.ExpandTemplateSegments(resMgr.GetString("tFriendship3"), ref resMgr)[0] , GlobalState.ExpandTemplateSegments(resMgr.GetString("tFriendship3"), ref resMgr)[1]  , GlobalState.ExpandTemplateSegments(resMgr.GetString("tFriendship3"), ref resMgr)[2]  
 			};
 			 
 			gr1.RowDefinitions.Add(new RowDefinition());
@@ -376,7 +376,7 @@ namespace Horoscope
 			Grid.SetColumn(txt, 0);
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			txt.Margin = new Thickness(offlt, 0, 0, 0);
 			txt.Text = HeaderLabels[0];
 			gr1.Children.Add(txt);
 
@@ -392,7 +392,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, i1);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+				txt.Margin = new Thickness(offlt, 0, 0, 0);
 				txt.Text = PlanetNames2[i1];
 				gr1.Children.Add(txt);
 
@@ -412,7 +412,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 0);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+				txt.Margin = new Thickness(offlt, 0, 0, 0);
 				txt.Text = PlanetNames2[Irw + 1];
 				gr1.Children.Add(txt);
 
@@ -430,19 +430,19 @@ namespace Horoscope
 					Grid.SetRow(txt, Irow);
 					Grid.SetColumn(txt, Icl + 1);
 					txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-					txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+					txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness(offlt, 0, 0, 0);
 					txt.Text = nLKf;
 					gr1.Children.Add(txt);
 				}
 			}
 			Border brd = new Border();
 
-			if (BordersEnabled)
+			if (bbol)
 			{
 				brd.BorderThickness = new Thickness(1, 1, 1, 1);
 				brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-				brd.CornerRadius = new CornerRadius(BorderRadius);
+				brd.CornerRadius = new CornerRadius(offbs);
 			}
 			 
 			int sth = 9;
@@ -467,11 +467,11 @@ namespace Horoscope
 		{
 			double Dxb = b, Dxe = e, Dxs = s; ;
 			BaseOffset = 0;
-			ComputeScale(meW, meH);
-			double top = ScaleHorizontal(Dxb), lef = GleftH(p);
-			double limf = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				limf = MarginUnit;
+			GetProp(meW, meH);
+			double top = GtopW(Dxb), lef = GleftH(p);
+			double limf = limp;
+			if (limp > limp2)
+				limf = limp2;
 			SmallFontSize2 = (int)((BaseSize + Padding) * limf);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * limf);
 			LabelFontSize = (int)((_fnt4sz + Padding) * limf);
@@ -479,19 +479,19 @@ namespace Horoscope
 			CellFontSize = (int)((ValueBaseSize + Padding) * limf);
 		 
 			Grid gr1 = new Grid();
-			gr1.Width = meW * WidthScale;
+			gr1.Width = meW * tproW;
 			gr1.Height = meH * HeightScale;
 			ColumnDefinition clD0 = new ColumnDefinition();
 
 			// The middle column is the widest because it holds the result text. The widths are in
 			// the ratio 130 : 380 : 130.
-			clD0.Width = new GridLength(130 * PaddingUnit);
+			clD0.Width = new GridLength(130 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(380 * PaddingUnit);
+			clD0.Width = new GridLength(380 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(130 * PaddingUnit);
+			clD0.Width = new GridLength(130 * limp);
 			gr1.ColumnDefinitions.Add(clD0);
 			TextBlock txt;
 
@@ -505,7 +505,7 @@ namespace Horoscope
 
 			gr00.Margin = new Thickness(top, lef, Dxe, Dxs)
 			  ;
-			gr00.Width = meW * WidthScale;
+			gr00.Width = meW * tproW;
 			gr00.Height = meH * HeightScale;
 			gr00.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -533,13 +533,13 @@ namespace Horoscope
 
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("NatalOptNm"), ref LanguageResources)[9];
+			txt.Text = GlobalState.ExpandTemplateSegments(resMgr.GetString("NatalOptNm"), ref resMgr)[9];
 
 			gr1.Children.Add(txt);
 
 			// GrahaRasiNames is indexed directly by the sign bytes in nlksc, so it must have an
 			// entry for every value those bytes can take.
-			GrahaRasiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBGrahaRasi"), ref LanguageResources);
+			GrahaRasiNames = GlobalState.ExpandTemplateSegments(resMgr.GetString("DBGrahaRasi"), ref resMgr);
 
             byte[] nhijo = null, nlksc = null;
 			DallaRa.LalKitab lallal = new DallaRa.LalKitab();
@@ -549,9 +549,9 @@ namespace Horoscope
 
 			// lkn holds twelve entries per planet in planet order. It needs at least 9 * 12 = 108
 			// entries.
-			string[] lkn = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LKGrahRasiPhalNm"), ref LanguageResources);
+			string[] lkn = GlobalState.ExpandTemplateSegments(resMgr.GetString("LKGrahRasiPhalNm"), ref resMgr);
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKGraha&RashiPhal"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(resMgr.GetString("tLKGraha&RashiPhal"), ref resMgr);
 			gr1.RowDefinitions.Add(new RowDefinition());
 			Irow++;
 
@@ -565,7 +565,7 @@ namespace Horoscope
 			Grid.SetColumn(txt, 0);
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			txt.Margin = new Thickness(offlt, 0, 0, 0);
 			// The headers are not in array order: column 0 gets entry 0, column 1 (the result
 			// text) gets entry 2, and column 2 (the sign) gets entry 1.
 			txt.Text = Latitudes[0];
@@ -580,7 +580,7 @@ namespace Horoscope
 			Grid.SetColumn(txt, 1);
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			txt.Margin = new Thickness(offlt, 0, 0, 0);
 			txt.Text = Latitudes[2];
 			gr1.Children.Add(txt);
 			txt = new TextBlock();
@@ -593,7 +593,7 @@ namespace Horoscope
 			Grid.SetColumn(txt, 2);
 			txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			txt.VerticalAlignment = VerticalAlignment.Center;
-			txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			txt.Margin = new Thickness(offlt, 0, 0, 0);
 			txt.Text = Latitudes[1];
 			gr1.Children.Add(txt);
 
@@ -615,7 +615,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 0);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+				txt.Margin = new Thickness(offlt, 0, 0, 0);
 				txt.Text = PlanetNames2[Irw];
 				gr1.Children.Add(txt);
 				
@@ -629,7 +629,7 @@ namespace Horoscope
 				Grid.SetColumn(txt, 2);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+				txt.Margin = new Thickness(offlt, 0, 0, 0);
 				// The sign name is placed in column 2 even though it is added before the result
 				// text in column 1. The order children are added in does not affect their grid
 				// position.
@@ -652,18 +652,18 @@ namespace Horoscope
 				Grid.SetColumn(txt, 1);
 				txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				txt.VerticalAlignment = VerticalAlignment.Center;
-				txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+				txt.Margin = new Thickness(offlt, 0, 0, 0);
 				txt.Text = nLKf;
 				gr1.Children.Add(txt);
 			}
 			Border brd = new Border();
 
-			if (BordersEnabled)
+			if (bbol)
 			{
 				brd.BorderThickness = new Thickness(1, 1, 1, 1);
 				brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-				brd.CornerRadius = new CornerRadius(BorderRadius);
+				brd.CornerRadius = new CornerRadius(offbs);
 			}
 			 
 			// sth = 2 here, compared with 9 in the friendship tables. The rule helpers take it as

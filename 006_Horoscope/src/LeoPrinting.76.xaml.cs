@@ -16,15 +16,15 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double offsetX = ScaleHorizontal(marginLeft);
-            double offsetY = ScaleVertical(top);
+            amrt(width, height);
+            double offsetX = amrx(marginLeft);
+            double offsetY = amry(top);
             double scale = paddingUnit;
             // The scale is capped at alcl so fonts stop growing on large pages, while the column
             // widths still use the full paddingUnit.
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -32,7 +32,7 @@ namespace Horoscope
             TitleFontSize2 = (int)((akty + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             Grid table = new Grid();
-            table.Width = width * WidthScale;
+            table.Width = width * alci;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             column.Width = new GridLength(40d * paddingUnit);
@@ -51,7 +51,7 @@ namespace Horoscope
             host.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             host.Margin = new Thickness(offsetX, offsetY, marginRight, marginBottom);
-            host.Width = width * WidthScale;
+            host.Width = width * alci;
             host.Height = height * HeightScale;
             host.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -65,8 +65,8 @@ namespace Horoscope
             TextBlock cell = new TextBlock();
             cell.FontSize = TitleFontSize2;
             cell.FontFamily = Fonts.TextFamily06;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            cell.FontWeight = amsk(Fonts.TextStyle06);
+            cell.FontStyle = amsj(Fonts.TextStyle06);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
@@ -76,42 +76,42 @@ namespace Horoscope
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 3);
-            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("NatalOptNm"), ref LanguageResources)[9];
+            cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("NatalOptNm"), ref akum)[9];
             table.Children.Add(cell);
-            GrahaRasiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBGrahaRasi"), ref LanguageResources);
+            GrahaRasiNames = GlobalState.ExpandTemplateSegments(akum.GetString("DBGrahaRasi"), ref akum);
             byte[] rasiIndexes = null;
             byte[] phalIndexes = null;
             DallaRa.LalKitab lalKitab = new DallaRa.LalKitab();
             lalKitab.CallGrahaRashiPhal(ref rasiIndexes, ref phalIndexes);
-            string[] phalNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LKGrahRasiPhalNm"), ref LanguageResources);
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKGraha&RashiPhal"), ref LanguageResources);
+            string[] phalNames = GlobalState.ExpandTemplateSegments(akum.GetString("LKGrahRasiPhalNm"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKGraha&RashiPhal"), ref akum);
             int phalIndex = 0;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            cell.FontWeight = amsk(Fonts.TextStyle08);
+            cell.FontStyle = amsj(Fonts.TextStyle08);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(cell, rowIndex);
             Grid.SetColumn(cell, 0);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
             cell.Text = Latitudes[0];
             table.Children.Add(cell);
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            cell.FontWeight = amsk(Fonts.TextStyle08);
+            cell.FontStyle = amsj(Fonts.TextStyle08);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(cell, rowIndex);
             Grid.SetColumn(cell, 1);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
             // The header texts are mapped out of order (0, 2, 1) so that each one sits above its
             // column: name, phal text, then rasi.
             cell.Text = Latitudes[2];
@@ -119,14 +119,14 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            cell.FontWeight = amsk(Fonts.TextStyle08);
+            cell.FontStyle = amsj(Fonts.TextStyle08);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(cell, rowIndex);
             Grid.SetColumn(cell, 2);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
             cell.Text = Latitudes[1];
             table.Children.Add(cell);
             String phalText = "";
@@ -139,27 +139,27 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                cell.FontWeight = amsk(Fonts.TextStyle03);
+                cell.FontStyle = amsj(Fonts.TextStyle03);
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(cell, rowIndex);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.Text = PlanetNames2[planet];
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(cell, rowIndex);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.Text = GrahaRasiNames[rasiIndexes[planet]];
                 table.Children.Add(cell);
                 // The phal names are stored as 12 entries per planet, and phalIndexes is 1-based
@@ -169,23 +169,23 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                cell.FontWeight = amsk(Fonts.TextStyle05);
+                cell.FontStyle = amsj(Fonts.TextStyle05);
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(cell, rowIndex);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
+                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
                 cell.Text = phalText;
                 table.Children.Add(cell);
             }
             Border border = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 border.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
             }
             int headerRows = 2;
             // The rules start below the two title rows, and rowIndex + 1 is the total number of
@@ -239,11 +239,11 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double offsetX = ScaleHorizontal(marginLeft);
-            double offsetY = ScaleVertical(top);
-            double scale = WidthScale;
-            if (HeightScale > WidthScale)
+            amrt(width, height);
+            double offsetX = amrx(marginLeft);
+            double offsetY = amry(top);
+            double scale = alci;
+            if (HeightScale > alci)
             {
                 scale = HeightScale;
             }
@@ -266,12 +266,12 @@ namespace Horoscope
                 TitleFontSize2 = 30;
             }
             StackPanel panel = new StackPanel();
-            panel.Width = width * WidthScale;
+            panel.Width = width * alci;
             panel.Height = height * HeightScale;
             panel.Margin = new Thickness(offsetX, offsetY, marginRight, marginBottom);
             panel.VerticalAlignment = VerticalAlignment.Top;
             panel.HorizontalAlignment = HorizontalAlignment.Stretch;
-            string comment = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDashaComment"), ref LanguageResources)[0];
+            string comment = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKDashaComment"), ref akum)[0];
             TextBlock commentBlock = new TextBlock();
             commentBlock.Width = panel.Width;
             commentBlock.Height = panel.Height;
@@ -279,8 +279,8 @@ namespace Horoscope
             commentBlock.TextWrapping = TextWrapping.Wrap;
             commentBlock.FontSize = SmallFontSize2;
             commentBlock.FontFamily = Fonts.TextFamily01;
-            commentBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
-            commentBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
+            commentBlock.FontWeight = amsk(Fonts.TextStyle01);
+            commentBlock.FontStyle = amsj(Fonts.TextStyle01);
             commentBlock.HorizontalAlignment = HorizontalAlignment.Center;
             commentBlock.VerticalAlignment = VerticalAlignment.Top;
             commentBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
@@ -310,7 +310,7 @@ namespace Horoscope
                 return;
             }
             SetupColumnLayout(left, right, top, bottom, width, height);
-            string heading = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDebtsStr"), ref LanguageResources)[0];
+            string heading = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKDebtsStr"), ref akum)[0];
             DallaRa.LalKitab lalKitab = new DallaRa.LalKitab();
             ResetMeasure();
             sectionStack = new StackPanel();
@@ -319,8 +319,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
+            predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
             // Trailing line breaks are removed so the final Split does not produce empty lines
             // that would print as blank lines or force extra page breaks.
             while (heading.EndsWith("\r\n"))
@@ -473,8 +473,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
+            predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
             // Readings 0 to 8 are printed with section headers numbered from 1, because header
             // index 0 is the table title used by PrintLalKitabTable.
             for (byte reading = 0; reading <= 8; reading++)
@@ -513,8 +513,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
+            predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
             // Only the first two readings are printed, and unlike PrintLalKitabReadings this
             // method does not check renderedKeys or edited text.
             for (byte reading = 0; reading <= 1; reading++)

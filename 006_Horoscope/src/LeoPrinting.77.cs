@@ -31,12 +31,12 @@ namespace Horoscope
             PreparePageArea(ElHeight, ElWidth);
             // The offset is reset before the page area is laid out for this report.
             BaseOffset = 0;
-            double left = ScaleHorizontal(marginLeft);
-            double top = ScaleVertical(StartY);
+            double left = ToPageX(marginLeft);
+            double top = ToPageY(StartY);
             // The smaller of the two scales is used so that text fits along both axes. With ScaleX
             // 1.2, ScaleY 0.9, BaseSize 10 and Padding 2, SmallFontSize2 is (int)(12 * 0.9) = 10.
-            double fontScale = PaddingUnit;
-            if (PaddingUnit > ScaleY)
+            double fontScale = ScaleX;
+            if (ScaleX > ScaleY)
             {
                 fontScale = ScaleY;
             }
@@ -128,8 +128,8 @@ namespace Horoscope
             ParseInputSet(inputSet);
             // aTblPaksha is read at indexes 0 and 1, and aTblTithiPK at 14 and 15. aTblTithiPK
             // therefore needs at least 16 entries.
-            string[] aTblPaksha = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
-            string[] aTblTithiPK = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
+            string[] aTblPaksha = GlobalState.ExpandTemplateSegments(languageStrings.GetString("TablesPakshaNm"), ref languageStrings);
+            string[] aTblTithiPK = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PanchKaranTithiNm3"), ref languageStrings);
             Grid gridPanchReport = new Grid();
             gridPanchReport.Width = ElHeight * WidthScale;
             gridPanchReport.Height = ElWidth * HeightScale;
@@ -137,31 +137,31 @@ namespace Horoscope
             // which total 640 before ScaleX. The count must match columnCount and the nine headers
             // in Col.
             ColumnDefinition columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(60.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(60.0 * ScaleX);
             gridPanchReport.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(40.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(40.0 * ScaleX);
             gridPanchReport.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(70.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(70.0 * ScaleX);
             gridPanchReport.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(60.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(60.0 * ScaleX);
             gridPanchReport.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(60.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(60.0 * ScaleX);
             gridPanchReport.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(70.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(70.0 * ScaleX);
             gridPanchReport.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(60.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(60.0 * ScaleX);
             gridPanchReport.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(80.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(80.0 * ScaleX);
             gridPanchReport.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(140.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(140.0 * ScaleX);
             gridPanchReport.ColumnDefinitions.Add(columndefinition);
             // Page two repeats page one's column layout, so width changes must be made to both
             // grids.
@@ -169,31 +169,31 @@ namespace Horoscope
             gridPanchReport1.Width = ElHeight * WidthScale;
             gridPanchReport1.Height = ElWidth * HeightScale;
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(60.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(60.0 * ScaleX);
             gridPanchReport1.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(40.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(40.0 * ScaleX);
             gridPanchReport1.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(70.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(70.0 * ScaleX);
             gridPanchReport1.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(60.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(60.0 * ScaleX);
             gridPanchReport1.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(60.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(60.0 * ScaleX);
             gridPanchReport1.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(70.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(70.0 * ScaleX);
             gridPanchReport1.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(60.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(60.0 * ScaleX);
             gridPanchReport1.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(80.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(80.0 * ScaleX);
             gridPanchReport1.ColumnDefinitions.Add(columndefinition);
             columndefinition = new ColumnDefinition();
-            columndefinition.Width = new GridLength(140.0 * PaddingUnit);
+            columndefinition.Width = new GridLength(140.0 * ScaleX);
             gridPanchReport1.ColumnDefinitions.Add(columndefinition);
             int columnCount = 9;
 
@@ -234,7 +234,7 @@ namespace Horoscope
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = this.TitleFontSize - 4;
-                run.FontFamily = this.Fonts.TextFamily25;
+                run.FontFamily = this.Fonts.EnglishFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = " - " + this.StartDate.Year + ", ";
                 run.FontWeight = FontWeights.Bold;
@@ -265,7 +265,7 @@ namespace Horoscope
                 {
                     run = new Run();
                     run.FontSize = this.TitleFontSize - 4;
-                    run.FontFamily = this.Fonts.TextFamily25;
+                    run.FontFamily = this.Fonts.EnglishFont;
                     run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     run.Text = GlobalFunction.MaleSet.City;
                     run.FontWeight = FontWeights.Bold;
@@ -278,7 +278,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.TitleFontSize;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                textBlock.FontFamily = this.Fonts.TextFamily25;
+                textBlock.FontFamily = this.Fonts.EnglishFont;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, titleRow);
                 Grid.SetColumn(textBlock, 0);
@@ -314,7 +314,7 @@ namespace Horoscope
                 textBlock.Inlines.Add(run2);
                 run2 = new Run();
                 run2.FontSize = this.TitleFontSize - 4;
-                run2.FontFamily = this.Fonts.TextFamily25;
+                run2.FontFamily = this.Fonts.EnglishFont;
                 run2.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run2.Text = " - " + this.StartDate.Year + ", ";
                 run2.FontWeight = FontWeights.Bold;
@@ -343,7 +343,7 @@ namespace Horoscope
                 {
                     run2 = new Run();
                     run2.FontSize = this.TitleFontSize - 4;
-                    run2.FontFamily = this.Fonts.TextFamily25;
+                    run2.FontFamily = this.Fonts.EnglishFont;
                     run2.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     run2.Text = GlobalFunction.MaleSet.City;
                     run2.FontWeight = FontWeights.Bold;
@@ -356,7 +356,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.TitleFontSize;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                textBlock.FontFamily = this.Fonts.TextFamily25;
+                textBlock.FontFamily = this.Fonts.EnglishFont;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, titleRow);
                 Grid.SetColumn(textBlock, 0);
@@ -369,11 +369,11 @@ namespace Horoscope
             gridPanchReport1.RowDefinitions[2].Height = new GridLength(14.0 * ScaleY);
             // The header order must match the column each data cell is placed in: date, weekday,
             // tithi, solar day, nakshatra, moon sign, sun sign, time and then the last column.
-            string[] Col = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0]+Separator+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[2]
-            , GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5] , GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[2]+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3]
-            ,GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[1]+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0]
-            ,GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuOptSpecialChk"), ref LanguageResources)[0]};
+            string[] Col = new string[] { GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnPanchRpt4"), ref languageStrings)[0], GlobalState.ExpandTemplateSegments(languageStrings.GetString("Day1"), ref languageStrings)[0],
+                GlobalState.ExpandTemplateSegments(languageStrings.GetString("Mah"), ref languageStrings)[0]+Separator+GlobalState.ExpandTemplateSegments(languageStrings.GetString("Tithi"), ref languageStrings)[0],GlobalState.ExpandTemplateSegments(languageStrings.GetString("PanchRpt3OptNm"), ref languageStrings)[2]
+            , GlobalState.ExpandTemplateSegments(languageStrings.GetString("tPlanetDegree"), ref languageStrings)[5] , GlobalState.ExpandTemplateSegments(languageStrings.GetString("AstroPlanetNm3"), ref languageStrings)[2]+GlobalState.ExpandTemplateSegments(languageStrings.GetString("tPlanetDegree"), ref languageStrings)[3]
+            ,GlobalState.ExpandTemplateSegments(languageStrings.GetString("AstroPlanetNm3"), ref languageStrings)[1]+GlobalState.ExpandTemplateSegments(languageStrings.GetString("tPlanetDegree"), ref languageStrings)[3],GlobalState.ExpandTemplateSegments(languageStrings.GetString("Time"), ref languageStrings)[0]
+            ,GlobalState.ExpandTemplateSegments(languageStrings.GetString("MuOptSpecialChk"), ref languageStrings)[0]};
             // The header texts are kept in Latitudes, and the loop below reads them from there.
             this.Latitudes = Col;
 
@@ -405,8 +405,8 @@ namespace Horoscope
             }
             AutoBody = new Border();
             AutoBody.BorderThickness = new Thickness(0, 0, 0, 1);
-            AutoBody.CornerRadius = new CornerRadius(this.BorderRadius);
-            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            AutoBody.CornerRadius = new CornerRadius(this.BorderCornerRadius);
+            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             AutoBody.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             AutoBody.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(AutoBody, 2);
@@ -415,8 +415,8 @@ namespace Horoscope
             gridPanchReport.Children.Add(AutoBody);
             AutoBody = new Border();
             AutoBody.BorderThickness = new Thickness(0, 0, 0, 1);
-            AutoBody.CornerRadius = new CornerRadius(this.BorderRadius);
-            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            AutoBody.CornerRadius = new CornerRadius(this.BorderCornerRadius);
+            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             AutoBody.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             AutoBody.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(AutoBody, 2);
@@ -815,13 +815,13 @@ namespace Horoscope
                 // A shaded row also turns on the note in row 1 of this page.
                 if (Convert.ToInt32(actPrintDataTblPrint.Rows[i]["DevShayan"]) == 1)
                 {
-                    color = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                    color = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                     DevshaynRow = true;
                 }
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.Margin = new Thickness(0, 0, 4, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Date"].ToString();
@@ -836,7 +836,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Vaar"].ToString();
                 borderCol = new Border();
@@ -850,7 +850,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.Margin = new Thickness(5, 0, 0, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Tithi"].ToString();
@@ -864,7 +864,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.Margin = new Thickness(5, 0, 0, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Pravishte"].ToString();
@@ -880,7 +880,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Nak"].ToString();
                 borderCol = new Border();
@@ -893,7 +893,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["MoonSign"].ToString();
                 borderCol = new Border();
@@ -906,7 +906,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["SunSign"].ToString();
                 borderCol = new Border();
@@ -922,7 +922,7 @@ namespace Horoscope
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Rekha"].ToString();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 borderCol = new Border();
                 borderCol.HorizontalAlignment = HorizontalAlignment.Stretch;
                 Grid.SetRow(borderCol, rowIndex1);
@@ -937,7 +937,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Time"].ToString();
                 borderCol = new Border();
@@ -965,7 +965,7 @@ namespace Horoscope
                 Grid.SetColumnSpan(textBlock, columnCount);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
+                textBlock.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnMuhurtaRptNote"), ref languageStrings)[0];
                 gridPanchReport.Children.Add(textBlock);
             }
 
@@ -977,14 +977,14 @@ namespace Horoscope
                 color = System.Windows.Media.Brushes.White;
                 if (Convert.ToInt32(actPrintDataTblPrint.Rows[i]["DevShayan"]) == 1)
                 {
-                    color = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                    color = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                     DevshaynRow = true;
                 }
 
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.Margin = new Thickness(0, 0, 4, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Date"].ToString();
@@ -999,7 +999,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Vaar"].ToString();
                 borderCol = new Border();
@@ -1013,7 +1013,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.Margin = new Thickness(5, 0, 0, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Tithi"].ToString();
@@ -1027,7 +1027,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.Margin = new Thickness(5, 0, 0, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Pravishte"].ToString();
@@ -1043,7 +1043,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Nak"].ToString();
                 borderCol = new Border();
@@ -1056,7 +1056,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["MoonSign"].ToString();
                 borderCol = new Border();
@@ -1069,7 +1069,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["SunSign"].ToString();
                 borderCol = new Border();
@@ -1085,7 +1085,7 @@ namespace Horoscope
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Rekha"].ToString();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 borderCol = new Border();
                 borderCol.HorizontalAlignment = HorizontalAlignment.Stretch;
                 Grid.SetRow(borderCol, rowIndex2);
@@ -1098,7 +1098,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.Text = actPrintDataTblPrint.Rows[i]["Time"].ToString();
                 borderCol = new Border();
@@ -1124,14 +1124,14 @@ namespace Horoscope
                 Grid.SetColumnSpan(textBlock, columnCount);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
+                textBlock.Text = GlobalState.ExpandTemplateSegments(languageStrings.GetString("PrnMuhurtaRptNote"), ref languageStrings)[0];
                 gridPanchReport1.Children.Add(textBlock);
             }
             // This is the line under row 1, below the title and note on page one.
             AutoBody = new Border();
             AutoBody.BorderThickness = new Thickness(0, 0, 0, 1);
-            AutoBody.CornerRadius = new CornerRadius(this.BorderRadius);
-            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            AutoBody.CornerRadius = new CornerRadius(this.BorderCornerRadius);
+            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             AutoBody.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             AutoBody.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(AutoBody, 1);
@@ -1147,8 +1147,8 @@ namespace Horoscope
                 {
                     AutoBody = new Border();
                     AutoBody.BorderThickness = new Thickness(0, 0, 0, .25);
-                    AutoBody.CornerRadius = new CornerRadius(this.BorderRadius);
-                    AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    AutoBody.CornerRadius = new CornerRadius(this.BorderCornerRadius);
+                    AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     AutoBody.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     AutoBody.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                     Grid.SetRow(AutoBody, i + 3);
@@ -1165,7 +1165,7 @@ namespace Horoscope
             {
                 AutoBody = new Border();
                 AutoBody.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 AutoBody.HorizontalAlignment = HorizontalAlignment.Right;
                 AutoBody.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(AutoBody, headerRow);
@@ -1179,7 +1179,7 @@ namespace Horoscope
             // frame is heavier than the inner lines.
             AutoBody = new Border();
             AutoBody.BorderThickness = new Thickness(1, 0, 0, 0);
-            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             AutoBody.HorizontalAlignment = HorizontalAlignment.Right;
             AutoBody.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(AutoBody, headerRow);
@@ -1191,7 +1191,7 @@ namespace Horoscope
 
             AutoBody = new Border();
             AutoBody.BorderThickness = new Thickness(1, 0, 0, 0);
-            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             AutoBody.HorizontalAlignment = HorizontalAlignment.Left;
             AutoBody.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(AutoBody, headerRow);
@@ -1204,8 +1204,8 @@ namespace Horoscope
 
             AutoBody = new Border();
             AutoBody.BorderThickness = new Thickness(0, 0, 0, 1);
-            AutoBody.CornerRadius = new CornerRadius(this.BorderRadius);
-            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            AutoBody.CornerRadius = new CornerRadius(this.BorderCornerRadius);
+            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             AutoBody.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             AutoBody.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             // rowIndex1 has moved one past the last data row, so the bottom line goes on rowIndex1
@@ -1217,8 +1217,8 @@ namespace Horoscope
 
             AutoBody = new Border();
             AutoBody.BorderThickness = new Thickness(0, 0, 0, 1);
-            AutoBody.CornerRadius = new CornerRadius(this.BorderRadius);
-            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            AutoBody.CornerRadius = new CornerRadius(this.BorderCornerRadius);
+            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             AutoBody.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             AutoBody.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(AutoBody, 1);
@@ -1233,8 +1233,8 @@ namespace Horoscope
                 {
                     AutoBody = new Border();
                     AutoBody.BorderThickness = new Thickness(0, 0, 0, .25);
-                    AutoBody.CornerRadius = new CornerRadius(this.BorderRadius);
-                    AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    AutoBody.CornerRadius = new CornerRadius(this.BorderCornerRadius);
+                    AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     AutoBody.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     AutoBody.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                     Grid.SetRow(AutoBody, i + 3);
@@ -1248,7 +1248,7 @@ namespace Horoscope
             {
                 AutoBody = new Border();
                 AutoBody.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 AutoBody.HorizontalAlignment = HorizontalAlignment.Right;
                 AutoBody.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(AutoBody, headerRow);
@@ -1260,7 +1260,7 @@ namespace Horoscope
 
             AutoBody = new Border();
             AutoBody.BorderThickness = new Thickness(1, 0, 0, 0);
-            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             AutoBody.HorizontalAlignment = HorizontalAlignment.Right;
             AutoBody.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(AutoBody, headerRow);
@@ -1272,7 +1272,7 @@ namespace Horoscope
 
             AutoBody = new Border();
             AutoBody.BorderThickness = new Thickness(1, 0, 0, 0);
-            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             AutoBody.HorizontalAlignment = HorizontalAlignment.Left;
             AutoBody.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(AutoBody, headerRow);
@@ -1285,8 +1285,8 @@ namespace Horoscope
 
             AutoBody = new Border();
             AutoBody.BorderThickness = new Thickness(0, 0, 0, 1);
-            AutoBody.CornerRadius = new CornerRadius(this.BorderRadius);
-            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            AutoBody.CornerRadius = new CornerRadius(this.BorderCornerRadius);
+            AutoBody.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             AutoBody.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             AutoBody.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(AutoBody, rowIndex2 - 1);

@@ -22,10 +22,10 @@ namespace Horoscope
             // BaseOffset is reset before ChkForShrinking and the start-position helpers run, so a
             // value left by an earlier panel does not carry over.
             BaseOffset = 0;
-            ComputeScale(DRAW_WIDTH, DRAW_HEIGHT);
+            ChkForShrinking(DRAW_WIDTH, DRAW_HEIGHT);
             // place boundary
-            double calcLeft = ScaleHorizontal(BoundedWidth);
-            double calcTop = ScaleVertical(BoundedHeight);
+            double calcLeft = ProcessStartLeft(BoundedWidth);
+            double calcTop = ProcessStartTop(BoundedHeight);
             // The font is scaled by the larger of the two axis scales. With WidthScale 0.8 and
             // HeightScale 1.2, the quotient is 1.2.
             double calcquotient = WidthScale;
@@ -59,8 +59,8 @@ namespace Horoscope
             TextBlock tx = new TextBlock();
             tx.FontSize = CellFontSize;
             tx.FontFamily = Fonts.TextFamily25;
-            tx.FontWeight = GetFontWeight(Fonts.TextStyle13);
-            tx.FontStyle = GetFontStyle(Fonts.TextStyle13);
+            tx.FontWeight = FcConvFontWeights(Fonts.TextStyle13);
+            tx.FontStyle = FcConvFontStyle(Fonts.TextStyle13);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -125,17 +125,17 @@ namespace Horoscope
             double DRAW_WIDTH, double DRAW_HEIGHT)
         {
             BaseOffset = 0;
-            ComputeScale(DRAW_WIDTH, DRAW_HEIGHT);
+            ChkForShrinking(DRAW_WIDTH, DRAW_HEIGHT);
             // place boundary
-            double calcLeft = ScaleHorizontal(BoundedWidth);
-            double calcTop = ScaleVertical(BoundedHeight);
+            double calcLeft = ProcessStartLeft(BoundedWidth);
+            double calcTop = ProcessStartTop(BoundedHeight);
             double quotient = TableScale;
             // Table fonts are capped at TableScaleLimit, but the column widths on line 122 still
             // use the uncapped TableScale. Large scales therefore widen the cells without
             // enlarging the text.
-            if (TableScale > MarginUnit)
+            if (TableScale > TableScaleLimit)
             {
-                quotient = MarginUnit;
+                quotient = TableScaleLimit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * quotient);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * quotient);
@@ -177,16 +177,16 @@ namespace Horoscope
             LK.CallLKPlanetAndhaSoya(2, out SleepFlags, out HouseFlags, out NekFlags, out RashiFlags, StartYear);
             // AndhaSoyaText needs at least two segments, used for flag 1 and for any other value.
             // Latitudes needs five, one per header column.
-            AndhaSoyaText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNekMandaNm"), ref LanguageResources);
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetPosition"), ref LanguageResources);
+            AndhaSoyaText = GlobalState.ExpandTemplateSegments(rm.GetString("AstroNekMandaNm"), ref rm);
+            Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("tLKPlanetPosition"), ref rm);
             MainGrid.RowDefinitions.Add(new RowDefinition());
             Rowno++;
 
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
+            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 0);
             xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -197,8 +197,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
+            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 1);
             xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -209,8 +209,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
+            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 2);
             xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -221,8 +221,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
+            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 3);
             xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -233,8 +233,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
+            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 4);
             xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -254,8 +254,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = LabelFontSize;
                 xmtx.FontFamily = Fonts.TextFamily03;
-                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle03);
+                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle03);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 0);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -271,8 +271,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = SmallFontSize2;
                 xmtx.FontFamily = Fonts.TextFamily05;
-                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle05);
+                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle05);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 1);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -287,8 +287,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = SmallFontSize2;
                 xmtx.FontFamily = Fonts.TextFamily05;
-                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle05);
+                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle05);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 2);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -303,8 +303,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = SmallFontSize2;
                 xmtx.FontFamily = Fonts.TextFamily05;
-                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle05);
+                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle05);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 3);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -322,8 +322,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = SmallFontSize2;
                 xmtx.FontFamily = Fonts.TextFamily05;
-                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle05);
+                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle05);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 4);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -334,11 +334,11 @@ namespace Horoscope
             Border BRD = new Border();
             // When IsAddBorderforTable is false, the Border is still created and wraps the grid,
             // but it has no visible edge.
-            if (BordersEnabled == true)
+            if (IsAddBorderforTable == true)
             {
                 BRD.BorderThickness = new Thickness(1, 1, 1, 1);
                 BRD.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                BRD.CornerRadius = new CornerRadius(BorderRadius);
+                BRD.CornerRadius = new CornerRadius(BorderThickness4Table);
             }
             // The value 4 passed to the rule helpers is the index of the last column in this
             // five-column table.
@@ -363,15 +363,15 @@ namespace Horoscope
             double DRAW_WIDTH, double DRAW_HEIGHT)
         {
             BaseOffset = 0;
-            ComputeScale(DRAW_WIDTH, DRAW_HEIGHT);
-            double calcLeft = ScaleHorizontal(BoundedWidth);
-            double calcTop = ScaleVertical(BoundedHeight);
+            ChkForShrinking(DRAW_WIDTH, DRAW_HEIGHT);
+            double calcLeft = ProcessStartLeft(BoundedWidth);
+            double calcTop = ProcessStartTop(BoundedHeight);
             // As in the planet table, the fonts are capped at TableScaleLimit while the column
             // widths use the uncapped TableScale.
             double calcquotient = TableScale;
-            if (TableScale > MarginUnit)
+            if (TableScale > TableScaleLimit)
             {
-                calcquotient = MarginUnit;
+                calcquotient = TableScaleLimit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * calcquotient);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * calcquotient);
@@ -413,14 +413,14 @@ namespace Horoscope
             LK.CallLkVarshHouseStatus(ref RashiArr, StartYear);
             // Latitudes needs two segments here: the label for the number row and the label for
             // the status row.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKVarshHouse"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("tLKVarshHouse"), ref rm);
             MainGrid.RowDefinitions.Add(new RowDefinition());
             Rowno++;
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
+            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 0);
             xmtx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -438,8 +438,8 @@ namespace Horoscope
                 // The house numbers use the font family from TextFamily25 combined with the weight
                 // and style from TextStyle03.
                 xmtx.FontFamily = Fonts.TextFamily25;
-                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle03);
+                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle03);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, jj);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -452,8 +452,8 @@ namespace Horoscope
             xmtx = new TextBlock();
             xmtx.FontSize = HeaderFontSize;
             xmtx.FontFamily = Fonts.TextFamily08;
-            xmtx.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            xmtx.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle08);
+            xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle08);
             xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, 0);
             xmtx.HorizontalAlignment = HorizontalAlignment.Left;
@@ -471,8 +471,8 @@ namespace Horoscope
                 xmtx = new TextBlock();
                 xmtx.FontSize = SmallFontSize2;
                 xmtx.FontFamily = Fonts.TextFamily05;
-                xmtx.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                xmtx.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                xmtx.FontWeight = FcConvFontWeights(Fonts.TextStyle05);
+                xmtx.FontStyle = FcConvFontStyle(Fonts.TextStyle05);
                 xmtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(xmtx, Rowno); Grid.SetColumn(xmtx, jj);
                 xmtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -481,11 +481,11 @@ namespace Horoscope
                 MainGrid.Children.Add(xmtx);
             }
             Border BRD = new Border();
-            if (BordersEnabled == true)
+            if (IsAddBorderforTable == true)
             {
                 BRD.BorderThickness = new Thickness(1, 1, 1, 1);
                 BRD.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                BRD.CornerRadius = new CornerRadius(BorderRadius);
+                BRD.CornerRadius = new CornerRadius(BorderThickness4Table);
             }
             // The value 12 passed to the rule helpers is the index of the last column, which holds
             // house 12.

@@ -37,16 +37,16 @@ namespace Horoscope
             }
             StartPage();
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
+            SetPageScale(pageWidth, pageHeight);
             double leftMargin = ScaleLeftMargin(leftEdge);
             double topMargin = ScaleTopMargin(top);
             // Fonts scale by the smaller of the horizontal and vertical factors, so text still
             // fits when the page is stretched unevenly. For example, ColumnScale 1.2 and RowScale
             // 0.9 give 0.9.
-            double fontScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double fontScale = ColumnScale;
+            if (ColumnScale > RowScale)
             {
-                fontScale = MarginUnit;
+                fontScale = RowScale;
             }
             SmallFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
             TitleFontSize = (int)((HeaderSize + 1 + Padding) * fontScale);
@@ -113,19 +113,19 @@ namespace Horoscope
             // Only the first row matching the sub-index supplies the name used in every page
             // title.
             DataRow[] rows = table.Select("SubIndex=" + subCategory); string subCategoryName = rows[0]["SubCategory"].ToString();
-            string[] pakshaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
-            string[] tithiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
+            string[] pakshaNames = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("TablesPakshaNm"), ref LanguageManager);
+            string[] tithiNames = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PanchKaranTithiNm3"), ref LanguageManager);
             Grid contentGrid = new Grid(); contentGrid.Width = pageWidth * WidthScale; contentGrid.Height = pageHeight * HeightScale;
-            ColumnDefinition column = new ColumnDefinition(); column.Width = new GridLength(40d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(25d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(50d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(40d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(30d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(38d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(38d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(79d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(50d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(250d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
+            ColumnDefinition column = new ColumnDefinition(); column.Width = new GridLength(40d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition(); column.Width = new GridLength(25d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition(); column.Width = new GridLength(50d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition(); column.Width = new GridLength(40d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition(); column.Width = new GridLength(30d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition(); column.Width = new GridLength(38d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition(); column.Width = new GridLength(38d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition(); column.Width = new GridLength(79d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition(); column.Width = new GridLength(50d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+            column = new ColumnDefinition(); column.Width = new GridLength(250d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
             // columnCount must equal the number of column definitions above and the number of
             // entries in Latitudes. The title and horizontal borders span exactly columnCount
             // columns.
@@ -136,15 +136,15 @@ namespace Horoscope
             }
             string yearText = StartDate.Year.ToString();
             Border border = new Border();
-            contentGrid.RowDefinitions[2].Height = new GridLength(20d * MarginUnit);
+            contentGrid.RowDefinitions[2].Height = new GridLength(20d * RowScale);
             // Latitudes holds the ten column header texts, in column order: date, weekday, lunar
             // month and day, calendar date, lunar mansion, moon sign, sun sign, marks, time span,
             // rising signs. The indexes into each language string pick one segment of a multi-part
             // resource.
-            Latitudes = new string[] {GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0]+Separator+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[2],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[2]+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[1]+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuOptSpecialChk"), ref LanguageResources)[0],
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroChartTypeNm"), ref LanguageResources)[1] };
+            Latitudes = new string[] {GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnPanchRpt4"), ref LanguageManager)[0], GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Day1"), ref LanguageManager)[0],
+            GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Mah"), ref LanguageManager)[0]+Separator+GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Tithi"), ref LanguageManager)[0], GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PanchRpt3OptNm"), ref LanguageManager)[2],GlobalState.ExpandTemplateSegments(LanguageManager.GetString("tPlanetDegree"), ref LanguageManager)[5],
+            GlobalState.ExpandTemplateSegments(LanguageManager.GetString("AstroPlanetNm3"), ref LanguageManager)[2]+GlobalState.ExpandTemplateSegments(LanguageManager.GetString("tPlanetDegree"), ref LanguageManager)[3], GlobalState.ExpandTemplateSegments(LanguageManager.GetString("AstroPlanetNm3"), ref LanguageManager)[1]+GlobalState.ExpandTemplateSegments(LanguageManager.GetString("tPlanetDegree"), ref LanguageManager)[3], GlobalState.ExpandTemplateSegments(LanguageManager.GetString("MuOptSpecialChk"), ref LanguageManager)[0],
+            GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Time"), ref LanguageManager)[0],GlobalState.ExpandTemplateSegments(LanguageManager.GetString("AstroChartTypeNm"), ref LanguageManager)[1] };
             for (byte headerIndex = 0; headerIndex < Latitudes.Length; headerIndex++)
             {
                 textBlock = new TextBlock();
@@ -162,7 +162,7 @@ namespace Horoscope
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
             border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 2);
@@ -245,7 +245,7 @@ namespace Horoscope
                     border = new Border();
                     border.BorderThickness = new Thickness(0, 0, 0, 1);
                     border.CornerRadius = new CornerRadius(BorderRadius);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Stretch;
                     border.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(border, 1);
@@ -256,7 +256,7 @@ namespace Horoscope
                     {
                         border = new Border();
                         border.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                        border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                        border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                         border.HorizontalAlignment = HorizontalAlignment.Right;
                         border.VerticalAlignment = VerticalAlignment.Stretch;
                         Grid.SetRow(border, firstRow);
@@ -268,7 +268,7 @@ namespace Horoscope
                     }
                     border = new Border();
                     border.BorderThickness = new Thickness(1, 0, 0, 0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Right;
                     border.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(border, firstRow);
@@ -277,7 +277,7 @@ namespace Horoscope
                     contentGrid.Children.Add(border);
                     border = new Border();
                     border.BorderThickness = new Thickness(1, 0, 0, 0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Left;
                     border.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(border, firstRow);
@@ -286,7 +286,7 @@ namespace Horoscope
                     contentGrid.Children.Add(border);
                     border = new Border();
                     border.BorderThickness = new Thickness(0, 0, 0, 1);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Stretch;
                     border.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(border, row);
@@ -319,29 +319,29 @@ namespace Horoscope
                     // must be made in all three copies, or the pages will not line up.
                     StartPage();
                     BaseOffset = 0;
-                    ComputeScale(pageWidth, pageHeight);
+                    SetPageScale(pageWidth, pageHeight);
                     leftMargin = ScaleLeftMargin(leftEdge);
                     topMargin = ScaleTopMargin(top);
-                    fontScale = PaddingUnit;
-                    if (PaddingUnit > MarginUnit)
+                    fontScale = ColumnScale;
+                    if (ColumnScale > RowScale)
                     {
-                        fontScale = MarginUnit;
+                        fontScale = RowScale;
                     }
                     SmallFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
                     TitleFontSize = (int)((HeaderSize + 1 + Padding) * fontScale);
                     TitleFontSize2 = (int)((SubHeaderSize + Padding) * fontScale);
                     CellFontSize = (int)((BaseSize - 1 + Padding) * fontScale);
                     contentGrid = new Grid(); contentGrid.Width = pageWidth * WidthScale; contentGrid.Height = pageHeight * HeightScale;
-                    column = new ColumnDefinition(); column.Width = new GridLength(40d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(25d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(50d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(40d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(30d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(38d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(38d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(79d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(50d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(250d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(40d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(25d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(50d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(40d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(30d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(38d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(38d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(79d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(50d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(250d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
                     for (newRow = 0; newRow < rowCount; newRow++)
                     {
                         contentGrid.RowDefinitions.Add(new RowDefinition());
@@ -359,7 +359,7 @@ namespace Horoscope
                     Grid.SetColumn(viewbox, 0);
                     viewbox.HorizontalAlignment = HorizontalAlignment.Left;
                     viewbox.Stretch = Stretch.Uniform;
-                    contentGrid.RowDefinitions[2].Height = new GridLength(20d * MarginUnit);
+                    contentGrid.RowDefinitions[2].Height = new GridLength(20d * RowScale);
                     for (headerColumn = 0; headerColumn < Latitudes.Length; headerColumn++)
                     {
                         textBlock = new TextBlock();
@@ -377,7 +377,7 @@ namespace Horoscope
                     border = new Border();
                     border.BorderThickness = new Thickness(0, 0, 0, 1);
                     border.CornerRadius = new CornerRadius(BorderRadius);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Stretch;
                     border.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(border, 2);
@@ -403,21 +403,21 @@ namespace Horoscope
                     Grid.SetColumn(lagnaBlock, 9);
                     contentGrid.Children.Add(lagnaBlock);
                     textBlock = new TextBlock(); textBlock.FontSize = SmallFontSize2; textBlock.FontFamily = Fonts.MainFont;
-                    textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 4);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.Text = nakshatraList[1].ToString();
                     contentGrid.Children.Add(textBlock);
                     textBlock = new TextBlock(); textBlock.FontSize = SmallFontSize2; textBlock.FontFamily = Fonts.MainFont;
-                    textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 5);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.Text = moonSigns[1].ToString();
                     contentGrid.Children.Add(textBlock);
                     textBlock = new TextBlock(); textBlock.FontSize = SmallFontSize2; textBlock.FontFamily = Fonts.MainFont;
-                    textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 6);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -427,11 +427,11 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 7); textBlock.Margin = new Thickness(6, 0, 0, 0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.Text = rekhaList[1].ToString(); textBlock.FontSize = SmallFontSize2; textBlock.FontFamily = Fonts.MainFont;
-                    textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     contentGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
                     textBlock.FontSize = SmallFontSize2;
-                    textBlock.FontFamily = Fonts.MainFont; textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    textBlock.FontFamily = Fonts.MainFont; textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 8);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -449,7 +449,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.Margin = new Thickness(0, 0, 4, 0);
@@ -457,7 +457,7 @@ namespace Horoscope
                 textBlock.Text = date.Day + " " + MonthNames[date.Month - 1] + " "; contentGrid.Children.Add(textBlock); textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -510,7 +510,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 2);
                 textBlock.Margin = new Thickness(5, 0, 0, 0);
@@ -521,7 +521,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 3);
                 textBlock.Margin = new Thickness(5, 0, 0, 0);
@@ -637,7 +637,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 4);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -648,7 +648,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 5);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -657,7 +657,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 6);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -669,12 +669,12 @@ namespace Horoscope
                 textBlock.Margin = new Thickness(6, 0, 0, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.Text = rekhaList[0].ToString(); textBlock.FontSize = SmallFontSize2; textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 contentGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 8);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -711,19 +711,19 @@ namespace Horoscope
                                 run.Text = "(";
                                 run.FontSize = CellFontSize;
                                 run.FontFamily = Fonts.BracketFont;
-                                run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                 lagnaBlock.Inlines.Add(run);
                                 run = new Run();
                                 run.Text = timeText + suffix;
                                 run.FontSize = SmallFontSize2;
                                 run.FontFamily = Fonts.MainFont;
-                                run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                 lagnaBlock.Inlines.Add(run);
                                 run = new Run();
                                 run.Text = ")";
                                 run.FontSize = CellFontSize;
                                 run.FontFamily = Fonts.BracketFont;
-                                run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                 lagnaBlock.Inlines.Add(run);
                             }
                             // lagnaBlock is placed on this row now. The fresh block created next
@@ -743,7 +743,7 @@ namespace Horoscope
                                 run.Text = text;
                                 run.FontSize = SmallFontSize2;
                                 run.FontFamily = Fonts.MainFont;
-                                run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                 lagnaBlock.Inlines.Add(run);
                                 if (timeBuffer[lagnaRow] == 0 && timeBuffer[lagnaRow - 1] == 0)
                                 {
@@ -753,19 +753,19 @@ namespace Horoscope
                                     run.Text = "(";
                                     run.FontSize = CellFontSize;
                                     run.FontFamily = Fonts.BracketFont;
-                                    run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                    run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                     lagnaBlock.Inlines.Add(run);
                                     run = new Run();
                                     run.Text = timeText + suffix;
                                     run.FontSize = SmallFontSize2;
                                     run.FontFamily = Fonts.MainFont;
-                                    run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                    run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                     lagnaBlock.Inlines.Add(run);
                                     run = new Run();
                                     run.Text = ")";
                                     run.FontSize = CellFontSize;
                                     run.FontFamily = Fonts.BracketFont;
-                                    run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                    run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                     lagnaBlock.Inlines.Add(run);
                                 }
                             }
@@ -806,14 +806,14 @@ namespace Horoscope
                                 run = new Run();
                                 run.Text = ", ";
                                 run.FontSize = CellFontSize;
-                                run.FontFamily = Fonts.CommaFont; run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                run.FontFamily = Fonts.CommaFont; run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                 lagnaBlock.Inlines.Add(run);
                             }
                             run = new Run();
                             run.Text = text;
                             run.FontSize = SmallFontSize2;
                             run.FontFamily = Fonts.MainFont;
-                            run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                            run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                             lagnaBlock.Inlines.Add(run);
                             if (suffix.Length > 0)
                             {
@@ -821,19 +821,19 @@ namespace Horoscope
                                 run.Text = "(";
                                 run.FontSize = CellFontSize;
                                 run.FontFamily = Fonts.BracketFont;
-                                run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                 lagnaBlock.Inlines.Add(run);
                                 run = new Run();
                                 run.Text = timeText + suffix;
                                 run.FontSize = SmallFontSize2;
                                 run.FontFamily = Fonts.MainFont;
-                                run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                 lagnaBlock.Inlines.Add(run);
                                 run = new Run();
                                 run.Text = ")";
                                 run.FontSize = CellFontSize;
                                 run.FontFamily = Fonts.BracketFont;
-                                run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                 lagnaBlock.Inlines.Add(run);
                             }
                         }
@@ -881,7 +881,7 @@ namespace Horoscope
                     border = new Border();
                     border.BorderThickness = new Thickness(0, 0, 0, 1);
                     border.CornerRadius = new CornerRadius(BorderRadius);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Stretch;
                     border.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(border, 1);
@@ -892,7 +892,7 @@ namespace Horoscope
                     {
                         border = new Border();
                         border.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                        border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                        border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                         border.HorizontalAlignment = HorizontalAlignment.Right;
                         border.VerticalAlignment = VerticalAlignment.Stretch;
                         Grid.SetRow(border, firstRow);
@@ -902,7 +902,7 @@ namespace Horoscope
                     }
                     border = new Border();
                     border.BorderThickness = new Thickness(1, 0, 0, 0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Right;
                     border.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(border, firstRow);
@@ -911,7 +911,7 @@ namespace Horoscope
                     contentGrid.Children.Add(border);
                     border = new Border();
                     border.BorderThickness = new Thickness(1, 0, 0, 0);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Left;
                     border.VerticalAlignment = VerticalAlignment.Stretch;
                     Grid.SetRow(border, firstRow);
@@ -920,7 +920,7 @@ namespace Horoscope
                     contentGrid.Children.Add(border);
                     border = new Border();
                     border.BorderThickness = new Thickness(0, 0, 0, 1);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Stretch;
                     border.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(border, row);
@@ -947,13 +947,13 @@ namespace Horoscope
                     }
                     StartPage();
                     BaseOffset = 0;
-                    ComputeScale(pageWidth, pageHeight);
+                    SetPageScale(pageWidth, pageHeight);
                     leftMargin = ScaleLeftMargin(leftEdge);
                     topMargin = ScaleTopMargin(top);
-                    fontScale = PaddingUnit;
-                    if (PaddingUnit > MarginUnit)
+                    fontScale = ColumnScale;
+                    if (ColumnScale > RowScale)
                     {
-                        fontScale = MarginUnit;
+                        fontScale = RowScale;
                     }
                     SmallFontSize2 = (int)((BaseSize + 1 + Padding) * fontScale);
                     TitleFontSize = (int)((HeaderSize + 1 + Padding) * fontScale);
@@ -961,16 +961,16 @@ namespace Horoscope
                     CellFontSize = (int)((BaseSize - 1 + Padding) * fontScale);
                     contentGrid = new Grid();
                     contentGrid.Width = pageWidth * WidthScale; contentGrid.Height = pageHeight * HeightScale;
-                    column = new ColumnDefinition(); column.Width = new GridLength(40d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(25d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(50d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(40d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(30d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(38d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(38d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(79d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(50d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
-                    column = new ColumnDefinition(); column.Width = new GridLength(250d * PaddingUnit); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(40d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(25d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(50d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(40d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(30d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(38d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(38d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(79d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(50d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
+                    column = new ColumnDefinition(); column.Width = new GridLength(250d * ColumnScale); contentGrid.ColumnDefinitions.Add(column);
                     for (newRow2 = 0; newRow2 < rowCount; newRow2++)
                     {
                         contentGrid.RowDefinitions.Add(new RowDefinition());
@@ -988,7 +988,7 @@ namespace Horoscope
                     Grid.SetColumn(viewbox, 0);
                     viewbox.HorizontalAlignment = HorizontalAlignment.Left;
                     viewbox.Stretch = Stretch.Uniform;
-                    contentGrid.RowDefinitions[2].Height = new GridLength(20d * MarginUnit);
+                    contentGrid.RowDefinitions[2].Height = new GridLength(20d * RowScale);
                     for (headerColumn2 = 0; headerColumn2 < Latitudes.Length; headerColumn2++)
                     {
                         textBlock = new TextBlock();
@@ -1006,7 +1006,7 @@ namespace Horoscope
                     border = new Border();
                     border.BorderThickness = new Thickness(0, 0, 0, 1);
                     border.CornerRadius = new CornerRadius(BorderRadius);
-                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Stretch;
                     border.VerticalAlignment = VerticalAlignment.Bottom;
                     Grid.SetRow(border, 2);
@@ -1023,21 +1023,21 @@ namespace Horoscope
                 Grid.SetColumn(lagnaBlock, 9);
                 contentGrid.Children.Add(lagnaBlock);
                 textBlock = new TextBlock(); textBlock.FontSize = SmallFontSize2; textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 4);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.Text = nakshatraList[1].ToString();
                 contentGrid.Children.Add(textBlock);
                 textBlock = new TextBlock(); textBlock.FontSize = SmallFontSize2; textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 5);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.Text = moonSigns[1].ToString();
                 contentGrid.Children.Add(textBlock);
                 textBlock = new TextBlock(); textBlock.FontSize = SmallFontSize2; textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 6);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1047,11 +1047,11 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 7); textBlock.Margin = new Thickness(6, 0, 0, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.Text = rekhaList[1].ToString(); textBlock.FontSize = SmallFontSize2; textBlock.FontFamily = Fonts.MainFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 contentGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.MainFont; textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.FontFamily = Fonts.MainFont; textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 8);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -1102,7 +1102,7 @@ namespace Horoscope
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
             border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 1);
@@ -1113,7 +1113,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, firstRow);
@@ -1123,7 +1123,7 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(1, 0, 0, 0);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Right;
             border.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(border, firstRow);
@@ -1132,7 +1132,7 @@ namespace Horoscope
             contentGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(1, 0, 0, 0);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Left;
             border.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(border, firstRow);
@@ -1142,7 +1142,7 @@ namespace Horoscope
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
             border.CornerRadius = new CornerRadius(BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, row - 1);

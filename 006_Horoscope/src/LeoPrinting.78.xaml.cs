@@ -30,11 +30,11 @@ namespace Horoscope
             
             
             BaseOffset = 0;
-            ComputeScale(width, height);
+            SetPageSize(width, height);
             double 
             
-                scaledLeft = PaddingUnit(leftMargin), 
-                scaledTop = ScaleY(top);
+                scaledLeft = ScaleHorizontal(leftMargin), 
+                scaledTop = ScaleVertical(top);
             
             double
                 
@@ -42,7 +42,7 @@ namespace Horoscope
             // Font sizes follow paddingUnit but never grow past MaxScale. The column widths and
             // rule lengths below use paddingUnit without that cap. Beyond the cap the grid keeps
             // widening while the text stays the same size.
-            if (paddingUnit > MarginUnit) scale = MarginUnit;
+            if (paddingUnit > MaxScale) scale = MaxScale;
             // Each size is (base + Padding) * scale, and the int cast truncates rather than
             // rounds. For example, base 10, Padding 2 and scale 1.3 give 15.6, stored as 15. The
             // size fields are overwritten on every call, so they hold the values of the last page
@@ -69,26 +69,26 @@ namespace Horoscope
             // rc[5] to rc[11] are lBirthDetails entries 5 to 11, and rc[12] is PrnBirthDetailStr
             // entry 10. rc[13] to rc[15] are lSeasons entries 2, 3 and 10. Inserting or removing a
             // piece shifts every later index and moves captions onto the wrong rows.
-            rc = (GlobalState.ExpandTemplateSegments(
+            rc = (ChartData.SplitResourceText(
 
-                                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
-                                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
-                                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[3] + GlobalState.SegmentSeparator +
-                                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
-                                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchingHeader"), ref LanguageResources)[0] +
-                                            GlobalState.SegmentSeparator +
-                                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[5] + GlobalState.SegmentSeparator +
-                                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6] + GlobalState.SegmentSeparator +
-                                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + GlobalState.SegmentSeparator +
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + GlobalState.SegmentSeparator +
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + GlobalState.SegmentSeparator +
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10] +  GlobalState.SegmentSeparator +
+                                            ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[1] + ChartData.Separator +
+                                            ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[2] + ChartData.Separator +
+                                            ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[3] + ChartData.Separator +
+                                            ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[4] + ChartData.Separator +
+                                            ChartData.SplitResourceText(LanguageResources.GetString("PrnMatchingHeader"), ref LanguageResources)[0] +
+                                            ChartData.Separator +
+                                            ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[5] + ChartData.Separator +
+                                            ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6] + ChartData.Separator +
+                                            ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + ChartData.Separator +
+            ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + ChartData.Separator +
+            ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + ChartData.Separator +
+            ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10] +  ChartData.Separator +
             
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[11] +  GlobalState.SegmentSeparator +
-                                                  GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[10] + GlobalState.SegmentSeparator +
-                                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
-                                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[3] + GlobalState.SegmentSeparator +
-                                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSeasons"), ref LanguageResources)[10]
+            ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[11] +  ChartData.Separator +
+                                                  ChartData.SplitResourceText(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[10] + ChartData.Separator +
+                                            ChartData.SplitResourceText(LanguageResources.GetString("lSeasons"), ref LanguageResources)[2] + ChartData.Separator +
+                                            ChartData.SplitResourceText(LanguageResources.GetString("lSeasons"), ref LanguageResources)[3] + ChartData.Separator +
+                                            ChartData.SplitResourceText(LanguageResources.GetString("lSeasons"), ref LanguageResources)[10]
                                       , ref LanguageResources));
             table = new Grid();
             table.Width = width*WidthScale;
@@ -146,8 +146,8 @@ namespace Horoscope
              // left-aligned and starting with ": ". Unit and direction labels go on the outer side
              // of the value, so both sides read away from the caption.
              cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05) ;            
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle) ;            
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
             // LeftValueMargin is a right-hand margin that keeps the birth value off the caption
@@ -161,12 +161,12 @@ namespace Horoscope
                 run;
             
             run = new Run();
-            run.FontFamily  = Fonts.TextFamily03;
+            run.FontFamily  = Fonts.LabelFamily;
             run.FontSize = SmallFontSize2;
             // Sex is cast to int and used as an index, so SexNames must list the names in the
             // order of the Sex values.
             run.Text = SexNames[(int)DallaRa.GlobalFunction.MaleSet.Sex];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
@@ -174,7 +174,7 @@ namespace Horoscope
             
             run.FontSize = CellFontSize ;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush( ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             
@@ -191,7 +191,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
@@ -204,7 +204,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1,0);
@@ -226,7 +226,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -235,8 +235,8 @@ namespace Horoscope
             table.Children.Add(cell);
             
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);
@@ -248,14 +248,14 @@ namespace Horoscope
             run.FontFamily  = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = SmallFontSize2;
             run.Text = SexNames[(int)DallaRa.GlobalFunction.VarshPhalSet.Sex];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
 
             table.Children.Add(cell);
@@ -331,14 +331,14 @@ namespace Horoscope
             // Bold is set on the run itself because this cell sets no FontWeight of its own.
             run.FontWeight = FontWeights.Bold;
             
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);            
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);            
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);            
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);            
             cell.Inlines.Add(run);
                         
 
@@ -351,7 +351,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);            
@@ -360,7 +360,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -377,7 +377,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -401,7 +401,7 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);            
             
             text = "";
@@ -444,7 +444,7 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.Text = text ;
             run.FontWeight = FontWeights.Bold;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);            
@@ -491,8 +491,8 @@ namespace Horoscope
                     }
             
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(0, 0, LeftValueMargin, 0);            
@@ -501,18 +501,18 @@ namespace Horoscope
             
             run = new Run();
             
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = SmallFontSize2;
             run.Text = text;
             
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -524,7 +524,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             
@@ -532,7 +532,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -549,7 +549,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -586,8 +586,8 @@ namespace Horoscope
                     }
 
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);
@@ -598,14 +598,14 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = SmallFontSize2;
             run.Text = text;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -621,11 +621,11 @@ namespace Horoscope
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
             run.Text = TimeUnitLabels[0] + " ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
@@ -634,16 +634,16 @@ namespace Horoscope
             // TimeUnitLabels[1] labels only the ghati row.
             run.Text = DallaRa.GlobalFunction.MaleSet.TOB.TimeToStrFull();
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -655,7 +655,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
 
             Grid.SetRow(cell, row);
@@ -665,7 +665,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment =HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -682,7 +682,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -701,25 +701,25 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = DallaRa.GlobalFunction.VarshPhalSet.TOB.TimeToStrFull();
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
             run.Text = " " + TimeUnitLabels[0];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -747,27 +747,27 @@ namespace Horoscope
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
             run.Text = TimeUnitLabels[1] + " ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -779,7 +779,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             
@@ -787,7 +787,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -804,7 +804,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -829,25 +829,25 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
             run.Text = " " + TimeUnitLabels[1];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -855,8 +855,8 @@ namespace Horoscope
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
@@ -868,14 +868,14 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             // Country and city are printed as stored, in the number font, with no label or unit.
             run.Text = DallaRa.GlobalFunction.MaleSet.Country;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -887,7 +887,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             
@@ -895,7 +895,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -912,7 +912,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -921,8 +921,8 @@ namespace Horoscope
             table.Children.Add(cell);        
             
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);            
@@ -933,14 +933,14 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = DallaRa.GlobalFunction.VarshPhalSet.Country;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -948,8 +948,8 @@ namespace Horoscope
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
@@ -960,14 +960,14 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = DallaRa.GlobalFunction.MaleSet.City;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -979,7 +979,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             
@@ -987,7 +987,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1004,7 +1004,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1013,8 +1013,8 @@ namespace Horoscope
             table.Children.Add(cell);        
             
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);            
@@ -1025,14 +1025,14 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = DallaRa.GlobalFunction.VarshPhalSet.City;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1049,30 +1049,30 @@ namespace Horoscope
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
             // DirectionLbl turns the latitude's direction into an index into the
             // DirectionLabelsFullNm list. On the birth side the label comes before the number, and
             // on the annual side after it.
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.MaleSet.Latitude.Direction)] + " ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.MaleSet.Latitude.Direction)] + " ";
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1084,7 +1084,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             
@@ -1092,7 +1092,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1109,7 +1109,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1129,27 +1129,27 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
             // The same direction list is used for the annual latitude, with the label placed after
             // the number to match the right-hand layout.
-            run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.VarshPhalSet.Latitude.Direction)];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.VarshPhalSet.Latitude.Direction)];
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1166,27 +1166,27 @@ namespace Horoscope
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.MaleSet.Longitude.Direction)] + " ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.MaleSet.Longitude.Direction)] + " ";
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1198,7 +1198,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             
@@ -1206,7 +1206,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1223,7 +1223,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1243,25 +1243,25 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.VarshPhalSet.Longitude.Direction)];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.VarshPhalSet.Longitude.Direction)];
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1280,27 +1280,27 @@ namespace Horoscope
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.MaleSet.Zone.Direction)] + " ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.MaleSet.Zone.Direction)] + " ";
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1312,7 +1312,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             
@@ -1320,7 +1320,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1337,7 +1337,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1357,25 +1357,25 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.VarshPhalSet.Zone.Direction)];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Text = " " + ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.VarshPhalSet.Zone.Direction)];
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1395,27 +1395,27 @@ namespace Horoscope
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
             run.Text = TimeUnitLabels[0] + " ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1427,7 +1427,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             
@@ -1435,7 +1435,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1452,7 +1452,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1474,25 +1474,25 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
             run.Text = " " + TimeUnitLabels[0];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1510,27 +1510,27 @@ namespace Horoscope
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
             run.Text = TimeUnitLabels[0] + " ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1542,7 +1542,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             
@@ -1550,7 +1550,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1567,7 +1567,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1587,25 +1587,25 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontSize = SmallFontSize2;
-            run.FontFamily  = Fonts.TextFamily03;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05) ;
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05) ;
+            run.FontFamily  = Fonts.LabelFamily;
+            run.FontWeight = GetFontWeight(Fonts.ValueStyle) ;
+            run.FontStyle = GetFontStyle(Fonts.ValueStyle) ;
             run.Text = " " + TimeUnitLabels[0];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1622,8 +1622,8 @@ namespace Horoscope
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
@@ -1635,14 +1635,14 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.Text = timeFormat.TimeStrFull(sunTime);
             
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1654,7 +1654,7 @@ namespace Horoscope
             cell.FontStyle = GetFontStyle(Fonts.CaptionStyle) ;
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
@@ -1663,7 +1663,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1682,7 +1682,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1694,8 +1694,8 @@ namespace Horoscope
             sunTime = Astronomy.SunRise(DallaRa.GlobalFunction.VarshPhalSet.DayNum);
             
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);
@@ -1706,14 +1706,14 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = timeFormat.TimeStrFull(sunTime);
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);            
 
             table.Children.Add(cell);
@@ -1724,8 +1724,8 @@ namespace Horoscope
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
@@ -1737,14 +1737,14 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.Text = timeFormat.TimeStrFull(sunTime);
             
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1757,7 +1757,7 @@ namespace Horoscope
 
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
 
@@ -1765,7 +1765,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1782,7 +1782,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1793,8 +1793,8 @@ namespace Horoscope
             sunTime = Astronomy.SunSet(DallaRa.GlobalFunction.VarshPhalSet.DayNum);
             
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);
@@ -1805,14 +1805,14 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.Text = timeFormat.TimeStrFull(sunTime);
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1861,8 +1861,8 @@ namespace Horoscope
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(0,0, LeftValueMargin , 0);
@@ -1875,14 +1875,14 @@ namespace Horoscope
             run.Text = formatted;
              
             
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             
             cell.Inlines.Add(run);
             run = new Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);            
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);            
             cell.Inlines.Add(run);
 
             table.Children.Add(cell);
@@ -1909,7 +1909,7 @@ namespace Horoscope
             
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             
@@ -1917,7 +1917,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1934,7 +1934,7 @@ namespace Horoscope
             rule.Width = 145*paddingUnit;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Center;
             rule.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -1959,8 +1959,8 @@ namespace Horoscope
             text = formatted;
             
             cell = new TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = GetFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = GetFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness(RightValueMargin , 0, 0, 0);
@@ -1971,14 +1971,14 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             cell.Inlines.Add(run);
             
             run = new Run();
             run.FontFamily  = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             cell.Inlines.Add(run);
             
             table.Children.Add(cell);
@@ -1990,8 +1990,8 @@ namespace Horoscope
             if (ShowBorder)
             {
                 rule.BorderThickness = new Thickness(1, 1, 1, 1);
-                rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                rule.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
             }
 
             // After the fifteen rows built above, row is 14, so row + 1 = 15 is the row count

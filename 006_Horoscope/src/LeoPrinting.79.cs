@@ -628,7 +628,7 @@ namespace Horoscope
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(0, 0, 0, 1);
                                 bord3.CornerRadius = new CornerRadius(pintRedius);
-                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bord3.VerticalAlignment = VerticalAlignment.Top;
                                 // The top and bottom lines of row 2, the caption row, are drawn on
@@ -640,7 +640,7 @@ namespace Horoscope
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(0, 0, 0, 1);
                                 bord3.CornerRadius = new CornerRadius(pintRedius);
-                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bord3.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(bord3, 2); Grid.SetColumn(bord3, 0);
@@ -650,7 +650,7 @@ namespace Horoscope
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(0, 0, 0, 1);
                                 bord3.CornerRadius = new CornerRadius(pintRedius);
-                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bord3.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(bord3, (noOfRows - 1)); Grid.SetColumn(bord3, 0);
@@ -665,7 +665,7 @@ namespace Horoscope
                                 {
                                     bord3 = new Border();
                                     bord3.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     bord3.HorizontalAlignment = HorizontalAlignment.Right;
                                     bord3.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(bord3, 2); Grid.SetColumn(bord3, maxrows[r]);
@@ -679,7 +679,7 @@ namespace Horoscope
                                 {
                                     bord3 = new Border();
                                     bord3.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     bord3.HorizontalAlignment = HorizontalAlignment.Right;
                                     bord3.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(bord3, 2); Grid.SetColumn(bord3, 5);
@@ -687,7 +687,7 @@ namespace Horoscope
                                     GrdMain.Children.Add(bord3);
                                     bord3 = new Border();
                                     bord3.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     bord3.HorizontalAlignment = HorizontalAlignment.Left;
                                     bord3.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(bord3, 2); Grid.SetColumn(bord3, 0);
@@ -696,7 +696,7 @@ namespace Horoscope
                                     bord3 = new Border();
                                     bord3.BorderThickness = new Thickness(0, 0, 0, 1);
                                     bord3.CornerRadius = new CornerRadius(pintRedius);
-                                    bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     bord3.VerticalAlignment = VerticalAlignment.Bottom;
                                     Grid.SetRow(bord3, noOfRows); Grid.SetColumn(bord3, 0);
@@ -727,7 +727,7 @@ namespace Horoscope
                                     bord3 = new Border();
                                     bord3.BorderThickness = new Thickness(0, 0, 0, 1);
                                     bord3.CornerRadius = new CornerRadius(pintRedius);
-                                    bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     bord3.VerticalAlignment = VerticalAlignment.Bottom;
                                     Grid.SetRow(bord3, noOfRows); Grid.SetColumn(bord3, 0);
@@ -740,7 +740,7 @@ namespace Horoscope
                                 // replaces the separate edge lines.
                                 if (HasBorder)
                                 {
-                                    bords.BorderThickness = new Thickness(1, 1, 1, 1); bords.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29); bords.CornerRadius = new CornerRadius(pintRedius);
+                                    bords.BorderThickness = new Thickness(1, 1, 1, 1); bords.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor); bords.CornerRadius = new CornerRadius(pintRedius);
                                 }
 
                                 int kp = 1;
@@ -1041,7 +1041,7 @@ namespace Horoscope
                             // FMaxDateTime is DateTime.MinValue, so nothing highlights.
                             if (FMinDateTime.CompareTo(FMaxDateTime) <= 0 && TMinDateTime.CompareTo(FMaxDateTime) >= 0)
                             {
-                                bor.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                                bor.Background = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                             }
                         }
                         TextBlock txb = new TextBlock();
@@ -1092,12 +1092,12 @@ namespace Horoscope
                                 FMaxDateTime = new DateTime(Convert.ToInt32(drs[n]["Year"]), k, Convert.ToInt32(drs[n]["Date"]));
                             if (FMinDateTime.CompareTo(FMaxDateTime) <= 0 && TMinDateTime.CompareTo(FMaxDateTime) >= 0)
                             {
-                                bor.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                                bor.Background = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                             }
                         }
                         bor.HorizontalAlignment = HorizontalAlignment.Stretch;
                         TextBlock txb = new TextBlock();
-                        txb.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        txb.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                         txb.Margin = new Thickness(0, 0, 5, 0);
                         txb.HorizontalAlignment = HorizontalAlignment.Right;
                         txb.VerticalAlignment = VerticalAlignment.Center;
@@ -1140,12 +1140,12 @@ namespace Horoscope
                                 FMaxDateTime = new DateTime(Convert.ToInt32(drs[n]["Year"]), k, Convert.ToInt32(drs[n]["Date"]));
                             if (FMinDateTime.CompareTo(FMaxDateTime) <= 0 && TMinDateTime.CompareTo(FMaxDateTime) >= 0)
                             {
-                                bor.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                                bor.Background = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                             }
                         }
                         bor.HorizontalAlignment = HorizontalAlignment.Stretch;
                         txb = new TextBlock();
-                        txb.FontSize = CellFontSize; txb.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        txb.FontSize = CellFontSize; txb.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                         txb.FontFamily = Fonts.LegMRFamily;
                         txb.HorizontalAlignment = HorizontalAlignment.Center;
                         txb.VerticalAlignment = VerticalAlignment.Center;
@@ -1213,7 +1213,7 @@ namespace Horoscope
                             bord3 = new Border();
                             bord3.BorderThickness = new Thickness(0, 0, 0, 1);
                             bord3.CornerRadius = new CornerRadius(pintRedius);
-                            bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                            bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                             bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bord3.VerticalAlignment = VerticalAlignment.Top;
                             Grid.SetRow(bord3, 2); Grid.SetColumn(bord3, 0);
@@ -1223,7 +1223,7 @@ namespace Horoscope
                             bord3 = new Border();
                             bord3.BorderThickness = new Thickness(0, 0, 0, 1);
                             bord3.CornerRadius = new CornerRadius(pintRedius);
-                            bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                            bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                             bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bord3.VerticalAlignment = VerticalAlignment.Bottom;
                             Grid.SetRow(bord3, 2); Grid.SetColumn(bord3, 0);
@@ -1233,7 +1233,7 @@ namespace Horoscope
                             bord3 = new Border();
                             bord3.BorderThickness = new Thickness(0, 0, 0, 1);
                             bord3.CornerRadius = new CornerRadius(pintRedius);
-                            bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                            bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                             bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                             bord3.VerticalAlignment = VerticalAlignment.Bottom;
                             Grid.SetRow(bord3, (noOfRows - 1)); Grid.SetColumn(bord3, 0);
@@ -1245,7 +1245,7 @@ namespace Horoscope
                             {
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(1, 0, 0, 0);
-                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Right;
                                 bord3.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(bord3, 2); Grid.SetColumn(bord3, maxrows[r]);
@@ -1257,7 +1257,7 @@ namespace Horoscope
                             {
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(1, 0, 0, 0);
-                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Right;
                                 bord3.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(bord3, 2); Grid.SetColumn(bord3, 5);
@@ -1265,7 +1265,7 @@ namespace Horoscope
                                 GrdMain.Children.Add(bord3);
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(1, 0, 0, 0);
-                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Left;
                                 bord3.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(bord3, 2); Grid.SetColumn(bord3, 0);
@@ -1274,7 +1274,7 @@ namespace Horoscope
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(0, 0, 0, 1);
                                 bord3.CornerRadius = new CornerRadius(pintRedius);
-                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bord3.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(bord3, noOfRows); Grid.SetColumn(bord3, 0);
@@ -1303,7 +1303,7 @@ namespace Horoscope
                                 bord3 = new Border();
                                 bord3.BorderThickness = new Thickness(0, 0, 0, 1);
                                 bord3.CornerRadius = new CornerRadius(pintRedius);
-                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                bord3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                 bord3.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 bord3.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(bord3, noOfRows); Grid.SetColumn(bord3, 0);
@@ -1314,7 +1314,7 @@ namespace Horoscope
                             Border bords = new Border();
                             if (HasBorder)
                             {
-                                bords.BorderThickness = new Thickness(1, 1, 1, 1); bords.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29); bords.CornerRadius = new CornerRadius(pintRedius);
+                                bords.BorderThickness = new Thickness(1, 1, 1, 1); bords.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor); bords.CornerRadius = new CornerRadius(pintRedius);
                             }
 
                             int kp = 1;

@@ -101,8 +101,8 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = TitleFontSize2;
             txt.FontFamily = Fonts.TitleFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TitleFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TitleFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TitleFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TitleFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -113,14 +113,14 @@ namespace Horoscope
             Grid.SetRowSpan(txt, 2);
             Grid.SetColumn(txt, 0);
             Grid.SetColumnSpan(txt, 7);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[10]; 
+            txt.Text = GlobalState.ExpandTemplateSegments(aARM.GetString("PrnPlanetDegStr"), ref aARM)[10]; 
             supMp.Children.Add(txt);
 
             txt = new TextBlock();
             txt.FontSize = TitleFontSize2;
             txt.FontFamily = Fonts.TitleFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TitleFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TitleFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TitleFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TitleFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -128,7 +128,7 @@ namespace Horoscope
             Grid.SetRowSpan(txt, 2);
             Grid.SetColumn(txt, 6);
             Grid.SetColumnSpan(txt, 7);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[9]; 
+            txt.Text = GlobalState.ExpandTemplateSegments(aARM.GetString("PrnPlanetDegStr"), ref aARM)[9]; 
             supMp.Children.Add(txt);
 
 
@@ -136,11 +136,11 @@ namespace Horoscope
             //--------------------------------------
 
 
-            MonthTitle = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroMunthaNm"), ref LanguageResources)[0];
+            MonthTitle = GlobalState.ExpandTemplateSegments(aARM.GetString("AstroMunthaNm"), ref aARM)[0];
 
             // Overwrites the Latitudes field. After the reorder below, any later reader gets
             // column order, not template order.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(aARM.GetString("PrnVPlanetDegreeStr"), ref aARM);
             supMp.RowDefinitions.Add(new RowDefinition());
             rDataCnt++;
             string[] strTemp;
@@ -158,8 +158,8 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = HeaderFontSize;
                 txt.FontFamily = Fonts.HeaderFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.HeaderFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.HeaderFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.HeaderFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.HeaderFontFormat);
                 // Headers 0 and 2 are pushed right by aLRMr. Headers 9 and 12 get a left margin
                 // and left alignment to line up with the left-aligned yearly sign and mansion
                 // cells.
@@ -210,12 +210,12 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(0, 0, aLRMr, 0);
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 5);
                 // The retro and combust marks come from the sets' own arrays, not from the call
@@ -227,12 +227,12 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(0, 0, aLRMr, 0);
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 0);
                 // The cast drops any fraction, so the value must already be a whole index within
@@ -243,11 +243,11 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.NumberFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 1);
                 txt.Text = RK[i].ToString();
@@ -259,11 +259,11 @@ namespace Horoscope
 
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.NumberFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 2);
                 txt.Text = strDisp;
@@ -272,12 +272,12 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(0, 0, aLRMr, 0);
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 3);
                 txt.Text = SignNames[(int)sS[i]];
@@ -286,11 +286,11 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 4);
                 txt.Text = RetroMarks[(int)GlobalFunction.MaleSet.Retro[i]];
@@ -299,12 +299,12 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(0, 0, aLRMr, 0);
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 6);
                 txt.Text = PlanetNames2[i];
@@ -313,11 +313,11 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 7);
                 txt.Text = RetroMarks[(int)GlobalFunction.VarshPhalSet.Retro[i]];
@@ -326,12 +326,12 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(aLRMl, 0, 0, 0);
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 9);
                 txt.Text = SignNames[(int)SS[i]];
@@ -342,11 +342,11 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.NumberFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 10);
                 txt.Text = strDisp;
@@ -355,11 +355,11 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.NumberFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 11);
                 txt.Text = RR[i].ToString();
@@ -368,12 +368,12 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(aLRMl, 0, 0, 0);
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 Grid.SetColumn(txt, 12);
                 txt.Text = NakshatraNames3[(int)RE[i]];
@@ -382,11 +382,11 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFontFamily;
-                txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-                txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+                txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+                txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(txt, rDataCnt);
                 // Column 8 is added last, but the Grid places each cell by the row and column set
                 // on it, not by the order of Children.
@@ -401,11 +401,11 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 5);
             txt.Text = CombustMarks[(int)GlobalFunction.MaleSet.Combust[10]];
@@ -414,12 +414,12 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Margin = new Thickness(0, 0, aLRMr, 0);
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 0);
             txt.Text = NakshatraNames3[(int)rS[10]];
@@ -428,11 +428,11 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = CellFontSize;
             txt.FontFamily = Fonts.NumberFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 1);
             txt.Text = RK[10].ToString();
@@ -442,11 +442,11 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = CellFontSize;
             txt.FontFamily = Fonts.NumberFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 2);
             txt.Text = strDisp;
@@ -455,12 +455,12 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Right;
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.Margin = new Thickness(0, 0, aLRMr, 0);
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 3);
             txt.Text = SignNames[(int)sS[10]];
@@ -469,22 +469,22 @@ namespace Horoscope
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 4);
             txt.Text = RetroMarks[(int)GlobalFunction.MaleSet.Retro[10]];
             supMp.Children.Add(txt);
 
             txt = new TextBlock();
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 6);
             txt.HorizontalAlignment = HorizontalAlignment.Right;
@@ -494,11 +494,11 @@ namespace Horoscope
 
             supMp.Children.Add(txt);
             txt = new TextBlock();
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 7);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -509,11 +509,11 @@ namespace Horoscope
             supMp.Children.Add(txt);
 
             txt = new TextBlock();
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 9);
             txt.HorizontalAlignment = HorizontalAlignment.Left;
@@ -524,11 +524,11 @@ namespace Horoscope
 
             Mn.FormatHourMinuteSecondRound(LS[10], out strDisp);
             txt = new TextBlock();
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = CellFontSize;
             txt.FontFamily = Fonts.NumberFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 10);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -537,11 +537,11 @@ namespace Horoscope
             supMp.Children.Add(txt);
 
             txt = new TextBlock();
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = CellFontSize;
             txt.FontFamily = Fonts.NumberFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 11);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -550,11 +550,11 @@ namespace Horoscope
             supMp.Children.Add(txt);
 
             txt = new TextBlock();
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 12);
             txt.HorizontalAlignment = HorizontalAlignment.Left;
@@ -564,11 +564,11 @@ namespace Horoscope
             supMp.Children.Add(txt);
 
             txt = new TextBlock();
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFontFamily;
-            txt.FontWeight = GetFontWeight(Fonts.TextFontFormat);
-            txt.FontStyle = GetFontStyle(Fonts.TextFontFormat);
+            txt.FontWeight = utFontWeight(Fonts.TextFontFormat);
+            txt.FontStyle = utFontStyle(Fonts.TextFontFormat);
             Grid.SetRow(txt, rDataCnt);
             Grid.SetColumn(txt, 8);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -587,8 +587,8 @@ namespace Horoscope
             if (isParyant)
             {
                 mapBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-                mapBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                mapBorder.CornerRadius = new CornerRadius(BorderRadius);
+                mapBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
+                mapBorder.CornerRadius = new CornerRadius(borderCornerRadius);
             }
             // With rDataCnt at 13, rDataCnt + 1 = 14 is the row count and colSpn + 1 = 13 is the
             // column count. Vertical rules start at row 2, the header row. Rows 1 and 2 are passed

@@ -54,9 +54,9 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * s3);
             CalculationHelpers LTOut = new CalculationHelpers();
 
-            Color BlackColour = GlobalState.Palette.ThemeColor03;
-            Color LightGray = GlobalState.Palette.ThemeColor08;
-            Color BlueColour = GlobalState.Palette.ThemeColor29;
+            Color BlackColour = GlobalState.Palette.yyw;
+            Color LightGray = GlobalState.Palette.yzb;
+            Color BlueColour = GlobalState.Palette.yzw;
 
             // Column widths, in unscaled units, for the label and value columns. Both are
             // multiplied by LETY, not by the font scale s3.
@@ -160,10 +160,10 @@ namespace Horoscope
 
             TextBlock T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -175,7 +175,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run Run11 = new Run();
             Run11.Text = LArr[0];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -212,29 +212,29 @@ namespace Horoscope
             Run11 = new Run();
             // Value cells are three runs: a ": " separator in black, the value in light gray, and
             // a smaller unit or direction run in light gray.
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25;
+            Run11.FontFamily = Fonts.zdx;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             // The direction label is picked by the integer from DirectionLbl. Its order must match
             // the segments of DirectionLabelsFullNm.
             Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Latitude.Direction)];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -246,10 +246,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -260,7 +260,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[1];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -288,27 +288,27 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Longitude.Direction)];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -319,10 +319,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -333,7 +333,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[2];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -363,27 +363,27 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)LCGlb.DirectionLbl(LCGlb.ActiveSet.Zone.Direction)];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
@@ -394,10 +394,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -408,7 +408,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[3];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -442,27 +442,27 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -472,10 +472,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -486,7 +486,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[4];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -515,27 +515,27 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -545,10 +545,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -561,7 +561,7 @@ namespace Horoscope
             // This row takes its label from LArr[16], PrnBirthDetailStr segment 10, not from the
             // next position in order.
             Run11.Text = LArr[16];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -594,7 +594,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -604,20 +604,20 @@ namespace Horoscope
 
             Run11 = new Run();
 
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -627,10 +627,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -641,7 +641,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[5];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -670,27 +670,27 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -700,10 +700,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -714,7 +714,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[6];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -743,27 +743,27 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -773,10 +773,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
@@ -786,7 +786,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[7];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -817,27 +817,27 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -847,10 +847,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -861,7 +861,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[8];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -889,27 +889,27 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -919,10 +919,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -933,7 +933,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[9];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -963,27 +963,27 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + TimeUnitLabels[0];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -993,10 +993,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1008,7 +1008,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[10];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -1030,8 +1030,8 @@ namespace Horoscope
             T1_TB = new TextBlock();
             // The half-year, hemisphere and season cells set weight and style on the TextBlock and
             // have no unit run. The name run carries only SmallFontSize2.
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbr);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbr);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
@@ -1041,14 +1041,14 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             // FLone is 1 or 2, so AyanNames needs at least two entries.
             Run11.Text = AyanNames[FLone - 1];
             Run11.FontSize = SmallFontSize2;
@@ -1061,10 +1061,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1075,7 +1075,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[11];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -1095,8 +1095,8 @@ namespace Horoscope
             IDGrid.Children.Add(T1_TB);
 
             T1_TB = new TextBlock();
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbr);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbr);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
@@ -1106,14 +1106,14 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             // FLtwo is 1 or 2, so HemisphereNames needs at least two entries.
             Run11.Text = HemisphereNames[FLtwo - 1];
             Run11.FontSize = SmallFontSize2;
@@ -1126,10 +1126,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1140,7 +1140,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[12];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -1160,8 +1160,8 @@ namespace Horoscope
             IDGrid.Children.Add(T1_TB);
 
             T1_TB = new TextBlock();
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbr);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbr);
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             T1_TB.Margin = new System.Windows.Thickness(SkipSpace, 0, 0, 0);
@@ -1171,14 +1171,14 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             // FSLone runs from 1 to 6, so SeasonNames needs at least six entries.
             Run11.Text = SeasonNames[FSLone - 1];
             Run11.FontSize = SmallFontSize2;
@@ -1191,10 +1191,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1205,7 +1205,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[13];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -1240,28 +1240,28 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             // Rasi holds 1-based sign numbers, so 1 is subtracted to index SignNames.
             Run11.Text = " " + SignNames[LCGlb.ActiveSet.Rasi[1] - 1];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);
@@ -1271,10 +1271,10 @@ namespace Horoscope
 
             T1_TB = new TextBlock();
             T1_TB.FontSize = LabelFontSize;
-            T1_TB.FontFamily = Fonts.TextFamily03;
+            T1_TB.FontFamily = Fonts.zbj;
 
-            T1_TB.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            T1_TB.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            T1_TB.FontWeight = converttoFontWeight(Fonts.zbl);
+            T1_TB.FontStyle = converttoFontStyle(Fonts.zbl);
 
 
             T1_TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -1285,7 +1285,7 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 0);
             Run11 = new Run();
             Run11.Text = LArr[14];
-            Run11.FontFamily = Fonts.TextFamily03;
+            Run11.FontFamily = Fonts.zbj;
             T1_TB.Inlines.Add(Run11);
 
             ///Line//
@@ -1317,25 +1317,25 @@ namespace Horoscope
             Grid.SetColumn(T1_TB, 1);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = ": ";
             Run11.FontSize = CellFontSize;
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(BlackColour);
             T1_TB.Inlines.Add(Run11);
 
             Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily25; ;
+            Run11.FontFamily = Fonts.zdx; ;
             Run11.Text = LCNm;
             Run11.FontSize = CellFontSize;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11); Run11 = new Run();
-            Run11.FontFamily = Fonts.TextFamily05;
+            Run11.FontFamily = Fonts.zbp;
             Run11.Text = " " + SignNames[LCGlb.ActiveSet.Rasi[0] - 1];
             Run11.FontSize = SmallFontSize2;
-            Run11.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            Run11.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            Run11.FontWeight = converttoFontWeight(Fonts.zbr);
+            Run11.FontStyle = converttoFontStyle(Fonts.zbr);
             Run11.Foreground = new System.Windows.Media.SolidColorBrush(LightGray);
             T1_TB.Inlines.Add(Run11);
             IDGrid.Children.Add(T1_TB);

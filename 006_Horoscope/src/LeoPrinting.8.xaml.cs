@@ -38,8 +38,8 @@ namespace Horoscope
             // The text scale is the smaller of alck and alcl, so the fonts fit the tighter of the
             // two directions. For example, alck 1.2 and alcl 0.9 give 0.9. Both are read only
             // after Alignment_Calc(al, ah) has run.
-            double tsc = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { tsc = MarginUnit; }
+            double tsc = alck;
+            if (alck > alcl) { tsc = alcl; }
 
             // The int cast truncates rather than rounds. For example, a base plus Padding of 12 at
             // scale 0.9 gives 10.8, which becomes a size of 10.
@@ -77,20 +77,20 @@ namespace Horoscope
             // extra spaces.
             string[] HdrParts = new string[]
             {
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0], GlobalState.SegmentSeparator,
                 "  ",
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[2], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[3]
+                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[1], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[2], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[3]
             };
             // These are the header texts. The header loop puts Latitudes[i] in column i, and only
             // nine columns are defined below.
-            Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(HdrParts), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(HdrParts), ref akum);
 
             StackPanel TSP = new StackPanel();
             TSP.Orientation = Orientation.Vertical;
@@ -102,7 +102,7 @@ namespace Horoscope
             Viewbox GVB = new Viewbox();
 
             Tbl.Margin = new Thickness(LX, RX, rsc, Wid);
-            Tbl.Width = al * WidthScale;
+            Tbl.Width = al * alci;
             Tbl.Height = ah * HeightScale;
             Tbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -114,38 +114,38 @@ namespace Horoscope
             GVB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             GVB.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 
-            img.Width = al * WidthScale;
+            img.Width = al * alci;
             img.Height = ah * HeightScale;
 
             DE = "";
 
             // Column widths are base units times alck. The nine bases add up to 402, so at alck
             // 1.0 the columns take 402 pixels.
-            ColumnDefinition olDF = new ColumnDefinition(); olDF.Width = new GridLength(50d * PaddingUnit);
+            ColumnDefinition olDF = new ColumnDefinition(); olDF.Width = new GridLength(50d * alck);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(22d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(22d * alck);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(20d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(20d * alck);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * alck);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(70d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(70d * alck);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(80d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(80d * alck);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * alck);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * alck);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * alck);
             img.ColumnDefinitions.Add(olDF);
 
             byte[] GTara;
@@ -175,14 +175,14 @@ namespace Horoscope
                 twb.FontSize = HeaderFontSize;
                 twb.FontFamily = Fonts.TextFamily08;
                 twb.FontWeight = FontWght1(Fonts.TextStyle08);
-                twb.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                twb.FontStyle = FontStyl1(Fonts.TextStyle08);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, i);
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                twb.Margin = new Thickness(albd, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 twb.Text = Latitudes[i].Trim();
@@ -203,14 +203,14 @@ namespace Horoscope
                 twb.FontSize = LabelFontSize;
                 twb.FontFamily = Fonts.TextFamily03;
                 twb.FontWeight = FontWght1(Fonts.TextStyle03);
-                twb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                twb.FontStyle = FontStyl1(Fonts.TextStyle03);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 0);
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                twb.Margin = new Thickness(albd, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 twb.Text = PlanetNames2[i];
@@ -222,14 +222,14 @@ namespace Horoscope
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
                 twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 1);
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                twb.Margin = new Thickness(albd, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // The flag value is used as an index into akps, so akps needs an entry for every
@@ -242,14 +242,14 @@ namespace Horoscope
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
                 twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 2);
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                twb.Margin = new Thickness(albd, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 twb.Text = akpt[(int)DallaRa.GlobalFunction.ActiveSet.Combust[i]];
@@ -260,14 +260,14 @@ namespace Horoscope
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
                 twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 3);
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                twb.Margin = new Thickness(albd, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 twb.Text = SignNames[Hou[i]];
@@ -282,7 +282,7 @@ namespace Horoscope
                 twb.FontSize = CellFontSize;
                 twb.FontFamily = Fonts.TextFamily25;
                 twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 4);
@@ -298,14 +298,14 @@ namespace Horoscope
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
                 twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 5);
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                twb.Margin = new Thickness(albd, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 twb.Text = NakshatraNames3[R60[i]];
@@ -316,7 +316,7 @@ namespace Horoscope
                 twb.FontSize = CellFontSize;
                 twb.FontFamily = Fonts.TextFamily25;
                 twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 6);
@@ -332,14 +332,14 @@ namespace Horoscope
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
                 twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 7);
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                twb.Margin = new Thickness(albd, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // The lord values are used as indexes into PlanetNames2, the same list that labels
@@ -352,14 +352,14 @@ namespace Horoscope
                 twb.FontSize = SmallFontSize2;
                 twb.FontFamily = Fonts.TextFamily05;
                 twb.FontWeight = FontWght1(Fonts.TextStyle05);
-                twb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                twb.FontStyle = FontStyl1(Fonts.TextStyle05);
 
                 Grid.SetRow(twb, Ara);
                 Grid.SetColumn(twb, 8);
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                twb.Margin = new Thickness(albd, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 twb.Text = PlanetNames2[(int)DallaRa.GlobalFunction.ActiveSet.SubLord[i]];
@@ -370,11 +370,11 @@ namespace Horoscope
             Border bdr1 = new Border();
 
             // When albc is false, the Border keeps its default zero thickness and draws no frame.
-            if (BordersEnabled)
+            if (albc)
             {
                 bdr1.BorderThickness = new Thickness(1, 1, 1, 1);
                 bdr1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bdr1.CornerRadius = new CornerRadius(BorderRadius);
+                bdr1.CornerRadius = new CornerRadius(albg);
             }
 
             // The rules are added only after all rows exist, so Ara is final here. Ara + 1 is the

@@ -497,13 +497,13 @@ namespace Horoscope
             gridRow2.Height = new GridLength(18 * mcgfy);
             // First part of the PrnMuhurtaRpt text; its parts 1 and 3 to 8 supply type headings
             // further down.
-            string miCity = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+            string miCity = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
             TextBlock TB;
             Run RN2;
             if (ChartType != 0 && ChartType != 11)
             {
                 TB = new TextBlock();
-                TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                TB.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
                 // Row 0, spanning rows 0 and 1.
                 Grid.SetRow(TB, (i123) - 1);
@@ -516,7 +516,7 @@ namespace Horoscope
                 RN2 = new Run();
                 RN2.FontSize = TitleFontSize;
                 RN2.FontFamily = Fonts.rfFontStd;
-                RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 RN2.FontWeight = FontWeights.Bold;
                 RN2.Text = miCity;
                 TB.Inlines.Add(RN2);
@@ -524,7 +524,7 @@ namespace Horoscope
                 RN2 = new Run();
                 RN2.FontSize = TitleFontSize;
                 RN2.FontFamily = Fonts.rfFontStd;
-                RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 RN2.FontWeight = FontWeights.Bold;
                 RN2.Text = "  " + StartDate.Year + " " + Separator + " " + EndDate.Year + separatorText + " ";
                 TB.Inlines.Add(RN2);
@@ -536,7 +536,7 @@ namespace Horoscope
                     RN2 = new Run();
                     RN2.FontSize = TitleFontSize;
                     RN2.FontFamily = Fonts.rfFontStd;
-                    RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     RN2.FontWeight = FontWeights.Bold;
                     RN2.Text = "fnYyh";
                     TB.Inlines.Add(RN2);
@@ -546,7 +546,7 @@ namespace Horoscope
                     RN2 = new Run();
                     RN2.FontSize = TitleFontSize;
                     RN2.FontFamily = Fonts.rfFontStd;
-                    RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     RN2.FontWeight = FontWeights.Bold;
                     RN2.Text = "mTtSu";
                     TB.Inlines.Add(RN2);
@@ -556,7 +556,7 @@ namespace Horoscope
                     RN2 = new Run();
                     RN2.FontSize = TitleFontSize - 4;
                     RN2.FontFamily = Fonts.rfFontStd1;
-                    RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
                     RN2.Text = DallaRa.GlobalFunction.MaleSet.City;
                     RN2.FontWeight = FontWeights.Bold;
@@ -568,7 +568,7 @@ namespace Horoscope
             {
                 TB = new TextBlock();
                 TB.FontSize = TitleFontSize;
-                TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                TB.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 TB.FontFamily = Fonts.rfFontStd1;
                 TB.FontWeight = FontWeights.Bold;
                 Grid.SetRow(TB, (i123) - 1);
@@ -590,8 +590,8 @@ namespace Horoscope
             gridRow3 = myGrid1.RowDefinitions[2];
             gridRow3.Height = new GridLength(16 * mcgfy);
             // Each column heading is the first part of its split resource text.
-            string[] strTemp = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
-            string[] strTemp1 = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
+            string[] strTemp = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
+            string[] strTemp1 = ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
             Latitudes = new string[] { strTemp[0], strTemp1[0] };
 
             // Each of the five page columns gets the same two headings.
@@ -606,7 +606,7 @@ namespace Horoscope
                 {
                     TextBlock HeaderText = new TextBlock();
                     HeaderText.FontSize = TitleFontSize2;
-                    HeaderText.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    HeaderText.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     HeaderText.FontFamily = Fonts.rfFontStd;
                     HeaderText.FontWeight = FontWeights.Bold;
                     HeaderText.Margin = new Thickness(6, 0, 0, 0);
@@ -737,10 +737,10 @@ namespace Horoscope
             // Heading text per type, indexed by MuhurtaType - 1, with 13 entries for the 13 types.
             // Type 2 takes part 8 of PrnMuhurtaRpt rather than part 2, so the list follows rpti
             // order, not resource order.
-            string[] strHeaders = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[1], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[8], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[3], 
-                                       GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[4], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[5], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[6], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[7], 
-                                       GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[1], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[2],
-                                       GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[4], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[5]
+            string[] strHeaders = new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[1], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[8], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[3], 
+                                       ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[4], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[5], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[6], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[7], 
+                                       ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[0], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[1], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[2],
+                                       ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[3], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[4], ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt1"), ref LanguageStrings2)[5]
                                    };
 
             DallaRa.Panchang objPnach = new DallaRa.Panchang();
@@ -803,11 +803,11 @@ namespace Horoscope
                         tempI1 = Convert.ToInt32(dr[x1]["MuhurtaType"]);
                         boundMargin1 = new Border();
                         boundMargin1.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        boundMargin1.Background = new SolidColorBrush(GlobalState.DefaultScheme.colSkyBackground);
+                        boundMargin1.Background = new SolidColorBrush(ChartData.ChartColors.colSkyBackground);
                         boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         TB = new TextBlock();
                         TB.FontSize = (double)SmallFontSize2;
-                        TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.colSkyInLine);
+                        TB.Foreground = new SolidColorBrush(ChartData.ChartColors.colSkyInLine);
                         TB.FontFamily = Fonts.rfFontStd;
                         TB.FontWeight = FontWeights.Bold;
                         TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -890,7 +890,7 @@ namespace Horoscope
                                 // row i123 - 1.
                                 boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
                                 boundMargin1.CornerRadius = new CornerRadius(iRndRect);
-                                boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Top;
                                 Grid.SetRow(boundMargin1, 2);
@@ -900,7 +900,7 @@ namespace Horoscope
                                 boundMargin1 = new Border();
                                 boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
                                 boundMargin1.CornerRadius = new CornerRadius(iRndRect);
-                                boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(boundMargin1, 2);
@@ -910,7 +910,7 @@ namespace Horoscope
                                 boundMargin1 = new Border();
                                 boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
                                 boundMargin1.CornerRadius = new CornerRadius(iRndRect);
-                                boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(boundMargin1, (i123 - 1));
@@ -925,7 +925,7 @@ namespace Horoscope
                                 {
                                     boundMargin1 = new Border();
                                     boundMargin1.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                                    boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     boundMargin1.HorizontalAlignment = HorizontalAlignment.Right;
                                     boundMargin1.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(boundMargin1, 2);
@@ -942,7 +942,7 @@ namespace Horoscope
                                 {
                                     boundMargin1 = new Border();
                                     boundMargin1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     boundMargin1.HorizontalAlignment = HorizontalAlignment.Right;
                                     boundMargin1.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(boundMargin1, 2);
@@ -951,7 +951,7 @@ namespace Horoscope
                                     myGrid1.Children.Add(boundMargin1);
                                     boundMargin1 = new Border();
                                     boundMargin1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     boundMargin1.HorizontalAlignment = HorizontalAlignment.Left;
                                     boundMargin1.VerticalAlignment = VerticalAlignment.Stretch;
                                     Grid.SetRow(boundMargin1, 2);
@@ -961,7 +961,7 @@ namespace Horoscope
                                     boundMargin1 = new Border();
                                     boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
                                     boundMargin1.CornerRadius = new CornerRadius(iRndRect);
-                                    boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
                                     Grid.SetRow(boundMargin1, (i123));
@@ -979,7 +979,7 @@ namespace Horoscope
                                     myGrid1.RowDefinitions[(i123)].Height = new GridLength(16 * mcgfy);
                                     TB = new TextBlock();
 
-                                    TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    TB.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                     TB.FontWeight = FontWeights.Bold;
                                     TB.Margin = new Thickness(10, 0, 0, 0);
                                     Grid.SetRow(TB, (i123));
@@ -990,7 +990,7 @@ namespace Horoscope
                                     RN1 = new Run();
                                     RN1.FontFamily = Fonts.rfFontStd;
                                     RN1.FontSize = SmallFontSize2;
-                                    RN1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
+                                    RN1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
                                     TB.Inlines.Add(RN1);
                                     myGrid1.Children.Add(TB);
 
@@ -998,7 +998,7 @@ namespace Horoscope
                                     boundMargin1 = new Border();
                                     boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
                                     boundMargin1.CornerRadius = new CornerRadius(iRndRect);
-                                    boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                     boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
                                     Grid.SetRow(boundMargin1, (i123));
@@ -1013,7 +1013,7 @@ namespace Horoscope
                                 if (blRndRect == true)
                                 {
                                     boundMargin.BorderThickness = new Thickness(1, 1, 1, 1);
-                                    boundMargin.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                    boundMargin.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     boundMargin.CornerRadius = new CornerRadius(iRndRect);
                                 }
 
@@ -1197,11 +1197,11 @@ namespace Horoscope
                                     i123 = i123 + 1;
                                     gridRow2 = myGrid1.RowDefinitions[1];
                                     gridRow2.Height = new GridLength(18 * mcgfy);
-                                    miCity = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+                                    miCity = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         TB = new TextBlock();
-                                        TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        TB.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
                                         Grid.SetRow(TB, (i123) - 1);
                                         Grid.SetRowSpan(TB, 2);
@@ -1213,7 +1213,7 @@ namespace Horoscope
                                         RN2 = new Run();
                                         RN2.FontSize = TitleFontSize;
                                         RN2.FontFamily = Fonts.rfFontStd;
-                                        RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         RN2.FontWeight = FontWeights.Bold;
                                         RN2.Text = miCity;
                                         TB.Inlines.Add(RN2);
@@ -1221,7 +1221,7 @@ namespace Horoscope
                                         RN2 = new Run();
                                         RN2.FontSize = TitleFontSize;
                                         RN2.FontFamily = Fonts.rfFontStd;
-                                        RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         RN2.FontWeight = FontWeights.Bold;
                                         RN2.Text = "  " + StartDate.Year + " " + Separator + " " + EndDate.Year + separatorText + " ";
                                         TB.Inlines.Add(RN2);
@@ -1231,7 +1231,7 @@ namespace Horoscope
                                             RN2 = new Run();
                                             RN2.FontSize = TitleFontSize;
                                             RN2.FontFamily = Fonts.rfFontStd;
-                                            RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                            RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                             RN2.FontWeight = FontWeights.Bold;
                                             RN2.Text = "fnYyh";
                                             TB.Inlines.Add(RN2);
@@ -1241,7 +1241,7 @@ namespace Horoscope
                                             RN2 = new Run();
                                             RN2.FontSize = TitleFontSize;
                                             RN2.FontFamily = Fonts.rfFontStd;
-                                            RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                            RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                             RN2.FontWeight = FontWeights.Bold;
                                             RN2.Text = "mTtSu";
                                             TB.Inlines.Add(RN2);
@@ -1251,7 +1251,7 @@ namespace Horoscope
                                             RN2 = new Run();
                                             RN2.FontSize = TitleFontSize - 4;
                                             RN2.FontFamily = Fonts.rfFontStd1;
-                                            RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                            RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
                                             RN2.Text = DallaRa.GlobalFunction.MaleSet.City;
                                             RN2.FontWeight = FontWeights.Bold;
@@ -1263,7 +1263,7 @@ namespace Horoscope
                                     {
                                         TB = new TextBlock();
                                         TB.FontSize = TitleFontSize;
-                                        TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        TB.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         TB.FontFamily = Fonts.rfFontStd1;
                                         TB.FontWeight = FontWeights.Bold;
                                         Grid.SetRow(TB, (i123) - 1);
@@ -1283,8 +1283,8 @@ namespace Horoscope
                                     i123 = i123 + 1;
                                     gridRow3 = myGrid1.RowDefinitions[2];
                                     gridRow3.Height = new GridLength(16 * mcgfy);
-                                    strTemp = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
-                                    strTemp1 = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
+                                    strTemp = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
+                                    strTemp1 = ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
                                     Latitudes = new string[] { strTemp[0], strTemp1[0] };
 
                                     for (int rptniCounter = 0; rptniCounter < 5; rptniCounter++)
@@ -1298,7 +1298,7 @@ namespace Horoscope
                                         {
                                             TextBlock HeaderText = new TextBlock();
                                             HeaderText.FontSize = TitleFontSize2;
-                                            HeaderText.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                            HeaderText.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                             HeaderText.FontFamily = Fonts.rfFontStd;
                                             HeaderText.FontWeight = FontWeights.Bold;
                                             HeaderText.Margin = new Thickness(6, 0, 0, 0);
@@ -1441,13 +1441,13 @@ namespace Horoscope
                             // before any period start, so nothing is highlighted.
                             if (dtTemp1.CompareTo(dtTemp3) <= 0 && dtTemp2.CompareTo(dtTemp3) >= 0)
                             {
-                                boundMargin1.Background = new SolidColorBrush(GlobalState.DefaultScheme.colWeekEnd2);
+                                boundMargin1.Background = new SolidColorBrush(ChartData.ChartColors.colWeekEnd2);
                             }
                         }
 
                         TB = new TextBlock();
                         TB.FontSize = (double)SmallFontSize2;
-                        TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        TB.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         TB.FontFamily = Fonts.rfFontStd;
                         TB.FontWeight = FontWeights.Bold;
                         TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -1505,12 +1505,12 @@ namespace Horoscope
                             }
                             if (dtTemp1.CompareTo(dtTemp3) <= 0 && dtTemp2.CompareTo(dtTemp3) >= 0)
                             {
-                                boundMargin1.Background = new SolidColorBrush(GlobalState.DefaultScheme.colWeekEnd2);
+                                boundMargin1.Background = new SolidColorBrush(ChartData.ChartColors.colWeekEnd2);
                             }
                         }
                         boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         TB = new TextBlock();
-                        TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        TB.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         TB.Margin = new Thickness(2, 0, 0, 0);
                         TB.HorizontalAlignment = HorizontalAlignment.Left;
                         TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1552,13 +1552,13 @@ namespace Horoscope
                             }
                             if (dtTemp1.CompareTo(dtTemp3) <= 0 && dtTemp2.CompareTo(dtTemp3) >= 0)
                             {
-                                boundMargin1.Background = new SolidColorBrush(GlobalState.DefaultScheme.colWeekEnd2);
+                                boundMargin1.Background = new SolidColorBrush(ChartData.ChartColors.colWeekEnd2);
                             }
                         }
                         boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         TB = new TextBlock();
                         TB.FontSize = (double)SmallFontSize2;
-                        TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        TB.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         TB.FontFamily = Fonts.rfFontStd;
                         TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1599,12 +1599,12 @@ namespace Horoscope
                             }
                             if (dtTemp1.CompareTo(dtTemp3) <= 0 && dtTemp2.CompareTo(dtTemp3) >= 0)
                             {
-                                boundMargin1.Background = new SolidColorBrush(GlobalState.DefaultScheme.colWeekEnd2);
+                                boundMargin1.Background = new SolidColorBrush(ChartData.ChartColors.colWeekEnd2);
                             }
                         }
                         TB = new TextBlock();
                         TB.FontSize = CellFontSize;
-                        TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        TB.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         TB.FontFamily = Fonts.rfFontStd1;
                         TB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         TB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -1694,7 +1694,7 @@ namespace Horoscope
                             boundMargin1 = new Border();
                             boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
                             boundMargin1.CornerRadius = new CornerRadius(iRndRect);
-                            boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             boundMargin1.VerticalAlignment = VerticalAlignment.Top;
                             Grid.SetRow(boundMargin1, 2);
@@ -1704,7 +1704,7 @@ namespace Horoscope
                             boundMargin1 = new Border();
                             boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
                             boundMargin1.CornerRadius = new CornerRadius(iRndRect);
-                            boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
                             Grid.SetRow(boundMargin1, 2);
@@ -1714,7 +1714,7 @@ namespace Horoscope
                             boundMargin1 = new Border();
                             boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
                             boundMargin1.CornerRadius = new CornerRadius(iRndRect);
-                            boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                             boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
                             Grid.SetRow(boundMargin1, (i123 - 1));
@@ -1727,7 +1727,7 @@ namespace Horoscope
                             {
                                 boundMargin1 = new Border();
                                 boundMargin1.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                                boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Right;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(boundMargin1, 2);
@@ -1740,7 +1740,7 @@ namespace Horoscope
                             {
                                 boundMargin1 = new Border();
                                 boundMargin1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Right;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(boundMargin1, 2);
@@ -1749,7 +1749,7 @@ namespace Horoscope
                                 myGrid1.Children.Add(boundMargin1);
                                 boundMargin1 = new Border();
                                 boundMargin1.BorderThickness = new Thickness(1, 0, 0, 0);
-                                boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Left;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Stretch;
                                 Grid.SetRow(boundMargin1, 2);
@@ -1759,7 +1759,7 @@ namespace Horoscope
                                 boundMargin1 = new Border();
                                 boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
                                 boundMargin1.CornerRadius = new CornerRadius(iRndRect);
-                                boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(boundMargin1, (i123));
@@ -1776,7 +1776,7 @@ namespace Horoscope
                                 myGrid1.RowDefinitions[(i123)].Height = new GridLength(16 * mcgfy);
                                 TB = new TextBlock();
 
-                                TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                TB.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                 TB.FontWeight = FontWeights.Bold;
                                 TB.Margin = new Thickness(10, 0, 0, 0);
                                 Grid.SetRow(TB, (i123));
@@ -1787,7 +1787,7 @@ namespace Horoscope
                                 RN1 = new Run();
                                 RN1.FontFamily = Fonts.rfFontStd;
                                 RN1.FontSize = SmallFontSize2;
-                                RN1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
+                                RN1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRptNote"), ref LanguageStrings2)[0];
                                 TB.Inlines.Add(RN1);
                                 myGrid1.Children.Add(TB);
 
@@ -1795,7 +1795,7 @@ namespace Horoscope
                                 boundMargin1 = new Border();
                                 boundMargin1.BorderThickness = new Thickness(0, 0, 0, 1);
                                 boundMargin1.CornerRadius = new CornerRadius(iRndRect);
-                                boundMargin1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                boundMargin1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin1.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 boundMargin1.VerticalAlignment = VerticalAlignment.Bottom;
                                 Grid.SetRow(boundMargin1, (i123));
@@ -1808,7 +1808,7 @@ namespace Horoscope
                             if (blRndRect == true)
                             {
                                 boundMargin.BorderThickness = new Thickness(1, 1, 1, 1);
-                                boundMargin.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                                boundMargin.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 boundMargin.CornerRadius = new CornerRadius(iRndRect);
                             }
 
@@ -1975,11 +1975,11 @@ namespace Horoscope
                                 i123 = i123 + 1;
                                 gridRow2 = myGrid1.RowDefinitions[1];
                                 gridRow2.Height = new GridLength(18 * mcgfy);
-                                miCity = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
+                                miCity = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     TB = new TextBlock();
-                                    TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    TB.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
                                     Grid.SetRow(TB, (i123) - 1);
                                     Grid.SetRowSpan(TB, 2);
@@ -1991,7 +1991,7 @@ namespace Horoscope
                                     RN2 = new Run();
                                     RN2.FontSize = TitleFontSize;
                                     RN2.FontFamily = Fonts.rfFontStd;
-                                    RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                     RN2.FontWeight = FontWeights.Bold;
                                     RN2.Text = miCity;
                                     TB.Inlines.Add(RN2);
@@ -1999,7 +1999,7 @@ namespace Horoscope
                                     RN2 = new Run();
                                     RN2.FontSize = TitleFontSize;
                                     RN2.FontFamily = Fonts.rfFontStd;
-                                    RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                     RN2.FontWeight = FontWeights.Bold;
                                     RN2.Text = "  " + StartDate.Year + " " + Separator + " " + EndDate.Year + separatorText + " ";
                                     TB.Inlines.Add(RN2);
@@ -2009,7 +2009,7 @@ namespace Horoscope
                                         RN2 = new Run();
                                         RN2.FontSize = TitleFontSize;
                                         RN2.FontFamily = Fonts.rfFontStd;
-                                        RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         RN2.FontWeight = FontWeights.Bold;
                                         RN2.Text = "fnYyh";
                                         TB.Inlines.Add(RN2);
@@ -2019,7 +2019,7 @@ namespace Horoscope
                                         RN2 = new Run();
                                         RN2.FontSize = TitleFontSize;
                                         RN2.FontFamily = Fonts.rfFontStd;
-                                        RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         RN2.FontWeight = FontWeights.Bold;
                                         RN2.Text = "mTtSu";
                                         TB.Inlines.Add(RN2);
@@ -2029,7 +2029,7 @@ namespace Horoscope
                                         RN2 = new Run();
                                         RN2.FontSize = TitleFontSize - 4;
                                         RN2.FontFamily = Fonts.rfFontStd1;
-                                        RN2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        RN2.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
                                         RN2.Text = DallaRa.GlobalFunction.MaleSet.City;
                                         RN2.FontWeight = FontWeights.Bold;
@@ -2041,7 +2041,7 @@ namespace Horoscope
                                 {
                                     TB = new TextBlock();
                                     TB.FontSize = TitleFontSize;
-                                    TB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                    TB.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                     TB.FontFamily = Fonts.rfFontStd1;
                                     TB.FontWeight = FontWeights.Bold;
                                     Grid.SetRow(TB, (i123) - 1);
@@ -2061,8 +2061,8 @@ namespace Horoscope
                                 i123 = i123 + 1;
                                 gridRow3 = myGrid1.RowDefinitions[2];
                                 gridRow3.Height = new GridLength(16 * mcgfy);
-                                strTemp = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
-                                strTemp1 = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
+                                strTemp = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
+                                strTemp1 = ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
                                 Latitudes = new string[] { strTemp[0], strTemp1[0] };
 
                                 for (int rptniCounter = 0; rptniCounter < 5; rptniCounter++)
@@ -2076,7 +2076,7 @@ namespace Horoscope
                                     {
                                         TextBlock HeaderText = new TextBlock();
                                         HeaderText.FontSize = TitleFontSize2;
-                                        HeaderText.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                                        HeaderText.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                                         HeaderText.FontFamily = Fonts.rfFontStd;
                                         HeaderText.FontWeight = FontWeights.Bold;
                                         HeaderText.Margin = new Thickness(6, 0, 0, 0);

@@ -29,8 +29,8 @@ namespace Horoscope
 
             // Fonts scale by the smaller of alck and alcl so text fits in both directions. Column
             // widths below use alck alone.
-            double iSizeFactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit) iSizeFactor = MarginUnit;
+            double iSizeFactor = alck;
+            if (alck > alcl) iSizeFactor = alcl;
 
             //Font Size 
             SmallFontSize2 = (Int32)((BaseSize + Padding) * iSizeFactor);
@@ -43,38 +43,38 @@ namespace Horoscope
             string strMartha = "";
 
             Grid PageGrid = new Grid();
-            PageGrid.Width = inPageWidth * WidthScale;
+            PageGrid.Width = inPageWidth * alci;
             PageGrid.Height = inPageHeight * HeightScale;
 
 
             // The columns are planet name, retro, sign, degree, navamsa, nakshatra and combust.
             // Together the widths are 330 units times alck.
             ColumnDefinition column0 = new ColumnDefinition();
-            column0.Width = new GridLength(45 * PaddingUnit);
+            column0.Width = new GridLength(45 * alck);
             PageGrid.ColumnDefinitions.Add(column0);
 
             ColumnDefinition column1 = new ColumnDefinition();
-            column1.Width = new GridLength(20 * PaddingUnit);
+            column1.Width = new GridLength(20 * alck);
             PageGrid.ColumnDefinitions.Add(column1);
 
             ColumnDefinition column2 = new ColumnDefinition();
-            column2.Width = new GridLength(70 * PaddingUnit);
+            column2.Width = new GridLength(70 * alck);
             PageGrid.ColumnDefinitions.Add(column2);
 
             ColumnDefinition column3 = new ColumnDefinition();
-            column3.Width = new GridLength(60 * PaddingUnit);
+            column3.Width = new GridLength(60 * alck);
             PageGrid.ColumnDefinitions.Add(column3);
 
             ColumnDefinition column4 = new ColumnDefinition();
-            column4.Width = new GridLength(40 * PaddingUnit);
+            column4.Width = new GridLength(40 * alck);
             PageGrid.ColumnDefinitions.Add(column4);
 
             ColumnDefinition column5 = new ColumnDefinition();
-            column5.Width = new GridLength(75 * PaddingUnit);
+            column5.Width = new GridLength(75 * alck);
             PageGrid.ColumnDefinitions.Add(column5);
 
             ColumnDefinition column6 = new ColumnDefinition();
-            column6.Width = new GridLength(20 * PaddingUnit);
+            column6.Width = new GridLength(20 * alck);
             PageGrid.ColumnDefinitions.Add(column6);
 
             //Planet Header
@@ -89,13 +89,13 @@ namespace Horoscope
             // Only the left and top go through PageSafe and PageTopSafe. ToX and ToY are used
             // unchanged as the right and bottom margins.
             BoxGrid.Margin = new Thickness(dLeft, dTop, TempRight, TempToY);
-            BoxGrid.Width = inPageWidth * WidthScale;
+            BoxGrid.Width = inPageWidth * alci;
             BoxGrid.Height = inPageHeight * HeightScale;
             BoxGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
             Grid.SetRow(BoxPlanetData, 0);
             Grid.SetColumn(BoxPlanetData, 0);
-            BoxPlanetData.Width = inPageWidth * WidthScale;
+            BoxPlanetData.Width = inPageWidth * alci;
             BoxPlanetData.Height = inPageHeight * HeightScale;
             BoxPlanetData.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // Fill scales the grid to the box on each axis independently, so the table's aspect
@@ -124,12 +124,12 @@ namespace Horoscope
             Grid.SetColumnSpan(PHBlock, 7);
             // The template must expand to at least 11 segments, because segment 10 is the title.
             // Fewer segments throws IndexOutOfRangeException.
-            PHBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[10];
+            PHBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[10];
 
             PageGrid.Children.Add(PHBlock);
             //Planet Header
-            MonthTitle = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroMunthaNm"), ref LanguageResources)[0];
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources);
+            MonthTitle = GlobalState.ExpandTemplateSegments(akum.GetString("AstroMunthaNm"), ref akum)[0];
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnVPlanetDegreeStr"), ref akum);
             string[] arrPDHeader = new string[7];
             Array.Copy(Latitudes, arrPDHeader, 7);
             // The first seven segments are copied and then reversed, so segment 6 heads column 0
@@ -151,7 +151,7 @@ namespace Horoscope
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // Every cell is indented by albd from the left of its column.
-                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, i);
@@ -209,7 +209,7 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 6);
@@ -226,7 +226,7 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 5);
@@ -242,7 +242,7 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 4);
@@ -259,7 +259,7 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 3);
@@ -273,7 +273,7 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 2);
@@ -289,7 +289,7 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 1);
@@ -310,7 +310,7 @@ namespace Horoscope
                 Grid.SetColumn(PHBlock, 0);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
                 PHBlock.Text = PlanetNames2[p];
                 PageGrid.Children.Add(PHBlock);
             }
@@ -326,7 +326,7 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 6);
@@ -340,7 +340,7 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 5);
@@ -354,7 +354,7 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 4);
@@ -369,7 +369,7 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 3);
@@ -383,7 +383,7 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 2);
@@ -398,7 +398,7 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 1);
@@ -416,18 +416,18 @@ namespace Horoscope
             Grid.SetColumn(PHBlock, 0);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
             PHBlock.Text = MonthTitle;
             PageGrid.Children.Add(PHBlock);
 
             Border gridBorder = new Border();
             // Without albc the Border stays unframed but still wraps the grid, so the visual tree
             // has the same shape either way.
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 gridBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 gridBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                gridBorder.CornerRadius = new CornerRadius(BorderRadius);
+                gridBorder.CornerRadius = new CornerRadius(albg);
             }
 
             // These values match the layout. Row 2 is the header and row 3 the first planet row.

@@ -28,9 +28,9 @@ namespace Horoscope
       double num5 = (double) this.GetY(mright);
       // The font scale is the smaller of alck and alcl, so text never exceeds either factor.
       // Column widths below use alck alone, so text and columns can scale by different amounts.
-      double num6 = this.PaddingUnit;
-      if (this.PaddingUnit > this.MarginUnit)
-        num6 = this.MarginUnit;
+      double num6 = this.alck;
+      if (this.alck > this.alcl)
+        num6 = this.alcl;
       // Each size is (base + Padding) times the scale, truncated to a whole number. With base 12,
       // Padding 2 and scale 0.8 that gives 11.2, set as 11.
       this.SmallFontSize2 = (int) ((double) (this.BaseSize + this.Padding) * num6);
@@ -42,35 +42,35 @@ namespace Horoscope
       Grid grid1 = new Grid();
       // The table grid, the Viewbox and the outer grid all get the same width * alci by height *
       // HeightScale box.
-      grid1.Width = _width * this.WidthScale;
+      grid1.Width = _width * this.alci;
       grid1.Height = _height * this.HeightScale;
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(45.0 * this.PaddingUnit)
+        Width = new GridLength(45.0 * this.alck)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(20.0 * this.PaddingUnit)
+        Width = new GridLength(20.0 * this.alck)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(70.0 * this.PaddingUnit)
+        Width = new GridLength(70.0 * this.alck)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(60.0 * this.PaddingUnit)
+        Width = new GridLength(60.0 * this.alck)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(40.0 * this.PaddingUnit)
+        Width = new GridLength(40.0 * this.alck)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(75.0 * this.PaddingUnit)
+        Width = new GridLength(75.0 * this.alck)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(20.0 * this.PaddingUnit)
+        Width = new GridLength(20.0 * this.alck)
       });
       // Starting at -1 means each add-then-increment leaves newRow on the index of the row just
       // added. The title takes rows 0 and 1, the headers row 2, the ten planets rows 3 to 12, and
@@ -84,12 +84,12 @@ namespace Horoscope
       grid2.ColumnDefinitions.Add(new ColumnDefinition());
       Viewbox viewbox = new Viewbox();
       grid2.Margin = new Thickness(num4, num5, num2, num3);
-      grid2.Width = _width * this.WidthScale;
+      grid2.Width = _width * this.alci;
       grid2.Height = _height * this.HeightScale;
       grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
       Grid.SetRow((UIElement) viewbox, 0);
       Grid.SetColumn((UIElement) viewbox, 0);
-      viewbox.Width = _width * this.WidthScale;
+      viewbox.Width = _width * this.alci;
       viewbox.Height = _height * this.HeightScale;
       viewbox.HorizontalAlignment = HorizontalAlignment.Left;
       // Fill stretches the framed table to exactly that box, so its aspect ratio can change.
@@ -101,22 +101,22 @@ namespace Horoscope
       TextBlock child1 = new TextBlock();
       child1.FontSize = (double) this.TitleFontSize2;
       child1.FontFamily = this.Fonts.TextFamily06;
-      child1.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
-      child1.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
+      child1.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle06);
+      child1.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle06);
       child1.HorizontalAlignment = HorizontalAlignment.Center;
       child1.VerticalAlignment = VerticalAlignment.Center;
-      child1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+      child1.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.HeaderColor);
       Grid.SetRow((UIElement) child1, 0);
       Grid.SetRowSpan((UIElement) child1, 2);
       Grid.SetColumn((UIElement) child1, 0);
       Grid.SetColumnSpan((UIElement) child1, 7);
       // Entry 9 of this resource is the table title. It spans both title rows and all seven
       // columns.
-      child1.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPlanetDegStr"), ref this.LanguageResources)[9];
+      child1.Text = ChartData.SplitResourceText(this.akum.GetString("PrnPlanetDegStr"), ref this.akum)[9];
       grid1.Children.Add((UIElement) child1);
       // MonthTitle is kept on the instance and becomes the label of the last row.
-      this.MonthTitle = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroMunthaNm"), ref this.LanguageResources)[0];
-      this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnVPlanetDegreeStr"), ref this.LanguageResources);
+      this.MonthTitle = ChartData.SplitResourceText(this.akum.GetString("AstroMunthaNm"), ref this.akum)[0];
+      this.Latitudes = ChartData.SplitResourceText(this.akum.GetString("PrnVPlanetDegreeStr"), ref this.akum);
       string[] strArray1 = new string[7];
       // Entries 6 to 12 of the split list give one header per column. The list needs at least 13
       // entries or Array.Copy throws.
@@ -128,12 +128,12 @@ namespace Horoscope
         TextBlock child2 = new TextBlock();
         child2.FontSize = (double) this.HeaderFontSize;
         child2.FontFamily = this.Fonts.TextFamily08;
-        child2.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-        child2.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+        child2.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle08);
+        child2.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle08);
         child2.HorizontalAlignment = HorizontalAlignment.Left;
         child2.VerticalAlignment = VerticalAlignment.Center;
-        child2.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
-        child2.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+        child2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child2.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.HeaderColor);
         Grid.SetRow((UIElement) child2, newRow);
         Grid.SetColumn((UIElement) child2, index);
         child2.Text = strArray1[index];
@@ -177,12 +177,12 @@ namespace Horoscope
         TextBlock child2 = new TextBlock();
         child2.FontSize = (double) this.LabelFontSize;
         child2.FontFamily = this.Fonts.TextFamily03;
-        child2.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-        child2.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+        child2.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle03);
+        child2.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle03);
         child2.HorizontalAlignment = HorizontalAlignment.Left;
         child2.VerticalAlignment = VerticalAlignment.Center;
-        child2.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
-        child2.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+        child2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child2.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.DegreeColor);
         Grid.SetRow((UIElement) child2, newRow);
         Grid.SetColumn((UIElement) child2, 0);
         child2.Text = this.PlanetNames2[index];
@@ -190,12 +190,12 @@ namespace Horoscope
         TextBlock textBlock1 = new TextBlock();
         textBlock1.FontSize = (double) this.SmallFontSize2;
         textBlock1.FontFamily = this.Fonts.TextFamily05;
-        textBlock1.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-        textBlock1.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+        textBlock1.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+        textBlock1.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         textBlock1.HorizontalAlignment = HorizontalAlignment.Left;
         textBlock1.VerticalAlignment = VerticalAlignment.Center;
-        textBlock1.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
-        textBlock1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+        textBlock1.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        textBlock1.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) textBlock1, newRow);
         Grid.SetColumn((UIElement) textBlock1, 1);
         textBlock1.Text = this.akps[(int) GlobalFunction.VarshPhalSet.Retro[index]];
@@ -203,12 +203,12 @@ namespace Horoscope
         TextBlock textBlock2 = new TextBlock();
         textBlock2.FontSize = (double) this.SmallFontSize2;
         textBlock2.FontFamily = this.Fonts.TextFamily05;
-        textBlock2.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-        textBlock2.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+        textBlock2.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+        textBlock2.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         textBlock2.HorizontalAlignment = HorizontalAlignment.Left;
         textBlock2.VerticalAlignment = VerticalAlignment.Center;
-        textBlock2.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
-        textBlock2.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+        textBlock2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        textBlock2.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) textBlock2, newRow);
         Grid.SetColumn((UIElement) textBlock2, 2);
         textBlock2.Text = this.akpr[(int) p6[index]];
@@ -218,12 +218,12 @@ namespace Horoscope
         TextBlock child3 = new TextBlock();
         child3.FontSize = (double) this.CellFontSize;
         child3.FontFamily = this.Fonts.TextFamily25;
-        child3.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-        child3.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+        child3.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+        child3.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         child3.HorizontalAlignment = HorizontalAlignment.Left;
         child3.VerticalAlignment = VerticalAlignment.Center;
-        child3.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
-        child3.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+        child3.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child3.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) child3, newRow);
         Grid.SetColumn((UIElement) child3, 3);
         child3.Text = str;
@@ -231,12 +231,12 @@ namespace Horoscope
         TextBlock child4 = new TextBlock();
         child4.FontSize = (double) this.CellFontSize;
         child4.FontFamily = this.Fonts.TextFamily25;
-        child4.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-        child4.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+        child4.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+        child4.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         child4.HorizontalAlignment = HorizontalAlignment.Left;
         child4.VerticalAlignment = VerticalAlignment.Center;
-        child4.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
-        child4.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+        child4.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child4.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) child4, newRow);
         Grid.SetColumn((UIElement) child4, 4);
         child4.Text = p10[index].ToString();
@@ -244,12 +244,12 @@ namespace Horoscope
         TextBlock child5 = new TextBlock();
         child5.FontSize = (double) this.SmallFontSize2;
         child5.FontFamily = this.Fonts.TextFamily05;
-        child5.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-        child5.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+        child5.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+        child5.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         child5.HorizontalAlignment = HorizontalAlignment.Left;
         child5.VerticalAlignment = VerticalAlignment.Center;
-        child5.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
-        child5.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+        child5.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child5.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) child5, newRow);
         Grid.SetColumn((UIElement) child5, 5);
         child5.Text = this.NakshatraNames3[(int) p7[index]];
@@ -257,12 +257,12 @@ namespace Horoscope
         TextBlock child6 = new TextBlock();
         child6.FontSize = (double) this.SmallFontSize2;
         child6.FontFamily = this.Fonts.TextFamily05;
-        child6.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-        child6.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+        child6.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+        child6.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         child6.HorizontalAlignment = HorizontalAlignment.Left;
         child6.VerticalAlignment = VerticalAlignment.Center;
-        child6.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
-        child6.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+        child6.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child6.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) child6, newRow);
         Grid.SetColumn((UIElement) child6, 6);
         child6.Text = this.akpt[(int) GlobalFunction.VarshPhalSet.Combust[index]];
@@ -271,107 +271,107 @@ namespace Horoscope
       grid1.RowDefinitions.Add(new RowDefinition());
       ++newRow;
       TextBlock child7 = new TextBlock();
-      child7.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+      child7.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.DegreeColor);
       child7.FontSize = (double) this.LabelFontSize;
       child7.FontFamily = this.Fonts.TextFamily03;
-      child7.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
-      child7.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
+      child7.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle03);
+      child7.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle03);
       Grid.SetRow((UIElement) child7, newRow);
       Grid.SetColumn((UIElement) child7, 0);
       child7.HorizontalAlignment = HorizontalAlignment.Left;
       child7.VerticalAlignment = VerticalAlignment.Center;
-      child7.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
+      child7.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
       child7.Text = this.MonthTitle;
       grid1.Children.Add((UIElement) child7);
       TextBlock child8 = new TextBlock();
-      child8.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      child8.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child8.FontSize = (double) this.SmallFontSize2;
       child8.FontFamily = this.Fonts.TextFamily05;
-      child8.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-      child8.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+      child8.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+      child8.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child8, newRow);
       Grid.SetColumn((UIElement) child8, 1);
       child8.HorizontalAlignment = HorizontalAlignment.Left;
       child8.VerticalAlignment = VerticalAlignment.Center;
-      child8.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
+      child8.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
       // The last row always shows the first retrograde label instead of looking one up by index.
       child8.Text = this.akps[0];
       grid1.Children.Add((UIElement) child8);
       TextBlock child9 = new TextBlock();
-      child9.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      child9.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child9.FontSize = (double) this.SmallFontSize2;
       child9.FontFamily = this.Fonts.TextFamily05;
-      child9.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-      child9.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+      child9.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+      child9.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child9, newRow);
       Grid.SetColumn((UIElement) child9, 2);
       child9.HorizontalAlignment = HorizontalAlignment.Left;
       child9.VerticalAlignment = VerticalAlignment.Center;
-      child9.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
+      child9.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
       // This fills the same columns as a planet row, read at index 10.
       child9.Text = this.akpr[(int) p6[10]];
       grid1.Children.Add((UIElement) child9);
       calculationHelpers.FormatHourMinuteSecondRound(td3[10], out str);
       TextBlock child10 = new TextBlock();
-      child10.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      child10.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child10.FontSize = (double) this.CellFontSize;
       child10.FontFamily = this.Fonts.TextFamily25;
-      child10.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-      child10.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+      child10.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+      child10.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child10, newRow);
       Grid.SetColumn((UIElement) child10, 3);
       child10.HorizontalAlignment = HorizontalAlignment.Left;
       child10.VerticalAlignment = VerticalAlignment.Center;
-      child10.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
+      child10.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
       child10.Text = str;
       grid1.Children.Add((UIElement) child10);
       TextBlock child11 = new TextBlock();
-      child11.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      child11.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child11.FontSize = (double) this.CellFontSize;
       child11.FontFamily = this.Fonts.TextFamily25;
-      child11.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-      child11.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+      child11.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+      child11.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child11, newRow);
       Grid.SetColumn((UIElement) child11, 4);
       child11.HorizontalAlignment = HorizontalAlignment.Left;
       child11.VerticalAlignment = VerticalAlignment.Center;
-      child11.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
+      child11.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
       child11.Text = p10[10].ToString();
       grid1.Children.Add((UIElement) child11);
       TextBlock child12 = new TextBlock();
-      child12.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      child12.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child12.FontSize = (double) this.SmallFontSize2;
       child12.FontFamily = this.Fonts.TextFamily05;
-      child12.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-      child12.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+      child12.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+      child12.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child12, newRow);
       Grid.SetColumn((UIElement) child12, 5);
       child12.HorizontalAlignment = HorizontalAlignment.Left;
       child12.VerticalAlignment = VerticalAlignment.Center;
-      child12.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
+      child12.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
       child12.Text = this.NakshatraNames3[(int) p7[10]];
       grid1.Children.Add((UIElement) child12);
       TextBlock child13 = new TextBlock();
-      child13.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+      child13.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
       child13.FontSize = (double) this.SmallFontSize2;
       child13.FontFamily = this.Fonts.TextFamily05;
-      child13.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-      child13.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+      child13.FontWeight = this.GetFontWeightFromStringFW(this.Fonts.TextStyle05);
+      child13.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
       Grid.SetRow((UIElement) child13, newRow);
       Grid.SetColumn((UIElement) child13, 6);
       child13.HorizontalAlignment = HorizontalAlignment.Left;
       child13.VerticalAlignment = VerticalAlignment.Center;
-      child13.Margin = new Thickness(this.BorderPadLeft, 0.0, 0.0, 0.0);
+      child13.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
       child13.Text = this.akpt[(int) GlobalFunction.VarshPhalSet.Combust[10]];
       grid1.Children.Add((UIElement) child13);
       Border border = new Border();
       // When the flag is off, the Border still wraps the grid but draws nothing, so the element
       // tree has the same shape either way.
-      if (this.BordersEnabled)
+      if (albc)
       {
         border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
-        border.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-        border.CornerRadius = new CornerRadius(this.BorderRadius);
+        border.BorderBrush = (Brush) new SolidColorBrush(ChartData.ChartColors.BorderColor);
+        border.CornerRadius = new CornerRadius(albg);
       }
       // Seven columns have six dividers between them. length + 1 is the column count passed to the
       // row rules.

@@ -28,15 +28,15 @@ namespace Horoscope
             // BaseOffset is reset before amrt so the margins computed below do not carry an offset
             // left by an earlier block.
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(left);
-            double marginTop = ScaleVertical(top);
+            amrt(width, height);
+            double marginLeft = amrx(left);
+            double marginTop = amry(top);
             // The smaller of alck and alcl is used so fonts fit both the width and the height of
             // the block.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)((akty + Padding) * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -45,7 +45,7 @@ namespace Horoscope
             // could matter here.
             new DegreeFormatter();
             Grid tpgridbig = new Grid();
-            tpgridbig.Width = width * WidthScale;
+            tpgridbig.Width = width * alci;
             tpgridbig.Height = height * HeightScale;
             tpgridbig.ColumnDefinitions.Add(new ColumnDefinition());
             tpgridbig.RowDefinitions.Add(new RowDefinition());
@@ -56,7 +56,7 @@ namespace Horoscope
             gridBig.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox tpview1 = new Viewbox();
             gridBig.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            gridBig.Width = width * WidthScale;
+            gridBig.Width = width * alci;
             gridBig.Height = height * HeightScale;
             gridBig.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(tpview1, 0);
@@ -78,7 +78,7 @@ namespace Horoscope
             dynamicTodayLabel.FontWeight = FontWeights.Bold;
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Top;
-            dynamicTodayLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
+            dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor14);
             Grid.SetRow(dynamicTodayLabel, 0);
             Grid.SetColumn(dynamicTodayLabel, 0);
             dynamicTodayLabel.Text = "Model: " + modelName;
@@ -107,7 +107,7 @@ namespace Horoscope
             dynamicTodayLabel.FontWeight = FontWeights.Bold;
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Right;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Top;
-            dynamicTodayLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
+            dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor14);
             // The date and the serial number share row 1 and differ only in alignment, right
             // versus left, so long texts can overlap.
             Grid.SetRow(dynamicTodayLabel, 1);
@@ -127,7 +127,7 @@ namespace Horoscope
             dynamicTodayLabel.FontWeight = FontWeights.Bold;
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Left;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Top;
-            dynamicTodayLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
+            dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor14);
             Grid.SetRow(dynamicTodayLabel, 1);
             Grid.SetColumn(dynamicTodayLabel, 0);
             dynamicTodayLabel.Text = "SrNo: " + ChartData.InstallNote + " / " + PageNumber3;
@@ -142,37 +142,37 @@ namespace Horoscope
         private void DrawNameBlock(double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            amrt(width, height);
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // SmallFontSize2 is based on BaseSize here but on akty in the header, so the symbol
             // row has a different size from the header text.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             TitleFontSize2 = (int)((akty + Padding) * scale);
-            double marginLeft = ScaleHorizontal(left);
-            double marginTop = ScaleVertical(top);
+            double marginLeft = amrx(left);
+            double marginTop = amry(top);
             StackPanel st = new StackPanel();
-            st.Width = width * WidthScale;
+            st.Width = width * alci;
             st.Height = height * HeightScale;
             st.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             Border outerBorder = new Border();
             outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-            outerBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            outerBorder.Width = width * WidthScale;
+            outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.ThemeColor31);
+            outerBorder.Width = width * alci;
             outerBorder.Height = height * HeightScale;
             Border innerBorder = new Border();
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-            innerBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+            innerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.ThemeColor31);
             // The inner frame is 10 units smaller than the outer one on each axis, scaled by alck
             // across and alcl down, which leaves about 5 units of gap on each side.
-            innerBorder.Width = width * WidthScale - 10 * PaddingUnit;
-            innerBorder.Height = height * HeightScale - 10 * MarginUnit;
+            innerBorder.Width = width * alci - 10 * alck;
+            innerBorder.Height = height * HeightScale - 10 * alcl;
             outerBorder.Child = innerBorder;
             StackPanel st1 = new StackPanel();
-            st1.Width = width * WidthScale;
+            st1.Width = width * alci;
             st1.Height = height * HeightScale;
             st1.VerticalAlignment = VerticalAlignment.Top;
             StackPanel sa = new StackPanel();
@@ -182,8 +182,8 @@ namespace Horoscope
             Grid dynamicTodayLabel1 = new Grid();
             // The four-row grid matches the inner frame, so the title, the first name, the symbol
             // and the second name each take a quarter of its height.
-            dynamicTodayLabel1.Width = width * WidthScale - 10 * PaddingUnit;
-            dynamicTodayLabel1.Height = height * HeightScale - 10 * MarginUnit;
+            dynamicTodayLabel1.Width = width * alci - 10 * alck;
+            dynamicTodayLabel1.Height = height * HeightScale - 10 * alcl;
             dynamicTodayLabel1.ColumnDefinitions.Add(new ColumnDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
@@ -195,13 +195,13 @@ namespace Horoscope
             TextBlock dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily06;
-            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             // The title joins segment 9 of the print header with segment 1 of the package name;
             // fewer segments in either resource string makes the index throw.
-            dynamicTodayLabel.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[9].Trim() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[1].Trim();
-            dynamicTodayLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
+            dynamicTodayLabel.Text = ChartData.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[9].Trim() + " " + ChartData.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[1].Trim();
+            dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.PrimaryBrushColor);
             dynamicTodayLabel.TextAlignment = TextAlignment.Justify;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(tpvi, 0);
@@ -217,13 +217,13 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             // The names are read from the global male and female sets, not passed in, so they must
             // be filled before a page is drawn.
             dynamicTodayLabel.Text = DallaRa.GlobalFunction.MaleSet.Name;
-            dynamicTodayLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
+            dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor10);
             dynamicTodayLabel.TextAlignment = TextAlignment.Justify;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(tpvi, 1);
@@ -244,7 +244,7 @@ namespace Horoscope
             // The "@" is drawn in the LeoPalmSymbol font; if that font is not installed WPF falls
             // back to another font and shows a plain "@".
             dynamicTodayLabel.Text = "@";
-            dynamicTodayLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
+            dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor05);
             dynamicTodayLabel.TextAlignment = TextAlignment.Justify;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(tpvi, 2);
@@ -260,11 +260,11 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.Text = DallaRa.GlobalFunction.FemaleSet.Name;
-            dynamicTodayLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
+            dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor10);
             dynamicTodayLabel.TextAlignment = TextAlignment.Justify;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(tpvi, 3);
@@ -286,32 +286,32 @@ namespace Horoscope
         {
             BaseOffset = 0;
             amrv(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             TitleFontSize2 = (int)((akty + Padding) * scale);
             double marginLeft = amrz(left);
             double marginTop = amsa(top);
             StackPanel st = new StackPanel();
-            st.Width = width * WidthScale;
+            st.Width = width * alci;
             st.Height = height * HeightScale;
             st.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             Border outerBorder = new Border();
             outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-            outerBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            outerBorder.Width = width * WidthScale;
+            outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.ThemeColor31);
+            outerBorder.Width = width * alci;
             outerBorder.Height = height * HeightScale;
             Border innerBorder = new Border();
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-            innerBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            innerBorder.Width = width * WidthScale - 10 * PaddingUnit;
-            innerBorder.Height = height * HeightScale - 10 * MarginUnit;
+            innerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.ThemeColor31);
+            innerBorder.Width = width * alci - 10 * alck;
+            innerBorder.Height = height * HeightScale - 10 * alcl;
             outerBorder.Child = innerBorder;
             StackPanel st1 = new StackPanel();
-            st1.Width = width * WidthScale;
+            st1.Width = width * alci;
             st1.Height = height * HeightScale;
             st1.VerticalAlignment = VerticalAlignment.Top;
             StackPanel sa = new StackPanel();
@@ -321,8 +321,8 @@ namespace Horoscope
             // with no margin.
             sa.Margin = new Thickness(0, 3, 0, 3);
             Grid dynamicTodayLabel1 = new Grid();
-            dynamicTodayLabel1.Width = width * WidthScale - 10 * PaddingUnit;
-            dynamicTodayLabel1.Height = height * HeightScale - 10 * MarginUnit;
+            dynamicTodayLabel1.Width = width * alci - 10 * alck;
+            dynamicTodayLabel1.Height = height * HeightScale - 10 * alcl;
             dynamicTodayLabel1.ColumnDefinitions.Add(new ColumnDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
@@ -333,11 +333,11 @@ namespace Horoscope
             TextBlock dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily06;
-            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
-            dynamicTodayLabel.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[9].Trim() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[1].Trim();
-            dynamicTodayLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
+            dynamicTodayLabel.Text = ChartData.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[9].Trim() + " " + ChartData.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[1].Trim();
+            dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.PrimaryBrushColor);
             dynamicTodayLabel.TextAlignment = TextAlignment.Justify;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(tpvi, 0);
@@ -353,11 +353,11 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.Text = DallaRa.GlobalFunction.MaleSet.Name;
-            dynamicTodayLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
+            dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor10);
             dynamicTodayLabel.TextAlignment = TextAlignment.Justify;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(tpvi, 1);
@@ -376,7 +376,7 @@ namespace Horoscope
             dynamicTodayLabel.FontWeight = FontWeights.Bold;
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.Text = "@";
-            dynamicTodayLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
+            dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor05);
             dynamicTodayLabel.TextAlignment = TextAlignment.Justify;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(tpvi, 2);
@@ -392,11 +392,11 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.Text = DallaRa.GlobalFunction.FemaleSet.Name;
-            dynamicTodayLabel.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
+            dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor10);
             dynamicTodayLabel.TextAlignment = TextAlignment.Justify;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(tpvi, 3);
@@ -413,13 +413,13 @@ namespace Horoscope
         private void DrawMonthGraph(byte chartType, byte displayMode, int category, double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(left);
-            double marginTop = ScaleVertical(top);
+            amrt(width, height);
+            double marginLeft = amrx(left);
+            double marginTop = amry(top);
             // This uses the larger of the two scale factors, while the header and name blocks use
             // the smaller of alck and alcl, so graph text grows with the wider stretch.
-            double scale = WidthScale;
-            if (HeightScale > WidthScale)
+            double scale = alci;
+            if (HeightScale > alci)
             {
                 scale = HeightScale;
             }
@@ -427,14 +427,14 @@ namespace Horoscope
             Grid gridBig = new Grid();
             gridBig.RowDefinitions.Add(new RowDefinition());
             gridBig.ColumnDefinitions.Add(new ColumnDefinition());
-            gridBig.Width = width * WidthScale;
+            gridBig.Width = width * alci;
             gridBig.Height = height * HeightScale;
             StackPanel sa;
             Grid tid = new Grid();
             tid.RowDefinitions.Add(new RowDefinition());
             tid.ColumnDefinitions.Add(new ColumnDefinition());
             tid.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            tid.Width = width * WidthScale;
+            tid.Width = width * alci;
             tid.Height = height * HeightScale;
             tid.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(gridBig, 0);
@@ -443,22 +443,22 @@ namespace Horoscope
             // The graph always starts on day 1 of the session month; chart type 3 moves it by
             // MonthOffset months and chart type 4 starts on 1 January moved by MonthOffset years.
             // Any other type keeps the session month.
-            DateTime ric = new DateTime(GlobalState.SessionStartTime.Year, GlobalState.SessionStartTime.Month, 1);
+            DateTime ric = new DateTime(ChartData.SessionStartTime.Year, ChartData.SessionStartTime.Month, 1);
             if (chartType == 3)
             {
                 ric = ric.AddMonths(MonthOffset);
             }
             else if (chartType == 4)
             {
-                ric = new DateTime(GlobalState.SessionStartTime.Year, 1, 1);
+                ric = new DateTime(ChartData.SessionStartTime.Year, 1, 1);
                 ric = ric.AddYears(MonthOffset);
             }
             // DaysInMonth is shared chart data, so February is reset to 28 on every call before
             // the leap check; without the reset a leap year shown earlier would leave 29 in place.
-            GlobalState.DaysInMonth[2] = 28;
+            ChartData.DaysInMonth[2] = 28;
             if (DegreeFormatter.IsLeapYear(ric.Year))
             {
-                GlobalState.DaysInMonth[2] = 29;
+                ChartData.DaysInMonth[2] = 29;
             }
             // The graph receives 15 as its monthly day count.
             int blankRows = 15;
@@ -484,12 +484,12 @@ namespace Horoscope
             dasaTypeGraph.SetDisplayMode(displayMode);
             // Both caption lines come from segments 2 and 3 of the same graph resource string,
             // which is expanded twice.
-            dasaTypeGraph.SetLineOneText(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[2]);
-            dasaTypeGraph.SetLineTwoText(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[3]);
+            dasaTypeGraph.SetLineOneText(ChartData.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[2]);
+            dasaTypeGraph.SetLineTwoText(ChartData.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[3]);
             dasaTypeGraph.SetBirthDate(img);
             dasaTypeGraph.SetAddedDayCount(2);
             dasaTypeGraph.SetMonthlyDayCount(blankRows);
-            dasaTypeGraph.ShowAstroGraphForCategory(category, width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
+            dasaTypeGraph.ShowAstroGraphForCategory(category, width * alci, height * HeightScale, SmallFontSize2, alck, alcl);
             sa.Children.Add(dasaTypeGraph);
             tpvi.Child = sa;
             gridBig.Children.Add(tpvi);
@@ -502,25 +502,25 @@ namespace Horoscope
             // The title is built as the astrology option name, a space, the separator twice, a
             // space, and then the chosen graph option name.
             string[] parts = new string[6];
-            parts[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstrologyOptNm"), ref LanguageResources)[10];
+            parts[0] = ChartData.ExpandTemplateSegments(akum.GetString("AstrologyOptNm"), ref akum)[10];
             parts[1] = " ";
             parts[2] = Separator;
             parts[3] = Separator;
             parts[4] = " ";
             // option is one-based, so option 1 picks segment 0; zero or a value past the last
             // segment throws.
-            parts[5] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstrographOptNm"), ref LanguageResources)[option - 1];
+            parts[5] = ChartData.ExpandTemplateSegments(akum.GetString("AstrographOptNm"), ref akum)[option - 1];
             AddStretchedTitle(string.Concat(parts), left, right, top, bottom, width, height);
         }
 
         private void DrawDashaComment(byte chartType, int value, byte dashaIndex, double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(left);
-            double marginTop = ScaleVertical(top);
-            double scale = WidthScale;
-            if (HeightScale > WidthScale)
+            amrt(width, height);
+            double marginLeft = amrx(left);
+            double marginTop = amry(top);
+            double scale = alci;
+            if (HeightScale > alci)
             {
                 scale = HeightScale;
             }
@@ -544,7 +544,7 @@ namespace Horoscope
                 TitleFontSize2 = 30;
             }
             StackPanel st = new StackPanel();
-            st.Width = width * WidthScale;
+            st.Width = width * alci;
             st.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             st.VerticalAlignment = VerticalAlignment.Top;
             st.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -555,16 +555,16 @@ namespace Horoscope
             string[] ts;
             System.Windows.Controls.TextBlock txt;
             string[] dat = new string[7];
-            dat[0] = LanguageResources.GetString("DasaOptNm");
-            dat[1] = GlobalState.SegmentSeparator;
-            dat[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1];
-            dat[3] = GlobalState.SegmentSeparator;
-            dat[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LkVarshPhalOptNm"), ref LanguageResources)[5];
-            dat[5] = GlobalState.SegmentSeparator;
-            dat[6] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[0];
+            dat[0] = akum.GetString("DasaOptNm");
+            dat[1] = ChartData.SegmentSeparator;
+            dat[2] = ChartData.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1];
+            dat[3] = ChartData.SegmentSeparator;
+            dat[4] = ChartData.ExpandTemplateSegments(akum.GetString("LkVarshPhalOptNm"), ref akum)[5];
+            dat[5] = ChartData.SegmentSeparator;
+            dat[6] = ChartData.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[0];
             // The four option texts are joined with SegmentSeparator before expansion, so their
             // segments form one flat list in this order.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(String.Concat(dat), ref LanguageResources);
+            HeaderTexts = ChartData.ExpandTemplateSegments(String.Concat(dat), ref akum);
             // dashaIndex indexes the segments of the four joined option texts, so it must stay
             // below the total segment count or the lookup throws.
             dashaName = HeaderTexts[(int)dashaIndex];
@@ -572,7 +572,7 @@ namespace Horoscope
             // number shown in it.
             fontScale = GetFontScale(value);
             scaleText = ChartData.AppendSegment(fontScale.ToString(), ChartType);
-            ts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnDashaComment1"), ref LanguageResources);
+            ts = ChartData.ExpandTemplateSegments(akum.GetString("PrnDashaComment1"), ref akum);
             comment = ts[0];
             // With a font scale of zero or less only the first comment line is printed; the second
             // line, holding the dasha name and scale text, is left out.
@@ -591,11 +591,11 @@ namespace Horoscope
             txt.TextWrapping = TextWrapping.Wrap;
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFamily01;
-            txt.FontWeight = GetFontWeight(Fonts.TextStyle01);
-            txt.FontStyle = GetFontStyle(Fonts.TextStyle01);
+            txt.FontWeight = amsk(Fonts.TextStyle01);
+            txt.FontStyle = amsj(Fonts.TextStyle01);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Top;
-            txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
+            txt.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor25);
             txt.Text = comment;
             txt.TextAlignment = TextAlignment.Justify;
             st.Children.Add(txt);

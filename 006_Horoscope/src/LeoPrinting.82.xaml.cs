@@ -16,15 +16,15 @@ namespace Horoscope
     public sealed partial class LeoPrinting : System.Windows.Controls.UserControl
     {
 
-        private System.Windows.Controls.StackPanel sectionStack;
+        private ref System.Windows.Controls.StackPanel sectionStack => ref SectionStack;
 
-        private System.Windows.Controls.StackPanel contentPanel;
+        private ref System.Windows.Controls.StackPanel contentPanel => ref ContentPanel;
 
-        private System.Windows.Controls.TextBlock predictionBlock;
+        private ref System.Windows.Controls.TextBlock predictionBlock => ref PredictionBlock;
 
-        private string currentKey;
+        private ref string currentKey => ref CurrentKey;
 
-        private System.Collections.ArrayList renderedKeys;
+        private ref System.Collections.ArrayList renderedKeys => ref RenderedKeys;
 
         /// <summary>
         /// Prints one reading as three stacked sections: the reading notes, a centred separator
@@ -63,8 +63,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             // The section order is fixed: 0 is the notes, 1 is the separator, 2 is the reading.
             // Section 1 overwrites gPredictionText, so the reading in section 2 has to be fetched
@@ -302,8 +302,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             for (byte section = 0; section < 3; section++)
             {
@@ -497,8 +497,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             for (byte section = 0; section < 3; section++)
             {
@@ -689,8 +689,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             for (byte section = 0; section < 3; section++)
             {
@@ -883,8 +883,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             predictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ToFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ToFontStyle(Fonts.TextStyle11);
             System.Windows.Controls.TextBlock spacer = new System.Windows.Controls.TextBlock();
             // Yoga indexes run from 1 to 16 inclusive. Index 0 belongs to the section header.
             for (byte yoga = 1; yoga < 17; yoga++)

@@ -28,7 +28,7 @@ namespace Horoscope
             double no2 = 0; string kjml2;
             int screenId = 0;
             SetupColumnLayout(Row1, Col1, x, y, l, b);
-            string descr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiManu"), ref LanguageResources)[0];
+            string descr = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiManu"), ref akum)[0];
             PredictionFont = Fonts.TextFamily11;
             // Trailing line breaks are removed so the split leaves no empty last entries to count
             // or measure.
@@ -44,8 +44,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            akye.FontWeight = amsk(Fonts.TextStyle11);
+            akye.FontStyle = amsj(Fonts.TextStyle11);
             while (true)
             {
                 for (int k = 0; k < breakLine.Length; k++)
@@ -64,15 +64,15 @@ namespace Horoscope
                         screenId = Convert.ToInt32(breakLine[k].Substring(breakLine[k].IndexOf("<Shloka(") + 8, 1));
                         // The marker index is 1-based, so "<Shloka(1" selects element 0 of the
                         // expanded shloka list.
-                        txt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[screenId - 1];
-                        no2 = AppendFittedLine(l * PaddingUnit, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
+                        txt = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiShloka"), ref akum)[screenId - 1];
+                        no2 = AppendFittedLine(l * alck, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
                     }
                     else
                     {
                         while (true)
                         {
                             if (txt.Length > 0)
-                                no2 = AppendFittedLine(l * PaddingUnit, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
+                                no2 = AppendFittedLine(l * alck, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
                             else
                                 kjml2 = "";
                             int cvvv = TextLayout.qdx(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
@@ -125,8 +125,8 @@ namespace Horoscope
             akye.Width = akyd.Width;
             akye.TextWrapping = TextWrapping.Wrap;
             akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            akye.FontWeight = amsk(Fonts.TextStyle11);
+            akye.FontStyle = amsj(Fonts.TextStyle11);
 
             for (int k = 0; k < breakLine.Length; k++)
             {
@@ -138,15 +138,15 @@ namespace Horoscope
                 if (breakLine[k].Contains("<Shloka("))
                 {
                     screenId = Convert.ToInt32(breakLine[k].Substring(breakLine[k].IndexOf("<Shloka(") + 8, 1));
-                    txt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[screenId - 1];
+                    txt = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiShloka"), ref akum)[screenId - 1];
                     // In the render pass a shloka becomes a heading instead of being measured in
                     // the body text.
-                    AddHeading(txt, l * PaddingUnit, Row1, x, l, b);
+                    AddHeading(txt, l * alck, Row1, x, l, b);
                 }
                 else
                 {
                     if (txt.Length > 0)
-                        no2 = AppendFittedLine(l * PaddingUnit, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
+                        no2 = AppendFittedLine(l * alck, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
                     else
                         kjml2 = "";
                     int cvvv = TextLayout.qdx(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
@@ -165,8 +165,8 @@ namespace Horoscope
             CurrentPageContent = new PageContent();
             Page = new FixedPage();
             // Width and height are swapped to lay out the page in landscape.
-            Page.Height = PrintDocument.DocumentPaginator.PageSize.Width;
-            Page.Width = PrintDocument.DocumentPaginator.PageSize.Height;
+            Page.Height = aldn.DocumentPaginator.PageSize.Width;
+            Page.Width = aldn.DocumentPaginator.PageSize.Height;
             LoadPageLayout();
         }
     }

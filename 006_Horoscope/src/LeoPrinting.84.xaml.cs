@@ -141,8 +141,8 @@ namespace Horoscope
             rw.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, ref Francia_Radical, ref Pythagor_Radical, ref Booster, ref DateTotal, ref NameTotal, ref LifePathNo, ref mlce1, ref WorkNo, ref TotalNo, ref mlce2, ref RtnStr, ref Day, ref Month);
             Str = "";
             // Must yield at least 11 segments, one per label row of the first block.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lNumerologyRadicalNo"), ref LanguageResources);
-            SpareNameListI = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumPlanetNm"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(objLang.GetString("lNumerologyRadicalNo"), ref objLang);
+            SpareNameListI = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumPlanetNm"), ref objLang);
             // Row definitions are created only in the label loops and the yantra step, so value
             // cells placed later rely on these rows already existing. New rows use the default
             // star height, so all rows share the grid height evenly.
@@ -153,14 +153,14 @@ namespace Horoscope
                 bOffice = new TextBlock();
                 bOffice.FontSize = LabelFontSize;
                 bOffice.FontFamily = Fonts.MarkTitleFontFamily;
-                bOffice.FontWeight = GetFontWeight(Fonts.MarkTitleFontStyle);
-                bOffice.FontStyle = GetFontStyle(Fonts.MarkTitleFontStyle);
-                bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkTitleFontStyle);
+                bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkTitleFontStyle);
+                bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 Grid.SetRow(bOffice, bOff_RowNo);
                 Grid.SetColumn(bOffice, 0);
                 bOffice.HorizontalAlignment = HorizontalAlignment.Left;
                 bOffice.VerticalAlignment = VerticalAlignment.Center;
-                bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
                 bOffice.Text = HeaderTexts[I];
                 IndMark.Children.Add(bOffice);
             }
@@ -171,14 +171,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = CellFontSize;
             bOffice.FontFamily = Fonts.MarkDataFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = DallaRa.GlobalFunction.ActiveSet.Name;
             IndMark.Children.Add(bOffice);
             Str = DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr();
@@ -186,14 +186,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = CellFontSize;
             bOffice.FontFamily = Fonts.MarkDataFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = Francia_Radical.ToString();
@@ -201,14 +201,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = CellFontSize;
             bOffice.FontFamily = Fonts.MarkDataFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = Pythagor_Radical.ToString();
@@ -216,14 +216,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = CellFontSize;
             bOffice.FontFamily = Fonts.MarkDataFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = Booster.ToString();
@@ -231,14 +231,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = CellFontSize;
             bOffice.FontFamily = Fonts.MarkDataFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             // The planet list is indexed by radical - 1, so it needs at least nine entries.
@@ -247,14 +247,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = SpareNameListI[Pythagor_Radical - 1];
@@ -262,14 +262,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             // A booster of zero or less leaves the planet cell blank instead of indexing before
@@ -284,14 +284,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             // Favourable yoga lists the two table entries for Francia_Radical, then appends
@@ -322,14 +322,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = CellFontSize;
             bOffice.FontFamily = Fonts.MarkDataFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             // Unfavourable yoga lists the two entries for Francia_Radical, dropping any equal to
@@ -350,14 +350,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = CellFontSize;
             bOffice.FontFamily = Fonts.MarkDataFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             // Lucky days take four entries per radical starting at (radical - 1) * 4, skipping
@@ -379,26 +379,26 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = CellFontSize;
             bOffice.FontFamily = Fonts.MarkDataFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             // Each of these lists is indexed by radical - 1 below, except the other-stone list.
             // That list takes the codes from LeoFavClr1, which reach 14, so it needs at least 15
             // entries.
-            SpareNameListM = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumFavMetalNm"), ref LanguageResources);
-            SpareNameListK = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumOtherFavStoneNm"), ref LanguageResources);
-            FavStoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumFavStoneNm"), ref LanguageResources);
-            GodNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumGodNm"), ref LanguageResources);
-            FavColorNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNumFavColorNm"), ref LanguageResources);
+            SpareNameListM = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumFavMetalNm"), ref objLang);
+            SpareNameListK = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumOtherFavStoneNm"), ref objLang);
+            FavStoneNames = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumFavStoneNm"), ref objLang);
+            GodNames = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumGodNm"), ref objLang);
+            FavColorNames = GlobalState.ExpandTemplateSegments(objLang.GetString("AstroNumFavColorNm"), ref objLang);
             // Must yield at least 11 segments, one per row from 11 to 21.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lNumerologyFavorites"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(objLang.GetString("lNumerologyFavorites"), ref objLang);
             // Continues the row numbering, adding rows 11 to 21; bOff_RowNo ends at 21.
             for (Int16 I = 0; I < 11; I++)
             {
@@ -407,14 +407,14 @@ namespace Horoscope
                 bOffice = new TextBlock();
                 bOffice.FontSize = LabelFontSize;
                 bOffice.FontFamily = Fonts.MarkTitleFontFamily;
-                bOffice.FontWeight = GetFontWeight(Fonts.MarkTitleFontStyle);
-                bOffice.FontStyle = GetFontStyle(Fonts.MarkTitleFontStyle);
-                bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkTitleFontStyle);
+                bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkTitleFontStyle);
+                bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
                 Grid.SetRow(bOffice, bOff_RowNo);
                 Grid.SetColumn(bOffice, 0);
                 bOffice.HorizontalAlignment = HorizontalAlignment.Left;
                 bOffice.VerticalAlignment = VerticalAlignment.Center;
-                bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
                 bOffice.Text = HeaderTexts[I];
                 IndMark.Children.Add(bOffice);
             }
@@ -436,14 +436,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = CellFontSize;
             bOffice.FontFamily = Fonts.MarkDataFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = "";
@@ -459,14 +459,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = CellFontSize;
             bOffice.FontFamily = Fonts.MarkDataFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = "";
@@ -494,14 +494,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = "";
@@ -526,14 +526,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             // Lists the days of the month whose digits sum to the radical; e.g. 3 gives "3, 12,
@@ -543,14 +543,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = CellFontSize;
             bOffice.FontFamily = Fonts.MarkDataFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = FavStoneNames[Francia_Radical - 1];
@@ -558,14 +558,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = "";
@@ -591,14 +591,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = GodNames[Francia_Radical - 1];
@@ -606,14 +606,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = SpareNameListM[Francia_Radical - 1];
@@ -621,14 +621,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = FavColorNames[Francia_Radical - 1];
@@ -636,14 +636,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Str = ColorNames[Francia_Radical - 1];
@@ -651,14 +651,14 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             // Adds a single extra row, 22, for the yantra. The value cell below shares this row,
@@ -668,32 +668,32 @@ namespace Horoscope
             bOffice = new TextBlock();
             bOffice.FontSize = LabelFontSize;
             bOffice.FontFamily = Fonts.MarkTitleFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkTitleFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkTitleFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkTitleFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkTitleFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 0);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             // The option-name list must hold at least three segments; the third is the row label.
-            bOffice.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("NumerologyOptNm"), ref LanguageResources)[2];
+            bOffice.Text = GlobalState.ExpandTemplateSegments(objLang.GetString("NumerologyOptNm"), ref objLang)[2];
             IndMark.Children.Add(bOffice);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lNumerologyYantra"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(objLang.GetString("lNumerologyYantra"), ref objLang);
             // PlanetNames is indexed by the radical itself, not radical - 1 as the other lists
             // are, so it needs an entry at index 9.
             Str = PlanetNames[Francia_Radical] + " " + HeaderTexts[0];
             bOffice = new TextBlock();
             bOffice.FontSize = SmallFontSize2;
             bOffice.FontFamily = Fonts.MarkPlanetFontFamily;
-            bOffice.FontWeight = GetFontWeight(Fonts.MarkDataFontStyle);
-            bOffice.FontStyle = GetFontStyle(Fonts.MarkDataFontStyle);
-            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            bOffice.FontWeight = LeoPrinting_FW(Fonts.MarkDataFontStyle);
+            bOffice.FontStyle = LeoPrinting_FS(Fonts.MarkDataFontStyle);
+            bOffice.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(bOffice, bOff_RowNo);
             Grid.SetColumn(bOffice, 1);
             bOffice.HorizontalAlignment = HorizontalAlignment.Left;
             bOffice.VerticalAlignment = VerticalAlignment.Center;
-            bOffice.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            bOffice.Margin = new Thickness(TextIndent, 0, 0, 0);
             bOffice.Text = Str;
             IndMark.Children.Add(bOffice);
             Border IndMarkBord = new Border();
@@ -702,7 +702,7 @@ namespace Horoscope
             if (ShowBorder) {
                 IndMarkBord.BorderThickness = new Thickness(1,1,1,1);
                 IndMarkBord.BorderBrush =
-                    new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 IndMarkBord.CornerRadius = new CornerRadius(BorderRadius);
             }
 

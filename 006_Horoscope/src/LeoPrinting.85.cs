@@ -36,9 +36,9 @@ namespace Horoscope
             // stops. For example, paddingUnit 1.5 with a cap of 1.2 scales fonts by 1.2 and
             // columns by 1.5.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > maxPaddingUnit)
             {
-                scale = MarginUnit;
+                scale = maxPaddingUnit;
             }
 
             // The int casts truncate rather than round: a product of 12.9 gives a size of 12.
@@ -169,24 +169,24 @@ namespace Horoscope
             // go before the two captions, since the header loop stops at Length minus 2.
             Latitudes = new string[]
             {
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[2],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[3],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[3],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[2],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[3],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[4],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[7],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[6]
+                ChartData.SplitResourceText(ResourceStrings.GetString("PrnAstroGraph"), ref ResourceStrings)[0],
+                ChartData.SplitResourceText(ResourceStrings.GetString("tPanchangSunRise"), ref ResourceStrings)[1],
+                ChartData.SplitResourceText(ResourceStrings.GetString("tPanchangSunRise"), ref ResourceStrings)[2],
+                ChartData.SplitResourceText(ResourceStrings.GetString("tPanchangSunRise"), ref ResourceStrings)[3],
+                ChartData.SplitResourceText(ResourceStrings.GetString("PanchRpt3OptNm"), ref ResourceStrings)[3],
+                ChartData.SplitResourceText(ResourceStrings.GetString("lGhatak"), ref ResourceStrings)[1],
+                ChartData.SplitResourceText(ResourceStrings.GetString("Ending"), ref ResourceStrings)[0],
+                ChartData.SplitResourceText(ResourceStrings.GetString("Samvat"), ref ResourceStrings)[0],
+                ChartData.SplitResourceText(ResourceStrings.GetString("Saka"), ref ResourceStrings)[0],
+                ChartData.SplitResourceText(ResourceStrings.GetString("Mah"), ref ResourceStrings)[0],
+                ChartData.SplitResourceText(ResourceStrings.GetString("Samvat"), ref ResourceStrings)[0],
+                ChartData.SplitResourceText(ResourceStrings.GetString("Saka"), ref ResourceStrings)[0],
+                ChartData.SplitResourceText(ResourceStrings.GetString("Mah"), ref ResourceStrings)[0],
+                ChartData.SplitResourceText(ResourceStrings.GetString("PrnPanchRahuRpt"), ref ResourceStrings)[2],
+                ChartData.SplitResourceText(ResourceStrings.GetString("PrnPanchRahuRpt"), ref ResourceStrings)[3],
+                ChartData.SplitResourceText(ResourceStrings.GetString("PrnPanchRahuRpt"), ref ResourceStrings)[4],
+                ChartData.SplitResourceText(ResourceStrings.GetString("AstroCalendarTypeNm"), ref ResourceStrings)[7],
+                ChartData.SplitResourceText(ResourceStrings.GetString("AstroCalendarTypeNm"), ref ResourceStrings)[6]
             };
 
             // Report header
@@ -208,12 +208,12 @@ namespace Horoscope
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Run run = new System.Windows.Documents.Run();
-            run.FontFamily = Fonts.TextFamily08;
+            run.FontFamily = Fonts.LabelFont;
             // Month numbers run 1 to 12 while the month name list is indexed from 0, hence the
             // minus 1.
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[7].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[reportDate.Month - 1] + separatorText + "   ";
+            run.Text = ChartData.SplitResourceText(ResourceStrings.GetString("DBPackageTypeNm"), ref ResourceStrings)[7].Trim() + Separator + " " + ChartData.SplitResourceText(ResourceStrings.GetString("DBMonthNm"), ref ResourceStrings)[reportDate.Month - 1] + separatorText + "   ";
             run.FontSize = TitleFontSize;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.ValueFont;
@@ -229,7 +229,7 @@ namespace Horoscope
             {
                 run.FontSize = TitleFontSize;
             }
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
 
@@ -248,7 +248,7 @@ namespace Horoscope
                 cell.FontSize = TitleFontSize2;
             }
             cell.FontFamily = Fonts.ValueFont;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             System.Windows.Controls.Grid.SetColumnSpan(cell, 16);
@@ -261,9 +261,9 @@ namespace Horoscope
             row++;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = SmallFontSize2;
-            cell.FontFamily = Fonts.TextFamily08;
+            cell.FontFamily = Fonts.LabelFont;
             cell.FontWeight = System.Windows.FontWeights.Bold;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 7);
             System.Windows.Controls.Grid.SetColumnSpan(cell, 3);
@@ -274,9 +274,9 @@ namespace Horoscope
 
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = SmallFontSize2;
-            cell.FontFamily = Fonts.TextFamily08;
+            cell.FontFamily = Fonts.LabelFont;
             cell.FontWeight = System.Windows.FontWeights.Bold;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 10);
             System.Windows.Controls.Grid.SetColumnSpan(cell, 3);
@@ -294,9 +294,9 @@ namespace Horoscope
             {
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.TextFamily08;
+                cell.FontFamily = Fonts.LabelFont;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, columnIndex);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -326,7 +326,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.ValueFont;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -347,8 +347,8 @@ namespace Horoscope
                 }
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.TextFamily08;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.LabelFont;
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -369,7 +369,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.ValueFont;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -388,7 +388,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.ValueFont;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -415,8 +415,8 @@ namespace Horoscope
                 }
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.TextFamily08;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.LabelFont;
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -451,7 +451,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.ValueFont;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -478,7 +478,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.ValueFont;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 6);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -497,7 +497,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.ValueFont;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 7);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -517,7 +517,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.ValueFont;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 8);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -536,8 +536,8 @@ namespace Horoscope
                 }
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.TextFamily08;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.LabelFont;
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 9);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -556,7 +556,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.ValueFont;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 10);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -576,7 +576,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.ValueFont;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 11);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -594,8 +594,8 @@ namespace Horoscope
                 }
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.TextFamily08;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.LabelFont;
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 12);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -613,8 +613,8 @@ namespace Horoscope
                 }
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.TextFamily08;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.LabelFont;
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 13);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -632,8 +632,8 @@ namespace Horoscope
                 }
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.TextFamily08;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.LabelFont;
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 14);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -652,8 +652,8 @@ namespace Horoscope
                 }
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
-                cell.FontFamily = Fonts.TextFamily08;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.LabelFont;
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 15);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -672,8 +672,8 @@ namespace Horoscope
             if (ShowBorder)
             {
                 outerBorder.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-                outerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                outerBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                outerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
+                outerBorder.CornerRadius = new System.Windows.CornerRadius(CornerSize);
             }
 
             // This child-less Border sits at the bottom of row 4 with 0.5 top and bottom edges. It
@@ -683,8 +683,8 @@ namespace Horoscope
             {
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.CornerRadius = new System.Windows.CornerRadius(CornerSize);
+                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, ruleRow);

@@ -39,8 +39,8 @@ namespace Horoscope {
             // rozm is the smaller of the column and row scales, so text grows only as far as the
             // tighter direction allows. For example, with ColumnScale 1.2 and RowScale 0.8, all
             // three font sizes use 0.8.
-            double rozm = PaddingUnit;
-            if (PaddingUnit > MarginUnit) rozm = MarginUnit;
+            double rozm = ColumnScale;
+            if (ColumnScale > RowScale) rozm = RowScale;
 
 
             // The (int) cast truncates rather than rounds. For example, (10 + 2) * 0.8 = 9.6
@@ -56,13 +56,13 @@ namespace Horoscope {
             privivka.Width = width * WidthScale;
             privivka.Height = height * HeightScale;
             var p1 = new ColumnDefinition();
-            p1.Width = new GridLength(140 * PaddingUnit);
+            p1.Width = new GridLength(140 * ColumnScale);
             privivka.ColumnDefinitions.Add(p1);
             p1 = new ColumnDefinition();
-            p1.Width = new GridLength(200 * PaddingUnit);
+            p1.Width = new GridLength(200 * ColumnScale);
             privivka.ColumnDefinitions.Add(p1);
             p1 = new ColumnDefinition();
-            p1.Width = new GridLength(200 * PaddingUnit);
+            p1.Width = new GridLength(200 * ColumnScale);
             privivka.ColumnDefinitions.Add(p1);
             TextBlock p2;
             // rpk tracks the index of the last row added. It starts at -1 so that the first
@@ -101,9 +101,9 @@ namespace Horoscope {
             PredictionFont = Fonts.PredictionFont;
             p2 = new TextBlock();
             p2.FontSize = HeaderFontSize;
-            p2.FontFamily = Fonts.TextFamily08;
-            p2.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            p2.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            p2.FontFamily = Fonts.TitleFamily;
+            p2.FontWeight = GetFontWeight(Fonts.TitleStyle);
+            p2.FontStyle = GetFontStyle(Fonts.TitleStyle);
             // The section header uses the primary colour and the title font. Every other cell uses
             // the text colour and the heading style.
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -117,7 +117,7 @@ namespace Horoscope {
             // PrnNumNameStr3 is the section header, and segments 1 to 7 are the group titles in
             // column 0. If the resource has fewer segments than an index used here, the lookup
             // throws.
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[0];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr3"), ref LabelStrings)[0];
             privivka.Children.Add(p2);
             // Row 2 is the first group's first line. Its column 0 carries the group title, and the
             // row below it leaves column 0 empty.
@@ -138,11 +138,11 @@ namespace Horoscope {
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
             // This is the title of the first group.
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[1];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr3"), ref LabelStrings)[1];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             // Value cells use the value font family with the heading weight and style, not a
             // separate value style.
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
@@ -158,11 +158,11 @@ namespace Horoscope {
             // shows 4g and 4g+1 on its two rows, and column 2 shows 4g+2 and 4g+3. That is why the
             // indices run out of order: for the first group they are 0 and 2 on the first line,
             // then 1 and 3 on the second.
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[0];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[0];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -172,13 +172,13 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[2];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[2];
             privivka.Children.Add(p2);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -188,11 +188,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[1];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[1];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -202,14 +202,14 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[3];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[3];
             privivka.Children.Add(p2);
 
             // A fixed 12-unit gap row, scaled by RowScale, separates groups. Rows left without a
             // height keep the default star sizing and share the remaining height equally.
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
-            privivka.RowDefinitions[rpk].Height = new GridLength(12 * MarginUnit);
+            privivka.RowDefinitions[rpk].Height = new GridLength(12 * RowScale);
             // The second group, like each group after it, repeats the same pattern: a title plus
             // values 4g and 4g+2 on one row, then 4g+1 and 4g+3 on the next.
             privivka.RowDefinitions.Add(new RowDefinition());
@@ -226,11 +226,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[2];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr3"), ref LabelStrings)[2];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -241,11 +241,11 @@ namespace Horoscope {
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
             // This is value 4 of the group at g=1. The matching column 2 cell uses 6.
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[4];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[4];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -255,13 +255,13 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[6];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[6];
             privivka.Children.Add(p2);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -271,11 +271,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[5];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[5];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -285,12 +285,12 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[7];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[7];
             privivka.Children.Add(p2);
 
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
-            privivka.RowDefinitions[rpk].Height = new GridLength(12 * MarginUnit);
+            privivka.RowDefinitions[rpk].Height = new GridLength(12 * RowScale);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
@@ -306,11 +306,11 @@ namespace Horoscope {
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
             // This is the third group, which uses values 8 to 11.
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[3];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr3"), ref LabelStrings)[3];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -320,11 +320,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[8];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[8];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -334,13 +334,13 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[10];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[10];
             privivka.Children.Add(p2);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -350,11 +350,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[9];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[9];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -364,12 +364,12 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[11];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[11];
             privivka.Children.Add(p2);
 
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
-            privivka.RowDefinitions[rpk].Height = new GridLength(12 * MarginUnit);
+            privivka.RowDefinitions[rpk].Height = new GridLength(12 * RowScale);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
@@ -385,11 +385,11 @@ namespace Horoscope {
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
             // This is the fourth group, which uses values 12 to 15.
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[4];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr3"), ref LabelStrings)[4];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -399,11 +399,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[12];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[12];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -413,13 +413,13 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[14];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[14];
             privivka.Children.Add(p2);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -429,11 +429,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[13];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[13];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -443,12 +443,12 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[15];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[15];
             privivka.Children.Add(p2);
 
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
-            privivka.RowDefinitions[rpk].Height = new GridLength(12 * MarginUnit);
+            privivka.RowDefinitions[rpk].Height = new GridLength(12 * RowScale);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
@@ -464,11 +464,11 @@ namespace Horoscope {
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
             // This is the fifth group, which uses values 16 to 19.
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[5];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr3"), ref LabelStrings)[5];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -478,11 +478,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[16];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[16];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -492,13 +492,13 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[18];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[18];
             privivka.Children.Add(p2);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -508,11 +508,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[17];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[17];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -522,12 +522,12 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[19];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[19];
             privivka.Children.Add(p2);
 
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
-            privivka.RowDefinitions[rpk].Height = new GridLength(12 * MarginUnit);
+            privivka.RowDefinitions[rpk].Height = new GridLength(12 * RowScale);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
@@ -543,11 +543,11 @@ namespace Horoscope {
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
             // This is the sixth group, which uses values 20 to 23.
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[6];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr3"), ref LabelStrings)[6];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -557,11 +557,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[20];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[20];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -571,13 +571,13 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[22];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[22];
             privivka.Children.Add(p2);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -587,11 +587,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[21];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[21];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -601,12 +601,12 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[23];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[23];
             privivka.Children.Add(p2);
 
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
-            privivka.RowDefinitions[rpk].Height = new GridLength(12 * MarginUnit);
+            privivka.RowDefinitions[rpk].Height = new GridLength(12 * RowScale);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
@@ -623,11 +623,11 @@ namespace Horoscope {
 
             // The seventh and last group uses values 24 to 27, so PrnNumNameStr4 needs at least 28
             // segments and PrnNumNameStr3 at least 8.
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[7];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr3"), ref LabelStrings)[7];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -637,11 +637,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[24];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[24];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -651,13 +651,13 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[26];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[26];
             privivka.Children.Add(p2);
             privivka.RowDefinitions.Add(new RowDefinition());
             rpk++;
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -667,11 +667,11 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[25];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[25];
             privivka.Children.Add(p2);
             p2 = new TextBlock();
             p2.FontSize = CellFontSize;
-            p2.FontFamily = Fonts.TextFamily05;
+            p2.FontFamily = Fonts.ValueFamily;
             p2.FontWeight = GetFontWeight(Fonts.HeadingStyle);
             p2.FontStyle = GetFontStyle(Fonts.HeadingStyle);
             p2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
@@ -681,7 +681,7 @@ namespace Horoscope {
             p2.VerticalAlignment = VerticalAlignment.Center;
             p2.Margin = new Thickness(TextMargin, 0, 0, 0);
 
-            p2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[27];
+            p2.Text = GlobalState.ExpandTemplateSegments(LabelStrings.GetString("PrnNumNameStr4"), ref LabelStrings)[27];
             privivka.Children.Add(p2);
 
 
@@ -689,10 +689,10 @@ namespace Horoscope {
             // line and rounded corners only when DrawBorder is set.
             var b5 = new Border();
 
-            if (BordersEnabled) {
+            if (DrawBorder) {
                 b5.BorderThickness = new Thickness(1, 1, 1, 1);
                 b5.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
-                b5.CornerRadius = new CornerRadius(BorderRadius);
+                b5.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
 
 

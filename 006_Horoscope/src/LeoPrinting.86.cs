@@ -31,9 +31,9 @@ namespace Horoscope
             // paddingUnit uncapped. Above the cap the columns keep widening but the text stops
             // growing.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > MaxScale)
             {
-                scale = MarginUnit;
+                scale = MaxScale;
             }
 
             // Each size is cut to an int, not rounded. For example, a base plus Padding of 9 at a
@@ -290,7 +290,7 @@ namespace Horoscope
 
             Run run;
             run = new Run();
-            run.FontFamily = Fonts.TextFamily11;
+            run.FontFamily = Fonts.TextFont;
             // DBMonthNm is read with Month - 1, so month 1 takes entry 0 and the list needs twelve
             // entries.
             run.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DBPackageTypeNm"), ref LanguageStrings2)[7].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DBMonthNm"), ref LanguageStrings2)[date.Month - 1] +
@@ -300,7 +300,7 @@ namespace Horoscope
             textBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.DigitFont;
             run.Text = date.Year.ToString();
             // Chart types other than 0 and 11 print the year smaller and without Padding. With
             // HeaderFontBase 20, Padding 2 and scale 1, the year drops from 22 to 17 while the
@@ -333,7 +333,7 @@ namespace Horoscope
             {
                 textBlock.FontSize = TitleFontSize2;
             }
-            textBlock.FontFamily = Fonts.TextFamily25;
+            textBlock.FontFamily = Fonts.DigitFont;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             Grid.SetRow(textBlock, rowIndex);
             Grid.SetColumn(textBlock, 0);
@@ -359,7 +359,7 @@ namespace Horoscope
 
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = SmallFontSize2;
-            textBlock.FontFamily = Fonts.TextFamily11;
+            textBlock.FontFamily = Fonts.TextFont;
             textBlock.FontWeight = FontWeights.Bold; ;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             Grid.SetRow(textBlock, rowIndex);
@@ -386,7 +386,7 @@ namespace Horoscope
 
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = SmallFontSize2;
-            textBlock.FontFamily = Fonts.TextFamily11;
+            textBlock.FontFamily = Fonts.TextFont;
             textBlock.FontWeight = FontWeights.Bold; ;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             Grid.SetRow(textBlock, rowIndex);
@@ -421,7 +421,7 @@ namespace Horoscope
             {
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.FontWeight = FontWeights.Bold; ;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
@@ -458,7 +458,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 0);
@@ -483,7 +483,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 1);
@@ -506,7 +506,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 2);
@@ -527,7 +527,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 3);
@@ -546,7 +546,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 4);
@@ -576,7 +576,7 @@ namespace Horoscope
                 }
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 5);
@@ -613,7 +613,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 6);
@@ -642,7 +642,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 7);
@@ -679,7 +679,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 8);
@@ -709,7 +709,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 9);
@@ -744,7 +744,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 10);
@@ -772,7 +772,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 11);
@@ -802,7 +802,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 12);
@@ -823,7 +823,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 13);
@@ -858,7 +858,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 14);
@@ -886,7 +886,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 15);
@@ -909,7 +909,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 16);
@@ -930,7 +930,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 17);
@@ -953,7 +953,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 18);
@@ -976,7 +976,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 19);
@@ -1000,7 +1000,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 20);
@@ -1022,7 +1022,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 21);
@@ -1044,7 +1044,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.DigitFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 22);
@@ -1065,7 +1065,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 23);
@@ -1089,7 +1089,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 24);
@@ -1110,7 +1110,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 25);
@@ -1132,7 +1132,7 @@ namespace Horoscope
 
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.FontSize = SmallFontSize2;
-                textBlock.FontFamily = Fonts.TextFamily11;
+                textBlock.FontFamily = Fonts.TextFont;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 Grid.SetRow(textBlock, rowIndex);
                 Grid.SetColumn(textBlock, 26);
@@ -1150,7 +1150,7 @@ namespace Horoscope
             {
                 Border rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
+                rule.CornerRadius = new CornerRadius(CornerRadiusSize);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 // With no child and bottom alignment, the Border shrinks to its 0.5 + 0.5
@@ -1170,7 +1170,7 @@ namespace Horoscope
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.CornerRadius = new CornerRadius(CornerRadiusSize);
             }
 
             // 26 is the last column index, so SPC + 1 is the column count, 27.

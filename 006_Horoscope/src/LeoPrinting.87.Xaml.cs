@@ -26,12 +26,12 @@ namespace Horoscope
 			// used as given in the outer margin.
 			double scaledLeft = this.ScaleHorizontal(left);
 			double scaledTop = this.ScaleVertical(marginTop);
-			double scale = this.PaddingUnit;
+			double scale = this.ScaleFactor;
 			// Fonts use the scale capped at MaxScale. Column widths keep the uncapped ScaleFactor,
 			// so on large pages the text stops growing while the table keeps widening.
-			if (this.PaddingUnit > this.MarginUnit)
+			if (this.ScaleFactor > this.MaxScale)
 			{
-				scale = this.MarginUnit;
+				scale = this.MaxScale;
 			}
 			// The cast to int truncates. With BaseSize 10, Padding 2 and scale 1.45, (10 + 2) *
 			// 1.45 = 17.4 gives 17.
@@ -57,13 +57,13 @@ namespace Horoscope
 			ColumnDefinition colDef = new ColumnDefinition();
 			// Column widths are 170, 300 and 70 at scale 1. With ScaleFactor 1.2 they become 204,
 			// 360 and 84.
-			colDef.Width = new GridLength(170 * this.PaddingUnit);
+			colDef.Width = new GridLength(170 * this.ScaleFactor);
 			grid.ColumnDefinitions.Add(colDef);
 			colDef = new ColumnDefinition();
-			colDef.Width = new GridLength(300 * this.PaddingUnit);
+			colDef.Width = new GridLength(300 * this.ScaleFactor);
 			grid.ColumnDefinitions.Add(colDef);
 			colDef = new ColumnDefinition();
-			colDef.Width = new GridLength(70 * this.PaddingUnit);
+			colDef.Width = new GridLength(70 * this.ScaleFactor);
 			grid.ColumnDefinitions.Add(colDef);
 			TextBlock txtblk;
 			// The counter starts at -1 so the first increment gives row 0. Every
@@ -92,7 +92,7 @@ namespace Horoscope
 			row = row + 1;
 			// Latitudes supplies the three column-header texts placed at indices 0 to 2 further
 			// down.
-			this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnHoraryStr"), ref this.LanguageResources);
+			this.Latitudes = GlobalState.ExpandTemplateSegments(this.resManager.GetString("PrnHoraryStr"), ref this.resManager);
 			string sFnNm1 = GlobalFunction.GetTable_Header("Horary", this.ChartType, 0);
 			ThemePalette hc;
 			hc = default(ThemePalette);
@@ -127,8 +127,8 @@ namespace Horoscope
 			// loaded before any row is built. HoraryTexts entry 3 is the text shown for an empty
 			// planet list. SpareNameListO entry 9 is placed between a house name and the
 			// SpareNameListO entry picked by the data.
-			this.SpareNameListO = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DBHorary2"), ref this.LanguageResources);
-			this.HoraryTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DBHorary1"), ref this.LanguageResources);
+			this.SpareNameListO = GlobalState.ExpandTemplateSegments(this.resManager.GetString("DBHorary2"), ref this.resManager);
+			this.HoraryTexts = GlobalState.ExpandTemplateSegments(this.resManager.GetString("DBHorary1"), ref this.resManager);
 			// Each Data array is a small record read by fixed slot. Each List array is a
 			// zero-terminated list of PlanetNames2 indices. A list must end with a zero inside its
 			// nine slots, because the joining loops read the slot after every name they print.
@@ -166,7 +166,7 @@ namespace Horoscope
 			string tmpSt = "";
 			// HeaderTexts entries 0 to 14 label the rows. Entry 7 is appended to several list-row
 			// labels, and entry 12 starts both percentage lines.
-			this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lHoraryResult"), ref this.LanguageResources);
+			this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.resManager.GetString("lHoraryResult"), ref this.resManager);
 			grid.RowDefinitions.Add(new RowDefinition());
 			row = row + 1;
 			txtblk = new TextBlock();

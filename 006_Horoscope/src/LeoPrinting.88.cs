@@ -22,19 +22,19 @@ namespace Horoscope
             double X = AX;
             double Y = AY;
             double Y1 = AY1;
-            ComputeScale(aWidth, aHeight);
+            GtWeight(aWidth, aHeight);
             // BaseOffset is reset before any layout, so earlier pages leave nothing behind.
             BaseOffset = 0;
 
-            double hMargin = ScaleHorizontal(X);
-            double vMargin = ScaleVertical(AX1);
+            double hMargin = GetMultiW(X);
+            double vMargin = GetMultiH(AX1);
             // The font scale is the smaller of paddingUnit and OneH. This keeps text from
             // outgrowing the row heights, which scale by OneH. For example, paddingUnit 1.2 and
             // OneH 1.0 give vF 1.0.
             double vF = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > OneH)
             {
-                vF = MarginUnit;
+                vF = OneH;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * vF);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * vF);
@@ -72,7 +72,7 @@ namespace Horoscope
             CalculationHelpers AstroCalc = new CalculationHelpers();
 
             Grid RptHdGridMain = new Grid();
-            RptHdGridMain.Width = (double)(aWidth) * WidthScale;
+            RptHdGridMain.Width = (double)(aWidth) * OneWp;
             RptHdGridMain.Height = (double)(aHeight) * HeightScale;
             // Eleven columns: month, date, lunar month, its value, six planet columns and one
             // final column. They total 639 units before the paddingUnit scale.
@@ -98,7 +98,7 @@ namespace Horoscope
             // Left and top margins are scaled by GetMultiW and GetMultiH. Right and bottom come
             // straight from the AY and AY1 arguments.
             RptGrid.Margin = new Thickness(hMargin, vMargin, Y, Y1);
-            RptGrid.Width = (double)(aWidth) * WidthScale;
+            RptGrid.Width = (double)(aWidth) * OneWp;
             RptGrid.Height = (double)(aHeight) * HeightScale; ;
             RptGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -118,7 +118,7 @@ namespace Horoscope
                 HdFontSize1 = TitleFontSize - (int)(3);
             }
 
-            RptHdGridMain.RowDefinitions[lRow].Height = new GridLength((double)(20.0) * MarginUnit);
+            RptHdGridMain.RowDefinitions[lRow].Height = new GridLength((double)(20.0) * OneH);
 
             tbCell = new TextBlock();
             tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -132,7 +132,7 @@ namespace Horoscope
             Run Rn = new Run();
 
             Rn.FontSize = (double)(TitleFontSize);
-            Rn.FontFamily = Fonts.TextFamily09;
+            Rn.FontFamily = Fonts.TitleFont;
             Rn.FontWeight = System.Windows.FontWeights.Bold;
             Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Rn.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPunchEphPlanetRpt"), ref LanguageStrings2)[0] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + lDate.Year;
@@ -140,7 +140,7 @@ namespace Horoscope
 
             Rn = new Run();
             Rn.FontSize = (double)(HdFontSize1);
-            Rn.FontFamily = Fonts.TextFamily25;
+            Rn.FontFamily = Fonts.LatinFont;
             Rn.FontWeight = System.Windows.FontWeights.Bold;
             Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Rn.Text = " (";
@@ -148,7 +148,7 @@ namespace Horoscope
 
             Rn = new Run();
             Rn.FontSize = (double)(TitleFontSize);
-            Rn.FontFamily = Fonts.TextFamily09;
+            Rn.FontFamily = Fonts.TitleFont;
             Rn.FontWeight = System.Windows.FontWeights.Bold;
             Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             // Shows the era year span as the full Samvat, then Separator, then the last two digits
@@ -159,7 +159,7 @@ namespace Horoscope
 
             Rn = new Run();
             Rn.FontSize = (double)(HdFontSize1);
-            Rn.FontFamily = Fonts.TextFamily25;
+            Rn.FontFamily = Fonts.LatinFont;
             Rn.FontWeight = System.Windows.FontWeights.Bold;
             Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Rn.Text = ")";
@@ -206,35 +206,35 @@ namespace Horoscope
 
             Rn = new Run();
             Rn.FontSize = (double)( TextBlockSize1);
-            Rn.FontFamily = Fonts.TextFamily25;
+            Rn.FontFamily = Fonts.LatinFont;
             Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Rn.Text = StrWork + " ";
             tbCell.Inlines.Add(Rn);
 
             Rn = new Run();
             Rn.FontSize = (double)( HeaderFontSize);
-            Rn.FontFamily = Fonts.TextFamily06;
+            Rn.FontFamily = Fonts.LabelFont;
             Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Rn.Text = TimeUnitLabels[0];
             tbCell.Inlines.Add(Rn);
 
             Rn = new Run();
             Rn.FontSize = (double)(TextBlockSize1);
-            Rn.FontFamily = Fonts.TextFamily25;
+            Rn.FontFamily = Fonts.LatinFont;
             Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Rn.Text = " U.T., " + DallaRa.GlobalFunction.ActiveSet.TOB.TimeToStr();
             tbCell.Inlines.Add(Rn);
 
             Rn = new Run();
             Rn.FontSize = (double)(HeaderFontSize);
-            Rn.FontFamily = Fonts.TextFamily06;
+            Rn.FontFamily = Fonts.LabelFont;
             Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Rn.Text = " " + TTstr;
             tbCell.Inlines.Add(Rn);
 
             Rn = new Run();
             Rn.FontSize = (double)(TextBlockSize1);
-            Rn.FontFamily = Fonts.TextFamily25;
+            Rn.FontFamily = Fonts.LatinFont;
             Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Rn.Text = " IST";
             tbCell.Inlines.Add(Rn);
@@ -244,12 +244,12 @@ namespace Horoscope
             RptHdGridMain.RowDefinitions.Add(new RowDefinition());
             lRow = lRow + 1;
             // Without the outer frame, row 1 (the time line) gets its own rules above and below.
-            if (BordersEnabled == false)
+            if (UseOuterBorder == false)
             {
                 Border borderCell = new Border();
                 borderCell.BorderThickness = new Thickness((double)0, .5, (double)0, .5);
-                borderCell.CornerRadius = new CornerRadius(BorderRadius);
-                borderCell.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                borderCell.CornerRadius = new CornerRadius(CornerRadiusHeight);
+                borderCell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 borderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 borderCell.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -270,7 +270,7 @@ namespace Horoscope
 
             tbCell = new TextBlock();
             tbCell.FontSize = (double)(HeaderFontSize);
-            tbCell.FontFamily = Fonts.TextFamily08;
+            tbCell.FontFamily = Fonts.HeaderFont;
             tbCell.FontWeight = System.Windows.FontWeights.Bold;
             tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCell, lRow);
@@ -284,7 +284,7 @@ namespace Horoscope
             RptHdGridMain.Children.Add(tbCell);
             tbCell = new TextBlock();
             tbCell.FontSize = (double)(HeaderFontSize);
-            tbCell.FontFamily = Fonts.TextFamily08;
+            tbCell.FontFamily = Fonts.HeaderFont;
             tbCell.FontWeight = System.Windows.FontWeights.Bold;
             tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCell, lRow);
@@ -304,7 +304,7 @@ namespace Horoscope
             {
                 tbCell = new TextBlock();
                 tbCell.FontSize = (double)(HeaderFontSize);
-                tbCell.FontFamily = Fonts.TextFamily08;
+                tbCell.FontFamily = Fonts.HeaderFont;
                 tbCell.FontWeight = System.Windows.FontWeights.Bold;
                 tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Grid.SetRow(tbCell, lRow);
@@ -320,7 +320,7 @@ namespace Horoscope
 
             tbCell = new TextBlock();
             tbCell.FontSize = (double)(HeaderFontSize);
-            tbCell.FontFamily = Fonts.TextFamily08;
+            tbCell.FontFamily = Fonts.HeaderFont;
             tbCell.FontWeight = System.Windows.FontWeights.Bold;
             tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCell, lRow);
@@ -338,7 +338,7 @@ namespace Horoscope
 
             tbCell = new TextBlock();
             tbCell.FontSize = (double)(HeaderFontSize);
-            tbCell.FontFamily = Fonts.TextFamily08;
+            tbCell.FontFamily = Fonts.HeaderFont;
             tbCell.FontWeight = System.Windows.FontWeights.Bold;
             tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCell, lRow);
@@ -366,7 +366,7 @@ namespace Horoscope
                 // Font settings go on the TextBlock, and the first run inherits them. The second
                 // run sets its own Latin font.
                 tbCell.FontSize = (double)(HeaderFontSize);
-                tbCell.FontFamily = Fonts.TextFamily08;
+                tbCell.FontFamily = Fonts.HeaderFont;
                 tbCell.FontWeight = System.Windows.FontWeights.Bold;
                 Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Rn.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPunchEphPlanetRpt"), ref LanguageStrings2)[5];
@@ -374,7 +374,7 @@ namespace Horoscope
 
                 Rn = new Run();
                 Rn.FontSize = (double)(HeaderFontSize);
-                Rn.FontFamily = Fonts.TextFamily25;
+                Rn.FontFamily = Fonts.LatinFont;
                 Rn.FontWeight = System.Windows.FontWeights.Bold;
                 Rn.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Rn.Text = "  ˚    '";
@@ -384,8 +384,8 @@ namespace Horoscope
             }
             Border borderCell1 = new Border();
             borderCell1.BorderThickness = new Thickness((double)0, .5, (double)0, .5);
-            borderCell1.CornerRadius = new CornerRadius(BorderRadius);
-            borderCell1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            borderCell1.CornerRadius = new CornerRadius(CornerRadiusHeight);
+            borderCell1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             borderCell1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             borderCell1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -418,8 +418,8 @@ namespace Horoscope
                 {
                     tbCell = new TextBlock();
                     tbCell.FontSize = (double)(SmallFontSize2);
-                    tbCell.FontFamily = Fonts.TextFamily05;
-                    tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    tbCell.FontFamily = Fonts.RowLabelFont;
+                    tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     Grid.SetRow(tbCell, lRow);
                     Grid.SetColumn(tbCell, 0);
 
@@ -437,8 +437,8 @@ namespace Horoscope
                     prev1 = prev2;
                     tbCell = new TextBlock();
                     tbCell.FontSize = (double)(SmallFontSize2);
-                    tbCell.FontFamily = Fonts.TextFamily05;
-                    tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                    tbCell.FontFamily = Fonts.RowLabelFont;
+                    tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                     Grid.SetRow(tbCell, lRow);
                     Grid.SetColumn(tbCell, 2);
 
@@ -451,8 +451,8 @@ namespace Horoscope
 
                 tbCell = new TextBlock();
                 tbCell.FontSize = (double)(CellFontSize);
-                tbCell.FontFamily = Fonts.TextFamily25;
-                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                tbCell.FontFamily = Fonts.LatinFont;
+                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(tbCell, lRow);
                 Grid.SetColumn(tbCell, 1);
 
@@ -466,8 +466,8 @@ namespace Horoscope
 
                 tbCell = new TextBlock();
                 tbCell.FontSize = (double)(CellFontSize);
-                tbCell.FontFamily = Fonts.TextFamily25;
-                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                tbCell.FontFamily = Fonts.LatinFont;
+                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(tbCell, lRow);
                 Grid.SetColumn(tbCell, 3);
 
@@ -485,8 +485,8 @@ namespace Horoscope
                 AstroCalc.FormatDegreeMinuteSecond(dblPanch[1], out StrWork);
                 tbCell = new TextBlock();
                 tbCell.FontSize = (double)(CellFontSize);
-                tbCell.FontFamily = Fonts.TextFamily25;
-                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                tbCell.FontFamily = Fonts.LatinFont;
+                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(tbCell, lRow);
                 Grid.SetColumn(tbCell, 4);
 
@@ -501,8 +501,8 @@ namespace Horoscope
                 AstroCalc.FormatDegreeMinuteSecond(dblPanch[3], out StrWork);
                 tbCell = new TextBlock();
                 tbCell.FontSize = (double)(CellFontSize);
-                tbCell.FontFamily = Fonts.TextFamily25;
-                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                tbCell.FontFamily = Fonts.LatinFont;
+                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(tbCell, lRow);
                 Grid.SetColumn(tbCell, 5);
 
@@ -515,8 +515,8 @@ namespace Horoscope
                 AstroCalc.FormatDegreeMinuteSecond(dblPanch[5], out StrWork);
                 tbCell = new TextBlock();
                 tbCell.FontSize = (double)(CellFontSize);
-                tbCell.FontFamily = Fonts.TextFamily25;
-                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                tbCell.FontFamily = Fonts.LatinFont;
+                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(tbCell, lRow);
                 Grid.SetColumn(tbCell, 6);
 
@@ -529,8 +529,8 @@ namespace Horoscope
                 AstroCalc.FormatDegreeMinuteSecond(dblPanch[6], out StrWork);
                 tbCell = new TextBlock();
                 tbCell.FontSize = (double)(CellFontSize);
-                tbCell.FontFamily = Fonts.TextFamily25;
-                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                tbCell.FontFamily = Fonts.LatinFont;
+                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(tbCell, lRow);
                 Grid.SetColumn(tbCell, 7);
 
@@ -543,8 +543,8 @@ namespace Horoscope
                 AstroCalc.FormatDegreeMinuteSecond(dblPanch[7], out StrWork);
                 tbCell = new TextBlock();
                 tbCell.FontSize = (double)(CellFontSize);
-                tbCell.FontFamily = Fonts.TextFamily25;
-                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                tbCell.FontFamily = Fonts.LatinFont;
+                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(tbCell, lRow);
                 Grid.SetColumn(tbCell, 8);
 
@@ -557,8 +557,8 @@ namespace Horoscope
                 AstroCalc.FormatDegreeMinuteSecond(dblPanch[4], out StrWork);
                 tbCell = new TextBlock();
                 tbCell.FontSize = (double)(CellFontSize);
-                tbCell.FontFamily = Fonts.TextFamily25;
-                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                tbCell.FontFamily = Fonts.LatinFont;
+                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(tbCell, lRow);
                 Grid.SetColumn(tbCell, 9);
 
@@ -575,8 +575,8 @@ namespace Horoscope
                 AstroCalc.FormatDegreeMinuteSecond(dblPanch[4], out StrWork);
                 tbCell = new TextBlock();
                 tbCell.FontSize = (double)(CellFontSize);
-                tbCell.FontFamily = Fonts.TextFamily25;
-                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                tbCell.FontFamily = Fonts.LatinFont;
+                tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 Grid.SetRow(tbCell, lRow);
                 Grid.SetColumn(tbCell, 10);
 
@@ -594,8 +594,8 @@ namespace Horoscope
                     Mstr = Mstrn;
                     Border borderCell = new Border();
                     borderCell.BorderThickness = new Thickness((double)0, .25, (double)0, (double)0);
-                    borderCell.CornerRadius = new CornerRadius(BorderRadius);
-                    borderCell.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    borderCell.CornerRadius = new CornerRadius(CornerRadiusHeight);
+                    borderCell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     borderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     borderCell.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -614,14 +614,14 @@ namespace Horoscope
             // Without the outer frame, the column groups get vertical rules from the heading row
             // (row 2) down. The rules sit on the right edge of columns 1, 3, 8 and 10 and the left
             // edge of column 0, and a rule is drawn under the last data row.
-            if (BordersEnabled == false)
+            if (UseOuterBorder == false)
             {
                 int[] iCol = { 1, 3, 8, 10 };
                 for (int iC = 0; iC < iCol.Length; iC++)
                 {
                     Border borderCell3 = new Border();
                     borderCell3.BorderThickness = new Thickness(1, 0, (double)(0), (double)(0));
-                    borderCell3.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    borderCell3.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     borderCell3.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     borderCell3.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -633,7 +633,7 @@ namespace Horoscope
                 }
                 Border borderCell2 = new Border();
                 borderCell2.BorderThickness = new Thickness(1, 0, (double)(0), (double)(0));
-                borderCell2.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                borderCell2.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 borderCell2.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 borderCell2.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
 
@@ -645,8 +645,8 @@ namespace Horoscope
 
                 Border borderCell = new Border();
                 borderCell.BorderThickness = new Thickness((double)0, .5, (double)0, .5);
-                borderCell.CornerRadius = new CornerRadius(BorderRadius);
-                borderCell.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                borderCell.CornerRadius = new CornerRadius(CornerRadiusHeight);
+                borderCell.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 borderCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 borderCell.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 
@@ -661,11 +661,11 @@ namespace Horoscope
             // This border is always the container. It gets a visible 1-unit frame only when
             // UseOuterBorder is true, which replaces the rules drawn in the false branches above.
             Border BorderRow = new Border();
-            if (BordersEnabled == true)
+            if (UseOuterBorder == true)
             {
                 BorderRow.BorderThickness = new Thickness((double)(1), (double)(1), (double)(1), (double)(1));
-                BorderRow.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                BorderRow.CornerRadius = new CornerRadius(BorderRadius);
+                BorderRow.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
+                BorderRow.CornerRadius = new CornerRadius(CornerRadiusHeight);
             }
 
             // Rows 1 and 2 get horizontal rules across all 11 columns whichever frame style is

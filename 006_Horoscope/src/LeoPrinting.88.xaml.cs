@@ -22,13 +22,13 @@ namespace Horoscope
             double dp = e;
             double @if = s;
             this.BaseOffset = 0;
-            this.ComputeScale(@as, by);
-            double left = this.ScaleHorizontal(@do);
-            double top = this.ScaleVertical(p);
-            double num = this.WidthScale;
+            this.amrt(@as, by);
+            double left = this.amrx(@do);
+            double top = this.amry(p);
+            double num = this.alci;
             // The larger of alci and HeightScale drives font scaling, so a page stretched in only
             // one direction still grows its text.
-            if (this.HeightScale > this.WidthScale)
+            if (this.HeightScale > this.alci)
             {
                 num = this.HeightScale;
             }
@@ -53,7 +53,7 @@ namespace Horoscope
             }
             StackPanel panel = new StackPanel
             {
-                Width = @as * this.WidthScale,
+                Width = @as * this.alci,
                 Height = by * this.HeightScale,
                 Margin = new Thickness(left, top, dp, @if),
                 VerticalAlignment = VerticalAlignment.Top,
@@ -107,8 +107,8 @@ namespace Horoscope
             {
                 FontSize = (double)this.TitleFontSize,
                 FontFamily = headerFont,
-                FontWeight = this.GetFontWeight(scheme.TextStyle09),
-                FontStyle = this.GetFontStyle(scheme.TextStyle09),
+                FontWeight = this.amsk(scheme.TextStyle09),
+                FontStyle = this.amsj(scheme.TextStyle09),
                 HorizontalAlignment = HorizontalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                 Text = header,
@@ -135,8 +135,8 @@ namespace Horoscope
                 FontSize = (double)this.SmallFontSize2,
                 LineHeight = (double)this.LineSpacing * num,
                 FontFamily = this.PredictionFont,
-                FontWeight = this.GetFontWeight(this.Fonts.TextStyle11),
-                FontStyle = this.GetFontStyle(this.Fonts.TextStyle11),
+                FontWeight = this.amsk(this.Fonts.TextStyle11),
+                FontStyle = this.amsj(this.Fonts.TextStyle11),
                 HorizontalAlignment = HorizontalAlignment.Center,
                 VerticalAlignment = VerticalAlignment.Top,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27),
@@ -157,15 +157,15 @@ namespace Horoscope
             double @if = s;
             StackPanel stack = new StackPanel();
             this.BaseOffset = 0;
-            this.ComputeScale(@as, by);
-            double @in = this.ScaleHorizontal(@do);
-            double top = this.ScaleVertical(p);
+            this.amrt(@as, by);
+            double @in = this.amrx(@do);
+            double top = this.amry(p);
             // Here the smaller of alck and alcl is used, and no damping or clamping is applied,
             // unlike the horary panel.
-            double num = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            double num = this.alck;
+            if (this.alck > this.alcl)
             {
-                num = this.MarginUnit;
+                num = this.alcl;
             }
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * num);
             this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num);
@@ -181,7 +181,7 @@ namespace Horoscope
 					new ColumnDefinition()
 				},
                 Margin = new Thickness(@in, top, dp, @if),
-                Width = @as * this.WidthScale,
+                Width = @as * this.alci,
                 Height = by * this.HeightScale,
                 HorizontalAlignment = HorizontalAlignment.Stretch
             };
@@ -203,8 +203,8 @@ namespace Horoscope
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             textBlock.FontSize = (double)this.HeaderFontSize;
             textBlock.FontFamily = this.Fonts.TextFamily08;
-            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle08);
+            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle08);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Text = text;
@@ -231,8 +231,8 @@ namespace Horoscope
             TextBlock textBlock2 = new TextBlock();
             textBlock2.FontSize = (double)this.SmallFontSize2;
             textBlock2.FontFamily = this.Fonts.TextFamily05;
-            textBlock2.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            textBlock2.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            textBlock2.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            textBlock2.FontStyle = this.amsj(this.Fonts.TextStyle05);
             textBlock2.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock2.VerticalAlignment = VerticalAlignment.Center;
             textBlock2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -255,13 +255,13 @@ namespace Horoscope
             double @if = s;
             StackPanel stack = new StackPanel();
             this.BaseOffset = 0;
-            this.ComputeScale(@as, by);
-            double @in = this.ScaleHorizontal(@do);
-            double top = this.ScaleVertical(p);
-            double num = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            this.amrt(@as, by);
+            double @in = this.amrx(@do);
+            double top = this.amry(p);
+            double num = this.alck;
+            if (this.alck > this.alcl)
             {
-                num = this.MarginUnit;
+                num = this.alcl;
             }
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * num);
             this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num);
@@ -280,7 +280,7 @@ namespace Horoscope
 					new ColumnDefinition()
 				},
                 Margin = new Thickness(@in, top, dp, @if),
-                Width = @as * this.WidthScale,
+                Width = @as * this.alci,
                 Height = by * this.HeightScale,
                 HorizontalAlignment = HorizontalAlignment.Stretch
             };
@@ -296,13 +296,13 @@ namespace Horoscope
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             textBlock.FontSize = (double)this.HeaderFontSize;
             textBlock.FontFamily = this.Fonts.TextFamily08;
-            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
-            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
+            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle08);
+            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle08);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             // ExpandTemplateSegments may split the resource string; only the first segment is
             // shown as the header.
-            textBlock.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuhurtaHeader"), ref this.LanguageResources)[0];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuhurtaHeader"), ref this.akum)[0];
             child.Children.Add(textBlock);
             stack.Children.Add(child);
             viewbox.Child = stack;
@@ -319,8 +319,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)this.CellFontSize;
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -341,8 +341,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)this.SmallFontSize2;
             textBlock.FontFamily = this.Fonts.TextFamily05;
-            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);

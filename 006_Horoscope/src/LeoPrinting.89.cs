@@ -21,14 +21,14 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            double scaledLeft = ScaleHorizontal(leftMargin);
-            double scaledTop = ScaleVertical(top);
+            double scaledLeft = ScaleLeft(leftMargin);
+            double scaledTop = ScaleTop(top);
 
             // The smaller of the two scale factors is used. For example, alck 1.2 and alcl 0.9
             // give 0.9.
-            double fontScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                fontScale = MarginUnit;
+            double fontScale = alck;
+            if (alck > alcl)
+                fontScale = alcl;
 
             // The (int) cast truncates and does not round. With a base of 10, a padding of 2 and a
             // scale of 0.9, 12 * 0.9 = 10.8 becomes 10.
@@ -66,7 +66,7 @@ namespace Horoscope
             // Only the left and top margins are scaled. Right and bottom are used exactly as
             // passed in.
             pageGrid.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            pageGrid.Width = width * WidthScale;
+            pageGrid.Width = width * alci;
             pageGrid.Height = height * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -78,50 +78,50 @@ namespace Horoscope
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
 
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            table.Width = width * WidthScale;
+            table.Width = width * alci;
             table.Height = height * HeightScale;
 
             // There are ten columns. Column 0 is the month, 1 the day, 2 the sign, 3 the weekday,
             // 4 to 8 the five positions and 9 the time. Their widths total 640 units, each
             // multiplied by alck. Every column index and span used later assumes this order.
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(41d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(41d * alck);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(30d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(30d * alck);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(41d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(41d * alck);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(30d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(30d * alck);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * alck);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * alck);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * alck);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * alck);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * alck);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * alck);
             table.ColumnDefinitions.Add(column);
 
             // The counter starts at -1 so that the first increment gives row 0 for the heading.
@@ -135,8 +135,8 @@ namespace Horoscope
             // to.
             System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
             rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            rule.CornerRadius = new System.Windows.CornerRadius(albg);
+            rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -147,8 +147,8 @@ namespace Horoscope
             string[] headerTitles = new string[2];
             // SplitResourceText returns the parts of a resource string. The index chooses one
             // part, so the resource must have more parts than that index or the lookup throws.
-            headerTitles[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
-            headerTitles[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[2];
+            headerTitles[0] = ChartData.SplitResourceText(akum.GetString("PrnAstroGraph"), ref akum)[0];
+            headerTitles[1] = ChartData.SplitResourceText(akum.GetString("AstroCalendarTypeNm"), ref akum)[2];
             // The two heading strings are stored in Latitudes and then read back from it for the
             // cells below.
             Latitudes = headerTitles;
@@ -157,7 +157,7 @@ namespace Horoscope
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
             cell.FontWeight = System.Windows.FontWeights.Bold;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(cell, rowIndex);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             // The first heading spans the month and day columns (0 and 1). The second spans the
@@ -165,7 +165,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(cell, 2);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
             cell.Text = Latitudes[0];
             table.Children.Add(cell);
 
@@ -173,23 +173,23 @@ namespace Horoscope
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
             cell.FontWeight = System.Windows.FontWeights.Bold;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(cell, rowIndex);
             System.Windows.Controls.Grid.SetColumn(cell, 2);
             System.Windows.Controls.Grid.SetColumnSpan(cell, 2);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
             cell.Text = Latitudes[1];
             table.Children.Add(cell);
 
             string[] columnTitles = new string[6];
-            columnTitles[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[2];
-            columnTitles[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[3];
-            columnTitles[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[10];
-            columnTitles[3] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[11];
-            columnTitles[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[12];
-            columnTitles[5] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[9];
+            columnTitles[0] = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[2];
+            columnTitles[1] = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[3];
+            columnTitles[2] = ChartData.SplitResourceText(akum.GetString("AstroPlanetNm"), ref akum)[10];
+            columnTitles[3] = ChartData.SplitResourceText(akum.GetString("AstroPlanetNm"), ref akum)[11];
+            columnTitles[4] = ChartData.SplitResourceText(akum.GetString("AstroPlanetNm"), ref akum)[12];
+            columnTitles[5] = ChartData.SplitResourceText(akum.GetString("tPlanetDegree"), ref akum)[9];
 
             // headerIndex runs from 1 to 6. Adding 3 places columnTitles[0] to [5] in columns 4 to
             // 9, and subtracting 1 picks the matching title.
@@ -199,12 +199,12 @@ namespace Horoscope
                 cell.FontSize = HeaderFontSize;
                 cell.FontFamily = Fonts.TextFamily08;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 System.Windows.Controls.Grid.SetRow(cell, rowIndex);
                 System.Windows.Controls.Grid.SetColumn(cell, headerIndex + 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
                 cell.Text = columnTitles[headerIndex - 1];
                 table.Children.Add(cell);
             }
@@ -236,12 +236,12 @@ namespace Horoscope
                     cell = new System.Windows.Controls.TextBlock();
                     cell.FontSize = SmallFontSize2;
                     cell.FontFamily = Fonts.TextFamily05;
-                    cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(cell, rowIndex);
                     System.Windows.Controls.Grid.SetColumn(cell, 0);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                    cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
                     // The trailing spaces keep the right-aligned month name away from the vertical
                     // rule on the column edge.
                     cell.Text = akss[entryDates[entry].Month - 1].ToString() + "  ";
@@ -250,12 +250,12 @@ namespace Horoscope
                     cell = new System.Windows.Controls.TextBlock();
                     cell.FontSize = SmallFontSize2;
                     cell.FontFamily = Fonts.TextFamily05;
-                    cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     System.Windows.Controls.Grid.SetRow(cell, rowIndex);
                     System.Windows.Controls.Grid.SetColumn(cell, 2);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                    cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
                     // signNumbers holds 1-based numbers as strings. Convert.ToInt32 throws on text
                     // that is not numeric, and the -1 turns 1 to 12 into indexes 0 to 11 of
                     // SignNames3.
@@ -266,24 +266,24 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, rowIndex);
                 System.Windows.Controls.Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
                 cell.Text = dayTable[entry].ToString();
                 table.Children.Add(cell);
 
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, rowIndex);
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
                 cell.Text = weekdayNames[entry].ToString();
                 table.Children.Add(cell);
 
@@ -300,12 +300,12 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, rowIndex);
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
                 cell.Text = string.Format("{0:D2}", System.Convert.ToInt32(degrees[8])) + ":" + formatted;
                 table.Children.Add(cell);
 
@@ -313,12 +313,12 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, rowIndex);
                 System.Windows.Controls.Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
                 cell.Text = string.Format("{0:D2}", System.Convert.ToInt32(degrees[9])) + ":" + formatted;
                 table.Children.Add(cell);
 
@@ -326,12 +326,12 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, rowIndex);
                 System.Windows.Controls.Grid.SetColumn(cell, 6);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
                 cell.Text = string.Format("{0:D2}", System.Convert.ToInt32(degrees[10])) + ":" + formatted;
                 table.Children.Add(cell);
 
@@ -339,12 +339,12 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, rowIndex);
                 System.Windows.Controls.Grid.SetColumn(cell, 7);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
                 cell.Text = string.Format("{0:D2}", System.Convert.ToInt32(degrees[11])) + ":" + formatted;
                 table.Children.Add(cell);
 
@@ -352,12 +352,12 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, rowIndex);
                 System.Windows.Controls.Grid.SetColumn(cell, 8);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
                 cell.Text = string.Format("{0:D2}", System.Convert.ToInt32(degrees[12])) + ":" + formatted;
                 table.Children.Add(cell);
 
@@ -365,19 +365,19 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 System.Windows.Controls.Grid.SetRow(cell, rowIndex);
                 System.Windows.Controls.Grid.SetColumn(cell, 9);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
                 cell.Text = formatted;
                 table.Children.Add(cell);
             }
 
             // When albc is false the outline is drawn from separate rules. When it is true, the
             // frame below draws a single rounded border instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 // ## Vertical border lines ##
                 int[] ruleColumns = new int[] {1, 3, 9};
@@ -390,7 +390,7 @@ namespace Horoscope
                 {
                     rule = new System.Windows.Controls.Border();
                     rule.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                    rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                    rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                     System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -402,7 +402,7 @@ namespace Horoscope
                 // Left edge of column 0, which closes the left side of the table.
                 rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
-                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -415,8 +415,8 @@ namespace Horoscope
                 // Top edge of the heading row. The rule placed on row rowIndex closes the bottom
                 // of the last data row.
                 rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.CornerRadius = new System.Windows.CornerRadius(albg);
+                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 System.Windows.Controls.Grid.SetRow(rule, 0);
@@ -426,8 +426,8 @@ namespace Horoscope
 
                 rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rule.CornerRadius = new System.Windows.CornerRadius(albg);
+                rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(rule, rowIndex);
@@ -438,11 +438,11 @@ namespace Horoscope
 
             // The frame always wraps the table. It only gets a visible border when albc is true.
             System.Windows.Controls.Border frame = new System.Windows.Controls.Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new System.Windows.CornerRadius(albg);
             }
 
             // lastColumn + 1 is 10, the column count, and rowIndex + 1 is 13, the total row count.

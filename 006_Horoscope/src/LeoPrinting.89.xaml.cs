@@ -37,14 +37,14 @@ namespace Horoscope
             // This check also guards the AvakhadaNames lookup in the second-to-last row, which
             // would otherwise be indexed with a negative value.
             if (AvakhadaIndex < 0) return;
-            double scaledLeft = ScaleHorizontal(leftMargin);
-            double scaledTop = ScaleVertical(top);
+            double scaledLeft = ToPageX(leftMargin);
+            double scaledTop = ToPageY(top);
 
             // Fonts use ScaleFactor capped at MaxScaleFactor, while the column widths below use
             // the uncapped ScaleFactor. Above the cap, text stops growing but the columns keep
             // widening.
-            double fontScale = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double fontScale = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
             {
                 fontScale = MaxScaleFactor;
             }
@@ -101,10 +101,10 @@ namespace Horoscope
             table.Height = height * HeightScale;
             column = new ColumnDefinition();
             // Column widths scale with ScaleFactor. At 1.0 they are 130 and 140, 270 in total.
-            column.Width = new GridLength(130 * PaddingUnit);
+            column.Width = new GridLength(130 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(140 * PaddingUnit);
+            column.Width = new GridLength(140 * ScaleFactor);
             table.ColumnDefinitions.Add(column);
 
 
@@ -145,7 +145,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[0];
@@ -159,7 +159,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 2);
             // The numeric value of BirthData.Sex is used as the position in SexNames, so the enum
@@ -178,7 +178,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[1];
@@ -194,7 +194,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 2);
             textBlock.Text = BirthData.DOB.DateToStr();
@@ -211,7 +211,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[2];
@@ -229,7 +229,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 2);
             textBlock.Text = DayNames[(int)dayIndex];
@@ -246,7 +246,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[3];
@@ -267,7 +267,7 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
@@ -275,7 +275,7 @@ namespace Horoscope
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
             run.Text = " " + TimeUnitLabels[0];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             table.Children.Add(textBlock);
 
@@ -290,7 +290,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[4];
@@ -314,7 +314,7 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
@@ -324,7 +324,7 @@ namespace Horoscope
             // Ghati uses TimeUnitLabels[1]; time of birth and both corrections use
             // TimeUnitLabels[0].
             run.Text = " " + TimeUnitLabels[1];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             table.Children.Add(textBlock);
 
@@ -339,7 +339,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[5];
@@ -353,7 +353,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 2);
             textBlock.Text = BirthData.Country;
@@ -370,7 +370,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[6];
@@ -384,7 +384,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 2);
             textBlock.Text = BirthData.City;
@@ -401,7 +401,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[7];
@@ -420,7 +420,7 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
@@ -431,7 +431,7 @@ namespace Horoscope
             // DirectionLabelsFullNm segments. The same lookup is repeated for longitude and time
             // zone, each with its own Direction.
             run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(BirthData.Latitude.Direction)];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             table.Children.Add(textBlock);
 
@@ -446,7 +446,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[8];
@@ -465,7 +465,7 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
@@ -473,7 +473,7 @@ namespace Horoscope
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
             run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(BirthData.Longitude.Direction)];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             table.Children.Add(textBlock);
 
@@ -488,7 +488,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[9];
@@ -509,7 +509,7 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
@@ -517,7 +517,7 @@ namespace Horoscope
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
             run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(BirthData.Zone.Direction)];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             table.Children.Add(textBlock);
 
@@ -531,7 +531,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[10];
@@ -552,7 +552,7 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
@@ -560,7 +560,7 @@ namespace Horoscope
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
             run.Text = " " + TimeUnitLabels[0];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             table.Children.Add(textBlock);
 
@@ -575,7 +575,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[11];
@@ -593,7 +593,7 @@ namespace Horoscope
             run.FontSize = CellFontSize;
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
@@ -601,7 +601,7 @@ namespace Horoscope
             run.FontWeight = GetFontWeight(Fonts.TextFontStyle);
             run.FontStyle = GetFontStyle(Fonts.TextFontStyle);
             run.Text = " " + TimeUnitLabels[0];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             textBlock.Inlines.Add(run);
             table.Children.Add(textBlock);
 
@@ -616,7 +616,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[12];
@@ -629,7 +629,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 2);
             textBlock.Text = AvakhadaNames[AvakhadaIndex];
@@ -646,7 +646,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             textBlock.Text = labels[13];
@@ -661,7 +661,7 @@ namespace Horoscope
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Margin = new Thickness(CellMargin, 0, 0, 0);
-            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 2);
             textBlock.Text = NakshatraNames3[NakshatraIndex];
@@ -674,8 +674,8 @@ namespace Horoscope
             if (ShowBorder)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
-                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
+                border.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
             // At this point row is 13, the index of the last row. So row + 1 is the row count (14)
             // and lastLabelColumn + 1 is the column count (2). These calls must come after the

@@ -17,15 +17,15 @@ namespace Horoscope
             // Runs before ScaleX, ScaleY and every read of paddingUnit below. The later steps all
             // come after this call, and their order should stay that way.
             InitializePageScale(width, height);
-            System.Double pageX = PaddingUnit(startX);
-            System.Double pageY = ScaleY(y);
+            System.Double pageX = ScaleHorizontal(startX);
+            System.Double pageY = ScaleVertical(y);
             System.Double scale = paddingUnit;
             // Fonts use paddingUnit capped at MaxScale. Column widths and rule widths still use
             // the uncapped paddingUnit, so above the cap the columns keep growing while the text
             // stops growing.
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > MaxScale)
             {
-                scale = MarginUnit;
+                scale = MaxScale;
             }
             // The cast to Int32 truncates toward zero. For example, a base plus padding of 10 at
             // scale 1.25 gives 12.5, which becomes 12. Sizes therefore step down slightly rather
@@ -96,9 +96,9 @@ namespace Horoscope
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = HeaderFontSize;
-            cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
+            cell.FontFamily = Fonts.HeaderFamily;
+            cell.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+            cell.FontStyle = ToFontStyle(Fonts.HeaderStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Each cell gets its own brush built from the current colour scheme, so a scheme
@@ -110,24 +110,24 @@ namespace Horoscope
             cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchangStr"), ref LanguageResources)[0];
             // The title spans both columns through the ColumnSpan set above, and it is indented by
             // the same TextIndent as the cells below.
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
             run.Text = HeaderTexts[3];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             // Declared outside the branch so later rows can reuse the variable. Each row assigns a
             // fresh Border because one element cannot sit inside two TextBlocks.
@@ -141,7 +141,7 @@ namespace Horoscope
                 // Only the top edge is drawn, at a quarter unit. This gives a hairline inside a
                 // box one unit high.
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -156,10 +156,10 @@ namespace Horoscope
             // The value cell leaves its own FontSize unset. Each run carries CellFontSize or
             // SmallFontSize2 directly.
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -169,31 +169,31 @@ namespace Horoscope
             // The separator is a run of its own so it can keep the label colour while the value
             // that follows uses the value colour.
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = text;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             run.Text = HeaderTexts[4];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -201,7 +201,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -212,10 +212,10 @@ namespace Horoscope
             // time row in this panel.
             helper.FormatHourMinuteSecondRound(values[5], out text);
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -223,31 +223,31 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = text;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             run.Text = HeaderTexts[5];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -255,7 +255,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -266,10 +266,10 @@ namespace Horoscope
             // time.
             text = values[6].ToString();
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -277,31 +277,31 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = text;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             run.Text = HeaderTexts[6];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -309,7 +309,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -320,10 +320,10 @@ namespace Horoscope
             // negative value, or one at or past the array length, throws.
             text = NakshatraNames3[(System.Int32)values[9]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -331,33 +331,33 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             // Names are set in the text family at the smaller size, while numbers and times use
             // the number family at the cell size. A mixed cell keeps the two apart.
             run.FontSize = SmallFontSize2;
             run.Text = text;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             run.Text = HeaderTexts[7];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -365,7 +365,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -377,7 +377,7 @@ namespace Horoscope
             helper.FormatHourMinuteSecondRound(values[10], out text);
             cell = new System.Windows.Controls.TextBlock();
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -385,45 +385,45 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             // The leading space keeps the unit label from touching the time digits, since the two
             // are separate runs with no gap between them.
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             // This label is HeaderTexts[11], the same segment used by the row that shows the name
             // from values[14]. Both rows print identical label text.
             run.Text = HeaderTexts[11];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -431,7 +431,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -440,10 +440,10 @@ namespace Horoscope
             table.Children.Add(cell);
             text = NakshatraNames3[(System.Int32)values[11]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -451,31 +451,31 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
             run.Text = text;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             run.Text = HeaderTexts[9];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -483,7 +483,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -494,10 +494,10 @@ namespace Horoscope
             // inside that array's bounds.
             text = YogaNames[(System.Int32)values[12]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -505,31 +505,31 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
             run.Text = text;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             run.Text = HeaderTexts[10];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -537,7 +537,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -547,7 +547,7 @@ namespace Horoscope
             helper.FormatHourMinuteSecondRound(values[13], out text);
             cell = new System.Windows.Controls.TextBlock();
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -555,41 +555,41 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             run.Text = HeaderTexts[11];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -597,7 +597,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -606,10 +606,10 @@ namespace Horoscope
             table.Children.Add(cell);
             text = YogaNames[(System.Int32)values[14]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -617,31 +617,31 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
             run.Text = text;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             run.Text = HeaderTexts[12];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -649,7 +649,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -660,10 +660,10 @@ namespace Horoscope
             // after the next end time reads the next entry from values[17].
             text = KaranNames[(System.Int32)values[15]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -671,31 +671,31 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
             run.Text = text;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             run.Text = HeaderTexts[13];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -703,7 +703,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -713,7 +713,7 @@ namespace Horoscope
             helper.FormatHourMinuteSecondRound(values[16], out text);
             cell = new System.Windows.Controls.TextBlock();
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -721,41 +721,41 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.NumberFamily;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.Text = " " + TimeUnitLabels[0];
             run.FontSize = SmallFontSize2;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            run.FontStyle = ToFontStyle(Fonts.ValueStyle);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             run.Text = HeaderTexts[14];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -763,7 +763,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -772,10 +772,10 @@ namespace Horoscope
             table.Children.Add(cell);
             text = KaranNames[(System.Int32)values[17]];
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -783,33 +783,33 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TextFamily;
             run.FontSize = SmallFontSize2;
             run.Text = text;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             // These two labels come from a different resource than HeaderTexts, at segments 8 and
             // 9. That resource is expanded again for each label.
             run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[8];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -817,7 +817,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -830,10 +830,10 @@ namespace Horoscope
             System.Double period = panchang.GetBhayat(DallaRa.GlobalFunction.ActiveSet.DOB);
             helper.FormatHourMinuteSecondRound(period, out text);
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -841,31 +841,31 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = text;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[9];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -873,7 +873,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -885,10 +885,10 @@ namespace Horoscope
             period = panchang.GetBhabhog(DallaRa.GlobalFunction.ActiveSet.DOB);
             helper.FormatHourMinuteSecondRound(period, out text);
             cell = new System.Windows.Controls.TextBlock();
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -896,33 +896,33 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = text;
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.FontSize = LabelFontSize;
-            cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
+            cell.FontFamily = Fonts.LabelFamily;
+            cell.FontWeight = ToFontWeight(Fonts.LabelStyle);
+            cell.FontStyle = ToFontStyle(Fonts.LabelStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
             // The period label is the first segment of its own resource, kept separate from the
             // header segment list.
             run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr"), ref LanguageResources)[0];
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
             {
@@ -930,7 +930,7 @@ namespace Horoscope
                 line.Width = 145.0 * paddingUnit;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 line.Margin = new System.Windows.Thickness(3, 0, 1, 0);
@@ -945,15 +945,15 @@ namespace Horoscope
             run.FontFamily = Fonts.NumberFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
             cell.Inlines.Add(run);
             AppendDashaRunsFromResources(1, 0, ref cell, SmallFontSize2, CellFontSize);
             // The cell-level weight and style are set after the runs are in place. They apply to
             // runs that do not set their own, and any the helper sets explicitly take precedence.
-            cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            cell.FontWeight = ToFontWeight(Fonts.ValueStyle);
+            cell.FontStyle = ToFontStyle(Fonts.ValueStyle);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            cell.Margin = new System.Windows.Thickness(TextIndent, 0, 0, 0);
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 1);

@@ -25,15 +25,15 @@ namespace Horoscope
             double bottom = bottomMargin;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
-            double leftOffset = ScaleHorizontal(left);
-            double topOffset = ScaleVertical(topMargin);
+            amrt(pageWidth, pageHeight);
+            double leftOffset = amrx(left);
+            double topOffset = amry(topMargin);
             // Uses the smaller of the two scale factors so fonts shrink to fit the tighter page
             // dimension.
-            double vFactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double vFactor = alck;
+            if (alck > alcl)
             {
-                vFactor = MarginUnit;
+                vFactor = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * vFactor);
             TitleFontSize = (int)((HeaderFontBase + Padding) * vFactor);
@@ -58,17 +58,17 @@ namespace Horoscope
             fifthResults = null;
 
             Grid table = new Grid();
-            table.Width = pageWidth * WidthScale;
+            table.Width = pageWidth * alci;
             table.Height = pageHeight * HeightScale;
             ColumnDefinition columnDef = new ColumnDefinition();
             // The year column is 76 units wide and each month column 47, both scaled by alck, so
             // all 13 widths grow or shrink together.
-            columnDef.Width = new GridLength(76 * PaddingUnit);
+            columnDef.Width = new GridLength(76 * alck);
             table.ColumnDefinitions.Add(columnDef);
             for (int i = 1; i <= 12; i++)
             {
                 columnDef = new ColumnDefinition();
-                columnDef.Width = new GridLength(47 * PaddingUnit);
+                columnDef.Width = new GridLength(47 * alck);
                 table.ColumnDefinitions.Add(columnDef);
             }
 
@@ -82,7 +82,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
 
             container.Margin = new Thickness(leftOffset, topOffset, right, bottom);
-            container.Width = pageWidth * WidthScale;
+            container.Width = pageWidth * alci;
             container.Height = pageHeight * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -102,19 +102,19 @@ namespace Horoscope
             label.FontFamily = Fonts.TextFamily05;
             label.HorizontalAlignment = HorizontalAlignment.Center;
             label.VerticalAlignment = VerticalAlignment.Bottom;
-            label.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            label.Margin = new Thickness(albd, 0, albe, 0);
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(label, row);
             Grid.SetColumn(label, 0);
             Grid.SetColumnSpan(label, 13);
-            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[0];
+            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[0];
             table.Children.Add(label);
             table.RowDefinitions.Add(new RowDefinition());
             row = row + 1;
             label = new TextBlock();
             label.HorizontalAlignment = HorizontalAlignment.Center;
             label.VerticalAlignment = VerticalAlignment.Center;
-            label.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            label.Margin = new Thickness(albd, 0, albe, 0);
             Grid.SetRow(label, row);
             Grid.SetColumn(label, 0);
             Grid.SetColumnSpan(label, 13);
@@ -134,7 +134,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
                 label.Inlines.Add(run);
                 run = new Run(); run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
@@ -147,7 +147,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
                 label.Inlines.Add(run);
                 run = new Run(); run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
@@ -162,7 +162,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
                 label.Inlines.Add(run);
                 run = new Run(); run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
@@ -177,9 +177,9 @@ namespace Horoscope
                 run = new Run(); run.FontSize = SmallFontSize2;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] +
-                    " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
-                    " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
+                run.Text = "(" + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] +
+                    " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
+                    " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
                     " " + (startDate.Year + 49).ToString() + ")";
                 label.Inlines.Add(run);
                 table.Children.Add(label);
@@ -200,8 +200,8 @@ namespace Horoscope
             Grid.SetRow(label, 0);
             Grid.SetRowSpan(label, 3);
             Grid.SetColumn(label, 0);
-            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " "
-                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " "
+                + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
             table.Children.Add(label);
             int col;
             // Month headers go in columns 1 onward; akpr should hold no more than 12 names or the
@@ -312,7 +312,7 @@ namespace Horoscope
 
             Border border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -325,7 +325,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -336,7 +336,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            border.CornerRadius = new CornerRadius(BorderRadius);
+            border.CornerRadius = new CornerRadius(albg);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -351,7 +351,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 0.5);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Top;
@@ -408,7 +408,7 @@ namespace Horoscope
 
             // When albc is false the outer frame is drawn from separate edge borders; when true,
             // the wrapping border below draws a full rectangle instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
@@ -430,7 +430,7 @@ namespace Horoscope
                 table.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -443,11 +443,11 @@ namespace Horoscope
             // This border always wraps the table, but only carries a visible outline when albc is
             // set.
             border = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(BorderRadius);
+                border.CornerRadius = new CornerRadius(albg);
             }
             int totalColumn = 14;
             // Extra horizontal and vertical rules are added by these helpers after all cells, so

@@ -66,24 +66,24 @@ namespace Horoscope
             // pieces are joined with SegmentSeparator and split again, so a label that itself
             // contains the separator would add a segment and shift every later index.
             tempArray = GlobalState.ExpandTemplateSegments(
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[3] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[1] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[2] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[3] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[4] + GlobalState.SegmentSeparator +
 
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tIshtaphal"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("tIshtaphal"), ref LanguageSupport)[0] + GlobalState.SegmentSeparator +
 
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[5] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[11] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[5] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[6] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[7] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[8] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[9] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[10] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("lBirthDetails"), ref LanguageSupport)[11] + GlobalState.SegmentSeparator +
 
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AvakhadaTablesOptNm"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
-                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AvakhadaTablesOptNm"), ref LanguageResources)[3]
-                            , ref LanguageResources);
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("AvakhadaTablesOptNm"), ref LanguageSupport)[2] + GlobalState.SegmentSeparator +
+                            GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("AvakhadaTablesOptNm"), ref LanguageSupport)[3]
+                            , ref LanguageSupport);
 
             grdOuter = new System.Windows.Controls.Grid();
 
@@ -144,7 +144,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[0];
@@ -157,7 +157,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             // Column index 2 is past the two columns defined on grdOuter. A WPF Grid puts a child
             // whose column is out of range in the last column, so every value cell here lands in
@@ -179,7 +179,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[1];
@@ -192,7 +192,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             tb.Text = StarData.DOB.DateToStr();
@@ -208,7 +208,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[2];
@@ -226,7 +226,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             tb.Text = DayNames[(int)actDayOfWeek];
@@ -242,7 +242,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[3];
@@ -262,7 +262,7 @@ namespace Horoscope
             tr.FontSize = CellFontSize;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             tr = new System.Windows.Documents.Run();
             tr.FontSize = SmallFontSize2;
@@ -270,7 +270,7 @@ namespace Horoscope
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tr.Text = " " + TimeUnitLabels[0];
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             grdOuter.Children.Add(tb);
 
@@ -286,7 +286,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[4];
@@ -311,7 +311,7 @@ namespace Horoscope
             tr.FontSize = CellFontSize;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             tr = new System.Windows.Documents.Run();
             tr.FontSize = SmallFontSize2;
@@ -319,7 +319,7 @@ namespace Horoscope
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tr.Text = " " + TimeUnitLabels[1];
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             grdOuter.Children.Add(tb);
 
@@ -334,7 +334,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[5];
@@ -347,7 +347,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             tb.Text = StarData.Country;
@@ -363,7 +363,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[6];
@@ -376,7 +376,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             tb.Text = StarData.City;
@@ -392,7 +392,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[7];
@@ -410,7 +410,7 @@ namespace Horoscope
             tr.FontSize = CellFontSize;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             tr = new System.Windows.Documents.Run();
             tr.FontSize = SmallFontSize2;
@@ -420,8 +420,8 @@ namespace Horoscope
             // The direction suffix is the DirectionLabelsFullNm segment at the index DirectionLbl
             // returns for the coordinate's Direction. The longitude and zone rows use the same
             // lookup, and the zone is formatted with the same short coordinate formatter.
-            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(StarData.Latitude.Direction)];
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("DirectionLabelsFullNm"), ref LanguageSupport)[(int)GlobalFunction.DirectionLbl(StarData.Latitude.Direction)];
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             grdOuter.Children.Add(tb);
 
@@ -436,7 +436,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[8];
@@ -454,15 +454,15 @@ namespace Horoscope
             tr.FontSize = CellFontSize;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             tr = new System.Windows.Documents.Run();
             tr.FontSize = SmallFontSize2;
             tr.FontFamily = Fonts.ValueFont;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
-            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(StarData.Longitude.Direction)];
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("DirectionLabelsFullNm"), ref LanguageSupport)[(int)GlobalFunction.DirectionLbl(StarData.Longitude.Direction)];
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             grdOuter.Children.Add(tb);
 
@@ -476,7 +476,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[9];
@@ -494,15 +494,15 @@ namespace Horoscope
             tr.FontSize = CellFontSize;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             tr = new System.Windows.Documents.Run();
             tr.FontSize = SmallFontSize2;
             tr.FontFamily = Fonts.ValueFont;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
-            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(StarData.Zone.Direction)];
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Text = " " + GlobalState.ExpandTemplateSegments(LanguageSupport.GetString("DirectionLabelsFullNm"), ref LanguageSupport)[(int)GlobalFunction.DirectionLbl(StarData.Zone.Direction)];
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             grdOuter.Children.Add(tb);
 
@@ -517,7 +517,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[10];
@@ -538,7 +538,7 @@ namespace Horoscope
             tr.FontSize = CellFontSize;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             tr = new System.Windows.Documents.Run();
             tr.FontSize = SmallFontSize2;
@@ -546,7 +546,7 @@ namespace Horoscope
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tr.Text = " " + TimeUnitLabels[0];
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             grdOuter.Children.Add(tb);
 
@@ -560,7 +560,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[11];
@@ -578,7 +578,7 @@ namespace Horoscope
             tr.FontSize = CellFontSize;
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             tr = new System.Windows.Documents.Run();
             tr.FontSize = SmallFontSize2;
@@ -586,7 +586,7 @@ namespace Horoscope
             tr.FontWeight = GetFontWeight(Fonts.ValueFontStyle);
             tr.FontStyle = GetFontStyle(Fonts.ValueFontStyle);
             tr.Text = " " + TimeUnitLabels[0];
-            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             tb.Inlines.Add(tr);
             grdOuter.Children.Add(tb);
 
@@ -602,7 +602,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[12];
@@ -615,7 +615,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             // GrahaName is indexed by LagnaIndex, which is checked only against zero at the top.
@@ -632,7 +632,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor03);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.DegreeColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 0);
             tb.Text = tempArray[13];
@@ -645,7 +645,7 @@ namespace Horoscope
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Margin = new Thickness(leftAlign, 0, 0, 0);
-            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor08);
+            tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.TextColor);
             System.Windows.Controls.Grid.SetRow(tb, r);
             System.Windows.Controls.Grid.SetColumn(tb, 2);
             // NakshatraIndex is not range-checked in this method before it indexes
@@ -656,10 +656,10 @@ namespace Horoscope
             // The Border is created even when showBorder is false. It then has no thickness and
             // only wraps the grid, so the element tree has the same shape either way.
             br = new System.Windows.Controls.Border();
-            if (BordersEnabled)
+            if (showBorder)
             {
                 br.BorderThickness = new Thickness(1, 1, 1, 1);
-                br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.BorderColor);
                 br.CornerRadius = new CornerRadius(cornerRadius);
             }
 

@@ -45,8 +45,8 @@ namespace Horoscope
                 // further down still use the uncapped paddingUnit, so text stops growing while the
                 // columns keep widening.
                 double csiz = paddingUnit;
-                if (paddingUnit > MarginUnit)
-                    csiz = MarginUnit;
+                if (paddingUnit > MaxPaddingUnit)
+                    csiz = MaxPaddingUnit;
                 // Each size is (base + Padding) * csiz, truncated to int. For example, base 10,
                 // Padding 2 and csiz 1.5 give 18; csiz 1.45 gives 17.4, which truncates to 17.
                 SmallFontSize2 = (int)((BaseSize + Padding) * csiz);
@@ -135,7 +135,7 @@ namespace Horoscope
                     // column 1 the index into DayNames.
                     dateTable = muhurtaProcess.CallFillDates(dateMode);
 
-                    Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources); // Time Table
+                    Latitudes = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuTimesTopHead"), ref LanguageManager); // Time Table
 
                     // Seven headers spread over eight columns. When the cursor reaches column 1,
                     // that header spans columns 1-2 and the cursor skips to 3. The cursor
@@ -146,8 +146,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = HeaderFontSize;
                         gmdtxt.FontFamily = Fonts.HeaderFont;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -185,8 +185,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -203,8 +203,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -226,8 +226,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -244,8 +244,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -272,9 +272,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.TextFamily25;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -321,9 +321,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.TextFamily25;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -341,9 +341,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.TextFamily25;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -363,9 +363,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFamily11;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -399,9 +399,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.TextFamily25;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -417,9 +417,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFamily11;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -437,9 +437,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFamily11;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -458,9 +458,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFamily11;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -481,7 +481,7 @@ namespace Horoscope
                     {
                         gbrd.BorderThickness = new Thickness(1, 1, 1, 1);
                         gbrd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
-                        gbrd.CornerRadius = new CornerRadius(BorderRadius);
+                        gbrd.CornerRadius = new CornerRadius(CornerSize);
                     }
 
                     // Full-width horizontal rules go under header rows 1 and 2. After that,
@@ -555,25 +555,25 @@ namespace Horoscope
                     // list. Entries 0-11 go on the first header row and 12-16 on the second row.
                     // Each index depends on the order of items inside its resource string.
                     string[] heads = new string[17];
-                    heads[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0];             // 0
-                    heads[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date1"), ref LanguageResources)[0];
+                    heads[0] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Day1"), ref LanguageManager)[0];             // 0
+                    heads[1] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Date1"), ref LanguageManager)[0];
                     // The tithi header joins two labels with Separator, because column 2 shows
                     // tithi, month and paksha together.
-                    heads[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0] + Separator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0];
-                    heads[3] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7];  // 3
-                    heads[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5];  // 4
-                    heads[5] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratTableHeader"), ref LanguageResources)[6];  // 5
-                    heads[6] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratLagnaTithiNm"), ref LanguageResources)[7];     // 6
-                    heads[7] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratTableHeader"), ref LanguageResources)[7]; // 7
-                    heads[8] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8];  // 8
-                    heads[9] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuMarriageTopHead"), ref LanguageResources)[0]; // 9
-                    heads[10] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratLagnaTithiNm"), ref LanguageResources)[9];    // 10
-                    heads[11] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuMarriageTopHead"), ref LanguageResources)[1]; // 11
-                    heads[12] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Paksha"), ref LanguageResources)[0];    // 12
-                    heads[13] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9];  // 13
-                    heads[14] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10];  // 14
-                    heads[15] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuMarriageTopHead"), ref LanguageResources)[2]; // 15
-                    heads[16] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources)[1]; // 16
+                    heads[2] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Tithi"), ref LanguageManager)[0] + Separator + GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Mah"), ref LanguageManager)[0];
+                    heads[3] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("TevaCommonStr"), ref LanguageManager)[7];  // 3
+                    heads[4] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("tPlanetDegree"), ref LanguageManager)[5];  // 4
+                    heads[5] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("MuhuratTableHeader"), ref LanguageManager)[6];  // 5
+                    heads[6] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("MuhuratLagnaTithiNm"), ref LanguageManager)[7];     // 6
+                    heads[7] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("MuhuratTableHeader"), ref LanguageManager)[7]; // 7
+                    heads[8] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuTimesTopHead"), ref LanguageManager)[8];  // 8
+                    heads[9] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuMarriageTopHead"), ref LanguageManager)[0]; // 9
+                    heads[10] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("MuhuratLagnaTithiNm"), ref LanguageManager)[9];    // 10
+                    heads[11] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuMarriageTopHead"), ref LanguageManager)[1]; // 11
+                    heads[12] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("Paksha"), ref LanguageManager)[0];    // 12
+                    heads[13] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuTimesTopHead"), ref LanguageManager)[9];  // 13
+                    heads[14] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuTimesTopHead"), ref LanguageManager)[10];  // 14
+                    heads[15] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PrnMuMarriageTopHead"), ref LanguageManager)[2]; // 15
+                    heads[16] = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("tHouseSignificators"), ref LanguageManager)[1]; // 16
                     Latitudes = heads;
 
                     // Twelve headers over thirteen columns. When the cursor reaches column 8, that
@@ -586,8 +586,8 @@ namespace Horoscope
 
                         gmdtxt.FontSize = HeaderFontSize;
                         gmdtxt.FontFamily = Fonts.HeaderFont;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -624,8 +624,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -642,8 +642,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -660,8 +660,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -678,8 +678,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -696,8 +696,8 @@ namespace Horoscope
 
                     gmdtxt.FontSize = HeaderFontSize;
                     gmdtxt.FontFamily = Fonts.HeaderFont;
-                    gmdtxt.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                    gmdtxt.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    gmdtxt.FontWeight = ToFontWeight(Fonts.HeaderStyle);
+                    gmdtxt.FontStyle = ToFontStyle(Fonts.HeaderStyle);
 
                     gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 
@@ -715,9 +715,9 @@ namespace Horoscope
                     string paksha = "";
                     // damb supplies the words used for tithi 15 and tithi 30, and pamb supplies
                     // the two paksha names used for every other tithi.
-                    string[] damb = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
+                    string[] damb = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("PanchKaranTithiNm3"), ref LanguageManager);
 
-                    string[] pamb = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
+                    string[] pamb = GlobalState.ExpandTemplateSegments(LanguageManager.GetString("TablesPakshaNm"), ref LanguageManager);
 
                     // hoghar and jej are created once and reused on every row. Each row overwrites
                     // them before they are read.
@@ -764,9 +764,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFamily11;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -789,9 +789,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.TextFamily25;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -842,11 +842,11 @@ namespace Horoscope
                         gmdtxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                         infy = new Run();
-                        ((Run)infy).FontFamily = Fonts.TextFamily25;
+                        ((Run)infy).FontFamily = Fonts.NumberFont;
                         ((Run)infy).Text = cdest;
                         ((Run)infy).FontSize = CellFontSize;
-                        ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        ((Run)infy).FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        ((Run)infy).FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        ((Run)infy).FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         ((Run)infy).Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
                         gmdtxt.Inlines.Add(infy);
@@ -865,9 +865,9 @@ namespace Horoscope
 
                         infy = new Run();
                         ((Run)infy).FontSize = SmallFontSize2;
-                        ((Run)infy).FontFamily = Fonts.TextFamily11;
-                        ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        ((Run)infy).FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        ((Run)infy).FontFamily = Fonts.TextFont;
+                        ((Run)infy).FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        ((Run)infy).FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         ((Run)infy).Text = cdest;
 
@@ -875,20 +875,20 @@ namespace Horoscope
                         gmdtxt.Inlines.Add(infy);
 
                         infy = new Run();
-                        ((Run)infy).FontFamily = Fonts.TextFamily25;
+                        ((Run)infy).FontFamily = Fonts.NumberFont;
                         ((Run)infy).Text = "-";
                         ((Run)infy).FontSize = CellFontSize;
-                        ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        ((Run)infy).FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        ((Run)infy).FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        ((Run)infy).FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         ((Run)infy).Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
                         gmdtxt.Inlines.Add(infy);
 
                         infy = new Run();
                         ((Run)infy).FontSize = SmallFontSize2;
-                        ((Run)infy).FontFamily = Fonts.TextFamily11;
-                        ((Run)infy).FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        ((Run)infy).FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        ((Run)infy).FontFamily = Fonts.TextFont;
+                        ((Run)infy).FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        ((Run)infy).FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         ((Run)infy).Text = paksha;
 
@@ -904,9 +904,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFamily11;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -924,9 +924,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFamily11;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -955,9 +955,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.TextFamily25;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -991,9 +991,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFamily11;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -1016,9 +1016,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.TextFamily25;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -1039,9 +1039,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.TextFamily25;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -1056,9 +1056,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.TextFamily25;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -1075,9 +1075,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = CellFontSize;
-                        gmdtxt.FontFamily = Fonts.TextFamily25;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.NumberFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -1092,9 +1092,9 @@ namespace Horoscope
                         gmdtxt = new TextBlock();
 
                         gmdtxt.FontSize = SmallFontSize2;
-                        gmdtxt.FontFamily = Fonts.TextFamily11;
-                        gmdtxt.FontWeight = GetFontWeight(Fonts.BodyStyle);
-                        gmdtxt.FontStyle = GetFontStyle(Fonts.BodyStyle);
+                        gmdtxt.FontFamily = Fonts.TextFont;
+                        gmdtxt.FontWeight = ToFontWeight(Fonts.BodyStyle);
+                        gmdtxt.FontStyle = ToFontStyle(Fonts.BodyStyle);
 
                         gmdtxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ContentBrushColor);
 
@@ -1114,7 +1114,7 @@ namespace Horoscope
                     {
                         gbrd.BorderThickness = new Thickness(1, 1, 1, 1);
                         gbrd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
-                        gbrd.CornerRadius = new CornerRadius(BorderRadius);
+                        gbrd.CornerRadius = new CornerRadius(CornerSize);
                     }
 
                     // One full-width rule under header row 1 across nk + 1 = 13 columns. The extra

@@ -34,32 +34,32 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
 
-            double marginLeft = ScaleHorizontal(leftOffset);
-            double marginTop = ScaleVertical(top);
+            double marginLeft = amrx(leftOffset);
+            double marginTop = amry(top);
 
-            double scaleX = PaddingUnit;
-            double scaleY = MarginUnit;
+            double scaleX = alck;
+            double scaleY = alcl;
 
             Grid dateGrid = new Grid();
-            dateGrid.Width = width * WidthScale;
+            dateGrid.Width = width * alci;
             dateGrid.Height = height * HeightScale;
 
             ColumnDefinition column1 = new ColumnDefinition();
-            column1.Width = new GridLength(92 * PaddingUnit);
+            column1.Width = new GridLength(92 * alck);
             dateGrid.ColumnDefinitions.Add(column1);
             ColumnDefinition column2 = new ColumnDefinition();
-            column2.Width = new GridLength(92 * PaddingUnit);
+            column2.Width = new GridLength(92 * alck);
             dateGrid.ColumnDefinitions.Add(column2);
             ColumnDefinition column3 = new ColumnDefinition();
-            column3.Width = new GridLength(92 * PaddingUnit);
+            column3.Width = new GridLength(92 * alck);
             dateGrid.ColumnDefinitions.Add(column3);
             ColumnDefinition column4 = new ColumnDefinition();
-            column4.Width = new GridLength(92 * PaddingUnit);
+            column4.Width = new GridLength(92 * alck);
             dateGrid.ColumnDefinitions.Add(column4);
             ColumnDefinition column5 = new ColumnDefinition();
-            column5.Width = new GridLength(92 * PaddingUnit);
+            column5.Width = new GridLength(92 * alck);
             dateGrid.ColumnDefinitions.Add(column5);
 
             int rowIndex = -1;
@@ -79,7 +79,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, right, bottomOffset);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -220,16 +220,16 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
 
-            double marginLeft = ScaleHorizontal(leftOffset);
-            double marginTop = ScaleVertical(top);
+            double marginLeft = amrx(leftOffset);
+            double marginTop = amry(top);
 
-            double scaleX = PaddingUnit;
-            double scaleY = MarginUnit;
+            double scaleX = alck;
+            double scaleY = alcl;
 
             Grid cellGrid = new Grid();
-            cellGrid.Width = width * WidthScale;
+            cellGrid.Width = width * alci;
             cellGrid.Height = height * HeightScale;
             ColumnDefinition cellColumn = new ColumnDefinition();
             cellGrid.ColumnDefinitions.Add(cellColumn);
@@ -244,7 +244,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, rightOffset, bottomOffset);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -258,7 +258,7 @@ namespace Horoscope
 
             dateTable = muhurtaProcess.CallFillDates(dateMode);
 
-            string headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[5];
+            string headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[5];
             int bestScore = 0;
 
             // Unlike BuildDateGrid, only a single date is charted here. Its time table replaces
@@ -300,16 +300,16 @@ namespace Horoscope
         {
             double leftOffset = left;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(leftOffset);
-            double marginTop = ScaleVertical(top);
+            amrt(width, height);
+            double marginLeft = amrx(leftOffset);
+            double marginTop = amry(top);
 
-            double scale = PaddingUnit;
+            double scale = alck;
             // This takes the larger of the two axis factors, then snaps it to a few font steps.
             // For example, 0.4 becomes 0.8, 0.9 becomes 1.2, 1.4 becomes 1.6, and 3.0 becomes 2.8.
             // Values of exactly 0.5 or 1.3, or from 1.6 to 2.8, are kept as they are.
-            if (MarginUnit > PaddingUnit)
-                scale = MarginUnit;
+            if (alcl > alck)
+                scale = alcl;
             if (scale < 0.5)
                 scale = 0.8;
             else
@@ -347,7 +347,7 @@ namespace Horoscope
             MainGrid.ColumnDefinitions.Add(mainColumn);
 
             Viewbox spareBox = new Viewbox();
-            MainGrid.Width = width * WidthScale;
+            MainGrid.Width = width * alci;
             MainGrid.Height = height * HeightScale;
             MainGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -385,7 +385,7 @@ namespace Horoscope
 
             LeoChart chart = new LeoChart();
 
-            chart.SetDesignWidth(width * WidthScale);
+            chart.SetDesignWidth(width * alci);
             // The design height leaves out the title row, so the chart and title together fit in
             // height * HeightScale.
             chart.SetDesignHeight((height - (SmallFontSize2 + 2)) * HeightScale);
@@ -422,19 +422,19 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
 
-            double marginLeft = ScaleHorizontal(leftOffset);
-            double marginTop = ScaleVertical(top);
+            double marginLeft = amrx(leftOffset);
+            double marginTop = amry(top);
 
             // The font is scaled by the larger of the width and height factors. For example, with
             // akty 8, Padding 2 and a scale of 1.5, the font size is 15.
-            double scale = WidthScale;
-            if (HeightScale > WidthScale)
+            double scale = alci;
+            if (HeightScale > alci)
                 scale = HeightScale;
 
             SmallFontSize2 = (int)((akty + Padding) * scale);
-            string headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[4];
+            string headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[4];
 
             Grid blockGrid = new Grid();
             RowDefinition titleRow = new RowDefinition();
@@ -455,7 +455,7 @@ namespace Horoscope
             ColumnDefinition mainColumn = new ColumnDefinition();
             MainGrid.ColumnDefinitions.Add(mainColumn);
 
-            MainGrid.Width = width * WidthScale;
+            MainGrid.Width = width * alci;
             MainGrid.Height = height * HeightScale;
             MainGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -505,7 +505,7 @@ namespace Horoscope
             graph.SetPrimaryTable(dateTable);
             graph.SetSecondaryTable(timeTable);
             graph.selectedIndices = timeIndexes;
-            graph.SetBarDataFromTable(width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
+            graph.SetBarDataFromTable(width * alci, height * HeightScale, SmallFontSize2, alck, alcl);
 
             panel.Children.Add(graph);
             viewbox.Child = panel;
@@ -525,17 +525,17 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
 
-            double marginLeft = ScaleHorizontal(leftOffset);
-            double marginTop = ScaleVertical(top);
+            double marginLeft = amrx(leftOffset);
+            double marginTop = amry(top);
 
-            double scale = WidthScale;
-            if (HeightScale > WidthScale)
+            double scale = alci;
+            if (HeightScale > alci)
                 scale = HeightScale;
 
             SmallFontSize2 = (int)((akty + Padding) * scale);
-            string headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[4];
+            string headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[4];
 
             Grid blockGrid = new Grid();
             RowDefinition titleRow = new RowDefinition();
@@ -557,7 +557,7 @@ namespace Horoscope
             MainGrid.ColumnDefinitions.Add(mainColumn);
 
             Viewbox spareBox = new Viewbox();
-            MainGrid.Width = width * WidthScale;
+            MainGrid.Width = width * alci;
             MainGrid.Height = height * HeightScale;
             MainGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -606,7 +606,7 @@ namespace Horoscope
             graph.SetPrimaryTable(dateTable);
             graph.SetSecondaryTable(timeTable);
             graph.selectedIndices = timeIndexes;
-            graph.SetBarDataFromSecondaryTable(width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
+            graph.SetBarDataFromSecondaryTable(width * alci, height * HeightScale, SmallFontSize2, alck, alcl);
 
             panel.Children.Add(graph);
             viewbox.Child = panel;
@@ -628,16 +628,16 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
 
-            double marginLeft = ScaleHorizontal(leftOffset);
-            double marginTop = ScaleVertical(top);
+            double marginLeft = amrx(leftOffset);
+            double marginTop = amry(top);
 
-            double scaleX = PaddingUnit;
-            double scaleY = MarginUnit;
+            double scaleX = alck;
+            double scaleY = alcl;
 
             Grid pageGrid = new Grid();
-            pageGrid.Width = width * WidthScale;
+            pageGrid.Width = width * alci;
             pageGrid.Height = height * HeightScale;
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
             pageGrid.RowDefinitions.Add(new RowDefinition());
@@ -650,7 +650,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, rightOffset, bottomOffset);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 

@@ -287,7 +287,7 @@ namespace Horoscope
                         }
                         if (line.Length > 0)
                         {
-                            measured = FitRemainingLines(width * PaddingUnit,
+                            measured = FitRemainingLines(width * alck,
                                 BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                         }
                         else
@@ -349,7 +349,7 @@ namespace Horoscope
             text = text.Replace("<MuCity>", GlobalFunction.ActiveSet.City);
 
             string shloka = GlobalState.ExpandTemplateSegments(rm.GetString("PrnLagnaPatrikaShloka"), ref rm)[0];
-            AddHeading(shloka, width * PaddingUnit, left, right, width, height);
+            AddHeading(shloka, width * alck, left, right, width, height);
 
             // The heading is followed by a spacer at half the current line height, and
             // EmptyLineCount is raised to account for it.
@@ -377,7 +377,7 @@ namespace Horoscope
                     }
                     if (line.Length > 0)
                     {
-                        FitRemainingLines(width * PaddingUnit,
+                        FitRemainingLines(width * alck,
                             BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                     }
                     else
@@ -425,12 +425,12 @@ namespace Horoscope
             // placement depend on it.
             BaseOffset = 0;
 
-            ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(left);
-            double marginTop = ScaleVertical(y);
+            amrt(width, height);
+            double marginLeft = amrx(left);
+            double marginTop = amry(y);
 
             Grid chartGrid = new Grid();
-            chartGrid.Width = width * WidthScale;
+            chartGrid.Width = width * alci;
             chartGrid.Height = height * HeightScale;
             chartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             chartGrid.RowDefinitions.Add(new RowDefinition());
@@ -442,7 +442,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
 
             outerGrid.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -577,7 +577,7 @@ namespace Horoscope
             string femaleGrandFather = GlobalState.DataServerInfoValue.sqb;
             string femaleFather = GlobalState.DataServerInfoValue.sqc;
 
-            GlobalState.DataServerInfoValue.sqg(GlobalState.SetBuffers[MaleSetIndex].ToString());
+            GlobalState.DataServerInfoValue.sqg(GlobalState.SetBuffers[akun].ToString());
 
             SetupColumnLayout(left, top, right, bottom, width, height);
 
@@ -611,7 +611,7 @@ namespace Horoscope
                         }
                         if (line.Length > 0)
                         {
-                            measured = FitRemainingLines(width * PaddingUnit,
+                            measured = FitRemainingLines(width * alck,
                                 BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                         }
                         else
@@ -715,7 +715,7 @@ namespace Horoscope
                     }
                     if (line.Length > 0)
                     {
-                        FitRemainingLines(width * PaddingUnit,
+                        FitRemainingLines(width * alck,
                             BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                     }
                     else

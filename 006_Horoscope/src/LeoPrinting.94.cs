@@ -153,8 +153,8 @@ namespace Horoscope
             r.FontSize = TitleFontSize;
             r.FontWeight = FontWeights.Bold;
             r.FontFamily = Fonts.FName_Panch;
-            r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSomvatiRpt"), ref LanguageResources)[0];
+            r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            r.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchSomvatiRpt"), ref PrintLabels)[0];
             txt.Inlines.Add(r);
             myGrid.Children.Add(txt);
 
@@ -180,15 +180,15 @@ namespace Horoscope
                 r.FontSize = SmallFontSize2;
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.FName_Panch;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchEkadashiRpt"), ref PrintLabels)[3] + " ";
                 txt.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = CellFontSize;
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.FName_Panch_Num;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 r.Text = dt.Year.ToString() + " ";
                 txt.Inlines.Add(r);
 
@@ -196,15 +196,15 @@ namespace Horoscope
                 r.FontSize = SmallFontSize2;
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.FName_Panch;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchEkadashiRpt"), ref PrintLabels)[5] + " ";
                 txt.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = CellFontSize;
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.FName_Panch_Num;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // The range covers N = 50 years and includes both ends: a start of 2000 shows 2000
                 // to 2049.
                 r.Text = (dt.Year + 49).ToString() + " ";
@@ -214,8 +214,8 @@ namespace Horoscope
                 r.FontSize = SmallFontSize2;
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.FName_Panch;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchEkadashiRpt"), ref PrintLabels)[4] + " " + GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchEkadashiRpt"), ref PrintLabels)[6];
                 txt.Inlines.Add(r);
                 myGrid.Children.Add(txt);
             }
@@ -225,11 +225,11 @@ namespace Horoscope
                 r.FontSize = SmallFontSize2;
                 r.FontWeight = FontWeights.Bold;
                 r.FontFamily = Fonts.FName_Panch;
-                r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " "
-                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " "
+                r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("tKPTable"), ref PrintLabels)[8] + " "
+                    + GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchEkadashiRpt"), ref PrintLabels)[3] + " "
                     + dt.Year.ToString() + " "
-                    + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " "
+                    + GlobalState.ExpandTemplateSegments(PrintLabels.GetString("tKPTable"), ref PrintLabels)[9] + " "
                     + (dt.Year + 49).ToString();
                 txt.Inlines.Add(r);
                 myGrid.Children.Add(txt);
@@ -248,7 +248,7 @@ namespace Horoscope
                 }
                 // Fixed text per city. It is not read from the database.
                 strTime = " : 23:11 "; strDegrees = " : 82:30 ";
-                string strCompare = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
+                string strCompare = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchCompareRpt"), ref PrintLabels)[1];
             }
             else
             {
@@ -269,36 +269,36 @@ namespace Horoscope
             r.FontSize = SmallFontSize2;
             r.FontWeight = FontWeights.Bold;
             r.FontFamily = Fonts.FName_Panch2;
-            r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            r.Text = strCity + CityState + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            r.Text = strCity + CityState + " " + GlobalState.ExpandTemplateSegments(PrintLabels.GetString("lBirthDetails"), ref PrintLabels)[7];
             txt.Inlines.Add(r);
             r = new Run();
             r.FontSize = CellFontSize;
             r.FontWeight = FontWeights.Bold;
             r.FontFamily = Fonts.FName_Panch_Num;
-            r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             r.Text = strTime;
             txt.Inlines.Add(r);
             r = new Run();
             r.FontSize = SmallFontSize2;
             r.FontWeight = FontWeights.Bold;
             r.FontFamily = Fonts.FName_Panch2;
-            r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+            r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            r.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("DirectionLabels"), ref PrintLabels)[0] + " " + GlobalState.ExpandTemplateSegments(PrintLabels.GetString("lBirthDetails"), ref PrintLabels)[8];
             txt.Inlines.Add(r);
             r = new Run();
             r.FontSize = CellFontSize;
             r.FontWeight = FontWeights.Bold;
             r.FontFamily = Fonts.FName_Panch_Num;
-            r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             r.Text = strDegrees;
             txt.Inlines.Add(r);
             r = new Run();
             r.FontSize = SmallFontSize2;
             r.FontWeight = FontWeights.Bold;
             r.FontFamily = Fonts.FName_Panch2;
-            r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
+            r.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            r.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("DirectionLabels"), ref PrintLabels)[2];
             txt.Inlines.Add(r);
             myGrid.Children.Add(txt);
 
@@ -314,11 +314,11 @@ namespace Horoscope
             txt.FontFamily = Fonts.FName_Panch2;
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             txt.TextWrapping = TextWrapping.Wrap;
             Grid.SetRow(txt, i);
             Grid.SetColumn(txt, 0);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            txt.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchEkadashiRpt"), ref PrintLabels)[3];
             myGrid.Children.Add(txt);
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
@@ -326,11 +326,11 @@ namespace Horoscope
             txt.FontFamily = Fonts.FName_Panch2;
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             txt.TextWrapping = TextWrapping.Wrap;
             Grid.SetRow(txt, i + 1);
             Grid.SetColumn(txt, 0);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
+            txt.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchEkadashiRpt"), ref PrintLabels)[4];
             myGrid.Children.Add(txt);
             // Held to 90 units inside the 105-wide column, so the long label wraps across the two
             // heading rows it spans.
@@ -343,11 +343,11 @@ namespace Horoscope
             txt.VerticalAlignment = VerticalAlignment.Center;
             txt.TextWrapping = TextWrapping.Wrap;
             txt.TextAlignment = TextAlignment.Center;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txt, i);
             Grid.SetColumn(txt, 1);
             Grid.SetRowSpan(txt, 2);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSomvatiRpt"), ref LanguageResources)[5];
+            txt.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchSomvatiRpt"), ref PrintLabels)[5];
             myGrid.Children.Add(txt);
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
@@ -355,13 +355,13 @@ namespace Horoscope
             txt.FontFamily = Fonts.FName_Panch2;
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(txt, i);
             Grid.SetColumn(txt, 2);
             // One heading spans the three Pradosh columns in row 3. Each column's own label goes
             // in row 4 below it.
             Grid.SetColumnSpan(txt, 3);
-            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSomvatiRpt"), ref LanguageResources)[1];
+            txt.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchSomvatiRpt"), ref PrintLabels)[1];
             myGrid.Children.Add(txt);
             i++;
             for (int k = 0; k < 3; k++)
@@ -372,11 +372,11 @@ namespace Horoscope
                 txt.FontFamily = Fonts.FName_Panch2;
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, k + 2);
                 // Segments 2 to 4 name the three columns, each followed by the shared segment 1.
-                txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSomvatiRpt"), ref LanguageResources)[k + 2] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSomvatiRpt"), ref LanguageResources)[1];
+                txt.Text = GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchSomvatiRpt"), ref PrintLabels)[k + 2] + " " + GlobalState.ExpandTemplateSegments(PrintLabels.GetString("PrnPanchSomvatiRpt"), ref PrintLabels)[1];
                 myGrid.Children.Add(txt);
             }
             #endregion
@@ -404,7 +404,7 @@ namespace Horoscope
                 txt = new TextBlock();
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.FName_Panch_Num;
-                txt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                txt.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(txt, i);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -545,7 +545,7 @@ namespace Horoscope
                             // D1 drops leading zeros, so a stored day of "05" prints as "5".
                             rtemp.Text = string.Format("{0:D1}", Convert.ToInt32(ar_table_ul[0]));
                             rtemp.FontSize = CellFontSize;
-                            rtemp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            rtemp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                             txtMarkings.Inlines.Add(rtemp);
                             if (reverse < alList.Count - 1)
                             {
@@ -557,14 +557,14 @@ namespace Horoscope
                                     rtemp.FontFamily = Fonts.FName_Panch_Num;
                                     rtemp.Text = " ";
                                     rtemp.FontSize = CellFontSize;
-                                    rtemp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    rtemp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                                     txtMarkings.Inlines.Add(rtemp);
 
                                     rtemp = new Run();
                                     rtemp.FontFamily = Fonts.FName_Panch3;
                                     rtemp.Text = LookupPanchangMonthName(ar_table_ul[1]);
                                     rtemp.FontSize = SmallFontSize2;
-                                    rtemp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                    rtemp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                                     txtMarkings.Inlines.Add(rtemp);
                                 }
                             }
@@ -574,21 +574,21 @@ namespace Horoscope
                                 rtemp.FontFamily = Fonts.FName_Panch_Num;
                                 rtemp.Text = " ";
                                 rtemp.FontSize = CellFontSize;
-                                rtemp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                rtemp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                                 txtMarkings.Inlines.Add(rtemp);
 
                                 rtemp = new Run();
                                 rtemp.FontFamily = Fonts.FName_Panch3;
                                 rtemp.Text = LookupPanchangMonthName(ar_table_ul[1]);
                                 rtemp.FontSize = SmallFontSize2;
-                                rtemp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                rtemp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                                 txtMarkings.Inlines.Add(rtemp);
                             }
                             rtemp = new Run();
                             rtemp.FontFamily = Fonts.FName_Panch_Num;
                             rtemp.Text = ",";
                             rtemp.FontSize = CellFontSize;
-                            rtemp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            rtemp.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                             txtMarkings.Inlines.Add(rtemp);
                         }
                         Grid.SetColumn(txtMarkings, markingColumn);
@@ -605,7 +605,7 @@ namespace Horoscope
             Border br = new Border();
             br.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
             br.CornerRadius = new CornerRadius(cCornerRadius);
-            br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(br, 2);
@@ -616,7 +616,7 @@ namespace Horoscope
             br = new Border();
             br.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
             br.CornerRadius = new CornerRadius(cCornerRadius);
-            br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Bottom;
             // The row 3 rule covers only columns 2 to 4, under the shared Pradosh heading. Columns
@@ -629,7 +629,7 @@ namespace Horoscope
             br = new Border();
             br.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
             br.CornerRadius = new CornerRadius(cCornerRadius);
-            br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(br, 4);
@@ -643,7 +643,7 @@ namespace Horoscope
                 br = new Border();
                 br.BorderThickness = new Thickness(0, 0, 0, 0.25);
                 br.CornerRadius = new CornerRadius(cCornerRadius);
-                br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 br.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(br, rw * 5 + 5);
@@ -658,7 +658,7 @@ namespace Horoscope
             {
                 br = new Border();
                 br.BorderThickness = new Thickness(1, 0, 0, 0);
-                br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 br.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 br.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(br, 3);
@@ -679,7 +679,7 @@ namespace Horoscope
             {
                 br = new Border();
                 br.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 br.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 br.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(br, 4);
@@ -693,7 +693,7 @@ namespace Horoscope
             {
                 br = new Border();
                 br.BorderThickness = new Thickness(1, 0, 0, 0);
-                br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 br.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 br.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(br, 3);
@@ -702,7 +702,7 @@ namespace Horoscope
                 myGrid.Children.Add(br);
                 br = new Border();
                 br.BorderThickness = new Thickness(1, 0, 0, 0);
-                br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 br.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 br.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 Grid.SetRow(br, 3);
@@ -712,7 +712,7 @@ namespace Horoscope
                 br = new Border();
                 br.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
                 br.CornerRadius = new CornerRadius(cCornerRadius);
-                br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                br.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 br.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(br, i);
@@ -726,7 +726,7 @@ namespace Horoscope
             if (IsBorderOnlyForHorizontalLines)
             {
                 bor.BorderThickness = new Thickness(1, 1, 1, 1);
-                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bor.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bor.CornerRadius = new CornerRadius(cCornerRadius);
             }
             int colsToFill = 14;

@@ -26,8 +26,8 @@ namespace Horoscope
         /// </summary>
         void ParseInputSet(string line)
         {
-            string[] MuToTimeString = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuToTime"), ref LanguageResources);
-            string[] MuFromTimeString = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuFromTime"), ref LanguageResources);
+            string[] MuToTimeString = GlobalState.ExpandTemplateSegments(akum.GetString("MuToTime"), ref akum);
+            string[] MuFromTimeString = GlobalState.ExpandTemplateSegments(akum.GetString("MuFromTime"), ref akum);
             
             // The leading number is split off first so that index 0 of strHeading refers to the
             // field after it.

@@ -35,9 +35,9 @@ namespace Horoscope
             // The smaller of the two scales is used for all fonts, so text fits both the column
             // width and the row height. For example, ColumnScale 0.9 and RowScale 0.75 give a
             // factor of 0.75.
-            DtFontFactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-            { DtFontFactor = MarginUnit; }
+            DtFontFactor = ColumnScale;
+            if (ColumnScale > RowScale)
+            { DtFontFactor = RowScale; }
             // The two branches size the fonts differently depending on ChartType. The int cast
             // truncates: with BaseSize 10, Padding 0 and factor 0.75, SmallFontSize2 is
             // (10+2)*0.75 = 9.
@@ -63,21 +63,21 @@ namespace Horoscope
             // whole grid to fit.
             MCGrd.Width = wd * WidthScale; MCGrd.Height = ht * HeightScale;
             ColumnDefinition aCD = new ColumnDefinition();
-            aCD.Width = new GridLength(31 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//a - 0
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//b - 1
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//c - 2
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//d - 3
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//e - 4
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//f - 5
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//g - 6
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//h - 7
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//i - 8
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//j - 9
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//k - 10
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//l - 11
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//m - 12
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//n - 13
-            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * PaddingUnit); MCGrd.ColumnDefinitions.Add(aCD);//o - 14
+            aCD.Width = new GridLength(31 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//a - 0
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//b - 1
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//c - 2
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//d - 3
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//e - 4
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//f - 5
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//g - 6
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//h - 7
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//i - 8
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//j - 9
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//k - 10
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//l - 11
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//m - 12
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(43 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//n - 13
+            aCD = new ColumnDefinition(); aCD.Width = new GridLength(44 * ColumnScale); MCGrd.ColumnDefinitions.Add(aCD);//o - 14
             // MCint always holds the index of the last row added. Each RowDefinitions.Add is
             // paired with an increment, and every Grid.SetRow call below depends on that pairing.
             TextBlock MCtx; int MCint = -1;
@@ -115,7 +115,7 @@ namespace Horoscope
             #region Call Header
             MCtx = new TextBlock();
             MCtx.FontSize = TitleFontSize;
-            MCtx.FontFamily = Fonts.TextFamily08;
+            MCtx.FontFamily = Fonts.HeaderFamily;
             MCtx.FontWeight = FontWeights.Bold;
             MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             // The title is placed at row MCint - 1, which is row 0, spans two rows, and spans all
@@ -130,7 +130,7 @@ namespace Horoscope
             // Row 2 holds the latitude labels at a fixed height. This index is hard-coded later
             // for the borders around this row.
             MCGrd.RowDefinitions.Add(new RowDefinition()); MCint = MCint + 1;
-            MCGrd.RowDefinitions[MCint].Height = new GridLength(18 * MarginUnit);//zeile1
+            MCGrd.RowDefinitions[MCint].Height = new GridLength(18 * RowScale);//zeile1
 
             // dtentered starts at -1 and steps by 2, so band k starts at column 2k+1: band 0 at
             // column 1, band 6 at column 13. Each label spans its two-column pair.
@@ -148,7 +148,7 @@ namespace Horoscope
                 MCrun.BaselineAlignment = BaselineAlignment.Center;
                 MCrun.FontSize = CellFontSize;
                 MCrun.FontWeight = FontWeights.Bold;
-                MCrun.FontFamily = Fonts.TextFamily05;
+                MCrun.FontFamily = Fonts.ValueFamily;
                 MCtx.Inlines.Add(MCrun);
                 #region Super - 0
                 // A small superscript "o" at half the cell font size forms the degree mark. For
@@ -156,26 +156,26 @@ namespace Horoscope
                 MCrun = new Run("o");
                 MCrun.BaselineAlignment = BaselineAlignment.Superscript;
                 MCrun.FontSize = (double)CellFontSize / (double)2;
-                MCrun.FontFamily = Fonts.TextFamily05;
+                MCrun.FontFamily = Fonts.ValueFamily;
                 MCtx.Inlines.Add(MCrun);
                 #endregion
                 MCrun = new Run("N");
                 MCrun.BaselineAlignment = BaselineAlignment.Center;
                 MCrun.FontSize = CellFontSize;
                 MCrun.FontWeight = FontWeights.Bold;
-                MCrun.FontFamily = Fonts.TextFamily05;
+                MCrun.FontFamily = Fonts.ValueFamily;
                 MCtx.Inlines.Add(MCrun);
                 MCGrd.Children.Add(MCtx);
                 #endregion
             }
             // Row 3 holds the date header and an SR/SS label under every latitude pair.
             MCGrd.RowDefinitions.Add(new RowDefinition()); MCint = MCint + 1;
-            MCGrd.RowDefinitions[MCint].Height = new GridLength(18 * MarginUnit);//zeile2
+            MCGrd.RowDefinitions[MCint].Height = new GridLength(18 * RowScale);//zeile2
 
             #region Call Header
             MCtx = new TextBlock();
             MCtx.FontSize = SmallFontSize2;
-            MCtx.FontFamily = Fonts.TextFamily08;
+            MCtx.FontFamily = Fonts.HeaderFamily;
             MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, 0);
             MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -196,7 +196,7 @@ namespace Horoscope
                 #region TextBlock
                 MCtx = new TextBlock();
                 MCtx.FontSize = SmallFontSize2;
-                MCtx.FontFamily = Fonts.TextFamily08;
+                MCtx.FontFamily = Fonts.HeaderFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtentered);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -208,7 +208,7 @@ namespace Horoscope
                 #region TextBlock
                 MCtx = new TextBlock();
                 MCtx.FontSize = SmallFontSize2;
-                MCtx.FontFamily = Fonts.TextFamily08;
+                MCtx.FontFamily = Fonts.HeaderFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtentered);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -598,7 +598,7 @@ namespace Horoscope
                     // This line sits at the bottom of the current last row and closes the block
                     // that is ending, or the header rows before the first month.
                     bdr.BorderThickness = new Thickness(0, .5, 0, 0);
-                    bdr.CornerRadius = new CornerRadius(BorderRadius);
+                    bdr.CornerRadius = new CornerRadius(CornerSize);
                     bdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
                     bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                     bdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -624,7 +624,7 @@ namespace Horoscope
                     // The month title row has a fixed height. Data rows keep the default star
                     // height, so they share whatever height remains.
                     MCGrd.RowDefinitions.Add(new RowDefinition()); MCint = MCint + 1;
-                    MCGrd.RowDefinitions[MCint].Height = new GridLength(18 * MarginUnit);
+                    MCGrd.RowDefinitions[MCint].Height = new GridLength(18 * RowScale);
                     MCtx = new TextBlock();
                     MCtx.FontSize = TitleFontSize2;
                     MCtx.FontFamily = Fonts.MonthFamily;
@@ -643,7 +643,7 @@ namespace Horoscope
                     LStart = MCint + 1;
                     bdr = new Border();
                     bdr.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                    bdr.CornerRadius = new CornerRadius(BorderRadius);
+                    bdr.CornerRadius = new CornerRadius(CornerSize);
                     bdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
                     bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                     bdr.VerticalAlignment = VerticalAlignment.Top;
@@ -659,7 +659,7 @@ namespace Horoscope
                 dtMonth = 0;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -671,7 +671,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -682,7 +682,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -693,7 +693,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -704,7 +704,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -715,7 +715,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -726,7 +726,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -737,7 +737,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -748,7 +748,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -759,7 +759,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -770,7 +770,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -781,7 +781,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -792,7 +792,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -803,7 +803,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -814,7 +814,7 @@ namespace Horoscope
                 dtMonth = dtMonth + 1;
                 MCtx = new TextBlock();
                 MCtx.FontSize = CellFontSize;
-                MCtx.FontFamily = Fonts.TextFamily05;
+                MCtx.FontFamily = Fonts.ValueFamily;
                 MCtx.Foreground = new SolidColorBrush(GlobalState.Palette.BlueLightMirror3);
                 Grid.SetRow(MCtx, MCint); Grid.SetColumn(MCtx, dtMonth);
                 MCtx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -839,7 +839,7 @@ namespace Horoscope
             }
             Border MCbdr = new Border();
             MCbdr.BorderThickness = new Thickness(0, .5, 0, 0);
-            MCbdr.CornerRadius = new CornerRadius(BorderRadius);
+            MCbdr.CornerRadius = new CornerRadius(CornerSize);
             MCbdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
             MCbdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             MCbdr.VerticalAlignment = VerticalAlignment.Top;
@@ -849,7 +849,7 @@ namespace Horoscope
             MCGrd.Children.Add(MCbdr);
             MCbdr = new Border();
             MCbdr.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            MCbdr.CornerRadius = new CornerRadius(BorderRadius);
+            MCbdr.CornerRadius = new CornerRadius(CornerSize);
             MCbdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
             MCbdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             MCbdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -858,7 +858,7 @@ namespace Horoscope
             MCGrd.Children.Add(MCbdr);
             MCbdr = new Border();
             MCbdr.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            MCbdr.CornerRadius = new CornerRadius(BorderRadius);
+            MCbdr.CornerRadius = new CornerRadius(CornerSize);
             MCbdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
             MCbdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             MCbdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -896,7 +896,7 @@ namespace Horoscope
             {
                 MCbdrArray.BorderThickness = new Thickness(1, 1, 1, 1);
                 MCbdrArray.BorderBrush = new SolidColorBrush(GlobalState.Palette.BluePale);
-                MCbdrArray.CornerRadius = new CornerRadius(BorderRadius);
+                MCbdrArray.CornerRadius = new CornerRadius(CornerSize);
             }
             #endregion
             Cols = 9;

@@ -29,20 +29,20 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            ComputeScale(width, height);
+            SetPageSize(width, height);
 
-            double leftMargin = ScaleHorizontal(leftOffset);
-            double topMargin = ScaleVertical(top);
+            double leftMargin = ToPageX(leftOffset);
+            double topMargin = ToPageY(top);
 
             double scale;
 
-            scale = PaddingUnit;
+            scale = ColumnScale;
 
             // Uses the smaller of the two scales so text fits both the column widths and the row
             // heights.
-            if (PaddingUnit > MarginUnit)
+            if (ColumnScale > RowScale)
             {
-                scale = MarginUnit;
+                scale = RowScale;
             }
 
             // Chart types 0 and 11 use sizes one point smaller than the others before scaling. The
@@ -70,27 +70,27 @@ namespace Horoscope
             // Four columns of 107 and two of 106 units. Each is split below into 30 for the date
             // and the remainder for the time: 30 + 77 = 107 and 30 + 76 = 106.
             ColumnDefinition colum = new ColumnDefinition();
-            colum.Width = new GridLength((double)(107 * PaddingUnit));
+            colum.Width = new GridLength((double)(107 * ColumnScale));
             gr_Table.ColumnDefinitions.Add(colum);
 
             colum = new ColumnDefinition();
-            colum.Width = new GridLength((double)(107 * PaddingUnit));
+            colum.Width = new GridLength((double)(107 * ColumnScale));
             gr_Table.ColumnDefinitions.Add(colum);
 
             colum = new ColumnDefinition();
-            colum.Width = new GridLength((double)(107 * PaddingUnit));
+            colum.Width = new GridLength((double)(107 * ColumnScale));
             gr_Table.ColumnDefinitions.Add(colum);
 
             colum = new ColumnDefinition();
-            colum.Width = new GridLength((double)(107 * PaddingUnit));
+            colum.Width = new GridLength((double)(107 * ColumnScale));
             gr_Table.ColumnDefinitions.Add(colum);
 
             colum = new ColumnDefinition();
-            colum.Width = new GridLength((double)(106 * PaddingUnit));
+            colum.Width = new GridLength((double)(106 * ColumnScale));
             gr_Table.ColumnDefinitions.Add(colum);
 
             colum = new ColumnDefinition();
-            colum.Width = new GridLength((double)(106 * PaddingUnit));
+            colum.Width = new GridLength((double)(106 * ColumnScale));
             gr_Table.ColumnDefinitions.Add(colum);
 
             TextBlock txBlock;
@@ -101,7 +101,7 @@ namespace Horoscope
             int rcount = -1;
             gr_Table.RowDefinitions.Add(new RowDefinition());
             rcount++;
-            gr_Table.RowDefinitions[0].Height = new GridLength(18 * MarginUnit);
+            gr_Table.RowDefinitions[0].Height = new GridLength(18 * RowScale);
 
             Grid subTable = new Grid();
             subTable.RowDefinitions.Add(new RowDefinition());
@@ -320,15 +320,15 @@ namespace Horoscope
 
             // Entry 0 of this resource is the report title. The remaining entries are the category
             // names taken at typeNames.
-            string title = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
+            string title = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[0];
             gr_Table.RowDefinitions.Add(new RowDefinition());
             rcount++;
-            gr_Table.RowDefinitions[1].Height = new GridLength(18 * MarginUnit);
+            gr_Table.RowDefinitions[1].Height = new GridLength(18 * RowScale);
 
             if (ChartType != 0 && ChartType != 11)
             {
                 txBlock = new TextBlock();
-                txBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                txBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // The title starts at row 0 and spans rows 0 and 1.
                 Grid.SetRow(txBlock, rcount - 1);
                 Grid.SetRowSpan(txBlock, 2);
@@ -340,20 +340,20 @@ namespace Horoscope
                 run = new Run();
                 run.FontSize = TitleFontSize;
                 run.FontFamily = Fonts.HindiFont;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.FontWeight = FontWeights.Bold;
                 run.Text = title;
                 txBlock.Inlines.Add(run);
 
                 run = new Run();
                 run.FontSize = TitleFontSize - 4;
-                run.FontFamily = Fonts.TextFamily25;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.EnglishFont;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = " - " + StartDate.Year + ", ";
                 txBlock.Inlines.Add(run);
 
                 run = new Run();
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // Two cities get a fixed name in the Hindi font at full title size. Any other city
                 // prints its stored name in the English font, four points smaller.
                 if (DallaRa.GlobalFunction.MaleSet.City == "Delhi")
@@ -371,7 +371,7 @@ namespace Horoscope
                 else
                 {
                     run.FontSize = TitleFontSize - 4;
-                    run.FontFamily = Fonts.TextFamily25;
+                    run.FontFamily = Fonts.EnglishFont;
                     run.Text = DallaRa.GlobalFunction.MaleSet.City;
                 }
                 txBlock.Inlines.Add(run);
@@ -382,8 +382,8 @@ namespace Horoscope
             {
                 txBlock = new TextBlock();
                 txBlock.FontSize = TitleFontSize;
-                txBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                txBlock.FontFamily = Fonts.TextFamily25;
+                txBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                txBlock.FontFamily = Fonts.EnglishFont;
                 txBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(txBlock, rcount - 1);
                 Grid.SetRowSpan(txBlock, 2);
@@ -397,13 +397,13 @@ namespace Horoscope
 
             gr_Table.RowDefinitions.Add(new RowDefinition());
             rcount++;
-            gr_Table.RowDefinitions[2].Height = new GridLength(16 * MarginUnit);
+            gr_Table.RowDefinitions[2].Height = new GridLength(16 * RowScale);
 
             // Heading texts written over every one of the six columns.
             Latitudes = new string[]
             {
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0],
-                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0]
+                ChartData.SplitResourceText(languageResources.GetString("PrnPanchRpt4"), ref languageResources)[0],
+                ChartData.SplitResourceText(languageResources.GetString("Time"), ref languageResources)[0]
             };
 
             for (int c = 0; c < 6; c++)
@@ -417,7 +417,7 @@ namespace Horoscope
                 {
                     txBlock = new TextBlock();
                     txBlock.FontSize = TitleFontSize2;
-                    txBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    txBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     txBlock.FontFamily = Fonts.HindiFont;
                     txBlock.FontWeight = FontWeights.Bold;
                     txBlock.Margin = new Thickness(6, 0, 0, 0);
@@ -439,10 +439,10 @@ namespace Horoscope
             {
                 columnGrids[c] = new Grid();
                 colum = new ColumnDefinition();
-                colum.Width = new GridLength(30 * PaddingUnit);
+                colum.Width = new GridLength(30 * ColumnScale);
                 columnGrids[c].ColumnDefinitions.Add(colum);
                 colum = new ColumnDefinition();
-                colum.Width = new GridLength((c < 4 ? 77 : 76) * PaddingUnit);
+                colum.Width = new GridLength((c < 4 ? 77 : 76) * ColumnScale);
                 columnGrids[c].ColumnDefinitions.Add(colum);
                 for (int r = 0; r < columnRows[c]; r++)
                 {
@@ -462,7 +462,7 @@ namespace Horoscope
             lastMonth = 0;
 
             // Skip(1) drops the title, so typeNames[n - 1] names display category n.
-            string[] typeNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources).Skip(1).ToArray();
+            string[] typeNames = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources).Skip(1).ToArray();
 
             DallaRa.Panchang panchang = new DallaRa.Panchang();
             DallaRa.DtType reportDate = new DallaRa.DtType();
@@ -506,12 +506,12 @@ namespace Horoscope
                         currentType = Convert.ToInt32(typeRows[d]["MuhurtaType"]);
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0.25);
-                        cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.GroupBackColor);
+                        cell.Background = new SolidColorBrush(ChartData.ChartColors.GroupBackColor);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         txBlock = new TextBlock();
                         txBlock.FontSize = SmallFontSize2;
-                        txBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.GroupForeColor);
+                        txBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.GroupForeColor);
                         txBlock.FontFamily = Fonts.HindiFont;
                         txBlock.FontWeight = FontWeights.Bold;
                         txBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -556,13 +556,13 @@ namespace Horoscope
                             // highlighted.
                             if (rangeStart.CompareTo(cellDate) <= 0 && rangeEnd.CompareTo(cellDate) >= 0)
                             {
-                                cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.HighlightBackColor);
+                                cell.Background = new SolidColorBrush(ChartData.ChartColors.HighlightBackColor);
                             }
                         }
 
                         txBlock = new TextBlock();
                         txBlock.FontSize = SmallFontSize2;
-                        txBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        txBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         txBlock.FontFamily = Fonts.HindiFont;
                         txBlock.FontWeight = FontWeights.Bold;
                         txBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -588,13 +588,13 @@ namespace Horoscope
                             cellDate = new DateTime(Convert.ToInt32(StartYear), lastMonth, Convert.ToInt32(typeRows[d]["Date"]));
                             if (rangeStart.CompareTo(cellDate) <= 0 && rangeEnd.CompareTo(cellDate) >= 0)
                             {
-                                cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.HighlightBackColor);
+                                cell.Background = new SolidColorBrush(ChartData.ChartColors.HighlightBackColor);
                             }
                         }
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                         txBlock = new TextBlock();
-                        txBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        txBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         txBlock.Margin = new Thickness(0, 0, 5, 0);
                         txBlock.HorizontalAlignment = HorizontalAlignment.Right;
                         txBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -614,7 +614,7 @@ namespace Horoscope
                                     run = new Run();
                                     run.Text = "*";
                                     run.BaselineAlignment = BaselineAlignment.TextTop;
-                                    run.FontFamily = Fonts.TextFamily20;
+                                    run.FontFamily = Fonts.SymbolFont;
                                     run.FontSize = CellFontSize - 3;
                                     txBlock.Inlines.Add(run);
                                 }
@@ -635,7 +635,7 @@ namespace Horoscope
                                     run = new Run();
                                     run.Text = "$";
                                     run.BaselineAlignment = BaselineAlignment.TextTop;
-                                    run.FontFamily = Fonts.TextFamily25;
+                                    run.FontFamily = Fonts.EnglishFont;
                                     run.FontSize = CellFontSize - 3;
                                     txBlock.Inlines.Add(run);
                                 }
@@ -644,7 +644,7 @@ namespace Horoscope
 
                         run = new Run();
                         run.Text = typeRows[d]["Date"].ToString();
-                        run.FontFamily = Fonts.TextFamily25;
+                        run.FontFamily = Fonts.EnglishFont;
                         run.FontSize = CellFontSize;
                         txBlock.Inlines.Add(run);
                         cell.Child = txBlock;
@@ -662,14 +662,14 @@ namespace Horoscope
                             cellDate = new DateTime(Convert.ToInt32(StartYear), lastMonth, Convert.ToInt32(typeRows[d]["Date"]));
                             if (rangeStart.CompareTo(cellDate) <= 0 && rangeEnd.CompareTo(cellDate) >= 0)
                             {
-                                cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.HighlightBackColor);
+                                cell.Background = new SolidColorBrush(ChartData.ChartColors.HighlightBackColor);
                             }
                         }
 
                         txBlock = new TextBlock();
                         txBlock.FontSize = CellFontSize;
-                        txBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        txBlock.FontFamily = Fonts.TextFamily25;
+                        txBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        txBlock.FontFamily = Fonts.EnglishFont;
                         txBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         txBlock.VerticalAlignment = VerticalAlignment.Center;
                         txBlock.Text = typeRows[d]["Time"].ToString();
@@ -710,10 +710,10 @@ namespace Horoscope
             gr_Table.RowDefinitions.Add(new RowDefinition());
             rcount++;
             // Legend row, which explains the "*" and "$" markers used in the date cells.
-            gr_Table.RowDefinitions[rcount].Height = new GridLength(16 * MarginUnit);
+            gr_Table.RowDefinitions[rcount].Height = new GridLength(16 * RowScale);
 
             txBlock = new TextBlock();
-            txBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            txBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             txBlock.FontWeight = FontWeights.Bold;
             txBlock.Margin = new Thickness(10, 0, 0, 0);
             Grid.SetRow(txBlock, rcount);
@@ -725,11 +725,11 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.HindiFont;
             run.FontSize = SmallFontSize2;
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRptNote"), ref LanguageResources)[0];
+            run.Text = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRptNote"), ref languageResources)[0];
             txBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily20;
+            run.FontFamily = Fonts.SymbolFont;
             run.FontSize = CellFontSize - 3;
             run.BaselineAlignment = BaselineAlignment.TextTop;
             run.Text = "       *";
@@ -752,7 +752,7 @@ namespace Horoscope
             txBlock.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily25;
+            run.FontFamily = Fonts.EnglishFont;
             run.FontSize = CellFontSize - 3;
             run.BaselineAlignment = BaselineAlignment.TextTop;
             run.Text = "       $";
@@ -776,8 +776,8 @@ namespace Horoscope
 
             Border line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
             // Top and bottom rules of the heading row.
@@ -788,8 +788,8 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(line, 2);
@@ -799,8 +799,8 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             // Rule under the body row, which is the row just above the legend.
@@ -816,7 +816,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -827,11 +827,11 @@ namespace Horoscope
 
             // Without an outer border, the side edges and the rule under the legend are drawn as
             // separate lines.
-            if (!BordersEnabled)
+            if (!DrawOuterBorder)
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -841,7 +841,7 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Left;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -851,8 +851,8 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.CornerRadius = new CornerRadius(CornerSize);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, rcount);
@@ -862,11 +862,11 @@ namespace Horoscope
             }
 
             Border outerBorder = new Border();
-            if (BordersEnabled)
+            if (DrawOuterBorder)
             {
                 outerBorder.BorderThickness = new Thickness(1);
-                outerBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                outerBorder.CornerRadius = new CornerRadius(BorderRadius);
+                outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                outerBorder.CornerRadius = new CornerRadius(CornerSize);
             }
 
             AddRangeRowRules(ref gr_Table, 2, 2, rcount);

@@ -16,13 +16,13 @@ namespace Horoscope
 			double bottomMargin = bottom;
 			StartPage();
 			BaseOffset = 0;
-			ComputeScale(width, height);
-			double leftMargin = ScaleHorizontal(leftValue);
-			double topMargin = ScaleVertical(top);
-			double scale = PaddingUnit;
+			PrepareScale(width, height);
+			double leftMargin = ToPageX(leftValue);
+			double topMargin = ToPageY(top);
+			double scale = UnitScale;
 			// Only the fonts use the capped scale. Column widths at 44-62 use the full UnitScale,
 			// so on large pages the text stops growing while the cells keep widening.
-			if (PaddingUnit > FontScaleLimit)
+			if (UnitScale > FontScaleLimit)
 			{
 				scale = FontScaleLimit;
 			}
@@ -49,25 +49,25 @@ namespace Horoscope
 			grid.Width = width * WidthScale;
 			grid.Height = height * HeightScale;
 			System.Windows.Controls.ColumnDefinition columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)40 * PaddingUnit);
+			columnDefinition.Width = new System.Windows.GridLength((double)40 * UnitScale);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * PaddingUnit);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * PaddingUnit);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * PaddingUnit);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * PaddingUnit);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * PaddingUnit);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * PaddingUnit);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			System.Windows.Controls.TextBlock textBlock;
 			// Starts at -1 so the two title rows added next become rows 0 and 1. The outer frame
@@ -188,7 +188,7 @@ namespace Horoscope
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				System.Windows.Documents.Run run = new System.Windows.Documents.Run();
-				run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+				run.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("lBirthDetails"), ref ResourceStrings)[7];
 				run.FontFamily = Fonts.TextFamily11;
 				run.FontSize = (double)TitleFontSize2;
 				run.FontWeight = System.Windows.FontWeights.Bold;
@@ -203,7 +203,7 @@ namespace Horoscope
 				// The direction word is taken from the current ActiveSet. For the first table that
 				// is the set that was active before this method ran; for the second table it is
 				// the set installed by the first pass at 325.
-				directionRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+				directionRun.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("DirectionLabelsFullNm"), ref ResourceStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
 				directionRun.FontFamily = Fonts.TextFamily11;
 				directionRun.FontSize = (double)TitleFontSize2;
 				directionRun.FontWeight = System.Windows.FontWeights.Bold;
@@ -228,7 +228,7 @@ namespace Horoscope
 				grid.Children.Add(textBlock);
 				border = new System.Windows.Controls.Border();
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-				border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+				border.CornerRadius = new System.Windows.CornerRadius(FrameCornerRadius);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -341,7 +341,7 @@ namespace Horoscope
 				System.Windows.Controls.Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+				textBlock.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("PanchHMS"), ref ResourceStrings)[1];
 				grid.Children.Add(textBlock);
 				setClass = new DallaRa.SetClass();
 				// Date, time, longitude and zone are fixed placeholders. Only the latitude changes
@@ -402,7 +402,7 @@ namespace Horoscope
 						// each column pass, so the same row line is added six times.
 						border = new System.Windows.Controls.Border();
 						border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-						border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+						border.CornerRadius = new System.Windows.CornerRadius(FrameCornerRadius);
 						border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 						border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -412,7 +412,7 @@ namespace Horoscope
 						grid.Children.Add(border);
 						border = new System.Windows.Controls.Border();
 						border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
-						border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+						border.CornerRadius = new System.Windows.CornerRadius(FrameCornerRadius);
 						border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 						border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -485,7 +485,7 @@ namespace Horoscope
 				{
 					border = new System.Windows.Controls.Border();
 					border.BorderThickness = new System.Windows.Thickness(0.0, 0.5, 0.0, 0.0);
-					border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+					border.CornerRadius = new System.Windows.CornerRadius(FrameCornerRadius);
 					border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 					border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 					border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -497,7 +497,7 @@ namespace Horoscope
 			}
 			border = new System.Windows.Controls.Border();
 			border.BorderThickness = new System.Windows.Thickness(0.0, 0.5, 0.0, 0.0);
-			border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+			border.CornerRadius = new System.Windows.CornerRadius(FrameCornerRadius);
 			border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -508,7 +508,7 @@ namespace Horoscope
 			grid.Children.Add(border);
 			border = new System.Windows.Controls.Border();
 			border.BorderThickness = new System.Windows.Thickness(0.0, 0.5, 0.0, 0.5);
-			border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+			border.CornerRadius = new System.Windows.CornerRadius(FrameCornerRadius);
 			border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -518,7 +518,7 @@ namespace Horoscope
 			grid.Children.Add(border);
 			// When the frame is rounded, the outer Border at 487 draws the sides, so separate side
 			// rules are added only for the square frame.
-			if (!BordersEnabled)
+			if (!RoundedFrame)
 			{
 				border = new System.Windows.Controls.Border();
 				border.BorderThickness = new System.Windows.Thickness(0.5, 0.0, 0.5, 0.0);
@@ -540,11 +540,11 @@ namespace Horoscope
 				grid.Children.Add(border);
 			}
 			System.Windows.Controls.Border frame = new System.Windows.Controls.Border();
-			if (BordersEnabled)
+			if (RoundedFrame)
 			{
 				frame.BorderThickness = new System.Windows.Thickness(1.0, 1.0, 1.0, 1.0);
 				frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+				frame.CornerRadius = new System.Windows.CornerRadius(FrameCornerRadius);
 			}
 			// The rule helpers receive 9 as their column count, not the 7 grid columns defined
 			// above.

@@ -38,7 +38,7 @@ namespace Horoscope
             // Fonts scale by the smaller of the two factors so text fits the tighter direction.
             // Example: ColumnScale 1.2 and RowScale 0.9 give 0.9, and (10 + 1 + 0) × 0.9 = 9.9
             // truncates to 9 through the int cast.
-            double ax = PaddingUnit; if (PaddingUnit > MarginUnit) { ax = MarginUnit; }
+            double ax = ColumnScale; if (ColumnScale > RowScale) { ax = RowScale; }
             // Chart types 0 and 11 use sizes one below the base sizes; all other chart types use
             // larger ones.
             if (ChartType != 0 && ChartType != 11)
@@ -62,27 +62,27 @@ namespace Horoscope
             // ColumnScale. The sub-grids below split each one into 30 units for the date and the
             // rest for the time. Column and sub-grid widths must change together.
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(107 * PaddingUnit);
+            cd.Width = new GridLength(107 * ColumnScale);
             mg.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(107 * PaddingUnit);
+            cd.Width = new GridLength(107 * ColumnScale);
             mg.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(107 * PaddingUnit);
+            cd.Width = new GridLength(107 * ColumnScale);
             mg.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(107 * PaddingUnit);
+            cd.Width = new GridLength(107 * ColumnScale);
             mg.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(106 * PaddingUnit);
+            cd.Width = new GridLength(106 * ColumnScale);
             mg.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(106 * PaddingUnit);
+            cd.Width = new GridLength(106 * ColumnScale);
             mg.ColumnDefinitions.Add(cd);
 
             TextBlock tx;
@@ -91,7 +91,7 @@ namespace Horoscope
             #region " --- Header First Row --- "
             mg.RowDefinitions.Add(new RowDefinition());
             rr++;
-            mg.RowDefinitions[0].Height = new GridLength(18 * MarginUnit);
+            mg.RowDefinitions[0].Height = new GridLength(18 * RowScale);
             StackPanel st = new StackPanel();
             st.Orientation = Orientation.Vertical;
             st.HorizontalAlignment = HorizontalAlignment.Center;
@@ -289,14 +289,14 @@ namespace Horoscope
             }
             #endregion
             #region " --- Header Second Row --- "
-            string gg = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
+            string gg = ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[0];
             mg.RowDefinitions.Add(new RowDefinition());
             rr++;
-            mg.RowDefinitions[1].Height = new GridLength(18 * MarginUnit);
+            mg.RowDefinitions[1].Height = new GridLength(18 * RowScale);
             if (ChartType != 0 && ChartType != 11)
             {
                 tx = new TextBlock();
-                tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // The title spans rows 0 and 1, so the two fixed header rows act as one band.
                 Grid.SetRow(tx, rr - 1);
                 Grid.SetRowSpan(tx, 2);
@@ -306,15 +306,15 @@ namespace Horoscope
                 tx.VerticalAlignment = VerticalAlignment.Center;
                 Run rg = new Run();
                 rg.FontSize = TitleFontSize;
-                rg.FontFamily = Fonts.TextFamily08;
-                rg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                rg.FontFamily = Fonts.LabelFont;
+                rg.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 rg.FontWeight = FontWeights.Bold;
                 rg.Text = gg;
                 tx.Inlines.Add(rg);
                 rg = new Run();
                 rg.FontSize = TitleFontSize-4;
-                rg.FontFamily = Fonts.TextFamily11;
-                rg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                rg.FontFamily = Fonts.TextFont;
+                rg.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 rg.Text = " - " + StartDate.Year + ", ";
                 tx.Inlines.Add(rg);
                 // For two city names, a fixed string in the label font at full title size replaces
@@ -323,8 +323,8 @@ namespace Horoscope
                 {
                     rg = new Run();
                     rg.FontSize = TitleFontSize;
-                    rg.FontFamily = Fonts.TextFamily08;
-                    rg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    rg.FontFamily = Fonts.LabelFont;
+                    rg.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     rg.Text = "fnYyh";
                     tx.Inlines.Add(rg);
                 }
@@ -332,8 +332,8 @@ namespace Horoscope
                 {
                     rg = new Run();
                     rg.FontSize = TitleFontSize;
-                    rg.FontFamily = Fonts.TextFamily08;
-                    rg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    rg.FontFamily = Fonts.LabelFont;
+                    rg.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     rg.Text = "mTtSu";
                     tx.Inlines.Add(rg);
                 }
@@ -341,8 +341,8 @@ namespace Horoscope
                 {
                     rg = new Run();
                     rg.FontSize = TitleFontSize-4;
-                    rg.FontFamily = Fonts.TextFamily11;
-                    rg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    rg.FontFamily = Fonts.TextFont;
+                    rg.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     rg.Text = GlobalFunction.MaleSet.City;
                     tx.Inlines.Add(rg);
                 }
@@ -352,8 +352,8 @@ namespace Horoscope
             {
                 tx = new TextBlock();
                 tx.FontSize = TitleFontSize;
-                tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                tx.FontFamily = Fonts.TextFamily11;
+                tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                tx.FontFamily = Fonts.TextFont;
                 tx.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tx, rr - 1);
                 Grid.SetRowSpan(tx, 2);
@@ -369,10 +369,10 @@ namespace Horoscope
 
             mg.RowDefinitions.Add(new RowDefinition());
             rr++;
-            mg.RowDefinitions[2].Height = new GridLength(16 * MarginUnit);
+            mg.RowDefinitions[2].Height = new GridLength(16 * RowScale);
 
             // Each column gets two headings: the date label and the time label.
-            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
+            Latitudes = new string[2] { ChartData.SplitResourceText(languageStrings.GetString("PrnPanchRpt4"), ref languageStrings)[0], ChartData.SplitResourceText(languageStrings.GetString("Time"), ref languageStrings)[0] };
             for (byte tr = 0; tr < 6; tr++)
             {
                 StackPanel sck = new StackPanel();
@@ -384,8 +384,8 @@ namespace Horoscope
                 {
                     tx = new TextBlock();
                     tx.FontSize = TitleFontSize2;
-                    tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                    tx.FontFamily = Fonts.TextFamily08;
+                    tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    tx.FontFamily = Fonts.LabelFont;
                     tx.FontWeight = FontWeights.Bold;
                     tx.Margin = new Thickness(6, 0, 0, 0);
                     tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
@@ -408,10 +408,10 @@ namespace Horoscope
             // star height, so they share the body row evenly.
             Grid vb = new Grid();
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ColumnScale);
             vb.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(77 * PaddingUnit);
+            cd.Width = new GridLength(77 * ColumnScale);
             vb.ColumnDefinitions.Add(cd);
             for (int q = 0; q < ba; q++)
             {
@@ -420,10 +420,10 @@ namespace Horoscope
 
             Grid cv = new Grid();
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ColumnScale);
             cv.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(77 * PaddingUnit);
+            cd.Width = new GridLength(77 * ColumnScale);
             cv.ColumnDefinitions.Add(cd);
             for (int q = 0; q < bb; q++)
             {
@@ -432,10 +432,10 @@ namespace Horoscope
 
             Grid bn = new Grid();
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ColumnScale);
             bn.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(77 * PaddingUnit);
+            cd.Width = new GridLength(77 * ColumnScale);
             bn.ColumnDefinitions.Add(cd);
             for (int q = 0; q < bc; q++)
             {
@@ -444,10 +444,10 @@ namespace Horoscope
 
             Grid ba1 = new Grid();
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ColumnScale);
             ba1.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(77 * PaddingUnit);
+            cd.Width = new GridLength(77 * ColumnScale);
             ba1.ColumnDefinitions.Add(cd);
             for (int q = 0; q < bd; q++)
             {
@@ -456,10 +456,10 @@ namespace Horoscope
 
             Grid nn = new Grid();
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ColumnScale);
             nn.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(76 * PaddingUnit);
+            cd.Width = new GridLength(76 * ColumnScale);
             nn.ColumnDefinitions.Add(cd);
             for (int q = 0; q < be; q++)
             {
@@ -468,10 +468,10 @@ namespace Horoscope
 
             Grid bb1 = new Grid();
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ColumnScale);
             bb1.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(76 * PaddingUnit);
+            cd.Width = new GridLength(76 * ColumnScale);
             bb1.ColumnDefinitions.Add(cd);
             for (int q = 0; q < bg; q++)
             {
@@ -494,10 +494,10 @@ namespace Horoscope
             Grid.SetColumn(bb1, 5);
             int q1 = 0; int q2 = 0; int q3 = 0;
             ay = 0;
-            gg = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[8];
+            gg = ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[8];
             // ss[0] comes from part 8 of the resource text and ss[1] to ss[6] from parts 2 to 7,
             // one heading per ceremony type 1 to 7.
-            string[] ss = new string[7] { gg, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[4], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[5], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[6], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[7] };
+            string[] ss = new string[7] { gg, ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[2], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[3], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[4], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[5], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[6], ChartData.SplitResourceText(languageStrings.GetString("PrnMuhurtaRpt"), ref languageStrings)[7] };
             for (y = 1; y <= fr; y++)
             {
                 DataRow[] rr1 = atn.Select("MuhurtaType=" + y, "SrNo ASC");
@@ -511,12 +511,12 @@ namespace Horoscope
                         q1 = Convert.ToInt32(rr1[y1]["MuhurtaType"]);
                         Border aa1 = new Border();
                         aa1.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        aa1.Background = new SolidColorBrush(GlobalState.DefaultScheme.SectionBackColor);
+                        aa1.Background = new SolidColorBrush(ChartData.ChartColors.SectionBackColor);
                         aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tx = new TextBlock();
                         tx.FontSize = SmallFontSize2;
-                        tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.SectionTextColor);
-                        tx.FontFamily = Fonts.TextFamily08;
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.SectionTextColor);
+                        tx.FontFamily = Fonts.LabelFont;
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
                         tx.Text = ss[q1 - 1];
@@ -571,8 +571,8 @@ namespace Horoscope
                         aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tx = new TextBlock();
                         tx.FontSize = SmallFontSize2;
-                        tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                        tx.FontFamily = Fonts.TextFamily08;
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        tx.FontFamily = Fonts.LabelFont;
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
                         tx.Text = MonthNames[ay - 1];
@@ -608,7 +608,7 @@ namespace Horoscope
                         Border aa1 = new Border();
                         aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tx = new TextBlock();
-                        tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tx.Margin = new Thickness(0, 0, 5, 0);
                         tx.HorizontalAlignment = HorizontalAlignment.Right; tx.VerticalAlignment = VerticalAlignment.Center;
                         if (y == 3)
@@ -625,7 +625,7 @@ namespace Horoscope
                                     Run rg = new Run();
                                     rg.Text = "*";
                                     rg.BaselineAlignment = BaselineAlignment.TextTop;
-                                    rg.FontFamily = Fonts.TextFamily20;
+                                    rg.FontFamily = Fonts.SymbolFont;
                                     rg.FontSize = CellFontSize - 3;
                                     tx.Inlines.Add(rg);
                                 }
@@ -645,7 +645,7 @@ namespace Horoscope
                                     Run rg = new Run();
                                     rg.Text = "$";
                                     rg.BaselineAlignment = BaselineAlignment.TextTop;
-                                    rg.FontFamily = Fonts.TextFamily11;
+                                    rg.FontFamily = Fonts.TextFont;
                                     rg.FontSize = CellFontSize - 3;
                                     tx.Inlines.Add(rg);
                                 }
@@ -653,7 +653,7 @@ namespace Horoscope
                         }
                         Run rg1 = new Run();
                         rg1.Text = rr1[y1]["Date"].ToString();
-                        rg1.FontFamily = Fonts.TextFamily11;
+                        rg1.FontFamily = Fonts.TextFont;
                         rg1.FontSize = CellFontSize;
                         tx.Inlines.Add(rg1);
                         // q3 is not advanced here. The date and time cells share one row, and only
@@ -695,8 +695,8 @@ namespace Horoscope
                         aa1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         tx = new TextBlock();
                         tx.FontSize = CellFontSize;
-                        tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        tx.FontFamily = Fonts.TextFamily11;
+                        tx.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tx.FontFamily = Fonts.TextFont;
                         tx.HorizontalAlignment = HorizontalAlignment.Center; tx.VerticalAlignment = VerticalAlignment.Center;
                         tx.Text = rr1[y1]["Time"].ToString();
                         aa1.Child = tx; Grid.SetColumn(aa1, 1); Grid.SetRow(aa1, q3);
@@ -734,9 +734,9 @@ namespace Horoscope
             rr = rr + 1;
             // rr is 4 here. Rows 0 and 1 hold the title, 2 the column headings, 3 the body and 4
             // the footnote.
-            mg.RowDefinitions[rr].Height = new GridLength(16 * MarginUnit);
+            mg.RowDefinitions[rr].Height = new GridLength(16 * RowScale);
             tx = new TextBlock();
-            tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             tx.FontWeight = FontWeights.Bold;
             tx.Margin = new Thickness(10, 0, 0, 0);
             Grid.SetRow(tx, rr);
@@ -744,7 +744,7 @@ namespace Horoscope
             Grid.SetColumnSpan(tx, 6);
             tx.HorizontalAlignment = HorizontalAlignment.Left; tx.VerticalAlignment = VerticalAlignment.Center;
             Run r = new Run();
-            r.FontFamily = Fonts.TextFamily20;
+            r.FontFamily = Fonts.SymbolFont;
             r.FontSize = CellFontSize - 3;
             r.BaselineAlignment = BaselineAlignment.TextTop;
             r.Text = "*";
@@ -753,19 +753,19 @@ namespace Horoscope
             // strings in the label font. The spaced "$" run keeps both notes on one line.
             if (ChartType == 0) { gg = "VrishVastu Dosh"; } else { gg = "o`\"kokLrq n¨\"k"; }
             r = new Run();
-            r.FontFamily = Fonts.TextFamily08;
+            r.FontFamily = Fonts.LabelFont;
             r.FontSize = SmallFontSize2;
             r.Text = gg;
             tx.Inlines.Add(r);
             r = new Run();
-            r.FontFamily = Fonts.TextFamily11;
+            r.FontFamily = Fonts.TextFont;
             r.FontSize = CellFontSize - 3;
             r.BaselineAlignment = BaselineAlignment.TextTop;
             r.Text = "       $";
             tx.Inlines.Add(r);
             if (ChartType == 0) { gg = "Kalash Dosh"; } else { gg = "dy'k n¨\"k"; }
             r = new Run();
-            r.FontFamily = Fonts.TextFamily08;
+            r.FontFamily = Fonts.LabelFont;
             r.FontSize = SmallFontSize2;
             r.Text = gg;
             tx.Inlines.Add(r);
@@ -773,8 +773,8 @@ namespace Horoscope
             Border mbx = new Border();
             mbx = new Border();
             mbx.BorderThickness = new Thickness(0, 0, 0, 1);
-            mbx.CornerRadius = new CornerRadius(BorderRadius);
-            mbx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            mbx.CornerRadius = new CornerRadius(BorderCornerRadius);
+            mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             mbx.HorizontalAlignment = HorizontalAlignment.Stretch;
             mbx.VerticalAlignment = VerticalAlignment.Top;
             // Rules at the top and bottom of row 2 frame the column headings. The third rule marks
@@ -786,8 +786,8 @@ namespace Horoscope
 
             mbx = new Border();
             mbx.BorderThickness = new Thickness(0, 0, 0, 1);
-            mbx.CornerRadius = new CornerRadius(BorderRadius);
-            mbx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            mbx.CornerRadius = new CornerRadius(BorderCornerRadius);
+            mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             mbx.HorizontalAlignment = HorizontalAlignment.Stretch;
             mbx.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(mbx, 2);
@@ -797,8 +797,8 @@ namespace Horoscope
 
             mbx = new Border();
             mbx.BorderThickness = new Thickness(0, 0, 0, 1);
-            mbx.CornerRadius = new CornerRadius(BorderRadius);
-            mbx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            mbx.CornerRadius = new CornerRadius(BorderCornerRadius);
+            mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             mbx.HorizontalAlignment = HorizontalAlignment.Stretch;
             mbx.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(mbx, rr - 1);
@@ -812,7 +812,7 @@ namespace Horoscope
             {
                 mbx = new Border();
                 mbx.BorderThickness = new Thickness(1, 0, 0, 0);
-                mbx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 mbx.HorizontalAlignment = HorizontalAlignment.Right;
                 mbx.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(mbx, 2);
@@ -826,7 +826,7 @@ namespace Horoscope
             {
                 mbx = new Border();
                 mbx.BorderThickness = new Thickness(1, 0, 0, 0);
-                mbx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 mbx.HorizontalAlignment = HorizontalAlignment.Right;
                 mbx.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(mbx, 2);
@@ -836,7 +836,7 @@ namespace Horoscope
 
                 mbx = new Border();
                 mbx.BorderThickness = new Thickness(1, 0, 0, 0);
-                mbx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 mbx.HorizontalAlignment = HorizontalAlignment.Left;
                 mbx.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(mbx, 2);
@@ -846,8 +846,8 @@ namespace Horoscope
 
                 mbx = new Border();
                 mbx.BorderThickness = new Thickness(0, 0, 0, 1);
-                mbx.CornerRadius = new CornerRadius(BorderRadius);
-                mbx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                mbx.CornerRadius = new CornerRadius(BorderCornerRadius);
+                mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 mbx.HorizontalAlignment = HorizontalAlignment.Stretch;
                 mbx.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(mbx, rr);
@@ -860,9 +860,9 @@ namespace Horoscope
             {
                 mbx.BorderThickness = new Thickness(1, 1, 1, 1);
 
-                mbx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                mbx.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 
-                mbx.CornerRadius = new CornerRadius(BorderRadius);
+                mbx.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
             int acy = 1;
             AddRangeRowRules(ref mg, 2, acy + 1, rr);

@@ -16,14 +16,14 @@ namespace Horoscope
         {
             StartPage();
             BaseOffset = 0;
-            ComputeScale(wid, hgt);
-            double l = ScaleHorizontal(b);
-            double t = ScaleVertical(p);
-            double ftsz = PaddingUnit;
+            pnlsetting(wid, hgt);
+            double l = ItemLeft(b);
+            double t = ItemTop(p);
+            double ftsz = DEdftsz;
             // The cap applies only to the font sizes below. Column widths still scale by the
             // uncapped DEdftsz.
-            if(ftsz > MarginUnit)
-                ftsz = MarginUnit;
+            if(ftsz > MaxFS)
+                ftsz = MaxFS;
 
             // Font sizes are truncated to int. For example, a base of 10 + 1 with Padding 0 and
             // ftsz 1.5 gives 16.5, which becomes 16. Chart types 0 and 11 share the smaller title
@@ -46,31 +46,31 @@ namespace Horoscope
             CalculationHelpers calc = new CalculationHelpers();
             Grid g = new Grid();
 
-            g.Width = wid * WidthScale;
+            g.Width = wid * MMpt96DotLinchInWPFscale;
             g.Height = hgt * HeightScale;
 
             // Seven columns: a narrow label column of 40 units, then six value columns of 100
             // units, all scaled by DEdftsz. The spans of 7 below depend on this count.
             ColumnDefinition cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(40d * PaddingUnit);
+            cold1.Width = new GridLength(40d * DEdftsz);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * PaddingUnit);
+            cold1.Width = new GridLength(100d * DEdftsz);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * PaddingUnit);
+            cold1.Width = new GridLength(100d * DEdftsz);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * PaddingUnit);
+            cold1.Width = new GridLength(100d * DEdftsz);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * PaddingUnit);
+            cold1.Width = new GridLength(100d * DEdftsz);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * PaddingUnit);
+            cold1.Width = new GridLength(100d * DEdftsz);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * PaddingUnit);
+            cold1.Width = new GridLength(100d * DEdftsz);
             g.ColumnDefinitions.Add(cold1);
 
             TextBlock tb;
@@ -88,7 +88,7 @@ namespace Horoscope
             // l and t come from b and p through ItemLeft and ItemTop, while e and s are used as
             // the right and bottom margins unchanged.
             gd.Margin = new Thickness(l, t, e, s);
-            gd.Width = wid * WidthScale;
+            gd.Width = wid * MMpt96DotLinchInWPFscale;
             gd.Height = hgt * HeightScale;
             gd.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -171,7 +171,7 @@ namespace Horoscope
                 tb.VerticalAlignment = VerticalAlignment.Center;
 
                 Run run1 = new Run();
-                run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                run1.Text = GlobalState.ExpandTemplateSegments(LangResources.GetString("lBirthDetails"), ref LangResources)[7];
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
                 run1.FontWeight = FontWeights.Bold;
@@ -190,7 +190,7 @@ namespace Horoscope
                 // This reads ActiveSet's latitude direction before this iteration replaces
                 // ActiveSet. For the first table that is whatever set was active on entry; for the
                 // second it is the 55° set.
-                run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                run1.Text = GlobalState.ExpandTemplateSegments(LangResources.GetString("DirectionLabelsFullNm"), ref LangResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
                 run1.FontWeight = FontWeights.Bold;
@@ -200,7 +200,7 @@ namespace Horoscope
 
                 b1 = new Border();
                 b1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                b1.CornerRadius = new CornerRadius(BorderRadius);
+                b1.CornerRadius = new CornerRadius(brdcdv);
                 b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 b1.HorizontalAlignment = HorizontalAlignment.Stretch;
                 b1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -320,7 +320,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                tb.Text = GlobalState.ExpandTemplateSegments(LangResources.GetString("PanchHMS"), ref LangResources)[1];
                 g.Children.Add(tb);
 
                 // Each table uses the same fixed reference moment, 01/01/2001 00:00:00 at 82:30E,
@@ -392,7 +392,7 @@ namespace Horoscope
 
                         b1 = new Border();
                         b1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        b1.CornerRadius = new CornerRadius(BorderRadius);
+                        b1.CornerRadius = new CornerRadius(brdcdv);
                         b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         b1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         b1.VerticalAlignment = VerticalAlignment.Top;
@@ -403,7 +403,7 @@ namespace Horoscope
 
                         b1 = new Border();
                         b1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        b1.CornerRadius = new CornerRadius(BorderRadius);
+                        b1.CornerRadius = new CornerRadius(brdcdv);
                         b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         b1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         b1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -488,7 +488,7 @@ namespace Horoscope
                 {
                     b1 = new Border();
                     b1.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                    b1.CornerRadius = new CornerRadius(BorderRadius);
+                    b1.CornerRadius = new CornerRadius(brdcdv);
                     b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     b1.HorizontalAlignment = HorizontalAlignment.Stretch;
                     b1.VerticalAlignment = VerticalAlignment.Top;
@@ -503,7 +503,7 @@ namespace Horoscope
             // rows.
             b1 = new Border();
             b1.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            b1.CornerRadius = new CornerRadius(BorderRadius);
+            b1.CornerRadius = new CornerRadius(brdcdv);
             b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b1.HorizontalAlignment = HorizontalAlignment.Stretch;
             b1.VerticalAlignment = VerticalAlignment.Top;
@@ -514,7 +514,7 @@ namespace Horoscope
 
             b1 = new Border();
             b1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            b1.CornerRadius = new CornerRadius(BorderRadius);
+            b1.CornerRadius = new CornerRadius(brdcdv);
             b1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             b1.HorizontalAlignment = HorizontalAlignment.Stretch;
             b1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -525,7 +525,7 @@ namespace Horoscope
 
             // The side borders are drawn only when there is no outer frame. With ChkView the outer
             // border b2 draws the frame instead.
-            if(!BordersEnabled)
+            if(!ChkView)
             {
                 b1 = new Border();
                 b1.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -549,11 +549,11 @@ namespace Horoscope
             }
 
             Border b2 = new Border();
-            if(BordersEnabled)
+            if(ChkView)
             {
                 b2.BorderThickness = new Thickness(1, 1, 1, 1);
                 b2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                b2.CornerRadius = new CornerRadius(BorderRadius);
+                b2.CornerRadius = new CornerRadius(brdcdv);
             }
 
             // The split row and the row and column index lists are passed straight to the rule

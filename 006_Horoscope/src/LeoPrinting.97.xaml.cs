@@ -22,16 +22,16 @@ namespace Horoscope
             }
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
+            SetScale(width, height);
             double scaledLeft = ScaleHorizontal(marginLeft);
             double scaledTop = ScaleVertical(top);
             // Fonts scale by the smaller of paddingUnit and verticalUnit. For example, with
             // BaseSize 10, Padding 0 and scale 1.25, SmallFontSize2 is (int)(11 * 1.25) = 13, or
             // (int)(9 * 1.25) = 11 for ChartType 0 or 11. The cast truncates.
             double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > verticalUnit)
             {
-                scale = MarginUnit;
+                scale = verticalUnit;
             }
             // ChartType 0 and 11 use sizes one below the base values and a single-font title.
             // Other types use sizes one or two above the base and a title built from runs.
@@ -78,7 +78,7 @@ namespace Horoscope
             rowIndex++;
             // Rows 0 and 1 are both 18 units high and the title spans them. Row 2 holds the column
             // headings, row 3 the body, and a 1-unit row closes the table.
-            table.RowDefinitions[0].Height = new GridLength(18 * MarginUnit);
+            table.RowDefinitions[0].Height = new GridLength(18 * verticalUnit);
             StackPanel stack = new StackPanel();
             stack.Orientation = Orientation.Vertical;
             stack.HorizontalAlignment = HorizontalAlignment.Center;
@@ -305,14 +305,14 @@ namespace Horoscope
                 if (total - (perColumn * 6 + 4) > 0) rows5++;
                 if (total - (perColumn * 6 + 5) > 0) rows6++;
             }
-            value = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt"), ref LanguageResources)[0];
+            value = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[0];
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            table.RowDefinitions[1].Height = new GridLength(18 * MarginUnit);
+            table.RowDefinitions[1].Height = new GridLength(18 * verticalUnit);
             if (ChartType != 0 && ChartType != 11)
             {
                 text = new TextBlock();
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // rowIndex is 1 here, so the title starts in row 0 and spans rows 0 and 1.
                 Grid.SetRow(text, rowIndex - 1);
                 Grid.SetRowSpan(text, 2);
@@ -322,15 +322,15 @@ namespace Horoscope
                 text.VerticalAlignment = VerticalAlignment.Center;
                 Run run = new Run();
                 run.FontSize = TitleFontSize;
-                run.FontFamily = Fonts.TextFamily11;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.LanguageFont;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.FontWeight = FontWeights.Bold;
                 run.Text = value;
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = TitleFontSize-4;
-                run.FontFamily = Fonts.TextFamily25;
-                run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run.FontFamily = Fonts.EnglishFont;
+                run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run.Text = " - " + StartDate.Year + ", ";
                 text.Inlines.Add(run);
                 // For these two city names a fixed string is drawn in LanguageFont at title size.
@@ -339,8 +339,8 @@ namespace Horoscope
                 {
                     run = new Run();
                     run.FontSize = TitleFontSize;
-                    run.FontFamily = Fonts.TextFamily11;
-                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    run.FontFamily = Fonts.LanguageFont;
+                    run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     run.Text = "fnYyh";
                     text.Inlines.Add(run);
                 }
@@ -348,8 +348,8 @@ namespace Horoscope
                 {
                     run = new Run();
                     run.FontSize = TitleFontSize;
-                    run.FontFamily = Fonts.TextFamily11;
-                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    run.FontFamily = Fonts.LanguageFont;
+                    run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     run.Text = "mTtSu";
                     text.Inlines.Add(run);
                 }
@@ -357,8 +357,8 @@ namespace Horoscope
                 {
                     run = new Run();
                     run.FontSize = TitleFontSize-4;
-                    run.FontFamily = Fonts.TextFamily25;
-                    run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    run.FontFamily = Fonts.EnglishFont;
+                    run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     run.Text = GlobalFunction.MaleSet.City;
                     text.Inlines.Add(run);
                 }
@@ -368,8 +368,8 @@ namespace Horoscope
             {
                 text = new TextBlock();
                 text.FontSize = TitleFontSize;
-                text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                text.FontFamily = Fonts.TextFamily25;
+                text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                text.FontFamily = Fonts.EnglishFont;
                 text.FontWeight = FontWeights.Bold;
                 Grid.SetRow(text, rowIndex - 1);
                 Grid.SetRowSpan(text, 2);
@@ -382,10 +382,10 @@ namespace Horoscope
             }
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            table.RowDefinitions[2].Height = new GridLength(16 * MarginUnit);
+            table.RowDefinitions[2].Height = new GridLength(16 * verticalUnit);
             // Every column gets the same two headings, taken from the PrnPanchRpt4 and Time
             // resources.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
+            Latitudes = new string[] { ChartData.SplitResourceText(languageResources.GetString("PrnPanchRpt4"), ref languageResources)[0], ChartData.SplitResourceText(languageResources.GetString("Time"), ref languageResources)[0] };
             for (byte col = 0; col < 6; col++)
             {
                 StackPanel header = new StackPanel();
@@ -397,8 +397,8 @@ namespace Horoscope
                 {
                     text = new TextBlock();
                     text.FontSize = TitleFontSize2;
-                    text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                    text.FontFamily = Fonts.TextFamily11;
+                    text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                    text.FontFamily = Fonts.LanguageFont;
                     text.FontWeight = FontWeights.Bold;
                     text.Margin = new Thickness(6, 0, 0, 0);
                     text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -495,7 +495,7 @@ namespace Horoscope
             // From here, row counts within the current body grid, and columnIndex picks which of
             // grid1 to grid6 receives cells.
             row = 0;
-            string[] typeNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaRpt1"), ref LanguageResources);
+            string[] typeNames = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt1"), ref languageResources);
             Panchang panchang = new Panchang();
             DtType firstDay = new DtType();
             System.DateTime firstDate = new System.DateTime((int)(StartYear), 1, 1);
@@ -520,12 +520,12 @@ namespace Horoscope
                         currentType = Convert.ToInt32(rows[r]["MuhurtaType"]);
                         cell = new Border();
                         cell.BorderThickness = new Thickness(0.25, 0.25, 0.25, 0.25);
-                        cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor12);
+                        cell.Background = new SolidColorBrush(ChartData.ChartColors.CategoryBackColor);
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         text = new TextBlock();
                         text.FontSize = SmallFontSize2;
-                        text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor13);
-                        text.FontFamily = Fonts.TextFamily11;
+                        text.Foreground = new SolidColorBrush(ChartData.ChartColors.CategoryTextColor);
+                        text.FontFamily = Fonts.LanguageFont;
                         text.FontWeight = FontWeights.Bold;
                         text.HorizontalAlignment = HorizontalAlignment.Center;
                         text.VerticalAlignment = VerticalAlignment.Center;
@@ -621,13 +621,13 @@ namespace Horoscope
                             cellDate = new System.DateTime(Convert.ToInt32(StartYear), currentMonth, Convert.ToInt32(rows[r + 1]["Date"]));
                             if (rangeStart.CompareTo(cellDate) <= 0 && rangeEnd.CompareTo(cellDate) >= 0)
                             {
-                                cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                cell.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                             }
                         }
                         text = new TextBlock();
                         text.FontSize = SmallFontSize2;
-                        text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                        text.FontFamily = Fonts.TextFamily11;
+                        text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                        text.FontFamily = Fonts.LanguageFont;
                         text.FontWeight = FontWeights.Bold;
                         text.HorizontalAlignment = HorizontalAlignment.Center;
                         text.VerticalAlignment = VerticalAlignment.Center;
@@ -646,14 +646,14 @@ namespace Horoscope
                             cellDate = new System.DateTime(Convert.ToInt32(StartYear), currentMonth, Convert.ToInt32(rows[r]["Date"]));
                             if (rangeStart.CompareTo(cellDate) <= 0 && rangeEnd.CompareTo(cellDate) >= 0)
                             {
-                                cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                cell.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                             }
                         }
                         cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                         text = new TextBlock();
                         text.FontSize = CellFontSize;
-                        text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        text.FontFamily = Fonts.TextFamily25;
+                        text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        text.FontFamily = Fonts.EnglishFont;
                         text.HorizontalAlignment = HorizontalAlignment.Center;
                         text.VerticalAlignment = VerticalAlignment.Center;
                         text.Text = rows[r]["Date"].ToString();
@@ -691,13 +691,13 @@ namespace Horoscope
                             cellDate = new System.DateTime(Convert.ToInt32(StartYear), currentMonth, Convert.ToInt32(rows[r]["Date"]));
                             if (rangeStart.CompareTo(cellDate) <= 0 && rangeEnd.CompareTo(cellDate) >= 0)
                             {
-                                cell.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor33);
+                                cell.Background = new SolidColorBrush(ChartData.ChartColors.HighlightColor);
                             }
                         }
                         text = new TextBlock();
                         text.FontSize = CellFontSize;
-                        text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
-                        text.FontFamily = Fonts.TextFamily25;
+                        text.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        text.FontFamily = Fonts.EnglishFont;
                         text.HorizontalAlignment = HorizontalAlignment.Center;
                         text.VerticalAlignment = VerticalAlignment.Center;
                         text.Text = rows[r]["Time"].ToString();
@@ -874,14 +874,14 @@ namespace Horoscope
             table.Children.Add(grid6);
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            table.RowDefinitions[rowIndex].Height = new GridLength(1 * MarginUnit);
+            table.RowDefinitions[rowIndex].Height = new GridLength(1 * verticalUnit);
 
             // Rules at the top and bottom of row 2 enclose the column headings.
             Border line = new Border();
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(line, 2);
@@ -891,8 +891,8 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(line, 2);
@@ -907,7 +907,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -917,11 +917,11 @@ namespace Horoscope
             }
             // Without the rounded frame, the outer left and right edges and the bottom line are
             // drawn as separate rules.
-            if (!BordersEnabled)
+            if (!RoundedFrame)
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -931,7 +931,7 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Left;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -941,8 +941,8 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.CornerRadius = new CornerRadius(CornerSize);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, rowIndex);
@@ -953,11 +953,11 @@ namespace Horoscope
             Border frame = new Border();
             // With RoundedFrame the border draws the outer edges, which is why the separate outer
             // rules above are skipped.
-            if (BordersEnabled)
+            if (RoundedFrame)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new CornerRadius(CornerSize);
             }
             int headerRows = 1;
             AddRangeRowRules(ref table, 2, headerRows + 1, rowIndex);

@@ -28,19 +28,19 @@ namespace Horoscope
                 return;
             }
             this.BaseOffset = 0;
-            ComputeScale(GrdX, GrdY);
-            double MarginLeft = ScaleHorizontal(pMarginLeft);
-            double MarginTop = ScaleVertical(pMarginTop);
+            FillHeader(GrdX, GrdY);
+            double MarginLeft = GetMarginLeftPoint(pMarginLeft);
+            double MarginTop = GetMarginTopPoint(pMarginTop);
 
             double MarginRight = pMarginRight;
             double MarginBottom = pMarginBottom;
 
             // Font sizes use the zoom capped at MaxZoom. Column widths below multiply by
             // PrnRptZoomMag itself, so above MaxZoom the widths keep growing while the fonts stop.
-            double ZoomMag = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            double ZoomMag = this.PrnRptZoomMag;
+            if (this.PrnRptZoomMag > this.MaxZoom)
             {
-                ZoomMag = this.MarginUnit;
+                ZoomMag = this.MaxZoom;
             }
             // The cast to int truncates. For example, BaseSize 8 plus Padding 1 at zoom 1.5 gives
             // 13.5, which becomes 13.
@@ -115,7 +115,7 @@ namespace Horoscope
                 foreach (double w in colWidths)
                 {
                     cd = new ColumnDefinition();
-                    cd.Width = new GridLength(w * this.PaddingUnit);
+                    cd.Width = new GridLength(w * this.PrnRptZoomMag);
                     grdrpt.ColumnDefinitions.Add(cd);
                 }
                 // Rows use the default star height, so each takes 1/50 of the grid height. The
@@ -130,7 +130,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.TitleFontSize2;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily11;
+                tb.FontFamily = Fonts.TextFont;
                 tb.FontWeight = FontWeights.Bold;
                 // The title sits on row 0 and spans rows 0 and 1, so column headers start on row
                 // 2.
@@ -171,7 +171,7 @@ namespace Horoscope
                     tb = new TextBlock();
                     tb.FontSize = this.SmallFontSize2;
                     tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                    tb.FontFamily = Fonts.TextFamily11;
+                    tb.FontFamily = Fonts.TextFont;
                     tb.FontWeight = FontWeights.Bold;
                     Grid.SetRow(tb, rowindex);
                     // The time label spans columns 2 and 3, which hold the two time cells of each
@@ -205,7 +205,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.CellFontSize;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily25;
+                tb.FontFamily = Fonts.DigitFont;
                 tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, rowindex);
                 Grid.SetColumn(tb, 4);
@@ -218,7 +218,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.SmallFontSize2;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily11;
+                tb.FontFamily = Fonts.TextFont;
                 tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, rowindex);
                 Grid.SetColumn(tb, 2);
@@ -229,7 +229,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.SmallFontSize2;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily11;
+                tb.FontFamily = Fonts.TextFont;
                 tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, rowindex);
                 Grid.SetColumn(tb, 3);
@@ -240,7 +240,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.SmallFontSize2;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily11;
+                tb.FontFamily = Fonts.TextFont;
                 tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, rowindex);
                 Grid.SetColumn(tb, 10);
@@ -251,7 +251,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.SmallFontSize2;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily11;
+                tb.FontFamily = Fonts.TextFont;
                 tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, rowindex);
                 Grid.SetColumn(tb, 11);
@@ -312,13 +312,13 @@ namespace Horoscope
                         // for each new page, the same way as at the top of the method.
                         this.StartPage();
                         this.BaseOffset = 0;
-                        ComputeScale(GrdX, GrdY);
-                        MarginLeft = ScaleHorizontal(pMarginLeft);
-                        MarginTop = ScaleVertical(pMarginTop);
-                        ZoomMag = this.PaddingUnit;
-                        if (this.PaddingUnit > this.MarginUnit)
+                        FillHeader(GrdX, GrdY);
+                        MarginLeft = GetMarginLeftPoint(pMarginLeft);
+                        MarginTop = GetMarginTopPoint(pMarginTop);
+                        ZoomMag = this.PrnRptZoomMag;
+                        if (this.PrnRptZoomMag > this.MaxZoom)
                         {
-                            ZoomMag = this.MarginUnit;
+                            ZoomMag = this.MaxZoom;
                         }
                         this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * ZoomMag);
                         this.TitleFontSize2 = (int)((this.rptFontSizeBase + this.Padding) * ZoomMag);
@@ -332,7 +332,7 @@ namespace Horoscope
                         foreach (double w in colWidths)
                         {
                             cd = new ColumnDefinition();
-                            cd.Width = new GridLength(w * this.PaddingUnit);
+                            cd.Width = new GridLength(w * this.PrnRptZoomMag);
                             grdrpt.ColumnDefinitions.Add(cd);
                         }
                         for (int k = 0; k < 50; k++)
@@ -369,14 +369,14 @@ namespace Horoscope
                         Grid.SetColumnSpan(tb, 13);
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         r = new Run();
-                        r.FontFamily = Fonts.TextFamily11;
+                        r.FontFamily = Fonts.TextFont;
                         // Month is 1-based, for example month 3 reads stMonWise[2].
                         r.Text = this.stMonWise[months - 1];
                         r.FontSize = this.SmallFontSize2;
                         r.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                         tb.Inlines.Add(r);
                         r = new Run();
-                        r.FontFamily = Fonts.TextFamily25;
+                        r.FontFamily = Fonts.DigitFont;
                         r.Text = "," + years;
                         r.FontSize = this.CellFontSize;
                         r.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -422,13 +422,13 @@ namespace Horoscope
                             }
                             this.StartPage();
                             this.BaseOffset = 0;
-                            ComputeScale(GrdX, GrdY);
-                            MarginLeft = ScaleHorizontal(pMarginLeft);
-                            MarginTop = ScaleVertical(pMarginTop);
-                            ZoomMag = this.PaddingUnit;
-                            if (this.PaddingUnit > this.MarginUnit)
+                            FillHeader(GrdX, GrdY);
+                            MarginLeft = GetMarginLeftPoint(pMarginLeft);
+                            MarginTop = GetMarginTopPoint(pMarginTop);
+                            ZoomMag = this.PrnRptZoomMag;
+                            if (this.PrnRptZoomMag > this.MaxZoom)
                             {
-                                ZoomMag = this.MarginUnit;
+                                ZoomMag = this.MaxZoom;
                             }
                             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * ZoomMag);
                             this.TitleFontSize2 = (int)((this.rptFontSizeBase + this.Padding) * ZoomMag);
@@ -440,7 +440,7 @@ namespace Horoscope
                             foreach (double w in colWidths)
                             {
                                 cd = new ColumnDefinition();
-                                cd.Width = new GridLength(w * this.PaddingUnit);
+                                cd.Width = new GridLength(w * this.PrnRptZoomMag);
                                 grdrpt.ColumnDefinitions.Add(cd);
                             }
                             for (int k = 0; k < 50; k++)
@@ -477,7 +477,7 @@ namespace Horoscope
                         {
                             tb = new TextBlock();
                             tb.FontSize = this.CellFontSize;
-                            tb.FontFamily = Fonts.TextFamily25;
+                            tb.FontFamily = Fonts.DigitFont;
                             // The color code of a date is taken from the last column of its
                             // dateTable row and converted to a byte.
                             tb.Foreground = new SolidColorBrush(MapCodeToColor(Convert.ToByte(this.dateTable.Rows[tdi][this.dateTable.Columns.Count - 1])));
@@ -489,7 +489,7 @@ namespace Horoscope
 
                             tb = new TextBlock();
                             tb.FontSize = this.SmallFontSize2;
-                            tb.FontFamily = Fonts.TextFamily11;
+                            tb.FontFamily = Fonts.TextFont;
                             tb.Foreground = new SolidColorBrush(MapCodeToColor(Convert.ToByte(this.dateTable.Rows[tdi][this.dateTable.Columns.Count - 1])));
                             Grid.SetRow(tb, rowindex);
                             Grid.SetColumn(tb, 1);
@@ -511,7 +511,7 @@ namespace Horoscope
                         subCatgry = this.timeTable.Rows[ktr][0].ToString();
                         tb = new TextBlock();
                         tb.FontSize = this.CellFontSize;
-                        tb.FontFamily = Fonts.TextFamily25;
+                        tb.FontFamily = Fonts.DigitFont;
                         // Every cell of a time row is colored from the code of that time row,
                         // while the date and weekday cells use the code of the date.
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
@@ -524,7 +524,7 @@ namespace Horoscope
                         subCatgry = this.timeTable.Rows[ktr][1].ToString();
                         tb = new TextBlock();
                         tb.FontSize = this.CellFontSize;
-                        tb.FontFamily = Fonts.TextFamily25;
+                        tb.FontFamily = Fonts.DigitFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 3);
@@ -537,7 +537,7 @@ namespace Horoscope
                         subCatgry = this.timeTable.Rows[ktr][2].ToString() + "%";
                         tb = new TextBlock();
                         tb.FontSize = this.CellFontSize;
-                        tb.FontFamily = Fonts.TextFamily25;
+                        tb.FontFamily = Fonts.DigitFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 4);
@@ -578,7 +578,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 5);
@@ -593,7 +593,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 6);
@@ -608,7 +608,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 7);
@@ -623,7 +623,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 8);
@@ -638,7 +638,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 9);
@@ -653,7 +653,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 10);
@@ -673,7 +673,7 @@ namespace Horoscope
                         int phase = (this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Rasi[2] - this.muhurtaProcess.Alf[this.CurrentIndex].Lagna + 12) % 12;
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 11);
@@ -697,7 +697,7 @@ namespace Horoscope
                         }
                         tb = new TextBlock();
                         tb.FontSize = this.CellFontSize;
-                        tb.FontFamily = Fonts.TextFamily25;
+                        tb.FontFamily = Fonts.DigitFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 12);
@@ -720,7 +720,7 @@ namespace Horoscope
                 foreach (double w in colWidths)
                 {
                     cd = new ColumnDefinition();
-                    cd.Width = new GridLength(w * this.PaddingUnit);
+                    cd.Width = new GridLength(w * this.PrnRptZoomMag);
                     grdrpt.ColumnDefinitions.Add(cd);
                 }
                 for (int k = 0; k < 50; k++)
@@ -733,7 +733,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.TitleFontSize2;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily11;
+                tb.FontFamily = Fonts.TextFont;
                 tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, rowindex - 1);
                 Grid.SetRowSpan(tb, 2);
@@ -775,7 +775,7 @@ namespace Horoscope
                     tb = new TextBlock();
                     tb.FontSize = this.SmallFontSize2;
                     tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                    tb.FontFamily = Fonts.TextFamily11;
+                    tb.FontFamily = Fonts.TextFont;
                     tb.FontWeight = FontWeights.Bold;
                     Grid.SetRow(tb, rowindex);
                     if (i == 2)
@@ -802,7 +802,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.CellFontSize;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily25;
+                tb.FontFamily = Fonts.DigitFont;
                 tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, rowindex);
                 Grid.SetColumn(tb, 4);
@@ -815,7 +815,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.SmallFontSize2;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily11;
+                tb.FontFamily = Fonts.TextFont;
                 tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, rowindex);
                 Grid.SetColumn(tb, 2);
@@ -828,7 +828,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.SmallFontSize2;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily11;
+                tb.FontFamily = Fonts.TextFont;
                 tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, rowindex);
                 Grid.SetColumn(tb, 3);
@@ -839,7 +839,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.SmallFontSize2;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily11;
+                tb.FontFamily = Fonts.TextFont;
                 tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, rowindex);
                 Grid.SetColumn(tb, 10);
@@ -850,7 +850,7 @@ namespace Horoscope
                 tb = new TextBlock();
                 tb.FontSize = this.SmallFontSize2;
                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                tb.FontFamily = Fonts.TextFamily11;
+                tb.FontFamily = Fonts.TextFont;
                 tb.FontWeight = FontWeights.Bold;
                 Grid.SetRow(tb, rowindex);
                 Grid.SetColumn(tb, 11);
@@ -894,13 +894,13 @@ namespace Horoscope
                         }
                         this.StartPage();
                         this.BaseOffset = 0;
-                        ComputeScale(GrdX, GrdY);
-                        MarginLeft = ScaleHorizontal(pMarginLeft);
-                        MarginTop = ScaleVertical(pMarginTop);
-                        ZoomMag = this.PaddingUnit;
-                        if (this.PaddingUnit > this.MarginUnit)
+                        FillHeader(GrdX, GrdY);
+                        MarginLeft = GetMarginLeftPoint(pMarginLeft);
+                        MarginTop = GetMarginTopPoint(pMarginTop);
+                        ZoomMag = this.PrnRptZoomMag;
+                        if (this.PrnRptZoomMag > this.MaxZoom)
                         {
-                            ZoomMag = this.MarginUnit;
+                            ZoomMag = this.MaxZoom;
                         }
                         this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * ZoomMag);
                         this.TitleFontSize2 = (int)((this.rptFontSizeBase + this.Padding) * ZoomMag);
@@ -912,7 +912,7 @@ namespace Horoscope
                         foreach (double w in colWidths)
                         {
                             cd = new ColumnDefinition();
-                            cd.Width = new GridLength(w * this.PaddingUnit);
+                            cd.Width = new GridLength(w * this.PrnRptZoomMag);
                             grdrpt.ColumnDefinitions.Add(cd);
                         }
                         for (int k = 0; k < 50; k++)
@@ -946,13 +946,13 @@ namespace Horoscope
                         Grid.SetColumnSpan(tb, 14);
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         r = new Run();
-                        r.FontFamily = Fonts.TextFamily11;
+                        r.FontFamily = Fonts.TextFont;
                         r.Text = this.stMonWise[months - 1];
                         r.FontSize = this.SmallFontSize2;
                         r.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                         tb.Inlines.Add(r);
                         r = new Run();
-                        r.FontFamily = Fonts.TextFamily25;
+                        r.FontFamily = Fonts.DigitFont;
                         r.Text = "," + years;
                         r.FontSize = this.CellFontSize;
                         r.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -991,13 +991,13 @@ namespace Horoscope
                             }
                             this.StartPage();
                             this.BaseOffset = 0;
-                            ComputeScale(GrdX, GrdY);
-                            MarginLeft = ScaleHorizontal(pMarginLeft);
-                            MarginTop = ScaleVertical(pMarginTop);
-                            ZoomMag = this.PaddingUnit;
-                            if (this.PaddingUnit > this.MarginUnit)
+                            FillHeader(GrdX, GrdY);
+                            MarginLeft = GetMarginLeftPoint(pMarginLeft);
+                            MarginTop = GetMarginTopPoint(pMarginTop);
+                            ZoomMag = this.PrnRptZoomMag;
+                            if (this.PrnRptZoomMag > this.MaxZoom)
                             {
-                                ZoomMag = this.MarginUnit;
+                                ZoomMag = this.MaxZoom;
                             }
                             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * ZoomMag);
                             this.TitleFontSize2 = (int)((this.rptFontSizeBase + this.Padding) * ZoomMag);
@@ -1009,7 +1009,7 @@ namespace Horoscope
                             foreach (double w in colWidths)
                             {
                                 cd = new ColumnDefinition();
-                                cd.Width = new GridLength(w * this.PaddingUnit);
+                                cd.Width = new GridLength(w * this.PrnRptZoomMag);
                                 grdrpt.ColumnDefinitions.Add(cd);
                             }
                             for (int k = 0; k < 50; k++)
@@ -1040,7 +1040,7 @@ namespace Horoscope
                         {
                             tb = new TextBlock();
                             tb.FontSize = this.CellFontSize;
-                            tb.FontFamily = Fonts.TextFamily25;
+                            tb.FontFamily = Fonts.DigitFont;
                             tb.Foreground = new SolidColorBrush(MapCodeToColor(Convert.ToByte(this.dateTable.Rows[tdi][this.dateTable.Columns.Count - 1])));
                             Grid.SetRow(tb, rowindex);
                             Grid.SetColumn(tb, 0);
@@ -1050,7 +1050,7 @@ namespace Horoscope
 
                             tb = new TextBlock();
                             tb.FontSize = this.SmallFontSize2;
-                            tb.FontFamily = Fonts.TextFamily11;
+                            tb.FontFamily = Fonts.TextFont;
                             tb.Foreground = new SolidColorBrush(MapCodeToColor(Convert.ToByte(this.dateTable.Rows[tdi][this.dateTable.Columns.Count - 1])));
                             Grid.SetRow(tb, rowindex);
                             Grid.SetColumn(tb, 1);
@@ -1067,7 +1067,7 @@ namespace Horoscope
                         subCatgry = this.timeTable.Rows[ktr][0].ToString();
                         tb = new TextBlock();
                         tb.FontSize = this.CellFontSize;
-                        tb.FontFamily = Fonts.TextFamily25;
+                        tb.FontFamily = Fonts.DigitFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 2);
@@ -1078,7 +1078,7 @@ namespace Horoscope
                         subCatgry = this.timeTable.Rows[ktr][1].ToString();
                         tb = new TextBlock();
                         tb.FontSize = this.CellFontSize;
-                        tb.FontFamily = Fonts.TextFamily25;
+                        tb.FontFamily = Fonts.DigitFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 3);
@@ -1089,7 +1089,7 @@ namespace Horoscope
                         subCatgry = this.timeTable.Rows[ktr][2].ToString() + "%";
                         tb = new TextBlock();
                         tb.FontSize = this.CellFontSize;
-                        tb.FontFamily = Fonts.TextFamily25;
+                        tb.FontFamily = Fonts.DigitFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 4);
@@ -1126,7 +1126,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 5);
@@ -1141,7 +1141,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 6);
@@ -1156,7 +1156,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 7);
@@ -1171,7 +1171,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 8);
@@ -1186,7 +1186,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 9);
@@ -1201,7 +1201,7 @@ namespace Horoscope
 
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 10);
@@ -1217,7 +1217,7 @@ namespace Horoscope
                         int phase = (this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Rasi[2] - this.muhurtaProcess.Alf[this.CurrentIndex].Lagna + 12) % 12;
                         tb = new TextBlock();
                         tb.FontSize = this.SmallFontSize2;
-                        tb.FontFamily = Fonts.TextFamily11;
+                        tb.FontFamily = Fonts.TextFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 11);
@@ -1239,7 +1239,7 @@ namespace Horoscope
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.Text = vivarr.RekhaTotal.ToString();
                         tb.FontSize = this.CellFontSize;
-                        tb.FontFamily = Fonts.TextFamily25;
+                        tb.FontFamily = Fonts.DigitFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         grdrpt.Children.Add(tb);
 
@@ -1249,7 +1249,7 @@ namespace Horoscope
                         }
                         tb = new TextBlock();
                         tb.FontSize = this.CellFontSize;
-                        tb.FontFamily = Fonts.TextFamily25;
+                        tb.FontFamily = Fonts.DigitFont;
                         tb.Foreground = new SolidColorBrush(MapCodeToColor(this.timeBuffer[ktr]));
                         Grid.SetRow(tb, rowindex);
                         Grid.SetColumn(tb, 13);

@@ -25,14 +25,14 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             SetPageArea(width, height);
-            double leftMargin = ScaleHorizontal(leftEdge);
-            double topMargin = ScaleVertical(top);
-            double fontScale = PaddingUnit;
+            double leftMargin = ToPageX(leftEdge);
+            double topMargin = ToPageY(top);
+            double fontScale = ColumnScale;
             // Takes the smaller of the two scales so text sized with it fits both the scaled width
             // and the scaled height.
-            if (PaddingUnit > MarginUnit)
+            if (ColumnScale > RowScale)
             {
-                fontScale = MarginUnit;
+                fontScale = RowScale;
             }
 
             // Chart types 0 and 11 use the larger set of font sizes. Every other type gets sizes
@@ -61,16 +61,16 @@ namespace Horoscope
             // Four equal outer columns of 160 units each. Each one holds an inner grid with two
             // 80-unit columns, so the inner widths add up to the outer width. A change to either
             // must keep them equal or the column dividers will drift.
-            columnDef.Width = new GridLength(160*PaddingUnit);
+            columnDef.Width = new GridLength(160*ColumnScale);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160*PaddingUnit);
+            columnDef.Width = new GridLength(160*ColumnScale);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160*PaddingUnit);
+            columnDef.Width = new GridLength(160*ColumnScale);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160*PaddingUnit);
+            columnDef.Width = new GridLength(160*ColumnScale);
             table.ColumnDefinitions.Add(columnDef);
             TextBlock label;
             int rowIndex = -1;
@@ -108,13 +108,13 @@ namespace Horoscope
             // or removing a title row shifts them.
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex = rowIndex + 1;
-            table.RowDefinitions[rowIndex].Height = new GridLength(14 * MarginUnit);
+            table.RowDefinitions[rowIndex].Height = new GridLength(14 * RowScale);
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex = rowIndex + 1;
-            table.RowDefinitions[rowIndex].Height = new GridLength(14 * MarginUnit);
+            table.RowDefinitions[rowIndex].Height = new GridLength(14 * RowScale);
             label = new TextBlock();
             label.FontSize = TitleFontSize;
-            label.FontFamily = Fonts.TextFamily05;
+            label.FontFamily = Fonts.TitleFont;
             label.FontWeight = FontWeights.Bold;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
             Grid.SetRow(label, rowIndex - 1);
@@ -137,7 +137,7 @@ namespace Horoscope
 
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex = rowIndex + 1;
-            table.RowDefinitions[rowIndex].Height = new GridLength(14 * MarginUnit);
+            table.RowDefinitions[rowIndex].Height = new GridLength(14 * RowScale);
             label = new TextBlock();
             label.FontWeight = FontWeights.Bold;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -151,13 +151,13 @@ namespace Horoscope
             // in the table. The two must keep the same font and size to read as one symbol.
             Run run = new Run();
             run.Text = "* ";
-            run.FontFamily = Fonts.TextFamily20;
+            run.FontFamily = Fonts.SymbolFont;
             run.BaselineAlignment = BaselineAlignment.TextTop;
             run.FontSize = CellFontSize - 2;
             label.Inlines.Add(run);
             run = new Run();
             run.Text = text;
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.TitleFont;
             run.FontSize = SmallFontSize2;
             label.Inlines.Add(run);
 
@@ -401,10 +401,10 @@ namespace Horoscope
             rowIndex = rowIndex + 1;
             firstGrid = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(80*PaddingUnit);
+            columnDef.Width = new GridLength(80*ColumnScale);
             firstGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(80*PaddingUnit);
+            columnDef.Width = new GridLength(80*ColumnScale);
             firstGrid.ColumnDefinitions.Add(columnDef);
             for (firstDef = 0; firstDef < firstCount; firstDef++)
             {
@@ -413,10 +413,10 @@ namespace Horoscope
 
             secondGrid = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(80*PaddingUnit);
+            columnDef.Width = new GridLength(80*ColumnScale);
             secondGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(80*PaddingUnit);
+            columnDef.Width = new GridLength(80*ColumnScale);
             secondGrid.ColumnDefinitions.Add(columnDef);
             for (secondDef = 0; secondDef < secondCount; secondDef++)
             {
@@ -425,10 +425,10 @@ namespace Horoscope
 
             thirdGrid = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(80*PaddingUnit);
+            columnDef.Width = new GridLength(80*ColumnScale);
             thirdGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(80*PaddingUnit);
+            columnDef.Width = new GridLength(80*ColumnScale);
             thirdGrid.ColumnDefinitions.Add(columnDef);
             for (thirdDef = 0; thirdDef < thirdCount; thirdDef++)
             {
@@ -437,10 +437,10 @@ namespace Horoscope
 
             fourthGrid = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(80*PaddingUnit);
+            columnDef.Width = new GridLength(80*ColumnScale);
             fourthGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(80*PaddingUnit);
+            columnDef.Width = new GridLength(80*ColumnScale);
             fourthGrid.ColumnDefinitions.Add(columnDef);
             for (fourthDef = 0; fourthDef < fourthCount; fourthDef++)
             {
@@ -459,7 +459,7 @@ namespace Horoscope
             {
                 // Row 0 of each inner grid is the header row. Indexing it needs each column count
                 // to be at least 1.
-                firstGrid.RowDefinitions[0].Height = new GridLength(18*MarginUnit);
+                firstGrid.RowDefinitions[0].Height = new GridLength(18*RowScale);
                 label = new TextBlock();
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
@@ -484,15 +484,15 @@ namespace Horoscope
                 firstGrid.Children.Add(label);
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.CornerRadius = new CornerRadius(CornerSize);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, 0);
                 Grid.SetColumn(line, 0);
                 Grid.SetColumnSpan(line, 2);
                 firstGrid.Children.Add(line);
-                secondGrid.RowDefinitions[0].Height = new GridLength(18*MarginUnit);
+                secondGrid.RowDefinitions[0].Height = new GridLength(18*RowScale);
                 label = new TextBlock();
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
@@ -517,15 +517,15 @@ namespace Horoscope
                 secondGrid.Children.Add(label);
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.CornerRadius = new CornerRadius(CornerSize);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, 0);
                 Grid.SetColumn(line, 0);
                 Grid.SetColumnSpan(line, 2);
                 secondGrid.Children.Add(line);
-                thirdGrid.RowDefinitions[0].Height = new GridLength(18*MarginUnit);
+                thirdGrid.RowDefinitions[0].Height = new GridLength(18*RowScale);
                 label = new TextBlock();
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
@@ -550,15 +550,15 @@ namespace Horoscope
                 thirdGrid.Children.Add(label);
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.CornerRadius = new CornerRadius(CornerSize);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, 0);
                 Grid.SetColumn(line, 0);
                 Grid.SetColumnSpan(line, 2);
                 thirdGrid.Children.Add(line);
-                fourthGrid.RowDefinitions[0].Height = new GridLength(18*MarginUnit);
+                fourthGrid.RowDefinitions[0].Height = new GridLength(18*RowScale);
                 label = new TextBlock();
                 label.FontSize = SmallFontSize2;
                 label.FontFamily = Fonts.HeaderFont;
@@ -583,8 +583,8 @@ namespace Horoscope
                 fourthGrid.Children.Add(label);
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.CornerRadius = new CornerRadius(CornerSize);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, 0);
@@ -599,7 +599,7 @@ namespace Horoscope
             for (firstRow = 1; firstRow < firstCount; firstRow++)
             {
                 label = new TextBlock();
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(label, firstRow);
                 Grid.SetColumn(label, 0);
                 label.Margin = new Thickness(22, 0, 0, 0);
@@ -620,7 +620,7 @@ namespace Horoscope
                     run = new Run();
                     run.BaselineAlignment = BaselineAlignment.TextTop;
                     run.FontSize = CellFontSize - 2;
-                    run.FontFamily = Fonts.TextFamily20;
+                    run.FontFamily = Fonts.SymbolFont;
                     run.Text = "*";
                     label.Inlines.Add(run);
                 }
@@ -629,7 +629,7 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
                 label.FontFamily = Fonts.ValueFont;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(label, firstRow);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = HorizontalAlignment.Center;
@@ -641,7 +641,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0.5d, 0, 0, 0);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Right;
             line.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(line, 0);
@@ -653,7 +653,7 @@ namespace Horoscope
             for (secondRow = 1; secondRow < secondCount; secondRow++)
             {
                 label = new TextBlock();
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(label, secondRow);
                 Grid.SetColumn(label, 0);
                 label.Margin = new Thickness(22, 0, 0, 0);
@@ -670,7 +670,7 @@ namespace Horoscope
                     run = new Run();
                     run.BaselineAlignment = BaselineAlignment.TextTop;
                     run.FontSize = CellFontSize - 2;
-                    run.FontFamily = Fonts.TextFamily20;
+                    run.FontFamily = Fonts.SymbolFont;
                     run.Text = "*";
                     label.Inlines.Add(run);
                 }
@@ -679,7 +679,7 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
                 label.FontFamily = Fonts.ValueFont;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(label, secondRow);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = HorizontalAlignment.Center;
@@ -691,7 +691,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0.5d, 0, 0, 0);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Right;
             line.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(line, 0);
@@ -702,7 +702,7 @@ namespace Horoscope
             for (thirdRow = 1; thirdRow < thirdCount; thirdRow++)
             {
                 label = new TextBlock();
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(label, thirdRow);
                 Grid.SetColumn(label, 0);
                 label.Margin = new Thickness(22, 0, 0, 0);
@@ -719,7 +719,7 @@ namespace Horoscope
                     run = new Run();
                     run.BaselineAlignment = BaselineAlignment.TextTop;
                     run.FontSize = CellFontSize - 2;
-                    run.FontFamily = Fonts.TextFamily20;
+                    run.FontFamily = Fonts.SymbolFont;
                     run.Text = "*";
                     label.Inlines.Add(run);
                 }
@@ -728,7 +728,7 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
                 label.FontFamily = Fonts.ValueFont;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(label, thirdRow);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = HorizontalAlignment.Center;
@@ -740,7 +740,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0.5d, 0, 0, 0);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Right;
             line.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(line, 0);
@@ -751,7 +751,7 @@ namespace Horoscope
             for (fourthRow = 1; fourthRow < fourthCount; fourthRow++)
             {
                 label = new TextBlock();
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(label, fourthRow);
                 Grid.SetColumn(label, 0);
                 label.Margin = new Thickness(22, 0, 0, 0);
@@ -772,7 +772,7 @@ namespace Horoscope
                         run = new Run();
                         run.BaselineAlignment = BaselineAlignment.TextTop;
                         run.FontSize = CellFontSize - 2;
-                        run.FontFamily = Fonts.TextFamily20;
+                        run.FontFamily = Fonts.SymbolFont;
                         run.Text = "*";
                         label.Inlines.Add(run);
                     }
@@ -782,7 +782,7 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = CellFontSize;
                 label.FontFamily = Fonts.ValueFont;
-                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
                 Grid.SetRow(label, fourthRow);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = HorizontalAlignment.Center;
@@ -794,7 +794,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0.5d, 0, 0, 0);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Right;
             line.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(line, 0);
@@ -804,8 +804,8 @@ namespace Horoscope
             table.Children.Add(fourthGrid);
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
             // Draws a rule under the subtitle row, separating it from the four data columns.
@@ -819,7 +819,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0.5d, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 3);
@@ -830,11 +830,11 @@ namespace Horoscope
 
             // Without the outer frame, these three lines draw the right, left and bottom edges of
             // the data area in its place.
-            if (BordersEnabled == false)
+            if (UseOuterBorder == false)
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1d, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 3);
@@ -843,7 +843,7 @@ namespace Horoscope
                 table.Children.Add(line);
                 line = new Border();
                 line.BorderThickness = new Thickness(1d, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Left;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 3);
@@ -852,8 +852,8 @@ namespace Horoscope
                 table.Children.Add(line);
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.CornerRadius = new CornerRadius(CornerSize);
+                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, rowIndex);
@@ -865,12 +865,12 @@ namespace Horoscope
             frame = new Border();
             // When the outer border is on, the frame alone outlines the table. The edge lines
             // above are not drawn in that case.
-            if (BordersEnabled)
+            if (UseOuterBorder)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
 
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
+                frame.CornerRadius = new CornerRadius(CornerSize);
             }
 
             lastColumn = 13;

@@ -26,15 +26,15 @@ namespace Horoscope
             }
 
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double leftMargin = ScaleHorizontal(leftInput);
-            double topMargin = ScaleVertical(top);
+            amrt(width, height);
+            double leftMargin = amrx(leftInput);
+            double topMargin = amry(top);
             // scale is the smaller of alck and alcl. Column widths use alck directly, while font
             // sizes use this smaller value.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             // Font sizes are truncated to whole numbers. For example, a base plus padding of 10 at
             // scale 0.85 gives 8.5, stored as 8. The same three sizes are recomputed after every
@@ -56,7 +56,7 @@ namespace Horoscope
             // scaled together to fit pageGrid without changing their proportions.
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            pageGrid.Width = width * WidthScale;
+            pageGrid.Width = width * alci;
             pageGrid.Height = height * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -82,10 +82,10 @@ namespace Horoscope
             // These name lists are indexed below. pakshaNames[0] and [1] prefix lunar days below
             // and above 15. tithiNames[14] and [15] name days 15 and 30. yogaNames and karanNames
             // are indexed by MuArr.Yoga and MuArr.Karan.
-            string[] pakshaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
-            string[] tithiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
-            string[] yogaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroYogaNm3"), ref LanguageResources);
-            string[] karanNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroKaranNm3"), ref LanguageResources);
+            string[] pakshaNames = GlobalState.ExpandTemplateSegments(akum.GetString("TablesPakshaNm"), ref akum);
+            string[] tithiNames = GlobalState.ExpandTemplateSegments(akum.GetString("PanchKaranTithiNm3"), ref akum);
+            string[] yogaNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroYogaNm3"), ref akum);
+            string[] karanNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroKaranNm3"), ref akum);
 
 
             // Only CategoryIndex 1 with subIndex 4 and CategoryIndex 20 with subIndex 1 reach the
@@ -95,47 +95,47 @@ namespace Horoscope
             if ((CategoryIndex != 1 || subIndex != 4) && (CategoryIndex != 20 || subIndex != 1))
             {
                 System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-                table.Width = width * WidthScale;
+                table.Width = width * alci;
                 table.Height = height * HeightScale;
                 System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
                 // Twelve fixed widths summing to 640 × alck. The columns are, in order: date,
                 // weekday, window start, window end, strength, lunar day, sign from Rasi[2], lunar
                 // mansion, yoga, karana, sign from Rasi[1] and house. Both page-break blocks
                 // repeat these widths and must stay in step with them.
-                column.Width = new System.Windows.GridLength(74 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(74 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(35 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(35 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(68 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(68 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(45 * alck);
                 table.ColumnDefinitions.Add(column);
                 // Fifty rows with the default star height split the table height evenly. Row
                 // height is therefore the same on every page, and a part-filled last page keeps
@@ -149,7 +149,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = TitleFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily11;
+                cell.FontFamily = Fonts.zch;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 // The title starts one row above row and spans two rows across all 12 columns, so
                 // it fills rows 0 and 1.
@@ -166,7 +166,7 @@ namespace Horoscope
                 // 10 to 13 form a second header row under columns 2, 3, 10 and 11. Each entry
                 // takes one segment from a resource string, so the segment positions must match
                 // the resource content.
-                this.Latitudes = new string[14] {(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[8], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[7], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[5], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[1], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[2], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[9], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[3], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources))[0]};
+                this.Latitudes = new string[14] {(GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[8], (GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[7], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[5], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[1], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[2], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[9], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[3], (GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum))[0]};
                 byte headerColumn = 0;
                 // Loops over the first 10 header entries. Entry 2 spans columns 2 and 3, and its
                 // extra step leaves headerColumn at 4. Entry 3 steps once more and lands on column
@@ -177,7 +177,7 @@ namespace Horoscope
                     cell = new System.Windows.Controls.TextBlock();
                     cell.FontSize = SmallFontSize2;
                     cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                    cell.FontFamily = Fonts.TextFamily11;
+                    cell.FontFamily = Fonts.zch;
                     cell.FontWeight = System.Windows.FontWeights.Bold;
                     System.Windows.Controls.Grid.SetRow(cell, row);
                     if (i == 2)
@@ -205,7 +205,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily25;
+                cell.FontFamily = Fonts.zdx;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
@@ -217,7 +217,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily11;
+                cell.FontFamily = Fonts.zch;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 2);
@@ -229,7 +229,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily11;
+                cell.FontFamily = Fonts.zch;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
@@ -239,7 +239,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily11;
+                cell.FontFamily = Fonts.zch;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 10);
@@ -249,7 +249,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily11;
+                cell.FontFamily = Fonts.zch;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 11);
@@ -285,7 +285,7 @@ namespace Horoscope
                         // With alcy set, only PageNumber2 advances, and the method returns once it
                         // equals MaxPages. That return happens after the current page was added to
                         // Page, but it skips the steps after the loops, so ActiveSet stays set and
-                        // PrintButton is not made visible. Without alcy, PageNumber advances,
+                        // aldv is not made visible. Without alcy, PageNumber advances,
                         // AddCurrentPage runs, and the new page is labelled PageLabelPrefix plus
                         // "-[n]". For example, the label ends in "-[2]" when PageNumber2 becomes
                         // 2.
@@ -310,13 +310,13 @@ namespace Horoscope
                         // values computed the same way as the first.
                         StartPage();
                         BaseOffset = 0;
-                        ComputeScale(width, height);
-                        leftMargin = ScaleHorizontal(leftInput);
-                        topMargin = ScaleVertical(top);
-                        scale = PaddingUnit;
-                        if (PaddingUnit > MarginUnit)
+                        amrt(width, height);
+                        leftMargin = amrx(leftInput);
+                        topMargin = amry(top);
+                        scale = alck;
+                        if (alck > alcl)
                         {
-                            scale = MarginUnit;
+                            scale = alcl;
                         }
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -325,43 +325,43 @@ namespace Horoscope
                         // The replacement table needs the same size, widths and 50 rows as the
                         // first table of this branch.
                         table = new System.Windows.Controls.Grid();
-                        table.Width = width * WidthScale;
+                        table.Width = width * alci;
                         table.Height = height * HeightScale;
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(74 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(74 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(35 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(35 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(68 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(68 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(45 * alck);
                         table.ColumnDefinitions.Add(column);
                         for (int lh = 0; lh < 50; lh++)
                         {
@@ -374,7 +374,7 @@ namespace Horoscope
                         pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                         viewbox = new System.Windows.Controls.Viewbox();
                         pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                        pageGrid.Width = width * WidthScale;
+                        pageGrid.Width = width * alci;
                         pageGrid.Height = height * HeightScale;
                         pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -402,7 +402,7 @@ namespace Horoscope
                         System.Windows.Controls.Grid.SetColumnSpan(cell, 12);
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         System.Windows.Documents.Run run = new System.Windows.Documents.Run();
-                        run.FontFamily = Fonts.TextFamily11;
+                        run.FontFamily = Fonts.zch;
                         // akst is 0-based while month is 1-based, so month 3 reads akst[2]. The
                         // name and the ",year" text are separate runs so each can use its own font
                         // and size: Fonts.zch for the name, Fonts.zdx for the number.
@@ -411,7 +411,7 @@ namespace Horoscope
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                         cell.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
-                        run.FontFamily = Fonts.TextFamily25;
+                        run.FontFamily = Fonts.zdx;
                         run.Text = "," + year;
                         run.FontSize = CellFontSize;
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -469,56 +469,56 @@ namespace Horoscope
 
                             StartPage();
                             BaseOffset = 0;
-                            ComputeScale(width, height);
-                            leftMargin = ScaleHorizontal(leftInput);
-                            topMargin = ScaleVertical(top);
-                            scale = PaddingUnit;
-                            if (PaddingUnit > MarginUnit)
+                            amrt(width, height);
+                            leftMargin = amrx(leftInput);
+                            topMargin = amry(top);
+                            scale = alck;
+                            if (alck > alcl)
                             {
-                                scale = MarginUnit;
+                                scale = alcl;
                             }
 
                             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                             TitleFontSize2 = (int)((akty + Padding) * scale);
                             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
                             table = new System.Windows.Controls.Grid();
-                            table.Width = width * WidthScale;
+                            table.Width = width * alci;
                             table.Height = height * HeightScale;
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(74 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(74 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(35 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(35 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(68 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(68 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(45 * alck);
                             table.ColumnDefinitions.Add(column);
                             for (int lh = 0; lh < 50; lh++)
                             {
@@ -531,7 +531,7 @@ namespace Horoscope
                             pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                             viewbox = new System.Windows.Controls.Viewbox();
                             pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                            pageGrid.Width = width * WidthScale;
+                            pageGrid.Width = width * alci;
                             pageGrid.Height = height * HeightScale;
                             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -552,7 +552,7 @@ namespace Horoscope
                         {
                             cell = new System.Windows.Controls.TextBlock();
                             cell.FontSize = CellFontSize;
-                            cell.FontFamily = Fonts.TextFamily25;
+                            cell.FontFamily = Fonts.zdx;
                             // The date and weekday take their colour from the date's code in the
                             // last dateTable column. The window cells after them use that window's
                             // timeBuffer code.
@@ -564,7 +564,7 @@ namespace Horoscope
                             table.Children.Add(cell);
                             cell = new System.Windows.Controls.TextBlock();
                             cell.FontSize = SmallFontSize2;
-                            cell.FontFamily = Fonts.TextFamily11;
+                            cell.FontFamily = Fonts.zch;
                             cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(System.Convert.ToByte(dateTable.Rows[i][dateTable.Columns.Count - 1])));
                             System.Windows.Controls.Grid.SetRow(cell, row);
                             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -576,7 +576,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][0].ToString();
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.TextFamily25;
+                        cell.FontFamily = Fonts.zdx;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 2);
@@ -586,7 +586,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][1].ToString();
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.TextFamily25;
+                        cell.FontFamily = Fonts.zdx;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 3);
@@ -598,7 +598,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][2].ToString() + "%";
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.TextFamily25;
+                        cell.FontFamily = Fonts.zdx;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 4);
@@ -637,7 +637,7 @@ namespace Horoscope
 
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 5);
@@ -646,7 +646,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 6);
@@ -657,7 +657,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 7);
@@ -666,7 +666,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 8);
@@ -675,7 +675,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 9);
@@ -684,7 +684,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 10);
@@ -699,7 +699,7 @@ namespace Horoscope
                         number = (muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] - muhurtaProcess.Alf[CurrentIndex].Lagna + 12) % 12;
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 11);
@@ -718,49 +718,49 @@ namespace Horoscope
             else
             {
                 System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-                table.Width = width * WidthScale;
+                table.Width = width * alci;
                 table.Height = height * HeightScale;
                 System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
                 // Thirteen widths that again sum to 640 × alck (75, 40, 45, 45, 33, 45, 43, 43,
                 // 68, 68, 45, 40, 50). Adding the score column therefore narrows the others rather
                 // than widening the table. Both page-break copies below must match these widths.
-                column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(75 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(40 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(45 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(45 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(33 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(33 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(45 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(43 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(43 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(68 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(68 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(45 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(40 * alck);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * alck);
                 table.ColumnDefinitions.Add(column);
                 for (int i = 0; i < 50; i++)
                 {
@@ -771,7 +771,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = TitleFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily11;
+                cell.FontFamily = Fonts.zch;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row - 1);
                 System.Windows.Controls.Grid.SetRowSpan(cell, 2);
@@ -785,7 +785,7 @@ namespace Horoscope
                 row = row + 1;
                 // Same header entries as the 12-column layout, plus the score header at index 10.
                 // This shifts the second header row to indexes 11 to 14.
-                this.Latitudes = new string[15] {(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[8], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[7], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[5], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[1], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[2], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuOptionStr1"), ref LanguageResources))[30], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[9], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[3], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources))[0]};
+                this.Latitudes = new string[15] {(GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[8], (GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[7], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[5], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[1], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[2], (GlobalState.ExpandTemplateSegments(akum.GetString("MuOptionStr1"), ref akum))[30], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[9], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[3], (GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum))[0]};
                 byte headerColumn = 0;
                 // With 15 entries the loop runs over indexes 0 to 10. The same column walk leaves
                 // column 4 free and puts the score header in column 12.
@@ -794,7 +794,7 @@ namespace Horoscope
                     cell = new System.Windows.Controls.TextBlock();
                     cell.FontSize = SmallFontSize2;
                     cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                    cell.FontFamily = Fonts.TextFamily11;
+                    cell.FontFamily = Fonts.zch;
                     cell.FontWeight = System.Windows.FontWeights.Bold;
                     System.Windows.Controls.Grid.SetRow(cell, row);
                     if (i == 2)
@@ -822,7 +822,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily25;
+                cell.FontFamily = Fonts.zdx;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
@@ -833,7 +833,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily11;
+                cell.FontFamily = Fonts.zch;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 2);
@@ -843,7 +843,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily11;
+                cell.FontFamily = Fonts.zch;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
@@ -853,7 +853,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily11;
+                cell.FontFamily = Fonts.zch;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 10);
@@ -863,7 +863,7 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                cell.FontFamily = Fonts.TextFamily11;
+                cell.FontFamily = Fonts.zch;
                 cell.FontWeight = System.Windows.FontWeights.Bold;
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 11);
@@ -907,59 +907,59 @@ namespace Horoscope
 
                         StartPage();
                         BaseOffset = 0;
-                        ComputeScale(width, height);
-                        leftMargin = ScaleHorizontal(leftInput);
-                        topMargin = ScaleVertical(top);
-                        scale = PaddingUnit;
-                        if (PaddingUnit > MarginUnit)
+                        amrt(width, height);
+                        leftMargin = amrx(leftInput);
+                        topMargin = amry(top);
+                        scale = alck;
+                        if (alck > alcl)
                         {
-                            scale = MarginUnit;
+                            scale = alcl;
                         }
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                         TitleFontSize2 = (int)((akty + Padding) * scale);
                         CellFontSize = (int)((ValueBaseSize + Padding) * scale);
                         table = new System.Windows.Controls.Grid();
-                        table.Width = width * WidthScale;
+                        table.Width = width * alci;
                         table.Height = height * HeightScale;
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(75 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(40 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(45 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(45 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(33 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(33 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(45 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(43 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(43 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(68 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(68 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(45 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(40 * alck);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * alck);
                         table.ColumnDefinitions.Add(column);
                         for (int lh = 0; lh < 50; lh++)
                         {
@@ -972,7 +972,7 @@ namespace Horoscope
                         pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                         viewbox = new System.Windows.Controls.Viewbox();
                         pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                        pageGrid.Width = width * WidthScale;
+                        pageGrid.Width = width * alci;
                         pageGrid.Height = height * HeightScale;
                         pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -993,13 +993,13 @@ namespace Horoscope
                         System.Windows.Controls.Grid.SetColumnSpan(cell, 13);
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         System.Windows.Documents.Run run = new System.Windows.Documents.Run();
-                        run.FontFamily = Fonts.TextFamily11;
+                        run.FontFamily = Fonts.zch;
                         run.Text = akst[month - 1];
                         run.FontSize = SmallFontSize2;
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                         cell.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
-                        run.FontFamily = Fonts.TextFamily25;
+                        run.FontFamily = Fonts.zdx;
                         run.Text = "," + year;
                         run.FontSize = CellFontSize;
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -1048,59 +1048,59 @@ namespace Horoscope
 
                             StartPage();
                             BaseOffset = 0;
-                            ComputeScale(width, height);
-                            leftMargin = ScaleHorizontal(leftInput);
-                            topMargin = ScaleVertical(top);
-                            scale = PaddingUnit;
-                            if (PaddingUnit > MarginUnit)
+                            amrt(width, height);
+                            leftMargin = amrx(leftInput);
+                            topMargin = amry(top);
+                            scale = alck;
+                            if (alck > alcl)
                             {
-                                scale = MarginUnit;
+                                scale = alcl;
                             }
 
                             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                             TitleFontSize2 = (int)((akty + Padding) * scale);
                             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
                             table = new System.Windows.Controls.Grid();
-                            table.Width = width * WidthScale;
+                            table.Width = width * alci;
                             table.Height = height * HeightScale;
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(75 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(40 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(45 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(45 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(33 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(33 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(45 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(43 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(43 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(68 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(68 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(45 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(40 * alck);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * alck);
                             table.ColumnDefinitions.Add(column);
                             for (int lh = 0; lh < 50; lh++)
                             {
@@ -1113,7 +1113,7 @@ namespace Horoscope
                             pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                             viewbox = new System.Windows.Controls.Viewbox();
                             pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                            pageGrid.Width = width * WidthScale;
+                            pageGrid.Width = width * alci;
                             pageGrid.Height = height * HeightScale;
                             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -1133,7 +1133,7 @@ namespace Horoscope
                         {
                             cell = new System.Windows.Controls.TextBlock();
                             cell.FontSize = CellFontSize;
-                            cell.FontFamily = Fonts.TextFamily25;
+                            cell.FontFamily = Fonts.zdx;
                             cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(System.Convert.ToByte(dateTable.Rows[i][dateTable.Columns.Count - 1])));
                             System.Windows.Controls.Grid.SetRow(cell, row);
                             System.Windows.Controls.Grid.SetColumn(cell, 0);
@@ -1143,7 +1143,7 @@ namespace Horoscope
                             table.Children.Add(cell);
                             cell = new System.Windows.Controls.TextBlock();
                             cell.FontSize = SmallFontSize2;
-                            cell.FontFamily = Fonts.TextFamily11;
+                            cell.FontFamily = Fonts.zch;
                             cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(System.Convert.ToByte(dateTable.Rows[i][dateTable.Columns.Count - 1])));
                             System.Windows.Controls.Grid.SetRow(cell, row);
                             System.Windows.Controls.Grid.SetColumn(cell, 1);
@@ -1156,7 +1156,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][0].ToString();
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.TextFamily25;
+                        cell.FontFamily = Fonts.zdx;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 2);
@@ -1167,7 +1167,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][1].ToString();
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.TextFamily25;
+                        cell.FontFamily = Fonts.zdx;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 3);
@@ -1178,7 +1178,7 @@ namespace Horoscope
                         text = timeTable.Rows[j][2].ToString() + "%";
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.TextFamily25;
+                        cell.FontFamily = Fonts.zdx;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 4);
@@ -1214,7 +1214,7 @@ namespace Horoscope
 
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 5);
@@ -1224,7 +1224,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 6);
@@ -1234,7 +1234,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 7);
@@ -1244,7 +1244,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 8);
@@ -1254,7 +1254,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 9);
@@ -1264,7 +1264,7 @@ namespace Horoscope
                         table.Children.Add(cell);
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 10);
@@ -1277,7 +1277,7 @@ namespace Horoscope
                         number = (muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] - muhurtaProcess.Alf[CurrentIndex].Lagna + 12) % 12;
                         cell = new System.Windows.Controls.TextBlock();
                         cell.FontSize = SmallFontSize2;
-                        cell.FontFamily = Fonts.TextFamily11;
+                        cell.FontFamily = Fonts.zch;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         System.Windows.Controls.Grid.SetRow(cell, row);
                         System.Windows.Controls.Grid.SetColumn(cell, 11);
@@ -1295,7 +1295,7 @@ namespace Horoscope
                         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         cell.Text = vivah.RekhaTotal.ToString();
                         cell.FontSize = CellFontSize;
-                        cell.FontFamily = Fonts.TextFamily25;
+                        cell.FontFamily = Fonts.zdx;
                         cell.Foreground = new System.Windows.Media.SolidColorBrush(MapCodeToColor(timeBuffer[j]));
                         table.Children.Add(cell);
                         row = row + 1;
@@ -1312,7 +1312,7 @@ namespace Horoscope
             // Releases the ActiveSet set at the start; the alcy return above leaves before
             // reaching this line.
             DallaRa.GlobalFunction.ActiveSet = null;
-            PrintButton.Visibility = System.Windows.Visibility.Visible;
+            aldv.Visibility = System.Windows.Visibility.Visible;
         }
     }
 }

@@ -115,13 +115,13 @@ namespace Horoscope
             double marginLeft = left, marginRight = right, marginBottom = bottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
+            ComputePageScale(width, height);
             double scaledLeft, scaledTop, fontScale;
-            scaledLeft = PaddingUnit(marginLeft);
-            scaledTop = ScaleY(top);
-            fontScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                fontScale = MarginUnit;
+            scaledLeft = ScaleHorizontal(marginLeft);
+            scaledTop = ScaleVertical(top);
+            fontScale = ColumnScale;
+            if (ColumnScale > RowScale)
+                fontScale = RowScale;
             if ((ChartType != 0) && (ChartType != 11))
             {
                 SmallFontSize2 = (int)((BaseSize - 2 + Padding) * fontScale);
@@ -140,16 +140,16 @@ namespace Horoscope
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(160 * PaddingUnit);
+            column.Width = new GridLength(160 * ColumnScale);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(160 * PaddingUnit);
+            column.Width = new GridLength(160 * ColumnScale);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(160 * PaddingUnit);
+            column.Width = new GridLength(160 * ColumnScale);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(160 * PaddingUnit);
+            column.Width = new GridLength(160 * ColumnScale);
             table.ColumnDefinitions.Add(column);
             int rowIndex = -1;
             Grid pageGrid = new Grid();
@@ -166,10 +166,10 @@ namespace Horoscope
             viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            table.RowDefinitions[rowIndex].Height = new GridLength(18 * MarginUnit);
+            table.RowDefinitions[rowIndex].Height = new GridLength(18 * RowScale);
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            table.RowDefinitions[rowIndex].Height = new GridLength(18 * MarginUnit);
+            table.RowDefinitions[rowIndex].Height = new GridLength(18 * RowScale);
             title = "Vrat, Parv and Jayanti";
             if ((ChartType != 0) && (ChartType != 11))
             {
@@ -236,13 +236,13 @@ namespace Horoscope
             ColumnDefinition subColumn;
             Grid column1Grid = new Grid();
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(20 * PaddingUnit);
+            subColumn.Width = new GridLength(20 * ColumnScale);
             column1Grid.ColumnDefinitions.Add(subColumn);
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(30 * PaddingUnit);
+            subColumn.Width = new GridLength(30 * ColumnScale);
             column1Grid.ColumnDefinitions.Add(subColumn);
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(110 * PaddingUnit);
+            subColumn.Width = new GridLength(110 * ColumnScale);
             column1Grid.ColumnDefinitions.Add(subColumn);
             for (int r = 0; r < rowsInColumn1; r++)
             {
@@ -250,13 +250,13 @@ namespace Horoscope
             }
             Grid column2Grid = new Grid();
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(20 * PaddingUnit);
+            subColumn.Width = new GridLength(20 * ColumnScale);
             column2Grid.ColumnDefinitions.Add(subColumn);
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(30 * PaddingUnit);
+            subColumn.Width = new GridLength(30 * ColumnScale);
             column2Grid.ColumnDefinitions.Add(subColumn);
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(110 * PaddingUnit);
+            subColumn.Width = new GridLength(110 * ColumnScale);
             column2Grid.ColumnDefinitions.Add(subColumn);
             for (int r = 0; r < rowsInColumn2; r++)
             {
@@ -264,13 +264,13 @@ namespace Horoscope
             }
             Grid column3Grid = new Grid();
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(20 * PaddingUnit);
+            subColumn.Width = new GridLength(20 * ColumnScale);
             column3Grid.ColumnDefinitions.Add(subColumn);
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(30 * PaddingUnit);
+            subColumn.Width = new GridLength(30 * ColumnScale);
             column3Grid.ColumnDefinitions.Add(subColumn);
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(110 * PaddingUnit);
+            subColumn.Width = new GridLength(110 * ColumnScale);
             column3Grid.ColumnDefinitions.Add(subColumn);
             for (int r = 0; r < rowsInColumn3; r++)
             {
@@ -278,13 +278,13 @@ namespace Horoscope
             }
             Grid column4Grid = new Grid();
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(20 * PaddingUnit);
+            subColumn.Width = new GridLength(20 * ColumnScale);
             column4Grid.ColumnDefinitions.Add(subColumn);
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(30 * PaddingUnit);
+            subColumn.Width = new GridLength(30 * ColumnScale);
             column4Grid.ColumnDefinitions.Add(subColumn);
             subColumn = new ColumnDefinition();
-            subColumn.Width = new GridLength(110 * PaddingUnit);
+            subColumn.Width = new GridLength(110 * ColumnScale);
             column4Grid.ColumnDefinitions.Add(subColumn);
             for (int r = 0; r < rowsInColumn4; r++)
             {
@@ -326,22 +326,22 @@ namespace Horoscope
                     Grid.SetColumnSpan(cell, 3);
                     if (columnIndex == 0)
                     {
-                        column1Grid.RowDefinitions[subRow].Height = new GridLength(16 * MarginUnit);
+                        column1Grid.RowDefinitions[subRow].Height = new GridLength(16 * RowScale);
                         column1Grid.Children.Add(cell);
                     }
                     else if (columnIndex == 1)
                     {
-                        column2Grid.RowDefinitions[subRow].Height = new GridLength(16 * MarginUnit);
+                        column2Grid.RowDefinitions[subRow].Height = new GridLength(16 * RowScale);
                         column2Grid.Children.Add(cell);
                     }
                     else if (columnIndex == 2)
                     {
-                        column3Grid.RowDefinitions[subRow].Height = new GridLength(16 * MarginUnit);
+                        column3Grid.RowDefinitions[subRow].Height = new GridLength(16 * RowScale);
                         column3Grid.Children.Add(cell);
                     }
                     else if (columnIndex == 3)
                     {
-                        column4Grid.RowDefinitions[subRow].Height = new GridLength(16 * MarginUnit);
+                        column4Grid.RowDefinitions[subRow].Height = new GridLength(16 * RowScale);
                         column4Grid.Children.Add(cell);
                     }
                     subRow++;
@@ -517,7 +517,7 @@ namespace Horoscope
             }
             Border line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
+            line.CornerRadius = new CornerRadius(FrameCornerRadius);
             line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
@@ -527,7 +527,7 @@ namespace Horoscope
             table.Children.Add(line);
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
+            line.CornerRadius = new CornerRadius(FrameCornerRadius);
             line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -575,7 +575,7 @@ namespace Horoscope
                 table.Children.Add(line);
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(BorderRadius);
+                line.CornerRadius = new CornerRadius(FrameCornerRadius);
                 line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -589,7 +589,7 @@ namespace Horoscope
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.CornerRadius = new CornerRadius(FrameCornerRadius);
             }
             int ruleStart = 1;
             AddRangeRowRules(ref table, 2, ruleStart + 1, rowIndex);

@@ -25,7 +25,7 @@ namespace Horoscope
 		/// SetBordersEnabled): left and right cell padding, the gap between cells, the corner radius.
 		/// </summary>
 		static bool BordersEnabled;
-		static double BorderPadLeft, BorderPadRight, CellGap, BorderRadius;
+		static double BorderPadLeft, BorderPadRight, CellGap;
 
 		/// <summary>
 		/// Sets the page factors for a block of the given size in design units. A report is laid
@@ -52,6 +52,22 @@ namespace Horoscope
 		private double ScaleVertical(double y)
 		{
 			return y * HeightScale;
+		}
+
+		/// <summary>The muhurta date that the time tables and the chart of a muhurta page are built for.</summary>
+		private int SelectedDateIndex;
+
+		/// <summary>
+		/// Loads the print fonts: FontList holds the name of the language's selected font scheme
+		/// (fontmaster), whose slots every report reads through Fonts.
+		/// </summary>
+		private void LoadPrintFonts()
+		{
+			if (FontList != "")
+			{
+				GlobalState.FontSchemeName = FontList;
+			}
+			Fonts = GlobalState.LoadFontSchemeWithCount();
 		}
 	}
 }

@@ -18,15 +18,15 @@ namespace Horoscope
             // BaseOffset is reset before SetPageScale so the scaling of this block does not start
             // from an offset left by a previously built block.
             BaseOffset = 0;
-            ComputeScale(width, height);
+            SetPageScale(width, height);
 
-            double scaledLeft = PaddingUnit(marginLeft);
-            double scaledTop = ScaleY(top);
-            double scale = PaddingUnit;
+            double scaledLeft = ScaleHorizontal(marginLeft);
+            double scaledTop = ScaleVertical(top);
+            double scale = ScaleFactor;
 
             // The font scale is capped at MaxScaleFactor so text stops growing on large pages.
             // Column widths below still use the uncapped ScaleFactor.
-            if (PaddingUnit > MaxScaleFactor)
+            if (ScaleFactor > MaxScaleFactor)
             { scale = MaxScaleFactor; }
 
             // Each font size is (base + Padding) times the capped scale, truncated to an int. For
@@ -116,27 +116,27 @@ namespace Horoscope
             column = new System.Windows.Controls.ColumnDefinition();
             // The six fixed column widths are 30, 75, 35, 50, 50 and 70 units, times ScaleFactor.
             // Their column order matches the column indexes used for the cells.
-            column.Width = new System.Windows.GridLength(30 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(30 * ScaleFactor);
             img.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(75 * ScaleFactor);
             img.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(35 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(35 * ScaleFactor);
             img.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(50 * ScaleFactor);
             img.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(50 * ScaleFactor);
             img.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(70 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(70 * ScaleFactor);
             img.ColumnDefinitions.Add(column);
             #endregion
 
@@ -383,7 +383,7 @@ namespace Horoscope
             {
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                border.CornerRadius = new System.Windows.CornerRadius(CornerRadiusSize);
             }
 
             #region axis1

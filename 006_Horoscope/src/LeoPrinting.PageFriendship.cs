@@ -31,15 +31,15 @@ namespace Horoscope
             // SetPageScale runs before anything below reads ScaleX, ScaleY, WidthScale or
             // HeightScale. Moving the font or column code above it would use whatever values an
             // earlier call left.
-            BaseOffset = 0; ComputeScale(hoite_pix, width_pix);
+            BaseOffset = 0; SetPageScale(hoite_pix, width_pix);
             // отступы на странице
-            double vym_l = ScaleHorizontal(mp_l);
+            double vym_l = ToLeftMargin(mp_l);
             double vym_u = ToTopMargin(margin_up);
 
             // Fonts follow the smaller of the two scales so text fits the tighter axis. For
             // example, ScaleX 1.2 and ScaleY 0.9 give sp_m 0.9, and a base plus Padding of 12
             // yields 10.8, which the cast turns into 10.
-            double sp_m = PaddingUnit; if (PaddingUnit > ScaleY) { sp_m = ScaleY; }
+            double sp_m = ScaleX; if (ScaleX > ScaleY) { sp_m = ScaleY; }
             // The int cast truncates toward zero, so a product below 1 gives 0, which WPF rejects
             // when it is assigned as a FontSize.
             SmallFontSize2 = (int)((BaseSize + Padding) * sp_m);
@@ -56,14 +56,14 @@ namespace Horoscope
             btr.Width = hoite_pix * WidthScale; btr.Height = width_pix * HeightScale;
             // Eight equal columns of 60*ScaleX: column 0 holds the row labels and columns 1–7 one
             // planet each, 480*ScaleX in all before the Viewbox scales it.
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * PaddingUnit) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60d * ScaleX) });
             // заголовок таблицы
             int mm = -1;
             Grid vst = new Grid();
@@ -88,20 +88,20 @@ namespace Horoscope
             mm++;
             TextBlock vrn = new TextBlock();
             vrn.FontSize = TitleFontSize2;
-            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = GetFontWeight(Fonts.TextStyle06); vrn.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = ToFontWeight(Fonts.TextStyle06); vrn.FontStyle = ToFontStyle(Fonts.TextStyle06);
             vrn.HorizontalAlignment = HorizontalAlignment.Center; vrn.VerticalAlignment = VerticalAlignment.Center;
-            vrn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            vrn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(vrn, 0); Grid.SetRowSpan(vrn, 2); Grid.SetColumn(vrn, 0); Grid.SetColumnSpan(vrn, 8);
             // Part 0 of PrnVHeadStr titles the friendship table; the twelve-division table uses
             // part 1.
-            vrn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVHeadStr"), ref LanguageResources)[0];
+            vrn.Text = ChartData.SplitResourceText(Strings.GetString("PrnVHeadStr"), ref Strings)[0];
             btr.Children.Add(vrn);
 
             // luc is filled through the ref call. If it comes back null, the indexing in the data
             // loop throws NullReferenceException.
             byte[][] luc = null;
             varshPhal.CallVarshPhalFriendship(ref luc);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFriendshipTable"), ref LanguageResources);
+            HeaderTexts = ChartData.SplitResourceText(Strings.GetString("lFriendshipTable"), ref Strings);
 
             // Row 2 holds the column headers, so data rows start at 3.
             btr.RowDefinitions.Add(new RowDefinition());
@@ -116,8 +116,8 @@ namespace Horoscope
             {
                 tvh = new TextBlock();
                 tvh.FontSize = HeaderFontSize;
-                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = GetFontWeight(Fonts.TextStyle08); tvh.FontStyle = GetFontStyle(Fonts.TextStyle08);
-                tvh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = ToFontWeight(Fonts.TextStyle08); tvh.FontStyle = ToFontStyle(Fonts.TextStyle08);
+                tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, (int)lyu);
                 tvh.HorizontalAlignment = HorizontalAlignment.Left; tvh.VerticalAlignment = VerticalAlignment.Center;
                 tvh.Margin = new Thickness(CellMargin, 0d, 0d, 0d);
@@ -132,8 +132,8 @@ namespace Horoscope
                 mm++;
                 tvh = new TextBlock();
                 tvh.FontSize = LabelFontSize;
-                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = GetFontWeight(Fonts.TextStyle03); tvh.FontStyle = GetFontStyle(Fonts.TextStyle03);
-                tvh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = ToFontWeight(Fonts.TextStyle03); tvh.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, 0);
                 tvh.HorizontalAlignment = HorizontalAlignment.Left;
                 tvh.VerticalAlignment = VerticalAlignment.Center;
@@ -144,9 +144,9 @@ namespace Horoscope
 
             // вывести элементы таблицы дружбы
             // (7 по строкам) (7 по столбцам)
-            string[] svt = { " ", GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[3],
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[2],
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[1],
+            string[] svt = { " ", ChartData.SplitResourceText(Strings.GetString("PrnFriendship"), ref Strings)[3],
+			ChartData.SplitResourceText(Strings.GetString("PrnFriendship"), ref Strings)[2],
+			ChartData.SplitResourceText(Strings.GetString("PrnFriendship"), ref Strings)[1],
 			(Separator + Separator + Separator) };
 
             // mm is reset to 2 so the pre-increment puts the first data row at 3, level with the
@@ -165,8 +165,8 @@ namespace Horoscope
                     vtd = svt[luc[(int)lyu][(int)mc]];
                     tvh = new TextBlock();
                     tvh.FontSize = LabelFontSize;
-                    tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = GetFontWeight(Fonts.TextStyle03); tvh.FontStyle = GetFontStyle(Fonts.TextStyle03);
-                    tvh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = ToFontWeight(Fonts.TextStyle03); tvh.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                    tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, (int)mc + 1);
                     tvh.HorizontalAlignment = HorizontalAlignment.Left; tvh.VerticalAlignment = VerticalAlignment.Center;
                     tvh.Margin = new Thickness(CellMargin, 0d, 0d, 0d);
@@ -182,8 +182,8 @@ namespace Horoscope
             if (DrawBorders)
             {
                 brd.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                brd.CornerRadius = new CornerRadius(CornerRadiusSize);
             }
 
             // col counts the planet columns, and the rule helpers get col + 1 to include the label
@@ -227,12 +227,12 @@ namespace Horoscope
 
             // Same order as in AddFriendshipPanelFill: scales first, then the fonts and widths
             // that read them.
-            BaseOffset = 0; ComputeScale(hoite_pix, width_pix);
+            BaseOffset = 0; SetPageScale(hoite_pix, width_pix);
             // отступы на странице
-            double vym_l = ScaleHorizontal(mp_l);
+            double vym_l = ToLeftMargin(mp_l);
             double vym_u = ToTopMargin(margin_up);
 
-            double sp_m = PaddingUnit; if (PaddingUnit > ScaleY) { sp_m = ScaleY; }
+            double sp_m = ScaleX; if (ScaleX > ScaleY) { sp_m = ScaleY; }
             SmallFontSize2 = (int)((BaseSize + Padding) * sp_m);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sp_m);
             LabelFontSize = (int)((LabelBaseSize + Padding) * sp_m);
@@ -245,14 +245,14 @@ namespace Horoscope
             Grid btr = new Grid();
             btr.Width = hoite_pix * WidthScale; btr.Height = width_pix * HeightScale;
             // Narrower columns of 45*ScaleX, 360*ScaleX in all, for the proportional layout.
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
             // заголовок таблицы
             int mm = -1;
             Grid vst = new Grid();
@@ -273,16 +273,16 @@ namespace Horoscope
             mm++;
             TextBlock vrn = new TextBlock();
             vrn.FontSize = TitleFontSize2;
-            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = GetFontWeight(Fonts.TextStyle06); vrn.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = ToFontWeight(Fonts.TextStyle06); vrn.FontStyle = ToFontStyle(Fonts.TextStyle06);
             vrn.HorizontalAlignment = HorizontalAlignment.Center; vrn.VerticalAlignment = VerticalAlignment.Center;
-            vrn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            vrn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(vrn, 0); Grid.SetRowSpan(vrn, 2); Grid.SetColumn(vrn, 0); Grid.SetColumnSpan(vrn, 8);
-            vrn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVHeadStr"), ref LanguageResources)[0];
+            vrn.Text = ChartData.SplitResourceText(Strings.GetString("PrnVHeadStr"), ref Strings)[0];
             btr.Children.Add(vrn);
 
             byte[][] luc = null;
             varshPhal.CallVarshPhalFriendship(ref luc);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendshipTableStr"), ref LanguageResources);
+            HeaderTexts = ChartData.SplitResourceText(Strings.GetString("PrnFriendshipTableStr"), ref Strings);
 
             btr.RowDefinitions.Add(new RowDefinition());
             mm++;
@@ -294,8 +294,8 @@ namespace Horoscope
             {
                 tvh = new TextBlock();
                 tvh.FontSize = HeaderFontSize;
-                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = GetFontWeight(Fonts.TextStyle08); tvh.FontStyle = GetFontStyle(Fonts.TextStyle08);
-                tvh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = ToFontWeight(Fonts.TextStyle08); tvh.FontStyle = ToFontStyle(Fonts.TextStyle08);
+                tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, (int)lyu);
                 tvh.HorizontalAlignment = HorizontalAlignment.Left; tvh.VerticalAlignment = VerticalAlignment.Center;
                 tvh.Margin = new Thickness(CellMargin, 0d, 0d, 0d);
@@ -310,8 +310,8 @@ namespace Horoscope
                 mm++;
                 tvh = new TextBlock();
                 tvh.FontSize = LabelFontSize;
-                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = GetFontWeight(Fonts.TextStyle03); tvh.FontStyle = GetFontStyle(Fonts.TextStyle03);
-                tvh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = ToFontWeight(Fonts.TextStyle03); tvh.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, 0);
                 tvh.HorizontalAlignment = HorizontalAlignment.Left;
                 tvh.VerticalAlignment = VerticalAlignment.Center;
@@ -322,9 +322,9 @@ namespace Horoscope
 
             // вывести элементы таблицы дружбы
             // (7 по строкам) (7 по столбцам)
-            string[] svt = { " ", GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[3],
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[2],
-			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[1],
+            string[] svt = { " ", ChartData.SplitResourceText(Strings.GetString("PrnFriendship"), ref Strings)[3],
+			ChartData.SplitResourceText(Strings.GetString("PrnFriendship"), ref Strings)[2],
+			ChartData.SplitResourceText(Strings.GetString("PrnFriendship"), ref Strings)[1],
 			(Separator + Separator + Separator) };
 
             // Reset so data rows land on 3..9, the rows the labels above occupy.
@@ -341,8 +341,8 @@ namespace Horoscope
                     // Cells here use SmallFontSize2 and TextFamily05 rather than the label font
                     // used by the stretched table.
                     tvh.FontSize = SmallFontSize2;
-                    tvh.FontFamily = Fonts.TextFamily05; tvh.FontWeight = GetFontWeight(Fonts.TextStyle05); tvh.FontStyle = GetFontStyle(Fonts.TextStyle05);
-                    tvh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    tvh.FontFamily = Fonts.TextFamily05; tvh.FontWeight = ToFontWeight(Fonts.TextStyle05); tvh.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                    tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, (int)mc + 1);
                     tvh.HorizontalAlignment = HorizontalAlignment.Left; tvh.VerticalAlignment = VerticalAlignment.Center;
                     tvh.Margin = new Thickness(CellMargin, 0d, 0d, 0d);
@@ -356,8 +356,8 @@ namespace Horoscope
             if (DrawBorders)
             {
                 brd.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                brd.CornerRadius = new CornerRadius(CornerRadiusSize);
             }
 
             int col = 7;
@@ -394,12 +394,12 @@ namespace Horoscope
         {
             double mp_l = margin_left, mp_r = margin_right, mp_b = margin_bottom;
 
-            BaseOffset = 0; ComputeScale(hoite_pix, width_pix);
+            BaseOffset = 0; SetPageScale(hoite_pix, width_pix);
             // отступы на странице
-            double vym_l = ScaleHorizontal(mp_l);
+            double vym_l = ToLeftMargin(mp_l);
             double vym_u = ToTopMargin(margin_up);
 
-            double sp_m = PaddingUnit; if (PaddingUnit > ScaleY) { sp_m = ScaleY; }
+            double sp_m = ScaleX; if (ScaleX > ScaleY) { sp_m = ScaleY; }
             SmallFontSize2 = (int)((BaseSize + Padding) * sp_m);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sp_m);
             LabelFontSize = (int)((LabelBaseSize + Padding) * sp_m);
@@ -414,15 +414,15 @@ namespace Horoscope
             btr.Width = hoite_pix * WidthScale; btr.Height = width_pix * HeightScale;
             // Column 0 is twice as wide (90*ScaleX) for the division names. Columns 1–8 hold the
             // eight planets indexed 0..7, 450*ScaleX in all.
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
-            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * PaddingUnit) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
+            btr.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(45d * ScaleX) });
             // заголовок таблицы
             int mm = -1;
             Grid vst = new Grid();
@@ -442,11 +442,11 @@ namespace Horoscope
             mm++;
             TextBlock vrn = new TextBlock();
             vrn.FontSize = TitleFontSize2;
-            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = GetFontWeight(Fonts.TextStyle06); vrn.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            vrn.FontFamily = Fonts.TextFamily06; vrn.FontWeight = ToFontWeight(Fonts.TextStyle06); vrn.FontStyle = ToFontStyle(Fonts.TextStyle06);
             vrn.HorizontalAlignment = HorizontalAlignment.Center; vrn.VerticalAlignment = VerticalAlignment.Center;
-            vrn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            vrn.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(vrn, 0); Grid.SetRowSpan(vrn, 2); Grid.SetColumn(vrn, 0); Grid.SetColumnSpan(vrn, 9);
-            vrn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVHeadStr"), ref LanguageResources)[1];
+            vrn.Text = ChartData.SplitResourceText(Strings.GetString("PrnVHeadStr"), ref Strings)[1];
             btr.Children.Add(vrn);
 
             byte[][] luc = null;
@@ -454,7 +454,7 @@ namespace Horoscope
             varshPhal.CallVarshPhalDwadasvarga(out luc);
             // PrnDwadasvargaStr must split into at least twelve parts, one label per division row
             // below.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnDwadasvargaStr"), ref LanguageResources);
+            HeaderTexts = ChartData.SplitResourceText(Strings.GetString("PrnDwadasvargaStr"), ref Strings);
 
             btr.RowDefinitions.Add(new RowDefinition());
             mm++;
@@ -468,11 +468,11 @@ namespace Horoscope
             {
                 tvh = new TextBlock();
                 tvh.FontSize = HeaderFontSize;
-                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = GetFontWeight(Fonts.TextStyle08); tvh.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                tvh.FontFamily = Fonts.TextFamily08; tvh.FontWeight = ToFontWeight(Fonts.TextStyle08); tvh.FontStyle = ToFontStyle(Fonts.TextStyle08);
                 // This overrides the weight from TextStyle08 set on the line above, so these
                 // headers are always bold; it must stay after that line.
                 tvh.FontWeight = FontWeights.Bold;
-                tvh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, (int)lyu + 1);
                 tvh.HorizontalAlignment = HorizontalAlignment.Left; tvh.VerticalAlignment = VerticalAlignment.Center;
                 tvh.Margin = new Thickness(CellMargin, 0d, 0d, 0d);
@@ -488,8 +488,8 @@ namespace Horoscope
                 vtd = HeaderTexts[(int)lyu];
                 tvh = new TextBlock();
                 tvh.FontSize = LabelFontSize;
-                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = GetFontWeight(Fonts.TextStyle03); tvh.FontStyle = GetFontStyle(Fonts.TextStyle03);
-                tvh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tvh.FontFamily = Fonts.TextFamily03; tvh.FontWeight = ToFontWeight(Fonts.TextStyle03); tvh.FontStyle = ToFontStyle(Fonts.TextStyle03);
+                tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, 0);
                 tvh.HorizontalAlignment = HorizontalAlignment.Left;
                 tvh.VerticalAlignment = VerticalAlignment.Center;
@@ -510,8 +510,8 @@ namespace Horoscope
                 {
                     tvh = new TextBlock();
                     tvh.FontSize = SmallFontSize2;
-                    tvh.FontFamily = Fonts.TextFamily05; tvh.FontWeight = GetFontWeight(Fonts.TextStyle05); tvh.FontStyle = GetFontStyle(Fonts.TextStyle05);
-                    tvh.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    tvh.FontFamily = Fonts.TextFamily05; tvh.FontWeight = ToFontWeight(Fonts.TextStyle05); tvh.FontStyle = ToFontStyle(Fonts.TextStyle05);
+                    tvh.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(tvh, mm); Grid.SetColumn(tvh, (int)mc + 1);
                     tvh.HorizontalAlignment = HorizontalAlignment.Left; tvh.VerticalAlignment = VerticalAlignment.Center;
                     tvh.Margin = new Thickness(CellMargin, 0d, 0d, 0d);
@@ -525,8 +525,8 @@ namespace Horoscope
             if (DrawBorders)
             {
                 brd.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
-                brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                brd.CornerRadius = new CornerRadius(CornerRadiusSize);
             }
 
             // There are eight planet columns here, nine with the label column. mm + 1 is 15 rows:

@@ -21,13 +21,13 @@ namespace Horoscope
             // BaseOffset is cleared before this table's page scale is set. Position and font sizes
             // are computed only after that call.
             BaseOffset = 0;
-            ComputeScale(@as, by);
+            SetPageScale(@as, by);
 
-            double @in = ScaleHorizontal(dg), @is = ScaleVertical(p);
+            double @in = ToPageX(dg), @is = ToPageY(p);
             // Fonts stop growing past MaxScaleFactor, but column widths below still use the full
             // ScaleFactor.
-            double on = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double on = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
                 on = MaxScaleFactor;
             // The cast drops the fraction, so (10 + 2) * 1.3 = 15.6 becomes 15.
             SmallFontSize2 = (int)((BaseSize + Padding) * on);
@@ -50,28 +50,28 @@ namespace Horoscope
             rc.Height = by * HeightScale;
             
             var te = new ColumnDefinition();
-            te.Width = new GridLength(85 * PaddingUnit);
+            te.Width = new GridLength(85 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * PaddingUnit);
+            te.Width = new GridLength(45 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * PaddingUnit);
+            te.Width = new GridLength(45 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * PaddingUnit);
+            te.Width = new GridLength(45 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * PaddingUnit);
+            te.Width = new GridLength(45 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * PaddingUnit);
+            te.Width = new GridLength(45 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * PaddingUnit);
+            te.Width = new GridLength(45 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * PaddingUnit);
+            te.Width = new GridLength(45 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
 
             TextBlock tm;
@@ -119,8 +119,8 @@ namespace Horoscope
             tm = new TextBlock();
             tm.FontSize = TitleFontSize2;
             tm.FontFamily = Fonts.TextFamily06;
-            tm.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            tm.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            tm.FontWeight = ToFontWeight(Fonts.TextStyle06);
+            tm.FontStyle = ToFontStyle(Fonts.TextStyle06);
             tm.HorizontalAlignment = HorizontalAlignment.Center;
             tm.VerticalAlignment = VerticalAlignment.Center;
             tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -131,7 +131,7 @@ namespace Horoscope
             Grid.SetColumn(tm, 0);
             Grid.SetColumnSpan(tm, 8);
 
-            tm.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVHeadStr"), ref LanguageResources)[3];
+            tm.Text = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnVHeadStr"), ref LanguageStrings)[3];
             rc.Children.Add(tm);
 
             #endregion
@@ -141,8 +141,8 @@ namespace Horoscope
             // and entries 1 to 7 are read.
             varshPhal.CallVarshPhalPanchvargeeyaBala(ref kyhb);
 
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchvargeeyaBala"), ref LanguageResources);
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchvargeeyaBala"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnPanchvargeeyaBala"), ref LanguageStrings);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("tPanchvargeeyaBala"), ref LanguageStrings);
 
             #region Filling rows
 
@@ -159,8 +159,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = HeaderFontSize;
                 tm.FontFamily = Fonts.TextFamily08;
-                tm.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                tm.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                tm.FontWeight = ToFontWeight(Fonts.TextStyle08);
+                tm.FontStyle = ToFontStyle(Fonts.TextStyle08);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(tm, jm);
                 Grid.SetColumn(tm, zZz);
@@ -181,8 +181,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = LabelFontSize;
                 tm.FontFamily = Fonts.TextFamily03;
-                tm.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tm.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tm.FontWeight = ToFontWeight(Fonts.TextStyle03);
+                tm.FontStyle = ToFontStyle(Fonts.TextStyle03);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(tm, jm);
                 Grid.SetColumn(tm, 0);
@@ -211,8 +211,8 @@ namespace Horoscope
                     tm = new TextBlock();
                     tm.FontSize = CellFontSize;
                     tm.FontFamily = Fonts.TextFamily25;
-                    tm.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    tm.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                    tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
                     tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 
                     Grid.SetRow(tm, jm);
@@ -246,8 +246,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = CellFontSize;
                 tm.FontFamily = Fonts.TextFamily25;
-                tm.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tm.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 
                 Grid.SetRow(tm, jm);
@@ -266,8 +266,8 @@ namespace Horoscope
             tm = new TextBlock();
             tm.FontSize = FooterFontSize;
             tm.FontFamily = Fonts.TextFamily01;
-            tm.FontWeight = GetFontWeight(Fonts.TextStyle01);
-            tm.FontStyle = GetFontStyle(Fonts.TextStyle01);
+            tm.FontWeight = ToFontWeight(Fonts.TextStyle01);
+            tm.FontStyle = ToFontStyle(Fonts.TextStyle01);
             tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
             Grid.SetRow(tm, jm);
             Grid.SetRowSpan(tm, 2);
@@ -302,8 +302,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = FooterFontSize;
                 tm.FontFamily = Fonts.TextFamily01;
-                tm.FontWeight = GetFontWeight(Fonts.TextStyle01);
-                tm.FontStyle = GetFontStyle(Fonts.TextStyle01);
+                tm.FontWeight = ToFontWeight(Fonts.TextStyle01);
+                tm.FontStyle = ToFontStyle(Fonts.TextStyle01);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                 tm.HorizontalAlignment = HorizontalAlignment.Center;
                 tm.VerticalAlignment = VerticalAlignment.Center;
@@ -325,7 +325,7 @@ namespace Horoscope
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
 
             //Vertical lines
@@ -359,11 +359,11 @@ namespace Horoscope
         {
             double dg = b, dp = e, @if = s;
             BaseOffset = 0;
-            ComputeScale(@as, by);
+            SetPageScale(@as, by);
 
-            double @in = ScaleHorizontal(dg), @is = ScaleVertical(p);
-            double on = PaddingUnit;
-            if (PaddingUnit > MaxScaleFactor)
+            double @in = ToPageX(dg), @is = ToPageY(p);
+            double on = ScaleFactor;
+            if (ScaleFactor > MaxScaleFactor)
                 on = MaxScaleFactor;
             SmallFontSize2 = (int)((BaseSize + Padding) * on);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * on);
@@ -380,19 +380,19 @@ namespace Horoscope
             rc.Width = @as * WidthScale;
             rc.Height = by * HeightScale;
             ColumnDefinition te = new ColumnDefinition();
-            te.Width = new GridLength(130 * PaddingUnit);
+            te.Width = new GridLength(130 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(50 * PaddingUnit);
+            te.Width = new GridLength(50 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(60 * PaddingUnit);
+            te.Width = new GridLength(60 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(120 * PaddingUnit);
+            te.Width = new GridLength(120 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(80 * PaddingUnit);
+            te.Width = new GridLength(80 * ScaleFactor);
             rc.ColumnDefinitions.Add(te);
 
             TextBlock tm;
@@ -436,8 +436,8 @@ namespace Horoscope
             tm = new TextBlock();
             tm.FontSize = TitleFontSize2;
             tm.FontFamily = Fonts.TextFamily06;
-            tm.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            tm.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            tm.FontWeight = ToFontWeight(Fonts.TextStyle06);
+            tm.FontStyle = ToFontStyle(Fonts.TextStyle06);
             tm.HorizontalAlignment = HorizontalAlignment.Center;
             tm.VerticalAlignment = VerticalAlignment.Center;
             tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -447,7 +447,7 @@ namespace Horoscope
             // The title spans all five columns and takes segment [4], so PrnVHeadStr must expand
             // to at least five segments.
             Grid.SetColumnSpan(tm, 5);
-            tm.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVHeadStr"), ref LanguageResources)[4];
+            tm.Text = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnVHeadStr"), ref LanguageStrings)[4];
             rc.Children.Add(tm);
 
             #endregion
@@ -460,8 +460,8 @@ namespace Horoscope
             // PlanetNames.
             varshPhal.CallVarshphalVarsheshwar(ref rtoarr, ref astimg, ref rtoarr2, ref rtoarr3);
 
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVarsheshwarLeftHead"), ref LanguageResources);
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVarsheshwarTopHead"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnVarsheshwarLeftHead"), ref LanguageStrings);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnVarsheshwarTopHead"), ref LanguageStrings);
 
             #region Filling rows
 
@@ -476,8 +476,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = HeaderFontSize;
                 tm.FontFamily = Fonts.TextFamily08;
-                tm.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                tm.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                tm.FontWeight = ToFontWeight(Fonts.TextStyle08);
+                tm.FontStyle = ToFontStyle(Fonts.TextStyle08);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(tm, jm);
                 // The loop counter is the column here. In the next loop it is the row label index.
@@ -515,8 +515,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = LabelFontSize;
                 tm.FontFamily = Fonts.TextFamily03;
-                tm.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                tm.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                tm.FontWeight = ToFontWeight(Fonts.TextStyle03);
+                tm.FontStyle = ToFontStyle(Fonts.TextStyle03);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(tm, jm);
                 Grid.SetColumn(tm, 0);
@@ -528,7 +528,7 @@ namespace Horoscope
             }
 
             //Grid timing
-            string[] rf = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroVPLagnaAspectNm"), ref LanguageResources);
+            string[] rf = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("AstroVPLagnaAspectNm"), ref LanguageStrings);
 
             jm = 2;
             for (ttRw = 0; ttRw <= 4; ttRw++)
@@ -539,8 +539,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = SmallFontSize2;
                 tm.FontFamily = Fonts.TextFamily05;
-                tm.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tm.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(tm, jm);
                 Grid.SetColumn(tm, 1);
@@ -562,8 +562,8 @@ namespace Horoscope
 
                 tm.FontSize = CellFontSize;
                 tm.FontFamily = Fonts.TextFamily25;
-                tm.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tm.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 
                 Grid.SetRow(tm, jm);
@@ -580,8 +580,8 @@ namespace Horoscope
                 tm = new TextBlock();
                 tm.FontSize = SmallFontSize2;
                 tm.FontFamily = Fonts.TextFamily05;
-                tm.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                tm.FontWeight = ToFontWeight(Fonts.TextStyle05);
+                tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
                 tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(tm, jm);
                 Grid.SetColumn(tm, 3);
@@ -599,7 +599,7 @@ namespace Horoscope
             tm.FontSize = SmallFontSize2;
             tm.FontFamily = Fonts.TextFamily05;
             tm.FontWeight = FontWeights.Bold;
-            tm.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tm.FontStyle = ToFontStyle(Fonts.TextStyle05);
             tm.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tm.HorizontalAlignment = HorizontalAlignment.Center;
             tm.VerticalAlignment = VerticalAlignment.Center;
@@ -622,7 +622,7 @@ namespace Horoscope
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(BorderRadius);
+                brd.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
 
             //Vertical lines

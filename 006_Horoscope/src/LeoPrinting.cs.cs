@@ -732,14 +732,14 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             ApplyPageSize(pageWidth, pageHeight);
-            double margLeft = PaddingUnit(left);
-            double margTop = ScaleY(marginTop);
+            double margLeft = ScaleHorizontal(left);
+            double margTop = ScaleVertical(marginTop);
             // The smaller of the two scales is used so text fits the page in both directions. For
             // example, ColumnScale 1.2 and RowScale 0.9 give fonts scaled by 0.9.
-            double facBk = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double facBk = ColumnScale;
+            if (ColumnScale > RowScale)
             {
-                facBk = MarginUnit;
+                facBk = RowScale;
             }
             // ChartType 0 and 11 use a smaller set of font offsets than every other chart type.
             // The same test picks the section titles at lines 838 and 1018.
@@ -761,10 +761,10 @@ namespace Horoscope
             grid.Width = pageWidth * WidthScale;
             grid.Height = pageHeight * HeightScale;
             ColumnDefinition colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(320 * PaddingUnit);
+            colDef.Width = new GridLength(320 * ColumnScale);
             grid.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(320 * PaddingUnit);
+            colDef.Width = new GridLength(320 * ColumnScale);
             grid.ColumnDefinitions.Add(colDef);
             int index = -1;
             StackPanel stackPanel = new StackPanel();
@@ -785,10 +785,10 @@ namespace Horoscope
             // columns. Row 2 (index after line 796) holds the two half-tables.
             grid.RowDefinitions.Add(new RowDefinition());
             index = index + 1;
-            grid.RowDefinitions[index].Height = new GridLength(18 * MarginUnit);
+            grid.RowDefinitions[index].Height = new GridLength(18 * RowScale);
             grid.RowDefinitions.Add(new RowDefinition());
             index = index + 1;
-            grid.RowDefinitions[index].Height = new GridLength(18 * MarginUnit);
+            grid.RowDefinitions[index].Height = new GridLength(18 * RowScale);
 
             TextBlock textblock = new TextBlock();
             Grid.SetColumn(textblock, 0);
@@ -797,7 +797,7 @@ namespace Horoscope
             Grid.SetRowSpan(textblock, 2);
             textblock.FontSize = TitleFontSize;
             textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            textblock.FontFamily = Fonts.TextFamily11;
+            textblock.FontFamily = Fonts.TextFont;
             textblock.FontWeight = FontWeights.Bold;
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -837,34 +837,34 @@ namespace Horoscope
             // are merged into one name cell.
             Grid col1 = new Grid();
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(30 * PaddingUnit); col1.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(30 * ColumnScale); col1.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(60 * PaddingUnit); col1.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(60 * ColumnScale); col1.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(70 * PaddingUnit); col1.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(70 * ColumnScale); col1.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(30 * PaddingUnit); col1.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(30 * ColumnScale); col1.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(60 * PaddingUnit); col1.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(60 * ColumnScale); col1.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(70 * PaddingUnit); col1.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(70 * ColumnScale); col1.ColumnDefinitions.Add(colDef);
             for (k = 0; k < rows1; k++)
             {
                 col1.RowDefinitions.Add(new RowDefinition());
             }
             Grid col2 = new Grid();
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(30 * PaddingUnit); col2.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(30 * ColumnScale); col2.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(60 * PaddingUnit); col2.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(60 * ColumnScale); col2.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(70 * PaddingUnit); col2.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(70 * ColumnScale); col2.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(30 * PaddingUnit); col2.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(30 * ColumnScale); col2.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(60 * PaddingUnit); col2.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(60 * ColumnScale); col2.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(70 * PaddingUnit); col2.ColumnDefinitions.Add(colDef);
+            colDef.Width = new GridLength(70 * ColumnScale); col2.ColumnDefinitions.Add(colDef);
             for (k = 0; k < rows2; k++)
             {
                 col2.RowDefinitions.Add(new RowDefinition());
@@ -890,12 +890,12 @@ namespace Horoscope
             Grid.SetColumn(borderSelected, 0); Grid.SetRow(borderSelected, prowCount);
             Grid.SetColumnSpan(borderSelected, 6);
             borderSelected.BorderThickness = new Thickness(0, 0, 0, 0.5);
-            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             borderSelected.Background = new SolidColorBrush(GlobalState.Palette.HeaderBackColor);
             textblock = new TextBlock();
             textblock.FontSize = TitleFontSize2;
             textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            textblock.FontFamily = Fonts.TextFamily11;
+            textblock.FontFamily = Fonts.TextFont;
             textblock.FontWeight = FontWeights.Bold;
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -910,11 +910,11 @@ namespace Horoscope
             borderSelected.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetColumn(borderSelected, 0); Grid.SetRow(borderSelected, prowCount);
             borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0.5);
-            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             textblock = new TextBlock();
             textblock.FontSize = TitleFontSize2;
             textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            textblock.FontFamily = Fonts.TextFamily11;
+            textblock.FontFamily = Fonts.TextFont;
             textblock.FontWeight = FontWeights.Bold;
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -925,11 +925,11 @@ namespace Horoscope
             borderSelected.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetColumn(borderSelected, 1); Grid.SetRow(borderSelected, prowCount);
             borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0.5);
-            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             textblock = new TextBlock();
             textblock.FontSize = TitleFontSize2;
             textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            textblock.FontFamily = Fonts.TextFamily11;
+            textblock.FontFamily = Fonts.TextFont;
             textblock.FontWeight = FontWeights.Bold;
             textblock.Margin = new Thickness(5, 0, 0, 0);
             textblock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -942,11 +942,11 @@ namespace Horoscope
             Grid.SetColumn(borderSelected, 2); Grid.SetColumnSpan(borderSelected, 4);
             Grid.SetRow(borderSelected, prowCount);
             borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0.5);
-            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             textblock = new TextBlock();
             textblock.FontSize = TitleFontSize2;
             textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            textblock.FontFamily = Fonts.TextFamily11;
+            textblock.FontFamily = Fonts.TextFont;
             textblock.FontWeight = FontWeights.Bold;
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -966,7 +966,7 @@ namespace Horoscope
                     textblock = new TextBlock();
                     textblock.FontSize = CellFontSize;
                     textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                    textblock.FontFamily = Fonts.TextFamily25;
+                    textblock.FontFamily = Fonts.NumberFont;
                     textblock.HorizontalAlignment = HorizontalAlignment.Center;
                     textblock.VerticalAlignment = VerticalAlignment.Center;
                     if (prevId != Convert.ToInt32(dataRows[rowCountCount]["StartDate"]))
@@ -979,7 +979,7 @@ namespace Horoscope
                     }
                     textblock.Text = rpNm;
                     borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     borderSelected.Child = textblock;
                     Grid.SetColumn(borderSelected, 0); Grid.SetRow(borderSelected, prowCount);
                     if (column == 0)
@@ -996,7 +996,7 @@ namespace Horoscope
                     textblock = new TextBlock();
                     textblock.FontSize = SmallFontSize2;
                     textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                    textblock.FontFamily = Fonts.TextFamily11;
+                    textblock.FontFamily = Fonts.TextFont;
                     textblock.Margin = new Thickness(5, 0, 0, 0);
                     textblock.HorizontalAlignment = HorizontalAlignment.Left;
                     textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -1010,7 +1010,7 @@ namespace Horoscope
                     }
                     textblock.Text = rpNm;
                     borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     borderSelected.Child = textblock;
                     Grid.SetColumn(borderSelected, 1); Grid.SetRow(borderSelected, prowCount);
                     if (column == 0)
@@ -1029,13 +1029,13 @@ namespace Horoscope
                     textblock = new TextBlock();
                     textblock.FontSize = SmallFontSize2;
                     textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                    textblock.FontFamily = Fonts.TextFamily11;
+                    textblock.FontFamily = Fonts.TextFont;
                     textblock.Margin = new Thickness(6, 0, 0, 0);
                     textblock.HorizontalAlignment = HorizontalAlignment.Left;
                     textblock.VerticalAlignment = VerticalAlignment.Center;
                     textblock.Text = rpNm;
                     borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     borderSelected.Child = textblock;
                     Grid.SetColumn(borderSelected, 2); Grid.SetColumnSpan(borderSelected, 4);
                     Grid.SetRow(borderSelected, prowCount);
@@ -1080,12 +1080,12 @@ namespace Horoscope
             Grid.SetColumn(borderSelected, 0); Grid.SetRow(borderSelected, prowCount);
             Grid.SetColumnSpan(borderSelected, 6);
             borderSelected.BorderThickness = new Thickness(0.5, 0.5, 0.5, 0.5);
-            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             borderSelected.Background = new SolidColorBrush(GlobalState.Palette.HeaderBackColor);
             textblock = new TextBlock();
             textblock.FontSize = TitleFontSize2;
             textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            textblock.FontFamily = Fonts.TextFamily11;
+            textblock.FontFamily = Fonts.TextFont;
             textblock.FontWeight = FontWeights.Bold;
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -1106,7 +1106,7 @@ namespace Horoscope
                     textblock = new TextBlock();
                     textblock.FontSize = CellFontSize;
                     textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                    textblock.FontFamily = Fonts.TextFamily25;
+                    textblock.FontFamily = Fonts.NumberFont;
                     textblock.HorizontalAlignment = HorizontalAlignment.Center;
                     textblock.VerticalAlignment = VerticalAlignment.Center;
                     if (prevId != Convert.ToInt32(dataRows[noOfRows]["StartDate"]))
@@ -1119,7 +1119,7 @@ namespace Horoscope
                     }
                     textblock.Text = rpNm;
                     borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     borderSelected.Child = textblock;
                     Grid.SetColumn(borderSelected, 0); Grid.SetRow(borderSelected, prowCount);
                     if (column == 0)
@@ -1136,7 +1136,7 @@ namespace Horoscope
                     textblock = new TextBlock();
                     textblock.FontSize = SmallFontSize2;
                     textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                    textblock.FontFamily = Fonts.TextFamily11;
+                    textblock.FontFamily = Fonts.TextFont;
                     textblock.Margin = new Thickness(5, 0, 0, 0);
                     textblock.HorizontalAlignment = HorizontalAlignment.Left;
                     textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -1150,7 +1150,7 @@ namespace Horoscope
                     }
                     textblock.Text = rpNm;
                     borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     borderSelected.Child = textblock;
                     Grid.SetColumn(borderSelected, 1); Grid.SetRow(borderSelected, prowCount);
                     if (column == 0)
@@ -1169,13 +1169,13 @@ namespace Horoscope
                     textblock = new TextBlock();
                     textblock.FontSize = SmallFontSize2;
                     textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                    textblock.FontFamily = Fonts.TextFamily11;
+                    textblock.FontFamily = Fonts.TextFont;
                     textblock.Margin = new Thickness(6, 0, 0, 0);
                     textblock.HorizontalAlignment = HorizontalAlignment.Left;
                     textblock.VerticalAlignment = VerticalAlignment.Center;
                     textblock.Text = rpNm;
                     borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                     borderSelected.Child = textblock;
                     Grid.SetColumn(borderSelected, 2); Grid.SetColumnSpan(borderSelected, 4);
                     Grid.SetRow(borderSelected, prowCount);
@@ -1215,7 +1215,7 @@ namespace Horoscope
             textblock = new TextBlock();
             textblock.FontSize = SmallFontSize2;
             textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            textblock.FontFamily = Fonts.TextFamily11;
+            textblock.FontFamily = Fonts.TextFont;
             textblock.FontWeight = FontWeights.Bold;
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -1223,7 +1223,7 @@ namespace Horoscope
             // their heading only when they have rows (line 1287).
             textblock.Text = headings[0];
             borderSelected.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             borderSelected.Background = new SolidColorBrush(GlobalState.Palette.HeaderBackColor);
             borderSelected.Child = textblock;
             Grid.SetColumn(borderSelected, 0); Grid.SetRow(borderSelected, prowCount);
@@ -1260,11 +1260,11 @@ namespace Horoscope
                 Grid.SetColumn(borderSelected, c * 3); Grid.SetColumnSpan(borderSelected, 3);
                 Grid.SetRow(borderSelected, prowCount);
                 borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0.5);
-                borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 textblock = new TextBlock();
                 textblock.FontSize = TitleFontSize2;
                 textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                textblock.FontFamily = Fonts.TextFamily11;
+                textblock.FontFamily = Fonts.TextFont;
                 textblock.FontWeight = FontWeights.Bold;
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -1308,11 +1308,11 @@ namespace Horoscope
                 Grid.SetColumn(borderSelected, c);
                 Grid.SetRow(borderSelected, prowCount);
                 borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0.5);
-                borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 textblock = new TextBlock();
                 textblock.FontSize = TitleFontSize2;
                 textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                textblock.FontFamily = Fonts.TextFamily11;
+                textblock.FontFamily = Fonts.TextFont;
                 textblock.FontWeight = FontWeights.Bold;
                 textblock.HorizontalAlignment = HorizontalAlignment.Center;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -1362,13 +1362,13 @@ namespace Horoscope
                         textblock = new TextBlock();
                         textblock.FontSize = SmallFontSize2;
                         textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                        textblock.FontFamily = Fonts.TextFamily11;
+                        textblock.FontFamily = Fonts.TextFont;
                         textblock.FontWeight = FontWeights.Bold;
                         textblock.HorizontalAlignment = HorizontalAlignment.Center;
                         textblock.VerticalAlignment = VerticalAlignment.Center;
                         textblock.Text = headings[i - 1];
                         borderSelected.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                         borderSelected.Background = new SolidColorBrush(GlobalState.Palette.HeaderBackColor);
                         borderSelected.Child = textblock;
                         Grid.SetColumn(borderSelected, 0); Grid.SetRow(borderSelected, prowCount);
@@ -1393,11 +1393,11 @@ namespace Horoscope
                                     Grid.SetColumn(borderSelected, c * 3); Grid.SetColumnSpan(borderSelected, 3);
                                     Grid.SetRow(borderSelected, prowCount);
                                     borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0.5);
-                                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     textblock = new TextBlock();
                                     textblock.FontSize = TitleFontSize2;
                                     textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                                    textblock.FontFamily = Fonts.TextFamily11;
+                                    textblock.FontFamily = Fonts.TextFont;
                                     textblock.FontWeight = FontWeights.Bold;
                                     textblock.HorizontalAlignment = HorizontalAlignment.Center;
                                     textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -1439,11 +1439,11 @@ namespace Horoscope
                                     Grid.SetColumn(borderSelected, c);
                                     Grid.SetRow(borderSelected, prowCount);
                                     borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0.5);
-                                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     textblock = new TextBlock();
                                     textblock.FontSize = TitleFontSize2;
                                     textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                                    textblock.FontFamily = Fonts.TextFamily11;
+                                    textblock.FontFamily = Fonts.TextFont;
                                     textblock.FontWeight = FontWeights.Bold;
                                     textblock.HorizontalAlignment = HorizontalAlignment.Center;
                                     textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -1498,7 +1498,7 @@ namespace Horoscope
                         textblock = new TextBlock();
                         textblock.FontSize = CellFontSize;
                         textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                        textblock.FontFamily = Fonts.TextFamily25;
+                        textblock.FontFamily = Fonts.NumberFont;
                         textblock.HorizontalAlignment = HorizontalAlignment.Center;
                         textblock.VerticalAlignment = VerticalAlignment.Center;
                         rpNm = String.Format("{0:D2}", Convert.ToInt32(dataRows[noOfRows]["StartDate"]));
@@ -1510,7 +1510,7 @@ namespace Horoscope
                         }
                         textblock.Text = rpNm;
                         borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                         borderSelected.Child = textblock;
                         Grid.SetColumn(borderSelected, 0); Grid.SetRow(borderSelected, prowCount);
                         if (column == 0)
@@ -1527,7 +1527,7 @@ namespace Horoscope
                         textblock = new TextBlock();
                         textblock.FontSize = SmallFontSize2;
                         textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                        textblock.FontFamily = Fonts.TextFamily11;
+                        textblock.FontFamily = Fonts.TextFont;
                         textblock.Margin = new Thickness(5, 0, 0, 0);
                         textblock.HorizontalAlignment = HorizontalAlignment.Left;
                         textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -1538,7 +1538,7 @@ namespace Horoscope
                         }
                         textblock.Text = rpNm;
                         borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                         borderSelected.Child = textblock;
                         Grid.SetColumn(borderSelected, 1); Grid.SetRow(borderSelected, prowCount);
                         if (column == 0)
@@ -1555,7 +1555,7 @@ namespace Horoscope
                         textblock = new TextBlock();
                         textblock.FontSize = CellFontSize;
                         textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                        textblock.FontFamily = Fonts.TextFamily25;
+                        textblock.FontFamily = Fonts.NumberFont;
                         textblock.HorizontalAlignment = HorizontalAlignment.Center;
                         textblock.VerticalAlignment = VerticalAlignment.Center;
                         rpNm = dataRows[noOfRows]["StartTime"].ToString();
@@ -1565,7 +1565,7 @@ namespace Horoscope
                         }
                         textblock.Text = rpNm;
                         borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                         borderSelected.Child = textblock;
                         Grid.SetColumn(borderSelected, 2); Grid.SetRow(borderSelected, prowCount);
                         if (column == 0)
@@ -1589,12 +1589,12 @@ namespace Horoscope
                         textblock = new TextBlock();
                         textblock.FontSize = CellFontSize;
                         textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                        textblock.FontFamily = Fonts.TextFamily25;
+                        textblock.FontFamily = Fonts.NumberFont;
                         textblock.HorizontalAlignment = HorizontalAlignment.Center;
                         textblock.VerticalAlignment = VerticalAlignment.Center;
                         textblock.Text = rpNm;
                         borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                         borderSelected.Child = textblock;
                         Grid.SetColumn(borderSelected, 3); Grid.SetRow(borderSelected, prowCount);
                         if (column == 0)
@@ -1616,12 +1616,12 @@ namespace Horoscope
                         textblock = new TextBlock();
                         textblock.FontSize = SmallFontSize2;
                         textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                        textblock.FontFamily = Fonts.TextFamily11;
+                        textblock.FontFamily = Fonts.TextFont;
                         textblock.HorizontalAlignment = HorizontalAlignment.Center;
                         textblock.VerticalAlignment = VerticalAlignment.Center;
                         textblock.Text = rpNm;
                         borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                         borderSelected.Child = textblock;
                         Grid.SetColumn(borderSelected, 4); Grid.SetRow(borderSelected, prowCount);
                         if (column == 0)
@@ -1643,12 +1643,12 @@ namespace Horoscope
                         textblock = new TextBlock();
                         textblock.FontSize = CellFontSize;
                         textblock.Foreground = new SolidColorBrush(GlobalState.Palette.ValueColor);
-                        textblock.FontFamily = Fonts.TextFamily25;
+                        textblock.FontFamily = Fonts.NumberFont;
                         textblock.HorizontalAlignment = HorizontalAlignment.Center;
                         textblock.VerticalAlignment = VerticalAlignment.Center;
                         textblock.Text = rpNm;
                         borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0);
-                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                        borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                         borderSelected.Child = textblock;
                         Grid.SetColumn(borderSelected, 5); Grid.SetRow(borderSelected, prowCount);
                         if (column == 0)
@@ -1671,11 +1671,11 @@ namespace Horoscope
                                     Grid.SetColumn(borderSelected, c * 3); Grid.SetColumnSpan(borderSelected, 3);
                                     Grid.SetRow(borderSelected, prowCount);
                                     borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0.5);
-                                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     textblock = new TextBlock();
                                     textblock.FontSize = TitleFontSize2;
                                     textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                                    textblock.FontFamily = Fonts.TextFamily11;
+                                    textblock.FontFamily = Fonts.TextFont;
                                     textblock.FontWeight = FontWeights.Bold;
                                     textblock.HorizontalAlignment = HorizontalAlignment.Center;
                                     textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -1717,11 +1717,11 @@ namespace Horoscope
                                     Grid.SetColumn(borderSelected, c);
                                     Grid.SetRow(borderSelected, prowCount);
                                     borderSelected.BorderThickness = new Thickness(0, 0, 0.5, 0.5);
-                                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                                    borderSelected.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                                     textblock = new TextBlock();
                                     textblock.FontSize = TitleFontSize2;
                                     textblock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                                    textblock.FontFamily = Fonts.TextFamily11;
+                                    textblock.FontFamily = Fonts.TextFont;
                                     textblock.FontWeight = FontWeights.Bold;
                                     textblock.HorizontalAlignment = HorizontalAlignment.Center;
                                     textblock.VerticalAlignment = VerticalAlignment.Center;
@@ -1782,24 +1782,24 @@ namespace Horoscope
             Border bordergr1 = new Border();
             bordergr1 = new Border();
             bordergr1.BorderThickness = new Thickness(0, 0, 0, 1);
-            bordergr1.CornerRadius = new CornerRadius(BorderRadius);
-            bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            bordergr1.CornerRadius = new CornerRadius(BorderCornerRadius);
+            bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             bordergr1.HorizontalAlignment = HorizontalAlignment.Stretch;
             bordergr1.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(bordergr1, 2); Grid.SetColumn(bordergr1, 0); Grid.SetColumnSpan(bordergr1, m);
             grid.Children.Add(bordergr1);
             bordergr1 = new Border();
             bordergr1.BorderThickness = new Thickness(0, 0, 0, 1);
-            bordergr1.CornerRadius = new CornerRadius(BorderRadius);
-            bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            bordergr1.CornerRadius = new CornerRadius(BorderCornerRadius);
+            bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             bordergr1.HorizontalAlignment = HorizontalAlignment.Stretch;
             bordergr1.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(bordergr1, 2); Grid.SetColumn(bordergr1, 0); Grid.SetColumnSpan(bordergr1, m);
             grid.Children.Add(bordergr1);
             bordergr1 = new Border();
             bordergr1.BorderThickness = new Thickness(0, 0, 0, 1);
-            bordergr1.CornerRadius = new CornerRadius(BorderRadius);
-            bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            bordergr1.CornerRadius = new CornerRadius(BorderCornerRadius);
+            bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             bordergr1.HorizontalAlignment = HorizontalAlignment.Stretch;
             bordergr1.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(bordergr1, index); Grid.SetColumn(bordergr1, 0); Grid.SetColumnSpan(bordergr1, m);
@@ -1811,7 +1811,7 @@ namespace Horoscope
             {
                 bordergr1 = new Border();
                 bordergr1.BorderThickness = new Thickness(1, 0, 0, 0);
-                bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 bordergr1.HorizontalAlignment = HorizontalAlignment.Right;
                 bordergr1.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(bordergr1, 2); Grid.SetColumn(bordergr1, 1);
@@ -1819,7 +1819,7 @@ namespace Horoscope
                 grid.Children.Add(bordergr1);
                 bordergr1 = new Border();
                 bordergr1.BorderThickness = new Thickness(1, 0, 0, 0);
-                bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 bordergr1.HorizontalAlignment = HorizontalAlignment.Right;
                 bordergr1.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(bordergr1, 2); Grid.SetColumn(bordergr1, 0);
@@ -1827,7 +1827,7 @@ namespace Horoscope
                 grid.Children.Add(bordergr1);
                 bordergr1 = new Border();
                 bordergr1.BorderThickness = new Thickness(1, 0, 0, 0);
-                bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 bordergr1.HorizontalAlignment = HorizontalAlignment.Left;
                 bordergr1.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(bordergr1, 2); Grid.SetColumn(bordergr1, 0);
@@ -1835,8 +1835,8 @@ namespace Horoscope
                 grid.Children.Add(bordergr1);
                 bordergr1 = new Border();
                 bordergr1.BorderThickness = new Thickness(0, 0, 0, 1);
-                bordergr1.CornerRadius = new CornerRadius(BorderRadius);
-                bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                bordergr1.CornerRadius = new CornerRadius(BorderCornerRadius);
+                bordergr1.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 bordergr1.HorizontalAlignment = HorizontalAlignment.Stretch;
                 bordergr1.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(bordergr1, index); Grid.SetColumn(bordergr1, 0); Grid.SetColumnSpan(bordergr1, m);
@@ -1846,8 +1846,8 @@ namespace Horoscope
             if (UseRoundedBorder)
             {
                 borderSelBord.BorderThickness = new Thickness(1, 1, 1, 1);
-                borderSelBord.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                borderSelBord.CornerRadius = new CornerRadius(BorderRadius);
+                borderSelBord.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
+                borderSelBord.CornerRadius = new CornerRadius(BorderCornerRadius);
             }
 
             int num2 = 1;

@@ -967,7 +967,7 @@ namespace Horoscope
 			// fonts are returned in ascending schselect order, and rows with schselect below 1 are
 			// excluded.
 			this.FontList = GlobalState.GetFirstDataValue("Select schname from fontmaster where schlang='" + Convert.ToString(GlobalState.TableLangName).Replace("'", "''") + "' and schselect>=1 order by schselect");
-			this.amsi();
+			this.LoadPrintFonts();
 			this.LoadResourceStrings();
 			this.ApplyControlColors();
 		}

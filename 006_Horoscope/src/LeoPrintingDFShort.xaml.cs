@@ -41,40 +41,40 @@ namespace Horoscope
             BaseOffset = 0;
             // amrt must run before amrx and amry and before alck, alcl and alci are read, since
             // the margins and scale below depend on what it sets.
-            ComputeScale(width, height);
-            double leftMargin = ScaleHorizontal(leftSource);
-            double topMargin = ScaleVertical(topOffset);
+            amrt(width, height);
+            double leftMargin = amrx(leftSource);
+            double topMargin = amry(topOffset);
             // The smaller of alck and alcl is used so the fonts fit both ways. For example, with
             // alck 1.2 and alcl 0.9, a BaseSize plus Padding of 10 gives a font size of 9.
-            double scale = PaddingUnit;
-            if (MarginUnit < PaddingUnit)
-                scale = MarginUnit;
+            double scale = alck;
+            if (alcl < alck)
+                scale = alcl;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             Grid dashaGrid = new Grid();
-            dashaGrid.Width = width * WidthScale;
+            dashaGrid.Width = width * alci;
             dashaGrid.Height = height * HeightScale;
 
             // There are four columns, a name and a date for each pass. Pass one fills columns 0
             // and 1, and pass two fills columns 2 and 3.
             ColumnDefinition columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40 * PaddingUnit);
+            columnDefinition.Width = new GridLength(40 * alck);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100 * PaddingUnit);
+            columnDefinition.Width = new GridLength(100 * alck);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40 * PaddingUnit);
+            columnDefinition.Width = new GridLength(40 * alck);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100 * PaddingUnit);
+            columnDefinition.Width = new GridLength(100 * alck);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             Grid outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);//Set margin
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -88,10 +88,10 @@ namespace Horoscope
             int index;
             int dateIndex = 0;
             //<Short Dasha>
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
             // HeaderTexts is indexed by titleIndex further down, so titleIndex must fall within
             // the expanded segment list.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1], ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1], ref akum);
             //</Short Dasha>
             int lastIndex;
             Run run = new Run();
@@ -368,7 +368,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                        textBlock.Margin = new Thickness(albd, 0, 0, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                         textBlock.FontSize = (double)SmallFontSize2;
                         textBlock.FontFamily = Fonts.TextFamily11;
@@ -389,7 +389,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                        textBlock.Margin = new Thickness(0, 0, albe, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         textBlock.FontSize = (double)CellFontSize;
                         textBlock.FontFamily = Fonts.TextFamily25;
@@ -408,7 +408,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                        textBlock.Margin = new Thickness(albd, 0, 0, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                         textBlock.FontSize = (double)SmallFontSize2;
                         textBlock.FontFamily = Fonts.TextFamily11;
@@ -427,7 +427,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                        textBlock.Margin = new Thickness(0, 0, albe, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         textBlock.FontSize = (double)CellFontSize;
                         textBlock.FontFamily = Fonts.TextFamily25;
@@ -458,7 +458,7 @@ namespace Horoscope
             Int32[] separatorRows;
             Border separator;
             Border frame;
-            if (BordersEnabled == true)
+            if (albc == true)
             {
                 // The separators go under rows 0 and 3, the array default being 0 and the second
                 // value 3. They assume three header rows, the title, the summary and the first
@@ -482,7 +482,7 @@ namespace Horoscope
                 frame = new Border();
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.CornerRadius = new CornerRadius(albg);
                 // headerRows must match the separator positions above, or the rules will cross the
                 // header text.
                 Int32 headerRows = 3;

@@ -42,9 +42,9 @@ namespace Horoscope
                     continue;
                 }
 
-                PredictionResult = GlobalFunction.GetTable_Header("MahPhal", (byte)lxtLanguageCode, (byte)k);
+                PredictionResult = GlobalFunction.GetTable_Header("MahPhal", (byte)gLanguage, (byte)k);
                 // sTempArr is indexed from zero here, so area k reads element k - 1.
-                obj.GetMahPrediction((byte)k, mhdark, mhaksh, sTempArr[k - 1], lxtLanguageCode);
+                obj.GetMahPrediction((byte)k, mhdark, mhaksh, sTempArr[k - 1], gLanguage);
                 // The heading is written only when the area text runs past 10 characters, yet the
                 // text itself is appended either way.
                 if (GlobalFunction.gPredictionText.Length > 10)
@@ -89,7 +89,7 @@ namespace Horoscope
                 // blank-line separator.
                 for (ith = 1; ith <= 3; ith++)
                 {
-                    obj.GetDailyPrediction(ith, DtArr[dIndex], sECArr[dIndex], sTempArr[dIndex], lxtLanguageCode);
+                    obj.GetDailyPrediction(ith, DtArr[dIndex], sECArr[dIndex], sTempArr[dIndex], gLanguage);
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                     {
                         GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
@@ -105,7 +105,7 @@ namespace Horoscope
             // With an empty char array, TrimEnd removes trailing white space.
             ReportText = ReportText.TrimEnd(new char[0]);
 
-            PredictionResult = GlobalFunction.GetTable_Header("DailyPredictionWithArea", (byte)lxtLanguageCode, (byte)2);
+            PredictionResult = GlobalFunction.GetTable_Header("DailyPredictionWithArea", (byte)gLanguage, (byte)2);
             ThemePalette gTimeFunctions = new ThemePalette();
             gTimeFunctions = GlobalState.LoadFontSchemeWithCount();
 
@@ -135,7 +135,7 @@ namespace Horoscope
             Prediction obj = new Prediction();
             // Languages 0 and 11 use the English tables and resources, and all others use the
             // Hindi ones.
-            byte k = (byte)(lxtLanguageCode == 0 || lxtLanguageCode == 11 ? 0 : 1);
+            byte k = (byte)(gLanguage == 0 || gLanguage == 11 ? 0 : 1);
             string yogaSymbol = DallaRa.GlobalFunction.GetTable_Notes("Pitridosh", k, (byte)8);
             string karakaName = DallaRa.GlobalFunction.GetTable_Notes("Pitridosh", k, (byte)9);
             ResourceManager rResourceAstroPlanetNm;
@@ -199,8 +199,8 @@ namespace Horoscope
             }
 
             ReportText = ReportText.TrimEnd(new char[0]);
-            // The title uses lxtLanguageCode itself, while the sections use the reduced index k.
-            PredictionResult = GlobalFunction.GetTable_Header("Pitridosh", (byte)lxtLanguageCode, (byte)0);
+            // The title uses gLanguage itself, while the sections use the reduced index k.
+            PredictionResult = GlobalFunction.GetTable_Header("Pitridosh", (byte)gLanguage, (byte)0);
             ThemePalette gTimeFunctions = new ThemePalette();
             gTimeFunctions = GlobalState.LoadFontSchemeWithCount();
 

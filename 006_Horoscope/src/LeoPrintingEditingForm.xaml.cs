@@ -17,9 +17,12 @@ namespace Horoscope
         // Fields that the pieces read and set and that none of them declared.
         private TextBlock PredictionTextBlock;
         private TextBlock SecondaryTextBlock;
-        private System.Windows.Documents.Run myRunChunk;
         private static Func<System.Drawing.FontFamily, bool> FontFilter;
         private static Func<System.Drawing.FontFamily, string> FontNameSelector;
+        // The pieces read the language code under three more names.
+        private byte amux { get { return lxtLanguageCode; } }
+        private byte _divChartID { get { return lxtLanguageCode; } }
+        private byte gLanguage { get { return lxtLanguageCode; } }
 
         public string PageName;
 

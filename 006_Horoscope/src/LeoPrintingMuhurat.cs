@@ -33,16 +33,16 @@ namespace Horoscope
                 return;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(pageWidth, pageHeight);
+            SetPageSize(pageWidth, pageHeight);
             double leftMargin = ToHorizontalOffset(leftValue);
 
             double topMargin = ToVerticalOffset(top);
 
             // The smaller of the two scales is used so text fitted to one axis never overflows the
             // other. For example, ColumnScale 1.2 and RowScale 0.9 give 0.9.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = ColumnScale;
+            if (ColumnScale > RowScale)
+                scale = RowScale;
             // Chart types 0 and 11 take the English title layout with smaller title sizes. Every
             // other type gets sizes two points larger before scaling.
             if (ChartType != 0 && ChartType != 11)
@@ -66,20 +66,20 @@ namespace Horoscope
             ColumnDefinition rc = new ColumnDefinition();
             // The two content columns keep a fixed 285:355 width ratio before ColumnScale is
             // applied.
-            rc.Width = new GridLength(285 * PaddingUnit);
+            rc.Width = new GridLength(285 * ColumnScale);
             blt.ColumnDefinitions.Add(rc);
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(355 * PaddingUnit);
+            rc.Width = new GridLength(355 * ColumnScale);
             blt.ColumnDefinitions.Add(rc);
 
             // idx always holds the index of the last row added. After the two title rows it is 1.
             int idx = -1;
             blt.RowDefinitions.Add(new RowDefinition());
             idx++;
-            blt.RowDefinitions[0].Height = new GridLength(18 * MarginUnit);
+            blt.RowDefinitions[0].Height = new GridLength(18 * RowScale);
             blt.RowDefinitions.Add(new RowDefinition());
             idx++;
-            blt.RowDefinitions[1].Height = new GridLength(18 * MarginUnit);
+            blt.RowDefinitions[1].Height = new GridLength(18 * RowScale);
 
             StackPanel sp = new StackPanel();
             sp.Orientation = Orientation.Vertical;
@@ -104,7 +104,7 @@ namespace Horoscope
             vb.Stretch = Stretch.Uniform;
 
             System.Windows.Media.FontFamily tmpfm = new System.Windows.Media.FontFamily();
-            tmpfm = Fonts.TextFamily25;
+            tmpfm = Fonts.EnglishFont;
 
             // Latitude, longitude and zone are joined with commas. They are spliced into a
             // positional input string, so the order of fields matters to ParseInputSet.
@@ -236,7 +236,7 @@ namespace Horoscope
             // row onward.
             blt.RowDefinitions.Add(new RowDefinition());
             idx++;
-            blt.RowDefinitions[2].Height = new GridLength(16 * MarginUnit);
+            blt.RowDefinitions[2].Height = new GridLength(16 * RowScale);
             // The resource string expands to at least two segments, one heading for each column. A
             // resource with fewer segments throws here.
             this.Latitudes = new string[]
@@ -498,7 +498,7 @@ namespace Horoscope
 
                 runtitle1 = new Run();
                 runtitle1.FontSize = CellFontSize; 
-                runtitle1.FontFamily = Fonts.TextFamily20;
+                runtitle1.FontFamily = Fonts.SymbolFont;
                 runtitle1.FontWeight = System.Windows.FontWeights.Bold;
                 runtitle1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 runtitle1.Text = "(";
@@ -536,7 +536,7 @@ namespace Horoscope
                 runtitle1 = new Run();
                 runtitle1.FontSize = CellFontSize;
                 runtitle1.FontWeight = System.Windows.FontWeights.Bold;
-                runtitle1.FontFamily = Fonts.TextFamily20;
+                runtitle1.FontFamily = Fonts.SymbolFont;
                 runtitle1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 runtitle1.Text = ") ";
                 bga.Inlines.Add(runtitle1);
@@ -557,7 +557,7 @@ namespace Horoscope
 
                 runtitle1 = new Run();
                 runtitle1.FontSize = CellFontSize;
-                runtitle1.FontFamily = Fonts.TextFamily20;
+                runtitle1.FontFamily = Fonts.SymbolFont;
                 runtitle1.FontWeight = System.Windows.FontWeights.Bold;
                 runtitle1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 runtitle1.Text = "(";
@@ -605,7 +605,7 @@ namespace Horoscope
 
                 runtitle1 = new Run();
                 runtitle1.FontSize = CellFontSize;
-                runtitle1.FontFamily = Fonts.TextFamily20;
+                runtitle1.FontFamily = Fonts.SymbolFont;
                 runtitle1.FontWeight = System.Windows.FontWeights.Bold;
                 runtitle1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextBrushColor);
                 runtitle1.Text = ") ";
@@ -882,7 +882,7 @@ namespace Horoscope
             Border br = new Border();
             br = new Border();
             br.BorderThickness = new Thickness(0, 0, 0, 1);
-            br.CornerRadius = new CornerRadius(this.BorderRadius);
+            br.CornerRadius = new CornerRadius(this.BorderCornerRadius);
             br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
             br.HorizontalAlignment = HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Top;
@@ -894,7 +894,7 @@ namespace Horoscope
 
             br = new Border();
             br.BorderThickness = new Thickness(0, 0, 0, 1);
-            br.CornerRadius = new CornerRadius(this.BorderRadius);
+            br.CornerRadius = new CornerRadius(this.BorderCornerRadius);
             br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
             br.HorizontalAlignment = HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -910,8 +910,8 @@ namespace Horoscope
             {
                 br = new Border();
                 br.BorderThickness = new Thickness(0, 0, 0, 0.25);
-                br.CornerRadius = new CornerRadius(this.BorderRadius);
-                br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                br.CornerRadius = new CornerRadius(this.BorderCornerRadius);
+                br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LineBrushColor);
                 br.HorizontalAlignment = HorizontalAlignment.Stretch;
                 br.VerticalAlignment = VerticalAlignment.Top;
                 Grid.SetRow(br, a1);
@@ -938,7 +938,7 @@ namespace Horoscope
             }
             // Without an outer border, the right, left and bottom edges are drawn as separate
             // lines so the table still appears closed.
-            if (BordersEnabled == false)
+            if (DrawOuterBorder == false)
             {
                 br = new Border();
                 br.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -963,7 +963,7 @@ namespace Horoscope
 
                 br = new Border();
                 br.BorderThickness = new Thickness(0, 0, 0, 1);
-                br.CornerRadius = new CornerRadius(this.BorderRadius);
+                br.CornerRadius = new CornerRadius(this.BorderCornerRadius);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
                 br.HorizontalAlignment = HorizontalAlignment.Stretch;
                 br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -976,11 +976,11 @@ namespace Horoscope
             br1 = new Border();
             // When DrawOuterBorder is set, br1 frames the whole grid and replaces the three edge
             // lines above.
-            if (BordersEnabled == true)
+            if (DrawOuterBorder == true)
             {
                 br1.BorderThickness = new Thickness(1, 1, 1, 1);
                 br1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.BorderBrushColor);
-                br1.CornerRadius = new CornerRadius(this.BorderRadius);
+                br1.CornerRadius = new CornerRadius(this.BorderCornerRadius);
             }
             int i1 = 1;
             AddRangeRowRules(ref blt, 2, i1 + 1, idx);

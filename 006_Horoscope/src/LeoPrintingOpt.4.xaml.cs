@@ -401,6 +401,7 @@ namespace Horoscope
             FixedPage fp = new FixedPage();
             FixedPage fp1 = new FixedPage();
             FixedPage fp2 = new FixedPage();
+            Grid gd;
             int ct = aneq.PageList.Count;
             anha = ct;
             LayoutPageSlots();

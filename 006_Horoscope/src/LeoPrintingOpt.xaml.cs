@@ -29,7 +29,6 @@ namespace Horoscope
         private bool andb;
         private bool angx;
         private string[] anfg;
-        private Grid gd;
         private int andd;
         private bool angz;
         private bool angy;
@@ -69,7 +68,7 @@ namespace Horoscope
         private byte currentSetNo;
         private string[] packageNames;
         private string anfi;
-        private int aneu;
+        private double aneu;
         private int anfk;
         private int angj;
         private string[] angl;
@@ -117,6 +116,7 @@ namespace Horoscope
         private double anet;
         private double anev;
         private System.Collections.Generic.List<System.Windows.Documents.FixedPage> aner;
+        private string anfb;
         private string anfa;
         private double andg;
         private int anfm;

@@ -19,15 +19,15 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double pageLeft = ScaleHorizontal(x);
-            double pageTop = ScaleVertical(top);
-            double scale = PaddingUnit;
+            SetPageScale(width, height);
+            double pageLeft = ToPageX(x);
+            double pageTop = ToPageY(top);
+            double scale = ScaleX;
             // The smaller of the two axis scales is used for the fonts so text does not outgrow
             // either dimension.
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
@@ -37,46 +37,46 @@ namespace Horoscope
             ColumnDefinition column = new ColumnDefinition();
             // The first column holds the row label and is wider; the next twelve are one per
             // house, 13 columns in all, matching column indexes 0 to 12 below.
-            column.Width = new GridLength(52d * this.PaddingUnit);
+            column.Width = new GridLength(52d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(34d * this.PaddingUnit);
+            column.Width = new GridLength(34d * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             // Starts at -1 so the first added row becomes row 0.
@@ -198,11 +198,11 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            SetPageScale(width, height);
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             // ChartType 0 and 11 keep the age at title size; other types print it 4 points smaller
@@ -215,8 +215,8 @@ namespace Horoscope
             {
                 CellFontSize = (int)((TitleBaseSize - 4 + Padding) * scale);
             }
-            double pageLeft = ScaleHorizontal(x);
-            double pageTop = ScaleVertical(top);
+            double pageLeft = ToPageX(x);
+            double pageTop = ToPageY(top);
             StackPanel outer = new StackPanel();
             outer.Width = width * this.WidthScale;
             outer.Height = height * this.HeightScale;
@@ -341,7 +341,7 @@ namespace Horoscope
                     int detailLine, resultLine;
                     if (pass == 0)
                     {
-                        AddCenteredSection(Latitudes[(int)teva], width * PaddingUnit, Fonts.TextFamily04, left, top, width, height);
+                        AddCenteredSection(Latitudes[(int)teva], width * ScaleX, Fonts.TextFamily04, left, top, width, height);
                         DallaRa.GlobalFunction.gPredictionText = HeaderTexts[(int)teva];
                         // Trailing line breaks are trimmed so the split does not yield empty last
                         // lines that would add blank gaps at the end of the block.
@@ -372,7 +372,7 @@ namespace Horoscope
                                         // The line is passed with its line break restored because
                                         // the split removed it; lines.Length is passed as the
                                         // number of lines in this text block.
-                                        AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                        AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                     }
                                     else
                                     {
@@ -410,7 +410,7 @@ namespace Horoscope
                     else
                     {
                         heading = GlobalState.ExpandTemplateSegments(StringResources.GetString("PrnMatchStr"), ref StringResources)[5];
-                        AddCenteredSection(heading, width * PaddingUnit, Fonts.TextFamily04, left, top, width, height);
+                        AddCenteredSection(heading, width * ScaleX, Fonts.TextFamily04, left, top, width, height);
                         if (teva == 0)
                         {
                             results = GlobalState.ExpandTemplateSegments(StringResources.GetString("PrnLKRatandh"), ref StringResources);
@@ -451,7 +451,7 @@ namespace Horoscope
                                 {
                                     if (line.Length > 0)
                                     {
-                                        AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                        AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                     }
                                     else
                                     {
@@ -576,14 +576,14 @@ namespace Horoscope
                 {
                     fittedText = DallaRa.GlobalFunction.GetTable_Header("LkVarshPred", this.ChartType, reading);
                     scheme = GlobalState.LoadFontSchemeWithCount();
-                    AddCenteredSection(fittedText, width * PaddingUnit, scheme.TextFamily04, left, top, width, height);
+                    AddCenteredSection(fittedText, width * ScaleX, scheme.TextFamily04, left, top, width, height);
                 }
                 else
                 {
                     noteText = DallaRa.GlobalFunction.GetTable_Notes("LkVarshPred", this.ChartType, 0);
                     do
                     {
-                        AppendFittedLine(width * PaddingUnit, BlockHeight2, noteText + "\r\n", LineSpacing2, out fittedText, ref OverflowState, 1);
+                        AppendFittedLine(width * ScaleX, BlockHeight2, noteText + "\r\n", LineSpacing2, out fittedText, ref OverflowState, 1);
                         consumed = TextLayout.AddFittedRun(fittedText, noteText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor03, PredictionBlock);
                         noteText = noteText.Substring(consumed);
                         // The notes have no line count other than 1, so only the overflow state
@@ -638,7 +638,7 @@ namespace Horoscope
                         {
                             if (line.Length > 0)
                             {
-                                AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                             }
                             else
                             {
@@ -690,7 +690,7 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -762,7 +762,7 @@ namespace Horoscope
                     {
                         if (line.Length > 0)
                         {
-                            AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {

@@ -798,7 +798,7 @@ namespace Horoscope
                         Border bBottTabe__1 = new Border();
                         bBottTabe__1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
                         bBottTabe__1.BorderBrush = new SolidColorBrush(GlobalState.Palette.Cbl_1F1F1F);
-                        bBottTabe__1.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                        bBottTabe__1.Background = new SolidColorBrush(GlobalState.Palette.Cbl_B4E3E6);
                         bBottTabe__1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         TextBlock txtVartblSatSub__2 = new TextBlock();
                         txtVartblSatSub__2.FontSize = SmallFontSize2;
@@ -934,7 +934,7 @@ namespace Horoscope
                         Border bBottTabe__1 = new Border();
                         bBottTabe__1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
                         bBottTabe__1.BorderBrush = new SolidColorBrush(GlobalState.Palette.Cbl_1F1F1F);
-                        bBottTabe__1.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                        bBottTabe__1.Background = new SolidColorBrush(GlobalState.Palette.Cbl_B4E3E6);
                         bBottTabe__1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         TextBlock txtVartblSatSub__2 = new TextBlock();
                         txtVartblSatSub__2.FontSize = SmallFontSize2;
@@ -1056,7 +1056,7 @@ namespace Horoscope
                         Border bBottTabe__1 = new Border();
                         bBottTabe__1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
                         bBottTabe__1.BorderBrush = new SolidColorBrush(GlobalState.Palette.Cbl_1F1F1F);
-                        bBottTabe__1.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                        bBottTabe__1.Background = new SolidColorBrush(GlobalState.Palette.Cbl_B4E3E6);
                         bBottTabe__1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         TextBlock txtVartblSatSub__2 = new TextBlock();
                         txtVartblSatSub__2.FontSize = SmallFontSize2;
@@ -1179,7 +1179,7 @@ namespace Horoscope
                         Border bBottTabe__1 = new Border();
                         bBottTabe__1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
                         bBottTabe__1.BorderBrush = new SolidColorBrush(GlobalState.Palette.Cbl_1F1F1F);
-                        bBottTabe__1.Background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                        bBottTabe__1.Background = new SolidColorBrush(GlobalState.Palette.Cbl_B4E3E6);
                         bBottTabe__1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         TextBlock txtVartblSatSub__2 = new TextBlock();
                         txtVartblSatSub__2.FontSize = SmallFontSize2;

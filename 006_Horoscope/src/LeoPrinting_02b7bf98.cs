@@ -26,17 +26,17 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
 
-            ComputeScale(width, height);
+            amrt(width, height);
 
-            double cellLeft = ScaleHorizontal(marginLeft);
-            double cellTop = ScaleVertical(top);
-            double scale = PaddingUnit;
+            double cellLeft = amrx(marginLeft);
+            double cellTop = amry(top);
+            double scale = alck;
             // Fonts use the smaller of the two scale factors, so text fits in both directions. For
             // example, alck 1.2 and alcl 0.9 give 0.9, and (BaseSize + Padding) = 10 then becomes
             // a font size of 9. The cast to int truncates rather than rounds.
-            if (PaddingUnit > MarginUnit)
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             LabelFontSize = (int)((akub + Padding) * scale);
@@ -45,9 +45,9 @@ namespace Horoscope
             CalculationHelpers helpers = new CalculationHelpers();
 
             System.Windows.Controls.Grid DayGrid = new System.Windows.Controls.Grid();
-            string[] spltdHdr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources);
-            HeaderTexts  = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRulingPlanets"), ref LanguageResources);
-            DayGrid.Width = width * WidthScale;
+            string[] spltdHdr = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum);
+            HeaderTexts  = GlobalState.ExpandTemplateSegments(akum.GetString("lRulingPlanets"), ref akum);
+            DayGrid.Width = width * alci;
             // The inner grid gets the same size as its host cell. With Stretch set to Uniform, the
             // Viewbox then fits it without distortion.
             DayGrid.Height = height * HeightScale;
@@ -55,10 +55,10 @@ namespace Horoscope
             System.Windows.Controls.ColumnDefinition mcd;
             // Column widths are fixed design units multiplied by alck. The Viewbox later scales
             // the whole grid uniformly into the cell.
-            mcd = new ColumnDefinition { Width = new GridLength(150 * PaddingUnit)};
+            mcd = new ColumnDefinition { Width = new GridLength(150 * alck)};
             DayGrid.ColumnDefinitions.Add(mcd);
 
-            mcd = new ColumnDefinition { Width = new GridLength(50 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(50 * alck) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
             System.Windows.Controls.TextBlock mtb;
@@ -78,7 +78,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
             grid.Margin = new System.Windows.Thickness(cellLeft, cellTop, marginRight, marginBottom);
 
-            grid.Width = width * WidthScale;
+            grid.Width = width * alci;
             grid.Height = height * HeightScale;
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -99,8 +99,8 @@ namespace Horoscope
             mtb = new System.Windows.Controls.TextBlock();
             mtb.FontSize = TitleFontSize2;
             mtb.FontFamily = Fonts.TextFamily06;
-            mtb.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            mtb.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            mtb.FontWeight = amsk(Fonts.TextStyle06);
+            mtb.FontStyle = amsj(Fonts.TextStyle06);
             Grid.SetRow(mtb, 0);
             Grid.SetColumn(mtb, 0);
             Grid.SetColumnSpan(mtb, 2);
@@ -126,12 +126,12 @@ namespace Horoscope
                 mtb = new System.Windows.Controls.TextBlock();
                 mtb.FontSize = LabelFontSize;
                 mtb.FontFamily = Fonts.TextFamily03;
-                mtb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                mtb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                mtb.FontWeight = amsk(Fonts.TextStyle03);
+                mtb.FontStyle = amsj(Fonts.TextStyle03);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, 0);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mtb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+                mtb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
                 mtb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 mtb.Text = HeaderTexts[i];
@@ -140,12 +140,12 @@ namespace Horoscope
                 mtb = new System.Windows.Controls.TextBlock();
                 mtb.FontSize = SmallFontSize2;
                 mtb.FontFamily = Fonts.TextFamily05;
-                mtb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                mtb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                mtb.FontWeight = amsk(Fonts.TextStyle05);
+                mtb.FontStyle = amsj(Fonts.TextStyle05);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, 1);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mtb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+                mtb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
                 mtb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mtb.Text = PlanetNames[rulingPlanets[i]];
@@ -153,12 +153,12 @@ namespace Horoscope
             }
 
             // additional for print - borders
-            if (BordersEnabled)
+            if (albc)
             {
                 System.Windows.Controls.Border rndBdr = new Border();
                 rndBdr.BorderThickness = new System.Windows.Thickness(1.0, 1.0, 1.0, 1.0);
                 rndBdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                rndBdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                rndBdr.CornerRadius = new System.Windows.CornerRadius(albg);
 
                 int colxIni = 1;
 
@@ -200,14 +200,14 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
 
-            ComputeScale(width, height);
+            amrt(width, height);
 
-            double cellLeft = ScaleHorizontal(marginLeft);
-            double cellTop = ScaleVertical(top);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double cellLeft = amrx(marginLeft);
+            double cellTop = amry(top);
+            double scale = alck;
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -218,28 +218,28 @@ namespace Horoscope
             CalculationHelpers helpers = new CalculationHelpers();
 
             System.Windows.Controls.Grid DayGrid = new System.Windows.Controls.Grid();
-            DayGrid.Width = width * WidthScale;
+            DayGrid.Width = width * alci;
             DayGrid.Height = height * HeightScale;
 
             // This uses a different resource key from the ruling-planets page. Only segment 0 is
             // used, as the title.
-            string[] spltdHdr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHead"), ref LanguageResources);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRulingPlanets"), ref LanguageResources);
+            string[] spltdHdr = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHead"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lRulingPlanets"), ref akum);
 
             System.Windows.Controls.ColumnDefinition mcd;
-            mcd = new ColumnDefinition { Width = new GridLength(45 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(45 * alck) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
-            mcd = new ColumnDefinition { Width = new GridLength(130 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(130 * alck) };
             DayGrid.ColumnDefinitions.Add(mcd);
             
-            mcd = new ColumnDefinition { Width = new GridLength(125 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(125 * alck) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
-            mcd = new ColumnDefinition { Width = new GridLength(130 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(130 * alck) };
             DayGrid.ColumnDefinitions.Add(mcd);
             
-            mcd = new ColumnDefinition { Width = new GridLength(130 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(130 * alck) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
             System.Windows.Controls.TextBlock mtb;
@@ -257,7 +257,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
             grid.Margin = new System.Windows.Thickness(cellLeft, cellTop, marginRight, marginBottom);
 
-            grid.Width = width * WidthScale;
+            grid.Width = width * alci;
             grid.Height = height * HeightScale;
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -280,8 +280,8 @@ namespace Horoscope
             mtb = new System.Windows.Controls.TextBlock();
             mtb.FontSize = TitleFontSize2;
             mtb.FontFamily = Fonts.TextFamily06;
-            mtb.FontWeight = GetFontWeight(Fonts.TextStyle06);
-            mtb.FontStyle = GetFontStyle(Fonts.TextStyle06);
+            mtb.FontWeight = amsk(Fonts.TextStyle06);
+            mtb.FontStyle = amsj(Fonts.TextStyle06);
             Grid.SetRow(mtb, 0);
             Grid.SetColumn(mtb, 0);
             // The title spans all five columns and rows 0 to 1. The column headers follow in row 2
@@ -295,7 +295,7 @@ namespace Horoscope
             mtb.Text = spltdHdr[0];
             DayGrid.Children.Add(mtb);
 
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPStarOfOccStr"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPStarOfOccStr"), ref akum);
             DayGrid.RowDefinitions.Add(new RowDefinition());
             j++;
 
@@ -307,8 +307,8 @@ namespace Horoscope
                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 mtb.FontSize = HeaderFontSize;
                 mtb.FontFamily = Fonts.TextFamily08;
-                mtb.FontWeight = GetFontWeight(Fonts.TextStyle08);
-                mtb.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                mtb.FontWeight = amsk(Fonts.TextStyle08);
+                mtb.FontStyle = amsj(Fonts.TextStyle08);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, i);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -325,8 +325,8 @@ namespace Horoscope
                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 mtb.FontSize = CellFontSize;
                 mtb.FontFamily = Fonts.TextFamily25;
-                mtb.FontWeight = GetFontWeight(Fonts.TextStyle03);
-                mtb.FontStyle = GetFontStyle(Fonts.TextStyle03);
+                mtb.FontWeight = amsk(Fonts.TextStyle03);
+                mtb.FontStyle = amsj(Fonts.TextStyle03);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, 0);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -391,8 +391,8 @@ namespace Horoscope
                                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 mtb.FontSize = CellFontSize;
                                 mtb.FontFamily = Fonts.TextFamily25;
-                                mtb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                                mtb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                                mtb.FontWeight = amsk(Fonts.TextStyle05);
+                                mtb.FontStyle = amsj(Fonts.TextStyle05);
                                 Grid.SetRow(mtb, k);
                                 Grid.SetColumn(mtb, col);
                                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -417,8 +417,8 @@ namespace Horoscope
                     mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     mtb.FontSize = SmallFontSize2;
                     mtb.FontFamily = Fonts.TextFamily05;
-                    mtb.FontWeight = GetFontWeight(Fonts.TextStyle05);
-                    mtb.FontStyle = GetFontStyle(Fonts.TextStyle05);
+                    mtb.FontWeight = amsk(Fonts.TextStyle05);
+                    mtb.FontStyle = amsj(Fonts.TextStyle05);
                     Grid.SetRow(mtb, k);
                     Grid.SetColumn(mtb, col);
                     mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -432,11 +432,11 @@ namespace Horoscope
             // albc the border has no thickness or brush and draws nothing.
             System.Windows.Controls.Border rndBdr = new Border();
             // additional for print - borders
-            if (BordersEnabled)
+            if (albc)
             {
                 rndBdr.BorderThickness = new System.Windows.Thickness(1.0, 1.0, 1.0, 1.0);
                 rndBdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                rndBdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
+                rndBdr.CornerRadius = new System.Windows.CornerRadius(albg);
 
                 // These are right-edge dividers for columns 0 to 3, each starting at row 2, the
                 // header row. The span of k + 1 reaches past the last row, and WPF clamps it to

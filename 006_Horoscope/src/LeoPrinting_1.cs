@@ -30,9 +30,9 @@ namespace Horoscope
 			// The font scale is paddingUnit capped at MaxScale, so fonts stop growing on large
 			// pages while column widths below still use the uncapped paddingUnit.
 			double scale = paddingUnit;
-			if (paddingUnit > MarginUnit)
+			if (paddingUnit > MaxScale)
 			{
-				scale = MarginUnit;
+				scale = MaxScale;
 			}
 			SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
 			TitleFontSize = (int)((TitleBaseSize + 1 + Padding) * scale);
@@ -116,7 +116,7 @@ namespace Horoscope
 			}
 			// Row 2 is the header row with a fixed height. Rows 0-1 hold the title and body rows
 			// start at 3.
-			table.RowDefinitions[2].Height = new GridLength(20d * MarginUnit);
+			table.RowDefinitions[2].Height = new GridLength(20d * MaxScale);
 
 			void AddBorder(Thickness thickness, Color color, bool rounded, HorizontalAlignment horizontal, VerticalAlignment vertical, int gridRow, int gridColumn, int rowSpan, int columnSpan)
 			{
@@ -124,7 +124,7 @@ namespace Horoscope
 				border.BorderThickness = thickness;
 				if (rounded)
 				{
-					border.CornerRadius = new CornerRadius(BorderRadius);
+					border.CornerRadius = new CornerRadius(CornerSize);
 				}
 				border.BorderBrush = new SolidColorBrush(color);
 				border.HorizontalAlignment = horizontal;
@@ -141,7 +141,7 @@ namespace Horoscope
 				TextBlock block = new TextBlock();
 				block.FontSize = SmallFontSize2;
 				block.FontFamily = Fonts.BodyFont;
-				block.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+				block.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 				Grid.SetRow(block, gridRow);
 				Grid.SetColumn(block, gridColumn);
 				block.Margin = margin;
@@ -156,7 +156,7 @@ namespace Horoscope
 				run.Text = text;
 				run.FontSize = size;
 				run.FontFamily = family;
-				run.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+				run.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
 				target.Inlines.Add(run);
 			}
 

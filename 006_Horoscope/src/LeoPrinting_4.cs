@@ -24,17 +24,17 @@ namespace Horoscope
             double BottomMagin = mBottomMargin;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(boxwidth, boxheight);
+            SetPageSize(boxwidth, boxheight);
 
-            double prnLeft = ScaleHorizontal(LeftMagin);
-            double prnTop = ScaleVertical(mTopMargin);
+            double prnLeft = ConvertFromMMToX(LeftMagin);
+            double prnTop = ConvertFromMMToY(mTopMargin);
             // Fonts scale by prnSSP capped at prnSpLmt, but the column widths below use the
             // uncapped prnSSP. Example: prnSSP 1.5 and prnSpLmt 1.2 give fonts scaled by 1.2 and a
             // fortnight column of 46 × 1.5 = 69.
             double xsp = prnSSP;
-            if (prnSSP > MarginUnit)
+            if (prnSSP > prnSpLmt)
             {
-                xsp = MarginUnit;
+                xsp = prnSpLmt;
             }
             // The int casts truncate: a base sum of 13 at xsp 1.2 gives 15.6 and stores 15.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * xsp);
@@ -183,16 +183,16 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.FontSize = TitleFontSize;
             tb.FontWeight = FontWeights.Bold;
-            tb.FontFamily = Fonts.TextFamily05;
+            tb.FontFamily = Fonts.MyStd8;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Bottom;
-            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
-            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tb.Margin = new Thickness(prnGrdPnlTblColMgnLeft, 0, prnGrdPnlTblColMgnRite, 0);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 14);
             // Segment 0 of the report resource titles page one, and segment 1 titles page two.
-            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[0];
+            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[0];
             pgFullMonthTbl.Children.Add(tb);
 
             pgFullMonthTbl1.RowDefinitions.Add(new RowDefinition());
@@ -200,15 +200,15 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.FontSize = TitleFontSize;
             tb.FontWeight = FontWeights.Bold;
-            tb.FontFamily = Fonts.TextFamily05;
+            tb.FontFamily = Fonts.MyStd8;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Bottom;
-            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
-            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tb.Margin = new Thickness(prnGrdPnlTblColMgnLeft, 0, prnGrdPnlTblColMgnRite, 0);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw1);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 14);
-            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[1];
+            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[1];
             pgFullMonthTbl1.Children.Add(tb);
 
             pgFullMonthTbl.RowDefinitions.Add(new RowDefinition());
@@ -216,7 +216,7 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            tb.Margin = new Thickness(prnGrdPnlTblColMgnLeft, 0, prnGrdPnlTblColMgnRite, 0);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 14);
@@ -229,40 +229,40 @@ namespace Horoscope
                 r = new Run();
                 r.FontSize = CellFontSize;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                r.FontFamily = Fonts.MyStd7;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 r.Text = "(";
                 tb.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = SmallFontSize2;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                r.FontFamily = Fonts.MyStd8;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3] + " ";
                 tb.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = CellFontSize;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                r.FontFamily = Fonts.MyStd7;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 r.Text = stToDayDt.Year.ToString() + " ";
                 tb.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = SmallFontSize2;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                r.FontFamily = Fonts.MyStd8;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[5] + " ";
                 tb.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = CellFontSize;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                r.FontFamily = Fonts.MyStd7;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // The upper year is StartYear + 49 because exactly iCnt = 50 year rows follow.
                 // Change both together.
                 r.Text = (stToDayDt.Year + 49).ToString() + " ";
@@ -271,16 +271,16 @@ namespace Horoscope
                 r = new Run();
                 r.FontSize = SmallFontSize2;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                r.FontFamily = Fonts.MyStd8;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[4] + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[6];
                 tb.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = CellFontSize;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                r.FontFamily = Fonts.MyStd7;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 r.Text = ")";
                 tb.Inlines.Add(r);
 
@@ -291,9 +291,9 @@ namespace Horoscope
             {
                 r = new Run();
                 r.FontSize = SmallFontSize2;
-                r.FontFamily = Fonts.TextFamily05;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + stToDayDt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (stToDayDt.Year + 49).ToString() + ")";
+                r.FontFamily = Fonts.MyStd8;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = "(" + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("tKPTable"), ref prnRsrcMngr)[8] + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3] + " " + stToDayDt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("tKPTable"), ref prnRsrcMngr)[9] + " " + (stToDayDt.Year + 49).ToString() + ")";
                 tb.Inlines.Add(r);
                 pgFullMonthTbl.Children.Add(tb);
             }
@@ -302,7 +302,7 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            tb.Margin = new Thickness(prnGrdPnlTblColMgnLeft, 0, prnGrdPnlTblColMgnRite, 0);
             Grid.SetRow(tb, irw1);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 14);
@@ -312,56 +312,56 @@ namespace Horoscope
                 r = new Run();
                 r.FontSize = CellFontSize;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                r.FontFamily = Fonts.MyStd7;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 r.Text = "(";
                 tb.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = SmallFontSize2;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+                r.FontFamily = Fonts.MyStd8;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3] + " ";
                 tb.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = CellFontSize;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                r.FontFamily = Fonts.MyStd7;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 r.Text = stToDayDt.Year.ToString() + " ";
                 tb.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = SmallFontSize2;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+                r.FontFamily = Fonts.MyStd8;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[5] + " ";
                 tb.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = CellFontSize;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                r.FontFamily = Fonts.MyStd7;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 r.Text = (stToDayDt.Year + 49).ToString() + " ";
                 tb.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = SmallFontSize2;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily05;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+                r.FontFamily = Fonts.MyStd8;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[4] + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[6];
                 tb.Inlines.Add(r);
 
                 r = new Run();
                 r.FontSize = CellFontSize;
                 r.FontWeight = FontWeights.Bold;
-                r.FontFamily = Fonts.TextFamily25;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                r.FontFamily = Fonts.MyStd7;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 r.Text = ")";
                 tb.Inlines.Add(r);
 
@@ -372,9 +372,9 @@ namespace Horoscope
             {
                 r = new Run();
                 r.FontSize = SmallFontSize2;
-                r.FontFamily = Fonts.TextFamily05;
-                r.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                r.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + stToDayDt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (stToDayDt.Year + 49).ToString() + ")";
+                r.FontFamily = Fonts.MyStd8;
+                r.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                r.Text = "(" + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("tKPTable"), ref prnRsrcMngr)[8] + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3] + " " + stToDayDt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("tKPTable"), ref prnRsrcMngr)[9] + " " + (stToDayDt.Year + 49).ToString() + ")";
                 tb.Inlines.Add(r);
                 pgFullMonthTbl1.Children.Add(tb);
             }
@@ -385,13 +385,13 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontWeight = FontWeights.Bold;
-            tb.FontFamily = Fonts.TextFamily08;
+            tb.FontFamily = Fonts.MyStd10;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 0);
-            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
+            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[4];
             pgFullMonthTbl.Children.Add(tb);
 
             pgFullMonthTbl1.RowDefinitions.Add(new RowDefinition());
@@ -399,13 +399,13 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontWeight = FontWeights.Bold;
-            tb.FontFamily = Fonts.TextFamily08;
+            tb.FontFamily = Fonts.MyStd10;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw1);
             Grid.SetColumn(tb, 0);
-            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
+            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[4];
             pgFullMonthTbl1.Children.Add(tb);
 
 
@@ -421,10 +421,10 @@ namespace Horoscope
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = SmallFontSize2;
                 tb.FontWeight = FontWeights.Bold;
-                tb.FontFamily = Fonts.TextFamily08;
+                tb.FontFamily = Fonts.MyStd10;
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, a1 * 2 + 1);
                 Grid.SetColumnSpan(tb, 2);
@@ -439,10 +439,10 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontWeight = FontWeights.Bold;
-            tb.FontFamily = Fonts.TextFamily08;
+            tb.FontFamily = Fonts.MyStd10;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw1);
             Grid.SetColumn(tb, 1);
             tb.Text = FestivalNames[(int)CalculationHelpers.FloorRemainderFloat(i1, 12f)];
@@ -454,10 +454,10 @@ namespace Horoscope
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = SmallFontSize2;
                 tb.FontWeight = FontWeights.Bold;
-                tb.FontFamily = Fonts.TextFamily08;
+                tb.FontFamily = Fonts.MyStd10;
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tb, irw1);
                 Grid.SetColumn(tb, a1 * 2);
                 Grid.SetColumnSpan(tb, 2);
@@ -470,13 +470,13 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontWeight = FontWeights.Bold;
-            tb.FontFamily = Fonts.TextFamily08;
+            tb.FontFamily = Fonts.MyStd10;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw);
             Grid.SetColumn(tb, 0);
-            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3];
 
             pgFullMonthTbl.Children.Add(tb);
             int iWd;
@@ -489,26 +489,26 @@ namespace Horoscope
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = SmallFontSize2;
                 tb.FontWeight = FontWeights.Bold;
-                tb.FontFamily = Fonts.TextFamily08;
+                tb.FontFamily = Fonts.MyStd10;
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, iWd * 2 + 1);
-                tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
+                tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("AstroPakshaNm"), ref prnRsrcMngr)[1];
                 pgFullMonthTbl.Children.Add(tb);
                 if (iWd < 6)
                 {
                     tb = new System.Windows.Controls.TextBlock();
                     tb.FontSize = SmallFontSize2;
                     tb.FontWeight = FontWeights.Bold;
-                    tb.FontFamily = Fonts.TextFamily08;
+                    tb.FontFamily = Fonts.MyStd10;
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Grid.SetRow(tb, irw);
                     Grid.SetColumn(tb, iWd * 2 + 2);
-                    tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
+                    tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("AstroPakshaNm"), ref prnRsrcMngr)[0];
                     pgFullMonthTbl.Children.Add(tb);
 
                 }
@@ -519,13 +519,13 @@ namespace Horoscope
             tb = new System.Windows.Controls.TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontWeight = FontWeights.Bold;
-            tb.FontFamily = Fonts.TextFamily08;
+            tb.FontFamily = Fonts.MyStd10;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(tb, irw1);
             Grid.SetColumn(tb, 0);
-            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+            tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("PrnPanchEkadashiRpt"), ref prnRsrcMngr)[3];
 
             pgFullMonthTbl1.Children.Add(tb);
 
@@ -534,26 +534,26 @@ namespace Horoscope
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = SmallFontSize2;
                 tb.FontWeight = FontWeights.Bold;
-                tb.FontFamily = Fonts.TextFamily08;
+                tb.FontFamily = Fonts.MyStd10;
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tb, irw1);
                 Grid.SetColumn(tb, iWd * 2 + 1);
-                tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
+                tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("AstroPakshaNm"), ref prnRsrcMngr)[0];
                 pgFullMonthTbl1.Children.Add(tb);
                 if (iWd < 6)
                 {
                     tb = new System.Windows.Controls.TextBlock();
                     tb.FontSize = SmallFontSize2;
                     tb.FontWeight = FontWeights.Bold;
-                    tb.FontFamily = Fonts.TextFamily08;
+                    tb.FontFamily = Fonts.MyStd10;
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                    tb.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Grid.SetRow(tb, irw1);
                     Grid.SetColumn(tb, iWd * 2 + 2);
-                    tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
+                    tb.Text = GlobalState.ExpandTemplateSegments(prnRsrcMngr.GetString("AstroPakshaNm"), ref prnRsrcMngr)[1];
                     pgFullMonthTbl1.Children.Add(tb);
 
 
@@ -593,8 +593,8 @@ namespace Horoscope
                 irw++;
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = CellFontSize;
-                tb.FontFamily = Fonts.TextFamily25;
-                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.FontFamily = Fonts.MyStd7;
+                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(tb, irw);
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -605,8 +605,8 @@ namespace Horoscope
                 irw1++;
                 tb = new System.Windows.Controls.TextBlock();
                 tb.FontSize = CellFontSize;
-                tb.FontFamily = Fonts.TextFamily25;
-                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                tb.FontFamily = Fonts.MyStd7;
+                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 Grid.SetRow(tb, irw1);
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -673,10 +673,10 @@ namespace Horoscope
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         r1 = new Run();
-                        r1.FontFamily = Fonts.TextFamily25;
+                        r1.FontFamily = Fonts.MyStd7;
                         r1.Text = "----";
                         r1.FontSize = CellFontSize;
-                        r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tb.Inlines.Add(r1);
                         Grid.SetColumn(tb, ilr + 1);
                         Grid.SetRow(tb, irw);
@@ -717,17 +717,17 @@ namespace Horoscope
                                 tb1.HorizontalAlignment = HorizontalAlignment.Left;
                                 tb1.VerticalAlignment = VerticalAlignment.Center;
                                 r1 = new Run();
-                                r1.FontFamily = Fonts.TextFamily25;
+                                r1.FontFamily = Fonts.MyStd7;
                                 r1.Text = vratDt.Day.ToString();
                                 r1.FontSize = CellFontSize;
-                                r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 tb1.Inlines.Add(r1);
 
                                 r1 = new Run();
-                                r1.FontFamily = Fonts.TextFamily11;
+                                r1.FontFamily = Fonts.MyStd3;
                                 r1.Text = Mah1;
                                 r1.FontSize = SmallFontSize2;
-                                r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 tb1.Inlines.Add(r1);
 
                             }
@@ -738,17 +738,17 @@ namespace Horoscope
                                 tb2.HorizontalAlignment = HorizontalAlignment.Left;
                                 tb2.VerticalAlignment = VerticalAlignment.Center;
                                 r1 = new Run();
-                                r1.FontFamily = Fonts.TextFamily25;
+                                r1.FontFamily = Fonts.MyStd7;
                                 r1.Text = vratDt.Day.ToString();
                                 r1.FontSize = CellFontSize;
-                                r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 tb2.Inlines.Add(r1);
 
                                 r1 = new Run();
-                                r1.FontFamily = Fonts.TextFamily11;
+                                r1.FontFamily = Fonts.MyStd3;
                                 r1.Text = Mah1;
                                 r1.FontSize = SmallFontSize2;
-                                r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 tb2.Inlines.Add(r1);
 
                             }
@@ -785,21 +785,21 @@ namespace Horoscope
                                 tb.HorizontalAlignment = HorizontalAlignment.Right;
                                 tb.VerticalAlignment = VerticalAlignment.Center;
                                 tb.Margin = new Thickness(1, 0, 1, 0);
-                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 
 
                                 r1 = new Run();
-                                r1.FontFamily = Fonts.TextFamily25;
+                                r1.FontFamily = Fonts.MyStd7;
                                 r1.Text = "/" + vratDt.Day.ToString();
                                 r1.FontSize = CellFontSize;
-                                r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 tb1.Inlines.Add(r1);
 
                                 r1 = new Run();
-                                r1.FontFamily = Fonts.TextFamily11;
+                                r1.FontFamily = Fonts.MyStd3;
                                 r1.Text = Mah1;
                                 r1.FontSize = SmallFontSize2;
-                                r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 tb1.Inlines.Add(r1);
 
                                 yrcViewBox.Child = tb1;
@@ -823,21 +823,21 @@ namespace Horoscope
                                 tb.HorizontalAlignment = HorizontalAlignment.Right;
                                 tb.VerticalAlignment = VerticalAlignment.Center;
                                 tb.Margin = new Thickness(1, 0, 1, 0);
-                                tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                tb.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 
 
                                 r1 = new Run();
-                                r1.FontFamily = Fonts.TextFamily25;
+                                r1.FontFamily = Fonts.MyStd7;
                                 r1.Text = "/" + vratDt.Day.ToString();
                                 r1.FontSize = CellFontSize;
-                                r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 tb2.Inlines.Add(r1);
 
                                 r1 = new Run();
-                                r1.FontFamily = Fonts.TextFamily11;
+                                r1.FontFamily = Fonts.MyStd3;
                                 r1.Text = Mah1;
                                 r1.FontSize = SmallFontSize2;
-                                r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                                r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                                 tb2.Inlines.Add(r1);
 
                                 yrcViewBox1.Child = tb2;
@@ -860,17 +860,17 @@ namespace Horoscope
                         tb.VerticalAlignment = VerticalAlignment.Center;
                         tb.Margin = new Thickness(0, 0, 1, 0);
                         r1 = new Run();
-                        r1.FontFamily = Fonts.TextFamily25;
+                        r1.FontFamily = Fonts.MyStd7;
                         r1.Text = vratDt.Day.ToString() + " ";
                         r1.FontSize = CellFontSize;
-                        r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tb.Inlines.Add(r1);
 
                         r1 = new Run();
-                        r1.FontFamily = Fonts.TextFamily11;
+                        r1.FontFamily = Fonts.MyStd3;
                         r1.Text = Mah1;
                         r1.FontSize = SmallFontSize2;
-                        r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tb.Inlines.Add(r1);
                     }
 
@@ -911,10 +911,10 @@ namespace Horoscope
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
                     r1 = new Run();
-                    r1.FontFamily = Fonts.TextFamily25;
+                    r1.FontFamily = Fonts.MyStd7;
                     r1.Text = "----";
                     r1.FontSize = CellFontSize;
-                    r1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    r1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     tb.Inlines.Add(r1);
                     Grid.SetColumn(tb, ilm);
                     Grid.SetRow(tb, irw1);
@@ -928,8 +928,8 @@ namespace Horoscope
             Border nBa = new Border();
 
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(BorderRadius);
-            nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(nBa, 0);
@@ -939,8 +939,8 @@ namespace Horoscope
 
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(BorderRadius);
-            nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(nBa, 1);
@@ -952,8 +952,8 @@ namespace Horoscope
             // rows 2 and 3.
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(BorderRadius);
-            nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(nBa, 2);
@@ -963,8 +963,8 @@ namespace Horoscope
 
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(BorderRadius);
-            nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(nBa, 3);
@@ -978,8 +978,8 @@ namespace Horoscope
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                nBa.CornerRadius = new CornerRadius(BorderRadius);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RdBhw);
                 nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
                 nBa.VerticalAlignment = VerticalAlignment.Top;
                 Grid.SetRow(nBa, (i * 4 + 4));
@@ -994,7 +994,7 @@ namespace Horoscope
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(1, 0, 0, 0);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Right;
                 nBa.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(nBa, 2);
@@ -1011,7 +1011,7 @@ namespace Horoscope
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Right;
                 nBa.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(nBa, 2);
@@ -1025,7 +1025,7 @@ namespace Horoscope
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Right;
                 nBa.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(nBa, 3);
@@ -1036,11 +1036,11 @@ namespace Horoscope
 
             // Without prnbTitle, each table draws its own outer lines. With prnbTitle, the
             // wrapping Border draws a full rounded frame instead, so the table skips these.
-            if (!BordersEnabled)
+            if (!prnbTitle)
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(1, 0, 0, 0);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Right;
                 nBa.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(nBa, 0);
@@ -1050,7 +1050,7 @@ namespace Horoscope
 
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(1, 0, 0, 0);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Left;
                 nBa.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(nBa, 0);
@@ -1060,8 +1060,8 @@ namespace Horoscope
 
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-                nBa.CornerRadius = new CornerRadius(BorderRadius);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
                 nBa.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(nBa, irw);
@@ -1074,8 +1074,8 @@ namespace Horoscope
             #region Creating Horizontal / Vertical Borders for second table
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(BorderRadius);
-            nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(nBa, 0);
@@ -1085,8 +1085,8 @@ namespace Horoscope
 
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(BorderRadius);
-            nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(nBa, 1);
@@ -1096,8 +1096,8 @@ namespace Horoscope
 
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(BorderRadius);
-            nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(nBa, 2);
@@ -1107,8 +1107,8 @@ namespace Horoscope
 
             nBa = new Border();
             nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-            nBa.CornerRadius = new CornerRadius(BorderRadius);
-            nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+            nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
             nBa.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(nBa, 3);
@@ -1121,8 +1121,8 @@ namespace Horoscope
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                nBa.CornerRadius = new CornerRadius(BorderRadius);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.RdBhw);
                 nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
                 nBa.VerticalAlignment = VerticalAlignment.Top;
                 Grid.SetRow(nBa, (i * 4 + 4));
@@ -1137,7 +1137,7 @@ namespace Horoscope
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(1, 0, 0, 0);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Right;
                 nBa.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(nBa, 2);
@@ -1153,7 +1153,7 @@ namespace Horoscope
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Right;
                 nBa.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(nBa, 3);
@@ -1167,7 +1167,7 @@ namespace Horoscope
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Right;
                 nBa.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(nBa, 2);
@@ -1176,11 +1176,11 @@ namespace Horoscope
                 pgFullMonthTbl1.Children.Add(nBa);
             }
 
-            if (!BordersEnabled)
+            if (!prnbTitle)
             {
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(1, 0, 0, 0);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Right;
                 nBa.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(nBa, 0);
@@ -1190,7 +1190,7 @@ namespace Horoscope
 
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(1, 0, 0, 0);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Left;
                 nBa.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(nBa, 0);
@@ -1200,8 +1200,8 @@ namespace Horoscope
 
                 nBa = new Border();
                 nBa.BorderThickness = new Thickness(0, 0, 0, 1);
-                nBa.CornerRadius = new CornerRadius(BorderRadius);
-                nBa.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                nBa.CornerRadius = new CornerRadius(prnCrnrBorder);
+                nBa.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 nBa.HorizontalAlignment = HorizontalAlignment.Stretch;
                 nBa.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(nBa, irw1);
@@ -1213,11 +1213,11 @@ namespace Horoscope
 
 
             Border bra = new Border();
-            if (BordersEnabled)
+            if (prnbTitle)
             {
                 bra.BorderThickness = new Thickness(1, 1, 1, 1);
-                bra.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                bra.CornerRadius = new CornerRadius(BorderRadius);
+                bra.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                bra.CornerRadius = new CornerRadius(prnCrnrBorder);
             }
 
             int v = 5;
@@ -1256,7 +1256,7 @@ namespace Horoscope
             // and frame are new; the table itself was filled during the year loop.
             StartPage();
             BaseOffset = 0;
-            ComputeScale(boxwidth, boxheight);
+            SetPageSize(boxwidth, boxheight);
 
             Fst = new Grid();
             Fst.RowDefinitions.Add(new RowDefinition());
@@ -1272,11 +1272,11 @@ namespace Horoscope
             fs1ViewBox.Stretch = Stretch.Fill;
 
             bra = new Border();
-            if (BordersEnabled)
+            if (prnbTitle)
             {
                 bra.BorderThickness = new Thickness(1, 1, 1, 1);
-                bra.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                bra.CornerRadius = new CornerRadius(BorderRadius);
+                bra.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                bra.CornerRadius = new CornerRadius(prnCrnrBorder);
             }
             v = 5;
             // irw is passed for the second table too. irw and irw1 advanced together for every

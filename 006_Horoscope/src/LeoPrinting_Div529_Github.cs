@@ -151,9 +151,9 @@ namespace Horoscope
             pageFooter = Convert.ToInt32(row["PageFooter"]);
             // Maps the row's PackageNo to a print mode. If several entries match, the last one
             // wins; if none matches, printMode keeps its earlier value.
-            for (int packageIndex = 0; packageIndex < PackageNames.Length; packageIndex++)
+            for (int packageIndex = 0; packageIndex < aksn.Length; packageIndex++)
             {
-               if (PackageNames[packageIndex] == row["PackageNo"].ToString())
+               if (aksn[packageIndex] == row["PackageNo"].ToString())
                {
                   printMode = GlobalState.PlanetCodeSequence[packageIndex];
                }
@@ -179,7 +179,7 @@ namespace Horoscope
                StartPage();
             }
             GlobalFunction.ActiveSet = null;
-            GlobalFunction.ActiveSet = WorkingSet;
+            GlobalFunction.ActiveSet = akus;
             if (pageHeader == 1)
             {
                if (printMode == 2)
@@ -198,35 +198,35 @@ namespace Horoscope
             if (printMode == 3)
             {
                SpareSetData.InitReq = false;
-               if (SpareSetData.DOB.Year != WorkingSet.DOB.Year || SpareSetData.DOB.Month != WorkingSet.DOB.Month || SpareSetData.DOB.Day != WorkingSet.DOB.Day)
+               if (SpareSetData.DOB.Year != akus.DOB.Year || SpareSetData.DOB.Month != akus.DOB.Month || SpareSetData.DOB.Day != akus.DOB.Day)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.TOB.Hour != WorkingSet.TOB.Hour || SpareSetData.TOB.Minute != WorkingSet.TOB.Minute || SpareSetData.TOB.Second != WorkingSet.TOB.Second)
+               else if (SpareSetData.TOB.Hour != akus.TOB.Hour || SpareSetData.TOB.Minute != akus.TOB.Minute || SpareSetData.TOB.Second != akus.TOB.Second)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.Latitude.Deg != WorkingSet.Latitude.Deg || SpareSetData.Latitude.Min != WorkingSet.Latitude.Min || SpareSetData.Latitude.Sec != WorkingSet.Latitude.Sec || SpareSetData.Latitude.Direction != WorkingSet.Latitude.Direction)
+               else if (SpareSetData.Latitude.Deg != akus.Latitude.Deg || SpareSetData.Latitude.Min != akus.Latitude.Min || SpareSetData.Latitude.Sec != akus.Latitude.Sec || SpareSetData.Latitude.Direction != akus.Latitude.Direction)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.Longitude.Deg != WorkingSet.Longitude.Deg || SpareSetData.Longitude.Min != WorkingSet.Longitude.Min || SpareSetData.Longitude.Sec != WorkingSet.Longitude.Sec || SpareSetData.Longitude.Direction != WorkingSet.Longitude.Direction)
+               else if (SpareSetData.Longitude.Deg != akus.Longitude.Deg || SpareSetData.Longitude.Min != akus.Longitude.Min || SpareSetData.Longitude.Sec != akus.Longitude.Sec || SpareSetData.Longitude.Direction != akus.Longitude.Direction)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.Zone.Deg != WorkingSet.Zone.Deg || SpareSetData.Zone.Min != WorkingSet.Zone.Min || SpareSetData.Zone.Sec != WorkingSet.Zone.Sec || SpareSetData.Zone.Direction != WorkingSet.Zone.Direction)
+               else if (SpareSetData.Zone.Deg != akus.Zone.Deg || SpareSetData.Zone.Min != akus.Zone.Min || SpareSetData.Zone.Sec != akus.Zone.Sec || SpareSetData.Zone.Direction != akus.Zone.Direction)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.TCor != WorkingSet.TCor)
+               else if (SpareSetData.TCor != akus.TCor)
                {
                   SpareSetData.InitReq = true;
                }
                if (SpareSetData.InitReq)
                {
-                  SpareSetData.CopyInputVars(ref WorkingSet);
-                  SpareSetData.CopyAstroOptions(ref WorkingSet);
-                  SpareSetData.CopyCalculations(ref WorkingSet);
+                  SpareSetData.CopyInputVars(ref akus);
+                  SpareSetData.CopyAstroOptions(ref akus);
+                  SpareSetData.CopyCalculations(ref akus);
                   GlobalFunction.VarshPhalSet = null;
                   GlobalFunction.VarshPhalSet = SpareSetData;
                }
@@ -310,7 +310,7 @@ namespace Horoscope
                      AddCurrentPage();
                      StartPage();
                      GlobalFunction.ActiveSet = null;
-                     GlobalFunction.ActiveSet = WorkingSet;
+                     GlobalFunction.ActiveSet = akus;
                      if (printMode == 2)
                      {
                         AddGenderTitle(ColumnGap2, BlockHeight);
@@ -366,7 +366,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)PrintViewer.Document;
+         FixedDocument document = (FixedDocument)aldm.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -405,7 +405,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)PrintViewer.Document;
+         FixedDocument document = (FixedDocument)aldm.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -576,24 +576,24 @@ namespace Horoscope
 
       /// <summary>
       /// The earlier composer, found by its name "lEmail", is removed first so only one is ever
-      /// shown. An empty attachment first exports a PDF into ExportPath to attach.
+      /// shown. An empty attachment first exports a PDF into aldb to attach.
       /// </summary>
       private void ShowEmailComposer(string attachment)
       {
          if (attachment == "")
          {
-            ExportPdf("print", ref ExportPath);
+            ExportPdf("print", ref aldb);
          }
-         Email_Composer oldComposer = (Email_Composer)LogicalTreeHelper.FindLogicalNode(LayoutRoot, "lEmail");
-         LayoutRoot.Children.Remove(oldComposer);
-         EmailComposer = new Email_Composer();
-         EmailComposer.Name = "lEmail";
-         EmailComposer.AttachmentsTextBox.Text = ExportPath;
-         EmailComposer.RemoveAttachmentButton.IsEnabled = true;
-         EmailComposer.SetLanguage(ChartType);
-         DocumentHost.Visibility = Visibility.Collapsed;
-         Grid.SetRow(EmailComposer, 0);
-         LayoutRoot.Children.Add(EmailComposer);
+         Email_Composer oldComposer = (Email_Composer)LogicalTreeHelper.FindLogicalNode(alde, "lEmail");
+         alde.Children.Remove(oldComposer);
+         alda = new Email_Composer();
+         alda.Name = "lEmail";
+         alda.AttachmentsTextBox.Text = aldb;
+         alda.RemoveAttachmentButton.IsEnabled = true;
+         alda.SetLanguage(ChartType);
+         aldf.Visibility = Visibility.Collapsed;
+         Grid.SetRow(alda, 0);
+         alde.Children.Add(alda);
       }
 
       /// <summary>
@@ -608,7 +608,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)PrintViewer.Document;
+         FixedDocument document = (FixedDocument)aldm.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -627,15 +627,15 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         ExportPath = pdfPath;
-         ShowEmailComposer(ExportPath);
+         aldb = pdfPath;
+         ShowEmailComposer(aldb);
          PageNumber3 = LogPrintAccount("EMail");
          return PageNumber3;
       }
 
       private void OnPdfClick(object sender, RoutedEventArgs e)
       {
-         PageNumber3 = ExportPdf("PDF", ref ExportPath);
+         PageNumber3 = ExportPdf("PDF", ref aldb);
       }
 
       /// <summary>
@@ -643,8 +643,8 @@ namespace Horoscope
       /// </summary>
       private void OnPrintClick(object sender, RoutedEventArgs e)
       {
-         ExportPdf("print", ref ExportPath);
-         amsp();
+         ExportPdf("print", ref aldb);
+         PrintFile(aldb);
       }
 
       /// <summary>
@@ -663,7 +663,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)PrintViewer.Document;
+         FixedDocument document = (FixedDocument)aldm.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -698,7 +698,7 @@ namespace Horoscope
       private void OnEditClick(object sender, RoutedEventArgs e)
       {
          LeoPrintingEditingForm form = new LeoPrintingEditingForm();
-         form.SetMaleSetIndex(MaleSetIndex);
+         form.SetMaleSetIndex(akun);
          form.SetFemaleSetIndex(FemaleSetIndex);
          form.modelNames = modelName;
          form.SetLanguageCode(GlobalState.LanguageIndex);
@@ -717,10 +717,10 @@ namespace Horoscope
 
       private void UpdatePrintButton()
       {
-         EditButton.Visibility = Visibility.Collapsed;
+         aldu.Visibility = Visibility.Collapsed;
          if (GlobalState.ShowGrid || GlobalState.CompactMode)
          {
-            EditButton.Visibility = Visibility.Collapsed;
+            aldu.Visibility = Visibility.Collapsed;
          }
       }
    }

@@ -26,8 +26,8 @@ namespace Horoscope
             // fontScale is the smaller of paddingUnit and RowScale, so text never grows faster
             // than either the column padding or the row height.
             double fontScale = paddingUnit;
-            if (paddingUnit > MarginUnit)
-                fontScale = MarginUnit;
+            if (paddingUnit > RowScale)
+                fontScale = RowScale;
 
             if (ChartType != 0 && ChartType != 11)
             {
@@ -156,13 +156,13 @@ namespace Horoscope
                 kk++;
                 // The two title rows get fixed heights. The 24 table rows added later keep the
                 // default star height and share the remaining height equally.
-                _PageGrid.RowDefinitions[kk].Height = new GridLength(16 * MarginUnit);
+                _PageGrid.RowDefinitions[kk].Height = new GridLength(16 * RowScale);
                 _PageGrid.RowDefinitions.Add(new RowDefinition());
                 kk++;
-                _PageGrid.RowDefinitions[kk].Height = new GridLength(16 * MarginUnit);
+                _PageGrid.RowDefinitions[kk].Height = new GridLength(16 * RowScale);
 
                 _TextView = new TextBlock();
-                _TextView.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                _TextView.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(_TextView, kk - 1);
                 Grid.SetRowSpan(_TextView, 2);
                 Grid.SetColumn(_TextView, 0);
@@ -172,7 +172,7 @@ namespace Horoscope
                 _Run = new Run();
                 // Element 7 of the split resource is used, so that resource must split into at
                 // least eight parts.
-                _Run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                _Run.Text = ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 _Run.FontFamily = Fonts.TextFamily11;
                 _Run.FontSize = TitleFontSize2;
                 _Run.FontWeight = FontWeights.Bold;
@@ -200,7 +200,7 @@ namespace Horoscope
                 // This reads the direction from ActiveSet before it is replaced further down. The
                 // label therefore follows the set that was active when this method was entered,
                 // not the reference latitude.
-                _Run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                _Run.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 _Run.FontFamily = Fonts.TextFamily11;
                 _Run.FontSize = TitleFontSize2;
                 _Run.FontWeight = FontWeights.Bold;
@@ -237,7 +237,7 @@ namespace Horoscope
                 // shrinks to a thin rule along the bottom of the second title row.
                 _Border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 _Border.CornerRadius = new CornerRadius(RoundedCorners);
-                _Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 _Border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 _Border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(_Border, kk);
@@ -264,12 +264,12 @@ namespace Horoscope
                 _TextView.FontSize = SmallFontSize2;
                 _TextView.FontFamily = Fonts.TextFamily06;
                 _TextView.FontWeight = FontWeights.Bold;
-                _TextView.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                _TextView.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(_TextView, kk);
                 Grid.SetColumn(_TextView, 0);
                 _TextView.HorizontalAlignment = HorizontalAlignment.Center;
                 _TextView.VerticalAlignment = VerticalAlignment.Center;
-                _TextView.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                _TextView.Text = ChartData.SplitResourceText(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 _PageGrid.Children.Add(_TextView);
 
                 SetClass _SetClassTemp = new SetClass();
@@ -313,7 +313,7 @@ namespace Horoscope
 
                         jkcol = k;
                         _TextView = new TextBlock();
-                        _TextView.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        _TextView.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         Grid.SetRow(_TextView, kk);
                         Grid.SetColumn(_TextView, jkcol);
                         _TextView.HorizontalAlignment = HorizontalAlignment.Center;
@@ -343,7 +343,7 @@ namespace Horoscope
                         // nine columns.
                         _Border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                         _Border.CornerRadius = new CornerRadius(RoundedCorners);
-                        _Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         _Border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         _Border.VerticalAlignment = VerticalAlignment.Top;
                         Grid.SetRow(_Border, kk);
@@ -354,7 +354,7 @@ namespace Horoscope
                         _Border = new Border();
                         _Border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                         _Border.CornerRadius = new CornerRadius(RoundedCorners);
-                        _Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         _Border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         _Border.VerticalAlignment = VerticalAlignment.Bottom;
                         Grid.SetRow(_Border, kk);
@@ -373,7 +373,7 @@ namespace Horoscope
                             _TextView = new TextBlock();
                             _TextView.FontSize = CellFontSize;
                             _TextView.FontFamily = Fonts.TextFamily25;
-                            _TextView.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            _TextView.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(_TextView, kk);
                             Grid.SetColumn(_TextView, k);
                             _TextView.HorizontalAlignment = HorizontalAlignment.Center;
@@ -414,7 +414,7 @@ namespace Horoscope
                         else
                         {
                             _TextView = new TextBlock();
-                            _TextView.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            _TextView.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(_TextView, kk);
                             Grid.SetColumn(_TextView, k);
                             _TextView.HorizontalAlignment = HorizontalAlignment.Center;
@@ -469,7 +469,7 @@ namespace Horoscope
                                 _TextView = new TextBlock();
                                 _TextView.FontSize = CellFontSize;
                                 _TextView.FontFamily = Fonts.TextFamily25;
-                                _TextView.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                                _TextView.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                                 Grid.SetRow(_TextView, kk);
                                 Grid.SetColumn(_TextView, 0);
                                 _TextView.HorizontalAlignment = HorizontalAlignment.Center;
@@ -485,7 +485,7 @@ namespace Horoscope
                             _TextView = new TextBlock();
                             _TextView.FontSize = CellFontSize;
                             _TextView.FontFamily = Fonts.TextFamily25;
-                            _TextView.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            _TextView.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             Grid.SetRow(_TextView, kk);
                             Grid.SetColumn(_TextView, jkcol);
                             _TextView.HorizontalAlignment = HorizontalAlignment.Center;
@@ -503,7 +503,7 @@ namespace Horoscope
                         {
                             _Border = new Border();
                             _Border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                            _Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             _Border.HorizontalAlignment = HorizontalAlignment.Right;
                             _Border.VerticalAlignment = VerticalAlignment.Stretch;
                             // The span kk - sd + 1 is 8 here, covering the block from the header
@@ -517,7 +517,7 @@ namespace Horoscope
                         #endregion if (jkcol == 1)
                         _Border = new Border();
                         _Border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                        _Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         _Border.HorizontalAlignment = HorizontalAlignment.Right;
                         _Border.VerticalAlignment = VerticalAlignment.Stretch;
                         Grid.SetRow(_Border, sd);
@@ -550,7 +550,7 @@ namespace Horoscope
             _Border = new Border();
             _Border.BorderThickness = new Thickness(0, 0.50, 0, 0);
             _Border.CornerRadius = new CornerRadius(RoundedCorners);
-            _Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             _Border.HorizontalAlignment = HorizontalAlignment.Stretch;
             _Border.VerticalAlignment = VerticalAlignment.Top;
             // Row 2 is the first hour header row, directly under the title rows.
@@ -562,7 +562,7 @@ namespace Horoscope
             _Border = new Border();
             _Border.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
             _Border.CornerRadius = new CornerRadius(RoundedCorners);
-            _Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             _Border.HorizontalAlignment = HorizontalAlignment.Stretch;
             _Border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(_Border, kk+1);
@@ -578,7 +578,7 @@ namespace Horoscope
             {
                 _Border = new Border();
                 _Border.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
-                _Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 _Border.HorizontalAlignment = HorizontalAlignment.Left;
                 _Border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(_Border, 2);
@@ -588,7 +588,7 @@ namespace Horoscope
 
                 _Border = new Border();
                 _Border.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
-                _Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                _Border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 _Border.HorizontalAlignment = HorizontalAlignment.Right;
                 _Border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(_Border, 2);
@@ -604,7 +604,7 @@ namespace Horoscope
             if (ShowBWImages)
             {
                 bdr.BorderThickness = new Thickness(1, 1, 1, 1);
-                bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.CornerRadius = new CornerRadius(RoundedCorners);
             }
             #endregion Outer frame

@@ -21,8 +21,8 @@ namespace Horoscope
         {
             SetupColumnLayout(left, right, top, bottom, width, height);
             // Segment Pos of this template is the description shown under teva type Pos.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaiLKTevaDetails"), ref LanguageResources);
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKTevaNm"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKTevaDetails"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKTevaNm"), ref akum);
 
             byte[] LKTeva;
             DallaRa.LalKitab CalLK = new DallaRa.LalKitab();
@@ -45,8 +45,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ConvertStringTOFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ConvertStringTOFontStyle(Fonts.TextStyle11);
             TextBlock LineSpaceTextblock;
             PredictionFont = Fonts.TextFamily11;
 
@@ -77,11 +77,11 @@ namespace Horoscope
                     {
                         // The same segment 5 is reused as the heading above each debt remedy in
                         // RenderDebtsDetail.
-                        headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[5];
+                        headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[5];
                         AddCenteredSection(headerText, width * paddingUnit, Fonts.TextFamily04, left, top, width, height);
-                        if (Pos == 0) strPointer = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKRatandh"), ref LanguageResources);
-                        else if (Pos == 1) strPointer = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDharmi"), ref LanguageResources);
-                        else strPointer = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKNaabalig"), ref LanguageResources);
+                        if (Pos == 0) strPointer = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKRatandh"), ref akum);
+                        else if (Pos == 1) strPointer = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKDharmi"), ref akum);
+                        else strPointer = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKNaabalig"), ref akum);
 
                         // The teva calculation supplies one index per teva type. That byte picks
                         // the matching text out of the type's string array, so each array must
@@ -158,7 +158,7 @@ namespace Horoscope
 
         private void RenderHeader(double left, double right, double top, double bottom, double width, double height)
         {
-            string[] HeaderNameStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaiLKHeadStr"), ref LanguageResources);
+            string[] HeaderNameStr = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKHeadStr"), ref akum);
             // Segment 4 of PrnSaiLKHeadStr is the report title. Segment 2 of the same template
             // begins the reading header.
             AddStretchedTitle(HeaderNameStr[4], left, right, top, bottom, width, height);
@@ -169,12 +169,12 @@ namespace Horoscope
             SetupColumnLayout(left, right, top, bottom, width, height);
             int index = 0;
             // Only the first segment of SaiLKNote is printed as the note body.
-            GlobalFunction.gPredictionText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("SaiLKNote"), ref LanguageResources)[0];
+            GlobalFunction.gPredictionText = GlobalState.ExpandTemplateSegments(akum.GetString("SaiLKNote"), ref akum)[0];
             PredictionFont = Fonts.TextFamily11;
             ResetMeasure();
 
             // Segment 10 of PrnLKHeadStr is the heading printed above the note.
-            string Tabledetails = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKHeadStr"), ref LanguageResources)[10];
+            string Tabledetails = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKHeadStr"), ref akum)[10];
             string Teststr;
             sectionStack = new StackPanel();
             predictionBlock = new TextBlock();
@@ -182,8 +182,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
-            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
+            predictionBlock.FontWeight = ConvertStringTOFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = ConvertStringTOFontStyle(Fonts.TextStyle11);
 
             AddCenteredSection(Tabledetails, width * paddingUnit, Fonts.TextFamily04, left, top, width, height);
 
@@ -233,9 +233,9 @@ namespace Horoscope
             // The header font is scaled by the smaller of paddingUnit and alcl, so the title stays
             // within the tighter dimension.
             double minvalimeter = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > alcl)
             {
-                minvalimeter = MarginUnit;
+                minvalimeter = alcl;
             }
 
             // The size is truncated to an int. For example, (10 + 2) * 0.95 = 11.4 gives 11.
@@ -244,7 +244,7 @@ namespace Horoscope
             double dataYLevel = ConvertYPosition(top);
 
             StackPanel SelectableTablePanel = new StackPanel();
-            SelectableTablePanel.Width = width * WidthScale;
+            SelectableTablePanel.Width = width * alci;
             SelectableTablePanel.Height = height * HeightScale;
             SelectableTablePanel.Margin = new Thickness(dataXLevel, dataYLevel, rightMargin, bottomMargin);
             // A Uniform Viewbox shrinks the title to fit the panel if the text is wider than the
@@ -254,7 +254,7 @@ namespace Horoscope
 
             TextBlock RowHederColTextBlock;
             StackPanel RowHederColStackPanel = new StackPanel();
-            RowHederColStackPanel.Width = width * WidthScale;
+            RowHederColStackPanel.Width = width * alci;
             RowHederColStackPanel.Height = height * HeightScale;
             RowHederColStackPanel.HorizontalAlignment = HorizontalAlignment.Center;
 
@@ -265,7 +265,7 @@ namespace Horoscope
             RowHederColTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
             RowHederColTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
-            string[] PageHeader = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaiLKHeadStr"), ref LanguageResources);
+            string[] PageHeader = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKHeadStr"), ref akum);
             // The title names the year range that starts at StartYear. A StartYear of N prints N,
             // then Separator, then N + 1.
             RowHederColTextBlock.Text = PageHeader[2] + " " + StartYear.ToString() + Separator + Convert.ToString(StartYear + 1);
@@ -297,7 +297,7 @@ namespace Horoscope
         {
             SetupColumnLayout(left, right, top, bottom, width, height);
             // Segment 1 of PrnLKDebtsStr is the introduction printed before the nine debts.
-            string DocStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDebtsStr"), ref LanguageResources)[1];
+            string DocStr = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKDebtsStr"), ref akum)[1];
             int index = 0;
             string Teststr = "";
             string rightAns = "";
@@ -438,7 +438,7 @@ namespace Horoscope
                             }
                         }
 
-                        DocStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[5];
+                        DocStr = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[5];
                         AddCenteredSection(DocStr, width * paddingUnit, Fonts.TextFamily04, left, top, width, height);
                         string[] SourceString1 = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None); //to split on basis of escape sequences.
                         for (int i = 0; i < SourceString1.Length; i++)
@@ -603,9 +603,9 @@ namespace Horoscope
             // The chart cell scales with the larger of paddingUnit and alcl. RenderReadingHeader
             // uses the smaller of the two.
             double tx = paddingUnit;
-            if (MarginUnit > paddingUnit)
+            if (alcl > paddingUnit)
             {
-                tx = MarginUnit;
+                tx = alcl;
             }
             // tx is snapped into a few font-scale buckets. For example, 0.4 becomes 0.8, 1.0
             // becomes 1.2, 1.4 becomes 1.6, 3.0 becomes 2.8, and 2.0 stays as it is. Values of
@@ -654,7 +654,7 @@ namespace Horoscope
 
             g2.Margin = new Thickness(or, rc, rightMargin, bottomMargin);
 
-            g2.Width = cellWidth * WidthScale;
+            g2.Width = cellWidth * alci;
             g2.Height = cellHeight * HeightScale;
             g2.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(result, 0);
@@ -664,8 +664,8 @@ namespace Horoscope
             t = new TextBlock();
             t.FontSize = SmallFontSize2;
             t.FontFamily = Fonts.TextFamily13;
-            t.FontWeight = GetFontWeight(Fonts.TextStyle13);
-            t.FontStyle = GetFontStyle(Fonts.TextStyle13);
+            t.FontWeight = ConvertStringTOFontWeight(Fonts.TextStyle13);
+            t.FontStyle = ConvertStringTOFontStyle(Fonts.TextStyle13);
             t.HorizontalAlignment = HorizontalAlignment.Center;
             t.VerticalAlignment = VerticalAlignment.Center;
             t.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -691,7 +691,7 @@ namespace Horoscope
             // Each cell creates its own chart, configured from the current language, layout, year
             // and transit flag.
             LeoChart myChart = new LeoChart();
-            myChart.SetDesignWidth(cellWidth * WidthScale);
+            myChart.SetDesignWidth(cellWidth * alci);
             // The chart's design height is the cell height minus the title row. For a cell of 200
             // with SmallFontSize2 of 12, that is (200 - 14) * HeightScale.
             myChart.SetDesignHeight((cellHeight - (SmallFontSize2 + 2)) * HeightScale);

@@ -88,22 +88,22 @@ namespace Horoscope {
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
 
             // The scale is the smaller of alck and alcl, so the font grows only as far as the
             // tighter of the two allows.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = alck;
+            if (alck > alcl)
+                scale = alcl;
 
             #region Ganesh
             // The (int) cast truncates. For example, (18 + 2) * 0.83 = 16.6 gives a font size of
             // 16.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-            double offsetX = ScaleHorizontal(marginLeft);
-            double offsetY = ScaleVertical(top);
+            double offsetX = amrx(marginLeft);
+            double offsetY = amry(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = width * WidthScale;
+            outerPanel.Width = width * alci;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new System.Windows.Thickness(offsetX, offsetY, marginRight, marginBottom);
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
@@ -114,7 +114,7 @@ namespace Horoscope {
             System.Windows.Controls.TextBlock textBlock;
             #endregion
             System.Windows.Controls.StackPanel innerPanel = new System.Windows.Controls.StackPanel();
-            innerPanel.Width = width * WidthScale;
+            innerPanel.Width = width * alci;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock = new System.Windows.Controls.TextBlock();
@@ -143,18 +143,18 @@ namespace Horoscope {
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = alck;
+            if (alck > alcl)
+                scale = alcl;
 
             #region Ganesh
             TitleFontSize2 = (int)((akty + Padding) * scale);
-            double offsetX = ScaleHorizontal(marginLeft);
-            double offsetY = ScaleVertical(top);
+            double offsetX = amrx(marginLeft);
+            double offsetY = amry(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = width * WidthScale;
+            outerPanel.Width = width * alci;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new System.Windows.Thickness(offsetX, offsetY, marginRight, marginBottom);
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
@@ -163,7 +163,7 @@ namespace Horoscope {
             System.Windows.Controls.TextBlock textBlock;
             #endregion
             System.Windows.Controls.StackPanel innerPanel = new System.Windows.Controls.StackPanel();
-            innerPanel.Width = width * WidthScale;
+            innerPanel.Width = width * alci;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock = new System.Windows.Controls.TextBlock();
@@ -193,18 +193,18 @@ namespace Horoscope {
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
+            amrt(width, height);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = alck;
+            if (alck > alcl)
+                scale = alcl;
 
             #region Ganesh
             TitleFontSize = (int)((akuf + Padding) * scale);
-            double offsetX = ScaleHorizontal(marginLeft);
-            double offsetY = ScaleVertical(top);
+            double offsetX = amrx(marginLeft);
+            double offsetY = amry(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = width * WidthScale;
+            outerPanel.Width = width * alci;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new System.Windows.Thickness(offsetX, offsetY, marginRight, marginBottom);
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
@@ -213,7 +213,7 @@ namespace Horoscope {
             System.Windows.Controls.TextBlock textBlock;
             #endregion
             System.Windows.Controls.StackPanel innerPanel = new System.Windows.Controls.StackPanel();
-            innerPanel.Width = width * WidthScale;
+            innerPanel.Width = width * alci;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock = new System.Windows.Controls.TextBlock();
@@ -243,13 +243,13 @@ namespace Horoscope {
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double offsetX = ScaleHorizontal(marginLeft);
-            double offsetY = ScaleVertical(top);
+            amrt(width, height);
+            double offsetX = amrx(marginLeft);
+            double offsetY = amry(top);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = alck;
+            if (alck > alcl)
+                scale = alcl;
 
             #region initialization
             SmallFontSize2 = (int)((akud + Padding) * scale);
@@ -257,7 +257,7 @@ namespace Horoscope {
             System.Resources.ResourceManager resources = GlobalState.GetLanguageResourceManager("Hindi");
 
             System.Windows.Controls.Grid linesGrid = new System.Windows.Controls.Grid();
-            linesGrid.Width = width * WidthScale;
+            linesGrid.Width = width * alci;
             linesGrid.Height = height * HeightScale;
             System.Windows.Controls.TextBlock textBlock;
             // rowIndex starts at -1 so that the first increment puts the heading in row 0.
@@ -268,7 +268,7 @@ namespace Horoscope {
             outerGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             outerGrid.Margin = new System.Windows.Thickness(offsetX, offsetY, marginRight, marginBottom);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -288,7 +288,7 @@ namespace Horoscope {
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily26;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            textBlock.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -303,7 +303,7 @@ namespace Horoscope {
                 rowIndex++;
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                textBlock.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+                textBlock.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -341,13 +341,13 @@ namespace Horoscope {
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double offsetX = ScaleHorizontal(marginLeft);
-            double offsetY = ScaleVertical(top);
+            amrt(width, height);
+            double offsetX = amrx(marginLeft);
+            double offsetY = amry(top);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = alck;
+            if (alck > alcl)
+                scale = alcl;
 
             #region initialization
             SmallFontSize2 = (int)((akud + Padding) * scale);
@@ -355,7 +355,7 @@ namespace Horoscope {
             System.Resources.ResourceManager resources = GlobalState.GetLanguageResourceManager("Hindi");
 
             System.Windows.Controls.Grid linesGrid = new System.Windows.Controls.Grid();
-            linesGrid.Width = width * WidthScale;
+            linesGrid.Width = width * alci;
             linesGrid.Height = height * HeightScale;
             System.Windows.Controls.TextBlock textBlock;
             int rowIndex = -1;
@@ -365,7 +365,7 @@ namespace Horoscope {
             outerGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             outerGrid.Margin = new System.Windows.Thickness(offsetX, offsetY, marginRight, marginBottom);
-            outerGrid.Width = width * WidthScale;
+            outerGrid.Width = width * alci;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -382,7 +382,7 @@ namespace Horoscope {
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily26;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+            textBlock.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -395,7 +395,7 @@ namespace Horoscope {
                 rowIndex++;
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                textBlock.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+                textBlock.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -458,8 +458,8 @@ namespace Horoscope {
             akye.Width = akyd.Width;
             akye.TextWrapping = System.Windows.TextWrapping.Wrap;
             akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle02);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle02);
+            akye.FontWeight = amsk(Fonts.TextStyle02);
+            akye.FontStyle = amsj(Fonts.TextStyle02);
 
             int consumed = 0;
             double measuredHeight = 0;
@@ -480,7 +480,7 @@ namespace Horoscope {
                     // Only non-empty lines are measured. A blank line passes an empty fitted text,
                     // so qdx adds nothing measured for it.
                     if (line.Length > 0)
-                        measuredHeight = AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                        measuredHeight = AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                     else
                         fittedText = "";
 
@@ -544,8 +544,8 @@ namespace Horoscope {
             akye.Width = akyd.Width;
             akye.TextWrapping = System.Windows.TextWrapping.Wrap;
             akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = GetFontWeight(Fonts.TextStyle02);
-            akye.FontStyle = GetFontStyle(Fonts.TextStyle02);
+            akye.FontWeight = amsk(Fonts.TextStyle02);
+            akye.FontStyle = amsj(Fonts.TextStyle02);
 
             for (int i = 0; i < lines.Length; i++) {
                 line = lines[i];
@@ -555,7 +555,7 @@ namespace Horoscope {
                     EmptyLineCount++;
 
                 if (line.Length > 0)
-                    measuredHeight = AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                    measuredHeight = AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                 else
                     fittedText = "";
 

@@ -22,14 +22,14 @@ namespace Horoscope
             double bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
-            double marginLeft = ScaleHorizontal(leftEdge);
-            double marginTop = ScaleVertical(top);
-            double scale = PaddingUnit;
+            SetPageSize(width, height);
+            double marginLeft = PageX(leftEdge);
+            double marginTop = PageY(top);
+            double scale = ScaleUnit;
             // Only the font sizes are capped at MaxScaleUnit. The column widths further down use
             // the uncapped ScaleUnit, so on large scales the text stops growing while the columns
             // keep widening.
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            if (ScaleUnit > MaxScaleUnit) { scale = MaxScaleUnit; }
             // Chart types 0 and 11 share the first font-size set. All other types use the
             // alternative title and subtitle bases.
             if ((ChartType != 0)&&(ChartType != 11))
@@ -53,13 +53,13 @@ namespace Horoscope
             Grid table = new Grid();
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * PaddingUnit)});
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * PaddingUnit) });
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * PaddingUnit) });
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * PaddingUnit) });
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * PaddingUnit) });
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * PaddingUnit) });
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * PaddingUnit) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * ScaleUnit)});
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
             TextBlock cell;
 
             Grid pageGrid = new Grid();
@@ -204,7 +204,7 @@ namespace Horoscope
                 table.Children.Add(cell);
                 Border rule = new Border();
                 rule.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                rule.CornerRadius = new CornerRadius(BorderRadius);
+                rule.CornerRadius = new CornerRadius(FrameCornerRadius);
                 rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -391,7 +391,7 @@ namespace Horoscope
                         // nothing visibly.
                         rule = new Border();
                         rule.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                        rule.CornerRadius = new CornerRadius(BorderRadius);
+                        rule.CornerRadius = new CornerRadius(FrameCornerRadius);
                         rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                         rule.VerticalAlignment = VerticalAlignment.Top;
@@ -402,7 +402,7 @@ namespace Horoscope
 
                         rule = new Border();
                         rule.BorderThickness = new Thickness(0d, 0.25, 0d, 0d);
-                        rule.CornerRadius = new CornerRadius(BorderRadius);
+                        rule.CornerRadius = new CornerRadius(FrameCornerRadius);
                         rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                         rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -478,7 +478,7 @@ namespace Horoscope
                 {
                     rule = new Border();
                     rule.BorderThickness = new Thickness(0d, 0.5, 0d, 0d);
-                    rule.CornerRadius = new CornerRadius(BorderRadius);
+                    rule.CornerRadius = new CornerRadius(FrameCornerRadius);
                     rule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                     rule.VerticalAlignment = VerticalAlignment.Top;
@@ -492,7 +492,7 @@ namespace Horoscope
             // tables.
             Border topRule = new Border();
             topRule.BorderThickness = new Thickness(0d, 0.5, 0d, 0d);
-            topRule.CornerRadius = new CornerRadius(BorderRadius);
+            topRule.CornerRadius = new CornerRadius(FrameCornerRadius);
             topRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             topRule.HorizontalAlignment = HorizontalAlignment.Stretch;
             topRule.VerticalAlignment = VerticalAlignment.Top;
@@ -503,7 +503,7 @@ namespace Horoscope
 
             Border bottomRule = new Border();
             bottomRule.BorderThickness = new Thickness(0d, 0.5, 0d, 0.5);
-            bottomRule.CornerRadius = new CornerRadius(BorderRadius);
+            bottomRule.CornerRadius = new CornerRadius(FrameCornerRadius);
             bottomRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bottomRule.HorizontalAlignment = HorizontalAlignment.Stretch;
             bottomRule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -516,7 +516,7 @@ namespace Horoscope
 
             // Side rules are drawn only when there is no outer frame, so the table edge is never
             // drawn twice.
-            if (!BordersEnabled)
+            if (!DrawFrame)
             {
                 Border sideRule = new Border();
                 sideRule.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -542,11 +542,11 @@ namespace Horoscope
             Border frame = new Border();
             // Without DrawFrame the Border has no thickness and only wraps the table for the
             // Viewbox.
-            if (BordersEnabled)
+            if (DrawFrame)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.CornerRadius = new CornerRadius(FrameCornerRadius);
             }
 
             int headerRows = 9;

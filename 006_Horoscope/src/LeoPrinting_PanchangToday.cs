@@ -19,15 +19,15 @@ namespace Horoscope {
             StartPage();
             BaseOffset = 0;
             
-            ComputeScale(pageWidth, pageHeight);
+            SetPageSize(pageWidth, pageHeight);
             double leftMargin = ScaleLeftMargin(left), topMargin = ScaleTopMargin(top);
 
             // Font sizes use paddingUnit capped at paddingLimit. The column widths below use
             // paddingUnit uncapped. For example, paddingUnit 1.5 with paddingLimit 1.2 scales the
             // fonts by 1.2 but widens the columns by 1.5, so text grows more slowly than the table
             // once the cap is reached.
-            double scale = paddingUnit; if (paddingUnit > MarginUnit) {
-                scale = MarginUnit;
+            double scale = paddingUnit; if (paddingUnit > paddingLimit) {
+                scale = paddingLimit;
             }
             // The int cast truncates toward zero. If BaseSize were 10 and Padding 1, then (10 + 2
             // + 1) * 1.2 = 15.6 gives a 15-unit font. SmallFontSize2, TitleFontSize2 and
@@ -114,7 +114,7 @@ namespace Horoscope {
 
             System.Windows.Documents.Run rn = new System.Windows.Documents.Run(); 
             rn.FontFamily = FontResources.LocalFont; rn.FontSize = TitleFontSize; rn.FontWeight = System.Windows.FontWeights.Bold;
-            rn.Text = lbl; rn.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn.Text = lbl; rn.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             mTB.Inlines.Add(rn);
 
             // allng is the size for English-font runs placed inside local-font text. It is 4
@@ -131,7 +131,7 @@ namespace Horoscope {
             if (ChartType == 0) {
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = TitleFontSize; rn1.FontWeight = System.Windows.FontWeights.Bold;
-                rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // In the English layout, date and weekday share one English-font run at full title
                 // size, reading as date text + " (" + weekday + ") ".
                 rn1.Text = DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr()+" ("+DayNames[System.Convert.ToInt32(drArr[0]["Value"])-1]+") ";
@@ -143,25 +143,25 @@ namespace Horoscope {
                 // full TitleFontSize.
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = allng; rn1.FontWeight = System.Windows.FontWeights.Bold;
-                rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 rn1.Text = DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr();
                 mTB.Inlines.Add(rn1);
 
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = allng; rn1.FontWeight = System.Windows.FontWeights.Bold;
-                rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 rn1.Text = " (";
                 mTB.Inlines.Add(rn1);
 
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = TitleFontSize; rn1.FontWeight = System.Windows.FontWeights.Bold;
-                rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 rn1.Text = DayNames[System.Convert.ToInt32(drArr[0]["Value"])-1];
                 mTB.Inlines.Add(rn1);
     
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = allng;rn1.FontWeight = System.Windows.FontWeights.Bold;
-                rn1.FontFamily = FontResources.EnglishFont;rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                rn1.FontFamily = FontResources.EnglishFont;rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 rn1.Text = ") ";
                 mTB.Inlines.Add(rn1);
             }
@@ -172,7 +172,7 @@ namespace Horoscope {
             System.Windows.Controls.Border bdr = new System.Windows.Controls.Border();
             bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
             bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -198,7 +198,7 @@ namespace Horoscope {
                 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = TitleFontSize2; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // Each name run ends with a space, so the next run can follow directly without adding
             // its own separator.
             rn1.Text = FestivalNames[System.Convert.ToInt32(drArr[0]["Value"])-1]+" ";
@@ -209,21 +209,21 @@ namespace Horoscope {
             drArr = pDT.Select("Category='Paksh'","SNO ASC"); pakInt = System.Convert.ToInt32(drArr[0]["Value"]);
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = TitleFontSize2; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             rn1.Text = PakshaNames[pakInt-1]+" ";
             mTB.Inlines.Add(rn1);
                 
             drArr = pDT.Select("Category='Tithi'","SNO ASC");
             // tNm is used both by this header and by the tithi row further down, so both read
             // names from the same split of PanchKaranTithiNm.
-            string[] tNm=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchKaranTithiNm"), ref LanguageStrings2);
+            string[] tNm=ChartData.SplitResourceText(LanguageStrings2.GetString("PanchKaranTithiNm"), ref LanguageStrings2);
             // Tithi value 30 is shown with name index 16, that is tNm[15]. Other values index tNm
             // 1-based, so 5 reads tNm[4].
             int trs=System.Convert.ToInt32(drArr[0]["Value"]);if(trs==30){trs=16;}
                 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = TitleFontSize2; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             rn1.Text = tNm[trs-1];
             mTB.Inlines.Add(rn1);
 
@@ -239,7 +239,7 @@ namespace Horoscope {
                 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = TitleFontSize2; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // Three spaces in the local font, at TitleFontSize2, separate the tithi name from the
             // era values.
             rn1.Text = "   ";
@@ -247,32 +247,32 @@ namespace Horoscope {
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = TitleFontSize2; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             rn1.Text = Latitudes[2]+" ";
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = allng; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // The era numbers use the English font at allng size, as elsewhere on this line.
             rn1.Text = drArr[1]["Value"].ToString();
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = TitleFontSize2; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             rn1.Text = "   ";
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = TitleFontSize2; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             rn1.Text = Latitudes[0]+" ";
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = allng; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             rn1.Text = drArr[0]["Value"].ToString();
             mTB.Inlines.Add(rn1);
 
@@ -288,27 +288,27 @@ namespace Horoscope {
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = TitleFontSize2; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             rn1.Text = Latitudes[1];
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = allng; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             rn1.Text = " (";
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = TitleFontSize2; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.LocalFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // Entry 7 of AstroCalendarTypeNm names this calendar inside the brackets, so the split
             // must give at least eight entries.
-            rn1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("AstroCalendarTypeNm"), ref LanguageStrings2)[7];
+            rn1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("AstroCalendarTypeNm"), ref LanguageStrings2)[7];
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = allng; rn1.FontWeight = System.Windows.FontWeights.Bold;
-            rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // The closing bracket and the calendar '7' value go in one English-font run.
             rn1.Text = ") "+drArr[0]["Value"].ToString();
             mTB.Inlines.Add(rn1);
@@ -318,7 +318,7 @@ namespace Horoscope {
             bdr = new System.Windows.Controls.Border();
             bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
             bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -348,7 +348,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[0];
             mnGrd.Children.Add(mTB);
@@ -357,7 +357,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = tNm[trs-1];
             mnGrd.Children.Add(mTB);
@@ -370,7 +370,7 @@ namespace Horoscope {
                 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = CellFontSize; rn1.FontFamily= FontResources.EnglishFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             // drArr[0] Time is when the current tithi ends. ToString on a DBNull cell gives an
             // empty string rather than throwing.
             rn1.Text = drArr[0]["Time"].ToString();
@@ -378,7 +378,7 @@ namespace Horoscope {
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             // Both tillTxt words get a leading space, and the second also a trailing one. In
             // English, the empty first word leaves a double space before "then".
             rn1.Text = " "+tillTxt[0];
@@ -386,7 +386,7 @@ namespace Horoscope {
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = " "+tillTxt[1]+" ";mTB.Inlines.Add(rn1);
 
             // The following tithi is value + 1. Above 15 it is reduced by 15 through
@@ -397,7 +397,7 @@ namespace Horoscope {
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = tNm[trs-1]+" ";
             mTB.Inlines.Add(rn1);
             // A second Tithi row means another change within the day. Only its time and tillTxt[0]
@@ -405,13 +405,13 @@ namespace Horoscope {
             if(drArr.Length>1){
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = CellFontSize; rn1.FontFamily= FontResources.EnglishFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = drArr[1]["Time"].ToString();
                 mTB.Inlines.Add(rn1);
 
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = " "+tillTxt[0];
                 mTB.Inlines.Add(rn1);
             }
@@ -426,7 +426,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[1];
             mnGrd.Children.Add(mTB);
@@ -435,7 +435,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = NakshatraNames3[pakInt];
             mnGrd.Children.Add(mTB);
@@ -448,20 +448,20 @@ namespace Horoscope {
             
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = CellFontSize; rn1.FontFamily= FontResources.EnglishFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             // The end time of the current nakshatra, in the English font at CellFontSize.
             rn1.Text = drArr[0]["Time"].ToString();
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = " "+tillTxt[0];
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = " "+tillTxt[1]+" ";mTB.Inlines.Add(rn1);
 
             // The next nakshatra wraps by 27. For example, value 26 becomes 27 and then 0, which
@@ -471,20 +471,20 @@ namespace Horoscope {
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = NakshatraNames3[pakInt]+" ";
             mTB.Inlines.Add(rn1);
             // A second row adds only its time, as in the tithi row.
             if(drArr.Length>1){
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = CellFontSize; rn1.FontFamily= FontResources.EnglishFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = drArr[1]["Time"].ToString();
                 mTB.Inlines.Add(rn1);
 
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = " "+tillTxt[0];
                 mTB.Inlines.Add(rn1);
             }
@@ -499,7 +499,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[2];
             mnGrd.Children.Add(mTB);
@@ -508,7 +508,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = YogaNames[pakInt];
             mnGrd.Children.Add(mTB);
@@ -521,19 +521,19 @@ namespace Horoscope {
             
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = CellFontSize; rn1.FontFamily= FontResources.EnglishFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = drArr[0]["Time"].ToString();
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = " "+tillTxt[0];
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = " "+tillTxt[1]+" ";mTB.Inlines.Add(rn1);
 
             // For example, value 26 gives 27, which wraps to 0.
@@ -542,19 +542,19 @@ namespace Horoscope {
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = YogaNames[pakInt]+" ";
             mTB.Inlines.Add(rn1);
             if(drArr.Length>1){
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = CellFontSize; rn1.FontFamily= FontResources.EnglishFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = drArr[1]["Time"].ToString();
                 mTB.Inlines.Add(rn1);
 
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = " "+tillTxt[0];
                 mTB.Inlines.Add(rn1);
             }
@@ -571,7 +571,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[3];
             mnGrd.Children.Add(mTB);
@@ -580,7 +580,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = KaranNames[pakInt-1];
             mnGrd.Children.Add(mTB);
@@ -593,19 +593,19 @@ namespace Horoscope {
             
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = CellFontSize; rn1.FontFamily= FontResources.EnglishFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = drArr[0]["Time"].ToString();
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = " "+tillTxt[0];
             mTB.Inlines.Add(rn1);
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = " "+tillTxt[1]+" ";mTB.Inlines.Add(rn1);
 
             // The second karan's name and end time both come from row 1. If there is no second
@@ -614,19 +614,19 @@ namespace Horoscope {
                 pakInt = System.Convert.ToInt32(drArr[1]["Value"]);
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = KaranNames[pakInt-1]+" ";
                 mTB.Inlines.Add(rn1);
                     
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = CellFontSize; rn1.FontFamily= FontResources.EnglishFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = drArr[1]["Time"].ToString();
                 mTB.Inlines.Add(rn1);
 
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = " "+tillTxt[0];
                 mTB.Inlines.Add(rn1);
             }
@@ -635,24 +635,24 @@ namespace Horoscope {
             if (drArr.Length>2){
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = " "+tillTxt[1]+" ";mTB.Inlines.Add(rn1);
 
                 pakInt = System.Convert.ToInt32(drArr[2]["Value"]);
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = KaranNames[pakInt-1]+" ";
                 mTB.Inlines.Add(rn1);
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = CellFontSize; rn1.FontFamily= FontResources.EnglishFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = drArr[2]["Time"].ToString();
                 mTB.Inlines.Add(rn1);
 
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = " "+tillTxt[0];
                 mTB.Inlines.Add(rn1);
             }
@@ -667,7 +667,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[4];
             mnGrd.Children.Add(mTB);
@@ -676,7 +676,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Same 0-based lookup as the Sun sign row below, so both read RasiNames with the same
             // numbering.
@@ -695,19 +695,19 @@ namespace Horoscope {
             if(rasiTime==null || rasiTime==""){rasiTime = "---";}
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = CellFontSize; rn1.FontFamily= FontResources.EnglishFont;
-            rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = rasiTime;
             mTB.Inlines.Add(rn1);
             if (!(rasiTime=="---")){
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = " "+tillTxt[0];
                 mTB.Inlines.Add(rn1);
 
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = " "+tillTxt[1]+" ";mTB.Inlines.Add(rn1);
 
                 // The next sign wraps by 12. For example, value 11 becomes 12 and then 0.
@@ -716,19 +716,19 @@ namespace Horoscope {
 
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 rn1.Text = RasiNames[pakInt]+" ";
                 mTB.Inlines.Add(rn1);
                 if(drArr.Length>1){
                     rn1 = new System.Windows.Documents.Run();
                     rn1.FontSize = CellFontSize; rn1.FontFamily= FontResources.EnglishFont;
-                    rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     rn1.Text = drArr[1]["Time"].ToString();
                     mTB.Inlines.Add(rn1);
 
                     rn1 = new System.Windows.Documents.Run();
                     rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
-                    rn1.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                     rn1.Text = " "+tillTxt[0];
                     mTB.Inlines.Add(rn1);
                 }
@@ -745,7 +745,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[5]+Separator+RasiNames[pakInt];
             mnGrd.Children.Add(mTB);
@@ -756,7 +756,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[6]+Separator+RasiNames[pakInt];
             mnGrd.Children.Add(mTB);
@@ -770,7 +770,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[7];
             mnGrd.Children.Add(mTB);
@@ -779,7 +779,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text =NakshatraNames3[pakInt];
             mnGrd.Children.Add(mTB);
@@ -793,7 +793,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[8];
             mnGrd.Children.Add(mTB);
@@ -802,7 +802,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text= AyanNames[pakInt-1];
             mnGrd.Children.Add(mTB);
@@ -814,7 +814,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[9];
             mnGrd.Children.Add(mTB);
@@ -823,7 +823,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // The Gola and Season cells repeat their own row label after the name, so the label
             // appears in both columns.
@@ -837,7 +837,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[10];
             mnGrd.Children.Add(mTB);
@@ -846,7 +846,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = SeasonNames[pakInt-1]+" "+Latitudes[10];
             mnGrd.Children.Add(mTB);
@@ -854,7 +854,7 @@ namespace Horoscope {
             bdr = new System.Windows.Controls.Border();
             bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
             bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -871,7 +871,7 @@ namespace Horoscope {
             for(int i=0;i<borVar.Length;i++){
                 bdr = new System.Windows.Controls.Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0.5, 0.0, 0.0, 0.0);
-                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(bdr, 3);
@@ -890,7 +890,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);System.Windows.Controls.Grid.SetColumnSpan(mTB,3);
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             mTB.FontSize = TitleFontSize2; mTB.FontFamily= FontResources.LocalFont;
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -898,7 +898,7 @@ namespace Horoscope {
             bdr = new System.Windows.Controls.Border();
             bdr.BorderThickness = new System.Windows.Thickness(0.0, 0.5, 0.0, 0.0);
             bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -909,14 +909,14 @@ namespace Horoscope {
             // Latitudes is reused for this section's three labels, ReportsOptNm entries 10 to 12.
             // The Gandmool, Bhadra and Panchak rows read them in that order.
             Latitudes = new string[] {
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[10],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[11],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[12]
+                ChartData.SplitResourceText(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[10],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[11],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("ReportsOptNm"), ref LanguageStrings2)[12]
             };
             // panchLabels[0] goes in front of a start time, and panchLabels[1] goes after an end
             // time. panchLabels[2] replaces the time when the first row is neither a start nor an
             // end.
-            string[] panchLabels=GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchLableNm"), ref LanguageStrings2);
+            string[] panchLabels=ChartData.SplitResourceText(LanguageStrings2.GetString("PanchLableNm"), ref LanguageStrings2);
             mnGrd.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());mnRwN++;
             // pakInt now marks the first row of this section, so the column rules below can span
             // from it.
@@ -944,7 +944,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[0];
             mnGrd.Children.Add(mTB);
@@ -953,7 +953,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -981,7 +981,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[1];
             mnGrd.Children.Add(mTB);
@@ -990,7 +990,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1017,7 +1017,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[2];
             mnGrd.Children.Add(mTB);
@@ -1026,7 +1026,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1036,7 +1036,7 @@ namespace Horoscope {
             for(int i=0;i<borVar.Length;i++){
                 bdr = new System.Windows.Controls.Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0.5, 0.0, 0.0, 0.0);
-                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(bdr, pakInt);
@@ -1048,7 +1048,7 @@ namespace Horoscope {
             bdr = new System.Windows.Controls.Border();
             bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
             bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -1065,7 +1065,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);System.Windows.Controls.Grid.SetColumnSpan(mTB,3);
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             mTB.FontSize = TitleFontSize2; mTB.FontFamily= FontResources.LocalFont;
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1073,7 +1073,7 @@ namespace Horoscope {
             bdr = new System.Windows.Controls.Border();
             bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
             bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -1083,10 +1083,10 @@ namespace Horoscope {
             // These four labels are lSeasons entries 2 and 3 and tPanchangMoonRise entries 2 and
             // 3. They are read in the order sunrise, sunset, moonrise, moonset.
             Latitudes = new string[] {
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[2],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[3],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[2],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[3]
+                ChartData.SplitResourceText(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[2],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[3],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[2],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[3]
             };
             mnGrd.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());mnRwN++;
             // pakInt marks the first rise/set row, which is row 18 after the heading at 17.
@@ -1100,7 +1100,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[0];
             mnGrd.Children.Add(mTB);
@@ -1109,7 +1109,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1122,7 +1122,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[1];
             mnGrd.Children.Add(mTB);
@@ -1131,7 +1131,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1144,7 +1144,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[2];
             mnGrd.Children.Add(mTB);
@@ -1153,7 +1153,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1166,7 +1166,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[3];
             mnGrd.Children.Add(mTB);
@@ -1175,7 +1175,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);                
@@ -1183,7 +1183,7 @@ namespace Horoscope {
             for(int i=0;i<borVar.Length;i++){
                 bdr = new System.Windows.Controls.Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0.5, 0.0, 0.0, 0.0);
-                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(bdr, pakInt);
@@ -1195,7 +1195,7 @@ namespace Horoscope {
             bdr = new System.Windows.Controls.Border();
             bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
             bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -1211,7 +1211,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);System.Windows.Controls.Grid.SetColumnSpan(mTB,3);
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             mTB.FontSize = TitleFontSize2; mTB.FontFamily= FontResources.LocalFont;
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1219,7 +1219,7 @@ namespace Horoscope {
             bdr = new System.Windows.Controls.Border();
             bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
             bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -1230,9 +1230,9 @@ namespace Horoscope {
             // lRahuKaal entries 9 to 11 label the three fixed periods in the order RahuKaal,
             // GulikKaal, YamKaal.
             Latitudes = new string[] {
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[9],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[10],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[11]
+                ChartData.SplitResourceText(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[9],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[10],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[11]
             };
             mnGrd.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());mnRwN++;
             // pakInt marks the first period row, which is row 23 after the heading at 22.
@@ -1246,7 +1246,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[0];
             mnGrd.Children.Add(mTB);
@@ -1255,7 +1255,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1268,7 +1268,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[1];
             mnGrd.Children.Add(mTB);
@@ -1277,7 +1277,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1290,7 +1290,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = Latitudes[2];
             mnGrd.Children.Add(mTB);
@@ -1299,7 +1299,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1315,10 +1315,10 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[0];
+                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[0];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1326,7 +1326,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
@@ -1340,10 +1340,10 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[1];
+                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[1];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1351,7 +1351,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
@@ -1364,10 +1364,10 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[2];
+                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[2];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1375,7 +1375,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);mTB.Margin=new System.Windows.Thickness(5,0,0,0);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1387,10 +1387,10 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[3];
+                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[3];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1398,7 +1398,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);mTB.Margin=new System.Windows.Thickness(5,0,0,0);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1410,10 +1410,10 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[4];
+                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[4];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1421,7 +1421,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);mTB.Margin=new System.Windows.Thickness(5,0,0,0);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1433,10 +1433,10 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[5];
+                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesBadYoga"),ref LanguageStrings2)[5];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1444,7 +1444,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);mTB.Margin=new System.Windows.Thickness(5,0,0,0);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);mTB.Margin=new System.Windows.Thickness(5,0,0,0);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1455,7 +1455,7 @@ namespace Horoscope {
             for(int i=0;i<borVar.Length;i++){
                 bdr = new System.Windows.Controls.Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0.5, 0.0, 0.0, 0.0);
-                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(bdr, pakInt);
@@ -1466,7 +1466,7 @@ namespace Horoscope {
             bdr = new System.Windows.Controls.Border();
             bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
             bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -1483,7 +1483,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);System.Windows.Controls.Grid.SetColumnSpan(mTB,3);
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             mTB.FontSize = TitleFontSize2; mTB.FontFamily= FontResources.LocalFont;
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1491,7 +1491,7 @@ namespace Horoscope {
             bdr = new System.Windows.Controls.Border();
             bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
             bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -1501,7 +1501,7 @@ namespace Horoscope {
 
             // Latitudes now holds the TablesGoodYoga list. Entries 0 to 6 label the good periods,
             // and SidhiNakshtra reads entry 9 through its own split.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2);
+            Latitudes = ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2);
             // Unlike the bad periods, this section adds its first row up front. For each period
             // shown, it fills the pending row and then adds the next one. The Abhijit day row
             // fills whichever row is pending and adds one for the night row, so the section never
@@ -1517,7 +1517,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = Latitudes[0];
                 mnGrd.Children.Add(mTB);
@@ -1527,7 +1527,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1542,7 +1542,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = Latitudes[1];
                 mnGrd.Children.Add(mTB);
@@ -1552,7 +1552,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1565,7 +1565,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = Latitudes[2];
                 mnGrd.Children.Add(mTB);
@@ -1575,7 +1575,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1588,7 +1588,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = Latitudes[3];
                 mnGrd.Children.Add(mTB);
@@ -1598,7 +1598,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1611,7 +1611,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = Latitudes[4];
                 mnGrd.Children.Add(mTB);
@@ -1621,7 +1621,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1634,7 +1634,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = Latitudes[5];
                 mnGrd.Children.Add(mTB);
@@ -1644,7 +1644,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1657,11 +1657,11 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // RaviPushya, GuruPushya and RajPrad labels join PanchOthersYogaNm entry 0, 1 or 2
                 // with entry 3 as a common suffix.
-                mTB.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[0]+" "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3];
+                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[0]+" "+ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1669,7 +1669,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1682,9 +1682,9 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[1]+" "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3];
+                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[1]+" "+ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1692,7 +1692,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1705,9 +1705,9 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                mTB.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[2]+" "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3];
+                mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[2]+" "+ChartData.SplitResourceText(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1715,7 +1715,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1728,7 +1728,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = Latitudes[6];
                 mnGrd.Children.Add(mTB);
@@ -1738,7 +1738,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1751,11 +1751,11 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // SidhiNakshtra reads TablesGoodYoga entry 9 directly, so that list must have at
                 // least ten entries.
-                mTB.Text =GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[9];
+                mTB.Text =ChartData.SplitResourceText(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[9];
                 mnGrd.Children.Add(mTB);
 
                 lbl=drArr[0]["Time"].ToString()+"-"+drArr[1]["Time"].ToString();
@@ -1763,7 +1763,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
                 mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1778,10 +1778,10 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // lRahuKaal entries 12 and 13 label the day and night Abhijit rows.
-            mTB.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[12];
+            mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[12];
             mnGrd.Children.Add(mTB);
 
             lbl=drArr[0]["Value"].ToString()+"-"+drArr[0]["Time"].ToString();
@@ -1789,7 +1789,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1802,9 +1802,9 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            mTB.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[13];
+            mTB.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[13];
             mnGrd.Children.Add(mTB);
 
             lbl=drArr[0]["Value"].ToString()+"-"+drArr[0]["Time"].ToString();
@@ -1812,7 +1812,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,1);
             mTB.FontSize = CellFontSize; mTB.FontFamily= FontResources.EnglishFont;
             mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-            mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mTB.Text = lbl;
             mnGrd.Children.Add(mTB);
@@ -1820,7 +1820,7 @@ namespace Horoscope {
             for(int i=0;i<borVar.Length;i++){
                 bdr = new System.Windows.Controls.Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0.5, 0.0, 0.0, 0.0);
-                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(bdr, pakInt);
@@ -1831,7 +1831,7 @@ namespace Horoscope {
             bdr = new System.Windows.Controls.Border();
             bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
             bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -1853,11 +1853,11 @@ namespace Horoscope {
             // the other branch. All are assigned before PanchangMonthWise is called.
             if(ChartType!=1){
                 System.Resources.ResourceManager mrmof=ChartData.GetResourceManager(0);
-                string[] karNm1=GlobalState.ExpandTemplateSegments(mrmof.GetString("AstroKaranNm"), ref mrmof);
-                string[] nakName1=GlobalState.ExpandTemplateSegments(mrmof.GetString("AstroNakshatraNm3"), ref mrmof);
-                string[] rName1=GlobalState.ExpandTemplateSegments(mrmof.GetString("AstroRasiNm3"), ref mrmof);
-                string[] rName4=GlobalState.ExpandTemplateSegments(mrmof.GetString("AstroRasiNm"), ref mrmof);
-                string[] yogName1=GlobalState.ExpandTemplateSegments(mrmof.GetString("AstroYogaNm"), ref mrmof);
+                string[] karNm1=ChartData.SplitResourceText(mrmof.GetString("AstroKaranNm"), ref mrmof);
+                string[] nakName1=ChartData.SplitResourceText(mrmof.GetString("AstroNakshatraNm3"), ref mrmof);
+                string[] rName1=ChartData.SplitResourceText(mrmof.GetString("AstroRasiNm3"), ref mrmof);
+                string[] rName4=ChartData.SplitResourceText(mrmof.GetString("AstroRasiNm"), ref mrmof);
+                string[] yogName1=ChartData.SplitResourceText(mrmof.GetString("AstroYogaNm"), ref mrmof);
                 
                 pnc.SetKaranNm=karNm1;pnc.SetNakshatraNm=nakName1;pnc.SetRasiNm=rName4;pnc.SetRasiNm3=rName1;pnc.SetYogaNm=yogName1;
             }
@@ -1891,7 +1891,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);System.Windows.Controls.Grid.SetColumnSpan(mTB,3);
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 mTB.FontSize = TitleFontSize2; mTB.FontFamily= FontResources.LocalFont;
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mTB.Text = lbl;
                 mnGrd.Children.Add(mTB);
@@ -1899,7 +1899,7 @@ namespace Horoscope {
                 bdr = new System.Windows.Controls.Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
                 bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -1918,7 +1918,7 @@ namespace Horoscope {
                 System.Windows.Controls.Grid.SetRowSpan(mTB,3);
                 mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
                 mTB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;mTB.Margin=new System.Windows.Thickness(5,0,0,0);
-                mTB.Foreground=new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                mTB.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
                 mTB.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 mTB.TextWrapping=System.Windows.TextWrapping.Wrap;
                 mTB.TextAlignment=System.Windows.TextAlignment.Justify;
@@ -1927,7 +1927,7 @@ namespace Horoscope {
                 bdr = new System.Windows.Controls.Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0.0, 1.0, 0.0, 0.0);
                 bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
-                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 System.Windows.Controls.Grid.SetRow(bdr, mnRwN);
@@ -1937,10 +1937,10 @@ namespace Horoscope {
             }
             // Without the outer border, side rules are added from row 2, spanning mnRwN+1 rows,
             // instead of a full frame.
-            if(!BordersEnabled){
+            if(!UseOuterBorder){
                 bdr = new System.Windows.Controls.Border();
                 bdr.BorderThickness = new System.Windows.Thickness(1.0, 0.0, 0.0, 0.0);
-                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 bdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(bdr, 2);
@@ -1950,7 +1950,7 @@ namespace Horoscope {
 
                 bdr = new System.Windows.Controls.Border();
                 bdr.BorderThickness = new System.Windows.Thickness(1.0, 0.0, 0.0, 0.0);
-                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 bdr.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
                 System.Windows.Controls.Grid.SetRow(bdr, 2);
@@ -1962,9 +1962,9 @@ namespace Horoscope {
             // visible edge and rounded corners only when UseOuterBorder is set; otherwise its
             // thickness stays zero.
             bdr = new System.Windows.Controls.Border();
-            if(BordersEnabled){
+            if(UseOuterBorder){
                 bdr.BorderThickness = new System.Windows.Thickness(1.0, 1.0, 1.0, 1.0);
-                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                bdr.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
             // These helpers run after the last row is added, because they are given the final

@@ -14,9 +14,9 @@ namespace Horoscope {
         /// </summary>
         private void SetSamvatLabels() {
             Latitudes = new string[3];
-            Latitudes [0] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("SamvatsarNm"), ref LanguageStrings2)[13] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0];
-            Latitudes [1] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0];
-            Latitudes [2] = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Saka"), ref LanguageStrings2)[0];
+            Latitudes [0] = ChartData.SplitResourceText(LanguageStrings2.GetString("SamvatsarNm"), ref LanguageStrings2)[13] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0];
+            Latitudes [1] = ChartData.SplitResourceText(LanguageStrings2.GetString("Samvat"), ref LanguageStrings2)[0];
+            Latitudes [2] = ChartData.SplitResourceText(LanguageStrings2.GetString("Saka"), ref LanguageStrings2)[0];
         }
         /// <summary>
         /// Replaces Latitudes with eleven labels whose order must match the rows that read [0] to
@@ -25,17 +25,17 @@ namespace Horoscope {
         /// </summary>
         private void SetPanchangLabels() {
             Latitudes = new string[] {
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"),ref LanguageStrings2)[1],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"),ref LanguageStrings2)[3],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[0],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[10],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[7],
-                PlanetNames[1]+" "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[7],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("MuOptionStr"),ref LanguageStrings2)[6],
-                PlanetNames[1]+" "+GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lGhatak"),ref LanguageStrings2)[3],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRahuRpt"),ref LanguageStrings2)[3],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRahuRpt"),ref LanguageStrings2)[4],
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRahuRpt"),ref LanguageStrings2)[2]
+                ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"),ref LanguageStrings2)[1],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"),ref LanguageStrings2)[3],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[0],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[10],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[7],
+                PlanetNames[1]+" "+ChartData.SplitResourceText(LanguageStrings2.GetString("TevaCommonStr"),ref LanguageStrings2)[7],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("MuOptionStr"),ref LanguageStrings2)[6],
+                PlanetNames[1]+" "+ChartData.SplitResourceText(LanguageStrings2.GetString("lGhatak"),ref LanguageStrings2)[3],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRahuRpt"),ref LanguageStrings2)[3],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRahuRpt"),ref LanguageStrings2)[4],
+                ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRahuRpt"),ref LanguageStrings2)[2]
             };
         }
     }

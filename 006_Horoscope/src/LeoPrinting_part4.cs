@@ -37,14 +37,14 @@ namespace Horoscope
             double bottomMargin = bottom;
             if (IsDisabled) return;
             StartPage();
-            ComputeScale(width, height);
+            SetPageSize(width, height);
             BaseOffset = 0;
             double marginLeft = ConvertX(leftMargin);
             double marginTop = ConvertY(top);
-            double scale = PaddingUnit;
+            double scale = ScaleFactor;
             // The scale is capped at MaxScaleFactor for fonts only. The column widths use the
             // uncapped ScaleFactor.
-            if (PaddingUnit > MaxScaleFactor) scale = MaxScaleFactor;
+            if (ScaleFactor > MaxScaleFactor) scale = MaxScaleFactor;
             SmallFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
             TitleFontSize = (int)((TitleBaseSize - 1 + Padding) * scale);
             TitleFontSize2 = (int)((SubtitleBaseSize + Padding) * scale);
@@ -185,61 +185,61 @@ namespace Horoscope
             // The nine column widths are Date, Vaar, Tithi, Pravishte, Nak, MoonSign, SunSign,
             // Time and Rekha. They must match the nine header labels and columnCount. Both pages
             // use identical widths so the two halves line up when printed.
-            column.Width = new GridLength(55 * PaddingUnit);
+            column.Width = new GridLength(55 * ScaleFactor);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35 * PaddingUnit);
+            column.Width = new GridLength(35 * ScaleFactor);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(73 * PaddingUnit);
+            column.Width = new GridLength(73 * ScaleFactor);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleFactor);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(42 * PaddingUnit);
+            column.Width = new GridLength(42 * ScaleFactor);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * PaddingUnit);
+            column.Width = new GridLength(70 * ScaleFactor);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40 * PaddingUnit);
+            column.Width = new GridLength(40 * ScaleFactor);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(135 * PaddingUnit);
+            column.Width = new GridLength(135 * ScaleFactor);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(130 * PaddingUnit);
+            column.Width = new GridLength(130 * ScaleFactor);
             leftGrid.ColumnDefinitions.Add(column);
             Grid rightGrid = new Grid();
             rightGrid.Width = width * WidthScale;
             rightGrid.Height = height * HeightScale;
             column = new ColumnDefinition();
-            column.Width = new GridLength(55 * PaddingUnit);
+            column.Width = new GridLength(55 * ScaleFactor);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35 * PaddingUnit);
+            column.Width = new GridLength(35 * ScaleFactor);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(73 * PaddingUnit);
+            column.Width = new GridLength(73 * ScaleFactor);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleFactor);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(42 * PaddingUnit);
+            column.Width = new GridLength(42 * ScaleFactor);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * PaddingUnit);
+            column.Width = new GridLength(70 * ScaleFactor);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40 * PaddingUnit);
+            column.Width = new GridLength(40 * ScaleFactor);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(135 * PaddingUnit);
+            column.Width = new GridLength(135 * ScaleFactor);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(130 * PaddingUnit);
+            column.Width = new GridLength(130 * ScaleFactor);
             rightGrid.ColumnDefinitions.Add(column);
             int columnCount = 9;
             int totalRows = 50;
@@ -286,7 +286,7 @@ namespace Horoscope
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = (TitleFontSize - 4);
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.EnglishFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = " - " + StartDate.Year + ", ";
                 run.FontWeight = FontWeights.Bold;
@@ -316,7 +316,7 @@ namespace Horoscope
                 {
                     run = new Run();
                     run.FontSize = (TitleFontSize - 4);
-                    run.FontFamily = Fonts.TextFamily25;
+                    run.FontFamily = Fonts.EnglishFont;
                     run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     run.Text = GlobalFunction.MaleSet.City;
                     run.FontWeight = FontWeights.Bold;
@@ -330,7 +330,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = TitleFontSize;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.EnglishFont;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, 0);
                 Grid.SetColumn(textBlock, 0);
@@ -366,7 +366,7 @@ namespace Horoscope
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = (TitleFontSize - 4);
-                run.FontFamily = Fonts.TextFamily25;
+                run.FontFamily = Fonts.EnglishFont;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 run.Text = " - " + StartDate.Year + ", ";
                 run.FontWeight = FontWeights.Bold;
@@ -396,7 +396,7 @@ namespace Horoscope
                 {
                     run = new Run();
                     run.FontSize = (TitleFontSize - 4);
-                    run.FontFamily = Fonts.TextFamily25;
+                    run.FontFamily = Fonts.EnglishFont;
                     run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     run.Text = GlobalFunction.MaleSet.City;
                     run.FontWeight = FontWeights.Bold;
@@ -410,7 +410,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = TitleFontSize;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                textBlock.FontFamily = Fonts.TextFamily25;
+                textBlock.FontFamily = Fonts.EnglishFont;
                 textBlock.FontWeight = FontWeights.Bold;
                 Grid.SetRow(textBlock, 0);
                 Grid.SetColumn(textBlock, 0);
@@ -981,14 +981,14 @@ namespace Horoscope
                 // whether the note is printed on this page.
                 if (Convert.ToInt32(reportTable.Rows[rowIndex]["DevShayan"]) == 1)
                 {
-                    background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                    background = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                     hasDevShayan = true;
                 }
 
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["Date"].ToString();
@@ -1002,7 +1002,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["Vaar"].ToString();
@@ -1016,7 +1016,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.Margin = new Thickness(2, 0, 0, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1031,7 +1031,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.Margin = new Thickness(2, 0, 0, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1046,7 +1046,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["Nak"].ToString();
@@ -1060,7 +1060,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["MoonSign"].ToString();
@@ -1074,7 +1074,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["SunSign"].ToString();
@@ -1092,7 +1092,7 @@ namespace Horoscope
                 textBlock.Text = reportTable.Rows[rowIndex]["Rekha"].ToString();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 cell = new Border();
                 cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                 Grid.SetRow(cell, leftRow);
@@ -1106,8 +1106,8 @@ namespace Horoscope
                 // The time cell uses the smaller CellFontSize and EnglishFont, since it holds
                 // joined ranges such as "a-b|c-d".
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.FontFamily = Fonts.EnglishFont;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["Time"].ToString();
@@ -1150,14 +1150,14 @@ namespace Horoscope
 
                 if (Convert.ToInt32(reportTable.Rows[rowIndex]["DevShayan"]) == 1)
                 {
-                    background = new SolidColorBrush(GlobalState.Palette.ThemeColor33);
+                    background = new SolidColorBrush(GlobalState.Palette.HighlightColor);
                     hasDevShayan = true;
                 }
 
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["Date"].ToString();
@@ -1171,7 +1171,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["Vaar"].ToString();
@@ -1185,7 +1185,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.Margin = new Thickness(2, 0, 0, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1200,7 +1200,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.Margin = new Thickness(2, 0, 0, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -1215,7 +1215,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["Nak"].ToString();
@@ -1229,7 +1229,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["MoonSign"].ToString();
@@ -1243,7 +1243,7 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["SunSign"].ToString();
@@ -1261,7 +1261,7 @@ namespace Horoscope
                 textBlock.Text = reportTable.Rows[rowIndex]["Rekha"].ToString();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.HindiFont;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 cell = new Border();
                 cell.HorizontalAlignment = HorizontalAlignment.Stretch;
                 Grid.SetRow(cell, rightRow);
@@ -1271,8 +1271,8 @@ namespace Horoscope
                 rightGrid.Children.Add(cell);
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
-                textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                textBlock.FontFamily = Fonts.EnglishFont;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Text = reportTable.Rows[rowIndex]["Time"].ToString();
@@ -1487,7 +1487,7 @@ namespace Horoscope
             // both halves print in the same position.
             StartPage();
             BaseOffset = 0;
-            ComputeScale(width, height);
+            SetPageSize(width, height);
             pageGrid = new Grid();
             pageGrid.RowDefinitions.Add(new RowDefinition());
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());

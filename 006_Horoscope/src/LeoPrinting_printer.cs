@@ -28,18 +28,18 @@ namespace Horoscope
 			this.BaseOffset = 0;
 			Size(wd, ht);
 			double mgL = LeftMargin(ml);
-			double mgT = ScaleHorizontal(mgTop);
+			double mgT = TopMargin(mgTop);
 			// The scale used for fonts is the smaller of printFactor and pageFactor. Column widths
 			// still use printFactor unclamped.
-			double pFactor = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				pFactor = MarginUnit;
+			double pFactor = printFactor;
+			if (printFactor > pageFactor)
+				pFactor = pageFactor;
 
 			Grid mainGrid = new Grid();
 
-			String[] title = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tSadesati"), ref LanguageResources);
-			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("SadeSatiOptNm"), ref LanguageResources);
-			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSadesati"), ref LanguageResources);
+			String[] title = GlobalState.ExpandTemplateSegments(rm.GetString("tSadesati"), ref rm);
+			Latitudes = GlobalState.ExpandTemplateSegments(rm.GetString("SadeSatiOptNm"), ref rm);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(rm.GetString("lSadesati"), ref rm);
 
 			SmallFontSize2 = (int)((this.BaseSize + Padding) * pFactor);
 			HeaderFontSize = (int)((this.HeaderFontBase + Padding) * pFactor);
@@ -57,19 +57,19 @@ namespace Horoscope
 			{
 				SmallFontSize2 = 26;
 			}
-			mainGrid.Width = wd * WidthScale;
+			mainGrid.Width = wd * widthScale;
 			mainGrid.Height = ht * HeightScale;
 
 			// The three columns total 185 + 90 + 185 = 460 units times printFactor. The Viewbox
 			// then scales the whole grid uniformly to fit the panel.
 			ColumnDefinition cd = new ColumnDefinition();
-			cd.Width = new GridLength(185 * PaddingUnit);
+			cd.Width = new GridLength(185 * printFactor);
 			mainGrid.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(90 * PaddingUnit);
+			cd.Width = new GridLength(90 * printFactor);
 			mainGrid.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(185 * PaddingUnit);
+			cd.Width = new GridLength(185 * printFactor);
 			mainGrid.ColumnDefinitions.Add(cd);
 
 			TextBlock tb;
@@ -81,7 +81,7 @@ namespace Horoscope
 			vb.Stretch = Stretch.Uniform;
 
 			pnl.Margin = new Thickness(mgL, mgT, mr, mb);
-			pnl.Width = wd * WidthScale;
+			pnl.Width = wd * widthScale;
 			pnl.Height = ht * HeightScale;
 			pnl.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			Grid.SetRow(vb, 0);
@@ -306,9 +306,9 @@ namespace Horoscope
 		private void ShowFavourableSummary(double mgLeft, double mgRight, double mgTop, double mgBottom,
 			double wd, double ht)
 		{
-			String str1 = this.LanguageResources.GetString("PrnFavourablePoints");
+			String str1 = this.rm.GetString("PrnFavourablePoints");
 
-			AddStretchedTitle(GlobalState.ExpandTemplateSegments(str1, ref LanguageResources)[0], mgLeft, mgRight, mgTop, mgBottom, wd, ht);
+			AddStretchedTitle(GlobalState.ExpandTemplateSegments(str1, ref rm)[0], mgLeft, mgRight, mgTop, mgBottom, wd, ht);
 		}
 
 		/// <summary>
@@ -322,19 +322,19 @@ namespace Horoscope
 			Size(wd, ht);
 			string str;
 			double mgL = LeftMargin(0);
-			double mgT = ScaleHorizontal(0);
+			double mgT = TopMargin(0);
 
 			StackPanel sp1 = new StackPanel();
 			sp1.Orientation = System.Windows.Controls.Orientation.Vertical;
 			sp1.Margin = new Thickness(mgL, mgT, 0, 0);
 			// pFactor here is a height budget, not a font scale. It starts at ht * pageFactor and
 			// has the title font size subtracted before fitting the description.
-			double pFactor = ht * MarginUnit;
-			double prnFac = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				prnFac = MarginUnit;
+			double pFactor = ht * pageFactor;
+			double prnFac = printFactor;
+			if (printFactor > pageFactor)
+				prnFac = pageFactor;
 
-			sp1.Width = wd * WidthScale;
+			sp1.Width = wd * widthScale;
 			SmallFontSize2 = (int)((this.titleBaseSize + Padding) * prnFac);
 			TitleFontSize = (int)(this.bodyBaseSize * prnFac);
 
@@ -350,7 +350,7 @@ namespace Horoscope
 				SmallFontSize2 = 26;
 				TitleFontSize = 36;
 			}
-			double txFac = MarginUnit;
+			double txFac = pageFactor;
 			// These limits are not symmetric. A factor above 2.0 becomes 1.8, and one below 0.6
 			// becomes 0.8.
 			if (txFac > 2.0)
@@ -367,17 +367,17 @@ namespace Horoscope
 			tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			tb.Margin = new Thickness(0, 0, 0, 5);
-			tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFavourablePoints"), ref LanguageResources)[0];
+			tb.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PrnFavourablePoints"), ref rm)[0];
 			tb.TextAlignment = TextAlignment.Justify;
 			spDd.Children.Add(tb);
 			sp1.Children.Add(spDd);
 
 			pFactor -= TitleFontSize;
 
-			string upayasDesc = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFavourablePoints"), ref LanguageResources)[1];
+			string upayasDesc = GlobalState.ExpandTemplateSegments(rm.GetString("PrnFavourablePoints"), ref rm)[1];
 
 			PredictionFont = Fonts.TextFamily11;
-			FitTextLines(wd * PaddingUnit, pFactor, upayasDesc, txFac, out str);
+			FitTextLines(wd * printFactor, pFactor, upayasDesc, txFac, out str);
 			int tbLnHt = LineSpacing;
 			if (str.Contains("<LineHeight="))
 			{
@@ -414,7 +414,7 @@ namespace Horoscope
 		private void LayoutBodyText(double mgLeft, double mgRight, double mgTop, double mgBottom, double wd, double ht)
 		{
 			SetupColumnLayout(mgLeft, mgRight, mgTop, mgBottom, wd, ht);
-			string upayasDesc = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFavourablePoints"), ref LanguageResources)[1];
+			string upayasDesc = GlobalState.ExpandTemplateSegments(rm.GetString("PrnFavourablePoints"), ref rm)[1];
 			PredictionFont = Fonts.TextFamily02;
 			ResetMeasure();
 
@@ -453,7 +453,7 @@ namespace Horoscope
 						if (line.Length == 0)
 							EmptyLineCount++;
 						if (line.Length > 0)
-							printHeight = AppendFittedLine(wd * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out remVal, ref OverflowState, chartData.Length);
+							printHeight = AppendFittedLine(wd * printFactor, BlockHeight2, line + "\r\n", LineSpacing2, out remVal, ref OverflowState, chartData.Length);
 						else
 							remVal = "";
 						worklen = TextLayout.GetLoc(remVal, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -509,7 +509,7 @@ namespace Horoscope
 					if (line.Length == 0)
 						EmptyLineCount++;
 					if (line.Length > 0)
-						AppendFittedLine(wd * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out remVal, ref OverflowState, chartData.Length);
+						AppendFittedLine(wd * printFactor, BlockHeight2, line + "\r\n", LineSpacing2, out remVal, ref OverflowState, chartData.Length);
 					else
 						remVal = "";
 					TextLayout.GetLoc(remVal, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);

@@ -22,12 +22,12 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             CalculateScale(width, height);
-            double scale = PaddingUnit;
+            double scale = alck;
             // Uses the smaller of the two scale factors from CalculateScale, so the text fits
             // whichever dimension is tighter.
-            if (PaddingUnit > MarginUnit)
+            if (alck > alcl)
             {
-                scale = MarginUnit;
+                scale = alcl;
             }
 
             // Averages the scale with 1 to damp it, e.g. a scale of 0.6 becomes 0.8, so text
@@ -35,10 +35,10 @@ namespace Horoscope
             scale = (scale + 1d) / 2d;
             // The cast truncates toward zero, so the font size is a whole number.
             TitleFontSize = (int)((akue - 2 + Padding) * scale);
-            double leftMargin = PaddingUnit(leftOffset);
-            double topMargin = ScaleY(top);
+            double leftMargin = ScaleHorizontal(leftOffset);
+            double topMargin = ScaleVertical(top);
             Grid textGrid = new Grid();
-            textGrid.Width = width * WidthScale;
+            textGrid.Width = width * alci;
             textGrid.Height = height * HeightScale;
 
             textGrid.RowDefinitions.Add(new RowDefinition());
@@ -52,7 +52,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
 
             container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            container.Width = width * WidthScale;
+            container.Width = width * alci;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // Uniform stretch keeps the text's aspect ratio while filling the card, so the font
@@ -66,7 +66,7 @@ namespace Horoscope
             // The month-name list is indexed by DOB.Month - 1 because months run 1 to 12 and the
             // list is zero-based. It must hold at least twelve entries, or this indexer throws.
             // The day is zero-padded to two digits, e.g. 3 gives "03".
-            textBlock.Text = string.Format("{0:D2}", GlobalFunction.ActiveSet.DOB.Day) + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[GlobalFunction.ActiveSet.DOB.Month - 1] + " " + GlobalFunction.ActiveSet.DOB.Year;
+            textBlock.Text = string.Format("{0:D2}", GlobalFunction.ActiveSet.DOB.Day) + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[GlobalFunction.ActiveSet.DOB.Month - 1] + " " + GlobalFunction.ActiveSet.DOB.Year;
             textBlock.FontSize = TitleFontSize;
             textBlock.TextAlignment = System.Windows.TextAlignment.Center;
             System.Windows.Controls.Grid.SetRow(textBlock, 0);
@@ -114,8 +114,8 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             CalculateScale(width, height);
-            double leftMargin = PaddingUnit(leftOffset);
-            double topMargin = ScaleY(top);
+            double leftMargin = ScaleHorizontal(leftOffset);
+            double topMargin = ScaleVertical(top);
 
             Grid innerGrid = new Grid();
             innerGrid.RowDefinitions.Add(new RowDefinition());
@@ -126,7 +126,7 @@ namespace Horoscope
             container.RowDefinitions.Add(new RowDefinition());
             container.ColumnDefinitions.Add(new ColumnDefinition());
             container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            container.Width = width * WidthScale;
+            container.Width = width * alci;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -152,7 +152,7 @@ namespace Horoscope
             LeoChart chart = new LeoChart();
             // The design and layout sizes use the same alci and HeightScale factors as the
             // container, so the chart matches the card box.
-            chart.SetDesignWidth(width * WidthScale);
+            chart.SetDesignWidth(width * alci);
             chart.SetDesignHeight(height * HeightScale);
             chart.SetLayoutHeight(height * HeightScale);
             chart.SetOriginX(0d);

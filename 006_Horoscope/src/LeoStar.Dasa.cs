@@ -34,15 +34,15 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.ComputeScale(width, height);
-            double pageLeft = this.ScaleHorizontal(leftMargin);
-            double pageTop = this.ScaleVertical(top);
+            this.SetPageScale(width, height);
+            double pageLeft = this.ToPageX(leftMargin);
+            double pageTop = this.ToPageY(top);
             double scaleFactor = this.FontScaleX;
             // Uses the smaller of the two page scale factors, so text sized for one axis does not
             // overflow the other.
-            bool useVerticalScale = this.MarginUnit < this.FontScaleX;
+            bool useVerticalScale = this.FontScaleY < this.FontScaleX;
             if (useVerticalScale)
-                scaleFactor = this.MarginUnit;
+                scaleFactor = this.FontScaleY;
             // Each font size is (base + Padding) times the scale, truncated to an int. For
             // example, base 10, Padding 2 and scale 1.5 give 18.
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * scaleFactor);
@@ -130,10 +130,10 @@ namespace Horoscope
                         this.DisplayNames[index] = this.PlanetNames2[index];
                 }
             }
-            this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tDasha"), ref this.LanguageResources);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageStrings.GetString("tDasha"), ref this.LanguageStrings);
             // The heading list is "DasaOptNm" joined with segment [1] of the expanded
             // "VPDashaOptNm". headerIndex selects one entry from this combined list.
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("VPDashaOptNm"), ref this.LanguageResources)[1], ref this.LanguageResources);
+            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageStrings.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(this.LanguageStrings.GetString("VPDashaOptNm"), ref this.LanguageStrings)[1], ref this.LanguageStrings);
             Run headerRun = new Run();
             string text;
             textBlock = new TextBlock();

@@ -56,10 +56,10 @@ namespace Horoscope
             Latitudes = new string[10];
             Grid gitdl = new Grid();
 
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(resManager.GetString("GemsOptNm"), ref resManager)[0];
 
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
-            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(resManager.GetString("lFavourableGems"), ref resManager);
+            StoneNames = GlobalState.ExpandTemplateSegments(resManager.GetString("AstroAstFavStoneNm"), ref resManager);
 
             gitdl.Width = MarginWidth * dimWidth;
             gitdl.Height = MarginHeight * HeightScale;
@@ -147,11 +147,11 @@ namespace Horoscope
             byte[][] gemColrs = null;
             Rem.DashaGems(ref gemColrs);
 
-            string[] RemedyLabels = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPrintDashaRemedies"), ref LanguageResources);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRemDashaPlanets"), ref LanguageResources);
-            CerealNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstCerealsNm"), ref LanguageResources);
-            LiquidNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstLiquidsNm"), ref LanguageResources);
-            ItemNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstItemNm"), ref LanguageResources);
+            string[] RemedyLabels = GlobalState.ExpandTemplateSegments(resManager.GetString("tPrintDashaRemedies"), ref resManager);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(resManager.GetString("lRemDashaPlanets"), ref resManager);
+            CerealNames = GlobalState.ExpandTemplateSegments(resManager.GetString("AstroAstCerealsNm"), ref resManager);
+            LiquidNames = GlobalState.ExpandTemplateSegments(resManager.GetString("AstroAstLiquidsNm"), ref resManager);
+            ItemNames = GlobalState.ExpandTemplateSegments(resManager.GetString("AstroAstItemNm"), ref resManager);
             // The remedy labels come first, followed by the planet headers. The row loop reads
             // only the first seven entries, by row index i.
             string[] PRNames = new string[RemedyLabels.Length + HeaderTexts.Length];
@@ -484,7 +484,7 @@ namespace Horoscope
                 Border bdr = new Border();
                 bdr.BorderThickness = new Thickness(1, 1, 1, 1);
                 bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bdr.CornerRadius = new CornerRadius(BorderRadius);
+                bdr.CornerRadius = new CornerRadius(CornerRadiusHeight);
 
                 int TopMostNoOfColumns = 3;
 

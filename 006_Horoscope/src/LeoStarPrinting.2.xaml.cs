@@ -31,7 +31,7 @@ namespace Horoscope
             cellwd = paddingUnit;
             // cellwd is paddingUnit capped at MaxPaddingUnit. Fonts stop growing at the cap, while
             // column widths and rules keep using the uncapped paddingUnit.
-            if (paddingUnit > MarginUnit) cellwd = MarginUnit;
+            if (paddingUnit > MaxPaddingUnit) cellwd = MaxPaddingUnit;
             // Each font size is (base + Padding) * cellwd, truncated to int. A base of 10 with
             // Padding 2 and cellwd 1.5 gives 18, while cellwd 1.45 gives 17, because 17.4 is
             // truncated.
@@ -51,23 +51,23 @@ namespace Horoscope
             // piece shifts every later index used by the rows below. If the split breaks on
             // ChartData.Separator, a resource item that itself contains the separator would shift
             // the later indices too.
-            string[] str = GlobalState.ExpandTemplateSegments(
-                GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[1] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[2] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[3] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[4] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMatchingHeader"), ref LanguageStrings2)[0] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[5] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[6] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[9] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[10] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[11] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnBirthDetailStr"), ref LanguageStrings2)[10] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[2] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[3] +
-                GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[10], ref LanguageStrings2);
+            string[] str = ChartData.SplitResourceText(
+                ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[1] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[2] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[3] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[4] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMatchingHeader"), ref LanguageStrings2)[0] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[5] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[6] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[9] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[10] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[11] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnBirthDetailStr"), ref LanguageStrings2)[10] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[2] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[3] +
+                ChartData.Separator + ChartData.SplitResourceText(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[10], ref LanguageStrings2);
 
             Grid totGrd = new Grid();
             // totGrd and hldrGrid get the same size, Wd * WidthScale by Hg * HeightScale, before
@@ -114,8 +114,8 @@ namespace Horoscope
             FLRow++;
 
             TextBlock tblk = new TextBlock();
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             // Male cells are indented from the right by ChartCellRightIndent, and female cells
             // from the left by ChartCellLeftIndent. Both stay clear of the label column.
@@ -125,30 +125,30 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             Run run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.ValueFamily;
             run.FontSize = SmallFontSize2;
             // SexNames is indexed by the numeric value of the Sex enum, so the array order must
             // follow the enum order.
             run.Text = SexNames[(int)GlobalFunction.MaleSet.Sex];
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
 
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run);
 
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             Border rect = new Border();
@@ -156,7 +156,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -178,7 +178,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -186,26 +186,26 @@ namespace Horoscope
             totGrd.Children.Add(tblk);
 
             tblk = new TextBlock();
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             Run run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = ": ";
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run1);
             Run run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily05;
+            run2.FontFamily = Fonts.ValueFamily;
             run2.FontSize = SmallFontSize2;
             // This is the female counterpart of the sex cell, indexed the same way from
             // FemaleSet.Sex.
             run2.Text = SexNames[(int)GlobalFunction.FemaleSet.Sex];
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
 
@@ -251,42 +251,42 @@ namespace Horoscope
                 dtstr = day.ToString() + "-" + GlobalFunction.MaleSet.DOB.DateToStr();
             }
             tblk = new TextBlock();
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = dtstr;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run);
 
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -302,7 +302,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -338,24 +338,24 @@ namespace Horoscope
                 dtstr = Dt.Day.ToString() + "-" + GlobalFunction.FemaleSet.DOB.DateToStr();
             }
             tblk = new TextBlock();
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = ": ";
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = dtstr;
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
 
@@ -390,42 +390,42 @@ namespace Horoscope
                 dtstr = WeekdayNames[widay] + Separator + DayNames[wday];
             }
             tblk = new TextBlock();
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.ValueFamily;
             run.FontSize = SmallFontSize2;
             run.Text = dtstr;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = " :";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run);
 
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -441,7 +441,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -475,24 +475,24 @@ namespace Horoscope
             }
 
             tblk = new TextBlock();
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = ": ";
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily05;
+            run2.FontFamily = Fonts.ValueFamily;
             run2.FontSize = SmallFontSize2;
             run2.Text = dtstr;
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
 
@@ -506,47 +506,47 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.ValueFamily;
             run.FontSize = SmallFontSize2;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
             // The time-unit label goes before the male value and after the female value, so it
             // sits on the outer side of each column.
             run.Text = TimeUnitLabels[0] + " ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             // TimeToStrFull gives the clock time of birth. The row after this one shows the same
             // moment in traditional units.
             run1.Text = GlobalFunction.MaleSet.TOB.TimeToStrFull();
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = " :";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -560,7 +560,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -574,27 +574,27 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run1.Text = GlobalFunction.FemaleSet.TOB.TimeToStrFull();
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily05;
+            run2.FontFamily = Fonts.ValueFamily;
             run2.FontSize = SmallFontSize2;
-            run2.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run2.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run2.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run2.FontStyle = ConvFntSty(Fonts.ValueStyle);
             // The female time-unit label follows the value, mirroring the male cell.
             run2.Text = " " + TimeUnitLabels[0];
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
 
@@ -617,45 +617,45 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.ValueFamily;
             run.FontSize = SmallFontSize2;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
             // TimeUnitLabels[1] marks the unit of this traditional-time row. The clock-time and
             // correction rows use TimeUnitLabels[0].
             run.Text = TimeUnitLabels[1] + " ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run1.Text = dtstr;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = " :";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -671,7 +671,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -690,26 +690,26 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run1.Text = dtstr;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily05;
+            run2.FontFamily = Fonts.ValueFamily;
             run2.FontSize = SmallFontSize2;
-            run2.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run2.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run2.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run2.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run2.Text = " " + TimeUnitLabels[1];
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
 
@@ -717,43 +717,43 @@ namespace Horoscope
             FLRow++;
             tblk = new TextBlock();
 
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             // Country and City are printed as stored, without formatting.
             run.Text = GlobalFunction.MaleSet.Country;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = " :";
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -767,7 +767,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -775,66 +775,66 @@ namespace Horoscope
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = ": ";
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = GlobalFunction.FemaleSet.Country;
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
             totGrd.RowDefinitions.Add(new RowDefinition());
             FLRow++;
             tblk = new TextBlock();
 
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = GlobalFunction.MaleSet.City;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = " :";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -848,7 +848,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -856,24 +856,24 @@ namespace Horoscope
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = ": ";
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = GlobalFunction.FemaleSet.City;
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
 
@@ -890,48 +890,48 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run.Text = dtstr;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily05;
+            run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             // The direction word comes from splitting DirectionLabelsFullNm and indexing it with
             // DirectionLbl of the coordinate's Direction. The list is fetched and split again for
             // every coordinate cell, so its order must match what DirectionLbl returns.
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Latitude.Direction)];
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Latitude.Direction)];
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
 
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = " :";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -945,7 +945,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -961,26 +961,26 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = ": ";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run.Text = dtstr;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily05;
+            run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Latitude.Direction)];
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Latitude.Direction)];
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
 
@@ -995,45 +995,45 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = dtstr;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily05;
+            run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Longitude.Direction)];
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Longitude.Direction)];
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
 
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = " :";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1047,7 +1047,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1063,26 +1063,26 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = ": ";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run.Text = dtstr;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily05;
+            run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Longitude.Direction)];
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Longitude.Direction)];
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
 
@@ -1099,27 +1099,27 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = dtstr;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily05;
+            run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Zone.Direction)];
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Zone.Direction)];
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
 
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = " :";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
 
@@ -1127,18 +1127,18 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1152,7 +1152,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1168,26 +1168,26 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = ": ";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = dtstr;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily05;
+            run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Zone.Direction)];
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Text = " " + ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)GlobalFunction.DirectionLbl(GlobalFunction.FemaleSet.Zone.Direction)];
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
 
@@ -1206,44 +1206,44 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.ValueFamily;
             run.FontSize = SmallFontSize2;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run.Text = TimeUnitLabels[0] + " ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run1.Text = dtstr;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = " :";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1257,7 +1257,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1275,26 +1275,26 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = ": ";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run.Text = dtstr;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily05;
+            run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run1.Text = " " + TimeUnitLabels[0];
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
             totGrd.RowDefinitions.Add(new RowDefinition());
@@ -1310,44 +1310,44 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily05;
+            run.FontFamily = Fonts.ValueFamily;
             run.FontSize = SmallFontSize2;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run.Text = TimeUnitLabels[0] + " ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run1.Text = dtstr;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = " :";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1361,7 +1361,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1377,26 +1377,26 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = ": ";
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run2);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
-            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run.Text = dtstr;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily05;
+            run1.FontFamily = Fonts.ValueFamily;
             run1.FontSize = SmallFontSize2;
-            run1.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            run1.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run1.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            run1.FontStyle = ConvFntSty(Fonts.ValueStyle);
             run1.Text = " " + TimeUnitLabels[0];
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
 
@@ -1410,42 +1410,42 @@ namespace Horoscope
             dtstr = t1.TimeStrFull(mrs);
             tblk = new TextBlock();
 
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = dtstr;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = " :";
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1461,7 +1461,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1478,24 +1478,24 @@ namespace Horoscope
             GlobalFunction.ActiveSet = GlobalFunction.MaleSet;
             tblk = new TextBlock();
 
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = ": ";
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = dtstr;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
             double mss = Astronomy.SunSet(GlobalFunction.MaleSet.DayNum);
@@ -1505,42 +1505,42 @@ namespace Horoscope
             dtstr = t1.TimeStrFull(mss);
             tblk = new TextBlock();
 
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = dtstr;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = " :";
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
             tblk = new TextBlock();
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1554,7 +1554,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1571,24 +1571,24 @@ namespace Horoscope
             GlobalFunction.ActiveSet = GlobalFunction.MaleSet;
             tblk = new TextBlock();
 
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = ": ";
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = dtstr;
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
 
@@ -1619,24 +1619,24 @@ namespace Horoscope
 
             tblk = new TextBlock();
 
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Right;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(0, 0, ChartCellRightIndent, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 0);
             run = new Run();
-            run.FontFamily = Fonts.TextFamily03;
+            run.FontFamily = Fonts.LabelFamily;
             run.FontSize = CellFontSize;
             run.Text = dtstr;
-            run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = " :";
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run1);
             totGrd.Children.Add(tblk);
 
@@ -1658,18 +1658,18 @@ namespace Horoscope
 
             tblk.FontSize = LabelFontSize;
             tblk.FontFamily = Fonts.DividerFamily;
-            tblk.FontWeight = GetFontWeight(Fonts.DividerStyle);
-            tblk.FontStyle = GetFontStyle(Fonts.DividerStyle);
+            tblk.FontWeight = ConvFntWgt(Fonts.DividerStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.DividerStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Center;
             tblk.VerticalAlignment = VerticalAlignment.Center;
-            tblk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            tblk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1683,7 +1683,7 @@ namespace Horoscope
             rect.Width = 145 * paddingUnit;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
-            rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             rect.HorizontalAlignment = HorizontalAlignment.Stretch;
             rect.VerticalAlignment = VerticalAlignment.Center;
             rect.Margin = new Thickness(3, 0, 1, 0);
@@ -1700,33 +1700,33 @@ namespace Horoscope
             formatter.FormatSignedHms(DecRt, out dtstr);
             tblk = new TextBlock();
 
-            tblk.FontWeight = GetFontWeight(Fonts.TextStyle05);
-            tblk.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            tblk.FontWeight = ConvFntWgt(Fonts.ValueStyle);
+            tblk.FontStyle = ConvFntSty(Fonts.ValueStyle);
             tblk.HorizontalAlignment = HorizontalAlignment.Left;
             tblk.VerticalAlignment = VerticalAlignment.Center;
             tblk.Margin = new Thickness(ChartCellLeftIndent, 0, 0, 0);
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 2);
             run1 = new Run();
-            run1.FontFamily = Fonts.TextFamily03;
+            run1.FontFamily = Fonts.LabelFamily;
             run1.FontSize = CellFontSize;
             run1.Text = ": ";
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
             tblk.Inlines.Add(run1);
             run2 = new Run();
-            run2.FontFamily = Fonts.TextFamily03;
+            run2.FontFamily = Fonts.LabelFamily;
             run2.FontSize = CellFontSize;
             run2.Text = dtstr;
-            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+            run2.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
             tblk.Inlines.Add(run2);
             totGrd.Children.Add(tblk);
             // rect is reused as the outer frame around the whole grid. Without DrawBorder it has
             // no thickness but still becomes the Viewbox child.
             rect = new Border();
-            if (BordersEnabled)
+            if (DrawBorder)
             {
                 rect.BorderThickness = new Thickness(1, 1, 1, 1);
-                rect.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rect.CornerRadius = new CornerRadius(BorderRadius);
             }
             // AddVerticalRules receives FLRow + 1, which is 15, the number of rows added, together

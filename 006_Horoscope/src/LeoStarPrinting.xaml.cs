@@ -22,10 +22,10 @@ namespace Horoscope
             ComputeScale(width, height);
             // Uses the smaller of the two scale factors so the fonts fit both directions; the
             // larger one would let text overflow the shorter side.
-            double sizeScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double sizeScale = alck;
+            if (alck > alcl)
             {
-                sizeScale = MarginUnit;
+                sizeScale = alcl;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * sizeScale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sizeScale);
@@ -41,10 +41,10 @@ namespace Horoscope
             {
                 CellFontSize = (int)((akty + Padding) * sizeScale);
             }
-            double marginLeft = PaddingUnit(left);
-            double marginTop = ScaleY(top);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
             StackPanel outerPanel = new StackPanel();
-            outerPanel.Width = width * WidthScale;
+            outerPanel.Width = width * alci;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             outerPanel.HorizontalAlignment = HorizontalAlignment.Center;
@@ -53,7 +53,7 @@ namespace Horoscope
             _ = new CalculationHelpers();
             string statusText = "";
             StackPanel contentPanel = new StackPanel();
-            contentPanel.Width = width * WidthScale;
+            contentPanel.Width = width * alci;
             contentPanel.Height = height * HeightScale;
             contentPanel.Orientation = Orientation.Vertical;
             contentPanel.HorizontalAlignment = HorizontalAlignment.Center;
@@ -63,7 +63,7 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFamily06;
             // labelIndex picks which expanded segment of the balance string heads the first line;
             // it must be a valid index into that array.
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr"), ref LanguageResources)[(int)labelIndex];
+            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBalanceDashaStr"), ref akum)[(int)labelIndex];
             run.FontSize = (double)TitleFontSize2;
             run.FontWeight = GetFontWeight(Fonts.TextStyle06);
             run.FontStyle = GetFontStyle(Fonts.TextStyle06);
@@ -81,11 +81,11 @@ namespace Horoscope
             // this call must come before any of them. Slots 2 and 3 are used as 1-based indexes
             // into akpr, so a zero left there would throw.
             int[] dashaInfo = new int[4];
-            AppendDashaRuns(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr"), ref LanguageResources), ChartType, dashaKind, dashaValue, ref line, TitleFontSize2, CellFontSize, ref dashaInfo);
+            AppendDashaRuns(GlobalState.ExpandTemplateSegments(akum.GetString("PrnBalanceDashaStr"), ref akum), ChartType, dashaKind, dashaValue, ref line, TitleFontSize2, CellFontSize, ref dashaInfo);
             contentPanel.Children.Add(line);
             // HeaderTexts is overwritten here and read for slots 0 to 4 below, so the expanded
             // string must yield at least five segments.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKaalChakraDashaStr"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKaalChakraDashaStr"), ref akum);
             line = new TextBlock();
             line.HorizontalAlignment = HorizontalAlignment.Center;
             run = new Run();
@@ -106,7 +106,7 @@ namespace Horoscope
             line.Inlines.Add(run);
             run = new Run();
             run.FontFamily = Fonts.TextFamily06;
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr"), ref LanguageResources)[1];
+            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBalanceDashaStr"), ref akum)[1];
             run.FontSize = (double)TitleFontSize2;
             run.FontWeight = GetFontWeight(Fonts.TextStyle06);
             run.FontStyle = GetFontStyle(Fonts.TextStyle06);
@@ -118,7 +118,7 @@ namespace Horoscope
             line.HorizontalAlignment = HorizontalAlignment.Center;
             run = new Run();
             run.FontFamily = Fonts.TextFamily06;
-            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1];
+            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[1];
             run.FontSize = (double)TitleFontSize2;
             run.FontWeight = GetFontWeight(Fonts.TextStyle06);
             run.FontStyle = GetFontStyle(Fonts.TextStyle06);
@@ -237,12 +237,12 @@ namespace Horoscope
         private void PrintDasaHeader(byte titleIndex, double left, double right, double top, double bottom, double width, double height)
         {
             string[] parts = new string[5];
-            parts[0] = LanguageResources.GetString("DasaOptNm");
+            parts[0] = akum.GetString("DasaOptNm");
             parts[1] = GlobalState.SegmentSeparator;
-            parts[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1];
+            parts[2] = GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1];
             parts[3] = GlobalState.SegmentSeparator;
-            parts[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LkVarshPhalOptNm"), ref LanguageResources)[5];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref LanguageResources);
+            parts[4] = GlobalState.ExpandTemplateSegments(akum.GetString("LkVarshPhalOptNm"), ref akum)[5];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref akum);
             AddStretchedTitle(HeaderTexts[(int)titleIndex], left, right, top, bottom, width, height);
         }
 
@@ -253,17 +253,17 @@ namespace Horoscope
         /// </summary>
         private void PrintTevaSection(byte titleIndex, byte level, double left, double right, double top, double bottom, double width, double height)
         {
-            string[] levelNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnStrDashaLevel1"), ref LanguageResources);
+            string[] levelNames = GlobalState.ExpandTemplateSegments(akum.GetString("PrnStrDashaLevel1"), ref akum);
             string[] parts = new string[7];
-            parts[0] = LanguageResources.GetString("DasaOptNm");
+            parts[0] = akum.GetString("DasaOptNm");
             parts[1] = GlobalState.SegmentSeparator;
-            parts[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1];
+            parts[2] = GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1];
             parts[3] = GlobalState.SegmentSeparator;
-            parts[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LkVarshPhalOptNm"), ref LanguageResources)[5];
+            parts[4] = GlobalState.ExpandTemplateSegments(akum.GetString("LkVarshPhalOptNm"), ref akum)[5];
             parts[5] = GlobalState.SegmentSeparator;
-            parts[6] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref LanguageResources);
-            string title = HeaderTexts[(int)titleIndex] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaOptNm"), ref LanguageResources)[1];
+            parts[6] = GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref akum);
+            string title = HeaderTexts[(int)titleIndex] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("TevaOptNm"), ref akum)[1];
             if (level < 2)
             {
                 AddStretchedTitle(title, left, right, top, bottom, width, height);
@@ -298,7 +298,7 @@ namespace Horoscope
         /// </summary>
         private void PrintLevel1Entry(byte titleIndex, byte level, double left, double right, double top, double bottom, double width, double height)
         {
-            string[] levelNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnStrDashaLevel1"), ref LanguageResources);
+            string[] levelNames = GlobalState.ExpandTemplateSegments(akum.GetString("PrnStrDashaLevel1"), ref akum);
             string title = levelNames[level - 1];
             AddStretchedTitle(title, left, right, top, bottom, width, height);
         }
@@ -401,12 +401,12 @@ namespace Horoscope
         {
             BaseOffset = 0;
             ComputeScale(width, height);
-            double marginLeft = PaddingUnit(left);
-            double marginTop = ScaleY(top);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
             // The font scale is the larger axis factor averaged with 1.0, which softens it. For
             // example, a factor of 1.6 becomes 1.3.
-            double sizeScale = WidthScale;
-            if (HeightScale > WidthScale)
+            double sizeScale = alci;
+            if (HeightScale > alci)
             {
                 sizeScale = HeightScale;
             }
@@ -428,21 +428,21 @@ namespace Horoscope
                 TitleFontSize2 = 30;
             }
             Grid grid = new Grid();
-            grid.Width = width * WidthScale;
+            grid.Width = width * alci;
             grid.Height = height * HeightScale;
             ColumnDefinition bulletColumn = new ColumnDefinition();
             // Narrow first column for the bullet glyph, scaled by alck; the second column takes
             // the rest of the width.
-            bulletColumn.Width = new GridLength(30.0 * PaddingUnit);
+            bulletColumn.Width = new GridLength(30.0 * alck);
             grid.ColumnDefinitions.Add(bulletColumn);
             grid.ColumnDefinitions.Add(new ColumnDefinition());
             int row = -1;
             StackPanel panel = new StackPanel();
-            panel.Width = width * WidthScale;
+            panel.Width = width * alci;
             panel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             panel.VerticalAlignment = VerticalAlignment.Top;
             panel.HorizontalAlignment = HorizontalAlignment.Stretch;
-            _ = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm"), ref LanguageResources)[(int)optionIndex];
+            _ = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm"), ref akum)[(int)optionIndex];
             // GetFontScale is called for its effect on shared state only; its return value is not
             // used here.
             GetFontScale(dashaValue);
@@ -450,7 +450,7 @@ namespace Horoscope
             string balanceText = dashaDisplay.GetBhayatBhabhogBalanceOfDashaStr(ChartType, dashaKind, dashaValue);
             // The balance text replaces {0} in the comment. The result is split on CRLF, and each
             // piece becomes one grid row with a bullet. An empty piece still gets a bullet row.
-            string comment = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnDashaComment"), ref LanguageResources)[0].Replace("{0}", balanceText);
+            string comment = GlobalState.ExpandTemplateSegments(akum.GetString("PrnDashaComment"), ref akum)[0].Replace("{0}", balanceText);
             string[] lines = comment.Split(new string[1] { "\r\n" }, StringSplitOptions.None);
             for (int i = 0; i < lines.Length; i++)
             {
@@ -496,10 +496,10 @@ namespace Horoscope
         {
             BaseOffset = 0;
             ComputeScale(width, height);
-            double marginLeft = PaddingUnit(left);
-            double marginTop = ScaleY(top);
-            double sizeScale = WidthScale;
-            if (HeightScale > WidthScale)
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
+            double sizeScale = alci;
+            if (HeightScale > alci)
             {
                 sizeScale = HeightScale;
             }
@@ -520,26 +520,26 @@ namespace Horoscope
                 TitleFontSize2 = 30;
             }
             StackPanel panel = new StackPanel();
-            panel.Width = width * WidthScale;
+            panel.Width = width * alci;
             panel.Height = height * HeightScale;
             panel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             panel.VerticalAlignment = VerticalAlignment.Top;
             panel.HorizontalAlignment = HorizontalAlignment.Stretch;
             string[] parts = new string[7];
-            parts[0] = LanguageResources.GetString("DasaOptNm");
+            parts[0] = akum.GetString("DasaOptNm");
             parts[1] = GlobalState.SegmentSeparator;
-            parts[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1];
+            parts[2] = GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1];
             parts[3] = GlobalState.SegmentSeparator;
-            parts[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LkVarshPhalOptNm"), ref LanguageResources)[5];
+            parts[4] = GlobalState.ExpandTemplateSegments(akum.GetString("LkVarshPhalOptNm"), ref akum)[5];
             parts[5] = GlobalState.SegmentSeparator;
-            parts[6] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[0];
+            parts[6] = GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[0];
             // Same four-source option list as PrintTevaSection, so optionIndex addresses the same
             // names.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref akum);
             string optionName = HeaderTexts[(int)optionIndex];
             int scaleValue = GetFontScale(dashaValue);
             string valueText = GlobalState.AppendSegment(scaleValue.ToString(), ChartType);
-            string[] commentLines = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnDashaComment1"), ref LanguageResources);
+            string[] commentLines = GlobalState.ExpandTemplateSegments(akum.GetString("PrnDashaComment1"), ref akum);
             string comment = commentLines[0];
             // The second comment line, with the option name in {1} and the scaled value in {2}, is
             // appended only when GetFontScale returns a positive value; for zero or less only the

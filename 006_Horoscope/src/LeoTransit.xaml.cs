@@ -579,7 +579,7 @@ namespace Horoscope
                 else
                 {
                     houseKp = new House_KP();
-                    houseKp.CallCuspCalc_ForTransit(ref houseCuspDegrees);
+                    houseKp.CallCuspCalc_ForTransit(out houseCuspDegrees);
                 }
                 houseMidDegrees = new double[13];
                 for (int i = 1; i < 13; i++)

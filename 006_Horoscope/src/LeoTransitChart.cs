@@ -2179,9 +2179,9 @@ namespace Horoscope
 
         public void UpdateKpSubTable()
         {
-            // Fills PLanetDegree, kpSignIndex and kpStarLord through ref. The table then reads
+            // Fills PLanetDegree, kpSignIndex and kpStarLord through out. The table then reads
             // entries 1..9, or 1..12 with OptUNP, so they must be at least that long.
-            House_Star5_Class.CallPlanetsSubCalc(ref this.PLanetDegree, ref this.kpSignIndex, ref this.kpStarLord);
+            House_Star5_Class.CallPlanetsSubCalc(out this.PLanetDegree, out this.kpSignIndex, out this.kpStarLord);
             this.BindStarTableKPData();
             DallaRa.GlobalFunction.ActiveSet = null;
         }

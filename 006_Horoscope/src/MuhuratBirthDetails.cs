@@ -255,7 +255,7 @@ namespace Horoscope {
             cSet = new DallaRa.SetClass(); cSet.Country = "India"; cSet.CountryCode = "Ind.";
             // The city database path and password are set before any city or state list is read.
             // LoadSavedMuhurta comes last because it needs the country list and the city objects.
-            countryDb = new CityDB.Country(15026574); cityVar = new CityDB.GlobalCityVar(); stateDb = new CityDB.StateCode(); CityDB.CityDBModule.DBPath = DallaRa.GlobalFunction.SetDBPath; CityDB.CityDBModule.DBPassword = DallaRa.GlobalFunction.SetDBPassword; CityDB.GlobalCityVar.CityFileExists = true; LoadCountries(); LoadSavedMuhurta();
+            countryDb = new CityDB.Country(15026574); cityVar = new CityDB.GlobalCityVar(); stateDb = new CityDB.StateCode(); DallaRa.DBModule.DBPath = DallaRa.GlobalFunction.SetDBPath; DallaRa.DBModule.DBPassword = DallaRa.GlobalFunction.SetDBPassword; CityDB.GlobalCityVar.CityFileExists = true; LoadCountries(); LoadSavedMuhurta();
         }
 
         public int GetPrimaryIndex()

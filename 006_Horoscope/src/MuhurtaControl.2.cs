@@ -31,6 +31,7 @@ namespace Horoscope
             apyp.ColumnDefinitions.Add(new ColumnDefinition());
             apyp.ColumnDefinitions.Add(new ColumnDefinition());
             apyp.ColumnDefinitions.Add(new ColumnDefinition());
+            TextBlock tb;
             int intRowCount;
             // The row counter starts at -1 so the header row, added first, becomes row 0. Each
             // data row is then placed on the row that was added just before it.
@@ -55,6 +56,7 @@ namespace Horoscope
             {
                 CellFontSize = (int)(fontSettings.TextSize22 - 4);
             }
+            Border bd;
             int intColCount;
             //Add table headers for each table.
             for (intColCount = 0; intColCount < 4; intColCount++)

@@ -41,6 +41,7 @@ namespace Horoscope
 			apyp.ColumnDefinitions.Add(new ColumnDefinition());
 			apyp.ColumnDefinitions.Add(new ColumnDefinition());
 			apyp.ColumnDefinitions.Add(new ColumnDefinition());
+			TextBlock _Temp;
 			var rowIndex = -1;
 			// The header text must split into at least four segments, because indices 0 to 3 are
 			// read below.
@@ -328,6 +329,7 @@ namespace Horoscope
 			apyp.ColumnDefinitions.Add(new ColumnDefinition());
 			apyp.ColumnDefinitions.Add(new ColumnDefinition());
 			apyp.ColumnDefinitions.Add(new ColumnDefinition());
+			TextBlock _Temp;
 			var rowIndex = -1;
 			GlobalState.ExpandTemplateSegments(resources.GetString("MuGrade"), ref resources);
 			string[] _Header = GlobalState.ExpandTemplateSegments(resources.GetString("MuhuratTableHeader"), ref resources);

@@ -15,11 +15,6 @@ namespace Horoscope
     public sealed partial class MuhurtaControl : UserControl
     {
         // Fields that the pieces read and set and that none of them declared.
-        private TextBlock label;
-        private TextBlock tb;
-        private TextBlock _Temp;
-        private Border bd;
-        private System.Windows.Documents.Run run;
         private Grid apyp;
         private System.Data.DataTable apyr;
         private int apwr;
@@ -198,6 +193,7 @@ namespace Horoscope
         String[] nakshatraNames;
 
         String Separator, minusText;
+        Grid grdForm;
 
         PrintControl convertPrint;
         double mdStackWidth = 250;

@@ -147,11 +147,11 @@ namespace Horoscope
 			ComboBox2.SelectedIndex = 0;
 
 			MuhurtaValues = GetSettings((Byte)categoryIndex, 1);
-			MuhurtaValues.Clone(out PreviousValues);
+			MuhurtaValues.Clone(out MV);
 
-			// PreviousValues is rebuilt through a string round trip, so it does not share buffers with
+			// MV is rebuilt through a string round trip, so it does not share buffers with
 			// MuhurtaValues and later ticks leave the stored selection unchanged.
-			PreviousValues = StringtoMV(MVtoString(MuhurtaValues));
+			MV = StringtoMV(MVtoString(MuhurtaValues));
 
 			ComboBox3.SelectedIndex = 0;
 

@@ -20,12 +20,12 @@ namespace Horoscope
 
             calendarType = Convert.ToInt32(ComboBox2.SelectedValue);
             // Reloads the saved criteria for the new subcategory. MuhurtaValues is the working set
-            // that the option buttons edit, and PreviousValues holds the values as they were loaded.
+            // that the option buttons edit, and MV holds the values as they were loaded.
             MuhurtaValues = GetSettings((byte)categoryIndex, (byte)calendarType);
-            MuhurtaValues.Clone(out PreviousValues);
-            // PreviousValues is rebuilt from the string form of MuhurtaValues, so the value that Clone just
+            MuhurtaValues.Clone(out MV);
+            // MV is rebuilt from the string form of MuhurtaValues, so the value that Clone just
             // produced is replaced here.
-            PreviousValues = StringtoMV(MVtoString(MuhurtaValues));
+            MV = StringtoMV(MVtoString(MuhurtaValues));
             ComboBox3.SelectedIndex = 0;
             // Resetting the option list to its first entry and calling the option handler directly
             // redraws the controls from the newly loaded buffers.
@@ -509,8 +509,8 @@ namespace Horoscope
                     isSyncing = true;
                     ComboBox2.SelectedValue = calendarType;
                     MuhurtaValues = GetSettings((byte)categoryIndex, (byte)calendarType);
-                    MuhurtaValues.Clone(out PreviousValues);
-                    PreviousValues = StringtoMV(MVtoString(MuhurtaValues));
+                    MuhurtaValues.Clone(out MV);
+                    MV = StringtoMV(MVtoString(MuhurtaValues));
                     ComboBox3.SelectedIndex = 0;
                     IsComboLoading = false;
                     isSyncing = false;
@@ -564,7 +564,7 @@ namespace Horoscope
                     cmbCategoryIndex.SelectedValue = categoryIndex;
                     ComboBox2.SelectedValue = calendarType;
                     MuhurtaValues = GetSettings(CatIndex, SubIndex);
-                    MuhurtaValues.Clone(out PreviousValues);
+                    MuhurtaValues.Clone(out MV);
                     ComboBox3.SelectedIndex = 0;
                     IsComboLoading = false;
                     isSyncing = false;

@@ -34,7 +34,7 @@ namespace Horoscope
 
         private FieldBuffers MuhurtaValues;
 
-        private FieldBuffers PreviousValues;
+        private FieldBuffers MV;
 
         private ResourceManager Resources;
 

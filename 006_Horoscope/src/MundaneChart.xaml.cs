@@ -572,7 +572,7 @@ namespace Horoscope
             // name list.
             int ansas = 0;
             DallaRa.Mundane ld = new DallaRa.Mundane();
-            ld.CallRohiniwaas(ref ansas);
+            ld.CallRohiniwaas(out ansas);
             // The 28 names are read fresh from the current resource manager rather than taken from
             // nakshatraNames28. The list must have at least 28 entries, or the modulo-28 index can
             // run past its end.

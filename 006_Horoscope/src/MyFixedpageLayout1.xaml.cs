@@ -629,7 +629,7 @@ namespace Horoscope
         private void FillPageGallery()
         {
             // The gallery offers font sizes from 8 to 30. Unlike the other galleries it is not
-            // cleared first, so a second call DataMasterButton duplicate items.
+            // cleared first, so a second call adds duplicate items.
             for (int i = 8; i <= 30; i++)
             {
                 RibbonGalleryItem newItem = new RibbonGalleryItem();

@@ -19,8 +19,8 @@ namespace Horoscope {
             // start without any offset left from an earlier page.
             BaseOffset = 0;
             InitScale(width, height);
-            double pageLeft = ScaleHorizontal(left);
-            double pageTop = ScaleVertical(top);
+            double pageLeft = ToPageX(left);
+            double pageTop = ToPageY(top);
             // The smaller of paddingUnit and rowUnit scales the fonts, so text grows only as far
             // as the tighter of the two directions allows. For example, paddingUnit 1.2 and
             // rowUnit 0.9 give a scale of 0.9.
@@ -182,7 +182,7 @@ namespace Horoscope {
                 Grid.SetColumnSpan(text, 9);
 
                 text.Inlines.Add(new Run {
-                    Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7],
+                    Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7],
                     FontFamily = Fonts.TextFamily11,
                     FontSize = TitleFontSize2,
                     FontWeight = FontWeights.Bold
@@ -196,7 +196,7 @@ namespace Horoscope {
                 // The direction word comes from the ActiveSet that is current at this point. The
                 // new set is only installed further down, before the calculation.
                 text.Inlines.Add(new Run {
-                    Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)],
+                    Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabelsFullNm"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)],
                     FontFamily = Fonts.TextFamily11,
                     FontSize = TitleFontSize2,
                     FontWeight = FontWeights.Bold
@@ -251,7 +251,7 @@ namespace Horoscope {
                     Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                     HorizontalAlignment = HorizontalAlignment.Center,
                     VerticalAlignment = VerticalAlignment.Center,
-                    Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1]
+                    Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchHMS"), ref resources)[1]
                 };
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);

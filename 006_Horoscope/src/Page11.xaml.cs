@@ -23,12 +23,12 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            ComputeScale(cWidth, cHeight);
-            double LMargin = ScaleHorizontal(nMarginNew);
-            double TMargin = ScaleVertical(pMargin);
+            amrt(cWidth, cHeight);
+            double LMargin = amrx(nMarginNew);
+            double TMargin = amry(pMargin);
             double smal = paddingUnit;
             // The scale applied to every font size is capped at alcl.
-            if (smal > MarginUnit) smal = MarginUnit;
+            if (smal > alcl) smal = alcl;
             // Chart types 0 and 11 use the base sizes. Other types enlarge the small and cell
             // fonts by one step and use different title bases.
             if ((ChartType != 0) && (ChartType != 11))
@@ -49,7 +49,7 @@ namespace Horoscope
             CalculationHelpers obj = new CalculationHelpers();
 
             Grid cGrid = new Grid();
-            cGrid.Width = cWidth * WidthScale;
+            cGrid.Width = cWidth * alci;
             cGrid.Height = cHeight * HeightScale;
             ColumnDefinition cDef = new ColumnDefinition();
             // Column 0 holds the minute labels and is 40 units wide. The six hour columns that
@@ -74,7 +74,7 @@ namespace Horoscope
             // rc carries the page margins. The Viewbox inside it scales the fixed-size grid to
             // fit.
             rc.Margin = new Thickness(LMargin, TMargin, eMarginNew, sMarginNew);
-            rc.Width = cWidth * WidthScale;
+            rc.Width = cWidth * alci;
             rc.Height = cHeight * HeightScale;
             rc.HorizontalAlignment = HorizontalAlignment.Stretch;
             sRc.SetValue(Grid.RowProperty, 0);
@@ -153,7 +153,7 @@ namespace Horoscope
                 cPText.HorizontalAlignment = HorizontalAlignment.Center;
                 cPText.VerticalAlignment = VerticalAlignment.Center;
                 Run bRun = new Run();
-                bRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                bRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
                 bRun.FontFamily = Fonts.TextFamily11;
                 bRun.FontSize = TitleFontSize2;
                 bRun.FontWeight = FontWeights.Bold;
@@ -165,7 +165,7 @@ namespace Horoscope
                 bRun.FontWeight = FontWeights.Bold;
                 cPText.Inlines.Add(bRun);
                 bRun = new Run();
-                bRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)
+                bRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)
                                       [(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 bRun.FontFamily = Fonts.TextFamily11;
                 bRun.FontSize = TitleFontSize2;
@@ -193,7 +193,7 @@ namespace Horoscope
                 cGrid.Children.Add(cPText);
                 aBorder = new Border();
                 aBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                aBorder.CornerRadius = new CornerRadius(BorderRadius);
+                aBorder.CornerRadius = new CornerRadius(albg);
                 aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                 aBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -307,7 +307,7 @@ namespace Horoscope
                 cPText.SetValue(Grid.ColumnProperty, 0);
                 cPText.HorizontalAlignment = HorizontalAlignment.Center;
                 cPText.VerticalAlignment = VerticalAlignment.Center;
-                cPText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                cPText.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
                 cGrid.Children.Add(cPText);
                 cSetLoc = new SetClass();
                 cSetLoc.DOB.StrToDtType("01/01/2001");
@@ -373,7 +373,7 @@ namespace Horoscope
                         // columns, so it reads as a band between its ten-minute rows.
                         aBorder = new Border();
                         aBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        aBorder.CornerRadius = new CornerRadius(BorderRadius);
+                        aBorder.CornerRadius = new CornerRadius(albg);
                         aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         aBorder.VerticalAlignment = VerticalAlignment.Top;
@@ -383,7 +383,7 @@ namespace Horoscope
                         cGrid.Children.Add(aBorder);
                         aBorder = new Border();
                         aBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        aBorder.CornerRadius = new CornerRadius(BorderRadius);
+                        aBorder.CornerRadius = new CornerRadius(albg);
                         aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         aBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -459,7 +459,7 @@ namespace Horoscope
                 {
                     aBorder = new Border();
                     aBorder.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                    aBorder.CornerRadius = new CornerRadius(BorderRadius);
+                    aBorder.CornerRadius = new CornerRadius(albg);
                     aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                     aBorder.VerticalAlignment = VerticalAlignment.Top;
@@ -471,7 +471,7 @@ namespace Horoscope
             }
             aBorder = new Border();
             aBorder.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            aBorder.CornerRadius = new CornerRadius(BorderRadius);
+            aBorder.CornerRadius = new CornerRadius(albg);
             aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
             aBorder.VerticalAlignment = VerticalAlignment.Top;
@@ -483,7 +483,7 @@ namespace Horoscope
             cGrid.Children.Add(aBorder);
             aBorder = new Border();
             aBorder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            aBorder.CornerRadius = new CornerRadius(BorderRadius);
+            aBorder.CornerRadius = new CornerRadius(albg);
             aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
             aBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -493,7 +493,7 @@ namespace Horoscope
             cGrid.Children.Add(aBorder);
             // Side rules are added only when there is no outer border; when albc is set, lBorder
             // draws the frame instead.
-            if (!BordersEnabled)
+            if (!albc)
             {
                 aBorder = new Border();
                 aBorder.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -515,11 +515,11 @@ namespace Horoscope
                 cGrid.Children.Add(aBorder);
             }
             Border lBorder = new Border();
-            if (BordersEnabled)
+            if (albc)
             {
                 lBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 lBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                lBorder.CornerRadius = new CornerRadius(BorderRadius);
+                lBorder.CornerRadius = new CornerRadius(albg);
             }
             int PrintSpanofRC = 9;
             // The helper rules are added after all cells, so they are laid over the cell content.

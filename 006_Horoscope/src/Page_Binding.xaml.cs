@@ -28,6 +28,8 @@ namespace Horoscope
 {
 	public partial class Page_Binding : UserControl
 	{
+		// Fields that the pieces read and set and that none of them declared.
+
 		public byte LanguageCode;
 
 		private byte Unit;

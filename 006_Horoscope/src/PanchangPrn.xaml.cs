@@ -27,15 +27,15 @@ namespace Horoscope
 			double bottomMargin = bottom;
 			StartPage();
 			BaseOffset = 0;
-			ComputeScale(pageWidth, pageHeight);
-			double ltMargin = ScaleHorizontal(leftValue);
+			SetPageSize(pageWidth, pageHeight);
+			double ltMargin = ToLeftMargin(leftValue);
 			double tpMargin = ToTopMargin(top);
 			// Font scaling is capped at maxScale, but the column widths below still use the
 			// uncapped paddingUnit. With paddingUnit 1.5 and maxScale 1.2, fonts scale by 1.2
 			// while columns scale by 1.5.
 			double piRatio = paddingUnit;
-			if (paddingUnit > MarginUnit)
-				piRatio = MarginUnit;
+			if (paddingUnit > maxScale)
+				piRatio = maxScale;
 			// Chart types 0 and 11 take their sizes from the second set of bases. Every other type
 			// uses BaseSize and dashaOffset.
 			if (ChartType != 0 && ChartType != 11)
@@ -216,34 +216,34 @@ namespace Horoscope
 				Run objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily05;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				objRun1.FontFamily = Fonts.TitleFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 
-				objRun1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[0] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnJainRpt"), ref languageResources)[0] + " " + Separator + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3] + " ";
 
 				tbk.Inlines.Add(objRun1);
 
 				objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize - 3;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily25;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				objRun1.FontFamily = Fonts.DigitFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				objRun1.Text = dt.Year.ToString() + " ";
 				tbk.Inlines.Add(objRun1);
 
 				objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily05;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				objRun1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+				objRun1.FontFamily = Fonts.TitleFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[5] + " ";
 				tbk.Inlines.Add(objRun1);
 
 				objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize - 3;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily25;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				objRun1.FontFamily = Fonts.DigitFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				// The range ends at dt.Year + 49 because 50 years are printed inclusive, e.g. 2000
 				// to 2049. This must stay in step with iMax below.
 				objRun1.Text = (dt.Year + 49).ToString() + " ";
@@ -252,9 +252,9 @@ namespace Horoscope
 				objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily05;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				objRun1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+				objRun1.FontFamily = Fonts.TitleFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[4] + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[6];
 				tbk.Inlines.Add(objRun1);
 
 				Bx_1.Children.Add(tbk);
@@ -265,11 +265,11 @@ namespace Horoscope
 				Run objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize2;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily05;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				objRun1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[0] + " - "
-					+ GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " "
-					+ dt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9]
+				objRun1.FontFamily = Fonts.TitleFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnJainRpt"), ref languageResources)[0] + " - "
+					+ ChartData.SplitResourceText(languageResources.GetString("tKPTable"), ref languageResources)[8] + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3] + " "
+					+ dt.Year.ToString() + " " + ChartData.SplitResourceText(languageResources.GetString("tKPTable"), ref languageResources)[9]
 					+ " " + (dt.Year + 49).ToString();
 
 				tbk.Inlines.Add(objRun1);
@@ -300,44 +300,44 @@ namespace Horoscope
 				Run objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily05;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				objRun1.FontFamily = Fonts.TitleFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				// Same title as the first page except that it uses entry 1 of PrnJainRpt instead
 				// of entry 0.
-				objRun1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[1] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
+				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnJainRpt"), ref languageResources)[1] + " " + Separator + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3] + " ";
 
 				tbk.Inlines.Add(objRun1);
 
 				objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize - 3;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily25;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				objRun1.FontFamily = Fonts.DigitFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				objRun1.Text = dt.Year.ToString() + " ";
 				tbk.Inlines.Add(objRun1);
 
 				objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily05;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				objRun1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
+				objRun1.FontFamily = Fonts.TitleFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[5] + " ";
 				tbk.Inlines.Add(objRun1);
 
 				objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize - 3;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily25;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				objRun1.FontFamily = Fonts.DigitFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				objRun1.Text = (dt.Year + 49).ToString() + " ";
 				tbk.Inlines.Add(objRun1);
 
 				objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily05;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				objRun1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
+				objRun1.FontFamily = Fonts.TitleFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[4] + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[6];
 				tbk.Inlines.Add(objRun1);
 
 				Bx_2.Children.Add(tbk);
@@ -348,11 +348,11 @@ namespace Horoscope
 				Run objRun1 = new Run();
 				objRun1.FontSize = TitleFontSize2;
 				objRun1.FontWeight = FontWeights.Bold;
-				objRun1.FontFamily = Fonts.TextFamily05;
-				objRun1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-				objRun1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnJainRpt"), ref LanguageResources)[1] + " - "
-					+ GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " "
-					+ dt.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9]
+				objRun1.FontFamily = Fonts.TitleFont;
+				objRun1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+				objRun1.Text = ChartData.SplitResourceText(languageResources.GetString("PrnJainRpt"), ref languageResources)[1] + " - "
+					+ ChartData.SplitResourceText(languageResources.GetString("tKPTable"), ref languageResources)[8] + " " + ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3] + " "
+					+ dt.Year.ToString() + " " + ChartData.SplitResourceText(languageResources.GetString("tKPTable"), ref languageResources)[9]
 					+ " " + (dt.Year + 49).ToString();
 
 				tbk.Inlines.Add(objRun1);
@@ -389,17 +389,17 @@ namespace Horoscope
 			Run objRun = new Run();
 			objRun.FontSize = SmallFontSize2;
 			objRun.FontWeight = FontWeights.Bold;
-			objRun.FontFamily = Fonts.TextFamily08;
-			objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			objRun.Text = dText + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+			objRun.FontFamily = Fonts.LabelFont;
+			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			objRun.Text = dText + separatorText + " " + ChartData.SplitResourceText(languageResources.GetString("lBirthDetails"), ref languageResources)[7];
 			tbk.Inlines.Add(objRun);
 
 
 			objRun = new Run();
 			objRun.FontSize = CellFontSize;
 			objRun.FontWeight = FontWeights.Bold;
-			objRun.FontFamily = Fonts.TextFamily25;
-			objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			objRun.FontFamily = Fonts.DigitFont;
+			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			// The coordinate figures are fixed text. Only the direction labels after them follow
 			// GlobalFunction.ActiveSet.
 			objRun.Text = " : " + "28:39" + " ";
@@ -411,30 +411,30 @@ namespace Horoscope
 			objRun = new Run();
 			objRun.FontSize = SmallFontSize2;
 			objRun.FontWeight = FontWeights.Bold;
-			objRun.FontFamily = Fonts.TextFamily08;
-			objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			objRun.FontFamily = Fonts.LabelFont;
+			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			// The DirectionLbl result, cast to int, indexes DirectionLabels, so that resource must
 			// hold an entry for every value it can return.
-			objRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[
+			objRun.Text = ChartData.SplitResourceText(languageResources.GetString("DirectionLabels"), ref languageResources)[
 					(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)]
-				+ " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+				+ " " + ChartData.SplitResourceText(languageResources.GetString("lBirthDetails"), ref languageResources)[8];
 
 			tbk.Inlines.Add(objRun);
 
 			objRun = new Run();
 			objRun.FontSize = CellFontSize;
 			objRun.FontWeight = FontWeights.Bold;
-			objRun.FontFamily = Fonts.TextFamily25;
-			objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			objRun.FontFamily = Fonts.DigitFont;
+			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			objRun.Text = " : " + "77:13" + " ";
 			tbk.Inlines.Add(objRun);
 
 			objRun = new Run();
 			objRun.FontSize = SmallFontSize2;
 			objRun.FontWeight = FontWeights.Bold;
-			objRun.FontFamily = Fonts.TextFamily08;
-			objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			objRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[
+			objRun.FontFamily = Fonts.LabelFont;
+			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			objRun.Text = ChartData.SplitResourceText(languageResources.GetString("DirectionLabels"), ref languageResources)[
 				(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
 			tbk.Inlines.Add(objRun);
 			Bx_1.Children.Add(tbk);
@@ -456,17 +456,17 @@ namespace Horoscope
 			objRun = new Run();
 			objRun.FontSize = SmallFontSize2;
 			objRun.FontWeight = FontWeights.Bold;
-			objRun.FontFamily = Fonts.TextFamily08;
-			objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			objRun.Text = dText + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+			objRun.FontFamily = Fonts.LabelFont;
+			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			objRun.Text = dText + separatorText + " " + ChartData.SplitResourceText(languageResources.GetString("lBirthDetails"), ref languageResources)[7];
 			tbk.Inlines.Add(objRun);
 
 
 			objRun = new Run();
 			objRun.FontSize = CellFontSize;
 			objRun.FontWeight = FontWeights.Bold;
-			objRun.FontFamily = Fonts.TextFamily25;
-			objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			objRun.FontFamily = Fonts.DigitFont;
+			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			objRun.Text = " : " + "28:39" + " ";
 			tbk.Inlines.Add(objRun);
 
@@ -476,28 +476,28 @@ namespace Horoscope
 			objRun = new Run();
 			objRun.FontSize = SmallFontSize2;
 			objRun.FontWeight = FontWeights.Bold;
-			objRun.FontFamily = Fonts.TextFamily08;
-			objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			objRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[
+			objRun.FontFamily = Fonts.LabelFont;
+			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			objRun.Text = ChartData.SplitResourceText(languageResources.GetString("DirectionLabels"), ref languageResources)[
 					(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)]
-				+ " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
+				+ " " + ChartData.SplitResourceText(languageResources.GetString("lBirthDetails"), ref languageResources)[8];
 
 			tbk.Inlines.Add(objRun);
 
 			objRun = new Run();
 			objRun.FontSize = CellFontSize;
 			objRun.FontWeight = FontWeights.Bold;
-			objRun.FontFamily = Fonts.TextFamily25;
-			objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			objRun.FontFamily = Fonts.DigitFont;
+			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			objRun.Text = " : " + "77:13" + " ";
 			tbk.Inlines.Add(objRun);
 
 			objRun = new Run();
 			objRun.FontSize = SmallFontSize2;
 			objRun.FontWeight = FontWeights.Bold;
-			objRun.FontFamily = Fonts.TextFamily08;
-			objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-			objRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[
+			objRun.FontFamily = Fonts.LabelFont;
+			objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+			objRun.Text = ChartData.SplitResourceText(languageResources.GetString("DirectionLabels"), ref languageResources)[
 				(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
 			tbk.Inlines.Add(objRun);
 			Bx_2.Children.Add(tbk);
@@ -513,13 +513,13 @@ namespace Horoscope
 			tbk = new TextBlock();
 			tbk.FontSize = SmallFontSize2;
 			tbk.FontWeight = FontWeights.Bold;
-			tbk.FontFamily = Fonts.TextFamily08;
+			tbk.FontFamily = Fonts.LabelFont;
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
-			tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(tbk, irw);
 			Grid.SetColumn(tbk, 0);
-			tbk.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
+			tbk.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[4];
 			Bx_1.Children.Add(tbk);
 
 			//End Report 1
@@ -530,13 +530,13 @@ namespace Horoscope
 			tbk = new TextBlock();
 			tbk.FontSize = SmallFontSize2;
 			tbk.FontWeight = FontWeights.Bold;
-			tbk.FontFamily = Fonts.TextFamily08;
+			tbk.FontFamily = Fonts.LabelFont;
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
-			tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(tbk, irw1);
 			Grid.SetColumn(tbk, 0);
-			tbk.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
+			tbk.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[4];
 			Bx_2.Children.Add(tbk);
 
 
@@ -552,10 +552,10 @@ namespace Horoscope
 				tbk = new TextBlock();
 				tbk.FontSize = SmallFontSize2;
 				tbk.FontWeight = FontWeights.Bold;
-				tbk.FontFamily = Fonts.TextFamily08;
+				tbk.FontFamily = Fonts.LabelFont;
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
 				tbk.VerticalAlignment = VerticalAlignment.Center;
-				tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(tbk, irw);
 				Grid.SetColumn(tbk, (jcc1 * 2) + 1);
 				Grid.SetColumnSpan(tbk, 2);
@@ -572,10 +572,10 @@ namespace Horoscope
 			tbk = new TextBlock();
 			tbk.FontSize = SmallFontSize2;
 			tbk.FontWeight = FontWeights.Bold;
-			tbk.FontFamily = Fonts.TextFamily08;
+			tbk.FontFamily = Fonts.LabelFont;
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
-			tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(tbk, irw1);
 			Grid.SetColumn(tbk, 1);
 			tbk.Text = FestivalNames[(int)CalculationHelpers.FloorRemainderFloat(iM, 12f)];
@@ -587,10 +587,10 @@ namespace Horoscope
 				tbk = new TextBlock();
 				tbk.FontSize = SmallFontSize2;
 				tbk.FontWeight = FontWeights.Bold;
-				tbk.FontFamily = Fonts.TextFamily08;
+				tbk.FontFamily = Fonts.LabelFont;
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
 				tbk.VerticalAlignment = VerticalAlignment.Center;
-				tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(tbk, irw1);
 				Grid.SetColumn(tbk, (jcc1 * 2));
 				Grid.SetColumnSpan(tbk, 2);
@@ -605,13 +605,13 @@ namespace Horoscope
 			tbk = new TextBlock();
 			tbk.FontSize = SmallFontSize2;
 			tbk.FontWeight = FontWeights.Bold;
-			tbk.FontFamily = Fonts.TextFamily08;
+			tbk.FontFamily = Fonts.LabelFont;
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
-			tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(tbk, irw);
 			Grid.SetColumn(tbk, 0);
-			tbk.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+			tbk.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3];
 			Bx_1.Children.Add(tbk);
 
 			for (int icc1 = 0; icc1 < 7; icc1++)
@@ -619,16 +619,16 @@ namespace Horoscope
 				tbk = new TextBlock();
 				tbk.FontSize = SmallFontSize2;
 				tbk.FontWeight = FontWeights.Bold;
-				tbk.FontFamily = Fonts.TextFamily08;
+				tbk.FontFamily = Fonts.LabelFont;
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
 				tbk.VerticalAlignment = VerticalAlignment.Center;
-				tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(tbk, irw);
 				Grid.SetColumn(tbk, (icc1 * 2) + 1);
 				// On the first page, odd columns get entry 1 of AstroPakshaNm and even columns get
 				// entry 0. The icc1 < 6 guard stops at column 12, so column 13 carries only entry
 				// 1.
-				tbk.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
+				tbk.Text = ChartData.SplitResourceText(languageResources.GetString("AstroPakshaNm"), ref languageResources)[1];
 				Bx_1.Children.Add(tbk);
 
 
@@ -637,13 +637,13 @@ namespace Horoscope
 					tbk = new TextBlock();
 					tbk.FontSize = SmallFontSize2;
 					tbk.FontWeight = FontWeights.Bold;
-					tbk.FontFamily = Fonts.TextFamily08;
+					tbk.FontFamily = Fonts.LabelFont;
 					tbk.HorizontalAlignment = HorizontalAlignment.Center;
 					tbk.VerticalAlignment = VerticalAlignment.Center;
-					tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+					tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 					Grid.SetRow(tbk, irw);
 					Grid.SetColumn(tbk, (icc1 * 2) + 2);
-					tbk.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
+					tbk.Text = ChartData.SplitResourceText(languageResources.GetString("AstroPakshaNm"), ref languageResources)[0];
 					Bx_1.Children.Add(tbk);
 				}
 			}
@@ -657,13 +657,13 @@ namespace Horoscope
 			tbk = new TextBlock();
 			tbk.FontSize = SmallFontSize2;
 			tbk.FontWeight = FontWeights.Bold;
-			tbk.FontFamily = Fonts.TextFamily08;
+			tbk.FontFamily = Fonts.LabelFont;
 			tbk.HorizontalAlignment = HorizontalAlignment.Center;
 			tbk.VerticalAlignment = VerticalAlignment.Center;
-			tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+			tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 			Grid.SetRow(tbk, irw1);
 			Grid.SetColumn(tbk, 0);
-			tbk.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
+			tbk.Text = ChartData.SplitResourceText(languageResources.GetString("PrnPanchEkadashiRpt"), ref languageResources)[3];
 			Bx_2.Children.Add(tbk);
 
 			// The second page reverses the parity so its column 1 (entry 0) continues the
@@ -673,13 +673,13 @@ namespace Horoscope
 				tbk = new TextBlock();
 				tbk.FontSize = SmallFontSize2;
 				tbk.FontWeight = FontWeights.Bold;
-				tbk.FontFamily = Fonts.TextFamily08;
+				tbk.FontFamily = Fonts.LabelFont;
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
 				tbk.VerticalAlignment = VerticalAlignment.Center;
-				tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 				Grid.SetRow(tbk, irw1);
 				Grid.SetColumn(tbk, (iCC * 2) + 1);
-				tbk.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
+				tbk.Text = ChartData.SplitResourceText(languageResources.GetString("AstroPakshaNm"), ref languageResources)[0];
 				Bx_2.Children.Add(tbk);
 
 
@@ -688,13 +688,13 @@ namespace Horoscope
 					tbk = new TextBlock();
 					tbk.FontSize = SmallFontSize2;
 					tbk.FontWeight = FontWeights.Bold;
-					tbk.FontFamily = Fonts.TextFamily08;
+					tbk.FontFamily = Fonts.LabelFont;
 					tbk.HorizontalAlignment = HorizontalAlignment.Center;
 					tbk.VerticalAlignment = VerticalAlignment.Center;
-					tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+					tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
 					Grid.SetRow(tbk, irw1);
 					Grid.SetColumn(tbk, (iCC * 2) + 2);
-					tbk.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
+					tbk.Text = ChartData.SplitResourceText(languageResources.GetString("AstroPakshaNm"), ref languageResources)[1];
 					Bx_2.Children.Add(tbk);
 				}
             }
@@ -745,8 +745,8 @@ namespace Horoscope
 				irw++;
 				tbk = new TextBlock();
 				tbk.FontSize = CellFontSize;
-				tbk.FontFamily = Fonts.TextFamily25;
-				tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				tbk.FontFamily = Fonts.DigitFont;
+				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				Grid.SetRow(tbk, irw);
 				Grid.SetColumn(tbk, 0);
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
@@ -758,8 +758,8 @@ namespace Horoscope
 				irw1++;
 				tbk = new TextBlock();
 				tbk.FontSize = CellFontSize;
-				tbk.FontFamily = Fonts.TextFamily25;
-				tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+				tbk.FontFamily = Fonts.DigitFont;
+				tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
 				Grid.SetRow(tbk, irw1);
 				Grid.SetColumn(tbk, 0);
 				tbk.HorizontalAlignment = HorizontalAlignment.Center;
@@ -815,17 +815,17 @@ namespace Horoscope
 							tblTim.Margin = new Thickness(0, 0, 1, 0);
 
 							objRun = new Run();
-							objRun.FontFamily = Fonts.TextFamily25;
+							objRun.FontFamily = Fonts.DigitFont;
 							objRun.Text = sTim[0] + " ";
 							objRun.FontSize = CellFontSize;
-							objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 							tblTim.Inlines.Add(objRun);
 
 							objRun = new Run();
 							objRun.FontFamily = Fonts.HybridFont;
 							objRun.Text = LookupMonthName(sTim[1]);
 							objRun.FontSize = SmallFontSize2;
-							objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 							tblTim.Inlines.Add(objRun);
 
 							// The first two cells always land on the first page, in columns 1 and
@@ -842,10 +842,10 @@ namespace Horoscope
 							tblTim.VerticalAlignment = VerticalAlignment.Center;
 
 							objRun = new Run();
-							objRun.FontFamily = Fonts.TextFamily25;
+							objRun.FontFamily = Fonts.DigitFont;
 							objRun.Text = "----";
 							objRun.FontSize = CellFontSize;
-							objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+							objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 							tblTim.Inlines.Add(objRun);
 
 							Grid.SetColumn(tblTim, icCPrn);
@@ -900,17 +900,17 @@ namespace Horoscope
 								tblTim.Margin = new Thickness(0, 0, 1, 0);
 
 								objRun = new Run();
-								objRun.FontFamily = Fonts.TextFamily25;
+								objRun.FontFamily = Fonts.DigitFont;
 								objRun.Text = sTim[0] + " ";
 								objRun.FontSize = CellFontSize;
-								objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 								tblTim.Inlines.Add(objRun);
 
 								objRun = new Run();
 								objRun.FontFamily = Fonts.HybridFont;
 								objRun.Text = LookupMonthName(sTim[1]);
 								objRun.FontSize = SmallFontSize2;
-								objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 								tblTim.Inlines.Add(objRun);
 							}
 							else
@@ -932,17 +932,17 @@ namespace Horoscope
 								tbk.VerticalAlignment = VerticalAlignment.Center;
 
 								objRun = new Run();
-								objRun.FontFamily = Fonts.TextFamily25;
+								objRun.FontFamily = Fonts.DigitFont;
 								objRun.Text = sTim[0];
 								objRun.FontSize = CellFontSize;
-								objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 								tbk.Inlines.Add(objRun);
 
 								objRun = new Run();
 								objRun.FontFamily = Fonts.HybridFont;
 								objRun.Text = LookupMonthName(sTim[1]);
 								objRun.FontSize = SmallFontSize2;
-								objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 								tbk.Inlines.Add(objRun);
 
 								if (ibb1 == 0)
@@ -966,20 +966,20 @@ namespace Horoscope
 								tblTim.HorizontalAlignment = HorizontalAlignment.Right;
 								tblTim.VerticalAlignment = VerticalAlignment.Center;
 								tblTim.Margin = new Thickness(1, 0, 1, 0);
-								tblTim.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								tblTim.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 
 								objRun = new Run();
-								objRun.FontFamily = Fonts.TextFamily25;
+								objRun.FontFamily = Fonts.DigitFont;
 								objRun.Text = "/" + sTim[0];
 								objRun.FontSize = CellFontSize;
-								objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 								tbk.Inlines.Add(objRun);
 
 								objRun = new Run();
 								objRun.FontFamily = Fonts.HybridFont;
 								objRun.Text = LookupMonthName(sTim[1]);
 								objRun.FontSize = SmallFontSize2;
-								objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+								objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 								tbk.Inlines.Add(objRun);
 								vk.Child = tbk;
 								Grid.SetColumn(vk, icCPrn);
@@ -1025,10 +1025,10 @@ namespace Horoscope
 					tblTim.VerticalAlignment = VerticalAlignment.Center;
 
 					objRun = new Run();
-					objRun.FontFamily = Fonts.TextFamily25;
+					objRun.FontFamily = Fonts.DigitFont;
 					objRun.Text = "----";
 					objRun.FontSize = CellFontSize;
-					objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+					objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 					tblTim.Inlines.Add(objRun);
 					Grid.SetColumn(tblTim, icV);
 					Grid.SetRow(tblTim, irw1);
@@ -1046,7 +1046,7 @@ namespace Horoscope
 			// and 4 unruled between them.
 			brBxhk.BorderThickness = new Thickness(0, 0, 0, 1);
 			brBxhk.CornerRadius = new CornerRadius(cornerRadius);
-			brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(brBxhk, 2);
@@ -1057,7 +1057,7 @@ namespace Horoscope
 			brBxhk = new Border();
 			brBxhk.BorderThickness = new Thickness(0, 0, 0, 1);
 			brBxhk.CornerRadius = new CornerRadius(cornerRadius);
-			brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(brBxhk, 3);
@@ -1068,7 +1068,7 @@ namespace Horoscope
 			brBxhk = new Border();
 			brBxhk.BorderThickness = new Thickness(0, 0, 0, 1);
 			brBxhk.CornerRadius = new CornerRadius(cornerRadius);
-			brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(brBxhk, 4);
@@ -1083,7 +1083,7 @@ namespace Horoscope
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(0, 0, 0, .5);
 				brBxhk.CornerRadius = new CornerRadius(cornerRadius);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LightBorderColor);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.LightBorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(brBxhk, (jc * 5) + 4);
@@ -1099,7 +1099,7 @@ namespace Horoscope
 			{
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(1, 0, 0, 0);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Right;
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
@@ -1117,7 +1117,7 @@ namespace Horoscope
 
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(.5, 0, 0, 0);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Right;
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
@@ -1132,7 +1132,7 @@ namespace Horoscope
 
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(.5, 0, 0, 0);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Right;
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 4);
@@ -1150,7 +1150,7 @@ namespace Horoscope
 
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(1, 0, 0, 0);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Right;
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
@@ -1160,7 +1160,7 @@ namespace Horoscope
 
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(1, 0, 0, 0);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Left;
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
@@ -1171,7 +1171,7 @@ namespace Horoscope
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(0, 0, 0, 1);
 				brBxhk.CornerRadius = new CornerRadius(cornerRadius);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(brBxhk, irw);
@@ -1186,7 +1186,7 @@ namespace Horoscope
 			brBxhk = new Border();
 			brBxhk.BorderThickness = new Thickness(0, 0, 0, 1);
 			brBxhk.CornerRadius = new CornerRadius(cornerRadius);
-			brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(brBxhk, 2);
@@ -1197,7 +1197,7 @@ namespace Horoscope
 			brBxhk = new Border();
 			brBxhk.BorderThickness = new Thickness(0, 0, 0, 1);
 			brBxhk.CornerRadius = new CornerRadius(cornerRadius);
-			brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(brBxhk, 3);
@@ -1208,7 +1208,7 @@ namespace Horoscope
 			brBxhk = new Border();
 			brBxhk.BorderThickness = new Thickness(0, 0, 0, 1);
 			brBxhk.CornerRadius = new CornerRadius(cornerRadius);
-			brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+			brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
 			Grid.SetRow(brBxhk, 4);
@@ -1222,7 +1222,7 @@ namespace Horoscope
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(0, 0, 0, .5);
 				brBxhk.CornerRadius = new CornerRadius(cornerRadius);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LightBorderColor);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.LightBorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(brBxhk, (jc * 5) + 4);
@@ -1236,7 +1236,7 @@ namespace Horoscope
 			{
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(1, 0, 0, 0);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Right;
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
@@ -1254,7 +1254,7 @@ namespace Horoscope
 
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(.5, 0, 0, 0);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Right;
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 4);
@@ -1268,7 +1268,7 @@ namespace Horoscope
 			{
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(.5, 0, 0, 0);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Right;
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
@@ -1282,7 +1282,7 @@ namespace Horoscope
 			{
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(1, 0, 0, 0);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Right;
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
@@ -1292,7 +1292,7 @@ namespace Horoscope
 
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(1, 0, 0, 0);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Left;
 				brBxhk.VerticalAlignment = VerticalAlignment.Stretch;
 				Grid.SetRow(brBxhk, 3);
@@ -1303,7 +1303,7 @@ namespace Horoscope
 				brBxhk = new Border();
 				brBxhk.BorderThickness = new Thickness(0, 0, 0, 1);
 				brBxhk.CornerRadius = new CornerRadius(cornerRadius);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brBxhk.VerticalAlignment = VerticalAlignment.Bottom;
 				Grid.SetRow(brBxhk, irw1);
@@ -1317,7 +1317,7 @@ namespace Horoscope
 			if (framedBorder)
 			{
 				brhkz.BorderThickness = new Thickness(1, 1, 1, 1);
-				brhkz.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brhkz.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brhkz.CornerRadius = new CornerRadius(cornerRadius);
 			}
 			int jcz = 5;
@@ -1362,7 +1362,7 @@ namespace Horoscope
 			// above.
 			StartPage();
 			BaseOffset = 0;
-			ComputeScale(pageWidth, pageHeight);
+			SetPageSize(pageWidth, pageHeight);
 			//Report 2
 
 			bx = new Grid();
@@ -1386,7 +1386,7 @@ namespace Horoscope
 			if (framedBorder)
 			{
 				brBxhk.BorderThickness = new Thickness(1, 1, 1, 1);
-				brBxhk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+				brBxhk.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				brBxhk.CornerRadius = new CornerRadius(cornerRadius);
 			}
 			jcz = 5;

@@ -21,12 +21,12 @@ namespace Horoscope
 			double rightValue = right;
 			double bottomValue = bottom;
 			BaseOffset = 0;
-			ComputeScale(width, height);
-			double scale = PaddingUnit;
+			UpdateScale(width, height);
+			double scale = ScaleFactor;
 			// The scale is capped at MaxScale for font sizing only; widths and margins below still
 			// use the uncapped ScaleFactor, WidthScale and HeightScale.
-			if (PaddingUnit > MarginUnit)
-				scale = MarginUnit;
+			if (ScaleFactor > MaxScale)
+				scale = MaxScale;
 			// The cast truncates, so a base of 16 plus padding 2 at scale 1.25 gives 22, not 22.5.
 			TitleFontSize = (int)((HeaderFontBase + (Padding)) * scale);
 			double x = ScaleHorizontal(leftValue);
@@ -63,10 +63,10 @@ namespace Horoscope
 			double rightValue = right;
 			double bottomValue = bottom;
 			BaseOffset = 0;
-			ComputeScale(width, height);
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				scale = MarginUnit;
+			UpdateScale(width, height);
+			double scale = ScaleFactor;
+			if (ScaleFactor > MaxScale)
+				scale = MaxScale;
 			TitleFontSize = (int)((HeaderFontBase + (Padding)) * scale);
 			double x = ScaleHorizontal(leftValue);
 			double y = ScaleVertical(top);
@@ -99,10 +99,10 @@ namespace Horoscope
 			double rightValue = right;
 			double bottomValue = bottom;
 			BaseOffset = 0;
-			ComputeScale(width, height);
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				scale = MarginUnit;
+			UpdateScale(width, height);
+			double scale = ScaleFactor;
+			if (ScaleFactor > MaxScale)
+				scale = MaxScale;
 			SmallFontSize2 = (int)((CellFontBase + (Padding)) * scale);
 			// Chart types 0 and 11 keep the full cell font; every other type drops the base by 4
 			// points before scaling, e.g. base 14, padding 2, scale 1.5 gives 24 instead of 18.
@@ -119,13 +119,13 @@ namespace Horoscope
 			// Column widths 80, 100 and 80 use the uncapped ScaleFactor so the row keeps its
 			// proportions; the Viewbox with Stretch.Fill then fits the grid to the container
 			// regardless of page size.
-			column.Width = new GridLength(80 * PaddingUnit);
+			column.Width = new GridLength(80 * ScaleFactor);
 			rowGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(100 * PaddingUnit);
+			column.Width = new GridLength(100 * ScaleFactor);
 			rowGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(80 * PaddingUnit);
+			column.Width = new GridLength(80 * ScaleFactor);
 			rowGrid.ColumnDefinitions.Add(column);
 			TextBlock textBlock;
 			int rowIndex = -1;
@@ -216,7 +216,7 @@ namespace Horoscope
 			textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+			textBlock.Margin = new Thickness(CellLeftMargin, 0, 0, 0);
 			textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(textBlock, rowIndex);
 			Grid.SetColumn(textBlock, 2);

@@ -26,15 +26,15 @@ namespace Horoscope
             PreparePage(pageWidth, pageHeight);
             // following are adjustment for Page Size and Margin
             // but Cell Size and Font too.
-            double leftMargin = ScaleHorizontal(leftValue);
+            double leftMargin = ToLeftMargin(leftValue);
             double topMargin = ToTopMargin(top);
-            double scale = PaddingUnit;
+            double scale = ColumnScale;
 
             // The smaller of the two scales is used for fonts, so text fits whichever page
             // direction is tighter.
-            if (PaddingUnit > MarginUnit)
+            if (ColumnScale > RowScale)
             {
-                scale = MarginUnit;
+                scale = RowScale;
             }
 
             // Cell Size and Font
@@ -64,98 +64,98 @@ namespace Horoscope
             // longitude and the twelve signs. Their total is 640 units times ColumnScale. The
             // second table must keep the same layout, because both tables share the header and the
             // cell column indexes.
-            column.Width = new GridLength(108 * PaddingUnit);
+            column.Width = new GridLength(108 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             firstTable.ColumnDefinitions.Add(column);
 
             Grid secondTable = new Grid();
             secondTable.Width = pageWidth * WidthScale;
             secondTable.Height = pageHeight * HeightScale;
             column = new ColumnDefinition();
-            column.Width = new GridLength(108 * PaddingUnit);
+            column.Width = new GridLength(108 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * PaddingUnit);
+            column.Width = new GridLength(38 * ColumnScale);
             secondTable.ColumnDefinitions.Add(column);
 
             TextBlock cell;
@@ -216,9 +216,9 @@ namespace Horoscope
 
             cell = new TextBlock();
             cell.FontSize = TitleFontSize;
-            cell.FontFamily = Fonts.TextFamily05;
+            cell.FontFamily = Fonts.TitleFont;
             cell.FontWeight = FontWeights.Bold;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // The title occupies rows 0 and 1 and spans all fifteen columns, so the column header
             // starts at row 2.
             Grid.SetRow(cell, firstRow - 1);
@@ -237,9 +237,9 @@ namespace Horoscope
 
             cell = new TextBlock();
             cell.FontSize = TitleFontSize;
-            cell.FontFamily = Fonts.TextFamily05;
+            cell.FontFamily = Fonts.TitleFont;
             cell.FontWeight = FontWeights.Bold;
-            cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(cell, secondRow - 1);
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
@@ -293,14 +293,14 @@ namespace Horoscope
             // height and share the remaining table height equally.
             firstTable.RowDefinitions.Add(new RowDefinition());
             firstRow++;
-            firstTable.RowDefinitions[firstRow].Height = new GridLength(18 * MarginUnit);
+            firstTable.RowDefinitions[firstRow].Height = new GridLength(18 * RowScale);
             secondTable.RowDefinitions.Add(new RowDefinition());
             secondRow++;
-            secondTable.RowDefinitions[secondRow].Height = new GridLength(18 * MarginUnit);
+            secondTable.RowDefinitions[secondRow].Height = new GridLength(18 * RowScale);
 
             // Header
-            Latitudes = new string[] {GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7],
-            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8], SignNames[0], SignNames[1], SignNames[2], SignNames[3], SignNames[4], SignNames[5], SignNames[6], SignNames[7], SignNames[8], SignNames[9], 
+            Latitudes = new string[] {ChartData.SplitResourceText(LanguageStrings.GetString("lBirthDetails"), ref LanguageStrings)[6], ChartData.SplitResourceText(LanguageStrings.GetString("lBirthDetails"), ref LanguageStrings)[7],
+            ChartData.SplitResourceText(LanguageStrings.GetString("lBirthDetails"), ref LanguageStrings)[8], SignNames[0], SignNames[1], SignNames[2], SignNames[3], SignNames[4], SignNames[5], SignNames[6], SignNames[7], SignNames[8], SignNames[9], 
             SignNames[10], SignNames[11]};
 
             // The header array has fifteen entries, one per column. The first three are items 6 to
@@ -313,7 +313,7 @@ namespace Horoscope
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.HeaderFont;
                 cell.FontWeight = FontWeights.Bold;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(cell, firstRow);
                 Grid.SetColumn(cell, index);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -325,7 +325,7 @@ namespace Horoscope
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.HeaderFont;
                 cell.FontWeight = FontWeights.Bold;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(cell, secondRow);
                 Grid.SetColumn(cell, index);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -374,8 +374,8 @@ namespace Horoscope
                 // First Column
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.TextFamily11;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.TextFont;
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(cell, firstRow);
                 Grid.SetColumn(cell, 0);
                 cell.Margin = new Thickness(3,0,0,0);
@@ -387,8 +387,8 @@ namespace Horoscope
                 // Second Column
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.TextFamily11;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.TextFont;
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(cell, firstRow);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -399,8 +399,8 @@ namespace Horoscope
                 // Third Column
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.TextFamily11;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.TextFont;
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(cell, firstRow);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -430,8 +430,8 @@ namespace Horoscope
                     
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
-                    cell.FontFamily = Fonts.TextFamily11;
-                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.FontFamily = Fonts.TextFont;
+                    cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(cell, firstRow);
                     // Columns 0 to 2 hold city, latitude and longitude, so sign n goes to column n
                     // + 3. Column 14 is the last sign.
@@ -475,8 +475,8 @@ namespace Horoscope
                 // First Column
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.TextFamily11;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.TextFont;
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(cell, secondRow);
                 Grid.SetColumn(cell, 0);
                 cell.Margin = new Thickness(3, 0, 0, 0);
@@ -488,8 +488,8 @@ namespace Horoscope
                 // Second Column
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.TextFamily11;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.TextFont;
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(cell, secondRow);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -500,8 +500,8 @@ namespace Horoscope
                 // Third Column
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
-                cell.FontFamily = Fonts.TextFamily11;
-                cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                cell.FontFamily = Fonts.TextFont;
+                cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 Grid.SetRow(cell, secondRow);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
@@ -530,8 +530,8 @@ namespace Horoscope
 
                     cell = new TextBlock();
                     cell.FontSize = CellFontSize;
-                    cell.FontFamily = Fonts.TextFamily11;
-                    cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    cell.FontFamily = Fonts.TextFont;
+                    cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     Grid.SetRow(cell, secondRow);
                     Grid.SetColumn(cell, sign + 3);
                     cell.Margin = new Thickness(0, 0, 3, 0);
@@ -545,8 +545,8 @@ namespace Horoscope
             Border line;
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
             // These rules sit on the top of row 2 and the top of row 3, drawing lines above and
@@ -558,8 +558,8 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(line, 3);
@@ -575,8 +575,8 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                line.CornerRadius = new CornerRadius(CornerSize);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, group * 5 + 2);
@@ -591,7 +591,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -606,7 +606,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -616,7 +616,7 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Left;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -626,8 +626,8 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.CornerRadius = new CornerRadius(CornerSize);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, firstRow);
@@ -638,8 +638,8 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(line, 2);
@@ -649,8 +649,8 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(BorderRadius);
-            line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            line.CornerRadius = new CornerRadius(CornerSize);
+            line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(line, 3);
@@ -664,8 +664,8 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                line.CornerRadius = new CornerRadius(CornerSize);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, group * 5 + 2);
@@ -678,7 +678,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -691,7 +691,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Right;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -701,7 +701,7 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Left;
                 line.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(line, 2);
@@ -711,8 +711,8 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(BorderRadius);
-                line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                line.CornerRadius = new CornerRadius(CornerSize);
+                line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(line, secondRow);
@@ -727,8 +727,8 @@ namespace Horoscope
             if (BoxedLayout)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new CornerRadius(CornerSize);
             }
             span = 13;
             AddRangeRowRules(ref firstTable, 2, span + 1, firstRow);
@@ -791,8 +791,8 @@ namespace Horoscope
             if (BoxedLayout)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
-                frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                frame.CornerRadius = new CornerRadius(BorderRadius);
+                frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                frame.CornerRadius = new CornerRadius(CornerSize);
             }
             span = 13;
             AddRangeRowRules(ref secondTable, 2, span + 1, firstRow);

@@ -31,6 +31,7 @@ namespace Horoscope
         short rangeStart, rangeEnd;
         byte selectedOption;
 
+        public ContextMenu contextMenu;
         bool autoRefresh = true;
         /// <summary>
         /// packageType starts at 12 and printWidth at 20 until a setter or a language load changes
@@ -72,6 +73,7 @@ namespace Horoscope
 
         double zoom;
         DataTable chartTable;
+        ToolTip toolTip;
 
         private bool printHeader = true;
         private bool printFooter = true;

@@ -45,7 +45,7 @@ namespace Horoscope
 
             this.BaseOffset = 0;
 
-            this.ComputeScale(pageWidth, pageHeight);
+            this.SetPageSize(pageWidth, pageHeight);
 
 
             double scaledLeft = this.ScaleLeftMargin(leftMargin);
@@ -53,8 +53,8 @@ namespace Horoscope
             // Only the font sizes use the clamped scale. Column widths below use paddingUnit
             // unclamped, and the Viewbox stretches the result to the page.
             double scale = this.paddingUnit;
-            if (this.paddingUnit > this.MarginUnit)
-                scale = this.MarginUnit;
+            if (this.paddingUnit > this.ScaleLimit)
+                scale = this.ScaleLimit;
 
             // Chart types 0 and 11 use a separate set of base sizes, and every other type uses
             // BaseSize-based sizes. The same test picks the city label at 256 and 265.
@@ -192,26 +192,26 @@ namespace Horoscope
                 run1 = new Run();
                 run1.FontSize = this.TitleFontSize;
                 run1.FontWeight = FontWeights.Bold;
-                run1.FontFamily = this.Fonts.TextFamily05;
-                run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[3];
+                run1.FontFamily = this.Fonts.TitleFont;
+                run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[3];
                 tbPanchHeader.Inlines.Add(run1);
 
                 //Table Header for Ekadashi Panchang
                 run1 = new Run();
                 run1.FontSize = this.TitleFontSize;
                 run1.FontWeight = FontWeights.Bold;
-                run1.FontFamily = this.Fonts.TextFamily05;
-                run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run1.Text = " " + this.Separator + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
+                run1.FontFamily = this.Fonts.TitleFont;
+                run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run1.Text = " " + this.Separator + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " ";
                 tbPanchHeader.Inlines.Add(run1);
 
                 //Table Header - Year
                 run1 = new Run();
                 run1.FontSize = this.TitleFontSize - 3;
                 run1.FontWeight = FontWeights.Bold;
-                run1.FontFamily = this.Fonts.TextFamily25;
-                run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run1.FontFamily = this.Fonts.NumberFont;
+                run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run1.Text = objEkad.Year.ToString() + " ";
                 tbPanchHeader.Inlines.Add(run1);
 
@@ -219,17 +219,17 @@ namespace Horoscope
                 run1 = new Run();
                 run1.FontSize = this.TitleFontSize;
                 run1.FontWeight = FontWeights.Bold;
-                run1.FontFamily = this.Fonts.TextFamily05;
-                run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
+                run1.FontFamily = this.Fonts.TitleFont;
+                run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[5] + " ";
                 tbPanchHeader.Inlines.Add(run1);
 
                 //Table Header - Year for Ekadashi panchang
                 run1 = new Run();
                 run1.FontSize = this.TitleFontSize - 3;
                 run1.FontWeight = FontWeights.Bold;
-                run1.FontFamily = this.Fonts.TextFamily25;
-                run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                run1.FontFamily = this.Fonts.NumberFont;
+                run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 run1.Text = (objEkad.Year + 49).ToString() + " ";
                 tbPanchHeader.Inlines.Add(run1);
 
@@ -237,9 +237,9 @@ namespace Horoscope
                 run1 = new Run();
                 run1.FontSize = this.TitleFontSize;
                 run1.FontWeight = FontWeights.Bold;
-                run1.FontFamily = this.Fonts.TextFamily05;
-                run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
+                run1.FontFamily = this.Fonts.TitleFont;
+                run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[6];
                 tbPanchHeader.Inlines.Add(run1);
 
                 //End Of Table header
@@ -253,9 +253,9 @@ namespace Horoscope
                 run1 = new Run();
                 run1.FontSize = this.TitleFontSize2;
                 run1.FontWeight = FontWeights.Bold;
-                run1.FontFamily = this.Fonts.TextFamily05;
-                run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-                run1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[3] + " - " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + objEkad.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (objEkad.Year + 49).ToString();
+                run1.FontFamily = this.Fonts.TitleFont;
+                run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+                run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchSankrantiRpt"), ref LanguageStrings2)[3] + " - " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[8] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3] + " " + objEkad.Year.ToString() + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("tKPTable"), ref LanguageStrings2)[9] + " " + (objEkad.Year + 49).ToString();
                 tbPanchHeader.Inlines.Add(run1);
 
                 PanchGrid.Children.Add(tbPanchHeader);
@@ -278,7 +278,7 @@ namespace Horoscope
                 // Shown as text only; nothing in this method computes with these coordinates.
                 latitudeText = " : 23:11 ";
                 longitudeText = " : 82:30 ";
-                compareNote = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
+                compareNote = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchCompareRpt"), ref LanguageStrings2)[1];
             }
             else //Delhi
             {
@@ -306,41 +306,41 @@ namespace Horoscope
             run1 = new Run();
             run1.FontSize = this.SmallFontSize2;
             run1.FontWeight = FontWeights.Bold;
-            run1.FontFamily = this.Fonts.TextFamily08;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            run1.Text = cityName + this.separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
+            run1.FontFamily = this.Fonts.LabelFont;
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            run1.Text = cityName + this.separatorText + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7];
             tbPanchTimeHd.Inlines.Add(run1);
 
             run1 = new Run();
             run1.FontSize = this.CellFontSize;
             run1.FontWeight = FontWeights.Bold;
-            run1.FontFamily = this.Fonts.TextFamily25;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run1.FontFamily = this.Fonts.NumberFont;
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run1.Text = latitudeText;
             tbPanchTimeHd.Inlines.Add(run1);
 
             run1 = new Run();
             run1.FontSize = this.SmallFontSize2;
             run1.FontWeight = FontWeights.Bold;
-            run1.FontFamily = this.Fonts.TextFamily08;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            run1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
+            run1.FontFamily = this.Fonts.LabelFont;
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[0] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8];
             tbPanchTimeHd.Inlines.Add(run1);
 
             run1 = new Run();
             run1.FontSize = this.CellFontSize;
             run1.FontWeight = FontWeights.Bold;
-            run1.FontFamily = this.Fonts.TextFamily25;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run1.FontFamily = this.Fonts.NumberFont;
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run1.Text = longitudeText;
             tbPanchTimeHd.Inlines.Add(run1);
 
             run1 = new Run();
             run1.FontSize = this.SmallFontSize2;
             run1.FontWeight = FontWeights.Bold;
-            run1.FontFamily = this.Fonts.TextFamily08;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
-            run1.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
+            run1.FontFamily = this.Fonts.LabelFont;
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
+            run1.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabels"), ref LanguageStrings2)[2];
             tbPanchTimeHd.Inlines.Add(run1);
 
             PanchGrid.Children.Add(tbPanchTimeHd);
@@ -358,8 +358,8 @@ namespace Horoscope
             run1 = new Run();
             run1.FontSize = this.SmallFontSize2 - 3;
             run1.FontWeight = FontWeights.Bold;
-            run1.FontFamily = this.Fonts.TextFamily20;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run1.FontFamily = this.Fonts.SymbolFont;
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             // The legend explains only "*". Given the symbol swap at the top, "*" marks the Ujjain
             // date as the later one for both reference cities.
             run1.Text = "* ";
@@ -368,8 +368,8 @@ namespace Horoscope
             run1 = new Run();
             run1.FontSize = this.SmallFontSize2;
             run1.FontWeight = FontWeights.Bold;
-            run1.FontFamily = this.Fonts.TextFamily08;
-            run1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            run1.FontFamily = this.Fonts.LabelFont;
+            run1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             run1.Text = compareNote;
             tbYearHd.Inlines.Add(run1);
             PanchGrid.Children.Add(tbYearHd);
@@ -381,15 +381,15 @@ namespace Horoscope
             TextBlock tbMonthHd = new TextBlock();
             tbMonthHd.FontSize = this.SmallFontSize2;
             tbMonthHd.FontWeight = FontWeights.Bold;
-            tbMonthHd.FontFamily = this.Fonts.TextFamily08;
+            tbMonthHd.FontFamily = this.Fonts.LabelFont;
             tbMonthHd.HorizontalAlignment = HorizontalAlignment.Center;
             tbMonthHd.VerticalAlignment = VerticalAlignment.Center;
-            tbMonthHd.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            tbMonthHd.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             tbMonthHd.TextWrapping = TextWrapping.Wrap;
 
             Grid.SetRow(tbMonthHd, Rownum);
             Grid.SetColumn(tbMonthHd, 0);
-            tbMonthHd.Text = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
+            tbMonthHd.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[4] + " " + ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchEkadashiRpt"), ref LanguageStrings2)[3];
             PanchGrid.Children.Add(tbMonthHd);
 
             for (int i = 0; i < 13; i++)
@@ -397,10 +397,10 @@ namespace Horoscope
                 tbMonthHd = new TextBlock();
                 tbMonthHd.FontSize = this.SmallFontSize2;
                 tbMonthHd.FontWeight = FontWeights.Bold;
-                tbMonthHd.FontFamily = this.Fonts.TextFamily08;
+                tbMonthHd.FontFamily = this.Fonts.LabelFont;
                 tbMonthHd.HorizontalAlignment = HorizontalAlignment.Center;
                 tbMonthHd.VerticalAlignment = VerticalAlignment.Center;
-                tbMonthHd.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                tbMonthHd.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tbMonthHd, Rownum);
                 Grid.SetColumn(tbMonthHd, i + 1);
 
@@ -438,10 +438,10 @@ namespace Horoscope
                 Rownum = Rownum + 1;
                 objBlock = new TextBlock();
                 objBlock.FontSize = this.CellFontSize;
-                objBlock.FontFamily = this.Fonts.TextFamily25;
+                objBlock.FontFamily = this.Fonts.NumberFont;
                 objBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 objBlock.VerticalAlignment = VerticalAlignment.Center;
-                objBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                objBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                 objBlock.Text = objData.Year.ToString();
 
                 Grid.SetRow(objBlock, Rownum);
@@ -525,24 +525,24 @@ namespace Horoscope
                         tbDataBlock.VerticalAlignment = VerticalAlignment.Center;
                         tbDataBlock.Margin = new Thickness(0, 0, 1, 0);
                         objRun = new Run();
-                        objRun.FontFamily = this.Fonts.TextFamily20;
+                        objRun.FontFamily = this.Fonts.SymbolFont;
                         objRun.Text = marker;
                         objRun.FontSize = this.SmallFontSize2 - 3;
-                        objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tbDataBlock.Inlines.Add(objRun);
 
                         objRun = new Run();
-                        objRun.FontFamily = this.Fonts.TextFamily25;
+                        objRun.FontFamily = this.Fonts.NumberFont;
                         objRun.Text = MSg1Value1[0] + " ";
                         objRun.FontSize = this.CellFontSize;
-                        objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tbDataBlock.Inlines.Add(objRun);
 
                         objRun = new Run();
-                        objRun.FontFamily = this.Fonts.TextFamily11;
+                        objRun.FontFamily = this.Fonts.MonthFont;
                         objRun.Text = this.LookupMonthName(MSg1Value1[1]);
                         objRun.FontSize = this.SmallFontSize2;
-                        objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tbDataBlock.Inlines.Add(objRun);
 
                         Grid.SetColumn(tbDataBlock, colIndex);
@@ -558,10 +558,10 @@ namespace Horoscope
                         tbDataBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         tbDataBlock.VerticalAlignment = VerticalAlignment.Center;
                         objRun = new Run();
-                        objRun.FontFamily = this.Fonts.TextFamily25;
+                        objRun.FontFamily = this.Fonts.NumberFont;
                         objRun.Text = "----";
                         objRun.FontSize = this.CellFontSize;
-                        objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                        objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                         tbDataBlock.Inlines.Add(objRun);
                         Grid.SetColumn(tbDataBlock, colIndex);
                         Grid.SetRow(tbDataBlock, Rownum);
@@ -629,24 +629,24 @@ namespace Horoscope
                             tbDataBlock.VerticalAlignment = VerticalAlignment.Center;
                             tbDataBlock.Margin = new Thickness(0, 0, 1, 0);
                             objRun = new Run();
-                            objRun.FontFamily = this.Fonts.TextFamily20;
+                            objRun.FontFamily = this.Fonts.SymbolFont;
                             objRun.Text = marker;
                             objRun.FontSize = this.SmallFontSize2 - 3;
-                            objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tbDataBlock.Inlines.Add(objRun);
 
                             objRun = new Run();
-                            objRun.FontFamily = this.Fonts.TextFamily25;
+                            objRun.FontFamily = this.Fonts.NumberFont;
                             objRun.Text = MSg1Value1[0] + " ";
                             objRun.FontSize = this.CellFontSize;
-                            objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tbDataBlock.Inlines.Add(objRun);
 
                             objRun = new Run();
-                            objRun.FontFamily = this.Fonts.TextFamily11;
+                            objRun.FontFamily = this.Fonts.MonthFont;
                             objRun.Text = this.LookupMonthName(MSg1Value1[1]);
                             objRun.FontSize = this.SmallFontSize2;
-                            objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             tbDataBlock.Inlines.Add(objRun);
 
                             Grid.SetColumn(tbDataBlock, colIndex);
@@ -677,24 +677,24 @@ namespace Horoscope
                             objTBlock.HorizontalAlignment = HorizontalAlignment.Left;
                             objTBlock.VerticalAlignment = VerticalAlignment.Center;
                             objRun = new Run();
-                            objRun.FontFamily = this.Fonts.TextFamily20;
+                            objRun.FontFamily = this.Fonts.SymbolFont;
                             objRun.Text = marker;
                             objRun.FontSize = this.SmallFontSize2 - 3;
-                            objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             objTBlock.Inlines.Add(objRun);
 
                             objRun = new Run();
-                            objRun.FontFamily = this.Fonts.TextFamily25;
+                            objRun.FontFamily = this.Fonts.NumberFont;
                             objRun.Text = MSg1Value1[0];
                             objRun.FontSize = this.CellFontSize;
-                            objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             objTBlock.Inlines.Add(objRun);
 
                             objRun = new Run();
-                            objRun.FontFamily = this.Fonts.TextFamily11;
+                            objRun.FontFamily = this.Fonts.MonthFont;
                             objRun.Text = this.LookupMonthName(MSg1Value1[1]);
                             objRun.FontSize = this.SmallFontSize2;
-                            objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             objTBlock.Inlines.Add(objRun);
 
 
@@ -731,35 +731,35 @@ namespace Horoscope
                             tbDataBlock.HorizontalAlignment = HorizontalAlignment.Right;
                             tbDataBlock.VerticalAlignment = VerticalAlignment.Center;
                             tbDataBlock.Margin = new Thickness(1, 0, 1, 0);
-                            tbDataBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            tbDataBlock.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
 
                             objRun = new Run();
-                            objRun.FontFamily = this.Fonts.TextFamily25; 
+                            objRun.FontFamily = this.Fonts.NumberFont; 
                             objRun.Text = "/";
                             objRun.FontSize = this.CellFontSize;
-                            objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             objTBlock.Inlines.Add(objRun);
 
 
                             objRun = new Run();
-                            objRun.FontFamily = this.Fonts.TextFamily20;
+                            objRun.FontFamily = this.Fonts.SymbolFont;
                             objRun.Text = marker;
                             objRun.FontSize = this.SmallFontSize2 - 3;
-                            objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             objTBlock.Inlines.Add(objRun);
 
                             objRun = new Run();
-                            objRun.FontFamily = this.Fonts.TextFamily25;
+                            objRun.FontFamily = this.Fonts.NumberFont;
                             objRun.Text = Msg0Value1[0];
                             objRun.FontSize = this.CellFontSize;
-                            objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             objTBlock.Inlines.Add(objRun);
 
                             objRun = new Run();
-                            objRun.FontFamily = this.Fonts.TextFamily11;
+                            objRun.FontFamily = this.Fonts.MonthFont;
                             objRun.Text = this.LookupMonthName(Msg0Value1[1]);
                             objRun.FontSize = this.SmallFontSize2;
-                            objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             objTBlock.Inlines.Add(objRun);
 
                             objBox.Child = objTBlock;
@@ -786,10 +786,10 @@ namespace Horoscope
                     tbDataBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     tbDataBlock.VerticalAlignment = VerticalAlignment.Center;
                     objRun = new Run();
-                    objRun.FontFamily = this.Fonts.TextFamily25;
+                    objRun.FontFamily = this.Fonts.NumberFont;
                     objRun.Text = "----";
                     objRun.FontSize = this.CellFontSize;
-                    objRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                    objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                     tbDataBlock.Inlines.Add(objRun);
                     Grid.SetColumn(tbDataBlock, p);
                     Grid.SetRow(tbDataBlock, Rownum);
@@ -804,8 +804,8 @@ namespace Horoscope
             // Rows 2 and 3 each get a line above and below, framing the city line and the month
             // names.
             objBorder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            objBorder.CornerRadius = new CornerRadius(this.BorderRadius);
-            objBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            objBorder.CornerRadius = new CornerRadius(this.CornerSize);
+            objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             objBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
             objBorder.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(objBorder, 2);
@@ -816,8 +816,8 @@ namespace Horoscope
             //Top Line2
             objBorder = new Border();
             objBorder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            objBorder.CornerRadius = new CornerRadius(this.BorderRadius);
-            objBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            objBorder.CornerRadius = new CornerRadius(this.CornerSize);
+            objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             objBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
             objBorder.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(objBorder, 3);
@@ -830,8 +830,8 @@ namespace Horoscope
             {
                 objBorder = new Border();
                 objBorder.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                objBorder.CornerRadius = new CornerRadius(this.BorderRadius);
-                objBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
+                objBorder.CornerRadius = new CornerRadius(this.CornerSize);
+                objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.GridLineColor);
                 objBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                 objBorder.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(objBorder, (xn * 5) + 3);
@@ -849,7 +849,7 @@ namespace Horoscope
             {
                 objBorder = new Border();
                 objBorder.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                objBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 objBorder.HorizontalAlignment = HorizontalAlignment.Right;
                 objBorder.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(objBorder, 3);
@@ -859,14 +859,14 @@ namespace Horoscope
             }
 
             //AA out rectangle border
-            if (!this.BordersEnabled)
+            if (!this.RoundedFrame)
             {
                 // The square frame and the rounded border are alternatives. These lines are drawn
                 // only without RoundedFrame, and the border at 820 gets a visible stroke only with
                 // it.
                 objBorder = new Border();
                 objBorder.BorderThickness = new Thickness(1, 0, 0, 0);
-                objBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 objBorder.HorizontalAlignment = HorizontalAlignment.Right;
                 objBorder.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(objBorder, 3);
@@ -876,7 +876,7 @@ namespace Horoscope
 
                 objBorder = new Border();
                 objBorder.BorderThickness = new Thickness(1, 0, 0, 0);
-                objBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 objBorder.HorizontalAlignment = HorizontalAlignment.Left;
                 objBorder.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(objBorder, 3);
@@ -886,8 +886,8 @@ namespace Horoscope
 
                 objBorder = new Border();
                 objBorder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                objBorder.CornerRadius = new CornerRadius(this.BorderRadius);
-                objBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                objBorder.CornerRadius = new CornerRadius(this.CornerSize);
+                objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 objBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                 objBorder.VerticalAlignment = VerticalAlignment.Bottom;
                 // Row Rownum is the last year row, so this closes the table under the final year.
@@ -900,11 +900,11 @@ namespace Horoscope
             // Without RoundedFrame this Border draws nothing and only carries the grid into the
             // Viewbox.
             objBorder = new Border();
-            if (this.BordersEnabled)
+            if (this.RoundedFrame)
             {
                 objBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-                objBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                objBorder.CornerRadius = new CornerRadius(this.BorderRadius);
+                objBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                objBorder.CornerRadius = new CornerRadius(this.CornerSize);
             }
             int lastColumn = 14;
             this.AddRangeRowRules(ref PanchGrid, 2, lastColumn + 1, Rownum);

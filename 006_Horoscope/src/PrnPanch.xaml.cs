@@ -30,15 +30,15 @@ namespace Horoscope
             this.StartPage();
             this.BaseOffset = 0;
             this.ApplyPageSize(pageWidth, pageHeight);
-            double leftOffset = this.PaddingUnit(left);
-            double topOffset = this.ScaleY(top);
+            double leftOffset = this.ScaleHorizontal(left);
+            double topOffset = this.ScaleVertical(top);
             // scale is paddingUnit capped at MaxScale and is used only for font sizes. Column
             // widths use paddingUnit uncapped, so past MaxScale the columns keep widening while
             // the text does not.
             double scale = this.paddingUnit;
-            if ((this.paddingUnit > this.MarginUnit))
+            if ((this.paddingUnit > this.MaxScale))
             {
-                scale = this.MarginUnit;
+                scale = this.MaxScale;
             }
             // Chart types 0 and 11 take their sizes from the header, sub-header and value bases;
             // every other type uses BaseSize and dashaOffset. The cast truncates: with BaseSize
@@ -232,11 +232,11 @@ namespace Horoscope
                 run.FontSize = this.TitleFontSize;
                 run.FontFamily = this.Fonts.HeadingFamily;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchSankrantiRpt"), ref this.LanguageResources)[16] 
+                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchSankrantiRpt"), ref this.LanguageManager)[16] 
                             + (" " 
                             + (this.Separator 
                             + (" " 
-                            + (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3] + " ")))));
+                            + (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[3] + " ")))));
                 block.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = (this.TitleFontSize - 3);
@@ -248,7 +248,7 @@ namespace Horoscope
                 run.FontSize = this.TitleFontSize;
                 run.FontFamily = this.Fonts.HeadingFamily;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[5] + " ");
+                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[5] + " ");
                 block.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = (this.TitleFontSize - 3);
@@ -261,8 +261,8 @@ namespace Horoscope
                 run.FontSize = this.TitleFontSize;
                 run.FontFamily = this.Fonts.HeadingFamily;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[4] 
-                            + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[6]));
+                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[4] 
+                            + (" " + GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[6]));
                 block.Inlines.Add(run);
                 firstTable.Children.Add(block);
             }
@@ -272,14 +272,14 @@ namespace Horoscope
                 run.FontSize = this.TitleFontSize2;
                 run.FontFamily = this.Fonts.HeadingFamily;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnFestivalList"), ref this.LanguageResources)[0] 
+                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnFestivalList"), ref this.LanguageManager)[0] 
                             + (" - " 
-                            + (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tKPTable"), ref this.LanguageResources)[8] 
+                            + (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("tKPTable"), ref this.LanguageManager)[8] 
                             + (" " 
-                            + (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3] 
+                            + (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[3] 
                             + (" " 
                             + (yearDate.Year + (" " 
-                            + (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tKPTable"), ref this.LanguageResources)[9] 
+                            + (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("tKPTable"), ref this.LanguageManager)[9] 
                             + (" " + (yearDate.Year + 49)))))))))));
                 block.Inlines.Add(run);
                 firstTable.Children.Add(block);
@@ -303,11 +303,11 @@ namespace Horoscope
                 run.FontSize = this.TitleFontSize;
                 run.FontFamily = this.Fonts.HeadingFamily;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchSankrantiRpt"), ref this.LanguageResources)[17] 
+                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchSankrantiRpt"), ref this.LanguageManager)[17] 
                             + (" " 
                             + (this.Separator 
                             + (" " 
-                            + (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3] + " ")))));
+                            + (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[3] + " ")))));
                 block.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = (this.TitleFontSize - 3);
@@ -319,7 +319,7 @@ namespace Horoscope
                 run.FontSize = this.TitleFontSize;
                 run.FontFamily = this.Fonts.HeadingFamily;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[5] + " ");
+                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[5] + " ");
                 block.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = (this.TitleFontSize - 3);
@@ -332,8 +332,8 @@ namespace Horoscope
                 run.FontSize = this.TitleFontSize;
                 run.FontFamily = this.Fonts.HeadingFamily;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[4] 
-                            + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[6]));
+                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[4] 
+                            + (" " + GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[6]));
                 block.Inlines.Add(run);
                 secondTable.Children.Add(block);
             }
@@ -343,14 +343,14 @@ namespace Horoscope
                 run.FontSize = this.TitleFontSize2;
                 run.FontFamily = this.Fonts.HeadingFamily;
                 run.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnFestivalList"), ref this.LanguageResources)[0] 
+                run.Text = (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnFestivalList"), ref this.LanguageManager)[0] 
                             + (" - " 
-                            + (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tKPTable"), ref this.LanguageResources)[8] 
+                            + (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("tKPTable"), ref this.LanguageManager)[8] 
                             + (" " 
-                            + (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3] 
+                            + (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[3] 
                             + (" " 
                             + (yearDate.Year + (" " 
-                            + (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tKPTable"), ref this.LanguageResources)[9] 
+                            + (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("tKPTable"), ref this.LanguageManager)[9] 
                             + (" " + (yearDate.Year + 49)))))))))));
                 block.Inlines.Add(run);
                 secondTable.Children.Add(block);
@@ -373,11 +373,11 @@ namespace Horoscope
             Run args = new Run();
             args.FontSize = this.SmallFontSize2;
             args.FontWeight = FontWeights.Bold;
-            args.FontFamily = this.Fonts.TextFamily05;
+            args.FontFamily = this.Fonts.TextFamily;
             args.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             args.Text = (text + (this.separatorText 
                         + (" " 
-                        + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[7])));
+                        + GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("lBirthDetails"), ref this.LanguageManager)[7])));
             block.Inlines.Add(args);
             args = new Run();
             args.FontSize = this.CellFontSize;
@@ -391,10 +391,10 @@ namespace Horoscope
             args = new Run();
             args.FontSize = this.SmallFontSize2;
             args.FontWeight = FontWeights.Bold;
-            args.FontFamily = this.Fonts.TextFamily05;
+            args.FontFamily = this.Fonts.TextFamily;
             args.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            args.Text = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabels"), ref this.LanguageResources)[0] + (" " 
-                        + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[8]));
+            args.Text = (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("DirectionLabels"), ref this.LanguageManager)[0] + (" " 
+                        + GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("lBirthDetails"), ref this.LanguageManager)[8]));
             block.Inlines.Add(args);
             args = new Run();
             args.FontSize = this.CellFontSize;
@@ -406,9 +406,9 @@ namespace Horoscope
             args = new Run();
             args.FontSize = this.SmallFontSize2;
             args.FontWeight = FontWeights.Bold;
-            args.FontFamily = this.Fonts.TextFamily05;
+            args.FontFamily = this.Fonts.TextFamily;
             args.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            args.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabels"), ref this.LanguageResources)[2];
+            args.Text = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("DirectionLabels"), ref this.LanguageManager)[2];
             block.Inlines.Add(args);
             firstTable.Children.Add(block);
             secondTable.RowDefinitions.Add(new RowDefinition());
@@ -422,11 +422,11 @@ namespace Horoscope
             args = new Run();
             args.FontSize = this.SmallFontSize2;
             args.FontWeight = FontWeights.Bold;
-            args.FontFamily = this.Fonts.TextFamily05;
+            args.FontFamily = this.Fonts.TextFamily;
             args.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             args.Text = (text + (this.separatorText 
                         + (" " 
-                        + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[7])));
+                        + GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("lBirthDetails"), ref this.LanguageManager)[7])));
             block.Inlines.Add(args);
             args = new Run();
             args.FontSize = this.CellFontSize;
@@ -438,10 +438,10 @@ namespace Horoscope
             args = new Run();
             args.FontSize = this.SmallFontSize2;
             args.FontWeight = FontWeights.Bold;
-            args.FontFamily = this.Fonts.TextFamily05;
+            args.FontFamily = this.Fonts.TextFamily;
             args.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            args.Text = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabels"), ref this.LanguageResources)[0] + (" " 
-                        + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[8]));
+            args.Text = (GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("DirectionLabels"), ref this.LanguageManager)[0] + (" " 
+                        + GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("lBirthDetails"), ref this.LanguageManager)[8]));
             block.Inlines.Add(args);
             args = new Run();
             args.FontSize = this.CellFontSize;
@@ -453,16 +453,16 @@ namespace Horoscope
             args = new Run();
             args.FontSize = this.SmallFontSize2;
             args.FontWeight = FontWeights.Bold;
-            args.FontFamily = this.Fonts.TextFamily05;
+            args.FontFamily = this.Fonts.TextFamily;
             args.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            args.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabels"), ref this.LanguageResources)[2];
+            args.Text = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("DirectionLabels"), ref this.LanguageManager)[2];
             block.Inlines.Add(args);
             secondTable.Children.Add(block);
             firstTable.RowDefinitions.Add(new RowDefinition());
             firstRow = (firstRow + 1);
             // Overwrites the Latitudes field with the localized festival names. The rest of this
             // method reads indexes 0 to 10 from it.
-            this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnSikkhaName"), ref this.LanguageResources);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnSikkhaName"), ref this.LanguageManager);
             firstTable.RowDefinitions.Add(new RowDefinition());
             firstRow = (firstRow + 1);
             int col = 0;
@@ -474,7 +474,7 @@ namespace Horoscope
                 block.FontWeight = FontWeights.Bold;
                 block.TextWrapping = TextWrapping.Wrap;
                 block.TextAlignment = TextAlignment.Center;
-                block.FontFamily = this.Fonts.TextFamily05;
+                block.FontFamily = this.Fonts.TextFamily;
                 block.HorizontalAlignment = HorizontalAlignment.Center;
                 block.VerticalAlignment = VerticalAlignment.Center;
                 block.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -514,7 +514,7 @@ namespace Horoscope
                 block.FontWeight = FontWeights.Bold;
                 block.TextWrapping = TextWrapping.Wrap;
                 block.TextAlignment = TextAlignment.Center;
-                block.FontFamily = this.Fonts.TextFamily05;
+                block.FontFamily = this.Fonts.TextFamily;
                 block.HorizontalAlignment = HorizontalAlignment.Center;
                 block.VerticalAlignment = VerticalAlignment.Center;
                 block.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -535,20 +535,20 @@ namespace Horoscope
             block.FontWeight = FontWeights.Bold;
             block.TextWrapping = TextWrapping.Wrap;
             block.TextAlignment = TextAlignment.Center;
-            block.FontFamily = this.Fonts.TextFamily05;
+            block.FontFamily = this.Fonts.TextFamily;
             block.HorizontalAlignment = HorizontalAlignment.Center;
             block.VerticalAlignment = VerticalAlignment.Center;
             block.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(block, (firstRow - 1));
             Grid.SetRowSpan(block, 2);
             Grid.SetColumn(block, 0);
-            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3];
+            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[3];
             firstTable.Children.Add(block);
             block = new TextBlock();
             block.FontSize = this.SmallFontSize2;
             block.TextWrapping = TextWrapping.Wrap;
             block.TextAlignment = TextAlignment.Center;
-            block.FontFamily = this.Fonts.TextFamily05;
+            block.FontFamily = this.Fonts.TextFamily;
             block.HorizontalAlignment = HorizontalAlignment.Center;
             block.VerticalAlignment = VerticalAlignment.Top;
             block.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -558,46 +558,46 @@ namespace Horoscope
             // part 1 and name 5 has no part 2. This layout agrees with the skips only while
             // English name 0 contains "Guru Nanak" and English name 5 contains "Guru Grinth".
             Grid.SetColumn(block, 1);
-            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnSikkhaGuryai"), ref this.LanguageResources)[0];
+            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnSikkhaGuryai"), ref this.LanguageManager)[0];
             firstTable.Children.Add(block);
             block = new TextBlock();
             block.FontSize = this.SmallFontSize2;
             block.TextWrapping = TextWrapping.Wrap;
             block.TextAlignment = TextAlignment.Center;
-            block.FontFamily = this.Fonts.TextFamily05;
+            block.FontFamily = this.Fonts.TextFamily;
             block.HorizontalAlignment = HorizontalAlignment.Center;
             block.VerticalAlignment = VerticalAlignment.Top;
             block.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(block, (firstRow - 1));
             Grid.SetRowSpan(block, 2);
             Grid.SetColumn(block, 2);
-            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnSikkhaGuryai"), ref this.LanguageResources)[2];
+            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnSikkhaGuryai"), ref this.LanguageManager)[2];
             firstTable.Children.Add(block);
             block = new TextBlock();
             block.FontSize = this.SmallFontSize2;
             block.TextWrapping = TextWrapping.Wrap;
             block.TextAlignment = TextAlignment.Center;
-            block.FontFamily = this.Fonts.TextFamily05;
+            block.FontFamily = this.Fonts.TextFamily;
             block.HorizontalAlignment = HorizontalAlignment.Center;
             block.VerticalAlignment = VerticalAlignment.Top;
             block.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(block, (firstRow - 1));
             Grid.SetRowSpan(block, 2);
             Grid.SetColumn(block, 15);
-            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnSikkhaGuryai"), ref this.LanguageResources)[0];
+            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnSikkhaGuryai"), ref this.LanguageManager)[0];
             firstTable.Children.Add(block);
             block = new TextBlock();
             block.FontSize = this.SmallFontSize2;
             block.TextWrapping = TextWrapping.Wrap;
             block.TextAlignment = TextAlignment.Center;
-            block.FontFamily = this.Fonts.TextFamily05;
+            block.FontFamily = this.Fonts.TextFamily;
             block.HorizontalAlignment = HorizontalAlignment.Center;
             block.VerticalAlignment = VerticalAlignment.Top;
             block.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(block, (firstRow - 1));
             Grid.SetRowSpan(block, 2);
             Grid.SetColumn(block, 16);
-            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnSikkhaGuryai"), ref this.LanguageResources)[1];
+            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnSikkhaGuryai"), ref this.LanguageManager)[1];
             firstTable.Children.Add(block);
             // Part labels cycle through 0, 1 and 2 across columns 3 to 14, four groups of three,
             // matching names 1 to 4.
@@ -611,14 +611,14 @@ namespace Horoscope
                     block.FontSize = this.SmallFontSize2;
                     block.TextWrapping = TextWrapping.Wrap;
                     block.TextAlignment = TextAlignment.Center;
-                    block.FontFamily = this.Fonts.TextFamily05;
+                    block.FontFamily = this.Fonts.TextFamily;
                     block.HorizontalAlignment = HorizontalAlignment.Center;
                     block.VerticalAlignment = VerticalAlignment.Top;
                     block.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     Grid.SetRow(block, (firstRow - 1));
                     Grid.SetRowSpan(block, 2);
                     Grid.SetColumn(block, col);
-                    block.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnSikkhaGuryai"), ref this.LanguageResources)[part];
+                    block.Text = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnSikkhaGuryai"), ref this.LanguageManager)[part];
                     firstTable.Children.Add(block);
                 }
             }
@@ -632,14 +632,14 @@ namespace Horoscope
             block.FontWeight = FontWeights.Bold;
             block.TextWrapping = TextWrapping.Wrap;
             block.TextAlignment = TextAlignment.Center;
-            block.FontFamily = this.Fonts.TextFamily05;
+            block.FontFamily = this.Fonts.TextFamily;
             block.HorizontalAlignment = HorizontalAlignment.Center;
             block.VerticalAlignment = VerticalAlignment.Center;
             block.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(block, (secondRow - 1));
             Grid.SetRowSpan(block, 2);
             Grid.SetColumn(block, 0);
-            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3];
+            block.Text = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnPanchEkadashiRpt"), ref this.LanguageManager)[3];
             secondTable.Children.Add(block);
             // Page two part labels fill columns 1 to 15 as five groups of three.
             for (int group = 0; (group < 5); group = (group + 1))
@@ -651,14 +651,14 @@ namespace Horoscope
                     block.FontSize = this.SmallFontSize2;
                     block.TextWrapping = TextWrapping.Wrap;
                     block.TextAlignment = TextAlignment.Center;
-                    block.FontFamily = this.Fonts.TextFamily05;
+                    block.FontFamily = this.Fonts.TextFamily;
                     block.HorizontalAlignment = HorizontalAlignment.Center;
                     block.VerticalAlignment = VerticalAlignment.Top;
                     block.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                     Grid.SetRow(block, (secondRow - 1));
                     Grid.SetRowSpan(block, 2);
                     Grid.SetColumn(block, col);
-                    block.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnSikkhaGuryai"), ref this.LanguageResources)[part];
+                    block.Text = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PrnSikkhaGuryai"), ref this.LanguageManager)[part];
                     secondTable.Children.Add(block);
                 }
             }
@@ -677,8 +677,8 @@ namespace Horoscope
             string key = "";
             string[] englishNames = GlobalState.ExpandTemplateSegments(english.GetString("PrnSikkhaName"), ref english);
             string[] englishParts = GlobalState.ExpandTemplateSegments(english.GetString("PrnSikkhaGuryai"), ref english);
-            string[] tithiNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PanchKaranTithiNm"), ref this.LanguageResources);
-            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TablesPakshaNm"), ref this.LanguageResources);
+            string[] tithiNames = GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("PanchKaranTithiNm"), ref this.LanguageManager);
+            GlobalState.ExpandTemplateSegments(this.LanguageManager.GetString("TablesPakshaNm"), ref this.LanguageManager);
             text = "";
             col = 0;
             int signIndex = 0;
@@ -772,7 +772,7 @@ namespace Horoscope
                                     col = (col + 1);
                                     block = new TextBlock();
                                     block.FontSize = this.TitleFontSize2;
-                                    block.FontFamily = this.Fonts.TextFamily05;
+                                    block.FontFamily = this.Fonts.TextFamily;
                                     block.HorizontalAlignment = HorizontalAlignment.Center;
                                     block.TextWrapping = TextWrapping.Wrap;
                                     block.TextAlignment = TextAlignment.Center;
@@ -840,7 +840,7 @@ namespace Horoscope
                             col = (col + 1);
                             block = new TextBlock();
                             block.FontSize = this.TitleFontSize2;
-                            block.FontFamily = this.Fonts.TextFamily05;
+                            block.FontFamily = this.Fonts.TextFamily;
                             block.HorizontalAlignment = HorizontalAlignment.Center;
                             block.TextWrapping = TextWrapping.Wrap;
                             block.TextAlignment = TextAlignment.Center;
@@ -880,7 +880,7 @@ namespace Horoscope
                 block = new TextBlock();
                 block.FontSize = this.CellFontSize;
                 block.FontFamily = this.Fonts.NumberFamily;
-                block.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                block.Foreground = new SolidColorBrush(GlobalState.Palette.DegreeColor);
                 Grid.SetRow(block, firstRow);
                 Grid.SetColumn(block, 0);
                 block.HorizontalAlignment = HorizontalAlignment.Center;
@@ -898,7 +898,7 @@ namespace Horoscope
                 block = new TextBlock();
                 block.FontSize = this.CellFontSize;
                 block.FontFamily = this.Fonts.NumberFamily;
-                block.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor03);
+                block.Foreground = new SolidColorBrush(GlobalState.Palette.DegreeColor);
                 Grid.SetRow(block, secondRow);
                 Grid.SetColumn(block, 0);
                 block.HorizontalAlignment = HorizontalAlignment.Center;
@@ -929,7 +929,7 @@ namespace Horoscope
                     for (int part = 0; (part < 3); part = (part + 1))
                     {
                         block = new TextBlock();
-                        block.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        block.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                         block.HorizontalAlignment = HorizontalAlignment.Center;
                         block.VerticalAlignment = VerticalAlignment.Center;
                         block.Margin = new Thickness(0, 0, 1, 0);
@@ -958,7 +958,7 @@ namespace Horoscope
                                     dateViewbox = new Viewbox();
                                     dateViewbox.Stretch = Stretch.Fill;
                                     multiDateBlock = new TextBlock();
-                                    multiDateBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                    multiDateBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                     multiDateBlock.HorizontalAlignment = HorizontalAlignment.Center;
                                     multiDateBlock.VerticalAlignment = VerticalAlignment.Center;
                                     for (int dateIndex = 0; (dateIndex < dateList.Length); dateIndex = (dateIndex + 1))
@@ -1048,7 +1048,7 @@ namespace Horoscope
                     for (int part = 0; (part < 3); part = (part + 1))
                     {
                         block = new TextBlock();
-                        block.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                        block.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                         block.HorizontalAlignment = HorizontalAlignment.Center;
                         block.VerticalAlignment = VerticalAlignment.Center;
                         block.Margin = new Thickness(1, 1, 1, 1);
@@ -1068,7 +1068,7 @@ namespace Horoscope
                                     dateViewbox = new Viewbox();
                                     dateViewbox.Stretch = Stretch.Fill;
                                     multiDateBlock = new TextBlock();
-                                    multiDateBlock.Foreground = new SolidColorBrush(GlobalState.Palette.ThemeColor08);
+                                    multiDateBlock.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
                                     multiDateBlock.HorizontalAlignment = HorizontalAlignment.Center;
                                     multiDateBlock.VerticalAlignment = VerticalAlignment.Center;
                                     for (int dateIndex = 0; (dateIndex < dateList.Length); dateIndex = (dateIndex + 1))
@@ -1137,8 +1137,8 @@ namespace Horoscope
             // This border has no content and only a bottom edge, and it is aligned to the top. Its
             // line therefore sits along the top edge of row 3, above the festival names.
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(border, 3);
@@ -1147,8 +1147,8 @@ namespace Horoscope
             firstTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             // This rule starts at column 1, so the line under the names leaves the year column
@@ -1160,8 +1160,8 @@ namespace Horoscope
             firstTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 6);
@@ -1170,8 +1170,8 @@ namespace Horoscope
             firstTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 8);
@@ -1186,8 +1186,8 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                border.CornerRadius = new CornerRadius(this.BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                border.CornerRadius = new CornerRadius(this.CornerSize);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.GridLineColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, ((band * 5) + 3));
@@ -1197,7 +1197,7 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0.5, 0, 0, 0);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Right;
             border.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(border, 3);
@@ -1217,7 +1217,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1243,7 +1243,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 5);
@@ -1257,7 +1257,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1266,7 +1266,7 @@ namespace Horoscope
                 firstTable.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Left;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1275,8 +1275,8 @@ namespace Horoscope
                 firstTable.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 1);
-                border.CornerRadius = new CornerRadius(this.BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.CornerRadius = new CornerRadius(this.CornerSize);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 // Closes the table under the last year row, which is firstRow (58) at this point.
@@ -1287,8 +1287,8 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
             Grid.SetRow(border, 3);
@@ -1297,8 +1297,8 @@ namespace Horoscope
             secondTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 4);
@@ -1307,8 +1307,8 @@ namespace Horoscope
             secondTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 6);
@@ -1317,8 +1317,8 @@ namespace Horoscope
             secondTable.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(this.BorderRadius);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.CornerRadius = new CornerRadius(this.CornerSize);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
             Grid.SetRow(border, 8);
@@ -1329,8 +1329,8 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                border.CornerRadius = new CornerRadius(this.BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor34);
+                border.CornerRadius = new CornerRadius(this.CornerSize);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.GridLineColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, ((band * 5) + 3));
@@ -1340,7 +1340,7 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0.5, 0, 0, 0);
-            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+            border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Right;
             border.VerticalAlignment = VerticalAlignment.Stretch;
             Grid.SetRow(border, 3);
@@ -1358,7 +1358,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1383,7 +1383,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 5);
@@ -1395,7 +1395,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Right;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1404,7 +1404,7 @@ namespace Horoscope
                 secondTable.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Left;
                 border.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(border, 3);
@@ -1413,8 +1413,8 @@ namespace Horoscope
                 secondTable.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0, 0, 1);
-                border.CornerRadius = new CornerRadius(this.BorderRadius);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
+                border.CornerRadius = new CornerRadius(this.CornerSize);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(border, secondRow);
@@ -1426,8 +1426,8 @@ namespace Horoscope
             if (this.FramePage)
             {
                 outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
-                outerBorder.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                outerBorder.CornerRadius = new CornerRadius(this.BorderRadius);
+                outerBorder.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
+                outerBorder.CornerRadius = new CornerRadius(this.CornerSize);
             }
             int ruleCount = 5;
             this.AddRangeRowRules(ref firstTable, 2, (ruleCount + 1), firstRow);
@@ -1484,8 +1484,8 @@ namespace Horoscope
             if (this.FramePage)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
-                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.ThemeColor29);
-                border.CornerRadius = new CornerRadius(this.BorderRadius);
+                border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
+                border.CornerRadius = new CornerRadius(this.CornerSize);
             }
             ruleCount = 5;
             this.AddRangeRowRules(ref secondTable, 2, (ruleCount + 1), secondRow);

@@ -1,3 +1,4 @@
+using Horoscope;
 using System;
 using System.Linq;
 
@@ -166,6 +167,15 @@ public struct ConfigRecord
 public sealed class TextHolder2
 {
     private String Value;
+
+    public TextHolder2()
+    {
+    }
+
+    public TextHolder2(String val)
+    {
+        this.Value = val;
+    }
 
     public String GetText()
     {

@@ -109,14 +109,14 @@ namespace Horoscope
             // Every row is cleared first so that at most one rule is left marked; the second
             // update then sets only the rows whose RuleName matches the selection.
             sql = "Update " + this.RuleTableName + " set IsSelected=0";
-            DBModule.GetExecuteNonQuery(sql, this.ruleDatabasePath, false);
+            DBModule.GetExecuteNonQuery(sql, this.atpo, false);
  
             //保存选中规则
             sql = "Update "+this.RuleTableName+" set IsSelected=1 where RuleName='" + this.RuleComboBox.SelectedItem.ToString().Replace("'", "''")+ "'";
             // Single quotes in the rule name are doubled so that a name such as O'Neil stays
             // inside the SQL string literal. This runs on closing, so SelectedItem must not be
             // null when the window closes, or ToString throws.
-            DBModule.GetExecuteNonQuery(sql, this.ruleDatabasePath, false);
+            DBModule.GetExecuteNonQuery(sql, this.atpo, false);
         }
 
         #endregion

@@ -19,12 +19,12 @@ namespace Horoscope
             // Clearing every row first keeps at most one rule marked selected; if the second
             // update matches no name, no rule stays selected.
             string tmpSQL = "Update " + RuleTableName + " set IsSelected=0";
-            DBModule.GetExecuteNonQuery(tmpSQL, ruleDatabasePath, false);
+            DBModule.GetExecuteNonQuery(tmpSQL, atpo, false);
 
             // Quotes in the rule name are doubled so a name containing an apostrophe still matches
             // inside the quoted SQL literal.
             tmpSQL = "Update " + RuleTableName + " set IsSelected=1 where RuleName='" + RuleComboBox.SelectedItem.ToString().Replace("'", "''") + "'";
-            DBModule.GetExecuteNonQuery(tmpSQL, ruleDatabasePath, false);
+            DBModule.GetExecuteNonQuery(tmpSQL, atpo, false);
 
             // The dialog closes only after both updates have been issued, so the selection is
             // written before the window goes away.
@@ -41,23 +41,23 @@ namespace Horoscope
         private void RefreshLists()
         {
             ApplyThemeColors();
-            ArrayList tmpDatas = researchData.ListDatabaseFiles();
-            // isUpdating stays true while an ItemsSource is swapped, so handlers that check it can
+            ArrayList tmpDatas = atpp.ListDatabaseFiles();
+            // atpu stays true while an ItemsSource is swapped, so handlers that check it can
             // ignore the selection changes this causes.
-            isUpdating = true;
+            atpu = true;
             // Setting ItemsSource to null first makes the combo box rebuild its items even when
             // the same list object comes back.
             filterComboBox.ItemsSource = null;
             filterComboBox.ItemsSource = tmpDatas;
             filterTextBox.Text = "*";
-            isUpdating = false;
+            atpu = false;
 
             //------- Rule名设定
             //-- RuleNamelist更新後に選択指定があったかどうか
             int selectedIndex = RuleComboBox.SelectedIndex;
             //-- RuleNamelistを更新する
-            tmpDatas = researchData.GetAllRuleNames(ruleDatabasePath);
-            isUpdating = true;
+            tmpDatas = atpp.GetAllRuleNames(atpo);
+            atpu = true;
             RuleComboBox.ItemsSource = null;
             RuleComboBox.ItemsSource = tmpDatas;
             //-- 前値に設定があったか
@@ -83,14 +83,14 @@ namespace Horoscope
             {
                 ruleNameTextBox.Text = RuleComboBox.SelectedItem.ToString();
             }
-            isUpdating = false;
+            atpu = false;
 
             if (RuleComboBox.SelectedItem != null)
             {
                 selectedIndex = ruleNumberComboBox.SelectedIndex;
-                tmpDatas = researchData.GetRuleNumbers(RuleComboBox.SelectedItem.ToString(), ruleDatabasePath);
+                tmpDatas = atpp.GetRuleNumbers(RuleComboBox.SelectedItem.ToString(), atpo);
 
-                isUpdating = true;
+                atpu = true;
                 ruleNumberComboBox.ItemsSource = null;
                 ruleNumberComboBox.ItemsSource = tmpDatas;
                 // The old rule-number index is reused only if the new list for this rule is long
@@ -103,14 +103,14 @@ namespace Horoscope
                 {
                     ruleNumberComboBox.SelectedIndex = 0;
                 }
-                isUpdating = false;
+                atpu = false;
             }
 
-            isUpdating = true;
+            atpu = true;
             atrd.ItemsSource = null;
             atrd.ItemsSource = GetMethodNames();
             atrd.SelectedIndex = 0;
-            isUpdating = false;
+            atpu = false;
 
             // Settings load only when both a rule and a rule number are selected; an empty list
             // leaves the index at -1 and skips loading.
@@ -215,7 +215,7 @@ namespace Horoscope
             // spaces still parse.
             tmpSQL = "Select Count(*) from [" + RuleTableName + "] where RuleName='" + (inName ?? "").Replace("'", "''") + "' and RuleNo=" + inNo;
 
-            tmpRtn = System.Convert.ToInt32(DBModule.GetExecuteScalar(tmpSQL, ruleDatabasePath, false));
+            tmpRtn = System.Convert.ToInt32(DBModule.GetExecuteScalar(tmpSQL, atpo, false));
 
             tmpIsExist = false;
             // Any count above zero counts as existing, so duplicate rows with the same name and

@@ -32,6 +32,11 @@ namespace Horoscope
         private string selectedObjectCategory;
         private string selectedReportName;
         private string selectedReportCategory;
+        // Names the pieces also use for the same values.
+        private bool atpu { get { return isUpdating; } set { isUpdating = value; } }
+        private string atpo { get { return ruleDatabasePath; } }
+        private ChartDataBuilder atpp { get { return researchData; } }
+        private ChartDataBuilder researchdata { get { return researchData; } }
 
         /// <summary>
         /// Window for defining and saving a research rule. All of its state is held in fields: a

@@ -1,4 +1,3 @@
-using System.ServiceModel;
 
 namespace Horoscope {
 	/// <summary>

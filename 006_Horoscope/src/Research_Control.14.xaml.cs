@@ -53,6 +53,9 @@ namespace Horoscope
         /// </summary>
         private sealed class DashaSignLordContext
         {
+            // The other pieces read these fields under these names.
+            public FilterIndexCounter FilterIndex { get { return FilterCounter; } set { FilterCounter = value; } }
+            public int Index { get { return Slot; } set { Slot = value; } }
             public ChartValueHolder PhaseIndex;
             public ChartIndexCounter SecondaryIndex;
             public FilterIndexCounter FilterCounter;
@@ -94,6 +97,12 @@ namespace Horoscope
 
         private sealed class HouseLordContext
         {
+            // The other pieces read these fields under these names.
+            public byte[] DashaLords { get { return Signs; } set { Signs = value; } }
+            public int OptionValue { get { return Sign; } set { Sign = (byte)value; } }
+            public PrimaryIndexHolder Rule { get { return Primary; } set { Primary = value; } }
+            public HouseIndexHolder Sex { get { return House; } set { House = value; } }
+            public LordSlotState State { get { return Slot; } set { Slot = value; } }
             public ChartTypeIndex Subgroup;
             public FilterIndex Filter;
             public PrimaryIndexHolder Primary;
@@ -114,6 +123,13 @@ namespace Horoscope
 
         private sealed class HouseDivisor
         {
+            // The other pieces read these fields under these names.
+            public int DashaLevel { get { return Level; } set { Level = (byte)value; } }
+            public int Rating { get { return Level; } }
+            public int FilterIndex { get { return Index; } }
+            public int SexIndex { get { return Gender; } set { Gender = (byte)value; } }
+            public int SubGroupIndex { get { return Index; } set { Index = (byte)value; } }
+            public int[] TotalRecords { get { return Counts; } set { Counts = value; } }
             public float Total;
             public byte Level;
             public byte Gender;
@@ -132,6 +148,11 @@ namespace Horoscope
 
         private sealed class AspectPlanetClosure
         {
+            // The other pieces read these fields under these names.
+            public CategoryIndexHolder CategoryIndex { get { return Category; } set { Category = value; } }
+            public ChartTypeCursor ElementIndex { get { return Cursor; } set { Cursor = value; } }
+            public IndexState RootIndex { get { return Root; } set { Root = value; } }
+            public int SlotIndex { get { return Slot; } set { Slot = value; } }
             public LordHouseState State;
             public ChartTypeCursor Cursor;
             public CategoryIndexHolder Category;
@@ -173,6 +194,11 @@ namespace Horoscope
 
         private sealed class LordHouseCallback
         {
+            // The other pieces read these fields under these names.
+            public int PlanetIndex { get { return Slot; } set { Slot = value; } }
+            public FilterIndexState StyleIndex { get { return FilterState; } set { FilterState = value; } }
+            public FilterIterationState SubsetIndex { get { return Iteration; } set { Iteration = value; } }
+            public ChartRowCursor ViewIndex { get { return Row; } set { Row = value; } }
             public HouseSignComparer SignComparer;
             public FilterIterationState Iteration;
             public FilterIndexState FilterState;
@@ -211,6 +237,11 @@ namespace Horoscope
 
         private sealed class AspectedByLordHouseAccumulator
         {
+            // The other pieces read these fields under these names.
+            public int PlanetIndex { get { return Slot; } set { Slot = value; } }
+            public FilterIndexState StyleIndex { get { return FilterState; } set { FilterState = value; } }
+            public FilterIterationState SubsetIndex { get { return Iteration; } set { Iteration = value; } }
+            public ChartRowCursor ViewIndex { get { return Row; } set { Row = value; } }
             public HouseSignComparer SignComparer;
             public FilterIterationState Iteration;
             public FilterIndexState FilterState;
@@ -227,6 +258,9 @@ namespace Horoscope
 
         private sealed class AspectSignCollector
         {
+            // The other pieces read these fields under these names.
+            public int Index { get { return SlotIndex; } set { SlotIndex = value; } }
+            public LordSlotState State { get { return LordSlot; } set { LordSlot = value; } }
             public HouseLordContext Context;
             public ChartTypeIndex ChartType;
             public FilterIndex Filter;
@@ -244,6 +278,8 @@ namespace Horoscope
 
         private sealed class PlanetAspectCollector
         {
+            // The other pieces read these fields under these names.
+            public HouseIndexHolder Sex { get { return HouseIndex; } set { HouseIndex = value; } }
             public AspectIndexHolder AspectIndex;
             public HouseLordContext Context;
             public ChartTypeIndex Subgroup;
@@ -374,6 +410,11 @@ namespace Horoscope
 
         private sealed class DashaNakLordContext
         {
+            // The other pieces read these fields under these names.
+            public ChartIndexCounter ChartIndex { get { return Chart; } set { Chart = value; } }
+            public FilterIndexCounter FilterIndex { get { return FilterCounter; } set { FilterCounter = value; } }
+            public int Index { get { return Slot; } set { Slot = value; } }
+            public AmountState RuleIndex { get { return Amount; } set { Amount = value; } }
             public ChartValueHolder ChartValue;
             public ChartIndexCounter Chart;
             public FilterIndexCounter FilterCounter;
@@ -425,6 +466,10 @@ namespace Horoscope
 
         private sealed class AspectHouseCollector
         {
+            // The other pieces read these fields under these names.
+            public int Index { get { return SlotIndex; } set { SlotIndex = value; } }
+            public PrimaryIndexHolder Rule { get { return Primary; } set { Primary = value; } }
+            public HouseIndexHolder Sex { get { return House; } set { House = value; } }
             public HouseLordContext Context;
             public ChartTypeIndex ChartType;
             public FilterIndex Filter;
@@ -442,6 +487,11 @@ namespace Horoscope
 
         private sealed class HouseLordCollector
         {
+            // The other pieces read these fields under these names.
+            public int Index { get { return SlotIndex; } set { SlotIndex = value; } }
+            public PrimaryIndexHolder Rule { get { return Primary; } set { Primary = value; } }
+            public HouseIndexHolder Sex { get { return House; } set { House = value; } }
+            public LordSlotState State { get { return LordSlot; } set { LordSlot = value; } }
             public HouseLordContext Context;
             public ChartTypeIndex ChartType;
             public FilterIndex Filter;
@@ -459,6 +509,10 @@ namespace Horoscope
 
         private sealed class HouseSignComparer
         {
+            // The other pieces read these fields under these names.
+            public byte[] DashaLords { get { return Signs; } set { Signs = value; } }
+            public int PlacementIndex { get { return Sign; } set { Sign = (byte)value; } }
+            public ChartRowCursor ViewIndex { get { return Row; } set { Row = value; } }
             public FilterIterationState SubsetIndex;
             public FilterIndexState StyleIndex;
             public ChartRowCursor Row;
@@ -494,6 +548,10 @@ namespace Horoscope
 
         private sealed class DashaHouseLordContext
         {
+            // The other pieces read these fields under these names.
+            public FilterIndexCounter FilterIndex { get { return FilterCounter; } set { FilterCounter = value; } }
+            public int[] Houses { get { return Planets; } set { Planets = value; } }
+            public AmountState RuleIndex { get { return Amount; } set { Amount = value; } }
             public DashaCycleCounter LordIndex;
             public ChartValueHolder ChartValue;
             public ChartIndexCounter SecondaryIndex;
@@ -520,6 +578,9 @@ namespace Horoscope
 
         private sealed class AspectsSeriesAccumulator
         {
+            // The other pieces read these fields under these names.
+            public ChartIndexCounter ChartIndex { get { return Chart; } set { Chart = value; } }
+            public AmountState RuleIndex { get { return Amount; } set { Amount = value; } }
             public ChartValueHolder PhaseIndex;
             public ChartIndexCounter Chart;
             public FilterIndexCounter TypeIndex;
@@ -555,6 +616,9 @@ namespace Horoscope
 
         private sealed class IsLordHouseTableAggregator
         {
+            // The other pieces read these fields under these names.
+            public IndexState RootIndex { get { return Root; } set { Root = value; } }
+            public int SlotIndex { get { return Slot; } set { Slot = value; } }
             public LordHouseState State;
             public ChartTypeCursor ElementIndex;
             public CategoryIndexHolder CategoryIndex;
@@ -609,6 +673,8 @@ namespace Horoscope
 
         private sealed class PlanetState
         {
+            // The other pieces read these fields under these names.
+            public int Rating { get { return Level; } set { Level = (byte)value; } }
             public byte Level;
             public byte[] Signs;
             public float Total;
@@ -625,6 +691,11 @@ namespace Horoscope
 
         private sealed class DashaHouseAccumulator
         {
+            // The other pieces read these fields under these names.
+            public ChartIndexCounter ChartIndex { get { return Chart; } set { Chart = value; } }
+            public FilterIndexCounter FilterIndex { get { return FilterCounter; } set { FilterCounter = value; } }
+            public int Index { get { return Slot; } set { Slot = value; } }
+            public AmountState RuleIndex { get { return Amount; } set { Amount = value; } }
             public ChartValueHolder ChartValue;
             public ChartIndexCounter Chart;
             public FilterIndexCounter FilterCounter;
@@ -644,6 +715,11 @@ namespace Horoscope
 
         private sealed class AspectedBySeriesAccumulator
         {
+            // The other pieces read these fields under these names.
+            public ChartIndexCounter ChartIndex { get { return Chart; } set { Chart = value; } }
+            public FilterIndexCounter FilterIndex { get { return FilterCounter; } set { FilterCounter = value; } }
+            public int Index { get { return Slot; } set { Slot = value; } }
+            public AmountState RuleIndex { get { return Amount; } set { Amount = value; } }
             public ChartValueHolder ChartValue;
             public ChartIndexCounter Chart;
             public FilterIndexCounter FilterCounter;
@@ -663,6 +739,11 @@ namespace Horoscope
 
         private sealed class HouseFilterContext
         {
+            // The other pieces read these fields under these names.
+            public HouseLordFilter LordFilter { get { return HouseFilter; } set { HouseFilter = value; } }
+            public FilterIndexState StyleIndex { get { return FilterState; } set { FilterState = value; } }
+            public FilterIterationState SubsetIndex { get { return Iteration; } set { Iteration = value; } }
+            public ChartRowCursor ViewIndex { get { return Row; } set { Row = value; } }
             public HouseLordFilter HouseFilter;
             public HouseSignComparer SignComparer;
             public FilterIterationState Iteration;
@@ -691,6 +772,9 @@ namespace Horoscope
 
         private sealed class LordInHouseClosure
         {
+            // The other pieces read these fields under these names.
+            public int PlanetIndex { get { return Value; } set { Value = value; } }
+            public int SlotIndex { get { return Value; } set { Value = value; } }
             public int Value;
         }
 
@@ -706,16 +790,22 @@ namespace Horoscope
 
         private sealed class PrimaryIndexHolder
         {
+            // The other pieces read these fields under these names.
+            public int Index { get { return Value; } set { Value = value; } }
             public int Value;
         }
 
         private sealed class FilterIndex
         {
+            // The other pieces read these fields under these names.
+            public int Index { get { return Value; } set { Value = value; } }
             public int Value;
         }
 
         private sealed class FilterConfig
         {
+            // The other pieces read these fields under these names.
+            public string Label { get { return Name; } set { Name = value; } }
             public string Name;
             public int Count;
             public byte Index;
@@ -728,11 +818,16 @@ namespace Horoscope
 
         private sealed class ChartTypeLoop
         {
+            // The other pieces read these fields under these names.
+            public int Index { get { return Value; } set { Value = value; } }
             public int Value;
         }
 
         private sealed class HouseIndexHolder
         {
+            // The other pieces read these fields under these names.
+            public byte Index { get { return Value; } set { Value = value; } }
+            public int SexOption { get { return Value; } set { Value = (byte)value; } }
             public byte Value;
         }
     }

@@ -221,6 +221,10 @@ namespace Horoscope
         /// </summary>
         private sealed class LordOfPlanetClosure
         {
+            // The other pieces read these fields under these names.
+            public LordInHouseClosure Outer { get { return LordInHouse; } set { LordInHouse = value; } }
+            public int[] Planets { get { return Lords; } set { Lords = value; } }
+            public ChartData Source { get { return Chart; } set { Chart = value; } }
             public LordInHouseClosure LordInHouse;
             public LordHouseState ResultCell;
             public ChartTypeCursor DivisionIndex;
@@ -312,6 +316,12 @@ namespace Horoscope
 
         private sealed class LordSignCallback
         {
+            // The other pieces read these fields under these names.
+            public int PlanetIndex { get { return Lord; } set { Lord = value; } }
+            public HouseSignComparer SignComparer { get { return HouseSign; } set { HouseSign = value; } }
+            public FilterIndexState StyleIndex { get { return FilterState; } set { FilterState = value; } }
+            public FilterIterationState SubsetIndex { get { return Iteration; } set { Iteration = value; } }
+            public ChartRowCursor ViewIndex { get { return Row; } set { Row = value; } }
             public HouseSignComparer HouseSign;
             public FilterIterationState Iteration;
             public FilterIndexState FilterState;
@@ -332,6 +342,16 @@ namespace Horoscope
 
         private sealed class ResearchState
         {
+            // The other pieces read these fields under these names.
+            public float Total { get { return Amount; } set { Amount = value; } }
+            public byte[] DashaLords { get { return Values; } set { Values = value; } }
+            public int GroupCount { get { return Size; } set { Size = value; } }
+            public int MonthCount { get { return Counter; } set { Counter = value; } }
+            public int Level { get { return DashaLevel; } }
+            public int DashaLevel;
+            public byte SexIndex;
+            public byte Count;
+            public int Mode;
             public int Size;
             public byte Position;
             public byte[] Values;
@@ -353,6 +373,12 @@ namespace Horoscope
 
         private sealed class SignLordCollector
         {
+            // The other pieces read these fields under these names.
+            public HouseLordContext Context { get { return HouseLord; } set { HouseLord = value; } }
+            public int Index { get { return Lord; } set { Lord = value; } }
+            public PrimaryIndexHolder Rule { get { return Primary; } set { Primary = value; } }
+            public HouseIndexHolder Sex { get { return House; } set { House = value; } }
+            public LordSlotState State { get { return Slot; } set { Slot = value; } }
             public HouseLordContext HouseLord;
             public ChartTypeIndex LordSet;
             public FilterIndex PeriodSet;
@@ -374,6 +400,10 @@ namespace Horoscope
 
         private sealed class LordOfHouseFilterClosure
         {
+            // The other pieces read these fields under these names.
+            public IndexState RootIndex { get { return ChartIndex; } set { ChartIndex = value; } }
+            public int SlotIndex { get { return Lord; } set { Lord = value; } }
+            public LordHouseState State { get { return ResultCell; } set { ResultCell = value; } }
             public LordHouseState ResultCell;
             public ChartTypeCursor DivisionIndex;
             public CategoryIndexHolder SignIndex;
@@ -419,6 +449,11 @@ namespace Horoscope
 
         private sealed class HouseLordAspectCallback
         {
+            // The other pieces read these fields under these names.
+            public HouseSignComparer SignComparer { get { return HouseSign; } set { HouseSign = value; } }
+            public FilterIndexState StyleIndex { get { return FilterState; } set { FilterState = value; } }
+            public FilterIterationState SubsetIndex { get { return Iteration; } set { Iteration = value; } }
+            public ChartRowCursor ViewIndex { get { return Row; } set { Row = value; } }
             public HouseSignComparer HouseSign;
             public FilterIterationState Iteration;
             public FilterIndexState FilterState;
@@ -439,6 +474,10 @@ namespace Horoscope
 
         private sealed partial class AspectHouseClosure
         {
+            // The other pieces read these fields under these names.
+            public IndexState RootIndex { get { return ChartIndex; } set { ChartIndex = value; } }
+            public int SlotIndex { get { return Lord; } set { Lord = value; } }
+            public ChartData Source { get { return Chart; } set { Chart = value; } }
             public LordHouseState ResultSet;
             public ChartTypeCursor DivisionIndex;
             public CategoryIndexHolder CategoryIndex;

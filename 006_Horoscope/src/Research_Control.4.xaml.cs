@@ -3,6 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Resources;
 using System.Windows;
+using DallaRa;
 
 namespace Horoscope {
 

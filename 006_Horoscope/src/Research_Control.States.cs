@@ -12,6 +12,13 @@ namespace Horoscope
     /// </summary>
     public partial class Research_Control
     {
+        /// <summary>The stored sex code of a chart: 0 male, 1 female (as Research_Control.10 reads it).</summary>
+        private enum Gender : byte
+        {
+            Male = 0,
+            Female = 1
+        }
+
         private sealed class IndexState
         {
             public int RowIndex;

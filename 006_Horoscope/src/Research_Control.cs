@@ -15,6 +15,21 @@ namespace Horoscope
 {
     public partial class Research_Control : UserControl
     {
+        // Fields that the pieces read and set and that none of them declared.
+        private int astf;
+        private int astg;
+        private string astc;
+        private string[] asto;
+        private static Func<int, int[]> BuildIntArray;
+        // One two-slot match count that the pieces name differently (each piece allocates it anew).
+        private int[] ResultCounts { get { return indexArray; } set { indexArray = value; } }
+        private int[] AspCnt { get { return indexArray; } set { indexArray = value; } }
+        private int[] SubGroupMatches { get { return indexArray; } set { indexArray = value; } }
+        private int[] asua { get { return indexArray; } set { indexArray = value; } }
+        private int[] gMatchTotalNo { get { return indexArray; } set { indexArray = value; } }
+        private System.Resources.ResourceManager astn { get { return resourceManager; } set { resourceManager = value; } }
+        private System.Windows.Media.FontFamily asth { get { return fontFamily; } }
+
         #region Fields
 
         public Color[] _fillcolor;

@@ -8,5 +8,10 @@ namespace Horoscope
     /// </summary>
     public partial class SymbolView : Border
     {
+        /// <summary>The symbol's border (Character_Map's name for SymbolRoot).</summary>
+        public Border awrt
+        {
+            get { return SymbolRoot; }
+        }
     }
 }

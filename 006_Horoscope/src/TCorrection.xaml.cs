@@ -56,8 +56,8 @@ namespace Horoscope
             stCode = new StateCode();
             // The database location is set before FillCountry, which is the first step that reads
             // data.
-            CityDBModule.DBPath = GlobalFunction.SetDBPath;
-            CityDBModule.DBPassword = GlobalFunction.SetDBPassword;
+            DBModule.DBPath = GlobalFunction.SetDBPath;
+            DBModule.DBPassword = GlobalFunction.SetDBPassword;
             GlobalCityVar.CityFileExists = true;
             FillCountry();
         }

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Resources;
-using System.ServiceModel;
-using System.ServiceModel.Description;
 using System.Net.Mail;
 using System.Net.Mime;
 using System.Net.Security;
@@ -15,7 +13,6 @@ using System.Timers;
 using System.Windows.Threading;
 using Microsoft.Win32;
 using System.Windows.Interop;
-using WPFLocalizeExtension.Engine;
 using Horoscope;
 using System.Xml.Serialization;
 using Newtonsoft.Json;

@@ -1,3 +1,4 @@
+using Horoscope;
 using System;
 using System.Windows;
 using System.Windows.Media;
@@ -293,6 +294,31 @@ public sealed class InputDialog
             }
         }
         return ShowAndGetOutcome();
+    }
+
+    public static DialogOutcome fwe(string[] args)
+    {
+        return ShowWithArgs(args);
+    }
+
+    public static DialogOutcome Prompt(string[] args)
+    {
+        return ShowWithArgs(args);
+    }
+
+    public static DialogOutcome Prompt(string prompt, string title, string defaultValue)
+    {
+        return ShowWithArgs(new string[] { prompt, title, defaultValue });
+    }
+
+    public static DialogOutcome Show(string[] args)
+    {
+        return ShowWithArgs(args);
+    }
+
+    public static DialogOutcome InputBox(string prompt, string title, string defaultValue)
+    {
+        return ShowInput(prompt, title, defaultValue, -1, -1);
     }
 
     public static DialogOutcome ShowWithFont(string[] args, FontFamily fontFamily, double fontSize)

@@ -1,3 +1,4 @@
+using Horoscope;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -23,6 +23,8 @@ namespace Horoscope
         private void AddMuhurtaCheck(int iRow, Color fontColor, DallaRa._MuhurtaArray oArray, DallaRa._VivahArray oArrayVivah, int iPrintableType)
         {
             string strOption = "";
+            TextBlock label;
+            Run run;
 
             // Only the nakshatra row reads this table. It is indexed directly by
             // oArray.Nakshatra[2], which is therefore 0-based, while the NakshatraEnd and

@@ -77,8 +77,8 @@ namespace Horoscope
         }
         private void AddResearchRow(DataRow row)
         {
-            // Only the first column of each row is used; a DBNull cell DataMasterButton an empty string.
-            researchControl.PageComboBox.Items.Add(row[0].ToString());
+            // Only the first column of each row is used; a DBNull cell adds an empty string.
+            acur.PageComboBox.Items.Add(row[0].ToString());
         }
 
         private sealed class PageValueReader
@@ -121,15 +121,15 @@ namespace Horoscope
         }
         private void AddParticularsRow(DataRow row)
         {
-            yogaControl.DetailsSecondCombo.Items.Add(row[0].ToString());
+            LayoutControls.DetailsSecondCombo.Items.Add(row[0].ToString());
         }
         private void AddParticularsRowB(DataRow row)
         {
-            yogaControl.ayey.Items.Add(row[0].ToString());
+            LayoutControls.ayey.Items.Add(row[0].ToString());
         }
         private void AddParticularsRowC(DataRow row)
         {
-            yogaControl.ayey.Items.Add(row[0].ToString());
+            LayoutControls.ayey.Items.Add(row[0].ToString());
         }
         private static bool HasUnderscoreAtThirdE(string code)
         {
@@ -202,7 +202,7 @@ namespace Horoscope
 
             public void AddFileStem(string path)
             {
-                // Keeps only the stem, so "C:\data\chart.pdf" DataMasterButton "chart"; FileNames must be set
+                // Keeps only the stem, so "C:\data\chart.pdf" adds "chart"; FileNames must be set
                 // before the first call.
                 FileNames.Add(Path.GetFileNameWithoutExtension(path));
             }

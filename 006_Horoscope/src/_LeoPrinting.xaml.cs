@@ -31,15 +31,15 @@ namespace Horoscope
         private void BuildPrintLayout26(double left, double right, double top, double bottom, double width, double height)
         {
             double LeftInmm = left, RightInmm = right, BottomInmm = bottom;
-            StartPage(); BaseOffset = 0; ComputeScale(width, height);
+            StartPage(); BaseOffset = 0; SetPageSize(width, height);
             double LeftMarginInCm = LeftMarginToPage(LeftInmm); double TopMarginInCm = TopMarginToPage(top);
             double NewLnden = paddingUnit;
             // The font scale is the smaller of paddingUnit and alcl. With paddingUnit 1.2 and alcl
             // 0.9 the scale is 0.9, and a base of 11 gives (int)(11 * 0.9) = 9 because the cast
             // truncates.
-            if (paddingUnit > MarginUnit)
+            if (paddingUnit > alcl)
             {
-                NewLnden = MarginUnit;
+                NewLnden = alcl;
             }
             if (ChartType != 0 && ChartType != 11)
             {
@@ -54,7 +54,7 @@ namespace Horoscope
             CalculationHelpers Formatter = new CalculationHelpers();
 
             Grid fpChart = new System.Windows.Controls.Grid();
-            fpChart.Width = width * WidthScale;
+            fpChart.Width = width * alci;
             fpChart.Height = height * HeightScale;
             ColumnDefinition csd = new ColumnDefinition();
             // Column 0 holds the minute labels, and columns 1 to 8 each hold one hour of the
@@ -99,7 +99,7 @@ namespace Horoscope
             // Left and top pass through the page margin helpers, while right and bottom are
             // applied as passed in.
             fpBstd.Margin = new Thickness(LeftMarginInCm, TopMarginInCm, RightInmm, BottomInmm);
-            fpBstd.Width = width * WidthScale;
+            fpBstd.Width = width * alci;
             fpBstd.Height = height * HeightScale;
             fpBstd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(fpVb, 0);
@@ -148,7 +148,7 @@ namespace Horoscope
             Tbk.FontFamily = Fonts.TextFamily08;
 
             Tbk.FontWeight = FontWeights.Bold;
-            Tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+            Tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(Tbk, RowSeq - 1);
             Grid.SetRowSpan(Tbk, 2);
             Grid.SetColumn(Tbk, 0);
@@ -185,12 +185,12 @@ namespace Horoscope
                 RowSeq = RowSeq + 1;
                 // Only the two location header rows get a fixed height of 16 * alcl. Every other
                 // row keeps the default star height and shares the remaining height equally.
-                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * MarginUnit);
+                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * alcl);
                 fpChart.RowDefinitions.Add(new RowDefinition());
                 RowSeq = RowSeq + 1;
-                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * MarginUnit);
+                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * alcl);
                 Tbk = new TextBlock();
-                Tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                Tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(Tbk, RowSeq - 1);
                 Grid.SetRowSpan(Tbk, 2);
                 Grid.SetColumn(Tbk, 0);
@@ -198,7 +198,7 @@ namespace Horoscope
                 Tbk.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 Tbk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 Run Rn = new Run();
-                Rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+                Rn.Text = ChartData.SplitResourceText(akum.GetString("lBirthDetails"), ref akum)[7];
                 Rn.FontFamily = Fonts.TextFamily11;
                 Rn.FontSize = TitleFontSize2;
                 Rn.FontWeight = FontWeights.Bold;
@@ -219,7 +219,7 @@ namespace Horoscope
                 Tbk.Inlines.Add(Rn);
                 // Direction
                 Rn = new Run();
-                Rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                Rn.Text = ChartData.SplitResourceText(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
                 Rn.FontFamily = Fonts.TextFamily11;
                 Rn.FontSize = TitleFontSize2;
                 Rn.FontWeight = FontWeights.Bold;
@@ -252,8 +252,8 @@ namespace Horoscope
                 fpChart.Children.Add(Tbk);
                 hBorder = new Border();
                 hBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                hBorder.CornerRadius = new CornerRadius(BorderRadius);
-                hBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                hBorder.CornerRadius = new CornerRadius(albg);
+                hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 hBorder.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(hBorder, RowSeq);
@@ -273,14 +273,14 @@ namespace Horoscope
                 Tbk.FontSize = SmallFontSize2;
                 Tbk.FontFamily = Fonts.TextFamily06;
                 Tbk.FontWeight = FontWeights.Bold;
-                Tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                Tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(Tbk, RowSeq);
                 Grid.SetColumn(Tbk, 0);
                 Tbk.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 Tbk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // This header sits only in column 0 of the first block's hour row for each
                 // latitude; later blocks leave that cell empty.
-                Tbk.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
+                Tbk.Text = ChartData.SplitResourceText(akum.GetString("PanchHMS"), ref akum)[1];
                 fpChart.Children.Add(Tbk);
 
                 PRTCST = new SetClass();
@@ -312,7 +312,7 @@ namespace Horoscope
                     {
                         j = a;
                         Tbk = new TextBlock();
-                        Tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                        Tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                         Grid.SetRow(Tbk, RowSeq);
                         Grid.SetColumn(Tbk, j);
                         Tbk.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -338,8 +338,8 @@ namespace Horoscope
 
                         hBorder = new Border();
                         hBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        hBorder.CornerRadius = new CornerRadius(BorderRadius);
-                        hBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        hBorder.CornerRadius = new CornerRadius(albg);
+                        hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         hBorder.VerticalAlignment = VerticalAlignment.Top;
                         Grid.SetRow(hBorder, RowSeq);
@@ -349,8 +349,8 @@ namespace Horoscope
 
                         hBorder = new Border();
                         hBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        hBorder.CornerRadius = new CornerRadius(BorderRadius);
-                        hBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        hBorder.CornerRadius = new CornerRadius(albg);
+                        hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         hBorder.VerticalAlignment = VerticalAlignment.Bottom;
                         Grid.SetRow(hBorder, RowSeq);
@@ -367,7 +367,7 @@ namespace Horoscope
                             Tbk = new TextBlock();
                             Tbk.FontSize = CellFontSize;
                             Tbk.FontFamily = Fonts.TextFamily25;
-                            Tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            Tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(Tbk, RowSeq);
                             Grid.SetColumn(Tbk, a);
                             Tbk.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -401,7 +401,7 @@ namespace Horoscope
                         else
                         {
                             Tbk = new TextBlock();
-                            Tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor01);
+                            Tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                             Grid.SetRow(Tbk, RowSeq);
                             Grid.SetColumn(Tbk, a);
                             Tbk.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -446,7 +446,7 @@ namespace Horoscope
                                 Tbk = new TextBlock();
                                 Tbk.FontSize = CellFontSize;
                                 Tbk.FontFamily = Fonts.TextFamily25;
-                                Tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+                                Tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
                                 Grid.SetRow(Tbk, RowSeq);
                                 Grid.SetColumn(Tbk, 0);
                                 Tbk.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -461,7 +461,7 @@ namespace Horoscope
                             Tbk = new TextBlock();
                             Tbk.FontSize = CellFontSize;
                             Tbk.FontFamily = Fonts.TextFamily25;
-                            Tbk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor08);
+                            Tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                             Grid.SetRow(Tbk, RowSeq);
                             Grid.SetColumn(Tbk, j);
                             Tbk.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -475,7 +475,7 @@ namespace Horoscope
                         {
                             hBorder = new Border();
                             hBorder.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                            hBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                            hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                             hBorder.VerticalAlignment = VerticalAlignment.Stretch;
                             Grid.SetRow(hBorder, BlockStartRow);
@@ -487,7 +487,7 @@ namespace Horoscope
                         }
                         hBorder = new Border();
                         hBorder.BorderThickness = new Thickness(0.25, 0, 0, 0);
-                        hBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                        hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                         hBorder.VerticalAlignment = VerticalAlignment.Stretch;
                         Grid.SetRow(hBorder, BlockStartRow);
@@ -509,8 +509,8 @@ namespace Horoscope
             }
             hBorder = new Border();
             hBorder.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            hBorder.CornerRadius = new CornerRadius(BorderRadius);
-            hBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            hBorder.CornerRadius = new CornerRadius(albg);
+            hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             hBorder.VerticalAlignment = VerticalAlignment.Top;
             // Row 2 is the first location header row, so this rule runs under the title.
@@ -520,8 +520,8 @@ namespace Horoscope
             fpChart.Children.Add(hBorder);
             hBorder = new Border();
             hBorder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            hBorder.CornerRadius = new CornerRadius(BorderRadius);
-            hBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+            hBorder.CornerRadius = new CornerRadius(albg);
+            hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             hBorder.VerticalAlignment = VerticalAlignment.Bottom;
             // RowSeq now sits one past the last defined row (28 for the single latitude), and
@@ -532,11 +532,11 @@ namespace Horoscope
             Grid.SetColumnSpan(hBorder, 9);
             fpChart.Children.Add(hBorder);
 
-            if (!BordersEnabled)
+            if (!albc)
             {
                 hBorder = new Border();
                 hBorder.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
-                hBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hBorder.HorizontalAlignment = HorizontalAlignment.Left;
                 hBorder.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(hBorder, 2);
@@ -546,7 +546,7 @@ namespace Horoscope
 
                 hBorder = new Border();
                 hBorder.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
-                hBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
+                hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hBorder.HorizontalAlignment = HorizontalAlignment.Right;
                 hBorder.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(hBorder, 2);
@@ -560,11 +560,11 @@ namespace Horoscope
             Border brdr = new Border();
             // With albc set, this border frames the whole chart. Without it, the side rules added
             // above draw the left and right edges instead.
-            if (BordersEnabled)
+            if (albc)
             {
                 brdr.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
-                brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor29);
-                brdr.CornerRadius = new CornerRadius(BorderRadius);
+                brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                brdr.CornerRadius = new CornerRadius(albg);
             }
             TabWtClStrtPos = 9;
             lc.AddVerticalRules(ref fpChart, 4, RowSeq + 1, TabWtClStrtPos); lc.AddRowRules(ref fpChart, new int[] { 1, 2, 3 }, TabWtClStrtPos + 1, 3);

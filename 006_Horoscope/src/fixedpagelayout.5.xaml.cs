@@ -19,9 +19,9 @@ namespace Horoscope
     public sealed partial class Fixedpagelayout : Window
     {
         /// <summary>
-        /// Builds the panel grid from the template chosen in TemplateComboBox and then draws it. Any exception
+        /// Builds the panel grid from the template chosen in acye and then draws it. Any exception
         /// shows its message and stops the load. Panels and splitters added before the failure stay
-        /// in HostGrid.
+        /// in acre.
         /// </summary>
         private void LoadLayout()
         {
@@ -31,27 +31,27 @@ namespace Horoscope
                 // Single quotes in the template name are doubled so the name stays inside the
                 // string literal. Matching uses LIKE, so wildcard characters in a name are treated
                 // as patterns.
-                strSQL = "select * from UserTemplate where templatename like '" + TemplateComboBox.SelectedItem.ToString().Replace("'", "''") + "' and package=" + optionByte1;
+                strSQL = "select * from UserTemplate where templatename like '" + acye.SelectedItem.ToString().Replace("'", "''") + "' and package=" + acot;
                 detailTable = new DataTable();
                 detailTable = DallaRa.DBModule.GetDataTable(strSQL, "LeoMaster", true);
 
                 int RowNo, ColumnNo, RowSpanNo, ColumnSpanNo;
-                // The usable height excludes GlobalState.MaxLineLength and the height of PageHostGrid, so
+                // The usable height excludes GlobalState.MaxLineLength and the height of adfs, so
                 // scaling fits panels into the space left below them.
-                PageHeight = this.ActualHeight - GlobalState.MaxLineLength - PageHostGrid.ActualHeight;
+                PageHeight = this.ActualHeight - GlobalState.MaxLineLength - adfs.ActualHeight;
                 PageWidth = this.ActualWidth;
 
                 // The saved screen size is read from the first row only. Every row of one template
                 // is expected to carry the same values. An empty result throws here and ends up in
                 // the catch.
-                layoutValue1 = Convert.ToDouble(detailTable.Rows[0]["screenheight"]);
+                acpl = Convert.ToDouble(detailTable.Rows[0]["screenheight"]);
                 screenWidth = Convert.ToDouble(detailTable.Rows[0]["screenwidth"]);
 
                 // Scale factors map saved pixel sizes onto the current window. For example, a page
                 // height of 600 against a saved height of 800 gives 0.75, so a stored rowheight of
                 // 200 becomes 150.
-                rowScale = PageHeight / layoutValue1;
-                layoutValue2 = PageWidth / screenWidth;
+                rowScale = PageHeight / acpl;
+                acpo = PageWidth / screenWidth;
                 int tempSpace, atempttempSpace;
                 // strTemp is replaced on every pass through the loop. The labels set after the
                 // loop show the values from the last row.
@@ -80,15 +80,15 @@ namespace Horoscope
                     // than four fields throws at the indexing below.
                     strTemp = strTemp1.Split(',');
                     HeightTemp = Convert.ToInt32(strTemp[0]);
-                    stateValue2 = Convert.ToInt32(strTemp[1]);
+                    acoy = Convert.ToInt32(strTemp[1]);
                     // This changes the global default font size for each row. The last row's value
                     // is the one left after the loop.
                     GlobalState.DefaultFontSize = Convert.ToInt32(strTemp[2]);
                     strTempDisplayOption = strTemp[3].ToString();
 
                     ctrlMainChart = new FrmShow();
-                    ctrlMainChart.Native1Button.ContextMenu = gridContextMenu;
-                    ctrlMainChart.CloseButton.ContextMenu = gridContextMenu;
+                    ctrlMainChart.Native1Button.ContextMenu = acrg;
+                    ctrlMainChart.CloseButton.ContextMenu = acrg;
 
                     ctrlMainChart.ListViewbox.MinHeight = HeightTemp;
                     ctrlMainChart.HeaderGrid.RowDefinitions[0].MinHeight = HeightTemp;
@@ -148,55 +148,55 @@ namespace Horoscope
                     // every row of the span.
                     gridColSplitter = new GridSplitter();
                     gridColSplitter.Name = "col_" + (RowNo + RowSpanNo - 1).ToString() + "_" + (ColumnNo + ColumnSpanNo - 1).ToString();
-                    gridColSplitter.Width = stateValue2;
+                    gridColSplitter.Width = acoy;
                     gridColSplitter.HorizontalAlignment = HorizontalAlignment.Right;
                     gridColSplitter.VerticalAlignment = VerticalAlignment.Stretch;
                     gridColSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
                     Grid.SetRow(gridColSplitter, RowNo);
                     Grid.SetColumn(gridColSplitter, Convert.ToInt32((ColumnNo + ColumnSpanNo) - 1));
                     Grid.SetRowSpan(gridColSplitter, RowSpanNo);
-                    HostGrid.Children.Add(gridColSplitter);
+                    acre.Children.Add(gridColSplitter);
 
                     // The row splitter sits in the last row of the span and is bottom-aligned,
                     // spanning all of the panel's columns. Its thickness is the same template
                     // value as the column splitter's width.
                     gridrowSplitter = new GridSplitter();
                     gridrowSplitter.Name = "row_" + (RowNo + RowSpanNo - 1).ToString() + "_" + (ColumnNo + ColumnSpanNo - 1).ToString();
-                    gridrowSplitter.Height = stateValue2;
+                    gridrowSplitter.Height = acoy;
                     gridrowSplitter.HorizontalAlignment = HorizontalAlignment.Stretch;
                     gridrowSplitter.VerticalAlignment = VerticalAlignment.Bottom;
                     gridrowSplitter.Background = new SolidColorBrush(GlobalState.ThemeColors.yzw);
                     Grid.SetRow(gridrowSplitter, Convert.ToInt32(RowNo + RowSpanNo - 1));
                     Grid.SetColumn(gridrowSplitter, ColumnNo);
                     Grid.SetColumnSpan(gridrowSplitter, ColumnSpanNo);
-                    HostGrid.Children.Add(gridrowSplitter);
+                    acre.Children.Add(gridrowSplitter);
 
 
-                    // Only row definitions with an index below stateValue3 - 1 get a scaled height from
+                    // Only row definitions with an index below acpd - 1 get a scaled height from
                     // the template. Rows at or above that index keep their current definition.
                     // When several panels start in the same row, the last one processed wins.
-                    if (Convert.ToInt32(detailTable.Rows[k]["row"]) < stateValue3 - 1)
+                    if (Convert.ToInt32(detailTable.Rows[k]["row"]) < acpd - 1)
                     {
-                        HostGrid.RowDefinitions[Convert.ToInt32(detailTable.Rows[k]["row"])].Height = new GridLength(Convert.ToDouble(detailTable.Rows[k]["rowheight"]) * rowScale);
+                        acre.RowDefinitions[Convert.ToInt32(detailTable.Rows[k]["row"])].Height = new GridLength(Convert.ToDouble(detailTable.Rows[k]["rowheight"]) * rowScale);
 
                     }
-                    // The same rule applies to columns, using stateValue4 - 1 and the scaled columnwidth.
-                    if (Convert.ToInt32(detailTable.Rows[k]["column"]) < stateValue4 - 1)
+                    // The same rule applies to columns, using acpe - 1 and the scaled columnwidth.
+                    if (Convert.ToInt32(detailTable.Rows[k]["column"]) < acpe - 1)
                     {
-                        HostGrid.ColumnDefinitions[Convert.ToInt32(detailTable.Rows[k]["column"])].Width = new GridLength(Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * layoutValue2);
+                        acre.ColumnDefinitions[Convert.ToInt32(detailTable.Rows[k]["column"])].Width = new GridLength(Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * acpo);
                     }
 
-                    ctrlMainChart.optOnOff = stateValue9;
+                    ctrlMainChart.optOnOff = acui;
                     // The starting chart size is the scaled size of the panel's own first cell.
                     // Spanned cells are added below.
                     ctrlMainChart.SetChartHeight = Convert.ToDouble(detailTable.Rows[k]["rowheight"]) * rowScale;
-                    ctrlMainChart.SetChartWidth = Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * layoutValue2;
+                    ctrlMainChart.SetChartWidth = Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * acpo;
 
 
                     if (ColumnSpanNo > 1)
                     {
                         // For each extra spanned column, the first template row found with that
-                        // column index DataMasterButton the value at column position 8. If no row exists for a
+                        // column index adds the value at column position 8. If no row exists for a
                         // spanned column, nothing is added.
                         for (colIterator = 1; colIterator < ColumnSpanNo; colIterator++)
                         {
@@ -211,7 +211,7 @@ namespace Horoscope
                     if (RowSpanNo > 1)
                     {
                         // For each extra spanned row, the first template row found with that row
-                        // index DataMasterButton the value at column position 9.
+                        // index adds the value at column position 9.
                         for (rowIterator = 1; rowIterator < RowSpanNo; rowIterator++)
                         {
                             tempdataRow = detailTable.Select("row=" + Convert.ToString(Convert.ToInt32(detailTable.Rows[k]["row"]) + rowIterator));
@@ -232,11 +232,11 @@ namespace Horoscope
                         FrmShow.OuterCall = true;
                         ctrlMainChart.gPackageType = Convert.ToByte(detailTable.Rows[k]["packageno"]);
 
-                        ctrlMainChart.LanguageCode = DisplayOption1;
+                        ctrlMainChart.LanguageCode = acro;
                         // The template width is the scaled column width times the span. For
                         // example, a columnwidth of 300 with a columnspan of 2 and a scale of 0.5
                         // gives 300.
-                        ctrlMainChart.TemplateWidth = Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * Convert.ToDouble(detailTable.Rows[k]["columnspan"]) * layoutValue2;
+                        ctrlMainChart.TemplateWidth = Convert.ToDouble(detailTable.Rows[k]["columnwidth"]) * Convert.ToDouble(detailTable.Rows[k]["columnspan"]) * acpo;
 
 
                         // The meaning of the extraoptions fields depends on packageno together
@@ -249,58 +249,58 @@ namespace Horoscope
                         int aprotmp = Convert.ToByte(detailTable.Rows[k]["optsubsub"]);
                         // setno may hold one or two comma-separated values, and only the first
                         // sets the active set here. A number above the count of
-                        // GlobalState.SetCharts falls back to the number currently shown in RowsButton.
+                        // GlobalState.SetCharts falls back to the number currently shown in adft.
                         ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(detailTable.Rows[k]["setno"].ToString().Split(',')[0]);
                         if (Convert.ToByte(ctrlMainChart.SetCurrentActiveSetNo) > GlobalState.SetCharts.Count)
                         {
-                            ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
+                            ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
                         }
-                        // Package 2 uses two set numbers, shown in RowsButton and ColumnsButton.
+                        // Package 2 uses two set numbers, shown in adft and adfu.
                         if (Convert.ToInt32(detailTable.Rows[k]["packageno"]) == 2)
                         {
 
                             ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(ctrlMainChart.SetCurrentActiveSetNo);
-                            RowsButton.Content = detailTable.Rows[k]["setno"].ToString().Split(',')[0].ToString();
+                            adft.Content = detailTable.Rows[k]["setno"].ToString().Split(',')[0].ToString();
                             // An out-of-range set number is replaced by parity: even numbers
                             // become 2 and odd numbers become 1. For example, 5 with only 3 sets
                             // becomes 1.
-                            if (Convert.ToInt32(RowsButton.Content) > GlobalState.SetCharts.Count)
+                            if (Convert.ToInt32(adft.Content) > GlobalState.SetCharts.Count)
                             {
-                                if (Convert.ToInt32(RowsButton.Content) % 2 == 0)
+                                if (Convert.ToInt32(adft.Content) % 2 == 0)
                                 {
-                                    RowsButton.Content = 2;
+                                    adft.Content = 2;
                                 }
-                                else if (Convert.ToInt32(RowsButton.Content) % 2 != 0)
+                                else if (Convert.ToInt32(adft.Content) % 2 != 0)
                                 {
-                                    RowsButton.Content = 1;
+                                    adft.Content = 1;
                                 }
                             }
-                            // With a single setno value, ColumnsButton is not changed and keeps its
+                            // With a single setno value, adfu is not changed and keeps its
                             // previous content.
                             if (detailTable.Rows[k]["setno"].ToString().Split(',').Length > 1)
                             {
-                                ColumnsButton.Content = detailTable.Rows[k]["setno"].ToString().Split(',')[1].ToString();
-                                if (Convert.ToInt32(ColumnsButton.Content) > GlobalState.SetCharts.Count)
+                                adfu.Content = detailTable.Rows[k]["setno"].ToString().Split(',')[1].ToString();
+                                if (Convert.ToInt32(adfu.Content) > GlobalState.SetCharts.Count)
                                 {
-                                    if (Convert.ToInt32(ColumnsButton.Content) % 2 == 0)
+                                    if (Convert.ToInt32(adfu.Content) % 2 == 0)
                                     {
-                                        ColumnsButton.Content = 2;
+                                        adfu.Content = 2;
                                     }
-                                    else if (Convert.ToInt32(ColumnsButton.Content) % 2 != 0)
+                                    else if (Convert.ToInt32(adfu.Content) % 2 != 0)
                                     {
-                                        ColumnsButton.Content = 1;
+                                        adfu.Content = 1;
                                     }
                                 }
 
                             }
 
 
-                            ctrlMainChart.SetMaleSetNo = Convert.ToByte(RowsButton.Content);
-                            ctrlMainChart.SetFemaleSetNo = Convert.ToByte(ColumnsButton.Content);
+                            ctrlMainChart.SetMaleSetNo = Convert.ToByte(adft.Content);
+                            ctrlMainChart.SetFemaleSetNo = Convert.ToByte(adfu.Content);
                             // An active set of 1 is replaced by the first set number of the pair.
                             if (Convert.ToByte(ctrlMainChart.SetCurrentActiveSetNo) == 1)
                             {
-                                ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(RowsButton.Content);
+                                ctrlMainChart.SetCurrentActiveSetNo = Convert.ToByte(adft.Content);
                             }
 
                         }
@@ -572,11 +572,11 @@ namespace Horoscope
                             }
                         }
 
-                          // The KP number from YearGallerySplitButton is applied only when it is positive. Otherwise
+                          // The KP number from acyp is applied only when it is positive. Otherwise
                           // the panel keeps its own value.
-                          if (Convert.ToInt32(YearGallerySplitButton.Label) > 0)
+                          if (Convert.ToInt32(acyp.Label) > 0)
                           {
-                              ctrlMainChart.SetKPNo = Convert.ToByte(YearGallerySplitButton.Label);
+                              ctrlMainChart.SetKPNo = Convert.ToByte(acyp.Label);
                           }
 
                       
@@ -593,13 +593,13 @@ namespace Horoscope
                     // This replaces the margin of 1 set earlier. It leaves space on the right and
                     // bottom equal to the splitter thickness, so the splitters in the same cells
                     // stay uncovered.
-                    ctrlMainChart.Margin = new Thickness(0, 0, stateValue2, stateValue2);
+                    ctrlMainChart.Margin = new Thickness(0, 0, acoy, acoy);
 
                     ctrlMainChart.MouseLeftButtonDown += new MouseButtonEventHandler(OnChartMouseDown);
                     // Clicking selects a panel. Releasing the mouse over another panel swaps the
                     // two.
                     ctrlMainChart.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SwapChartWithSelected);
-                    HostGrid.Children.Add(ctrlMainChart);
+                    acre.Children.Add(ctrlMainChart);
                 }
                 // isUpdating is true while the ribbon labels are set. Handlers that check it can
                 // then tell a programmatic change from a user one.
@@ -610,7 +610,7 @@ namespace Horoscope
 
                 DaySplitButton.Label = HeightTemp.ToString();
 
-                MonthSplitButton.Label = stateValue2.ToString();
+                MonthSplitButton.Label = acoy.ToString();
                 isUpdating = false;
 
                 // Panels are drawn only after every row has been added. Failures during drawing
@@ -629,23 +629,23 @@ namespace Horoscope
 
 
         /// <summary>
-        /// Draws every chart panel in HostGrid. OuterCall is true for the whole pass and reset at the
+        /// Draws every chart panel in acre. OuterCall is true for the whole pass and reset at the
         /// end.
         /// </summary>
         private void ShowCharts()
         {
             FrmShow.OuterCall = true;
 
-            for (int g = 0; g < HostGrid.Children.Count; g++)
+            for (int g = 0; g < acre.Children.Count; g++)
             {
                 // The exact type check skips splitters and any other children that are not
                 // FrmShow.
-                if (((HostGrid.Children[g].GetType()) == typeof(FrmShow)))
+                if (((acre.Children[g].GetType()) == typeof(FrmShow)))
                 {
                     // Panels without a package, where packageno was 0 or less, are left undrawn.
-                    if (((FrmShow)HostGrid.Children[g]).gPackageType > 0)
+                    if (((FrmShow)acre.Children[g]).gPackageType > 0)
                     {
-                        ((FrmShow)HostGrid.Children[g]).CallShow();
+                        ((FrmShow)acre.Children[g]).CallShow();
                     }
                 }
                

@@ -24,18 +24,18 @@ namespace Horoscope
             double r = s;
             BaseOffset = 0;
 
-            ComputeScale(width, height);
-            double sx = ScaleHorizontal(l);
-            double sy = ScaleVertical(p);
+            CalibControlSize(width, height);
+            double sx = CalibResolution(l);
+            double sy = CalibResolutionY(p);
 
             // Fonts use the ratio capped at MaxScaleRatio, while column widths below use the
             // uncapped ScaleRatio. On large pages, text stops growing while the cells keep
             // widening. Each size is truncated to an int: (BaseSize + Padding) * size of 10.8
             // gives 10.
-            double size = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double size = ScaleRatio;
+            if (ScaleRatio > MaxScaleRatio)
             {
-                size = MarginUnit;
+                size = MaxScaleRatio;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * size);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * size);
@@ -50,55 +50,55 @@ namespace Horoscope
             ColumnDefinition columnDef = new ColumnDefinition();
             // The label column is 160 and each of the twelve sign columns is 40, so 640 units in
             // all before scaling. That matches the 164 + 7 * 68 of the strength table.
-            columnDef.Width = new GridLength(160 * PaddingUnit);
+            columnDef.Width = new GridLength(160 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             TextBlock txtBlock;
@@ -168,7 +168,7 @@ namespace Horoscope
                 Grid.SetColumn(txtBlock, i + 1);
                 txtBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
-                txtBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
                 txtBlock.Text = SignAbbreviations[i];
                 rootCtrl.Children.Add(txtBlock);
             }
@@ -225,7 +225,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlock, rCnt);
                 Grid.SetColumn(txtBlock, 0);
                 txtBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                txtBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txtBlock.Margin = new Thickness(LeftCellMargin, 0, 0, 0);
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
                 // Latitudes must hold at least six entries, one per value row of Bhava.
                 txtBlock.Text = Latitudes[i];
@@ -252,7 +252,7 @@ namespace Horoscope
                     Grid.SetColumn(txtBlock, i + 1);
                     txtBlock.HorizontalAlignment = HorizontalAlignment.Right;
                     txtBlock.VerticalAlignment = VerticalAlignment.Center;
-                    txtBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 
                     // Value row 4 is printed with one decimal; all other rows are rounded to whole
                     // numbers.
@@ -273,12 +273,12 @@ namespace Horoscope
             // Rules are added to rootCtrl before it is wrapped, so they scale with the table
             // inside the Viewbox. Without the flag, the grid goes into the Viewbox bare, with no
             // border and no rules.
-            if (BordersEnabled)
+            if (isTableBorderSet)
             {
                 Border tbl_Border = new Border();
                 tbl_Border.BorderThickness = new Thickness(1, 1, 1, 1);
                 tbl_Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                tbl_Border.CornerRadius = new CornerRadius(BorderRadius);
+                tbl_Border.CornerRadius = new CornerRadius(TableCornerArc);
 
                 // Twelve is the number of sign columns, so RowSpan + 1 is the full column count
                 // including the label column. rCnt + 1 is the number of grid rows, 10.
@@ -317,16 +317,16 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            ComputeScale(width, height);
-            double sx = ScaleHorizontal(l);
-            double sy = ScaleVertical(p);
+            CalibControlSize(width, height);
+            double sx = CalibResolution(l);
+            double sy = CalibResolutionY(p);
 
             // Fonts use the capped ratio here too, while the column widths use the uncapped
             // ScaleRatio.
-            double size = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double size = ScaleRatio;
+            if (ScaleRatio > MaxScaleRatio)
             {
-                size = MarginUnit;
+                size = MaxScaleRatio;
             }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * size);
@@ -344,35 +344,35 @@ namespace Horoscope
             columnDef = new ColumnDefinition();
             // The label column is 164 and each of the seven planet columns is 68, so 640 units in
             // all before scaling, the same as the house table.
-            columnDef.Width = new GridLength(164 * PaddingUnit);
+            columnDef.Width = new GridLength(164 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * PaddingUnit);
+            columnDef.Width = new GridLength(68 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * PaddingUnit);
+            columnDef.Width = new GridLength(68 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * PaddingUnit);
+            columnDef.Width = new GridLength(68 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * PaddingUnit);
+            columnDef.Width = new GridLength(68 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * PaddingUnit);
+            columnDef.Width = new GridLength(68 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * PaddingUnit);
+            columnDef.Width = new GridLength(68 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * PaddingUnit);
+            columnDef.Width = new GridLength(68 * ScaleRatio);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
 
@@ -520,7 +520,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlock, rCnt);
                 Grid.SetColumn(txtBlock, y);
                 txtBlock.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
                 txtBlock.Text = PlanetNames2[y];
                 rootCtrl.Children.Add(txtBlock);
@@ -539,7 +539,7 @@ namespace Horoscope
             Grid.SetRow(txtBlock, rCnt);
             Grid.SetColumn(txtBlock, 0);
             txtBlock.HorizontalAlignment = HorizontalAlignment.Left;
-            txtBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            txtBlock.Margin = new Thickness(LeftCellMargin, 0, 0, 0);
             txtBlock.VerticalAlignment = VerticalAlignment.Center;
             txtBlock.Text = HeaderTexts[1];
             rootCtrl.Children.Add(txtBlock);
@@ -558,7 +558,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlock, rCnt);
                 Grid.SetColumn(txtBlock, 0);
                 txtBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                txtBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txtBlock.Margin = new Thickness(LeftCellMargin, 0, 0, 0);
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
                 // With k from 20 to 24, labels come from HeaderTexts[21] to [25], so HeaderTexts
                 // needs at least 26 entries.
@@ -583,7 +583,7 @@ namespace Horoscope
                 Grid.SetColumn(txtBlock, i);
                 txtBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
-                txtBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
                 // SHAD is indexed by the planet column i itself, while tries below is indexed by i
                 // - 1.
                 txtBlock.Text = string.Format("{0:F0}", DallaRa.GlobalFunction.ActiveSet.SHAD[0][i]);
@@ -599,7 +599,7 @@ namespace Horoscope
                 Grid.SetColumn(txtBlock, i);
                 txtBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
-                txtBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 
                 // tries must hold at least eleven arrays of seven values. Rows 6 to 10 fill grid
                 // rows 6 to 10.
@@ -616,7 +616,7 @@ namespace Horoscope
                 Grid.SetColumn(txtBlock, i);
                 txtBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
-                txtBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 
                 // Rows from tries[7] and tries[9] show one decimal; the others are rounded to
                 // whole numbers.
@@ -633,7 +633,7 @@ namespace Horoscope
                 Grid.SetColumn(txtBlock, i);
                 txtBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
-                txtBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 
                 txtBlock.Text = string.Format("{0:F0}", tries[8][i - 1]);
                 rootCtrl.Children.Add(txtBlock);
@@ -648,7 +648,7 @@ namespace Horoscope
                 Grid.SetColumn(txtBlock, i);
                 txtBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
-                txtBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 
                 txtBlock.Text = string.Format("{0:F1}", tries[9][i - 1]);
                 rootCtrl.Children.Add(txtBlock);
@@ -663,19 +663,19 @@ namespace Horoscope
                 Grid.SetColumn(txtBlock, i);
                 txtBlock.HorizontalAlignment = HorizontalAlignment.Right;
                 txtBlock.VerticalAlignment = VerticalAlignment.Center;
-                txtBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                txtBlock.Margin = new Thickness(0, 0, RightCellMargin, 0);
 
                 txtBlock.Text = string.Format("{0:F0}", tries[10][i - 1]);
                 rootCtrl.Children.Add(txtBlock);
             }
 
-            if (BordersEnabled)
+            if (isTableBorderSet)
             {
                 tbl_Border = new Border();
                 tbl_Border.BorderThickness = new Thickness(1, 1, 1, 1);
 
                 tbl_Border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                tbl_Border.CornerRadius = new CornerRadius(BorderRadius);
+                tbl_Border.CornerRadius = new CornerRadius(TableCornerArc);
 
                 // Seven is the number of planet columns, so RowSpan + 1 is the full column count
                 // including the label column. rCnt + 1 is the number of grid rows, 11.

@@ -29,18 +29,18 @@ namespace Horoscope
             double l_bottom = bottom;
             // Cleared before the printing area and the margins for this section are worked out.
             BaseOffset = 0;
-            ComputeScale(width, height);
+            SetPrintingArea(width, height);
 
-            double l_Xoffset = ScaleHorizontal(l_left);
+            double l_Xoffset = PrintingLeftMargin(l_left);
 
-            double l_Yoffset = ScaleVertical(topMargin);
+            double l_Yoffset = PrintingTopMargin(topMargin);
 
             // Fonts use this clamped scale, but the column widths below use the raw ScaleFactor.
             // Above ScaleLimit, columns keep widening while text stops growing.
-            double l_Scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double l_Scale = ScaleFactor;
+            if (ScaleFactor > ScaleLimit)
             {
-                l_Scale = MarginUnit;
+                l_Scale = ScaleLimit;
             }
 
             // The int cast truncates. For example, a base of 9 plus a padding of 1 at scale 1.25
@@ -60,59 +60,59 @@ namespace Horoscope
             // Name column 55 units, then 13 columns of 45 (12 signs plus grand total), 55 + 585 =
             // 640 units × ScaleFactor in all. The count of 14 must match the title's column span
             // and l_Temp + 1 below.
-            l_Col1.Width = new GridLength(55 * PaddingUnit);
+            l_Col1.Width = new GridLength(55 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * PaddingUnit);
+            l_Col1.Width = new GridLength(45 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             #endregion
@@ -182,7 +182,7 @@ namespace Horoscope
             Grid.SetColumn(r_Textblock, 0);
             Grid.SetColumnSpan(r_Textblock, 14);
             // Uses the fourth segment of the expanded resource string.
-            r_Textblock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[3];
+            r_Textblock.Text = GlobalState.ExpandTemplateSegments(MyResourceManager.GetString("PrnAshtakTableStr"), ref MyResourceManager)[3];
 
             l_AshGrid.Children.Add(r_Textblock);
             // This row is index 2, the header row that every column pass fills.
@@ -191,7 +191,7 @@ namespace Horoscope
 
             // Overwrites the shared Latitudes field. Element 2 labels the totals row and element 3
             // heads the grand-total column.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(MyResourceManager.GetString("tAstakvarga"), ref MyResourceManager);
 
             byte L1 = 0;
             byte L2 = 7;
@@ -235,7 +235,7 @@ namespace Horoscope
                 Grid.SetColumn(r_Textblock, 0);
                 r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                r_Textblock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                r_Textblock.Margin = new Thickness(mclEmpAshtakleftMargin, 0, 0, 0);
                 r_Textblock.Text = PlanetNames2[(int)l_Index[sn1a]];
                 l_AshGrid.Children.Add(r_Textblock);
             }
@@ -253,7 +253,7 @@ namespace Horoscope
             Grid.SetColumn(r_Textblock, 0);
             r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            r_Textblock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            r_Textblock.Margin = new Thickness(mclEmpAshtakleftMargin, 0, 0, 0);
             r_Textblock.Text = Latitudes[2];
             l_AshGrid.Children.Add(r_Textblock);
 
@@ -275,7 +275,7 @@ namespace Horoscope
                 Grid.SetColumn(r_Textblock, tb1);
                 r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
 
                 if (tb1 < 13)
                 {
@@ -302,7 +302,7 @@ namespace Horoscope
                     Grid.SetColumn(r_Textblock, tb1);
                     r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
                     // l_Index maps display position to the Trikona row, so planet order follows
                     // what CallAshtakVargaCalc returns. tb1 1–12 reads the sign columns and 13 the
                     // grand total.
@@ -326,7 +326,7 @@ namespace Horoscope
                     Grid.SetColumn(r_Textblock, tb1);
                     r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
                     r_Textblock.Text = GlobalFunction.ActiveSet.Trikona[tb2, tb1].ToString();
                     l_AshGrid.Children.Add(r_Textblock);
                 }
@@ -334,13 +334,13 @@ namespace Horoscope
 
             // Border and grid rules are both added only when this flag is set; otherwise the bare
             // grid goes into the Viewbox.
-            if (BordersEnabled)
+            if (blnShowBorders)
             {
                 Border l_border = new Border();
                 
                 l_border.BorderThickness = new Thickness(1, 1, 1, 1);
                 l_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                l_border.CornerRadius = new CornerRadius(BorderRadius);
+                l_border.CornerRadius = new CornerRadius(mclAshtakCornerRadius);
 
                 // l_TxtIndex is now the totals-row index, so l_TxtIndex + 1 is the row count: 12
                 // with eight planets (rows 0–11), 11 with seven. 13 is the number of columns after
@@ -380,16 +380,16 @@ namespace Horoscope
             double l_right = right;
             double l_bottom = bottom;
             BaseOffset = 0;
-            ComputeScale(width, height);
+            SetPrintingArea(width, height);
 
-            double l_Xoffset = ScaleHorizontal(l_left);
+            double l_Xoffset = PrintingLeftMargin(l_left);
 
-            double l_Yoffset = ScaleVertical(topMargin);
+            double l_Yoffset = PrintingTopMargin(topMargin);
 
-            double l_Scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double l_Scale = ScaleFactor;
+            if (ScaleFactor > ScaleLimit)
             {
-                l_Scale = MarginUnit;
+                l_Scale = ScaleLimit;
             }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * l_Scale);
@@ -405,59 +405,59 @@ namespace Horoscope
             ColumnDefinition l_Col1 = new ColumnDefinition();
             // Name column 44 units, then 13 columns of 32, 44 + 416 = 460 units × ScaleFactor in
             // all.
-            l_Col1.Width = new GridLength(44 * PaddingUnit);
+            l_Col1.Width = new GridLength(44 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * PaddingUnit);
+            l_Col1.Width = new GridLength(32 * ScaleFactor);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             #endregion
@@ -520,14 +520,14 @@ namespace Horoscope
 
             Grid.SetColumn(r_Textblock, 0);
             Grid.SetColumnSpan(r_Textblock, 14);
-            r_Textblock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[3];
+            r_Textblock.Text = GlobalState.ExpandTemplateSegments(MyResourceManager.GetString("PrnAshtakTableStr"), ref MyResourceManager)[3];
 
             l_AshGrid.Children.Add(r_Textblock);
             l_AshGrid.RowDefinitions.Add(new RowDefinition());
             ++l_TxtIndex;
 
             // Overwrites the shared Latitudes field; elements 2 and 3 are used below.
-            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(MyResourceManager.GetString("tAstakvarga"), ref MyResourceManager);
 
             byte L1 = 0;
             byte L2 = 7;
@@ -566,7 +566,7 @@ namespace Horoscope
                 Grid.SetColumn(r_Textblock, 0);
                 r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                r_Textblock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                r_Textblock.Margin = new Thickness(mclEmpAshtakleftMargin, 0, 0, 0);
                 r_Textblock.Text = PlanetNames2[(int)l_Index[sn1a]];
                 l_AshGrid.Children.Add(r_Textblock);
             }
@@ -583,7 +583,7 @@ namespace Horoscope
             Grid.SetColumn(r_Textblock, 0);
             r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            r_Textblock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+            r_Textblock.Margin = new Thickness(mclEmpAshtakleftMargin, 0, 0, 0);
             r_Textblock.Text = Latitudes[2];
             l_AshGrid.Children.Add(r_Textblock);
 
@@ -603,7 +603,7 @@ namespace Horoscope
                 Grid.SetRow(r_Textblock, l_TxtIndex);
                 Grid.SetColumn(r_Textblock, tb1);
                 r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
                 r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 if (tb1 < 13)
@@ -630,7 +630,7 @@ namespace Horoscope
                     Grid.SetColumn(r_Textblock, tb1);
                     r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
                     r_Textblock.Text = GlobalFunction.ActiveSet.Trikona[l_Index[tb2], tb1].ToString();
                     l_AshGrid.Children.Add(r_Textblock);
                 }
@@ -651,7 +651,7 @@ namespace Horoscope
                     Grid.SetColumn(r_Textblock, tb1);
                     r_Textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     r_Textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    r_Textblock.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                    r_Textblock.Margin = new Thickness(0, 0, mclEmpAshtakRightMargin, 0);
                     r_Textblock.Text = GlobalFunction.ActiveSet.Trikona[tb2, tb1].ToString();
                     l_AshGrid.Children.Add(r_Textblock);
                 }
@@ -660,11 +660,11 @@ namespace Horoscope
             // Created whether or not blnShowBorders is set. Without the flag it keeps the default
             // zero thickness and only wraps the grid.
             Border l_border = new Border();
-            if (BordersEnabled)
+            if (blnShowBorders)
             {
                 l_border.BorderThickness = new Thickness(1, 1, 1, 1);
                 l_border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                l_border.CornerRadius = new CornerRadius(BorderRadius);
+                l_border.CornerRadius = new CornerRadius(mclAshtakCornerRadius);
             }
 
             // Unlike BuildAshtakaVargaTable, these rules are added unconditionally. l_TxtIndex + 1

@@ -35,6 +35,13 @@ public partial class Group_Dir : UserControl
     /// </summary>
     public string FileName { get; set; }
 
+    /// <summary>GroupManager's names for the folder image, the name and record-count labels, and
+    /// the area whose right click opens the directory menu.</summary>
+    public Image ImgDir { get { return DirImage; } }
+    public TextBlock TxtDir { get { return NameLabel; } }
+    public TextBlock TxtCount { get { return DetailLabel; } }
+    public Grid BtnSubMenu { get { return LayoutGrid; } }
+
     //constructor
     public Group_Dir()
     {

@@ -33,6 +33,11 @@ public partial class Group_Name : UserControl
     /// </summary>
     public string FileName { get; set; }
 
+    /// <summary>GroupManager's names for the group image and the area whose right click opens the
+    /// group menu.</summary>
+    public Image ImgGroup { get { return NameImage; } }
+    public Grid BtnSubMenu { get { return LayoutGrid; } }
+
     //constructor
     public Group_Name()
     {

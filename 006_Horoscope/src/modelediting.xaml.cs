@@ -1,5 +1,6 @@
 #pragma warning disable 612, 618, 168, 169
 using CityDB;
+using DallaRa;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections;

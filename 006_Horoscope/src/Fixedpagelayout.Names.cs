@@ -1,0 +1,186 @@
+using System.Collections;
+using System.Data;
+using System.Resources;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Media;
+
+namespace Horoscope
+{
+    /// <summary>
+    /// The names under which the pieces of Fixedpagelayout read its fields and named elements. The
+    /// obfuscator named the members in order (acoq onwards: the fields as Fixedpagelayout.cs declares
+    /// them, then the elements in the order of Fixedpagelayout.xaml, ending at adig), and some
+    /// pieces keep those names; others name the host grid of the chart windows, the research and
+    /// yoga panels and the chart palette otherwise. Each name here stands for the one member that
+    /// Fixedpagelayout.cs or Fixedpagelayout.xaml declares.
+    /// </summary>
+    public sealed partial class Fixedpagelayout
+    {
+        private bool acoq { get { return stateFlag1; } set { stateFlag1 = value; } }
+        private string acor { get { return stateText1; } set { stateText1 = value; } }
+        private int acos { get { return stateValue1; } set { stateValue1 = value; } }
+        private byte acot { get { return optionByte1; } set { optionByte1 = value; } }
+        private byte acou { get { return optionByte2; } set { optionByte2 = value; } }
+        private int acoy { get { return stateValue2; } set { stateValue2 = value; } }
+        private Hashtable acoz { get { return LookupTable1; } set { LookupTable1 = value; } }
+        private Hashtable acpa { get { return LookupTable2; } set { LookupTable2 = value; } }
+        private int acpd { get { return stateValue3; } set { stateValue3 = value; } }
+        private int acpe { get { return stateValue4; } set { stateValue4 = value; } }
+        private DataTable acph { get { return dataTable1; } set { dataTable1 = value; } }
+        private double acpl { get { return layoutValue1; } set { layoutValue1 = value; } }
+        private double acpo { get { return layoutValue2; } set { layoutValue2 = value; } }
+        private FrmShow acpp { get { return showWindow; } set { showWindow = value; } }
+        private Point acpr { get { return dragLastPoint; } set { dragLastPoint = value; } }
+        private static int acps { get { return DragValue1; } set { DragValue1 = value; } }
+        private static int acpt { get { return DragValue2; } set { DragValue2 = value; } }
+        private static int acpy { get { return DragValue5; } set { DragValue5 = value; } }
+        private ArrayList acra { get { return itemList1; } set { itemList1 = value; } }
+        private byte[] acrb { get { return byteBuffer; } set { byteBuffer = value; } }
+        private bool acrc { get { return stateFlag2; } set { stateFlag2 = value; } }
+        private bool acrd { get { return stateFlag3; } set { stateFlag3 = value; } }
+        private Grid acre { get { return HostGrid; } set { HostGrid = value; } }
+        private bool acrf { get { return stateFlag4; } set { stateFlag4 = value; } }
+        private ContextMenu acrg { get { return gridContextMenu; } set { gridContextMenu = value; } }
+        private double[] acrh { get { return valueArray; } set { valueArray = value; } }
+        private static int acrl { get { return canvasHeight; } set { canvasHeight = value; } }
+        private Label acrm { get { return infoLabel; } set { infoLabel = value; } }
+        private FrmShow acrn { get { return showWindow2; } set { showWindow2 = value; } }
+        private byte acro { get { return DisplayOption1; } set { DisplayOption1 = value; } }
+        private int acrp { get { return stateValue5; } set { stateValue5 = value; } }
+        internal LeoPrintingOpt acrr { get { return PrintingOptions; } set { PrintingOptions = value; } }
+        internal byte acrs { get { return DisplayOption2; } set { DisplayOption2 = value; } }
+        internal byte acrt { get { return DisplayOption3; } set { DisplayOption3 = value; } }
+        internal byte acru { get { return DisplayOption4; } set { DisplayOption4 = value; } }
+        private bool acrv { get { return stateFlag5; } set { stateFlag5 = value; } }
+        private YogaOnParticularsUserControl acrx { get { return yogaControl; } set { yogaControl = value; } }
+        private bool acsp { get { return stateFlag12; } set { stateFlag12 = value; } }
+        private ArrayList acsu { get { return itemList2; } set { itemList2 = value; } }
+        private double acsy { get { return marginRight; } set { marginRight = value; } }
+        private double acta { get { return marginBottom; } set { marginBottom = value; } }
+        private double actb { get { return layoutValue3; } set { layoutValue3 = value; } }
+        private double actc { get { return layoutValue4; } set { layoutValue4 = value; } }
+        private double actd { get { return scaleFactor; } set { scaleFactor = value; } }
+        private double acte { get { return layoutValue5; } set { layoutValue5 = value; } }
+        private double actf { get { return layoutValue6; } set { layoutValue6 = value; } }
+        private double actg { get { return layoutValue7; } set { layoutValue7 = value; } }
+        private double acth { get { return layoutValue8; } set { layoutValue8 = value; } }
+        private double acti { get { return layoutValue9; } set { layoutValue9 = value; } }
+        private FixedDocument actj { get { return fixedDocument; } set { fixedDocument = value; } }
+        private PageContent actk { get { return pageContent; } set { pageContent = value; } }
+        private FixedPage actl { get { return fixedPage; } set { fixedPage = value; } }
+        private double actm { get { return layoutValue10; } set { layoutValue10 = value; } }
+        private double actn { get { return layoutValue11; } set { layoutValue11 = value; } }
+        private double acto { get { return layoutValue12; } set { layoutValue12 = value; } }
+        private double actp { get { return layoutValue13; } set { layoutValue13 = value; } }
+        private double actr { get { return layoutValue14; } set { layoutValue14 = value; } }
+        private double acts { get { return layoutValue15; } set { layoutValue15 = value; } }
+        private double actt { get { return layoutValue16; } set { layoutValue16 = value; } }
+        private Color actu { get { return textColor1; } set { textColor1 = value; } }
+        private Color actv { get { return textColor2; } set { textColor2 = value; } }
+        private Color actw { get { return textColor3; } set { textColor3 = value; } }
+        private Color actx { get { return textColor4; } set { textColor4 = value; } }
+        private FontDefinition acty { get { return fontDef1; } set { fontDef1 = value; } }
+        private FontDefinition actz { get { return fontDef2; } set { fontDef2 = value; } }
+        private FontDefinition acua { get { return fontDef3; } set { fontDef3 = value; } }
+        private FontDefinition acub { get { return fontDef4; } set { fontDef4 = value; } }
+        private string acuc { get { return stateText2; } set { stateText2 = value; } }
+        private string acud { get { return stateText3; } set { stateText3 = value; } }
+        private int acue { get { return stateValue6; } set { stateValue6 = value; } }
+        private int acuf { get { return stateValue7; } set { stateValue7 = value; } }
+        private int acug { get { return stateValue8; } set { stateValue8 = value; } }
+        private int acui { get { return stateValue9; } set { stateValue9 = value; } }
+        private static int acuk { get { return sharedValue1; } set { sharedValue1 = value; } }
+        private static int acul { get { return sharedValue2; } set { sharedValue2 = value; } }
+        private static int acum { get { return sharedValue3; } set { sharedValue3 = value; } }
+        private CloseableTabItem acun { get { return closeableTab1; } set { closeableTab1 = value; } }
+        private static TabItem acuo { get { return sharedTab1; } set { sharedTab1 = value; } }
+        private ResearchUserControl acur { get { return researchControl; } set { researchControl = value; } }
+        private DataTable acut { get { return dataTable3; } set { dataTable3 = value; } }
+        private string acuy { get { return stateText6; } set { stateText6 = value; } }
+        private int acuz { get { return stateValue10; } set { stateValue10 = value; } }
+        private byte acva { get { return optionByte18; } set { optionByte18 = value; } }
+        private string acve { get { return stateText7; } set { stateText7 = value; } }
+        private string acwa { get { return stateText8; } set { stateText8 = value; } }
+        private int acwe { get { return FileIndex; } set { FileIndex = value; } }
+        private bool acws { get { return IsPending; } set { IsPending = value; } }
+        private int acxe { get { return ColumnCount2; } set { ColumnCount2 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton acxt { get { return YearSplitButton; } set { YearSplitButton = value; } }
+        private ComboBox acyc { get { return PackageComboBox; } set { PackageComboBox = value; } }
+        private ComboBox acye { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
+        private ComboBox acyk { get { return ChartLanguageComboBox; } set { ChartLanguageComboBox = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton acym { get { return StartYearSplitButton; } set { StartYearSplitButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory acyn { get { return StartYearCategory; } set { StartYearCategory = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGroup acyo { get { return YearRibbonGroup; } set { YearRibbonGroup = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton acyp { get { return YearGallerySplitButton; } set { YearGallerySplitButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton acys { get { return SystemSplitButton; } set { SystemSplitButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory acyt { get { return SystemGalleryCategory; } set { SystemGalleryCategory = value; } }
+        private Button acza { get { return SetNumberButton; } set { SetNumberButton = value; } }
+        private Button acze { get { return SlotButton1; } set { SlotButton1 = value; } }
+        private ComboBox adcd { get { return TemplateListCombo; } set { TemplateListCombo = value; } }
+        private TextBox adce { get { return TemplateNameBox; } set { TemplateNameBox = value; } }
+        private ComboBox adch { get { return TemplateLanguageComboBox; } set { TemplateLanguageComboBox = value; } }
+        private ComboBox adcl { get { return RowComboBox; } set { RowComboBox = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton addd { get { return TableViewButton; } set { TableViewButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton addf { get { return SchemeSplitButton; } set { SchemeSplitButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory addg { get { return SchemeGalleryCategory; } set { SchemeGalleryCategory = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton adds { get { return DataMasterButton; } set { DataMasterButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton adem { get { return PageMasterButton; } set { PageMasterButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSeparator aden { get { return PageSeparator3; } set { PageSeparator3 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGroup adep { get { return FestivalGroup; } set { FestivalGroup = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGroup adet { get { return HoraryGroup; } set { HoraryGroup = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton adeu { get { return HoraryMasterButton; } set { HoraryMasterButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSeparator adev { get { return HorarySeparator1; } set { HorarySeparator1 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton adew { get { return MuhurtaMasterButton; } set { MuhurtaMasterButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSeparator adex { get { return HorarySeparator2; } set { HorarySeparator2 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton adey { get { return TransitMasterButton; } set { TransitMasterButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonTab adez { get { return ReportRibbonTab; } set { ReportRibbonTab = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonTab adfd { get { return TableRibbonTab; } set { TableRibbonTab = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonTab adfr { get { return HelpRibbonTab; } set { HelpRibbonTab = value; } }
+        private Grid adfs { get { return PageHostGrid; } set { PageHostGrid = value; } }
+        private Button adft { get { return RowsButton; } set { RowsButton = value; } }
+        private Button adfu { get { return ColumnsButton; } set { ColumnsButton = value; } }
+        private Grid adfx { get { return PreviewGrid; } set { PreviewGrid = value; } }
+        private Label adfy { get { return StatusLabel; } set { StatusLabel = value; } }
+        private TabControl adgd { get { return TableTabs; } set { TableTabs = value; } }
+        private TabControl adge { get { return ReportTabs; } set { ReportTabs = value; } }
+        private Grid adgh { get { return chartHostGrid; } set { chartHostGrid = value; } }
+        private Grid adgi { get { return tableHostGrid; } set { tableHostGrid = value; } }
+        private Grid adgr { get { return documentGrid; } set { documentGrid = value; } }
+        private DocumentViewer adgs { get { return documentViewer; } set { documentViewer = value; } }
+        private TextBlock adhd { get { return tableTextBlock; } set { tableTextBlock = value; } }
+        private ComboBox adho { get { return varsCombo; } set { varsCombo = value; } }
+        private ComboBox adhr { get { return contentCombo; } set { contentCombo = value; } }
+        private Button adhs { get { return contentEditButton; } set { contentEditButton = value; } }
+        private RichTextBox adht { get { return previewRichTextBox; } set { previewRichTextBox = value; } }
+        private FlowDocument adia { get { return notesDocument; } set { notesDocument = value; } }
+        private Grid adib { get { return printGrid; } set { printGrid = value; } }
+        private StackPanel adic { get { return printButtonPanel; } set { printButtonPanel = value; } }
+        private Button adig { get { return viewModeButton; } set { viewModeButton = value; } }
+        private Grid _Grid { get { return HostGrid; } set { HostGrid = value; } }
+        private Grid LayoutGrid { get { return HostGrid; } set { HostGrid = value; } }
+        private Grid grdWindows { get { return HostGrid; } set { HostGrid = value; } }
+        private Grid pagePanel { get { return HostGrid; } set { HostGrid = value; } }
+        private ResearchUserControl UC1 { get { return researchControl; } set { researchControl = value; } }
+        private ResearchUserControl _frmParent { get { return researchControl; } set { researchControl = value; } }
+        private YogaOnParticularsUserControl LayoutControls { get { return yogaControl; } set { yogaControl = value; } }
+
+        // Fixedpagelayout.5 names the page host grid RibbonBar (the other pieces: adfs, PageHostGrid).
+        private Grid RibbonBar { get { return PageHostGrid; } set { PageHostGrid = value; } }
+        /// <summary>The delegate that ShowStatistics hands to each chart window (cached by Fixedpagelayout.30).</summary>
+        private System.Action<FrmShow> formAction;
+
+        /// <summary>Fixedpagelayout.2's name for recolouring the ribbon after a scheme change (ApplyThemeColors).</summary>
+        private void ApplyRibbonColors()
+        {
+            ApplyThemeColors();
+        }
+
+        /// <summary>The palette of the ribbon and panels, as some pieces name it.</summary>
+        private static class ChartData
+        {
+            public static ThemePalette ChartPalette { get { return GlobalState.ThemeColors; } }
+        }
+    }
+}

@@ -1,0 +1,480 @@
+using System.Collections;
+using System.Resources;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Media;
+using DallaRa;
+
+namespace Horoscope
+{
+	/// <summary>
+	/// The names under which the LeoPrinting pieces read one member that stands under another
+	/// name: each points at the member that holds the value (see LeoPrinting.Members.cs and
+	/// LeoPrinting.xaml.cs), so that a value set under one name is read under the other.
+	/// </summary>
+	public sealed partial class LeoPrinting
+	{
+		private ref double BorderCornerRadius => ref BorderRadius;
+		static private ref double BorderPadTop => ref BorderPadRight;
+		static private ref double BorderThickness4Table => ref BorderRadius;
+		static private ref double BrdRd => ref BorderRadius;
+		static private ref double CRadius => ref BorderRadius;
+		private ref ResourceManager CaptionResources => ref LanguageResources;
+		static private ref double CellLeftMargin => ref BorderPadLeft;
+		static private ref bool ChkView => ref BordersEnabled;
+		private ref double ColumnScale => ref PaddingUnit;
+		static private ref double Corner => ref BorderRadius;
+		static private ref double CornerRadiusHeight => ref BorderRadius;
+		private ref double CornerRadiusSize => ref BorderRadius;
+		private ref double CornerSize => ref BorderRadius;
+		private ref double DEdftsz => ref PaddingUnit;
+		private ref ResourceManager Description => ref LanguageResources;
+		static private ref bool DrawFrame => ref BordersEnabled;
+		static private ref bool DrawOuterBorder => ref BordersEnabled;
+		static private ref bool DrawOuterFrame => ref BordersEnabled;
+		private ref double FontScaleX => ref PaddingUnit;
+		private ref double FontScaleY => ref MarginUnit;
+		private ref ResourceManager FormStringRM => ref LanguageResources;
+		static private ref double FrameCornerRadius => ref BorderRadius;
+		private ref ResourceManager HinRes_v5 => ref LanguageResources;
+		static private ref bool IsAddBorderforTable => ref BordersEnabled;
+		static private ref bool IsPrintLayout => ref BordersEnabled;
+		private ref ResourceManager LMan => ref LanguageResources;
+		private ref ResourceManager LabelStrings => ref LanguageResources;
+		private ref ResourceManager LangResource => ref LanguageResources;
+		private ref ResourceManager LangResources => ref LanguageResources;
+		private ref ResourceManager LangStrings => ref LanguageResources;
+		private ref ResourceManager LanguageManager => ref LanguageResources;
+		private ref ResourceManager LanguageResource => ref LanguageResources;
+		private ref ResourceManager LanguageStrings => ref LanguageResources;
+		private ref ResourceManager LanguageSupport => ref LanguageResources;
+		static private ref double LeftCellMargin => ref BorderPadLeft;
+		static private ref double LeftTextMargin => ref BorderPadLeft;
+		private ref double LeoZoomCTMain => ref MarginUnit;
+		private ref double MMpt96DotLinchInWPFscale => ref WidthScale;
+		private ref double MaxFS => ref MarginUnit;
+		private ref double MaxFontScale => ref MarginUnit;
+		private ref double MaxPaddingUnit => ref MarginUnit;
+		private ref double MaxScale => ref MarginUnit;
+		private ref double MaxScaleRatio => ref MarginUnit;
+		private ref double MaxScaleUnit => ref MarginUnit;
+		private ref double MaxZoom => ref MarginUnit;
+		private ref ResourceManager MyResourceManager => ref LanguageResources;
+		private ref double OneH => ref MarginUnit;
+		private ref double OneWp => ref WidthScale;
+		static private ref bool PDFPrint => ref BordersEnabled;
+		static private ref bool PrintBorder => ref BordersEnabled;
+		private ref ResourceManager PrintLabels => ref LanguageResources;
+		private ref ResourceManager Prn => ref LanguageResources;
+		private ref double PrnRptZoomMag => ref PaddingUnit;
+		private ref ResourceManager RM => ref LanguageResources;
+		private ref ResourceManager RM1 => ref LanguageResources;
+		private ref ResourceManager RS => ref LanguageResources;
+		private ref ResourceManager ResourceObj => ref LanguageResources;
+		private ref ResourceManager ResourceStrings => ref LanguageResources;
+		static private ref double RightCellMargin => ref BorderPadRight;
+		static private ref double RightTextMargin => ref BorderPadRight;
+		private ref ResourceManager Rman => ref LanguageResources;
+		static private ref bool RoundedFrame => ref BordersEnabled;
+		private ref double RowScale => ref MarginUnit;
+		private ref double ScaleFactor => ref PaddingUnit;
+		private ref double ScaleFactorX => ref PaddingUnit;
+		private ref double ScaleFactorY => ref MarginUnit;
+		private ref double ScaleLimit => ref MarginUnit;
+		private ref double ScaleRatio => ref PaddingUnit;
+		private ref double ScaleUnit => ref PaddingUnit;
+		private ref double ScaleX => ref PaddingUnit;
+		private ref double ScaleY => ref MarginUnit;
+		static private ref bool ShowBorder => ref BordersEnabled;
+		static private ref bool ShowBorders => ref BordersEnabled;
+		static private ref bool ShowFrame => ref BordersEnabled;
+		static private ref bool ShowTableBorder => ref BordersEnabled;
+		static private ref bool Simple => ref BordersEnabled;
+		private ref ResourceManager Strings => ref LanguageResources;
+		static private ref double TableCornerArc => ref BorderRadius;
+		static private ref double TableCornerRadius => ref BorderRadius;
+		private ref double TableHeightScale => ref MarginUnit;
+		private ref double TableScaleLimit => ref MarginUnit;
+		private ref double TableWidthScale => ref PaddingUnit;
+		static private ref double TextIndent => ref BorderPadLeft;
+		private ref double TextScale => ref PaddingUnit;
+		static private ref double TitleMarginLeft => ref BorderPadLeft;
+		static private ref double TitleMarginRight => ref BorderPadRight;
+		private ref double UnitHeight => ref MarginUnit;
+		private ref double UnitScale => ref PaddingUnit;
+		private ref double UnitScaleLimit => ref MarginUnit;
+		private ref double UnitWidth => ref PaddingUnit;
+		static private ref bool UseOuterBorder => ref BordersEnabled;
+		private ref ResourceManager _res => ref LanguageResources;
+		private ref ResourceManager _rm => ref LanguageResources;
+		private ref ResourceManager _rmAsm => ref LanguageResources;
+		private ref ResourceManager aARM => ref LanguageResources;
+		private ref string[] aksn => ref PackageNames;
+		private ref string akte => ref separatorText;
+		private ref int akty => ref TitleBaseSize;
+		private ref int akua => ref BaseSize;
+		private ref int akub => ref LabelBaseSize;
+		private ref int akue => ref TitleFontBase;
+		private ref int akuf => ref HeaderFontBase;
+		private ref ResourceManager akum => ref LanguageResources;
+		private ref int akun => ref MaleSetIndex;
+		private ref SetClass akus => ref WorkingSet;
+		private ref StackPanel akyc => ref SectionStack;
+		private ref StackPanel akyd => ref ContentPanel;
+		private ref TextBlock akye => ref PredictionBlock;
+		private ref int akze => ref SelectedDateIndex;
+		static private ref bool albc => ref BordersEnabled;
+		static private ref double albd => ref BorderPadLeft;
+		static private ref double albe => ref BorderPadRight;
+		static private ref double albf => ref CellGap;
+		static private ref double albg => ref BorderRadius;
+		private ref double alci => ref WidthScale;
+		private ref double alcj => ref HeightScale;
+		private ref double alck => ref PaddingUnit;
+		private ref double alcl => ref MarginUnit;
+		private ref Email_Composer alda => ref EmailComposer;
+		private ref string aldb => ref ExportPath;
+		private ref ArrayList aldc => ref RenderedKeys;
+		private ref Grid alde => ref LayoutRoot;
+		private ref Grid aldf => ref DocumentHost;
+		private ref StackPanel aldg => ref ToolbarPanel;
+		private ref TextBlock aldk => ref MeasureText;
+		private ref DocumentViewer aldm => ref PrintViewer;
+		private ref FixedDocument aldn => ref PrintDocument;
+		private ref TextBox aldo => ref PageBox;
+		private ref Button aldu => ref EditButton;
+		private ref Button aldv => ref PrintButton;
+		static private ref bool bbol => ref BordersEnabled;
+		static private ref bool blnShowBorders => ref BordersEnabled;
+		private ref double borderCornerRadius => ref BorderRadius;
+		static private ref double brdcdv => ref BorderRadius;
+		static private ref double cr => ref BorderRadius;
+		static private ref double dCrn => ref BorderRadius;
+		private ref double dpirate => ref PaddingUnit;
+		static private ref double fMV11PByR => ref BorderPadLeft;
+		private ref double fSize => ref PaddingUnit;
+		private ref double fSizeW => ref WidthScale;
+		private ref double fa_divide => ref PaddingUnit;
+		static private ref bool frameOnly => ref BordersEnabled;
+		private ref double hmCls_fs => ref MarginUnit;
+		static private ref bool isTableBorderSet => ref BordersEnabled;
+		private ref ResourceManager langResources => ref LanguageResources;
+		private ref ResourceManager languageResources => ref LanguageResources;
+		private ref ResourceManager languageStrings => ref LanguageResources;
+		private ref double ldpi => ref WidthScale;
+		private ref double limp => ref PaddingUnit;
+		private ref double limp2 => ref MarginUnit;
+		private ref double lngPaper_Write_Height => ref MarginUnit;
+		private ref double lngPaper_Write_Width => ref WidthScale;
+		private ref ResourceManager local_ci => ref LanguageResources;
+		private ref double max1 => ref MarginUnit;
+		private ref double maxPaddingUnit => ref MarginUnit;
+		private ref double maxScale => ref MarginUnit;
+		static private ref double mclAshtakCornerRadius => ref BorderRadius;
+		static private ref double mclEmpAshtakRightMargin => ref BorderPadRight;
+		static private ref double mclEmpAshtakleftMargin => ref BorderPadLeft;
+		static private ref double mg_L => ref BorderPadLeft;
+		static private ref double mg_R => ref BorderPadRight;
+		private ref double newwidth => ref WidthScale;
+		static private ref bool noGraph => ref BordersEnabled;
+		static private ref bool noGrid => ref BordersEnabled;
+		private ref ResourceManager objLang => ref LanguageResources;
+		private ref ResourceManager objResManager => ref LanguageResources;
+		static private ref double offbs => ref BorderRadius;
+		static private ref double offlt => ref BorderPadLeft;
+		private ref double pRes_Scale => ref PaddingUnit;
+		private ref double paddingLimit => ref MarginUnit;
+		private ref double pageFactor => ref MarginUnit;
+		private ref double printFactor => ref PaddingUnit;
+		static private ref double prnCrnrBorder => ref BorderRadius;
+		static private ref double prnGrdPnlTblColMgnLeft => ref BorderPadLeft;
+		static private ref double prnGrdPnlTblColMgnRite => ref BorderPadRight;
+		private ref ResourceManager prnRsrcMngr => ref LanguageResources;
+		private ref double prnSpLmt => ref MarginUnit;
+		static private ref bool prnbTitle => ref BordersEnabled;
+		private ref double rPrintHZoom => ref WidthScale;
+		static private ref double radngs => ref BorderRadius;
+		private ref ResourceManager res => ref LanguageResources;
+		private ref ResourceManager resManager => ref LanguageResources;
+		private ref ResourceManager resMgr => ref LanguageResources;
+		private ref ResourceManager res_manager => ref LanguageResources;
+		private ref ResourceManager resmgrLng => ref LanguageResources;
+		private ref ResourceManager resourceManager => ref LanguageResources;
+		private ref ResourceManager resources => ref LanguageResources;
+		private ref ResourceManager rgg => ref LanguageResources;
+		private ref ResourceManager rm => ref LanguageResources;
+		private ref ResourceManager rm1 => ref LanguageResources;
+		private ref ResourceManager rsm => ref LanguageResources;
+		private ref double scale => ref PaddingUnit;
+		private ref double scaleX => ref PaddingUnit;
+		private ref double scaleY => ref MarginUnit;
+		private ref int selDataset => ref SelectedDateIndex;
+		private ref int selectedDateIndex => ref SelectedDateIndex;
+		static private ref bool showBorder => ref BordersEnabled;
+		private ref ResourceManager sm => ref LanguageResources;
+		static private ref bool surroundBorder => ref BordersEnabled;
+		private ref double temp_newwidth => ref WidthScale;
+		static private ref double thk => ref BorderRadius;
+		static private ref double titleMarginLeft => ref BorderPadLeft;
+		static private ref double titleMarginRight => ref BorderPadRight;
+		private ref double tproW => ref WidthScale;
+		static private ref bool useOuterBorder => ref BordersEnabled;
+		private ref double verticalUnit => ref MarginUnit;
+		private ref double widthScale => ref WidthScale;
+
+		private double AddCmToXPath(double x) { return ScaleHorizontal(x); }
+		private double AddCmToYPath(double y) { return ScaleVertical(y); }
+		private double Adj96Ht(double y) { return ScaleVertical(y); }
+		private double Adj96Wd(double x) { return ScaleHorizontal(x); }
+		private double AdjustHorizontalMargin(double x) { return ScaleHorizontal(x); }
+		private double AdjustVerticalMargin(double y) { return ScaleVertical(y); }
+		private void ApplyFormScale(double width, double height) { ComputeScale(width, height); }
+		private void ApplyPageScale(double width, double height) { ComputeScale(width, height); }
+		private void ApplyPrintScale(double width, double height) { ComputeScale(width, height); }
+		private void Calc_Scale_Factors_Title(double width, double height) { ComputeScale(width, height); }
+		private void CalculateScale(double width, double height) { ComputeScale(width, height); }
+		private void CalibControlSize(double width, double height) { ComputeScale(width, height); }
+		private double CalibResolution(double x) { return ScaleHorizontal(x); }
+		private double CalibResolutionY(double y) { return ScaleVertical(y); }
+		private FontStyle ChangeFontItalic(FontSpec spec) { return GetFontStyle(spec); }
+		private void CheckPrintStyle(double width, double height) { ComputeScale(width, height); }
+		private void ChkForShrinking(double width, double height) { ComputeScale(width, height); }
+		private void ComputePageScale(double width, double height) { ComputeScale(width, height); }
+		private FontStyle ConvFntSty(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight ConvFntWgt(FontSpec spec) { return GetFontWeight(spec); }
+		private FontStyle ConvertFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight ConvertFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double ConvertFromMMToX(double x) { return ScaleHorizontal(x); }
+		private double ConvertFromMMToY(double y) { return ScaleVertical(y); }
+		private FontStyle ConvertStringTOFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight ConvertStringTOFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private FontStyle Define_FontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight Define_FontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private FontStyle DeinFontItalic(FontSpec spec) { return GetFontStyle(spec); }
+		private FontStyle FcConvFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight FcConvFontWeights(FontSpec spec) { return GetFontWeight(spec); }
+		private void FillHeader(double width, double height) { ComputeScale(width, height); }
+		private FontStyle FontStyl1(FontSpec spec) { return GetFontStyle(spec); }
+		private FontStyle GetFontStyleFromStringFS(FontSpec spec) { return GetFontStyle(spec); }
+		private FontStyle GetFontStyleToBeAssigned(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight GetFontWeightFromStringFW(FontSpec spec) { return GetFontWeight(spec); }
+		private FontWeight GetFontWeightToBeAssigned(FontSpec spec) { return GetFontWeight(spec); }
+		private FontWeight GetFontWt(FontSpec spec) { return GetFontWeight(spec); }
+		private double GetLeftMargin(double x) { return ScaleHorizontal(x); }
+		private double GetLftMrgn(double x) { return ScaleHorizontal(x); }
+		private double GetMarginLeftPoint(double x) { return ScaleHorizontal(x); }
+		private double GetMarginTopPoint(double y) { return ScaleVertical(y); }
+		private double GetMultiH(double y) { return ScaleVertical(y); }
+		private double GetMultiW(double x) { return ScaleHorizontal(x); }
+		private void GetProp(double width, double height) { ComputeScale(width, height); }
+		private FontStyle GetStringToFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight GetStringToFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private void GetStringWidthHeight(double width, double height) { ComputeScale(width, height); }
+		private FontStyle GetStyleFont(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight GetStyleWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double GetTopMargin(double y) { return ScaleVertical(y); }
+		private double GetTopMrgn(double y) { return ScaleVertical(y); }
+		private FontStyle Get_FontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight Get_FontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private FontStyle Get_fntStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight Get_fntWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double GrCX(double x) { return ScaleHorizontal(x); }
+		private double GrCY(double y) { return ScaleVertical(y); }
+		private void GraphCoordinate(double width, double height) { ComputeScale(width, height); }
+		private void GtWeight(double width, double height) { ComputeScale(width, height); }
+		private double GtopW(double x) { return ScaleHorizontal(x); }
+		private double ImgClcLeft(double x) { return ScaleHorizontal(x); }
+		private double ImgClcTop(double y) { return ScaleVertical(y); }
+		private void InitializeScale(double width, double height) { ComputeScale(width, height); }
+		private double ItemLeft(double x) { return ScaleHorizontal(x); }
+		private double ItemTop(double y) { return ScaleVertical(y); }
+		private void KPCalendarResize(double width, double height) { ComputeScale(width, height); }
+		private FontStyle LeoPrinting_FS(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight LeoPrinting_FW(FontSpec spec) { return GetFontWeight(spec); }
+		private void MapScale(double width, double height) { ComputeScale(width, height); }
+		private double MapX(double x) { return ScaleHorizontal(x); }
+		private double MapY(double y) { return ScaleVertical(y); }
+		private FontStyle MyStringStyleConverter(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight MyStringWeightConverter(FontSpec spec) { return GetFontWeight(spec); }
+		private double PageLeft(double x) { return ScaleHorizontal(x); }
+		private double PageTop(double y) { return ScaleVertical(y); }
+		private double PageX(double x) { return ScaleHorizontal(x); }
+		private double PageY(double y) { return ScaleVertical(y); }
+		private void PrepareScale(double width, double height) { ComputeScale(width, height); }
+		private FontStyle PrintFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight PrintFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double PrintingLeftMargin(double x) { return ScaleHorizontal(x); }
+		private double PrintingTopMargin(double y) { return ScaleVertical(y); }
+		private double PrnGetLeft(double x) { return ScaleHorizontal(x); }
+		private double PrnGetTop(double y) { return ScaleVertical(y); }
+		private void PrnReportSetting(double width, double height) { ComputeScale(width, height); }
+		private double ProcessStartLeft(double x) { return ScaleHorizontal(x); }
+		private double ProcessStartTop(double y) { return ScaleVertical(y); }
+		private FontStyle ReturnFontIStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight ReturnFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double ScaleHorizontalMargin(double x) { return ScaleHorizontal(x); }
+		private double ScaleLeft(double x) { return ScaleHorizontal(x); }
+		private double ScaleMarginX(double x) { return ScaleHorizontal(x); }
+		private double ScaleMarginY(double y) { return ScaleVertical(y); }
+		private double ScaleTop(double y) { return ScaleVertical(y); }
+		private double ScaleVerticalMargin(double y) { return ScaleVertical(y); }
+		private FontStyle SetFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight SetFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private FontStyle SetItalicStatus(FontSpec spec) { return GetFontStyle(spec); }
+		private void SetLayoutArea(double width, double height) { ComputeScale(width, height); }
+		private void SetPageMetrics(double width, double height) { ComputeScale(width, height); }
+		private void SetPageScale(double width, double height) { ComputeScale(width, height); }
+		private void SetPageSize(double width, double height) { ComputeScale(width, height); }
+		private void SetPrintingArea(double width, double height) { ComputeScale(width, height); }
+		private void SetScale(double width, double height) { ComputeScale(width, height); }
+		private void SetScaleFactors(double width, double height) { ComputeScale(width, height); }
+		private void SetupScale(double width, double height) { ComputeScale(width, height); }
+		private FontStyle TextFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight TextFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private FontStyle ToFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight ToFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double ToHorizontalPixels(double x) { return ScaleHorizontal(x); }
+		private double ToLeftMargin(double x) { return ScaleHorizontal(x); }
+		private double ToPageX(double x) { return ScaleHorizontal(x); }
+		private double ToPageY(double y) { return ScaleVertical(y); }
+		private double ToTopMargin(double x) { return ScaleHorizontal(x); }
+		private double ToVerticalPixels(double y) { return ScaleVertical(y); }
+		private void UpdateMtrs(double width, double height) { ComputeScale(width, height); }
+		private void UpdateScale(double width, double height) { ComputeScale(width, height); }
+		private double XAdjust(double x) { return ScaleHorizontal(x); }
+		private double YAdjust(double y) { return ScaleVertical(y); }
+		private void amrt(double width, double height) { ComputeScale(width, height); }
+		private double amrx(double x) { return ScaleHorizontal(x); }
+		private double amry(double y) { return ScaleVertical(y); }
+		private FontStyle amsj(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight amsk(FontSpec spec) { return GetFontWeight(spec); }
+		private void calculateDPIRate(double width, double height) { ComputeScale(width, height); }
+		private double ch(double y) { return ScaleVertical(y); }
+		private FontStyle converttoFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight converttoFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double cw(double x) { return ScaleHorizontal(x); }
+		private void cwh(double width, double height) { ComputeScale(width, height); }
+		private void dwCaculatePunchTa(double width, double height) { ComputeScale(width, height); }
+		private double dwGetFromLeft(double x) { return ScaleHorizontal(x); }
+		private double dwGetFromTop(double y) { return ScaleVertical(y); }
+		private FontStyle getFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight getFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double get_Global_Scaled_height(double y) { return ScaleVertical(y); }
+		private double get_Global_Scaled_width(double x) { return ScaleHorizontal(x); }
+		private FontStyle lstMyFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight lstMyFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private void pnlsetting(double width, double height) { ComputeScale(width, height); }
+		private FontStyle sMFS(FontSpec spec) { return GetFontStyle(spec); }
+		private FontStyle setFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight setFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double setHeaderHorizPos(double x) { return ScaleHorizontal(x); }
+		private double setHeaderVertPos(double y) { return ScaleVertical(y); }
+		private double setHorizPos(double x) { return ScaleHorizontal(x); }
+		private double setLeftMargin(double x) { return ScaleHorizontal(x); }
+		private double setTopMargin(double y) { return ScaleVertical(y); }
+		private double setVertPos(double y) { return ScaleVertical(y); }
+		private void set_graph_page_wh(double width, double height) { ComputeScale(width, height); }
+		private void set_header_page_wh(double width, double height) { ComputeScale(width, height); }
+		private FontStyle textFormatFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight textFormatFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private FontStyle utFontStyle(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight utFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+	}
+
+	/// <summary>
+	/// ThemePalette's colours and fonts under the names that the report pieces give them.
+	/// </summary>
+	internal static class ThemePaletteReportNames
+	{
+		extension(ThemePalette palette)
+		{
+			public Color BorderColor => palette.ThemeColor29;
+			public Color CategoryBackColor => palette.ThemeColor12;
+			public Color CategoryTextColor => palette.ThemeColor13;
+			public Color Cbl_B4E3E6 => palette.ThemeColor33;
+			public FontFamily ColonFamily => palette.TextFamily25;
+			public Color DegreeColor => palette.ThemeColor03;
+			public FontFamily DigitFont => palette.TextFamily25;
+			public FontFamily EnglishFont => palette.TextFamily25;
+			public Color FrameBrushColor => palette.ThemeColor29;
+			public Color GridLineColor => palette.ThemeColor34;
+			public Color HeaderColor => palette.ThemeColor01;
+			public FontFamily HeaderFamily => palette.TextFamily08;
+			public FontFamily HeaderFont => palette.TextFamily05;
+			public FontSpec HeaderStyle => palette.TextStyle08;
+			public FontFamily HeadingFont => palette.TextFamily05;
+			public Color HighlightColor => palette.ThemeColor33;
+			public Color LabelBrushColor => palette.ThemeColor03;
+			public FontFamily LabelFamily => palette.TextFamily03;
+			public FontFamily LabelFont => palette.TextFamily08;
+			public FontSpec LabelStyle => palette.TextStyle03;
+			public FontFamily LanguageFont => palette.TextFamily11;
+			public FontFamily LatinFont => palette.TextFamily25;
+			public Color LightLineBrushColor => palette.ThemeColor34;
+			public Color LightLineColor => palette.ThemeColor34;
+			public Color LineBrushColor => palette.ThemeColor29;
+			public FontFamily MonthFont => palette.TextFamily11;
+			public FontFamily MyStd10 => palette.TextFamily08;
+			public FontFamily MyStd3 => palette.TextFamily11;
+			public FontFamily MyStd7 => palette.TextFamily25;
+			public FontFamily MyStd8 => palette.TextFamily05;
+			public FontFamily NumberFamily => palette.TextFamily25;
+			public FontFamily NumberFont => palette.TextFamily25;
+			public Color RdBhw => palette.ThemeColor34;
+			public FontFamily RowLabelFont => palette.TextFamily05;
+			public Color SectionColor => palette.ThemeColor33;
+			public FontFamily SymbolFont => palette.TextFamily20;
+			public Color TextColor => palette.ThemeColor08;
+			public FontFamily TextFamily => palette.TextFamily05;
+			public FontFamily TextFont => palette.TextFamily11;
+			public FontFamily TitleFamily => palette.TextFamily08;
+			public FontFamily TitleFont => palette.TextFamily05;
+			public FontSpec TitleStyle => palette.TextStyle08;
+			public Color ValueBrushColor => palette.ThemeColor08;
+			public FontFamily ValueFamily => palette.TextFamily05;
+			public FontSpec ValueStyle => palette.TextStyle05;
+			public Color YearBrushColor => palette.ThemeColor03;
+			public Color YearColor => palette.ThemeColor03;
+			public Color yyu => palette.ThemeColor01;
+			public Color yyw => palette.ThemeColor03;
+			public Color yzb => palette.ThemeColor08;
+			public Color yzf => palette.ThemeColor12;
+			public Color yzg => palette.ThemeColor13;
+			public Color yzs => palette.ThemeColor25;
+			public Color yzw => palette.ThemeColor29;
+			public Color zaa => palette.ThemeColor33;
+			public Color zab => palette.ThemeColor34;
+			public FontFamily zbj => palette.TextFamily03;
+			public FontSpec zbl => palette.TextStyle03;
+			public FontFamily zbm => palette.TextFamily04;
+			public FontFamily zbp => palette.TextFamily05;
+			public FontSpec zbr => palette.TextStyle05;
+			public FontFamily zbs => palette.TextFamily06;
+			public FontSpec zbu => palette.TextStyle06;
+			public FontFamily zby => palette.TextFamily08;
+			public FontSpec zca => palette.TextStyle08;
+			public FontFamily zcb => palette.TextFamily09;
+			public FontFamily zch => palette.TextFamily11;
+			public FontSpec zcj => palette.TextStyle11;
+			public FontFamily zdi => palette.TextFamily20;
+			public FontFamily zdx => palette.TextFamily25;
+		}
+	}
+
+	/// <summary>
+	/// The shared state that some report pieces read as ChartData: GlobalState's template
+	/// expansion, separator and print colours.
+	/// </summary>
+	internal static class ChartData
+	{
+		public static ref ThemePalette ChartColors => ref GlobalState.DefaultScheme;
+		public static string Separator => GlobalState.SegmentSeparator;
+		public static string SegmentSeparator => GlobalState.SegmentSeparator;
+		public static System.DateTime SessionStartTime => GlobalState.SessionStartTime;
+		public static int[] DaysInMonth => GlobalState.DaysInMonth;
+		public static string[] SplitResourceText(string text, ref ResourceManager resources) { return GlobalState.ExpandTemplateSegments(text, ref resources); }
+		public static string[] nfs(string text, ref ResourceManager resources) { return GlobalState.ExpandTemplateSegments(text, ref resources); }
+		public static string[] ExpandTemplateSegments(string text, ref ResourceManager resources) { return GlobalState.ExpandTemplateSegments(text, ref resources); }
+	}
+}
