@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using DallaRa;
 using Xunit;
 
@@ -214,6 +215,43 @@ namespace Tests
             {
                 System.Data.SQLite.SQLiteConnection.ClearAllPools();
                 if (File.Exists(file)) File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void MuhurtaSearchRejectsWeekdays()
+        {
+            // A category whose only rule is the weekday: Sunday (0) and Saturday (6) reject, the
+            // rest are good; every other rule group is left at 4 (off), as the master screen saves
+            // it. Searched as the muhurta screens do, over Monday 3 to Sunday 9 January 2000.
+            string folder = Path.Combine(Path.GetTempPath(), "muhurta" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                DBModule.CreateSqLiteDB(Path.Combine(folder, "LeoMaster.db"));
+                DBModule.GetExecuteNonQuery("create table MuhurthaAccess(CategoryIndex INTEGER, SubIndex INTEGER, Vaar TEXT)", "LeoMaster", true);
+                DBModule.GetExecuteNonQuery("insert into MuhurthaAccess values(1, 1, '0,2,2,2,2,2,0,0')", "LeoMaster", true);
+                Calculate(Birth("03/01/2000", "12:00:00"));
+
+                MuhurtaProcess search = new MuhurtaProcess();
+                int days = search.InitializeMuhurtaInputVariables("0#1,1,28:36N,77:12E,82:30E,0,03/01/2000,09/01/2000,0,8,-1,-1,1,-1,-1,2");
+                Assert.Equal(7, days);
+                DataTable dates = search.CallFillDates(1);
+                Assert.Equal(new[] { "1", "2", "3", "4", "5" }, dates.Rows.Cast<DataRow>().Select(r => r[1].ToString()).ToArray());
+                Assert.Equal(new DtType { Day = 3, Month = 1, Year = 2000 }.DateToStr(), dates.Rows[0][0]);
+                // The lagna spans of the first day (about twelve signs rise from sunrise to
+                // sunrise), merged into rows of equal lagna and status, each with its rate.
+                DataTable times = search.CallFillTime(0, out byte[] rejected, out int[] records);
+                Assert.InRange(search.Alf.Count, 12, 15);
+                Assert.InRange(times.Rows.Count, 1, search.Alf.Count);
+                Assert.All(times.Rows.Cast<DataRow>(), r => Assert.Equal("100", r["Star Rate"].ToString()));
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
             }
         }
 

@@ -817,10 +817,10 @@ namespace DallaRa
         {
             byte[] bt = new byte[]{0, 11, 17, 16, 0, 21, 20, 19, 18, 23, 22, 1, 27, 26, 25, 24, 3, 2, 8, 7, 6, 5, 10, 9,
                 15, 14, 13, 12};
-            // Same lookup as the Panchak Shalaka table; a match passes on to the four-argument
-            // axc.
+            // Same lookup as the Panchak Shalaka table; a match passes on to
+            // ChoughdyakNone.
             byte vedhNak = (byte)(bt[curr_Nak + 1] - 1);
-            if (planetNak == vedhNak) { axc(nakSeq, planetNak, curr_Nak, index); }
+            if (planetNak == vedhNak) { ChoughdyakNone(nakSeq, planetNak, curr_Nak, index); }
         }
     }
 }

@@ -303,7 +303,7 @@ namespace Horoscope
         public static bool CompactMode;
         public static bool ShowGrid;
         public static bool ShowLegend;
-        public static bool UseSiderealZodiac = true;
+        public static bool UseSiderealZodiac;
         public static string[] AyanamsaNames = new string[0];
         public static string[] FieldNames = new string[0];
         public static string[] OutputFieldNames = new string[0];

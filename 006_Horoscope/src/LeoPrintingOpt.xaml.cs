@@ -89,6 +89,7 @@ namespace Horoscope
         private string accountDbName;
         private int serialNo;
         private System.Collections.Generic.IEnumerable<byte> progressCodes;
+        private System.Collections.Generic.IEnumerable<byte> progressIndexes;
         private string listSeparator;
         private int anem;
         private int anfs;
