@@ -256,6 +256,55 @@ namespace Tests
         }
 
         [Fact]
+        public void DBModuleMakesADatabaseFromTheSchema()
+        {
+            // A database opened by name whose file is missing is made with the tables of its own
+            // section of Schema.sql, kept beside the databases.
+            string folder = Path.Combine(Path.GetTempPath(), "schema" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                Directory.CreateDirectory(folder);
+                File.WriteAllLines(Path.Combine(folder, "Schema.sql"), new[] {
+                    "-- database: LeoMaster",
+                    "CREATE TABLE IF NOT EXISTS [LKVarshTable] ([Age], [House], [VarshHouse]);",
+                    "-- database: Research\\LeoResearch",
+                    "CREATE TABLE IF NOT EXISTS [ResearchFormula] ([RuleName], [RuleNo]);" });
+                Assert.Equal(1, DBModule.GetExecuteNonQuery("insert into LKVarshTable(Age, House, VarshHouse) values(@p1, @p2, @p3)",
+                    new string[] { "@p1", "@p2", "@p3" }, new object[] { 21, 1, 5 }, "LeoMaster", true));
+                Assert.Equal(5L, Convert.ToInt64(DBModule.GetExecuteScalar("select VarshHouse from LKVarshTable where Age=21", "LeoMaster", true)));
+                Assert.False(DBModule.CheckTableExist("ResearchFormula", "LeoMaster"));
+                Assert.True(DBModule.CheckTableExist("ResearchFormula", "Research\\LeoResearch"));
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void PanchangNextSignEntriesOfTheMoon()
+        {
+            // The moon's next ten sign changes, as the planet degree screen asks for them.
+            SetClass set = Birth("01/05/2000", "12:00:00");
+            Calculate(set);
+            new Panchang().CallNextRasiNakshatra(set.DOB, 2, false, 0, out byte[] retro, out double[] degrees, out double[] days,
+                out byte[] signs, out byte[] naks, out double ayanamsa, out int ayanamsaIndex);
+            Assert.Equal(10, days.Length);
+            for (int i = 1; i < days.Length; i++)
+            {
+                // The moon spends two to three days in a sign, and leaves them in order.
+                Assert.InRange(days[i] - days[i - 1], 1.9, 2.9);
+                Assert.Equal((signs[i - 1] + 1) % 12, signs[i]);
+            }
+            // The moon never moves backward: every crossing is a forward one (flag 1).
+            Assert.All(retro, r => Assert.Equal(1, r));
+        }
+
+        [Fact]
         public void DBModuleRoundTripByName()
         {
             string folder = Path.Combine(Path.GetTempPath(), "dallara" + Guid.NewGuid().ToString("N"));

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using DallaRa;
 using Xunit;
 
@@ -56,6 +57,49 @@ namespace Tests
                 Assert.Equal(sameMoment.PlanetDegree[i], degrees[i], 6);
             // Around 1 February the sun stands in sidereal Capricorn (270 to 300 degrees).
             Assert.InRange(degrees[1], 270.0, 300.0);
+        }
+        /// <summary>
+        /// Language_Translator's conversion (ConvertButton): the font names of the two combos are
+        /// looked up in the Translation table that the font mapper screen fills (a stored name may
+        /// chain several fonts with "*#*"), the pair's substitutions are fetched, and each source
+        /// string is replaced by its destination string in the stored order. A pair with no rows
+        /// gives status 100, for which the screen converts nothing.
+        /// </summary>
+        [Fact]
+        public void FontTranslationReplacesEachStoredSymbolOfTheFontPair()
+        {
+            string oldPath = DBModule.DBPath;
+            DBModule.DBPath = Path.Combine(Path.GetTempPath(), "ScreensTests" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                DBModule.CreateSqLiteDB(DBModule.GetDBFileName("LeoMaster"));
+                DBModule.GetExecuteNonQuery("CREATE TABLE IF NOT EXISTS [Translation] ([Source_font_name], [destination_font_name], [source_font_string], [destination_font_string], [source_font_num], [destination_font_num])", "LeoMaster", true);
+                // As font_mapper's Save: source font, destination font, source string, destination string, numbers.
+                DBModule.GetExecuteNonQuery("insert into translation values ('Kruti Dev 010*#*Kruti Dev 011', 'Mangal', 'k', 'क', '0 107', '0 2325')", "LeoMaster", true);
+                DBModule.GetExecuteNonQuery("insert into translation values ('Kruti Dev 010*#*Kruti Dev 011', 'Mangal', 'e', 'म', '0 101', '0 2350')", "LeoMaster", true);
+                DBModule.GetExecuteNonQuery("insert into translation values ('Kruti Dev 010*#*Kruti Dev 011', 'Arial', 'x', 'y', '0 120', '0 121')", "LeoMaster", true);
+
+                FontMapper mf = new FontMapper();
+                string source = mf.Get_Font_Name("Kruti Dev 011");
+                Assert.Equal("Kruti Dev 010*#*Kruti Dev 011", source);
+                Assert.Equal(new[] { "Kruti Dev 010", "Kruti Dev 011" }, mf.Split_Font_Chain(source));
+                Assert.Equal(new[] { "Mangal", "Arial" }, mf.Get_Mapped_Font(source));
+
+                FontMapper.FontMapping ff = mf.Fetch_Font(source, mf.Get_Font_Name("Mangal"));
+                Assert.NotEqual(100, ff.Font_Status);
+                string[] value = ff.Font_Subst.Split(new string[] { "*#*" }, StringSplitOptions.None);
+                string text = "ekk";
+                for (int i = 0; i < value.Length; i += 2)
+                    text = mf.ReplaceFontSymbol(value[i], value[i + 1], text);
+                Assert.Equal("मकक", text);
+
+                Assert.Equal(100, mf.Fetch_Font("Mangal", source).Font_Status);
+            }
+            finally
+            {
+                Directory.Delete(DBModule.DBPath, true);
+                DBModule.DBPath = oldPath;
+            }
         }
     }
 }

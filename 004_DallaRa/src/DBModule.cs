@@ -67,9 +67,35 @@ namespace DallaRa
 
         private static SQLiteConnection Open(string DataBaseName)
         {
+            string file = DataBaseName.IndexOf("Data Source", StringComparison.OrdinalIgnoreCase) >= 0 ? null : GetDBFileName(DataBaseName);
+            bool create = file != null && !File.Exists(file);
+            if (create)
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
             SQLiteConnection conn = new SQLiteConnection(GetConnectionString(DataBaseName));
             conn.Open();
+            if (create)
+                CreateFromSchema(conn, file);
             return conn;
+        }
+
+        /// <summary>
+        /// Runs, on a database file just made, the CREATE TABLE lines of its section ("-- database:
+        /// Name") of Schema.sql, which the program keeps beside its databases (in DBPath).
+        /// </summary>
+        private static void CreateFromSchema(SQLiteConnection conn, string file)
+        {
+            string schema = Path.Combine(DBPath ?? "DataBase", "Schema.sql");
+            if (!File.Exists(schema))
+                return;
+            bool section = false;
+            foreach (string line in File.ReadAllLines(schema))
+            {
+                if (line.StartsWith("-- database:"))
+                    section = GetDBFileName(line.Substring(12)) == file;
+                else if (section && line.StartsWith("CREATE TABLE", StringComparison.OrdinalIgnoreCase))
+                    using (SQLiteCommand cmd = new SQLiteCommand(line, conn))
+                        cmd.ExecuteNonQuery();
+            }
         }
 
         private static void AddParameters(SQLiteCommand cmd, string[] ParamNames, object[] ParamValues)

@@ -361,7 +361,7 @@ namespace DallaRa
             pSign = new Hashtable();
             pNak = new Hashtable();
             Hashtable pTitBegin2 = new Hashtable();
-            retFinal = bcr(PlnNo, LastDayOfSearch, MyDays, ref MyDaysArr, ref pTitBegin2, RasiNakFlag);
+            retFinal = GetDirectTransits(PlnNo, LastDayOfSearch, MyDays, ref MyDaysArr, ref pTitBegin2, RasiNakFlag);
 
             if (retFinal == 0)
             {
@@ -637,7 +637,7 @@ namespace DallaRa
             // The search runs over the extended range, from sunrise on the extended start to
             // sunrise after the extended end. Only results inside the narrower search range are
             // copied.
-            retFinal = bcs(PlnNo, MyDayEnd, MyDayStart, out pTitBegin2, out pPlnChrt, out pTitEnd2, RetroFlag, RasiNakFlag);
+            retFinal = GetPlanetTransits(PlnNo, MyDayEnd, MyDayStart, out pTitBegin2, out pPlnChrt, out pTitEnd2, RetroFlag, RasiNakFlag);
             int nCnt = 0;
             if (retFinal == 0)
             {
@@ -715,7 +715,7 @@ namespace DallaRa
             Hashtable pTitBegin2 = new Hashtable();
             Hashtable pTitEnd2 = new Hashtable();
 
-            retFinal = bcs(PlnNo, MyDayEnd, MyDayStart, out pTitBegin2, out pPlnChrt, out pTitEnd2, RetroFlag, RasiNakFlag);
+            retFinal = GetPlanetTransits(PlnNo, MyDayEnd, MyDayStart, out pTitBegin2, out pPlnChrt, out pTitEnd2, RetroFlag, RasiNakFlag);
             int nCnt = 0;
             for (int i = 0; i < retFinal; i++)
             {

@@ -995,7 +995,7 @@ namespace DallaRa
             else
                 pAyanDeg = obj_Air.aky(Days1) + obj_Air.akz(Days1);
 
-            CallPanchRasiNakshatra(PlnNo, System.Convert.ToInt16(cnt - 2), Days1, ref MyDaysArr, ref DegArr, ref RetroArr, RetroFlag, RasiNakFlag);
+            CalcPlanetTransits(PlnNo, System.Convert.ToInt16(cnt - 2), Days1, ref MyDaysArr, ref DegArr, ref RetroArr, RetroFlag, RasiNakFlag);
             for (int i = 0; i < cnt - 2; i++)
             {
                 // Only for bodies other than the nodes, when moving direct: the boundary degree is

@@ -598,7 +598,7 @@ namespace DallaRa
       byte[] TransitDir = new byte[transitCount];
       byte planet = 2;
       double[] TransitDegree = new double[transitCount];
-      bcr(planet, transitCount, MyDayNum2, ref TransitTime, ref TransitDegree, ref TransitDir, false, 0);
+      CalcPlanetTransits(planet, transitCount, MyDayNum2, ref TransitTime, ref TransitDegree, ref TransitDir, false, 0);
       for (int index = 0; index < transitCount; ++index)
       {
         // With planet fixed at 2, the planet test always passes, so only the direction decides. A

@@ -240,7 +240,7 @@ namespace DallaRa
                 }
                    // Sub-lords depend on both the full longitudes and the mansion numbers, so this
                    // runs only after every planet in the day has been filled.
-                   bcr(degs, Planets,ref SubLords,ref SubSubLords);
+                   Calc_Sublord(degs, Planets,ref SubLords,ref SubSubLords);
                
                 pPlanetDegArr.Add(d, degPlanets);
                 pRashiArr.Add(d, rashis);
@@ -364,7 +364,7 @@ namespace DallaRa
 
                     degPlanets[i] = Astronomy.akx(degs[i], 30d);
                 }
-                bcr(degs, Planets, ref SubLords, ref SubSubLords);
+                Calc_Sublord(degs, Planets, ref SubLords, ref SubSubLords);
 
                 pPlanetDegArr.Add(d, degPlanets);
                 pRashiArr.Add(d, rashis);

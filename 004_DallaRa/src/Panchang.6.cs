@@ -694,7 +694,7 @@ namespace DallaRa
 
             // qDeg holds the planet longitude at each found entry; MyDaysArr holds the entry
             // times.
-            rec = bcs(PlnNo, m_JD2, m_JD, out MyDaysArr, out qDeg, out RetroArr, RetroFlag, RasiNakFlag);
+            rec = GetPlanetTransits(PlnNo, m_JD2, m_JD, out MyDaysArr, out qDeg, out RetroArr, RetroFlag, RasiNakFlag);
             if (rec == 0)
             {
                 pSign[0] = Convert.ToByte(Math.Floor(Convert.ToDouble(qDeg[0]) / 30));
@@ -778,7 +778,7 @@ namespace DallaRa
             pNak = new Hashtable();
             Hashtable qDeg = new Hashtable();
 
-            rec = bcr(PlnNo, m_JD2, m_JD, out MyDaysArr, out qDeg, out RetroArr, RetroFlag, RasiNakFlag);
+            rec = GetPlanetTransitsAlt(PlnNo, m_JD2, m_JD, out MyDaysArr, out qDeg, out RetroArr, RetroFlag, RasiNakFlag);
             if (rec == 0)
             {
                 pSign[0] = Convert.ToByte(Math.Floor(Convert.ToDouble(qDeg[0]) / 30));

@@ -571,7 +571,7 @@ public partial class Panchang
 		// each search.
 		while (dayNum < endDayNum)
 		{
-			nextDeg = this.bcr(nextDeg, division);
+			nextDeg = this.NextBoundary(nextDeg, division);
 			transitDegrees.Add(count, nextDeg);
 			astro.aky(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, nextDeg, planetNo);
 			transitDays.Add(count, transitDay);
@@ -603,7 +603,7 @@ public partial class Panchang
 		nextDeg = Astronomy.akx(prevDeg + 0.1, 360d);
 		while (dayNum < endDayNum)
 		{
-			nextDeg = this.bcs(nextDeg, division);
+			nextDeg = this.PrevBoundary(nextDeg, division);
 			transitDegrees.Add(count, nextDeg);
 			astro.aky(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, nextDeg, planetNo);
 			// The loop stops before storing a day past endDayNum, but its degree was already

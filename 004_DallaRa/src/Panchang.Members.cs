@@ -117,6 +117,28 @@ namespace DallaRa
         {
             return new Astronomy().SunSet(SunRise);
         }
+
+        /// <summary>
+        /// The conjunction (new moon) that lies Elongation degrees of the moon's lead back from Day
+        /// (a negative value looks forward; 360 is a whole month): Day becomes its moment and
+        /// Elongation the sun's sidereal longitude at it, whose sign names the lunar month.
+        /// </summary>
+        internal void bcr(ref double Day, ref double Elongation)
+        {
+            Astronomy astro = new Astronomy();
+            double t = Day - Elongation * 29.530589 / 360;
+            for (int i = 0; i < 10; i++)
+            {
+                double[] deg = astro.CalcPlnDegreeSayan(t, 1);
+                double lead = Astronomy.akx(deg[2] - deg[1] + 180, 360) - 180;
+                if (Math.Abs(lead) < 1e-6)
+                    break;
+                // The moon gains about 12.19 degrees a day on the sun.
+                t -= lead / 12.19;
+            }
+            Day = t;
+            Elongation = Astronomy.akx(astro.CalcPlnDegreeSayan(t, 1)[1], 360);
+        }
     }
 
     /// <summary>What CalculateTransit follows: 1 the sun, 2 the moon (signs, nakshatras), 3 moon less sun (tithi, karana), 4 moon plus sun (yoga).</summary>

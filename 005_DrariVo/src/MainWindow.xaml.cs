@@ -37,6 +37,8 @@ namespace DrariVo
         private void AddScreens()
         {
             Add("Prashna", code => new FrmHorary { LanguageCode = code });
+            Add("Daily prediction", code => { var daily = new DailyPrediction { languageId = code }; daily.LooadData(); return daily; });
+            Add("Weekly prediction", code => { var weekly = new WeeklyPrediction { LanguageCode = code }; weekly.ChangeLanguage(); return weekly; });
             Add("Yearly prediction", code => { var yearly = new YearlyPrediction { iRashiID = code }; yearly.Prop_Load(); return yearly; });
             Add("Love calculator", code => { var love = new LoveCalculatorDetails { engreg = code }; love.InitializeComp(); return love; });
             Add("Biorhythm", code => new FrmBio { LanguageCode = code });

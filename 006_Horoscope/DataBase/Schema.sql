@@ -86,6 +86,11 @@ CREATE TABLE IF NOT EXISTS [TransitMasterRec3_2000] ([SNo], [Date], [Value]);
 CREATE TABLE IF NOT EXISTS [TransitMasterRec4_2000] ([SNo], [Date], [Value]);
 CREATE TABLE IF NOT EXISTS [Translation] ([Source_font_name], [destination_font_name], [source_font_string], [destination_font_string], [source_font_num], [destination_font_num]);
 CREATE TABLE IF NOT EXISTS [UserTemplate] ([column], [columnspan], [columnwidth], [DisplayFlag], [extraoptions], [languagecode], [ModifyDate], [optmain], [optsub], [optsubsub], [Package], [packageno], [Pagedesign], [Research_Type], [row], [rowheight], [rowspan], [screenheight], [screenwidth], [setno], [templatename]);
+CREATE TABLE IF NOT EXISTS [Descriptions] ([Key], [Value]);
+CREATE TABLE IF NOT EXISTS [HoraryMaster] ([Category], [CategoryNo], [House], [LanguageCode], [Planet], [Question]);
+CREATE TABLE IF NOT EXISTS [LanguageText] ([Idx], [Language], [Text]);
+CREATE TABLE IF NOT EXISTS [LKVarshTable] ([Age], [House], [VarshHouse]);
+CREATE TABLE IF NOT EXISTS [WordTranslation] ([LanguageCode], [Translation], [Word]);
 -- database: ChartMaster
 CREATE TABLE IF NOT EXISTS [BorderDesign] ([BorderH], [BorderName], [BorderW], [ChartStyle], [Extension], [InnerH], [InnerW], [InnerX], [InnerY], [SelectedFlag]);
 CREATE TABLE IF NOT EXISTS [ChartDesign] ([ChartStyle], [DesignName], [ObjectSeq]);
@@ -104,3 +109,5 @@ CREATE TABLE IF NOT EXISTS [EditedPrediction] ([LanguageCode], [ModifyDate], [Na
 CREATE TABLE IF NOT EXISTS [SetDetails] ([SetDetails], [SetNo]);
 -- database: LeoEnglish
 CREATE TABLE IF NOT EXISTS [MuhurthaMaster] ([Category], [CategoryIndex], [SubCategory], [SubIndex], [Text]);
+CREATE TABLE IF NOT EXISTS [TableHeader] ([Header], [Idx], [TableName]);
+CREATE TABLE IF NOT EXISTS [TableNotes] ([Idx], [Notes], [TableName]);

@@ -385,7 +385,7 @@ namespace Horoscope
                 {
                     if (ResearchData.Count > 0)
                     {
-                        PrintControl pc = ArrayHelpers.FindAncestor<PrintControl>(this);
+                        PrintControl pc = PageFinder.FindAncestor<PrintControl>(this);
                         string sql,sql1;
                         sql = "Select * from LeoPalmData where DirNo=" + DirNo + " and SubDirName like '" +
                         nameComboBox.SelectedItem.ToString().Replace("'", "''") + "'";

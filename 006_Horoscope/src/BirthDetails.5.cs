@@ -677,5 +677,87 @@ namespace Horoscope
 		{
 			this.OnClickOK();
 		}
+		/// <summary>
+		/// Two typed digits of the day move focus to the month box, as the hour box does for the
+		/// minutes.
+		/// </summary>
+		private void txtDD_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
+		{
+			if (!this.IsLoadingDetails && this.dayTextBox.Text.Length == 2)
+			{
+				this.monthTextBox.Focus();
+			}
+		}
+
+		/// <summary>
+		/// Two typed digits of the month move focus to the year box.
+		/// </summary>
+		private void txtMM_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
+		{
+			if (!this.IsLoadingDetails && this.monthTextBox.Text.Length == 2)
+			{
+				this.YearBox.Focus();
+			}
+		}
+
+		/// <summary>
+		/// The day is clamped to 1 .. the days of the entered month and year, and zero-padded, as
+		/// the minute box is clamped to 0 to 59. Text that is not a number gives 01.
+		/// </summary>
+		private void txtDD_LostFocus(object sender, System.Windows.RoutedEventArgs e)
+		{
+			this.IsLoadingDetails = true;
+			int day;
+			if (!int.TryParse(this.dayTextBox.Text, out day) || day < 1)
+			{
+				day = 1;
+			}
+			int month, year;
+			if (int.TryParse(this.monthTextBox.Text, out month) && month >= 1 && month <= 12 && int.TryParse(this.YearBox.Text, out year) && year >= 1 && year <= 9999)
+			{
+				day = Math.Min(day, DateTime.DaysInMonth(year, month));
+			}
+			else
+			{
+				day = Math.Min(day, 31);
+			}
+			this.dayTextBox.Text = day.ToString("00");
+			this.IsLoadingDetails = false;
+		}
+
+		/// <summary>
+		/// The month is clamped to 1 to 12 and zero-padded; the day is then checked again against
+		/// the month's length.
+		/// </summary>
+		private void txtMM_LostFocus(object sender, System.Windows.RoutedEventArgs e)
+		{
+			this.IsLoadingDetails = true;
+			int month;
+			if (!int.TryParse(this.monthTextBox.Text, out month) || month < 1)
+			{
+				month = 1;
+			}
+			this.monthTextBox.Text = Math.Min(month, 12).ToString("00");
+			this.IsLoadingDetails = false;
+			this.txtDD_LostFocus(null, null);
+		}
+
+		/// <summary>
+		/// The year is kept within 1 to 9999 (a BC year is entered as a positive number and flagged
+		/// by the era button) and written with four digits; the day is then checked again, since
+		/// February depends on the year. Text that is not a number gives the current year.
+		/// </summary>
+		private void txtYYYY_LostFocus(object sender, System.Windows.RoutedEventArgs e)
+		{
+			this.IsLoadingDetails = true;
+			int year;
+			if (!int.TryParse(this.YearBox.Text, out year) || year < 1 || year > 9999)
+			{
+				year = DateTime.Now.Year;
+			}
+			this.YearBox.Text = year.ToString("0000");
+			this.IsLoadingDetails = false;
+			this.txtDD_LostFocus(null, null);
+		}
 	}
 }

@@ -408,7 +408,7 @@ namespace Horoscope
                     using (var ms = new MemoryStream(imageBuffer))
                     {
                         var bitmap = new Bitmap(ms);
-                        BirthImage.Source = ArrayHelpers.ToImageSource(bitmap);
+                        BirthImage.Source = PageFinder.ToImageSource(bitmap);
                     }
                 }
                 else
@@ -416,7 +416,7 @@ namespace Horoscope
                     using (var ms = new MemoryStream(ChartData.DefaultPhoto))
                     {
                         var bitmap = new Bitmap(ms);
-                        BirthImage.Source = ArrayHelpers.ToImageSource(bitmap);
+                        BirthImage.Source = PageFinder.ToImageSource(bitmap);
                     }
 
                     // Both buffers get their own copy of the default photo, so writing to one does
@@ -477,7 +477,7 @@ namespace Horoscope
             // GetDataFilePath.
             if (this.Parent != null && this.Parent.GetType() == typeof(StackPanel))
             {
-                PrintControl parentActivePanel = ArrayHelpers.FindAncestor<PrintControl>(this);
+                PrintControl parentActivePanel = PageFinder.FindAncestor<PrintControl>(this);
                 parentActivePanel.subTitleTextBox.Text = DetailLine2;
                 parentActivePanel.contentTextTwo.Text = DetailLine3;
                 parentActivePanel.titleTextBox.Text = CountryName;
@@ -503,7 +503,7 @@ namespace Horoscope
         {
             if (this.Parent != null && this.Parent.GetType() == typeof(StackPanel))
             {
-                PrintControl parentActivePanel = ArrayHelpers.FindAncestor<PrintControl>(this);
+                PrintControl parentActivePanel = PageFinder.FindAncestor<PrintControl>(this);
                 parentActivePanel.subTitleTextBox.Text = DetailLine2;
                 parentActivePanel.contentTextTwo.Text = DetailLine3;
                 parentActivePanel.titleTextBox.Text = CountryName;
@@ -589,7 +589,7 @@ namespace Horoscope
                     using (var ms = new MemoryStream(imageBuffer))
                     {
                         var bitmap = new Bitmap(ms);
-                        BirthImage.Source = ArrayHelpers.ToImageSource(bitmap);
+                        BirthImage.Source = PageFinder.ToImageSource(bitmap);
                     }
                 }
                 else
@@ -597,7 +597,7 @@ namespace Horoscope
                     using (var ms = new MemoryStream(ChartData.DefaultPhoto))
                     {
                         var bitmap = new Bitmap(ms);
-                        BirthImage.Source = ArrayHelpers.ToImageSource(bitmap);
+                        BirthImage.Source = PageFinder.ToImageSource(bitmap);
                     }
 
                     imageBuffer = new byte[ChartData.DefaultPhoto.Length];
@@ -610,7 +610,7 @@ namespace Horoscope
                 }
                 // ActiveSet.img is taken from the image actually shown, so it holds either the
                 // stored photo or the default photo.
-                ActiveSet.img = ArrayHelpers.ToBitmap(BirthImage.Source as BitmapSource);
+                ActiveSet.img = PageFinder.ToBitmap(BirthImage.Source as BitmapSource);
 
                 SetDefaultInfo();
                 LoadInfoandResearchDetails();

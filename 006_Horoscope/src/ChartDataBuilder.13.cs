@@ -178,6 +178,15 @@ public sealed partial class ChartDataBuilder
         return Convert.ToByte(Math.Floor(j * 3.0 / 40.0) + 1.0);
     }
 
+    // ChartDataBuilder.5 hands these to Select under the names below (one delegate per use).
+    private static byte DegreeToRasi(double j) => SignOfDegree(j);
+
+    private static byte DegreeToRasiCache(double j) => SignOfDegree(j);
+
+    private static byte DegreeToNakshatra(double j) => NakshatraOfDegree(j);
+
+    private static byte DegreeToNakshatraCache(double j) => NakshatraOfDegree(j);
+
     private static byte DecrementIfPositive(byte j)
     {
         // Returns 0 unchanged, where the byte subtraction would otherwise wrap it to 255.

@@ -253,7 +253,7 @@ namespace Horoscope
             // Fills ht1 to ht4, keyed by day offset 0 to LmLt - 1: date text, weekday index,
             // per-planet positions and a per-planet whole-number part. delT is written into the
             // header.
-            double[] dTm = new double[13]; double delT = 0; p.CallEphemeriesReport(dtT, ref ht1, ref ht2, ref ht3, ref ht4, ref delT);
+            double[] dTm = new double[13]; double delT = 0; p.CallEphemeriesReport(dtT, out ht1, out ht2, out ht3, out ht4, out delT);
             // February's length must be set for this year before MonthDays is read. Otherwise a
             // leap year would list 28 days instead of 29.
             CalculationHelpers.UpdateFebruaryDays(dtT.Year);
@@ -313,7 +313,7 @@ namespace Horoscope
             byte[] bNk = new byte[13], bNkLd = new byte[13], bSbLd = new byte[13];
             // ht3 to ht6 give per-day arrays of positions, nakshatra numbers, nakshatra lords and
             // sub-lords, each read at indices 1 to 9.
-            double dlT = 0; p.CallNakSubLordReport(dtT, ref ht1, ref ht2, ref ht3, ref ht4, ref ht5, ref ht6, ref dlT);
+            double dlT = 0; p.CallNakSubLordReport(dtT, out ht1, out ht2, out ht3, out ht4, out ht5, out ht6, out dlT);
             CalculationHelpers.UpdateFebruaryDays(dtT.Year);
             int Lmt = CalculationHelpers.MonthDays[dtT.Month]; int LmLt = Lmt - dtT.Day + 1; CalculationHelpers calc = new CalculationHelpers(); string str4 = "";
             string strLoc;

@@ -1,4 +1,5 @@
 using System;
+using DallaRa;
 using System.Collections.Generic;
 using System.IO;
 using Microsoft.Win32.SafeHandles;
@@ -21,10 +22,10 @@ internal sealed class PhysicalDriveLister
 
         try
         {
-            hDevice = NativeMethods.CreateFile(devName, AccessRights.GenericRead, FileShareMode.Read | FileShareMode.Write, IntPtr.Zero
+            hDevice = NativeMethods.CreateFile(devName, AccessRights.GenericRead, ShareModes.FileShareRead | ShareModes.FileShareWrite, IntPtr.Zero
                 , CreationDisposition.OpenExisting, 0, IntPtr.Zero);
 
-            Boolean Result = NativeMethods.DeviceIoControl(hDevice, IoControlCode.VolumeGetVolumeDiskExtents,
+            Boolean Result = NativeMethods.DeviceIoControl(hDevice, IoCtlCode.VolumeGetVolumeDiskExtents,
                                   IntPtr.Zero, 0, out DiskExtentList sdn,
                                   DiskExtentList.GetStructSize(), out BytesReturned,
                                   IntPtr.Zero);
@@ -42,7 +43,7 @@ internal sealed class PhysicalDriveLister
 
             int dataSize = DiskExtentList.GetStructSize() + (sdn.ExtentCount - 1) * DiskExtent.GetStructSize();
             IntPtr ptr1 = Marshal.AllocHGlobal(dataSize);
-            Result = NativeMethods.DeviceIoControl(hDevice, IoControlCode.VolumeGetVolumeDiskExtents,
+            Result = NativeMethods.DeviceIoControl(hDevice, IoCtlCode.VolumeGetVolumeDiskExtents,
                                   IntPtr.Zero, 0, ptr1,
                                   dataSize, out BytesReturned,
                                   IntPtr.Zero);

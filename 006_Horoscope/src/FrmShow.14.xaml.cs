@@ -189,7 +189,7 @@ namespace Horoscope
                 if (SearchBox.Text != "") { intSmoothFactor = Convert.ToByte(SearchBox.Text); }
                 // Nothing changes unless this control sits inside a Research_Control. In that case
                 // IsBusy is not flipped either.
-                Research_Control rc = ArrayHelpers.FindAncestor<Research_Control>(this);
+                Research_Control rc = PageFinder.FindAncestor<Research_Control>(this);
                 RedoButton.Visibility = System.Windows.Visibility.Collapsed;
                 ClearButton.Visibility = System.Windows.Visibility.Collapsed;
 

@@ -368,6 +368,14 @@ namespace Horoscope
 		internal DallaRa.DtType maxDate;
 		internal DallaRa.DtType afby;
 		internal DallaRa.DtType ResultEndDateTime;
+		internal DallaRa.Astronomy astronomy;
+		internal DallaRa.Panchang timeSettings;
+		internal PanchangTransit pt;
+		internal string[] grahaNames;
+		internal string[] OptionCaptions;
+		internal int intPeriodForSum;
+		internal int pairLength;
+		internal string[] RedoFont;
 
 		public FrmShow()
 		{

@@ -291,7 +291,7 @@ namespace Horoscope
         Astronomy.SetAstroData();
         // The date passed to the panchang call is taken back from the DOB just set, 01/01/2001.
         date.StrToDtType(settings.DOB.DateToStr());
-        panchang.CallAscTableReportForPrint(date, ref siderealTimes, ref ascendants);
+        panchang.CallAscTableReportForPrint(date, out siderealTimes, out ascendants);
         valueIndex = 0;
         // The table is three blocks of eight hour columns, so 3 × 8 = 24 hour columns. Each column
         // reads six ascendant values, one per ten-minute row, and valueIndex runs from 0 to 143.

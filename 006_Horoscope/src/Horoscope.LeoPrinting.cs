@@ -227,7 +227,7 @@ namespace Horoscope
 
 
             // This call fills every ref output. The loop below reads twelve entries from each one.
-            Pn.CallEphemeriesReportTamilKerala(dt, ref htDay, ref htDate, ref htTitle, ref htNkt, ref htDeg, ref sYr, ref sMn, ref sDt, ref dtM, ref nmTam, ref nmMal);
+            Pn.CallEphemeriesReportTamilKerala(dt, out htDay, out htDate, out htTitle, out htNkt, out htDeg, out sYr, out sMn, out sDt, out dtM, out nmTam, out nmMal);
 
             string[] strTam = ChartData.SplitResourceText(rgg.GetString("PrnTamilMahNm3"), ref rgg);
             string[] strMal = ChartData.SplitResourceText(rgg.GetString("PrnKeralaMahNm3"), ref rgg);

@@ -1,4 +1,5 @@
 using System;
+using DallaRa;
 using System.Collections;
 using System.Data;
 using System.Diagnostics;
@@ -1460,7 +1461,7 @@ namespace Horoscope
                             // The global font code is switched only for the duration of this
                             // update and restored right after, so later reads use the table's own
                             // code.
-                            byte previousFontCode = DallaRa.GlobalFunction.LanguageFontCode;
+                            byte previousFontCode = (byte)DallaRa.GlobalFunction.LanguageFontCode;
                             DallaRa.GlobalFunction.LanguageFontCode = fontCode;
                             DallaRa.GlobalFunction.PredictionUpdateQueryStr = "Update [" + table + "] set " + valueColumn + "=@p1 where " + BuildRowWhereClause(columns, row);
                             DallaRa.GlobalFunction.UpdatePrediction(translated, encodingCode);

@@ -18,6 +18,13 @@ namespace Horoscope
     /// </summary>
     public partial class ImageCropper : UserControl
     {
+        public ImageCropper()
+        {
+            InitializeComponent();
+            wm_cropCanvas = new SelectionCanvas();
+            wm_dragCanvas = new DragCanvas();
+        }
+
        
     
         public static readonly DependencyProperty CropperStyleProperty = DependencyProperty.Register("CropperStyle", typeof(Style), typeof(ImageCropper), new UIPropertyMetadata(null, OnCropperStyleChanged));

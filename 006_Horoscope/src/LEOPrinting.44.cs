@@ -118,12 +118,12 @@ namespace Horoscope
             byte[] maleSignsA = null;
             // The loop below reads indexes 1 to 12 of every array this call returns, so each array
             // needs at least 13 entries. Index 0 is never printed.
-            houseCalc.CallChalitDegreesCalc(ref maleDegreesA, ref maleDegreesB, ref maleSignsB, ref maleSignsA);
+            houseCalc.CallChalitDegreesCalc(out maleDegreesA, out maleDegreesB, out maleSignsB, out maleSignsA);
             GlobalFunction.ActiveSet = null;
             GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
             byte[] femaleSignsB = null;
             byte[] femaleSignsA = null;
-            houseCalc.CallChalitDegreesCalc(ref femaleDegreesA, ref femaleDegreesB, ref femaleSignsB, ref femaleSignsA);
+            houseCalc.CallChalitDegreesCalc(out femaleDegreesA, out femaleDegreesB, out femaleSignsB, out femaleSignsA);
             GlobalFunction.ActiveSet = null;
 
             table.RowDefinitions.Add(new RowDefinition());

@@ -123,11 +123,11 @@ namespace Horoscope
             Panchang panchang = new Panchang();
             // aMuhurtham is null until this call fills it. Every later read (slots 3 to 17)
             // depends on this call running first and returning an array of at least 18 entries.
-            panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, ref  aMuhurtham);
+            panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out aMuhurtham);
 
             // Fills Sunrise, Sunset, Day and ParamaTithi, which rows 1 to 3 read. It must run
             // before any of those rows are built.
-            panchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, ref resBlock, ref Sunrise, ref Sunset, ref Day, ref ParamaTithi, ref ParamaKaranam);
+            panchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out resBlock, out Sunrise, out Sunset, out Day, out ParamaTithi, out ParamaKaranam);
 
             //  Table Row 1
 

@@ -49,7 +49,7 @@ namespace Horoscope
             byte[] planetSubLord = null; int[] planetPada = null;
 
             DallaRa.Teva planetCal = new DallaRa.Teva();
-            planetCal.CallPlanetDegreeCalc(ref planetDeg, ref planetSign, ref combust, ref planetNak, ref planetPada, ref planetSubLord);
+            planetCal.CallPlanetDegreeCalc(out planetDeg, out planetSign, out combust, out planetNak, out planetPada, out planetSubLord);
 
             System.Windows.Controls.Grid g = new System.Windows.Controls.Grid();
             string tbr = "";
@@ -400,7 +400,7 @@ namespace Horoscope
 
             // The ref order is degree, rasi, pada, sub lord, nak, retro. Each local keeps its name
             // for the column it feeds below.
-            ascCal.CallMidHeavenDegreesCalc(ref _ascDeg, ref _ascRasi, ref _ascPada, ref _ascSubLord, ref _ascNak, ref _ascRetro);
+            ascCal.CallMidHeavenDegreesCalc(out _ascDeg, out _ascRasi, out _ascPada, out _ascSubLord, out _ascNak, out _ascRetro);
             g.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             kprow++;
 

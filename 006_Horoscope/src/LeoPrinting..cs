@@ -465,7 +465,7 @@ namespace Horoscope
             dt100.Year = new DateTime(StartYear, 1, 1).Year;
             // CallForSamvat fills p101 with the era year for 1 January of StartYear, and 0 is only
             // its starting value.
-            p100.CallForSamvat(dt100, ref p101);
+            p100.CallForSamvat(dt100, out p101);
 
             Run r110;
             int p102 = TitleFontSize;

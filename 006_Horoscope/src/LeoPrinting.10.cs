@@ -167,8 +167,8 @@ namespace Horoscope
 				calendarName = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroCalendarTypeNm"), ref this.akum)[GlobalFunction.OptCalanderMode];
 				samvatLabel = GlobalState.ExpandTemplateSegments(this.akum.GetString("Samvat"), ref this.akum)[0];
 				sakaLabel = GlobalState.ExpandTemplateSegments(this.akum.GetString("Saka"), ref this.akum)[0];
-				panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, ref panchangValues);
-				panchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, ref dayValue, ref tithiNumber, ref samvatYear, ref eraYear, ref monthIndex, ref extraValue);
+				panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out panchangValues);
+				panchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out dayValue, out tithiNumber, out samvatYear, out eraYear, out monthIndex, out extraValue);
 				table.RowDefinitions.Add(new RowDefinition());
 				row++;
 				cell = new TextBlock();

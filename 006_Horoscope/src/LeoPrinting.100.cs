@@ -410,7 +410,7 @@ namespace Horoscope
 				Astronomy.SetAstroData();
 				// This fills tm, type, arr and color with one entry per day, keyed 0, 1, 2 and so
 				// on, and sets ayana for the month. Every later lookup relies on those keys.
-				Pnc.CallEphemeriesReport(dt, ref tm, ref type, ref arr, ref color, ref ayana);
+				Pnc.CallEphemeriesReport(dt, out tm, out type, out arr, out color, out ayana);
 				// This must run before MonthDays is read, so that February gets its length for
 				// dt.Year.
 				CalculationHelpers.UpdateFebruaryDays(dt.Year);

@@ -614,7 +614,7 @@ namespace Horoscope
 
                 // This converts the date with the calendar mode forced to 1. calMonth is returned
                 // 1-based, hence the -1 when indexing SignNames3.
-                pch.CallAfterCalanderChange(dt, ref calOut0, ref calDate, ref calOut2, ref calOut3, ref calMonth, ref calOut5);
+                pch.CallAfterCalanderChange(dt, out calOut0, out calDate, out calOut2, out calOut3, out calMonth, out calOut5);
                 txt = new TextBlock();
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TableFont;

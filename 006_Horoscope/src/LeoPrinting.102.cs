@@ -46,8 +46,8 @@ namespace Horoscope
             // 0..count-1, and an index may be missing from some of them. Both calls receive the
             // same animType and animPAGS references, so the second call's values replace the
             // first's.
-            epRes = panchang.CallGandMoolNakshatra_FP(pStart, pClose, ref animStartDates, ref animStartTimings, ref animEndDates, ref animType, ref animPAGS);
-            epRes1 = panchang.CallPanchak_FP(pStart, pClose, ref panchakStartDates, ref panchakStartTimings, ref panchakEndDates, ref animType, ref animPAGS);
+            epRes = panchang.CallGandMoolNakshatra_FP(pStart, pClose, out animStartDates, out animStartTimings, out animEndDates, out animType, out animPAGS);
+            epRes1 = panchang.CallPanchak_FP(pStart, pClose, out panchakStartDates, out panchakStartTimings, out panchakEndDates, out animType, out animPAGS);
 
             DataTable dt3 = new DataTable();
             DataColumnCollection dc = dt3.Columns;

@@ -103,13 +103,13 @@ namespace Horoscope
             amritSiddhiCount = panchang.CallAmritSiddhiYogaReport_FP(fromDate, toDate,
                ref amritSiddhiDates, ref amritSiddhiStarts, ref amritSiddhiEnds, ref amritSiddhiOther, ref amritSiddhiWeekdays);
             dwipushkarCount = panchang.CallDwipushkarYogaReport_FP(fromDate, toDate,
-               ref dwipushkarDates, ref dwipushkarStarts, ref dwipushkarEnds, ref dwipushkarOther, ref dwipushkarWeekdays);
+               out dwipushkarDates, out dwipushkarStarts, out dwipushkarEnds, out dwipushkarOther, out dwipushkarWeekdays);
             tripushkarCount = panchang.CallTripushkarYogaReport_FP(fromDate, toDate,
-               ref tripushkarDates, ref tripushkarStarts, ref tripushkarEnds, ref tripushkarOther, ref tripushkarWeekdays);
+               out tripushkarDates, out tripushkarStarts, out tripushkarEnds, out tripushkarOther, out tripushkarWeekdays);
             guruPushyaCount = panchang.CallGuruPushyaYogaReport_FP(fromDate, toDate,
-               ref guruPushyaDates, ref guruPushyaStarts, ref guruPushyaEnds, ref guruPushyaOther, ref guruPushyaWeekdays);
+               out guruPushyaDates, out guruPushyaStarts, out guruPushyaEnds, out guruPushyaOther, out guruPushyaWeekdays);
             raviPushyaCount = panchang.CallRaviPushyaYogaReport_FP(fromDate, toDate,
-               ref raviPushyaDates, ref raviPushyaStarts, ref raviPushyaEnds, ref raviPushyaOther, ref raviPushyaWeekdays);
+               out raviPushyaDates, out raviPushyaStarts, out raviPushyaEnds, out raviPushyaOther, out raviPushyaWeekdays);
             // This table holds one row per month header or period for all eight types, in report
             // order. Type is 1 to 8. Date is the day of month, set to 0 on header rows. Day is the
             // weekday name and Time is the "start - end" text.

@@ -100,7 +100,7 @@ namespace Horoscope {
 			/* Rasi Entry */
 			for (byte planet = 1; planet <= 7; planet++) {
 				if(planet!=2){
-					entryCount = panchang.CallPlanetRasiEntry_FS(startDate, endDate, rangeStart, rangeEnd, planet, false, 0, ref entryTimes, ref entrySigns, ref entryFlags);
+					entryCount = panchang.CallPlanetRasiEntry_FS(startDate, endDate, rangeStart, rangeEnd, planet, false, 0, out entryTimes, out entrySigns, out entryFlags);
 					lastYear = 0;
 					// In this branch lastYear is 0, so the year row is always written. It is
 					// followed by a row holding the current sign with Date and MonthNo 0 and an
@@ -199,7 +199,7 @@ namespace Horoscope {
 			GlobalFunction.OptRahu = true;
 			// Unlike the other calls, this one passes the unwidened start and end dates for both
 			// date pairs.
-			entryCount = panchang.CallPlanetRasiEntry_FS(startDate, endDate, startDate, endDate, planetNo, false, 0, ref entryTimes, ref entrySigns, ref entryFlags);
+			entryCount = panchang.CallPlanetRasiEntry_FS(startDate, endDate, startDate, endDate, planetNo, false, 0, out entryTimes, out entrySigns, out entryFlags);
 
 			lastYear = 0;
 			if (entryCount == 0) {
@@ -281,7 +281,7 @@ namespace Horoscope {
 			GlobalFunction.OptRahu = false;
 			// Planet number 8 is requested again with OptRahu false, and the result is stored
 			// under PlanetNo 9.
-			entryCount = panchang.CallPlanetRasiEntry_FS(startDate, endDate, rangeStart, rangeEnd, (byte)8, false, 0, ref entryTimes, ref entrySigns, ref entryFlags);
+			entryCount = panchang.CallPlanetRasiEntry_FS(startDate, endDate, rangeStart, rangeEnd, (byte)8, false, 0, out entryTimes, out entrySigns, out entryFlags);
 
 			lastYear = 0;
 			if (entryCount == 0) {
@@ -403,7 +403,7 @@ namespace Horoscope {
 			/* Combustion Entry */
 			for (var combustPlanet = 3; combustPlanet <= 7; combustPlanet++) {
 				planetNo = (byte)combustPlanet;
-				entryCount = panchang.CallPlanetCombust_FS(startDate, endDate, rangeStart, rangeEnd, planetNo, ref entryTimes, ref entryFlags, ref combustStates);
+				entryCount = panchang.CallPlanetCombust_FS(startDate, endDate, rangeStart, rangeEnd, planetNo, out entryTimes, out entryFlags, out combustStates);
 
 				lastYear = 0;
 				if (entryCount == 0) {
@@ -495,7 +495,7 @@ namespace Horoscope {
 			/* Retrogression Entry */
 			for (var retroPlanet = 3; retroPlanet <= 7; retroPlanet++) {
 				planetNo = (byte)retroPlanet;
-				entryCount = panchang.CallPlanetRetro_FS(startDate, endDate, rangeStart, rangeEnd, planetNo, true, 3, ref entryTimes, ref entrySigns, ref entryFlags);
+				entryCount = panchang.CallPlanetRetro_FS(startDate, endDate, rangeStart, rangeEnd, planetNo, true, 3, out entryTimes, out entrySigns, out entryFlags);
 
 				lastYear = 0;
 				if (entryCount == 0) {
@@ -588,7 +588,7 @@ namespace Horoscope {
 			// beneath the retrograde rows.
 			planetCount++;
 
-			entryCount = panchang.CallPlanetRasiEntry_FS(startDate, endDate, rangeStart, rangeEnd, (byte)1, false, 0, ref entryTimes, ref entrySigns, ref entryFlags);
+			entryCount = panchang.CallPlanetRasiEntry_FS(startDate, endDate, rangeStart, rangeEnd, (byte)1, false, 0, out entryTimes, out entrySigns, out entryFlags);
 
 			lastYear = 0;
 			if (entryCount == 0) {

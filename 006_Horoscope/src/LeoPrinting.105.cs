@@ -299,7 +299,7 @@ namespace Horoscope
             // The four tables come back keyed by day index 0, 1, 2 and so on from the first of the
             // month. The code below reads keys 0 through fd - 1. A missing key gives null from the
             // Hashtable indexer, so the casts and ToString calls below would then throw.
-            pchart.CallEphemeriesReport(WeekdayLordDt, ref tabled, ref tableElapsed, ref tableAvaibable, ref tableGas, ref Elapsed);
+            pchart.CallEphemeriesReport(WeekdayLordDt, out tabled, out tableElapsed, out tableAvaibable, out tableGas, out Elapsed);
             // Called with the year just before MonthDays is indexed. Keep this order, because the
             // day count is read on the next line.
             CalculationHelpers.UpdateFebruaryDays(WeekdayLordDt.Year);

@@ -164,7 +164,7 @@ namespace Horoscope
             Astronomy.SetAstroData();
 
             dvt.StrToDtType(scc.DOB.DateToStr());
-            cal.CallAscEnding1ReportForCity(dvt, ref cddt);
+            cal.CallAscEnding1ReportForCity(dvt, out cddt);
 
             // Header row is row 2, so data rows start at row 3.
             g.RowDefinitions.Add(new RowDefinition());
@@ -209,7 +209,7 @@ namespace Horoscope
                 Astronomy.SetAstroData();
 
                 dvt.StrToDtType(sc.DOB.DateToStr());
-                cal.CallAscEnding1ReportForCity(dvt, ref csdt);
+                cal.CallAscEnding1ReportForCity(dvt, out csdt);
 
                 g.RowDefinitions.Add(new RowDefinition());
                 tn++;

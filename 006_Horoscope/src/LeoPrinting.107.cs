@@ -195,7 +195,7 @@ namespace Horoscope
 			{
 				// Returns the number of entries and fills the three tables in parallel, read below
 				// with keys 0 to count - 1. The same tables are passed again for each planet.
-				entryCount = panchang.CallPlanetRasiEntry_FS(DallaRa.GlobalFunction.ActiveSet.DOB, endDate, fromDate, toDate, planet, false, (byte)0, ref entryTimes, ref entrySigns, ref entryDirections);
+				entryCount = panchang.CallPlanetRasiEntry_FS(DallaRa.GlobalFunction.ActiveSet.DOB, endDate, fromDate, toDate, planet, false, (byte)0, out entryTimes, out entrySigns, out entryDirections);
 				planetName = this.PlanetNames[(int)planet];
 				if ((int)planet == 8)
 				{

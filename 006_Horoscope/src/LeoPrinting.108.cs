@@ -317,8 +317,8 @@ namespace Horoscope
             // which branch is used: retrograde only, combust only, or mixed.
             for (byte planet = 3; planet <= 7; planet++)
             {
-                retroCount = pg.CallPlanetRetro_FS(GlobalFunction.ActiveSet.DOB, dt, dt2, dtk, planet, true, 3, ref htb_retrograde, ref htb_retrograde_statnum, ref htb_retrograd_status);
-                combustCount = pg.CallPlanetCombust_FS(GlobalFunction.ActiveSet.DOB, dt, dt2, dtk, planet, ref htb_combust, ref htb_combust_sun_position, ref htb_combust_planet_type);
+                retroCount = pg.CallPlanetRetro_FS(GlobalFunction.ActiveSet.DOB, dt, dt2, dtk, planet, true, 3, out htb_retrograde, out htb_retrograde_statnum, out htb_retrograd_status);
+                combustCount = pg.CallPlanetCombust_FS(GlobalFunction.ActiveSet.DOB, dt, dt2, dtk, planet, out htb_combust, out htb_combust_sun_position, out htb_combust_planet_type);
 
                 // Planets that have no events add no rows and no bottom border.
                 if (retroCount != 0 || combustCount != 0)

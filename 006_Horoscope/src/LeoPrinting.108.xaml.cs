@@ -64,7 +64,7 @@ namespace Horoscope
             System.Collections.Hashtable riseTimes = null, setTimes = null, clr = null, fnt = null, dayLabels = null;
             // The loop below reads each table with Int32 keys 0 to rowCount - 1. A missing day
             // label or moon entry makes its ToString() call throw.
-            panchang.CallMoonReport(reportDate, ref dayLabels, ref riseTimes, ref clr, ref setTimes, ref fnt);
+            panchang.CallMoonReport(reportDate, out dayLabels, out riseTimes, out clr, out setTimes, out fnt);
 
             // This must run before the MonthDays lookup so that February's length matches the
             // report year.

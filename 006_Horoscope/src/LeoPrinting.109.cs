@@ -258,7 +258,7 @@ namespace Horoscope
 
                                 // D2J and D20 start null and are filled through ref. The loops
                                 // below index both arrays, so the call must hand both back filled.
-                                Ng.CallMidHevenTimeReportForPrint(DB, ref D2J, ref D20);
+                                Ng.CallMidHevenTimeReportForPrint(DB, out D2J, out D20);
 
                                 int Cnt2 = 0;
 

@@ -165,7 +165,7 @@ namespace Horoscope
             short indAyan = (short)(CalculationHelpers.FloorRemainder(lagna + 90.0, 360.0) / 180.0 + 1.0);
             short inSea = (short)(CalculationHelpers.FloorRemainder(lagna + 90.0, 360.0) / 60.0 + 1.0);
             calPanchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out infoPanchang1, out infoPanchang2);
-            calPanchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, ref plusMinus, ref paksh, ref vikrami, ref saka, ref dob, ref mas);
+            calPanchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out plusMinus, out paksh, out vikrami, out saka, out dob, out mas);
             // This gives an index 0..59 into the sixty Samvatsar names. For example, Vikrami 2051
             // becomes 2060 mod 60, which is 20.
             int yrs = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(vikrami + 9, 60.0f));

@@ -318,7 +318,7 @@ namespace Horoscope
                 // result and positions are passed as null and filled by the call. The loops below
                 // read positions at 0 to 143 (6 columns × 4 blocks × 6 steps) and result at every
                 // sixth index from 0 to 138. Both arrays must be at least that long.
-                ans.CallAscTableReportForPrint(inpDoB, ref result, ref positions);
+                ans.CallAscTableReportForPrint(inpDoB, out result, out positions);
 
                 // valueIndex runs across all columns without being reset. It advances once per
                 // minute row, so column c, block b, step s reads positions[(c-1)*24 + b*6 + s].

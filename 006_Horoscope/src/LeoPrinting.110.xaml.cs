@@ -39,7 +39,7 @@ namespace Horoscope
             // This fills the per-day tables, keyed by day index 0 to pd - 1: tb holds date texts,
             // ch weekday numbers, prtp planet positions and prtk degrees. hr receives the sunrise
             // time.
-            pgp.CallEphemeriesReport(rc, ref tb, ref ch, ref prtp, ref prtk, ref hr);
+            pgp.CallEphemeriesReport(rc, out tb, out ch, out prtp, out prtk, out hr);
             // This must run before MonthDays is read, so that February has the right length for
             // rc.Year.
             CalculationHelpers.UpdateFebruaryDays(rc.Year);

@@ -295,7 +295,7 @@ namespace Horoscope
                 // 144 times, at indices 0 to 143. ascendantTimes is read only at the start of each
                 // block, at indices 0, 6, 12 … 138. The second block of column 2, for example,
                 // reads time index 30. Both arrays must be at least that long.
-                panchang.CallAscTableReportForPrint(date, ref ascendantTimes, ref ascendantDegrees);
+                panchang.CallAscTableReportForPrint(date, out ascendantTimes, out ascendantDegrees);
                 int valueIndex = 0;
                 for (column = 1; column < 7; column++)
                 {

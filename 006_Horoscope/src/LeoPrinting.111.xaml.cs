@@ -79,7 +79,7 @@ namespace Horoscope
 
             // Fills the day-keyed tables. hashSp holds full moon degrees, hashEp holds new moon
             // degrees, and hashOthersp holds the event date as a DtType for either kind.
-            objMapping.CallFullMoonNewMoonReport(dt, ref hashSp, ref hashEp, ref hashOthersp);
+            objMapping.CallFullMoonNewMoonReport(dt, out hashSp, out hashEp, out hashOthersp);
             //----------------
             //Full Moon
 

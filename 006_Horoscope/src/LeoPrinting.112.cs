@@ -272,7 +272,7 @@ namespace Horoscope
                 // here checks them afterwards, so the call must fill both. divs is read in order,
                 // 144 values in all (6 columns × 4 blocks × 6 steps). asc is read only at
                 // multiples of 6 (0, 6, …, 138).
-                panchang.CallAscTableReportForPrint(dtType, ref asc, ref divs);
+                panchang.CallAscTableReportForPrint(dtType, out asc, out divs);
                 int valueIndex = 0;
                 for (int col = 1; col < 7; ++col)
                 {

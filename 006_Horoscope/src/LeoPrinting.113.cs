@@ -249,7 +249,7 @@ namespace Horoscope
                 Astronomy.SetAstroData();
                 date.StrToDtType(settings.DOB.DateToStr());
                 Double[] ascendantTimes = null, ascendantDegrees = null;
-                panchang.CallAscTableReportForPrint(date, ref ascendantTimes, ref ascendantDegrees);
+                panchang.CallAscTableReportForPrint(date, out ascendantTimes, out ascendantDegrees);
                 // valueIndex is never reset between columns. Each block reads one time at its
                 // start and then six degree values, so each column uses 24 entries and the page
                 // uses 144. For example, the third column's third block (columnIndex 3, blockIndex

@@ -100,7 +100,7 @@ namespace Horoscope
 		    var TabAng2B = new byte[13];
 		    var TabAng2C = new byte[13];
 		    var Latitude = 0.0;
-		    pm.CallNakSubLordReport(dtm, ref dtptime, ref hr, ref TabAng, ref TabAng1, ref TabAng2, ref TabAng3, ref Latitude);
+		    pm.CallNakSubLordReport(dtm, out dtptime, out hr, out TabAng, out TabAng1, out TabAng2, out TabAng3, out Latitude);
 		    // This must run before the MonthDays lookup so that February's length matches
 		    // dtm.Year.
 		    CalculationHelpers.UpdateFebruaryDays(dtm.Year);

@@ -238,7 +238,7 @@ namespace Horoscope
                 double[] times = null; double[] positions = null;
                 // Both arrays are filled by the call. positions is read 144 times, 6 per hour.
                 // times is read at indices 0, 6, 12 … 138.
-                panchang.CallMidHevenTimeReportForPrint(date, ref times, ref positions);
+                panchang.CallMidHevenTimeReportForPrint(date, out times, out positions);
 
                 // This one index runs across all 24 hour blocks. It advances only in the minute
                 // loop, so each header reads the entry for its hour's first slot.

@@ -312,7 +312,7 @@ namespace Horoscope
                 // newTT and newPanch are only read by index below. newPanch must hold at least 144
                 // values (3 bands x 8 columns x 6 rows). newTT is read only at indices 0, 6, 12,
                 // ..., 138, the first slot of each hour column.
-                Pnchng.CallAscTableReportForPrint(DOB, ref newTT, ref newPanch);
+                Pnchng.CallAscTableReportForPrint(DOB, out newTT, out newPanch);
 
                 int kaja = 0;
                 for (int iidx = 0; iidx < 3; iidx++)

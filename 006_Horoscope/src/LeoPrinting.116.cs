@@ -140,7 +140,7 @@ ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBas
             date.StrToDtType(settings.DOB.DateToStr());
             // The loops below read ascDegrees[0..143], one entry per cell. They read ascTimes only
             // at every sixth index, up to 138, so the arrays must hold at least that many entries.
-            double[] ascTimes = null, ascDegrees = null; panchang.CallAscTableReportForPrint(date, ref ascTimes, ref ascDegrees);
+            double[] ascTimes = null, ascDegrees = null; panchang.CallAscTableReportForPrint(date, out ascTimes, out ascDegrees);
 
             int valueIndex=0;
             for (int k = 0; k < 3; k++)

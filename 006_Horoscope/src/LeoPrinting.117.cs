@@ -268,7 +268,7 @@ namespace Horoscope
                 // aryTom and aryTal are filled by reference. This loop reads aryTom at indices 0,
                 // 6, 12 and so on, and aryTal at every index up to 143 (3 bands × 8 hours × 6
                 // rows), so both arrays must hold at least 144 entries or the reads throw.
-                pan.CallAscTableReportForPrint(dt, ref aryTom, ref aryTal);
+                pan.CallAscTableReportForPrint(dt, out aryTom, out aryTal);
                 // ssk advances once per ten-minute cell across all bands, so it is the running
                 // cell index. The hour header of each column reads aryTom at the cell index of its
                 // first row, before the six rows advance ssk.

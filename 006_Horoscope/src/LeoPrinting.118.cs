@@ -233,7 +233,7 @@ namespace Horoscope
                 // Both arrays are filled by this call. The loops below index them with no length
                 // check, so it must supply at least 144 entries of ashtotarytua and 139 of
                 // panchayntua.
-                _panchang.CallAscTableReportForPrint(_dateData, ref panchayntua, ref ashtotarytua);
+                _panchang.CallAscTableReportForPrint(_dateData, out panchayntua, out ashtotarytua);
                 int kCount = 0;
 
                 // Three blocks of eight rows each: a header row with the hour, a unit row, then

@@ -281,7 +281,7 @@ namespace Horoscope {
 						// a column heading at indices 0, 6, …, 138. arg1 is read once per cell, 3
 						// bands × 8 columns × 6 steps = 144 values, so it needs at least that
 						// many.
-						objTble.CallAscTableReportForPrint(Dta, ref arg, ref arg1);
+						objTble.CallAscTableReportForPrint(Dta, out arg, out arg1);
 						// valueIndex advances only per ten-minute cell, so it runs across columns
 						// and bands without resetting. Column k of band i starts at (i*8 + k-1)*6.
 						int valueIndex = 0;

@@ -276,7 +276,7 @@ namespace Horoscope
                 DallaRa.GlobalFunction.ActiveSet = settings;
                 Astronomy.SetAstroData();
                 date.StrToDtType(settings.DOB.DateToStr());
-                panchang.CallAscTableReportForPrint(date, ref ascendantTimes, ref ascendantDegrees);
+                panchang.CallAscTableReportForPrint(date, out ascendantTimes, out ascendantDegrees);
 
                 int index = 0;
                 for (int block = 0; block < 3; block++)

@@ -279,7 +279,7 @@ namespace Horoscope
 				// ascendant values. Both are read through the same index vl2. For example, the
 				// first cell uses arrAys[0] for its heading and arrAyns[0..5] for its six rows, so
 				// the next heading reads arrAys[6].
-				pnch.CallAscTableReportForPrint(udt, ref arrAys, ref arrAyns);
+				pnch.CallAscTableReportForPrint(udt, out arrAys, out arrAyns);
 
 				vl2 = 0;
 				// There are 3 bands of 8 time columns, with 6 ten-minute rows per column, giving

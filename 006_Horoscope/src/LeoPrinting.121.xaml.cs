@@ -75,7 +75,7 @@ namespace Horoscope
 			int ref_Samvat = 0;
 			// The Samvat is taken for the first day of the page, not for 1 January. Pages of the
 			// same Gregorian year can therefore show different Samvat values.
-			panchang.CallForSamvat(samvatDt, ref ref_Samvat);
+			panchang.CallForSamvat(samvatDt, out ref_Samvat);
 			System.Windows.Controls.TextBlock cav;
 			System.Windows.Controls.Grid grdSts = new System.Windows.Controls.Grid();
 			grdSts.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());

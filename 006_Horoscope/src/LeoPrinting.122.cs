@@ -307,7 +307,7 @@ namespace Horoscope
                     double[] values = null;
                     // Fills val with the starting times and values with the sign positions, both
                     // in the order read below.
-                    oneDay.CallAscTableReportForPrint(dt, ref val, ref values);
+                    oneDay.CallAscTableReportForPrint(dt, out val, out values);
 
                     // Three bands of 8 columns. cn1t advances once per minute row, so it reaches 6
                     // × 24 = 144 entries in values. val is read only at multiples of 6 (0, 6, …,

@@ -237,7 +237,7 @@ namespace Horoscope
 				double[] ascendantLongitudes = null;
 				// The call fills both arrays. They need at least 144 entries (24 hours times 6
 				// ten-minute steps), because valueIndex reaches 143.
-				panchang.CallAscTableReportForPrint(date, ref siderealTimes, ref ascendantLongitudes);
+				panchang.CallAscTableReportForPrint(date, out siderealTimes, out ascendantLongitudes);
 				int valueIndex = 0;
 				for (int k = 0; k < 3; k++)
 				{

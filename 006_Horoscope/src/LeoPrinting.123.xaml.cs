@@ -120,16 +120,16 @@ namespace Horoscope
             System.Collections.Hashtable rdn = null;
 
             int Value = 0;
-            p.CallForSamvat(d, ref Value);
+            p.CallForSamvat(d, out Value);
 
             int rcount =
                 p.CallEphemeriesNationalCalendarMoonDegree(
                     d,
-                    ref rdt,
-                    ref rde,
-                    ref rdo,
-                    ref rdc,
-                    ref rdn);
+                    out rdt,
+                    out rde,
+                    out rdo,
+                    out rdc,
+                    out rdn);
 
             CalculationHelpers fmt = new CalculationHelpers();
 

@@ -221,7 +221,7 @@ public sealed partial class LeoPrinting
 			// degree values, which is 1440 minutes or 24 hours at ten-minute steps, so each array
 			// must hold at least 144 entries. The times are read only at every sixth index (0, 6,
 			// 12 … 138), once per column.
-			panchang.CallAscTableReportForPrint(tableDate, ref ascendantTimes, ref ascendantDegrees);
+			panchang.CallAscTableReportForPrint(tableDate, out ascendantTimes, out ascendantDegrees);
 			int valueIndex = 0;
 			for (int block = 0; block < 3; block++)
 			{

@@ -79,10 +79,10 @@ namespace Horoscope
 			Hashtable img = null;
 			Hashtable srk = null;
 			int sv = 0;
-			pc.CallForSamvat(dob, ref sv);
+			pc.CallForSamvat(dob, out sv);
 			// cunt is the number of entries returned. Each table is read below with the integer
 			// keys 0 to cunt-1.
-			int cunt = pc.CallEphemeriesNational_NepaliCalendarMoonDegree(dob, ref ephDt, ref clr, ref fnt, ref mShuklaKrsn, ref lngt, ref img, ref srk);
+			int cunt = pc.CallEphemeriesNational_NepaliCalendarMoonDegree(dob, out ephDt, out clr, out fnt, out mShuklaKrsn, out lngt, out img, out srk);
 
 			DegreeFormatter ud = new DegreeFormatter();
             Grid grid = new Grid();

@@ -83,10 +83,10 @@ namespace Horoscope
             int[] signs = new int[13];
             double zoneHours = 0;
             int samvatYear = 0;
-            panchang.CallForSamvat(startDate, ref samvatYear);
+            panchang.CallForSamvat(startDate, out samvatYear);
             // All the ref tables start out null. This call must fill them before the loop indexes
             // them.
-            panchang.CallEphemeriesReportPunjabi_Bengali(startDate, ref firstColumnValues, ref secondTable, ref degreeTable, ref signTable, ref zoneHours, ref extraTexts, ref thirdColumnValues, ref secondSignIndexes, ref rowDates, ref fifthColumnValues, ref fourthSignIndexes);
+            panchang.CallEphemeriesReportPunjabi_Bengali(startDate, out firstColumnValues, out secondTable, out degreeTable, out signTable, out zoneHours, out extraTexts, out thirdColumnValues, out secondSignIndexes, out rowDates, out fifthColumnValues, out fourthSignIndexes);
             CalculationHelpers.UpdateFebruaryDays(startDate.Year);
             // The loop steps by 2, so indices 0, 2, ..., 74 give 38 data rows, plus the odd index
             // 75 read for the last column.

@@ -444,7 +444,7 @@ namespace Horoscope
                     d.StrToDtType(s.DOB.DateToStr());
                     // c1 is the number of dates returned. Each call overwrites has, r1 and c1, so
                     // after the city loop they hold the values for the last city, Ahmedabad.
-                    c1 = psp.CallPanchSunRiseSunSet(d, ref has, ref r1);
+                    c1 = psp.CallPanchSunRiseSunSet(d, out has, out r1);
                     for(c5 = 0; c5 < c1; c5++)
                     {
                         if(l2 == 0)

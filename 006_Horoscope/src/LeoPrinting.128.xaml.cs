@@ -303,9 +303,9 @@ namespace Horoscope
                 // tsxp and asxp start null and are passed by ref. The report chosen by ti fills
                 // them for this table, and both are reused in the second pass.
                 if (ti == 0)
-                    PM.CallMidHevenTimeReportForPrint(T, ref tsxp, ref asxp);
+                    PM.CallMidHevenTimeReportForPrint(T, out tsxp, out asxp);
                 else
-                    PM.CallAscTableReportForPrint(T, ref tsxp, ref asxp);
+                    PM.CallAscTableReportForPrint(T, out tsxp, out asxp);
                 // csn walks the values in fill order: down a column's four hour blocks, then
                 // across to the next column. Each table therefore reads 6*4*6 = 144 entries of
                 // asxp. It restarts at zero for the second table.

@@ -401,7 +401,7 @@ namespace Horoscope
                 // Both arrays are filled by this call. The loops below read ascendantDegrees at
                 // every index from 0 to 143 (6 columns × 4 blocks × 6 rows), and ascendantTimes
                 // only at multiples of 6 up to 138, so both must be at least that long.
-                fPan.CallAscTableReportForPrint(tDate, ref ascendantTimes, ref ascendantDegrees);
+                fPan.CallAscTableReportForPrint(tDate, out ascendantTimes, out ascendantDegrees);
                 // valueIndex advances only in the inner six-row loop, so each hour block reads its
                 // time at the index of its first degree. For example, column i=2, block k=1 reads
                 // index (1*4+1)*6 = 30.

@@ -96,7 +96,7 @@ namespace Horoscope
             byte[] firstSigns = null, secondSigns = null;
             // The four arrays are read at indexes 1 to 12 below, so each must hold at least 13
             // entries. Index 0 is not read here.
-            houseCalc.CallChalitDegreesCalc(ref secondDegrees, ref firstDegrees, ref firstSigns, ref secondSigns);
+            houseCalc.CallChalitDegreesCalc(out secondDegrees, out firstDegrees, out firstSigns, out secondSigns);
 
 
             // There are three headings over five columns. Heading 0 sits on the house-number

@@ -134,12 +134,12 @@ namespace Horoscope
             // pans comes back through ref. This method reads entries 3 to 6 and 9 to 17, so the
             // array must hold at least 18 values. Entries used as name indexes are truncated to
             // int and must fall inside their tables, or the lookup throws.
-            pan.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, ref pans);
+            pan.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out pans);
             // Of this call's outputs, the page reads only dayValue, startYear, endYear and
             // monthNumber.
-            pan.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, ref calendarValue
-                , ref dayValue, ref startYear, ref endYear, ref monthNumber
-                , ref lastValue);
+            pan.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out calendarValue
+                , out dayValue, out startYear, out endYear, out monthNumber
+                , out lastValue);
 
             // Every row follows one pattern: a label TextBlock in column 0 and a value TextBlock
             // in column 1, both on rowi. Labels and the ": " separators use DegreeColor, and

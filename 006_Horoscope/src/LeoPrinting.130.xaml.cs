@@ -361,7 +361,7 @@ namespace Horoscope
                 sDt1.StrToDtType(sSc.DOB.DateToStr());
                 // The date is round-tripped through its string form into sDt1. Element and Plt are
                 // filled by reference and reused for each latitude.
-                sPanCn.CallAscTableReportForPrint(sDt1, ref Element, ref Plt);
+                sPanCn.CallAscTableReportForPrint(sDt1, out Element, out Plt);
 
                 // jIdx runs across the whole block and does not reset per column. It reads Plt
                 // once for each ten-minute cell and Element once per hour row, at 0, 6, 12 and so

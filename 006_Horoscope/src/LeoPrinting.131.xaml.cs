@@ -356,7 +356,7 @@ namespace Horoscope
                 // veda and sayana are filled by the report call. The loops below read veda by the
                 // same index that advances sayana, reaching up to index 143 in sayana (6 columns ×
                 // 4 bands × 6 rows = 144 values).
-                panchang.CallAscTableReportForPrint(dttype, ref veda, ref sayana);
+                panchang.CallAscTableReportForPrint(dttype, out veda, out sayana);
                 
                 
                 // ind is shared across all sign columns and bands, so the order in which values

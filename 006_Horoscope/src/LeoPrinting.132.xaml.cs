@@ -372,7 +372,7 @@ namespace Horoscope
                 // Each block consumes 144 position values (6 columns × 4 hours × 6 ten-minute
                 // rows), so positions must hold at least that many. times is read once per hour
                 // group, at indexes 0, 6, 12 and so on up to 138.
-                panchang.CallAscTableReportForPrint(date, ref times, ref positions);
+                panchang.CallAscTableReportForPrint(date, out times, out positions);
                 // valueIndex runs on across columns and is not reset per column, so column 2
                 // continues where column 1 ended (index 24). The data therefore reads down each
                 // column and then across to the next.

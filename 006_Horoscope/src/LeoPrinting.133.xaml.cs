@@ -305,7 +305,7 @@ namespace Horoscope
                 // fd and hr are filled per latitude. The loops below read them with one running
                 // index sc, so the layout assumes at least 24 entries in each (6 columns x 4
                 // hours).
-                uy.CallAscTableReportForPrint(ku, ref fd, ref hr);
+                uy.CallAscTableReportForPrint(ku, out fd, out hr);
                 int sc = 0;
 
                 for (int n = 1; n < 7; n++)

@@ -352,7 +352,7 @@ namespace Horoscope
                 // Fills both arrays by reference. ascDegrees is read at 144 consecutive positions
                 // (6 columns × 4 blocks × 6 rows). ascTimes is read only at each block start
                 // (index 0, 6, 12 … 138).
-                panchang.CallAscTableReportForPrint(date, ref ascTimes, ref ascDegrees);
+                panchang.CallAscTableReportForPrint(date, out ascTimes, out ascDegrees);
                 System.Windows.Controls.Border cellRule;
                 // index runs across the whole table in column-major order. For example, column 2,
                 // block 1, minute 0 reads index 1·24 + 1·6 = 30.

@@ -938,7 +938,7 @@ namespace Horoscope
                 // Called after the Avakhada rows but while ActiveSet still points at the selected
                 // chart; moving it past the reset near the end would compute from a null
                 // ActiveSet. planetIndex feeds row 11 and chaughariaIndex feeds row 12.
-                TevaData.CallRahuKaalCalc(ref rahuTime1, ref rahuTime2, ref rahuTime3, ref rahuTime4, ref rahuTime5, ref rahuTime6, ref rahuTime7, ref rahuTime8, ref rahuTime9, ref planetIndex, ref chaughariaIndex, ref extraIndex);
+                TevaData.CallRahuKaalCalc(out rahuTime1, out rahuTime2, out rahuTime3, out rahuTime4, out rahuTime5, out rahuTime6, out rahuTime7, out rahuTime8, out rahuTime9, out planetIndex, out chaughariaIndex, out extraIndex);
 
                 gd2.RowDefinitions.Add(new RowDefinition());
 

@@ -368,7 +368,7 @@ namespace Horoscope
                 // This fills ou and oup for the whole table. ou is read at indexes 0, 6, …, 138,
                 // one per hour block. oup is read at every index from 0 to 143, one per ten-minute
                 // row. Both must hold at least that many entries, or the loop throws.
-                pg.CallAscTableReportForPrint(dt, ref ou, ref oup);
+                pg.CallAscTableReportForPrint(dt, out ou, out oup);
                 // m runs over the data column by column. Column 1 takes hours 0–3 (m 0–23), column
                 // 2 takes the next four, and so on up to m = 143.
                 int m = 0;

@@ -270,7 +270,7 @@ namespace Horoscope
             DallaRa.GlobalFunction.ActiveSet = baseSet;
             Astronomy.SetAstroData();
             date.StrToDtType(baseSet.DOB.DateToStr());
-            panchang.CallAscEnding1ReportForCity(date, ref baseTimes);
+            panchang.CallAscEnding1ReportForCity(date, out baseTimes);
             firstGrid.RowDefinitions.Add(new RowDefinition());
             firstRow++;
             // Only the header row has a fixed height. Title and data rows keep the default star
@@ -332,7 +332,7 @@ namespace Horoscope
                 DallaRa.GlobalFunction.ActiveSet = citySet;
                 Astronomy.SetAstroData();
                 date.StrToDtType(citySet.DOB.DateToStr());
-                panchang.CallAscEnding1ReportForCity(date, ref cityTimes);
+                panchang.CallAscEnding1ReportForCity(date, out cityTimes);
                 firstGrid.RowDefinitions.Add(new RowDefinition());
                 firstRow++;
                 label = new TextBlock();
@@ -419,7 +419,7 @@ namespace Horoscope
                 DallaRa.GlobalFunction.ActiveSet = citySet;
                 Astronomy.SetAstroData();
                 date.StrToDtType(citySet.DOB.DateToStr());
-                panchang.CallAscEnding1ReportForCity(date, ref cityTimes);
+                panchang.CallAscEnding1ReportForCity(date, out cityTimes);
                 secondGrid.RowDefinitions.Add(new RowDefinition());
                 secondRow++;
                 label = new TextBlock();

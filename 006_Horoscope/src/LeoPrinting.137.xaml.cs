@@ -55,7 +55,7 @@ namespace Horoscope
             endDt.Year = EndDate.Year;
             DallaRa.Panchang pan = new DallaRa.Panchang();
             // cntr is the upper bound of the int keys used in the five hashtables filled here.
-            cntr = pan.CallBhadra_FP(date, endDt, ref from, ref to, ref startTime, ref endTime, ref bhadraSpan);
+            cntr = pan.CallBhadra_FP(date, endDt, out from, out to, out startTime, out endTime, out bhadraSpan);
 
 
             DataTable tbl_Bhadras = new DataTable();

@@ -123,7 +123,7 @@ namespace Horoscope
             // by planet number 1 to 9. Every array read there must therefore have at least 10
             // entries.
             jamini.CallKarakCalc(out karakIndex);
-            jamini.CallAvasthaCalc(ref avasthaIndex, ref deeptadiIndex, ref sayanadiIndex);
+            jamini.CallAvasthaCalc(out avasthaIndex, out deeptadiIndex, out sayanadiIndex);
             float[] rashmiValues;
             float[] rashmiPercent;
             jamini.CallRashmiCalc(out rashmiValues, out rashmiPercent);

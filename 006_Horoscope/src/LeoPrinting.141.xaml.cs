@@ -195,7 +195,7 @@ namespace Horoscope {
             // city loop.
             referenceSet.City = "Ujjain"; referenceSet.Country = "India"; referenceSet.TCor = 0; DallaRa.GlobalFunction.ActiveSet = null;
             DallaRa.GlobalFunction.ActiveSet = referenceSet; Astronomy.SetAstroData(); date.StrToDtType(referenceSet.DOB.DateToStr());
-            panchang.CallAscEnding1ReportForCity(date, ref referenceTimes);
+            panchang.CallAscEnding1ReportForCity(date, out referenceTimes);
                     
             firstGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); firstRow++;
             // Row 2 is the header row and the only row with a fixed height: 18 × ScaleLimit, which
@@ -246,7 +246,7 @@ namespace Horoscope {
                 DallaRa.GlobalFunction.ActiveSet = citySet; Astronomy.SetAstroData(); date.StrToDtType(citySet.DOB.DateToStr());
                 // cityTimes now holds this city's values. They are read only within this
                 // iteration.
-                panchang.CallAscEnding1ReportForCity(date, ref cityTimes);
+                panchang.CallAscEnding1ReportForCity(date, out cityTimes);
 
                 firstGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); firstRow++;
                 text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;
@@ -303,7 +303,7 @@ namespace Horoscope {
                 citySet.Longitude.StrToLatLongType(rows[0]["Longitude"].ToString()); citySet.Zone.StrToLatLongType("82:30E");
                 citySet.City = rows[0]["City"].ToString(); citySet.Country = "India"; citySet.TCor = 0; DallaRa.GlobalFunction.ActiveSet = null;
                 DallaRa.GlobalFunction.ActiveSet = citySet; Astronomy.SetAstroData(); date.StrToDtType(citySet.DOB.DateToStr());
-                panchang.CallAscEnding1ReportForCity(date, ref cityTimes);
+                panchang.CallAscEnding1ReportForCity(date, out cityTimes);
 
                 secondGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); secondRow++;
                 text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;
@@ -352,7 +352,7 @@ namespace Horoscope {
                 citySet.Longitude.StrToLatLongType(rows[0]["Longitude"].ToString()); citySet.Zone.StrToLatLongType("82:30E");
                 citySet.City = rows[0]["City"].ToString(); citySet.Country = "India"; citySet.TCor = 0; DallaRa.GlobalFunction.ActiveSet = null;
                 DallaRa.GlobalFunction.ActiveSet = citySet; Astronomy.SetAstroData(); date.StrToDtType(citySet.DOB.DateToStr());
-                panchang.CallAscEnding1ReportForCity(date, ref cityTimes);
+                panchang.CallAscEnding1ReportForCity(date, out cityTimes);
 
                 thirdGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); thirdRow++;
                 text = new System.Windows.Controls.TextBlock(); text.FontSize = CellFontSize; text.FontFamily = Fonts.CellFont;

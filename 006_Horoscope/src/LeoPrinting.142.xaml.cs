@@ -263,7 +263,7 @@ namespace Horoscope
                     date.StrToDtType(startSet.DOB.DateToStr());
                     // The call fills all 12 slots of startTimes through the ref argument, but only
                     // element 0 is compared below.
-                    panchang.CallAscEnding1ReportForCity(date, ref startTimes);
+                    panchang.CallAscEnding1ReportForCity(date, out startTimes);
 
                     text = februaryPrefix + year;
                     // Both sets carry identical latitude, longitude and zone values. Only the date
@@ -285,7 +285,7 @@ namespace Horoscope
                     Astronomy.SetAstroData();
 
                     date.StrToDtType(endSet.DOB.DateToStr());
-                    panchang.CallAscEnding1ReportForCity(date, ref endTimes);
+                    panchang.CallAscEnding1ReportForCity(date, out endTimes);
 
                     // total is reset for every entry and receives a single difference, so "Avg"
                     // holds that year's one correction and nothing accumulates across years.
@@ -339,7 +339,7 @@ namespace Horoscope
                 Astronomy.SetAstroData();
 
                 date.StrToDtType(startSet.DOB.DateToStr());
-                panchang.CallAscEnding1ReportForCity(date, ref startTimes);
+                panchang.CallAscEnding1ReportForCity(date, out startTimes);
                 text = marchPrefix + year;
                 endSet = new DallaRa.SetClass();
                 endSet.DOB.StrToDtType(text);
@@ -358,7 +358,7 @@ namespace Horoscope
                 Astronomy.SetAstroData();
 
                 date.StrToDtType(endSet.DOB.DateToStr());
-                panchang.CallAscEnding1ReportForCity(date, ref endTimes);
+                panchang.CallAscEnding1ReportForCity(date, out endTimes);
 
                 total = 0;
 

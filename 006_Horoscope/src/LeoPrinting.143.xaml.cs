@@ -218,7 +218,7 @@ namespace Horoscope
 
             date.StrToDtType(referenceSet.DOB.DateToStr());
 
-             panchang.CallAscEnding1ReportForCity(date, ref baseAscendants);
+             panchang.CallAscEnding1ReportForCity(date, out baseAscendants);
 
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
@@ -281,7 +281,7 @@ namespace Horoscope
 
                 date.StrToDtType(latitudeSet.DOB.DateToStr());
 
-                panchang.CallAscEnding1ReportForCity(date, ref latitudeAscendants);
+                panchang.CallAscEnding1ReportForCity(date, out latitudeAscendants);
 
 
                 int baseMinutes = 0;

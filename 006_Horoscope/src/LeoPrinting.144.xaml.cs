@@ -280,7 +280,7 @@ namespace Horoscope
                 Dtref.StrToDtType(setReport.DOB.DateToStr());
                 // Both arrays are null until this call fills them through ref. Everything below
                 // indexes them with no length check, so A_CSnk must hold at least 144 values.
-                panNL.CallAscTableReportForPrint(Dtref, ref A_SLong, ref A_CSnk);
+                panNL.CallAscTableReportForPrint(Dtref, out A_SLong, out A_CSnk);
                 int jj = 0;
                 for (int H_Snum = 1; H_Snum < 7; H_Snum++)
                 {

@@ -325,7 +325,7 @@ namespace Horoscope
             double[] dd = null;
             // ATRec and dd start as null and are filled through ref. The loops below index both
             // directly, so neither may come back null or short.
-            panchang.CallAscTableReportForPrint(dt, ref ATRec, ref dd);
+            panchang.CallAscTableReportForPrint(dt, out ATRec, out dd);
             int icnt = 0;
             // The table reads 144 values: 6 columns × 4 hour blocks × 6 ten-minute rows. Each
             // column's blocks are filled top to bottom before moving right. dd must hold at least

@@ -306,7 +306,7 @@ namespace Horoscope
             // columns x 4 blocks x 6 lines = 144 entries of ten minutes each, covering 24 hours.
             // They also read ascTimes at every sixth index (0, 6, ..., 138). Shorter arrays throw
             // IndexOutOfRangeException.
-            pa.CallAscTableReportForPrint(dt1, ref ascTimes, ref ascDegrees);
+            pa.CallAscTableReportForPrint(dt1, out ascTimes, out ascDegrees);
             TmType t = new TmType();
             // TC is a running index shared by all columns and blocks. It advances once per
             // ten-minute line, so block k of column C starts at TC = ((C - 1) * 4 + k) * 6. For

@@ -336,7 +336,7 @@ namespace Horoscope
                 // This call fills ascTimes and ascDegrees. The loops below read 144 degree values
                 // (6 columns × 4 blocks × 6 rows). They read the time at each block start, at
                 // indices 0, 6, 12 … 138. Both arrays must be at least that long.
-                panchang.CallAscTableReportForPrint(startDate, ref ascTimes, ref ascDegrees);
+                panchang.CallAscTableReportForPrint(startDate, out ascTimes, out ascDegrees);
 
                 int valueIndex;
                 valueIndex = 0;

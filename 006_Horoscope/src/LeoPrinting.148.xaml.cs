@@ -279,7 +279,7 @@ namespace Horoscope
                 // The shared df index fixes the array sizes. 6 columns × 4 hour blocks × 6 rows
                 // means degreeValues needs at least 144 entries. hourValues is read at the first
                 // df of each block (0, 6, ..., 138), so it needs at least 139.
-                pc.CallAscTableReportForPrint(CDOB, ref hourValues, ref degreeValues);
+                pc.CallAscTableReportForPrint(CDOB, out hourValues, out degreeValues);
                 int df = 0;
                 // mn is both the loop counter and the target column, so it must stay within 1–6.
                 for (int mn = 1; mn < 7; mn++)

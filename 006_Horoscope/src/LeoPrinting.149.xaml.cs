@@ -311,7 +311,7 @@ namespace Horoscope
                 // checks: ascendantDegrees needs at least 6 * 4 * 6 = 144 entries, and
                 // ascendantTimes needs at least 139.
                 double[] ascendantTimes = null, ascendantDegrees = null;
-                panchang.CallAscTableReportForPrint(date, ref ascendantTimes, ref ascendantDegrees);
+                panchang.CallAscTableReportForPrint(date, out ascendantTimes, out ascendantDegrees);
                 int valueIndex = 0;
                 // Each of the 6 value columns holds 4 stacked blocks of 8 rows, and every block
                 // restarts from firstDataRow at the top of its column.

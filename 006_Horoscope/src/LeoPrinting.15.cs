@@ -80,7 +80,7 @@ namespace Horoscope
             float[] varga, varana;
             Jamini b = new Jamini();
             b.CallKarakCalc(out karak);
-            b.CallAvasthaCalc(ref scx, ref lu, ref img);
+            b.CallAvasthaCalc(out scx, out lu, out img);
             b.CallRashmiCalc(out varga, out varana);
 
             gd.RowDefinitions.Add(new RowDefinition()); djr += 1;

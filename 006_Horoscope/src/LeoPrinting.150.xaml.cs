@@ -292,7 +292,7 @@ namespace Horoscope
                 // The array sizes follow from the loops below. aAsc is read at indexes 0 to 143: 6
                 // columns × 4 hours × 6 ten-minute steps gives 144 values. bAsc is read only at
                 // the first step of each hour (0, 6, 12, … 138), so it needs at least 139 entries.
-                panchang.CallAscTableReportForPrint(date, ref bAsc, ref aAsc);
+                panchang.CallAscTableReportForPrint(date, out bAsc, out aAsc);
 
                 // r is a running index into aAsc shared by all six columns. It is never reset per
                 // column, so column 2 continues at 24, column 3 at 48, and so on.

@@ -330,7 +330,7 @@ namespace Horoscope
 				int iYT = 0;
 				double[] _Sidearr = null;
 				double[] _t2rr = null;
-				p1.CallAscTableReportForPrint(dt, ref _Sidearr, ref _t2rr);
+				p1.CallAscTableReportForPrint(dt, out _Sidearr, out _t2rr);
 				
 				for(int iXL = 1; iXL < 7;iXL++)
 				{

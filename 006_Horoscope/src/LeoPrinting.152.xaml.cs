@@ -317,7 +317,7 @@ namespace Horoscope
                 // Fills Lng and Bet for the latitude in the active set. Because the loops below
                 // index them by running position, this call fixes how many values exist and in
                 // what order.
-                objSur.CallAscTableReportForPrint(TDT, ref Lng, ref Bet);
+                objSur.CallAscTableReportForPrint(TDT, out Lng, out Bet);
                 int x = 0;
                 // Six columns × four blocks covers 24 sidereal-time hours. Column j holds hours
                 // (j-1)*4 to (j-1)*4+3 in order.

@@ -297,7 +297,7 @@ namespace Horoscope
 				dtType.StrToDtType(setClass.DOB.DateToStr());
 				// Both arrays start as null and are passed by ref, so this call must supply them.
 				// The loops below read 144 degree values and times up to index 138.
-				panchang.CallAscTableReportForPrint(dtType, ref ascendantTimes, ref ascendantDegrees);
+				panchang.CallAscTableReportForPrint(dtType, out ascendantTimes, out ascendantDegrees);
 				// valueIndex moves by one per step, 6 per block. Each block's time is read at its
 				// first step: column 2, block 1 starts at (1*4+1)*6 = 30.
 				int valueIndex = 0;

@@ -300,7 +300,7 @@ namespace Horoscope
                 // consecutive indices (6 hour columns × 4 blocks × 6 ten-minute rows).
                 // GenAscendent is read at every sixth index: 0, 6, 12, … 138. Shorter arrays throw
                 // IndexOutOfRange.
-                objPanchang.CallAscTableReportForPrint(dt, ref GenAscendent, ref GenHraAngle);
+                objPanchang.CallAscTableReportForPrint(dt, out GenAscendent, out GenHraAngle);
                 // GenIndex advances only in the innermost loop. The order of the loops (hour, then
                 // block, then ten-minute row) therefore fixes which array entry lands in which
                 // cell. Reordering the loops scrambles the table.

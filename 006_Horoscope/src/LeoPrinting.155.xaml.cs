@@ -302,7 +302,7 @@ namespace Horoscope
                 // Both arrays start null and are filled here. SunSt is read once per table cell,
                 // so it needs 6 columns × 4 blocks × 6 rows = 144 values. SunRsg is read once per
                 // block, at every sixth index.
-                Pnch.CallAscTableReportForPrint(D1, ref SunRsg, ref SunSt);
+                Pnch.CallAscTableReportForPrint(D1, out SunRsg, out SunSt);
 
                 int Cntr = 0;
                 for (int i = 1; i < 7; i++)

@@ -293,7 +293,7 @@ namespace Horoscope
                 // Both arrays share one counter. arrAscArc is read 144 times (24 hours × 6).
                 // arrAscTime is read at indexes 0, 6, … 138, so it needs at least 139 entries.
                 // Shorter or null arrays throw.
-                objLeoPanchang.CallAscTableReportForPrint(objDt, ref arrAscTime, ref arrAscArc);
+                objLeoPanchang.CallAscTableReportForPrint(objDt, out arrAscTime, out arrAscArc);
                 intIT = 0;
                 for (int ii = 1; ii < 7; ii++)
                 {

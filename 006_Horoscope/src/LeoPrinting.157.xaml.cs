@@ -374,7 +374,7 @@ namespace Horoscope
                 // Fills times and ascendants for the date parsed just above. The loops below read
                 // ascendants[0..143] (6 columns × 4 blocks × 6 rows) and times at every sixth
                 // index (0, 6, …, 138), so both arrays must be at least that long.
-                panchang.CallAscTableReportForPrint(date, ref times, ref ascendants);
+                panchang.CallAscTableReportForPrint(date, out times, out ascendants);
                 valueIndex = 0;
                 // valueIndex is not reset between columns. Column 1 therefore shows values 0–23,
                 // column 2 shows 24–47, and the last column ends at ascendants[143].

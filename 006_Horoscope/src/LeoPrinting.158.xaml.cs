@@ -315,7 +315,7 @@ namespace Horoscope
                 double[] iGRa = null;
                 double[] iGRb = null;
 
-                oArg.CallAscTableReportForPrint(dDate, ref iGRa, ref iGRb);
+                oArg.CallAscTableReportForPrint(dDate, out iGRa, out iGRb);
 
 
                 int r = 0;

@@ -299,7 +299,7 @@ namespace Horoscope
                 // This fills siderealTimes and ascendants. Reading them below needs at least 144
                 // ascendant values (6 columns * 4 blocks * 6 rows). Sidereal times are read at
                 // indexes 0, 6, 12 and so on up to 138.
-                panchang.CallAscTableReportForPrint(date, ref siderealTimes, ref ascendants);
+                panchang.CallAscTableReportForPrint(date, out siderealTimes, out ascendants);
                 int index = 0;
                 // Columns 1 to 6 hold data. Column 0 holds the minute labels, which are written
                 // only while column is 1.

@@ -303,7 +303,7 @@ namespace Horoscope
                 // This fills both arrays. The loops below read 144 degrees (6 columns × 4 blocks ×
                 // 6 steps) and read times at indices 0, 6, ..., 138, so the degree array needs at
                 // least 144 entries and the time array at least 139.
-                Panchang1.CallAscTableReportForPrint(AscDate, ref ascendantTimes, ref ascendantDegrees);
+                Panchang1.CallAscTableReportForPrint(AscDate, out ascendantTimes, out ascendantDegrees);
 
                 valueIndex = 0;
                 // Values fill each column top to bottom, then move left to right. Column 1 takes

@@ -315,7 +315,7 @@ namespace Horoscope
                 // The call fills both arrays. GOldLat__1 is read at _cm = 0..143 (6 columns * 4
                 // blocks * 6 values). GLat__1 is read only at each block's first index: 0, 6, 12,
                 // ... 138.
-                dp.CallAscTableReportForPrint(dt, ref GLat__1, ref GOldLat__1);
+                dp.CallAscTableReportForPrint(dt, out GLat__1, out GOldLat__1);
                 // _cm runs on across all columns and blocks without resetting. That is what ties
                 // each cell to its array position.
                 int _cm = 0;

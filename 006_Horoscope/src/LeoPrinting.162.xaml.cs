@@ -291,7 +291,7 @@ namespace Horoscope {
                 // kk1, block ol and step s read index ((kk1 - 1) * 4 + ol) * 6 + s. For example,
                 // column 2, block 1, step 0 reads index 30. The whole table reads 6 * 4 * 6 = 144
                 // entries.
-                panchang.CallAscTableReportForPrint(gh, ref arUTime, ref arLKH);
+                panchang.CallAscTableReportForPrint(gh, out arUTime, out arLKH);
                 int ij = 0;
                 // kk1 is the grid column, 1 to 6. Column 0 is kept for the minute labels.
                 for (int kk1 = 1; kk1 < 7; kk1++) {

@@ -250,7 +250,7 @@ namespace Horoscope
                     DOB.StrToDtType(_sc.DOB.DateToStr());
                     // ascTimes is read at every sixth index up to 138 and ascDegrees at every
                     // index up to 143, so both arrays must be at least that long.
-                    F.CallAscTableReportForPrint(DOB, ref ascTimes, ref ascDegrees);
+                    F.CallAscTableReportForPrint(DOB, out ascTimes, out ascDegrees);
 
                     int J2 = 0;
                     // Six column groups × four hours each = 24 hourly blocks.

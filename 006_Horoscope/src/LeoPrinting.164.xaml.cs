@@ -263,7 +263,7 @@ namespace Horoscope
                 // Both arrays go in null and are filled by reference. Everything below indexes
                 // them without a length check, so arrs must hold at least 144 values and arra at
                 // least 139.
-                ps.CallAscTableReportForPrint(dt, ref arra, ref arrs);
+                ps.CallAscTableReportForPrint(dt, out arra, out arrs);
                 // arrc is not reset per column. Column m reads arrs[(m-1)*24] through
                 // arrs[(m-1)*24 + 23], 144 entries in all. arra is read only at the start of each
                 // block, at arrc = 0, 6, 12 ... 138.

@@ -301,7 +301,7 @@ namespace Horoscope
                 // retascourse[0..143], which is 3 blocks × 8 columns × 6 rows. They read retdeout
                 // only at every sixth index (0, 6, …, 138), so each array needs at least that many
                 // entries.
-                ac.CallAscTableReportForPrint(DiTms, ref retdeout, ref retascourse);
+                ac.CallAscTableReportForPrint(DiTms, out retdeout, out retascourse);
                 var cc = 0;
                 // There are three horizontal blocks of 8 hour columns, giving 24 hours. Each block
                 // takes 8 rows: an hour heading, a unit-label row and six ten-minute rows. That

@@ -288,7 +288,7 @@ namespace Horoscope
                 // S supplies one time value per hour column. L2 supplies one ascendant value per
                 // ten-minute cell, 144 in total (3 bands × 8 hours × 6 steps). Both arrays are
                 // read through sn3.
-                PanObj.CallAscTableReportForPrint(dt, ref S, ref L2);
+                PanObj.CallAscTableReportForPrint(dt, out S, out L2);
 
                 // sn3 advances by 6 per hour column, once for each ten-minute cell. S is therefore
                 // read at 0, 6, 12, and so on up to 138, while L2 is read at every index from 0 to

@@ -280,7 +280,7 @@ namespace Horoscope
                 // func and check come back filled by the call; func is read once per sign column
                 // (24 in all) and check six times per column (144 in all), both through the shared
                 // index glas.
-                bg.CallAscTableReportForPrint(bd, ref func, ref check);
+                bg.CallAscTableReportForPrint(bd, out func, out check);
                 // glas advances only inside the six-step loop, so func is read at 0, 6, 12, …: the
                 // start time of each column is taken from the same index as its first degree
                 // entry.

@@ -246,7 +246,7 @@ namespace Horoscope
 				// read at jk steps 0, 6, 12 and so on. at holds six values per cell, one for each
 				// 10-minute row. That makes 24 cells in aa and 144 values in at, and they must not
 				// run short of that.
-				pn.CallAscTableReportForPrint(dtDt, ref aa, ref at);
+				pn.CallAscTableReportForPrint(dtDt, out aa, out at);
 				int jk = 0;
 				// Three bands of eight signs fill the 24 cells. jk moves forward by 6 for each
 				// cell, so aa[jk] reads the hour that goes with the next six at[] entries.

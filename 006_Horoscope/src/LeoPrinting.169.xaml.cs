@@ -249,7 +249,7 @@ namespace Horoscope
                 // Fills ra with one time per hour column and rb with one ascendant per ten-minute
                 // row. Both must be set before the loops index them. rb needs 144 entries (3
                 // blocks × 8 columns × 6 rows), and ra must reach index 138.
-                fn.CallAscTableReportForPrint(rp, ref ra, ref rb);
+                fn.CallAscTableReportForPrint(rp, out ra, out rb);
 
                 var kk = 0;
                 // Three blocks of eight columns cover 24 hours. Each column holds six rows at

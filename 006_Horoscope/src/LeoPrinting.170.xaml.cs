@@ -255,7 +255,7 @@ namespace Horoscope
 				double[] v = null, a = null;
 				// v and a start as null and are filled by this call. The loops read a[0..143] and
 				// v at every sixth index up to 138, so both need at least 144 entries.
-				pnc.CallAscTableReportForPrint(dt, ref v, ref a);
+				pnc.CallAscTableReportForPrint(dt, out v, out a);
 
 
 				// cnt advances only per data row, so each column reads v at its first data index.

@@ -302,7 +302,7 @@ namespace Horoscope
                 double[] dd = null;
                 double[] ad = null;
 
-                p1.CallAscTableReportForPrint(d1, ref dd, ref ad);
+                p1.CallAscTableReportForPrint(d1, out dd, out ad);
 
                 int i1 = 0;
                 // Three bands of eight columns give 24 cells. Each cell reads one value from dd

@@ -320,7 +320,7 @@ namespace Horoscope
                 tdt.StrToDtType(set.DOB.DateToStr());
                 // hrs and rst start null and are filled through ref here. The loops below need rst
                 // to hold at least 144 entries and hrs at least 139.
-                pan.CallAscTableReportForPrint(tdt, ref hrs, ref rst);
+                pan.CallAscTableReportForPrint(tdt, out hrs, out rst);
                 int cnt = 0;
                 for (int ir = 0; ir < 3; ir++)
                 {

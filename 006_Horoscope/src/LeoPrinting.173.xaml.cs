@@ -254,7 +254,7 @@ namespace Horoscope {
 				// The loops below read Values1 at every sixth index and Values2 at every index
 				// from 0 to 143 (3 bands × 8 columns × 6 rows). Both arrays must be at least that
 				// long.
-				p1.CallAscTableReportForPrint(Dt1, ref Values1, ref Values2);
+				p1.CallAscTableReportForPrint(Dt1, out Values1, out Values2);
 				for (int j = 0; j < 3; j++) {
 					for (int i = 1; i < 9; i++) {
 						cCol = i;

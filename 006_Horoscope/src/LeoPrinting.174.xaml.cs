@@ -53,15 +53,15 @@ namespace Horoscope
             // count, used below only as the upper bound of an index scan, and fills five
             // Hashtables keyed by that index. Indices that have no date are passed over, so the
             // keys may have gaps.
-            sarvarthCount = panchang.CallSarvarthSiddhiYogaReport(startDate, 14, ref sarvarthDates, ref sarvarthStarts, ref sarvarthEnds, ref sarvarthInfo, ref sarvarthDays);
-            siddhiCount = panchang.CallSiddhiYogaReport(startDate, 14, ref siddhiDates, ref siddhiStarts, ref siddhiEnds, ref siddhiInfo, ref siddhiDays);
-            amritCount = panchang.CallAmritYogaReport(startDate, 14, ref amritDates, ref amritStarts, ref amritEnds, ref amritInfo, ref amritDays);
-            amritSiddhiCount = panchang.CallAmritSiddhiYogaReport(startDate, 14, ref amritSiddhiDates, ref amritSiddhiStarts, ref amritSiddhiEnds, ref amritSiddhiInfo, ref amritSiddhiDays);
-            dwipushkarCount = panchang.CallDwipushkarYogaReport(startDate, 14, ref dwipushkarDates, ref dwipushkarStarts, ref dwipushkarEnds, ref dwipushkarInfo, ref dwipushkarDays);
-            tripushkarCount = panchang.CallTripushkarYogaReport(startDate, 14, ref tripushkarDates, ref tripushkarStarts, ref tripushkarEnds, ref tripushkarInfo, ref tripushkarDays);
-            guruPushyaCount = panchang.CallGuruPushyaYogaReport(startDate, 14, ref guruPushyaDates, ref guruPushyaStarts, ref guruPushyaEnds, ref guruPushyaInfo, ref guruPushyaDays);
-            raviPushyaCount = panchang.CallRaviPushyaYogaReport(startDate, 14, ref raviPushyaDates, ref raviPushyaStarts, ref raviPushyaEnds, ref raviPushyaInfo, ref raviPushyaDays);
-            raviYogaCount = panchang.CallRaviYogaReport(startDate, 14, ref raviYogaDates, ref raviYogaStarts, ref raviYogaEnds, ref raviYogaInfo, ref raviYogaDays);
+            sarvarthCount = panchang.CallSarvarthSiddhiYogaReport(startDate, 14, out sarvarthDates, out sarvarthStarts, out sarvarthEnds, out sarvarthInfo, out sarvarthDays);
+            siddhiCount = panchang.CallSiddhiYogaReport(startDate, 14, out siddhiDates, out siddhiStarts, out siddhiEnds, out siddhiInfo, out siddhiDays);
+            amritCount = panchang.CallAmritYogaReport(startDate, 14, out amritDates, out amritStarts, out amritEnds, out amritInfo, out amritDays);
+            amritSiddhiCount = panchang.CallAmritSiddhiYogaReport(startDate, 14, out amritSiddhiDates, out amritSiddhiStarts, out amritSiddhiEnds, out amritSiddhiInfo, out amritSiddhiDays);
+            dwipushkarCount = panchang.CallDwipushkarYogaReport(startDate, 14, out dwipushkarDates, out dwipushkarStarts, out dwipushkarEnds, out dwipushkarInfo, out dwipushkarDays);
+            tripushkarCount = panchang.CallTripushkarYogaReport(startDate, 14, out tripushkarDates, out tripushkarStarts, out tripushkarEnds, out tripushkarInfo, out tripushkarDays);
+            guruPushyaCount = panchang.CallGuruPushyaYogaReport(startDate, 14, out guruPushyaDates, out guruPushyaStarts, out guruPushyaEnds, out guruPushyaInfo, out guruPushyaDays);
+            raviPushyaCount = panchang.CallRaviPushyaYogaReport(startDate, 14, out raviPushyaDates, out raviPushyaStarts, out raviPushyaEnds, out raviPushyaInfo, out raviPushyaDays);
+            raviYogaCount = panchang.CallRaviYogaReport(startDate, 14, out raviYogaDates, out raviYogaStarts, out raviYogaEnds, out raviYogaInfo, out raviYogaDays);
             // Rows of all nine kinds are collected before any layout because the page split needs
             // the total row count first. Nothing is placed on a page until yogaTable is complete.
             var yogaTable = new DataTable();

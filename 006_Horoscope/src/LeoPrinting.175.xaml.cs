@@ -44,7 +44,7 @@ namespace Horoscope
             Panchang panchang = new Panchang();
             // Of the six ref outputs, only samvatYear is read later. The others are only filled by
             // this call.
-            panchang.CallAfterCalanderChange(samvatStart, ref firstResult, ref secondResult, ref samvatYear, ref fourthResult, ref fifthResult, ref sixthResult);
+            panchang.CallAfterCalanderChange(samvatStart, out firstResult, out secondResult, out samvatYear, out fourthResult, out fifthResult, out sixthResult);
 
             // Turns the Samvat number for the birth date into the date that Samvat starts.
             samvatStart = panchang.GetStartDateOfSamvat(samvatStart, samvatYear);

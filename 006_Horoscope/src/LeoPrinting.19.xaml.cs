@@ -305,7 +305,7 @@ namespace Horoscope
 
             // The returned arrays are read at indices 1 to 12 below and index 0 is never read.
             // Each array therefore needs at least 13 entries, or the row loop throws.
-            House_KP.CallChalitDegreesCalc(ref HouseCusps, ref ChalitDeg, ref HouseNum, ref ChalitSign);
+            House_KP.CallChalitDegreesCalc(out HouseCusps, out ChalitDeg, out HouseNum, out ChalitSign);
            
             gBChalit.RowDefinitions.Add(new RowDefinition());
             rownum++;

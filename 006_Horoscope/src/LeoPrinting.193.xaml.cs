@@ -81,7 +81,7 @@ namespace Horoscope
             myBit = 1;
            
             //Bhadra 
-            cnt = myPanchang.CallBhadra(inp, 1, ref result, ref result_valueS, ref result_valueE, ref dayNos, ref dYear);
+            cnt = myPanchang.CallBhadra(inp, 1, out result, out result_valueS, out result_valueE, out dayNos, out dYear);
 
             // StartTime records that a row has been started but not yet added to the table. It
             // carries across loop passes, so an end found at a later index completes the same row
@@ -178,7 +178,7 @@ namespace Horoscope
             // Type 2 uses the same start and end pairing as the section above, with rows from
             // CallPanchak.
             myBit = 2;            
-            cnt = myPanchang.CallPanchak(inp, 1, ref result, ref result_valueS, ref result_valueE, ref dayNos, ref dYear);
+            cnt = myPanchang.CallPanchak(inp, 1, out result, out result_valueS, out result_valueE, out dayNos, out dYear);
             // The flag is reset for each section so that an open row from the previous section is
             // not completed with this section's data.
             StartTime = false;
@@ -241,7 +241,7 @@ namespace Horoscope
             
             // Type 3 uses the same pairing, with rows from CallGandMoolNakshatra.
             myBit = 3;            
-            cnt = myPanchang.CallGandMoolNakshatra(inp, 1, ref result, ref result_valueS, ref result_valueE, ref dayNos, ref dYear);
+            cnt = myPanchang.CallGandMoolNakshatra(inp, 1, out result, out result_valueS, out result_valueE, out dayNos, out dYear);
             StartTime = false;
             for (int srNo = 0; srNo < cnt; srNo++)
             {
@@ -303,7 +303,7 @@ namespace Horoscope
             
             // Type 4 uses the same pairing, with rows from CallSarvarthSiddhiYogaReport.
             myBit = 4;            
-            cnt = myPanchang.CallSarvarthSiddhiYogaReport(inp, 1, ref result, ref result_valueS, ref result_valueE, ref dayNos, ref dYear);
+            cnt = myPanchang.CallSarvarthSiddhiYogaReport(inp, 1, out result, out result_valueS, out result_valueE, out dayNos, out dYear);
             StartTime = false;
             for (int srNo = 0; srNo < cnt; srNo++)
             {
@@ -365,7 +365,7 @@ namespace Horoscope
             
             // Type 5 uses the same pairing, with rows from CallAmritYogaReport.
             myBit = 5;            
-            cnt = myPanchang.CallAmritYogaReport(inp, 1, ref result, ref result_valueS, ref result_valueE, ref dayNos, ref dYear);
+            cnt = myPanchang.CallAmritYogaReport(inp, 1, out result, out result_valueS, out result_valueE, out dayNos, out dYear);
             StartTime = false;
             for (int srNo = 0; srNo < cnt; srNo++)
             {
@@ -426,7 +426,7 @@ namespace Horoscope
             
             // Type 6 uses the same pairing, with rows from CallDwipushkarYogaReport.
             myBit = 6;            
-            cnt = myPanchang.CallDwipushkarYogaReport(inp, 1, ref result, ref result_valueS, ref result_valueE, ref dayNos, ref dYear);
+            cnt = myPanchang.CallDwipushkarYogaReport(inp, 1, out result, out result_valueS, out result_valueE, out dayNos, out dYear);
             StartTime = false;
             for (int srNo = 0; srNo < cnt; srNo++)
             {
@@ -486,7 +486,7 @@ namespace Horoscope
             
             // Type 7 uses the same pairing, with rows from CallTripushkarYogaReport.
             myBit = 7;           
-            cnt = myPanchang.CallTripushkarYogaReport(inp, 1, ref result, ref result_valueS, ref result_valueE, ref dayNos, ref dYear);
+            cnt = myPanchang.CallTripushkarYogaReport(inp, 1, out result, out result_valueS, out result_valueE, out dayNos, out dYear);
             StartTime = false;
             for (int srNo = 0; srNo < cnt; srNo++)
             {
@@ -547,7 +547,7 @@ namespace Horoscope
             
             // Type 8 uses the same pairing, with rows from CallAmritSiddhiYogaReport.
             myBit = 8;            
-            cnt = myPanchang.CallAmritSiddhiYogaReport(inp, 1, ref result, ref result_valueS, ref result_valueE, ref dayNos, ref dYear);
+            cnt = myPanchang.CallAmritSiddhiYogaReport(inp, 1, out result, out result_valueS, out result_valueE, out dayNos, out dYear);
             StartTime = false;
             for (int srNo = 0; srNo < cnt; srNo++)
             {
@@ -607,7 +607,7 @@ namespace Horoscope
 
             // Type 9 uses the same pairing, with rows from CallRaviPushyaYogaReport.
             myBit = 9;            
-            cnt = myPanchang.CallRaviPushyaYogaReport(inp, 1, ref result, ref result_valueS, ref result_valueE, ref dayNos, ref dYear);
+            cnt = myPanchang.CallRaviPushyaYogaReport(inp, 1, out result, out result_valueS, out result_valueE, out dayNos, out dYear);
             StartTime = false;
             for (int srNo = 0; srNo < cnt; srNo++)
             {

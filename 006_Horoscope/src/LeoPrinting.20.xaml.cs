@@ -84,7 +84,7 @@ namespace Horoscope
 			double[] firstDegrees = null;
 			byte[] firstSigns = null;
 			byte[] secondSigns = null;
-			houseCalc.CallChalitDegreesCalc(ref secondDegrees, ref firstDegrees, ref firstSigns, ref secondSigns);
+			houseCalc.CallChalitDegreesCalc(out secondDegrees, out firstDegrees, out firstSigns, out secondSigns);
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
 			for (int col = 0; col < 3; col++)
@@ -325,7 +325,7 @@ namespace Horoscope
 			byte[] secondLevel3 = null;
 			// As in the house table, these arrays are read at indices 1 to 12. The level arrays
 			// index PlanetNames2 directly.
-			houseCalc.CallChalitDegreesCalc1(ref secondDegrees, ref firstDegrees, ref firstSigns, ref secondSigns, ref firstLevel0, ref firstLevel1, ref firstLevel2, ref firstLevel3, ref secondLevel0, ref secondLevel1, ref secondLevel2, ref secondLevel3);
+			houseCalc.CallChalitDegreesCalc1(out secondDegrees, out firstDegrees, out firstSigns, out secondSigns, out firstLevel0, out firstLevel1, out firstLevel2, out firstLevel3, out secondLevel0, out secondLevel1, out secondLevel2, out secondLevel3);
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
 			TextBlock cell = new TextBlock();

@@ -129,7 +129,7 @@ namespace Horoscope
             // written. All three out/ref arrays must be filled before the loop below.
             Jamini jm = new Jamini ();
             jm.CallKarakCalc(out rasiNum);
-            jm.CallAvasthaCalc(ref avasthaNum, ref navamsaNum, ref dwadasNum);
+            jm.CallAvasthaCalc(out avasthaNum, out navamsaNum, out dwadasNum);
             jm.CallRashmiCalc(out dwaBal, out ascPer);
 
             g.RowDefinitions.Add(new RowDefinition());

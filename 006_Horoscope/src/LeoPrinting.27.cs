@@ -338,7 +338,7 @@ namespace Horoscope
             DallaRa.Jamini jamini = new DallaRa.Jamini();
             // Each returned array must hold at least 12 entries, one per printed row. signs,
             // signLords and starLords index the name tables directly.
-            jamini.CallUpagrahaCalc(ref positions, ref signs, ref signLords, ref starLords, ref stars, ref padas);
+            jamini.CallUpagrahaCalc(out positions, out signs, out signLords, out starLords, out stars, out padas);
 
             Thickness valueMargin = new Thickness(0, 0, albe, 0);
             Thickness labelMargin = new Thickness(albd, 0, 0, 0);

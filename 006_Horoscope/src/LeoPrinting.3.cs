@@ -748,7 +748,7 @@ namespace Horoscope
 
 
 
-                Tv.CallRahuKaalCalc(ref Tm1, ref Tm2, ref Tm3, ref Tm4, ref Tm5, ref Tm6, ref Tm7, ref Tm8, ref Tm9, ref Pn1, ref Pn2, ref Pn3);
+                Tv.CallRahuKaalCalc(out Tm1, out Tm2, out Tm3, out Tm4, out Tm5, out Tm6, out Tm7, out Tm8, out Tm9, out Pn1, out Pn2, out Pn3);
 
 
                 avkhad.RowDefinitions.Add(new RowDefinition());

@@ -198,7 +198,7 @@ namespace Horoscope
 
             // ComputeTransit fills nwDob and transitTime through its ref arguments. They are used
             // below as the transit date and time.
-            pnchng.ComputeTransit(pnt, (Byte)dgr, mnt, scndt, thrds, dnmbr, ref nwDob, ref transitTime);
+            pnchng.ComputeTransit(pnt, (Byte)dgr, mnt, scndt, thrds, dnmbr, out nwDob, out transitTime);
 
 
             string tstr = "";

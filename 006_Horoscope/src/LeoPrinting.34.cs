@@ -165,7 +165,7 @@ namespace Horoscope
 			// ComputeTransit fills tDOB and tSunRise from the original sign, degree, minute and
 			// second and the recomputed position and day number. Those two outputs then become the
 			// date and time of birth for the second recalculation.
-			pn.ComputeTransit(tLatitude, (byte) (tSignNum), tDegree, tMinute, tSecond, tEvenDayNum, ref tDOB, ref tSunRise);
+			pn.ComputeTransit(tLatitude, (byte) (tSignNum), tDegree, tMinute, tSecond, tEvenDayNum, out tDOB, out tSunRise);
 
 			string tSrStr = "";
 			CalculationHelpers formatter = new CalculationHelpers();

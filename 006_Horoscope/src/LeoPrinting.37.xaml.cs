@@ -70,7 +70,7 @@ namespace Horoscope
             string lastLabel = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[14];
             // CallUpagrahaCalc fills every output array through ref, and all of them are read by
             // position index below.
-            double[] longitudes = default; byte[] signs = default, signLords = default, starLords = default, nakshatras = default; int[] numbers = default; DallaRa.Jamini jamini = new DallaRa.Jamini(); jamini.CallUpagrahaCalc(ref longitudes, ref signs, ref signLords, ref starLords, ref nakshatras, ref numbers);
+            double[] longitudes = default; byte[] signs = default, signLords = default, starLords = default, nakshatras = default; int[] numbers = default; DallaRa.Jamini jamini = new DallaRa.Jamini(); jamini.CallUpagrahaCalc(out longitudes, out signs, out signLords, out starLords, out nakshatras, out numbers);
             text = new TextBlock(); text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); text.FontSize = HeaderFontSize; text.FontFamily = Fonts.TextFamily08; text.FontWeight = amsk(Fonts.TextStyle08); text.FontStyle = amsj(Fonts.TextStyle08);
             // The first header is left-aligned with a left margin, matching the name column under
             // it. The other headers are right-aligned like their values.
@@ -184,7 +184,7 @@ namespace Horoscope
             // by index.
             HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lJaminiPranpada"), ref akum);
             // signs and longitudes from CallPranpadaCalc need at least six entries.
-            byte[] signs = default; double[] longitudes = default; DallaRa.Jamini jamini = new DallaRa.Jamini(); jamini.CallPranpadaCalc(ref signs, ref longitudes);
+            byte[] signs = default; double[] longitudes = default; DallaRa.Jamini jamini = new DallaRa.Jamini(); jamini.CallPranpadaCalc(out signs, out longitudes);
             string degreeText = "";
             // The increment sits at the end of the loop body rather than in the for header. The
             // effect is the same as index++ in the header.

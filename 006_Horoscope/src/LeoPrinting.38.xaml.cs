@@ -72,7 +72,7 @@ namespace Horoscope
             byte[] signs = null;
             double[] longitudes = null;
             DallaRa.Jamini minij = new DallaRa.Jamini();
-            minij.CallPranpadaCalc(ref signs, ref longitudes);
+            minij.CallPranpadaCalc(out signs, out longitudes);
             int i = -1;
             string jamJialaAyurKaran = "";
 
@@ -253,7 +253,7 @@ namespace Horoscope
             byte[] signs = null;
             double[] longitudes = null;
             DallaRa.Jamini minij = new DallaRa.Jamini();
-            minij.CallPranpadaCalc(ref signs, ref longitudes);
+            minij.CallPranpadaCalc(out signs, out longitudes);
             string PrnMes = "";
             // The rows restart at 0 for this separate grid, while i walks the source entries 3 and
             // 4.

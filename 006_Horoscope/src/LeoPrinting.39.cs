@@ -174,7 +174,7 @@ namespace Horoscope
                 // The five outputs are filled by reference. pv, cv, strr, img and ta are read at
                 // indexes 0 to 7 below, so each needs at least eight entries. obd is printed as
                 // the obtained total.
-                matrimony.CallAshtakootChartCalc(ref pv, ref cv, ref strr, ref img, ref obd);
+                matrimony.CallAshtakootChartCalc(out pv, out cv, out strr, out img, out obd);
                 tv = GlobalState.ExpandTemplateSegments(akum.GetString("AstroYesNoNm"), ref akum);
 
                 ta = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchArea"), ref akum);

@@ -76,7 +76,7 @@ namespace Horoscope {
           // This call fills maleData, femaleData, kootFlags, kootNames and kootSummary through
           // ref. Section 1 reads maleData[8], femaleData[8] and kootFlags[5] to kootFlags[7] from
           // these arrays.
-          matrimony.CallAshtakootChartCalc (ref maleData, ref femaleData, ref kootFlags, ref kootNames, ref kootSummary);
+          matrimony.CallAshtakootChartCalc (out maleData, out femaleData, out kootFlags, out kootNames, out kootSummary);
           
           int consumed = 0;
           int section = 1;
@@ -121,7 +121,7 @@ namespace Horoscope {
                 // are the severity and reason for koot 5, [2]/[3] for koot 6, and [4]/[5] for koot
                 // 7. [6] flags case 40, [7] is the varga relationship, and [8] is the ashtakoot
                 // result from 1 upward.
-                matrimony.CallAshtakootChartPrediction (ref maleData, ref femaleData, ref kootFlags, ref predictionCodes, ref maleNakshatraDosha, ref femaleNakshatraDosha);
+                matrimony.CallAshtakootChartPrediction (out maleData, out femaleData, out kootFlags, out predictionCodes, out maleNakshatraDosha, out femaleNakshatraDosha);
                 
                 // A koot is flagged by a "*" in kootFlags. Each flagged koot adds its stored text
                 // with the severity and reason placeholders filled in, followed by a blank line.
@@ -262,7 +262,7 @@ namespace Horoscope {
                 // return value, manglikResult, selects the branch of case 46 used at the end of
                 // this section: 0 takes the part before "<ELSE>", anything else takes the part
                 // after it.
-                manglikResult=matrimony.CallManglikMatchingPrediction (ref marksObtained, ref maleMarsRasiFlag, ref maleRasis, ref femaleMarsRasiFlag, ref femaleRasis, ref maleMarsHouse, ref maleParihaarCase, ref femaleMarsHouse, ref femaleParihaarCase, ref maleMarsChalitHouse, ref maleChalitOption, ref maleChalitLagnaHouse, ref maleShiftHouse, ref femaleMarsHouseMoon, ref femaleChalitOption, ref femaleChalitLagnaHouse, ref femaleShiftHouse, ref femaleSunKetu, ref femaleSaturn, ref femaleRahu, ref maleSunKetu, ref maleSaturn, ref maleRahu, ref maleParihaarRasi, ref maleMarsConjunctPlanet, ref maleMarsDignity, ref maleMarsRetrograde, ref maleMarsCombust, ref conditionCase8, ref conditionCase9, ref marksCondition, ref planetInFemale3611, ref saturnInFemale147812, ref rahuInFemale147812, ref maleHouseCondition, ref femaleParihaarRasi, ref femaleMarsConjunctPlanet, ref femaleMarsDignity, ref femaleMarsRetrograde, ref femaleMarsCombust, ref conditionCase21, ref conditionCase22, ref planetInMale3611, ref saturnInMale147812, ref rahuInMale147812, ref femaleHouseCondition, ref primaryHouses, ref secondaryHouses, ref maleShift, ref femaleShift);
+                manglikResult=matrimony.CallManglikMatchingPrediction (out marksObtained, out maleMarsRasiFlag, out maleRasis, out femaleMarsRasiFlag, out femaleRasis, ref maleMarsHouse, ref maleParihaarCase, ref femaleMarsHouse, ref femaleParihaarCase, ref maleMarsChalitHouse, ref maleChalitOption, ref maleChalitLagnaHouse, ref maleShiftHouse, ref femaleMarsHouseMoon, ref femaleChalitOption, ref femaleChalitLagnaHouse, ref femaleShiftHouse, ref femaleSunKetu, ref femaleSaturn, ref femaleRahu, ref maleSunKetu, ref maleSaturn, ref maleRahu, ref maleParihaarRasi, ref maleMarsConjunctPlanet, ref maleMarsDignity, ref maleMarsRetrograde, ref maleMarsCombust, ref conditionCase8, ref conditionCase9, ref marksCondition, ref planetInFemale3611, ref saturnInFemale147812, ref rahuInFemale147812, ref maleHouseCondition, ref femaleParihaarRasi, ref femaleMarsConjunctPlanet, ref femaleMarsDignity, ref femaleMarsRetrograde, ref femaleMarsCombust, ref conditionCase21, ref conditionCase22, ref planetInMale3611, ref saturnInMale147812, ref rahuInMale147812, ref femaleHouseCondition, ref primaryHouses, ref secondaryHouses, ref maleShift, ref femaleShift);
                 predictionText=String.Empty;
                 
                 // Style 0 prints the detailed Mars conditions and remedies. Any other style prints
@@ -1162,7 +1162,7 @@ namespace Horoscope {
                 
                 // This call refills manglikResult, predictionCodes and marksObtained for the
                 // conclusion, replacing the values from the earlier sections.
-                matrimony.CallMatchingConclusionCalc (ref manglikResult, ref predictionCodes, ref marksObtained);
+                matrimony.CallMatchingConclusionCalc (out manglikResult, out predictionCodes, out marksObtained);
                 
                 predictionText=String.Empty;
                 

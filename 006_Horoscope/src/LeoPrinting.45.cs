@@ -56,7 +56,7 @@ namespace Horoscope
 
             // All four arrays and the font name are filled by this call; the loop below indexes
             // points, addpoints and clrs from 0 to 7, so each must hold at least eight entries.
-            kuta.CallAshtakootChartCalc(ref points, ref addpoints, ref points_hexcolorcode, ref clrs, ref fntn);
+            kuta.CallAshtakootChartCalc(out points, out addpoints, out points_hexcolorcode, out clrs, out fntn);
 
             // The index selects the factor and is also passed to GetKootPrediction, so the order
             // 0..7 must match the labels assigned below.

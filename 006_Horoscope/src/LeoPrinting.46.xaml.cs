@@ -439,7 +439,7 @@ namespace Horoscope
             Astrology myAstro = new Astrology();
             // CallMandi fills j with the degree and mndpada with the sign index. Both start at 0
             // because they are passed by ref, not out.
-            myAstro.CallMandi(ref j, ref mndpada);
+            myAstro.CallMandi(out j, out mndpada);
             string headingText = "";
             // Index 14 of the expanded PrnAstroHeader segments is the label shown here. The
             // resource string must therefore expand to at least 15 segments.

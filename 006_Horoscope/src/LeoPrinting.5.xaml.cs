@@ -41,7 +41,7 @@ namespace Horoscope
                 LabelFontSize = (int)((LabelBaseSize + Padding) * scale); TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale); CellFontSize = (int)((ValueBaseSize + Padding) * scale);
                 // p gets the sun values first. Indices 0 to 3 feed the four time rows above the
                 // lunar calculation.
-                CalculationHelpers cy = new CalculationHelpers(); double[] p = new double[13]; Teva tx = new Teva(); tx.CallSunPositionCalc(ref p);
+                CalculationHelpers cy = new CalculationHelpers(); double[] p = new double[13]; Teva tx = new Teva(); tx.CallSunPositionCalc(out p);
                 Grid g = new Grid(); g.Width = width * WidthScale; g.Height = height * HeightScale; string s3;
                 // Both columns are 85 * UnitScale wide, so with UnitScale 1 the grid is 170 units
                 // across before the Viewbox scales it.
@@ -175,7 +175,7 @@ namespace Horoscope
                 // here on p holds the chosen day's lunar values instead of the sun times. Every
                 // row that shows a sun value must stay above this call, and every row below it
                 // reads the new meaning of each index.
-                DallaRa.Panchang p1 = new DallaRa.Panchang(); p1.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, ref p);
+                DallaRa.Panchang p1 = new DallaRa.Panchang(); p1.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out p);
                 g.RowDefinitions.Add(new RowDefinition()); r1++;
                 t1 = new TextBlock(); t1.FontSize = LabelFontSize; t1.FontFamily = Fonts.LabelFamily; t1.FontWeight = GetFontWeight(Fonts.LabelStyle); t1.FontStyle = GetFontStyle(Fonts.LabelStyle);
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;

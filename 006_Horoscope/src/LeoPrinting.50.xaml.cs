@@ -451,7 +451,7 @@ namespace Horoscope {
                 // ComputeTransit takes the day's sun position and the natal sign, degree, minute
                 // and second. It returns the matching date and time through transitDate and
                 // transitTime.
-                panchang.ComputeTransit(sunDegree, (byte)signIndex, degreePart, minutePart, secondPart, dayNum, ref transitDate, ref transitTime); valueText = "";
+                panchang.ComputeTransit(sunDegree, (byte)signIndex, degreePart, minutePart, secondPart, dayNum, out transitDate, out transitTime); valueText = "";
                 formatter.FormatDegreeMinuteSecond(transitTime, out valueText);
                 // ActiveSet is cleared between the two SetAstroData runs and is set again at line
                 // 413.

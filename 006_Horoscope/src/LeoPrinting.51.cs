@@ -128,7 +128,7 @@ namespace Horoscope
             // CallPlanetsSubCalc fills the three null arrays through ref. They are read at indexes
             // 1 to 12, so each needs at least 13 entries, and index 0 is never shown.
             DallaRa.House_KP callCuspAlways = new DallaRa.House_KP();
-            callCuspAlways.CallPlanetsSubCalc(ref vDegree, ref tSign, ref tSignLord);
+            callCuspAlways.CallPlanetsSubCalc(out vDegree, out tSign, out tSignLord);
 
             // ------------- Degree
             System.Windows.Controls.RowDefinition rdRowHeader = new System.Windows.Controls.RowDefinition();

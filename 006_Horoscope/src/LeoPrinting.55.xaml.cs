@@ -458,7 +458,7 @@ namespace Horoscope
 
             // The result arrays start null and are filled only through these ref parameters.
             // matchFlags must have at least eight entries for the checks below.
-            chk.CallAshtakootChartCalc(ref firstValues, ref secondValues, ref kootTexts, ref matchFlags, ref totalPoints);
+            chk.CallAshtakootChartCalc(out firstValues, out secondValues, out kootTexts, out matchFlags, out totalPoints);
 
             grdRasiFil.RowDefinitions.Add(new RowDefinition());
             x99++;

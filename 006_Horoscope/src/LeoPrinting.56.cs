@@ -103,7 +103,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         short[][] bala = null;
         // Bala starts as null and the loops below index it directly, so the call must assign it.
         // It needs at least five rows, each indexable up to 7; index 0 of every row is skipped.
-        varshPhal.CallVarshPhalHarshaBala(ref bala);
+        varshPhal.CallVarshPhalHarshaBala(out bala);
 
         // HeaderTexts supplies the five score-row captions (entries 0-4) and the verdict-row
         // caption (entry 5). Latitudes supplies the five verdict words used in the bottom row.
@@ -333,7 +333,7 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         table.Children.Add(label);
 
         short[][] bala = null;
-        varshPhal.CallVarshPhalHarshaBala(ref bala);
+        varshPhal.CallVarshPhalHarshaBala(out bala);
 
         // One split supplies every caption here: entries 0-4 are the verdict words, 5-9 the
         // score-row captions and 10 the verdict-row caption. The text must therefore split into at

@@ -310,11 +310,11 @@ namespace Horoscope
             byte[][] positions = default(byte[][]);
             // positions is indexed as [chart 0..11][planet 0..6], with each value used as an index
             // into positionNames.
-            this.varshPhal.CallDwadasvargeeya(ref positions);
+            this.varshPhal.CallDwadasvargeeya(out positions);
             byte[] firstValues = default(byte[]), secondValues = default(byte[]), thirdValues = default(byte[]), netPositions = default(byte[]);
             // The three value arrays and netPositions are indexed from 1 to 7, so each must have
             // at least eight elements. Element 0 is never displayed.
-            this.varshPhal.CallShowVPAmsa(ref firstValues, ref secondValues, ref thirdValues, ref netPositions);
+            this.varshPhal.CallShowVPAmsa(out firstValues, out secondValues, out thirdValues, out netPositions);
             this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnDwadasvargaStr"), ref this.akum);
             table.RowDefinitions.Add(new RowDefinition());
             row++;

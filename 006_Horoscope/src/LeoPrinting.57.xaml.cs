@@ -87,7 +87,7 @@ namespace Horoscope
 			//
 			DallaRa.Matrimony matrimony = new DallaRa.Matrimony();
 			//
-			matrimony.CallAshtakootChartCalc(ref maleCodes, ref femaleCodes, ref doshaFlags, ref scores, ref totalScore);	// 呼出し
+			matrimony.CallAshtakootChartCalc(out maleCodes, out femaleCodes, out doshaFlags, out scores, out totalScore);	// 呼出し
 			string[] yesNoNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroYesNoNm"), ref akum);
 			string[] matchAreas = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchArea"), ref akum);
 			//
@@ -451,7 +451,7 @@ namespace Horoscope
 			// The matching calculation runs again here rather than sharing the table's results, so
 			// both parts show the same figures only as long as it returns the same output on each
 			// call.
-			matrimony.CallAshtakootChartCalc(ref maleCodes, ref femaleCodes, ref doshaFlags, ref scores, ref totalScore);	// 呼出し
+			matrimony.CallAshtakootChartCalc(out maleCodes, out femaleCodes, out doshaFlags, out scores, out totalScore);	// 呼出し
 			//
 			LeoBarPrintGraph graph = new LeoBarPrintGraph();
 			//

@@ -94,12 +94,12 @@ namespace Horoscope
       cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnVHeadStr"), ref akum)[2];
       table.Children.Add(cell);
       byte[][] vargaPositions = null;
-      varshPhal.CallDwadasvargeeya(ref vargaPositions);
+      varshPhal.CallDwadasvargeeya(out vargaPositions);
       byte[] firstStrengths = null;
       byte[] secondStrengths = null;
       byte[] thirdStrengths = null;
       byte[] netPositions = null;
-      varshPhal.CallShowVPAmsa(ref firstStrengths, ref secondStrengths, ref thirdStrengths, ref netPositions);
+      varshPhal.CallShowVPAmsa(out firstStrengths, out secondStrengths, out thirdStrengths, out netPositions);
       HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnDwadasvargaStrShort"), ref akum);
       table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
       row = row + 1;
@@ -524,7 +524,7 @@ namespace Horoscope
       double[] sahamLongitudes = null;
       double[] sahamTimes = null;
       double baseTime = 0;
-      varshPhal.CallVarshSahams(ref sahamSigns, ref sahamLongitudes, ref sahamTimes, ref baseTime);
+      varshPhal.CallVarshSahams(out sahamSigns, out sahamLongitudes, out sahamTimes, out baseTime);
       CalculationHelpers formatter = new CalculationHelpers();
       HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lVarsheshwar1"), ref akum);
       Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tSaham"), ref akum);

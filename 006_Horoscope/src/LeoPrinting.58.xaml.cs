@@ -49,7 +49,7 @@ namespace Horoscope
 			}
 			// Fills maleData, femaleData, kootaFlags and kootaNames once, before the loop.
 			// Sections 1 and 2 read these arrays, and section 1 passes them back in by ref.
-			matrimony.CallAshtakootChartCalc(ref maleData, ref femaleData, ref kootaFlags, ref kootaNames, ref kootaSummary);
+			matrimony.CallAshtakootChartCalc(out maleData, out femaleData, out kootaFlags, out kootaNames, out kootaSummary);
 			int consumed = 0;
 			int section = 1;
 			float obtainedMarks = 0f;
@@ -150,7 +150,7 @@ namespace Horoscope
 					// Fills resultCodes, which section 1 reads as pairs. [0]/[1] go with koota
 					// flag 5, [2]/[3] with flag 6, [4]/[5] with flag 7. [6] switches on case 40,
 					// [7] is the relationship and [8] the overall Ashtakoot result.
-					matrimony.CallAshtakootChartPrediction(ref maleData, ref femaleData, ref kootaFlags, ref resultCodes, ref maleNakshatraFlag, ref femaleNakshatraFlag);
+					matrimony.CallAshtakootChartPrediction(out maleData, out femaleData, out kootaFlags, out resultCodes, out maleNakshatraFlag, out femaleNakshatraFlag);
 					// A "*" in a koota flag marks that koota as failed, and only then is its case
 					// text added. Cases 35, 36 and 39 go with flags 5, 6 and 7 respectively.
 					if (kootaFlags[5] == "*")
@@ -356,7 +356,7 @@ namespace Horoscope
 					// One call returns every Mars flag for both charts. House values are one-based
 					// (1..12) and are used below as houseNames[value - 1]. manglikResult 0 or 1
 					// chooses between the two halves of case 46.
-					manglikResult = matrimony.CallManglikMatchingPrediction(ref obtainedMarks, ref maleMarsRasiFlag, ref maleMarsData, ref femaleMarsRasiFlag, ref femaleMarsData, ref maleMarsHouse, ref maleRemedyCase,
+					manglikResult = matrimony.CallManglikMatchingPrediction(out obtainedMarks, out maleMarsRasiFlag, out maleMarsData, out femaleMarsRasiFlag, out femaleMarsData, ref maleMarsHouse, ref maleRemedyCase,
 						ref femaleMarsHouse, ref femaleRemedyCase, ref maleMarsMoonHouse, ref maleChalitCancel, ref maleChalitCheckHouse, ref maleChalitHouse, ref femaleMarsMoonHouse, ref femaleChalitCancel, ref femaleChalitCheckHouse, ref femaleChalitHouse, ref femaleSunKetu,
 						ref femaleSaturnHouse, ref femaleRahuHouse, ref maleSunKetu, ref maleSaturnHouse, ref maleRahuHouse, ref malePariharRasi, ref maleMarsConjunction, ref maleMarsDignity, ref maleMarsRetrograde, ref maleMarsCombust, ref maleCase8Flag, ref maleCase9Flag, ref marksFlag, ref femalePlanetIn3611,
 						ref femaleSaturnIn147812, ref femaleRahuIn147812, ref maleFifthHouseFlag, ref femalePariharRasi, ref femaleMarsConjunction, ref femaleMarsDignity, ref femaleMarsRetrograde, ref femaleMarsCombust, ref femaleCase21Flag, ref femaleCase22Flag, ref malePlanetIn3611, ref maleSaturnIn147812,
@@ -1607,7 +1607,7 @@ namespace Horoscope
 					AddCenteredSection(header, scale * paddingUnit, Fonts.HeadingFont, left, 0.0, scale, availableHeight);
 					// The conclusion is calculated again here, refreshing manglikResult,
 					// resultCodes and obtainedMarks before they are used.
-					matrimony.CallMatchingConclusionCalc(ref manglikResult, ref resultCodes, ref obtainedMarks);
+					matrimony.CallMatchingConclusionCalc(out manglikResult, out resultCodes, out obtainedMarks);
 					prediction = string.Empty;
 					// resultCodes[8] is 4 for one Ashtakoot outcome and below 4 for the others.
 					// Together with manglikResult 0 or 1 it selects one of cases 47 to 50. Any

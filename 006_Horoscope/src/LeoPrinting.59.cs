@@ -88,7 +88,7 @@ namespace Horoscope
             double baseTime = 0.0D;
             // The arrays start null and are filled by reference. sahamSigns, sahamLongitudes and
             // sahamTimes share one index per saham.
-            this.varshPhal.CallVarshSahams(ref sahamSigns, ref sahamLongitudes, ref sahamTimes, ref baseTime);
+            this.varshPhal.CallVarshSahams(out sahamSigns, out sahamLongitudes, out sahamTimes, out baseTime);
             CalculationHelpers helpers = new CalculationHelpers();
             this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("lVarsheshwar1"), ref this.akum);
             this.Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("tSaham"), ref this.akum);
@@ -299,7 +299,7 @@ namespace Horoscope
             double[] sahamLongitudes = null;
             double[] sahamTimes = null;
             double baseTime = 0.0D;
-            this.varshPhal.CallVarshSahams(ref sahamSigns, ref sahamLongitudes, ref sahamTimes, ref baseTime);
+            this.varshPhal.CallVarshSahams(out sahamSigns, out sahamLongitudes, out sahamTimes, out baseTime);
             CalculationHelpers helpers = new CalculationHelpers();
             this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("lVarsheshwar1"), ref this.akum);
             this.Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("tSaham"), ref this.akum);
@@ -487,7 +487,7 @@ namespace Horoscope
             double[] sahamLongitudes = null;
             double[] sahamTimes = null;
             double baseTime = 0.0D;
-            this.varshPhal.CallVarshSahams(ref sahamSigns, ref sahamLongitudes, ref sahamTimes, ref baseTime);
+            this.varshPhal.CallVarshSahams(out sahamSigns, out sahamLongitudes, out sahamTimes, out baseTime);
             CalculationHelpers helpers = new CalculationHelpers();
             this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("lVarsheshwar1"), ref this.akum);
             this.Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("tSaham"), ref this.akum);

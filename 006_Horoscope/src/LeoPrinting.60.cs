@@ -95,12 +95,12 @@ namespace Horoscope {
             int[] retro = null;
             int bala = 0;
             double pld = 0;
-            varshPhal.CallVarshPlanetDegreeCalc(ref degree, ref rasi, ref nakshatra, ref pada, ref retro, ref bala, ref pld);
+            varshPhal.CallVarshPlanetDegreeCalc(out degree, out rasi, out nakshatra, out pada, out retro, out bala, out pld);
             float[] varshphalVarshesh = null;
             byte[] varshphalVarsheshMunthaRasi = null;
             byte[] varshphalVarsheshMunthaPada = null;
             byte varshphalVarsheshFlag = 0;
-            varshPhal.CallVarshphalVarsheshwar(ref varshphalVarsheshMunthaRasi, ref varshphalVarshesh, ref varshphalVarsheshMunthaPada, ref varshphalVarsheshFlag);
+            varshPhal.CallVarshphalVarsheshwar(out varshphalVarsheshMunthaRasi, out varshphalVarshesh, out varshphalVarsheshMunthaPada, out varshphalVarsheshFlag);
             CalculationHelpers vphalDeg = new CalculationHelpers();
             MonthTitle = GlobalState.ExpandTemplateSegments(rm.GetString("AstroMunthaNm"), ref rm)[1];
             // The header labels are picked out of the expanded template segments in the order 6,
@@ -555,7 +555,7 @@ namespace Horoscope {
                 varSet.CopyCalculations(ref GlobalFunction.VarshPhalSet);
                 varSet.CopyHoraryData(ref GlobalFunction.VarshPhalSet);
                 varSet.CopyInputVars(ref GlobalFunction.VarshPhalSet);
-                varshPhal.CallMonthlyPrediction((byte)makeCount1, ref ToDate, ref ToTime, ref FromDate, ref FromTime);
+                varshPhal.CallMonthlyPrediction((byte)makeCount1, out ToDate, out ToTime, out FromDate, out FromTime);
                 strTemp = GlobalFunction.GetTable_Header("Monthly_Prediction", ChartType, (byte)(makeCount1 + 1));
                 ThemePalette networks;
                 networks = GlobalState.LoadFontSchemeWithCount();

@@ -53,10 +53,10 @@ namespace Horoscope
 			DallaRa.Teva mtv = new DallaRa.Teva();
 			GlobalFunction.ActiveSet = null;
 			GlobalFunction.ActiveSet = GlobalFunction.MaleSet;
-			mtv.CallPlanetDegreeCalc(ref MrfgD, ref McfgD, ref MngD, ref MnlgD, ref MnpgD, ref MNlrD);
+			mtv.CallPlanetDegreeCalc(out MrfgD, out McfgD, out MngD, out MnlgD, out MnpgD, out MNlrD);
 			GlobalFunction.ActiveSet = null;
 			GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
-			mtv.CallPlanetDegreeCalc(ref FrfgD, ref FcfgD, ref FngD, ref MnlgD, ref FnpgD, ref FNlrD);
+			mtv.CallPlanetDegreeCalc(out FrfgD, out FcfgD, out FngD, out MnlgD, out FnpgD, out FNlrD);
 			GlobalFunction.ActiveSet = null;
 			Grid HeaderInfoGrid = new Grid();
 			TextBlock myTextBlock;

@@ -113,7 +113,7 @@ namespace Horoscope {
             DallaRa.Numerology numerology = new Numerology();
             // Only radicalNumber is used here. The other results are still passed in because
             // FillNumerology takes them all by reference.
-            numerology.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, ref radicalNumber, ref secondNumber, ref thirdNumber, ref numberCounts, ref numberList, ref nameNumber, ref letterValues, ref eighthNumber, ref ninthNumber, ref tenthText, ref eleventhText, ref twelfthNumber, ref thirteenthNumber);
+            numerology.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, out radicalNumber, out secondNumber, out thirdNumber, out numberCounts, out numberList, out nameNumber, out letterValues, out eighthNumber, out ninthNumber, out tenthText, out eleventhText, out twelfthNumber, out thirteenthNumber);
 
             double borderLeft = 2;
             double borderRight = 0;
@@ -532,7 +532,7 @@ namespace Horoscope {
             string tenthText = string.Empty;
 
             DallaRa.Numerology numerology = new Numerology();
-            numerology.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, ref radicalNumber, ref secondNumber, ref thirdNumber, ref numberCounts, ref numberList, ref nameNumber, ref letterValues, ref eighthNumber, ref ninthNumber, ref tenthText, ref eleventhText, ref twelfthNumber, ref thirteenthNumber);
+            numerology.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, out radicalNumber, out secondNumber, out thirdNumber, out numberCounts, out numberList, out nameNumber, out letterValues, out eighthNumber, out ninthNumber, out tenthText, out eleventhText, out twelfthNumber, out thirteenthNumber);
 
             // The name is printed with a space after each character, spaces included.
             char[] characters = DallaRa.GlobalFunction.ActiveSet.Name.ToCharArray();

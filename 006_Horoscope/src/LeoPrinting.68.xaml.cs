@@ -472,7 +472,7 @@ namespace Horoscope
             // CallPlanetsSubCalc fills degrees, signs and signLords by reference, and these are
             // indexed by planet 1 to 12. The nakshatra, sub and sub-sub lords in the later columns
             // come from ActiveSet instead.
-            kp.CallPlanetsSubCalc(ref degrees, ref signs, ref signLords);
+            kp.CallPlanetsSubCalc(out degrees, out signs, out signLords);
             cell = new TextBlock();
             cell.FontSize = TitleFontSize2;
             cell.FontFamily = Fonts.TextFamily06;

@@ -361,7 +361,7 @@ namespace Horoscope
             DallaRa.House_KP deeep_FindUndoc = new DallaRa.House_KP();
             // CallHouseSignCalc fills do_koRazwern. Below it is read as 12 rows, each with up to 9
             // codes.
-            deeep_FindUndoc.CallHouseSignCalc(ref do_koRazwern);
+            deeep_FindUndoc.CallHouseSignCalc(out do_koRazwern);
 
             tbTemp = new TextBlock();
             tbTemp.FontSize = TitleFontSize2;

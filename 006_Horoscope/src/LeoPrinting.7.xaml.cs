@@ -262,10 +262,10 @@ namespace Horoscope
             byte RkPlNum = 0, RkCnt = 0, RkExtra = 0;
             // Only RkPlNum and RkCnt are read afterwards. RkPlNum indexes PlanetNames2 and RkCnt
             // indexes ChaughariaNames, so each must fall inside its array.
-            Je.CallRahuKaalCalc(ref RkStart, ref RkDur,
-                ref ret_weekNum, ref ret_order, ref Rstart, ref Rdur,
-                ref Qstart, ref Qdur, ref Gstart, ref RkPlNum,
-                ref RkCnt, ref RkExtra);
+            Je.CallRahuKaalCalc(out RkStart, out RkDur,
+                out ret_weekNum, out ret_order, out Rstart, out Rdur,
+                out Qstart, out Qdur, out Gstart, out RkPlNum,
+                out RkCnt, out RkExtra);
             graphGrid.RowDefinitions.Add(new RowDefinition() { });
             row++;
             txBl = new TextBlock();

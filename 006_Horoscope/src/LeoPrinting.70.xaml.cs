@@ -126,7 +126,7 @@ namespace Horoscope
 
             DallaRa.House_KP cph = new DallaRa.House_KP();
             // abc is filled by the call and indexed as abc[house 0..11][entry 0..8].
-            cph.CallHouseSignCalc(ref abc);
+            cph.CallHouseSignCalc(out abc);
 
 
             mg.RowDefinitions.Add(new RowDefinition());
@@ -395,7 +395,7 @@ namespace Horoscope
             sbyte[][] abc = null;
             DallaRa.House_KP cph = new DallaRa.House_KP();
             // abc is filled by the call and indexed as abc[planet 1..9][entry 0..11].
-            cph.CallPlanetSignCalc(ref abc);
+            cph.CallPlanetSignCalc(out abc);
 
             
 

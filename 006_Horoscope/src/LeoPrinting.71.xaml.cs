@@ -124,7 +124,7 @@ namespace Horoscope
 
             DallaRa.House_KP KPLevelsSignLordForPDF = new DallaRa.House_KP();
             KPLevelsSignLordForPDF.CallPlanetSignCalc(
-                ref KPLevelsSignLordForCalc);
+                out KPLevelsSignLordForCalc);
 
             PrintRetMain.RowDefinitions.Add(new RowDefinition());
             rowBasic++;
@@ -373,7 +373,7 @@ namespace Horoscope
 
             DallaRa.House_KP KPLevelsSignLordForPDF = new DallaRa.House_KP();
             KPLevelsSignLordForPDF.CallRulingPlanetsCalc(
-                ref KPLevelsSignLordForCalc);
+                out KPLevelsSignLordForCalc);
 
             PrintRetMain.RowDefinitions.Add(new RowDefinition());
             rowBasic++;
@@ -542,7 +542,7 @@ namespace Horoscope
 
             DallaRa.House_KP KPLevelsSignLordForPDF = new DallaRa.House_KP();
             KPLevelsSignLordForPDF.CallRulingPlanetsCalc(
-                ref KPLevelsSignLordForCalc);
+                out KPLevelsSignLordForCalc);
 
             // Basic info block
             txtServerity = new TextBlock();

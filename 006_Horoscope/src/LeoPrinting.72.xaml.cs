@@ -128,8 +128,8 @@ namespace Horoscope
 
             DallaRa.House_KP k=new DallaRa.House_KP();
 
-            k.CallSignStarLordCalc( ref signLords, ref starLords );
-            k.CallOccupantsCalc( ref occupantCounts, ref occupantIds );
+            k.CallSignStarLordCalc( out signLords, out starLords );
+            k.CallOccupantsCalc( out occupantCounts, out occupantIds );
 
             // Rows 0 and 1 together hold the title, which spans both rows and all five columns.
             grid.RowDefinitions.Add( new RowDefinition() );

@@ -498,7 +498,7 @@ namespace Horoscope
                 rowDate.StrToDtType(dateTable.Rows[z][0].ToString());
                 // Only pravishteDay and solarMonth are used from this call. solarMonth counts from
                 // 1.
-                panchang.CallAfterCalanderChange(rowDate, ref calFirst, ref pravishteDay, ref calThird, ref calFourth, ref solarMonth, ref calSixth);
+                panchang.CallAfterCalanderChange(rowDate, out calFirst, out pravishteDay, out calThird, out calFourth, out solarMonth, out calSixth);
                 devshayan = 0;
                 rowDay = new DateTime(Convert.ToInt32(rowDate.Year), rowDate.Month, rowDate.Day);
                 // Both ends are inclusive, so dates on devShayanStart and devShayanEnd are both

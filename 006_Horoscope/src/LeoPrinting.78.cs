@@ -517,7 +517,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.Text = text;
                 contentGrid.Children.Add(textBlock);
-                panchang.CallAfterCalanderChange(date, ref calendarMode, ref calendarDay, ref calendarPart1, ref calendarPart2, ref calendarMonth, ref calendarPart3);
+                panchang.CallAfterCalanderChange(date, out calendarMode, out calendarDay, out calendarPart1, out calendarPart2, out calendarMonth, out calendarPart3);
                 textBlock = new TextBlock();
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.MainFont;

@@ -138,7 +138,7 @@ namespace Horoscope
             // Fills every ref argument. DateTotal and NameTotal start null and are later read at
             // indexes 0 to 7, so they must come back with at least eight entries. The radicals are
             // used as 1-based table indexes.
-            rw.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, ref Francia_Radical, ref Pythagor_Radical, ref Booster, ref DateTotal, ref NameTotal, ref LifePathNo, ref mlce1, ref WorkNo, ref TotalNo, ref mlce2, ref RtnStr, ref Day, ref Month);
+            rw.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, out Francia_Radical, out Pythagor_Radical, out Booster, out DateTotal, out NameTotal, out LifePathNo, out mlce1, out WorkNo, out TotalNo, out mlce2, out RtnStr, out Day, out Month);
             Str = "";
             // Must yield at least 11 segments, one per label row of the first block.
             HeaderTexts = GlobalState.ExpandTemplateSegments(objLang.GetString("lNumerologyRadicalNo"), ref objLang);

@@ -142,7 +142,7 @@ namespace Horoscope
             Numerology obj = new Numerology();
             // FillNumerology fills all the ref outputs. Only num is read in this method, but the
             // call still needs every out slot.
-            obj.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, ref num, ref n2, ref retSN, ref ResMulankElement, ref iRes, ref retPI, ref DN, ref retLI, ref n1, ref ltr, ref Font, ref N9, ref N4);
+            obj.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, out num, out n2, out retSN, out ResMulankElement, out iRes, out retPI, out DN, out retLI, out n1, out ltr, out Font, out N9, out N4);
 
             byte remedy = 0;
             SetupColumnLayout(iSetMarginvL, iSetMarginvT, iSetMarginvR, iSetMarginvB, iSourceW, iSourceH);
@@ -522,7 +522,7 @@ namespace Horoscope
             short[] iRes = null;
             
             Numerology obj = new Numerology();
-            obj.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, ref num, ref n2, ref retSN, ref ResMulankElement, ref iRes, ref retPI, ref DN, ref retLI, ref n1, ref ltr, ref Font, ref N9, ref N4);
+            obj.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, out num, out n2, out retSN, out ResMulankElement, out iRes, out retPI, out DN, out retLI, out n1, out ltr, out Font, out N9, out N4);
 
             string temp= "";
             HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lNumerologyFavorites"), ref akum);

@@ -54,7 +54,7 @@ namespace Horoscope
 
 			Hashtable MNCHT = null, MDTHT = null, MPHT = null, MDAHT = null, MNPHT = null, MDMHT = null, MikHT = null;
 			int iSamvat = 0;
-			panchang.CallForSamvat(DateOfPunchang, ref iSamvat);
+			panchang.CallForSamvat(DateOfPunchang, out iSamvat);
 
 			// The seven tables come back keyed by entry index starting at 0. RoL bounds the row
 			// loop.

@@ -63,7 +63,7 @@ namespace Horoscope
             double result = 0;
             int Samvat = 0;
             // Samvat is filled before the heading is built, because the title run reads it.
-            FProcs.CallForSamvat(lDate, ref Samvat);
+            FProcs.CallForSamvat(lDate, out Samvat);
             FProcs.CallEphemeriesReportPunjabi(lDate, ref AstDateTimeStrDic, ref AstDateVinStrDic, ref AstEpoTimeTriDic, ref AstTitiTriDic, ref result, ref AstVinStr, ref AstVinStrEn, ref AstPAEngStr, ref AstEpoTimeDtDic);
             CalculationHelpers.UpdateFebruaryDays(lDate.Year);
             // 38 rows with two table entries each. The loop below steps by 2, so lIH runs 0, 2,

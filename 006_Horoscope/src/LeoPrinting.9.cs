@@ -91,7 +91,7 @@ namespace Horoscope
             // the page.
             System.Double[] values = null;
             DallaRa.Panchang panchang = new DallaRa.Panchang();
-            panchang.CallPanchangCalc(DallaRa.GlobalFunction.ActiveSet.DOB, ref values);
+            panchang.CallPanchangCalc(DallaRa.GlobalFunction.ActiveSet.DOB, out values);
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row += 1;
             cell = new System.Windows.Controls.TextBlock();

@@ -320,7 +320,7 @@ namespace Horoscope
                 // This returns the number of days found. It fills hTable with date strings keyed 0
                 // to count-1, and fills results with one [sunrise, sunset] pair per day. Both
                 // outputs are overwritten on every call.
-                dtMonth = Panch.CallPanchSunRiseSunSet(DT, ref hTable, ref results);
+                dtMonth = Panch.CallPanchSunRiseSunSet(DT, out hTable, out results);
                 for (irows = 0; irows < dtMonth; irows++)
                 {
                     MCdrow = TCity1.NewRow();
@@ -358,7 +358,7 @@ namespace Horoscope
                 DT.Day = DNew.Day;
                 DT.Month = DNew.Month;
                 DT.Year = DNew.Year;
-                dtMonth = Panch.CallPanchSunRiseSunSet(DT, ref hTable, ref results);
+                dtMonth = Panch.CallPanchSunRiseSunSet(DT, out hTable, out results);
                 for (irows = 0; irows < dtMonth; irows++)
                 {
                     MCdrow = TCity2.NewRow();
@@ -391,7 +391,7 @@ namespace Horoscope
                 DT.Day = DNew.Day;
                 DT.Month = DNew.Month;
                 DT.Year = DNew.Year;
-                dtMonth = Panch.CallPanchSunRiseSunSet(DT, ref hTable, ref results);
+                dtMonth = Panch.CallPanchSunRiseSunSet(DT, out hTable, out results);
                 for (irows = 0; irows < dtMonth; irows++)
                 {
                     MCdrow = TCity3.NewRow();
@@ -424,7 +424,7 @@ namespace Horoscope
                 DT.Day = DNew.Day;
                 DT.Month = DNew.Month;
                 DT.Year = DNew.Year;
-                dtMonth = Panch.CallPanchSunRiseSunSet(DT, ref hTable, ref results);
+                dtMonth = Panch.CallPanchSunRiseSunSet(DT, out hTable, out results);
                 for (irows = 0; irows < dtMonth; irows++)
                 {
                     MCdrow = TCity4.NewRow();
@@ -457,7 +457,7 @@ namespace Horoscope
                 DT.Day = DNew.Day;
                 DT.Month = DNew.Month;
                 DT.Year = DNew.Year;
-                dtMonth = Panch.CallPanchSunRiseSunSet(DT, ref hTable, ref results);
+                dtMonth = Panch.CallPanchSunRiseSunSet(DT, out hTable, out results);
                 for (irows = 0; irows < dtMonth; irows++)
                 {
                     MCdrow = TCity5.NewRow();
@@ -490,7 +490,7 @@ namespace Horoscope
                 DT.Day = DNew.Day;
                 DT.Month = DNew.Month;
                 DT.Year = DNew.Year;
-                dtMonth = Panch.CallPanchSunRiseSunSet(DT, ref hTable, ref results);
+                dtMonth = Panch.CallPanchSunRiseSunSet(DT, out hTable, out results);
                 for (irows = 0; irows < dtMonth; irows++)
                 {
                     MCdrow = TCity6.NewRow();
@@ -523,7 +523,7 @@ namespace Horoscope
                 DT.Day = DNew.Day;
                 DT.Month = DNew.Month;
                 DT.Year = DNew.Year;
-                dtMonth = Panch.CallPanchSunRiseSunSet(DT, ref hTable, ref results);
+                dtMonth = Panch.CallPanchSunRiseSunSet(DT, out hTable, out results);
                 for (irows = 0; irows < dtMonth; irows++)
                 {
                     MCdrow = TCity7.NewRow();

@@ -364,7 +364,7 @@ namespace Horoscope
 				// Fills hourValues and signValues. Each table uses 6 columns × 4 hours × 6 steps =
 				// 144 sign values. hourValues is read at indexes 0, 6, 12 … 138, i.e. at the start
 				// of each hour block.
-				panchang.CallAscTableReportForPrint(dtType, ref hourValues, ref signValues);
+				panchang.CallAscTableReportForPrint(dtType, out hourValues, out signValues);
 				// Runs on across the columns without resetting, so column 2 begins at sign value
 				// 24 and column 6 at 120.
 				int valueIndex = 0;

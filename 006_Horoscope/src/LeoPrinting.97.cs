@@ -350,7 +350,7 @@ namespace Horoscope
                 // Fills both arrays for the fixed date in dtypobj, using the ActiveSet and
                 // ayanamsa index set above. The reads below assume at least 144 entries in each: 6
                 // columns × 4 blocks × 6 ten-minute rows, covering 24 hours per latitude.
-                tpobj.CallAscTableReportForPrint(dtypobj, ref acdgtmh, ref dsy_arr);
+                tpobj.CallAscTableReportForPrint(dtypobj, out acdgtmh, out dsy_arr);
                 // k runs across all columns and blocks without resetting. Column j, block blk, row
                 // m reads index (j-1)*24 + blk*6 + m. For example, column 2, block 1, row 3 reads
                 // index 33.

@@ -150,7 +150,7 @@ namespace Horoscope
 			Astronomy.SetAstroData();
 			dt.StrToDtType(ii.DOB.DateToStr());
 
-			pl.CallAscEnding1ReportForCity(dt, ref ae);
+			pl.CallAscEnding1ReportForCity(dt, out ae);
 
 			// The header row is row 2 and has a fixed height of 18 * alcl; the data rows that
 			// follow take the remaining space.
@@ -202,7 +202,7 @@ namespace Horoscope
 				dt.StrToDtType(k.DOB.DateToStr());
 
 				// be is overwritten on every pass; ae stays fixed.
-				pl.CallAscEnding1ReportForCity(dt, ref be);
+				pl.CallAscEnding1ReportForCity(dt, out be);
 				int yV = 0, sV = 0, sV1 = 0;
 
 				g1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());

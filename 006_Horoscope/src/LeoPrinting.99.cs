@@ -244,7 +244,7 @@ namespace Horoscope
                     GlobalFunction.ActiveSet = baseSet;
                     Astronomy.SetAstroData();
                     date.StrToDtType(baseSet.DOB.DateToStr());
-                    panchang.CallAscEnding1ReportForCity(date, ref baseTimes);
+                    panchang.CallAscEnding1ReportForCity(date, out baseTimes);
 
                     // Dates are built as day/month/year text from a fixed prefix and the year, for
                     // example "28/02/2004" or "01/03/2004".
@@ -263,7 +263,7 @@ namespace Horoscope
                     GlobalFunction.ActiveSet = compareSet;
                     Astronomy.SetAstroData();
                     date.StrToDtType(compareSet.DOB.DateToStr());
-                    panchang.CallAscEnding1ReportForCity(date, ref compareTimes);
+                    panchang.CallAscEnding1ReportForCity(date, out compareTimes);
                     average = 0;
                     // Only the first of the twelve ending times returned for each set is used. The
                     // other eleven are filled but never read here.
@@ -307,7 +307,7 @@ namespace Horoscope
                 GlobalFunction.ActiveSet = baseSet;
                 Astronomy.SetAstroData();
                 date.StrToDtType(baseSet.DOB.DateToStr());
-                panchang.CallAscEnding1ReportForCity(date, ref baseTimes);
+                panchang.CallAscEnding1ReportForCity(date, out baseTimes);
 
                 text = marchPrefix + year;
                 compareSet = new SetClass();
@@ -324,7 +324,7 @@ namespace Horoscope
                 GlobalFunction.ActiveSet = compareSet;
                 Astronomy.SetAstroData();
                 date.StrToDtType(compareSet.DOB.DateToStr());
-                panchang.CallAscEnding1ReportForCity(date, ref compareTimes);
+                panchang.CallAscEnding1ReportForCity(date, out compareTimes);
                 // average is reset before the add, so the Avg column holds the one wrapped
                 // difference for this date. Nothing carries over from the February row or from the
                 // previous year.

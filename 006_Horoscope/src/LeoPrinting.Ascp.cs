@@ -280,7 +280,7 @@ namespace Horoscope
                 DtTyVal.StrToDtType(GObj.DOB.DateToStr());
                 // Fills granth and plablHMS1. The loops below read plablHMS1[0..143] (3 blocks * 8
                 // columns * 6 rows) and granth at every sixth index, 0 to 138.
-                Mylene.CallAscTableReportForPrint(DtTyVal, ref granth, ref plablHMS1);
+                Mylene.CallAscTableReportForPrint(DtTyVal, out granth, out plablHMS1);
                 // q is shared by both arrays and advances only in the six-row loop, so granth[q]
                 // is read at 0, 6, 12 and so on, once per column.
                 int q = 0;

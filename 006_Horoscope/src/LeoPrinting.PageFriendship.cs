@@ -100,7 +100,7 @@ namespace Horoscope
             // luc is filled through the ref call. If it comes back null, the indexing in the data
             // loop throws NullReferenceException.
             byte[][] luc = null;
-            varshPhal.CallVarshPhalFriendship(ref luc);
+            varshPhal.CallVarshPhalFriendship(out luc);
             HeaderTexts = ChartData.SplitResourceText(Strings.GetString("lFriendshipTable"), ref Strings);
 
             // Row 2 holds the column headers, so data rows start at 3.
@@ -281,7 +281,7 @@ namespace Horoscope
             btr.Children.Add(vrn);
 
             byte[][] luc = null;
-            varshPhal.CallVarshPhalFriendship(ref luc);
+            varshPhal.CallVarshPhalFriendship(out luc);
             HeaderTexts = ChartData.SplitResourceText(Strings.GetString("PrnFriendshipTableStr"), ref Strings);
 
             btr.RowDefinitions.Add(new RowDefinition());

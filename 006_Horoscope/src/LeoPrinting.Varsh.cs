@@ -139,7 +139,7 @@ namespace Horoscope
             float[][] kyhb = null;
             // kyhb must have at least six rows of at least eight entries each, because rows 0 to 5
             // and entries 1 to 7 are read.
-            varshPhal.CallVarshPhalPanchvargeeyaBala(ref kyhb);
+            varshPhal.CallVarshPhalPanchvargeeyaBala(out kyhb);
 
             HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnPanchvargeeyaBala"), ref LanguageStrings);
             Latitudes = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("tPanchvargeeyaBala"), ref LanguageStrings);
@@ -458,7 +458,7 @@ namespace Horoscope
             // rtoarr and rtoarr2 must each hold at least five entries, one per row. astimg is
             // indexed by planet number, not by row. rtoarr3 is the chosen planet's index into
             // PlanetNames.
-            varshPhal.CallVarshphalVarsheshwar(ref rtoarr, ref astimg, ref rtoarr2, ref rtoarr3);
+            varshPhal.CallVarshphalVarsheshwar(out rtoarr, out astimg, out rtoarr2, out rtoarr3);
 
             HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnVarsheshwarLeftHead"), ref LanguageStrings);
             Latitudes = GlobalState.ExpandTemplateSegments(LanguageStrings.GetString("PrnVarsheshwarTopHead"), ref LanguageStrings);

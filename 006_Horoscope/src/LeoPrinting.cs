@@ -454,7 +454,7 @@ namespace Horoscope
                                         tmpClass.CopyInputVars(ref DallaRa.GlobalFunction.VarshPhalSet);
                                         // The month offset is cast to byte, so values above 255
                                         // wrap around.
-                                        varshPhal.CallMonthlyPrediction((byte)MonthOffset2,ref ToDate,ref ToTime,ref FromDate,ref FromTime);
+                                        varshPhal.CallMonthlyPrediction((byte)MonthOffset2,out ToDate,out ToTime,out FromDate,out FromTime);
                                         PrevVGroup=MonthOffset2;
                                         DallaRa.GlobalFunction.ActiveSet=null;
                                     }
@@ -531,7 +531,7 @@ namespace Horoscope
                                                     DallaRa.GlobalFunction.VarshPhalSet.DOB.Year=Year;
                                                     varshPhal.SetVarshphalDateTime();
                                                     if (MonthOffset2>0)
-                                                        varshPhal.CallMonthlyPrediction((byte)MonthOffset2,ref ToDate,ref ToTime,ref FromDate,ref FromTime);
+                                                        varshPhal.CallMonthlyPrediction((byte)MonthOffset2,out ToDate,out ToTime,out FromDate,out FromTime);
                                                     DallaRa.GlobalFunction.ActiveSet=null;
                                                     PrevVGroup=MonthOffset2;
                                                 }
@@ -567,7 +567,7 @@ namespace Horoscope
                                                         DallaRa.GlobalFunction.VarshPhalSet.DOB.Year=Year;
                                                         varshPhal.SetVarshphalDateTime();
                                                         if (MonthOffset2>0)
-                                                            varshPhal.CallMonthlyPrediction((byte)MonthOffset2,ref ToDate,ref ToTime,ref FromDate,ref FromTime);
+                                                            varshPhal.CallMonthlyPrediction((byte)MonthOffset2,out ToDate,out ToTime,out FromDate,out FromTime);
                                                         DallaRa.GlobalFunction.ActiveSet=null;
                                                         PrevVGroup=MonthOffset2;
                                                     }

@@ -59,7 +59,7 @@ namespace Horoscope
             // Each Call* method gets the hashtables by ref and may refill them. Only keys
             // 0..maxCount-1 are read back. A key can hold a start, an end or both, and the date
             // for that key is in dates.
-            maxCount = panToPrnTemp.CallBhadra(dtTemp, 1, ref dates, ref startTimes, ref endTimes, ref startDays, ref endDays);
+            maxCount = panToPrnTemp.CallBhadra(dtTemp, 1, out dates, out startTimes, out endTimes, out startDays, out endDays);
             // Each category that returns data adds one to dataRowsCount, which reserves a heading
             // row in the row budget worked out further down.
             if (startDays.Count > 0)
@@ -133,7 +133,7 @@ namespace Horoscope
             // Same start/end pairing as type 1. Each type number is later mapped to headings[type
             // - 1], so the order of these blocks must match headings6.
             type = 2;
-            maxCount = panToPrnTemp.CallPanchak(dtTemp, 1, ref dates, ref startTimes, ref endTimes, ref startDays, ref endDays);
+            maxCount = panToPrnTemp.CallPanchak(dtTemp, 1, out dates, out startTimes, out endTimes, out startDays, out endDays);
             if (startDays.Count > 0)
             {
                 dataRowsCount++;
@@ -192,7 +192,7 @@ namespace Horoscope
                 dataTable.Rows.Add(dataRow);
             }
             type = 3;
-            maxCount = panToPrnTemp.CallGandMoolNakshatra(dtTemp, 1, ref dates, ref startTimes, ref endTimes, ref startDays, ref endDays);
+            maxCount = panToPrnTemp.CallGandMoolNakshatra(dtTemp, 1, out dates, out startTimes, out endTimes, out startDays, out endDays);
             if (startDays.Count > 0)
             {
                 dataRowsCount++;
@@ -250,7 +250,7 @@ namespace Horoscope
                 dataTable.Rows.Add(dataRow);
             }
             type = 4;
-            maxCount = panToPrnTemp.CallSarvarthSiddhiYogaReport(dtTemp, 1, ref dates, ref startTimes, ref endTimes, ref startDays, ref endDays);
+            maxCount = panToPrnTemp.CallSarvarthSiddhiYogaReport(dtTemp, 1, out dates, out startTimes, out endTimes, out startDays, out endDays);
             if (startDays.Count > 0)
             {
                 dataRowsCount++;
@@ -308,7 +308,7 @@ namespace Horoscope
                 dataTable.Rows.Add(dataRow);
             }
             type = 5;
-            maxCount = panToPrnTemp.CallAmritYogaReport(dtTemp, 1, ref dates, ref startTimes, ref endTimes, ref startDays, ref endDays);
+            maxCount = panToPrnTemp.CallAmritYogaReport(dtTemp, 1, out dates, out startTimes, out endTimes, out startDays, out endDays);
             if (startDays.Count > 0)
             {
                 dataRowsCount++;
@@ -366,7 +366,7 @@ namespace Horoscope
                 dataTable.Rows.Add(dataRow);
             }
             type = 6;
-            maxCount = panToPrnTemp.CallDwipushkarYogaReport(dtTemp, 1, ref dates, ref startTimes, ref endTimes, ref startDays, ref endDays);
+            maxCount = panToPrnTemp.CallDwipushkarYogaReport(dtTemp, 1, out dates, out startTimes, out endTimes, out startDays, out endDays);
             if (startDays.Count > 0)
             {
                 dataRowsCount++;
@@ -424,7 +424,7 @@ namespace Horoscope
                 dataTable.Rows.Add(dataRow);
             }
             type = 7;
-            maxCount = panToPrnTemp.CallTripushkarYogaReport(dtTemp, 1, ref dates, ref startTimes, ref endTimes, ref startDays, ref endDays);
+            maxCount = panToPrnTemp.CallTripushkarYogaReport(dtTemp, 1, out dates, out startTimes, out endTimes, out startDays, out endDays);
             if (startDays.Count > 0)
             {
                 dataRowsCount++;
@@ -482,7 +482,7 @@ namespace Horoscope
                 dataTable.Rows.Add(dataRow);
             }
             type = 8;
-            maxCount = panToPrnTemp.CallAmritSiddhiYogaReport(dtTemp, 1, ref dates, ref startTimes, ref endTimes, ref startDays, ref endDays);
+            maxCount = panToPrnTemp.CallAmritSiddhiYogaReport(dtTemp, 1, out dates, out startTimes, out endTimes, out startDays, out endDays);
             if (startDays.Count > 0)
             {
                 dataRowsCount++;
@@ -540,7 +540,7 @@ namespace Horoscope
                 dataTable.Rows.Add(dataRow);
             }
             type = 9;
-            maxCount = panToPrnTemp.CallRaviPushyaYogaReport(dtTemp, 1, ref dates, ref startTimes, ref endTimes, ref startDays, ref endDays);
+            maxCount = panToPrnTemp.CallRaviPushyaYogaReport(dtTemp, 1, out dates, out startTimes, out endTimes, out startDays, out endDays);
             if (startDays.Count > 0)
             {
                 dataRowsCount++;
@@ -598,7 +598,7 @@ namespace Horoscope
                 dataTable.Rows.Add(dataRow);
             }
             type = 10;
-            maxCount = panToPrnTemp.CallGuruPushyaYogaReport(dtTemp, 1, ref dates, ref startTimes, ref endTimes, ref startDays, ref endDays);
+            maxCount = panToPrnTemp.CallGuruPushyaYogaReport(dtTemp, 1, out dates, out startTimes, out endTimes, out startDays, out endDays);
             if (startDays.Count > 0)
             {
                 dataRowsCount++;

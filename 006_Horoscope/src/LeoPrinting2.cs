@@ -299,7 +299,7 @@ namespace Horoscope
                 // Fills GMST and LMST for this latitude, and every loop below reads from them. The
                 // loops read GMST at indexes 0, 6, ..., 138 and LMST at indexes 0 to 143, so each
                 // array needs at least 144 entries.
-                New_Panchang.CallAscTableReportForPrint(ThisDate, ref GMST, ref LMST);
+                New_Panchang.CallAscTableReportForPrint(ThisDate, out GMST, out LMST);
 
                 // bm is declared inside the latitude loop, so it starts at 0 again for each
                 // latitude. It runs across all six columns, so column 2 continues at index 24.

@@ -92,7 +92,7 @@ namespace Horoscope
 
             byte[] rulingPlanets = null;
             DallaRa.House_KP clsKP = new DallaRa.House_KP();
-            clsKP.CallRulingPlanetsCalc(ref rulingPlanets);
+            clsKP.CallRulingPlanetsCalc(out rulingPlanets);
 
             DayGrid.RowDefinitions.Add(new RowDefinition());
             j++;
@@ -269,10 +269,10 @@ namespace Horoscope
             byte[,] StrOccn = null, OccnOfCusp = null, StrOwnr = null;
             byte[] RulPla = null;
             DallaRa.House_KP clsKP = new DallaRa.House_KP();
-            clsKP.CallStarOccupntCalc(ref StrOccn);
-            clsKP.CallOccupantsOfCuspCalc(ref OccnOfCusp);
-            clsKP.CallStarOwnerCalc(ref StrOwnr);
-            clsKP.CallOwnerCalc(ref RulPla);
+            clsKP.CallStarOccupntCalc(out StrOccn);
+            clsKP.CallOccupantsOfCuspCalc(out OccnOfCusp);
+            clsKP.CallStarOwnerCalc(out StrOwnr);
+            clsKP.CallOwnerCalc(out RulPla);
 
             #region Content
             DayGrid.RowDefinitions.Add(new RowDefinition());

@@ -316,7 +316,7 @@ namespace Horoscope
 				}
 				AddText(text, row, 2, HorizontalAlignment.Left, new Thickness(5d, 0d, 0d, 0d));
 
-				panchang.CallAfterCalanderChange(date, ref calendarFlag, ref calendarDay, ref calendarPart2, ref calendarPart3, ref calendarMonth, ref calendarPart5);
+				panchang.CallAfterCalanderChange(date, out calendarFlag, out calendarDay, out calendarPart2, out calendarPart3, out calendarMonth, out calendarPart5);
 				AddText(SignNames3[calendarMonth - 1] + " " + calendarDay, row, 3, HorizontalAlignment.Left, new Thickness(5d, 0d, 0d, 0d));
 
 				text = "";

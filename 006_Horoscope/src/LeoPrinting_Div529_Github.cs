@@ -261,7 +261,7 @@ namespace Horoscope
                varshSet.CopyInputVars(ref GlobalFunction.VarshPhalSet);
                // MonthOffset2 is taken from the page offset at this point and is cast to a byte,
                // so it must stay within 0 to 255.
-               varshPhal.CallMonthlyPrediction((byte)MonthOffset2, ref ToDate, ref ToTime, ref FromDate, ref FromTime);
+               varshPhal.CallMonthlyPrediction((byte)MonthOffset2, out ToDate, out ToTime, out FromDate, out FromTime);
                GlobalFunction.ActiveSet = null;
             }
 

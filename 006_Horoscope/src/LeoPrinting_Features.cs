@@ -298,7 +298,7 @@ namespace Horoscope
 
                 // atime and adegree start as null and are filled only by this call. The loops
                 // below read them without further checks.
-                _Panchang.CallAscTableReportForPrint(_CalDate, ref atime, ref adegree);
+                _Panchang.CallAscTableReportForPrint(_CalDate, out atime, out adegree);
 
                 // l1 walks atime and adegree in column order: block j, column k and minute row s
                 // read index (j*8 + k-1)*6 + s. Three blocks of eight columns with six rows each

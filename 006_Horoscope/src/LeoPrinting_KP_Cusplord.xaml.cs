@@ -68,8 +68,8 @@ namespace Horoscope
             DallaRa.House_KP houseKp = new DallaRa.House_KP();
             // Both calls fill arrays read at indexes 1 to 9, so each must hold at least ten
             // entries.
-            houseKp.CallDepositedInStarCalc(ref starInfo1, ref starInfo2, ref starInfo3);
-            houseKp.DispDepositedInSub(ref subInfo1, ref subInfo2, ref subInfo3);
+            houseKp.CallDepositedInStarCalc(out starInfo1, out starInfo2, out starInfo3);
+            houseKp.DispDepositedInSub(out subInfo1, out subInfo2, out subInfo3);
             table.RowDefinitions.Add(new RowDefinition()); row++;
             cell = new TextBlock(); cell.FontSize = TitleFontSize2;
             cell.FontFamily = Fonts.TextFamily06; cell.FontWeight = amsk(Fonts.TextStyle06); cell.FontStyle = amsj(Fonts.TextStyle06);

@@ -349,7 +349,7 @@ namespace Horoscope
                 // 6 rows). So degreeValues must hold at least 144 entries, read in order.
                 // hourValues is only read at the start of each block (indices 0, 6, 12, ... 138),
                 // so it needs at least 139 entries.
-                panchang.CallAscTableReportForPrint(date, ref hourValues, ref degreeValues);
+                panchang.CallAscTableReportForPrint(date, out hourValues, out degreeValues);
                 int valueIndex = 0;
                 // Six columns of four hour blocks each cover 24 hours in ten-minute steps. Values
                 // fill column by column, so a column is read top to bottom before moving right.

@@ -557,7 +557,7 @@ namespace Horoscope
             {
                 DataRow row = reportTable.NewRow();
                 date.StrToDtType(dateTable.Rows[rowIndex][0].ToString());
-                panchang.CallAfterCalanderChange(date, ref solarYear, ref solarDay, ref solarValue3, ref solarValue4, ref solarMonth, ref solarValue6);
+                panchang.CallAfterCalanderChange(date, out solarYear, out solarDay, out solarValue3, out solarValue4, out solarMonth, out solarValue6);
                 isDevShayan = 0;
                 currentDate = new DateTime(Convert.ToInt32(date.Year), date.Month, date.Day);
 

@@ -1,4 +1,5 @@
 using System;
+using DallaRa;
 using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
 using System.Windows;
@@ -15,32 +16,32 @@ internal sealed class NativeMethods {
 	/// is invalid rather than null, so check IsInvalid.
 	/// </summary>
 	[DllImport("kernel32", EntryPoint = "CreateFile", SetLastError = true, CharSet = CharSet.Unicode, ExactSpelling = false)]
-	public static extern SafeFileHandle CreateFile(string fileName, AccessRights desiredAccess, FileShareMode shareMode, IntPtr securityAttributes, CreationDisposition creationDisposition, int flagsAndAttributes, IntPtr templateFile);
+	public static extern SafeFileHandle CreateFile(string fileName, AccessRights desiredAccess, ShareModes shareMode, IntPtr securityAttributes, CreationDisposition creationDisposition, int flagsAndAttributes, IntPtr templateFile);
 
 	/// <summary>
-	/// outBufferSize should equal Marshal.SizeOf of DriveIdentityQuery. Because the struct is
+	/// outBufferSize should equal Marshal.SizeOf of ProtocolInfo. Because the struct is
 	/// passed by ref, the caller can fill it in before the call.
 	/// </summary>
 	[DllImport("kernel32", EntryPoint = "DeviceIoControl", SetLastError = true)]
-	public static extern bool DeviceIoControl(SafeFileHandle device, IoControlCode controlCode, IntPtr inBuffer, int inBufferSize, ref DriveIdentityQuery outBuffer, int outBufferSize, out int bytesReturned, IntPtr overlapped);
+	public static extern bool DeviceIoControl(SafeFileHandle device, IoCtlCode controlCode, IntPtr inBuffer, int inBufferSize, ref ProtocolInfo outBuffer, int outBufferSize, out int bytesReturned, IntPtr overlapped);
 
 	/// <summary>
 	/// With out, the struct's contents before the call are not passed in. A size larger than the
 	/// struct lets the call write past it.
 	/// </summary>
 	[DllImport("kernel32", EntryPoint = "DeviceIoControl", SetLastError = true)]
-	public static extern bool DeviceIoControl(SafeFileHandle device, IoControlCode controlCode, IntPtr inBuffer, int inBufferSize, out DiskExtentList outBuffer, int outBufferSize, out int bytesReturned, IntPtr overlapped);
+	public static extern bool DeviceIoControl(SafeFileHandle device, IoCtlCode controlCode, IntPtr inBuffer, int inBufferSize, out DiskExtentList outBuffer, int outBufferSize, out int bytesReturned, IntPtr overlapped);
 
 	/// <summary>
 	/// The caller owns and must free the unmanaged memory behind outBuffer.
 	/// </summary>
 	[DllImport("kernel32", EntryPoint = "DeviceIoControl", SetLastError = true)]
-	public static extern bool DeviceIoControl(SafeFileHandle device, IoControlCode controlCode, IntPtr inBuffer, int inBufferSize, IntPtr outBuffer, int outBufferSize, out int bytesReturned, IntPtr overlapped);
+	public static extern bool DeviceIoControl(SafeFileHandle device, IoCtlCode controlCode, IntPtr inBuffer, int inBufferSize, IntPtr outBuffer, int outBufferSize, out int bytesReturned, IntPtr overlapped);
 
 	/// <summary>
 	/// Neither size may exceed the length of its array. bytesReturned tells how much of outBuffer
 	/// is valid.
 	/// </summary>
 	[DllImport("kernel32", EntryPoint = "DeviceIoControl", SetLastError = true)]
-	public static extern bool DeviceIoControl(SafeFileHandle device, IoControlCode controlCode, byte[] inBuffer, int inBufferSize, byte[] outBuffer, int outBufferSize, out int bytesReturned, IntPtr overlapped);
+	public static extern bool DeviceIoControl(SafeFileHandle device, IoCtlCode controlCode, byte[] inBuffer, int inBufferSize, byte[] outBuffer, int outBufferSize, out int bytesReturned, IntPtr overlapped);
 }

@@ -279,7 +279,7 @@ namespace Horoscope {
                 // The arrays are filled by reference. The loops below read 3 blocks × 8 columns ×
                 // 6 steps = 144 entries from ascDegrees. They read ascTimes at indices 0, 6, 12 …
                 // 138, so both arrays must hold at least 144 values.
-                panch.CallAscTableReportForPrint(det, ref ascTimes, ref ascDegrees);
+                panch.CallAscTableReportForPrint(det, out ascTimes, out ascDegrees);
 
                 int index = 0;
                 for (int block = 0; block < 3; block++) {

@@ -336,7 +336,7 @@ namespace Horoscope
                 // index ((j-1)*4 + x)*6 + z, so it must hold at least 144 values, ordered by hour
                 // and then by ten-minute step. For example, column j=2, hour x=1, step z=3 reads
                 // index (4+1)*6+3 = 33.
-                cSet.CallAscTableReportForPrint(LPDtType, ref OutValues, ref lstValues);
+                cSet.CallAscTableReportForPrint(LPDtType, out OutValues, out lstValues);
                 int listCnt = 0;
                 for (int j = 1; j < 7; j++)
                 {

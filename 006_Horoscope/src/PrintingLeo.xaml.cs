@@ -288,7 +288,7 @@ namespace Horoscope
             // This call receives only the date, so the place it works for comes from the ActiveSet
             // and SetAstroData steps just above. The reference times must be taken here, before
             // the city loop replaces ActiveSet.
-            panchang.CallAscEnding1ReportForCity(calcDate, ref referenceTimes);
+            panchang.CallAscEnding1ReportForCity(calcDate, out referenceTimes);
             // Only the header row gets a fixed height. Title and city rows keep the default star
             // height and share the remaining table height equally.
             firstTable.RowDefinitions.Add(new RowDefinition());
@@ -367,7 +367,7 @@ namespace Horoscope
                 GlobalFunction.ActiveSet = place;
                 Astronomy.SetAstroData();
                 calcDate.StrToDtType(place.DOB.DateToStr());
-                panchang.CallAscEnding1ReportForCity(calcDate, ref cityTimes);
+                panchang.CallAscEnding1ReportForCity(calcDate, out cityTimes);
                 firstTable.RowDefinitions.Add(new RowDefinition());
                 firstRow++;
 
@@ -468,7 +468,7 @@ namespace Horoscope
                 GlobalFunction.ActiveSet = place;
                 Astronomy.SetAstroData();
                 calcDate.StrToDtType(place.DOB.DateToStr());
-                panchang.CallAscEnding1ReportForCity(calcDate, ref cityTimes);
+                panchang.CallAscEnding1ReportForCity(calcDate, out cityTimes);
                 secondTable.RowDefinitions.Add(new RowDefinition());
                 secondRow++;
 

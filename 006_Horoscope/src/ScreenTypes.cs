@@ -298,3 +298,119 @@ public sealed class ColorViewModel
 
 	public string Name { get; set; }
 }
+
+/// <summary>
+/// The canvas of ImageCropper on which the crop area is drawn: pressing the left button starts a
+/// rectangle (SelectionShape, styled with SetSelectionStyle) that follows the mouse until the button
+/// is released. The rectangle is added after the image, so it is Children[1].
+/// </summary>
+public sealed class SelectionCanvas : Canvas
+{
+	private Point start;
+	private Style selectionStyle;
+
+	public Shape SelectionShape { get; set; }
+
+	public void SetSelectionStyle(Style style)
+	{
+		selectionStyle = style;
+		if (SelectionShape != null)
+			SelectionShape.Style = style;
+	}
+
+	protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+	{
+		base.OnMouseLeftButtonDown(e);
+		if (SelectionShape != null)
+			Children.Remove(SelectionShape);
+		start = e.GetPosition(this);
+		Rectangle rect = new Rectangle();
+		if (selectionStyle != null)
+			rect.Style = selectionStyle;
+		else
+		{
+			rect.Stroke = Brushes.Black;
+			rect.StrokeDashArray = new DoubleCollection(new double[] { 2, 2 });
+		}
+		SetLeft(rect, start.X);
+		SetTop(rect, start.Y);
+		SelectionShape = rect;
+		Children.Add(rect);
+		CaptureMouse();
+	}
+
+	protected override void OnMouseMove(MouseEventArgs e)
+	{
+		base.OnMouseMove(e);
+		if (SelectionShape == null || !IsMouseCaptured)
+			return;
+		Point pt = e.GetPosition(this);
+		SetLeft(SelectionShape, Math.Min(pt.X, start.X));
+		SetTop(SelectionShape, Math.Min(pt.Y, start.Y));
+		SelectionShape.Width = Math.Abs(pt.X - start.X);
+		SelectionShape.Height = Math.Abs(pt.Y - start.Y);
+	}
+
+	protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
+	{
+		if (IsMouseCaptured)
+			ReleaseMouseCapture();
+		base.OnMouseLeftButtonUp(e);
+	}
+}
+
+/// <summary>
+/// The canvas of ImageCropper on which the chosen crop area is moved: a child other than the first
+/// (the image) follows the mouse while the left button is held on it.
+/// </summary>
+public sealed class DragCanvas : Canvas
+{
+	private UIElement dragged;
+	private Point offset;
+
+	protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
+	{
+		base.OnPreviewMouseLeftButtonDown(e);
+		UIElement hit = e.Source as UIElement;
+		if (hit == null || hit == this || Children.IndexOf(hit) < 1)
+			return;
+		dragged = hit;
+		Point pt = e.GetPosition(this);
+		double left = GetLeft(hit), top = GetTop(hit);
+		offset = new Point(pt.X - (double.IsNaN(left) ? 0 : left), pt.Y - (double.IsNaN(top) ? 0 : top));
+		CaptureMouse();
+		e.Handled = true;
+	}
+
+	protected override void OnPreviewMouseMove(MouseEventArgs e)
+	{
+		base.OnPreviewMouseMove(e);
+		if (dragged == null)
+			return;
+		Point pt = e.GetPosition(this);
+		FrameworkElement fe = dragged as FrameworkElement;
+		double width = fe == null ? 0 : fe.ActualWidth, height = fe == null ? 0 : fe.ActualHeight;
+		SetLeft(dragged, Math.Max(0, Math.Min(pt.X - offset.X, ActualWidth - width)));
+		SetTop(dragged, Math.Max(0, Math.Min(pt.Y - offset.Y, ActualHeight - height)));
+	}
+
+	protected override void OnPreviewMouseLeftButtonUp(MouseButtonEventArgs e)
+	{
+		base.OnPreviewMouseLeftButtonUp(e);
+		if (dragged == null)
+			return;
+		dragged = null;
+		ReleaseMouseCapture();
+	}
+}
+
+/// <summary>
+/// Whether the machine has a network connection, checked before the e-mail composer sends.
+/// </summary>
+public static class ConnectionChecker
+{
+	public static bool ipq()
+	{
+		return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
+	}
+}

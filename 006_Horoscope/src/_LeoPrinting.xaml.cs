@@ -301,7 +301,7 @@ namespace Horoscope
                 DallaRa.GlobalFunction.ActiveSet = null; DallaRa.GlobalFunction.ActiveSet = PRTCST;
                 Astronomy.SetAstroData();
                 aroc.StrToDtType(PRTCST.DOB.DateToStr());
-                PCS.CallAscTableReportForPrint(aroc, ref oXaxY, ref oXaxY1);
+                PCS.CallAscTableReportForPrint(aroc, out oXaxY, out oXaxY1);
 
                 // iCnt restarts for each latitude because the call above refills both table
                 // arrays.

@@ -437,7 +437,7 @@ namespace Horoscope
             double transittime = 0;
 
             DallaRa.Panchang panchang = new DallaRa.Panchang();
-            panchang.ComputeTransit(planetDegree, (byte)House_num, Deg_num, Min_num, Sec_num, transitday, ref transitdate, ref transittime);
+            panchang.ComputeTransit(planetDegree, (byte)House_num, Deg_num, Min_num, Sec_num, transitday, out transitdate, out transittime);
 
             string sStr = "";
             CalculationHelpers mnLib = new CalculationHelpers();
