@@ -246,6 +246,9 @@ namespace Tests
                 Assert.InRange(search.Alf.Count, 12, 15);
                 Assert.InRange(times.Rows.Count, 1, search.Alf.Count);
                 Assert.All(times.Rows.Cast<DataRow>(), r => Assert.Equal("100", r["Star Rate"].ToString()));
+                // The chart of the first time row: its lagna is that span's.
+                search.ShowTimesKundli(0, 0, out byte[] kundli, out int span);
+                Assert.Equal(search.Alf[span].Lagna + 1, kundli[0]);
             }
             finally
             {

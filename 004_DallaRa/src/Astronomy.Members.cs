@@ -283,12 +283,16 @@ namespace DallaRa
             return r;
         }
 
-        /// <summary>Fills akq with the month lengths of a year.</summary>
-        public void akx(int Year)
+        /// <summary>Fills akq with the month lengths of a year, and gives the year's length in days.</summary>
+        public int akx(int Year)
         {
             for (int m = 1; m <= 12; m++)
                 akq[m] = DateTime.DaysInMonth(Year, m);
+            return DateTime.IsLeapYear(Year) ? 366 : 365;
         }
+
+        /// <summary>The rise/set state of each planet that NextRiseSet leaves (RiseSet, under the name Panchang reads).</summary>
+        public bool[] nflagr { get { return RiseSet; } }
 
         /// <summary>The local clock hours (0..24) of a day number at the active set's zone.</summary>
         public double TimeNum(double DayNum)

@@ -156,6 +156,17 @@ namespace DallaRa
             return GetExecuteScalar(SQLString, null, null, DataBaseName, DataBase);
         }
 
+        /// <summary>The overloads that the callers give a third argument 0 (a DataBase of false).</summary>
+        public static object GetExecuteScalar(string SQLString, string DataBaseName, int DataBase)
+        {
+            return GetExecuteScalar(SQLString, DataBaseName, DataBase != 0, null);
+        }
+
+        public static DataTable GetDataTable(string SQLString, string DataBaseName, int DataBase)
+        {
+            return GetDataTable(SQLString, DataBaseName, DataBase != 0, null);
+        }
+
         public static object GetExecuteScalar(string SQLString, string[] ParamNames, object[] ParamValues, string DataBaseName, bool DataBase = true)
         {
             object result = null;

@@ -6,6 +6,35 @@ namespace DallaRa
     /// </summary>
     public class Dashas : DashasApp
     {
+        // The forms the programs call on the active set (GlobalFunction.ActiveSet): its planets,
+        // signs, birth, place, dasha date (OptDashaDate) and ashtottari mode.
+
+        public void CallDashaCalc(short pSettingType, sbyte pNextSet, byte pDashaLevel, int pDashaName, ref double[] pDashaFillValue, ref int pTotN)
+        {
+            SetClass a = GlobalFunction.ActiveSet;
+            CallDashaCalc(pSettingType, pNextSet, pDashaLevel, pDashaName, a.PlanetDegree, a.Rasi, a.DOB, a.TOB, a.OptDashaDate, a.OptAshtottariMode,
+                a.dLongitude, a.dZone, a.dLatitude, a.TCor, a.Zone, a.Longitude, a.Latitude, out pDashaFillValue, out pTotN);
+        }
+
+        public void CallDashaCalc(sbyte pNextSet, byte pDashaLevel, int pDashaName, ref double[] pDashaFillValue, ref int pTotN)
+        {
+            SetClass a = GlobalFunction.ActiveSet;
+            CallDashaCalc(pNextSet, pDashaLevel, pDashaName, a.PlanetDegree, a.Rasi, a.DOB, a.TOB, a.OptDashaDate, a.OptAshtottariMode,
+                a.dLongitude, a.dZone, a.dLatitude, a.TCor, a.Zone, a.Longitude, a.Latitude, out pDashaFillValue, out pTotN);
+        }
+
+        public void CallDashaCalc(byte pDashaLevel, int pDashaName, ref double[] pDashaFillValue, ref int pTotN)
+        {
+            SetClass a = GlobalFunction.ActiveSet;
+            CallDashaCalc(pDashaLevel, pDashaName, a.PlanetDegree, a.Rasi, a.DOB, a.TOB, a.OptDashaDate, a.OptAshtottariMode, out pDashaFillValue, out pTotN);
+        }
+
+        public void CallDashaPredictionCalc(byte pDashaLevel, int pDashaName, ref double[] pDashaFillValue, ref int pTotN, ref string[] pMyDashaDate, ref short[] pMyDashaPlanet, short SettingType)
+        {
+            SetClass a = GlobalFunction.ActiveSet;
+            CallDashaPredictionCalc(pDashaLevel, pDashaName, a.PlanetDegree, a.Rasi, a.DOB, a.TOB, a.OptDashaDate, a.OptAshtottariMode,
+                out pDashaFillValue, out pTotN, out pMyDashaDate, out pMyDashaPlanet, SettingType);
+        }
     }
 
     /// <summary>The setting types of a chart screen (FrmShow.settingType).</summary>

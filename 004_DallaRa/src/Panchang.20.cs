@@ -106,7 +106,7 @@ namespace DallaRa
             pSign = new Hashtable();
             pNak = new Hashtable();
             Hashtable OrbiArr = new Hashtable();
-            ind =  CallPlanetKaranRasiEntryAfterCalanderChange(PlnNo, toYearjd, jd, out MyDaysArr, out OrbiArr, out RetroArr, RetroFlag, RasiNakFlag);
+            ind =  GetPlanetTransits(PlnNo, toYearjd, jd, out MyDaysArr, out OrbiArr, out RetroArr, RetroFlag, RasiNakFlag);
 
             // No entry was found. A sign spans 30° and a star spans 40/3°, so the position is
             // divided by 30 for the sign and multiplied by 3/40 for the star. For example, 100°

@@ -51,6 +51,14 @@ namespace DallaRa
 
         internal void bcr(ref double Hours) { AscdeltoDou(ref Hours); }
 
+        // The names under which the calendar pieces (.20, .23) call the bodies of Panchang.6 and
+        // the two above.
+        internal short CalculateRashi(ref double Month, double MoonDeg, double SunDeg, double DayNum) { return bcr(ref Month, MoonDeg, SunDeg, DayNum); }
+        internal short CalculateKarnaRashi(ref double Month, double MoonDeg, double SunDeg, double DayNum) { return bcs(ref Month, MoonDeg, SunDeg, DayNum); }
+        internal int CalculateDayIndex(double DayNum) { return bcr(DayNum); }
+        internal double CalculateRashiFirstTime(ref double DayNum) { return BdltoDou(ref DayNum); }
+        internal void AdjustEndingTime(ref double Hours) { AscdeltoDou(ref Hours); }
+
         /// <summary>The first day of the ephemeris reports: the day given.</summary>
         internal DateTime AddPanchangStartDays(DateTime StartDate)
         {

@@ -149,7 +149,13 @@ namespace DallaRa
 
         public void GetMahPrediction(byte Phal, byte AtEnd, byte AtStart, byte[] Planets, int LangType)
         {
-            Read("MahPrediction", Phal, AtStart, AtEnd, Planets != null && Planets.Length > 0 ? Planets[0] : 0);
+            GetMahPrediction(Phal, AtEnd, AtStart, Planets != null && Planets.Length > 0 ? Planets[0] : (byte)0, LangType);
+        }
+
+        /// <summary>The form the programs call: the one planet (or area) of the reading.</summary>
+        public void GetMahPrediction(byte Phal, byte AtEnd, byte AtStart, byte Planet, int LangType)
+        {
+            Read("MahPrediction", Phal, AtStart, AtEnd, Planet);
         }
 
         public void GetWeeklyPrediction(int Month, int Year, int Week, int LangType)

@@ -111,3 +111,18 @@ CREATE TABLE IF NOT EXISTS [SetDetails] ([SetDetails], [SetNo]);
 CREATE TABLE IF NOT EXISTS [MuhurthaMaster] ([Category], [CategoryIndex], [SubCategory], [SubIndex], [Text]);
 CREATE TABLE IF NOT EXISTS [TableHeader] ([Header], [Idx], [TableName]);
 CREATE TABLE IF NOT EXISTS [TableNotes] ([Idx], [Notes], [TableName]);
+-- database: Eclipse
+CREATE TABLE IF NOT EXISTS [tblSolarEclipse] ([Grahantype], [MuDayNum], [SunMoon], [Tmax], [Tmin]);
+CREATE TABLE IF NOT EXISTS [tblLunarEclipse] ([IsNakGrahan], [MuDayNum], [NakshatraBeg], [Tmax], [Tmin]);
+-- database: RootTable
+CREATE TABLE IF NOT EXISTS [Lists_NewMoonJupInLeo] ([NewMoonEnd], [NewMoonStart]);
+-- database: 2014.db3
+CREATE TABLE IF NOT EXISTS [2014ChoughdyakChete] ([ChoughdyakEnd], [ChoughdyakStart]);
+CREATE TABLE IF NOT EXISTS [2014ChoughdyakEnd] ([ChoughdyakEnd]);
+CREATE TABLE IF NOT EXISTS [2014ChoughdyakStart] ([ChoughdyakStart]);
+-- database: Muhurta
+CREATE TABLE IF NOT EXISTS [Muhurta] ([MuDayNum], [SunrisePrevDay], [Tower]);
+-- database: MaleTransitData
+CREATE TABLE IF NOT EXISTS [transitdata] ([TransitDate], [TransitHelioDegree], [TransitPlanetDegree]);
+-- database: TransitPlanetLongitude
+CREATE TABLE IF NOT EXISTS [TransitPlanetLongitude] ([Date], [HelioDegree], [PlanetDegree]);

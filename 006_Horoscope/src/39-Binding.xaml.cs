@@ -12,6 +12,11 @@ namespace Horoscope
 {
     public partial class Page_Binding : UserControl
     {
+        /// <summary>The theme colours that this screen reads as ChartData.ChartPalette: GlobalState.ThemeColors.</summary>
+        private static class ChartData
+        {
+            public static ref ThemePalette ChartPalette => ref GlobalState.ThemeColors;
+        }
         private void RenderSheet()
         {
             double BW, BH, S, A, X, Z, Clr, r, t;

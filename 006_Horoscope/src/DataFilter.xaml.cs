@@ -26,6 +26,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class DataFilter : UserControl
     {
+        /// <summary>The record list area, shown again when the group tree (GroupHost) closes (Data_Tree's name).</summary>
+        public Viewbox ListHost
+        {
+            get { return GroupPanelViewbox; }
+        }
         
         public void SetTheme(byte language)
         {

@@ -15,6 +15,11 @@ namespace Horoscope
     
     public partial class DataSyncronization : UserControl
     {
+        /// <summary>The theme colours that this screen reads as ChartData.ChartPalette: GlobalState.ThemeColors.</summary>
+        private static class ChartData
+        {
+            public static ref ThemePalette ChartPalette => ref GlobalState.ThemeColors;
+        }
         OpenFileDialog openDatabase;
         /// <summary>The same dialog under the name that the load and browse handlers use.</summary>
         OpenFileDialog abwx { get { return openDatabase; } set { openDatabase = value; } }

@@ -20,6 +20,16 @@ namespace Horoscope
     /// </summary>
     public sealed partial class Data_Tree : UserControl
     {
+        /// <summary>
+        /// The shared data that this screen reads as ChartData: the theme colours and the install
+        /// folder, handed through from GlobalState.
+        /// </summary>
+        private static class ChartData
+        {
+            public static ref ThemePalette ChartPalette => ref GlobalState.ThemeColors;
+            public static string InstallFolder => GlobalState.InstallFolder;
+        }
+
         public string PPDB;
         public string PPDC;
         public string PPName;
@@ -1138,7 +1148,7 @@ namespace Horoscope
             {
                 string name = string.Empty;
                 string[] prompt = { "Enter Group Name", "New Group", "" };
-                InputDialogResult result = DialogService.ShowInput(prompt);
+                DialogOutcome result = InputDialog.ShowWithArgs(prompt);
                 if (result.Result == System.Windows.MessageBoxResult.OK)
                 {
                     name = result.Message;
@@ -1218,7 +1228,7 @@ namespace Horoscope
                 }
 
                 string[] prompt = { title, "TreeView", newName };
-                InputDialogResult result = DialogService.ShowInput(prompt);
+                DialogOutcome result = InputDialog.ShowWithArgs(prompt);
                 if (result.Result == System.Windows.MessageBoxResult.OK)
                 {
                     newName = result.Message;

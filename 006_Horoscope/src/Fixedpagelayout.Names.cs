@@ -177,6 +177,105 @@ namespace Horoscope
             ApplyThemeColors();
         }
 
+        // The names of Fixedpagelayout.31 (and of .2.xaml, .17, .5, MyFixedpageLayout1, .Members) for
+        // the same fields: each is read where an obfuscated piece reads the field named on the right
+        // (e.g. .6 `acot == 14 ... package=" + acot` = .31 `packageNumber`; .10 `acue =
+        // layoutComboBox.SelectedIndex` = .31 `languageIndex`; .2 BuildChartGrid fills acre with
+        // acpd rows and acpe columns = .31 EqualizeGrid's pageGrid, gridRowCount, gridColumnCount).
+        private int usageLimit { get { return stateValue1; } set { stateValue1 = value; } }
+        private byte packageNumber { get { return optionByte1; } set { optionByte1 = value; } }
+        private byte SelectedLanguage { get { return optionByte1; } set { optionByte1 = value; } }
+        private byte selectedPackageNumber { get { return optionByte2; } set { optionByte2 = value; } }
+        private byte[] packageCodes { get { return byteBuffer; } set { byteBuffer = value; } }
+        private bool isSyncingSelection { get { return stateFlag2; } set { stateFlag2 = value; } }
+        private bool isLoadingTemplates { get { return stateFlag2; } set { stateFlag2 = value; } }
+        private int languageIndex { get { return stateValue6; } set { stateValue6 = value; } }
+        private string tableName { get { return TableName; } set { TableName = value; } }
+        private int pageWidth { get { return stateValue10; } set { stateValue10 = value; } }
+        private string notesText { get { return stateText6; } set { stateText6 = value; } }
+        private FrmShow activeTemplate { get { return showWindow; } set { showWindow = value; } }
+        private FrmShow CurrentChart { get { return showWindow; } set { showWindow = value; } }
+        private Hashtable ChartLayoutTable { get { return LookupTable1; } set { LookupTable1 = value; } }
+        private ResearchUserControl kpPageLayout { get { return researchControl; } set { researchControl = value; } }
+        private YogaOnParticularsUserControl statisticsControl { get { return yogaControl; } set { yogaControl = value; } }
+        private Grid pageGrid { get { return HostGrid; } set { HostGrid = value; } }
+        private int gridRowCount { get { return stateValue3; } set { stateValue3 = value; } }
+        private int gridColumnCount { get { return stateValue4; } set { stateValue4 = value; } }
+        private int TotalRow { get { return stateValue3; } set { stateValue3 = value; } }
+        private int TotalColumn { get { return stateValue4; } set { stateValue4 = value; } }
+        private string q1 { get { return query; } set { query = value; } }
+        private byte SchemeLanguageCode { get { return LanguageCode; } set { LanguageCode = value; } }
+        private byte languageCode { get { return LanguageCode; } set { LanguageCode = value; } }
+        // Clock toggle (.31 ToggleClock): the flag declared beside the refresh timer it starts and stops.
+        private bool isClockRunning { get { return stateFlag14; } set { stateFlag14 = value; } }
+        /// <summary>Set while the pages hold unsaved changes: the Closing handler (.12) saves them and shuts
+        /// down; CloseApplication (.31, promptOnClose) clears it before its own shutdown.</summary>
+        private bool m_Modified;
+        private bool promptOnClose { get { return m_Modified; } set { m_Modified = value; } }
+
+        // Other pieces' names for elements of Fixedpagelayout.xaml (.xaml.cs lists the tab controls as
+        // ChartTabControl, GraphTabs, Secondary, Tertiary: the XAML's four in order; its caption/combo/
+        // edit rows column, font, encoding, vars, extra are the XAML's column, font, encoding, vars,
+        // content rows, as the fields extraList and contentEditState name the same row).
+        private TabControl SecondaryTabControl { get { return TableTabs; } set { TableTabs = value; } }
+        private TabControl TertiaryTabControl { get { return ReportTabs; } set { ReportTabs = value; } }
+        private TabControl MainTabControl { get { return ReportTabs; } set { ReportTabs = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton FontSchemeButton { get { return FontSplitButton; } set { FontSplitButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGroup chartRibbonGroup { get { return ChartRibbonGroup; } set { ChartRibbonGroup = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGroup pageSetupGroup { get { return PageSetupGroup; } set { PageSetupGroup = value; } }
+        private Grid previewGrid { get { return PreviewGrid; } set { PreviewGrid = value; } }
+        private Label optionLabel { get { return OptionLabel; } set { OptionLabel = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory ayanamsaGallery { get { return AyanamsaGallery; } set { AyanamsaGallery = value; } }
+        private Label columnLabel { get { return tableColumnLabel; } set { tableColumnLabel = value; } }
+        private Label columnCaption { get { return tableColumnLabel; } set { tableColumnLabel = value; } }
+        private Label fontCaption { get { return fontCaptionLabel; } set { fontCaptionLabel = value; } }
+        private Label encodingCaption { get { return encodingLabel; } set { encodingLabel = value; } }
+        private Label varsCaption { get { return varsLabel; } set { varsLabel = value; } }
+        private Label extraCaption { get { return contentLabel; } set { contentLabel = value; } }
+        private ComboBox extraCombo { get { return contentCombo; } set { contentCombo = value; } }
+        private Button extraEditButton { get { return contentEditButton; } set { contentEditButton = value; } }
+        private ComboBox cmbCloneTemplate { get { return TemplateListCombo; } set { TemplateListCombo = value; } }
+        private TextBox cmbCloneTemplateName { get { return TemplateNameBox; } set { TemplateNameBox = value; } }
+
+        // Fixedpagelayout.4 builds one option gallery per astro option; the XAML holds the options tab's
+        // split buttons and categories as numbered slots (the decompiled Connect names them no
+        // otherwise): the galleries take them in the order .4 builds them, the chart style
+        // (.4 chartStyleMenu, fixedpagelayout.3 ChartStyleButton/ChartStyleGallery) the 14th.
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton varshphalMethodMenu { get { return OptionSplitButton1; } set { OptionSplitButton1 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory varshphalMethodGallery { get { return OptionCategory1; } set { OptionCategory1 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton matchingStyleMenu { get { return OptionSplitButton2; } set { OptionSplitButton2 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory matchingStyleGallery { get { return OptionCategory2; } set { OptionCategory2 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton planetOrderMenu { get { return OptionSplitButton3; } set { OptionSplitButton3 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory planetOrderGallery { get { return OptionCategory3; } set { OptionCategory3 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton rasiOrderMenu { get { return OptionSplitButton4; } set { OptionSplitButton4 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory rasiOrderGallery { get { return OptionCategory4; } set { OptionCategory4 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton houseMenu { get { return OptionSplitButton5; } set { OptionSplitButton5 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory houseGallery { get { return OptionCategory5; } set { OptionCategory5 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton rahuMenu { get { return OptionSplitButton6; } set { OptionSplitButton6 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory rahuGallery { get { return OptionCategory6; } set { OptionCategory6 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton calculationMenu { get { return OptionSplitButton7; } set { OptionSplitButton7 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory calculationGallery { get { return OptionCategory7; } set { OptionCategory7 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton unpMenu { get { return OptionSplitButton8; } set { OptionSplitButton8 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory unpGallery { get { return OptionCategory8; } set { OptionCategory8 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton calculationModeMenu { get { return OptionSplitButton9; } set { OptionSplitButton9 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory calculationModeGallery { get { return OptionCategory9; } set { OptionCategory9 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton paddhatiMenu { get { return OptionSplitButton10; } set { OptionSplitButton10 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory paddhatiGallery { get { return OptionCategory10; } set { OptionCategory10 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton combustionModeMenu { get { return OptionSplitButton11; } set { OptionSplitButton11 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory combustionModeGallery { get { return OptionCategory11; } set { OptionCategory11 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton calanderModeMenu { get { return OptionSplitButton12; } set { OptionSplitButton12 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory calanderModeGallery { get { return OptionCategory12; } set { OptionCategory12 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton ashtottariModeMenu { get { return OptionSplitButton13; } set { OptionSplitButton13 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory ashtottariModeGallery { get { return OptionCategory13; } set { OptionCategory13 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton chartStyleMenu { get { return OptionSplitButton14; } set { OptionSplitButton14 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton ChartStyleButton { get { return OptionSplitButton14; } set { OptionSplitButton14 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory ChartStyleGallery { get { return OptionCategory14; } set { OptionCategory14 = value; } }
+        /// <summary>The option names that Fixedpagelayout.4 loads from the language resource and its galleries show.</summary>
+        private string[] astroConstantNames, planetOrderNames, rasiOrderNames, houseOrderNames, rahuNames, unpNames,
+            calculationModeNames, combustionModeNames, calanderModeNames, ashtottariModeNames, matchingStyleNames,
+            varshphalMethodNames, ChartStyleNames;
+        private string[] chartStyleNames { get { return ChartStyleNames; } set { ChartStyleNames = value; } }
+
         /// <summary>The palette of the ribbon and panels, as some pieces name it.</summary>
         private static class ChartData
         {

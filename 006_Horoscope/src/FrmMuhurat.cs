@@ -399,12 +399,12 @@ namespace Horoscope
             // A fresh date list starts on the first date and first time.
             iMu_Month = 0;
             iMu_Date = 0;
-            dtbFillTime = mpVar.CallFillTime(iMu_Month, ref aiVarMu_Array, ref icPas_Rajju_Vid);
+            dtbFillTime = mpVar.CallFillTime(iMu_Month, out aiVarMu_Array, out icPas_Rajju_Vid);
             // The chart data and start indexes are fetched only when the time fill returned record
             // numbers.
             if (icPas_Rajju_Vid != null)
             {
-                mpVar.ShowTimesKundli(iMu_Month, iMu_Date, ref aiTmpNav_Amsa, ref iStartRed);
+                mpVar.ShowTimesKundli(iMu_Month, iMu_Date, out aiTmpNav_Amsa, out iStartRed);
                 iStartGBw = mpVar.SetRecForMuArr((byte)2, iMu_Month, iMu_Date);
 
             }
@@ -714,9 +714,9 @@ namespace Horoscope
 
             // Times are refilled for the chosen date, then the chart data and start indexes for
             // the chosen time, in that order, since the later calls use the new selection.
-            dtbFillTime = mpVar.CallFillTime(iMu_Month, ref aiVarMu_Array, ref icPas_Rajju_Vid);
+            dtbFillTime = mpVar.CallFillTime(iMu_Month, out aiVarMu_Array, out icPas_Rajju_Vid);
 
-            mpVar.ShowTimesKundli(iMu_Month, iMu_Date, ref aiTmpNav_Amsa, ref iStartRed);
+            mpVar.ShowTimesKundli(iMu_Month, iMu_Date, out aiTmpNav_Amsa, out iStartRed);
 
             iStartGBw = mpVar.SetRecForMuArr((byte)2, iMu_Month, iMu_Date);
 

@@ -307,7 +307,9 @@ namespace Horoscope
         public static string[] AyanamsaNames = new string[0];
         public static string[] FieldNames = new string[0];
         public static string[] OutputFieldNames = new string[0];
-        public static string[] PrintTemplateNames = new string[0];
+        /// <summary>The keys under which ConfigRecord.Serialize/Parse store its 12 fields (indices 0..11 in
+        /// their order there); named after the fields, since the sources hold no other names.</summary>
+        public static string[] PrintTemplateNames = { "Title", "Artist", "Album", "Genre", "Comment", "Tags", "Url", "Source", "Target", "Owner", "Region", "Label" };
         public static string[] PlanetTypeNames = new string[0];
         public static List<string> PrintableChartNames = new List<string>();
         /// <summary>Days of each month, by month number (index 0 unused); February is set for the year.</summary>

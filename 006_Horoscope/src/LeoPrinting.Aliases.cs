@@ -15,31 +15,45 @@ namespace Horoscope
 	/// </summary>
 	public sealed partial class LeoPrinting
 	{
+		private static ref bool BlnGridLine => ref BordersEnabled;
+		private static ref double BorderCorner => ref BorderRadius;
 		private ref double BorderCornerRadius => ref BorderRadius;
-		static private ref double BorderPadTop => ref BorderPadRight;
-		static private ref double BorderThickness4Table => ref BorderRadius;
-		static private ref double BrdRd => ref BorderRadius;
-		static private ref double CRadius => ref BorderRadius;
+		private static ref double BorderPadTop => ref BorderPadRight;
+		private static ref double BorderThickness4Table => ref BorderRadius;
+		private static ref double BrdRd => ref BorderRadius;
+		private static ref double CRadius => ref BorderRadius;
 		private ref ResourceManager CaptionResources => ref LanguageResources;
-		static private ref double CellLeftMargin => ref BorderPadLeft;
-		static private ref bool ChkView => ref BordersEnabled;
+		private ref double CellHt => ref MarginUnit;
+		private static ref double CellLeftMargin => ref BorderPadLeft;
+		private static ref double CellMargin => ref BorderPadLeft;
+		private static ref bool ChkView => ref BordersEnabled;
+		private static ref double ColumnGapLeft => ref BorderPadLeft;
+		private static ref double ColumnGapRight => ref BorderPadRight;
 		private ref double ColumnScale => ref PaddingUnit;
-		static private ref double Corner => ref BorderRadius;
-		static private ref double CornerRadiusHeight => ref BorderRadius;
+		private ref double ContentScale => ref PaddingUnit;
+		private static ref double Corner => ref BorderRadius;
+		private static ref double CornerRadiusHeight => ref BorderRadius;
 		private ref double CornerRadiusSize => ref BorderRadius;
+		private static ref double CornerRadiusValue => ref BorderRadius;
 		private ref double CornerSize => ref BorderRadius;
 		private ref double DEdftsz => ref PaddingUnit;
 		private ref ResourceManager Description => ref LanguageResources;
-		static private ref bool DrawFrame => ref BordersEnabled;
-		static private ref bool DrawOuterBorder => ref BordersEnabled;
-		static private ref bool DrawOuterFrame => ref BordersEnabled;
+		private static ref bool DrawFrame => ref BordersEnabled;
+		private static ref bool DrawOuterBorder => ref BordersEnabled;
+		private static ref bool DrawOuterFrame => ref BordersEnabled;
+		private ref double FCorrectedWidth => ref PaddingUnit;
+		private ref double FontRatio => ref MarginUnit;
+		private ref double FontScaleLimit => ref MarginUnit;
 		private ref double FontScaleX => ref PaddingUnit;
 		private ref double FontScaleY => ref MarginUnit;
 		private ref ResourceManager FormStringRM => ref LanguageResources;
-		static private ref double FrameCornerRadius => ref BorderRadius;
+		private static ref double FrameCornerRadius => ref BorderRadius;
+		private static ref double HeaderMarginLeft => ref BorderPadLeft;
+		private static ref double HeaderMarginRight => ref BorderPadRight;
+		private ref double HeightFactor => ref MarginUnit;
 		private ref ResourceManager HinRes_v5 => ref LanguageResources;
-		static private ref bool IsAddBorderforTable => ref BordersEnabled;
-		static private ref bool IsPrintLayout => ref BordersEnabled;
+		private static ref bool IsAddBorderforTable => ref BordersEnabled;
+		private static ref bool IsPrintLayout => ref BordersEnabled;
 		private ref ResourceManager LMan => ref LanguageResources;
 		private ref ResourceManager LabelStrings => ref LanguageResources;
 		private ref ResourceManager LangResource => ref LanguageResources;
@@ -49,22 +63,30 @@ namespace Horoscope
 		private ref ResourceManager LanguageResource => ref LanguageResources;
 		private ref ResourceManager LanguageStrings => ref LanguageResources;
 		private ref ResourceManager LanguageSupport => ref LanguageResources;
-		static private ref double LeftCellMargin => ref BorderPadLeft;
-		static private ref double LeftTextMargin => ref BorderPadLeft;
+		private static ref double LeftCellMargin => ref BorderPadLeft;
+		private static ref double LeftIndent => ref BorderPadLeft;
+		private static ref double LeftTextMargin => ref BorderPadLeft;
 		private ref double LeoZoomCTMain => ref MarginUnit;
+		private static ref double MCornerRadius => ref BorderRadius;
 		private ref double MMpt96DotLinchInWPFscale => ref WidthScale;
+		private ref double MRATF => ref MarginUnit;
+		private ref double MRF => ref PaddingUnit;
+		private static ref bool MTest4 => ref BordersEnabled;
 		private ref double MaxFS => ref MarginUnit;
 		private ref double MaxFontScale => ref MarginUnit;
 		private ref double MaxPaddingUnit => ref MarginUnit;
 		private ref double MaxScale => ref MarginUnit;
+		private ref double MaxScaleFactor => ref MarginUnit;
 		private ref double MaxScaleRatio => ref MarginUnit;
 		private ref double MaxScaleUnit => ref MarginUnit;
 		private ref double MaxZoom => ref MarginUnit;
 		private ref ResourceManager MyResourceManager => ref LanguageResources;
 		private ref double OneH => ref MarginUnit;
 		private ref double OneWp => ref WidthScale;
-		static private ref bool PDFPrint => ref BordersEnabled;
-		static private ref bool PrintBorder => ref BordersEnabled;
+		private static ref bool OptForReducedFormat => ref BordersEnabled;
+		private static ref bool PDFPrint => ref BordersEnabled;
+		private static ref bool PrintBorder => ref BordersEnabled;
+		private static ref bool PrintBorderBox => ref BordersEnabled;
 		private ref ResourceManager PrintLabels => ref LanguageResources;
 		private ref ResourceManager Prn => ref LanguageResources;
 		private ref double PrnRptZoomMag => ref PaddingUnit;
@@ -73,10 +95,11 @@ namespace Horoscope
 		private ref ResourceManager RS => ref LanguageResources;
 		private ref ResourceManager ResourceObj => ref LanguageResources;
 		private ref ResourceManager ResourceStrings => ref LanguageResources;
-		static private ref double RightCellMargin => ref BorderPadRight;
-		static private ref double RightTextMargin => ref BorderPadRight;
+		private static ref double RightCellMargin => ref BorderPadRight;
+		private static ref double RightTextMargin => ref BorderPadRight;
 		private ref ResourceManager Rman => ref LanguageResources;
-		static private ref bool RoundedFrame => ref BordersEnabled;
+		private static ref bool RoundedFrame => ref BordersEnabled;
+		private ref double Row1RightSize => ref MarginUnit;
 		private ref double RowScale => ref MarginUnit;
 		private ref double ScaleFactor => ref PaddingUnit;
 		private ref double ScaleFactorX => ref PaddingUnit;
@@ -86,26 +109,34 @@ namespace Horoscope
 		private ref double ScaleUnit => ref PaddingUnit;
 		private ref double ScaleX => ref PaddingUnit;
 		private ref double ScaleY => ref MarginUnit;
-		static private ref bool ShowBorder => ref BordersEnabled;
-		static private ref bool ShowBorders => ref BordersEnabled;
-		static private ref bool ShowFrame => ref BordersEnabled;
-		static private ref bool ShowTableBorder => ref BordersEnabled;
-		static private ref bool Simple => ref BordersEnabled;
+		private ref double ScalingFactorV => ref MarginUnit;
+		private static ref bool ShowBorder => ref BordersEnabled;
+		private static ref bool ShowBorders => ref BordersEnabled;
+		private static ref bool ShowFrame => ref BordersEnabled;
+		private static ref bool ShowOuterBorder => ref BordersEnabled;
+		private static ref bool ShowTableBorder => ref BordersEnabled;
+		private static ref bool Simple => ref BordersEnabled;
+		private ref double SizeRatio => ref PaddingUnit;
 		private ref ResourceManager Strings => ref LanguageResources;
-		static private ref double TableCornerArc => ref BorderRadius;
-		static private ref double TableCornerRadius => ref BorderRadius;
+		private static ref double TabRadius => ref BorderRadius;
+		private static ref double TableCornerArc => ref BorderRadius;
+		private static ref double TableCornerRadius => ref BorderRadius;
 		private ref double TableHeightScale => ref MarginUnit;
 		private ref double TableScaleLimit => ref MarginUnit;
 		private ref double TableWidthScale => ref PaddingUnit;
-		static private ref double TextIndent => ref BorderPadLeft;
+		private static ref double TextIndent => ref BorderPadLeft;
+		private static ref double TextLeftMargin => ref BorderPadLeft;
 		private ref double TextScale => ref PaddingUnit;
-		static private ref double TitleMarginLeft => ref BorderPadLeft;
-		static private ref double TitleMarginRight => ref BorderPadRight;
+		private static ref double TitleMarginLeft => ref BorderPadLeft;
+		private static ref double TitleMarginRight => ref BorderPadRight;
 		private ref double UnitHeight => ref MarginUnit;
 		private ref double UnitScale => ref PaddingUnit;
 		private ref double UnitScaleLimit => ref MarginUnit;
 		private ref double UnitWidth => ref PaddingUnit;
-		static private ref bool UseOuterBorder => ref BordersEnabled;
+		private static ref bool UseFrameBorder => ref BordersEnabled;
+		private static ref bool UseOuterBorder => ref BordersEnabled;
+		private ref double WidthFactor => ref PaddingUnit;
+		private ref double _Factor_Width => ref WidthScale;
 		private ref ResourceManager _res => ref LanguageResources;
 		private ref ResourceManager _rm => ref LanguageResources;
 		private ref ResourceManager _rmAsm => ref LanguageResources;
@@ -124,11 +155,11 @@ namespace Horoscope
 		private ref StackPanel akyd => ref ContentPanel;
 		private ref TextBlock akye => ref PredictionBlock;
 		private ref int akze => ref SelectedDateIndex;
-		static private ref bool albc => ref BordersEnabled;
-		static private ref double albd => ref BorderPadLeft;
-		static private ref double albe => ref BorderPadRight;
-		static private ref double albf => ref CellGap;
-		static private ref double albg => ref BorderRadius;
+		private static ref bool albc => ref BordersEnabled;
+		private static ref double albd => ref BorderPadLeft;
+		private static ref double albe => ref BorderPadRight;
+		private static ref double albf => ref CellGap;
+		private static ref double albg => ref BorderRadius;
 		private ref double alci => ref WidthScale;
 		private ref double alcj => ref HeightScale;
 		private ref double alck => ref PaddingUnit;
@@ -145,56 +176,95 @@ namespace Horoscope
 		private ref TextBox aldo => ref PageBox;
 		private ref Button aldu => ref EditButton;
 		private ref Button aldv => ref PrintButton;
-		static private ref bool bbol => ref BordersEnabled;
-		static private ref bool blnShowBorders => ref BordersEnabled;
+		private static ref bool bIsMirrored => ref BordersEnabled;
+		private static ref bool bbol => ref BordersEnabled;
+		private static ref bool blnChk => ref BordersEnabled;
+		private static ref bool blnShowBorders => ref BordersEnabled;
 		private ref double borderCornerRadius => ref BorderRadius;
-		static private ref double brdcdv => ref BorderRadius;
-		static private ref double cr => ref BorderRadius;
-		static private ref double dCrn => ref BorderRadius;
+		private static ref double borderRadius => ref BorderRadius;
+		private ref double boxWidthPrt => ref WidthScale;
+		private static ref double brdcdv => ref BorderRadius;
+		private static ref bool cornerLine => ref BordersEnabled;
+		private ref double cpn => ref MarginUnit;
+		private static ref double cr => ref BorderRadius;
+		private static ref double dCrn => ref BorderRadius;
+		private static ref double dblBRadius => ref BorderRadius;
+		private ref double dbl_hwscale => ref MarginUnit;
+		private ref double dbl_wscale => ref WidthScale;
+		private ref double dimWidth => ref WidthScale;
 		private ref double dpirate => ref PaddingUnit;
-		static private ref double fMV11PByR => ref BorderPadLeft;
+		private static ref double fMV11PByR => ref BorderPadLeft;
 		private ref double fSize => ref PaddingUnit;
 		private ref double fSizeW => ref WidthScale;
 		private ref double fa_divide => ref PaddingUnit;
-		static private ref bool frameOnly => ref BordersEnabled;
+		private static ref bool frameOnly => ref BordersEnabled;
+		private static ref bool framedBorder => ref BordersEnabled;
+		private ref double gPerWidth => ref WidthScale;
+		private static ref double global_CornerRadius => ref BorderRadius;
+		private ref double global_PageWidth => ref WidthScale;
+		private ref double gridScaleFactor => ref MarginUnit;
+		private static ref double halfPtRadius => ref BorderRadius;
 		private ref double hmCls_fs => ref MarginUnit;
-		static private ref bool isTableBorderSet => ref BordersEnabled;
+		private ref double horz_scale => ref WidthScale;
+		private static ref bool inheritBTW => ref BordersEnabled;
+		private static ref double inheritCR => ref BorderRadius;
+		private static ref bool isTableBorderSet => ref BordersEnabled;
 		private ref ResourceManager langResources => ref LanguageResources;
 		private ref ResourceManager languageResources => ref LanguageResources;
 		private ref ResourceManager languageStrings => ref LanguageResources;
 		private ref double ldpi => ref WidthScale;
+		private static ref double leftAlign => ref BorderPadLeft;
 		private ref double limp => ref PaddingUnit;
 		private ref double limp2 => ref MarginUnit;
 		private ref double lngPaper_Write_Height => ref MarginUnit;
 		private ref double lngPaper_Write_Width => ref WidthScale;
 		private ref ResourceManager local_ci => ref LanguageResources;
+		private ref double lp => ref WidthScale;
+		private static ref double marginFSMx => ref BorderPadLeft;
+		private ref double marginRate => ref MarginUnit;
 		private ref double max1 => ref MarginUnit;
 		private ref double maxPaddingUnit => ref MarginUnit;
 		private ref double maxScale => ref MarginUnit;
-		static private ref double mclAshtakCornerRadius => ref BorderRadius;
-		static private ref double mclEmpAshtakRightMargin => ref BorderPadRight;
-		static private ref double mclEmpAshtakleftMargin => ref BorderPadLeft;
-		static private ref double mg_L => ref BorderPadLeft;
-		static private ref double mg_R => ref BorderPadRight;
+		private static ref double mclAshtakCornerRadius => ref BorderRadius;
+		private static ref double mclEmpAshtakRightMargin => ref BorderPadRight;
+		private static ref double mclEmpAshtakleftMargin => ref BorderPadLeft;
+		private static ref double mg_L => ref BorderPadLeft;
+		private static ref double mg_R => ref BorderPadRight;
+		private ref double mkXV => ref WidthScale;
+		private ref double mksk => ref PaddingUnit;
+		private ref double mmToPxl => ref WidthScale;
+		private ref double msmk => ref MarginUnit;
 		private ref double newwidth => ref WidthScale;
-		static private ref bool noGraph => ref BordersEnabled;
-		static private ref bool noGrid => ref BordersEnabled;
+		private static ref bool noBorder => ref BordersEnabled;
+		private static ref bool noGraph => ref BordersEnabled;
+		private static ref bool noGrid => ref BordersEnabled;
+		private static ref bool noSideLine => ref BordersEnabled;
+		private static ref double notRadius => ref BorderRadius;
+		private static ref bool noteboder => ref BordersEnabled;
+		private static ref double oRdus => ref BorderRadius;
 		private ref ResourceManager objLang => ref LanguageResources;
 		private ref ResourceManager objResManager => ref LanguageResources;
-		static private ref double offbs => ref BorderRadius;
-		static private ref double offlt => ref BorderPadLeft;
+		private static ref double offbs => ref BorderRadius;
+		private static ref double offlt => ref BorderPadLeft;
 		private ref double pRes_Scale => ref PaddingUnit;
+		private ref double pScale => ref PaddingUnit;
+		private ref double pScale1 => ref MarginUnit;
+		private ref double padFactor => ref MarginUnit;
 		private ref double paddingLimit => ref MarginUnit;
 		private ref double pageFactor => ref MarginUnit;
+		private ref double pageInDpi => ref WidthScale;
+		private ref double pfuMultX => ref WidthScale;
+		private ref double pgScaleX => ref PaddingUnit;
 		private ref double printFactor => ref PaddingUnit;
-		static private ref double prnCrnrBorder => ref BorderRadius;
-		static private ref double prnGrdPnlTblColMgnLeft => ref BorderPadLeft;
-		static private ref double prnGrdPnlTblColMgnRite => ref BorderPadRight;
+		private static ref double prnCrnrBorder => ref BorderRadius;
+		private static ref double prnGrdPnlTblColMgnLeft => ref BorderPadLeft;
+		private static ref double prnGrdPnlTblColMgnRite => ref BorderPadRight;
 		private ref ResourceManager prnRsrcMngr => ref LanguageResources;
 		private ref double prnSpLmt => ref MarginUnit;
-		static private ref bool prnbTitle => ref BordersEnabled;
+		private static ref bool prnbTitle => ref BordersEnabled;
 		private ref double rPrintHZoom => ref WidthScale;
-		static private ref double radngs => ref BorderRadius;
+		private static ref double radngs => ref BorderRadius;
+		private ref double ratio_max => ref MarginUnit;
 		private ref ResourceManager res => ref LanguageResources;
 		private ref ResourceManager resManager => ref LanguageResources;
 		private ref ResourceManager resMgr => ref LanguageResources;
@@ -205,33 +275,53 @@ namespace Horoscope
 		private ref ResourceManager rgg => ref LanguageResources;
 		private ref ResourceManager rm => ref LanguageResources;
 		private ref ResourceManager rm1 => ref LanguageResources;
+		private static ref bool roundedFrame => ref BordersEnabled;
 		private ref ResourceManager rsm => ref LanguageResources;
 		private ref double scale => ref PaddingUnit;
+		private ref double scaleLimit => ref MarginUnit;
 		private ref double scaleX => ref PaddingUnit;
 		private ref double scaleY => ref MarginUnit;
+		private ref double sclFactor => ref PaddingUnit;
 		private ref int selDataset => ref SelectedDateIndex;
 		private ref int selectedDateIndex => ref SelectedDateIndex;
-		static private ref bool showBorder => ref BordersEnabled;
+		private static ref bool sep2TableNeeded => ref BordersEnabled;
+		private static ref bool showBorder => ref BordersEnabled;
 		private ref ResourceManager sm => ref LanguageResources;
-		static private ref bool surroundBorder => ref BordersEnabled;
+		private static ref bool surroundBorder => ref BordersEnabled;
+		private ref double switchRemarks => ref PaddingUnit;
+		private ref double temp_newheight => ref HeightScale;
 		private ref double temp_newwidth => ref WidthScale;
-		static private ref double thk => ref BorderRadius;
-		static private ref double titleMarginLeft => ref BorderPadLeft;
-		static private ref double titleMarginRight => ref BorderPadRight;
+		private static ref double textMarginLeft => ref BorderPadLeft;
+		private static ref double textMarginRight => ref BorderPadRight;
+		private static ref double thikness => ref BorderRadius;
+		private static ref double thk => ref BorderRadius;
+		private static ref double titleMarginLeft => ref BorderPadLeft;
+		private static ref double titleMarginRight => ref BorderPadRight;
 		private ref double tproW => ref WidthScale;
-		static private ref bool useOuterBorder => ref BordersEnabled;
+		private static ref double translate_x => ref BorderPadLeft;
+		private ref double ulPageWidth => ref WidthScale;
+		private ref double unt => ref WidthScale;
+		private static ref bool useOuterBorder => ref BordersEnabled;
+		private ref double verticalScale => ref MarginUnit;
 		private ref double verticalUnit => ref MarginUnit;
 		private ref double widthScale => ref WidthScale;
+		private ref double xGridSize => ref PaddingUnit;
+		private ref double zGhatak => ref PaddingUnit;
+		private ref double zoomValue => ref PaddingUnit;
 
 		private double AddCmToXPath(double x) { return ScaleHorizontal(x); }
 		private double AddCmToYPath(double y) { return ScaleVertical(y); }
 		private double Adj96Ht(double y) { return ScaleVertical(y); }
 		private double Adj96Wd(double x) { return ScaleHorizontal(x); }
 		private double AdjustHorizontalMargin(double x) { return ScaleHorizontal(x); }
+		private double AdjustToScreen_14(double x) { return ScaleHorizontal(x); }
+		private double AdjustToScreen_15(double y) { return ScaleVertical(y); }
 		private double AdjustVerticalMargin(double y) { return ScaleVertical(y); }
 		private void ApplyFormScale(double width, double height) { ComputeScale(width, height); }
+		private void ApplyGlobalWidthHeight(double width, double height) { ComputeScale(width, height); }
 		private void ApplyPageScale(double width, double height) { ComputeScale(width, height); }
 		private void ApplyPrintScale(double width, double height) { ComputeScale(width, height); }
+		private double CalTopAlign(double y) { return ScaleVertical(y); }
 		private void Calc_Scale_Factors_Title(double width, double height) { ComputeScale(width, height); }
 		private void CalculateScale(double width, double height) { ComputeScale(width, height); }
 		private void CalibControlSize(double width, double height) { ComputeScale(width, height); }
@@ -249,18 +339,29 @@ namespace Horoscope
 		private double ConvertFromMMToY(double y) { return ScaleVertical(y); }
 		private FontStyle ConvertStringTOFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight ConvertStringTOFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double ConvertXPosition(double x) { return ScaleHorizontal(x); }
+		private double ConvertYPosition(double y) { return ScaleVertical(y); }
 		private FontStyle Define_FontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight Define_FontWeight(FontSpec spec) { return GetFontWeight(spec); }
 		private FontStyle DeinFontItalic(FontSpec spec) { return GetFontStyle(spec); }
+		private double EnglishToLanguage(double x) { return ScaleHorizontal(x); }
+		private double ExecuteGetX(double x) { return ScaleHorizontal(x); }
+		private double ExecuteGetY(double y) { return ScaleVertical(y); }
 		private FontStyle FcConvFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight FcConvFontWeights(FontSpec spec) { return GetFontWeight(spec); }
+		private void Figures(double width, double height) { ComputeScale(width, height); }
 		private void FillHeader(double width, double height) { ComputeScale(width, height); }
+		private FontWeight FntForBld(FontSpec spec) { return GetFontWeight(spec); }
+		private FontStyle FntForItl(FontSpec spec) { return GetFontStyle(spec); }
 		private FontStyle FontStyl1(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight FontWght1(FontSpec spec) { return GetFontWeight(spec); }
+		private FontStyle GetFontStly(FontSpec spec) { return GetFontStyle(spec); }
 		private FontStyle GetFontStyleFromStringFS(FontSpec spec) { return GetFontStyle(spec); }
 		private FontStyle GetFontStyleToBeAssigned(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight GetFontWeightFromStringFW(FontSpec spec) { return GetFontWeight(spec); }
 		private FontWeight GetFontWeightToBeAssigned(FontSpec spec) { return GetFontWeight(spec); }
 		private FontWeight GetFontWt(FontSpec spec) { return GetFontWeight(spec); }
+		private double GetLeftForPrinting(double x) { return ScaleHorizontal(x); }
 		private double GetLeftMargin(double x) { return ScaleHorizontal(x); }
 		private double GetLftMrgn(double x) { return ScaleHorizontal(x); }
 		private double GetMarginLeftPoint(double x) { return ScaleHorizontal(x); }
@@ -268,13 +369,17 @@ namespace Horoscope
 		private double GetMultiH(double y) { return ScaleVertical(y); }
 		private double GetMultiW(double x) { return ScaleHorizontal(x); }
 		private void GetProp(double width, double height) { ComputeScale(width, height); }
+		private void GetRatio(double width, double height) { ComputeScale(width, height); }
 		private FontStyle GetStringToFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight GetStringToFontWeight(FontSpec spec) { return GetFontWeight(spec); }
 		private void GetStringWidthHeight(double width, double height) { ComputeScale(width, height); }
 		private FontStyle GetStyleFont(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight GetStyleWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double GetTopForPrinting(double y) { return ScaleVertical(y); }
 		private double GetTopMargin(double y) { return ScaleVertical(y); }
 		private double GetTopMrgn(double y) { return ScaleVertical(y); }
+		private double GetXAxis(double x) { return ScaleHorizontal(x); }
+		private double GetYAxis(double y) { return ScaleVertical(y); }
 		private FontStyle Get_FontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight Get_FontWeight(FontSpec spec) { return GetFontWeight(spec); }
 		private FontStyle Get_fntStyle(FontSpec spec) { return GetFontStyle(spec); }
@@ -284,23 +389,38 @@ namespace Horoscope
 		private void GraphCoordinate(double width, double height) { ComputeScale(width, height); }
 		private void GtWeight(double width, double height) { ComputeScale(width, height); }
 		private double GtopW(double x) { return ScaleHorizontal(x); }
+		private double HindiToLanguage(double y) { return ScaleVertical(y); }
 		private double ImgClcLeft(double x) { return ScaleHorizontal(x); }
 		private double ImgClcTop(double y) { return ScaleVertical(y); }
+		private void InitPageScale(double width, double height) { ComputeScale(width, height); }
+		private void InitScale(double width, double height) { ComputeScale(width, height); }
 		private void InitializeScale(double width, double height) { ComputeScale(width, height); }
 		private double ItemLeft(double x) { return ScaleHorizontal(x); }
 		private double ItemTop(double y) { return ScaleVertical(y); }
 		private void KPCalendarResize(double width, double height) { ComputeScale(width, height); }
+		private void LSetfntsize(double width, double height) { ComputeScale(width, height); }
+		private double LSetlftmgn(double x) { return ScaleHorizontal(x); }
+		private double LSettopmgn(double y) { return ScaleVertical(y); }
+		private double LeftAllignOne(double x) { return ScaleHorizontal(x); }
 		private FontStyle LeoPrinting_FS(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight LeoPrinting_FW(FontSpec spec) { return GetFontWeight(spec); }
 		private void MapScale(double width, double height) { ComputeScale(width, height); }
 		private double MapX(double x) { return ScaleHorizontal(x); }
 		private double MapY(double y) { return ScaleVertical(y); }
+		private void MarginControl(double width, double height) { ComputeScale(width, height); }
 		private FontStyle MyStringStyleConverter(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight MyStringWeightConverter(FontSpec spec) { return GetFontWeight(spec); }
+		private double NewXPixel(double x) { return ScaleHorizontal(x); }
 		private double PageLeft(double x) { return ScaleHorizontal(x); }
 		private double PageTop(double y) { return ScaleVertical(y); }
 		private double PageX(double x) { return ScaleHorizontal(x); }
 		private double PageY(double y) { return ScaleVertical(y); }
+		private double Posw(double x) { return ScaleHorizontal(x); }
+		private void PrepFonts(double width, double height) { ComputeScale(width, height); }
+		private void PrepareArea(double width, double height) { ComputeScale(width, height); }
+		private void PreparePage(double width, double height) { ComputeScale(width, height); }
+		private void PreparePageArea(double width, double height) { ComputeScale(width, height); }
+		private void PreparePageSize(double width, double height) { ComputeScale(width, height); }
 		private void PrepareScale(double width, double height) { ComputeScale(width, height); }
 		private FontStyle PrintFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight PrintFontWeight(FontSpec spec) { return GetFontWeight(spec); }
@@ -315,20 +435,35 @@ namespace Horoscope
 		private FontWeight ReturnFontWeight(FontSpec spec) { return GetFontWeight(spec); }
 		private double ScaleHorizontalMargin(double x) { return ScaleHorizontal(x); }
 		private double ScaleLeft(double x) { return ScaleHorizontal(x); }
+		private double ScaleLeftMargin(double x) { return ScaleHorizontal(x); }
 		private double ScaleMarginX(double x) { return ScaleHorizontal(x); }
 		private double ScaleMarginY(double y) { return ScaleVertical(y); }
 		private double ScaleTop(double y) { return ScaleVertical(y); }
+		private double ScaleTopMargin(double y) { return ScaleVertical(y); }
 		private double ScaleVerticalMargin(double y) { return ScaleVertical(y); }
+		private void Scl(double width, double height) { ComputeScale(width, height); }
+		private double SclX(double x) { return ScaleHorizontal(x); }
+		private double SclY(double y) { return ScaleVertical(y); }
+		private void SetCoverFontSize(double width, double height) { ComputeScale(width, height); }
 		private FontStyle SetFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight SetFontWeight(FontSpec spec) { return GetFontWeight(spec); }
 		private FontStyle SetItalicStatus(FontSpec spec) { return GetFontStyle(spec); }
 		private void SetLayoutArea(double width, double height) { ComputeScale(width, height); }
+		private void SetMinMarginSize(double width, double height) { ComputeScale(width, height); }
+		private void SetPageArea(double width, double height) { ComputeScale(width, height); }
+		private void SetPageBounds(double width, double height) { ComputeScale(width, height); }
+		private void SetPageMaxMargins(double width, double height) { ComputeScale(width, height); }
 		private void SetPageMetrics(double width, double height) { ComputeScale(width, height); }
 		private void SetPageScale(double width, double height) { ComputeScale(width, height); }
 		private void SetPageSize(double width, double height) { ComputeScale(width, height); }
+		private void SetPointToPixelRatio(double width, double height) { ComputeScale(width, height); }
 		private void SetPrintingArea(double width, double height) { ComputeScale(width, height); }
 		private void SetScale(double width, double height) { ComputeScale(width, height); }
 		private void SetScaleFactors(double width, double height) { ComputeScale(width, height); }
+		private void SetScaledScale(double width, double height) { ComputeScale(width, height); }
+		private void SetView(double width, double height) { ComputeScale(width, height); }
+		private void SetViewbox_12(double width, double height) { ComputeScale(width, height); }
+		private void SetWandHandBorderSize(double width, double height) { ComputeScale(width, height); }
 		private void SetupScale(double width, double height) { ComputeScale(width, height); }
 		private FontStyle TextFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight TextFontWeight(FontSpec spec) { return GetFontWeight(spec); }
@@ -338,6 +473,8 @@ namespace Horoscope
 		private double ToLeftMargin(double x) { return ScaleHorizontal(x); }
 		private double ToPageX(double x) { return ScaleHorizontal(x); }
 		private double ToPageY(double y) { return ScaleVertical(y); }
+		private double ToScaledPageX(double x) { return ScaleHorizontal(x); }
+		private double ToScaledPageY(double y) { return ScaleVertical(y); }
 		private double ToTopMargin(double x) { return ScaleHorizontal(x); }
 		private double ToVerticalPixels(double y) { return ScaleVertical(y); }
 		private void UpdateMtrs(double width, double height) { ComputeScale(width, height); }
@@ -345,8 +482,11 @@ namespace Horoscope
 		private double XAdjust(double x) { return ScaleHorizontal(x); }
 		private double YAdjust(double y) { return ScaleVertical(y); }
 		private void amrt(double width, double height) { ComputeScale(width, height); }
+		private void amrv(double width, double height) { ComputeScale(width, height); }
 		private double amrx(double x) { return ScaleHorizontal(x); }
 		private double amry(double y) { return ScaleVertical(y); }
+		private double amrz(double x) { return ScaleHorizontal(x); }
+		private double amsa(double y) { return ScaleVertical(y); }
 		private FontStyle amsj(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight amsk(FontSpec spec) { return GetFontWeight(spec); }
 		private void calculateDPIRate(double width, double height) { ComputeScale(width, height); }
@@ -358,13 +498,26 @@ namespace Horoscope
 		private void dwCaculatePunchTa(double width, double height) { ComputeScale(width, height); }
 		private double dwGetFromLeft(double x) { return ScaleHorizontal(x); }
 		private double dwGetFromTop(double y) { return ScaleVertical(y); }
+		private FontStyle fnGetFontS(FontSpec spec) { return GetFontStyle(spec); }
+		private FontWeight fnGetFontW(FontSpec spec) { return GetFontWeight(spec); }
+		private double getCoord_X(double x) { return ScaleHorizontal(x); }
 		private FontStyle getFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight getFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double getMarginX(double x) { return ScaleHorizontal(x); }
+		private double getMarginY(double y) { return ScaleVertical(y); }
 		private double get_Global_Scaled_height(double y) { return ScaleVertical(y); }
+		private double get_Global_Scaled_height_Alt(double y) { return ScaleVertical(y); }
 		private double get_Global_Scaled_width(double x) { return ScaleHorizontal(x); }
+		private double get_Global_Scaled_width_Alt(double x) { return ScaleHorizontal(x); }
+		private void initMrgns(double width, double height) { ComputeScale(width, height); }
+		private double leftOfPage(double x) { return ScaleHorizontal(x); }
 		private FontStyle lstMyFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight lstMyFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double mLeftPosCM(double x) { return ScaleHorizontal(x); }
+		private double mTopPosCM(double y) { return ScaleVertical(y); }
 		private void pnlsetting(double width, double height) { ComputeScale(width, height); }
+		private void resetParaVariables(double width, double height) { ComputeScale(width, height); }
+		private FontWeight sMFC(FontSpec spec) { return GetFontWeight(spec); }
 		private FontStyle sMFS(FontSpec spec) { return GetFontStyle(spec); }
 		private FontStyle setFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight setFontWeight(FontSpec spec) { return GetFontWeight(spec); }
@@ -374,10 +527,13 @@ namespace Horoscope
 		private double setLeftMargin(double x) { return ScaleHorizontal(x); }
 		private double setTopMargin(double y) { return ScaleVertical(y); }
 		private double setVertPos(double y) { return ScaleVertical(y); }
+		private void setViewportContents(double width, double height) { ComputeScale(width, height); }
+		private void set_font_parameter(double width, double height) { ComputeScale(width, height); }
 		private void set_graph_page_wh(double width, double height) { ComputeScale(width, height); }
 		private void set_header_page_wh(double width, double height) { ComputeScale(width, height); }
 		private FontStyle textFormatFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight textFormatFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+		private double topOfPage(double y) { return ScaleVertical(y); }
 		private FontStyle utFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight utFontWeight(FontSpec spec) { return GetFontWeight(spec); }
 	}
@@ -389,53 +545,98 @@ namespace Horoscope
 	{
 		extension(ThemePalette palette)
 		{
+			public Color BackgroundBrushColor => palette.ThemeColor32;
+			public Color BlueLightMirror3 => palette.ThemeColor08;
+			public Color BluePale => palette.ThemeColor29;
+			public FontFamily BodyFont => palette.TextFamily11;
+			public FontSpec BodyStyle => palette.TextStyle11;
 			public Color BorderColor => palette.ThemeColor29;
+			public Color COLOR_MainOrange => palette.ThemeColor08;
 			public Color CategoryBackColor => palette.ThemeColor12;
 			public Color CategoryTextColor => palette.ThemeColor13;
+			public Color Cbl_1F1F1F => palette.ThemeColor29;
 			public Color Cbl_B4E3E6 => palette.ThemeColor33;
 			public FontFamily ColonFamily => palette.TextFamily25;
+			public FontSpec DataFontAttr => palette.TextStyle05;
 			public Color DegreeColor => palette.ThemeColor03;
 			public FontFamily DigitFont => palette.TextFamily25;
 			public FontFamily EnglishFont => palette.TextFamily25;
+			public FontFamily EnglishFontFamily => palette.TextFamily25;
+			public FontFamily FnSwamiB => palette.TextFamily05;
+			public FontFamily Font18 => palette.TextFamily25;
+			public FontFamily FooterFamily => palette.TextFamily01;
+			public FontSpec FooterStyle => palette.TextStyle01;
 			public Color FrameBrushColor => palette.ThemeColor29;
 			public Color GridLineColor => palette.ThemeColor34;
+			public FontSpec HeaderBoldType => palette.TextStyle03;
 			public Color HeaderColor => palette.ThemeColor01;
 			public FontFamily HeaderFamily => palette.TextFamily08;
 			public FontFamily HeaderFont => palette.TextFamily05;
+			public FontFamily HeaderFontFamily => palette.TextFamily03;
+			public FontSpec HeaderFontStyle => palette.TextStyle03;
 			public FontSpec HeaderStyle => palette.TextStyle08;
 			public FontFamily HeadingFont => palette.TextFamily05;
+			public Color HighlightBackColor => palette.ThemeColor33;
 			public Color HighlightColor => palette.ThemeColor33;
+			public FontFamily HybridFont => palette.TextFamily25;
 			public Color LabelBrushColor => palette.ThemeColor03;
 			public FontFamily LabelFamily => palette.TextFamily03;
 			public FontFamily LabelFont => palette.TextFamily08;
+			public FontSpec LabelFontAttr => palette.TextStyle03;
+			public FontFamily LabelFontFamily => palette.TextFamily03;
+			public FontFamily LabelFontName => palette.TextFamily03;
+			public FontFamily LabelFontSpec => palette.TextFamily08;
+			public FontSpec LabelFontStyle => palette.TextStyle03;
 			public FontSpec LabelStyle => palette.TextStyle03;
 			public FontFamily LanguageFont => palette.TextFamily11;
 			public FontFamily LatinFont => palette.TextFamily25;
+			public Color LightBorderColor => palette.ThemeColor34;
 			public Color LightLineBrushColor => palette.ThemeColor34;
 			public Color LightLineColor => palette.ThemeColor34;
 			public Color LineBrushColor => palette.ThemeColor29;
+			public Color LineColor => palette.ThemeColor29;
+			public FontFamily ListFont => palette.TextFamily03;
+			public FontSpec ListFontStyle => palette.TextStyle03;
+			public FontFamily MarkFont => palette.TextFamily20;
+			public FontFamily Medieval => palette.TextFamily08;
 			public FontFamily MonthFont => palette.TextFamily11;
 			public FontFamily MyStd10 => palette.TextFamily08;
 			public FontFamily MyStd3 => palette.TextFamily11;
 			public FontFamily MyStd7 => palette.TextFamily25;
 			public FontFamily MyStd8 => palette.TextFamily05;
+			public FontFamily NAKSH => palette.TextFamily08;
+			public FontFamily NameFont => palette.TextFamily25;
+			public FontSpec NormalType => palette.TextStyle05;
 			public FontFamily NumberFamily => palette.TextFamily25;
 			public FontFamily NumberFont => palette.TextFamily25;
+			public FontFamily PredictionFont => palette.TextFamily11;
+			public Color PrimaryBrushColor => palette.ThemeColor01;
 			public Color RdBhw => palette.ThemeColor34;
 			public FontFamily RowLabelFont => palette.TextFamily05;
+			public Color SecondaryBrushColor => palette.ThemeColor25;
 			public Color SectionColor => palette.ThemeColor33;
+			public FontFamily Serif => palette.TextFamily05;
+			public FontFamily SymbolFamily => palette.TextFamily25;
 			public FontFamily SymbolFont => palette.TextFamily20;
+			public Color TextBrushColor => palette.ThemeColor10;
 			public Color TextColor => palette.ThemeColor08;
 			public FontFamily TextFamily => palette.TextFamily05;
 			public FontFamily TextFont => palette.TextFamily11;
+			public FontFamily TextFontFamily => palette.TextFamily05;
 			public FontFamily TitleFamily => palette.TextFamily08;
 			public FontFamily TitleFont => palette.TextFamily05;
+			public FontFamily TitleFontName => palette.TextFamily05;
 			public FontSpec TitleStyle => palette.TextStyle08;
 			public Color ValueBrushColor => palette.ThemeColor08;
+			public Color ValueColor => palette.ThemeColor08;
 			public FontFamily ValueFamily => palette.TextFamily05;
+			public FontFamily ValueFont => palette.TextFamily05;
+			public FontFamily ValueFontFamily => palette.TextFamily05;
+			public FontSpec ValueFontStyle => palette.TextStyle05;
 			public FontSpec ValueStyle => palette.TextStyle05;
 			public Color YearBrushColor => palette.ThemeColor03;
 			public Color YearColor => palette.ThemeColor03;
+			public Color colWeekEnd2 => palette.ThemeColor33;
 			public Color yyu => palette.ThemeColor01;
 			public Color yyw => palette.ThemeColor03;
 			public Color yzb => palette.ThemeColor08;

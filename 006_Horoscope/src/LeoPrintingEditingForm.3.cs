@@ -756,7 +756,7 @@ namespace Horoscope {
             string luckyDays = string.Empty;
             short[] letterValues = null;
             DallaRa.Numerology numerology = new DallaRa.Numerology();
-            numerology.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, ref radicalNumber, ref destinyNumber, ref birthNumber, ref numberGrid, ref letterValues, ref nameNumber, ref numberDetails, ref compoundNumber, ref seriesNumber, ref luckyDays, ref luckyColours, ref luckyNumber, ref friendlyNumber);
+            numerology.FillNumerology(DallaRa.GlobalFunction.ActiveSet.DOB, DallaRa.GlobalFunction.ActiveSet.Name, out radicalNumber, out destinyNumber, out birthNumber, out numberGrid, out letterValues, out nameNumber, out numberDetails, out compoundNumber, out seriesNumber, out luckyDays, out luckyColours, out luckyNumber, out friendlyNumber);
             byte remedyCode = 0;
             string header;
             // remedyCode skips 2, so sub-headings 1-21 are matched with remedy codes 1, 3, 4 ...

@@ -14,6 +14,11 @@ namespace Horoscope
     {
     public sealed partial class LeoPrintingEditingForm : Window
         {
+        /// <summary>The theme colours that this screen reads as ChartData.ChartPalette: GlobalState.ThemeColors.</summary>
+        private static class ChartData
+        {
+            public static ref ThemePalette ChartPalette => ref GlobalState.ThemeColors;
+        }
         /// <summary>
         /// Escapes a value for use inside a single-quoted SQL literal.
         /// </summary>

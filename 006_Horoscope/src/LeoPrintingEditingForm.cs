@@ -228,7 +228,7 @@ public sealed partial class LeoPrintingEditingForm : System.Windows.Window
                 aSet.CopyInputVars(ref DallaRa.GlobalFunction.VarshPhalSet);
                 // MonthOffset is narrowed to a byte. The month's start and end date and time are
                 // returned through ref into the form's fields.
-                VarshPhalReader.CallMonthlyPrediction((byte)MonthOffset, ref MonthStartDate, ref MonthStartTime, ref MonthEndDate, ref MonthEndTime);
+                VarshPhalReader.CallMonthlyPrediction((byte)MonthOffset, out MonthStartDate, out MonthStartTime, out MonthEndDate, out MonthEndTime);
                 MonthIndex = MonthOffset;
                 DallaRa.GlobalFunction.ActiveSet = null;
             }

@@ -9,6 +9,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class LeoPrintingOpt : UserControl
     {
+        /// <summary>The theme colours that this screen reads as ChartData.ChartPalette: GlobalState.ThemeColors.</summary>
+        private static class ChartData
+        {
+            public static ref ThemePalette ChartPalette => ref GlobalState.ThemeColors;
+        }
         // Fields that the pieces read and set and that none of them declared.
         private bool anel;
         private int labelFontSize;

@@ -1,6 +1,7 @@
 #pragma warning disable 1591
 
 using System;
+using DallaRa;
 using System.Data;
 using System.Windows;
 using System.Windows.Controls;

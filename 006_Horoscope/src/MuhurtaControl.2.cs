@@ -138,7 +138,7 @@ namespace Horoscope
                 // Called once for every row of MuhurtaTable. It returns that row's time entries
                 // (column 0 start, 1 end, 2 percentage) and fills bytGuna through the ref
                 // argument. The bytGuna flags are read only in the split branch.
-                dtComputeTime = muhurtaProcess.CallFillTime(intOuter, ref bytGuna, ref p);
+                dtComputeTime = muhurtaProcess.CallFillTime(intOuter, out bytGuna, out p);
 
                 // A last-column value of 1 selects single-span mode. The activity shows one range
                 // from the first entry's start to the last entry's end, with the highest
@@ -755,7 +755,7 @@ namespace Horoscope
                     }
                 }
             }
-            dtComputeTime = muhurtaProcess.CallFillTime(dayIndex, ref bytGuna, ref p);
+            dtComputeTime = muhurtaProcess.CallFillTime(dayIndex, out bytGuna, out p);
         }
     }
 }

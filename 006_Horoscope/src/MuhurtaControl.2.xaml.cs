@@ -266,7 +266,7 @@ namespace Horoscope
 
 			// This runs after the grid is built and passes the current dayIndex. The two buffers
 			// are null at the point of the call.
-			muhurtaProcess.CallFillTime(dayIndex, ref timeData, ref timeCodes);
+			muhurtaProcess.CallFillTime(dayIndex, out timeData, out timeCodes);
 		}
 
 		/// <summary>

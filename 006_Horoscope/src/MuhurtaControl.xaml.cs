@@ -56,7 +56,7 @@ namespace Horoscope
                     // dropped. tempdata row indices therefore do not line up with MuhurtaTable row
                     // indices.
                     row = tempdata.NewRow();
-                    tempDate = muhurtaProcess.CallFillTime(row_index, ref WorkDayArray, ref WellGrade);
+                    tempDate = muhurtaProcess.CallFillTime(row_index, out WorkDayArray, out WellGrade);
 
                     // A 1 in the last column of MuhurtaTable marks a fully favourable day, so the
                     // best grade is taken from every hour (column 2 of the time table) with no
@@ -168,7 +168,7 @@ namespace Horoscope
                 }
 
                 //获取当日的所有时辰分
-                tempDate = muhurtaProcess.CallFillTime(dayIndex, ref WorkDayArray, ref WellGrade);
+                tempDate = muhurtaProcess.CallFillTime(dayIndex, out WorkDayArray, out WellGrade);
 
                 //分页，每次显示15条
                 this.apyt = 15;

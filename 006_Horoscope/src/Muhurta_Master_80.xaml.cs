@@ -10,6 +10,11 @@ namespace Horoscope
 {
     public partial class Muhurta_Master : UserControl
     {
+        /// <summary>The theme colours that this screen reads as ChartData.ChartPalette: GlobalState.ThemeColors.</summary>
+        private static class ChartData
+        {
+            public static ref ThemePalette ChartPalette => ref GlobalState.ThemeColors;
+        }
         [global::System.Diagnostics.DebuggerNonUserCode()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
         internal Delegate _CreateDelegate(Type delegateType, string handler)

@@ -487,7 +487,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 							SunriseRef = astro.Days(researchDate, researchTime);
 
-							new DashasResearch().GetDasaDetailsForResearch(4, Days1, ExactDays, SunriseRef, ref SignLord);
+							new DashasResearch().GetDasaDetailsForResearch(4, Days1, ExactDays, SunriseRef, out SignLord);
 
 							// SignLord slots 1 to 3 are taken as the lords of dasha levels 0 to 2.
 							// Slot 0 is not used.
@@ -616,7 +616,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 
 						//Calculate Rasi chart & Lord of Rasi chart
-						thischart.ShowChart(GlobalState.ReportCache.ChartTypeToken, ref Floor_Rasi, ref House_of, ref Chart_Lord, ref VarshPhal_Chart);
+						thischart.ShowChart(GlobalState.ReportCache.ChartTypeToken, out Floor_Rasi, out House_of, out Chart_Lord, ref VarshPhal_Chart);
 
 						byte[] House_Part = new byte[13];
 						byte[] House_Lord = new byte[13];

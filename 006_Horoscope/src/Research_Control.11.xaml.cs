@@ -282,7 +282,7 @@ namespace Horoscope {
                     Rasi1_UnChanged = GlobalFunction.ActiveSet.Nakshatra.Select(val => PassThroughByteAlt4(val)).ToArray();
                     // Rasi1 is passed by ref, so ShowChart may change the values read below. NR1
                     // is taken after this call.
-                    LC.ShowChart(GlobalState.ReportCache.NVarsh, ref Rasi1, ref AspSgn, ref AspBal, ref SWAstro);
+                    LC.ShowChart(GlobalState.ReportCache.NVarsh, out Rasi1, out AspSgn, out AspBal, ref SWAstro);
                     NR1 = Rasi1.Select(val => DecrementByteAlt5(val)).ToArray();
                     GlobalFunction.ActiveSet.PlanetDegree = Gr5.ParseDegreeValues(GlobalState.ReportCache.FrmPlace, Pl2Info, V5D);
                     GlobalFunction.ActiveSet.Rasi = GlobalFunction.ActiveSet.PlanetDegree.Select(val => ToSignNumberAlt6(val)).ToArray();
@@ -292,7 +292,7 @@ namespace Horoscope {
                     GlobalFunction.ActiveSet.PlanetDegree.Select(val => PassThroughDegreeAlt9(val)).ToArray();
                     Rasi2 = GlobalFunction.ActiveSet.Rasi;
                     Rasi2_UnChanged = GlobalFunction.ActiveSet.Nakshatra.Select(val => PassThroughByteAlt5(val)).ToArray();
-                    LC.ShowChart(GlobalState.ReportCache.NVarsh, ref Rasi2, ref AspSgn, ref AspBal, ref SWAstro);
+                    LC.ShowChart(GlobalState.ReportCache.NVarsh, out Rasi2, out AspSgn, out AspBal, ref SWAstro);
                     NV1 = Rasi2.Select(val => DecrementByteAlt6(val)).ToArray();
                     NR2 = new byte[13];
                     NV2 = new byte[13];

@@ -306,7 +306,7 @@ namespace Horoscope
                     // This is a copy of the chart 1 signs, because ShowChart rewrites the array it
                     // receives by ref.
                     byte[] vt_PlaceSign = GlobalFunction.ActiveSet.Rasi.Select(r => r).ToArray();
-                    lc.ShowChart(GlobalState.ReportCache.ChartTypeToken, ref vt_PlaceSign, ref chartInfo1, ref chartInfo2, ref vpObj);
+                    lc.ShowChart(GlobalState.ReportCache.ChartTypeToken, out vt_PlaceSign, out chartInfo1, out chartInfo2, ref vpObj);
                     // sign1 is the 0-based version (0..11) of vt_PlaceSign. The Varan and Vashya
                     // lookups need 0-based indexes.
                     byte[] sign1 = vt_PlaceSign.Select(r => (byte)(r - 1)).ToArray();
@@ -324,7 +324,7 @@ namespace Horoscope
                     // planetRNak.
                     var pan = planetDeg2.Select(d => (byte)(d * 3 / 40 + 1)).ToArray();
 
-                    lc.ShowChart(GlobalState.ReportCache.ChartTypeToken, ref par, ref chartInfo1, ref chartInfo2, ref vpObj);
+                    lc.ShowChart(GlobalState.ReportCache.ChartTypeToken, out par, out chartInfo1, out chartInfo2, ref vpObj);
                     // day_PlaceSign is the 0-based version of par, used for the chart 2 side of
                     // Varan and Vashya.
                     var day_PlaceSign = par.Select(r => (byte)(r - 1)).ToArray();

@@ -153,7 +153,7 @@ namespace Horoscope
                 // numeric value.
                 dtMatchData = rF.GetResultOnMatchData(curSet1.DOB.DateToStr(), curSet1.TOB.TimeToStr(), curSet1.Latitude.LatLongToStrFull(), curSet1.Longitude.LatLongToStrFull(), curSet1.Zone.LatLongToStrFull(), curSet1.TCorString, (int)curSet1.Sex,
                                         curSet2.DOB.DateToStr(), curSet2.TOB.TimeToStr(), curSet2.Latitude.LatLongToStrFull(), curSet2.Longitude.LatLongToStrFull(), curSet2.Zone.LatLongToStrFull(), curSet2.TCorString, (int)curSet2.Sex,
-                                        GlobalState.SqlCache.ruleNo, TableName, ref _GrandTotal, ref rProbable);
+                                        GlobalState.SqlCache.ruleNo, TableName, out _GrandTotal, out rProbable);
 
 
                 msg = "GT: " + string.Format("{0:f2}", _GrandTotal) + ", Prob: " + rProbable + "%";
@@ -286,7 +286,7 @@ namespace Horoscope
 
                 // Both sides must have been filled by this point. The strData and dtT values would
                 // otherwise be null, or be left over from an earlier pair.
-                rF.GetResultOnMatchTable(dtT.DateToStr(), strData[2], strData[6], strData[7], strData[8], strData[9], (int)Convert.ToByte(strData[0]), dtT2.DateToStr(), strData2[2], strData2[6], strData2[7], strData2[8], strData2[9], (int)Convert.ToByte(strData2[0]), AltLanguageName, _TableName, ref matchTotal, ref probability, ref fTableM, dtResultFormula);
+                rF.GetResultOnMatchTable(dtT.DateToStr(), strData[2], strData[6], strData[7], strData[8], strData[9], (int)Convert.ToByte(strData[0]), dtT2.DateToStr(), strData2[2], strData2[6], strData2[7], strData2[8], strData2[9], (int)Convert.ToByte(strData2[0]), AltLanguageName, _TableName, out matchTotal, out probability, ref fTableM, dtResultFormula);
                 GrandTotal = matchTotal;
 
                 // The group is taken from the second row of the pair. Rows whose group is neither
@@ -441,7 +441,7 @@ namespace Horoscope
                     city++;
                 }
 
-                rF.GetResultOnMatchTable(dtT.DateToStr(), strData[2], strData[6], strData[7], strData[8], strData[9], (int)Convert.ToByte(strData[0]), dtT2.DateToStr(), strData2[2], strData2[6], strData2[7], strData2[8], strData2[9], (int)Convert.ToByte(strData2[0]), AltLanguageName, _TableName, ref matchTotal, ref probability, ref fTableM, dtResultFormula);
+                rF.GetResultOnMatchTable(dtT.DateToStr(), strData[2], strData[6], strData[7], strData[8], strData[9], (int)Convert.ToByte(strData[0]), dtT2.DateToStr(), strData2[2], strData2[6], strData2[7], strData2[8], strData2[9], (int)Convert.ToByte(strData2[0]), AltLanguageName, _TableName, out matchTotal, out probability, ref fTableM, dtResultFormula);
                 GrandTotal = matchTotal;
 
                 // The group is taken from the second row of the pair. Only groups 1 and 2 are

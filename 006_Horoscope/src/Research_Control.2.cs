@@ -395,7 +395,7 @@ namespace Horoscope
                                     // dashaDetails[1..3] receive the maha, antar and pratyantar
                                     // lords that index the count arrays below, so each must lie in
                                     // 0..9.
-                                    new DallaRa.DashasResearch().GetDasaDetailsForResearch((byte)4, dashaBalance, days, transitDays, ref dashaDetails);
+                                    new DallaRa.DashasResearch().GetDasaDetailsForResearch((byte)4, dashaBalance, days, transitDays, out dashaDetails);
                                     state.DashaLords[0] = dashaDetails[1];
                                     state.DashaLords[1] = dashaDetails[2];
                                     state.DashaLords[2] = dashaDetails[3];
@@ -450,7 +450,7 @@ namespace Horoscope
                                 // ShowChart fills chartRasi for the current chart type through
                                 // ref. All house, lord and filter values below are read from it,
                                 // so it must run after ChartType is set for this slot.
-                                leoChart.ShowChart(GlobalState.ReportCache.ChartType, ref chartRasi, ref newRasi, ref newVarshRasi, ref varshPhal);
+                                leoChart.ShowChart(GlobalState.ReportCache.ChartType, out chartRasi, out newRasi, out newVarshRasi, ref varshPhal);
                                 byte[] houses = new byte[13];
                                 byte[] houseLords = new byte[13];
                                 // houses[0] is fixed at 1. Houses 1..12 hold the 1-based distance

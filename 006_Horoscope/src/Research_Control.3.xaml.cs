@@ -185,7 +185,7 @@ namespace Horoscope
 
 
 
-                        Bh.ShowChart(GlobalState.SqlCache.ChartType, ref bt, ref bt_Direction, ref chartptr, ref vBh);
+                        Bh.ShowChart(GlobalState.SqlCache.ChartType, out bt, out bt_Direction, out chartptr, ref vBh);
 
                         GlobalFunction.ActiveSet = null;
 

@@ -289,7 +289,7 @@ namespace Horoscope {
                                     DallaRa.DashasResearch NewD = new DallaRa.DashasResearch();
                                     // dsn[1..3] receive the main, sub and sub-sub period lords,
                                     // which are kept in State.Signs[0..2].
-                                    NewD.GetDasaDetailsForResearch(Convert.ToByte(4), AyDeg, Days, daysTemp, ref dsn);
+                                    NewD.GetDasaDetailsForResearch(Convert.ToByte(4), AyDeg, Days, daysTemp, out dsn);
                                     State.Signs[0] = dsn[1];
                                     State.Signs[1] = dsn[2];
                                     State.Signs[2] = dsn[3];
@@ -369,7 +369,7 @@ namespace Horoscope {
                                 // This must run before HDiff and the filter labels, because it can
                                 // replace the sign array contents for the selected divisional
                                 // chart.
-                                VargChart.ShowChart(GlobalState.ReportCache.ChartTypeToken, ref RasiDeg, ref RasiDeg3, ref NxDeg, ref VarshData);
+                                VargChart.ShowChart(GlobalState.ReportCache.ChartTypeToken, out RasiDeg, out RasiDeg3, out NxDeg, ref VarshData);
                                 Byte[] HDiff = new Byte[13];
                                 Byte[] HLord = new Byte[13];
                                 // The ascendant is always in house 1.

@@ -279,7 +279,7 @@ namespace Horoscope
                                         // this month's noon. Elements 1 to 3 of dashaLords are
                                         // copied into SettingValue, so SettingValue[MDADPDnex] is
                                         // the lord of the chosen level.
-                                        new DallaRa.DashasResearch().GetDasaDetailsForResearch((byte)4, moonDegree, DaysTotal1, DaysTotal2, ref dashaLords);
+                                        new DallaRa.DashasResearch().GetDasaDetailsForResearch((byte)4, moonDegree, DaysTotal1, DaysTotal2, out dashaLords);
                                         SettingValue[0] = dashaLords[1];
                                         SettingValue[1] = dashaLords[2];
                                         SettingValue[2] = dashaLords[3];
@@ -341,7 +341,7 @@ namespace Horoscope
                                     // FilterType. From here on Rasi is the chart of the selected
                                     // chart type, not the sign array built from natal degrees near
                                     // the top.
-                                    lc.ShowChart(GlobalState.ReportCache.FilterType, ref Rasi, ref Bhavasn, ref Navasn, ref varcalc);
+                                    lc.ShowChart(GlobalState.ReportCache.FilterType, out Rasi, out Bhavasn, out Navasn, ref varcalc);
 
                                     byte[] TrNkx1 = new byte[13];
                                     byte[] TrNkxLordx1 = new byte[13];

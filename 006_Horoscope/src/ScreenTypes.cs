@@ -414,3 +414,23 @@ public static class ConnectionChecker
 		return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
 	}
 }
+
+/// <summary>
+/// Small date and number helpers of the data and printing screens: DataPath is the database folder
+/// that Data_Tree lists ("\Data" below it), FloorRemainder the remainder that keeps the divisor's
+/// sign (weekday from a day number), IsLeapYear the Gregorian rule.
+/// </summary>
+public sealed class DegreeFormatter
+{
+	public static string DataPath = string.Empty;
+
+	public static double FloorRemainder(double value, double divisor)
+	{
+		return value - divisor * Math.Floor(value / divisor);
+	}
+
+	public static bool IsLeapYear(int year)
+	{
+		return (year % 4 == 0 && year % 100 != 0) || year % 400 == 0;
+	}
+}

@@ -279,6 +279,10 @@ public partial struct ThemePalette {
 	public System.Windows.Media.Color zba;
 	public System.Windows.Media.Color zbb;
 	public System.Windows.Media.Color zbc;
+	public System.Windows.Media.Color MenuBackground;
+	public System.Windows.Media.Color MenuForeground;
+	public System.Windows.Media.Color TreeBackground;
+	public System.Windows.Media.Color TreeForeground;
 	public System.Windows.Media.FontFamily AAMButtonFontFamilyC;
 	public System.Windows.Media.FontFamily AAMLabelFontFamilyC;
 	public System.Windows.Media.FontFamily AAMPushButtonFontFamilyC;

@@ -15,6 +15,12 @@ namespace Horoscope
 {
     public partial class ChartStyleMaster : UserControl
     {
+        /// <summary>The chart-style view that the border selection hides and shows again (Border_ChartSelection's name for lBorderSelect).</summary>
+        public Grid scvChartStyle
+        {
+            get { return lBorderSelect; }
+        }
+
         public byte LanguageCode;
         bool isFilling = false;
         string sqlQuery = string.Empty;

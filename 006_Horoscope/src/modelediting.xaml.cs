@@ -16,9 +16,11 @@ using System.Windows.Threading;
 
 namespace Horoscope
 {
-    public sealed class ModelEditing : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
+    public sealed partial class ModelEditing : System.Windows.Controls.UserControl
     {
         public byte LanguageIndex;
+        /// <summary>Model_Master's name for LanguageIndex.</summary>
+        public byte LanguageCode { get { return LanguageIndex; } set { LanguageIndex = value; } }
         private string[] packageNames = null;
         private string[] packageTypeNames = null;
         private byte saveMode;
@@ -32,36 +34,6 @@ namespace Horoscope
         private string selectedPackage = "";
         private string selectedModel = "";
         private byte editMode = 0;
-        internal System.Windows.Controls.Grid RootGrid;
-        internal System.Windows.Controls.Grid ContentGrid;
-        internal System.Windows.Controls.Label HeaderLabel;
-        internal System.Windows.Controls.TextBlock TitleText;
-        internal System.Windows.Controls.TextBlock SubtitleText;
-        internal System.Windows.Controls.Label SelectLabel;
-        internal System.Windows.Controls.ComboBox PackageSelector;
-        internal System.Windows.Controls.Label PackageLabel;
-        internal System.Windows.Controls.TextBlock ModelCaptionText;
-        internal System.Windows.Controls.TextBlock ItemCountText;
-        internal System.Windows.Controls.ListBox AvailablePagesList;
-        internal System.Windows.Controls.Button AddPageButton;
-        internal System.Windows.Controls.Button RemovePageButton;
-        internal System.Windows.Controls.ListBox ModelPagesList;
-        internal System.Windows.Controls.TextBox CaptionTextBox;
-        internal System.Windows.Controls.Button MoveUpButton;
-        internal System.Windows.Controls.Button MoveDownButton;
-        internal System.Windows.Controls.GroupBox NameGroup;
-        internal System.Windows.Controls.TextBox IndexTextBox;
-        internal System.Windows.Controls.Button SetStartPageButton;
-        internal System.Windows.Controls.GroupBox ValueGroup;
-        internal System.Windows.Controls.TextBox ValueTextBox;
-        internal System.Windows.Controls.Button SetValueButton;
-        internal System.Windows.Controls.StackPanel ButtonPanel;
-        internal System.Windows.Controls.Button InfoButton;
-        internal System.Windows.Controls.Button SaveButton;
-        internal System.Windows.Controls.Button OkButton;
-        internal System.Windows.Controls.Button DeleteButton;
-        internal System.Windows.Controls.Button CancelButton;
-        internal System.Windows.Controls.Button CloseButton;
         public ModelEditing()
         {
             InitializeComponent();
@@ -732,189 +704,62 @@ namespace Horoscope
         {
             return Convert.ToString(value).Replace("'", "''");
         }
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
+        private void AvailablePagesList_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            if (contentLoaded)
+            try
             {
-                return;
+                if (suppressEvents == true || AvailablePagesList.SelectedItem == null) return;
+                if (ArrayHelpers.qfw<ListBoxItem>(e.OriginalSource as DependencyObject) == "ListBoxItem")
+                {
+                    AddPage_Click((object)sender, (RoutedEventArgs)e);
+                }
             }
-            contentLoaded = true;
-            Uri componnetResourceLocator = new Uri("/LeoStar;component/masters/modelediting.xaml", System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, componnetResourceLocator);
-
+            catch (Exception e_iud) { MessageBox.Show(e_iud.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name); }
         }
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode(), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
+        private void ModelPagesList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            switch (connectionId)
+            try
             {
-                default:
-                    break;
-                case 1:
-                    this.RootGrid = ((System.Windows.Controls.Grid)(target));
-                    break;
-                case 2:
-                    this.ContentGrid = ((System.Windows.Controls.Grid)(target));
-                    break;
-                case 3:
-                    this.HeaderLabel = ((System.Windows.Controls.Label)(target));
-                    break;
-                case 4:
-                    this.TitleText = ((System.Windows.Controls.TextBlock)(target));
-                    break;
-                case 5:
-                    this.SubtitleText = ((System.Windows.Controls.TextBlock)(target));
-                    break;
-                case 6:
-                    this.SelectLabel = ((System.Windows.Controls.Label)(target));
-                    break;
-                case 7:
-                    this.PackageSelector = ((System.Windows.Controls.ComboBox)(target));
-                    this.PackageSelector.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(PackageSelector_SelectionChanged);
-                    break;
-                case 8:
-                    this.PackageLabel = ((System.Windows.Controls.Label)(target));
-                    break;
-                case 9:
-                    this.ModelCaptionText = ((System.Windows.Controls.TextBlock)(target));
-                    break;
-                case 10:
-                    this.ItemCountText = ((System.Windows.Controls.TextBlock)(target));
-                    break;
-                case 11:
-                    this.AvailablePagesList = ((System.Windows.Controls.ListBox)(target));
-                    this.AvailablePagesList.MouseDoubleClick += new System.Windows.Input.MouseButtonEventHandler(delegate (object sender, MouseButtonEventArgs e)
+                if (suppressEvents == true || ModelPagesList.SelectedItem == null) return;
+                string text = ModelPagesList.SelectedItem.ToString();
+                if (text.Contains("["))
+                {
+                    if (text.Contains("]"))
                     {
-                        try
+                        string tempvalue = text.Substring(text.LastIndexOf('[') + 1, text.LastIndexOf(']') - text.LastIndexOf('[') - 1);
+                        int number = 0;
+                        if (int.TryParse(tempvalue, out number) == true)
                         {
-                            if (suppressEvents == true || AvailablePagesList.SelectedItem == null) return;
-                            if (ArrayHelpers.qfw<ListBoxItem>(e.OriginalSource as DependencyObject) == "ListBoxItem")
-                            {
-                                AddPage_Click((object)sender, (RoutedEventArgs)e);
-                            }
+                            suppressEvents = true; IndexTextBox.Text = number.ToString(); suppressEvents = false;
                         }
-                        catch (Exception e_iud) { MessageBox.Show(e_iud.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name); }
-                    });
-                    break;
-                case 12:
-                    this.AddPageButton = ((System.Windows.Controls.Button)(target));
-                    this.AddPageButton.Click += new System.Windows.RoutedEventHandler(AddPage_Click);
-                    break;
-                case 13:
-                    this.RemovePageButton = ((System.Windows.Controls.Button)(target));
-                    this.RemovePageButton.Click += new System.Windows.RoutedEventHandler(RemovePage_Click);
-                    break;
-                case 14:
-                    this.ModelPagesList = ((System.Windows.Controls.ListBox)(target));
-                    this.ModelPagesList.MouseDoubleClick += new System.Windows.Input.MouseButtonEventHandler(ModelPagesList_MouseDoubleClick);
-                    this.ModelPagesList.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(delegate (object sender, SelectionChangedEventArgs e)
-                    {
-                        try
-                        {
-                            if (suppressEvents == true || ModelPagesList.SelectedItem == null) return;
-                            string text = ModelPagesList.SelectedItem.ToString();
-                            if (text.Contains("["))
-                            {
-                                if (text.Contains("]"))
-                                {
-                                    string tempvalue = text.Substring(text.LastIndexOf('[') + 1, text.LastIndexOf(']') - text.LastIndexOf('[') - 1);
-                                    int number = 0;
-                                    if (int.TryParse(tempvalue, out number) == true)
-                                    {
-                                        suppressEvents = true; IndexTextBox.Text = number.ToString(); suppressEvents = false;
-                                    }
-                                }
-                                else { suppressEvents = true; IndexTextBox.Text = ""; suppressEvents = false; }
-                            }
-                            else { suppressEvents = true; IndexTextBox.Text = ""; suppressEvents = false; }
-                            text = ModelPagesList.SelectedItem.ToString();
-                            int pos = text.LastIndexOf(" - ");
-                            suppressEvents = true;
-                            if (pos > 0)
-                            {
-                                ValueTextBox.Text = text.Substring(text.LastIndexOf(" - ") + 3);
-                            }
-                            else ValueTextBox.Text = "";
-                            suppressEvents = false;
-                            ItemCountText.Text = " (" + ModelPagesList.Items.Count.ToString() + ")";
-                        }
-                        catch (Exception e_iud) { MessageBox.Show(e_iud.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name); }
-                    });
-                    break;
-                case 15:
-                    this.CaptionTextBox = ((System.Windows.Controls.TextBox)(target));
-                    break;
-                case 16:
-                    this.MoveUpButton = ((System.Windows.Controls.Button)(target));
-                    this.MoveUpButton.Click += new System.Windows.RoutedEventHandler(MoveUp_Click);
-                    break;
-                case 17:
-                    this.MoveDownButton = ((System.Windows.Controls.Button)(target));
-                    this.MoveDownButton.Click += new System.Windows.RoutedEventHandler(MoveDown_Click);
-                    break;
-                case 18:
-                    this.NameGroup = ((System.Windows.Controls.GroupBox)(target));
-                    break;
-                case 19:
-                    this.IndexTextBox = ((System.Windows.Controls.TextBox)(target));
-                    break;
-                case 20:
-                    this.SetStartPageButton = ((System.Windows.Controls.Button)(target));
-                    this.SetStartPageButton.Click += new System.Windows.RoutedEventHandler(ApplyIndex_Click);
-                    break;
-                case 21:
-                    this.ValueGroup = ((System.Windows.Controls.GroupBox)(target));
-                    break;
-                case 22:
-                    this.ValueTextBox = ((System.Windows.Controls.TextBox)(target));
-                    this.ValueTextBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(ValueTextBox_TextChanged);
-                    break;
-                case 23:
-                    this.SetValueButton = ((System.Windows.Controls.Button)(target));
-                    this.SetValueButton.Click += new System.Windows.RoutedEventHandler(ApplyValue_Click);
-                    break;
-                case 24:
-                    this.ButtonPanel = ((System.Windows.Controls.StackPanel)(target));
-                    break;
-                case 25:
-                    this.InfoButton = ((System.Windows.Controls.Button)(target));
-                    this.InfoButton.Click += new System.Windows.RoutedEventHandler(delegate (object sender, RoutedEventArgs e)
-                    {
-                        return;
-                    });
-                    break;
-                case 26:
-                this.SaveButton = ((System.Windows.Controls.Button)(target));
-                    this.SaveButton.Click += new System.Windows.RoutedEventHandler(SaveButton_Click);
-                    break;
-                case 27:
-                    this.OkButton = ((System.Windows.Controls.Button)(target));
-                    this.OkButton.Click += new System.Windows.RoutedEventHandler(OkButton_Click);
-                    break;
-                case 28:
-                    this.DeleteButton = ((System.Windows.Controls.Button)(target));
-                    this.DeleteButton.Click += new System.Windows.RoutedEventHandler(DeleteButton_Click);
-                    break;
-                case 29:
-                    this.CancelButton = ((System.Windows.Controls.Button)(target));
-                    this.CancelButton.Click += new System.Windows.RoutedEventHandler(delegate (object sender, RoutedEventArgs e)
-                    {
-                        try { PageList aniUserControl = ArrayHelpers.FindAncestor<PageList>(this);
-                            ((PageList)aniUserControl).armk = 0;
-                            aniUserControl.CloseAndApply(); return;
-                        }
-                        catch (Exception ype) { MessageBox.Show(ype.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name); }
-                    });
-                    break;
-                case 30:
-                    this.CloseButton = ((System.Windows.Controls.Button)(target));
-                    this.CloseButton.Click += new System.Windows.RoutedEventHandler(CloseButton_Click);
-                    break;
+                    }
+                    else { suppressEvents = true; IndexTextBox.Text = ""; suppressEvents = false; }
+                }
+                else { suppressEvents = true; IndexTextBox.Text = ""; suppressEvents = false; }
+                text = ModelPagesList.SelectedItem.ToString();
+                int pos = text.LastIndexOf(" - ");
+                suppressEvents = true;
+                if (pos > 0)
+                {
+                    ValueTextBox.Text = text.Substring(text.LastIndexOf(" - ") + 3);
+                }
+                else ValueTextBox.Text = "";
+                suppressEvents = false;
+                ItemCountText.Text = " (" + ModelPagesList.Items.Count.ToString() + ")";
             }
-            this.contentLoaded = true;
+            catch (Exception e_iud) { MessageBox.Show(e_iud.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name); }
         }
-        bool contentLoaded = false;
+        private void InfoButton_Click(object sender, RoutedEventArgs e)
+        {
+            return;
+        }
+        private void CancelButton_Click(object sender, RoutedEventArgs e)
+        {
+            try { PageList aniUserControl = ArrayHelpers.FindAncestor<PageList>(this);
+                ((PageList)aniUserControl).armk = 0;
+                aniUserControl.CloseAndApply(); return;
+            }
+            catch (Exception ype) { MessageBox.Show(ype.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name); }
+        }
         }
 }

@@ -4,7 +4,8 @@
 // and no registry serves it. This replacement does the work with the engine's own planetary
 // theory (SunCalculation): longitudes of planets 1..9 (sun to the nodes), speeds by a difference
 // over one day; the ascendant from the sidereal time, and equal houses from it; the outer planets 10..12 give 0, and
-// latitude and distance are not computed. Compiled into DallaRa.
+// latitude and distance are not computed. Places are sidereal for flag 3 and tropical (the ayanamsa added back) for
+// the other flags, as the engine asks for them. Compiled into DallaRa.
 using PlanetDegreeCalc;
 
 namespace DallaRa
@@ -63,13 +64,26 @@ namespace DallaRa
         /// <summary>Longitude, latitude, distance and the speed of longitude (index 3).</summary>
         public double[] swissephOther(double tjd_ut, int planet, int flag, ref pdStructure pd)
         {
-            return new double[] { Longitude(tjd_ut, planet), 0, 0, Speed(tjd_ut, planet), 0, 0 };
+            return new double[] { Zodiac(Longitude(tjd_ut, planet), flag, tjd_ut, planet >= 1 && planet <= 9), 0, 0, Speed(tjd_ut, planet), 0, 0 };
+        }
+
+        /// <summary>
+        /// The engine asks for sidereal places with flag 3 (as its planet and house calls pass it)
+        /// and for tropical (sayana) places with the other flags, from which it takes the ayanamsa
+        /// itself: a sidereal longitude is given back with the ayanamsa added for those.
+        /// </summary>
+        private double Zodiac(double sidereal, int flag, double tjd_ut, bool known)
+        {
+            if (flag == 3 || !known)
+                return sidereal;
+            double tropical = (sidereal + GetAyanamsa(1, tjd_ut)) % 360;
+            return tropical < 0 ? tropical + 360 : tropical;
         }
 
         /// <summary>Cusps 1..12 (equal houses from the ascendant) and ascmc[0], the ascendant.</summary>
         public void swe_houses_ex(ref pdStructure pd, double tjd_ut, string hsys, ref double[] cusps, ref double[] ascmc, int flag)
         {
-            double asc = Ascendant(tjd_ut);
+            double asc = Zodiac(Ascendant(tjd_ut), flag, tjd_ut, true);
             if (cusps == null || cusps.Length < 13) cusps = new double[13];
             if (ascmc == null || ascmc.Length < 10) ascmc = new double[10];
             for (int i = 1; i <= 12; i++)
