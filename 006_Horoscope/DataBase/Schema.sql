@@ -61,7 +61,7 @@ CREATE TABLE IF NOT EXISTS [PageDesignMaster] ([DesignName], [DisplayFlag]);
 CREATE TABLE IF NOT EXISTS [PageMaster] ([DisplayFlag], [GroupName], [Location], [PackageNo], [PageFooter], [PageHeader], [PageName], [PageSize], [Remarks], [Sizes], [Value]);
 CREATE TABLE IF NOT EXISTS [PageSetUp] ([DisplayFlag], [Modifydate], [PageType], [value]);
 CREATE TABLE IF NOT EXISTS [PanchangHouseMuhurat] ([Date], [Month], [MuhuratName], [MuhuratType], [SNo], [Time], [Year]);
-CREATE TABLE IF NOT EXISTS [PredictionKeys] ([DebtsNo]);
+CREATE TABLE IF NOT EXISTS [PredictionKeys] ([Key], [KeyInput], [Value], [DebtsNo]);
 CREATE TABLE IF NOT EXISTS [PredictionTableGroup] ([Bengali], [English], [GroupName], [Gujarati], [Hindi], [Malayalam], [Marathi], [Nepali], [Oriya], [Punjabi], [Spanish], [Tables], [Tamil], [Telugu], [Thai]);
 CREATE TABLE IF NOT EXISTS [Printer_Master_New] ([Binding], [Cascading], [DisplayFlag], [ModifyDate], [Orientation], [Page_Print], [Printer_Name], [Printer_Type], [Printing_Mode], [Sequencing], [Stack], [Stappling], [Total_Pages]);
 CREATE TABLE IF NOT EXISTS [PrintingStyle] ([AddToPageNo], [Ashtakvarga], [Ashtottari], [Ayanamsa], [Calender], [ChartDeg], [ChartStyle], [Combust], [DisplayBorder], [DisplayColor], [DisplayFlag], [EndPage], [ForKPAyan], [HouseAsPer], [HouseDeg], [LanguageCode], [MatchingStyle], [ModifyDate], [Paper], [PaperSide], [PlanetOrder], [PrintBorder], [PrintColor], [PrinterType], [PrintFont], [Rahu], [RasiOrder], [StyleName], [StylesForChartDesign], [TableFormat], [Varshphal]);
@@ -126,3 +126,10 @@ CREATE TABLE IF NOT EXISTS [Muhurta] ([MuDayNum], [SunrisePrevDay], [Tower]);
 CREATE TABLE IF NOT EXISTS [transitdata] ([TransitDate], [TransitHelioDegree], [TransitPlanetDegree]);
 -- database: TransitPlanetLongitude
 CREATE TABLE IF NOT EXISTS [TransitPlanetLongitude] ([Date], [HelioDegree], [PlanetDegree]);
+-- database: PanchangData
+CREATE TABLE IF NOT EXISTS [Festival] ([DayOfMonth], [PakDay], [PakDayPray], [PakDayPrayCaption], [PakDayPrayFest], [PakDayValue], [PakDayWD], [PakValueCaption], [RID_UNIQUE], [Season], [SeasonCaption]);
+CREATE TABLE IF NOT EXISTS [panchang] ([detil], [Riserasi_New]);
+CREATE TABLE IF NOT EXISTS [PanchangContent] ([Caption], [FestStrings], [FestType], [masno], [subevents]);
+CREATE TABLE IF NOT EXISTS [panchangfull] ([detil], [Riserasi_New], [Riserasinew]);
+CREATE TABLE IF NOT EXISTS [panchangwkd] ([detil], [Riserasi_New], [year]);
+CREATE TABLE IF NOT EXISTS [profile] ([OTHER_LANGUAGE], [REG_LANGUAGE]);

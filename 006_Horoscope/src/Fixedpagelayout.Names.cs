@@ -206,6 +206,25 @@ namespace Horoscope
         private string q1 { get { return query; } set { query = value; } }
         private byte SchemeLanguageCode { get { return LanguageCode; } set { LanguageCode = value; } }
         private byte languageCode { get { return LanguageCode; } set { LanguageCode = value; } }
+        // .11.xaml/.23 (row/column pickers, splitter width, chart language), .5, .16, MyFixedpageLayout1:
+        // read where .2/.9/.10 read adcl, acpd/acpe (acre's rows and columns), acxe (ChartGrid2's
+        // columns), acoy (the splitter thickness), acro (the charts' language), acpl/acpo, DirNo;
+        // acuv and adgy are two more of the obfuscator's names (stateText4; the XAML's previewFontCombo).
+        private ComboBox cmbDelRow { get { return RowComboBox; } set { RowComboBox = value; } }
+        private ComboBox cmb_row { get { return RowComboBox; } set { RowComboBox = value; } }
+        private int RR { get { return stateValue3; } set { stateValue3 = value; } }
+        private int RC { get { return stateValue4; } set { stateValue4 = value; } }
+        private int grid_col { get { return ColumnCount2; } set { ColumnCount2 = value; } }
+        private int spq { get { return stateValue2; } set { stateValue2 = value; } }
+        private int _GridLine { get { return stateValue2; } set { stateValue2 = value; } }
+        private int gSplitter { get { return stateValue2; } set { stateValue2 = value; } }
+        private byte lncd { get { return DisplayOption1; } set { DisplayOption1 = value; } }
+        private byte _LanguageCode { get { return DisplayOption1; } set { DisplayOption1 = value; } }
+        private double screenHeight { get { return layoutValue1; } set { layoutValue1 = value; } }
+        private double columnScale { get { return layoutValue2; } set { layoutValue2 = value; } }
+        private int SelectedDirectory { get { return DirNo; } set { DirNo = value; } }
+        private string acuv { get { return stateText4; } set { stateText4 = value; } }
+        private ComboBox adgy { get { return previewFontCombo; } set { previewFontCombo = value; } }
         // Clock toggle (.31 ToggleClock): the flag declared beside the refresh timer it starts and stops.
         private bool isClockRunning { get { return stateFlag14; } set { stateFlag14 = value; } }
         /// <summary>Set while the pages hold unsaved changes: the Closing handler (.12) saves them and shuts
@@ -275,6 +294,18 @@ namespace Horoscope
             calculationModeNames, combustionModeNames, calanderModeNames, ashtottariModeNames, matchingStyleNames,
             varshphalMethodNames, ChartStyleNames;
         private string[] chartStyleNames { get { return ChartStyleNames; } set { ChartStyleNames = value; } }
+
+        /// <summary>
+        /// Fixedpagelayout.4 came from the astro options form (its messages name frmAstroOptions_Load):
+        /// the window copies of the engine's options that its builders read, and the chart window it
+        /// refreshes, which is this window.
+        /// </summary>
+        private bool optCalculationMode, optAshtakVarga, optRahu, optSunRise, optUnp;
+        private char optAyanamsaName;
+        private int modernCalculationFlag;
+        private byte optChartStyle, optPaddhatiType, optMatchingStyle, optVarshphalMethod, optPlanetOrder, optRasiOrder,
+            optHouse, optCalanderMode, optCombustionMode, optAshtottariMode;
+        private Fixedpagelayout chartWindow { get { return this; } }
 
         /// <summary>The palette of the ribbon and panels, as some pieces name it.</summary>
         private static class ChartData
