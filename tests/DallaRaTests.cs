@@ -133,7 +133,9 @@ namespace Tests
             int best = 1;
             for (int p = 2; p <= 7; p++)
                 if (set.PlanetDegree[p] % 30 > set.PlanetDegree[best] % 30) best = p;
-            Assert.Contains((short)best, karaka);
+            // karaka[planet] is its rank: the atmakaraka is 1, and sun to saturn take the ranks 1 to 7 once.
+            Assert.Equal(1, karaka[best]);
+            Assert.Equal(new short[] { 1, 2, 3, 4, 5, 6, 7 }, karaka.Skip(1).Take(7).OrderBy(r => r).ToArray());
         }
 
         [Fact]

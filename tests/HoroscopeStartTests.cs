@@ -90,5 +90,16 @@ namespace Tests
                 GlobalState.PlanetOrderAltCodes = installed;
             }
         }
+
+        [Fact]
+        public void SetRecordReadsBackFieldByFieldUnderGlobalStateKeys()
+        {
+            // ConfigRecord (the record kept in GlobalState.DataServerInfoValue) stores each field under
+            // GlobalState.PrintTemplateNames[0..11]; with missing or repeated keys fields swap or throw.
+            ConfigRecord saved = new ConfigRecord(0) { Title = "Ravi", Comment = "twin", Source = "Pune", Label = "B" };
+            ConfigRecord read = new ConfigRecord(0);
+            read.Parse(saved.Serialize());
+            Assert.Equal(new[] { "Ravi", "twin", "Pune", "B", "" }, new[] { read.Title, read.Comment, read.Source, read.Label, read.Artist });
+        }
     }
 }

@@ -27,8 +27,6 @@ namespace CityDB
             string Sqry = "Select * from [TimeCorrection] where [Code] like '" + (TimeCorrectionCode ?? "").Replace("'", "''") + "'";
             DataTable dtbl = new DataTable();
             DataTable mydatatable = new DataTable();
-            if (!DBModule.CheckTableExist("TimeCorrection", DBName))
-                DBModule.GetExecuteNonQuery("CREATE TABLE [TimeCorrection]([Code] TEXT,[TCor] TEXT,[FromDate] TEXT,[TCorZone] TEXT,[ModifyDate] TEXT)", DBName, true);
             dtbl = DBModule.GetDataTable(Sqry, DBName, true);
             DataView dv = new DataView();
             TCorCols = new DataColumn[3];

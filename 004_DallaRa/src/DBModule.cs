@@ -108,12 +108,22 @@ namespace DallaRa
 
         public static DataTable GetDataTable(string SQLString, string DataBaseName, bool DataBase = true, string Password = null)
         {
+            return GetDataTable(SQLString, null, null, DataBaseName, DataBase);
+        }
+
+        /// <summary>Reads rows by SQL whose values are parameters: ParamNames[i] takes ParamValues[i].</summary>
+        public static DataTable GetDataTable(string SQLString, string[] ParamNames, object[] ParamValues, string DataBaseName, bool DataBase = true)
+        {
             DataTable dt = new DataTable();
             try
             {
                 using (SQLiteConnection conn = Open(DataBaseName))
-                using (SQLiteDataAdapter da = new SQLiteDataAdapter(SQLString, conn))
+                using (SQLiteCommand cmd = new SQLiteCommand(SQLString, conn))
+                using (SQLiteDataAdapter da = new SQLiteDataAdapter(cmd))
+                {
+                    AddParameters(cmd, ParamNames, ParamValues);
                     da.Fill(dt);
+                }
             }
             catch (Exception)
             {

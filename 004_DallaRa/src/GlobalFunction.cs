@@ -189,8 +189,8 @@ namespace DallaRa
         // ---- time corrections ----
         /// <summary>
         /// The time-correction codes and the hours they add to the clock time (as Days adds TCor):
-        /// S standard 0, D daylight saving -1, W war time -1, H half hour -0.5, N -1, E -2, as the
-        /// research formulas set them; L (local mean time) depends on the place and gives 0 here.
+        /// S standard 0, D daylight saving -1, W war time -1, H half hour -0.5, N -1, E -2; L (local
+        /// mean time) depends on the place and gives 0 here.
         /// </summary>
         private static readonly char[] TCorCodes = { 'S', 'D', 'W', 'H', 'N', 'E', 'L' };
         private static readonly double[] TCorValues = { 0, -1, -1, -0.5, -1, -2, 0 };
@@ -303,7 +303,7 @@ namespace DallaRa
         /// <summary>Loads the header table (dtHeaderTable) of a prediction table of a language database.</summary>
         public static void GetConnectionForTable(string TableName, string Language)
         {
-            dtHeaderTable = DBModule.GetDataTable("select * from TableHeader where TableName='" + TableName.Replace("'", "''") + "'", "Leo" + Language, true);
+            dtHeaderTable = DBModule.GetDataTable("select * from TableHeader where TableName=@TableName", new[] { "@TableName" }, new object[] { TableName }, "Leo" + Language, true);
             TableLangName = Language;
         }
 
@@ -327,22 +327,22 @@ namespace DallaRa
 
         public static void GetSubCategoryFromMuhurtha(int LanguageCode, ref DataTable SubCategories, byte CategoryIndex)
         {
-            SubCategories = DBModule.GetDataTable("select * from MuhurthaMaster where CategoryIndex=" + CategoryIndex + " and SubIndex>0 order by SubIndex", "LeoMaster", true);
+            SubCategories = DBModule.GetDataTable("select * from MuhurthaMaster where CategoryIndex=@CategoryIndex and SubIndex>0 order by SubIndex", new[] { "@CategoryIndex" }, new object[] { CategoryIndex }, "LeoMaster", true);
         }
 
         public static void GetCategory_SubCatFromMuhurtha(int LanguageCode, ref DataTable Rows, int Category, int SubCategory)
         {
-            Rows = DBModule.GetDataTable("select * from MuhurthaMaster where CategoryIndex=" + Category + " and SubIndex=" + SubCategory, "LeoMaster", true);
+            Rows = DBModule.GetDataTable("select * from MuhurthaMaster where CategoryIndex=@Category and SubIndex=@SubCategory", new[] { "@Category", "@SubCategory" }, new object[] { Category, SubCategory }, "LeoMaster", true);
         }
 
         public static void GetCategoryFromHMaster(ref DataTable Categories, int LanguageCode)
         {
-            Categories = DBModule.GetDataTable("select distinct CategoryNo, Category from HoraryMaster where LanguageCode=" + LanguageCode + " order by CategoryNo", "LeoMaster", true);
+            Categories = DBModule.GetDataTable("select distinct CategoryNo, Category from HoraryMaster where LanguageCode=@LanguageCode order by CategoryNo", new[] { "@LanguageCode" }, new object[] { LanguageCode }, "LeoMaster", true);
         }
 
         public static void GetQuestionsFromHMaster(int CategoryNo, ref DataTable Questions, int LanguageCode)
         {
-            Questions = DBModule.GetDataTable("select * from HoraryMaster where CategoryNo=" + CategoryNo + " and LanguageCode=" + LanguageCode, "LeoMaster", true);
+            Questions = DBModule.GetDataTable("select * from HoraryMaster where CategoryNo=@CategoryNo and LanguageCode=@LanguageCode", new[] { "@CategoryNo", "@LanguageCode" }, new object[] { CategoryNo, LanguageCode }, "LeoMaster", true);
         }
 
         /// <summary>Adds (Mode 0) or updates (Mode 1) a horary question; gives the rows written.</summary>
@@ -360,7 +360,7 @@ namespace DallaRa
         /// </summary>
         public static void CalcPredictionKeysVars(string Key, int KeyInput, int Year, ref Hashtable Values, ref int ValueCount, ref byte PIndex)
         {
-            DataTable dt = DBModule.GetDataTable("select Value from PredictionKeys where Key='" + Key.Replace("'", "''") + "' and KeyInput=" + KeyInput, "LeoMaster", true);
+            DataTable dt = DBModule.GetDataTable("select Value from PredictionKeys where Key=@Key and KeyInput=@KeyInput", new[] { "@Key", "@KeyInput" }, new object[] { Key, KeyInput }, "LeoMaster", true);
             ValueCount = dt.Rows.Count;
             for (int i = 0; i < dt.Rows.Count; i++)
                 Values[i] = dt.Rows[i][0];
@@ -444,7 +444,7 @@ namespace DallaRa
 
         public void LoadLanguageTextFile()
         {
-            rows = DBModule.GetDataTable("select Text from LanguageText where Language='" + GlobalFunction.LanguageFileName.Replace("'", "''") + "' order by Idx", "LeoMaster", true);
+            rows = DBModule.GetDataTable("select Text from LanguageText where Language=@Language order by Idx", new[] { "@Language" }, new object[] { GlobalFunction.LanguageFileName }, "LeoMaster", true);
         }
 
         /// <summary>MCharstring holds the entries one after another; Offset[i] is where entry i starts (1-based).</summary>

@@ -60,7 +60,7 @@ namespace DallaRa
         /// <summary>Reads the rule settings of a category and subcategory from MuhurthaAccess.</summary>
         void axb(byte Category, byte SubCategory)
         {
-            DataTable dt = DBModule.GetDataTable("select * from MuhurthaAccess where CategoryIndex=" + Category + " and SubIndex=" + SubCategory, "LeoMaster", true);
+            DataTable dt = DBModule.GetDataTable("select * from MuhurthaAccess where CategoryIndex=@Category and SubIndex=@SubCategory", new[] { "@Category", "@SubCategory" }, new object[] { Category, SubCategory }, "LeoMaster", true);
             DataRow row = dt.Rows.Count > 0 ? dt.Rows[0] : null;
             Func<string, int, byte[]> read = (column, length) =>
             {

@@ -889,10 +889,10 @@ namespace DrariVo
             p_InDOB.Day = 1;
             p_InDOB.Month = iMonth;
             p_InDOB.Year = cYear;
-            panMgr.CallPanchang3Report(p_InDOB, ref alAstroDay, ref alVara, ref alSunset, ref alSunrise, ref alJulianDay,
-                ref alKF, ref alPaksha, ref alTiStart, ref alNakshatra, ref alNakshatraEnd, ref alYoga, ref alYogaEnd,
-                ref alKarana, ref alKaranaEnd, ref alRasi, ref alRasiEnd, ref alSunRasi, ref alSunRasiEnd, ref alMS,
-                ref alRitu, ref alAyanamsa, ref alSunriseGatival, ref alMasa, false, ref alRahuStart, ref alRahuEnd);
+            panMgr.CallPanchang3Report(p_InDOB, out alAstroDay, out alVara, out alSunset, out alSunrise, out alJulianDay,
+                out alKF, out alPaksha, out alTiStart, out alNakshatra, out alNakshatraEnd, out alYoga, out alYogaEnd,
+                out alKarana, out alKaranaEnd, out alRasi, out alRasiEnd, out alSunRasi, out alSunRasiEnd, out alMS,
+                out alRitu, out alAyanamsa, out alSunriseGatival, out alMasa, false, out alRahuStart, out alRahuEnd);
             calendarProcessTest();
         }
         private void FillCountryName()

@@ -679,7 +679,7 @@ namespace Horoscope
 							// CurrentYear is set here so this panel's CallShow uses the stored
 							// year. It is restored from acym after each panel, so the stored year
 							// affects only that panel.
-							this.CurrentYear = Convert.ToInt32(array4[0]);
+							CurrentYear = Convert.ToInt32(array4[0]);
 							if (optMain == 6)
 							{
 								frmShow2.DashaLevel = Convert.ToByte(array4[1]);
@@ -744,7 +744,7 @@ namespace Horoscope
 					{
 						if (array4.Length > 0)
 						{
-							this.CurrentYear = Convert.ToInt32(array4[0]);
+							CurrentYear = Convert.ToInt32(array4[0]);
 							if ((optMain == 0 && optSub == 11) || (optMain == 3 && optSub == 5))
 							{
 								frmShow2.DashaLevel = Convert.ToByte(array4[1]);
@@ -832,7 +832,7 @@ namespace Horoscope
 				}
 				// Runs for every panel, including those with package number 0, and puts the year
 				// back to the ribbon's value.
-				this.CurrentYear = Convert.ToInt32(((RibbonMenuButton)this.acym).Label);
+				CurrentYear = Convert.ToInt32(((RibbonMenuButton)this.acym).Label);
 				frmShow2.Margin = new Thickness(2.0, 2.0, 2.0, 2.0);
 				grid.Children.Add(frmShow2);
 			}

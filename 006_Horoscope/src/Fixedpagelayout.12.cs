@@ -179,7 +179,7 @@ namespace Horoscope
 					string[] array = text.Split(separator);
 					string text2 = "M";
 					// Sex code 1 is shown as "F" and any other value as "M".
-					if (Conversions.ToInt32(array[1]) == 1)
+					if (Conversions.ToInteger(array[1]) == 1)
 					{
 						text2 = "F";
 					}
@@ -487,11 +487,11 @@ namespace Horoscope
 			{
 				LoadTemplateGrid2();
 			}
-			if (Conversions.ToInt32(ChartOptionTable[(object)Conversions.ToInt32(closeableTabItem.Name.Split('_')[1])]) == 1)
+			if (Conversions.ToInteger(ChartOptionTable[(object)Conversions.ToInteger(closeableTabItem.Name.Split('_')[1])]) == 1)
 			{
 				ApplySettingsToCharts();
 				ApplyLanguageToView();
-				ChartOptionTable[(object)Conversions.ToInt32(closeableTabItem.Name.Split('_')[1])] = 0;
+				ChartOptionTable[(object)Conversions.ToInteger(closeableTabItem.Name.Split('_')[1])] = 0;
 			}
 			Mouse.OverrideCursor = null;
 		}

@@ -337,7 +337,7 @@ namespace Horoscope
                     eventDay = new DateTime(eventDate.Year, eventDate.Month, eventDate.Day);
                 }
                 GlobalState.ServiceClient.zht[i].Index = (int)Math.Floor(eventDay.Subtract(birthDay).Days / 365.0);
-                new DashasResearch().GetDasaDetailsForResearch(4, degrees[2], birthDays, eventDays, ref dasaLords);
+                new DashasResearch().GetDasaDetailsForResearch(4, degrees[2], birthDays, eventDays, out dasaLords);
                 GlobalState.ServiceClient.zht[i].Flag01 = dasaLords[1];
                 GlobalState.ServiceClient.zht[i].Flag02 = dasaLords[2];
                 GlobalState.ServiceClient.zht[i].Flag03 = dasaLords[3];
@@ -356,7 +356,7 @@ namespace Horoscope
                     GlobalState.ServiceClient.zht[i].Samples03[k] = chalitDegrees[k];
                     GlobalState.ServiceClient.zht[i].Samples04[k] = chalitValues[k];
                 }
-                houseKp.CallCuspCalc_ForTransit(ref chalitDegrees);
+                houseKp.CallCuspCalc_ForTransit(out chalitDegrees);
                 for (k = 0; k < 13; k++)
                 {
                     GlobalState.ServiceClient.zht[i].Samples05[k] = chalitDegrees[k];
@@ -409,7 +409,7 @@ namespace Horoscope
             IEnumerable<FrmShow> source = LeftGPanel.Children.OfType<FrmShow>();
             if (formAction == null)
             {
-                formAction = new Action<FrmShow>(this.ShowStatisticsForPackage);
+                formAction = new Action<FrmShow>(ShowStatisticsForPackage);
             }
             ArrayHelpers.qgd<FrmShow>(source, formAction);
         }

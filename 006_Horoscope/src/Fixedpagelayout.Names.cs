@@ -225,6 +225,44 @@ namespace Horoscope
         private int SelectedDirectory { get { return DirNo; } set { DirNo = value; } }
         private string acuv { get { return stateText4; } set { stateText4 = value; } }
         private ComboBox adgy { get { return previewFontCombo; } set { previewFontCombo = value; } }
+        // Multi_Window's names: its template loaders read packageType, TemplateCombo, TemplateListText where
+        // .6 reads acot, acye, adce; its package lists packageid and PackageNames1 are .6's acrb and acra;
+        // ResearchLayout is the package-14 control (.6 acur).
+        private byte packageType { get { return optionByte1; } set { optionByte1 = value; } }
+        private ComboBox TemplateCombo { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
+        private TextBox TemplateListText { get { return TemplateNameBox; } set { TemplateNameBox = value; } }
+        private ResearchUserControl ResearchLayout { get { return researchControl; } set { researchControl = value; } }
+        private byte[] packageid { get { return byteBuffer; } set { byteBuffer = value; } }
+        private ArrayList PackageNames1 { get { return itemList1; } set { itemList1 = value; } }
+        // The package-14 tabs (.17, .18 with ChartGrid and the research control) are .19's adgd with its
+        // currentTab/sharedTab2 (the package-17 ones, .12's adge with CurrentTab/DraggedTab); .17/.18's
+        // chart-button context menu is .12/.19's acrg; .18's OpenAccount is raised around the list
+        // refills as .6's acrc.
+        private TabControl MainTabControl { get { return TableTabs; } set { TableTabs = value; } }
+        private TabControl TabWindow1 { get { return TableTabs; } set { TableTabs = value; } }
+        private static TabItem itemDraggPart { get { return sharedTab2; } set { sharedTab2 = value; } }
+        private ContextMenu cnWindow { get { return gridContextMenu; } set { gridContextMenu = value; } }
+        private ContextMenu setContextMenu { get { return gridContextMenu; } set { gridContextMenu = value; } }
+        private bool OpenAccount { get { return stateFlag2; } set { stateFlag2 = value; } }
+        // .12.xaml's page tabs (OnPageTabClick, which AddTab attaches to each "Tab_N"/"Grd_N" page) are
+        // AddTab's acun, acum, acre and the page flags acoz (.30 clears acoz[acun's number] after
+        // ResetPageFlags as .12.xaml clears htSelected[SourceTab's number]). fixedpagelayout.3's tab
+        // handler raises WorkArea to z-index 999/0 and shows PrintPanel for the print page where .10
+        // does so with adfs and adib.
+        private CloseableTabItem SourceTab { get { return closeableTab1; } set { closeableTab1 = value; } }
+        private static int btnClickCount { get { return sharedValue3; } set { sharedValue3 = value; } }
+        private Hashtable htSelected { get { return LookupTable1; } set { LookupTable1 = value; } }
+        private Grid CurrentGrid { get { return HostGrid; } set { HostGrid = value; } }
+        private Grid WorkArea { get { return PageHostGrid; } set { PageHostGrid = value; } }
+        private Grid PrintPanel { get { return printGrid; } set { printGrid = value; } }
+        // .12.xaml's table editor: its font list and size list are the XAML's previewFontCombo and
+        // widthCombo (.31 reads the size as Convert.ToInt32(widthCombo.SelectedItem) into acuz, as .12.xaml
+        // reads FontSizeCombo into tablesizeid); the table's font name predSelections is what
+        // PredictionSelectedTableWindow58 saves as TableFont (acuv).
+        private ComboBox FontSizeCombo { get { return widthCombo; } set { widthCombo = value; } }
+        private ComboBox PredictionFontCombo { get { return previewFontCombo; } set { previewFontCombo = value; } }
+        private int tablesizeid { get { return stateValue10; } set { stateValue10 = value; } }
+        private string predSelections { get { return stateText4; } set { stateText4 = value; } }
         // Clock toggle (.31 ToggleClock): the flag declared beside the refresh timer it starts and stops.
         private bool isClockRunning { get { return stateFlag14; } set { stateFlag14 = value; } }
         /// <summary>Set while the pages hold unsaved changes: the Closing handler (.12) saves them and shuts
@@ -238,7 +276,6 @@ namespace Horoscope
         // content rows, as the fields extraList and contentEditState name the same row).
         private TabControl SecondaryTabControl { get { return TableTabs; } set { TableTabs = value; } }
         private TabControl TertiaryTabControl { get { return ReportTabs; } set { ReportTabs = value; } }
-        private TabControl MainTabControl { get { return ReportTabs; } set { ReportTabs = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton FontSchemeButton { get { return FontSplitButton; } set { FontSplitButton = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGroup chartRibbonGroup { get { return ChartRibbonGroup; } set { ChartRibbonGroup = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonGroup pageSetupGroup { get { return PageSetupGroup; } set { PageSetupGroup = value; } }

@@ -26,6 +26,8 @@ namespace Horoscope
 		private ref double CellHt => ref MarginUnit;
 		private static ref double CellLeftMargin => ref BorderPadLeft;
 		private static ref double CellMargin => ref BorderPadLeft;
+		private static ref double CellMarginLeft => ref BorderPadLeft;
+		private static ref double CellMarginRight => ref BorderPadRight;
 		private static ref bool ChkView => ref BordersEnabled;
 		private static ref double ColumnGapLeft => ref BorderPadLeft;
 		private static ref double ColumnGapRight => ref BorderPadRight;
@@ -43,6 +45,7 @@ namespace Horoscope
 		private static ref bool DrawOuterFrame => ref BordersEnabled;
 		private ref double FCorrectedWidth => ref PaddingUnit;
 		private ref double FontRatio => ref MarginUnit;
+		private ref ThemePalette FontResources => ref Fonts;
 		private ref double FontScaleLimit => ref MarginUnit;
 		private ref double FontScaleX => ref PaddingUnit;
 		private ref double FontScaleY => ref MarginUnit;
@@ -154,6 +157,7 @@ namespace Horoscope
 		private ref StackPanel akyc => ref SectionStack;
 		private ref StackPanel akyd => ref ContentPanel;
 		private ref TextBlock akye => ref PredictionBlock;
+		private ref Dashas akyo => ref DashaData;
 		private ref int akze => ref SelectedDateIndex;
 		private static ref bool albc => ref BordersEnabled;
 		private static ref double albd => ref BorderPadLeft;
@@ -184,10 +188,12 @@ namespace Horoscope
 		private static ref double borderRadius => ref BorderRadius;
 		private ref double boxWidthPrt => ref WidthScale;
 		private static ref double brdcdv => ref BorderRadius;
+		private static ref double cellLeftMargin => ref BorderPadLeft;
 		private static ref bool cornerLine => ref BordersEnabled;
 		private ref double cpn => ref MarginUnit;
 		private static ref double cr => ref BorderRadius;
 		private static ref double dCrn => ref BorderRadius;
+		private ref Dashas dashaCalculator => ref DashaData;
 		private static ref double dblBRadius => ref BorderRadius;
 		private ref double dbl_hwscale => ref MarginUnit;
 		private ref double dbl_wscale => ref WidthScale;

@@ -15,15 +15,6 @@ namespace Horoscope
         {
             public static ref ThemePalette ChartPalette => ref GlobalState.ThemeColors;
         }
-        [global::System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal Delegate _CreateDelegate(Type delegateType, string handler)
-        {
-                // The handler is bound to this instance by name. The name must be an instance
-                // method here whose signature fits delegateType, or CreateDelegate throws
-                // ArgumentException.
-                return global::System.Delegate.CreateDelegate(delegateType, this, handler);
-        }
 
 
         /// <summary>

@@ -32,6 +32,8 @@ namespace Horoscope
         private string selectedObjectCategory;
         private string selectedReportName;
         private string selectedReportCategory;
+        private string[] groupColumns;
+        private string[] eventColumns;
         // Names the pieces also use for the same values.
         private bool atpu { get { return isUpdating; } set { isUpdating = value; } }
         private string atpo { get { return ruleDatabasePath; } }

@@ -122,5 +122,11 @@ namespace Horoscope
             public string[] PeriodPrefixes;
             public ChartDataBuilder Period;
         }
+
+        /// <summary>The saved charts' table that FillResearchFilter reads, as its row loop (RowLoopState) holds it.</summary>
+        private sealed class ResearchTable
+        {
+            public DataTable Table;
+        }
     }
 }

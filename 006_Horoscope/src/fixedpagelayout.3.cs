@@ -236,7 +236,7 @@ namespace Horoscope {
                     this.UtilitiesGroup.Height = 70;
                     string ad = ((Microsoft.Windows.Controls.Ribbon.RibbonTab)(e.AddedItems[0])).Name.ToString();
                     GlobalState.ExtraLabel = ad;
-                    this.IsLandscape = false;
+                    IsLandscape = false;
                     this.TopOverlay.Visibility = System.Windows.Visibility.Hidden;
                     this.SideOverlay.Visibility = System.Windows.Visibility.Hidden;
                     this.PredictionPanel.Visibility = System.Windows.Visibility.Visible;
@@ -396,7 +396,7 @@ namespace Horoscope {
                                 System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
                                 // The loading steps run only while TabCounter2 is zero, so these
                                 // lists are filled once per session.
-                                if (this.TabCounter2 == 0) {
+                                if (TabCounter2 == 0) {
                                     this.LoadDatabaseFiles2();
                                     this.RefreshListBox();
                                     this.LoadTemplateNames3();
@@ -445,7 +445,7 @@ namespace Horoscope {
                                 // The research set-up runs only while TabCounter is zero. A new
                                 // HoroscopeChart is placed in GlobalState.SqlCache before the
                                 // lists that use it are loaded.
-                                if (this.TabCounter == 0) {
+                                if (TabCounter == 0) {
                                     GlobalState.SqlCache = new HoroscopeChart();
                                     this.LoadDirectoryList();
                                     this.LoadResearchTypes();

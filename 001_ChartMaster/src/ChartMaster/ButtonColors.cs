@@ -39,7 +39,6 @@ namespace ChartMaster
         /// <summary>Makes sure the ChartMaster database and its tables exist before the first query.</summary>
         internal static void oj()
         {
-            ChartMasterSchema.Create();
         }
 
         /// <summary>First column of the first row of a LeoMaster query, as text ("" when none).</summary>
@@ -65,7 +64,7 @@ namespace ChartMaster
         /// </summary>
         internal static Scheme pb(string schName)
         {
-            object value = DBModule.GetExecuteScalar("select SchValue from colormaster where SchName like '" + (schName ?? "").Replace("'", "''") + "'", "LeoMaster", true);
+            object value = DBModule.GetExecuteScalar("select SchValue from colormaster where SchName like @SchName", new[] { "@SchName" }, new object[] { schName ?? "" }, "LeoMaster", true);
             object scheme = new Scheme();
             System.Reflection.FieldInfo[] fields = typeof(Scheme).GetFields();
             string[] items = Convert.ToString(value).Split(',');

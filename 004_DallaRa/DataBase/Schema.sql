@@ -92,10 +92,10 @@ CREATE TABLE IF NOT EXISTS [LanguageText] ([Idx], [Language], [Text]);
 CREATE TABLE IF NOT EXISTS [LKVarshTable] ([Age], [House], [VarshHouse]);
 CREATE TABLE IF NOT EXISTS [WordTranslation] ([LanguageCode], [Translation], [Word]);
 -- database: ChartMaster
-CREATE TABLE IF NOT EXISTS [BorderDesign] ([BorderH], [BorderName], [BorderW], [ChartStyle], [Extension], [InnerH], [InnerW], [InnerX], [InnerY], [SelectedFlag]);
-CREATE TABLE IF NOT EXISTS [ChartDesign] ([ChartStyle], [DesignName], [ObjectSeq]);
-CREATE TABLE IF NOT EXISTS [ChartPopMaster] ([LanguageCode], [Population], [PopulationName], [PopulationNo]);
-CREATE TABLE IF NOT EXISTS [FrameDesign] ([DesignName], [ObjectSeq]);
+CREATE TABLE IF NOT EXISTS [BorderDesign] (BorderName TEXT, BorderW INTEGER, BorderH INTEGER, InnerX INTEGER, InnerY INTEGER, InnerW INTEGER, InnerH INTEGER, SelectedFlag INTEGER, ChartStyle, Extension);
+CREATE TABLE IF NOT EXISTS [ChartDesign] (ChartStyle TEXT, PopulationName TEXT, LineColor TEXT, LineStyle TEXT, LineWidth INTEGER, ObjectName TEXT, ObjectSeq INTEGER, DesignName TEXT, ChartX INTEGER, ChartY INTEGER, ChartW INTEGER, ChartH INTEGER, X1 INTEGER, Y1 INTEGER, X2 INTEGER, Y2 INTEGER, Polygon TEXT, ImgName TEXT, DefaultFlag INTEGER);
+CREATE TABLE IF NOT EXISTS [ChartPopMaster] (PopulationName TEXT, HouseNo INTEGER, Population INTEGER, PopulationNo INTEGER, X INTEGER, Y INTEGER, FontSize INTEGER, LanguageCode INTEGER, Align TEXT, Angle INTEGER, Width INTEGER, Height INTEGER);
+CREATE TABLE IF NOT EXISTS [FrameDesign] (LineColor TEXT, LineStyle TEXT, LineWidth INTEGER, ObjectName TEXT, ObjectSeq INTEGER, DesignName TEXT, FrameX INTEGER, FrameY INTEGER, FrameW INTEGER, FrameH INTEGER, X1 INTEGER, Y1 INTEGER, X2 INTEGER, Y2 INTEGER, Polygon TEXT, ImgName TEXT, DefaultFlag INTEGER);
 -- database: LeoStatistics
 CREATE TABLE IF NOT EXISTS [StatisticsData] ([ColumnName], [DataBaseName], [EventColumnName], [EventName], [GroupName], [LagnaRashiFilter], [PathArray], [PathName], [SubGroupColors], [SubGroupName]);
 CREATE TABLE IF NOT EXISTS [StatisticsRulesMaster] ([EffectOfYoga], [GroupName], [ModifyDate], [Refs], [Remarks], [RuleLanguage], [RuleNo], [RuleText], [Shloka], [SubGroupName]);
