@@ -263,6 +263,42 @@ namespace Horoscope
         private ComboBox PredictionFontCombo { get { return previewFontCombo; } set { previewFontCombo = value; } }
         private int tablesizeid { get { return stateValue10; } set { stateValue10 = value; } }
         private string predSelections { get { return stateText4; } set { stateText4 = value; } }
+        // MyFixedpageLayout1's male and female set buttons (their Content is the set number) are .10's adft
+        // and adfu, whose Content OnRowsClick/OnColumnsClick read as the set number.
+        private Button btnmale { get { return RowsButton; } set { RowsButton = value; } }
+        private Button btnfemale { get { return ColumnsButton; } set { ColumnsButton = value; } }
+        // .5's print page builder is .11's (obfuscated) one: the same header (acuc/acud, AddHeaderBlock(acth)),
+        // scales (acpl/acpo), row and column counts (RowCount/ColumnCount) and viewer (adgs); its male and
+        // female set captions are the set buttons above.
+        private double printWidth { get { return layoutValue8; } set { layoutValue8 = value; } }
+        private string headerTitle { get { return stateText2; } set { stateText2 = value; } }
+        private string headerText { get { return stateText3; } set { stateText3 = value; } }
+        private int rowCount { get { return RowCount; } set { RowCount = value; } }
+        private int columnCount { get { return ColumnCount; } set { ColumnCount = value; } }
+        private DocumentViewer PageViewer { get { return documentViewer; } set { documentViewer = value; } }
+        private Button MaleSetLabel { get { return RowsButton; } set { RowsButton = value; } }
+        private Button FemaleSetLabel { get { return ColumnsButton; } set { ColumnsButton = value; } }
+        // The span group as .3.xaml (rowsLabel, columnsLabel, RowsComboBox, ColumnComboBox) and .xaml.cs
+        // (columnLabel1, columnLabel2, columnValue, ColumnComboBox, then columnItem1..8) list it: the XAML's
+        // SpanRibbonGroup in its order (RowLabel, ColumnLabel, RowComboBox, ColumnComboBox, the 8 buttons).
+        // .xaml.cs's sign buttons are highlighted by DateOffsetSign 0/1 as .31 highlights AddOffsetButton/
+        // SubtractOffsetButton.
+        private Label rowsLabel { get { return RowLabel; } set { RowLabel = value; } }
+        private Label columnsLabel { get { return ColumnLabel; } set { ColumnLabel = value; } }
+        private ComboBox RowsComboBox { get { return RowComboBox; } set { RowComboBox = value; } }
+        private Label columnLabel1 { get { return RowLabel; } set { RowLabel = value; } }
+        private Label columnLabel2 { get { return ColumnLabel; } set { ColumnLabel = value; } }
+        private ComboBox columnValue { get { return RowComboBox; } set { RowComboBox = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton columnItem1 { get { return InsertRowButton; } set { InsertRowButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton columnItem2 { get { return InsertColumnButton; } set { InsertColumnButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton columnItem3 { get { return RemoveRowButton; } set { RemoveRowButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton columnItem4 { get { return RemoveColumnButton; } set { RemoveColumnButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton columnItem5 { get { return MergeRowButton; } set { MergeRowButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton columnItem6 { get { return MergeColumnButton; } set { MergeColumnButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton columnItem7 { get { return RemoveRowSpanButton; } set { RemoveRowSpanButton = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonButton columnItem8 { get { return RemoveColumnSpanButton; } set { RemoveColumnSpanButton = value; } }
+        private Button firstSignButton { get { return AddOffsetButton; } set { AddOffsetButton = value; } }
+        private Button secondSignButton { get { return SubtractOffsetButton; } set { SubtractOffsetButton = value; } }
         // Clock toggle (.31 ToggleClock): the flag declared beside the refresh timer it starts and stops.
         private bool isClockRunning { get { return stateFlag14; } set { stateFlag14 = value; } }
         /// <summary>Set while the pages hold unsaved changes: the Closing handler (.12) saves them and shuts

@@ -32,6 +32,7 @@ namespace Horoscope
 		private static ref double ColumnGapLeft => ref BorderPadLeft;
 		private static ref double ColumnGapRight => ref BorderPadRight;
 		private ref double ColumnScale => ref PaddingUnit;
+		private ref string[] ComparisonMarks => ref ComparisonSymbols;
 		private ref double ContentScale => ref PaddingUnit;
 		private static ref double Corner => ref BorderRadius;
 		private static ref double CornerRadiusHeight => ref BorderRadius;
@@ -39,6 +40,8 @@ namespace Horoscope
 		private static ref double CornerRadiusValue => ref BorderRadius;
 		private ref double CornerSize => ref BorderRadius;
 		private ref double DEdftsz => ref PaddingUnit;
+		private ref Dashas DashCal => ref DashaData;
+		private ref Dashas DashaCalculator => ref DashaData;
 		private ref ResourceManager Description => ref LanguageResources;
 		private static ref bool DrawFrame => ref BordersEnabled;
 		private static ref bool DrawOuterBorder => ref BordersEnabled;
@@ -113,6 +116,7 @@ namespace Horoscope
 		private ref double ScaleX => ref PaddingUnit;
 		private ref double ScaleY => ref MarginUnit;
 		private ref double ScalingFactorV => ref MarginUnit;
+		private ref StackPanel SectionPanel => ref SectionStack;
 		private static ref bool ShowBorder => ref BordersEnabled;
 		private static ref bool ShowBorders => ref BordersEnabled;
 		private static ref bool ShowFrame => ref BordersEnabled;
@@ -159,6 +163,7 @@ namespace Horoscope
 		private ref TextBlock akye => ref PredictionBlock;
 		private ref Dashas akyo => ref DashaData;
 		private ref int akze => ref SelectedDateIndex;
+		private ref string[] alao => ref ComparisonSymbols;
 		private static ref bool albc => ref BordersEnabled;
 		private static ref double albd => ref BorderPadLeft;
 		private static ref double albe => ref BorderPadRight;
@@ -189,6 +194,7 @@ namespace Horoscope
 		private ref double boxWidthPrt => ref WidthScale;
 		private static ref double brdcdv => ref BorderRadius;
 		private static ref double cellLeftMargin => ref BorderPadLeft;
+		private ref string[] comparisonMarks => ref ComparisonSymbols;
 		private static ref bool cornerLine => ref BordersEnabled;
 		private ref double cpn => ref MarginUnit;
 		private static ref double cr => ref BorderRadius;
@@ -248,6 +254,7 @@ namespace Horoscope
 		private static ref double notRadius => ref BorderRadius;
 		private static ref bool noteboder => ref BordersEnabled;
 		private static ref double oRdus => ref BorderRadius;
+		private ref Dashas objClsDashas => ref DashaData;
 		private ref ResourceManager objLang => ref LanguageResources;
 		private ref ResourceManager objResManager => ref LanguageResources;
 		private static ref double offbs => ref BorderRadius;
@@ -259,6 +266,7 @@ namespace Horoscope
 		private ref double paddingLimit => ref MarginUnit;
 		private ref double pageFactor => ref MarginUnit;
 		private ref double pageInDpi => ref WidthScale;
+		private ref StackPanel parentforheading => ref ContentPanel;
 		private ref double pfuMultX => ref WidthScale;
 		private ref double pgScaleX => ref PaddingUnit;
 		private ref double printFactor => ref PaddingUnit;
@@ -305,6 +313,7 @@ namespace Horoscope
 		private static ref double titleMarginRight => ref BorderPadRight;
 		private ref double tproW => ref WidthScale;
 		private static ref double translate_x => ref BorderPadLeft;
+		private ref TextBlock txttext => ref PredictionBlock;
 		private ref double ulPageWidth => ref WidthScale;
 		private ref double unt => ref WidthScale;
 		private static ref bool useOuterBorder => ref BordersEnabled;
@@ -562,6 +571,7 @@ namespace Horoscope
 			public Color CategoryTextColor => palette.ThemeColor13;
 			public Color Cbl_1F1F1F => palette.ThemeColor29;
 			public Color Cbl_B4E3E6 => palette.ThemeColor33;
+			public FontFamily CellFont => palette.TextFamily05;
 			public FontFamily ColonFamily => palette.TextFamily25;
 			public FontSpec DataFontAttr => palette.TextStyle05;
 			public Color DegreeColor => palette.ThemeColor03;
@@ -574,6 +584,7 @@ namespace Horoscope
 			public FontSpec FooterStyle => palette.TextStyle01;
 			public Color FrameBrushColor => palette.ThemeColor29;
 			public Color GridLineColor => palette.ThemeColor34;
+			public FontFamily HeaderBoldFamily => palette.TextFamily03;
 			public FontSpec HeaderBoldType => palette.TextStyle03;
 			public Color HeaderColor => palette.ThemeColor01;
 			public FontFamily HeaderFamily => palette.TextFamily08;
@@ -581,7 +592,9 @@ namespace Horoscope
 			public FontFamily HeaderFontFamily => palette.TextFamily03;
 			public FontSpec HeaderFontStyle => palette.TextStyle03;
 			public FontSpec HeaderStyle => palette.TextStyle08;
+			public FontFamily HeadingFamily => palette.TextFamily05;
 			public FontFamily HeadingFont => palette.TextFamily05;
+			public FontSpec HeadingStyle => palette.TextStyle05;
 			public Color HighlightBackColor => palette.ThemeColor33;
 			public Color HighlightColor => palette.ThemeColor33;
 			public FontFamily HybridFont => palette.TextFamily25;
@@ -615,6 +628,7 @@ namespace Horoscope
 			public FontSpec NormalType => palette.TextStyle05;
 			public FontFamily NumberFamily => palette.TextFamily25;
 			public FontFamily NumberFont => palette.TextFamily25;
+			public FontFamily NumberFontFamily => palette.TextFamily05;
 			public FontFamily PredictionFont => palette.TextFamily11;
 			public Color PrimaryBrushColor => palette.ThemeColor01;
 			public Color RdBhw => palette.ThemeColor34;
@@ -624,11 +638,13 @@ namespace Horoscope
 			public FontFamily Serif => palette.TextFamily05;
 			public FontFamily SymbolFamily => palette.TextFamily25;
 			public FontFamily SymbolFont => palette.TextFamily20;
+			public FontSpec TableStyle => palette.TextStyle05;
 			public Color TextBrushColor => palette.ThemeColor10;
 			public Color TextColor => palette.ThemeColor08;
 			public FontFamily TextFamily => palette.TextFamily05;
 			public FontFamily TextFont => palette.TextFamily11;
 			public FontFamily TextFontFamily => palette.TextFamily05;
+			public FontSpec TextFontStyle => palette.TextStyle05;
 			public FontFamily TitleFamily => palette.TextFamily08;
 			public FontFamily TitleFont => palette.TextFamily05;
 			public FontFamily TitleFontName => palette.TextFamily05;

@@ -69,5 +69,8 @@ namespace Horoscope
 			}
 			Fonts = GlobalState.LoadFontSchemeWithCount();
 		}
+
+		/// <summary>The marks that the comparison tables put in a cell (set by the page that loads them).</summary>
+		private string[] ComparisonSymbols;
 	}
 }

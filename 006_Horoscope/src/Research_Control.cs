@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
+using DallaRa;
 using LC = DallaRa.Astronomy;
 using System.Windows.Ink;
 
