@@ -66,7 +66,7 @@ namespace Horoscope
                 bestTimeIndex = 0; akze = intx;
                 // Loads the candidate time rows for date intx. timeBuffer holds one flag per row:
                 // 0 means the row belongs to a window, and 1 closes an open window.
-                timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes); //Dates and Indices From MuSearch
+                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes); //Dates and Indices From MuSearch
                 recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
 
                 // The window state and the per-date window count restart for each date, so a
@@ -167,7 +167,7 @@ namespace Horoscope
                 }
 
                 bestTimeIndex = 0; akze = intx;
-                timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes); //Dates and Indices From MuSearch
+                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes); //Dates and Indices From MuSearch
                 recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
 
                 bIni = false; bStOrEd = false; intTrue = 0; MaxPer = 0;
@@ -395,7 +395,7 @@ namespace Horoscope
                 }
                 
                 bestTimeIndex = 0; akze = intx;
-                timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes); //Dates and Indices From MuSearch
+                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes); //Dates and Indices From MuSearch
                 recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
 
                 bIni = false; bStOrEd = false; intTrue = 0;

@@ -116,7 +116,7 @@ namespace Horoscope {
           // this date. They must run before the time loop reads them.
           bestTimeIndex = 0;
           akze = dateIndex;
-          timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+          timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
           recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
           started = false;
           hasEnd = false;
@@ -135,7 +135,7 @@ namespace Horoscope {
             // ShowTimesKundli moves CurrentIndex to this time slot's records. Alf[CurrentIndex -
             // 1].ToTime is used as the slot's start, so CurrentIndex must be at least 1 after this
             // call.
-            muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+            muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
             recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
             time.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
             text = time.TimeToStr();
@@ -437,7 +437,7 @@ namespace Horoscope {
           }
           bestTimeIndex = 0;
           akze = dateIndex;
-          timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+          timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
           recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
           started = false;
           hasEnd = false;
@@ -451,7 +451,7 @@ namespace Horoscope {
               rc++;
             }
             bestTimeIndex = timeIndex;
-            muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+            muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
             recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
             time.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
             text = time.TimeToStr();

@@ -254,7 +254,7 @@ namespace Horoscope
                     bestTimeIndex = 0;
                     selectedDateIndex = hrc;
 
-                    timeTable = muhurtaProcess.CallFillTime(selectedDateIndex, ref timeBuffer, ref timeIndexes);
+                    timeTable = muhurtaProcess.CallFillTime(selectedDateIndex, out timeBuffer, out timeIndexes);
                     recordResult = muhurtaProcess.SetRecForMuArr(2, selectedDateIndex);
 
                     es = false;

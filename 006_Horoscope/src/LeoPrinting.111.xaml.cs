@@ -411,7 +411,7 @@ namespace Horoscope
             // two moon columns must therefore be finished before it runs. From here on the tables
             // are keyed 0 to entryCount - 1. hashSp holds the entry moment as a number, hashEp the
             // sign index, and hashOthersp the flag, where 0 gets the retrograde mark.
-            int entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, ref hashSp, ref hashEp, ref hashOthersp, ref hashOtherep);
+            int entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, out hashSp, out hashEp, out hashOthersp, out hashOtherep);
 
 
             Row = 2;
@@ -438,7 +438,7 @@ namespace Horoscope
             //-----
 
             planet = 4;
-            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, ref hashSp, ref hashEp, ref hashOthersp, ref hashOtherep);
+            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, out hashSp, out hashEp, out hashOthersp, out hashOtherep);
 
             Row = 2;
 
@@ -469,7 +469,7 @@ namespace Horoscope
             //-----
 
             planet = 6;
-            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, ref hashSp, ref hashEp, ref hashOthersp, ref hashOtherep);
+            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, out hashSp, out hashEp, out hashOthersp, out hashOtherep);
 
             Row = 2;
 
@@ -840,7 +840,7 @@ namespace Horoscope
             // Transit block: one name row per planet, then one row per entry in the year, with the
             // sign in column 1 and the date and time in column 2.
             planet = 3;
-            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, ref hashSp, ref hashEp, ref hashOthersp, ref hashOtherep);
+            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, out hashSp, out hashEp, out hashOthersp, out hashOtherep);
             // Opens the planet name row below the header, or below the previous planet's last
             // entry.
             Row++;
@@ -973,7 +973,7 @@ namespace Horoscope
 
 
             planet = 5;
-            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, ref hashSp, ref hashEp, ref hashOthersp, ref hashOtherep);
+            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, out hashSp, out hashEp, out hashOthersp, out hashOtherep);
             Grid3.RowDefinitions.Add(new RowDefinition());
             Row++;
             txttmp = new TextBlock();
@@ -1102,7 +1102,7 @@ namespace Horoscope
             //7
 
             planet = 7;
-            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, ref hashSp, ref hashEp, ref hashOthersp, ref hashOtherep);
+            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, out hashSp, out hashEp, out hashOthersp, out hashOtherep);
 
             Grid3.RowDefinitions.Add(new RowDefinition());
             Row++;
@@ -1233,7 +1233,7 @@ namespace Horoscope
             // The global option must be set before the call and is put back right after, so code
             // running later sees the setting in use before.
             bool savedRahu = DallaRa.GlobalFunction.OptRahu; DallaRa.GlobalFunction.OptRahu = true;
-            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, ref hashSp, ref hashEp, ref hashOthersp, ref hashOtherep);
+            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, out hashSp, out hashEp, out hashOthersp, out hashOtherep);
             DallaRa.GlobalFunction.OptRahu = savedRahu;
             Grid3.RowDefinitions.Add(new RowDefinition());
             Row++;
@@ -1362,7 +1362,7 @@ namespace Horoscope
             // Second pass for planet 8 with OptRahu false, saved and restored the same way as the
             // first pass.
             savedRahu = DallaRa.GlobalFunction.OptRahu; DallaRa.GlobalFunction.OptRahu = false;
-            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, ref hashSp, ref hashEp, ref hashOthersp, ref hashOtherep);
+            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, out hashSp, out hashEp, out hashOthersp, out hashOtherep);
             DallaRa.GlobalFunction.OptRahu = savedRahu;
             Grid3.RowDefinitions.Add(new RowDefinition());
             Row++;
@@ -1488,7 +1488,7 @@ namespace Horoscope
             //------------
             planet = 10;
 
-            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, ref hashSp, ref hashEp, ref hashOthersp, ref hashOtherep);
+            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, out hashSp, out hashEp, out hashOthersp, out hashOtherep);
             Grid3.RowDefinitions.Add(new RowDefinition());
             Row++;
             txttmp = new TextBlock();
@@ -1613,7 +1613,7 @@ namespace Horoscope
             //-----------
             planet = 11;
 
-            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, ref hashSp, ref hashEp, ref hashOthersp, ref hashOtherep);
+            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, out hashSp, out hashEp, out hashOthersp, out hashOtherep);
             Row++;
             Grid3.RowDefinitions.Add(new RowDefinition());
             txttmp = new TextBlock();
@@ -1739,7 +1739,7 @@ namespace Horoscope
             //----------------
             planet = 12;
 
-            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, ref hashSp, ref hashEp, ref hashOthersp, ref hashOtherep);
+            entryCount = objMapping.CallPlanetRasiEntryReport(dt, planet, retro, mode, out hashSp, out hashEp, out hashOthersp, out hashOtherep);
 
             Row++;
             Grid3.RowDefinitions.Add(new RowDefinition());

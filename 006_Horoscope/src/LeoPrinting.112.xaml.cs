@@ -244,7 +244,7 @@ namespace Horoscope {
             int icol = 0;
             int jcol = 0;
             pl = 7;
-            int cnt = panchang.CallPlanetRasiEntryReport(dt, pl, retro, pr, ref retroListRise, ref retroListSet, ref retroListType, ref retroListalt);
+            int cnt = panchang.CallPlanetRasiEntryReport(dt, pl, retro, pr, out retroListRise, out retroListSet, out retroListType, out retroListalt);
             // Rows 0 and 1 are the header, so data starts on row 2. This Add creates row 2.
             row = 2;
             grid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
@@ -418,7 +418,7 @@ namespace Horoscope {
             // This call refills retroListRise and retroListType, so the sign-entry results for
             // this planet are gone once it returns. The entry pass above must finish before it,
             // and the same order holds for every later planet. The returned count replaces cnt.
-            cnt = panchang.CallPlanetCombustReportPrint(dt, pl, ref retroListRise, ref retroListType);
+            cnt = panchang.CallPlanetCombustReportPrint(dt, pl, out retroListRise, out retroListType);
             jcol = 0;
             col0 = 0;
             icol = 5;
@@ -574,7 +574,7 @@ namespace Horoscope {
             pl = 5;
             // This fetches the sign entries for the next planet. The previous planet's tables are
             // replaced.
-            cnt = panchang.CallPlanetRasiEntryReport(dt, pl, retro, pr, ref retroListRise, ref retroListSet, ref retroListType, ref retroListalt);
+            cnt = panchang.CallPlanetRasiEntryReport(dt, pl, retro, pr, out retroListRise, out retroListSet, out retroListType, out retroListalt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = FontResources.LabelFont;
@@ -711,7 +711,7 @@ namespace Horoscope {
                     col0++;
                 }
             }
-            cnt = panchang.CallPlanetCombustReportPrint(dt, pl, ref retroListRise, ref retroListType);
+            cnt = panchang.CallPlanetCombustReportPrint(dt, pl, out retroListRise, out retroListType);
             // save takes the row where the entry pass ended, and row goes back to the planet's
             // first row for the combust columns.
             int save = row;
@@ -850,7 +850,7 @@ namespace Horoscope {
             grid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
             pl = 3;
-            cnt = panchang.CallPlanetRasiEntryReport(dt, pl, retro, pr, ref retroListRise, ref retroListSet, ref retroListType, ref retroListalt);
+            cnt = panchang.CallPlanetRasiEntryReport(dt, pl, retro, pr, out retroListRise, out retroListSet, out retroListType, out retroListalt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = FontResources.LabelFont;
@@ -983,7 +983,7 @@ namespace Horoscope {
             // save takes the entry end row before the combust pass rewinds to back.
             save = row;
             row = back;
-            cnt = panchang.CallPlanetCombustReportPrint(dt, pl, ref retroListRise, ref retroListType);
+            cnt = panchang.CallPlanetCombustReportPrint(dt, pl, out retroListRise, out retroListType);
             jcol = 0;
             col0 = 0;
             icol = 5;
@@ -1118,7 +1118,7 @@ namespace Horoscope {
             grid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
             pl = 6;
-            cnt = panchang.CallPlanetRasiEntryReport(dt, pl, retro, pr, ref retroListRise, ref retroListSet, ref retroListType, ref retroListalt);
+            cnt = panchang.CallPlanetRasiEntryReport(dt, pl, retro, pr, out retroListRise, out retroListSet, out retroListType, out retroListalt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = FontResources.LabelFont;
@@ -1249,7 +1249,7 @@ namespace Horoscope {
                 }
             }
             // Combust data for this planet replaces its sign-entry tables.
-            cnt = panchang.CallPlanetCombustReportPrint(dt, pl, ref retroListRise, ref retroListType);
+            cnt = panchang.CallPlanetCombustReportPrint(dt, pl, out retroListRise, out retroListType);
             save = row;
             row = back;
             jcol = 0;
@@ -1392,7 +1392,7 @@ namespace Horoscope {
             grid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row++;
             pl = 4;
-            cnt = panchang.CallPlanetRasiEntryReport(dt, pl, retro, pr, ref retroListRise, ref retroListSet, ref retroListType, ref retroListalt);
+            cnt = panchang.CallPlanetRasiEntryReport(dt, pl, retro, pr, out retroListRise, out retroListSet, out retroListType, out retroListalt);
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = FontResources.LabelFont;
@@ -1524,7 +1524,7 @@ namespace Horoscope {
                     col0++;
                 }
             }
-            cnt = panchang.CallPlanetCombustReportPrint(dt, pl, ref retroListRise, ref retroListType);
+            cnt = panchang.CallPlanetCombustReportPrint(dt, pl, out retroListRise, out retroListType);
             // back1 records the entry end row before the combust pass rewinds to save.
             int back1 = row;
             row = save;

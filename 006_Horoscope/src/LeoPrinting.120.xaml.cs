@@ -259,7 +259,7 @@ namespace Horoscope
 						// row is the number of entries returned for the month. Every Hashtable is
 						// keyed by entry index 0..row-1, and a missing key renders as an empty
 						// cell.
-						row = panchang.CallPanchang4Report(rc, ref dates, ref weekdays, ref pakshas, ref tithis, ref tithiEnds, ref nakshatras, ref nakshatraEnds, ref yogas,ref yogaEnds,ref karanas, ref karanaEnds,ref lunarMonths, ref monthSuffixes,ref extraValues1,ref extraValues2);
+						row = panchang.CallPanchang4Report(rc, out dates, out weekdays, out pakshas, out tithis, out tithiEnds, out nakshatras, out nakshatraEnds, out yogas,out yogaEnds,out karanas, out karanaEnds,out lunarMonths, out monthSuffixes,out extraValues1,out extraValues2);
 						CalculationHelpers.UpdateFebruaryDays(rc.Year);
 						td2 = "";
 						// Both months of a band start filling from the band's header row crw. The

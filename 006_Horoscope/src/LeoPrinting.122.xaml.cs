@@ -348,7 +348,7 @@ namespace Horoscope
 
             /////////////////////////
 
-            nCount = PanchangObj.CallPanchang4Report(StartD, ref HProp0, ref HProp1, ref HProp2, ref HProp3, ref HProp4, ref HProp5, ref HProp6, ref HProp7, ref HProp8, ref HProp9, ref HProp10, ref HProp11, ref HProp12, ref HProp13, ref HProp14);
+            nCount = PanchangObj.CallPanchang4Report(StartD, out HProp0, out HProp1, out HProp2, out HProp3, out HProp4, out HProp5, out HProp6, out HProp7, out HProp8, out HProp9, out HProp10, out HProp11, out HProp12, out HProp13, out HProp14);
             CalculationHelpers.UpdateFebruaryDays(StartD.Year);
             NumDays = CalculationHelpers.MonthDays[StartD.Month];
             StrTmp = "";

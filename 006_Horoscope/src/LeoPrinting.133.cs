@@ -88,7 +88,7 @@ namespace Horoscope
 					flag2 = false;
 					bestTimeIndex = 0;
 					akze = j;
-					timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+					timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
 					recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
 					for (int k = 0; k < timeTable.Rows.Count; k++)
 					{
@@ -98,7 +98,7 @@ namespace Horoscope
 							continue;
 						}
 						bestTimeIndex = k;
-						muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+						muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 						recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
 						// A date goes into the first list when the moon sign (Rasi[2] + 1) is not
 						// in array2[i], or when the sign Rasi[1] + 1 is not in array3[i % 4].
@@ -345,7 +345,7 @@ namespace Horoscope
 						}
 						bestTimeIndex = 0;
 						akze = b2;
-						timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+						timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
 						recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
 						num3 = 0;
 						for (int i = 0; i < timeTable.Rows.Count; i++)
@@ -353,7 +353,7 @@ namespace Horoscope
 							text2 = "";
 							text3 = "";
 							bestTimeIndex = i;
-							muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+							muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 							recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
 							text = timeTable.Rows[i][0].ToString();
 							num3++;
@@ -535,7 +535,7 @@ namespace Horoscope
 				}
 				bestTimeIndex = 0;
 				akze = b4;
-				timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+				timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
 				recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
 				num3 = 0;
 				for (int i = 0; i < timeTable.Rows.Count; i++)
@@ -543,7 +543,7 @@ namespace Horoscope
 					text2 = "";
 					text3 = "";
 					bestTimeIndex = i;
-					muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+					muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 					recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
 					text = timeTable.Rows[i][0].ToString();
 					num3++;

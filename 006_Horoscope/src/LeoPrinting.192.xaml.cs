@@ -111,7 +111,7 @@ namespace Horoscope
                         // Filling the time table for this date also fills timeBuffer and
                         // timeIndexes, which the inner loop reads per slot; this call must come
                         // before that loop.
-                        this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, ref this.timeBuffer, ref this.timeIndexes);
+                        this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, out this.timeBuffer, out this.timeIndexes);
                         this.recordResult = this.muhurtaProcess.SetRecForMuArr(2, this.akze, 0);
                         // The count restarts per date so only the first usable slot of the day
                         // prints the date and weekday; later slots get four blank cells in their
@@ -127,7 +127,7 @@ namespace Horoscope
                                 // Sets CurrentIndex to the Alf entry for this slot; the start time
                                 // is read from the entry before it (CurrentIndex - 1) and the end
                                 // time from this one, so CurrentIndex must be at least 1 here.
-                                this.muhurtaProcess.ShowTimesKundli(this.akze, this.bestTimeIndex, ref this.kundliBuffer, ref this.CurrentIndex);
+                                this.muhurtaProcess.ShowTimesKundli(this.akze, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
                                 this.recordResult = this.muhurtaProcess.SetRecForMuArr(7, this.akze, this.bestTimeIndex);
                                 text = this.timeTable.Rows[slot][0].ToString();
                                 slotCount = ((slotCount + 1));
@@ -259,7 +259,7 @@ namespace Horoscope
                 }
                 this.bestTimeIndex = 0;
                 this.akze = rowIndex;
-                this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, ref this.timeBuffer, ref this.timeIndexes);
+                this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, out this.timeBuffer, out this.timeIndexes);
                 this.recordResult = this.muhurtaProcess.SetRecForMuArr(2, this.akze, 0);
                 slotNumber = 0;
                 for (int timeRow = 0; (timeRow < this.timeTable.Rows.Count); timeRow = ((timeRow + 1)))
@@ -267,7 +267,7 @@ namespace Horoscope
                     if ((this.timeBuffer[timeRow] != 1))
                     {
                         this.bestTimeIndex = timeRow;
-                        this.muhurtaProcess.ShowTimesKundli(this.akze, this.bestTimeIndex, ref this.kundliBuffer, ref this.CurrentIndex);
+                        this.muhurtaProcess.ShowTimesKundli(this.akze, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
                         this.recordResult = this.muhurtaProcess.SetRecForMuArr(7, this.akze, this.bestTimeIndex);
                         cellText = this.timeTable.Rows[timeRow][0].ToString();
                         slotNumber = ((slotNumber + 1));

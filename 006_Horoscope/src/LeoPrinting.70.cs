@@ -206,7 +206,7 @@ namespace Horoscope
                 // akze carries the date's position in dateTable, so timeTable, timeBuffer and
                 // timeIndexes all describe the date at i1. They are refilled per date, and the
                 // windows are read only after this call.
-                timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
                 recordResult = muhurtaProcess.SetRecForMuArr((byte)2, akze, 0);
 
                 bfirstfound = false;

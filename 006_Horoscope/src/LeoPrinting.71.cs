@@ -337,7 +337,7 @@ namespace Horoscope
                 // The slot table is filled for the current date index, and SetRecForMuArr is
                 // called with that same index right after.
                 akze = dateIndex;
-                timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
 
                 recordResult =
                     muhurtaProcess.SetRecForMuArr(2, akze, 0);

@@ -238,7 +238,7 @@ Byte count = 0;
                 akze = count;
                 // Time and record lookups depend on akze, so akze must be set to the current row
                 // index before CallFillTime and SetRecForMuArr run.
-                timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
                 recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
                 // A date is listed for sign i in the first column only when its distance from
                 // Rasi[2], taken mod 12, is neither 3 nor 7, and its distance from Rasi[1] is not

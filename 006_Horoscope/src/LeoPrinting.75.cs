@@ -260,8 +260,8 @@ namespace Horoscope
                     // on, so it must be set before both calls.
                     this.akze = i;
 
-                    this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, ref this.timeBuffer, 
-                        ref this.timeIndexes);
+                    this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, out this.timeBuffer, 
+                        out this.timeIndexes);
 
                     this.recordResult = this.muhurtaProcess.SetRecForMuArr((Byte)2, this.akze, 0);
 

@@ -247,7 +247,7 @@ namespace Horoscope
                         dtType.StrToDtType(srno);
                         this.bestTimeIndex = 0;
                         this.akze = m;
-                        this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, ref this.timeBuffer, ref this.timeIndexes);
+                        this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, out this.timeBuffer, out this.timeIndexes);
                         this.recordResult = this.muhurtaProcess.SetRecForMuArr(2, this.akze, 0);
                         flag = false;
                         startTime = "";

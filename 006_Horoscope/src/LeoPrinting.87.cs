@@ -58,7 +58,7 @@ namespace Horoscope
 
 			// The seven tables come back keyed by entry index starting at 0. RoL bounds the row
 			// loop.
-			int RoL = panchang.CallEphemeriesMoonDegree(DateOfPunchang, ref MNCHT, ref MDTHT, ref MPHT, ref MDAHT, ref MNPHT, ref MDMHT, ref MikHT);
+			int RoL = panchang.CallEphemeriesMoonDegree(DateOfPunchang, out MNCHT, out MDTHT, out MPHT, out MDAHT, out MNPHT, out MDMHT, out MikHT);
 
 			CalculationHelpers calc = new CalculationHelpers();
 

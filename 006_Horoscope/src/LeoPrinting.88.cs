@@ -64,7 +64,7 @@ namespace Horoscope
             int Samvat = 0;
             // Samvat is filled before the heading is built, because the title run reads it.
             FProcs.CallForSamvat(lDate, out Samvat);
-            FProcs.CallEphemeriesReportPunjabi(lDate, ref AstDateTimeStrDic, ref AstDateVinStrDic, ref AstEpoTimeTriDic, ref AstTitiTriDic, ref result, ref AstVinStr, ref AstVinStrEn, ref AstPAEngStr, ref AstEpoTimeDtDic);
+            FProcs.CallEphemeriesReportPunjabi(lDate, out AstDateTimeStrDic, out AstDateVinStrDic, out AstEpoTimeTriDic, out AstTitiTriDic, out result, out AstVinStr, out AstVinStrEn, out AstPAEngStr, out AstEpoTimeDtDic);
             CalculationHelpers.UpdateFebruaryDays(lDate.Year);
             // 38 rows with two table entries each. The loop below steps by 2, so lIH runs 0, 2,
             // ..., 74, and lIH + 1 reaches 75.

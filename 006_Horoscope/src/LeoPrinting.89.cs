@@ -212,7 +212,7 @@ namespace Horoscope
             // The report fills every table and array by reference. The loop below reads keys and
             // indexes 0 to 11 from each of them, so each must hold at least twelve entries. A
             // missing Hashtable key yields null, and the ToString and cast calls on it then throw.
-            panchang.CallEphemeriesReportBen(reportDate, ref dayTable, ref extraTable, ref fractionTable, ref degreeTable, ref timeTable, ref extraNames, ref weekdayNames, ref signNumbers, ref entryDates);
+            panchang.CallEphemeriesReportBen(reportDate, out dayTable, out extraTable, out fractionTable, out degreeTable, out timeTable, out extraNames, out weekdayNames, out signNumbers, out entryDates);
 
             string previousMonth = "";
             string monthName = "";

@@ -291,7 +291,7 @@ namespace Horoscope
                         // across iterations, so every value read for this date must be read before
                         // the next call.
                         bestTimeIndex = 0;
-                        timeTable = muhurtaProcess.CallFillTime(st, ref timeBuffer, ref timeIndexes);
+                        timeTable = muhurtaProcess.CallFillTime(st, out timeBuffer, out timeIndexes);
 
                         gj = 0;
                         ej = 0;
@@ -735,7 +735,7 @@ namespace Horoscope
 
                         // Unlike the other branch, the chosen index is also stored in
                         // bestTimeIndex before ShowTimesKundli and SetRecForMuArr run.
-                        timeTable = muhurtaProcess.CallFillTime(i, ref timeBuffer, ref timeIndexes);
+                        timeTable = muhurtaProcess.CallFillTime(i, out timeBuffer, out timeIndexes);
 
                         gj = 0;
                         ej = 0;

@@ -111,7 +111,7 @@ namespace Horoscope
                 // loaded, not of all dates.
                 ColIndex = i;
                 bestTimeIndex = 0;
-                timeTable = muhurtaProcess.CallFillTime(ColIndex, ref timeBuffer, ref timeIndexes);
+                timeTable = muhurtaProcess.CallFillTime(ColIndex, out timeBuffer, out timeIndexes);
 
                 bestScore = 0;
                 // This picks the first row with the highest score in column 2, using a strict
@@ -129,7 +129,7 @@ namespace Horoscope
 
                 // This fills kundliBuffer with the planet positions for the chosen time.
                 // BuildChartCell reads it next, so the call order matters.
-                muhurtaProcess.ShowTimesKundli(ColIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                muhurtaProcess.ShowTimesKundli(ColIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 
                 // BuildChartCell replaces MainGrid, and each caller then places that new MainGrid.
                 // Any later builder call overwrites it again, so it must be placed before the next
@@ -265,7 +265,7 @@ namespace Horoscope
             // the shared timeTable.
             ColIndex = akze;
             bestTimeIndex = 0;
-            timeTable = muhurtaProcess.CallFillTime(ColIndex, ref timeBuffer, ref timeIndexes);
+            timeTable = muhurtaProcess.CallFillTime(ColIndex, out timeBuffer, out timeIndexes);
 
             bestScore = 0;
             // This uses the same first-highest-score rule as BuildDateGrid. With no positive
@@ -279,7 +279,7 @@ namespace Horoscope
                 }
             }
 
-            muhurtaProcess.ShowTimesKundli(ColIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+            muhurtaProcess.ShowTimesKundli(ColIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 
             BuildChartCell(chartType, variant, headerText, kundliBuffer, 0, 0, 0, 0, width, height, Fonts.TextFamily11);
 
@@ -668,7 +668,7 @@ namespace Horoscope
             bestTimeIndex = 0;
             // timeTable must be loaded for akze before BuildBarChartWithLabel runs, because that
             // method reads the shared field.
-            timeTable = muhurtaProcess.CallFillTime(ColIndex, ref timeBuffer, ref timeIndexes);
+            timeTable = muhurtaProcess.CallFillTime(ColIndex, out timeBuffer, out timeIndexes);
 
             // The full page width and height are passed, so the bar chart fills pageGrid.
             BuildBarChartWithLabel(0, 0, 0, 0, width, height);

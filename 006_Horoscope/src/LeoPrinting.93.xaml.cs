@@ -235,8 +235,8 @@ namespace Horoscope
             int[] timeValues = null;
             // The time and chart calls must run before <Lattadi> is filled, because CurrentIndex
             // is set by ShowTimesKundli through ref and then used to index Alf.
-            timeTable = muhurtaProcess.CallFillTime(0, ref avakhada, ref timeValues);
-            muhurtaProcess.ShowTimesKundli(0, 0, ref kundliBuffer, ref CurrentIndex);
+            timeTable = muhurtaProcess.CallFillTime(0, out avakhada, out timeValues);
+            muhurtaProcess.ShowTimesKundli(0, 0, out kundliBuffer, out CurrentIndex);
             // When VivahArray is null, a fixed default string joined with Separator is printed
             // instead of building one from Alf.
             text = text.Replace("<Lattadi>", Equals(muhurtaProcess.VivahArray, null)

@@ -210,7 +210,7 @@ namespace Horoscope
                     // with selectedDateIndex pointing at this date.
                     bestTimeIndex = 0;
                     selectedDateIndex = d;
-                    timeTable = muhurtaProcess.CallFillTime(selectedDateIndex, ref timeBuffer, ref timeIndexes);
+                    timeTable = muhurtaProcess.CallFillTime(selectedDateIndex, out timeBuffer, out timeIndexes);
                     recordResult = muhurtaProcess.SetRecForMuArr(2, selectedDateIndex, 0);
                     started = false;
                     fromTime = "";

@@ -389,7 +389,7 @@ namespace Horoscope
                     // CallFillTime fills timeBuffer and timeIndexes for this date. timeBuffer[ktr]
                     // supplies the color code of every cell in time row ktr, so this call must
                     // come before the inner loop.
-                    this.timeTable = this.muhurtaProcess.CallFillTime(this.selDataset, ref this.timeBuffer, ref this.timeIndexes);
+                    this.timeTable = this.muhurtaProcess.CallFillTime(this.selDataset, out this.timeBuffer, out this.timeIndexes);
                     this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)2, this.selDataset, 0);
                     // lastindex counts the time rows of the current date, starting again at 0 for
                     // each date.
@@ -466,7 +466,7 @@ namespace Horoscope
                         // ShowTimesKundli sets CurrentIndex through ref. Every Alf[CurrentIndex]
                         // read in this row depends on that call having run for the current ktr
                         // first.
-                        this.muhurtaProcess.ShowTimesKundli(this.selDataset, this.bestTimeIndex, ref this.kundliBuffer, ref this.CurrentIndex);
+                        this.muhurtaProcess.ShowTimesKundli(this.selDataset, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
                         this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)7, this.selDataset, this.bestTimeIndex);
                         subCatgry = this.timeTable.Rows[ktr][0].ToString();
                         lastindex++;
@@ -962,7 +962,7 @@ namespace Horoscope
                     }
                     this.bestTimeIndex = 0;
                     this.selDataset = tdi;
-                    this.timeTable = this.muhurtaProcess.CallFillTime(this.selDataset, ref this.timeBuffer, ref this.timeIndexes);
+                    this.timeTable = this.muhurtaProcess.CallFillTime(this.selDataset, out this.timeBuffer, out this.timeIndexes);
                     this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)2, this.selDataset, 0);
                     lastindex = 0;
                     for (int ktr = 0; ktr < this.timeTable.Rows.Count; ktr++)
@@ -1032,7 +1032,7 @@ namespace Horoscope
                             vbx.Stretch = Stretch.Uniform;
                         }
                         this.bestTimeIndex = ktr;
-                        this.muhurtaProcess.ShowTimesKundli(this.selDataset, this.bestTimeIndex, ref this.kundliBuffer, ref this.CurrentIndex);
+                        this.muhurtaProcess.ShowTimesKundli(this.selDataset, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
                         this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)7, this.selDataset, this.bestTimeIndex);
                         subCatgry = this.timeTable.Rows[ktr][0].ToString();
                         lastindex++;

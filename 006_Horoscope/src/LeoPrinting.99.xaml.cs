@@ -425,7 +425,7 @@ namespace Horoscope
                     // j.
                     bestTimeIndex = 0;
                     akze = i;
-                    timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+                    timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
                     recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
                     // timeCount counts the shown windows of this date. Only the first one writes
                     // the date and weekday cells; later rows of the same date leave columns 0 and
@@ -544,7 +544,7 @@ namespace Horoscope
                         // ShowTimesKundli sets CurrentIndex through ref. Every Alf[CurrentIndex]
                         // read below depends on this call running first for the current window, so
                         // it must stay ahead of all the cells that follow.
-                        muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                        muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
                         recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
                         text = timeTable.Rows[j][0].ToString();
                         timeCount = timeCount + 1;
@@ -1012,7 +1012,7 @@ namespace Horoscope
                     // timeBuffer before the window loop reads it.
                     bestTimeIndex = 0;
                     akze = i;
-                    timeTable = muhurtaProcess.CallFillTime(akze, ref timeBuffer, ref timeIndexes);
+                    timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
                     recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
                     timeCount = 0;
                     for (int j = 0; j <= (int)timeTable.Rows.Count - 1; j++)
@@ -1125,7 +1125,7 @@ namespace Horoscope
                         bestTimeIndex = j;
                         // CurrentIndex comes back through ref here; the lunar day, signs, house
                         // and score below all read Alf at that index.
-                        muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                        muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
                         recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
                         text = timeTable.Rows[j][0].ToString();
                         timeCount = timeCount + 1;

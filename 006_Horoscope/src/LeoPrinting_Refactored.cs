@@ -214,7 +214,7 @@ namespace Horoscope
 				bestTimeIndex = 0;
 				// The time table is rebuilt for each date, and position and bestScore are reset so
 				// that no winner carries over from the previous date.
-				timeTable = muhurtaProcess.CallFillTime(dateIndex, ref timeBuffer, ref timeIndexes);
+				timeTable = muhurtaProcess.CallFillTime(dateIndex, out timeBuffer, out timeIndexes);
 				position = 0;
 				bestScore = 0;
 				// The strict less-than keeps the first window when several share the top score. If
@@ -569,7 +569,7 @@ namespace Horoscope
 				// index.
 				ColIndex = dateIndex;
 				bestTimeIndex = 0;
-				timeTable = muhurtaProcess.CallFillTime(ColIndex, ref timeBuffer, ref timeIndexes);
+				timeTable = muhurtaProcess.CallFillTime(ColIndex, out timeBuffer, out timeIndexes);
 				bestScore = 0;
 				for (int timeIndex = 0; timeIndex < timeTable.Rows.Count; timeIndex++)
 				{
@@ -581,7 +581,7 @@ namespace Horoscope
 						bestTimeIndex = timeIndex;
 					}
 				}
-				muhurtaProcess.ShowTimesKundli(ColIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+				muhurtaProcess.ShowTimesKundli(ColIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 				// BuildChartCell and BuildBarChartBlock both leave their result in MainGrid. Each
 				// result must be placed in the grid before the next build replaces it.
 				BuildChartCell(1, 1, dateText, kundliBuffer, 0, 0, 0, 0, 128, 160, Fonts.TextFamily25);
