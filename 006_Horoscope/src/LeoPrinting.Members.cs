@@ -36,8 +36,9 @@ namespace Horoscope
 		/// </summary>
 		private void ComputeScale(double width, double height)
 		{
-			WidthScale = Page.Width / PageWidth2;
-			HeightScale = Page.Height / PageHeight2;
+			// A page that no ScreenMaster size has been read for is designed in page units.
+			WidthScale = PageWidth2 > 0 ? Page.Width / PageWidth2 : 1;
+			HeightScale = PageHeight2 > 0 ? Page.Height / PageHeight2 : 1;
 			PaddingUnit = WidthScale;
 			MarginUnit = HeightScale;
 		}
