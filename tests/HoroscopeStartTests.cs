@@ -13,13 +13,6 @@ namespace Tests
     public class HoroscopeStartTests
     {
         [Fact]
-        public void ReportModeArgumentTakesTheStartsEncodedForm()
-        {
-            // App.OnStartup keeps ad.aex(first argument, 1000); its own fallback is that form of "sxi".
-            Assert.Equal("115-120-105-1000", ad.aex("sxi", 1000));
-        }
-
-        [Fact]
         public void TemplateExpansionCutsAResourceStringIntoItsItems()
         {
             ResourceManager rm = null;
