@@ -81,10 +81,10 @@ namespace DrariVo
             globalCityVarMgr = new CityDB.GlobalCityVar();
             stateCodeVarMgr = new CityDB.StateCode();
             countryVarMgr = new CityDB.Country(15026574);
-            // CityDBModule needs its path and password before FillCountryName and the city loads
+            // DBModule needs its path and password before FillCountryName and the city loads
             // below read the city database.
-            CityDBModule.DBPath = DallaRa.GlobalFunction.SetDBPath;
-            CityDBModule.DBPassword = DallaRa.GlobalFunction.SetDBPassword;
+            DallaRa.DBModule.DBPath = DallaRa.GlobalFunction.SetDBPath;
+            DallaRa.DBModule.DBPassword = DallaRa.GlobalFunction.SetDBPassword;
             FillCountryName();
             // The flag keeps cmbCity_SelectedIndexChanged from acting on the selection
             // FillCityOnCountryCode makes.
