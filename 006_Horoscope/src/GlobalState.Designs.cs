@@ -18,7 +18,7 @@ namespace Horoscope
         /// ChartPopMaster rows that the design names.</summary>
         private static void LoadDesign(string designName, DataTable design, DataTable population)
         {
-            DataTable rows = QueryLeoMaster("select * from ChartDesign where DesignName like @p1", designName ?? string.Empty);
+            DataTable rows = Query("ChartMaster", "select * from ChartDesign where DesignName like @p1", designName ?? string.Empty);
             design.Clear();
             design.Merge(rows, false, MissingSchemaAction.Add);
             string populationName = designName;
@@ -27,7 +27,7 @@ namespace Horoscope
                 populationName = rows.Rows[0]["PopulationName"].ToString();
             }
             population.Clear();
-            population.Merge(QueryLeoMaster("select * from ChartPopMaster where PopulationName like @p1", populationName ?? string.Empty), false, MissingSchemaAction.Add);
+            population.Merge(Query("ChartMaster", "select * from ChartPopMaster where PopulationName like @p1", populationName ?? string.Empty), false, MissingSchemaAction.Add);
         }
 
         public static void LoadChartDesignTables(string designName, byte chartType, byte chartMode, bool showLabels, ref bool flag)
@@ -58,7 +58,7 @@ namespace Horoscope
         /// <summary>The Miscellaneous design whose name starts with prefix.</summary>
         public static void LoadDesignByPrefix(string prefix, string drawType)
         {
-            DataTable rows = QueryLeoMaster("select * from ChartDesign where ChartStyle like 'Miscellaneous' and DesignName like @p1", (prefix ?? string.Empty) + "%");
+            DataTable rows = Query("ChartMaster", "select * from ChartDesign where ChartStyle like 'Miscellaneous' and DesignName like @p1", (prefix ?? string.Empty) + "%");
             string name = rows.Rows.Count > 0 ? rows.Rows[0]["DesignName"].ToString() : prefix;
             LoadDesign(name, DesignLookupTable, DesignLookupPopTable);
         }
@@ -66,12 +66,12 @@ namespace Horoscope
         public static void LoadBorderDesign(string borderName)
         {
             BorderDesignTable.Clear();
-            BorderDesignTable.Merge(QueryLeoMaster("select * from BorderDesign where BorderName like @p1", borderName ?? string.Empty), false, MissingSchemaAction.Add);
+            BorderDesignTable.Merge(Query("ChartMaster", "select * from BorderDesign where BorderName like @p1", borderName ?? string.Empty), false, MissingSchemaAction.Add);
         }
 
         private static string GetBorderType(string sql, params object[] values)
         {
-            DataTable rows = QueryLeoMaster(sql, values);
+            DataTable rows = Query("LeoMaster", sql, values);
             string type = rows.Rows.Count > 0 ? rows.Rows[0][0].ToString() : "";
             return type == "" ? "Rect" : type;
         }
@@ -127,7 +127,7 @@ namespace Horoscope
         public static void SetPrintingStyleName(string styleName)
         {
             PrintingStyleName = styleName;
-            PrintingStyleTable = QueryLeoMaster("select * from PrintingStyle where StyleName like @p1", styleName ?? string.Empty);
+            PrintingStyleTable = Query("LeoMaster", "select * from PrintingStyle where StyleName like @p1", styleName ?? string.Empty);
             if (PrintingStyleTable.Rows.Count == 0)
             {
                 return;
@@ -181,7 +181,7 @@ namespace Horoscope
         /// <summary>The ayanamsa names of Ayanamsa_Master (f3 in f2 order), as Ayanamsa_Master lists them.</summary>
         public static void LoadAyanamsaTable()
         {
-            DataTable rows = QueryLeoMaster("select f3 from [Ayanamsa_Master] where DisplayFlag>=@p1 order by f2", MinDisplayFlag);
+            DataTable rows = Query("LeoMaster", "select f3 from [Ayanamsa_Master] where DisplayFlag>=@p1 order by f2", MinDisplayFlag);
             List<string> names = new List<string>();
             foreach (DataRow r in rows.Rows)
             {
@@ -221,7 +221,7 @@ namespace Horoscope
         /// </summary>
         public static void LoadAstroOptionsFromDatabase()
         {
-            DataTable rows = QueryLeoMaster("select Set1 from LeoPalmAO where OptName like @p1", "AstroOptions");
+            DataTable rows = Query("LeoMaster", "select Set1 from LeoPalmAO where OptName like @p1", "AstroOptions");
             string[] v = rows.Rows.Count > 0 ? rows.Rows[0][0].ToString().Split('|') : new string[0];
             if (v.Length < 26)
             {

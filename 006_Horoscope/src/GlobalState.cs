@@ -530,24 +530,15 @@ namespace Horoscope
         public static DataTable HouseChartPopTable = new DataTable();
         public static DataTable PrintingStyleTable = new DataTable();
 
-        /// <summary>A LeoMaster query whose values are parameters (@p1, @p2, ... in order).</summary>
-        internal static DataTable QueryLeoMaster(string sql, params object[] values)
+        /// <summary>A query of a database by name whose values are parameters (@p1, @p2, ... in order).</summary>
+        internal static DataTable Query(string dataBaseName, string sql, params object[] values)
         {
-            DataTable table = new DataTable();
-            using (SQLiteConnection con = new SQLiteConnection("Data Source=" + DBModule.GetDBFileName("LeoMaster")))
-            using (SQLiteCommand cmd = new SQLiteCommand(sql, con))
+            string[] names = new string[values.Length];
+            for (int i = 0; i < values.Length; i++)
             {
-                for (int i = 0; i < values.Length; i++)
-                {
-                    cmd.Parameters.AddWithValue("@p" + (i + 1), values[i]);
-                }
-                con.Open();
-                using (SQLiteDataAdapter da = new SQLiteDataAdapter(cmd))
-                {
-                    da.Fill(table);
-                }
+                names[i] = "@p" + (i + 1);
             }
-            return table;
+            return DBModule.GetDataTable(sql, names, values, dataBaseName, true);
         }
     }
 }
