@@ -599,6 +599,22 @@ namespace DallaRa
         }
 
         /// <summary>
+        /// The Lo Shu grid of a birth date: entry n - 1 holds the digit n once for each time that it
+        /// stands in the day, month and year, separated by commas ("" when it is absent; zeros have no
+        /// cell).
+        /// </summary>
+        public void LoshuCalc(ref string[] lLoshu, DtType mDOB)
+        {
+            lLoshu = new string[9];
+            string digits = mDOB.Day.ToString() + mDOB.Month.ToString() + mDOB.Year.ToString();
+            for (int n = 1; n <= 9; n++)
+            {
+                char digit = (char)('0' + n);
+                lLoshu[n - 1] = string.Join(",", digits.Where(c => c == digit).Select(c => c.ToString()).ToArray());
+            }
+        }
+
+        /// <summary>
         /// Loads a Lo Shu text record for CaseType 0..10. Each entry of lLoshu is a comma-separated
         /// string whose first field is compared with the number sets below. _index selects a set
         /// within the chosen group and must be within that group's array bounds.
