@@ -59,6 +59,42 @@ namespace Tests
         }
 
         [Fact]
+        public void MonthlyPrediction_CountsTheSunsHouseFromTheChosenSign()
+        {
+            // As MonthlyRashiDetails: Delhi at noon of the 1st made the active set, then the one
+            // planet, the moon's sign and the cases that pick the MahPhal texts of areas 1..7.
+            var previous = DallaRa.GlobalFunction.ActiveSet;
+            try
+            {
+                var set = new DallaRa.SetClass();
+                set.Latitude.StrToLatLongType("28:39:00:N");
+                set.Longitude.StrToLatLongType("77:13:00:E");
+                set.Zone.StrToLatLongType("82:30:00:E");
+                set.TCor = 0.0;
+                set.TCorString = "S";
+                set.TOB.StrToTmType("12:00:00");
+                set.DOB.Day = 1;
+                set.DOB.Year = 2000;
+                set.DOB.Month = 1;
+                DallaRa.GlobalFunction.ActiveSet = set;
+                byte planet = 0, sign = 0;
+                byte[] cases = new byte[8];
+                // Sagittarius (9): the sidereal sun stands in it, the moon in Libra (7).
+                new DallaRa.Prediction().MahPredictionCalcRashiphal(1, 2000, 9, ref planet, ref sign, ref cases);
+                Assert.Equal(1, planet);
+                Assert.Equal(7, sign);
+                Assert.Equal(1, cases[0]);
+                // From Libra the sun is in the third house.
+                new DallaRa.Prediction().MahPredictionCalcRashiphal(1, 2000, 7, ref planet, ref sign, ref cases);
+                Assert.Equal(3, planet);
+            }
+            finally
+            {
+                DallaRa.GlobalFunction.ActiveSet = previous;
+            }
+        }
+
+        [Fact]
         public void Calendar_ReportsTheDaysOfTheMonth()
         {
             // As frmcalendar.setDC and DisplayCalendar: Delhi, the 1st of the month at noon, its astro

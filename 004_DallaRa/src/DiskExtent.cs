@@ -1,4 +1,4 @@
-internal struct DiskExtent
+public struct DiskExtent
 {
 	/// <summary>
 	/// The 4-byte int is followed by 8-byte longs, so default packing pads this struct before
@@ -9,4 +9,9 @@ internal struct DiskExtent
 	public long StartingOffset;
 
 	public long ExtentLength;
+
+	public static int GetStructSize()
+	{
+		return System.Runtime.InteropServices.Marshal.SizeOf(typeof(DiskExtent));
+	}
 }

@@ -70,6 +70,12 @@ namespace DallaRa
             return String.Format("{0:D2}:{1:D2}:{2:D2}", Deg, Min, Sec) + Direction;
         }
 
+        /// <summary>"DDD:MMD", the form of the zones that CityDB's time correction gives back.</summary>
+        public string LatLongToStr2()
+        {
+            return String.Format("{0:D3}:{1:D2}", Deg, Min) + Direction;
+        }
+
         /// <summary>"DD:MM:SS:D", as the input strings of the programs carry it.</summary>
         public string LatLongToStrFull()
         {

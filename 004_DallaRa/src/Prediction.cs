@@ -140,11 +140,19 @@ namespace DallaRa
             double[] start = TransitDegrees(Year, Month, 1);
             if (Planets == null || Planets.Length < 9) Planets = new byte[9];
             for (int p = 0; p < 9; p++)
-                Planets[p] = (byte)(Astronomy.akx(Math.Floor(start[p + 1] / 30) - Rashi, 12) + 1);
+                Planets[p] = (byte)(Astronomy.akx(Math.Floor(start[p + 1] / 30) + 1 - Rashi, 12) + 1);
             Sign = (byte)(Math.Floor(start[2] / 30) + 1);
             if (Cases == null || Cases.Length < 9) Cases = new byte[9];
             for (int p = 0; p < 9; p++)
                 Cases[p] = (byte)(p * 12 + Planets[p]);
+        }
+
+        /// <summary>The form the programs call: as the array form, the house of the first planet (the sun).</summary>
+        public void MahPredictionCalcRashiphal(int Month, int Year, int Rashi, ref byte Planet, ref byte Sign, ref byte[] Cases)
+        {
+            byte[] planets = null;
+            MahPredictionCalcRashiphal(Month, Year, Rashi, ref planets, ref Sign, ref Cases);
+            Planet = planets[0];
         }
 
         public void GetMahPrediction(byte Phal, byte AtEnd, byte AtStart, byte[] Planets, int LangType)

@@ -2,7 +2,7 @@
 /// Only one DiskExtent is held inline, so a volume spanning several disks reports just its first
 /// extent here.
 /// </summary>
-internal struct VolumeDiskExtents
+public struct VolumeDiskExtents
 {
 	public int NumberOfDiskExtents;
 

@@ -585,16 +585,6 @@ namespace DallaRa
             return Marshal.SizeOf(this);
         }
     }
-    internal struct ProtocolInfo
-    {
-        public ushort StructSize;
-        public ushort Reserved;
-        public Guid Protocol;
-        public void InitializeSize()
-        {
-            this.StructSize = (ushort)Marshal.SizeOf(this);
-        }
-    }
     internal sealed class VolumeMapper
     {
         public VolumeMapper()

@@ -37,11 +37,8 @@ namespace DrariVo
         private void AddScreens()
         {
             Add("Prashna", code => new FrmHorary { LanguageCode = code });
-            Add("Daily prediction", code => { var daily = new DailyPrediction { languageId = code }; daily.LooadData(); return daily; });
-            Add("Weekly prediction", code => { var weekly = new WeeklyPrediction { LanguageCode = code }; weekly.ChangeLanguage(); return weekly; });
-            Add("Yearly prediction", code => { var yearly = new YearlyPrediction { iRashiID = code }; yearly.Prop_Load(); return yearly; });
-            Add("Love calculator", code => { var love = new LoveCalculatorDetails { engreg = code }; love.InitializeComp(); return love; });
-            Add("Biorhythm", code => new FrmBio { LanguageCode = code });
+            Add("Predictions", code => new FrmApps { LanguageCode = code });
+            Add("Calendar", code => new FrmCalendar { LanguageCode = code });
             Add("Tarot", code => new FrmTarot { LanguageCode = code });
             Add("Mantra", code => new FrmMantra { LanguageCode = code });
             Add("Mantra (list)", code => new FrmMantra_old { Language = code });

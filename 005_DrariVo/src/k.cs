@@ -22,19 +22,19 @@ namespace DrariVo
     {
         // Methods
         [DllImport("kernel32", EntryPoint = "CreateFile", CharSet = CharSet.Unicode, SetLastError = true)]
-        public static extern SafeFileHandle ga(string p0, ai p1, v p2, IntPtr p3, a p4, int p5, IntPtr p6);
+        public static extern SafeFileHandle ga(string p0, AccessRights p1, ShareModes p2, IntPtr p3, CreationDisposition p4, int p5, IntPtr p6);
         /// <summary>
         /// The four DeviceIoControl imports differ only in how the input and output buffers are
         /// marshalled.
         /// </summary>
         [DllImport("kernel32", EntryPoint = "DeviceIoControl", SetLastError = true)]
-        public static extern bool gb(SafeFileHandle p0, p p1, IntPtr p2, int p3, ref cp p4, int p5, out int p6, IntPtr p7);
+        public static extern bool gb(SafeFileHandle p0, IoCtlCode p1, IntPtr p2, int p3, ref ProtocolInfo p4, int p5, out int p6, IntPtr p7);
         [DllImport("kernel32", EntryPoint = "DeviceIoControl", SetLastError = true)]
-        public static extern bool gc(SafeFileHandle p0, p p1, IntPtr p2, int p3, out i p4, int p5, out int p6, IntPtr p7);
+        public static extern bool gc(SafeFileHandle p0, IoCtlCode p1, IntPtr p2, int p3, out VolumeDiskExtents p4, int p5, out int p6, IntPtr p7);
         [DllImport("kernel32", EntryPoint = "DeviceIoControl", SetLastError = true)]
-        public static extern bool gd(SafeFileHandle p0, p p1, IntPtr p2, int p3, IntPtr p4, int p5, out int p6, IntPtr p7);
+        public static extern bool gd(SafeFileHandle p0, IoCtlCode p1, IntPtr p2, int p3, IntPtr p4, int p5, out int p6, IntPtr p7);
         [DllImport("kernel32", EntryPoint = "DeviceIoControl", SetLastError = true)]
-        public static extern bool ge(SafeFileHandle p0, p p1, byte[] p2, int p3, byte[] p4, int p5, out int p6, IntPtr p7);
+        public static extern bool ge(SafeFileHandle p0, IoCtlCode p1, byte[] p2, int p3, byte[] p4, int p5, out int p6, IntPtr p7);
     }
 
     internal delegate void bb();
