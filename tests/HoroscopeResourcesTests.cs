@@ -49,26 +49,8 @@ namespace Tests
         [Fact]
         public void SchemaDatabasesTakeTheProgramsQueries()
         {
-            string schema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataBase", "Schema.sql");
-            string db = null;
-            int tables = 0;
-            System.Collections.Generic.List<string> databases = new System.Collections.Generic.List<string>();
-            foreach (string line in File.ReadAllLines(schema))
-            {
-                if (line.StartsWith("-- database: "))
-                {
-                    db = line.Substring("-- database: ".Length).Trim();
-                    DBModule.CreateSqLiteDB(DBModule.GetDBFileName(db));
-                    databases.Add(db);
-                }
-                else if (db != null && line.StartsWith("CREATE TABLE"))
-                {
-                    DBModule.GetExecuteNonQuery(line, db, true);
-                    tables++;
-                }
-            }
-            int made = databases.Sum(name => DBModule.CountRecord("select count(*) from sqlite_master where type='table'", name));
-            Assert.Equal(tables, made);
+            // DBModule makes LeoMaster from its section of the shared schema, kept beside the databases.
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataBase", "Schema.sql"), Path.Combine(folder, "Schema.sql"));
 
             // The Mass of Planets screen's own insert and select, and the festival screen's scalar.
             string insert = "Insert Into MassOfPlanets(SelectFlag,Sun,Mon,Mar,Mer,Jup,Ven,Sat) values(@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8)";
