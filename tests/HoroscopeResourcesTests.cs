@@ -61,6 +61,8 @@ namespace Tests
             Assert.Equal(1, dt.Rows.Count);
             Assert.Equal(317.8, Convert.ToDouble(dt.Rows[0]["Jup"]));
             Assert.Equal(DBNull.Value, DBModule.GetExecuteScalar("Select Max(EventID)+1 From [EventMaster] where GroupID=1", "LeoMaster"));
+            // DrariVo's header reads the selected theme when its main window opens: one ships selected.
+            Assert.Equal("Standard", DBModule.GetExecuteScalar("select themes from thememaster where selected = 'True'", "LeoMaster"));
         }
     }
 }

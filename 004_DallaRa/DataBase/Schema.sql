@@ -2,7 +2,8 @@
 -- the tables and columns that the program's SQL names. Each "-- database: Name" line starts the
 -- statements of the database that DallaRa.DBModule opens by that name (Name.db in DBModule.DBPath).
 -- The rows (festival lists, prediction texts, transit tables, masters) are product data: the tables
--- stand empty until a user adds rows. Log tables of LeoUser are made by DBModule.CreateTable.
+-- stand empty until a user adds rows (an INSERT line seeds the one theme that DrariVo's header
+-- needs selected). Log tables of LeoUser are made by DBModule.CreateTable.
 -- database: LeoMaster
 CREATE TABLE IF NOT EXISTS [Astrology_Master] ([AOCS], [AOFS], [category], [DisplayFlag], [f2], [f3], [f4], [IsDefault], [ModifyDate], [SchLang], [SchLangCode], [Value]);
 CREATE TABLE IF NOT EXISTS [Ayanamsa_Master] ([category], [DisplayFlag], [f2], [f3], [f4], [Modifydate], [Value]);
@@ -74,6 +75,8 @@ CREATE TABLE IF NOT EXISTS [StatisticsRulesMaster] ([RuleNo]);
 CREATE TABLE IF NOT EXISTS [StyleMaster] ([BorderName], [BorderType], [Chart], [DesignName], [DisplayFlag], [Style]);
 CREATE TABLE IF NOT EXISTS [TabData] ([HeaderLanguage], [PackageType], [PageLanguage], [TemplateName]);
 CREATE TABLE IF NOT EXISTS [TableIndexGroup] ([DisplayAs_H], [GroupMember]);
+CREATE TABLE IF NOT EXISTS [thememaster] ([themes], [selected], [color]);
+INSERT INTO [thememaster] VALUES ('Standard', 'True', '139#69#19,255#255#255,255#255#255,0#0#0');
 CREATE TABLE IF NOT EXISTS [TimeCorrection] ([Code], [FromDate], [ModifyDate], [TCor], [TCorZone]);
 CREATE TABLE IF NOT EXISTS [TransitEclipseNakshatra] ([SNo], [EclipseNo], [RecNo], [Nakshatra], [StartDate], [EndDate]);
 CREATE TABLE IF NOT EXISTS [TransitHeader] ([EndDate], [EndDateStr], [FileType], [StartDate], [StartDateStr], [TotalRec]);

@@ -79,8 +79,8 @@ namespace DallaRa
         }
 
         /// <summary>
-        /// Runs, on a database file just made, the CREATE TABLE lines of its section ("-- database:
-        /// Name") of Schema.sql, which the program keeps beside its databases (in DBPath).
+        /// Runs, on a database file just made, the CREATE TABLE and INSERT INTO lines of its section
+        /// ("-- database: Name") of Schema.sql, which the program keeps beside its databases (in DBPath).
         /// </summary>
         private static void CreateFromSchema(SQLiteConnection conn, string file)
         {
@@ -92,7 +92,7 @@ namespace DallaRa
             {
                 if (line.StartsWith("-- database:"))
                     section = GetDBFileName(line.Substring(12)) == file;
-                else if (section && line.StartsWith("CREATE TABLE", StringComparison.OrdinalIgnoreCase))
+                else if (section && (line.StartsWith("CREATE TABLE", StringComparison.OrdinalIgnoreCase) || line.StartsWith("INSERT INTO", StringComparison.OrdinalIgnoreCase)))
                     using (SQLiteCommand cmd = new SQLiteCommand(line, conn))
                         cmd.ExecuteNonQuery();
             }

@@ -95,7 +95,7 @@ namespace DrariVo
                     string UserName = "no-reply@mailhost.example";
                     string password = "<SMTP_PASSWORD>";
 
-                    string EmailBody = GlobalVariables.VendorName + "_____" + txtSubject.Text + "_____" + txtEmail.Text;
+                    string EmailBody = Globals.VendorName + "_____" + txtSubject.Text + "_____" + txtEmail.Text;
                     List<string> Imagepath;
 
                     // With no file chosen, the attachment list is null rather than empty.

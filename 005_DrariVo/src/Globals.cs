@@ -8,6 +8,9 @@ namespace DrariVo
     /// </summary>
     internal static class Globals
     {
+        /// <summary>The vendor named in the licence information; empty while unregistered.</summary>
+        internal static string VendorName = "";
+
         /// <summary>
         /// The language resources by language name ("English", "Hindi", "Gujarati"): the resource
         /// Resources/&lt;language&gt;.resx, or the English one where the language has none.

@@ -46,6 +46,7 @@ namespace DrariVo
             Add("Horoscope", code => new FrmLeoHoro { LanguageCode = code });
             Add("Android Apps", code => new FrmAndroidApps { lngcod = code });
             Add("Shop", code => new FrmShop { LanguageCode = code });
+            Add("Contact", code => new FrmContactUs { LanguageCode = code });
             Add("Help", code => new FrmHelp { mode = code });
             Add("Version", code => new VersionInfoMessage { LanguageCode = code });
         }

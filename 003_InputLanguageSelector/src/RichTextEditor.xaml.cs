@@ -17,6 +17,12 @@ namespace Horoscope
             set { SetValue(TextProperty, value); }
         }
 
+        /// <summary>The editing box, under the name DrariVo's e-mail screen reads.</summary>
+        public RichTextBox richTextBox
+        {
+            get { return EditorBox; }
+        }
+
         /// <summary>
         /// Hides the toolbar's overflow area; the template part may be absent, hence the null
         /// check.
