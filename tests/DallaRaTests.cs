@@ -310,6 +310,31 @@ namespace Tests
         }
 
         [Fact]
+        public void TransitTableMoonEntries()
+        {
+            // The transit master's moon stream: each call gives the moon's next entry into a sign
+            // or nakshatra part (packed position 0..35), the next part each time, at its boundary.
+            SetClass set = Birth("01/05/2000", "12:00:00");
+            Calculate(set);
+            MuTransit transit = new MuTransit();
+            Astronomy astro = new Astronomy();
+            double day = transit.CalcDays(set.DOB, set.TOB);
+            byte position = 0;
+            double next = transit.NextSunMonRasiNx(day, ref position, 2);
+            for (int i = 0; i < 6; i++)
+            {
+                Assert.InRange(next - day, 0.00001, 1.2);
+                double moon = Astronomy.akx(astro.CalcDegreePanchang(2, next), 360);
+                double toSign = Math.Abs(moon - Math.Round(moon / 30) * 30), toStar = Math.Abs(moon - Math.Round(moon * 3 / 40) * 40 / 3);
+                Assert.True(Math.Min(toSign, toStar) < 0.01, "moon at " + moon);
+                byte previous = position;
+                day = next;
+                next = transit.NextSunMonRasiNx(day, ref position, 2);
+                Assert.Equal((previous + 1) % 36, position);
+            }
+        }
+
+        [Fact]
         public void DBModuleRoundTripByName()
         {
             string folder = Path.Combine(Path.GetTempPath(), "dallara" + Guid.NewGuid().ToString("N"));

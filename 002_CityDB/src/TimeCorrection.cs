@@ -8,5 +8,8 @@ namespace CityDB
         /// Shared by all instances; holds the database path.
         /// </summary>
         public static string DBPathForTCorTable;
+
+        /// <summary>Whether the date looked up is before Christ (the set's BCFlag, which BirthDetails hands on).</summary>
+        public bool BCFlag;
     }
 }

@@ -105,7 +105,7 @@ CREATE TABLE IF NOT EXISTS [StatisticsRulesMaster] ([EffectOfYoga], [GroupName],
 -- database: LeoChart
 CREATE TABLE IF NOT EXISTS [ChartMaster] ([SNo]);
 -- database: Research\LeoResearch
-CREATE TABLE IF NOT EXISTS [ResearchFormula] ([RuleName], [RuleNo]);
+CREATE TABLE IF NOT EXISTS [ResearchFormula] ([RuleName], [RuleNo], [Filter], [Sex], [ChartType], [ResearchType], [CalculationOptions], [SNo], [Comments], [DataBaseName], [PathName], [PathArray], [EventName], [EventColumnName], [DataBaseOption], [GroupName], [GroupColumnName], [SubGroupName], [FilterOption], [Degree], [GroupIndex], [FixedArray], [PV], [IsSelected]);
 -- database: LeoPredictionEditor
 CREATE TABLE IF NOT EXISTS [EditedPrediction] ([LanguageCode], [ModifyDate], [Name], [PageIndex], [PageName], [SrNo], [Text]);
 -- database: LeoTemplate

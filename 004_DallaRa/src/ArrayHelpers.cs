@@ -55,6 +55,14 @@ namespace DallaRa
 
         public static void ForEach<T>(IEnumerable<T> Items, Action<T> Action) { qgd(Items, Action); }
 
+        /// <summary>Calls Action with each item of a list or sequence and its index, in order (ChartDataBuilder passes a List).</summary>
+        public static void ForEach<T>(IEnumerable<T> Items, Action<T, int> Action)
+        {
+            int i = 0;
+            foreach (T item in Items)
+                Action(item, i++);
+        }
+
         /// <summary>Calls Action with each item, letting the screen's pending work (layout, input) run after each.</summary>
         public static void ForEachDoEvents<T>(this IEnumerable<T> Items, Action<T> Action)
         {
@@ -171,5 +179,30 @@ namespace DallaRa
             return new System.Drawing.Bitmap(stream);
         }
         public static System.Drawing.Bitmap ToBitmap(BitmapSource Source) { return ToBitmapFromBitmapSource(Source); }
+
+        /// <summary>
+        /// The sequence as it is. The programs wrap a Select or Skip in these before ToArray; their
+        /// comments say the result is the projected (or one shorter) row itself, a fresh copy.
+        /// </summary>
+        public static IEnumerable<T> AsSequence<T>(IEnumerable<T> Items) { return Items; }
+        public static IEnumerable<T> Process<T>(IEnumerable<T> Items) { return AsSequence(Items); }
+        public static IEnumerable<T> Prepare<T>(IEnumerable<T> Items) { return AsSequence(Items); }
+        public static IEnumerable<T> TakeValues<T>(IEnumerable<T> Items) { return AsSequence(Items); }
+        public static IEnumerable<T> Reorder<T>(IEnumerable<T> Items) { return AsSequence(Items); }
+        /// <summary>The items read from position Count on, wrapping (Rotate under FrmShow's name).</summary>
+        public static IEnumerable<T> ReorderFrom<T>(IEnumerable<T> Items, int Count) { return Rotate(Items, Count); }
+        public static IEnumerable<T> qgr<T>(IEnumerable<T> Items) { return AsSequence(Items); }
+        public static IEnumerable<T> qfo<T>(IEnumerable<T> Items) { return AsSequence(Items); }
+
+        /// <summary>
+        /// The time boxes' key filter (e.Handled = qgo(e)): true (blocked) for a key that is no digit
+        /// and no editing key (Back, Delete, Tab, Home, End), as the numeric boxes let those through
+        /// before qgm; the arrow keys are blocked here, the handler steps the time with them.
+        /// </summary>
+        public static bool qgo(System.Windows.Input.KeyEventArgs e)
+        {
+            System.Windows.Input.Key k = e.Key;
+            return qgm(e) && !qgj(k, System.Windows.Input.Key.Back, System.Windows.Input.Key.Delete, System.Windows.Input.Key.Tab, System.Windows.Input.Key.Home, System.Windows.Input.Key.End);
+        }
     }
 }

@@ -529,6 +529,9 @@ namespace DallaRa
         /// 3, Backward 11, number 12 gives 4, or 5 with increase. The + number keeps the sum
         /// non-negative only while Forward and Backward are each at most number.
         /// </summary>
+        /// <summary>Mod counted from 0 (Research_Control indexes its twelve houses with it).</summary>
+        public static int Mod(byte Forward, byte Backward, byte number) { return Mod(Forward, Backward, number, false); }
+
         public static int Mod(byte Forward, byte Backward, byte number, bool increase)
         {
 

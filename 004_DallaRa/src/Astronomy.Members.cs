@@ -219,6 +219,65 @@ namespace DallaRa
         /// <summary>Works out the strengths (SHAD, Bhava) of the active set.</summary>
         public void akz() { CalculateChartStrengths(); }
 
+        // ---- the strength tables of the planet degree screen (LeoPlanetDegree) ----
+        // CalculateChartStrengths fills the active set's SHAD rows (0..4 the place strengths,
+        // 5 direction, 6..14 time, 15 motion, 16 natural, 17 aspect, 18 total, 19 in rupas,
+        // 20 required, 21 ratio, 22 rank, 23 ishta, 24 kashta; columns 1..7 the planets) and
+        // Bhava (the house strengths).
+
+        /// <summary>The shadbala summary, eleven rows by planets 1..7 (column 0 = planet 1): place, direction, time, motion, natural, aspect, total, rupas, required, ratio, rank.</summary>
+        public void CallShadBalCalc(out double[][] Rows)
+        {
+            CalculateChartStrengths();
+            double[][] shad = GlobalFunction.ActiveSet.SHAD;
+            int[][] parts = { new[] { 0, 1, 2, 3, 4 }, new[] { 5 }, new[] { 6, 7, 8, 9, 10, 11, 12, 13, 14 }, new[] { 15 }, new[] { 16 }, new[] { 17 },
+                new[] { 18 }, new[] { 19 }, new[] { 20 }, new[] { 21 }, new[] { 22 } };
+            Rows = new double[parts.Length][];
+            for (int r = 0; r < parts.Length; r++)
+            {
+                Rows[r] = new double[7];
+                for (int p = 1; p <= 7; p++)
+                    foreach (int row in parts[r])
+                        Rows[r][p - 1] += shad[row][p];
+            }
+        }
+
+        /// <summary>Ishta (row 0) and kashta (row 1) phala of planets 1..7 (column 0 = planet 1).</summary>
+        public void CallIshtaKashtaCalc(ref double[][] Rows)
+        {
+            CalculateChartStrengths();
+            double[][] shad = GlobalFunction.ActiveSet.SHAD;
+            Rows = new double[2][];
+            Rows[0] = new double[7];
+            Rows[1] = new double[7];
+            for (int p = 1; p <= 7; p++)
+            {
+                Rows[0][p - 1] = shad[23][p];
+                Rows[1][p - 1] = shad[24][p];
+            }
+        }
+
+        /// <summary>The house strengths, into the active set's Bhava rows (which the screen reads).</summary>
+        public void CallBhavaBalaCalc()
+        {
+            CalculateChartStrengths();
+        }
+
+        /// <summary>
+        /// The ashtakavarga tables into the active set (SarvAshtak, which the screen reads);
+        /// StartSigns the sign (1..12) of each planet 0..12, Bindus each planet's row of SarvAshtak.
+        /// </summary>
+        public void CallAshtakVargaCalc(out byte[] StartSigns, out byte[][] Bindus)
+        {
+            CalcAshtakVarga();
+            SetClass set = GlobalFunction.ActiveSet;
+            StartSigns = new byte[set.Rasi.Length];
+            Array.Copy(set.Rasi, StartSigns, set.Rasi.Length);
+            Bindus = new byte[set.SarvAshtak.Length][];
+            for (int p = 0; p < set.SarvAshtak.Length; p++)
+                Bindus[p] = Array.ConvertAll(set.SarvAshtak[p], v => (byte)v);
+        }
+
         // ---- dates and times ----
         /// <summary>
         /// The day number of a local date and clock time at the active set's place (zone dZone,

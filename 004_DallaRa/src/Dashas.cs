@@ -35,6 +35,44 @@ namespace DallaRa
             CallDashaPredictionCalc(pDashaLevel, pDashaName, a.PlanetDegree, a.Rasi, a.DOB, a.TOB, a.OptDashaDate, a.OptAshtottariMode,
                 out pDashaFillValue, out pTotN, out pMyDashaDate, out pMyDashaPlanet, SettingType);
         }
+
+        public void CallDashaPredictionCalc(byte pDashaLevel, int pDashaName, ref double[] pDashaFillValue, ref int pTotN, ref string[] pMyDashaDate, ref short[] pMyDashaPlanet)
+        {
+            SetClass a = GlobalFunction.ActiveSet;
+            CallDashaPredictionCalc(pDashaLevel, pDashaName, a.PlanetDegree, a.Rasi, a.DOB, a.TOB, a.OptDashaDate, a.OptAshtottariMode,
+                out pDashaFillValue, out pTotN, out pMyDashaDate, out pMyDashaPlanet);
+        }
+
+        /// <summary>The sub periods of row RowNo of the last calculation, with their dates and lords (FrmShow.12, LeoPrintingEditingForm.3).</summary>
+        public void CallDashaCalc(byte pDashaLevel, int pDashaName, byte RowNo, ref double[] pDashaFillValue, ref int pTotN, ref string[] DateArr, ref short[] DashaPlanet)
+        {
+            SetClass a = GlobalFunction.ActiveSet;
+            CallDashaCalc(pDashaLevel, pDashaName, a.PlanetDegree, a.Rasi, a.DOB, a.TOB, a.OptDashaDate, a.OptAshtottariMode, RowNo,
+                out pDashaFillValue, out pTotN, out DateArr, out DashaPlanet);
+        }
+
+        /// <summary>The dashas running on a chosen date (LeoDashaDisplay's date mode).</summary>
+        public void CallDashaCalc(DtType DDate, short pSettingType, sbyte pNextSet, byte pDashaLevel, int pDashaName, ref double[] pDashaFillValue, ref int pTotN)
+        {
+            SetClass a = GlobalFunction.ActiveSet;
+            CallDashaCalc(DDate, pSettingType, pNextSet, pDashaLevel, pDashaName, a.PlanetDegree, a.Rasi, a.DOB, a.TOB, a.OptDashaDate, a.OptAshtottariMode,
+                a.dLongitude, a.dZone, a.dLatitude, a.TCor, a.Zone, a.Longitude, a.Latitude, out pDashaFillValue, out pTotN);
+        }
+
+        /// <summary>The sub periods of the row clicked (LeoDashaDisplay's level up and down).</summary>
+        public void CallDashaCalc(byte pDashaLevel, int pDashaName, ref double[] pDashaFillValue, ref int pTotN, int pRowClicked)
+        {
+            SetClass a = GlobalFunction.ActiveSet;
+            CallDashaCalc(pDashaLevel, pDashaName, a.PlanetDegree, a.Rasi, a.DOB, a.TOB, a.OptDashaDate, a.OptAshtottariMode, out pDashaFillValue, out pTotN,
+                pRowClicked, a.dLongitude, a.dZone, a.dLatitude, a.TCor, a.Zone, a.Longitude, a.Latitude);
+        }
+
+        /// <summary>The balance of the birth dasha, from the active set's moon and day.</summary>
+        public double[] GetBhayatBhabhogBalanceDasha(DtType piday, double year)
+        {
+            SetClass a = GlobalFunction.ActiveSet;
+            return GetBhayatBhabhogBalanceDasha(piday, year, a.PlanetDegree[2], a.DayNum);
+        }
     }
 
     /// <summary>The setting types of a chart screen (FrmShow.settingType).</summary>

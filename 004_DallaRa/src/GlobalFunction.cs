@@ -340,6 +340,16 @@ namespace DallaRa
             Categories = DBModule.GetDataTable("select distinct CategoryNo, Category from HoraryMaster where LanguageCode=@LanguageCode order by CategoryNo", new[] { "@LanguageCode" }, new object[] { LanguageCode }, "LeoMaster", true);
         }
 
+        /// <summary>The category names alone, in category order (horary_master's list, LeoPrintingOpt).</summary>
+        public static void GetCategoryFromHMaster(ref System.Collections.ArrayList Categories, int LanguageCode)
+        {
+            DataTable table = null;
+            GetCategoryFromHMaster(ref table, LanguageCode);
+            Categories = new System.Collections.ArrayList();
+            foreach (DataRow row in table.Rows)
+                Categories.Add(row["Category"].ToString());
+        }
+
         public static void GetQuestionsFromHMaster(int CategoryNo, ref DataTable Questions, int LanguageCode)
         {
             Questions = DBModule.GetDataTable("select * from HoraryMaster where CategoryNo=@CategoryNo and LanguageCode=@LanguageCode", new[] { "@CategoryNo", "@LanguageCode" }, new object[] { CategoryNo, LanguageCode }, "LeoMaster", true);

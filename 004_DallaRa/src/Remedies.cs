@@ -64,7 +64,7 @@ namespace DallaRa
 
         // ---- gems ----
         /// <summary>The favourable planets' gems: for each, its gem, its strength band (1..3) and its house.</summary>
-        public bool DashaGems(ref byte[][] Gems)
+        public int DashaGems(ref byte[][] Gems)
         {
             SetClass set = Chart();
             System.Collections.Generic.List<byte[]> list = new System.Collections.Generic.List<byte[]>();
@@ -72,7 +72,7 @@ namespace DallaRa
                 if (Favourable(set, p))
                     list.Add(new byte[] { (byte)p, (byte)(Strength(set, p) >= 60 ? 1 : Strength(set, p) >= 30 ? 2 : 3), (byte)(Astronomy.akx(set.Rasi[p] - set.Rasi[0], 12) + 1), set.Rasi[p] });
             Gems = list.ToArray();
-            return Gems.Length > 0;
+            return Gems.Length;
         }
 
         /// <summary>For planets 1..9: whether the gem suits (1) or not (0), and its strength.</summary>

@@ -13,6 +13,13 @@ namespace DallaRa
         public int Second;
 
         /// <summary>
+        /// A fourth part of the time that BirthDetails clears after the three others; nothing
+        /// reads it, and the engine keeps no part below the second, so it holds none (a property,
+        /// so that a time whose hour, minute and second are set stays fully assigned).
+        /// </summary>
+        public int Extra { get { return 0; } set { } }
+
+        /// <summary>
         /// Reads "HH:MM:SS", "HH:MM" or "HH:MM AM"; an AM or PM suffix moves the hour to the 24-hour clock.
         /// </summary>
         public void StrToTmType(string TimeStr)

@@ -12,6 +12,9 @@ namespace DallaRa
         public DtType cDOB;
         public TmType cTOB;
 
+        /// <summary>The direction argument of Panchang.CalculateTransit that the panchang passes under this name (forward, 1, as the transit master passes it).</summary>
+        public const short Tropicpar = 1;
+
         /// <summary>Sets the transit moment to the present.</summary>
         public void SetCurrentDateTime()
         {

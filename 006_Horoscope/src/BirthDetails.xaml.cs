@@ -254,6 +254,48 @@ namespace Horoscope
         internal TextBox CalendarTextBox;
         internal DataTable m_DateTable;
         internal byte[] savedImageBuffer;
+        private bool displayCancelFlag;
+        private bool displayPrintFlag;
+
+        // Members that other screens call on BirthDetails.
+        /// <summary>Set by the print screen that hosts this one.</summary>
+        public void SetDisplayCancelFlag(bool flag) { displayCancelFlag = flag; }
+        public void SetDisplayPrintFlag(bool flag) { displayPrintFlag = flag; }
+
+        /// <summary>
+        /// A finder window (name search, group manager, tree, birthday finder) has put the chosen
+        /// record's name and group in GlobalFunction.ActiveSet: list that group and show the record.
+        /// </summary>
+        public void OnChangeName()
+        {
+            OnChangeDirPath();
+            nameTextBox.Text = GlobalFunction.ActiveSet.Name;
+            IsLoadingRecord = true;
+            nameComboBox.SelectedItem = nameTextBox.Text;
+            IsLoadingRecord = false;
+            DisplayInfoDetails();
+        }
+
+        /// <summary>The city list of the chosen country (cmbCity_GotFocus, while no state is listed).</summary>
+        private void LoadCity() => FillCityOnCountryCode();
+
+        /// <summary>A finder window has chosen a group (GlobalFunction.ActiveSet): list it.</summary>
+        public void OnChangeDirPath()
+        {
+            SetClass chosen = GlobalFunction.ActiveSet;
+            ActiveSet.GroupId = chosen.GroupId;
+            ActiveSet.GroupName = chosen.GroupName;
+            ActiveSet.GroupPathArray = chosen.GroupPathArray;
+            DirNo = chosen.GroupId;
+            selectedGroupId = DirNo;
+            groupName = chosen.GroupName;
+            groupPath = chosen.GroupPathArray;
+            PathTextBox.Text = groupName;
+            if (ChartData.CloudMode != 0)
+                FileReadOnDirNo_OnCloud();
+            else
+                FileReadOnDirNo();
+        }
 
         /// <summary>
         /// This loads the chosen entry set into ActiveSet and fills the screen from it. It then

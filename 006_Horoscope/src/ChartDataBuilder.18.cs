@@ -12,7 +12,7 @@ public sealed partial class ChartDataBuilder
 		internal int SubTypeIndex;
 		internal int VariableIndex;
 		internal int[] SignCounts;
-		internal int[][] Counts;
+		internal double[][] Counts;
 		internal double[] Weights;
 		internal sealed partial class CountHolder
 		{

@@ -7,7 +7,7 @@ using DallaRa;
 
 public sealed partial class ChartDataBuilder
 {
-    private string sql;
+    private string sql = "ResearchFormula"; // the rule table that LoadRuleTable reads (as BuildResearchTable does)
     private string[] RuleLabels;
     private string[] rasiNames;
     // Fields that the pieces use and that no piece declares.
@@ -17,9 +17,9 @@ public sealed partial class ChartDataBuilder
     internal System.Func<double, byte> degreeToRasiFunc;
     internal System.Func<int, int[]> houseRangeFunc;
     internal System.Func<int, int[]> planetRangeFunc;
-    internal System.Func<int, int[]> rangeSelector;
+    internal static System.Func<int, int[]> rangeSelector;
     internal System.Func<byte, byte> signToSignFunc;
-    internal System.Func<int, int[]> srt;
+    internal static System.Func<int, int[]> srt;
 
     public ArrayList ListDatabaseFiles()
     {
@@ -85,5 +85,151 @@ public sealed partial class ChartDataBuilder
         // database collation.
         ReturnValue.Sort();
         return ReturnValue;
+    }
+
+    // Members that the callers name and no piece held, written from their callers.
+
+    /// <summary>
+    /// Chart code of entry <paramref name="index"/> of the 24 chart names (AstroChartTypeNm less
+    /// its first segment), as FrmShow's menu numbers them: entry i is FrmShow's sequence i + 1.
+    /// </summary>
+    public byte MapIndexToSignCode(int index)
+    {
+        return Horoscope.FrmShow.MapSignCode((byte)(index + 1));
+    }
+
+    /// <summary>The inverse of MapIndexToSignCode: the chart-name index (0..23) of a chart code.</summary>
+    public int MapSignCodeToIndex(byte code)
+    {
+        for (int i = 0; i < 24; i++)
+        {
+            if (MapIndexToSignCode(i) == code)
+                return i;
+        }
+        return 0;
+    }
+
+    public int IndexOf(byte code) => MapSignCodeToIndex(code);
+
+    public int GetIndex(byte code) => MapSignCodeToIndex(code);
+
+    /// <summary>Stores <paramref name="code"/> in <paramref name="token"/>; true when it differed.</summary>
+    public bool UpdateIfChanged(byte code, ref byte token)
+    {
+        if (token == code)
+            return false;
+        token = code;
+        return true;
+    }
+
+    /// <summary>
+    /// The comma-separated degrees saved with a chart: mode 1 reads the heliocentric column, every
+    /// other mode the geocentric one (PlanetDegree).
+    /// </summary>
+    public double[] ParseDegreeValues(byte mode, string planetDegree, string helioDegree)
+    {
+        string text = mode == 1 ? helioDegree : planetDegree;
+        if (string.IsNullOrEmpty(text))
+            return new double[0];
+        return text.Split(',').Select(ParseDouble).ToArray();
+    }
+
+    /// <summary>The rule numbers of one rule set of the ResearchFormula table, in order.</summary>
+    public ArrayList GetRuleNumbers(string ruleName, string dbName)
+    {
+        DataTable rules = DBModule.GetDataTable("Select RuleNo from ResearchFormula where RuleName=@p1 order by RuleNo", new string[] { "@p1" }, new object[] { ruleName ?? "" }, dbName, false);
+        ArrayList list = new ArrayList();
+        foreach (DataRow row in rules.Rows)
+            list.Add(row["RuleNo"]);
+        return list;
+    }
+
+    /// <summary>The rule-set names of the ResearchFormula table; with a research type, only its rules.</summary>
+    private ArrayList GetRuleNames(string dbName, params string[] researchTypes)
+    {
+        string where = researchTypes.Length == 0 ? "" : " where ResearchType in (" + string.Join(",", researchTypes.Select((t, i) => "@p" + i)) + ")";
+        DataTable names = DBModule.GetDataTable("Select distinct RuleName from ResearchFormula" + where + " order by RuleName", researchTypes.Select((t, i) => "@p" + i).ToArray(), researchTypes.Cast<object>().ToArray(), dbName, false);
+        ArrayList list = new ArrayList();
+        foreach (DataRow row in names.Rows)
+            list.Add(row["RuleName"].ToString());
+        return list;
+    }
+
+    public ArrayList GetAllRuleNames(string dbName) => GetRuleNames(dbName);
+
+    /// <summary>
+    /// The rule marked selected (IsSelected = 1, as ResearchCalcSaveControl marks the chosen rule
+    /// when it closes); "" when none is.
+    /// </summary>
+    public string GetDefaultRuleName(string dbName)
+    {
+        object name = DBModule.GetExecuteScalar("Select RuleName from ResearchFormula where IsSelected=1", new string[0], new object[0], dbName, false);
+        return name == null || name is DBNull ? "" : name.ToString();
+    }
+
+    public ArrayList GetYogaRuleNames(string dbName) => GetRuleNames(dbName, "Yoga");
+
+    public ArrayList GetTransitDashaRuleNames(string dbName) => GetRuleNames(dbName, "Transit", "Dasha");
+
+    public ArrayList GetMatchRuleNames(string dbName) => GetRuleNames(dbName, "Match");
+
+    /// <summary>How many rules of the given research types a formula table holds (0 when it has none or no such column).</summary>
+    private int CountRules(string dbName, string tableName, params string[] researchTypes)
+    {
+        string sqlText = "Select count(*) from [" + tableName.Replace("]", "]]") + "] where ResearchType in (" + string.Join(",", researchTypes.Select((t, i) => "@p" + i)) + ")";
+        object count = DBModule.GetExecuteScalar(sqlText, researchTypes.Select((t, i) => "@p" + i).ToArray(), researchTypes.Cast<object>().ToArray(), dbName, false);
+        return count == null || count is DBNull ? 0 : Convert.ToInt32(count);
+    }
+
+    public int CountYogaRules(string dbName, string tableName) => CountRules(dbName, tableName, "Yoga");
+
+    public int CountTransitDashaRules(string dbName, string tableName) => CountRules(dbName, tableName, "Transit", "Dasha");
+
+    public int CountMatchRules(string dbName, string tableName) => CountRules(dbName, tableName, "Match");
+
+    public ArrayList GetDatabaseList() => ListDatabaseFiles();
+
+    public string BuildFilterClause() => BuildFilterSql();
+
+    public void GetGroupsAndEvents(int dirNo, string dbName, out string[] groups, out string[] events, out string[] groupColumns, out string[] eventColumns)
+    {
+        LoadEventLabels(dirNo, dbName, out groups, out events, out groupColumns, out eventColumns);
+    }
+
+    public string[] swe(int dirNo, string dataDir, int mode, string fieldName) => GetSubDirectoryOptions(dirNo, dataDir, mode, fieldName);
+
+    private static int[] PlanetRange(int j) => CreateInts10A(j);
+
+    private static int[] HouseRange(int j) => CreateInts10B(j);
+
+    private static byte SignToSign(byte j) => ToByteValue(j);
+
+    private static int[] MapRow(int[] j) => CreateInts10C(j);
+
+    private static int[][] MapTable(int[][] j) => CreateTenRows(j);
+
+    /// <summary>How a report takes its dates: Column reads them from the HealthText column.</summary>
+    public enum ReportModeType { Row, Column }
+
+    private sealed partial class DashaLordSetter
+    {
+        // The house context that the sibling setters (DashaLordInNakSetter, ...) hold as AspectedContext.
+        public ChartDataBuilder.AspectedContext ttl;
+    }
+
+    /// <summary>
+    /// BuildPositionTables (ChartDataBuilder.8) lists, for row PlanetIndex, the planets standing in
+    /// the sign of each of its three positions (the indexes qfu finds) and keeps those that differ
+    /// from the position's own planet (SignBytes[row][0..2]), as DiffersFromStored does in .15.
+    /// </summary>
+    private sealed class HouseCounter
+    {
+        public int PlanetIndex;
+
+        public bool DiffersFromFirst(int planet) => planet != Horoscope.GlobalState.ReportCache.SignBytes[PlanetIndex][0];
+
+        public bool DiffersFromSecond(int planet) => planet != Horoscope.GlobalState.ReportCache.SignBytes[PlanetIndex][1];
+
+        public bool DiffersFromThird(int planet) => planet != Horoscope.GlobalState.ReportCache.SignBytes[PlanetIndex][2];
     }
 }

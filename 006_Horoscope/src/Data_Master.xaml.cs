@@ -42,6 +42,8 @@ namespace Horoscope
         private ProcessState abec;
         private string abct;
         internal static string abeq;
+        /// <summary>The machine's serial number (abeq, GetSerialNumber), as DriveManager's sign-in reads and sets it.</summary>
+        public static string mach_id { get => abeq; set => abeq = value; }
 
         public string PrimaryText;
         public string SecondaryText;

@@ -122,5 +122,63 @@ namespace Horoscope
         }
 
 
+
+        // The start-up work and the data-file combo's handler of the code-built InitializeComponent
+        // that Data_MasterNew.xaml now stands for (its Loaded and ablx.SelectionChanged lambdas).
+        // Raised while the data-file combo is being refilled (no piece sets it today).
+        private bool abjr;
+
+        private void OnControlLoaded(object sender, RoutedEventArgs args)
+        {
+                CalculationHelpers.Label = DallaRa.GlobalFunction.SetDBPath;
+                this.FillRootFiles5();
+                this.BuildFileContextMenu();
+                this.BuildFolderContextMenu();
+                this.LoadDatabaseList();
+                this.ApplyThemeColors();
+                this.ApplyFont();
+                this.fileDialog = new Microsoft.Win32.OpenFileDialog();
+                this.fileDialog.Filter = "db Files (*.db)|*.db";
+                this.ablu.SelectedIndex = 5;
+        }
+
+        private void ablx_SelectionChanged(object sender, SelectionChangedEventArgs args)
+        {
+                if (this.abjr)
+                {
+                    return;
+                }
+                try
+                {
+                    if (this.isBusy)
+                    {
+                        this.dataFileName = this.ablx.SelectedItem.ToString().Replace("\\", "").Trim();
+                        this.LoadSubDirectories(this.dataFileName);
+                        this.SelectedPath = "\\" + this.dataFileName;
+                        this.ably.Text = this.SelectedPath;
+                        this.selectedItemText = this.SelectedPath;
+                        this.CurrentDirNo = 0;
+                    }
+                    else
+                    {
+                        this.selectedItemText = this.ablx.SelectedItem.ToString();
+                        if (this.selectedItemText.StartsWith("\\"))
+                        {
+                            object[] query = new object[] { "Select SubDirNo from LeoPalmData where DirNo=", this.CurrentDirNo, " and SubDirName like '", this.selectedItemText.Replace("'", "''"), "'" };
+                            string sql = string.Concat(query);
+                            this.CurrentDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(sql, @"Data\" + this.dataFileName, false));
+                            this.LoadSubDirectoriesByDirNo();
+                            this.SelectedPath += this.selectedItemText;
+                            this.lastRecordInfo = this.lastRecordInfo + "," + this.CurrentDirNo.ToString();
+                            this.ably.Text = this.selectedItemText;
+                        }
+                    }
+                    this.SourceTypeChanged(null, null);
+                }
+                catch (Exception exception)
+                {
+                    MessageBox.Show(exception.Message + " combDetail_SelectedIndexChanged()");
+                }
+        }
     }
 }

@@ -413,3 +413,12 @@ namespace Horoscope
 		}
 	}
 }
+
+namespace Horoscope
+{
+	public sealed partial class Email_Composer
+	{
+		/// <summary>Fixedpagelayout's name for HostType (the obfuscator's name, after _languageIndex).</summary>
+		public byte acat { get { return HostType; } set { HostType = value; } }
+	}
+}

@@ -456,7 +456,7 @@ namespace Horoscope
                                 // Collapses doubled line breaks the translation can leave, so each
                                 // pass does not add blank lines.
                                 topic = topic.Replace("\r\n\r\n", "\r\n");
-                                byte bytelang = GlobalFunction.LanguageFontCode;
+                                byte bytelang = (byte)GlobalFunction.LanguageFontCode;
                                 // The language font code is switched to the table's language only
                                 // for the duration of the update and restored straight after, so
                                 // other callers keep their setting.

@@ -369,7 +369,7 @@ namespace Horoscope
             }
             else if (GlobalState.SqlCache.ColorIndexOne == 3)
             {
-                acur.awgg.Content = calculator.ResetSubGroupNumbers();
+                acur.awgg.Content = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResultTableTwo);
             }
         }
 

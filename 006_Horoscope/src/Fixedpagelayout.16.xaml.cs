@@ -124,11 +124,12 @@ namespace Horoscope
                 // The builder is created the first time this runs and reused after that.
                 if (calculator == null)
                     calculator = new ChartDataBuilder();
-                int CompositeSubChakraOptions = calculator.ResetSubGroupNumbers();
+                int CompositeSubChakraOptions = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResultTableTwo);
                 GlobalState.SqlCache.PlanetBlocks = new ArrayList();
                 GlobalState.SqlCache.AspectBlocks = new ArrayList();
                 GlobalState.SqlCache.CareerText = "";
-                _frmParent.ResultLabel.Content = calculator.RegisterSubGroupMember(1, "Full", CompositeSubChakraOptions);
+                calculator.RecordFilterChoice(1, CompositeSubChakraOptions, "Full", ref GlobalState.SqlCache.PlanetBlocks, ref GlobalState.SqlCache.AspectBlocks);
+                _frmParent.ResultLabel.Content = CompositeSubChakraOptions;
             }            
         }
 

@@ -657,7 +657,7 @@ namespace Horoscope
             {
                 // Only type 3 with no groups resets the sub-group numbers. The calculator must
                 // already exist at this point.
-                researchControl.TotalLabel.Content = calculator.ResetSubGroupNumbers();
+                researchControl.TotalLabel.Content = calculator.AssignSubGroupToAll(ref GlobalState.SqlCache.ResultTableTwo);
             }
             return im;
         }

@@ -651,7 +651,8 @@ namespace Horoscope
                         GlobalState.ServiceClient.YogaRows = new ArrayList();
                         // Full mode has no sub-groups, so the name list is cleared.
                         GlobalState.ServiceClient.FontName = "";
-                        LayoutControls.TotalCountLabel.Content = calculator.RegisterGroupMember(1, "Full", total);
+                        calculator.RecordFilterChoice(1, total, "Full", ref GlobalState.ServiceClient.DashaRows, ref GlobalState.ServiceClient.YogaRows);
+                        LayoutControls.TotalCountLabel.Content = total;
                         // An existing ColumnWidths array is reused as it is, and only slot 0 is
                         // set.
                         if (GlobalState.ServiceClient.ColumnWidths==null)

@@ -362,13 +362,13 @@ namespace Horoscope
                 string columnname2 = array3[j];
                 GlobalState.ServiceClient.zgl.Columns.Add(columnname2, typeof(string));
             }
-            // These buffers are shared by every row and filled by ShowChart through ref. Each row
+            // These buffers are shared by every row and filled by ShowChart (out parameters). Each row
             // reads them right after its own ShowChart call, before the next call overwrites them.
             byte[] rasi = new byte[13];
             byte[] nakshatra = new byte[13];
             byte[] nakshatralord = new byte[13];
             VarshPhal varshPhal = new VarshPhal();
-            LeoChart leoChart = new LeoChart();
+            DallaRa.LeoChart leoChart = new DallaRa.LeoChart();
             int i = 0;
             while (i < subdirtable.Rows.Count)
             {
@@ -437,7 +437,7 @@ namespace Horoscope
                     datarow["Nakshatra"] = str;
                     // ShowChart must run after ActiveSet.PlanetDegree, Rasi and Nakshatra are
                     // filled. Moving it earlier would chart the previous row's data.
-                    leoChart.ShowChart(GlobalState.ServiceClient.zhq, ref rasi, ref nakshatra, ref nakshatralord, ref varshPhal);
+                    leoChart.ShowChart(GlobalState.ServiceClient.zhq, out rasi, out nakshatra, out nakshatralord, ref varshPhal);
                     str = "";
                     for (int j = 0; j < 13; j++)
                     {
@@ -500,7 +500,7 @@ namespace Horoscope
                         }
                         str = str.Substring(0, str.Length - 1);
                         datarow["EventNakshatra"] = str;
-                        leoChart.ShowChart(GlobalState.ServiceClient.zhq, ref rasi, ref nakshatra, ref nakshatralord, ref varshPhal);
+                        leoChart.ShowChart(GlobalState.ServiceClient.zhq, out rasi, out nakshatra, out nakshatralord, ref varshPhal);
                         str = "";
                         for (int j = 0; j < 13; j++)
                         {
@@ -552,7 +552,7 @@ namespace Horoscope
                         }
                         str = str.Substring(0, str.Length - 1);
                         datarow["EventNakshatra"] = str;
-                        leoChart.ShowChart(GlobalState.ServiceClient.zhq, ref rasi, ref nakshatra, ref nakshatralord, ref varshPhal);
+                        leoChart.ShowChart(GlobalState.ServiceClient.zhq, out rasi, out nakshatra, out nakshatralord, ref varshPhal);
                         str = "";
                         for (int j = 0; j < 13; j++)
                         {

@@ -40,7 +40,7 @@ namespace Horoscope
         private byte[] acrb { get { return byteBuffer; } set { byteBuffer = value; } }
         private bool acrc { get { return stateFlag2; } set { stateFlag2 = value; } }
         private bool acrd { get { return stateFlag3; } set { stateFlag3 = value; } }
-        private Grid acre { get { return HostGrid; } set { HostGrid = value; } }
+        internal Grid acre { get { return HostGrid; } set { HostGrid = value; } }
         private bool acrf { get { return stateFlag4; } set { stateFlag4 = value; } }
         private ContextMenu acrg { get { return gridContextMenu; } set { gridContextMenu = value; } }
         private double[] acrh { get { return valueArray; } set { valueArray = value; } }
@@ -135,9 +135,9 @@ namespace Horoscope
         private Microsoft.Windows.Controls.Ribbon.RibbonButton adew { get { return MuhurtaMasterButton; } set { MuhurtaMasterButton = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonSeparator adex { get { return HorarySeparator2; } set { HorarySeparator2 = value; } }
         private Microsoft.Windows.Controls.Ribbon.RibbonButton adey { get { return TransitMasterButton; } set { TransitMasterButton = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonTab adez { get { return ReportRibbonTab; } set { ReportRibbonTab = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonTab adfd { get { return TableRibbonTab; } set { TableRibbonTab = value; } }
-        private Microsoft.Windows.Controls.Ribbon.RibbonTab adfr { get { return HelpRibbonTab; } set { HelpRibbonTab = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonTab adez { get { return print; } set { print = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonTab adfd { get { return RBStatistics; } set { RBStatistics = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonTab adfr { get { return RTUtilities; } set { RTUtilities = value; } }
         private Grid adfs { get { return PageHostGrid; } set { PageHostGrid = value; } }
         private Button adft { get { return RowsButton; } set { RowsButton = value; } }
         private Button adfu { get { return ColumnsButton; } set { ColumnsButton = value; } }
@@ -147,7 +147,7 @@ namespace Horoscope
         private TabControl adge { get { return ReportTabs; } set { ReportTabs = value; } }
         private Grid adgh { get { return chartHostGrid; } set { chartHostGrid = value; } }
         private Grid adgi { get { return tableHostGrid; } set { tableHostGrid = value; } }
-        private Grid adgr { get { return documentGrid; } set { documentGrid = value; } }
+        internal Grid adgr { get { return documentGrid; } set { documentGrid = value; } }
         private DocumentViewer adgs { get { return documentViewer; } set { documentViewer = value; } }
         private TextBlock adhd { get { return tableTextBlock; } set { tableTextBlock = value; } }
         private ComboBox adho { get { return varsCombo; } set { varsCombo = value; } }
@@ -385,5 +385,174 @@ namespace Horoscope
         {
             public static ThemePalette ChartPalette { get { return GlobalState.ThemeColors; } }
         }
+
+        // The ribbon's tabs carry the names fixedpagelayout.3's OnRibbonTabSelectionChanged looks up
+        // ("Home", "print", "Help", "RBMasters", "RTPredictionMaster", "RBStatistics", "RBResearch",
+        // "RTUtilities", "tempDesign"): Help is the tab F1 selects before loading the help document
+        // (.7 HandleF1Key, once HomeTab); RBResearch is shown for package code 14 (.2, once ChartTab),
+        // RBStatistics for code 17 and selected with the package-17 list (.2/.6/.30 adfd); RBMasters holds
+        // the masters; tempDesign the template/design groups (the handler's design branch sets FontComboBox).
+        // print (adez, hidden in grid and compact mode), RTPredictionMaster and RTUtilities (adfr, hidden
+        // by HideRibbonTabs) were the remaining tabs in order; nothing in the sources tells more.
+        private Microsoft.Windows.Controls.Ribbon.RibbonTab homeRibbonTab { get { return Home; } set { Home = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonTab HomeTab { get { return Help; } set { Help = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonTab ChartTab { get { return RBResearch; } set { RBResearch = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGroup MastersGroup { get { return MasterGroup; } set { MasterGroup = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGroup ChartGroup { get { return ChartRibbonGroup; } set { ChartRibbonGroup = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGroup DesignGroup { get { return TemplateRibbonGroup; } set { TemplateRibbonGroup = value; } }
+        // The handler's help page is where .9 LoadHelpDocument loads the manuals (adgs in adgr); its
+        // other-package selector is the template combo that LoadTemplateNames fills with the same list as
+        // StyleCombo (.31/.6 pass its index to LoadTemplatesForSelection as the handler passes ChartSelector's).
+        private Grid HelpPanel { get { return documentGrid; } set { documentGrid = value; } }
+        private DocumentViewer HelpViewer { get { return documentViewer; } set { documentViewer = value; } }
+        private ComboBox ChartSelector { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
+        // The handler's views are the package numbers: in its design branch currentView 14 and 17 pick the
+        // research and statistics controls exactly where .31 tests packageNumber (acot) 14 and 17; the view
+        // it returns to is the package chosen in the package list (.6 acou). 11 is the print form's package
+        // type (.7.xaml). The print forms are built on the first visit to the print tab and when stale.
+        private byte currentView { get { return optionByte1; } set { optionByte1 = value; } }
+        private byte previousView { get { return optionByte2; } set { optionByte2 = value; } }
+        private readonly byte researchView = 14, statisticsView = 17, reportView = 11;
+        private bool printFormsBuilt, printFormsStale;
+
+        // Multi_Window's LoadLanguageStrings loads the astro option names under the names of the options
+        // form; Fixedpagelayout.4's galleries read the same resource lists under its own names
+        // (AstroVarshPhalMethodNm, AstroMatchingStyleNm, AstroRahuNm, AstroUNPVisibleNm, AstroCombustOption,
+        // AstroAshtottariOption, AstroCalendarTypeNm, AstroChartStyleNm, AstroOptConstantStr).
+        private string[] ChartStyleStr { get { return varshphalMethodNames; } set { varshphalMethodNames = value; } }
+        private string[] MatchingBIrthChartStyle { get { return matchingStyleNames; } set { matchingStyleNames = value; } }
+        private string[] RahuKetu { get { return rahuNames; } set { rahuNames = value; } }
+        private string[] AstroUranusNeptunePluto { get { return unpNames; } set { unpNames = value; } }
+        private string[] AstroCombustOptn { get { return combustionModeNames; } set { combustionModeNames = value; } }
+        private string[] AstroAshtottariAd { get { return ashtottariModeNames; } set { ashtottariModeNames = value; } }
+        private string[] AstroCalTypeNames { get { return calanderModeNames; } set { calanderModeNames = value; } }
+        private string[] astmpcls1 { get { return ChartStyleNames; } set { ChartStyleNames = value; } }
+        private string[] OptionsLLStr { get { return astroConstantNames; } set { astroConstantNames = value; } }
+        /// <summary>Resource lists LoadLanguageStrings loads that no piece reads under another name.</summary>
+        private string[] LabelTypes, AstroControlPlanets, AstroControlPlanets3, AstroControlPlanets3LeoGuj, AstroDisplayStr;
+        /// <summary>The installed packages' and languages' display names (LoadLanguageStrings); MyFixedpageLayout1
+        /// binds the package combos (StyleFilterCombo, IndexComboBox) to RowsIndex and the five language combos to
+        /// PackageIndex.</summary>
+        private string[] PackageNames, LanguageNames;
+        private string[] RowsIndex { get { return PackageNames; } set { PackageNames = value; } }
+        private string[] PackageIndex { get { return LanguageNames; } set { LanguageNames = value; } }
+        private bool isTemplateModified;
+
+        // MyFixedpageLayout1's names: its page grid (LoadPageCharts fills it as .2 BuildChartGrid fills acre),
+        // the ribbon whose height it takes off the page, its size/count/page galleries (FillSizeGallery sets
+        // DaySplitButton's label, FillCountGallery MonthSplitButton's, FillPageGallery FontSizeButton's, whose
+        // categories the XAML holds), the font-scheme button (FontSplitButton, labelled with FontSchemeName), the
+        // template list and package it queries UserTemplate with (as LoadTemplateNames: acye, acot), the row
+        // picker (set with ColumnComboBox to the clicked chart's row/column), the package list combo (bound
+        // with StyleFilterCombo), the two language combos beside OptionComboBox/LanguageComboBox/layoutComboBox
+        // (order between them unknown), the charts' language (acro) and option flag (acui, as .11/.19).
+        private Grid NormalLayoutGrd { get { return HostGrid; } set { HostGrid = value; } }
+        private Microsoft.Windows.Controls.Ribbon.Ribbon ribbon1 { get { return MainRibbon; } set { MainRibbon = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory sizeRed { get { return DayGalleryCategory; } set { DayGalleryCategory = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory sizecgap { get { return MonthGalleryCategory; } set { MonthGalleryCategory = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory sizecgap2 { get { return FontSizeGalleryCategory; } set { FontSizeGalleryCategory = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton cbopackage { get { return FontSplitButton; } set { FontSplitButton = value; } }
+        private ComboBox cbotemplates { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
+        private byte currentModule { get { return optionByte1; } set { optionByte1 = value; } }
+        private ComboBox cboRows { get { return RowComboBox; } set { RowComboBox = value; } }
+        private ComboBox IndexComboBox { get { return PackageComboBox; } set { PackageComboBox = value; } }
+        private ComboBox cboBGColor { get { return ChartLanguageComboBox; } set { ChartLanguageComboBox = value; } }
+        private ComboBox cbocolour { get { return TemplateLanguageComboBox; } set { TemplateLanguageComboBox = value; } }
+        private byte langindex { get { return DisplayOption1; } set { DisplayOption1 = value; } }
+        private int showparam { get { return stateValue9; } set { stateValue9 = value; } }
+        /// <summary>Where the last chart was clicked (OnChartMouseDown), with its row span and the grid's size.</summary>
+        private Point CurrentChartGridClickPoint;
+        private int CurChartCurRowSpan, totRowCount, totColCount;
+
+        // .5's print page (as .11's): PageDesign is "label,acoy,fontsize,flag" (.11), so layoutOption is acoy;
+        // the layout type it tests for 14/16 is the package number; the option flag is acui; the header is the
+        // package's name (.11 takes it from DBPackageTypeNm, the package list's names) and the name text
+        // beside the template list.
+        private int layoutOption { get { return stateValue2; } set { stateValue2 = value; } }
+        private byte layoutType { get { return optionByte1; } set { optionByte1 = value; } }
+        private int optionOnOff { get { return stateValue9; } set { stateValue9 = value; } }
+        private ComboBox SelectionCombo { get { return PackageComboBox; } set { PackageComboBox = value; } }
+        private TextBox SelectionTextBox { get { return NameTextBox; } set { NameTextBox = value; } }
+        /// <summary>The set numbers on the print page, each once; the ScreenMaster size the astro grid is drawn at.</summary>
+        private ArrayList printSetNumbers;
+        private double screenSizeWidth, screenSizeHeight;
+
+        // .12.xaml mirrors .6's package list: TemplatePackage/TemplateName are the package codes and names
+        // (acrb, acra), cbo_packagename the package combo (acyc), TemplatePackageType the package chosen (acot)
+        // and packagecode the selected one (acou = acot); its two template combos and the name box are the
+        // pairs LoadTemplateNames fills (TemplateComboBox/NameTextBox, StyleCombo/StyleText). Its tab
+        // controls after ChartTabControl are the package-14 and package-17 ones (TableTabs, ReportTabs), and
+        // PageLanguage the charts' language (acro; .audit_fixed reads TabData's PageLanguage into acro).
+        private byte[] TemplatePackage { get { return byteBuffer; } set { byteBuffer = value; } }
+        private ArrayList TemplateName { get { return itemList1; } set { itemList1 = value; } }
+        private ComboBox cbo_packagename { get { return PackageComboBox; } set { PackageComboBox = value; } }
+        private byte TemplatePackageType { get { return optionByte1; } set { optionByte1 = value; } }
+        private byte packagecode { get { return optionByte2; } set { optionByte2 = value; } }
+        private ComboBox cbo_userTemplateName { get { return TemplateComboBox; } set { TemplateComboBox = value; } }
+        private ComboBox cboutl { get { return StyleCombo; } set { StyleCombo = value; } }
+        private TextBox txtoth { get { return StyleText; } set { StyleText = value; } }
+        private TabControl tabview2 { get { return TableTabs; } set { TableTabs = value; } }
+        private TabControl tabview3 { get { return ReportTabs; } set { ReportTabs = value; } }
+        private byte PageLanguage { get { return DisplayOption1; } set { DisplayOption1 = value; } }
+        /// <summary>Raised while .12.xaml syncs the combos from a tab; m_isChecked is never raised in the sources.</summary>
+        private bool m_AddControlsAtRunTime, m_isChecked;
+        /// <summary>The prediction table's schema lists, its order-by columns and header table name (.12.xaml, .Members).</summary>
+        private DataTable dtTablesSchema, dtpredcolumns, dtpredsource;
+        private string orderByExpr, predstr;
+
+        // .18's names: the focused set (assigned to the charts' SetCurrentActiveSetNo as .7.xaml assigns
+        // acrs), the template package (as acot), the research grid that ToggleGridChartView swaps with
+        // GraphTabs (the package-14 tab control), and the path's last entry, which .17 passes to
+        // ApplyFilterMode where ChartDataBuilder passes the path array's last entry (as .18 reads LoadLimit).
+        private byte CurrentFocusedSetNo { get { return DisplayOption2; } set { DisplayOption2 = value; } }
+        private byte mPackage { get { return optionByte1; } set { optionByte1 = value; } }
+        private TabControl grdWindow { get { return TableTabs; } set { TableTabs = value; } }
+        private int LoadLimit;
+        private int FilterMode { get { return LoadLimit; } set { LoadLimit = value; } }
+        /// <summary>Never raised in the sources: the header is taken from the page text whenever it is given.</summary>
+        private bool blnSetHeader;
+
+        // Names other screens use on the main window: BirthDetails re-enables the chart panel (acre, as .6
+        // does when the set popup closes) and records the entry and a name change; LeoPrintAccount shows its
+        // document in the main viewer (adgs); horary_master re-enables the chart tabs.
+        internal Grid ControlPanel { get { return HostGrid; } set { HostGrid = value; } }
+        internal int selNum;
+        internal bool NameChange;
+        internal DocumentViewer pdfViewer { get { return documentViewer; } set { documentViewer = value; } }
+        internal TabControl CombinedChart_TabControl { get { return ChartTabControl; } set { ChartTabControl = value; } }
+        internal byte DisplayLanguageCode { get { return DisplayOption1; } set { DisplayOption1 = value; } }
+        // The chart panel that the set popup disables (.7.xaml acre) is rowsGrid in fixedpagelayout.3.
+        private Grid rowsGrid { get { return HostGrid; } set { HostGrid = value; } }
+        // fixedpagelayout.3's print-ayanamsa and style galleries take the options tab's two free slots.
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton PrintAyanamsaButton { get { return OptionSplitButton15; } set { OptionSplitButton15 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory PrintAyanamsaGallery { get { return OptionCategory15; } set { OptionCategory15 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonSplitButton StyleMenuButton { get { return OptionSplitButton16; } set { OptionSplitButton16 = value; } }
+        private Microsoft.Windows.Controls.Ribbon.RibbonGalleryCategory StyleGallery { get { return OptionCategory16; } set { OptionCategory16 = value; } }
+
+        /// <summary>.27's name for showing the statistics control's first levelCount rows with the given items
+        /// (Fixedpagelayout.14 ShowLevelRows).</summary>
+        private void ApplyLayoutMode(int levelCount, string[] items)
+        {
+            ShowLevelRows(levelCount, items);
+        }
+        // .3.xaml's ApplyLanguageFonts ends with the statistics control's fonts (LayoutControls elsewhere).
+        private YogaOnParticularsUserControl layoutControls { get { return yogaControl; } set { yogaControl = value; } }
+        // LeoPrintingOpt.6 UpdateRibbonLabels copies each printing option's choice onto the main window's
+        // option button: print ayanamsa (anki) 15, chart style (OptChartStyle) 14, StyleMaster style
+        // (ChartStyleName) 16, Rahu (OptRahu) 6, varshphal method 1, combustion 11, ashtottari 13, calendar 12,
+        // matching style 2, planet order 3, rasi order 4, house 5, paddhati 10 (the slots .4 builds them in).
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnAyanGrouprints { get { return OptionSplitButton15; } set { OptionSplitButton15 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnPStyleOnly { get { return OptionSplitButton14; } set { OptionSplitButton14 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnPStyle { get { return OptionSplitButton16; } set { OptionSplitButton16 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnStyleDisplayTalbes { get { return OptionSplitButton6; } set { OptionSplitButton6 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnAyanGroups { get { return OptionSplitButton1; } set { OptionSplitButton1 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnAstComnbutionTypes { get { return OptionSplitButton11; } set { OptionSplitButton11 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnstylelogics { get { return OptionSplitButton13; } set { OptionSplitButton13 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnPaddhatis { get { return OptionSplitButton12; } set { OptionSplitButton12 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnPrnAshtkStyles { get { return OptionSplitButton2; } set { OptionSplitButton2 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnAstPlanetOrds { get { return OptionSplitButton3; } set { OptionSplitButton3 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnAstRasiOrds { get { return OptionSplitButton4; } set { OptionSplitButton4 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnAstHouses { get { return OptionSplitButton5; } set { OptionSplitButton5 = value; } }
+        internal Microsoft.Windows.Controls.Ribbon.RibbonSplitButton btnAstPadhatiMethods { get { return OptionSplitButton10; } set { OptionSplitButton10 = value; } }
     }
 }

@@ -241,6 +241,15 @@ namespace Horoscope
 		private bool hasCachedRows;
 		private DataTable chartDataTable;
 
+		// The window starts only behind the licence check: OnWindowLoaded shuts the program down
+		// unless ValidateLicense validated the licence here.
+		public Fixedpagelayout()
+		{
+			InitializeComponent();
+			string status = "";
+			stateFlag1 = ValidateLicense(ref status) == 1;
+		}
+
 		private int ValidateLicense(ref string status)
 		{
 			string[] installFields = null;

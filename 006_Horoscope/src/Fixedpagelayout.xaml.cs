@@ -117,7 +117,7 @@ namespace Horoscope
             MainRibbon.Background = new SolidColorBrush(ChartData.ChartPalette.InputBackground);
 
             headerPanel.Background = new SolidColorBrush(ChartData.ChartPalette.PanelBackground);
-            headerTitle.Foreground = new SolidColorBrush(ChartData.ChartPalette.HeaderTextColor);
+            headerTitleLabel.Foreground = new SolidColorBrush(ChartData.ChartPalette.HeaderTextColor);
 
             galleryCategory.Background = new SolidColorBrush(ChartData.ChartPalette.ButtonBackground);
             galleryCategory.Foreground = new SolidColorBrush(ChartData.ChartPalette.InputForeground);

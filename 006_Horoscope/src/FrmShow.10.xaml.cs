@@ -331,7 +331,7 @@ namespace Horoscope
         /// Maps bpDegSeq 0–33 to the codes the display uses. Any input not listed, including 27,
         /// falls through and returns 0.
         /// </summary>
-        private byte MapSignCode(byte bpDegSeq)
+        internal static byte MapSignCode(byte bpDegSeq)
         {
             byte n1 = 0;
             byte n = bpDegSeq;

@@ -86,7 +86,7 @@ namespace Horoscope
 			chart.SetXLabelToolTipArray = xLabels;
 			// One X slot per score label, 73 in all.
 			chart.SetXMax = xLabels.Length;
-			chart.SetXStart = 0.0;
+			chart.SetXStart = 0;
 			chart.CallDrawBarChartGrandTotal1("Ashtakoot");
 		}
 
@@ -144,7 +144,7 @@ namespace Horoscope
 			chartControl = new Research_Control();
 			chartControl.LoadGraph();
 			chartControl.SetLocalLanguage = LanguageCode;
-			chartControl.SetXTicks = 1.0;
+			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
 			afgs = new DataTable();
@@ -271,7 +271,7 @@ namespace Horoscope
 			chartControl = new Research_Control();
 			chartControl.LoadGraph();
 			chartControl.SetLocalLanguage = LanguageCode;
-			chartControl.SetXTicks = 1.0;
+			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
 			afgs = new DataTable();
@@ -539,7 +539,7 @@ namespace Horoscope
 			chartControl = new Research_Control();
 			chartControl.LoadGraph();
 			chartControl.SetLocalLanguage = LanguageCode;
-			chartControl.SetXTicks = 1.0;
+			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
 			afgs = new DataTable();
@@ -582,7 +582,7 @@ namespace Horoscope
 			chartControl = new Research_Control();
 			chartControl.LoadGraph();
 			chartControl.SetLocalLanguage = LanguageCode;
-			chartControl.SetXTicks = 1.0;
+			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
 			afgs = new DataTable();
@@ -625,7 +625,7 @@ namespace Horoscope
 			chartControl = new Research_Control();
 			chartControl.LoadGraph();
 			chartControl.SetLocalLanguage = LanguageCode;
-			chartControl.SetXTicks = 1.0;
+			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
 			afgs = new DataTable();
@@ -665,7 +665,7 @@ namespace Horoscope
 			chartControl = new Research_Control();
 			chartControl.LoadGraph();
 			chartControl.SetLocalLanguage = LanguageCode;
-			chartControl.SetXTicks = 1.0;
+			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
 			afgs = new DataTable();
@@ -711,7 +711,7 @@ namespace Horoscope
 			chartControl = new Research_Control();
 			chartControl.LoadGraph();
 			chartControl.SetLocalLanguage = LanguageCode;
-			chartControl.SetXTicks = 1.0;
+			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
 			afgs = new DataTable();

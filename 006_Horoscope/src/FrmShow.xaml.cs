@@ -294,7 +294,7 @@ namespace Horoscope
 		private DallaRa.SetClass secondarySet;
 		// Fields that the pieces use and that no piece declares.
 		// The pieces read the shared chart data (GlobalState.ChartData) as plain ChartData.
-		private static ResearchCache ChartData => GlobalState.ChartData;
+		private static HoroscopeChart ChartData => GlobalState.ChartData;
 		internal int accessFlag;
 		internal int ActiveMonth;
 		internal DallaRa.Astronomy afbs;
@@ -339,7 +339,7 @@ namespace Horoscope
 		internal int gHouseNo;
 		internal string gPlanetStr;
 		internal DataTable graphTable;
-		internal DataTable HistoryList;
+		internal ArrayList HistoryList;
 		internal bool isSetGraph;
 		internal int listSubOption;
 		internal DallaRa.DtType lunarDate;
@@ -373,9 +373,606 @@ namespace Horoscope
 		internal PanchangTransit pt;
 		internal string[] grahaNames;
 		internal string[] OptionCaptions;
-		internal int intPeriodForSum;
-		internal int pairLength;
+		internal DallaRa.DtType intPeriodForSum;
+		internal DallaRa.DtType pairLength;
 		internal string[] RedoFont;
+		// The research chart table and its sorted rows of the Home piece (ShowRecordChart, BuildChart).
+		internal DataTable dataTable;
+		internal DataRow[] arr;
+		// The panchang transit view of package 8 option 4 (pt), as the date-step handlers of FrmShow.16 name it.
+		private PanchangTransit relStrengthView => pt;
+
+		// Names that the main window (Fixedpagelayout) uses on FrmShow under another name.
+		public int SetScrollFlag { get { return ScrollFlag; } set { ScrollFlag = value; } }
+		public byte SetMatchSet { get { return MatchSet; } set { MatchSet = value; } }
+		/// <summary>The maha dasha row chosen (saved and restored with optSubSub and AntarLevel).</summary>
+		public byte MahaLevel { get { return dashaSelected; } set { dashaSelected = value; } }
+		/// <summary>The font size that the main window keeps for its views (GlobalState.DefaultFontSize).</summary>
+		public int SetFontSize { get; set; }
+		/// <summary>The picker of CurrentDate (package 15 saves its date).</summary>
+		public DatePicker DatePickerControl => CurrentDatePicker;
+		/// <summary>The birth-date picker that the main window sets from its own.</summary>
+		public DatePicker sDateList => ListDatePicker;
+
+		/// <summary>
+		/// Package 2 with an option above 3 works on the male/female pair: takes the sets numbered
+		/// gMaleSetNo and gFemaleSetNo and redraws.
+		/// </summary>
+		public void CallAfterMatchingSetChanged()
+		{
+			MaleSet = (DallaRa.SetClass)GlobalState.SetCharts[(int)gMaleSetNo];
+			FemaleSet = (DallaRa.SetClass)GlobalState.SetCharts[(int)gFemaleSetNo];
+			GetPackageOnSelection();
+		}
+
+		// The view is redrawn under these names in other pieces; GetPackageOnSelection (FrmShow.7)
+		// rebuilds the display for the current package and options.
+		private void ShowResult() => GetPackageOnSelection();
+		private void RefreshChart() => GetPackageOnSelection();
+		private void RefreshChartView() => GetPackageOnSelection();
+		// A header sub-option picked (FrmShow.6 OnOptionMouseDown): redraw, as the other option clicks do.
+		private void ShowH() => GetPackageOnSelection();
+		// FrmShow.2's language click runs ChangeLanguage(); afsq(); where SetLanguageChangeFlag runs
+		// ChangeLanguage(); ShowResult(); and its set button runs afsq() between OuterCall = true and
+		// false where FrmShow.16's Native1Button runs RunOuterCalculation(): one step, the redraw.
+		private void afsq() => ShowResult();
+		private void RunOuterCalculation() => ShowResult();
+		// Native1Button (FrmShow.16) moves to the next set as the main window's set menu does
+		// (Fixedpagelayout.12): the male/female pair for package 2 above option 3, else the active set.
+		private void LoadMatchPackage() => CallAfterMatchingSetChanged();
+		private void LoadSinglePackage() => CallAfterSetChange();
+
+		/// <summary>
+		/// The positions of LocalActiveSet, computed while the global ActiveSet points to it and
+		/// cleared again after, as CallOnTimeTool does (GetPackageOnSelection runs it when the set
+		/// has no day number or its degrees are not computed yet).
+		/// </summary>
+		private void htCalulation()
+		{
+			DallaRa.GlobalFunction.ActiveSet = LocalActiveSet;
+			if (objAstro == null)
+			{
+				objAstro = new DallaRa.Astronomy();
+			}
+			objAstro.SetAstroData();
+			LocalActiveSet.InitReq = false;
+			DallaRa.GlobalFunction.ActiveSet = null;
+		}
+
+		/// <summary>
+		/// The series chart of the research rows (dataTable): the Home piece draws it as BuildChart,
+		/// which already handles both the record and the test-record options.
+		/// </summary>
+		private void DrawSeriesChart(ref Research_Control researchControl, int startRow, int endRow, bool researchStyle, bool isLineChart)
+		{
+			BuildChart(ref researchControl, startRow, endRow, researchStyle, isLineChart);
+		}
+
+		/// <summary>
+		/// The set menu of the main window, opened from this view's set buttons: mode 1 (btnSet)
+		/// changes the active set, any other mode the second (female) set.
+		/// </summary>
+		public void CalculationOnSetChange(int value, int mode)
+		{
+			if (mode == 1)
+			{
+				SetCurrentActiveSetNo = (byte)value;
+				CallAfterSetChange();
+			}
+			else
+			{
+				SetFemaleSetNo = (byte)value;
+				CallAfterMatchingSetChanged();
+			}
+		}
+
+		// The states of FrmShow.15's result totals: the counts a Research_Control computation returns
+		// (Numerators) and gives out (Denominators), each factor label written as "label part/whole"
+		// as their sibling MatchDbTestTotalState.FormatPair (FrmShow.18) writes it.
+		private sealed class GrandTotalState
+		{
+			public int[] Numerators;
+			public int[] Denominators;
+
+			public string FormatFraction(string label, int index)
+			{
+				return label + " " + Numerators[index] + "/" + Denominators[index];
+			}
+		}
+
+		private sealed class ScoreFormatter
+		{
+			public int[] Numerators;
+			public int[] Denominators;
+
+			public string FormatFraction(string label, int index)
+			{
+				return label + " " + Numerators[index] + "/" + Denominators[index];
+			}
+		}
+
+		private sealed class DtRecordState
+		{
+			public int[] Numerators;
+			public int[] Denominators;
+
+			public string FormatFraction(string label, int index)
+			{
+				return label + " " + Numerators[index] + "/" + Denominators[index];
+			}
+		}
+
+		private sealed class DtTestRecordState
+		{
+			public int[] Numerators;
+			public int[] Denominators;
+
+			public string FormatFraction(string label, int index)
+			{
+				return label + " " + Numerators[index] + "/" + Denominators[index];
+			}
+		}
+
+		private sealed class CountFormatter
+		{
+			public int[] Numerators;
+			public int[] Denominators;
+
+			public string FormatFraction(string label, int index)
+			{
+				return label + " " + Numerators[index] + "/" + Denominators[index];
+			}
+		}
+
+		/// <summary>
+		/// The selectors of FrmShow.18's GetCountRow01..28 that no piece held: the same per-row
+		/// average against Owner.Totals[Index] as their twelve siblings in FrmShow.19
+		/// (CountRowSelector02, 05, 07, ...), under the Evaluate name that FrmShow.18 calls.
+		/// </summary>
+		private sealed partial class Accessors
+		{
+			// The contexts of FrmShow.3's Accessors methods that no piece held, with the body of their
+			// siblings in FrmShow.19: the ...Ratio/Row/Project...Context mappings divide by
+			// Owner.Totals[Index] (as CountRatioCalculator, LevelRatioCalculator, PlainRowContext,
+			// ProjectLookupContext, ... do), and the ForEachIntSignal writers store into
+			// Owner.ColumnValues[Index] (as IntSignalCContext, IntSignalGContext, IntSignalHContext do).
+			internal sealed class SubRowContext
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRatio
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class PhaseRatio
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class BucketRatio
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class BaseRatio
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CycleRatio
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class MassRatio
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class DepthRatio
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class LevelRatio
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class BiasRatio
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class ProjectRulerContext
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class ProjectHouseContext
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class ProjectSetContext
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class IntSignalContext
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public void WriteValue(int value, int column)
+				{
+					Owner.ColumnValues[Index][column] = value;
+				}
+			}
+			internal sealed class IntSignalBContext
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public void WriteScore(int value, int column)
+				{
+					Owner.ColumnValues[Index][column] = value;
+				}
+			}
+			internal sealed class ColumnValueStore
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public void WriteValue(int value, int column)
+				{
+					Owner.ColumnValues[Index][column] = value;
+				}
+			}
+			internal sealed class IntSignalEContext
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public void WriteValue(int value, int column)
+				{
+					Owner.ColumnValues[Index][column] = value;
+				}
+			}
+			internal sealed class IndexValueStore
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public void WriteValue(int value, int column)
+				{
+					Owner.ColumnValues[Index][column] = value;
+				}
+			}
+
+			internal sealed partial class RowIndexContext
+			{
+				// FrmShow.19's Compute reads the Owner and Index that FrmShow.3 sets under these names.
+				private Accessors agnn => Owner;
+				private int agno => Index;
+			}
+
+			internal sealed class CountRowSelector01
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector03
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector04
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector06
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector10
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector11
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector12
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector14
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector15
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector16
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector17
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector21
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector25
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class CountRowSelector28
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+		}
 
 		public FrmShow()
 		{

@@ -1950,3 +1950,15 @@ namespace Horoscope
         }
     }
 }
+
+namespace Horoscope
+{
+    /// <summary>
+    /// Fixedpagelayout's name for the column list that the sequence mode shows (SequenceListBox:
+    /// one "[name] type" item a column).
+    /// </summary>
+    public sealed partial class FrmTableCreate
+    {
+        internal ListBox lbx_column { get { return SequenceListBox; } }
+    }
+}

@@ -14,7 +14,7 @@ using Horoscope;
 /// yield a deep copy: nested arrays, ArrayLists, DataTables, Transits and FormulaTable are never
 /// duplicated by this class.
 /// </summary>
-public sealed class HoroscopeChart
+public sealed partial class HoroscopeChart
 {
 	/// <summary>
 	/// The DataTable fields are never touched by the Copy* methods, so they keep whatever this

@@ -1068,7 +1068,7 @@ namespace Horoscope
                 for (int i = 0; i < DetailRecordNo.Length; i++)
                 {
 
-                    if (DetailRecordNo[i] < pMuClass.AlfTotMaxMarks.Length)
+                    if (DetailRecordNo[i] < pMuClass.AlfTotMaxMarks.Count)
                     {
                         if (pMuClass.AlfTotMaxMarks[DetailRecordNo[i]] != 0)
                         {
@@ -1243,7 +1243,7 @@ namespace Horoscope
         {
             DataTable stambhaTable = null;
             Mundane mundane = new Mundane();
-            mundane.CalcStambh(ref stambhaTable, nLocalLanguage);
+            mundane.CalcStambh(out stambhaTable, nLocalLanguage);
             if (stambhaTable.Rows.Count > 0)
             {
                 // Exactly four columns are expected. More than four rows in the table would index
@@ -2714,5 +2714,14 @@ namespace Horoscope
             }
             #endregion
         }
+    }
+}
+
+namespace Horoscope
+{
+    public partial class LeoBarGraph
+    {
+        /// <summary>The graph type that draws the series as a line (SetLineBarGraphType 2; 1 draws bars).</summary>
+        public const byte LEO_LINE_BAR_GRAPH_TYPE_LINE = 2;
     }
 }

@@ -75,7 +75,7 @@ namespace Horoscope
 
 		private byte vsgNoOfTimesMax;
 
-		private AstroGraph gstAGraph;
+		private AstroGraph gstAGraph = new AstroGraph();
 
 		private int monthlyDayCount;
 

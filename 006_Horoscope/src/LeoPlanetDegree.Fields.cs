@@ -182,8 +182,9 @@ namespace Horoscope
         private string[] YogaNames2;
         private DallaRa.VarshPhal aVarsh;
         private System.Collections.Hashtable agnivaasaDurations;
-        private int aizc;
-        private int aizd;
+        /// <summary>The sub-option under the names that the panchang tables read (see SetOptSub).</summary>
+        private int aizc { get { return this.FirstTabNo; } set { this.FirstTabNo = value; } }
+        private int aizd { get { return this.SecondTAbNo; } set { this.SecondTAbNo = value; } }
         private string[] aize;
         private string[] aizf;
         private string[] aizg;
@@ -301,8 +302,8 @@ namespace Horoscope
         private double firstRangeStart;
         private byte[] firstSignIndices;
         private System.Collections.Hashtable firstTimeTable;
-        private int flgArea;
-        private int flgTable;
+        private int flgArea { get { return this.SecondTAbNo; } set { this.SecondTAbNo = value; } }
+        private int flgTable { get { return this.FirstTabNo; } set { this.FirstTabNo = value; } }
         private int fontsize;
         private double fourthRangeEnd;
         private double fourthRangeStart;

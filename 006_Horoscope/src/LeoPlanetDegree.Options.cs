@@ -4,36 +4,42 @@ namespace Horoscope
 
     /// <summary>
     /// The settings that the screens showing this control (FrmShow, LeoTimeControl) hand it, under
-    /// the names those screens call, written from those callers. Each setter only stores its
-    /// value; the language setters also reload the resources and the font scheme, as LeoBarGraph
-    /// does. After them stand the accessors those screens call that were in
-    /// LeoPlanetDegree.2.xaml.cs, 3.xaml.cs, LeoPlanetDegree.xaml.cs and PLANETDEGREE.xaml.cs,
-    /// moved here unchanged since those pieces cannot build yet.
+    /// the names those screens call, written from those callers. Each setter stores its value;
+    /// the language setters also reload the resources and the font scheme, as LeoBarGraph does,
+    /// and the option selectors run the selected table when their flag says they come last.
+    /// After them stand the accessors those screens call that were in LeoPlanetDegree.2.xaml.cs,
+    /// 3.xaml.cs, LeoPlanetDegree.xaml.cs and PLANETDEGREE.xaml.cs, moved here unchanged since
+    /// those pieces cannot build yet.
     /// </summary>
     public sealed partial class LeoPlanetDegree
     {
         private byte packageType;
-        private byte optMain;
-        private byte optSub;
-        private byte optSubSub;
-        private int chartType;
-        private int horaSelection;
         public bool ForceRun;
-        public bool changeFlag;
-        public bool cntrlFlag;
         public bool _IsForUserEvents;
         public bool _IsForDropDown;
         public bool _IsAqua;
-        public bool aiyz;
-        public bool aiza;
         public byte Retro;
         public int lPlanetNo;
-        public bool ShowGraph;
         public bool ShowKPgrp;
-        public bool PlanetDataWithKP;
-        public bool DisplayOnlySlectedTableItem;
-        public bool mlLagnaStarFlag;
-        public bool LeoStarFlag;
+
+        /// <summary>
+        /// The screens hand the same two flags in under several names, one pair per version of
+        /// their code: set false before a selector that only stores, true before the selector
+        /// that is the last one handed in (FrmShow: _IsForDropDown/_IsForUserEvents, aiza/aiyz,
+        /// cntrlFlag/changeFlag, PlanetDataWithKP/DisplayOnlySlectedTableItem; LeoTimeControl:
+        /// mlLagnaStarFlag/LeoStarFlag).
+        /// </summary>
+        public bool aiza { get { return this._IsForDropDown; } set { this._IsForDropDown = value; } }
+        public bool cntrlFlag { get { return this._IsForDropDown; } set { this._IsForDropDown = value; } }
+        public bool PlanetDataWithKP { get { return this._IsForDropDown; } set { this._IsForDropDown = value; } }
+        public bool mlLagnaStarFlag { get { return this._IsForDropDown; } set { this._IsForDropDown = value; } }
+        public bool aiyz { get { return this._IsForUserEvents; } set { this._IsForUserEvents = value; } }
+        public bool changeFlag { get { return this._IsForUserEvents; } set { this._IsForUserEvents = value; } }
+        public bool DisplayOnlySlectedTableItem { get { return this._IsForUserEvents; } set { this._IsForUserEvents = value; } }
+        public bool LeoStarFlag { get { return this._IsForUserEvents; } set { this._IsForUserEvents = value; } }
+
+        /// <summary>FrmShow's table/graph switch: the strength and ashtakavarga tabs read it as isLordMood.</summary>
+        public bool ShowGraph { get { return this.isLordMood; } set { this.isLordMood = value; } }
 
         /// <summary>The package also goes into GlobalFunction.gPackageType, which the tables read.</summary>
         public void SetLocalPackage(byte value)
@@ -64,22 +70,51 @@ namespace Horoscope
         public void SetLanguageChangeFlag(byte value) { this.SetLanguageChange(value); }
         public void ajny(byte value) { this.SetLanguageChange(value); }
 
-        public void SetOptMain(byte value) { this.optMain = value; }
+        /// <summary>
+        /// The three selectors of the screen's menu: the main option is the table family's
+        /// calcPhase, the sub-option its tab (FirstTabNo, read as aizc and flgTable too) and the
+        /// third level the sub-tab (SecondTAbNo, read as aizd and flgArea too). Each stores its
+        /// value; the one handed in last (its flag set) then runs the selected table.
+        /// </summary>
+        public void SetOptMain(byte value)
+        {
+            this.calcPhase = value;
+            if (this._IsForDropDown)
+            {
+                this.RunSelectedTable();
+            }
+        }
         public void SetUserButton(byte value) { this.SetOptMain(value); }
         public void SetDispType(byte value) { this.SetOptMain(value); }
         public void ajob(byte value) { this.SetOptMain(value); }
+        public void SetChartType(int value) { this.SetOptMain((byte)value); }
 
-        public void SetOptSub(byte value) { this.optSub = value; }
+        public void SetOptSub(byte value)
+        {
+            this.FirstTabNo = value;
+            if (this._IsForUserEvents)
+            {
+                this.RunSelectedTable();
+            }
+        }
         public void SetUserInput(byte value) { this.SetOptSub(value); }
         public void SetPackageOption(byte value) { this.SetOptSub(value); }
         public void ajod(byte value) { this.SetOptSub(value); }
+        public void SetHoraQ(int value) { this.SetOptSub((byte)value); }
 
-        public void SetOptSubSub(byte value) { this.optSubSub = value; }
+        public void SetOptSubSub(byte value)
+        {
+            this.SecondTAbNo = value;
+            if (this._IsForUserEvents)
+            {
+                this.RunSelectedTable();
+            }
+        }
         public void DivisionalSelection(byte value) { this.SetOptSubSub(value); }
         public void ajof(byte value) { this.SetOptSubSub(value); }
 
-        public void SetChartType(int value) { this.chartType = value; }
-        public void SetHoraQ(int value) { this.horaSelection = value; }
+        /// <summary>Runs the table that the package and the three selectors pick (LeoPlanetDegree.xaml.cs).</summary>
+        partial void RunSelectedTable();
 
         /// <summary>
         /// This returns the stored DtType reference as it is. Callers share the same instance that

@@ -13,6 +13,99 @@ namespace Horoscope
     public sealed partial class LeoPlanetDegree : UserControl
     {
         /// <summary>
+        /// The entry that the option selectors run (Options.cs): the package picks the table
+        /// family, calcPhase (the main option) the table. Each family here is the one whose cases
+        /// match, option for option, the main options that FrmShow hands this control for that
+        /// package, and which of them it hands a sub-option and a third level. Main options whose
+        /// family the code does not show do nothing.
+        /// </summary>
+        partial void RunSelectedTable()
+        {
+            switch (this.packageType)
+            {
+                case 1:
+                    switch (this.calcPhase)
+                    {
+                        case 6:
+                            this.RunStrengthCalc();
+                            return;
+                        case 7:
+                            this.RunAshtakVargaCalc();
+                            return;
+                        case 8:
+                            this.RunHouseKpCalc();
+                            return;
+                        case 9:
+                            this.RunJaminiCalc();
+                            return;
+                        case 11:
+                            this.RunRemediesCalc();
+                            return;
+                    }
+                    return;
+                case 3:
+                    this.RunVarshPhalCalc();
+                    return;
+                case 4:
+                    this.RunPlanetDegreeCalc();
+                    return;
+                case 5:
+                    this.RunLalKitabCalc();
+                    return;
+                case 6:
+                    this.RunKpTableCalc();
+                    return;
+                case 7:
+                    this.RunNumerologyCalc();
+                    return;
+                case 8:
+                    this.RunPhaseDispatch();
+                    return;
+                case 10:
+                    switch (this.calcPhase)
+                    {
+                        case 0:
+                            this.DispatchDetailCalc();
+                            return;
+                        case 1:
+                            this.RunStageF();
+                            return;
+                        case 2:
+                            this.RunStageG();
+                            return;
+                        case 3:
+                            this.RunStageH();
+                            return;
+                        case 4:
+                            this.ComputeHouses();
+                            return;
+                        case 5:
+                            this.RunCategoryA();
+                            return;
+                        case 6:
+                            this.RunCategoryB();
+                            return;
+                        case 7:
+                            this.RunCategoryC();
+                            return;
+                        case 8:
+                            this.RunCategoryD();
+                            return;
+                        case 9:
+                            this.RunCategoryE();
+                            return;
+                    }
+                    return;
+                case 12:
+                    if (this.calcPhase == 11)
+                    {
+                        this.RunRemediesCalc();
+                    }
+                    return;
+            }
+        }
+
+        /// <summary>
         /// Runs the calculation behind the selected FirstTabNo and then redraws it. In every case
         /// the calculation runs only when languageChange and DisplayMode are both 0. Otherwise the
         /// display method redraws from the fields that the last calculation filled, so those fields

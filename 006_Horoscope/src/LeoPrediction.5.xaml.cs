@@ -86,7 +86,7 @@ namespace Horoscope
             this.akir.SetDesignHeight(chartSize);
             this.akir.SetOriginX(0.0);
             this.akir.SetOriginY(0.0);
-            this.akir.SetPackageType(GlobalFunction.gPackageType);
+            this.akir.SetPackageType((byte)GlobalFunction.gPackageType);
             this.akir.UseAltTheme = false;
             this.akir.ShowPlanets = false;
             this.akir.ShowAspects = false;

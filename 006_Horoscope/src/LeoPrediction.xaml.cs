@@ -540,7 +540,7 @@ namespace Horoscope
             // MatchingIndex is cast to byte before being widened to short, so only its low byte is
             // kept.
             short yogaIndex = (byte)MatchingIndex;
-            yogas.CallYogaPrediction(yogaIndex, (byte)monthIndex, ref yogaName, akem);
+            yogas.CallYogaPrediction((byte)yogaIndex, (byte)monthIndex, ref yogaName, akem);
             tx = DallaRa.GlobalFunction.gPredictionText;
             ThemePalette NVCs;
             NVCs = GlobalState.LoadDefaultFontScheme();

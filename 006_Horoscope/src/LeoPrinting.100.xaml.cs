@@ -551,9 +551,9 @@ namespace Horoscope
                 // That record supplies Tithi and Mah for the month/tithi column.
                 bestTimeIndex = 0;
                 dateIndex = I2;
-                timeTable = muhurtaProcess.CallFillTime(dateIndex, ref timeBuffer, ref timeIndexes);
+                timeTable = muhurtaProcess.CallFillTime(dateIndex, out timeBuffer, out timeIndexes);
                 recordResult = muhurtaProcess.SetRecForMuArr(2, dateIndex, bestTimeIndex);
-                muhurtaProcess.ShowTimesKundli(dateIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                muhurtaProcess.ShowTimesKundli(dateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
                 tx = "";
                 // pln is the tithi number within its fortnight. For example, tithi 20 gives 5 and
                 // tithi 7 gives 7.
@@ -658,7 +658,7 @@ namespace Horoscope
                     bestTimeIndex = i;
                     // ShowTimesKundli updates CurrentIndex, so every Alf lookup in this pass
                     // refers to slot i.
-                    muhurtaProcess.ShowTimesKundli(dateIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                    muhurtaProcess.ShowTimesKundli(dateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
                     tx = timeTable.Rows[i][0].ToString().Replace(":", TimeSeparator);
                     if (timeBuffer[i] == 0)
                     {

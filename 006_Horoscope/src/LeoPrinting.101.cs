@@ -483,7 +483,7 @@ namespace Horoscope
 					Astronomy.SetAstroData();
 					// The call receives only the date. The city's set is made active and
 					// SetAstroData is run before it.
-					pc.CallRahuKaalReport(dob, ref days, ref weekdays, ref report3, ref report4, ref report5, ref rahuStart, ref rahuEnd, ref report8, ref report9, ref report10, ref report11);
+					pc.CallRahuKaalReport(dob, out days, out weekdays, out report3, out report4, out report5, out rahuStart, out rahuEnd, out report8, out report9, out report10, out report11);
 					string timeText = "";
 					// Each city restarts just above the month's first day row, so all eight cities
 					// write into the same day rows.

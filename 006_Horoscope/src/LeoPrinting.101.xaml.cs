@@ -445,7 +445,7 @@ namespace Horoscope
 
                 bestTimeIndex = 0;
                 CurLine = i;
-                timeTable = muhurtaProcess.CallFillTime(CurLine, ref timeBuffer, ref timeIndexes);
+                timeTable = muhurtaProcess.CallFillTime(CurLine, out timeBuffer, out timeIndexes);
                 for (int j = 0; j < timeIndexes.Length; j++)
                 {
                     // Only time slots whose buffer entry is 0 count toward the day.

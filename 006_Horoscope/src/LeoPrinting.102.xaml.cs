@@ -257,7 +257,7 @@ namespace Horoscope
                     // The day index selects which row of dateTable the time calculation works on.
                     bestTimeIndex = 0; dayIndex = i;
 
-                    timeTable = muhurtaProcess.CallFillTime(dayIndex, ref timeBuffer, ref timeIndexes);
+                    timeTable = muhurtaProcess.CallFillTime(dayIndex, out timeBuffer, out timeIndexes);
                     recordResult = muhurtaProcess.SetRecForMuArr((byte)2, dayIndex, 0);
                     b11 = false; b12 = false;
                     s2 = ""; s13 = ""; arrTime1.Clear();

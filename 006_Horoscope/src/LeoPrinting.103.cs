@@ -95,13 +95,13 @@ namespace Horoscope
             // results Type 1 to 8 in this call order, and typeNames must list its headings in the
             // same order.
             sarvarthCount = panchang.CallSarvarthSiddhiYogaReport_FP(fromDate, toDate,
-               ref sarvarthDates, ref sarvarthStarts, ref sarvarthEnds, ref sarvarthOther, ref sarvarthWeekdays);
+               out sarvarthDates, out sarvarthStarts, out sarvarthEnds, out sarvarthOther, out sarvarthWeekdays);
             siddhiCount = panchang.CallSiddhiYogaReport_FP(fromDate, toDate,
-               ref siddhiDates, ref siddhiStarts, ref siddhiEnds, ref siddhiOther, ref siddhiWeekdays);
+               out siddhiDates, out siddhiStarts, out siddhiEnds, out siddhiOther, out siddhiWeekdays);
             amritCount = panchang.CallAmritYogaReport_FP(fromDate, toDate,
-               ref amritDates, ref amritStarts, ref amritEnds, ref amritOther, ref amritWeekdays);
+               out amritDates, out amritStarts, out amritEnds, out amritOther, out amritWeekdays);
             amritSiddhiCount = panchang.CallAmritSiddhiYogaReport_FP(fromDate, toDate,
-               ref amritSiddhiDates, ref amritSiddhiStarts, ref amritSiddhiEnds, ref amritSiddhiOther, ref amritSiddhiWeekdays);
+               out amritSiddhiDates, out amritSiddhiStarts, out amritSiddhiEnds, out amritSiddhiOther, out amritSiddhiWeekdays);
             dwipushkarCount = panchang.CallDwipushkarYogaReport_FP(fromDate, toDate,
                out dwipushkarDates, out dwipushkarStarts, out dwipushkarEnds, out dwipushkarOther, out dwipushkarWeekdays);
             tripushkarCount = panchang.CallTripushkarYogaReport_FP(fromDate, toDate,

@@ -582,7 +582,7 @@ namespace Horoscope
                 muhurtaDayIndex = dayRow;
                 // The time table and timeBuffer are filled for this day before SetRecForMuArr and
                 // the slot loop read them.
-                timeTable = muhurtaProcess.CallFillTime(muhurtaDayIndex, ref timeBuffer, ref timeIndexes);
+                timeTable = muhurtaProcess.CallFillTime(muhurtaDayIndex, out timeBuffer, out timeIndexes);
                 recordResult = muhurtaProcess.SetRecForMuArr((byte)2, muhurtaDayIndex, bestTimeIndex);
                 cellText = "";
                 // The lunar day within its paksha, 0..14. Tithi 15 and 30 give 0 here, so they are
@@ -697,7 +697,7 @@ namespace Horoscope
                     // bestTimeIndex must be set before ShowTimesKundli, because CurrentIndex,
                     // which it updates, is used for every Alf lookup in this slot.
                     bestTimeIndex = slot;
-                    muhurtaProcess.ShowTimesKundli(muhurtaDayIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                    muhurtaProcess.ShowTimesKundli(muhurtaDayIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
                     cellText = timeTable.Rows[slot][0].ToString();
                     // In timeBuffer, a 0 marks a slot inside a usable window and a 1 closes it.
                     // Consecutive 0-slots build one window, from startTime to the latest endTime.

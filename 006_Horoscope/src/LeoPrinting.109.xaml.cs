@@ -434,7 +434,7 @@ namespace Horoscope
                 // The tables come back by ref and are indexed from 0 by day. dateTable and
                 // weekDayTable are read only for city 0; for the other cities only startTimes and
                 // endTimes are used.
-                panchang.CallRahuKaalReport(monthStart, ref dateTable, ref weekDayTable, ref extraTable1, ref extraTable2, ref extraTable3, ref startTimes, ref endTimes, ref extraTable4, ref extraTable5, ref extraTable6, ref extraTable7);
+                panchang.CallRahuKaalReport(monthStart, out dateTable, out weekDayTable, out extraTable1, out extraTable2, out extraTable3, out startTimes, out endTimes, out extraTable4, out extraTable5, out extraTable6, out extraTable7);
                 cellText = "";
                 // Every city restarts at row 3 so that its day d lands on row 4 + d, beside the
                 // date cells. Only city 0 adds RowDefinitions and later cities just step row, so

@@ -284,7 +284,7 @@ namespace Horoscope
                 // The return value is the number of dates found for the year, and tIthi holds them
                 // as date strings at indexes 0 to monthCell - 1. When it is zero or less, no
                 // leading dash is written and the trailing loop dashes every month column.
-                monthCell = pgPanchang.PanchangMonthWise(dt, eventName, (byte)2, ref mphNames, ref tIthi, ref mphases, ref tIthi_1, ref tIthi_2, ChartType);
+                monthCell = pgPanchang.PanchangMonthWise(dt, eventName, (byte)2, out mphNames, out tIthi, out mphases, out tIthi_1, out tIthi_2, ChartType);
                 if (monthCell > 0)
                 {
                     tempDt.StrToDtType(tIthi[0].ToString());

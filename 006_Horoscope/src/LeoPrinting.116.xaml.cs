@@ -311,7 +311,7 @@ namespace Horoscope
                 // The four hashtables are refilled for each year. htcl holds the entry dates as
                 // strings and htsp holds a value per entry. The return value is the entry count,
                 // and zero leaves the whole row to the dash fill below.
-                entryCount = pang.PanchangMonthWise(queryDate, tithiName, 2, ref ht, ref htcl, ref htsp, ref htnk, ref htKinds, ChartType);
+                entryCount = pang.PanchangMonthWise(queryDate, tithiName, 2, out ht, out htcl, out htsp, out htnk, out htKinds, ChartType);
                 if (entryCount > 0)
                 {
                     // Only the first entry decides the row's starting offset.

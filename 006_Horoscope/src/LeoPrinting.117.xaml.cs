@@ -167,7 +167,7 @@ namespace Horoscope
 
                 // count is the number of observance dates returned for this year. When it is 0, no
                 // dates are placed and the whole row is filled with dashes below.
-                count = panchang.PanchangMonthWise(queryDate, festival, 2, ref names, ref dates, ref codes, ref details, ref extras, ChartType);
+                count = panchang.PanchangMonthWise(queryDate, festival, 2, out names, out dates, out codes, out details, out extras, ChartType);
 
                 int mah, mahType, mahDay, mahExtra;
                 if (count > 0)

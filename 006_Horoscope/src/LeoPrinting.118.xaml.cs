@@ -297,7 +297,7 @@ namespace Horoscope
                 yearStart.Year = yearDate.Year;
                 // Returns how many events were found for the year; zero leaves the row to be
                 // filled entirely by the dash loop below.
-                eventCount = panchang.PanchangMonthWise(yearStart, eventName, (byte)2, ref resultTable, ref dateTable, ref codeTable, ref extraTable, ref detailTable, ChartType);
+                eventCount = panchang.PanchangMonthWise(yearStart, eventName, (byte)2, out resultTable, out dateTable, out codeTable, out extraTable, out detailTable, ChartType);
                 if (eventCount > 0)
                 {
                     code = Convert.ToInt32(codeTable[0]);

@@ -583,7 +583,7 @@ namespace Horoscope
                 yearStart.Month = yearDate.Month;
                 yearStart.Year = yearDate.Year;
                 // The tables start as null and are only read when the returned count is above 0.
-                eventCount = panchang.PanchangMonthWise(yearStart, festivalName, 2, ref namesTable, ref datesTable, ref codesTable, ref extraTable1, ref extraTable2, ChartType);
+                eventCount = panchang.PanchangMonthWise(yearStart, festivalName, 2, out namesTable, out datesTable, out codesTable, out extraTable1, out extraTable2, ChartType);
                 if (eventCount > 0)
                 {
                     // Only the year's first entry decides the offset. Its month from GetMah and

@@ -63,13 +63,13 @@ namespace Horoscope
             // The first call, with chart type 0, fills festivalKeys. Those keys become database
             // column names at the cell lookup below, so they must stay in this form whatever
             // language is chosen.
-            panchang.PanchangMonthWise(baseDate, category, 2, ref festivalKeys, ref fontTable, ref dateTable, ref imageTable, ref indexTable, 0);
+            panchang.PanchangMonthWise(baseDate, category, 2, out festivalKeys, out fontTable, out dateTable, out imageTable, out indexTable, 0);
             // The second call fills festivalTitles for the current ChartType, and these become the
             // column headings. The heading loop and the cell loop both index by the same position.
             // Both calls must therefore return the festivals in the same order, or headings and
             // dates will not line up. The font, date, image and index tables from the first call
             // are overwritten here.
-            panchang.PanchangMonthWise(baseDate, category, 2, ref festivalTitles, ref fontTable, ref dateTable, ref imageTable, ref indexTable, ChartType);
+            panchang.PanchangMonthWise(baseDate, category, 2, out festivalTitles, out fontTable, out dateTable, out imageTable, out indexTable, ChartType);
             var grid = new Grid();
             grid.Width = width*WidthScale;
             grid.Height = height*HeightScale;

@@ -553,17 +553,17 @@ namespace Horoscope
                 // The same hashtables are reused. Each call supplies the current city's values,
                 // and these are read before the next city's call.
                 BasePanchangModule.CallRahuKaalReport(aiInpDate,
-                    ref ivArrayOfDays,
-                    ref ksObjArrOfWeekDayNum,
-                    ref abObjArrOfDayLengthStr,
-                    ref ahObjArrOfWVedStr,
-                    ref aiObjArrOfArdhP1Str,
-                    ref aiObjArrOfRCCalc1,
-                    ref ajObjArrOfArdhP2Str,
-                    ref akObjArrOfRCCalc2,
-                    ref alObjArrOfPRCalc1,
-                    ref amObjArrOfYdayStr,
-                    ref anObjArrOfAbIdxStr);
+                    out ivArrayOfDays,
+                    out ksObjArrOfWeekDayNum,
+                    out abObjArrOfDayLengthStr,
+                    out ahObjArrOfWVedStr,
+                    out aiObjArrOfArdhP1Str,
+                    out aiObjArrOfRCCalc1,
+                    out ajObjArrOfArdhP2Str,
+                    out akObjArrOfRCCalc2,
+                    out alObjArrOfPRCalc1,
+                    out amObjArrOfYdayStr,
+                    out anObjArrOfAbIdxStr);
 
                 //Retreived Data of One Location
 

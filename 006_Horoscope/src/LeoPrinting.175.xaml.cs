@@ -337,7 +337,7 @@ namespace Horoscope
                     eventText = matches[0]["EventText"].ToString();
                     // Looks for the event between samvatStart and samvatEnd and returns the dates
                     // found in festivalDates by ref. Only the first of those dates is shown.
-                    panchang.PanchangFestivalWise_JainSamvatWise(samvatStart, samvatEnd, eventValue, eventCategory, eventId, eventText, ref festivalDates);
+                    panchang.PanchangFestivalWise_JainSamvatWise(samvatStart, samvatEnd, eventValue, eventCategory, eventId, eventText, out festivalDates);
                     panchang.FillSubEventFlag = true;
                     if (festivalDates.Count > 0)
                     {

@@ -66,8 +66,8 @@ namespace Horoscope
             // is read later as the list of database column names. ht11 comes from the call with
             // ChartType and supplies the heading text. hti, cffrom, ccimg and cfht go to both
             // calls by ref, so the heading loops read whatever the second call leaves in them.
-            kp.PanchangMonthWise(aidt, cfnm, 2, ref ccll, ref hti, ref cffrom, ref ccimg, ref cfht, 0);
-            kp.PanchangMonthWise(aidt, cfnm, 2, ref ht11, ref hti, ref cffrom, ref ccimg, ref cfht, ChartType);
+            kp.PanchangMonthWise(aidt, cfnm, 2, out ccll, out hti, out cffrom, out ccimg, out cfht, 0);
+            kp.PanchangMonthWise(aidt, cfnm, 2, out ht11, out hti, out cffrom, out ccimg, out cfht, ChartType);
             
             // Each of the five grids has the same columns: column 0 at 40 units for the years,
             // then twelve columns at 50 units each. That makes 40 + 12 × 50 = 640 units times

@@ -45,7 +45,7 @@ namespace Horoscope
             double[] dbtarray = new double[12];
             UInt16 wkht = 0;
             double dbmoonas = 0.0;
-            CalP_Ascend_Panchanga1.CallAscEndingReport(CurDt_Ascend_Panchanga1, ref htarraylist[0], ref htarraylist[1], ref htarraylist[2], ref dbmoonas, ref wkht);
+            CalP_Ascend_Panchanga1.CallAscEndingReport(CurDt_Ascend_Panchanga1, out htarraylist[0], out htarraylist[1], out htarraylist[2], out dbmoonas, out wkht);
             CalculationHelpers mn1 = new CalculationHelpers();
             // The February length for the target year has to be set before MonthDays is read.
             // Otherwise February would use the length from whatever year was set last.
@@ -153,7 +153,7 @@ namespace Horoscope
             int numofobj = 0;
             // The returned count, not the length of the month, sets the number of rows written.
             // The tables must be keyed by row indices 0 through that count minus 1.
-            numofobj = CalP_Ascend_Panchanga1.CallPanchang1Report(CurDt_Ascend_Panchanga1, ref htarraylist[0], ref htarraylist[1], ref htarraylist[2], ref htarraylist[3], ref htarraylist[4], ref htarraylist[5], ref htarraylist[6], ref htarraylist[7], ref htarraylist[8], ref htarraylist[9], ref htarraylist[10], ref htarraylist[11], ref htarraylist[12], ref htarraylist[13], ref htarraylist[14], ref htarraylist[15]);
+            numofobj = CalP_Ascend_Panchanga1.CallPanchang1Report(CurDt_Ascend_Panchanga1, out htarraylist[0], out htarraylist[1], out htarraylist[2], out htarraylist[3], out htarraylist[4], out htarraylist[5], out htarraylist[6], out htarraylist[7], out htarraylist[8], out htarraylist[9], out htarraylist[10], out htarraylist[11], out htarraylist[12], out htarraylist[13], out htarraylist[14], out htarraylist[15]);
 
             CalculationHelpers mn1 = new CalculationHelpers();
 

@@ -499,7 +499,7 @@ namespace Horoscope
             // Cleared before the month-wise call, which fills the five hashtables for the chart
             // date.
             lPanchang.FillSubEventFlag = false;
-            lPanchang.PanchangMonthWise(GlobalFunction.ActiveSet.DOB, "All", 0, ref lKaranSet, ref lNakshatraSet, ref lRasiSet, ref lRasi3Set, ref lYogaSet, ChartType);
+            lPanchang.PanchangMonthWise(GlobalFunction.ActiveSet.DOB, "All", 0, out lKaranSet, out lNakshatraSet, out lRasiSet, out lRasi3Set, out lYogaSet, ChartType);
 
             string lString = "";
             if (lKaranSet.Count > 0)

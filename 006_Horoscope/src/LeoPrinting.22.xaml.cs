@@ -14,8 +14,8 @@ namespace Horoscope
       double bottomMargin = bottom;
       this.BaseOffset = 0;
       this.UpdateScale(width, height);
-      double marginLeft = LeoPrinting.ToLeftMargin(leftInput);
-      double marginTop = LeoPrinting.ToTopMargin(top);
+      double marginLeft = ToLeftMargin(leftInput);
+      double marginTop = ToTopMargin(top);
       double scale = this.paddingUnit;
       // Fonts are capped at MaxScale so large print areas do not give oversized text. Example:
       // paddingUnit 2.4 with MaxScale 1.5 uses 1.5.
@@ -83,8 +83,8 @@ namespace Horoscope
       TextBlock textBlock2 = new TextBlock();
       textBlock2.FontSize = (double) this.TitleFontSize2;
       textBlock2.FontFamily = this.Fonts.TextFamily06;
-      textBlock2.FontWeight = LeoPrinting.GetFontWeight(this.Fonts.TextStyle06);
-      textBlock2.FontStyle = LeoPrinting.GetFontStyle(this.Fonts.TextStyle06);
+      textBlock2.FontWeight = GetFontWeight(this.Fonts.TextStyle06);
+      textBlock2.FontStyle = GetFontStyle(this.Fonts.TextStyle06);
       textBlock2.HorizontalAlignment = HorizontalAlignment.Center;
       textBlock2.VerticalAlignment = VerticalAlignment.Center;
       textBlock2.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -105,8 +105,8 @@ namespace Horoscope
         textBlock2 = new TextBlock();
         textBlock2.FontSize = (double) this.LabelFontSize;
         textBlock2.FontFamily = this.Fonts.TextFamily03;
-        textBlock2.FontWeight = LeoPrinting.GetFontWeight(this.Fonts.TextStyle03);
-        textBlock2.FontStyle = LeoPrinting.GetFontStyle(this.Fonts.TextStyle03);
+        textBlock2.FontWeight = GetFontWeight(this.Fonts.TextStyle03);
+        textBlock2.FontStyle = GetFontStyle(this.Fonts.TextStyle03);
         Grid.SetRow((UIElement) textBlock2, row);
         Grid.SetColumn((UIElement) textBlock2, 0);
         textBlock2.HorizontalAlignment = HorizontalAlignment.Left;
@@ -119,8 +119,8 @@ namespace Horoscope
         TextBlock textBlock3 = new TextBlock();
         textBlock3.FontSize = (double) this.SmallFontSize2;
         textBlock3.FontFamily = this.Fonts.TextFamily05;
-        textBlock3.FontWeight = LeoPrinting.GetFontWeight(this.Fonts.TextStyle05);
-        textBlock3.FontStyle = LeoPrinting.GetFontStyle(this.Fonts.TextStyle05);
+        textBlock3.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+        textBlock3.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
         Grid.SetRow((UIElement) textBlock3, row);
         Grid.SetColumn((UIElement) textBlock3, 1);
         textBlock3.HorizontalAlignment = HorizontalAlignment.Left;
@@ -134,8 +134,8 @@ namespace Horoscope
         TextBlock textBlock4 = new TextBlock();
         textBlock4.FontSize = (double) this.SmallFontSize2;
         textBlock4.FontFamily = this.Fonts.TextFamily05;
-        textBlock4.FontWeight = LeoPrinting.GetFontWeight(this.Fonts.TextStyle05);
-        textBlock4.FontStyle = LeoPrinting.GetFontStyle(this.Fonts.TextStyle05);
+        textBlock4.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+        textBlock4.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
         Grid.SetRow((UIElement) textBlock4, row);
         Grid.SetColumn((UIElement) textBlock4, 2);
         textBlock4.HorizontalAlignment = HorizontalAlignment.Left;
@@ -147,8 +147,8 @@ namespace Horoscope
         TextBlock textBlock5 = new TextBlock();
         textBlock5.FontSize = (double) this.SmallFontSize2;
         textBlock5.FontFamily = this.Fonts.TextFamily05;
-        textBlock5.FontWeight = LeoPrinting.GetFontWeight(this.Fonts.TextStyle05);
-        textBlock5.FontStyle = LeoPrinting.GetFontStyle(this.Fonts.TextStyle05);
+        textBlock5.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+        textBlock5.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
         Grid.SetRow((UIElement) textBlock5, row);
         Grid.SetColumn((UIElement) textBlock5, 3);
         textBlock5.HorizontalAlignment = HorizontalAlignment.Left;
@@ -191,8 +191,8 @@ namespace Horoscope
       double bottomMargin = bottom;
       this.BaseOffset = 0;
       this.UpdateScale(width, height);
-      double marginLeft = LeoPrinting.ToLeftMargin(leftInput);
-      double marginTop = LeoPrinting.ToTopMargin(top);
+      double marginLeft = ToLeftMargin(leftInput);
+      double marginTop = ToTopMargin(top);
       double scale = this.paddingUnit;
       if (this.paddingUnit > this.MaxScale)
         scale = this.MaxScale;
@@ -248,8 +248,8 @@ namespace Horoscope
       TextBlock textBlock2 = new TextBlock();
       textBlock2.FontSize = (double) this.TitleFontSize2;
       textBlock2.FontFamily = this.Fonts.TextFamily06;
-      textBlock2.FontWeight = LeoPrinting.GetFontWeight(this.Fonts.TextStyle06);
-      textBlock2.FontStyle = LeoPrinting.GetFontStyle(this.Fonts.TextStyle06);
+      textBlock2.FontWeight = GetFontWeight(this.Fonts.TextStyle06);
+      textBlock2.FontStyle = GetFontStyle(this.Fonts.TextStyle06);
       textBlock2.HorizontalAlignment = HorizontalAlignment.Center;
       // The title is top-aligned here, not centred, so it sits in row 0 of its two-row span.
       textBlock2.VerticalAlignment = VerticalAlignment.Top;
@@ -267,8 +267,8 @@ namespace Horoscope
         textBlock2 = new TextBlock();
         textBlock2.FontSize = (double) this.LabelFontSize;
         textBlock2.FontFamily = this.Fonts.TextFamily03;
-        textBlock2.FontWeight = LeoPrinting.GetFontWeight(this.Fonts.TextStyle03);
-        textBlock2.FontStyle = LeoPrinting.GetFontStyle(this.Fonts.TextStyle03);
+        textBlock2.FontWeight = GetFontWeight(this.Fonts.TextStyle03);
+        textBlock2.FontStyle = GetFontStyle(this.Fonts.TextStyle03);
         Grid.SetRow((UIElement) textBlock2, row);
         Grid.SetColumn((UIElement) textBlock2, 0);
         textBlock2.HorizontalAlignment = HorizontalAlignment.Center;
@@ -278,8 +278,8 @@ namespace Horoscope
         TextBlock textBlock3 = new TextBlock();
         textBlock3.FontSize = (double) this.SmallFontSize2;
         textBlock3.FontFamily = this.Fonts.TextFamily05;
-        textBlock3.FontWeight = LeoPrinting.GetFontWeight(this.Fonts.TextStyle05);
-        textBlock3.FontStyle = LeoPrinting.GetFontStyle(this.Fonts.TextStyle05);
+        textBlock3.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+        textBlock3.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
         Grid.SetRow((UIElement) textBlock3, row);
         Grid.SetColumn((UIElement) textBlock3, 1);
         textBlock3.HorizontalAlignment = HorizontalAlignment.Center;
@@ -291,8 +291,8 @@ namespace Horoscope
         TextBlock textBlock4 = new TextBlock();
         textBlock4.FontSize = (double) this.SmallFontSize2;
         textBlock4.FontFamily = this.Fonts.TextFamily05;
-        textBlock4.FontWeight = LeoPrinting.GetFontWeight(this.Fonts.TextStyle05);
-        textBlock4.FontStyle = LeoPrinting.GetFontStyle(this.Fonts.TextStyle05);
+        textBlock4.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+        textBlock4.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
         Grid.SetRow((UIElement) textBlock4, row);
         Grid.SetColumn((UIElement) textBlock4, 2);
         textBlock4.HorizontalAlignment = HorizontalAlignment.Center;
@@ -302,8 +302,8 @@ namespace Horoscope
         TextBlock textBlock5 = new TextBlock();
         textBlock5.FontSize = (double) this.SmallFontSize2;
         textBlock5.FontFamily = this.Fonts.TextFamily05;
-        textBlock5.FontWeight = LeoPrinting.GetFontWeight(this.Fonts.TextStyle05);
-        textBlock5.FontStyle = LeoPrinting.GetFontStyle(this.Fonts.TextStyle05);
+        textBlock5.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+        textBlock5.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
         Grid.SetRow((UIElement) textBlock5, row);
         Grid.SetColumn((UIElement) textBlock5, 3);
         textBlock5.HorizontalAlignment = HorizontalAlignment.Center;

@@ -581,7 +581,7 @@ namespace Horoscope {
                 Grid.SetRow(rule, row); Grid.SetColumn(rule, 0);
                 Grid.SetColumnSpan(rule, 13);
                 table.Children.Add(rule);
-            } if (this.DrawBorder) {
+            } if (DrawBorder) {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 1, 1, 1);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.FrameColor);

@@ -363,7 +363,7 @@ namespace Horoscope {
         private void BuildPredictionText(double marginLeft, double marginRight, double marginTop, double marginBottom,
                                            double contentWidth, double contentHeight) {
             byte[] rasi, nakshatra, pada;
-            DallaRa.LeoChart chart = new LeoChart();
+            DallaRa.LeoChart chart = new DallaRa.LeoChart();
             chart.ShowChart(0, out rasi, out nakshatra, out pada);
             // Count months from the chart's first rasi to the rasi at index 10, wrapping 12 back
             // to 1. Example: rasi[0] = 11 and rasi[10] = 2 gives 11, 12, 1, 2, so monthNumber = 4.
@@ -611,7 +611,7 @@ namespace Horoscope {
                 spacer.Width = pgContPanel.Width;
                 textFn.Inlines.Add(spacer);
 
-                DallaRa.LeoChart varABC = new LeoChart();
+                DallaRa.LeoChart varABC = new DallaRa.LeoChart();
                 varABC.ShowChart(0, out rasi, out nakshatra, out pada);
                 startRasi = rasi[0];
                 for (byte count = 0; count < 12; count++) {

@@ -74,7 +74,7 @@ namespace Horoscope
 				this.bestTimeIndex = 0;
 				// CallFillTime fills timeBuffer alongside the table; a buffer entry of 1 marks a
 				// slot that is skipped in the loop below.
-				this.timeTable = this.muhurtaProcess.CallFillTime(this.selectedDate, ref this.timeBuffer, ref this.timeIndexes);
+				this.timeTable = this.muhurtaProcess.CallFillTime(this.selectedDate, out this.timeBuffer, out this.timeIndexes);
 				// Fourteen headings: indices 0 to 9 make the first header row, 10 to 13 the
 				// second.
 				string[] headings = new string[14];
@@ -134,7 +134,7 @@ namespace Horoscope
 						this.bestTimeIndex = i;
 						// ShowTimesKundli sets CurrentIndex, which every Alf lookup for this row
 						// uses.
-						this.muhurtaProcess.ShowTimesKundli(this.selectedDate, this.bestTimeIndex, ref this.kundliBuffer, ref this.CurrentIndex);
+						this.muhurtaProcess.ShowTimesKundli(this.selectedDate, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
 						this.recordResult = this.muhurtaProcess.SetRecForMuArr((byte)7, this.selectedDate, this.bestTimeIndex);
 						bool isBest = bestRow == i;
 						// The title is built only for the top-scoring slot. If that slot is
@@ -295,7 +295,7 @@ namespace Horoscope
 				// This branch fills times after the headers, unlike the detailed branch; the row
 				// loop depends only on timeTable and timeBuffer being filled.
 				this.bestTimeIndex = 0;
-				this.timeTable = this.muhurtaProcess.CallFillTime(this.selectedDate, ref this.timeBuffer, ref this.timeIndexes);
+				this.timeTable = this.muhurtaProcess.CallFillTime(this.selectedDate, out this.timeBuffer, out this.timeIndexes);
 				byte bestRow = this.FindBestRow();
 				for (int i = 0; i < this.timeTable.Rows.Count; i++)
 				{
@@ -325,11 +325,11 @@ namespace Horoscope
 				this.AddVerticalRulesAt(ref table, 2, new int[1], row + 1);
 			}
 			Border border = new Border();
-			if (this.ShowBorder)
+			if (ShowBorder)
 			{
 				border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 				border.BorderBrush = new SolidColorBrush(GlobalState.Palette.BorderColor);
-				border.CornerRadius = new CornerRadius(this.BorderRadius);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			border.Child = table;
 			viewbox.Child = border;

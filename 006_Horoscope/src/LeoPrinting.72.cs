@@ -26,7 +26,7 @@ namespace Horoscope
             InitializePage();
             LayoutCells(pWidth, pHeight);
             BaseOffset = 1;
-            double wm = Convert(lef);
+            double wm = ScaleHorizontal(lef);
             double sm = ConvertVertical(lwf);
             double scaleFactor = fg;
             // The font scale follows fg but never goes above llb. Column widths still use the
@@ -152,7 +152,7 @@ namespace Horoscope
                     // The time table is filled for this row before the record index is taken from
                     // the same row. bestTimeIndex is always 0 here, so the record for each row's
                     // first time slot is used.
-                    timeTable = muhurtaProcess.CallFillTime(rown, ref timeBuffer, ref timeIndexes);
+                    timeTable = muhurtaProcess.CallFillTime(rown, out timeBuffer, out timeIndexes);
                     recordResult = muhurtaProcess.SetRecForMuArr((byte)7, rown, bestTimeIndex);
 
                     // A date goes into the first column only when the sign's distance from both

@@ -438,7 +438,7 @@ namespace Horoscope
                 // the current record.
                 bestTimeIndex = 0;
                 currentDateIndex = i;
-                timeTable = muhurtaProcess.CallFillTime(currentDateIndex, ref timeBuffer, ref timeIndexes);
+                timeTable = muhurtaProcess.CallFillTime(currentDateIndex, out timeBuffer, out timeIndexes);
                 for (int j = 0; j < timeIndexes.Length; j++)
                 {
                     if (timeBuffer[j] == 0)

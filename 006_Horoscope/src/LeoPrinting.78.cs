@@ -468,7 +468,7 @@ namespace Horoscope
                 // CallFillTime fills timeBuffer with one flag per row of timeTable. A value of 1
                 // marks a row left out of the listing; the loops below skip those rows. The record
                 // returned by SetRecForMuArr supplies the day's lunar day and month.
-                bestTimeIndex = 0; dayIndex = rowIndex; timeTable = muhurtaProcess.CallFillTime(dayIndex, ref timeBuffer, ref timeIndexes); recordResult = muhurtaProcess.SetRecForMuArr(2, dayIndex, 0);
+                bestTimeIndex = 0; dayIndex = rowIndex; timeTable = muhurtaProcess.CallFillTime(dayIndex, out timeBuffer, out timeIndexes); recordResult = muhurtaProcess.SetRecForMuArr(2, dayIndex, 0);
                 text = "";
                 // The lunar day runs 1–30 and is shown within its half of the month. Days 16–29
                 // take the second half name with day − 15, so 18 becomes "<second half> 3". Days
@@ -548,7 +548,7 @@ namespace Horoscope
                     if (timeBuffer[timeRow] != 1)
                     {
                         bestTimeIndex = timeRow;
-                        muhurtaProcess.ShowTimesKundli(dayIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                        muhurtaProcess.ShowTimesKundli(dayIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
                         // Moon signs seen within one lunar mansion are joined with DateSeparator.
                         // The result lists every sign the moon passes through while that mansion
                         // lasts.
@@ -698,7 +698,7 @@ namespace Horoscope
                     if (timeBuffer[lagnaRow] != 1)
                     {
                         bestTimeIndex = lagnaRow;
-                        muhurtaProcess.ShowTimesKundli(dayIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                        muhurtaProcess.ShowTimesKundli(dayIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
                         if (lastNakshatra != System.Convert.ToInt32(muhurtaProcess.Alf[CurrentIndex].MuArr.Nakshatra[2]) && lastNakshatra >= 0)
                         {
                             // Marks where the first mansion's rising-sign listing stops, using the

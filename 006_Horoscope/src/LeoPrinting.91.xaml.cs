@@ -753,7 +753,7 @@ namespace Horoscope
                         // ShowTimesKundli sets CurrentIndex through ref. Every Alf[CurrentIndex]
                         // read in this row depends on it, so it must run before any of those
                         // reads.
-                        muhurtaProcess.ShowTimesKundli(kundliMode, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                        muhurtaProcess.ShowTimesKundli(kundliMode, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 
                         recordResult = muhurtaProcess.SetRecForMuArr(2, i, bestTimeIndex);
 

@@ -101,8 +101,8 @@ namespace Horoscope
             Panchang panchang = new Panchang();
 
             panchang.CallPanchangCalc(alaa, out panchangValues, out endTimes);
-            panchang.CallAfterCalanderChange(alaa, ref paksha, ref extra1, ref vikramiSamvat, ref saka,
-                ref month, ref extra2);
+            panchang.CallAfterCalanderChange(alaa, out paksha, out extra1, out vikramiSamvat, out saka,
+                out month, out extra2);
             // Year-cycle index in the range 0..59, from a floor remainder by 60. The inner
             // division is integer division because saka is an int. For saka 1940:
             // (1940*22+4291)/1875 = 46971/1875 = 25, and 1940+25 = 1965, so 1965 mod 60 = 45. That
@@ -561,8 +561,8 @@ namespace Horoscope
             double[] endTimes;
             Panchang panchang = new Panchang();
             panchang.CallPanchangCalc(alaa, out panchangValues, out endTimes);
-            panchang.CallAfterCalanderChange(alaa, ref paksha, ref extra1, ref vikramiSamvat, ref saka,
-                ref month, ref extra2);
+            panchang.CallAfterCalanderChange(alaa, out paksha, out extra1, out vikramiSamvat, out saka,
+                out month, out extra2);
 
             text = text.Replace("<MuVikramiSamvat>", Convert.ToString(vikramiSamvat));
 

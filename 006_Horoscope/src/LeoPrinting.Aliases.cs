@@ -176,8 +176,8 @@ namespace Horoscope
 		private ref Email_Composer alda => ref EmailComposer;
 		private ref string aldb => ref ExportPath;
 		private ref ArrayList aldc => ref RenderedKeys;
-		private ref Grid alde => ref LayoutRoot;
-		private ref Grid aldf => ref DocumentHost;
+		internal ref Grid alde => ref LayoutRoot;
+		internal ref Grid aldf => ref DocumentHost;
 		private ref StackPanel aldg => ref ToolbarPanel;
 		private ref TextBlock aldk => ref MeasureText;
 		private ref DocumentViewer aldm => ref PrintViewer;
@@ -269,6 +269,7 @@ namespace Horoscope
 		private ref StackPanel parentforheading => ref ContentPanel;
 		private ref double pfuMultX => ref WidthScale;
 		private ref double pgScaleX => ref PaddingUnit;
+		private ref double pgScaleY => ref MarginUnit;
 		private ref double printFactor => ref PaddingUnit;
 		private static ref double prnCrnrBorder => ref BorderRadius;
 		private static ref double prnGrdPnlTblColMgnLeft => ref BorderPadLeft;
@@ -490,7 +491,7 @@ namespace Horoscope
 		private double ToPageY(double y) { return ScaleVertical(y); }
 		private double ToScaledPageX(double x) { return ScaleHorizontal(x); }
 		private double ToScaledPageY(double y) { return ScaleVertical(y); }
-		private double ToTopMargin(double x) { return ScaleHorizontal(x); }
+		private double ToTopMargin(double y) { return ScaleVertical(y); }
 		private double ToVerticalPixels(double y) { return ScaleVertical(y); }
 		private void UpdateMtrs(double width, double height) { ComputeScale(width, height); }
 		private void UpdateScale(double width, double height) { ComputeScale(width, height); }
@@ -551,6 +552,327 @@ namespace Horoscope
 		private double topOfPage(double y) { return ScaleVertical(y); }
 		private FontStyle utFontStyle(FontSpec spec) { return GetFontStyle(spec); }
 		private FontWeight utFontWeight(FontSpec spec) { return GetFontWeight(spec); }
+
+		// Round 2: the print style, horary and page names that LeoPrinting.Members.cs holds.
+		private ref string FontSchemePrefix => ref alct;
+		private ref string albb => ref ImagePath;
+		private ref int alcc => ref QuestionNo;
+		private ref string alcd => ref Question;
+		private ref byte[] alce => ref PlanetSet;
+		private ref string secondaryText => ref PaperName;
+		private ref SetClass fallbackSet => ref WorkingSet;
+		public byte KpNumber { get => GetKpNo(); set => SetKpNo(value); }
+		private ref string[] akys => ref DisplayNames;
+		private ref string[] akyt => ref LongNames;
+		private ref string[] akpr => ref RasiNames;
+		private ref string[] SignAbbrevs => ref RasiNames;
+		private ref string[] akss => ref AlternateMonthNames;
+		private ref FontDefinition akym => ref ChoicePanelC;
+		private ref FontDefinition akyl => ref ChoicePanelD;
+		private void UpdateScales(double width, double height) { ComputeScale(width, height); }
+		private double ToScaledX(double x) { return ScaleHorizontal(x); }
+		private double ToScaledY(double y) { return ScaleVertical(y); }
+		private ref short akyp => ref DashaMode;
+		private ref int akyr => ref DashaCount;
+		private ref byte akul => ref TransitFlag;
+		private ref byte albn => ref kpNo;
+		private ref string akth => ref Colon;
+		private ref string TimeSeparator => ref Colon;
+		private ref string SeparatorText => ref Comma;
+		private ref SetClass user => ref WorkingSet;
+		private ref SetClass objSource => ref WorkingSet;
+		private ref TextBlock textFn => ref PredictionBlock;
+		private ref TextBlock act => ref PredictionBlock;
+		private ref TextBlock textCalc => ref PredictionBlock;
+		private ref StackPanel parent => ref SectionStack;
+		private ref StackPanel contPanel => ref SectionStack;
+		private ref StackPanel InnerPage => ref SectionStack;
+		private ref StackPanel ColumnPanel => ref ContentPanel;
+		private ref StackPanel pgContPanel => ref ContentPanel;
+		private ref StackPanel OuterPage => ref ContentPanel;
+		private ref Grid grid0 => ref LayoutRoot;
+		private ref StackPanel Grid01 => ref ExtraOptionsPanel;
+		private ref ResourceManager Forecasts => ref LanguageResources;
+		private ref double fScreenAspectRatio => ref PaddingUnit;
+		private ref double ScaleM => ref PaddingUnit;
+		private ref double TableScale => ref PaddingUnit;
+		private ref double LETY => ref PaddingUnit;
+		private ref double ratioHeight => ref MarginUnit;
+		private ref double liSubRowHight => ref MarginUnit;
+		private ref double rowHeightUnit => ref MarginUnit;
+		private ref int LabelFontBase => ref LabelBaseSize;
+		private ref int akuc => ref BaseSize;
+		private ref int akud => ref BaseSize;
+		private ref int baseSmallFontSize => ref BaseSize;
+		private ref int baseTitleFontSize => ref TitleFontBase;
+		private ref int HeaderBaseSize => ref TitleFontBase;
+		private ref int HeaderSize => ref TitleFontBase;
+		private ref int headingFontSize => ref TitleFontBase;
+		private ref int baseTitleFontSize2 => ref TitleBaseSize;
+		private ref int HeaderFontBase2 => ref TitleBaseSize;
+		private ref int TitleFontBase2 => ref TitleBaseSize;
+		private ref int BottomFontBase => ref TitleBaseSize;
+		private ref int subHeadingFontSize => ref TitleBaseSize;
+		private ref int baseHeadingFontSize => ref HeaderFontBase;
+		private ref string[] akps => ref RetroNames;
+		private ref string[] monthKeys => ref MonthColumnKeys;
+		private ref string[] alal => ref MonthColumnKeys;
+		private ref string[] pakshaKeys => ref PakshaColumnKeys;
+		private ref string[] alan => ref PakshaColumnKeys;
+		private ref int recordIndex => ref SelectedDateIndex;
+		private ref int muhurtaDayIndex => ref SelectedDateIndex;
+		private ref int akwe => ref startMonth;
+		private ref DtType alaa => ref StartDate;
+		private ref DtType alab => ref EndDate;
+		private ref string dos => ref alac;
+		private ref string tos => ref alad;
+		private ref sbyte pms => ref alae;
+		private ref sbyte pie => ref alag;
+		private ref sbyte pme => ref alaf;
+		private ref sbyte presult => ref alah;
+		private ref SetClass jset => ref akur;
+		private ref SetClass lset => ref akut;
+		private ref int ie => ref alai;
+		private ref int result => ref alaj;
+		private ref FontDefinition HeadingFont => ref ChoicePanelC;
+		private ref FontDefinition LineFont => ref ChoicePanelD;
+		private ref string imagePrefix => ref alay;
+		private ref int imageIndex => ref alax;
+		private ref int bon => ref alaw;
+		private ref string imgtmp => ref ImagePath;
+		private ref string[] pnRetro => ref RetroNames;
+		private ref string[] pnCombust => ref CombustNames;
+		private ref int PredictionFontBase => ref BaseSize;
+		private ref int SubTitleFontBase => ref TitleBaseSize;
+		private ref string GraphSchemaName => ref alcs;
+		private ref double albh => ref BoxLeft;
+		private ref double albi => ref BoxTop;
+		private ref double albj => ref BoxRight;
+		private ref double albk => ref BoxBottom;
+		private ref double albl => ref BoxCenterX;
+		private ref double albm => ref BoxCenterY;
+		private ref string[] FullNames => ref LongNames;
+		private ref int DashaResultCount => ref DashaCount;
+		private ref double alcr => ref ScaleHeight;
+		private ref string[] akpt => ref CombustNames;
+		private void amsd(double width, double height) { ComputeScale(width, height); }
+		private ref int ChartFontBase => ref BaseSize;
+		private ref int CaptionBaseSize => ref BaseSize;
+		private ref int BaseFontSize => ref BaseSize;
+		private ref int AltTitleFontBase => ref TitleFontBase;
+		private ref int AltTitleBaseSize => ref TitleFontBase;
+		private ref int AltHeaderFontBase => ref TitleFontBase;
+		private ref int AltSubTitleBaseSize => ref TitleBaseSize;
+		private static ref double BoxCornerRadius => ref BorderRadius;
+		private static ref double CellRightMargin => ref BorderPadRight;
+		private void ApplyPageSize(double width, double height) { ComputeScale(width, height); }
+		private ref double fg => ref PaddingUnit;
+		private ref string ColorSchemeName => ref alcs;
+		private ref string ColorScheme => ref alcs;
+		private ref int ChartTitleBaseSize => ref BaseSize;
+		private static ref bool IsPreviewMode => ref IsPreview;
+		private void InitializePageScale(double width, double height) { ComputeScale(width, height); }
+		private void CreateBorders(double width, double height) { ComputeScale(width, height); }
+		private void EntireGridTable(double width, double height) { ComputeScale(width, height); }
+		private void GetScrnRatio(double width, double height) { ComputeScale(width, height); }
+		private double GetLeftOffset(double x) { return ScaleHorizontal(x); }
+		private double GetTableLeft(double x) { return ScaleHorizontal(x); }
+		private double CoordX(double x) { return ScaleHorizontal(x); }
+		private double ConvertX(double x) { return ScaleHorizontal(x); }
+		private double GetRtScreenRatioX(double x) { return ScaleHorizontal(x); }
+		private double ConvertWpfMillimeter(double x) { return ScaleHorizontal(x); }
+		private double GetTopOffset(double y) { return ScaleVertical(y); }
+		private double GetTableTop(double y) { return ScaleVertical(y); }
+		private double CoordY(double y) { return ScaleVertical(y); }
+		private double ConvertY(double y) { return ScaleVertical(y); }
+		private double ConvertVertical(double y) { return ScaleVertical(y); }
+		private double GetBtScreenRatioY(double y) { return ScaleVertical(y); }
+		private double ConvertWinMillimeter(double y) { return ScaleVertical(y); }
+		private FontWeight DeinFontBoldsellen(FontSpec spec) { return GetFontWeight(spec); }
+		private ref int dateIndex => ref SelectedDateIndex;
+		private ref int pTextSz1 => ref TitleBaseSize;
+		private ref int int_b1 => ref TitleBaseSize;
+		private ref int iLblHght => ref TitleBaseSize;
+		private ref int headerBaseSize => ref TitleBaseSize;
+		private ref int TitleBaseSize2 => ref TitleBaseSize;
+		private ref int SubtitleSize => ref TitleBaseSize;
+		private ref int SubTitleBase => ref TitleBaseSize;
+		private ref int SecondarySize => ref TitleBaseSize;
+		private ref int fN9PArial => ref TitleBaseSize;
+		private ref int PdTp => ref TitleBaseSize;
+		private ref int LandscapeBaseSize => ref TitleBaseSize;
+		private ref int LargeSize => ref TitleFontBase;
+		private ref int LandscapeHeaderFontBase => ref TitleFontBase;
+		private ref int bodyBaseSize => ref TitleFontBase;
+		private ref int lTextSz1 => ref LabelBaseSize;
+		private ref int labelBaseSize => ref LabelBaseSize;
+		private ref int Normal_NT_ => ref LabelBaseSize;
+		private ref int SmallBaseSize => ref BaseSize;
+		private ref int SubHeadFontSize => ref TitleBaseSize;
+		private ref Grid MeasureGrid => ref LayoutRoot;
+		private ref StackPanel MeasurePanel => ref ExtraOptionsPanel;
+		private ref TextBox UpDown => ref PageBox;
+		private ref Button btnPnt => ref PrintButton;
+		private static ref double marginlength2 => ref BorderPadRight;
+		private static ref double gBorder_LM => ref BorderPadLeft;
+		private void getLocalSize(double width, double height) { ComputeScale(width, height); }
+		private void calFontSize(double width, double height) { ComputeScale(width, height); }
+		private void UpdatePageScale(double width, double height) { ComputeScale(width, height); }
+		private void SetMarginValues(double width, double height) { ComputeScale(width, height); }
+		private void SetImageScale(double width, double height) { ComputeScale(width, height); }
+		private void PreparePageScale(double width, double height) { ComputeScale(width, height); }
+		private void LpPageSizeSet(double width, double height) { ComputeScale(width, height); }
+		private double scaleHorizontalCo_Ord(double x) { return ScaleHorizontal(x); }
+		private double sL(double x) { return ScaleHorizontal(x); }
+		private double recX(double x) { return ScaleHorizontal(x); }
+		private double getPageMarginLeft(double x) { return ScaleHorizontal(x); }
+		private double getInX(double x) { return ScaleHorizontal(x); }
+		private double converPointX(double x) { return ScaleHorizontal(x); }
+		private double calMargin(double x) { return ScaleHorizontal(x); }
+		private double ToHorizontalOffset(double x) { return ScaleHorizontal(x); }
+		private double Scalex(double x) { return ScaleHorizontal(x); }
+		private double PageOffsetX(double x) { return ScaleHorizontal(x); }
+		private double LpXSet(double x) { return ScaleHorizontal(x); }
+		private double scaleVerticalCo_Ord(double y) { return ScaleVertical(y); }
+		private double recY(double y) { return ScaleVertical(y); }
+		private double getPageMarginTop(double y) { return ScaleVertical(y); }
+		private double getInY(double y) { return ScaleVertical(y); }
+		private double converPointY(double y) { return ScaleVertical(y); }
+		private double calMarginY(double y) { return ScaleVertical(y); }
+		private double ToVerticalOffset(double y) { return ScaleVertical(y); }
+		private double Scaley(double y) { return ScaleVertical(y); }
+		private double PageOffsetY(double y) { return ScaleVertical(y); }
+		private double LpYSet(double y) { return ScaleVertical(y); }
+		private double NewYPixel(double y) { return ScaleVertical(y); }
+		private double TopMargin(double y) { return ScaleVertical(y); }
+		private string BuildRekhaString(_VivahArray vivah) { return BuildRekhaString2(vivah); }
+		private ref int selectedDate => ref SelectedDateIndex;
+		private ref int rown => ref SelectedDateIndex;
+		private ref int currentDateIndex => ref SelectedDateIndex;
+		private ref int CurLine => ref SelectedDateIndex;
+		private ref string[] akst => ref MonthNames;
+		private ref string[] aksd => ref SadesatiResultNames;
+		private ref string[] akse => ref SadesatiAreaNames;
+		private ref string[] ShortSignNames => ref RasiNames;
+		private ref string[] retroSign => ref RetroNames;
+		private ref string[] rasiName => ref RasiNames;
+		private ref string[] AndhaSoyaText => ref NekMandaNames;
+		private ref string[] AstroNekText => ref NekMandaNames;
+		private ref SetClass setData => ref WorkingSet;
+		private ref SetClass nativeSet => ref WorkingSet;
+		private ref SetClass mSet => ref WorkingSet;
+		private ref SetClass BirthData => ref WorkingSet;
+		private ref string schemaName => ref alcs;
+		private ref FontFamily aktt => ref PredictionFont;
+		private ref RichTextBox MeasureRichBox => ref Editor;
+		private ref double pageMarginX => ref PaddingUnit;
+		private ref double fScreenHorizontalScale => ref PaddingUnit;
+		private ref double LChSz => ref PaddingUnit;
+		private ref double LETX => ref PaddingUnit;
+		private ref int TextFontBase => ref BaseSize;
+		private ref int TextBaseSize => ref BaseSize;
+		private ref int textFontSize => ref BaseSize;
+		private ref int NameRowBaseSize => ref BaseSize;
+		private ref int SubHeaderSize => ref TitleBaseSize;
+		private ref int SubHeaderFontBase => ref TitleBaseSize;
+		private ref int SubtitleFontBase => ref TitleBaseSize;
+		private ref int SubtitleBaseSize => ref TitleBaseSize;
+		private ref int HeadingSize => ref TitleBaseSize;
+		private ref int _fnt3sz => ref TitleBaseSize;
+		private ref int wstart => ref TitleBaseSize;
+		private ref int titleSizeBase => ref TitleBaseSize;
+		private ref int LargeBaseSize => ref TitleBaseSize;
+		private ref int titleBaseSize => ref TitleBaseSize;
+		private ref int wmstart => ref TitleFontBase;
+		private ref int iSzHght => ref TitleFontBase;
+		private ref int DetailTableNameSizePanch => ref TitleFontBase;
+		private ref int _fnt4sz => ref LabelBaseSize;
+		private ref int fN8SArial => ref LabelBaseSize;
+		private ref int CellFontBase => ref ValueBaseSize;
+		private ref int FooterBaseSize => ref NoteFontSize;
+		private static ref double tbLeftMrg => ref BorderPadLeft;
+		private static ref double CellFiller => ref BorderPadLeft;
+		private static ref double tbRightMrg => ref BorderPadRight;
+		private static ref double gBorder_RM => ref BorderPadRight;
+		private static ref bool isBorder => ref BordersEnabled;
+		private static ref bool drawOuterFrame => ref BordersEnabled;
+		private static ref bool UseRoundedBorder => ref BordersEnabled;
+		private static ref bool OuterChkBoarderDisp => ref BordersEnabled;
+		private static ref bool FramedLayout => ref BordersEnabled;
+		private static ref bool FramedBorder => ref BordersEnabled;
+		private static ref bool BoxedBorder => ref BordersEnabled;
+		private static ref bool BorderRequired => ref BordersEnabled;
+		private static ref bool DrawBorders => ref BordersEnabled;
+		private static ref bool varshphalBorders => ref BordersEnabled;
+		private void pp_calc(double width, double height) { ComputeScale(width, height); }
+		private void SetPrintScale(double width, double height) { ComputeScale(width, height); }
+		private void SetPrintArea(double width, double height) { ComputeScale(width, height); }
+		private void SetLeoPrintSettings(double width, double height) { ComputeScale(width, height); }
+		private void SetConstants(double width, double height) { ComputeScale(width, height); }
+		private void SetCenterAdjust(double width, double height) { ComputeScale(width, height); }
+		private void RecalculateFonts(double width, double height) { ComputeScale(width, height); }
+		private void PageSettings(double width, double height) { ComputeScale(width, height); }
+		private void LeoColorSet(double width, double height) { ComputeScale(width, height); }
+		private void GetPageVars(double width, double height) { ComputeScale(width, height); }
+		private void AdjustPageSize(double width, double height) { ComputeScale(width, height); }
+		private void setpage(double width, double height) { ComputeScale(width, height); }
+		private void setPageDim(double width, double height) { ComputeScale(width, height); }
+		private void BoxDimension(double width, double height) { ComputeScale(width, height); }
+		private double ToPageLeft(double x) { return ScaleHorizontal(x); }
+		private double xx_left(double x) { return ScaleHorizontal(x); }
+		private double ptl(double x) { return ScaleHorizontal(x); }
+		private double fLeft(double x) { return ScaleHorizontal(x); }
+		private double GleftH(double x) { return ScaleHorizontal(x); }
+		private double PpLeftToHMM(double x) { return ScaleHorizontal(x); }
+		private double GetLeoLeft_Margin_Size(double x) { return ScaleHorizontal(x); }
+		private double BoxX(double x) { return ScaleHorizontal(x); }
+		private double ToPageTop(double y) { return ScaleVertical(y); }
+		private double xx_top(double y) { return ScaleVertical(y); }
+		private double ptv(double y) { return ScaleVertical(y); }
+		private double fTop(double y) { return ScaleVertical(y); }
+		private double PpTopToVMM(double y) { return ScaleVertical(y); }
+		private double GetLeoTop_Margin_Size(double y) { return ScaleVertical(y); }
+		private double BoxY(double y) { return ScaleVertical(y); }
+		private static ref byte State => ref alba;
+		private void ComputeScales(double width, double height) { ComputeScale(width, height); }
+		private void ComputeCenteredScales(double width, double height) { ComputeScale(width, height); }
+		private double GetTextX(double x) { return ScaleHorizontal(x); }
+		private double GetCenteredTextX(double x) { return ScaleHorizontal(x); }
+		private double GetTextY(double y) { return ScaleVertical(y); }
+		private double GetCenteredTextY(double y) { return ScaleVertical(y); }
+		private static ref double TextMargin => ref BorderPadLeft;
+		private static ref double SkipSpace => ref BorderPadLeft;
+		private static ref double indentTitle => ref BorderPadLeft;
+		private static ref double data_left_gap => ref BorderPadLeft;
+		private static ref double marginlength1 => ref BorderPadLeft;
+		private static ref double CellIndent => ref BorderPadLeft;
+		private static ref bool BoxedLayout => ref BordersEnabled;
+		private static ref bool useRoundedBorder => ref BordersEnabled;
+		private static ref bool hasOuterBorder => ref BordersEnabled;
+		private static ref double radious => ref BorderRadius;
+		private FontWeight ChangeFontBold(FontSpec spec) { return GetFontWeight(spec); }
+		private FontWeight SetBoldStatus(FontSpec spec) { return GetFontWeight(spec); }
+		private FontWeight GetFontWei(FontSpec spec) { return GetFontWeight(spec); }
+		private double GetTranslateFromXPos(double x) { return ScaleHorizontal(x); }
+		private double GetPageTranslateFromXPos(double x) { return ScaleHorizontal(x); }
+		private double getLeft(double x) { return ScaleHorizontal(x); }
+		private double getLeftAlt(double x) { return ScaleHorizontal(x); }
+		private double setX(double x) { return ScaleHorizontal(x); }
+		private double setPageX(double x) { return ScaleHorizontal(x); }
+		private double GetTranslateFromYPos(double y) { return ScaleVertical(y); }
+		private double GetPageTranslateFromYPos(double y) { return ScaleVertical(y); }
+		private double getTop(double y) { return ScaleVertical(y); }
+		private double getTopAlt(double y) { return ScaleVertical(y); }
+		private double setY(double y) { return ScaleVertical(y); }
+		private double setPageY(double y) { return ScaleVertical(y); }
+		private void Calc_Scale_Factors(double width, double height) { ComputeScale(width, height); }
+		private void Calc_Scale_Factors_Alt(double width, double height) { ComputeScale(width, height); }
+		private void defineRowCol(double width, double height) { ComputeScale(width, height); }
+		private void defineRowColAlt(double width, double height) { ComputeScale(width, height); }
+		private void SetPrinterRatio(double width, double height) { ComputeScale(width, height); }
+		private void SetPageRatio(double width, double height) { ComputeScale(width, height); }
+		private void setPageRatio(double width, double height) { ComputeScale(width, height); }
+		private void setPrintRatio(double width, double height) { ComputeScale(width, height); }
 	}
 
 	/// <summary>
@@ -682,6 +1004,21 @@ namespace Horoscope
 			public FontSpec zcj => palette.TextStyle11;
 			public FontFamily zdi => palette.TextFamily20;
 			public FontFamily zdx => palette.TextFamily25;
+			// Round 2: the Hindi/number fonts (the slot NameFont and NumberFamily stand for, by the
+			// majority of the aligned lines), the default text font and the title font family.
+			public FontFamily HindiFont => palette.TextFamily25;
+			public FontFamily DevanagariFont => palette.TextFamily25;
+			public FontFamily MainFont => palette.TextFamily25;
+			public FontFamily DigitFamily => palette.TextFamily25;
+			public FontFamily BracketFont => palette.TextFamily25;
+			public FontFamily clsTribuvanRcChanakya => palette.TextFamily25;
+			public FontFamily fontFamilyRan => palette.TextFamily25;
+			public FontFamily NameFontFamily => palette.TextFamily25;
+			public FontFamily deftxtFont => palette.TextFamily05;
+			public FontFamily TitleFontFamily => palette.TextFamily05;
+			public FontSpec TitleFontStyle => palette.TextStyle08;
+			public FontFamily MonthFamily => palette.TextFamily11;
+			public FontFamily CommaFont => palette.TextFamily25;
 		}
 	}
 
@@ -696,6 +1033,8 @@ namespace Horoscope
 		public static string SegmentSeparator => GlobalState.SegmentSeparator;
 		public static System.DateTime SessionStartTime => GlobalState.SessionStartTime;
 		public static int[] DaysInMonth => GlobalState.DaysInMonth;
+		public static string InstallNote => GlobalState.InstallNote;
+		public static string AppendSegment(string text, int languageCode) { return GlobalState.AppendSegment(text, languageCode); }
 		public static string[] SplitResourceText(string text, ref ResourceManager resources) { return GlobalState.ExpandTemplateSegments(text, ref resources); }
 		public static string[] nfs(string text, ref ResourceManager resources) { return GlobalState.ExpandTemplateSegments(text, ref resources); }
 		public static string[] ExpandTemplateSegments(string text, ref ResourceManager resources) { return GlobalState.ExpandTemplateSegments(text, ref resources); }

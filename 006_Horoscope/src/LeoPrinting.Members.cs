@@ -1,4 +1,5 @@
 using System.Windows;
+using DallaRa;
 
 namespace Horoscope
 {
@@ -18,6 +19,34 @@ namespace Horoscope
 		private FontStyle GetFontStyle(FontSpec spec)
 		{
 			return spec.Style;
+		}
+
+		/// <summary>
+		/// The weight and style of the theme slot that holds this family (Fonts.TextFamilyNN goes
+		/// with Fonts.TextStyleNN): some pieces pass the slot's family where others pass its style.
+		/// The first slot with an equal family is taken.
+		/// </summary>
+		private FontWeight GetFontWeight(System.Windows.Media.FontFamily family)
+		{
+			return StyleOfFamily(family).Weight;
+		}
+
+		private FontStyle GetFontStyle(System.Windows.Media.FontFamily family)
+		{
+			return StyleOfFamily(family).Style;
+		}
+
+		private FontSpec StyleOfFamily(System.Windows.Media.FontFamily family)
+		{
+			object palette = Fonts;
+			for (int slot = 1; slot <= 27; slot++)
+			{
+				if (Equals(typeof(ThemePalette).GetField("TextFamily" + slot.ToString("00")).GetValue(palette), family))
+				{
+					return (FontSpec)typeof(ThemePalette).GetField("TextStyle" + slot.ToString("00")).GetValue(palette);
+				}
+			}
+			return default(FontSpec);
 		}
 
 		/// <summary>
@@ -73,5 +102,141 @@ namespace Horoscope
 
 		/// <summary>The marks that the comparison tables put in a cell (set by the page that loads them).</summary>
 		private string[] ComparisonSymbols;
+
+		/// <summary>
+		/// The print style that LeoPrintingOpt hands over before the pages are built
+		/// (PrintHoroscope(colour scheme, border name, font scheme)): the colour scheme the charts
+		/// are drawn in, the font scheme whose "1" variant the headers load, the default page
+		/// border (a page whose Border says "Default" takes it).
+		/// </summary>
+		private string alcs = "";
+		private string alct = "";
+		private string alcu = "";
+
+		/// <summary>The border that the current page is drawn with ("" for none).</summary>
+		private string alaz = "";
+
+		public void SetReportTitle(string colourScheme) { alcs = colourScheme; }
+		public void SetFooterText(string fontScheme) { alct = fontScheme; }
+		public void SetHeaderText(string borderName) { alcu = borderName; }
+
+		/// <summary>The Astrology_Master text (f3) that the end page prints.</summary>
+		public void SetEndPageName(string name) { WarningText = name; }
+
+		/// <summary>The picture that an Image element frames, and whether pictures are used (0: the picked picture).</summary>
+		public string ImagePath = "";
+		internal static byte alba;
+
+		/// <summary>The horary question that the horary pages calculate (category, question, planets, houses).</summary>
+		private int QuestionNo;
+		private string Question = "";
+		private byte[] PlanetSet;
+
+		/// <summary>The KP number whose cusps the KP pages use (SetKpNo).</summary>
+		private byte kpNo;
+
+		/// <summary>
+		/// The dasha names of the periods in DashaResults (index = the lord's number): the long
+		/// names, and the names the tables print (abbreviated below three levels).
+		/// </summary>
+		private string[] DisplayNames = new string[13];
+		private string[] LongNames = new string[13];
+
+		/// <summary>
+		/// The element of the page design being drawn: its name without the "[n]" suffix, n, and
+		/// its second field; and the page width and height that the design's PageSize gives.
+		/// </summary>
+		private string alay = "";
+		private int alax;
+		private int alaw;
+		private double alco;
+		private double akve;
+
+		/// <summary>Whether the page-number block of AddPageHeader is centred (else right-aligned).</summary>
+		private bool akyn;
+
+		/// <summary>The dasha setting that CallDashaCalc takes first (pSettingType).</summary>
+		private short DashaMode;
+
+		/// <summary>The transit flag that the charts and bar graphs of a page are drawn with.</summary>
+		private byte TransitFlag;
+
+		/// <summary>
+		/// The muhurta that a muhurta page prints (read from its heading row, whose start and end
+		/// dates go to StartDate and EndDate): the from and to times, the two persons and their codes.
+		/// </summary>
+		private string alac = "", alad = "";
+		private sbyte alae, alaf, alag, alah;
+		private int alai, alaj;
+		private SetClass akur = new SetClass(), akut = new SetClass();
+
+		/// <summary>The page of PageMaster that an index entry points at, and the selection it prints.</summary>
+		private string IndexPageName = "";
+		private string albr = "";
+
+		/// <summary>The month and paksha keys of the festival columns (key = month + "_0_" + paksha).</summary>
+		private string[] MonthColumnKeys;
+		private string[] PakshaColumnKeys;
+
+		/// <summary>The lists that the gem and favourable-point pages load for themselves.</summary>
+		private string[] TimeNames, OtherStoneNames, GodNames, DirectionNames, AttributeNames;
+
+		/// <summary>Whether a page prints every section (else only the selected ones).</summary>
+		private bool print_all;
+
+		/// <summary>The muhurta day a page is built for, as the byte the day tables take.</summary>
+		private byte DayIndex;
+		private int dayIndex;
+
+		/// <summary>The footer band above the bottom margin (read from the page design).</summary>
+		private double akuy;
+
+		/// <summary>The word that the heading lines put after the heading label (no piece sets it).</summary>
+		private string _Kethu = "";
+
+		/// <summary>
+		/// Page and layout switches, names and counters that single report pieces read and that
+		/// no piece declares (their loader is not in the sources): each has the type its uses need.
+		/// </summary>
+		private bool NoLine_, alcy, LimitPages, onlySubject, isPageLimited, rowWise_Print, bPrintDropZone, boolistables;
+		private string alas = "", alat = "", albu = "", rhuRN = "", HouseLabel = "", PlanetSuffix = "", TitleSuffix = "", mdv = "", gemcompoundname = "", pg_Place_Name = "";
+		private int akwn, pg_Index, pg_Font_Size, ExcludePages, NextPgSplit, pgModMonth, dashaType, fontbold_size1, NameRowFontSize, NameFontSize;
+		private byte currentGender;
+		private double MunuNote_sHeight, MaxTextScale = 1, TextScaleLimit = 1, MaxAspectRatio = 1, llb = 1, alch;
+		private string[] alak, akpo, akrs, StatusNames, bnm, aktr, akso, NekMandaNames, OfferingNames, RANSN, NAKSHATRASARRAY, msStateForFast, ms_pCode, tit, shaniGocharPhalDesc;
+		private System.Collections.Hashtable alar = new System.Collections.Hashtable();
+		private bool pageLimitEnabled, limitPageCount, SinglePageMode, PreviewOnly, PageLimitMode, gBorder;
+		private string LocationPrefix = "", ImportantNotes = "", CitySeparator = "";
+		private int nMuhiStart, nMuhCt, kundliMode, RemedyStyle, pgBorderStrs, curveSz, chartBthDeduct, FrameRidus;
+		private double RekhaMargin;
+		private string[] gemsuffix, gocharPhalDesc, sGold, sPoPt, sSecndArial, aksa, akry, aksc, monthNames, dayNames, HouseMarks, HemisphereNames;
+
+		/// <summary>Whether the graph page goes on to a next page.</summary>
+		private bool nextPage;
+
+		/// <summary>The native's name that the dasha header prints (no piece sets it).</summary>
+		private string NativeName = "";
+
+		/// <summary>The first month of a calendar page (1-12).</summary>
+		private int startMonth;
+
+		public void SetCategoryNumber(int category) { CategoryNo = category; }
+		public void SetQuestionNumber(int question) { QuestionNo = question; }
+		public void SetQuestionText(string text) { Question = text; }
+		public void SetPlanetCodes(byte[] planets) { PlanetSet = planets; }
+		public void SetHouseCodes(byte[] houses) { HouseSet = houses; }
+	}
+
+	/// <summary>A run of text in one font, colour and size (the pieces' ContentCreate.CreateRun).</summary>
+	internal static class ContentCreate
+	{
+		public static System.Windows.Documents.Run CreateRun(System.Windows.Media.FontFamily family, string text, System.Windows.Media.Color color, double size)
+		{
+			System.Windows.Documents.Run run = new System.Windows.Documents.Run(text);
+			run.FontFamily = family;
+			run.Foreground = new System.Windows.Media.SolidColorBrush(color);
+			run.FontSize = size;
+			return run;
+		}
 	}
 }

@@ -700,7 +700,7 @@ namespace Horoscope
             rpNm = "Masik Vrat_FP";
             // Reuses the hashtables filled by the festival call, passed by ref this time. type is
             // set to 12 after the call, and the row loop below relies on that.
-            maxCount = panToPrnTemp.PanchangMonthWise(dtTemp, rpNm, 1, ref hFestivalData, ref panDate, ref panMonth, ref panWeekday, ref hSubFestivalData, ChartType);
+            maxCount = panToPrnTemp.PanchangMonthWise(dtTemp, rpNm, 1, out hFestivalData, out panDate, out panMonth, out panWeekday, out hSubFestivalData, ChartType);
             l = 0;
             type = 12;
             if (maxCount > 0)

@@ -88,7 +88,8 @@ namespace Horoscope
         private int MonthIndex2;
         private VarshPhal VarshPhalReader;
         private short PredictionYear2;
-        private string ConnectionString;
+        // The edited predictions' database: LeoPrinting reads EditedPrediction from it (LeoPrinting.207).
+        private string ConnectionString = "LeoPredictionEditor";
         private int FontSizeLevel;
         private bool IsUpdating;
         private bool IsEditing;

@@ -294,7 +294,7 @@ namespace Horoscope
 
                 bestTimeIndex = 0;
                 dateIndex = i; 
-                timeTable = muhurtaProcess.CallFillTime(dateIndex, ref timeBuffer, ref timeIndexes);
+                timeTable = muhurtaProcess.CallFillTime(dateIndex, out timeBuffer, out timeIndexes);
                 for (int j = 0; j < timeIndexes.Length; j++)
                 {
                     // Only slots whose timeBuffer entry is 0 count. A date with no such slot adds

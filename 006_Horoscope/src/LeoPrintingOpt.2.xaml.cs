@@ -719,7 +719,7 @@ namespace Horoscope
             // packageType starts from the global package. If that package is not in
             // PlanetCodeSequence, it falls back to the first code. selected stays at 0 in that
             // case, so the combo shows the first name.
-            packageType = GlobalState.PackageType;
+            packageType = Convert.ToByte(GlobalState.PackageType);
             isLoading = true;
             int selected = 0;
             bool found = false;

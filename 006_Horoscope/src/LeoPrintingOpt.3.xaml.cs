@@ -139,7 +139,7 @@ namespace Horoscope
                     break;
                 }
             }
-            GlobalState.PackageType = andd;
+            GlobalState.PackageType = andd.ToString();
             // Packages 3, 4 and 9 leave the birth print setting untouched.
             if (andd != 4 && andd != 9 && andd != 3)
             {
@@ -751,6 +751,53 @@ namespace Horoscope
             if (outputMode == 1) { System.Windows.MessageBox.Show("File Created at Location: " + outputName + ".pdf"); }
             else { PrintFile(outputName + ".pdf"); }
         }
+
+        /// <summary>
+        /// Composes the booklet after BuildPageOrder: each sheet gives a front and a back output
+        /// page, and each cell of the cutting grid (front: anga, cells angc by angd; back: angb,
+        /// cells ange by angf, from ComputeFrontLayout and ComputeBackLayout) takes the next
+        /// "page,side" entry of angg, in the order Page_Binding's ExportLayoutPdf fills its cells.
+        /// A cell origin is its stored gap offset plus one cell size per row and column index.
+        /// Entries past the source page count leave their cell blank. The same method stands
+        /// under both names its callers use.
+        /// </summary>
+        private void ComposeOrderedPdf(string sourcePath, int outputMode)
+        {
+            PdfSharp.Pdf.PdfDocument document = new PdfSharp.Pdf.PdfDocument();
+            document.PageLayout = PdfSharp.Pdf.PdfPageLayout.SinglePage;
+            PdfSharp.Drawing.XPdfForm form = PdfSharp.Drawing.XPdfForm.FromFile(sourcePath);
+            double pageWidth = FromPoints(Convert.ToDouble(anfg[0])) * 72;
+            double pageHeight = FromPoints(Convert.ToDouble(anfg[1])) * 72;
+            string outputName = GlobalState.InstallFolder + "\\Horoscope\\" + anib.Text.Trim().Replace("~", "").Replace(':', ',') + "_" + (anee - 1);
+            int entry = 0;
+            while (entry < angg.Length && angg[entry] != null)
+            {
+                for (int side = 0; side < 2; side++)
+                {
+                    string[][] grid = side == 0 ? anga[0] : angb[0];
+                    double cellWidth = FromPoints(side == 0 ? angc : ange) * 72;
+                    double cellHeight = FromPoints(side == 0 ? angd : angf) * 72;
+                    PdfSharp.Pdf.PdfPage page = document.AddPage(); page.Width = pageWidth; page.Height = pageHeight;
+                    PdfSharp.Drawing.XGraphics graphics = PdfSharp.Drawing.XGraphics.FromPdfPage(page);
+                    for (int row = 0; row < grid.Length; row++)
+                    {
+                        for (int column = 0; column < grid[row].Length && entry < angg.Length && angg[entry] != null; column++)
+                        {
+                            int pageNo = Convert.ToInt32(angg[entry++].Split(',')[0]);
+                            string[] origin = grid[row][column].Split(',');
+                            double x = FromPoints(Convert.ToDouble(origin[0])) * 72 + row * cellWidth;
+                            double y = FromPoints(Convert.ToDouble(origin[1])) * 72 + column * cellHeight;
+                            if (pageNo >= 1 && pageNo <= form.PageCount) { form.PageNumber = pageNo; graphics.DrawImage(form, new PdfSharp.Drawing.XRect(x, y, cellWidth, cellHeight)); }
+                        }
+                    }
+                }
+            }
+            document.Save(outputName + ".pdf");
+            if (outputMode == 1) { System.Windows.MessageBox.Show("File Created at Location: " + outputName + ".pdf"); }
+            else { PrintFile(outputName + ".pdf"); }
+        }
+
+        private void ComposeDuplexPdf(string sourcePath, int outputMode) => ComposeOrderedPdf(sourcePath, outputMode);
 
         private void OnModelChanged(object sender, SelectionChangedEventArgs e)
         {

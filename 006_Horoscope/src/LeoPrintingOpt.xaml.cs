@@ -14,27 +14,55 @@ namespace Horoscope
         {
             public static ref ThemePalette ChartPalette => ref GlobalState.ThemeColors;
         }
+        // Other names of members below, under which some pieces read them: the frame of the
+        // second birth chart (frmBirth2), the language code handed to the page list, the LeoPrinting
+        // that exports the pages, the printer type (set by OnPrinterTypeChanged), and the context
+        // menu of the birth buttons, which Fixedpagelayout hands in.
+        private System.Windows.Controls.Border anli => birthFrame2Border;
+        private byte ande => LangCode;
+        private LeoPrinting fileSaveDialog => aneq;
+        private int optVimsottari => anfl;
+        internal ContextMenu aneg { get => birthContextMenu; set { birthContextMenu = value; contextmenushow = value; } }
+        // The horary question to print (category id and text, question number and text, planet
+        // and house codes), shared with horary_master and FrmShow under these names.
+        public static int UsrHoraryById { get => aney; set => aney = value; }
+        public static string UsrHoraryByStr { get => anfa; set => anfa = value; }
+        public static int UsrHoraryQNum { get => anez; set => anez = value; }
+        public static string UsrHoraryQStr { get => anfb; set => anfb = value; }
+        public static byte[] UsrHoraryPNumArray { get => anfd; set => anfd = value; }
+        public static byte[] UsrHoraryHNumArray { get => anfc; set => anfc = value; }
+        // The model combo and the list of chosen models (PageList), and the display print that
+        // MuhuratBirthDetails starts.
+        public ComboBox cbModelName => ania;
+        public TextBox tbPrnQueue => anib;
+        public void anpm(string reportTitle, string headerText, string footerText) => PrintHoroscope(reportTitle, headerText, footerText);
+        // The pieces read under the names below what PrintingOpt.xaml.cs (the same class) loads
+        // under its own names: the option name lists of LoadLocalizedText (andl = planetOrderNames,
+        // ... by the resource each combo shows), the list separator ("Comma"), the label and input
+        // font sizes of the language (printWidth, lineHeight, which ApplyFontsByLanguage reads),
+        // the loading guard, the language, the accounting database, the print window, and the
+        // sheet count of the page binding (pCount as anfh). Properties over those fields below.
         // Fields that the pieces read and set and that none of them declared.
         private bool anel;
-        private int labelFontSize;
+        private int labelFontSize => printWidth;
         private LeoPrinting aneq;
         private object[] angi;
         private int angm;
         private FrmShow birthPanel2;
-        private int inputFontSize;
+        private int inputFontSize => lineHeight;
         private int anha;
         private object[] angh;
         private FrmShow frm;
         private FrmShow birthPanel1;
         private string[] anfu;
         private int anfh;
-        private bool loading;
+        private bool loading => isLoading;
         private string[] anfy;
         private System.Data.DataTable anex;
         private bool andb;
         private bool angx;
         private string[] anfg;
-        private int andd;
+        private byte andd;
         private bool angz;
         private bool angy;
         private System.Resources.ResourceManager andi;
@@ -43,15 +71,15 @@ namespace Horoscope
         private int anfl;
         private bool angt;
         private bool angs;
-        private string[] andp;
-        private string[] andt;
+        private string[] andp => optConstantNames;
+        private string[] andt => rahuNames;
         private byte languageCode;
         private bool angn;
-        private byte[] anfd;
+        internal static byte[] anfd;
         private int currentpage;
         private ContextMenu birthContextMenu;
-        private int aney;
-        private byte[] anfc;
+        internal static int aney;
+        internal static byte[] anfc;
         private double anhd;
         private double anhe;
         private bool angr;
@@ -59,16 +87,16 @@ namespace Horoscope
         private Border birthFrame1Border;
         private ShowHoro anen;
         private int andc;
-        private int anez;
-        private string[] ando;
-        private string[] andm;
-        private string[] andl;
-        private string[] andn;
-        private string[] andq;
-        private string[] ands;
-        private string[] andr;
-        private string[] andu;
-        private string[] andv;
+        internal static int anez;
+        private string[] ando => chartStyleNames;
+        private string[] andm => rasiOrderNames;
+        private string[] andl => planetOrderNames;
+        private string[] andn => houseAsPerNames;
+        private string[] andq => combustOptions;
+        private string[] ands => calendarTypeNames;
+        private string[] andr => ashtottariOptions;
+        private string[] andu => matchingStyleNames;
+        private string[] andv => varshphalMethodNames;
         private short numericValue;
         private byte currentSetNo;
         private string[] packageNames;
@@ -91,11 +119,11 @@ namespace Horoscope
         private bool anhl;
         private string stringOption;
         private string textValue;
-        private string accountDbName;
+        private string accountDbName => accountingDb;
         private int serialNo;
         private System.Collections.Generic.IEnumerable<byte> progressCodes;
         private System.Collections.Generic.IEnumerable<byte> progressIndexes;
-        private string listSeparator;
+        private string listSeparator => commaText;
         private int anem;
         private int anfs;
         private int anfp;
@@ -105,9 +133,9 @@ namespace Horoscope
         private bool anft;
         private int angk;
         private bool ango;
-        private byte LangCode;
-        private Window printWindow;
-        private int pCount;
+        private byte LangCode => languageIndex;
+        private Window printWindow => anen;
+        private int pCount => anfh;
         private int intPkgNo;
         private int intPkgNoOld;
         private ContextMenu contextmenushow;
@@ -115,15 +143,15 @@ namespace Horoscope
         private Grid previewGrid;
         private string progressValue1;
         private string progressValue2;
-        private string[] optionNames;
-        private string[] andj;
-        private bool anep;
+        private string[] optionNames => planetNames;
+        private string[] andj => packageTypeNames;
+        internal bool anep;
         private double anes;
         private double anet;
         private double anev;
         private System.Collections.Generic.List<System.Windows.Documents.FixedPage> aner;
-        private string anfb;
-        private string anfa;
+        internal static string anfb;
+        internal static string anfa;
         private double andg;
         private int anfm;
         private double angc;

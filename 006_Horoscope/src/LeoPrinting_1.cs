@@ -202,7 +202,7 @@ namespace Horoscope
 			int lastLagna = 0;
 			DallaRa.Panchang panchang = new DallaRa.Panchang();
 			byte savedCalendarMode = DallaRa.GlobalFunction.OptCalanderMode;
-			byte calendarFlag = 0;
+			int calendarFlag = 0;
 			// Calendar mode is forced to 1 while this page is built and restored at the end of the
 			// method. An early return or exception in between leaves it at 1.
 			DallaRa.GlobalFunction.OptCalanderMode = 1;
@@ -279,7 +279,7 @@ namespace Horoscope
 
 				bestTimeIndex = 0;
 				DayIndex = (byte)dayIndex;
-				timeTable = muhurtaProcess.CallFillTime(DayIndex, ref timeBuffer, ref timeIndexes);
+				timeTable = muhurtaProcess.CallFillTime(DayIndex, out timeBuffer, out timeIndexes);
 				recordResult = muhurtaProcess.SetRecForMuArr((byte)2, DayIndex, 0);
 				// Tithi runs 1..30, and the remainder mod 15 gives the day within the paksha. For
 				// example, Tithi 18 gives 3, shown with the second paksha name. Tithi 15 and 30
@@ -342,7 +342,7 @@ namespace Horoscope
 					if (timeBuffer[slot] != 1)
 					{
 						bestTimeIndex = slot;
-						muhurtaProcess.ShowTimesKundli(DayIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+						muhurtaProcess.ShowTimesKundli(DayIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 						var slotData = muhurtaProcess.Alf[CurrentIndex];
 						if (lastRasi != slotData.MuArr.Rasi[2])
 						{
@@ -444,7 +444,7 @@ namespace Horoscope
 					if (timeBuffer[slot] != 1)
 					{
 						bestTimeIndex = slot;
-						muhurtaProcess.ShowTimesKundli(DayIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+						muhurtaProcess.ShowTimesKundli(DayIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 						if (lastNakshatra != Convert.ToInt32(muhurtaProcess.Alf[CurrentIndex].MuArr.Nakshatra[2]) && lastNakshatra >= 0)
 						{
 							if (timeBuffer[slot] == 0 && timeBuffer[slot - 1] == 0)

@@ -573,7 +573,7 @@ namespace Horoscope
                 row["DevShayan"] = isDevShayan;
                 bestTimeIndex = 0;
                 recordIndex = rowIndex;
-                timeTable = muhurtaProcess.CallFillTime(recordIndex, ref timeBuffer, ref timeIndexes);
+                timeTable = muhurtaProcess.CallFillTime(recordIndex, out timeBuffer, out timeIndexes);
                 recordResult = muhurtaProcess.SetRecForMuArr(2, recordIndex, bestTimeIndex);
                 text = "";
                 // Tithi runs 1 to 30 across both pakshas. The remainder by 15 gives the day within
@@ -648,7 +648,7 @@ namespace Horoscope
                 for (timeIndex = 0; timeIndex < timeTable.Rows.Count; timeIndex++)
                 {
                     bestTimeIndex = timeIndex;
-                    muhurtaProcess.ShowTimesKundli(recordIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                    muhurtaProcess.ShowTimesKundli(recordIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
                     text = timeTable.Rows[timeIndex][0].ToString();
 
                     // Slot is usable. The first usable slot opens a window and captures the

@@ -26,8 +26,8 @@ namespace Horoscope
 			double mr = mgRight;
 			double mb = mgBottom;
 			this.BaseOffset = 0;
-			Size(wd, ht);
-			double mgL = LeftMargin(ml);
+			ComputeScale(wd, ht);
+			double mgL = ScaleHorizontal(ml);
 			double mgT = TopMargin(mgTop);
 			// The scale used for fonts is the smaller of printFactor and pageFactor. Column widths
 			// still use printFactor unclamped.
@@ -319,9 +319,9 @@ namespace Horoscope
 		{
 			BaseOffset = 0;
 
-			Size(wd, ht);
+			ComputeScale(wd, ht);
 			string str;
-			double mgL = LeftMargin(0);
+			double mgL = ScaleHorizontal(0);
 			double mgT = TopMargin(0);
 
 			StackPanel sp1 = new StackPanel();

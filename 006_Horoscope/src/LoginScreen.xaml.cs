@@ -1405,5 +1405,13 @@ namespace Horoscope
             this.OtpPanel.Visibility = Visibility.Collapsed;
             this.ResetPanel.Visibility = Visibility.Collapsed;
         }
+
+        // BirthDetails.6 hands over the file it has loaded: the file the screen switches back to when
+        // local data is chosen (SwitchFile(DefaultFile)).
+        public string aori { get { return DefaultFile; } set { DefaultFile = value; } }
+        // GroupManager, on closing, hides the login form and the host the manager was shown in
+        // (GroupViewbox, whose Child this screen sets to it) and shows the main panel again.
+        internal Viewbox LoginPanel { get { return LoginViewbox; } set { LoginViewbox = value; } }
+        internal Viewbox ContentHost { get { return GroupViewbox; } set { GroupViewbox = value; } }
     }
 }

@@ -2494,4 +2494,20 @@ namespace Horoscope {
     }
 }
 
+
+namespace Horoscope
+{
+    /// <summary>
+    /// The names under which PrintControl sets MuhuratBirthDetails' members: GMainframe the saved
+    /// muhurta settings (muhurtaData), MuPrintFlag the output mode (outputMode), cellGrid the grid
+    /// that holds the form and the place finder (placeFinderGrid).
+    /// </summary>
+    public sealed partial class MuhuratBirthDetails
+    {
+        public string GMainframe { get { return muhurtaData; } set { muhurtaData = value; } }
+        public int MuPrintFlag { get { return outputMode; } set { outputMode = value; } }
+        internal System.Windows.Controls.Grid cellGrid { get { return placeFinderGrid; } }
+    }
+}
+
 #pragma warning restore 1591

@@ -16,15 +16,19 @@ namespace Horoscope
     {
         // Fields that the pieces read and set and that none of them declared.
         private Grid apyp;
-        private System.Data.DataTable apyr;
+        // The page of scored days that BuildGradeRows builds: the date table the print graph is fed (mdPrintDateTable).
+        private System.Data.DataTable apyr { get => mdPrintDateTable; set => mdPrintDateTable = value; }
         private int apwr;
         private int apws;
         private int apys;
         private int apyt;
         private int apxe;
-        private string[] apyd;
-        private string[] strAstroRasiNm;
-        private string[] strKaran;
+        // The weekday, sign and karan names that LoadLanguage reads into dayNames, SignNames and
+        // karanNames ("AstroDayNm", "AstroRasiNm", "AstroKaranNm"), under the names the detail
+        // pieces read them.
+        private string[] apyd => dayNames;
+        private string[] strAstroRasiNm => SignNames;
+        private string[] strKaran => karanNames;
 
         public MuhurtaControl()
         {

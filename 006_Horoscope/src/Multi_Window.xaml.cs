@@ -14,6 +14,9 @@ using System.Diagnostics.Eventing.Reader;
 using System.Resources;
 
 
+// Page_Master is the page-size master Page_Setup (its LoadPageMasterColors and MastersChangeLanguage).
+using Page_Master = Horoscope.Page_Setup;
+
 namespace Horoscope
 {
     /// <summary>

@@ -1634,3 +1634,24 @@ namespace Horoscope
         }
     }
 }
+
+namespace Horoscope
+{
+    /// <summary>
+    /// The names under which LeoTimeControl drives MundaneChart: MundaneChartDisplay draws the
+    /// chart (RenderChart), SetChartType shows the map of the chosen type (WorldMap: 0 India,
+    /// otherwise the world).
+    /// </summary>
+    public sealed partial class MundaneChart
+    {
+        public void MundaneChartDisplay()
+        {
+            RenderChart();
+        }
+
+        public void SetChartType(byte chartType)
+        {
+            WorldMap(chartType);
+        }
+    }
+}

@@ -12,6 +12,9 @@ using System.Data.SQLite;
 using Microsoft.Windows.Controls.Ribbon;
 using Horoscope;
 using Microsoft.Win32;
+// Page_Master is the page-size master Page_Setup (its LoadPageMasterColors and MastersChangeLanguage).
+using Page_Master = Horoscope.Page_Setup;
+
 namespace Horoscope
 {
     /// <summary>
@@ -660,15 +663,15 @@ namespace Horoscope
             // other language, headings are 4 points smaller.
             if (LanguageCode == 0 || LanguageCode == 11)
             {
-                BodyFontSize = (int)Fonts.FontSize;
-                HeadingFontSize = (int)Fonts.FontSize;
-                DefaultFontSize = (int)Fonts.FontSize;
+                BodyFontSize = (int)Fonts.TextSize15;
+                HeadingFontSize = (int)Fonts.TextSize15;
+                DefaultFontSize = (int)Fonts.TextSize15;
             }
             else
             {
-                BodyFontSize = (int)Fonts.FontSize;
-                HeadingFontSize = (int)Fonts.FontSize - 4;
-                DefaultFontSize = (int)Fonts.FontSize;
+                BodyFontSize = (int)Fonts.TextSize15;
+                HeadingFontSize = (int)Fonts.TextSize15 - 4;
+                DefaultFontSize = (int)Fonts.TextSize15;
             }
             LoadLanguageStrings();
             RefreshAllBindings();

@@ -9,6 +9,7 @@ using System.Timers;
 using System.Management;
 using System.Resources;
 using Microsoft.VisualBasic;
+using DallaRa;
 
 namespace Horoscope
 {
@@ -735,5 +736,23 @@ namespace Horoscope
 
 
 
+    }
+}
+
+namespace Horoscope
+{
+    /// <summary>
+    /// The names under which BirthDetails fills the eight note boxes of the dasha tab, in the order
+    /// of the notes (date of birth, time, place, DST, latitude, longitude, zone, planet set); time
+    /// and longitude it names as this class does (contentTextTwo, timeTextBox).
+    /// </summary>
+    public partial class PrintControl
+    {
+        internal TextBox subTitleTextBox { get { return contentTextMiddle; } }
+        internal TextBox titleTextBox { get { return contentTextOne; } }
+        internal TextBox contentTextThree { get { return nameTextBox; } }
+        internal TextBox contentTextFour { get { return dateTextBox; } }
+        internal TextBox contentTextFive { get { return detailTextFour; } }
+        internal TextBox contentTextSix { get { return detailTextFive; } }
     }
 }

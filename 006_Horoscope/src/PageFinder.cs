@@ -84,6 +84,11 @@ public static class PageFinder
 		}
 	}
 
+	public static ImageSource ToImageSource(System.Drawing.Bitmap bitmap) { return ToBitmapSource(bitmap); }
+
+	/// <summary>A GDI bitmap of an image source (DallaRa's conversion).</summary>
+	public static System.Drawing.Bitmap ToBitmap(BitmapSource source) { return DallaRa.ArrayHelpers.ToBitmap(source); }
+
 	private static DependencyObject ParentOf(DependencyObject child)
 	{
 		DependencyObject parent = null;

@@ -1006,4 +1006,17 @@ namespace Horoscope {
     }
 
     
+    /// <summary>
+    /// The names under which Fixedpagelayout's Page Size button (its Page_Master) and Multi_Window
+    /// drive this screen.
+    /// </summary>
+    public sealed partial class Page_Setup {
+        public void LoadPageMasterColors() {
+            ApplyColorScheme();
+        }
+        // The flag is not read: the screen reloads its resources and lists on every change.
+        public void MastersChangeLanguage(bool reload) {
+            LoadResources();
+        }
+    }
 }

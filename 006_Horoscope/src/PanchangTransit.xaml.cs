@@ -1284,3 +1284,32 @@ namespace Horoscope
         }
     }
 }
+
+namespace Horoscope
+{
+    /// <summary>
+    /// The names under which FrmShow's pieces set PanchangTransit's fields. The obfuscator named the
+    /// fields in declaration order (arow is loadfile; arpg posEt, arph te, ..., arpk stepOffset, arpl
+    /// pageOffset, arpn searchDirection); other pieces name the set, the step markers and the
+    /// recalculation otherwise.
+    /// </summary>
+    public sealed partial class PanchangTransit
+    {
+        public SetClass arow { get { return loadfile; } set { loadfile = value; } }
+        public SetClass FirstmAPanchangComps { get { return loadfile; } set { loadfile = value; } }
+        public double arpg { get { return posEt; } set { posEt = value; } }
+        public double arph { get { return te; } set { te = value; } }
+        public int arpk { get { return stepOffset; } set { stepOffset = value; } }
+        public int ForwardStep { get { return pageOffset; } set { pageOffset = value; } }
+        public int arpl { get { return pageOffset; } set { pageOffset = value; } }
+        public int arpn { get { return searchDirection; } set { searchDirection = value; } }
+        public int ForwardFlag { get { return stepOffset; } set { stepOffset = value; } }
+        public int StepDirection { get { return stepOffset; } set { stepOffset = value; } }
+        public int YearStepDirection { get { return searchDirection; } set { searchDirection = value; } }
+
+        public void Recalculate()
+        {
+            RecalculateFromSelection();
+        }
+    }
+}

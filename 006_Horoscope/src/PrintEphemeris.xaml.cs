@@ -49,7 +49,7 @@ namespace Horoscope
             // Fills times, days and cij, keyed 0, 1, 2 and so on by day index. It also fills
             // aynLng, which the title shows as a time. Each cij entry must be a double array of
             // length 12, one per sign.
-            p.CallAscEndingReport(dob, ref times, ref days, ref cij, ref aynLng, ref syc);
+            p.CallAscEndingReport(dob, out times, out days, out cij, out aynLng, out syc);
             CalculationHelpers ccd = new CalculationHelpers();
             #region days in a month
             // February's length must be updated for this year before MonthDays is read, or a leap

@@ -185,6 +185,38 @@ public struct ConfigRecord
             rc = AppendEntry(rc, 11, Label);
         return rc;
     }
+
+    // The record under the names of the screens that keep a set's notes (PRINTCONTROL: the
+    // notational buffer), a contact's details (BirthDetails.6: getData_Buffer_1..9) and a data
+    // row's ids (Data_MasterNew.3) in a buffer text: reading the text is Parse, writing it
+    // Serialize. The sources name no slots for them; their values take the string fields in
+    // declaration order (Tags, a list, aside), so each round trip keeps them.
+    public void GetbufferNotational(string val) { Parse(val); }
+    public void getData_Buffer(string val) { Parse(val); }
+    public void SetBuffer(string val) { Parse(val); }
+    public void Reset(string val) { Parse(val); }
+    public string SaveNotifybuffer() { return Serialize(); }
+    public string A_setBufferData_ListStr() { return Serialize(); }
+    public string pub_StrBPlace { get { return Title; } set { Title = value; } }
+    public string pub_StrDateOB { get { return Artist; } set { Artist = value; } }
+    public string pub_StrTimeOb { get { return Album; } set { Album = value; } }
+    public string pub_StrBDay { get { return Genre; } set { Genre = value; } }
+    public string pub_StrDSTstatus { get { return Comment; } set { Comment = value; } }
+    public string pub_StrLat { get { return Url; } set { Url = value; } }
+    public string pub_StrLong { get { return Source; } set { Source = value; } }
+    public string pub_StrTZ { get { return Target; } set { Target = value; } }
+    public string pub_StrPlanetSet { get { return Owner; } set { Owner = value; } }
+    public string getData_Buffer_1 { get { return Title; } set { Title = value; } }
+    public string getData_Buffer_2 { get { return Artist; } set { Artist = value; } }
+    public string getData_Buffer_3 { get { return Album; } set { Album = value; } }
+    public string getData_Buffer_Dispose { get { return Genre; } set { Genre = value; } }
+    public string getData_Buffer_5 { get { return Comment; } set { Comment = value; } }
+    public string getData_Buffer_6 { get { return Url; } set { Url = value; } }
+    public string getData_Buffer_7 { get { return Source; } set { Source = value; } }
+    public string getData_Buffer_8 { get { return Target; } set { Target = value; } }
+    public string getData_Buffer_9 { get { return Owner; } set { Owner = value; } }
+    public string RowId { get { return Region; } set { Region = value; } }
+    public string CheckData { get { return Label; } set { Label = value; } }
 }
 
 public sealed class TextHolder2

@@ -85,7 +85,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 	VarshPhal VarshPhal_Chart = new VarshPhal();
 
-	LeoChart thischart = new LeoChart();
+	DallaRa.LeoChart thischart = new DallaRa.LeoChart();
 
 	string ssql = "";
 

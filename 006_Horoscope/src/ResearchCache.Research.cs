@@ -3,223 +3,271 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 
-namespace Horoscope
+/// <summary>
+/// The members of the shared research data (GlobalState.ReportCache, SqlCache, ChartData,
+/// ChartData2) that Research_Control, its Research/OutHoro pieces and ResearchCalcSaveControl
+/// read, typed from how those pieces use them.
+/// </summary>
+public sealed partial class HoroscopeChart
 {
-    /// <summary>
-    /// The members of the shared research data (GlobalState.ReportCache, SqlCache, ChartData,
-    /// ChartData2) that Research_Control, its Research/OutHoro pieces and ResearchCalcSaveControl
-    /// read, typed from how those pieces use them.
-    /// </summary>
-    public sealed partial class ResearchCache
-    {
-        // The research run's options, each copied from SqlCache to ReportCache per filter.
-        public int ChartStyle;
-        public int ComputeResearchOption;
-        public int CurMSFilterNoBeforeCheckSubgrp;
-        public int DefParamOption;
-        public int FilterFlag;
-        public int FilterMode;
-        public int FilterOption;
-        public int GenderOption;
-        public int RecordType;
-        public int ResultOption;
-        public int SetSex;
-        public int SexFlag;
-        public int SexOption;
-        public int SubGroupCount;
-        public bool BothGenders;
-        public bool CalculationPending;
-        public bool EssentialDasa;
-        public bool LifeI;
-        public bool MultipleSexSampleFreq;
-        public bool Option;
-        public bool OptionDayWise;
-        public bool SelectBothChartType;
-        public bool TransitFileRead;
-        public bool TypeTransit;
+    // The research run's options, each copied from SqlCache to ReportCache per filter.
+    public int ComputeResearchOption;
+    public int CurMSFilterNoBeforeCheckSubgrp;
+    public int DefParamOption;
+    public int FilterFlag;
+    public int FilterMode;
+    public int FilterOption;
+    public int GenderOption;
+    public int RecordType;
+    public int ResultOption;
+    public int SetSex;
+    public int SexFlag;
+    public int SexOption;
+    public int SubGroupCount;
+    public bool BothGenders;
+    public bool CalculationPending;
+    public bool EssentialDasa;
+    public bool LifeI;
+    public bool MultipleSexSampleFreq;
+    public bool Option;
+    public bool OptionDayWise;
+    public bool SelectBothChartType;
+    public bool TransitFileRead;
+    public bool TypeTransit;
 
-        // Chart kinds and degree modes (a code of ChartDataBuilder.MapIndexToSignCode; each is
-        // handed to ParseDegreeValues or by ref to UpdateIfChanged, whose answer is the flag).
-        public byte ChartType;
-        public byte ChartTypeToken;
-        public byte FilterType;
-        public byte FrmPlace;
-        public byte NVarsh;
-        public byte DegreeMode;
-        public byte DegreeOption;
-        public byte DegreeType;
-        public byte GrahaMaanaMode;
-        public byte oCalc;
-        public byte RFormIndex;
-        public bool ChartAvailable;
-        public bool ChartChanged;
-        public bool ChartTypeChanged;
-        public bool ChartTypeFlag;
-        public bool FullChart;
+    // Chart kinds and degree modes (a code of ChartDataBuilder.MapIndexToSignCode; each is
+    // handed to ParseDegreeValues or by ref to UpdateIfChanged, whose answer is the flag).
+    public byte ChartType;
+    public byte ChartTypeToken;
+    public byte FilterType;
+    public byte FrmPlace;
+    public byte NVarsh;
+    public byte DegreeMode;
+    public byte DegreeOption;
+    public byte DegreeType;
+    public byte GrahaMaanaMode;
+    public byte oCalc;
+    public byte RFormIndex;
+    public bool ChartAvailable;
+    public bool ChartChanged;
+    public bool ChartTypeChanged;
+    public bool ChartTypeFlag;
+    public bool FullChart;
 
-        // Column and field names of the saved charts' tables.
-        public string AgeField;
-        public string AgeOnDateField;
-        public string DashaDateField;
-        public string DateColumn;
-        public string DateField;
-        public string GroupEventArray2;
-        public string GroupEventColumn2;
-        public string GroupEventDate;
-        public string groupName;
-        public string groupPathArray;
-        public string GroupPathArraySel;
-        public string GroupSelName;
-        public string REclipseDateColNo;
-        public string ResearchAltLang;
-        public string ResearchAltLangField;
-        public string RYearColName;
-        public string TransitSuffix;
-        public string ruleNo;
-        public int ruleSetNo;
+    // Column and field names of the saved charts' tables.
+    public string AgeField;
+    public string AgeOnDateField;
+    public string DashaDateField;
+    public string DateColumn;
+    public string DateField;
+    public string GroupEventArray2;
+    public string GroupEventColumn2;
+    public string GroupEventDate;
+    public string groupName;
+    public string groupPathArray;
+    public string GroupPathArraySel;
+    public string GroupSelName;
+    public string REclipseDateColNo;
+    public string ResearchAltLang;
+    public string ResearchAltLangField;
+    public string RYearColName;
+    public string TransitSuffix;
+    public string ruleNo;
+    public int ruleSetNo;
 
-        // Tables of saved charts, packets, matches and results.
-        public DataTable AgeTable;
-        public DataTable ChartRows;
-        public DataTable ChartTable;
-        public DataTable drm;
-        public DataTable FileReader;
-        public DataTable MatchRecords;
-        public DataTable PacketTable;
-        public DataTable ResearchRecords;
-        public DataTable SearchMatchList;
-        public DataTable TestFileReader;
-        public DataTable rvt;
-        public DataTable rvu;
-        public DataTable rvw;
-        public DataTable sfo;
+    // Tables of saved charts, packets, matches and results.
+    public DataTable AgeTable;
+    public DataTable ChartRows;
+    public DataTable ChartTable;
+    public DataTable drm;
+    public DataTable FileReader;
+    public DataTable MatchRecords;
+    public DataTable PacketTable;
+    public DataTable ResearchRecords;
+    public DataTable SearchMatchList;
+    public DataTable TestFileReader;
+    public DataTable rvt;
+    public DataTable rvu;
+    public DataTable rvw;
+    public DataTable sfo;
 
-        // Lists of subgroups, databases, packets and filters (counted and indexed as objects).
-        public ArrayList DatabaseNames;
-        public ArrayList FilterStrength;
-        public ArrayList grp;
-        public ArrayList PlanetList;
-        public ArrayList RPackets;
-        public ArrayList SubGroupNames;
-        public ArrayList SubGroupNumbers;
-        public ArrayList SubGroups;
-        public ArrayList rwy;
-        public ArrayList rwz;
-        public ArrayList rxo;
-        public ArrayList rxp;
+    // Lists of subgroups, databases, packets and filters (counted and indexed as objects).
+    public ArrayList DatabaseNames;
+    public ArrayList FilterStrength;
+    public ArrayList grp;
+    public ArrayList PlanetList;
+    public ArrayList RPackets;
+    public ArrayList SubGroupNames;
+    public ArrayList SubGroupNumbers;
+    public ArrayList SubGroups;
+    public ArrayList rwy;
+    public ArrayList rwz;
+    public ArrayList rxo;
+    public ArrayList rxp;
 
-        // Aspect offsets of each planet, each a comma list.
-        public string[] AspectDegrees;
-        public string[] AspectRules;
-        public string[] LShiftNo;
-        public string[] PlanetAspects;
-        public string[] sar;
+    // Aspect offsets of each planet, each a comma list.
+    public string[] AspectDegrees;
+    public string[] AspectRules;
+    public string[] LShiftNo;
+    public string[] PlanetAspects;
+    public string[] sar;
 
-        public DallaRa.FormulaTable RegInfo;
-        public DallaRa.FormulaTable ResearchVariables;
-        public DallaRa.FormulaTable ResearchVariableSet;
-        public DallaRa.TransitData TransitData;
+    public DallaRa.FormulaTable RegInfo;
+    public DallaRa.FormulaTable ResearchVariables;
+    public DallaRa.FormulaTable ResearchVariableSet;
+    public DallaRa.TransitData TransitData;
 
-        public int[] FillAstroResult;
-        public int[] PrcResult;
-        public int[] sam;
-        public int[][][][][] HouseCounts;
-        public int[][][][][] SignCounts;
-        public byte[][] ChartSigns;
-        public byte[][] HouseLords;
-        public object[][] sfm;
+    public int[] FillAstroResult;
+    public int[] PrcResult;
+    public int[] sam;
+    public int[][][][][] HouseCounts;
+    public int[][][][][] SignCounts;
+    public byte[][] ChartSigns;
+    public byte[][] HouseLords;
+    public object[][] sfm;
 
-        // The filter of Research_Control.FillResearchFilter: the query (rvx) on the data file
-        // (rxa), the record count (rwa) and one entry per record.
-        public string rvx;
-        public string rxa;
-        public int rwa;
-        public string rwe;
-        public int rwj;
-        public string rxe;
-        public string rxf;
-        public int rxm;
-        public string rxs;
-        public string rxt;
-        public string rxu;
-        public string rxv;
-        public string rxw;
-        public string rxx;
-        public string rxy;
-        public string rxz;
-        public string rya;
-        public string ryb;
-        public string ryc;
-        public string ryd;
-        public string rye;
-        public int ryj;
-        public bool rzi;
-        public bool rzj;
-        public bool rzk;
-        public bool rzl;
-        public bool rzm;
-        public bool rzn;
-        public bool rzo;
-        public string[] saj;
-        public byte[] sak;
-        public DateTime[] sao;
-        public string[] sap;
-        public double[][] saq;
-        public byte[][] sas;
-        public byte[][] sax;
-        public byte[][] saz;
-        public byte[][] sdx;
-        public Dictionary<string, string>[] sdv;
+    // The filter of Research_Control.FillResearchFilter: the query (rvx) on the data file
+    // (rxa), the record count (rwa) and one entry per record.
+    public string rvx;
+    public string rxa;
+    public int rwa;
+    public string rwe;
+    public int rwj;
+    public string rxe;
+    public string rxf;
+    public int rxm;
+    public string rxs;
+    public string rxt;
+    public string rxu;
+    public string rxv;
+    public string rxw;
+    public string rxx;
+    public string rxy;
+    public string rxz;
+    public string rya;
+    public string ryb;
+    public string ryc;
+    public string ryd;
+    public string rye;
+    public int ryj;
+    public bool rzi;
+    public bool rzj;
+    public bool rzk;
+    public bool rzl;
+    public bool rzm;
+    public bool rzn;
+    public bool rzo;
+    public string[] saj;
+    public byte[] sak;
+    public DateTime[] sao;
+    public string[] sap;
+    public double[][] saq;
+    public byte[][] sas;
+    public byte[][] sax;
+    public byte[][] saz;
+    public byte[][] sdx;
+    public Dictionary<string, string>[] sdv;
 
-        // Tallies per subgroup, chart kind, planet and sign.
-        public double[] scd;
-        public double[] scg;
-        public double[][] sci;
-        public double[][][][] scj;
-        public double[][][][] sck;
-        public double[][][][] scl;
-        public double[][][][] scm;
-        public double[][][][] scn;
-        public double[][][][] sco;
-        public double[][][][] scp;
-        public double[][][][] scq;
-        public double[][][][] scr;
-        public double[][][][] scs;
-        public double[][][][] sct;
-        public double[][][][] scu;
-        public double[][][][] scv;
-        public double[][][] scw;
-        public double[][][] scx;
-        public double[][][] scy;
-        public double[][][] scz;
-        public double[][][] sda;
-        public double[][][] sdb;
-        public double[][][] sdc;
-        public double[][][] sdd;
-        public double[][][] sde;
-        public double[][][] sdf;
-        public double[][][] sdg;
-        public double[][][] sdh;
-        public double[][][] sdi;
-        public double[][][] sdj;
-        public double[][][] sdk;
-        public double[][][][] sdl;
-        public double[][][][] sdm;
+    // Tallies per subgroup, chart kind, planet and sign.
+    public double[] scd;
+    public double[] scg;
+    public double[][] sci;
+    public double[][][][] scj;
+    public double[][][][] sck;
+    public double[][][][] scl;
+    public double[][][][] scm;
+    public double[][][][] scn;
+    public double[][][][] sco;
+    public double[][][][] scp;
+    public double[][][][] scq;
+    public double[][][][] scr;
+    public double[][][][] scs;
+    public double[][][][] sct;
+    public double[][][][] scu;
+    public double[][][][] scv;
+    public double[][][] scw;
+    public double[][][] scx;
+    public double[][][] scy;
+    public double[][][] scz;
+    public double[][][] sda;
+    public double[][][] sdb;
+    public double[][][] sdc;
+    public double[][][] sdd;
+    public double[][][] sde;
+    public double[][][] sdf;
+    public double[][][] sdg;
+    public double[][][] sdh;
+    public double[][][] sdi;
+    public double[][][] sdj;
+    public double[][][] sdk;
+    public double[][][][] sdl;
+    public double[][][][] sdm;
 
-        // Other names of members above, under which some pieces read them.
-        /// <summary>The per-record lookups of FillResearchFilter (Research_Control.14 fills them).</summary>
-        public Dictionary<string, string>[] Lookups { get => sdv; set => sdv = value; }
-        /// <summary>The row count of each subgroup (CalculationHelpers fills sal).</summary>
-        public int[] Sal { get => sal; set => sal = value; }
-        public int[] SalDivisors { get => sal; set => sal = value; }
-        public int[] SamDivisors { get => sam; set => sam = value; }
-        /// <summary>The probability bands of CalculationHelpers.ApplyProbabilityBands: upper totals
-        /// and percentages of the positive bands, lower totals and percentages of the negative
-        /// ones, and the last negative band.</summary>
-        public float[] ruleGrandTotal { get => rwu; set => rwu = value; }
-        public int[] ruleProbability { get => rws; set => rws = value; }
-        public float[] ruleTestGrandTotal { get => rwv; set => rwv = value; }
-        public int[] ruleTestProbability { get => rwt; set => rwt = value; }
-        public int ruleTestHighIndex { get => rww; set => rww = value; }
-    }
+    // Other names of members above, under which some pieces read them.
+    /// <summary>The per-record lookups of FillResearchFilter (Research_Control.14 fills them).</summary>
+    public Dictionary<string, string>[] Lookups { get => sdv; set => sdv = value; }
+    /// <summary>The row count of each subgroup (CalculationHelpers fills sal).</summary>
+    public int[] Sal { get => sal; set => sal = value; }
+    public int[] SalDivisors { get => sal; set => sal = value; }
+    public int[] SamDivisors { get => sam; set => sam = value; }
+    /// <summary>The probability bands of CalculationHelpers.ApplyProbabilityBands: upper totals
+    /// and percentages of the positive bands, lower totals and percentages of the negative
+    /// ones, and the last negative band.</summary>
+    public float[] ruleGrandTotal { get => rwu; set => rwu = value; }
+    public int[] ruleProbability { get => rws; set => rws = value; }
+    public float[] ruleTestGrandTotal { get => rwv; set => rwv = value; }
+    public int[] ruleTestProbability { get => rwt; set => rwt = value; }
+    public int ruleTestHighIndex { get => rww; set => rww = value; }
+    // Members that Fixedpagelayout, FrmShow, Home and LeoBarGraph read.
+    // The saved research settings: the one row of ResearchData, which Fixedpagelayout.18 reads
+    // under these names and Fixedpagelayout.17 (SaveResearchData) writes back from the fields
+    // they stand for (DataBaseName = Notes, ColumnName = Summary, GroupName = Interpretation,
+    // SubGroupName = CareerText, EventName = LoveText, EventColumnName = HealthText,
+    // LagnaRashiFilter = FinanceText, Dasha_House_Rasi = BirthName, PathName = ProfileText,
+    // PathArray = YearText, SubGroupColors = ChartColors).
+    public ref string DefaultDBName => ref Notes;
+    public string DefaultColumnName { get => Summary; set => Summary = value; }
+    public string DefaultGroupName { get => Interpretation; set => Interpretation = value; }
+    public string DefaultSubGroupName { get => CareerText; set => CareerText = value; }
+    public string DefaultEventName { get => LoveText; set => LoveText = value; }
+    public string DefaultEventColumnName { get => HealthText; set => HealthText = value; }
+    public string PathFilter { get => FinanceText; set => FinanceText = value; }
+    public string DefaultDasaName { get => BirthName; set => BirthName = value; }
+    public string PathName { get => ProfileText; set => ProfileText = value; }
+    public string PathArray { get => YearText; set => YearText = value; }
+    /// <summary>The subgroup colours (SubGroupColors), which the research graphs fill with.</summary>
+    public System.Windows.Media.Color[] GrpColor { get => ChartColors; set => ChartColors = value; }
+    public System.Windows.Media.Color[] FillColor { get => ChartColors; set => ChartColors = value; }
+    public System.Windows.Media.Color[] ryi { get => ChartColors; set => ChartColors = value; }
+    /// <summary>Whether the report view shows its extra display (DisplayMode.On/Off).</summary>
+    public DisplayMode ViewMode { get => ChartDisplayMode; set => ChartDisplayMode = value; }
+    /// <summary>The sample count of each subgroup, the divisor of the percentages (as sam in ChartDataBuilder.15).</summary>
+    public int[] SampleCounts { get => sam; set => sam = value; }
+    public string msDataBaseName;
+    public string DbName;
+    public int tmpLngAstrForceGridIndex;
+    public int FrameActionIndex;
+    public int FrameActionMode;
+    public int LastFrameActionIndex;
+    public string[] LayoutOptions;
+    /// <summary>The schemas of the long and short saved-chart tables (Home copies column types from them).</summary>
+    public DataTable LongTableSchema;
+    public DataTable ShortTableSchema;
+    /// <summary>The fixed entries listed before the chart columns of a data file (FixedPageLayout.26).</summary>
+    public string[] ryh;
+    // The statistics graph's scale (LeoBarGraph): the per-series weights, the largest multiplier
+    // met, and a fixed (ScaleMode 1) or custom (ScaleMode 2) multiplier.
+    public string WeightList;
+    public int MaxScale;
+    public int ScaleMode;
+    public int FixedScale;
+    public int CustomScale;
+    // FrmShow.17/.18's tallies: the basis row (sba), the rows of three tallies (sbx, sby, sbz),
+    // one per slot (sca), and the slot table of each row (IndexTable).
+    public double[] sba;
+    public double[][] sbx;
+    public double[][] sby;
+    public double[][] sbz;
+    public double[][][] sca;
+    public byte[][] IndexTable;
 }

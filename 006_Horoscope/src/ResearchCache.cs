@@ -1,25 +1,26 @@
+/// <summary>
+/// The research screens' shared working data (GlobalState.ReportCache, SqlCache, ChartData,
+/// ChartData2: one kind, since each is handed where another is expected, e.g.
+/// SqlCache.skm(ref ReportCache)) is HoroscopeChart (ChartDataBuilder and Fixedpagelayout assign
+/// `new HoroscopeChart()` to them). Each part of the program adds the members that it reads and
+/// HoroscopeChart.cs does not hold in its own partial piece.
+/// </summary>
+public sealed partial class HoroscopeChart
+{
+    // The probability bands of a research result, as CalculationHelpers computes them: the
+    // percentage or probability of each positive (rws) and negative (rwt) band, the totals that
+    // bound them (rwu, rwv), and the last band filled (rww).
+    public int[] rws;
+    public int[] rwt;
+    public float[] rwu;
+    public float[] rwv;
+    public int rww;
+    /// <summary>The row count of each subgroup.</summary>
+    public int[] sal;
+}
+
 namespace Horoscope
 {
-    /// <summary>
-    /// The research screens' shared working data (GlobalState.ReportCache, SqlCache, ChartData,
-    /// ChartData2: one kind, since each is handed where another is expected, e.g.
-    /// SqlCache.skm(ref ReportCache)). Missing from the sources; each part of the program adds the
-    /// members that it reads in its own partial piece.
-    /// </summary>
-    public sealed partial class ResearchCache
-    {
-        // The probability bands of a research result, as CalculationHelpers computes them: the
-        // percentage or probability of each positive (rws) and negative (rwt) band, the totals that
-        // bound them (rwu, rwv), and the last band filled (rww).
-        public int[] rws;
-        public int[] rwt;
-        public float[] rwu;
-        public float[] rwv;
-        public int rww;
-        /// <summary>The row count of each subgroup.</summary>
-        public int[] sal;
-    }
-
     /// <summary>
     /// The options and tables of the rule and report screens (GlobalState.ServiceClient). Missing
     /// from the sources; each part of the program adds the members that it reads in its own
@@ -31,10 +32,21 @@ namespace Horoscope
 
     public static partial class GlobalState
     {
-        public static ResearchCache ReportCache = new ResearchCache();
-        public static ResearchCache SqlCache = new ResearchCache();
-        public static ResearchCache ChartData = new ResearchCache();
-        public static ResearchCache ChartData2 = new ResearchCache();
-        public static ResearchOptions ServiceClient = new ResearchOptions();
+        // HoroscopeChart and ResearchOptions hold WPF-typed fields (Color[]), so the objects live in
+        // a nested class that loads only when one is first used (as GlobalState.Theme.cs keeps its
+        // palettes); reads, assignments and `ref` arguments work as on fields.
+        private static class Caches
+        {
+            internal static HoroscopeChart ReportCache = new HoroscopeChart();
+            internal static HoroscopeChart SqlCache = new HoroscopeChart();
+            internal static HoroscopeChart ChartData = new HoroscopeChart();
+            internal static HoroscopeChart ChartData2 = new HoroscopeChart();
+            internal static ResearchOptions ServiceClient = new ResearchOptions();
+        }
+        public static ref HoroscopeChart ReportCache => ref Caches.ReportCache;
+        public static ref HoroscopeChart SqlCache => ref Caches.SqlCache;
+        public static ref HoroscopeChart ChartData => ref Caches.ChartData;
+        public static ref HoroscopeChart ChartData2 => ref Caches.ChartData2;
+        public static ref ResearchOptions ServiceClient => ref Caches.ServiceClient;
     }
 }

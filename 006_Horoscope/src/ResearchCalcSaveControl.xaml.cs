@@ -10,8 +10,10 @@ namespace Horoscope
     {
         // Fields that the pieces read and set and that none of them declared.
         private ChartDataBuilder researchData = new ChartDataBuilder();
-        private string RuleTableName;
-        private string ruleDatabasePath;
+        // The saved rules: the table and database the research runs read them back from
+        // (ChartDataBuilder.BuildResearchTable: ResearchFormula in Research\LeoResearch).
+        private string RuleTableName = "ResearchFormula";
+        private string ruleDatabasePath = "Research\\LeoResearch";
         private string databaseName;
         private string pathName;
         private string pathArray;
@@ -34,11 +36,25 @@ namespace Horoscope
         private string selectedReportCategory;
         private string[] groupColumns;
         private string[] eventColumns;
+        // Set by Fixedpagelayout.ShowSaveDialog before the window opens (the research screen's
+        // birth-year and subset indexes, and the date and time modes of its date type).
+        public int FirstIndex;
+        public int SecondIndex;
+        public int DateMode;
+        public int TimeMode;
         // Names the pieces also use for the same values.
         private bool atpu { get { return isUpdating; } set { isUpdating = value; } }
         private string atpo { get { return ruleDatabasePath; } }
         private ChartDataBuilder atpp { get { return researchData; } }
         private ChartDataBuilder researchdata { get { return researchData; } }
+        // The record list (the current directory) and record type (the data file) that the
+        // preview piece hands to researchdata.swe(dirNo, dataDir, ...).
+        private int getRecordlist { get { return directoryNumber; } }
+        private string selectedRecordType { get { return databaseName; } }
+        // The categories of the preview's object and technique combos, in step with their items
+        // (ResearchCalcSaveControl.6); no piece fills them.
+        private string[] CommonObjectCategory;
+        private string[] CommonReportCategory;
 
         /// <summary>
         /// Window for defining and saving a research rule. All of its state is held in fields: a

@@ -1,4 +1,6 @@
 using System.Collections;
+using System.Data;
+using System.Windows.Media;
 
 namespace Horoscope
 {
@@ -18,11 +20,105 @@ namespace Horoscope
         /// Fixedpagelayout.29/.30 fill and read it; RuleEditorMaster and frmRuleEditor read rules from it).
         /// </summary>
         public System.Data.DataTable zgl = new System.Data.DataTable();
-        /// <summary>The column of the data table that holds the date of birth, or "" (Fixedpagelayout.29, RuleEditorMaster).</summary>
-        public string zgc = string.Empty;
+        /// <summary>
+        /// The event column of the data table (its date is the event date), or "" for no event
+        /// (Fixedpagelayout.29/.30, RuleEditorMaster, FrmShow.16): the column the statistics screen
+        /// keeps in TimeFormat (Fixedpagelayout.27: ExcludedHouses[event combo index]).
+        /// </summary>
+        public string zgc { get => TimeFormat; set => TimeFormat = value; }
+        public string EventDateColumn { get => TimeFormat; set => TimeFormat = value; }
+        /// <summary>The event's name, the column name after its prefix: its degrees stand in column "PD_" + zgb (DateFormat, the event combo's text).</summary>
+        public string zgb { get => DateFormat; set => DateFormat = value; }
+        /// <summary>The rows of the open folder that FillPalmRowsSimple turns into zgl (Fixedpagelayout.27 passes HouseTable).</summary>
+        public DataTable SubDirTable { get => HouseTable; set => HouseTable = value; }
         /// <summary>The column of zgl that holds a rule's input text (RuleEditorMaster).</summary>
         public string zfx = string.Empty;
         /// <summary>The sub-group names that frmRuleEditor lists in resolve mode 1.</summary>
         public ArrayList zgp = new ArrayList();
+
+        // The statistics screen (Fixedpagelayout.26-.30, FrmShow.16, LeoBarGraph): its saved row of
+        // StatisticsData (DataBaseName, ColumnName, GroupName, SubGroupName, EventName,
+        // EventColumnName, LagnaRashiFilter, PathName, PathArray, SubGroupColors, in that order, as
+        // Fixedpagelayout.27 reads it and Fixedpagelayout.28 writes it back).
+        public string ProgramTitle = string.Empty;
+        public string ReportTitle = string.Empty;
+        public string OutputFolder = string.Empty;
+        public string FontName = string.Empty;
+        public string DateFormat = string.Empty;
+        public string TimeFormat = string.Empty;
+        public string NameLabel = string.Empty;
+        public string ZoneName = string.Empty;
+        public string Ayanamsa = string.Empty;
+        public Color[] SignColors = new Color[0];
+        /// <summary>The series colours of the statistics graph: the saved SubGroupColors (LeoBarGraph.CallDrawStatistics).</summary>
+        public Color[] SeriesColors { get => SignColors; set => SignColors = value; }
+        /// <summary>The open file whose settings are shown (a change of ProgramTitle clears them).</summary>
+        public string LanguageCode = string.Empty;
+        public string ThemeName = string.Empty;
+
+        // Column lists of the open data file (index 0 of ExcludedHouses is "No Event").
+        public string[] ExcludedPlanets = new string[0];
+        public string[] ExcludedHouses = new string[0];
+
+        // The filtered tables and their row lists (ChartDataBuilder.ApplyFilterMode fills them by ref).
+        public DataTable HouseTable = new DataTable();
+        public DataTable DashaTable = new DataTable();
+        public DataTable YogaTable = new DataTable();
+        public ArrayList AspectRows = new ArrayList();
+        public ArrayList HouseRows = new ArrayList();
+        public ArrayList YogaRows = new ArrayList();
+        public ArrayList DashaRows = new ArrayList();
+        public ArrayList PlanetRows = new ArrayList();
+        /// <summary>The filter of each tab (index = tab number), as ApplyFilterMode returned it.</summary>
+        public ArrayList CustomRules = new ArrayList();
+        public int[] ColumnWidths;
+        public int Precision;
+        public int ImageWidth;
+        public int ImageHeight;
+
+        // View choices (combo indexes; ChartScale is ApplyFilterMode's selection type, ExportFormat
+        // the chart code kept by ChartDataBuilder.UpdateIfChanged, zhq the LeoChart.ShowChart chart).
+        public byte ChartScale;
+        public byte LineWeight;
+        public byte MarginSize;
+        public byte TextSize;
+        public byte ExportFormat;
+        public byte zhq;
+        public bool ShowAspects;
+        public bool ShowDashas;
+        public bool ShowDegrees;
+        public bool ShowHouses;
+        public bool ShowNakshatras;
+        public bool ShowRetrograde;
+
+        /// <summary>One entry per row of zgl: the chart values that Fixedpagelayout.30's RebuildChartData computes.</summary>
+        public DataBuffers[] zht;
+        // Copied one to the other by RebuildChartData; nothing else reads them (type open).
+        public int zfw;
+        public int zfz;
+
+        /// <summary>
+        /// Clears the statistics settings, tables and lists, as when the statistics control is
+        /// first created (fixedpagelayout.3).
+        /// </summary>
+        public void Reset()
+        {
+            ProgramTitle = ReportTitle = OutputFolder = FontName = DateFormat = TimeFormat = string.Empty;
+            NameLabel = ZoneName = Ayanamsa = LanguageCode = ThemeName = string.Empty;
+            SignColors = new Color[0];
+            ExcludedPlanets = new string[0];
+            ExcludedHouses = new string[0];
+            HouseTable = new DataTable();
+            DashaTable = new DataTable();
+            YogaTable = new DataTable();
+            AspectRows = new ArrayList();
+            HouseRows = new ArrayList();
+            YogaRows = new ArrayList();
+            DashaRows = new ArrayList();
+            PlanetRows = new ArrayList();
+            CustomRules = new ArrayList();
+            ColumnWidths = null;
+            zht = null;
+        }
     }
 }

@@ -47,7 +47,7 @@ namespace Horoscope {
             byte[] AspSgn = new byte[13];
             byte[] AspBal = new byte[13];
             VarshPhal SWAstro = new VarshPhal();
-            LeoChart LC = new LeoChart();
+            DallaRa.LeoChart LC = new DallaRa.LeoChart();
             string str = "";
             SetClass ActiveSetOld = null;
             // The caller's active set is copied field group by field group, because the loop below

@@ -83,7 +83,7 @@ namespace Horoscope
 
                 var retMessage = "";
                 var vpObj = new VarshPhal();
-                var lc = new LeoChart();
+                var lc = new DallaRa.LeoChart();
                 // vLagan/vPLord are the per-body values for chart 1, and fLagan/fPLord are those
                 // for chart 2. All are sized 13 so indexes 1..12 are valid.
                 var vLagan = new byte[13];

@@ -49,7 +49,7 @@ namespace Horoscope
 
                 VarshPhal vBh = new VarshPhal();
 
-                LeoChart Bh = new LeoChart();
+                DallaRa.LeoChart Bh = new DallaRa.LeoChart();
 
                 int j = 0;
 

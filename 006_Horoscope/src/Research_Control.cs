@@ -30,6 +30,11 @@ namespace Horoscope
         private int[] gMatchTotalNo { get { return indexArray; } set { indexArray = value; } }
         private System.Resources.ResourceManager astn { get { return resourceManager; } set { resourceManager = value; } }
         private System.Windows.Media.FontFamily asth { get { return fontFamily; } }
+        // The grids and the peek table's host under the names FrmShow uses: the totals grid, the
+        // planet grid (shown without a flag, as ResultGrid is here), and the peek table's viewbox.
+        public DataGrid leoGridDisplayTotal { get { return GrandTotalGrid; } }
+        public DataGrid leoGridDisplayPlanet { get { return ResultGrid; } }
+        public Viewbox PeekTableHost { get { return PeekTableViewbox; } }
 
         #region Fields
 

@@ -342,7 +342,7 @@ public partial struct ThemePalette {
 	public double CSStatusFont;
 	public double GlobalFontSize;
 	public double TextFontSize;
-	public double yCFtSize;
+	public int yCFtSize;
 	public double zdy;
 	public double zeb;
 	public string[] yGanesh_Ext;
@@ -350,4 +350,43 @@ public partial struct ThemePalette {
 	public System.Windows.Media.FontFamily yGFtFamily;
 	public byte yyLang;
 	public string zoGanesh_Dir;
+	// Read as data by one screen each, with no counterpart in the other pieces (appended, so the
+	// colours loaded in field order before them keep their places).
+	public System.Windows.Media.Color DATABACKGROUND;
+	public System.Windows.Media.Color DATALABELFOREGROUND;
+	public System.Windows.Media.Color DATALABELBACKGROUND;
+	public System.Windows.Media.Color DATATEXTBOXFOREGROUND;
+	public System.Windows.Media.Color DATATEXTBOXBACKGROUND;
+	public System.Windows.Media.Color DATASMALLLABELFOREGROUND;
+	public System.Windows.Media.Color DATACOMMANDBUTTONFOREGROUND;
+	public System.Windows.Media.Color DATACOMMANDBUTTONBACKGROUND;
+	public System.Windows.Media.Color ValueForeground;
+	public System.Windows.Media.Color AppColour;
+	public System.Windows.Media.Color MyClrBg3;
+	public System.Windows.Media.Color MyClrBg4;
+	public System.Windows.Media.Color MyBtIcoClr3;
+	public System.Windows.Media.Color MyBtHvrClr1;
+
+	// Names under which screens read a font slot or colour that the palette holds (properties, so
+	// that the field order above stays as it is). Evidence: the parallel pieces read the slot
+	// itself at the same place.
+	// The muhurta check rows (UserControlMuhurtaDetails) = MuhurtaControl.3's TextSize23/TextFamily23.
+	public double FontSize { get { return TextSize23; } set { TextSize23 = value; } }
+	public System.Windows.Media.FontFamily FontFamily { get { return TextFamily23; } set { TextFamily23 = value; } }
+	// The main window's ribbon fonts (Fixedpagelayout.3): its Default/Body/Heading sizes are
+	// TextSize15 (Fixedpagelayout.2), so its default, tab and style fonts are slot 15; the symbol
+	// gallery's size goes with SymbolFont (slot 20).
+	public System.Windows.Media.FontFamily DefaultFont { get { return TextFamily15; } set { TextFamily15 = value; } }
+	public System.Windows.Media.FontFamily TabFont { get { return TextFamily15; } set { TextFamily15 = value; } }
+	public System.Windows.Media.FontFamily StyleFont { get { return TextFamily15; } set { TextFamily15 = value; } }
+	public double SymbolFontSize { get { return TextSize20; } set { TextSize20 = value; } }
+	// Fixedpagelayout.31's font combo = Fixedpagelayout.2's: TextFamily25 for packages 14/16, else TextFamily14.
+	public System.Windows.Media.FontFamily HeadingFontFamily { get { return TextFamily25; } set { TextFamily25 = value; } }
+	public System.Windows.Media.FontFamily BodyFontFamily { get { return TextFamily14; } set { TextFamily14 = value; } }
+	// The installed fonts (the window's field Fonts hides WPF's Fonts class there).
+	public System.Collections.Generic.ICollection<System.Windows.Media.FontFamily> SystemFontFamilies { get { return System.Windows.Media.Fonts.SystemFontFamilies; } }
+	public System.Windows.Media.FontFamily UnicodeFont { get { return Arial_Unicode_MS_1; } set { Arial_Unicode_MS_1 = value; } }
+	// LeoPrintingOpt's panel = LeoPrintingOptSaveForm's: background ThemeColor01, headers ThemeColor03.
+	public System.Windows.Media.Color Background { get { return ThemeColor01; } set { ThemeColor01 = value; } }
+	public System.Windows.Media.Color HeaderForeground { get { return ThemeColor03; } set { ThemeColor03 = value; } }
 }

@@ -337,7 +337,7 @@ namespace Horoscope
 				});
 				string cmdStr = "";
 
-				using (new DbConnectionScope())
+				using (new DisposableScope())
 				{
 					string x2str = "TransitMasterRec1_2000";
 					int sunTransitRec = 0;

@@ -674,3 +674,116 @@ namespace Horoscope
         }
     }
 }
+
+
+namespace Horoscope
+{
+    /// <summary>
+    /// The names under which Fixedpagelayout's pieces and Multi_Window read the named elements and
+    /// fields of YogaOnParticularsUserControl. The obfuscator named the elements in the order of the
+    /// XAML (ayer is DetailsCombo, ayev DetailsTextBox, ayey SignCombo, ayff HouseTextBox, ayft
+    /// MoonCombo, ayfy MoonFourthLabel, ..., ayic PageLabel); other pieces name them otherwise: the
+    /// twelve rows of AspectGroup as Row1..Row12 (link, caption, list, count; the same four as the
+    /// rows of ResearchUserControl) and some of their combos and count labels as S..combo/S..Label.
+    /// Each name here stands for the one element or field that this class declares.
+    /// </summary>
+    public sealed partial class YogaOnParticularsUserControl
+    {
+        internal static bool ayeg { get { return YogaMasterRequested; } set { YogaMasterRequested = value; } }
+
+        /// <summary>Fixedpagelayout's call after it changed the fonts: the tab takes the current font scheme.</summary>
+        public void RefreshFonts()
+        {
+            this.palette = GlobalState.BuildControlFontScheme();
+            this.ApplyFonts();
+        }
+
+        public byte SignIndex { get { return yogasph; } set { yogasph = value; } }
+        internal ComboBox ayer { get { return DetailsCombo; } }
+        internal ComboBox TemplateCombo { get { return DetailsSecondCombo; } }
+        internal ComboBox TemplateComboBox { get { return DetailsSecondCombo; } }
+        internal TextBox ayev { get { return DetailsTextBox; } }
+        internal TextBox TemplateNameText { get { return DetailsTextBox; } }
+        internal TextBox TemplateNameTextBox { get { return DetailsTextBox; } }
+        internal ComboBox ayey { get { return SignCombo; } }
+        internal ComboBox viewstyle1combo { get { return HouseCombo; } }
+        internal TextBox ayff { get { return HouseTextBox; } }
+        internal TextBox PathTextBox { get { return HouseTextBox; } }
+        internal TextBox FileSearchTextBox { get { return HouseTextBox; } }
+        internal ComboBox ayft { get { return MoonCombo; } }
+        internal ComboBox LagnaCombo { get { return MoonCombo; } }
+        internal Label ayfy { get { return MoonFourthLabel; } }
+        internal Label MoonCountLabel { get { return MoonFourthLabel; } }
+        internal Label AspectFirstLink { get { return AspectLink; } }
+        internal Label aygn { get { return AspectFifthLabel; } }
+        internal Label S3Label { get { return AspectFifthLabel; } }
+        internal Label aygr { get { return AspectSeventhLabel; } }
+        internal Label S4Label { get { return AspectSeventhLabel; } }
+        internal Label ayhd { get { return AspectThirteenthLabel; } }
+        internal Label S7Label { get { return AspectThirteenthLabel; } }
+        internal ComboBox ayho { get { return AspectTenthCombo; } }
+        internal ComboBox S12combo { get { return AspectTenthCombo; } }
+        internal ComboBox ayhs { get { return AspectEleventhCombo; } }
+        internal ComboBox S13combo { get { return AspectEleventhCombo; } }
+        internal Label ayht { get { return AspectTwentyFirstLabel; } }
+        internal Label S11Label { get { return AspectTwentyFirstLabel; } }
+        internal ComboBox ayia { get { return AspectThirteenthCombo; } }
+        internal ComboBox S15combo { get { return AspectThirteenthCombo; } }
+        internal Label ayib { get { return AspectTwentyFifthLabel; } }
+        internal Label S13Label { get { return AspectTwentyFifthLabel; } }
+        internal Label ayic { get { return PageLabel; } }
+        internal Label S1Label { get { return PageLabel; } }
+        internal Label TotalCountLabel { get { return PageLabel; } }
+        internal ComboBox ChartTypeCombo { get { return PageCombo; } }
+
+        // AspectGroup, row by row: colour link, caption, list, count.
+        internal Label Row1Label { get { return AspectLink; } }
+        internal Label Row1Title { get { return AspectSecondLabel; } }
+        internal ComboBox Row1List { get { return AspectSecondCombo; } }
+        internal Label Row1Value { get { return AspectThirdLabel; } }
+        internal Label Row2Label { get { return AspectSecondLink; } }
+        internal Label Row2Title { get { return AspectFourthLabel; } }
+        internal ComboBox Row2List { get { return AspectThirdCombo; } }
+        internal Label Row2Value { get { return AspectFifthLabel; } }
+        internal Label Row3Label { get { return AspectThirdLink; } }
+        internal Label Row3Title { get { return AspectSixthLabel; } }
+        internal ComboBox Row3List { get { return AspectFourthCombo; } }
+        internal Label Row3Value { get { return AspectSeventhLabel; } }
+        internal Label Row4Label { get { return AspectFourthLink; } }
+        internal Label Row4Title { get { return AspectEighthLabel; } }
+        internal ComboBox Row4List { get { return AspectFifthCombo; } }
+        internal Label Row4Value { get { return AspectNinthLabel; } }
+        internal Label Row5Label { get { return AspectFifthLink; } }
+        internal Label Row5Title { get { return AspectTenthLabel; } }
+        internal ComboBox Row5List { get { return AspectSixthCombo; } }
+        internal Label Row5Value { get { return AspectEleventhLabel; } }
+        internal Label Row6Label { get { return AspectSixthLink; } }
+        internal Label Row6Title { get { return AspectTwelfthLabel; } }
+        internal ComboBox Row6List { get { return AspectSeventhCombo; } }
+        internal Label Row6Value { get { return AspectThirteenthLabel; } }
+        internal Label Row7Label { get { return AspectSeventhLink; } }
+        internal Label Row7Title { get { return AspectFourteenthLabel; } }
+        internal ComboBox Row7List { get { return AspectEighthCombo; } }
+        internal Label Row7Value { get { return AspectFifteenthLabel; } }
+        internal Label Row8Label { get { return AspectEighthLink; } }
+        internal Label Row8Title { get { return AspectSixteenthLabel; } }
+        internal ComboBox Row8List { get { return AspectNinthCombo; } }
+        internal Label Row8Value { get { return AspectSeventeenthLabel; } }
+        internal Label Row9Label { get { return AspectNinthLink; } }
+        internal Label Row9Title { get { return AspectEighteenthLabel; } }
+        internal ComboBox Row9List { get { return AspectTenthCombo; } }
+        internal Label Row9Value { get { return AspectNineteenthLabel; } }
+        internal Label Row10Label { get { return AspectTenthLink; } }
+        internal Label Row10Title { get { return AspectTwentiethLabel; } }
+        internal ComboBox Row10List { get { return AspectEleventhCombo; } }
+        internal Label Row10Value { get { return AspectTwentyFirstLabel; } }
+        internal Label Row11Label { get { return AspectEleventhLink; } }
+        internal Label Row11Title { get { return AspectTwentySecondLabel; } }
+        internal ComboBox Row11List { get { return AspectTwelfthCombo; } }
+        internal Label Row11Value { get { return AspectTwentyThirdLabel; } }
+        internal Label Row12Label { get { return AspectTwelfthLink; } }
+        internal Label Row12Title { get { return AspectTwentyFourthLabel; } }
+        internal ComboBox Row12List { get { return AspectThirteenthCombo; } }
+        internal Label Row12Value { get { return AspectTwentyFifthLabel; } }
+    }
+}

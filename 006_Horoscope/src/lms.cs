@@ -57,6 +57,11 @@ public struct FieldBuffers
 	public byte[] Buffer21;
 	public byte[] Buffer5D;
 	public byte[] Buffer27B;
+	// The travel-direction choices that Muhurta_Master's mode 25 shows (DirectionCombo3's 1-based
+	// index, DirectionCombo1/2's items by text); no screen stores them, so they keep Initialize's values.
+	public byte DirectionComboIndex;
+	public string DirectionItem1;
+	public string DirectionItem2;
 
 	public void Clone(out FieldBuffers SAInfo)
 	{
@@ -104,6 +109,9 @@ public struct FieldBuffers
 		Buffer21 = new byte[21];
 		Buffer5D = new byte[5];
 		Buffer27B = new byte[27];
+		DirectionComboIndex = 1;
+		DirectionItem1 = "";
+		DirectionItem2 = "";
 	}
 };
 

@@ -21,6 +21,8 @@ namespace Horoscope
         public byte LanguageIndex;
         /// <summary>Model_Master's name for LanguageIndex.</summary>
         public byte LanguageCode { get { return LanguageIndex; } set { LanguageIndex = value; } }
+        /// <summary>PageList's name for LanguageIndex.</summary>
+        public byte _language { get { return LanguageIndex; } set { LanguageIndex = value; } }
         private string[] packageNames = null;
         private string[] packageTypeNames = null;
         private byte saveMode;

@@ -1,0 +1,54 @@
+using System;
+using System.Collections;
+
+namespace DallaRa
+{
+    /// <summary>
+    /// The festival pieces (Panchang.13, .23, .24, PanchangNew) call one another under other names;
+    /// each name here calls the body that another piece holds (same parameters, same job).
+    /// </summary>
+    public partial class Panchang
+    {
+        // The festival finder of Panchang.13 (bcr of twelve arguments), as Panchang.23/.24 (bcs) and
+        // PanchangNew (PanchangMahCalculation) call it.
+        private int bcs(ref DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)
+        {
+            return bcr(ref startDate, out names, out dates, out months, out orders, out weekdays, language, ref workDate, referenceDate, baseDate, rangeStart, rangeEnd);
+        }
+
+        private int PanchangMahCalculation(ref DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)
+        {
+            return bcr(ref startDate, out names, out dates, out months, out orders, out weekdays, language, ref workDate, referenceDate, baseDate, rangeStart, rangeEnd);
+        }
+
+        // Panchang.13 moves the place to a festival's own latitude, longitude and zone (the three
+        // parts of its setting text) and back after it: PanchangNew's ChanageTimeZone/RestoreTimeZone.
+        private void bcr(string latitude, string longitude, string zone) { ChanageTimeZone(latitude, longitude, zone); }
+        private void bcr() { RestoreTimeZone(); }
+
+        // Panchang.13's kind 6 (a sign entry of the sun within the year): Panchang.24's GetSignEntryDay.
+        private double bcr(DateTime fromDate, DateTime toDate, int sign) { return GetSignEntryDay(fromDate, toDate, sign); }
+
+        // Panchang.24's transit list of a planet: Panchang.7's GetPlanetTransits.
+        private int bcs(byte planet, double endDayNum, double dayNum, out Hashtable transitDays, out Hashtable transitDegrees, out Hashtable transitFlags, bool addStations, byte division)
+        {
+            return GetPlanetTransits(planet, endDayNum, dayNum, out transitDays, out transitDegrees, out transitFlags, addStations, division);
+        }
+
+        /// <summary>The karana of a half-tithi slot 0..59 (0 Kimstughna = 10, 57..59 = 7..9, else the movable 0..6), as Panchang.cs maps it.</summary>
+        private byte bcs(byte slot)
+        {
+            return (byte)(slot == 0 ? 10 : slot > 56 ? slot - 50 : (slot - 1) % 7);
+        }
+
+        // PanchangNew: the month, adhik flag and year values of a day (Panchang.22's GetMPK, which
+        // leaves spareInt3/6/8/9 as PanchangNew reads them).
+        private void TmToSun(DtType day, TmType time) { GetMPK(day, time); }
+
+        // PanchangNew's time of day for a date (CalendarLunarToGregorian uses 12:00 at the same place)
+        // and the metronome table's columns (its own query names them: METDAYS, METSAVREDHACHIT).
+        private const string sDefaultTimezone = "12:00:00";
+        private const string clmMetroMetDays = "METDAYS";
+        private const string clmMetroSavreDhac = "METSAVREDHACHIT";
+    }
+}
