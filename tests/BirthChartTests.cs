@@ -102,5 +102,28 @@ namespace Tests
                 DBModule.DBPath = oldPath;
             }
         }
-    }
+
+
+        /// <summary>
+        /// The research tables keep a birth's chart as text (ChartDataBuilder.2: PlanetDegree and
+        /// HelioDegree, comma-joined); ChartDataBuilder reads it back into degrees and signs.
+        /// </summary>
+        [Fact]
+        public void BirthEntered_ChartDataReadBackByChartDataBuilder()
+        {
+            SetClass set = EnterBirth();
+            var astronomy = new Astronomy();
+            astronomy.SetAstroData();
+            string geo = string.Join(",", set.PlanetDegree);
+            double[] helioDegrees = astronomy.CalcPlnDegreeSayan(astronomy.Days(set.DOB, set.TOB), 2);
+            string helio = string.Join(",", helioDegrees);
+
+            var builder = new ChartDataBuilder();
+            double[] degrees = builder.ParseDegreeValues(0, geo, helio);
+            Assert.Equal(12, (int)Math.Floor(degrees[0] / 30) + 1);
+            Assert.Equal(9, (int)Math.Floor(degrees[1] / 30) + 1);
+            Assert.Equal(7, (int)Math.Floor(degrees[2] / 30) + 1);
+            Assert.Equal(helioDegrees[1], builder.ParseDegreeValues(1, geo, helio)[1], 6);
+        }
+}
 }

@@ -335,6 +335,31 @@ namespace Tests
         }
 
         [Fact]
+        public void VargaBhedasAndVimsopakaStrength()
+        {
+            // The planet degree screen's varga tables: the sun (17 Aries, exalted in the birth
+            // chart) counts in every grouping, counts stay within their grouping's size and every
+            // vimsopaka strength lies between the lowest (5) and the highest (20) share.
+            SetClass set = Birth("01/05/2000", "12:00:00");
+            Calculate(set);
+            Astronomy astro = new Astronomy();
+            int[] shad = null, sapta = null, shodasa = null, dasa = null;
+            astro.CallVargaBhedasCalc(ref shad, ref sapta, ref shodasa, ref dasa);
+            double[] vSapta = null, vDasa = null, vShodasa = null, vShad = null;
+            astro.CallVimsopakaStrengthCalc(ref vSapta, ref vDasa, ref vShodasa, ref vShad);
+            Assert.True(shad[1] >= 1 && sapta[1] >= 1 && dasa[1] >= 1 && shodasa[1] >= 1);
+            for (int p = 1; p <= 9; p++)
+            {
+                Assert.InRange(shad[p], 0, 6);
+                Assert.InRange(sapta[p], 0, 7);
+                Assert.InRange(dasa[p], 0, 10);
+                Assert.InRange(shodasa[p], 0, 16);
+                foreach (double v in new[] { vShad[p], vSapta[p], vDasa[p], vShodasa[p] })
+                    Assert.InRange(v, 5, 20);
+            }
+        }
+
+        [Fact]
         public void DBModuleRoundTripByName()
         {
             string folder = Path.Combine(Path.GetTempPath(), "dallara" + Guid.NewGuid().ToString("N"));

@@ -242,6 +242,106 @@ namespace DallaRa
             }
         }
 
+        // ---- varga bhedas and vimsopaka strength (the planet degree screen and the printed tables) ----
+        // The four groupings of division charts, as rows of ActiveSet.ChartMatrix (BuildShodashCharts:
+        // 0 D1, 1 D2, 2 D3, 3 D4, 4 D7, 5 D9, 6 D10, 7 D12, 8 D16, 9 D20, 10 D24, 11 D27, 12 D30, 13 D40,
+        // 14 D45, 15 D60), with the shares of twenty each chart has in the vimsopaka strength.
+        private static readonly int[][] VargaGroups =
+        {
+            new[] { 0, 1, 2, 5, 7, 12 },                                   // shad-varga
+            new[] { 0, 1, 2, 4, 5, 7, 12 },                                // sapta-varga
+            new[] { 0, 1, 2, 4, 5, 6, 7, 8, 12, 15 },                      // dasa-varga
+            new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15 } // shodasa-varga
+        };
+        private static readonly double[][] VargaShares =
+        {
+            new[] { 6, 2, 4, 5, 2, 1.0 },
+            new[] { 5, 2, 3, 2.5, 4.5, 2, 1.0 },
+            new[] { 3, 1.5, 1.5, 1.5, 1.5, 1.5, 1.5, 1.5, 1.5, 5 },
+            new[] { 3.5, 1, 1, 0.5, 0.5, 3, 0.5, 0.5, 2, 0.5, 0.5, 0.5, 1, 0.5, 0.5, 4 }
+        };
+        // The sign (1..12) in which planets 1..9 are exalted (Rahu in Taurus, Ketu in Scorpio).
+        private static readonly byte[] ExaltationSign = { 0, 1, 2, 10, 6, 4, 12, 7, 2, 8 };
+        // Points of a planet in the sign of a lord it holds as (five-fold, FriendFiveFold 0..4)
+        // great enemy, enemy, neutral, friend, great friend; its own sign gives 20.
+        private static readonly double[] DignityPoints = { 5, 7, 10, 15, 18 };
+
+        private void BuildVargaTables()
+        {
+            BuildShodashCharts();
+            BuildFriendshipTables();
+        }
+
+        /// <summary>For planets 1..9, the number of charts of grouping Group in which the planet is in its own or its exaltation sign.</summary>
+        private int[] VargaBhedas(int Group)
+        {
+            SetClass set = GlobalFunction.ActiveSet;
+            int[] count = new int[10];
+            for (int p = 1; p <= 9; p++)
+                foreach (int row in VargaGroups[Group])
+                {
+                    byte sign = set.ChartMatrix[row][p];
+                    if (RLord(sign) == p || ExaltationSign[p] == sign)
+                        count[p]++;
+                }
+            return count;
+        }
+
+        /// <summary>For planets 1..9, the vimsopaka strength (out of 20) in grouping Group.</summary>
+        private double[] Vimsopaka(int Group)
+        {
+            SetClass set = GlobalFunction.ActiveSet;
+            double[] strength = new double[10];
+            for (int p = 1; p <= 9; p++)
+                for (int v = 0; v < VargaGroups[Group].Length; v++)
+                {
+                    int lord = RLord(set.ChartMatrix[VargaGroups[Group][v]][p]);
+                    double points = lord == p ? 20 : DignityPoints[Math.Max(0, Math.Min(4, set.FriendFiveFold[lord][p]))];
+                    strength[p] += VargaShares[Group][v] * points / 20;
+                }
+            return strength;
+        }
+
+        /// <summary>The varga bheda counts of planets 1..9: shad-, sapta-, shodasa- and dasa-varga (the order the callers pass them).</summary>
+        public void CallVargaBhedasCalc(ref int[] Shad, ref int[] Sapta, ref int[] Shodasa, ref int[] Dasa)
+        {
+            BuildVargaTables();
+            Shad = VargaBhedas(0);
+            Sapta = VargaBhedas(1);
+            Dasa = VargaBhedas(2);
+            Shodasa = VargaBhedas(3);
+        }
+
+        public void CallVargaBhedasCalc(ref short[] Shad, ref short[] Sapta, ref short[] Shodasa, ref short[] Dasa)
+        {
+            int[] a = null, b = null, c = null, d = null;
+            CallVargaBhedasCalc(ref a, ref b, ref c, ref d);
+            Shad = Array.ConvertAll(a, x => (short)x);
+            Sapta = Array.ConvertAll(b, x => (short)x);
+            Shodasa = Array.ConvertAll(c, x => (short)x);
+            Dasa = Array.ConvertAll(d, x => (short)x);
+        }
+
+        /// <summary>The vimsopaka strengths of planets 1..9: sapta-, dasa-, shodasa- and shad-varga (the order the callers pass them).</summary>
+        public void CallVimsopakaStrengthCalc(ref double[] Sapta, ref double[] Dasa, ref double[] Shodasa, ref double[] Shad)
+        {
+            BuildVargaTables();
+            Shad = Vimsopaka(0);
+            Sapta = Vimsopaka(1);
+            Dasa = Vimsopaka(2);
+            Shodasa = Vimsopaka(3);
+        }
+
+        public void CallVimsopakaStrengthCalc(ref float[] Sapta, ref float[] Dasa, ref float[] Shodasa, ref float[] Shad)
+        {
+            double[] a = null, b = null, c = null, d = null;
+            CallVimsopakaStrengthCalc(ref a, ref b, ref c, ref d);
+            Sapta = Array.ConvertAll(a, x => (float)x);
+            Dasa = Array.ConvertAll(b, x => (float)x);
+            Shodasa = Array.ConvertAll(c, x => (float)x);
+            Shad = Array.ConvertAll(d, x => (float)x);
+        }
+
         /// <summary>Ishta (row 0) and kashta (row 1) phala of planets 1..7 (column 0 = planet 1).</summary>
         public void CallIshtaKashtaCalc(ref double[][] Rows)
         {
@@ -267,6 +367,20 @@ namespace DallaRa
         /// The ashtakavarga tables into the active set (SarvAshtak, which the screen reads);
         /// StartSigns the sign (1..12) of each planet 0..12, Bindus each planet's row of SarvAshtak.
         /// </summary>
+        /// <summary>
+        /// The form the printed ashtakavarga tables call: StartSigns as above, PlanetOrder the
+        /// contributor (row of PPOS/SarvAshtak) shown at each display position, in the engine's own
+        /// order (the sources show no other).
+        /// </summary>
+        public void CallAshtakVargaCalc(out byte[] StartSigns, out byte[] PlanetOrder)
+        {
+            byte[][] bindus;
+            CallAshtakVargaCalc(out StartSigns, out bindus);
+            PlanetOrder = new byte[bindus.Length];
+            for (int i = 0; i < PlanetOrder.Length; i++)
+                PlanetOrder[i] = (byte)i;
+        }
+
         public void CallAshtakVargaCalc(out byte[] StartSigns, out byte[][] Bindus)
         {
             CalcAshtakVarga();

@@ -67,6 +67,12 @@ namespace DallaRa
                 pRowClicked, a.dLongitude, a.dZone, a.dLatitude, a.TCor, a.Zone, a.Longitude, a.Latitude);
         }
 
+        /// <summary>The KP balance of the birth dasha from the active set's moon.</summary>
+        public double[] GetKPBalanceDasha()
+        {
+            return GetKPBalanceDasha(GlobalFunction.ActiveSet.PlanetDegree[2]);
+        }
+
         /// <summary>The balance of the birth dasha, from the active set's moon and day.</summary>
         public double[] GetBhayatBhabhogBalanceDasha(DtType piday, double year)
         {

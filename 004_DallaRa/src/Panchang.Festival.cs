@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Data;
 
 namespace DallaRa
 {
@@ -14,6 +15,26 @@ namespace DallaRa
         private int bcs(ref DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)
         {
             return bcr(ref startDate, out names, out dates, out months, out orders, out weekdays, language, ref workDate, referenceDate, baseDate, rangeStart, rangeEnd);
+        }
+
+        // Panchang.12's yearly report: its festival table is the finder's match table (bcl, which
+        // .23 and .24 set up the same way before the finder runs), RetrieveFestivalList the finder.
+        private DataTable festivalTable { get { return bcl; } set { bcl = value; } }
+
+        private int RetrieveFestivalList(ref DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)
+        {
+            return bcr(ref startDate, out names, out dates, out months, out orders, out weekdays, language, ref workDate, referenceDate, baseDate, rangeStart, rangeEnd);
+        }
+
+        /// <summary>
+        /// Panchang.12's bounds of the stored sunrise data, as PanchangNew reads them: the first and
+        /// the last METDAYS of Time Metronome's UJJAINMETRONOME.
+        /// </summary>
+        private static class Queries
+        {
+            internal const string SunRiseForPidayto = "SELECT MIN(METDAYS) FROM UJJAINMETRONOME";
+            internal const string SunRiseForPidayFrom = "SELECT MAX(METDAYS) FROM UJJAINMETRONOME";
+            internal const string SunRise2000Query = "Time Metronome";
         }
 
         private int PanchangMahCalculation(ref DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)

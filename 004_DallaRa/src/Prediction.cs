@@ -219,6 +219,12 @@ namespace DallaRa
             Read("DailyPrediction", 0, First(Predictions), First(Areas));
         }
 
+        /// <summary>One day's prediction and area (LeoPrinting.53 passes a day's two values).</summary>
+        public void GetDailyPrediction(byte Prediction, byte Area, int LangType)
+        {
+            Read("DailyPrediction", 0, Prediction, Area);
+        }
+
         private static byte First(byte[] a)
         {
             return (a != null && a.Length > 0) ? a[0] : (byte)0;

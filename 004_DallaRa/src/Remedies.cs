@@ -350,5 +350,24 @@ namespace DallaRa
                 Planets[p] = hs.ToArray();
             }
         }
+
+        /// <summary>
+        /// Kaal Sarp yoga (LeoPlanetDegree's summary): present when the seven planets Sun..Saturn
+        /// (1..7) all lie on one side of the Rahu (8) - Ketu (9) axis. None: sarpCode = 74 (the
+        /// display's "no yoga" line). Present: sarpCode = 0 and kaalSarpType = the house of Rahu
+        /// from the ascendant (1..12, the twelve named kinds). padaStep is 1: which of the
+        /// display's further readings (steps 2..6) applies is not shown by the sources.
+        /// </summary>
+        public void CallKaalSarpYogaSummary(ref int sarpCode, ref int kaalSarpType, ref int padaStep)
+        {
+            SetClass set = Chart();
+            int ahead = 0;
+            for (int p = 1; p <= 7; p++)
+                if (Astronomy.akx(set.PlanetDegree[p] - set.PlanetDegree[8], 360) < 180) ahead++;
+            bool present = ahead == 0 || ahead == 7;
+            sarpCode = present ? 0 : 74;
+            kaalSarpType = present ? (int)Astronomy.akx(set.Rasi[8] - set.Rasi[0], 12) + 1 : 0;
+            padaStep = 1;
+        }
     }
 }

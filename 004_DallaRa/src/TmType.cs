@@ -95,6 +95,19 @@ namespace DallaRa
         }
 
         /// <summary>
+        /// Sets the local mean time of a day number: the clock time at the active set's longitude
+        /// (as NumToTimeType does at its zone).
+        /// </summary>
+        public void NumToLMT(double Mydaynum)
+        {
+            double d = Mydaynum + o.vv.dLongitude / 360 + 0.000001;
+            double secs = Math.Floor((d - Math.Floor(d)) * 86400d);
+            Hour = (int)(secs / 3600);
+            Minute = (int)((secs % 3600) / 60);
+            Second = (int)(secs % 60);
+        }
+
+        /// <summary>
         /// Sets the local clock time of a day number (as Astronomy.Days gives it), with the zone of o.vv.
         /// </summary>
         public void NumToTimeType(double Mydaynum)

@@ -276,6 +276,28 @@ namespace Horoscope
             DisplayInfoDetails();
         }
 
+        /// <summary>
+        /// A set picked from the PathTextBox menu that fillbirthdata builds (Tag = the set's number):
+        /// that set is loaded into ActiveSet and shown, as SetScreenForOnlineData loads entryNo.
+        /// </summary>
+        private void birthItemnew_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            entryNo = Convert.ToByte(((MenuItem)sender).Tag);
+            ActiveSet = new SetClass();
+            GlobalState.SelectSet(entryNo);
+            ActiveSet.CopyInputVars(ref GlobalState.CurrentSet);
+            SetControlsFromActiveSetVarsOnLoad();
+        }
+
+        /// <summary>
+        /// After the photo is deleted the photo to save is the default one again (the next lines of
+        /// btnDelete_Click show GlobalState.ExtraCodes; the save compares imageBuffer with it).
+        /// </summary>
+        private void PaintImage()
+        {
+            imageBuffer = (byte[])GlobalState.ExtraCodes.Clone();
+        }
+
         /// <summary>The city list of the chosen country (cmbCity_GotFocus, while no state is listed).</summary>
         private void LoadCity() => FillCityOnCountryCode();
 

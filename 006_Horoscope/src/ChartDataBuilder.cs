@@ -191,6 +191,28 @@ public sealed partial class ChartDataBuilder
 
     public string BuildFilterClause() => BuildFilterSql();
 
+    /// <summary>
+    /// The formula table of a rule: ChartDataBuilder.12 and Research_Control.4 read its weights
+    /// (ResearchVariableSet._ResearchTypeVariables[...]) right after this call and nothing else sets
+    /// it; DallaRa's ResearchFormula.ReadTable is the loader of such a table (the rule's formula
+    /// rows decoded into the weights), read here from the given database.
+    /// </summary>
+    public void LoadFormulaSettings(string ruleName, string dbName)
+    {
+        var formula = new ResearchFormula();
+        formula.SetDBConnection("Data Source=" + DBModule.GetDBFileName(dbName) + ";Version=3;");
+        FormulaTable table = new FormulaTable(1);
+        formula.ReadTable(ruleName, ref table);
+        Horoscope.GlobalState.ReportCache.ResearchVariableSet = table;
+        Horoscope.GlobalState.ChartData2.ResearchVariableSet = table;
+    }
+
+    /// <summary>
+    /// The pair rows of a Match rule copied into the result tables by batch: FillPairRows (.8) is
+    /// that copy; the research runs of .9/.10 read the tables it fills.
+    /// </summary>
+    public void CopyMatchingPairRows(DataRow[] pairRows) => FillPairRows(pairRows);
+
     public void GetGroupsAndEvents(int dirNo, string dbName, out string[] groups, out string[] events, out string[] groupColumns, out string[] eventColumns)
     {
         LoadEventLabels(dirNo, dbName, out groups, out events, out groupColumns, out eventColumns);
@@ -231,5 +253,138 @@ public sealed partial class ChartDataBuilder
         public bool DiffersFromSecond(int planet) => planet != Horoscope.GlobalState.ReportCache.SignBytes[PlanetIndex][1];
 
         public bool DiffersFromThird(int planet) => planet != Horoscope.GlobalState.ReportCache.SignBytes[PlanetIndex][2];
+    }
+
+    /// <summary>
+    /// The set-1 member of ChartDataBuilder.13's three row counters over scj: CountSubGroupHitsForRow
+    /// (PlanetSubGroupCounter, set 0) and CountPlanetMatchesForRow (SubGroupPlanetCounter, set 2) count
+    /// a 1-based value under the row's own category (saz[row][set]) and under category 0, for its
+    /// subgroup and for every "All" entry; this one does the same for set 1.
+    /// </summary>
+    private sealed class SubGroupValueCounter
+    {
+        public int Row;
+
+        public void CountSubGroupValue(int value, int index)
+        {
+            for (int i = 0; i < Horoscope.GlobalState.ChartData2.rxp.Count; i++)
+            {
+                if (Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[this.Row]["SubGroupNo"]) == Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]))
+                {
+                    Horoscope.GlobalState.ChartData2.scj[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[this.Row][1]][value - 1] += 1.0;
+                    Horoscope.GlobalState.ChartData2.scj[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
+                }
+                if (Horoscope.GlobalState.ChartData2.rxo[i].ToString() == "All" && Horoscope.GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[this.Row]["SubGroupNo"])))
+                {
+                    Horoscope.GlobalState.ChartData2.scj[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[this.Row][1]][value - 1] += 1.0;
+                    Horoscope.GlobalState.ChartData2.scj[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The set-1 member of the three row counters over scr: CountZeroSignSubGroupsForRow (set 0, the
+    /// RowValuesFirst entries) and CountBlockSubGroupsForRow (set 2, RowValuesThird) skip an entry of 0
+    /// and count the others (1-based); this one does the same for set 1 with the RowValuesSecond entry
+    /// it is handed.
+    /// </summary>
+    private sealed class SubGroupBinCounter
+    {
+        public int Row;
+
+        public void CountSubGroupBin(int value, int index)
+        {
+            if (value != 0)
+            {
+                CountValue(value, index);
+            }
+        }
+
+        private void CountValue(int value, int index)
+        {
+            for (int i = 0; i < Horoscope.GlobalState.ChartData2.rxp.Count; i++)
+            {
+                if (Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[this.Row]["SubGroupNo"]) == Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]))
+                {
+                    Horoscope.GlobalState.ChartData2.scr[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[this.Row][1]][value - 1] += 1.0;
+                    Horoscope.GlobalState.ChartData2.scr[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
+                }
+                if (Horoscope.GlobalState.ChartData2.rxo[i].ToString() == "All" && Horoscope.GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[this.Row]["SubGroupNo"])))
+                {
+                    Horoscope.GlobalState.ChartData2.scr[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[this.Row][1]][value - 1] += 1.0;
+                    Horoscope.GlobalState.ChartData2.scr[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
+                }
+            }
+        }
+    }
+
+    // The closure classes of ChartDataBuilder.8's accumulators: three passes over one array, one layer
+    // each, handed on to the (value, row) tallies of ChartDataBuilder.13 of the same shape.
+    private sealed class ConjunctionCounter
+    {
+        public Astronomy Calculator;
+
+        public void CountFirstConjunction(double b, int a) => TallySignFirst(b, a);
+
+        public void CountSecondConjunction(double b, int a) => TallySignSecond(b, a);
+
+        public void CountThirdConjunction(double b, int a) => TallySignThird(b, a);
+    }
+
+    private sealed class LordOfHouseFinder
+    {
+        public Astronomy Calculator;
+
+        public void FindLordZero(int b, int a) => TallyHouseFirst(b, a);
+
+        public void FindLordOne(int b, int a) => TallyHouseSecond(b, a);
+
+        public void FindLordTwo(int b, int a) => TallyHouseThird(b, a);
+    }
+
+    private sealed class DashaOffsetWriter
+    {
+        public int SignNumber;
+
+        // No tally of this shape takes doubles: the body of the nearest sibling, NormalizeDegrees,
+        // which copies the same three arrays (SignDegrees, AspectWeights, AspectFactors) into szd/sze/szf.
+        public void CountSigns(double b, int a) { Horoscope.GlobalState.ReportCache.szd[a] = b; }
+
+        public void WriteDashaLordOne(double b, int a) { Horoscope.GlobalState.ReportCache.sze[a] = b; }
+
+        public void WriteDashaLordTwo(double b, int a) { Horoscope.GlobalState.ReportCache.szf[a] = b; }
+    }
+
+    private sealed class PlanetHouseTally
+    {
+        public ChartEntry State;
+        public int SignIndex;
+
+        public void CountLords(int b, int a)
+        {
+            if (SignIndex == 0)
+                TallyNakshatraFirst(b, a);
+            else if (SignIndex == 1)
+                TallyNakshatraSecond(b, a);
+            else
+                TallyNakshatraThird(b, a);
+        }
+    }
+}
+
+public partial class ChartDataBuilder
+{
+    /// <summary>
+    /// The result rows of one rule, for one filter, chart and sex (written from its two callers,
+    /// ChartDataBuilder.9 and .10, and the columns of the two tables they hand in): resultTable
+    /// takes the row that the research screen lists, formulaRows the row that SaveFormula stores
+    /// for the rule; serialNo numbers both and moves on.
+    /// </summary>
+    private static void AddResearchRows(int[] key, string calcOptionsText, string researchType, string fixedArray, byte planetIndex, ref DataTable resultTable, ref long serialNo, string filterLabel, string valueCsv, string sexLabel, int ruleIndex, byte chartIndex, byte sex, byte filterValue, byte subGroupCount, ref DataTable formulaRows, byte sexOption, string calculationOptions, string pv)
+    {
+        resultTable.Rows.Add(serialNo, filterLabel, chartIndex.ToString(), sexLabel, calcOptionsText, valueCsv, researchType, "", pv, fixedArray, sexLabel);
+        formulaRows.Rows.Add(serialNo, filterLabel, chartIndex.ToString(), sexLabel, calcOptionsText, valueCsv, researchType, ruleIndex + 1, planetIndex, sexOption, fixedArray, calculationOptions, planetIndex, filterValue);
+        serialNo++;
     }
 }

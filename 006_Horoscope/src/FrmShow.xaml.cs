@@ -376,11 +376,39 @@ namespace Horoscope
 		internal DallaRa.DtType intPeriodForSum;
 		internal DallaRa.DtType pairLength;
 		internal string[] RedoFont;
+		// Label lists of FrmShow.2's menus (languages, scroll options, the yoga checked/unchecked words);
+		// no resource key in the sources names them, so they start empty.
+		internal string[] afch = new string[0];
+		internal string[] afct = new string[0];
+		internal string[] afcr = new string[0];
+
+		/// <summary>
+		/// FrmShow's own package numbering (gPackageType). From the pieces that test the same
+		/// package/option pairs with numbers: BhavaModules = 1 and Muhurtha = 15 (FrmShow.5:222 =
+		/// FrmShow.3.xaml.cs:43), SharvashtakvargaModules = 3 and Chakra = 5 (FrmShow.5:343 =
+		/// FrmShow.3.xaml.cs:356-359), Panchang = Horocard = 8 ("gPackageType != 8 || optMain != 7 // not
+		/// a horo card" beside "Horocard && optMain == 7"). The other three are tested by no numbered
+		/// twin: they hold 0, the value of "no package chosen", so their special cases stay off.
+		/// </summary>
+		internal enum PackageType : byte
+		{
+			BhavaModules = 1,
+			SharvashtakvargaModules = 3,
+			Chakra = 5,
+			Panchang = 8,
+			Horocard = 8,
+			Muhurtha = 15,
+			HoraModules = 0,
+			BaleshaHoraModules = 0,
+			HoraScopeModules = 0
+		}
 		// The research chart table and its sorted rows of the Home piece (ShowRecordChart, BuildChart).
 		internal DataTable dataTable;
 		internal DataRow[] arr;
 		// The panchang transit view of package 8 option 4 (pt), as the date-step handlers of FrmShow.16 name it.
 		private PanchangTransit relStrengthView => pt;
+		// FrmShow.14's twin of FrmShow.13's package-8 date step (optMain 4: pt.RecalculateFromSelection).
+		private PanchangTransit VRPObj => pt;
 
 		// Names that the main window (Fixedpagelayout) uses on FrmShow under another name.
 		public int SetScrollFlag { get { return ScrollFlag; } set { ScrollFlag = value; } }
@@ -412,10 +440,40 @@ namespace Horoscope
 		private void RefreshChartView() => GetPackageOnSelection();
 		// A header sub-option picked (FrmShow.6 OnOptionMouseDown): redraw, as the other option clicks do.
 		private void ShowH() => GetPackageOnSelection();
+		/// <summary>
+		/// The language resources and font scheme of LanguageCode, set first as every screen's
+		/// ChangeLanguage sets them (astrologer_master, cPersonalDetails, Colour_Master). The pieces
+		/// read the one resource manager under several names (afce, resourceManager, cLanguage).
+		/// The label arrays that the original also reloads here (afch, afct, afcr, ...) are named by
+		/// no resource key in the sources and stay as they are.
+		/// </summary>
+		private void ChangeLanguage()
+		{
+			afce = GlobalState.SetLanguageByIndex(LanguageCode);
+			resourceManager = afce;
+			cLanguage = afce;
+			fontSettings = GlobalState.BuildControlFontScheme();
+		}
+
 		// FrmShow.2's language click runs ChangeLanguage(); afsq(); where SetLanguageChangeFlag runs
 		// ChangeLanguage(); ShowResult(); and its set button runs afsq() between OuterCall = true and
 		// false where FrmShow.16's Native1Button runs RunOuterCalculation(): one step, the redraw.
 		private void afsq() => ShowResult();
+		// FrmShow.2's set button (second set) reloads the sets as FrmShow.16's Native1Button does.
+		private void aftn()
+		{
+			if (gPackageType == 2 && optMain > 3)
+			{
+				LoadMatchPackage();
+			}
+			else
+			{
+				LoadSinglePackage();
+			}
+		}
+		// FrmShow.2's language button: the current language's resources before the package menu is
+		// (re)built from them.
+		private void aftm() => ChangeLanguage();
 		private void RunOuterCalculation() => ShowResult();
 		// Native1Button (FrmShow.16) moves to the next set as the main window's set menu does
 		// (Fixedpagelayout.12): the male/female pair for package 2 above option 3, else the active set.
@@ -766,6 +824,165 @@ namespace Horoscope
 				public void WriteValue(int value, int column)
 				{
 					Owner.ColumnValues[Index][column] = value;
+				}
+			}
+
+			// The rest of FrmShow.3's contexts, by the family their names share with FrmShow.19's:
+			// ...RatioScorer as the ratio calculators (/ Owner.Totals[Index]), Percent.../GainPercent
+			// as PercentRatioCalculator (/ Owner.Totals[Index] * 100), ProjectRaw...Context as most
+			// of the ProjectRowRaw series (/ ChartData.SampleCounts[Index] * 100).
+			internal sealed class FourthRatioScorer
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class FifthRatioScorer
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index];
+					}
+					return 0d;
+				}
+			}
+			internal sealed class GainPercent
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index] * 100d;
+					}
+					return 0d;
+				}
+			}
+			internal sealed class PercentShare
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index] * 100d;
+					}
+					return 0d;
+				}
+			}
+			internal sealed class PercentBucket
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index] * 100d;
+					}
+					return 0d;
+				}
+			}
+			internal sealed class PercentScorer
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Percentage(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index] * 100d;
+					}
+					return 0d;
+				}
+			}
+			internal sealed class PercentTotalScorer
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Percentage(double value)
+				{
+					if (Owner.Totals[Index] > 0)
+					{
+						return value / Owner.Totals[Index] * 100d;
+					}
+					return 0d;
+				}
+			}
+			internal sealed class ProjectRawFourContext
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (ChartData.SampleCounts[Index] > 0)
+					{
+						return value / ChartData.SampleCounts[Index] * 100d;
+					}
+					return 0d;
+				}
+			}
+			internal sealed class ProjectRawFiveContext
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (ChartData.SampleCounts[Index] > 0)
+					{
+						return value / ChartData.SampleCounts[Index] * 100d;
+					}
+					return 0d;
+				}
+			}
+			internal sealed class ProjectRawTenContext
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (ChartData.SampleCounts[Index] > 0)
+					{
+						return value / ChartData.SampleCounts[Index] * 100d;
+					}
+					return 0d;
+				}
+			}
+			internal sealed class ProjectRawThirteenContext
+			{
+				public Accessors Owner;
+				public int Index;
+
+				public double Evaluate(double value)
+				{
+					if (ChartData.SampleCounts[Index] > 0)
+					{
+						return value / ChartData.SampleCounts[Index] * 100d;
+					}
+					return 0d;
 				}
 			}
 

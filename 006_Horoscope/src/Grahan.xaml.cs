@@ -64,7 +64,7 @@ namespace Horoscope
 			calendarName = "Jain Samvat";
 			// The returned count bounds the integer keys read below (0..festivalCount-1). Each
 			// date string is split on '/' as day/month/year.
-			festivalCount = panchang.PanchangYearlyFestivalReport_FP(fromDate, toDate, calendarName, ref festivalNames, ref festivalDates, ref festivalDetails, ref festivalExtras, ref weekdays, ChartType);
+			festivalCount = panchang.PanchangYearlyFestivalReport_FP(fromDate, toDate, calendarName, out festivalNames, out festivalDates, out festivalDetails, out festivalExtras, out weekdays, ChartType);
 			festivalType = 1;
 			for (int index = 0; index < festivalCount; index++)
 			{

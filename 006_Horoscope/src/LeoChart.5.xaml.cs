@@ -549,6 +549,12 @@ namespace Horoscope
             DallaRa.GlobalFunction.gPackageType = airn;
         }
 
+        /// <summary>The same, for callers that pass GlobalFunction.gPackageType (a long in DallaRa).</summary>
+        public void SetPackageType(long value)
+        {
+            SetPackageType((byte)value);
+        }
+
         public void LoadResourceNames()
         {
             airo = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroPlanetNm"), ref aisg);

@@ -255,7 +255,7 @@ namespace Horoscope
                     selectedDateIndex = hrc;
 
                     timeTable = muhurtaProcess.CallFillTime(selectedDateIndex, out timeBuffer, out timeIndexes);
-                    recordResult = muhurtaProcess.SetRecForMuArr(2, selectedDateIndex);
+                    recordResult = muhurtaProcess.SetRecForMuArr(2, selectedDateIndex, 0);
 
                     es = false;
                     bu = false;
@@ -773,7 +773,7 @@ namespace Horoscope
             // The festival report is requested from month 1 of the start year, keeping StartDate's
             // day. fin2[0] and fin2[1] are read below as the first and last dates of the
             // highlighted period.
-            cal.PanchangYearlyFestivalReport(Date1, desc, 2, out fin, out fin2, out fin3, out fin4, out fin5);
+            cal.PanchangYearlyFestivalReport(Date1, desc, 2, out fin, out fin2, out fin3, out fin4, out fin5, ChartType);
             int[] EvalsX = null;
 
 

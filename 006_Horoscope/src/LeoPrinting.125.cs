@@ -78,7 +78,7 @@ namespace Horoscope
             // The hashtables are read with int keys 0 to cnt - 1; a missing key returns null and
             // the ToString call below throws. The same variables are passed to every query, and
             // each loop reads only the first cnt entries.
-            int cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, ref values, ref dtmap, ref mns, ref festvals, ref secs, ChartType);
+            int cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, out values, out dtmap, out mns, out festvals, out secs, ChartType);
 			
 			
 			festType = 1;
@@ -132,7 +132,7 @@ namespace Horoscope
 			// yr goes back to 0 for each query, so every section opens with its own year header,
 			// even when the year matches the last row of the previous query.
 			yr = 0;
-            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, ref values, ref dtmap, ref mns, ref festvals, ref secs, ChartType);
+            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, out values, out dtmap, out mns, out festvals, out secs, ChartType);
 			
 			
 			
@@ -175,7 +175,7 @@ namespace Horoscope
 			
 			tempchk = "Rohini Vrat";
 			yr = 0;
-            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, ref values, ref dtmap, ref mns, ref festvals, ref secs, ChartType);
+            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, out values, out dtmap, out mns, out festvals, out secs, ChartType);
 			
 			
 			
@@ -228,7 +228,7 @@ namespace Horoscope
 			
 			tempchk = "Jain-K14";
 			yr = 0;
-            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, ref values, ref dtmap, ref mns, ref festvals, ref secs, ChartType);
+            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, out values, out dtmap, out mns, out festvals, out secs, ChartType);
 			
 			
 			
@@ -272,7 +272,7 @@ namespace Horoscope
 			
 			tempchk = "Jain-S14";
 			yr = 0;
-            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, ref values, ref dtmap, ref mns, ref festvals, ref secs, ChartType);
+            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, out values, out dtmap, out mns, out festvals, out secs, ChartType);
 			
 			
 			
@@ -317,7 +317,7 @@ namespace Horoscope
 			
 			tempchk = "Jain-DurationParv";
 			yr = 0;
-            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, ref values, ref dtmap, ref mns, ref festvals, ref secs, ChartType);
+            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, out values, out dtmap, out mns, out festvals, out secs, ChartType);
 			
 			
 			
@@ -370,7 +370,7 @@ namespace Horoscope
 			
 			tempchk = "Amavasya";
 			yr = 0;
-            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, ref values, ref dtmap, ref mns, ref festvals, ref secs, ChartType);
+            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, out values, out dtmap, out mns, out festvals, out secs, ChartType);
 			
 			
 			
@@ -414,7 +414,7 @@ namespace Horoscope
 			
 			tempchk = "Purnima Vrat";
 			yr = 0;
-            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, ref values, ref dtmap, ref mns, ref festvals, ref secs, ChartType);
+            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, out values, out dtmap, out mns, out festvals, out secs, ChartType);
 			
 			
 			
@@ -458,7 +458,7 @@ namespace Horoscope
 			
 			tempchk = "Rasi Sankranti";
 			yr = 0;
-            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, ref values, ref dtmap, ref mns, ref festvals, ref secs, ChartType);
+            cnt = p.PanchangYearlyFestivalReport_FP(dt1, dt2, tempchk, out values, out dtmap, out mns, out festvals, out secs, ChartType);
 			
 			
 			

@@ -122,7 +122,7 @@ namespace Horoscope
       TextBlock textBlock1 = new TextBlock();
       textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
       textBlock1.VerticalAlignment = VerticalAlignment.Bottom;
-      textBlock1.Margin = new Thickness(this.TitleMarginLeft, 0.0, this.TitleMarginRight, 0.0);
+      textBlock1.Margin = new Thickness(TitleMarginLeft, 0.0, TitleMarginRight, 0.0);
       Grid.SetRow((UIElement) textBlock1, num6);
       Grid.SetColumn((UIElement) textBlock1, 0);
       // The title spans all 14 columns of row 0.
@@ -731,7 +731,7 @@ namespace Horoscope
       }
       // Without the rounded frame, the right, left and bottom edges are drawn as separate borders.
       // With it, the outer Border below draws the whole frame with rounded corners.
-      if (!this.RoundedFrame)
+      if (!RoundedFrame)
       {
         Border border1_1 = new Border();
         border1_1.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
@@ -764,7 +764,7 @@ namespace Horoscope
         tableGrid.Children.Add((UIElement) border6);
       }
       Border border = new Border();
-      if (this.RoundedFrame)
+      if (RoundedFrame)
       {
         border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
         border.BorderBrush = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.BorderColor);

@@ -139,7 +139,7 @@ namespace Horoscope
                     // marks a slot to list, and 1 marks a slot to leave out. It must run before
                     // ShowTimesKundli and SetRecForMuArr for this line, since those read the same
                     // muLineNo.
-                    timeTable = muhurtaProcess.CallFillTime(muLineNo, ref timeBuffer, ref timeIndexes);
+                    timeTable = muhurtaProcess.CallFillTime(muLineNo, out timeBuffer, out timeIndexes);
 
                     // Mode 2 with slot 0 prepares the record for the whole date before single
                     // slots are selected with mode 7 at 125.
@@ -161,7 +161,7 @@ namespace Horoscope
                             // ShowTimesKundli sets CurrentIndex to the Alf entry where this time
                             // row begins. All reads of Alf below are relative to it and advance
                             // it.
-                            muhurtaProcess.ShowTimesKundli(muLineNo, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                            muhurtaProcess.ShowTimesKundli(muLineNo, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 
                             // Mode 7 loads the record for the chosen slot. It is called after
                             // ShowTimesKundli so both refer to the same bestTimeIndex.
@@ -686,7 +686,7 @@ namespace Horoscope
                     bestTimeIndex = 0;
 
                     muLineNo = jj;
-                    timeTable = muhurtaProcess.CallFillTime(muLineNo, ref timeBuffer, ref timeIndexes);
+                    timeTable = muhurtaProcess.CallFillTime(muLineNo, out timeBuffer, out timeIndexes);
 
                     recordResult = muhurtaProcess.SetRecForMuArr(2, muLineNo, 0);
 
@@ -698,7 +698,7 @@ namespace Horoscope
                     for (ii = 0; ii < timeTable.Rows.Count; ii++)
                     {
                         bestTimeIndex = ii;
-                        muhurtaProcess.ShowTimesKundli(muLineNo, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                        muhurtaProcess.ShowTimesKundli(muLineNo, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 
                         recordResult = muhurtaProcess.SetRecForMuArr(7, muLineNo, bestTimeIndex);
 

@@ -737,7 +737,7 @@ namespace Horoscope
 
             chart.SetVarshPhal(varshPhal);
             chart.SetChartIndex(Padding);
-            chart.SetPackageType(DallaRa.GlobalFunction.gPackageType);
+            chart.SetPackageType((byte)DallaRa.GlobalFunction.gPackageType);
             chart.SetLanguage(ChartType);
             chart.SetChartLayout(layout);
             chart.SetTransitFlag(akul);

@@ -33,7 +33,7 @@ namespace Horoscope
                 // (10+5)×0.9 = 13.5, which becomes 13.
                 SmallFontSize2 = ((int)((BaseSize + 5 + Padding) * po));
                 TitleFontSize = ((int)((dashaOffset + 2 + Padding) * po));
-                TitleFontSize2 = ((int)((LabelSize + 1 + Padding) * po));
+                TitleFontSize2 = ((int)((TitleBaseSize + 1 + Padding) * po));
                 CellFontSize = ((int)((BaseSize + 1 + Padding) * po));
             }
             else

@@ -482,7 +482,7 @@ namespace Horoscope
 
             // The side rules are drawn only when there is no full frame, so the table edges are
             // not doubled.
-            if (!DrawBorderFrame)
+            if (!RoundedFrame)
             {
                 bd = new System.Windows.Controls.Border();
                 bd.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
@@ -507,7 +507,7 @@ namespace Horoscope
             System.Windows.Controls.Border but4 = new System.Windows.Controls.Border();
 
             // When the frame is on, it is drawn as a single rounded border around the whole grid.
-            if (DrawBorderFrame)
+            if (RoundedFrame)
             {
                 but4.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 but4.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);

@@ -92,7 +92,7 @@ namespace Horoscope
             // The call fills festival, dayNo and addValue at indexes 0 to tblCount - 1 and returns
             // that count. A count of zero skips the loop and adds no heading slot.
             tblCount = panchang.PanchangYearlyFestivalReport_FP(p1, p2, scriptX,
-                ref festival, ref dayNo, ref completeTurnType, ref subEventCategory, ref addValue, ChartType);
+                out festival, out dayNo, out completeTurnType, out subEventCategory, out addValue, ChartType);
             headingRow = 0;
             festivalType = 1;
             // headingRow counts the festival types that returned entries. Each one adds a heading
@@ -138,7 +138,7 @@ namespace Horoscope
             panchang.FillSubEventFlag = false;
             scriptX = "FJP-Muslim";
             tblCount = panchang.PanchangYearlyFestivalReport_FP(p1, p2, scriptX,
-                ref festival, ref dayNo, ref completeTurnType, ref subEventCategory, ref addValue, ChartType);
+                out festival, out dayNo, out completeTurnType, out subEventCategory, out addValue, ChartType);
 
             // Cleared so that the first entry of this type gets its own month row, even when the
             // previous type ended in the same month.
@@ -179,7 +179,7 @@ namespace Horoscope
             panchang.FillSubEventFlag = false;
             scriptX = "FJP-Sikkha";
             tblCount = panchang.PanchangYearlyFestivalReport_FP(p1, p2, scriptX,
-                ref festival, ref dayNo, ref completeTurnType, ref subEventCategory, ref addValue, ChartType);
+                out festival, out dayNo, out completeTurnType, out subEventCategory, out addValue, ChartType);
 
             currentMM = 0;
             festivalType = 3;
@@ -217,7 +217,7 @@ namespace Horoscope
             panchang.FillSubEventFlag = false;
             scriptX = "FJP-Christian";
             tblCount = panchang.PanchangYearlyFestivalReport_FP(p1, p2, scriptX,
-                ref festival, ref dayNo, ref completeTurnType, ref subEventCategory, ref addValue, ChartType);
+                out festival, out dayNo, out completeTurnType, out subEventCategory, out addValue, ChartType);
 
             currentMM = 0;
             festivalType = 4;

@@ -75,7 +75,7 @@ namespace Horoscope {
             // ToTRecords is the number of entries returned, and the loop reads only indexes 0 to
             // ToTRecords-1. A count of 0 adds no rows, so that observance is left out of the
             // printout, heading included.
-            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, ref P, ref S, ref DayNo, ref FType, ref Wkday, ChartType);
+            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, out P, out S, out DayNo, out FType, out Wkday, ChartType);
             // count is not reset between observances. SNo keeps rising across the whole table, so
             // sorting by SNo within one FestivalType keeps each year header ahead of the dates
             // that follow it.
@@ -125,7 +125,7 @@ namespace Horoscope {
             // year header even when it begins in the same year the previous one ended on.
             yr = 0;
             FN = "Masik GaneshChaturthi (K)_FP";
-            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, ref P, ref S, ref DayNo, ref FType, ref Wkday, ChartType);
+            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, out P, out S, out DayNo, out FType, out Wkday, ChartType);
             // The FestivalType value for each block is its 1-based position in the heading arrays.
             // This block is 2, the next is 3, and so on up to 11. Adding or reordering a block
             // means changing mems and both heading arrays to match.
@@ -166,7 +166,7 @@ namespace Horoscope {
             Pnchg.FillSubEventFlag = false;
             yr = 0;
             FN = "Masik Shivaratri";
-            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, ref P, ref S, ref DayNo, ref FType, ref Wkday, ChartType);
+            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, out P, out S, out DayNo, out FType, out Wkday, ChartType);
             m3 = 3;
             for (int i = 0; i <= (ToTRecords - 1); i++)
             {
@@ -205,7 +205,7 @@ namespace Horoscope {
             Pnchg.FillSubEventFlag = false;
             yr = 0;
             FN = "Masik Durgashtami";
-            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, ref P, ref S, ref DayNo, ref FType, ref Wkday, ChartType);
+            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, out P, out S, out DayNo, out FType, out Wkday, ChartType);
             m4 = 4;
             for (int i = 0; i <= (ToTRecords - 1); i++)
             {
@@ -244,7 +244,7 @@ namespace Horoscope {
             Pnchg.FillSubEventFlag = false;
             yr = 0;
             FN = "Masik Kalashtami";
-            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, ref P, ref S, ref DayNo, ref FType, ref Wkday, ChartType);
+            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, out P, out S, out DayNo, out FType, out Wkday, ChartType);
             m5 = 5;
             for (int i = 0; i <= (ToTRecords - 1); i++)
             {
@@ -282,7 +282,7 @@ namespace Horoscope {
             Pnchg.FillSubEventFlag = false;
             yr = 0;
             FN = "Amavasya";
-            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, ref P, ref S, ref DayNo, ref FType, ref Wkday, ChartType);
+            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, out P, out S, out DayNo, out FType, out Wkday, ChartType);
             m6 = 6;
             for (int i = 0; i <= (ToTRecords - 1); i++)
             {
@@ -320,7 +320,7 @@ namespace Horoscope {
             Pnchg.FillSubEventFlag = false;
             yr = 0;
             FN = "Pradosh Vrat (S)_FP";
-            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, ref P, ref S, ref DayNo, ref FType, ref Wkday, ChartType);
+            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, out P, out S, out DayNo, out FType, out Wkday, ChartType);
             m7 = 7;
             for (int i = 0; i <= (ToTRecords - 1); i++)
             {
@@ -357,7 +357,7 @@ namespace Horoscope {
             Pnchg.FillSubEventFlag = false;
             yr = 0;
             FN = "Pradosh Vrat (K)_FP";
-            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, ref P, ref S, ref DayNo, ref FType, ref Wkday, ChartType);
+            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, out P, out S, out DayNo, out FType, out Wkday, ChartType);
             m8 = 8;
             for (int i = 0; i <= (ToTRecords - 1); i++)
             {
@@ -395,7 +395,7 @@ namespace Horoscope {
             Pnchg.FillSubEventFlag = false;
             yr = 0;
             FN = "Purnima Vrat";
-            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, ref P, ref S, ref DayNo, ref FType, ref Wkday, ChartType);
+            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, out P, out S, out DayNo, out FType, out Wkday, ChartType);
             m9 = 9;
             for (int i = 0; i <= (ToTRecords - 1); i++)
             {
@@ -434,7 +434,7 @@ namespace Horoscope {
             Pnchg.FillSubEventFlag = false;
             yr = 0;
             FN = "Ekadashi Vrat";
-            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, ref P, ref S, ref DayNo, ref FType, ref Wkday, ChartType);
+            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, out P, out S, out DayNo, out FType, out Wkday, ChartType);
             m10 = 10;
             for (int i = 0; i <= (ToTRecords - 1); i++)
             {
@@ -472,7 +472,7 @@ namespace Horoscope {
             yr = 0;
             FN = "Shri Satyanarayana Vrat";
 
-            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, ref P, ref S, ref DayNo, ref FType, ref Wkday, ChartType);
+            ToTRecords = Pnchg.PanchangYearlyFestivalReport_FP(Dt, ToDt, FN, out P, out S, out DayNo, out FType, out Wkday, ChartType);
             m11 = 11;
             for (int i = 0; i <= (ToTRecords - 1); i++)
             {

@@ -59,7 +59,7 @@ namespace Horoscope
 			reportKey = "Festival-FP";
 			// The returned count bounds the loop below. A count of zero leaves the table empty, so
 			// only the header line is written.
-			festivalCount = panchang.PanchangYearlyFestivalReport_FP(startDate, endDate, reportKey, ref festivalNames, ref festivalDates, ref auxTable1, ref auxTable2, ref weekdays, this.ChartType);
+			festivalCount = panchang.PanchangYearlyFestivalReport_FP(startDate, endDate, reportKey, out festivalNames, out festivalDates, out auxTable1, out auxTable2, out weekdays, this.ChartType);
 			festivalType = 1;
 			for (int i = 0; i < festivalCount; i++)
 			{

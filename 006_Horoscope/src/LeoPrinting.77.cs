@@ -517,7 +517,7 @@ namespace Horoscope
                 CurrentDateIndex = z;
                 // The day's time table is built before the record lookup, which uses the date
                 // index and slot 0.
-                timeTable = muhurtaProcess.CallFillTime(CurrentDateIndex, ref timeBuffer, ref timeIndexes);
+                timeTable = muhurtaProcess.CallFillTime(CurrentDateIndex, out timeBuffer, out timeIndexes);
                 recordResult = muhurtaProcess.SetRecForMuArr((byte)2, CurrentDateIndex, bestTimeIndex);
                 Div = "";
                 // The tithi is reduced to its place within a fortnight. For example, Tithi 18
@@ -577,7 +577,7 @@ namespace Horoscope
                     // ShowTimesKundli sets CurrentIndex into Alf for this slot. The reads of Alf
                     // at CurrentIndex - 1 and CurrentIndex - 2 below rely on earlier entries being
                     // present.
-                    muhurtaProcess.ShowTimesKundli(CurrentDateIndex, bestTimeIndex, ref kundliBuffer, ref CurrentIndex);
+                    muhurtaProcess.ShowTimesKundli(CurrentDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
                     Div = timeTable.Rows[i][0].ToString().Replace(":", TimeSeparator);
                     if (timeBuffer[i] == 0)
                     {

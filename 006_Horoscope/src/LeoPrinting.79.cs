@@ -168,7 +168,7 @@ namespace Horoscope
                     Rc.StrToDtType(que);
                     // from is the position of this date in dateTable, and the time routines look
                     // the date up by that position.
-                    bestTimeIndex = 0; from = i; timeTable = muhurtaProcess.CallFillTime(from, ref timeBuffer, ref timeIndexes);
+                    bestTimeIndex = 0; from = i; timeTable = muhurtaProcess.CallFillTime(from, out timeBuffer, out timeIndexes);
                     recordResult = muhurtaProcess.SetRecForMuArr(2, from, 0); blnTime = false; blnDate = false;
                     SDT = ""; EDT = ""; TimeList.Clear();
 
@@ -294,7 +294,7 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0; AmtPrintMuhuratRpt(width, height);
-            double iMarginLeft = MarginLeft(iTop); double iMarginTop = TopMargin(right);
+            double iMarginLeft = ScaleHorizontal(iTop); double iMarginTop = TopMargin(right);
             scaledXrow = scaledX;
             // The smaller of the two scales is used for fonts, so text fits in both directions.
             if (scaledX > scaledY)
@@ -820,7 +820,7 @@ namespace Horoscope
                                     // AmtPrintMuhuratRpt have run.
                                     StartPage();
                                     BaseOffset = 0; AmtPrintMuhuratRpt(width, height);
-                                    iMarginLeft = MarginLeft(iTop); iMarginTop = TopMargin(right);
+                                    iMarginLeft = ScaleHorizontal(iTop); iMarginTop = TopMargin(right);
                                     scaledXrow = scaledX;
                                     if (scaledX > scaledY)
                                         scaledXrow = scaledY;
@@ -1376,7 +1376,7 @@ namespace Horoscope
                                 iTop = top; iBottom = bottom; iLeft = left;
                                 StartPage();
                                 BaseOffset = 0; AmtPrintMuhuratRpt(width, height);
-                                iMarginLeft = MarginLeft(iTop); iMarginTop = TopMargin(right);
+                                iMarginLeft = ScaleHorizontal(iTop); iMarginTop = TopMargin(right);
                                 scaledXrow = scaledX;
                                 if (scaledX > scaledY)
                                     scaledXrow = scaledY;

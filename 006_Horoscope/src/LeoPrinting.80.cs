@@ -216,7 +216,7 @@ namespace Horoscope
                     // timeTable holds one row per time slot, with the start in column 0 and the
                     // end in column 1. timeBuffer receives one flag per slot in the same order, so
                     // timeBuffer[k] describes timeTable row k.
-                    timeTable = muhurtaProcess.CallFillTime(currentDateIndex, ref timeBuffer, ref timeIndexes);
+                    timeTable = muhurtaProcess.CallFillTime(currentDateIndex, out timeBuffer, out timeIndexes);
                     recordResult = muhurtaProcess.SetRecForMuArr((byte)2, currentDateIndex, 0);
 
                     bCond = false;

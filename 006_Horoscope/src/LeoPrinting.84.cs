@@ -72,7 +72,7 @@ namespace Horoscope
             Hashtable values10 = null;
             // The hashtables are filled by this call and read back below with integer keys 0 to
             // I-1.
-            panchang.CallRahuKaalReport(date, ref days, ref weekdays, ref startTimes, ref endTimes, ref values4, ref values5, ref values6, ref values7, ref values8, ref values9, ref values10);
+            panchang.CallRahuKaalReport(date, out days, out weekdays, out startTimes, out endTimes, out values4, out values5, out values6, out values7, out values8, out values9, out values10);
             // This must run before MonthDays is read, so that February reflects whether date.Year
             // is a leap year.
             CalculationHelpers.UpdateFebruaryDays(date.Year);

@@ -77,7 +77,7 @@ namespace Horoscope
             // column13Values, column15Values and column14Values come back in that order yet fill
             // columns 13, 14 and 15. Swapping two arguments still compiles and silently swaps
             // columns. The return value is the number of day rows drawn.
-            rowCount = panchang.CallPanchang1Report(reportDate, ref dayValues, ref weekdayValues, ref riseTimes, ref setTimes, ref pakshaValues, ref tithiValues, ref endTimes, ref samvatValues2, ref sakaValues2, ref monthValues2, ref samvatValues, ref sakaValues, ref monthValues, ref column13Values, ref column15Values, ref column14Values);
+            rowCount = panchang.CallPanchang1Report(reportDate, out dayValues, out weekdayValues, out riseTimes, out setTimes, out pakshaValues, out tithiValues, out endTimes, out samvatValues2, out sakaValues2, out monthValues2, out samvatValues, out sakaValues, out monthValues, out column13Values, out column15Values, out column14Values);
 
             CalculationHelpers.UpdateFebruaryDays(reportDate.Year);
             CalculationHelpers calculations = new CalculationHelpers();

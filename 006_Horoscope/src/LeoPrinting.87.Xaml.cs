@@ -1742,11 +1742,11 @@ namespace Horoscope
 			// The border always wraps the grid. Without ShowBorder it keeps its default zero
 			// thickness.
 			Border borderOut = new Border();
-			if (this.ShowBorder)
+			if (ShowBorder)
 			{
 				borderOut.BorderThickness = new Thickness(1, 1, 1, 1);
 				borderOut.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				borderOut.CornerRadius = new CornerRadius(this.BorderRadius);
+				borderOut.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			int r;
 			r = 2;

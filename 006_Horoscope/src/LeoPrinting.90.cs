@@ -275,7 +275,7 @@ namespace Horoscope
                 // Fills dates with one entry per event found for the year starting at yearDate;
                 // count is how many entries to read, so the inner loop never reads past what was
                 // returned.
-                count = panchang.PanchangMonthWise(yearDate, eventName, 2, ref firstResults, ref dates, ref thirdResults, ref fourthResults, ref fifthResults, ChartType);
+                count = panchang.PanchangMonthWise(yearDate, eventName, 2, out firstResults, out dates, out thirdResults, out fourthResults, out fifthResults, ChartType);
 
                 for (int j = 0; j < count; j++)
                 {

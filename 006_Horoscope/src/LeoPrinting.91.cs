@@ -320,7 +320,7 @@ namespace Horoscope
 				// Returns how many occurrences fall in this year and fills the hashtables keyed
 				// 0..eventCount-1 with date strings and times. A count of zero leaves the row
 				// entirely to the dash filler below.
-				eventCount = panchang.PanchangMonthWise(yearStart, vratName, 2, ref resultNames, ref resultDates, ref resultTimes, ref resultFlags, ref resultExtra, ChartType);
+				eventCount = panchang.PanchangMonthWise(yearStart, vratName, 2, out resultNames, out resultDates, out resultTimes, out resultFlags, out resultExtra, ChartType);
 				if (eventCount > 0)
 				{
 					eventTime = System.Convert.ToInt32(resultTimes[0]);

@@ -282,8 +282,8 @@ namespace Horoscope
                 // m is the number of dates written into matCalTh for this year. The loops below
                 // read matCalTh[0] to matCalTh[m - 1] only, so when m is 0 the whole row is filled
                 // with "----".
-                m = horaPan.PanchangMonthWise(tL, cTithi, (byte)2, ref strTh,
-                ref matCalTh, ref retValTh, ref karanaValTh, ref elipseValTh, ChartType);
+                m = horaPan.PanchangMonthWise(tL, cTithi, (byte)2, out strTh,
+                out matCalTh, out retValTh, out karanaValTh, out elipseValTh, ChartType);
                 // The month of the first date decides where the row begins. When GetMah reports
                 // month 11, column 1 gets a "----" placeholder and the dates start in column 2,
                 // keeping each date under its month heading.

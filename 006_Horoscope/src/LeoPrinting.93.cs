@@ -284,7 +284,7 @@ using DallaRa;
                 xDt.Year = kDt.Year;
                 // The return value is the number of dates found, and grps holds them as strings
                 // indexed from 0. Only grps entries below this count are read.
-                zerothTnrR = Pan.PanchangMonthWise(xDt, gName, 2, ref ngrps, ref grps, ref tithis1, ref tithis2, ref totalTithi, ChartType);
+                zerothTnrR = Pan.PanchangMonthWise(xDt, gName, 2, out ngrps, out grps, out tithis1, out tithis2, out totalTithi, ChartType);
 				if(zerothTnrR > 0)
 				{
 					hDt.StrToDtType(grps[0].ToString());

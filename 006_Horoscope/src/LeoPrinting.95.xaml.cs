@@ -245,7 +245,7 @@ namespace Horoscope
                     muhurtaIndex = w;
                     // The process is addressed by the row position in dateTable, so w must index
                     // the same table that was just filled.
-                    timeTable = muhurtaProcess.CallFillTime(muhurtaIndex, ref timeBuffer, ref timeIndexes);
+                    timeTable = muhurtaProcess.CallFillTime(muhurtaIndex, out timeBuffer, out timeIndexes);
 
                     recordResult = muhurtaProcess.SetRecForMuArr(2, muhurtaIndex, 0);
 

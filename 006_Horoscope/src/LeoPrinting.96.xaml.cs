@@ -213,7 +213,7 @@ namespace Horoscope
                     DtType dt1 = new DtType();
                     string fone = dateTable.Rows[i1][0].ToString(); dt1.StrToDtType(fone);
                     bestTimeIndex = 0;
-                    currentRowIndex = i1; timeTable = muhurtaProcess.CallFillTime(currentRowIndex, ref timeBuffer, ref timeIndexes);
+                    currentRowIndex = i1; timeTable = muhurtaProcess.CallFillTime(currentRowIndex, out timeBuffer, out timeIndexes);
                     recordResult = muhurtaProcess.SetRecForMuArr(2, currentRowIndex, 0);
                     flag = false; fa = ""; fb = "";
                     // Only slots whose timeBuffer entry is 0 count toward the window. fa takes the

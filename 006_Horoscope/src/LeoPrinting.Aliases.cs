@@ -54,8 +54,8 @@ namespace Horoscope
 		private ref double FontScaleY => ref MarginUnit;
 		private ref ResourceManager FormStringRM => ref LanguageResources;
 		private static ref double FrameCornerRadius => ref BorderRadius;
-		private static ref double HeaderMarginLeft => ref BorderPadLeft;
-		private static ref double HeaderMarginRight => ref BorderPadRight;
+		private ref double HeaderMarginLeft => ref BorderPadLeft;
+		private ref double HeaderMarginRight => ref BorderPadRight;
 		private ref double HeightFactor => ref MarginUnit;
 		private ref ResourceManager HinRes_v5 => ref LanguageResources;
 		private static ref bool IsAddBorderforTable => ref BordersEnabled;
@@ -70,7 +70,7 @@ namespace Horoscope
 		private ref ResourceManager LanguageStrings => ref LanguageResources;
 		private ref ResourceManager LanguageSupport => ref LanguageResources;
 		private static ref double LeftCellMargin => ref BorderPadLeft;
-		private static ref double LeftIndent => ref BorderPadLeft;
+		private ref double LeftIndent => ref BorderPadLeft;
 		private static ref double LeftTextMargin => ref BorderPadLeft;
 		private ref double LeoZoomCTMain => ref MarginUnit;
 		private static ref double MCornerRadius => ref BorderRadius;
@@ -104,7 +104,7 @@ namespace Horoscope
 		private static ref double RightCellMargin => ref BorderPadRight;
 		private static ref double RightTextMargin => ref BorderPadRight;
 		private ref ResourceManager Rman => ref LanguageResources;
-		private static ref bool RoundedFrame => ref BordersEnabled;
+		private ref bool RoundedFrame => ref BordersEnabled;
 		private ref double Row1RightSize => ref MarginUnit;
 		private ref double RowScale => ref MarginUnit;
 		private ref double ScaleFactor => ref PaddingUnit;
@@ -656,6 +656,184 @@ namespace Horoscope
 		private ref double alcr => ref ScaleHeight;
 		private ref string[] akpt => ref CombustNames;
 		private void amsd(double width, double height) { ComputeScale(width, height); }
+		private ref string[] akpo => ref PlanetNames;
+		// The dasha table after the period loop: the sequence printers (16, 76, LeoStarPrinting)
+		// set akyp to -1 and hand on to it; BuildDashaGrid (47) takes the next step from there.
+		private void alvh(sbyte chartSet, byte levels, int dashaType, byte style, double left, double right, double top, double bottom, double width, double height) { BuildDashaGrid(chartSet, levels, dashaType, style, left, right, top, bottom, width, height); }
+		private void PrintDashaRows(sbyte chartSet, byte levels, int dashaType, byte style, double left, double right, double top, double bottom, double width, double height) { BuildDashaGrid(chartSet, levels, dashaType, style, left, right, top, bottom, width, height); }
+		private double ApplyPageMode(double x) { return ScaleHorizontal(x); }
+		private double ApplyLeftMargin(double y) { return ScaleVertical(y); }
+		private void LMarReset(double width, double height) { ComputeScale(width, height); }
+		private void KSIScale(double width, double height) { ComputeScale(width, height); }
+		private void CalculateMaxSizeAndPosition(double width, double height) { ComputeScale(width, height); }
+		private void SetupFontSizes_Margins(double width, double height) { ComputeScale(width, height); }
+		private void CalcWidthConf(double width, double height) { ComputeScale(width, height); }
+		private void SetupPageScale(double width, double height) { ComputeScale(width, height); }
+		private void Set_Paper_Size_New(double width, double height) { ComputeScale(width, height); }
+		private void ComputeLayoutScale(double width, double height) { ComputeScale(width, height); }
+		private void PrepareLayout(double width, double height) { ComputeScale(width, height); }
+		private void LeoPrinting_MargFontSet(double width, double height) { ComputeScale(width, height); }
+		private void DataRowToModelData(double width, double height) { ComputeScale(width, height); }
+		private void SetCellSize(double width, double height) { ComputeScale(width, height); }
+		private void CheckSym(double width, double height) { ComputeScale(width, height); }
+		private double XToCanvas(double x) { return ScaleHorizontal(x); }
+		private double CalculatePosX(double x) { return ScaleHorizontal(x); }
+		private double SetupTranslation_Coordinates(double x) { return ScaleHorizontal(x); }
+		private double CalcXPos(double x) { return ScaleHorizontal(x); }
+		private double Convert_Unit(double x) { return ScaleHorizontal(x); }
+		private double LeoPrinting_Margin(double x) { return ScaleHorizontal(x); }
+		private double ChartCellHt2(double x) { return ScaleHorizontal(x); }
+		private double ThreeInchToPixel(double x) { return ScaleHorizontal(x); }
+		private double YToCanvas(double y) { return ScaleVertical(y); }
+		private double CalculatePosY(double y) { return ScaleVertical(y); }
+		private double SetupVerticalPosition_Coordinates(double y) { return ScaleVertical(y); }
+		private double CalcYPos(double y) { return ScaleVertical(y); }
+		private double Convert_Unit_Y(double y) { return ScaleVertical(y); }
+		private double LeoPrinting_Top(double y) { return ScaleVertical(y); }
+		private double ChartCellHt(double y) { return ScaleVertical(y); }
+		private double ThreeInchToPixelVertical(double y) { return ScaleVertical(y); }
+		private ref double BorderCurveRadius => ref BorderRadius;
+		private ref double _borderCornerRadius => ref BorderRadius;
+		private ref double ImageBorderRadius => ref BorderRadius;
+		private ref bool ImageBorder => ref BordersEnabled;
+		private ref int LabelSize => ref LabelBaseSize;
+		private ref string PageName => ref albu;
+		private ref int Global_HoroQue => ref QuestionNo;
+		private ref string Global_HoroQueStr => ref Question;
+		private ref byte[] Global_HoroPlanet => ref PlanetSet;
+		private ref double MaxTextScale => ref MarginUnit;
+		private ref double TextScaleLimit => ref MarginUnit;
+		private ref double MaxAspectRatio => ref MarginUnit;
+		private ref double llb => ref MarginUnit;
+		private ref double aMCSize => ref MarginUnit;
+		private ref double intmmsqcmreal => ref MarginUnit;
+		private ref double mfMaxConstraint => ref MarginUnit;
+		private ref double MaxTempFac => ref MarginUnit;
+		private ref double MaxContentScale => ref MarginUnit;
+		private ref double maxColumnScale => ref MarginUnit;
+		private ref double switchRemarkCount => ref MarginUnit;
+		private ref double yWt => ref MarginUnit;
+		private ref double LeoPrinting_TempFac => ref PaddingUnit;
+		private ref double _changeXAspect => ref PaddingUnit;
+		private ref int aFRM => ref LabelBaseSize;
+		private ref int boldFontSize => ref LabelBaseSize;
+		private ref int aFRT => ref TitleBaseSize;
+		private ref int xContinueFontSize => ref TitleBaseSize;
+		private ref int prnSSS => ref TitleBaseSize;
+		private ref int xTextFontSize => ref TitleFontBase;
+		private ref double cTxtBoxMargin => ref BorderPadLeft;
+		private ref double cTxtBoxMarginRight => ref BorderPadRight;
+		private ref string[] combust120 => ref CombustNames;
+		private ref string[] statusnames => ref RetroNames;
+		private void mSetPrintPageSize(double width, double height) { ComputeScale(width, height); }
+		private void setIniSize(double width, double height) { ComputeScale(width, height); }
+		private void set_Width_and_Height(double width, double height) { ComputeScale(width, height); }
+		private void setPaperInfo(double width, double height) { ComputeScale(width, height); }
+		private void SetAspects(double width, double height) { ComputeScale(width, height); }
+		private double mRscl(double x) { return ScaleHorizontal(x); }
+		private double setPrintX(double x) { return ScaleHorizontal(x); }
+		private double ComputeLeftOffset(double x) { return ScaleHorizontal(x); }
+		private double set_Left(double x) { return ScaleHorizontal(x); }
+		private double getleftdxf(double x) { return ScaleHorizontal(x); }
+		private double amsb(double x) { return ScaleHorizontal(x); }
+		private double mRscy(double y) { return ScaleVertical(y); }
+		private double setPrintY(double y) { return ScaleVertical(y); }
+		private double ComputeTopOffset(double y) { return ScaleVertical(y); }
+		private double set_Top(double y) { return ScaleVertical(y); }
+		private double gettopdxf(double y) { return ScaleVertical(y); }
+		private double amsc(double y) { return ScaleVertical(y); }
+		private ref double scaledX => ref PaddingUnit;
+		private ref double prnSSP => ref PaddingUnit;
+		private ref double mfFactor => ref PaddingUnit;
+		private ref double ScalingFactorH => ref PaddingUnit;
+		private ref double columnScale => ref PaddingUnit;
+		private ref double aCSize => ref PaddingUnit;
+		private ref double xWt => ref PaddingUnit;
+		private ref double intmmsqcm => ref PaddingUnit;
+		private ref double mcf => ref PaddingUnit;
+		private ref double FormatSize => ref PaddingUnit;
+		private ref double _PW => ref PaddingUnit;
+		private ref double scaledY => ref MarginUnit;
+		private ref double mcgfy => ref MarginUnit;
+		private ref double LabelMargin => ref BorderPadLeft;
+		private ref double TextMarginLeft => ref BorderPadLeft;
+		private ref double LMarLft => ref BorderPadLeft;
+		private ref double RightValueMargin => ref BorderPadLeft;
+		private ref double ChartCellLeftIndent => ref BorderPadLeft;
+		private ref double aLRMl => ref BorderPadLeft;
+		private ref double LMarRt => ref BorderPadRight;
+		private ref double LeftValueMargin => ref BorderPadRight;
+		private ref double ChartCellRightIndent => ref BorderPadRight;
+		private ref double aLRMr => ref BorderPadRight;
+		private ref bool UseBorder => ref BordersEnabled;
+		private ref bool DrawTableBorder => ref BordersEnabled;
+		private ref bool UseTableBorder => ref BordersEnabled;
+		private ref bool HasBorder => ref BordersEnabled;
+		private ref double pintRedius => ref BorderRadius;
+		private ref double iRndRect => ref BorderRadius;
+		private ref double cCornerRadius => ref BorderRadius;
+		private ref double RoundedCorners => ref BorderRadius;
+		private ref double cRad => ref BorderRadius;
+		private ref string ListSeparator => ref Comma;
+		private ref string[] HoraryTerms => ref HoraryTexts;
+		private ref string[] RetroMarks => ref RetroNames;
+		private ref string[] CombustMarks => ref CombustNames;
+		private ref SetClass StarData => ref WorkingSet;
+		private ref SetClass BirthInfo => ref WorkingSet;
+		private ref int rptFontSizeBase => ref TitleBaseSize;
+		private ref int from => ref SelectedDateIndex;
+		private void FinalizeFont(double width, double height) { ComputeScale(width, height); }
+		private void AmtPrintMuhuratRpt(double width, double height) { ComputeScale(width, height); }
+		private double GetScaledLeft(double x) { return ScaleHorizontal(x); }
+		private double GetScaledTop(double y) { return ScaleVertical(y); }
+		private ref int SubTitleBaseSize => ref TitleBaseSize;
+		private ref int SecondaryBaseSize => ref TitleBaseSize;
+		private ref int TitleBase => ref TitleFontBase;
+		private ref int FooterFontBase => ref NoteFontSize;
+		private ref int CurrentDateIndex => ref SelectedDateIndex;
+		private ref int muhurtaIndex => ref SelectedDateIndex;
+		private ref int currentRowIndex => ref SelectedDateIndex;
+		private ref string[] aksp => ref NekMandaNames;
+		private ref string[] GemNames => ref StoneNames;
+		private ref string[] SignLabels => ref RasiNames;
+		private ref bool PageLimitEnabled => ref pageLimitEnabled;
+		private ref bool limitPages => ref limitPageCount;
+		private static ref bool IsPagePreview => ref IsPreview;
+		internal ref double RightMargin => ref BorderPadRight;
+		internal static ref bool UseFrame => ref BordersEnabled;
+		internal static ref bool IsBoxed => ref BordersEnabled;
+		internal static ref bool useBorderBox => ref BordersEnabled;
+		internal ref bool FramePage => ref BordersEnabled;
+		private void CalcRefer(double width, double height) { ComputeScale(width, height); }
+		private void Alignment_Calc(double width, double height) { ComputeScale(width, height); }
+		private void CalculateFontSize(double width, double height) { ComputeScale(width, height); }
+		private void SetWH(double width, double height) { ComputeScale(width, height); }
+		private void PageBorder(double width, double height) { ComputeScale(width, height); }
+		private void SetTableHeaderLen(double width, double height) { ComputeScale(width, height); }
+		private void SetScaleFactor(double width, double height) { ComputeScale(width, height); }
+		private void FontGraphTableHeader_Segoe(double width, double height) { ComputeScale(width, height); }
+		private void SetupPageLayout(double width, double height) { ComputeScale(width, height); }
+		private void SetSpace(double width, double height) { ComputeScale(width, height); }
+		private double LeftCalc(double x) { return ScaleHorizontal(x); }
+		private double Pixels(double x) { return ScaleHorizontal(x); }
+		private double PageSafe(double x) { return ScaleHorizontal(x); }
+		private double GetX(double x) { return ScaleHorizontal(x); }
+		private double GetLeft(double x) { return ScaleHorizontal(x); }
+		private double GetTableMarginL(double x) { return ScaleHorizontal(x); }
+		private double GetExX(double x) { return ScaleHorizontal(x); }
+		private double GetAddPixiel_X(double x) { return ScaleHorizontal(x); }
+		private double ConvertLeftMargin(double x) { return ScaleHorizontal(x); }
+		private double LeftMarginToPage(double x) { return ScaleHorizontal(x); }
+		private double TopCalc(double y) { return ScaleVertical(y); }
+		private double PixelsY(double y) { return ScaleVertical(y); }
+		private double PageTopSafe(double y) { return ScaleVertical(y); }
+		private double GetY(double y) { return ScaleVertical(y); }
+		private double GetTop(double y) { return ScaleVertical(y); }
+		private double GetTableMarginT(double y) { return ScaleVertical(y); }
+		private double GetExY(double y) { return ScaleVertical(y); }
+		private double GetAddPixiel_Y(double y) { return ScaleVertical(y); }
+		private double ConvertTopMargin(double y) { return ScaleVertical(y); }
+		private double TopMarginToPage(double y) { return ScaleVertical(y); }
 		private ref int ChartFontBase => ref BaseSize;
 		private ref int CaptionBaseSize => ref BaseSize;
 		private ref int BaseFontSize => ref BaseSize;
@@ -768,7 +946,7 @@ namespace Horoscope
 		private ref double pageMarginX => ref PaddingUnit;
 		private ref double fScreenHorizontalScale => ref PaddingUnit;
 		private ref double LChSz => ref PaddingUnit;
-		private ref double LETX => ref PaddingUnit;
+		private ref double LETX => ref MarginUnit;
 		private ref int TextFontBase => ref BaseSize;
 		private ref int TextBaseSize => ref BaseSize;
 		private ref int textFontSize => ref BaseSize;
@@ -1019,6 +1197,45 @@ namespace Horoscope
 			public FontSpec TitleFontStyle => palette.TextStyle08;
 			public FontFamily MonthFamily => palette.TextFamily11;
 			public FontFamily CommaFont => palette.TextFamily25;
+			public FontSpec TitleFontFormat => palette.TextStyle08;
+			public FontSpec HeaderFontFormat => palette.TextStyle08;
+			public FontFamily MarkTitleFontFamily => palette.TextFamily08;
+			public FontFamily FName_Panch3 => palette.TextFamily05;
+			public FontFamily SignFont => palette.TextFamily25;
+			public FontFamily FnSwaraLys => palette.TextFamily25;
+			public FontFamily TableFont => palette.TextFamily05;
+			public FontFamily FontBold1 => palette.TextFamily05;
+			public FontFamily Font1Name => palette.TextFamily05;
+			public FontFamily FontNormal1 => palette.TextFamily05;
+			public FontFamily Gaamaa => palette.TextFamily05;
+			public FontFamily Robotic => palette.TextFamily05;
+			public FontFamily fontFamilyRoman => palette.TextFamily05;
+			// Round 2, by analogy with the names above (no aligned line shows their slot): value and
+			// text fonts -> slot 05, labels/captions -> 03, titles -> 08, local-script and number fonts -> 25.
+			public FontSpec ValueFontSpec => palette.TextStyle05;
+			public FontSpec TextFontFormat => palette.TextStyle05;
+			public FontSpec MarkDataFontStyle => palette.TextStyle05;
+			public FontSpec TextStyle => palette.TextStyle05;
+			public FontSpec DividerStyle => palette.TextStyle05;
+			public FontSpec CaptionStyle => palette.TextStyle03;
+			public FontSpec MarkTitleFontStyle => palette.TextStyle08;
+			public FontFamily LocalFont => palette.TextFamily25;
+			public FontFamily CultureFont => palette.TextFamily05;
+			public FontFamily DividerFamily => palette.TextFamily05;
+			public FontFamily CaptionFamily => palette.TextFamily03;
+			public FontFamily DataFontName => palette.TextFamily05;
+			public FontFamily rfFontStd => palette.TextFamily05;
+			public FontFamily rfFontStd1 => palette.TextFamily05;
+			public FontFamily PlainFont => palette.TextFamily05;
+			public FontFamily LegFFamily => palette.TextFamily05;
+			public FontFamily LegMRFamily => palette.TextFamily05;
+			public FontFamily NumeralFont => palette.TextFamily25;
+			public FontFamily MarkPlanetFontFamily => palette.TextFamily25;
+			public FontFamily MarkDataFontFamily => palette.TextFamily05;
+			public FontFamily UnitFamily => palette.TextFamily05;
+			public FontFamily FName_Panch_Num => palette.TextFamily25;
+			public FontFamily FName_Panch2 => palette.TextFamily05;
+			public FontFamily FName_Panch => palette.TextFamily05;
 		}
 	}
 
@@ -1034,6 +1251,8 @@ namespace Horoscope
 		public static System.DateTime SessionStartTime => GlobalState.SessionStartTime;
 		public static int[] DaysInMonth => GlobalState.DaysInMonth;
 		public static string InstallNote => GlobalState.InstallNote;
+		public static ThemePalette LoadFontSchemeWithCount() { return GlobalState.LoadFontSchemeWithCount(); }
+		public static ResourceManager GetResourceManager(int languageCode) { return GlobalState.GetResourceManager(languageCode); }
 		public static string AppendSegment(string text, int languageCode) { return GlobalState.AppendSegment(text, languageCode); }
 		public static string[] SplitResourceText(string text, ref ResourceManager resources) { return GlobalState.ExpandTemplateSegments(text, ref resources); }
 		public static string[] nfs(string text, ref ResourceManager resources) { return GlobalState.ExpandTemplateSegments(text, ref resources); }

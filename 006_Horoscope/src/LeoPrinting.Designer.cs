@@ -51,7 +51,7 @@ namespace Horoscope
             festivalType = 1;
             string reportKey = "Festival-FP";
             int festivalCount;
-            festivalCount = panchang.PanchangYearlyFestivalReport_FP(fromDate, toDate, reportKey, ref festivalNames, ref festivalDates, ref festivalExtra1, ref festivalExtra2, ref weekdayIndexes, ChartType);
+            festivalCount = panchang.PanchangYearlyFestivalReport_FP(fromDate, toDate, reportKey, out festivalNames, out festivalDates, out festivalExtra1, out festivalExtra2, out weekdayIndexes, ChartType);
             for (int i = 0; i < festivalCount; i++)
             {
                 if (currentMonth != Convert.ToInt32(festivalDates[i].ToString().Split('/')[1]))

@@ -202,13 +202,51 @@ namespace Horoscope
 		private string alas = "", alat = "", albu = "", rhuRN = "", HouseLabel = "", PlanetSuffix = "", TitleSuffix = "", mdv = "", gemcompoundname = "", pg_Place_Name = "";
 		private int akwn, pg_Index, pg_Font_Size, ExcludePages, NextPgSplit, pgModMonth, dashaType, fontbold_size1, NameRowFontSize, NameFontSize;
 		private byte currentGender;
-		private double MunuNote_sHeight, MaxTextScale = 1, TextScaleLimit = 1, MaxAspectRatio = 1, llb = 1, alch;
-		private string[] alak, akpo, akrs, StatusNames, bnm, aktr, akso, NekMandaNames, OfferingNames, RANSN, NAKSHATRASARRAY, msStateForFast, ms_pCode, tit, shaniGocharPhalDesc;
+		private double MunuNote_sHeight, alch;
+		private string[] alak, akrs, StatusNames, bnm, aktr, akso, NekMandaNames, OfferingNames, RANSN, NAKSHATRASARRAY, msStateForFast, ms_pCode, tit, shaniGocharPhalDesc;
 		private System.Collections.Hashtable alar = new System.Collections.Hashtable();
 		private bool pageLimitEnabled, limitPageCount, SinglePageMode, PreviewOnly, PageLimitMode, gBorder;
 		private string LocationPrefix = "", ImportantNotes = "", CitySeparator = "";
 		private int nMuhiStart, nMuhCt, kundliMode, RemedyStyle, pgBorderStrs, curveSz, chartBthDeduct, FrameRidus;
 		private double RekhaMargin;
+
+		/// <summary>
+		/// The planets a muhurta span gives in charity (DaanPlanet), by name, separated by
+		/// Separator; empty slots (0) are skipped. MuhurtaControl does the same for its table.
+		/// </summary>
+		private string JoinDaanPlanets(_AfterLagnaShudhi shudhi)
+		{
+			string result = "";
+			for (int i = 0; i < 5; i++)
+			{
+				if (shudhi.DaanPlanet[i] > 0)
+				{
+					result = result + akpo[(int)shudhi.DaanPlanet[i]] + Separator;
+				}
+			}
+			if (result != "")
+			{
+				return result.Substring(0, result.Length - 1);
+			}
+			return result;
+		}
+
+		/// <summary>The rekha marks of a vivah span (BuildRekhaString2's text) as the inlines of a table cell.</summary>
+		private void BuildRekhaInlines(_VivahArray vivah, ref System.Windows.Controls.TextBlock block)
+		{
+			block.Inlines.Add(new System.Windows.Documents.Run(BuildRekhaString2(vivah)));
+		}
+		private bool GCustP;
+		private string CityState = "";
+		private string[] GrahaName, OtherMetalNames, Column13Names, Column14Names, Column15Names;
+		private int LagnaIndex, SignIndex, AyanamsaIndex;
+		private bool SolidLine, ShowBWImages, IsBorderOnlyForHorizontalLines, bIsNew, prnbLMCont, isParyant, academicLine;
+		private string[] stMonWise, FavStoneNames, stMonth1, stDay, prnYearKriti;
+		private bool chartpdf, isSimpleFonts, bIncludePrinterMargin, Collection, SkipPageCreation, blRndRect;
+		private string ValuePrefix = "", LineSeparator = "", MonthSuffix = "";
+		private string[] HoraryTexts, AHsRasi;
+		private int AvakhadaIndex, NakshatraIndex;
+		private string[] AvakhadaNames, typDay, RahuColumnNames1, RahuColumnNames2, RahuColumnNames3;
 		private string[] gemsuffix, gocharPhalDesc, sGold, sPoPt, sSecndArial, aksa, akry, aksc, monthNames, dayNames, HouseMarks, HemisphereNames;
 
 		/// <summary>Whether the graph page goes on to a next page.</summary>

@@ -79,7 +79,7 @@ namespace Horoscope
             // Returns the number of hits. The five Hashtables are filled in parallel, keyed
             // 0..lngValue-1, so entry i of each describes the same day. _index[i] is a
             // "day/month/year" string.
-            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, ref _MonthFestival, ref _index, ref _FestivalDBValue, ref _FestivalEng, ref _vardaySt, ChartType);
+            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, out _MonthFestival, out _index, out _FestivalDBValue, out _FestivalEng, out _vardaySt, ChartType);
             int vT = 1;
             // If the engine returns 0, this fast adds no rows, no year heading and no title row,
             // and its column then shows nothing for it.
@@ -132,7 +132,7 @@ namespace Horoscope
             // in the same year as the previous fast.
             yr = 0;
             festType = "Masik GaneshChaturthi (K)_FP";
-            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, ref _MonthFestival, ref _index, ref _FestivalDBValue, ref _FestivalEng, ref _vardaySt, ChartType);
+            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, out _MonthFestival, out _index, out _FestivalDBValue, out _FestivalEng, out _vardaySt, ChartType);
             vT = 2;
             for (i = 0; i < lngValue; i++)
             {
@@ -172,7 +172,7 @@ namespace Horoscope
             objPanchang.FillSubEventFlag = false;
             yr = 0;
             festType = "Masik Shivaratri";
-            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, ref _MonthFestival, ref _index, ref _FestivalDBValue, ref _FestivalEng, ref _vardaySt, ChartType);
+            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, out _MonthFestival, out _index, out _FestivalDBValue, out _FestivalEng, out _vardaySt, ChartType);
             vT = 3;
             for (i = 0; i < lngValue; i++)
             {
@@ -216,7 +216,7 @@ namespace Horoscope
             objPanchang.FillSubEventFlag = false;
             yr = 0;
             festType = "Masik Durgashtami";
-            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, ref _MonthFestival, ref _index, ref _FestivalDBValue, ref _FestivalEng, ref _vardaySt, ChartType);
+            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, out _MonthFestival, out _index, out _FestivalDBValue, out _FestivalEng, out _vardaySt, ChartType);
             vT = 4;
             for (i = 0; i < lngValue; i++)
             {
@@ -256,7 +256,7 @@ namespace Horoscope
             objPanchang.FillSubEventFlag = false;
             yr = 0;
             festType = "Masik Kalashtami";
-            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, ref _MonthFestival, ref _index, ref _FestivalDBValue, ref _FestivalEng, ref _vardaySt, ChartType);
+            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, out _MonthFestival, out _index, out _FestivalDBValue, out _FestivalEng, out _vardaySt, ChartType);
             vT = 5;
             for (i = 0; i < lngValue; i++)
             {
@@ -296,7 +296,7 @@ namespace Horoscope
             objPanchang.FillSubEventFlag = false;
             yr = 0;
             festType = "Amavasya";
-            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, ref _MonthFestival, ref _index, ref _FestivalDBValue, ref _FestivalEng, ref _vardaySt, ChartType);
+            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, out _MonthFestival, out _index, out _FestivalDBValue, out _FestivalEng, out _vardaySt, ChartType);
             vT = 6;
             for (i = 0; i < lngValue; i++)
             {
@@ -341,7 +341,7 @@ namespace Horoscope
             objPanchang.FillSubEventFlag = false;
             yr = 0;
             festType = "Pradosh Vrat (S)_FP";
-            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, ref _MonthFestival, ref _index, ref _FestivalDBValue, ref _FestivalEng, ref _vardaySt, ChartType);
+            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, out _MonthFestival, out _index, out _FestivalDBValue, out _FestivalEng, out _vardaySt, ChartType);
             vT = 7;
             for (i = 0; i < lngValue; i++)
             {
@@ -381,7 +381,7 @@ namespace Horoscope
             objPanchang.FillSubEventFlag = false;
             yr = 0;
             festType = "Pradosh Vrat (K)_FP";
-            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, ref _MonthFestival, ref _index, ref _FestivalDBValue, ref _FestivalEng, ref _vardaySt, ChartType);
+            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, out _MonthFestival, out _index, out _FestivalDBValue, out _FestivalEng, out _vardaySt, ChartType);
             vT = 8;
             for (i = 0; i < lngValue; i++)
             {
@@ -421,7 +421,7 @@ namespace Horoscope
             objPanchang.FillSubEventFlag = false;
             yr = 0;
             festType = "Purnima Vrat";
-            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, ref _MonthFestival, ref _index, ref _FestivalDBValue, ref _FestivalEng, ref _vardaySt, ChartType);
+            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, out _MonthFestival, out _index, out _FestivalDBValue, out _FestivalEng, out _vardaySt, ChartType);
             vT = 9;
             for (i = 0; i < lngValue; i++)
             {
@@ -464,7 +464,7 @@ namespace Horoscope
             objPanchang.FillSubEventFlag = false;
             yr = 0;
             festType = "Ekadashi Vrat";
-            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, ref _MonthFestival, ref _index, ref _FestivalDBValue, ref _FestivalEng, ref _vardaySt, ChartType);
+            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, out _MonthFestival, out _index, out _FestivalDBValue, out _FestivalEng, out _vardaySt, ChartType);
             vT = 10;
             for (i = 0; i < lngValue; i++)
             {
@@ -504,7 +504,7 @@ namespace Horoscope
             objPanchang.FillSubEventFlag = false;
             yr = 0;
             festType = "Shri Satyanarayana Vrat";
-            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, ref _MonthFestival, ref _index, ref _FestivalDBValue, ref _FestivalEng, ref _vardaySt, ChartType);
+            lngValue = objPanchang.PanchangYearlyFestivalReport_FP(frmDt, tilldt, festType, out _MonthFestival, out _index, out _FestivalDBValue, out _FestivalEng, out _vardaySt, ChartType);
             vT = 11;
             for (i = 0; i < lngValue; i++)
             {

@@ -641,7 +641,7 @@ namespace Horoscope
                 iDtDt.Year = d20.Year;
                 // Returns the number of dates found. HdTitle and HdDt are then read with keys 0 to
                 // irc - 1: HdTitle holds an int code and HdDt a date string for each entry.
-                irc = objPanch.PanchangMonthWise(iDtDt, vYogName, 2, ref HdKaran, ref HdDt, ref HdTitle, ref HdKPNAk, ref HdMoon, ChartType);
+                irc = objPanch.PanchangMonthWise(iDtDt, vYogName, 2, out HdKaran, out HdDt, out HdTitle, out HdKPNAk, out HdMoon, ChartType);
 
                 // The first entry's code decides how many leading columns on page one stay empty,
                 // written as "----", before the first date. The code splits into hundreds (rtDt)

@@ -1864,7 +1864,7 @@ namespace Horoscope {
             else{pnc.SetKaranNm=KaranNames;pnc.SetNakshatraNm=NakshatraNames2;pnc.SetRasiNm=RasiNames;pnc.SetRasiNm3=SignNames;pnc.SetYogaNm=YogaNames;}
             // The call uses DallaRa.GlobalFunction.ActiveSet.DOB, the same date shown in the
             // title. FillSubEventFlag is cleared first.
-            pnc.FillSubEventFlag=false;pnc.PanchangMonthWise(DallaRa.GlobalFunction.ActiveSet.DOB,"All",0,ref ht, ref ht1, ref ht2, ref ht3, ref ht4, ChartType);
+            pnc.FillSubEventFlag=false;pnc.PanchangMonthWise(DallaRa.GlobalFunction.ActiveSet.DOB,"All",0,out ht, out ht1, out ht2, out ht3, out ht4, ChartType);
             string lbl1="";
             if(ht.Count>0){
                 // ht is read by integer keys 0 to Count-1, so it must hold consecutive keys

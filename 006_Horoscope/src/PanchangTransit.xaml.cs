@@ -1311,5 +1311,10 @@ namespace Horoscope
         {
             RecalculateFromSelection();
         }
+
+        public void Calculate_Dasha_Date()
+        {
+            RecalculateFromSelection();
+        }
     }
 }

@@ -186,26 +186,19 @@ public struct ConfigRecord
         return rc;
     }
 
-    // The record under the names of the screens that keep a set's notes (PRINTCONTROL: the
-    // notational buffer), a contact's details (BirthDetails.6: getData_Buffer_1..9) and a data
-    // row's ids (Data_MasterNew.3) in a buffer text: reading the text is Parse, writing it
-    // Serialize. The sources name no slots for them; their values take the string fields in
-    // declaration order (Tags, a list, aside), so each round trip keeps them.
-    public void GetbufferNotational(string val) { Parse(val); }
+    // The record (a set's buffer, SetBuffers / LeoPalmData.Buffer) under the names other screens
+    // give its fields: EditableBox keeps the remark in Title (spt), Data_Master the phone in Artist
+    // and the e-mail in Album, LeoPrinting.93 the grandfather in Source (sqb) and the father in
+    // Target (sqc), which the print pieces read as GrandFatherName and FatherName. Reading the text
+    // is Parse, writing it Serialize.
+    public string GrandFatherName { get { return Source; } set { Source = value; } }
+    public string FatherName { get { return Target; } set { Target = value; } }
     public void getData_Buffer(string val) { Parse(val); }
     public void SetBuffer(string val) { Parse(val); }
     public void Reset(string val) { Parse(val); }
-    public string SaveNotifybuffer() { return Serialize(); }
     public string A_setBufferData_ListStr() { return Serialize(); }
-    public string pub_StrBPlace { get { return Title; } set { Title = value; } }
-    public string pub_StrDateOB { get { return Artist; } set { Artist = value; } }
-    public string pub_StrTimeOb { get { return Album; } set { Album = value; } }
-    public string pub_StrBDay { get { return Genre; } set { Genre = value; } }
-    public string pub_StrDSTstatus { get { return Comment; } set { Comment = value; } }
-    public string pub_StrLat { get { return Url; } set { Url = value; } }
-    public string pub_StrLong { get { return Source; } set { Source = value; } }
-    public string pub_StrTZ { get { return Target; } set { Target = value; } }
-    public string pub_StrPlanetSet { get { return Owner; } set { Owner = value; } }
+    // BirthDetails.6's nine detail lines and Data_MasterNew.3's two ids: the sources name no
+    // slots for them; they read the string fields in declaration order (Tags, a list, aside).
     public string getData_Buffer_1 { get { return Title; } set { Title = value; } }
     public string getData_Buffer_2 { get { return Artist; } set { Artist = value; } }
     public string getData_Buffer_3 { get { return Album; } set { Album = value; } }
@@ -217,6 +210,50 @@ public struct ConfigRecord
     public string getData_Buffer_9 { get { return Owner; } set { Owner = value; } }
     public string RowId { get { return Region; } set { Region = value; } }
     public string CheckData { get { return Label; } set { Label = value; } }
+    // Read by the print pieces (LeoPrinting.11, .7); no screen of the sources stores them.
+    public string Caste, Gotra, MotherName, BirthDetail1, BirthDetail2, BirthDetail3, BirthDetail4, BirthDetail5;
+
+    // PRINTCONTROL's notes of a set (place, date, time, day, DST, latitude, longitude, zone,
+    // planet set): more values than the record's free fields, so they are entries of their own
+    // in the same text (Parse passes over keys it does not know, so the record's fields are kept).
+    public string pub_StrBPlace, pub_StrDateOB, pub_StrTimeOb, pub_StrBDay, pub_StrDSTstatus, pub_StrLat, pub_StrLong, pub_StrTZ, pub_StrPlanetSet;
+    private static readonly string[] NotationalKeys = { "BPlace", "DateOB", "TimeOb", "BDay", "DSTstatus", "Lat", "Long", "TZ", "PlanetSet" };
+
+    public void GetbufferNotational(string val)
+    {
+        Parse(val);
+        string[] values = new string[NotationalKeys.Length];
+        foreach (string entry in val.Split(new string[] { "$#%" }, StringSplitOptions.None))
+        {
+            string[] parts = entry.Split(new string[] { "#:@" }, StringSplitOptions.None);
+            int n = Array.IndexOf(NotationalKeys, parts[0]);
+            if (n >= 0)
+                values[n] = parts.Length > 1 ? parts[1] : "";
+        }
+        pub_StrBPlace = values[0] ?? ""; pub_StrDateOB = values[1] ?? ""; pub_StrTimeOb = values[2] ?? ""; pub_StrBDay = values[3] ?? "";
+        pub_StrDSTstatus = values[4] ?? ""; pub_StrLat = values[5] ?? ""; pub_StrLong = values[6] ?? ""; pub_StrTZ = values[7] ?? ""; pub_StrPlanetSet = values[8] ?? "";
+    }
+
+    public string SaveNotifybuffer()
+    {
+        string rc = Serialize();
+        string[] values = { pub_StrBPlace, pub_StrDateOB, pub_StrTimeOb, pub_StrBDay, pub_StrDSTstatus, pub_StrLat, pub_StrLong, pub_StrTZ, pub_StrPlanetSet };
+        for (int n = 0; n < values.Length; n++)
+            if (!String.IsNullOrEmpty(values[n]))
+                rc = String.Concat(rc, "$#%", NotationalKeys[n], "#:@", values[n]);
+        return rc;
+    }
+    // Leo_Printing's split prediction ("font*$*...*$*heading*$*body"): read only, no screen stores it.
+    public string PredictionData;
+
+    /// <summary>
+    /// Before a record is saved on the cloud: makes GlobalState.ServerMessage name the user's
+    /// current cloud data file, which the save sends as its "file" value.
+    /// </summary>
+    public void GenerateId()
+    {
+        GlobalState.FetchServerMessage();
+    }
 }
 
 public sealed class TextHolder2

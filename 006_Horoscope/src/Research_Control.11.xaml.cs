@@ -942,5 +942,19 @@ namespace Horoscope {
             return AspCnt;
         }
 
+        /// <summary>
+        /// The test-file twin of ComputeResultMatchGrandTotal (FrmShow's test-total view). No piece
+        /// holds its own body; as the DB pair of Research_Control.13 reads the main file's pairs from
+        /// FileReader and the test file's from TestFileReader, this scores the test file's pairs
+        /// (SqlCache.TestFileReader) in place of ReportCache.drm, through the grand-total scoring.
+        /// </summary>
+        public int[] ComputeResultMatchTestTotal(ref DataTable dtData, string RuleName, int RecFilterNo, out int[] TotalRec)
+        {
+            DataTable mainPairs = GlobalState.ReportCache.drm;
+            GlobalState.ReportCache.drm = GlobalState.SqlCache.TestFileReader;
+            try { return ComputeResultMatchGrandTotal(ref dtData, RuleName, RecFilterNo, out TotalRec); }
+            finally { GlobalState.ReportCache.drm = mainPairs; }
+        }
+
     }
 }

@@ -418,10 +418,66 @@ public static class ConnectionChecker
 /// <summary>
 /// Small date and number helpers of the data and printing screens: DataPath is the database folder
 /// that Data_Tree lists ("\Data" below it), FloorRemainder the remainder that keeps the divisor's
-/// sign (weekday from a day number), IsLeapYear the Gregorian rule.
+/// sign (weekday from a day number), IsLeapYear the Gregorian rule. The printing pieces also use it
+/// as the degree and time formatter that CalculationHelpers is (the same formatters, which it hands
+/// on to).
 /// </summary>
 public sealed class DegreeFormatter
 {
+	private readonly CalculationHelpers helpers = new CalculationHelpers();
+
+	public void FormatDegreeMinuteSecond(double value, out string result)
+	{
+		helpers.FormatDegreeMinuteSecond(value, out result);
+	}
+
+	public void ToTotalMinutes(double value, out int result)
+	{
+		helpers.ToTotalMinutes(value, out result);
+	}
+
+	public string FormatMinuteSecondRounded(double value)
+	{
+		return helpers.FormatMinuteSecondRounded(value);
+	}
+
+	public string FormatZodiacPosition(double value)
+	{
+		return helpers.FormatZodiacPosition(value);
+	}
+
+	public void FormatHourMinuteSecondRound(double value, out string result)
+	{
+		helpers.FormatHourMinuteSecondRound(value, out result);
+	}
+
+	// LeoPrinting.13's name for it: the obfuscator's name just before xdv (FormatHourMinuteSecondFloor),
+	// which is how CalculationHelpers declares the two.
+	public void xdu(double value, out string result)
+	{
+		helpers.FormatHourMinuteSecondRound(value, out result);
+	}
+
+	public string FormatDegreeTimeSpan(double value)
+	{
+		return helpers.FormatDegreeTimeSpan(value);
+	}
+
+	public void FormatSignedHms(double value, out string result)
+	{
+		helpers.FormatSignedHms(value, out result);
+	}
+
+	public void FormatMinuteSecondOffset(double value, out string result)
+	{
+		helpers.FormatMinuteSecondOffset(value, out result);
+	}
+
+	public void FormatThreeDigitHms(double value, out string result)
+	{
+		helpers.FormatThreeDigitHms(value, out result);
+	}
+
 	public static string DataPath = string.Empty;
 
 	public static double FloorRemainder(double value, double divisor)
