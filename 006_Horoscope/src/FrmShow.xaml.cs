@@ -527,7 +527,7 @@ namespace Horoscope
 		// The states of FrmShow.15's result totals: the counts a Research_Control computation returns
 		// (Numerators) and gives out (Denominators), each factor label written as "label part/whole"
 		// as their sibling MatchDbTestTotalState.FormatPair (FrmShow.18) writes it.
-		private sealed class GrandTotalState
+		private class FractionState
 		{
 			public int[] Numerators;
 			public int[] Denominators;
@@ -538,49 +538,15 @@ namespace Horoscope
 			}
 		}
 
-		private sealed class ScoreFormatter
-		{
-			public int[] Numerators;
-			public int[] Denominators;
+		private sealed class GrandTotalState : FractionState { }
 
-			public string FormatFraction(string label, int index)
-			{
-				return label + " " + Numerators[index] + "/" + Denominators[index];
-			}
-		}
+		private sealed class ScoreFormatter : FractionState { }
 
-		private sealed class DtRecordState
-		{
-			public int[] Numerators;
-			public int[] Denominators;
+		private sealed class DtRecordState : FractionState { }
 
-			public string FormatFraction(string label, int index)
-			{
-				return label + " " + Numerators[index] + "/" + Denominators[index];
-			}
-		}
+		private sealed class DtTestRecordState : FractionState { }
 
-		private sealed class DtTestRecordState
-		{
-			public int[] Numerators;
-			public int[] Denominators;
-
-			public string FormatFraction(string label, int index)
-			{
-				return label + " " + Numerators[index] + "/" + Denominators[index];
-			}
-		}
-
-		private sealed class CountFormatter
-		{
-			public int[] Numerators;
-			public int[] Denominators;
-
-			public string FormatFraction(string label, int index)
-			{
-				return label + " " + Numerators[index] + "/" + Denominators[index];
-			}
-		}
+		private sealed class CountFormatter : FractionState { }
 
 		/// <summary>
 		/// The selectors of FrmShow.18's GetCountRow01..28 that no piece held: the same per-row
@@ -594,7 +560,8 @@ namespace Horoscope
 			// Owner.Totals[Index] (as CountRatioCalculator, LevelRatioCalculator, PlainRowContext,
 			// ProjectLookupContext, ... do), and the ForEachIntSignal writers store into
 			// Owner.ColumnValues[Index] (as IntSignalCContext, IntSignalGContext, IntSignalHContext do).
-			internal sealed class SubRowContext
+			/// <summary>The share of value in Owner.Totals[Index] (0 while the total is 0).</summary>
+			internal class TotalShare
 			{
 				public Accessors Owner;
 				public int Index;
@@ -608,174 +575,19 @@ namespace Horoscope
 					return 0d;
 				}
 			}
-			internal sealed class CountRatio
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class PhaseRatio
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class BucketRatio
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class BaseRatio
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CycleRatio
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class MassRatio
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class DepthRatio
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class LevelRatio
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class BiasRatio
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class ProjectRulerContext
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class ProjectHouseContext
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class ProjectSetContext
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
+			internal sealed class SubRowContext : TotalShare { }
+			internal sealed class CountRatio : TotalShare { }
+			internal sealed class PhaseRatio : TotalShare { }
+			internal sealed class BucketRatio : TotalShare { }
+			internal sealed class BaseRatio : TotalShare { }
+			internal sealed class CycleRatio : TotalShare { }
+			internal sealed class MassRatio : TotalShare { }
+			internal sealed class DepthRatio : TotalShare { }
+			internal sealed class LevelRatio : TotalShare { }
+			internal sealed class BiasRatio : TotalShare { }
+			internal sealed class ProjectRulerContext : TotalShare { }
+			internal sealed class ProjectHouseContext : TotalShare { }
+			internal sealed class ProjectSetContext : TotalShare { }
 			internal sealed class IntSignalContext
 			{
 				public Accessors Owner;
@@ -831,34 +643,8 @@ namespace Horoscope
 			// ...RatioScorer as the ratio calculators (/ Owner.Totals[Index]), Percent.../GainPercent
 			// as PercentRatioCalculator (/ Owner.Totals[Index] * 100), ProjectRaw...Context as most
 			// of the ProjectRowRaw series (/ ChartData.SampleCounts[Index] * 100).
-			internal sealed class FourthRatioScorer
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class FifthRatioScorer
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
+			internal sealed class FourthRatioScorer : TotalShare { }
+			internal sealed class FifthRatioScorer : TotalShare { }
 			internal sealed class GainPercent
 			{
 				public Accessors Owner;
@@ -993,202 +779,20 @@ namespace Horoscope
 				private int agno => Index;
 			}
 
-			internal sealed class CountRowSelector01
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector03
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector04
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector06
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector10
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector11
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector12
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector14
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector15
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector16
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector17
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector21
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector25
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
-			internal sealed class CountRowSelector28
-			{
-				public Accessors Owner;
-				public int Index;
-
-				public double Evaluate(double value)
-				{
-					if (Owner.Totals[Index] > 0)
-					{
-						return value / Owner.Totals[Index];
-					}
-					return 0d;
-				}
-			}
+			internal sealed class CountRowSelector01 : TotalShare { }
+			internal sealed class CountRowSelector03 : TotalShare { }
+			internal sealed class CountRowSelector04 : TotalShare { }
+			internal sealed class CountRowSelector06 : TotalShare { }
+			internal sealed class CountRowSelector10 : TotalShare { }
+			internal sealed class CountRowSelector11 : TotalShare { }
+			internal sealed class CountRowSelector12 : TotalShare { }
+			internal sealed class CountRowSelector14 : TotalShare { }
+			internal sealed class CountRowSelector15 : TotalShare { }
+			internal sealed class CountRowSelector16 : TotalShare { }
+			internal sealed class CountRowSelector17 : TotalShare { }
+			internal sealed class CountRowSelector21 : TotalShare { }
+			internal sealed class CountRowSelector25 : TotalShare { }
+			internal sealed class CountRowSelector28 : TotalShare { }
 		}
 
 		public FrmShow()
