@@ -156,6 +156,11 @@ namespace DallaRa
             MemoryStream stream = new MemoryStream();
             Bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
             stream.Position = 0;
+            return StreamToBitmapImage(stream);
+        }
+        /// <summary>A WPF image read whole from an image stream.</summary>
+        public static BitmapImage StreamToBitmapImage(Stream stream)
+        {
             BitmapImage image = new BitmapImage();
             image.BeginInit();
             image.CacheOption = BitmapCacheOption.OnLoad;

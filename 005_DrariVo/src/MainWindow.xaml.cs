@@ -134,12 +134,7 @@ namespace DrariVo
         {
             if (stream == null)
                 return null;
-            BitmapImage image = new BitmapImage();
-            image.BeginInit();
-            image.CacheOption = BitmapCacheOption.OnLoad;
-            image.StreamSource = stream;
-            image.EndInit();
-            return image;
+            return DallaRa.ArrayHelpers.StreamToBitmapImage(stream);
         }
     }
 }

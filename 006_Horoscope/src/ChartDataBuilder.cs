@@ -267,19 +267,7 @@ public sealed partial class ChartDataBuilder
 
         public void CountSubGroupValue(int value, int index)
         {
-            for (int i = 0; i < Horoscope.GlobalState.ChartData2.rxp.Count; i++)
-            {
-                if (Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[this.Row]["SubGroupNo"]) == Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]))
-                {
-                    Horoscope.GlobalState.ChartData2.scj[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[this.Row][1]][value - 1] += 1.0;
-                    Horoscope.GlobalState.ChartData2.scj[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
-                }
-                if (Horoscope.GlobalState.ChartData2.rxo[i].ToString() == "All" && Horoscope.GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[this.Row]["SubGroupNo"])))
-                {
-                    Horoscope.GlobalState.ChartData2.scj[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[this.Row][1]][value - 1] += 1.0;
-                    Horoscope.GlobalState.ChartData2.scj[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
-                }
-            }
+            CountInSetOne(Horoscope.GlobalState.ChartData2.scj, this.Row, value);
         }
     }
 
@@ -297,24 +285,28 @@ public sealed partial class ChartDataBuilder
         {
             if (value != 0)
             {
-                CountValue(value, index);
+                CountInSetOne(Horoscope.GlobalState.ChartData2.scr, this.Row, value);
             }
         }
+    }
 
-        private void CountValue(int value, int index)
+    /// <summary>
+    /// Counts the 1-based value of a row in set 1 of tally, under the row's own category (saz[row][1])
+    /// and under category 0, for the row's subgroup and for every "All" entry.
+    /// </summary>
+    private static void CountInSetOne(double[][][][] tally, int row, int value)
+    {
+        for (int i = 0; i < Horoscope.GlobalState.ChartData2.rxp.Count; i++)
         {
-            for (int i = 0; i < Horoscope.GlobalState.ChartData2.rxp.Count; i++)
+            if (Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]))
             {
-                if (Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[this.Row]["SubGroupNo"]) == Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]))
-                {
-                    Horoscope.GlobalState.ChartData2.scr[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[this.Row][1]][value - 1] += 1.0;
-                    Horoscope.GlobalState.ChartData2.scr[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
-                }
-                if (Horoscope.GlobalState.ChartData2.rxo[i].ToString() == "All" && Horoscope.GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[this.Row]["SubGroupNo"])))
-                {
-                    Horoscope.GlobalState.ChartData2.scr[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[this.Row][1]][value - 1] += 1.0;
-                    Horoscope.GlobalState.ChartData2.scr[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
-                }
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[row][1]][value - 1] += 1.0;
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
+            }
+            if (Horoscope.GlobalState.ChartData2.rxo[i].ToString() == "All" && Horoscope.GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(Horoscope.GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))
+            {
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][(int)Horoscope.GlobalState.ChartData2.saz[row][1]][value - 1] += 1.0;
+                tally[Convert.ToInt32(Horoscope.GlobalState.ChartData2.rxp[i]) - 1][1][0][value - 1] += 1.0;
             }
         }
     }
