@@ -360,6 +360,70 @@ namespace Tests
         }
 
         [Fact]
+        public void DailyPanchangDetailsCalendarYears()
+        {
+            // The daily panchang details (Panchang.28), as the print page asks for them on the
+            // active set (LeoPrinting_PanchangToday.BuildPanchangGrid8). Its first rows are the era years of the day from the engine's calendar
+            // (modes 7, then 6 with its two years); the rest of its rows wait on the binary panchang
+            // table, whose data does not ship. 21 June 2000: Vikram Samvat 2057, Saka 1922.
+            SetClass set = Birth("21/06/2000", "12:00:00");
+            Calculate(set);
+            byte mode = GlobalFunction.OptCalanderMode;
+            bool calculation = GlobalFunction.OptCalculationMode;
+            try
+            {
+                DataTable table = null;
+                new Panchang().CallPanchDetailsForDailyPanchang(ref table);
+                DataRow[] rows = table.Select("Value='6'", "S_No ASC");
+                Assert.Equal(2, rows.Length);
+                Assert.Equal("2057", rows[0]["TimeValue"]);
+                Assert.Equal("1922", rows[1]["TimeValue"]);
+            }
+            finally
+            {
+                GlobalFunction.OptCalanderMode = mode;
+                GlobalFunction.OptCalculationMode = calculation;
+            }
+        }
+
+        [Fact]
+        public void FestivalWiseFixedDateMovesToTheNextYearInItsWindow()
+        {
+            // The planet degree screen's festival area (LeoPlanetDegree.3: PanchangFestivalWise on
+            // the chosen festival): a festival on a fixed calendar date (kind 1, 14 October) over
+            // the twenty years from 15 November 2020. Each year's window runs from the 1st of
+            // November, so every date falls in the next calendar year. The festival database is
+            // named by a hidden string (the stand-in gives the key's number); the test makes its
+            // stored-day bounds (Places, tblEvent) there.
+            string folder = Path.Combine(Path.GetTempPath(), "festival" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                Directory.CreateDirectory(folder);
+                string festivalDb = "340677789";
+                DBModule.GetExecuteNonQuery("create table Places(PlaceId INTEGER, L1 REAL, L2 REAL)", festivalDb, true);
+                DBModule.GetExecuteNonQuery("create table tblEvent(EventId INTEGER, Latitude REAL, Longitude REAL)", festivalDb, true);
+                DBModule.GetExecuteNonQuery("insert into Places(PlaceId, L1, L2) values(0, @p1, 0)", new string[] { "@p1" }, new object[] { -7300.0 }, festivalDb, true);
+                DBModule.GetExecuteNonQuery("insert into tblEvent(EventId, Latitude, Longitude) values(7, @p1, 0)", new string[] { "@p1" }, new object[] { 36500.0 }, festivalDb, true);
+                SetClass set = Birth("15/11/2020", "12:00:00");
+                Calculate(set);
+                DtType from = new DtType();
+                from.StrToDtType("15/11/2020");
+                int found = new Panchang().PanchangFestivalWise(from, 1014, 1, 7, "fixed", out System.Collections.Hashtable dates);
+                Assert.Equal(20, found);
+                Assert.Equal("14/10/2021", dates[0]);
+                Assert.Equal("14/10/2040", dates[19]);
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void DBModuleRoundTripByName()
         {
             string folder = Path.Combine(Path.GetTempPath(), "dallara" + Guid.NewGuid().ToString("N"));

@@ -163,11 +163,16 @@ namespace Tests
         {
             using (new RefusingActivationServer())
             {
-                // The client of the activation screen (ActvationImodePaid), at its Url setting.
-                // Called by reflection: its base type lives in System.Web.Services, which the test
-                // project does not reference.
+                // As ActvationImodePaid.Activate_Click: the request (order, date, machine id,
+                // mobile, OTP) through the licence codec, to the client at its Url setting. (The
+                // screen reads order and date from ag, which holds WPF types and does not load
+                // under Mono.) The client is called by reflection: its base type lives in
+                // System.Web.Services, which the test project does not reference.
+                string orderNumber = "", orderDate = "", mobile = "9800000000", otp = "1234";
+                string request = orderNumber + "#$*" + orderDate + "#$*" + DrariVo.cm.bbf() + "#$*" + mobile + "#$*" + otp;
+                request = DrariVo.cm.bbs(request);
                 object service = Activator.CreateInstance(Type.GetType("DrariVo.remotehost.LeoStarActivationService, DrariVo", true));
-                string response = (string)service.GetType().GetMethod("LeoStarImodeActivation").Invoke(service, new object[] { "request", "login", "password" });
+                string response = (string)service.GetType().GetMethod("LeoStarImodeActivation").Invoke(service, new object[] { request, null, null });
                 // "Error" carries no "#$*" licence part, so the screen shows "Activation Error !".
                 Assert.Equal("Error", response);
                 Assert.DoesNotContain("#$*", response);

@@ -111,5 +111,21 @@ namespace Tests
             Assert.Equal(sumLoss, lossTotal, 9);
             Assert.Equal(sumNet, netTotal, 9);
         }
+
+        /// <summary>
+        /// Mundane Ardra entry (RunMundaneCharts, tab 0; package 13 option 1): the table's first row
+        /// is the moment the sun enters Ardra in the year of the date, with the sun at 66 deg 40'.
+        /// </summary>
+        [Fact]
+        public void ArdraEntryIsTheSunAtTheStartOfArdra()
+        {
+            SetClass set = Birth("15/06/2020", "12:00:00");
+            new Mundane().CallArdraEntry(out System.Data.DataTable table, 0);
+            double entry = Convert.ToDouble(table.Rows[0][2]);
+            Assert.Equal(200.0 / 3.0, new Astronomy().GetSunDegree(entry), 3);
+            Assert.Equal(set.DOB.DateToStr(), table.Rows[0][0].ToString());
+            Assert.Equal(6, set.DOB.Month);
+            Assert.Equal(2020, set.DOB.Year);
+        }
     }
 }

@@ -69,15 +69,16 @@ namespace Tests
             Assert.Equal(new[] { 1985, 8, 15 }, new[] { (int)date.Year, (int)date.Month, (int)date.Day });
             Assert.Equal("06:30:00", data[2]);
             Assert.Equal("28:36N", data[6]);
-            // Its folder is found by the group search (SubDirNo and the "\" name).
-            Assert.Single(DBModule.GetDataTable("Select * from LeoPalmData where SubDirNo=1 and SubDirName like '\\Family'", "Data\\Family", false).Rows);
+            // Its folder is listed again by the research dialog's data browser
+            // (ResearchCalcSaveControl.RefreshDirectoryList: ChartDataBuilder.GetSubDirectories).
+            Assert.Equal(new object[] { "\\Family" }, new ChartDataBuilder().GetSubDirectories(0, "Family").ToArray());
         }
 
         [Fact]
         public void ResearchFormulaRunsOverSavedCharts()
         {
-            // Four saved charts in one subgroup, born on the first of months when the sun is in the
-            // middle of a sidereal sign: Capricorn (9), Taurus (1), Gemini (2), Leo (4).
+            // Four saved charts (A and C male, B and D female), born on the first of months when the
+            // sun is in the middle of a sidereal sign: Capricorn (9), Taurus (1), Gemini (2), Leo (4).
             string place = ",IN,Delhi,New Delhi,28:36N,77:12E,82:30E,S,";
             SaveHoroscopes("Research",
                 new[] { "A", "0,01/02/2000,12:00:00" + place }, new[] { "B", "1,01/06/2000,12:00:00" + place },
@@ -92,9 +93,19 @@ namespace Tests
             for (int sign = 0; sign <= 12; sign++)
                 DBModule.GetExecuteNonQuery("insert into Rt_Condition values(1, 'PlnInSgn-Su', 'Lg', 'Rs', 'LaL" + sign + "', '1,2,3,4,5,6,7,8,9,10,11,12', '1')", conn, true);
 
+            // The saved charts of the folder as the research screen loads them (Fixedpagelayout.15
+            // LoadDirNoData: ChartDataBuilder.BuildChartTable, which also stores each chart's degrees),
+            // grouped by sex as its filter does (Fixedpagelayout.17: ApplyFilterMode, selection type 0):
+            // males in subgroup 1, females in subgroup 2.
+            ChartDataBuilder builder = new ChartDataBuilder();
+            DataTable charts = builder.BuildChartTable(1, "Research", 0);
+            Assert.Equal(new object[] { 10, 2, 3, 5 }, charts.Rows.Cast<DataRow>().Select(r => r["Sun"]).ToArray());
+            Assert.Equal(0L, Convert.ToInt64(DBModule.GetExecuteScalar("select count(*) from LeoPalmData where SubDirDetail<>'' and ifnull(PlanetDegree,'')=''", "Data\\Research", false)));
+            System.Collections.ArrayList signs = new System.Collections.ArrayList(), houses = new System.Collections.ArrayList(), numbers = new System.Collections.ArrayList(), names = new System.Collections.ArrayList();
+            Assert.Equal(2, builder.ApplyFilterMode("Male", 1, 0, ref charts, 0, "", ref signs, ref houses, ref numbers, ref names, ""));
+            Assert.Equal(2, builder.ApplyFilterMode("Female", 2, 0, ref charts, 0, "", ref signs, ref houses, ref numbers, ref names, ""));
             // The run of Research_Control.ComputeDTResult_OnRecords: the formula table is read once,
             // then each saved chart with SubGroupNo > 0 is scored from its stored details.
-            DataTable charts = DBModule.GetDataTable("select SubDirName, SubDirDetail, 1 as SubGroupNo from LeoPalmData where DirNo=1 order by SubDirName", "Data\\Research", false);
             DataRow[] result = charts.Select("SubGroupNo>0", "SubGroupNo ASC");
             ResearchFormula formula = new ResearchFormula();
             formula.SetDBConnection(conn);
@@ -114,9 +125,13 @@ namespace Tests
                 byte subGrp = (byte)(Convert.ToByte(result[i]["SubGroupNo"]) - 1);
                 formula.GetResultOnTable(drObj.DateToStr(), data[2], data[6], data[7], data[8], data[9],
                     Convert.ToByte(data[0]), subGrp, "", "Rt", out float rish_P, out int GT, ref asset, subtable);
-                dtData.Rows.Add(i + 1, 1, (double)rish_P, 0, 0.0);
+                dtData.Rows.Add(i + 1, Convert.ToInt32(result[i]["SubGroupNo"]), (double)rish_P, 0, 0.0);
             }
-            Assert.Equal(new[] { 9.0, 1.0, 2.0, 4.0 }, dtData.Rows.Cast<DataRow>().Select(r => (double)r["GrandTotal"]).ToArray());
+            // Subgroup 1 (A, C) first, then subgroup 2 (B, D), each chart scored by its sun's sign.
+            Func<int, double[]> totals = g => dtData.Select("SubGroupNo=" + g).Select(r => (double)r["GrandTotal"]).OrderBy(v => v).ToArray();
+            Assert.Equal(new[] { 1, 1, 2, 2 }, dtData.Rows.Cast<DataRow>().Select(r => (int)r["SubGroupNo"]).ToArray());
+            Assert.Equal(new[] { 2.0, 9.0 }, totals(1));
+            Assert.Equal(new[] { 1.0, 4.0 }, totals(2));
             // (The probability bands that CalculationHelpers.ApplyProbabilityBands then writes go to
             // GlobalState.ChartData, a HoroscopeChart, whose WPF-typed field does not load under Mono.)
         }

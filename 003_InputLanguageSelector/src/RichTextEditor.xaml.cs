@@ -5,6 +5,11 @@ namespace Horoscope
 {
     public partial class RichTextEditor : UserControl
     {
+        public RichTextEditor()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Defaults to an empty string, so Text is not null unless null is set explicitly.
         /// </summary>

@@ -32,6 +32,7 @@ namespace DallaRa
 
         public static double Modulo(double a, double b) { return akx(a, b); }
         public static double Amod(double a, double b) { return akx(a, b); }
+        public static double Range(double a, double b) { return akx(a, b); }
         public static double amod(double a, double b) { return akx(a, b); }
         public static double mod(double a, double b) { return akx(a, b); }
         public static double MyMod(double a, double b) { return akx(a, b); }
@@ -539,16 +540,19 @@ namespace DallaRa
             return SunRiseSet(DayNum, 1);
         }
 
-        /// <summary>Sunrise and sunset of a date at a place, as "HH:MM:SS".</summary>
+        /// <summary>
+        /// The moon's rise and set on a date at a place, as text (the engine's CalculateSunTimes,
+        /// which keeps its "none" value when the moon does not rise or set that day): Panchang.28,
+        /// its only caller, writes them as the Moonrise and Moonset rows and tests for that value;
+        /// Panchang.30 and Panchang.33 call the same step Amat and GetMDetailsinStr.
+        /// </summary>
         public void SunRiseSet_Lalkitab(LatLongType Latitude, LatLongType Longitude, DtType MyDate, ref string RiseTime, ref string SetTime)
         {
-            double d = Days(MyDate, new TmType());
-            TmType t = new TmType();
-            t.NumToTimeType(SunRise(d));
-            RiseTime = t.TimeToStrFull();
-            t.NumToTimeType(SunSet(d));
-            SetTime = t.TimeToStrFull();
+            CalculateSunTimes(Latitude, Longitude, MyDate, ref RiseTime, ref SetTime);
         }
+
+        public void Amat(LatLongType Latitude, LatLongType Longitude, DtType MyDate, ref string RiseTime, ref string SetTime) { CalculateSunTimes(Latitude, Longitude, MyDate, ref RiseTime, ref SetTime); }
+        public void GetMDetailsinStr(LatLongType Latitude, LatLongType Longitude, DtType MyDate, ref string RiseTime, ref string SetTime) { CalculateSunTimes(Latitude, Longitude, MyDate, ref RiseTime, ref SetTime); }
 
         /// <summary>Combustion by distance from the sun: within each planet's orb (a smaller one when retrograde).</summary>
         internal void CalcCombustion()

@@ -14,4 +14,9 @@ public struct DiskExtent
 	{
 		return System.Runtime.InteropServices.Marshal.SizeOf(typeof(DiskExtent));
 	}
+
+	// The names under which VolumeMapper (__rlib.cs) reads the struct: its size and the disk number.
+	public static int afj() { return GetStructSize(); }
+
+	public int afg { get { return DiskNumber; } }
 }

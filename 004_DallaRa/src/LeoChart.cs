@@ -527,7 +527,7 @@ namespace DallaRa
                         default:
                             // Any chart number without a case here ends in the catch below, so the
                             // caller receives null arrays.
-                            throw new Exception(Resources.strInvalidoperation);
+                            throw new Exception(Properties.Resources.strInvalidoperation);
 
 
                     }
@@ -963,7 +963,7 @@ namespace DallaRa
                             break;
 
                         default:
-                            throw new Exception(Resources.strInvalidoperation);
+                            throw new Exception(Properties.Resources.strInvalidoperation);
                     }
                 }
                 // pCUSPRASI and pPlanetBhavaRasi only hold the cusp calculation for chart types
@@ -1061,7 +1061,7 @@ namespace DallaRa
                         break;
 
                     default:
-                        throw new Exception(Resources.strInvalidoperation);
+                        throw new Exception(Properties.Resources.strInvalidoperation);
 
 
                 }

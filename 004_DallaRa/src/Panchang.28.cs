@@ -1068,10 +1068,10 @@ namespace DallaRa
                     // For these weekday and nakshatra pairs the window runs to the end of the
                     // following nakshatra as well, so the target boundary is (iNak + 2) * 40/3
                     // degrees instead of (iNak + 1) * 40/3.
-                    if ((DayNo == 0 && iNak == 11) || (DayNo == 1 && iNak == 3) ||
-                        (DayNo == 3 && (iNak == 2 || iNak == 3)) ||
-                        (DayNo == 4 && (iNak == 6 || iNak == 26)) ||
-                        (DayNo == 5 && iNak == 26))
+                    if ((shWeekDay == 0 && iNak == 11) || (shWeekDay == 1 && iNak == 3) ||
+                        (shWeekDay == 3 && (iNak == 2 || iNak == 3)) ||
+                        (shWeekDay == 4 && (iNak == 6 || iNak == 26)) ||
+                        (shWeekDay == 5 && iNak == 26))
                         dTemp = CalculateTransit(dSunRise, (iNak + 2) * 40f / 3f, 2, 1);
                     else
                         dTemp = CalculateTransit(dSunRise, (iNak + 1) * 40f / 3f, 2, 1);

@@ -51,6 +51,21 @@ namespace DallaRa
 
         internal void bcr(ref double Hours) { AscdeltoDou(ref Hours); }
 
+        // The names under which Panchang.28 (the daily panchang details) takes the same steps as
+        // Panchang.cs's ccd / bcr(ref) / bcr(out): day number to clock hours, rounded to the minute,
+        // as "HH:MM" text.
+        internal double JulianToHours(ref double DayNum) { return BdltoDou(ref DayNum); }
+        internal void ConvertTime(ref double Hours) { AscdeltoDou(ref Hours); }
+        internal void ConvertTime(double Value, out string Text) { bcr(Value, out Text); }
+        // Panchang.30 (the web app's lines of the same day) takes the same three steps as CalcSun and TimeStr.
+        internal double CalcSun(ref double DayNum) { return BdltoDou(ref DayNum); }
+        internal void TimeStr(ref double Hours) { AscdeltoDou(ref Hours); }
+        internal void TimeStr(double Value, out string Text) { bcr(Value, out Text); }
+        // Panchang.33 (the app's table of the same day) under its own names for the same three steps.
+        internal double ConvertTTJDToJD(ref double DayNum) { return BdltoDou(ref DayNum); }
+        internal void CountTimeZone(ref double Hours) { AscdeltoDou(ref Hours); }
+        internal void Jd2str(double Value, out string Text) { bcr(Value, out Text); }
+
         // The names under which the calendar pieces (.20, .23) call the bodies of Panchang.6 and
         // the two above.
         internal short CalculateRashi(ref double Month, double MoonDeg, double SunDeg, double DayNum) { return bcr(ref Month, MoonDeg, SunDeg, DayNum); }

@@ -2,6 +2,7 @@
 
 
 using System;
+using SdCardDrive;
 
 #endregion
 

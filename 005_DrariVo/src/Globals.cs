@@ -1,3 +1,6 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Resources;
 
@@ -10,6 +13,26 @@ namespace DrariVo
     {
         /// <summary>The vendor named in the licence information; empty while unregistered.</summary>
         internal static string VendorName = "";
+
+        /// <summary>A child screen closed itself (ag.abz).</summary>
+        internal static bool ChildClosed { get => ag.abz; set => ag.abz = value; }
+
+        /// <summary>Result of the registration job (ag.aet).</summary>
+        internal static string ProcessStatus { get => ag.aet; set => ag.aet = value; }
+
+        /// <summary>The arguments the program was started with.</summary>
+        internal static string CommandArgs => string.Join(" ", Environment.GetCommandLineArgs().Skip(1));
+
+        /// <summary>Writes the registration record (ag.afr).</summary>
+        internal static void WriteLicenseInfo(string record) => ag.afr(record);
+
+        /// <summary>Starts the program at path with arguments, waiting for it to end when wait is set.</summary>
+        internal static void RunProgram(string path, string arguments, bool wait)
+        {
+            Process process = Process.Start(path, arguments);
+            if (wait)
+                process.WaitForExit();
+        }
 
         /// <summary>
         /// The language resources by language name ("English", "Hindi", "Gujarati"): the resource

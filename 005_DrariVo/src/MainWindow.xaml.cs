@@ -49,6 +49,9 @@ namespace DrariVo
             Add("Contact", code => new FrmContactUs { LanguageCode = code });
             Add("Help", code => new FrmHelp { mode = code });
             Add("Version", code => new VersionInfoMessage { LanguageCode = code });
+            Add("Registration", code => new UserRegistration { LanguageCode = code });
+            Add("Registration (I-mode)", code => new UserRegistrationImode { LanguageCode = code });
+            Add("Activation", code => new ActvationImodePaid { languageCode = code });
         }
 
         private void Add(string caption, Func<byte, UIElement> create)

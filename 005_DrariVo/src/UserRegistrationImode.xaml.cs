@@ -43,7 +43,7 @@ namespace DrariVo
         int ActivationCode;
         string CurrentStatus;
         internal static int ProtectCode = 796532187;
-        string OrderNumber, OrderDate;
+        string OrderNumber = "", OrderDate = "";
         string SoftwareSerial;
         bool SaveFlag = false;
         string myKey, MessageStr;

@@ -104,6 +104,12 @@ namespace DrariVo
             resourceManager = Globals.GetResourceManager(abm);
         }
 
+        /// <summary>Writes the registration record of an activation (the licence store: LicenceCodec.cs).</summary>
+        internal static void afr(string record)
+        {
+            LResult.WriteLicenseInfo(record);
+        }
+
         /// <summary>Opens an XPS document in the viewer.</summary>
         internal static void afj(string fileName, bool show, bool pdf)
         {

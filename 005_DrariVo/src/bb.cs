@@ -160,6 +160,9 @@ namespace DrariVo
         public System.Windows.Media.FontFamily lh;
         public double li;
         public f lj;
+        /// <summary>The label font (iz) and the button font (kj) under the names that UserRegistrationImode reads.</summary>
+        public System.Windows.Media.FontFamily LeopalmEng => iz;
+        public System.Windows.Media.FontFamily LeoHindi01 => kj;
     }
 
 

@@ -21,6 +21,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class BirthDayFinder : UserControl
     {
+        public BirthDayFinder()
+        {
+            InitializeComponent();
+        }
+
         private int intRowIndex;
         private Hashtable hashFooldrID;
         private Hashtable hashTSet;

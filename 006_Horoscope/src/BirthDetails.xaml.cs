@@ -31,6 +31,12 @@ namespace Horoscope
     /// </summary>
     public sealed partial class BirthDetails : UserControl
     {
+        /// <summary>Loads BirthDetails.xaml (its named elements and handlers); no piece held a constructor.</summary>
+        public BirthDetails()
+        {
+            InitializeComponent();
+        }
+
         public static int preActiveSetRefNo = 1;
         public static int DefaultLevel = 1;
 

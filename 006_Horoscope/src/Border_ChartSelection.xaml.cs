@@ -18,6 +18,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class Border_ChartSelection : UserControl
     {
+        public Border_ChartSelection()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>The title label that shows the chosen style (chartstylemaster's name for TitleLabel).</summary>
         public Label aand
         {

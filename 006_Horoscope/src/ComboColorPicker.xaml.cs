@@ -11,6 +11,11 @@ namespace Horoscope
     /// </summary>
     public partial class ComboColorPicker : UserControl
     {
+        public ComboColorPicker()
+        {
+            InitializeComponent();
+        }
+
         public event RoutedPropertyChangedEventHandler<Color> ColorChanged
         {
             add { AddHandler(ColorChangedEvent, value); }

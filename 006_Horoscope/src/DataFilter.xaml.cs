@@ -26,6 +26,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class DataFilter : UserControl
     {
+        public DataFilter()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>The record list area, shown again when the group tree (GroupHost) closes (Data_Tree's name).</summary>
         public Viewbox ListHost
         {

@@ -26,6 +26,11 @@ namespace Horoscope
         public byte LanguageCode = 0;
         DataTable DatabaseInfo;
 
+        public DataSyncronization()
+        {
+            InitializeComponent();
+        }
+
         bool iswaiting = false;
         /// <summary>
         /// Applies the current theme's colours to this screen and its controls. Each brush is

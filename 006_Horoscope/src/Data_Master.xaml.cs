@@ -109,6 +109,17 @@ namespace Horoscope
         public static string VersionNo = "";
         string onlineTableName;
 
+        public Data_Master()
+        {
+            InitializeComponent();
+            // The simulated progress of the backup and export runs on this worker: its three
+            // handlers below, and ReportProgress needs WorkerReportsProgress.
+            progressWorker.WorkerReportsProgress = true;
+            progressWorker.DoWork += RunProgressWork;
+            progressWorker.ProgressChanged += OnProgressChanged;
+            progressWorker.RunWorkerCompleted += OnWorkCompleted;
+        }
+
         /// <summary>
         /// Inserts one record into the currently selected data file. Parameter order must match the
         /// column list in the query.

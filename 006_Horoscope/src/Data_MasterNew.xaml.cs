@@ -106,6 +106,17 @@ namespace Horoscope
         string onlineTableName;
         #endregion
 
+        public Data_MasterNew()
+        {
+            InitializeComponent();
+            // The simulated progress of the backup runs on this worker: its three handlers below,
+            // and ReportProgress needs WorkerReportsProgress.
+            syncWorker = new BackgroundWorker { WorkerReportsProgress = true };
+            syncWorker.DoWork += RunProgressWork;
+            syncWorker.ProgressChanged += OnProgressChanged;
+            syncWorker.RunWorkerCompleted += OnWorkCompleted;
+        }
+
         public void SaveBirthDetails(int tDirNo, string tName, int tSubDirNo, string tDetails, string tBuffer, byte[] tImg)
         {
 

@@ -20,6 +20,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class Data_Tree : UserControl
     {
+        public Data_Tree()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// The shared data that this screen reads as ChartData: the theme colours and the install
         /// folder, handed through from GlobalState.

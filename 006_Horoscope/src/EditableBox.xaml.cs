@@ -21,6 +21,11 @@ namespace Horoscope
 	/// </summary>
 	public sealed partial class EditableBox : UserControl
 	{
+		public EditableBox()
+		{
+			InitializeComponent();
+		}
+
 		// Passed and to be Passed..
 		private ThemePalette fontScheme; int setNo;
 		private string savedFormat; private int dirNo;

@@ -22,6 +22,11 @@ namespace Horoscope
 	/// </summary>
 	public sealed partial class Email_Composer : UserControl
 	{
+		public Email_Composer()
+		{
+			InitializeComponent();
+		}
+
 		bool _invalid; 
 		FontFamily Font = (FontFamily)new FontFamilyConverter().ConvertFromString("Arial Unicode MS");
 		private byte _languageIndex;

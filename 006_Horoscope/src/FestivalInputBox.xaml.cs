@@ -16,6 +16,11 @@ namespace Horoscope
 {
     public sealed partial class FestivalInputBox : Window
     {
+        public FestivalInputBox()
+        {
+            InitializeComponent();
+        }
+
         const int cioffs = 15026574;
 
         Astronomy m_Astronomy;

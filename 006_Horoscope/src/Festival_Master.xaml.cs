@@ -16,6 +16,11 @@ namespace Horoscope
 {
     public partial class Festival_Master : UserControl
     {
+        public Festival_Master()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Category names by stored EventCategory code. Rows show evc[code], and
         /// Save_Current_Events_Click maps the name back to its index, so order and spelling must

@@ -682,6 +682,21 @@ namespace Horoscope
             contentGrid.Children.Add(new Astrologer_Master { LanguageCode = LanguageCode });
         }
 
+        /// <summary>
+        /// The printer master (MaBtnPrint, captioned GlobalMasterStr[9] as MaLPrinterBtn in
+        /// Multi_Window's masters). It takes its language through LoadResources; it removes itself
+        /// from contentGrid when closed.
+        /// </summary>
+        private void ShowPrinterMaster(object sender, RoutedEventArgs e)
+        {
+            if (contentGrid.Children.Count > 0 && contentGrid.Children[0].GetType() == typeof(Printer_Master))
+                return;
+            contentGrid.Children.Clear();
+            Printer_Master printerMaster = new Printer_Master { LanguageIndex = LanguageCode };
+            printerMaster.LoadResources();
+            contentGrid.Children.Add(printerMaster);
+        }
+
         private void ShowTextPageMaster(object sender, RoutedEventArgs e)
         {
             if (contentGrid.Children.Count > 0 && contentGrid.Children[0].GetType() == typeof(TextPage_Master))

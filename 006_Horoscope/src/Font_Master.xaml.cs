@@ -14,6 +14,11 @@ namespace Horoscope
 {
 	public partial class Font_Master : UserControl
 	{
+		public Font_Master()
+		{
+			InitializeComponent();
+		}
+
 		public byte LanguageCode;
 		bool ApplyToSameFont = false, BoldFound = false, ItalicFound = false, Loading = false, SchemeSaved = false, UnderlineFound = false;
 		float sSize;

@@ -16,6 +16,11 @@ namespace Horoscope
 {
 	public sealed partial class FrmNameSearch : UserControl
 	{
+		public FrmNameSearch()
+		{
+			InitializeComponent();
+		}
+
 		private Hashtable hshDirSubDir;
 
 		private Hashtable hshSubDirDirSubDir;

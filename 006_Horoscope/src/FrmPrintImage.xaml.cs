@@ -6,6 +6,11 @@ namespace Horoscope
 {
     public sealed partial class FrmPrintImage : Window
     {
+        public FrmPrintImage()
+        {
+            InitializeComponent();
+        }
+
         ImageCropper _imageCropper;
         public string SavedImageUrl;
         public string ImageName;

@@ -107,13 +107,37 @@ namespace Horoscope
             chart.CallDrawBarChartAgeGraph(selectedMonthLabel, true);
         }
 
+        /// <summary>The statistics view's rule editor (package 17), created once and reused.</summary>
+        private RuleEditorMaster statisticsView;
+
+        /// <summary>
+        /// Package 17's view: the rule editor of the statistics group and sub-group that the main window
+        /// hands every chart (_groupName/_subGroupName, Fixedpagelayout.12/.25/.28, read nowhere else),
+        /// in the content panel where the rule handlers look for it (ProcessAllRules, ApplyStatisticsRules,
+        /// ReportRowAdd/RemoveButton_Click). Its rules are resolved when the set, date or page changes.
+        /// The graph mode (calcMode 1) shows the same editor: what it would draw is not in the sources.
+        /// </summary>
+        public void ShowStatisticsModule()
+        {
+            if (statisticsView == null)
+                statisticsView = new RuleEditorMaster();
+            statisticsView.setGroup = _groupName;
+            statisticsView.setSubGroup = _subGroupName;
+            statisticsView.OnInitialisation();
+            if (!ContentPanel.Children.Contains(statisticsView))
+            {
+                ContentGrid.Children.Clear();
+                ContentPanel.Children.Clear();
+                ContentPanel.Children.Add(statisticsView);
+            }
+        }
+
         // Called by the pieces; nothing in the sources shows what they build or set (open, see the notes):
-        // the research and statistics modules of packages 14 and 17, the series/planet/
+        // the research module of package 14, the series/planet/
         // secondary menus of the graph options, the mix-mode settings, the prediction view refresh, the
         // year refresh of a matching record, the local variables of the prediction text, the LK rina
         // summary, the outer hora calculation, the graph's rule form and the sign-selection step.
         public void ShowResearchModule() { }
-        public void ShowStatisticsModule() { }
         private void FillSeriesItems() { }
         private void FillPlanetMenu(string[] names) { }
         private void FillSecondaryMenu(string[] names) { }

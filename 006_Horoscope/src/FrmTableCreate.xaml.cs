@@ -19,6 +19,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class FrmTableCreate : Window
     {
+        public FrmTableCreate()
+        {
+            InitializeComponent();
+        }
+
         public string query;
         public string DatabaseName;
         internal string CreatedTableName;

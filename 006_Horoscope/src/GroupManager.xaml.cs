@@ -21,6 +21,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class GroupManager : UserControl
     {
+        public GroupManager()
+        {
+            InitializeComponent();
+        }
+
         #region[Private Variables]
         private ClickablePath objClickablePath;
 

@@ -17,6 +17,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class LangTransCharSet : UserControl
     {
+        public LangTransCharSet()
+        {
+            InitializeComponent();
+        }
+
         // [Variable Declaration Part]
         #region "Variable Declaration Part"
 

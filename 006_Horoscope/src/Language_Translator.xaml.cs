@@ -17,6 +17,11 @@ namespace Horoscope
     //Screen to convert text written in one font into another font
     public sealed partial class Language_Translator : UserControl
     {
+        public Language_Translator()
+        {
+            InitializeComponent();
+        }
+
         #region Init
 
         public byte LanguageIndex;

@@ -15,6 +15,11 @@ namespace Horoscope
 	/// </summary>
 	public sealed partial class LeoBarPrintGraph : UserControl
 	{
+		public LeoBarPrintGraph()
+		{
+			InitializeComponent();
+		}
+
 		ChartAxisRenderer leoGraph;
 
 		ChartModel controlLeo;

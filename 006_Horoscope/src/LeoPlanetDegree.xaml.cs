@@ -26,6 +26,14 @@ namespace Horoscope
                 case 1:
                     switch (this.calcPhase)
                     {
+                        // Package 1's option captions (AstrologyOptNm; FrmShow.3 AddAstrologyMenu gives
+                        // caption n to option 3 + n up to option 10) title these tables' print pages:
+                        // caption 2 (option 5) heads the shodashvarga table (LeoPrinting.139
+                        // "ShodashvargaTableHeader"), caption 3 (option 6) the shadbala pages
+                        // ("Shadbal_10Header"), caption 4 (option 7) the ashtakavarga print option.
+                        case 5:
+                            this.RunVargaCalc();
+                            return;
                         case 6:
                             this.RunStrengthCalc();
                             return;
@@ -41,6 +49,16 @@ namespace Horoscope
                         case 11:
                             this.RunRemediesCalc();
                             return;
+                    }
+                    return;
+                case 2:
+                    // Matching: option 4 hands this control its sub-options 0 and 4 (FrmShow.8
+                    // RefreshDisplay) and the prediction view the rest of the same list (LeoPrediction
+                    // RunChartPrediction: 1 ashtakoot reading, 2 manglik, 3 conclusion, 5 koota
+                    // readings, 4 nothing); the match-making family's one table is tab 0.
+                    if (this.calcPhase == 4)
+                    {
+                        this.RunMatrimonyCalc();
                     }
                     return;
                 case 3:
@@ -100,6 +118,20 @@ namespace Horoscope
                     if (this.calcPhase == 11)
                     {
                         this.RunRemediesCalc();
+                    }
+                    return;
+                case 13:
+                    // Mundane: LeoTimeControl.DrawMundaneChart (package 13) hands this control
+                    // option 1's sub-options 2 and up (RunMundaneCharts' cases 2-4), and FrmShow.11
+                    // gives option 0 subs 0 and 5 and option 1 subs 0 and 1 one toolbar layout:
+                    // ComputeMundane's cases are 0 and 5, RunMundaneCharts' 0 to 4.
+                    if (this.calcPhase == 0)
+                    {
+                        this.ComputeMundane();
+                    }
+                    else if (this.calcPhase == 1)
+                    {
+                        this.RunMundaneCharts();
                     }
                     return;
             }

@@ -15,6 +15,11 @@ namespace Horoscope
 {
     public sealed partial class LeoPrintAccount : UserControl
     {
+        public LeoPrintAccount()
+        {
+            InitializeComponent();
+        }
+
         #region "Variable"
         string dbname;
         bool LeoMaster;

@@ -13,7 +13,7 @@ namespace Horoscope
 
         ref System.Resources.ResourceManager StringResources => ref LanguageResources;
 
-        int TitleBaseSize;
+        ref int TitleBaseSize => ref TitleFontBase;
 
 
         static ref bool DrawBorder => ref BordersEnabled;

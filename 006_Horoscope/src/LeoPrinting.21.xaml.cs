@@ -34,7 +34,7 @@ namespace Horoscope
         ref ResourceManager Rm1 => ref LanguageResources;
         ref double DGIX => ref WidthScale;
         ref double ratio => ref PaddingUnit; ref double ratioh => ref MarginUnit;
-        int LabelBaseSize;
+        ref int LabelBaseSize => ref BaseSize;
         static ref Boolean PrnBrdr => ref BordersEnabled;
         static ref double PrnRds => ref BorderRadius;
         static ref double PrnMrgn => ref BorderPadLeft;

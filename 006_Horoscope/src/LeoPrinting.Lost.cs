@@ -3,49 +3,20 @@ namespace Horoscope
 	/// <summary>
 	/// Stand-in (lpd): the page elements that PrintChartPage (LeoPrinting.139.cs) dispatches to and that
 	/// no piece holds under these names. The pieces hold some 180 six-argument page builders that
-	/// nothing calls, and some of these elements are surely among them under other names, but no
-	/// piece shows which builder draws which element (the case labels and the builders' names share
-	/// too little), so each element here draws nothing: its page keeps its place and stays empty.
-	/// Each takes the arguments PrintChartPage hands it. README names this file.
+	/// nothing calls, and some of these elements are surely among them under other names, but for
+	/// these no piece shows which builder draws which element (the case labels and the builders' names
+	/// share too little), so each element here draws nothing: its page keeps its place and stays empty.
+	/// Each takes the arguments PrintChartPage hands it. README names this file. The elements that were
+	/// found under other names hand on to them (the two class blocks below).
 	/// </summary>
 	public sealed partial class LeoPrinting
 	{
 		private void BuildAmavasyaReport(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude10Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude10ExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude11Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude13Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude13ExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude14Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude14ExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude15Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude16Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude17Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude19Extended(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildAscendantOnLatitude1Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude1ExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude20Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude21Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude21ExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude22Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude22ExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude23Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude23ExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude24Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude24ExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildAscendantOnLatitude4Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude5Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude6Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude8Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude8ExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude9Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude9ExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitudeExtended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitudeExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildAscendantPortrait(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildAscendantPortraitAlmanac(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildAscendantPortraitCompact(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscEndingByCity(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildAscEndingByLatitude(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildAscEndingByLatitudeExtended(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildAscEndingByYear(double left, double right, double top, double bottom, double width, double height) { }
@@ -71,10 +42,8 @@ namespace Horoscope
 		private void BuildEkadhipatyaReductionMedium(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildEphemerisFestivalReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildEphemerisHeader(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildEphemerisMoonReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildEphemerisPlanetReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildEphemerisPlanetReport1(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildEphemerisRegionalReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildEphemerisReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildEphemerisReportAlmanac(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildEphemerisReportCompact(double left, double right, double top, double bottom, double width, double height) { }
@@ -91,8 +60,6 @@ namespace Horoscope
 		private void BuildH0PlanetDegreePanel(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildH4PlanetDegree(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildH4PlanetDegreeTransit(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildHarshaBala(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildHarshaBalaMedium(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildHeritagePanel(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildHoraryAnalysis(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildHoraryAnalysisMedium(double left, double right, double top, double bottom, double width, double height) { }
@@ -102,10 +69,6 @@ namespace Horoscope
 		private void BuildImportantMuhurtaList1(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildImportantMuhurtaList2(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildImportantMuhurtaSheet(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildIshtaPhalGraph(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildIshtaPhalMedium(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildIshtaPhalSmall(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildIshtaPhalTable(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildJainAscendantPortrait(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildJainAshtamiReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildJainChodasReport(double left, double right, double top, double bottom, double width, double height) { }
@@ -121,11 +84,9 @@ namespace Horoscope
 		private void BuildMatchBirthDetails(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildMatchPanchang(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildMatchPlanetDegree(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildMoonReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildMuhurtaReport3(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildMuhurtaReport4(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildMuhurtaReportPage(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildMuslimFestivals(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildPage(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildPanchangMonthReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildPanchangPanel1(double left, double right, double top, double bottom, double width, double height) { }
@@ -137,16 +98,11 @@ namespace Horoscope
 		private void BuildPlanetDegreePanel(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildPlanetDegreePartOne(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildPlanetDegreeSmall(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildPlanetEntryReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildPrintPage(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildPurnimaReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildRahuKaalMultiCity(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildRahuKaalMultiCityAlmanac(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildRahuKaalMultiCityCompact(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildRahuKaalReport(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildRasiEntryAlmanac(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildRasiEntryReport(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildRetroCombustReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildRohiniVratReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildSahamPage2(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildSahamPage2Medium(double left, double right, double top, double bottom, double width, double height) { }
@@ -155,24 +111,15 @@ namespace Horoscope
 		private void BuildSarvarthSiddhiAlmanac(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildSecondNativeDetails(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildSecondNativeDetailsMedium(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildShadbalMedium(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildShadbalSmall(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildShadbalTable(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildShivaratriReport(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildSikhFestivals(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildSunPositionSmall(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildTenthHouseReport(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildTenthHouseReportExtended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildTenthHouseReportExtendedNew(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildTransitH0PlanetDegreePanel(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildTrikonaReductionGrid(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildTrikonaReductionMedium(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildVarshBirthDetail(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildVarsheshwar(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildVarshFriendship(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildVarshFriendshipMedium(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildVarshNatalDegree(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildVarshPlanetDegree(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildVarshProgressedDegree(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildYearMonthHeader(double left, double right, double top, double bottom, double width, double height) { }
 		private void DrawAlternateBorderHeading(double left, double right, double top, double bottom, double width, double height) { }
@@ -190,7 +137,6 @@ namespace Horoscope
 		private void PrintVarsheshHeader(double left, double right, double top, double bottom, double width, double height) { }
 		private void RenderKpBhavaTable(double left, double right, double top, double bottom, double width, double height) { }
 		private void RenderKpPlanetSubSmall(double left, double right, double top, double bottom, double width, double height) { }
-		private void RenderLalKitabPlanetDegree(double left, double right, double top, double bottom, double width, double height) { }
 		private void AddKpDashaBalance(byte dashaType, byte level, int index, double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildJainOtherFestivals(byte first, byte second, byte third, byte fourth, double left, double right, double top, double bottom, double width, double height) { }
 		private void PrintDashaTable(sbyte dashaType, byte level, int index, byte option, double left, double right, double top, double bottom, double width, double height) { }
@@ -224,5 +170,113 @@ namespace Horoscope
 		private void BuildSatyanarayanaReport(double left, double right, double top, double bottom, double width, double height) { PrintCalendarPage(left, right, top, bottom, width, height); }
 		private void BuildPradoshReport(double left, double right, double top, double bottom, double width, double height) { RenderCalendarPage(left, right, top, bottom, width, height); }
 		private void RenderKarakAwasthaMedium(double left, double right, double top, double bottom, double width, double height) { BuildHoroscopeGrid3(left, right, top, bottom, width, height); }
+	}
+	/// <summary>
+	/// The lagna tables of one latitude that PrintChartPage names AscendantOnLatitudeN_JS (the 32-row
+	/// layout) and AscendantOnLatitudeN_JS_New (the 24-row layout) stand in pieces under other names,
+	/// which nothing else calls: each element here hands on to the builder that draws its latitude in
+	/// its layout. N numbers the latitudes in rising order, as the eighteen such cases that
+	/// PrintChartPage already binds to builders show (the _JS ones 32 rows, the _JS_New ones 24;
+	/// 2_JS = 08:31N, 3 = 10:00N, ..., 20_JS_New = 40:00N): 0 00:00, 1 05:00, 2 08:31, 3 10:00, 4 13:05,
+	/// 5 15:00, 6 17:22, 7 18:58, 8 20:00, 9 22:30, 10 23:03, 11 23:11, 12 25:00, 13 25:37,
+	/// 14 26:27, 15 26:53, 16 28:39, 17 30:00, 18 30:56, 19 35:00, 20 40:00, 21 45:00, 22 50:00,
+	/// 23 55:00, 24 60:00 (each builder sets its one latitude literally and calls
+	/// Panchang.CallAscTableReportForPrint). No piece holds a 32-row table for 05:00N or 13:05N, nor
+	/// another 24-row one for 08:31N: AscendantOnLatitude1_JS, 4_JS and 2_JS_New (BuildPrintPage) stay
+	/// empty above. Below them, the few other elements found the same way (by engine call, place and
+	/// layout), each with its evidence.
+	/// </summary>
+	public sealed partial class LeoPrinting
+	{
+		private void BuildAscendantOnLatitude10Extended(double left, double right, double top, double bottom, double width, double height) { BuildChartLayout2(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude10ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildTable(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude11Extended(double left, double right, double top, double bottom, double width, double height) { RenderAscendantTable(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude13Extended(double left, double right, double top, double bottom, double width, double height) { BuildAscendentTable(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude13ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildPrintLayout26(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude14Extended(double left, double right, double top, double bottom, double width, double height) { BuildTablePage3(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude14ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildAscendantTable6(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude15Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintGrid2(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude16Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintLayout24(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude17Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintLayout25(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude19Extended(double left, double right, double top, double bottom, double width, double height) { BuildAscendantGrid3(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude1ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildPrintPage3(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude20Extended(double left, double right, double top, double bottom, double width, double height) { BuildChartPage2(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude21Extended(double left, double right, double top, double bottom, double width, double height) { BuildChart3(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude21ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildTablePage4(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude22Extended(double left, double right, double top, double bottom, double width, double height) { BuildLayout3(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude22ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildChartPanel3(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude23Extended(double left, double right, double top, double bottom, double width, double height) { DrawChart(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude23ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildChartLayout3(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude24Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintGrid3(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude24ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildAscendantTable7(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude5Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintLayout21(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude6Extended(double left, double right, double top, double bottom, double width, double height) { BuildChart2(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude8Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintLayout22(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude8ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildLayout4(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude9Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintLayout23(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude9ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildAscendantTable5(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitudeExtended(double left, double right, double top, double bottom, double width, double height) { BuildAscendantTable3(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitudeExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildAscendantTable4(left, right, top, bottom, width, height); }
+		// The tenth-house (midheaven) table at 00:00N (Panchang.CallMidHevenTimeReportForPrint), in the
+		// three layouts of the lagna tables above: TenthHouseReport the 28-row one (as the plain
+		// AscendantOnLatitudeN cases), _JS the 32-row one, _JS_New the 24-row one.
+		private void BuildTenthHouseReport(double left, double right, double top, double bottom, double width, double height) { BuildPrintLayout19(left, right, top, bottom, width, height); }
+		private void BuildTenthHouseReportExtended(double left, double right, double top, double bottom, double width, double height) { BuildChartPanel2(left, right, top, bottom, width, height); }
+		private void BuildTenthHouseReportExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildChartGrid3(left, right, top, bottom, width, height); }
+		// AscEndingOnUjjainVsOthers: the ascendant-ending table of Ujjain against the cities of LeoMaster
+		// (CallAscEnding1ReportForCity); the only builder that compares Ujjain with the city table.
+		private void BuildAscEndingByCity(double left, double right, double top, double bottom, double width, double height) { BuildReportGrids(left, right, top, bottom, width, height); }
+		// EphemeriesPlanetPunjabiBenReportTemplate: the one builder that calls
+		// Panchang.CallEphemeriesReportPunjabi_Bengali.
+		private void BuildEphemerisRegionalReport(double left, double right, double top, double bottom, double width, double height) { BuildEphemerisGrid(left, right, top, bottom, width, height); }
+		// RahuKaalReport: the month's Rahu Kaal of the chart's own place; the one builder that calls
+		// Panchang.CallRahuKaalReport for the active set alone (the other two loop over eight cities:
+		// RahuKaalReportMultipleCity and its _FP/_FS forms, not told apart).
+		private void BuildRahuKaalReport(double left, double right, double top, double bottom, double width, double height) { BuildAstroGraph(left, right, top, bottom, width, height); }
+		// The large / M- / S- forms of a table differ in design width, as the bound trios show
+		// (BhavaBala 640 / 340 / 300, Five-fold and Temporary friendship 640 / 350, TaraChakra
+		// 585 / 360 / 160, the sum of each builder's column widths). Shadbal: the three uncalled
+		// CallShadBalCalc tables are 640 (34.xaml, the widths 164/68 of the bound Shadbal_1Date and
+		// Shadbal_Birth pages), 415 (25.cs) and 300 (36.xaml).
+		private void BuildShadbalTable(double left, double right, double top, double bottom, double width, double height) { BuildShadbalGrid(left, right, top, bottom, width, height); }
+		private void BuildShadbalMedium(double left, double right, double top, double bottom, double width, double height) { BuildShadbalaGrid(left, right, top, bottom, width, height); }
+		private void BuildShadbalSmall(double left, double right, double top, double bottom, double width, double height) { BuildShadbalaChart(left, right, top, bottom, width, height); }
+		// IshtaPhal: the uncalled CallIshtaKashtaCalc tables are 640 (36.xaml, as the bound
+		// IshtaPhal_1Date), 380 (Shadbala2's eight columns) and 280 (its three columns); its bar graph
+		// is the one Ishta graph builder.
+		private void BuildIshtaPhalTable(double left, double right, double top, double bottom, double width, double height) { BuildIshtaKashtaChart(left, right, top, bottom, width, height); }
+		private void BuildIshtaPhalMedium(double left, double right, double top, double bottom, double width, double height) { AddEightColumnGrid(left, right, top, bottom, width, height); }
+		private void BuildIshtaPhalSmall(double left, double right, double top, double bottom, double width, double height) { AddThreeColumnGrid(left, right, top, bottom, width, height); }
+		private void BuildIshtaPhalGraph(double left, double right, double top, double bottom, double width, double height) { AddBarGraphTile(left, right, top, bottom, width, height); }
+		// VPlanetDegree: the one full-width (546, thirteen columns) table of the natal and the year
+		// chart's planet degrees (PrnVPlanetDegreeStr); the two half-width ones (80.xaml, 81.xaml) are
+		// the M- natal and progressed halves, not told apart.
+		private void BuildVarshPlanetDegree(double left, double right, double top, double bottom, double width, double height) { DrawDegreeTable(left, right, top, bottom, width, height); }
+		// One builder per engine call: MoonReport the one page of Panchang.CallMoonReport (108.xaml);
+		// EphemeriesMoonReport the one of CallEphemeriesMoonDegree (87.cs).
+		private void BuildMoonReport(double left, double right, double top, double bottom, double width, double height) { BuildPrintPage2(left, right, top, bottom, width, height); }
+		private void BuildEphemerisMoonReport(double left, double right, double top, double bottom, double width, double height) { BuildPanchangPage5(left, right, top, bottom, width, height); }
+		// Planet entry pages: the bound PlanetRetroCombustTemplate (108.cs) shows that the "...Template"
+		// elements draw from the _FS engine calls; the "...ReportTemplate" ones then from the Report
+		// calls. RasiEntryTemplate: the one builder of CallPlanetRasiEntry_FS alone (107.cs);
+		// RasiEntryRetroCombust_FP: the one of all three _FS calls (104.cs); PlanetRetroCombustReport-
+		// Template: CallPlanetRasiEntryReport with CallPlanetCombustReportPrint (112.xaml);
+		// PlanetEntryReportTemplate: CallPlanetRasiEntryReport with the full/new moons (111.xaml).
+		private void BuildRasiEntryReport(double left, double right, double top, double bottom, double width, double height) { BuildPlanetGrid5(left, right, top, bottom, width, height); }
+		private void BuildRasiEntryAlmanac(double left, double right, double top, double bottom, double width, double height) { BuildRasiGrid(left, right, top, bottom, width, height); }
+		private void BuildRetroCombustReport(double left, double right, double top, double bottom, double width, double height) { PrintPlanetEntryCombustTable(left, right, top, bottom, width, height); }
+		private void BuildPlanetEntryReport(double left, double right, double top, double bottom, double width, double height) { BuildPlanetPunchReport(left, right, top, bottom, width, height); }
+		// Varshphal: the two CallVarshPhalHarshaBala builders (56.cs), the full one (PrnHarshBala) and the
+		// short one (PrnHarshBalaShort) for M-; the two CallVarshPhalFriendship builders
+		// (PageFriendship.cs), 480 wide and 360 wide for M-.
+		private void BuildHarshaBala(double left, double right, double top, double bottom, double width, double height) { BuildFullLayout(left, right, top, bottom, width, height); }
+		private void BuildHarshaBalaMedium(double left, double right, double top, double bottom, double width, double height) { BuildShortLayout(left, right, top, bottom, width, height); }
+		private void BuildVarshFriendship(double left, double right, double top, double bottom, double width, double height) { AddFriendshipPanelFill(left, right, top, bottom, width, height); }
+		private void BuildVarshFriendshipMedium(double left, double right, double top, double bottom, double width, double height) { AddFriendshipPanelUniform(left, right, top, bottom, width, height); }
+		// MuslimFestivals: the one builder of the Muslim festival report (188.xaml: PrnMuslimFestRpt).
+		private void BuildMuslimFestivals(double left, double right, double top, double bottom, double width, double height) { BuildFestivalReport(left, right, top, bottom, width, height); }
+		// LKPlanetDegree: the full-width (644) table of CallLKPlanetPosition / CallLKPlanetAndhaSoya
+		// (73.xaml), whose two halves are the bound M-LKPlanetDegree-I and -II (74.xaml, 350 and 370).
+		private void RenderLalKitabPlanetDegree(double left, double right, double top, double bottom, double width, double height) { BuildPlanetGrid4(left, right, top, bottom, width, height); }
 	}
 }

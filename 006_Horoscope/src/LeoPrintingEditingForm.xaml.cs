@@ -99,6 +99,11 @@ namespace Horoscope
 
         #endregion Fields
 
+        public LeoPrintingEditingForm()
+        {
+            InitializeComponent();
+        }
+
         #region Methods
 
         /// <summary>

@@ -31,6 +31,11 @@ namespace Horoscope
         /// <summary>mAstTypeID and SaveYN under the names LeoPrintingOpt (btnOptSave_Click) uses.</summary>
         public byte pagetype { get => mAstTypeID; set => mAstTypeID = value; }
         public byte SaveCancel { get => SaveYN; set => SaveYN = value; }
+
+        public LeoPrintingOptSaveForm()
+        {
+            InitializeComponent();
+        }
         /// <summary>
         /// For each option, this holds the state the cycle falls back to after passing its upper
         /// bound: 0 = stored value, 1 = default. LoadPrintingStyle sets it to 1 when there is no

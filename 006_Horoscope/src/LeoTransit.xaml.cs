@@ -15,6 +15,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class LeoTransit : UserControl
     {
+        public LeoTransit()
+        {
+            InitializeComponent();
+        }
+
         byte languageIndex;
         byte displayMode;
         ThemePalette palette;

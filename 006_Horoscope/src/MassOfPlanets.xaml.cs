@@ -13,6 +13,11 @@ namespace Horoscope
     /// </summary>
     public partial class MassOfPlanets : UserControl
     {
+        public MassOfPlanets()
+        {
+            InitializeComponent();
+        }
+
         public byte LanguageCode;
         string SQL;
         #region "UIs"

@@ -10,6 +10,11 @@ namespace Horoscope
 {
     public sealed partial class MasterUserControl : UserControl
     {
+        public MasterUserControl()
+        {
+            InitializeComponent();
+        }
+
         
         private void RibbonSwati_Click(object sender, RoutedEventArgs e)
         {

@@ -15,6 +15,10 @@ namespace Horoscope {
     /// Birth and place details for the auspicious-time search
     /// </summary>
     public sealed partial class MuhuratBirthDetails : System.Windows.Controls.UserControl {
+        public MuhuratBirthDetails() {
+            InitializeComponent();
+        }
+
         
         private bool licenseValid;
         

@@ -17,6 +17,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class PageList : Window
     {
+        public PageList()
+        {
+            InitializeComponent();
+        }
+
         string _returnmodelname;
         string _returnprintername;
         ModelEditing me;

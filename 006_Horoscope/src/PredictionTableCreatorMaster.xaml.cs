@@ -17,6 +17,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class PredictionTableCreatorMaster : UserControl
     {
+        public PredictionTableCreatorMaster()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Set to true around programmatic selection changes so every SelectionChanged handler
         /// returns at once; it is cleared again right after, so it never stays true between user

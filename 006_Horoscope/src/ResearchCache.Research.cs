@@ -68,8 +68,6 @@ public sealed partial class HoroscopeChart
     public string GroupPathArraySel;
     public string GroupSelName;
     public string REclipseDateColNo;
-    public string ResearchAltLang;
-    public string ResearchAltLangField;
     public string RYearColName;
     public string TransitSuffix;
     public string ruleNo;
@@ -80,15 +78,10 @@ public sealed partial class HoroscopeChart
     public DataTable ChartRows;
     public DataTable ChartTable;
     public DataTable drm;
-    public DataTable FileReader;
     public DataTable MatchRecords;
     public DataTable PacketTable;
     public DataTable ResearchRecords;
     public DataTable SearchMatchList;
-    public DataTable TestFileReader;
-    public DataTable rvt;
-    public DataTable rvu;
-    public DataTable rvw;
     public DataTable sfo;
 
     // Lists of subgroups, databases, packets and filters (counted and indexed as objects).
@@ -102,8 +95,6 @@ public sealed partial class HoroscopeChart
     public ArrayList SubGroups;
     public ArrayList rwy;
     public ArrayList rwz;
-    public ArrayList rxo;
-    public ArrayList rxp;
 
     // Aspect offsets of each planet, each a comma list.
     public string[] AspectDegrees;
@@ -133,8 +124,6 @@ public sealed partial class HoroscopeChart
     public int rwa;
     public string rwe;
     public int rwj;
-    public string rxe;
-    public string rxf;
     public int rxm;
     public string rxs;
     public string rxt;
@@ -235,6 +224,31 @@ public sealed partial class HoroscopeChart
     public string DefaultDasaName { get => BirthName; set => BirthName = value; }
     public string PathName { get => ProfileText; set => ProfileText = value; }
     public string PathArray { get => YearText; set => YearText = value; }
+    // The grouped records of a research run under the names the research control and the tally
+    // loops read: ApplyFilterMode / AssignSubGroupToAll put SubGroupNo on ResultTableTwo and fill
+    // the selected subgroups (AspectBlocks) and their "All" marks (PlanetBlocks), and
+    // ChartDataBuilder.8 tallies over those three as ChartDataBuilder.CountInSetOne does over
+    // rvt/rxp/rxo; the research screen's event choice sets LoveText (name, "" for none) and
+    // HealthText (its column), which ComputeDTResult_OnRecords reads as rxe/rxf.
+    public DataTable rvt { get => ResultTableTwo; set => ResultTableTwo = value; }
+    // The test share of the records (Fixedpagelayout.15 BuildFilteredRows splits ResultTableOne into
+    // ResultTableTwo and ResultTableFive by SignCount/AspectCount; ComputeDTResult_OnTestRecords runs
+    // on rvw) and the pair rows of matching (ChartDataBuilder.10 hands ResultTableThree to
+    // BuildMatchTables where Research_Control.FillResearch_MatchingCode hands rvu).
+    public DataTable rvw { get => ResultTableFive; set => ResultTableFive = value; }
+    public DataTable rvu { get => ResultTableThree; set => ResultTableThree = value; }
+    // The matching runs of Research_Control.13 read the pairs (SubGroupNo > 0, by Pa_Pair) of the main
+    // and the test share, which FillPairRows splits into ResultTableThree and ResultTableFour and
+    // Fixedpagelayout.17 groups with ApplyFilterMode; the event name and column they pass on as
+    // EventDate (ResearchFormula.GetResultOnMatchTable) are rxe/rxf's.
+    public DataTable FileReader { get => ResultTableThree; set => ResultTableThree = value; }
+    public DataTable TestFileReader { get => ResultTableFour; set => ResultTableFour = value; }
+    public string ResearchAltLang { get => LoveText; set => LoveText = value; }
+    public string ResearchAltLangField { get => HealthText; set => HealthText = value; }
+    public ArrayList rxp { get => AspectBlocks; set => AspectBlocks = value; }
+    public ArrayList rxo { get => PlanetBlocks; set => PlanetBlocks = value; }
+    public string rxe { get => LoveText; set => LoveText = value; }
+    public string rxf { get => HealthText; set => HealthText = value; }
     /// <summary>The subgroup colours (SubGroupColors), which the research graphs fill with.</summary>
     public System.Windows.Media.Color[] GrpColor { get => ChartColors; set => ChartColors = value; }
     public System.Windows.Media.Color[] FillColor { get => ChartColors; set => ChartColors = value; }

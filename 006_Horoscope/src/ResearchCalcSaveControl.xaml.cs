@@ -42,6 +42,11 @@ namespace Horoscope
         public int SecondIndex;
         public int DateMode;
         public int TimeMode;
+
+        public ResearchCalcSaveControl()
+        {
+            InitializeComponent();
+        }
         // Names the pieces also use for the same values.
         private bool atpu { get { return isUpdating; } set { isUpdating = value; } }
         private string atpo { get { return ruleDatabasePath; } }

@@ -36,6 +36,11 @@ namespace Horoscope
         public DataGrid leoGridDisplayPlanet { get { return ResultGrid; } }
         public Viewbox PeekTableHost { get { return PeekTableViewbox; } }
 
+        public Research_Control()
+        {
+            InitializeComponent();
+        }
+
         #region Fields
 
         public Color[] _fillcolor;

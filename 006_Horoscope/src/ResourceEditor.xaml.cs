@@ -17,6 +17,11 @@ namespace Horoscope
 {
     public sealed partial class ResourceEditor : UserControl
     {
+        public ResourceEditor()
+        {
+            InitializeComponent();
+        }
+
         FontMapper cs;
 
         bool doEvents = false;

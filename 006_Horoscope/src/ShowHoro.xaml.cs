@@ -8,6 +8,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class ShowHoro : Window
     {
+        public ShowHoro()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Left empty; it only satisfies the Loaded handler named in the markup.
         /// </summary>

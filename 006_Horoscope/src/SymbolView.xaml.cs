@@ -8,6 +8,11 @@ namespace Horoscope
     /// </summary>
     public partial class SymbolView : Border
     {
+        public SymbolView()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>The symbol's border (Character_Map's name for SymbolRoot).</summary>
         public Border awrt
         {

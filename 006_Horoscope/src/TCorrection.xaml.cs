@@ -14,6 +14,11 @@ namespace Horoscope
 
     public partial class TCorrection : UserControl
     {
+        public TCorrection()
+        {
+            InitializeComponent();
+        }
+
         #region Variable Declaration
         private string[] arrIndTimeCor;
         private string[] arrIndMonth;

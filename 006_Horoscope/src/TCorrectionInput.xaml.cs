@@ -14,6 +14,11 @@ namespace Horoscope
 {
     public sealed partial class TCorrectionInput : Window
     {
+        public TCorrectionInput()
+        {
+            InitializeComponent();
+        }
+
 
         #region variables
         /// <summary>

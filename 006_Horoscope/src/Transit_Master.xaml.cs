@@ -16,6 +16,11 @@ namespace Horoscope
 
 	public partial class Transit_Master : UserControl
 	{
+		public Transit_Master()
+		{
+			InitializeComponent();
+		}
+
 		public byte LanguageCode;
 		private int[] vCellFlags;
 		private int[][] vRetroFlags;

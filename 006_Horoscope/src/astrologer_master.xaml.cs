@@ -13,6 +13,11 @@ namespace Horoscope
 {
     public partial class Astrologer_Master : UserControl
     {
+        public Astrologer_Master()
+        {
+            InitializeComponent();
+        }
+
         public byte LanguageCode = 0;
         string[] mAstroOptConstants;
         Color Line1Color, Line2Color, Line3Color, Line4Color;

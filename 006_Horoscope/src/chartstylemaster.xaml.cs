@@ -15,6 +15,11 @@ namespace Horoscope
 {
     public partial class ChartStyleMaster : UserControl
     {
+        public ChartStyleMaster()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>The chart-style view that the border selection hides and shows again (Border_ChartSelection's name for lBorderSelect).</summary>
         public Grid scvChartStyle
         {

@@ -19,6 +19,11 @@ namespace Horoscope
     /// </summary>
     public sealed partial class Font_Mapper : UserControl
     {
+        public Font_Mapper()
+        {
+            InitializeComponent();
+        }
+
         public byte LanguageId;
         private bool loadedCalled = false;
         int fontSize = 14;

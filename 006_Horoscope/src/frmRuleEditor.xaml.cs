@@ -11,6 +11,11 @@ namespace Horoscope
 {
     public sealed partial class FrmRuleEditor : Window 
     {
+        public FrmRuleEditor()
+        {
+            InitializeComponent();
+        }
+
         private DataTable rulesTable;
         public int ResolveMode = 1;
         public string SelectedGroup;
