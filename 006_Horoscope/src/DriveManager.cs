@@ -120,6 +120,10 @@ public sealed class LoginForm : System.Windows.Forms.Form
     System.Windows.Forms.Label lblResult;
     public bool LoginSucceeded;
     public bool LoginCancelled;
+    public LoginForm()
+    {
+        InitializeComponent();
+    }
     protected override void Dispose(bool disposing)
     {
         if (disposing)

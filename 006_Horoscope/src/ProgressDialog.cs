@@ -6,6 +6,10 @@ public sealed class ProgressDialog : Form
     private IContainer components;
     private ProgressBar progressBar;
     private Label progressLabel;
+    public ProgressDialog()
+    {
+        InitializeComponent();
+    }
     protected override void Dispose(bool disposing)
     {
         if (disposing)
