@@ -104,6 +104,8 @@ namespace Tests
             System.Collections.ArrayList signs = new System.Collections.ArrayList(), houses = new System.Collections.ArrayList(), numbers = new System.Collections.ArrayList(), names = new System.Collections.ArrayList();
             Assert.Equal(2, builder.ApplyFilterMode("Male", 1, 0, ref charts, 0, "", ref signs, ref houses, ref numbers, ref names, ""));
             Assert.Equal(2, builder.ApplyFilterMode("Female", 2, 0, ref charts, 0, "", ref signs, ref houses, ref numbers, ref names, ""));
+            // The tallies (ChartDataBuilder.8) read the group numbers from the first list, the names from the second.
+            Assert.Equal(new object[] { 1, 2, "Male", "Female" }, numbers.Cast<object>().Concat(names.Cast<object>()).ToArray());
             // The run of Research_Control.ComputeDTResult_OnRecords: the formula table is read once,
             // then each saved chart with SubGroupNo > 0 is scored from its stored details.
             DataRow[] result = charts.Select("SubGroupNo>0", "SubGroupNo ASC");

@@ -282,7 +282,7 @@ public sealed partial class ChartDataBuilder {
         break;
     }
 
-    RecordFilterChoice(xct, ret_filter, cat_val, ref ezc, ref edc);
+    RecordFilterChoice(xct, ret_filter, cat_val, ref edc, ref ezc);
     return ret_filter;
   }
 
