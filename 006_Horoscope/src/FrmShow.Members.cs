@@ -72,24 +72,7 @@ namespace Horoscope
             ResultMatrix = Enumerable.Range(0, series).Select(index => new double[rows.Length]).ToArray();
             for (int i = 0; i < rows.Length; i++)
                 ResultMatrix[Convert.ToInt32(rows[i]["SubGroupNo"]) - 1][i] = Convert.ToDouble(rows[i][column].ToString());
-            chart.SetDataArray = ResultMatrix;
-            int max = ResultMatrix.Max(values => CalculationHelpers.MaxRoundedValue(values));
-            chart.SetYTicks = CalculationHelpers.GetRoundingStep(max);
-            chart.SetYMax = CalculationHelpers.RoundToStep(max);
-            chart.SetXTicks = 1;
-            string[] labels = Enumerable.Range(startRow, endRow - startRow + 1).Select(n => n.ToString()).ToArray();
-            chart.SetXLabelArray = labels;
-            chart.SetXLabelToolTipArray = labels;
-            chart.SetXMax = endRow;
-            chart.SetXStart = startRow - 1;
-            chart.Gridheight = TemplateHeight;
-            chart.SetXMultiple = isLargeRange ? 10 : 50;
-            if (max == 0)
-                return;
-            if (researchStyle)
-                chart.CallDrawBarChartGrandTotal1(column);
-            else
-                chart.CallDrawBarChartGrandTotal(column);
+            DrawResultMatrix(ref chart, startRow, endRow, researchStyle, column);
         }
 
         /// <summary>The paired (two-record) chart: the same chart of the paired table, in table order.</summary>

@@ -578,6 +578,13 @@ namespace Horoscope
                     ResultMatrix[Convert.ToInt32(dataTable.Rows[i]["SubGroupNo"]) - 1][i] = Convert.ToDouble(dataTable.Rows[i][valueColumn].ToString());
                 }
             }
+            DrawResultMatrix(ref researchControl, intStartRange, intEndRange, istrue, "Grand Total");
+        }
+
+        /// <summary>Hands ResultMatrix to the chart with its Y scale and X labels (start..end), and draws
+        /// the bars of the named column unless every value rounds to 0.</summary>
+        private void DrawResultMatrix(ref Research_Control researchControl, int intStartRange, int intEndRange, bool istrue, string label)
+        {
             researchControl.SetDataArray = ResultMatrix;
 
             int Max = 0;
@@ -610,9 +617,9 @@ namespace Horoscope
             if (Max != 0)
             {
                 if (istrue)
-                    researchControl.CallDrawBarChartGrandTotal1("Grand Total");
+                    researchControl.CallDrawBarChartGrandTotal1(label);
                 else
-                    researchControl.CallDrawBarChartGrandTotal("Grand Total");
+                    researchControl.CallDrawBarChartGrandTotal(label);
             }
         }
         private void ShowTestRecordChart(int month)
