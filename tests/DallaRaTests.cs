@@ -45,6 +45,10 @@ namespace Tests
             Assert.Equal((byte)(Math.Floor(set.PlanetDegree[2] * 3 / 40) + 1), set.Nakshatra[2]);
             // The sun's lord in Aries is Mars (3).
             Assert.Equal(3, set.RasiLord[1]);
+            // Mean Rahu (the ascending node) is about 118.6 tropical, 94.7 sidereal: Cancer;
+            // Ketu opposite in Capricorn.
+            Assert.Equal(4, set.Rasi[8]);
+            Assert.Equal(10, set.Rasi[9]);
             Assert.True(set.PlanetDegreeCalcFlag);
         }
 
@@ -113,7 +117,7 @@ namespace Tests
         public void Numerology()
         {
             SetClass set = Birth("18/07/1985", "06:00:00");
-            set.Name = "ABC";
+            set.Name = "RAM";
             Calculate(set);
             new Numerology().FillNumerology(set.DOB, set.Name, out short radical, out short lucky, out short naamank,
                 out ushort[] years, out short[] ages, out short naamankTotal, out string naamankNumber, out short best,
@@ -121,6 +125,9 @@ namespace Tests
             // The radical number of the 18th is 1 + 8 = 9.
             Assert.Equal(9, radical);
             Assert.Equal(8, years.Length);
+            // The name's letters by the table: R 2, A 1, M 4, in all 7.
+            Assert.Equal("214", naamankNumber);
+            Assert.Equal(7, naamankTotal);
         }
 
         [Fact]

@@ -182,7 +182,7 @@ namespace DallaRa
                     j += 1;
                     for (X = 0; X < 35; X++)
                     {
-                        if ((Name[X]) == (TArray[i]).ToString())
+                        if ((Name[X]).ToUpper() == (TArray[i]).ToString())
                         {
                             j = 0;
                             break;

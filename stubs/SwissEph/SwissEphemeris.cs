@@ -2,8 +2,9 @@
 // and GlobalFunction.swe (swisseph, swissephOther, swe_houses_ex, swisseph_CalcSpeed,
 // CalcPlanetDegreeRetro, GetAyanamsa, GetNutation, strpbrk). The library is not in the sources
 // and no registry serves it. This replacement does the work with the engine's own planetary
-// theory (SunCalculation): longitudes of planets 1..9 (sun to the nodes), speeds by a difference
-// over one day; the ascendant from the sidereal time, and equal houses from it; the outer planets 10..12 give 0, and
+// theory (SunCalculation): longitudes of planets 1..7 (sun to Saturn), the ascending node (Rahu)
+// for both node bodies 8 and 9 (mean and true), speeds by a difference over one day; the ascendant
+// from the sidereal time, and equal houses from it; the outer planets 10..12 give 0, and
 // latitude and distance are not computed. Places are sidereal for flag 3 and tropical (the ayanamsa added back) for
 // the other flags, as the engine asks for them. Compiled into DallaRa.
 using PlanetDegreeCalc;
@@ -23,9 +24,10 @@ namespace DallaRa
         {
             if (planet < 1 || planet > 9)
                 return 0;
-            // The ephemeris numbers 8 and 9 are the mean and the true node: both the node of the theory.
-            if (planet == 8)
-                planet = 9;
+            // The ephemeris numbers 8 and 9 are the mean and the true node (Rahu): both the theory's
+            // ascending node (8).
+            if (planet == 9)
+                planet = 8;
             return calc.CalPlanetDegree(calc.GetAhargan(DayNum(tjd_ut)), (byte)planet);
         }
 
