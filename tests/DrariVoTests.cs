@@ -26,6 +26,12 @@ namespace Tests
             calculator.CalculateScore(19, 21, 9, 9, 1, 1, out maleVashya, out femaleVashya);
             Assert.Equal(2, maleVashya);
             Assert.Equal(1, femaleVashya);
+            // Capricorn, with the padas that taskoflove gives the names: BHOLA, Uttara Ashadha pada 2,
+            // lies in the quadruped half (pada 0 would put it in the water half); GITA, Dhanishta
+            // pada 2, in the water half.
+            calculator.CalculateScore(21, 23, 10, 10, 2, 2, out maleVashya, out femaleVashya);
+            Assert.Equal(1, maleVashya);
+            Assert.Equal(3, femaleVashya);
         }
 
         [Fact]

@@ -74,7 +74,7 @@ namespace DrariVo
 
                 if (lovecalTextboxes.Text != "")
                 {
-                    startCalculatorForFirstTxt(lovecalTextboxes.Text);
+                    taskoflove(lovecalTextboxes.Text);
 
                     // Copy the results right after the call. rasiNumber, nakshatraNumber and
                     // padaNumber are shared fields, and the second call below overwrites them. If
@@ -138,15 +138,15 @@ namespace DrariVo
                         net1comab.Inlines.Add(textRun);
                     }
 
-                    // Taken from the first call's results before the second call replaces them. On
-                    // this path the value is always 0.
+                    // Taken from the first call's results before the second call replaces them: the
+                    // pada, 1 to 4, that places the name in its rasi for the vashya.
                     boyPada = padaNumber;
                 }
                 if (lovecalTextboxes1.Text != "")
                 {
                     // This reuses and overwrites the same scratch fields, so the first person's
                     // rasi, nakshatra and pada must already be saved.
-                    startCalculatorForFirstTxt(lovecalTextboxes1.Text);
+                    taskoflove(lovecalTextboxes1.Text);
 
                     if (engreg == Convert.ToByte(0) == true != false)
                     {
@@ -475,9 +475,10 @@ namespace DrariVo
         }
 
         /// <summary>
-        /// A separate letter-to-position derivation that also fills padaNumber. It reads the
-        /// letters after the first from its own upper-cased copy, lovenamms. It returns early
-        /// whenever the first text box is empty, whatever new1name holds.
+        /// The button's letter-to-position derivation: it fills nakshatraNumber, rasiNumber and
+        /// padaNumber. It reads the letters after the first from its own upper-cased copy,
+        /// lovenamms. It returns early whenever the first text box is empty, whatever new1name
+        /// holds.
         /// </summary>
         private void taskoflove(string new1name)
         {
@@ -529,10 +530,10 @@ namespace DrariVo
 
                         // 'A' gives 2110 and 'R' gives 2280, ten apart per code point.
                         letterKey = ((letterCode - 64) * 10) + 2100;
-                        // The prefixes come from the characters after the first. A two-character
-                        // Substring needs a name of at least three characters and a
-                        // three-character one needs at least four. Shorter names throw into the
-                        // catch below.
+                        // The prefixes come from the characters after the first. Padded with
+                        // spaces, as startCalculatorForFirstTxt keeps a space for a missing letter,
+                        // a three-letter name reads its three-character prefix without throwing.
+                        lovenamms = lovenamms.PadRight(3);
                         namePrefix = lovenamms.Substring(0, 1);
                         switch (letterKey)
                         {
@@ -1612,7 +1613,7 @@ namespace DrariVo
             // values. For 54 it is (54 - 2) / 4 + 1 = 14.
             nakshatraNumber = (sumout - (sumout % 4)) / 4 + 1;
             rasiNumber = (sumout - (sumout % 9)) / 9 + 1;
-            // Pada is always zero on this path, so the score receives 0 for both people.
+            // Pada is always zero on this path; the button takes the pada from taskoflove.
             padaNumber = 0;
         }
 

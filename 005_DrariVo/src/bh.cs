@@ -50,9 +50,13 @@ namespace DrariVo
             grid.Height = size.Height;
         }
 
-        /// <summary>Adds the twelve-sign wheel, sized to size, with the sign names as labels.</summary>
+        /// <summary>
+        /// Draws the twelve-sign wheel, sized to size, with the sign names as labels, in place of
+        /// what grid held, so that its sign wedges are the polygons that a click hits.
+        /// </summary>
         internal static void atw(Grid grid, Size size, string[] names, FontFamily font, double fontSize)
         {
+            grid.Children.Clear();
             Point centre = new Point(size.Width / 2, size.Height / 2);
             double radius = Math.Min(size.Width, size.Height) / 2;
             for (int sign = 0; sign < 12; sign++)
