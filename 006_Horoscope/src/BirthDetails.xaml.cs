@@ -220,9 +220,9 @@ namespace Horoscope
             public static ref byte LongitudeDirectionIndex => ref GlobalState.LongitudeDirectionIndex;
             public static ref byte ZoneDirectionIndex => ref GlobalState.ZoneDirectionIndex;
             public static string[] SplitLines(string text, ref System.Resources.ResourceManager resources) => GlobalState.SplitLines(text, ref resources);
-            public static byte[] DefaultPhoto;
+            public static ref byte[] DefaultPhoto => ref GlobalState.ExtraCodes;
             public static System.Collections.Generic.Dictionary<int, string> DefaultInfoDictionary = new System.Collections.Generic.Dictionary<int, string>();
-            public static int CloudMode;
+            public static ref int CloudMode => ref GlobalState.LoginAttempts;
             public static bool LoadDefaultInfo;
         }
         // Fields that the pieces use and that no piece declares.

@@ -246,6 +246,11 @@ namespace Horoscope
 		public Fixedpagelayout()
 		{
 			InitializeComponent();
+			// A chart tab's close button raises CloseTab, which bubbles up to the window.
+			this.AddHandler(CloseableTabItem.CloseTabEvent, new RoutedEventHandler(OnChartTabClosed));
+			// The ribbon clock (ToggleClock starts and stops it) ticks each second.
+			refreshTimer = new System.Timers.Timer(1000);
+			refreshTimer.Elapsed += OnTimerElapsed;
 			string status = "";
 			stateFlag1 = ValidateLicense(ref status) == 1;
 		}

@@ -84,7 +84,6 @@ namespace Horoscope
         private double anhe;
         private bool angr;
         private byte baseSetNo;
-        private Border birthFrame1Border;
         private ShowHoro anen;
         private int andc;
         internal static int anez;
@@ -140,7 +139,6 @@ namespace Horoscope
         private int intPkgNoOld;
         private ContextMenu contextmenushow;
         private short initialNumericValue;
-        private Grid previewGrid;
         private string progressValue1;
         private string progressValue2;
         private string[] optionNames => planetNames;
@@ -160,7 +158,6 @@ namespace Horoscope
         private double angf;
         private bool angq;
         private int printtype;
-        private Border birthFrame3Border;
 
         #region Методы
 

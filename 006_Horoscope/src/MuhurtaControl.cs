@@ -197,7 +197,8 @@ namespace Horoscope
         String[] nakshatraNames;
 
         String Separator, minusText;
-        Grid grdForm;
+        // The grid that the list builders fill (apyp), under the name under which RefreshDisplay shows it.
+        Grid grdForm => apyp;
 
         PrintControl convertPrint;
         double mdStackWidth = 250;

@@ -98,9 +98,6 @@ namespace Horoscope
 
 		private int defaultColumns=4;
 
-		internal GridSplitter FirstSplitter;
-		internal GridSplitter BottomSplitter;
-
 		public Page_Binding()
 		{
 			try
