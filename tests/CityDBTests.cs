@@ -51,6 +51,19 @@ namespace Tests
         }
 
         [Fact]
+        public void UsStateCitiesComeWithTheirCoordinates()
+        {
+            GlobalCityVar cities = new GlobalCityVar();
+            CityUSA state = new CityUSA();
+            state.InitializeCityArray("IA", 15026574);
+            state.CopyCityData(ref cities);
+            // The Iowa places of the L list, each with its own record (not a neighbour's).
+            Assert.Equal(new[] { "Linn", "Louisa", "Lucas", "Lyon" }, cities.GlobalCityName.Cast<string>().Where(n => n.StartsWith("L")).ToArray());
+            Assert.Equal("IA##42:01N#91:43W#IA0001", state.GetCityData("Linn"));
+            Assert.Equal("IA##41:01N#93:27W#IA0001", state.GetCityData("Lucas"));
+        }
+
+        [Fact]
         public void PlaceAddedByTheUserIsFoundAgain()
         {
             GlobalCityVar cities = new GlobalCityVar();
@@ -82,6 +95,16 @@ namespace Tests
             Assert.Equal("S", tc.GetTimeCorrectionCode("TST001", "04/12/1980", -74.0, ref zone, false));
             Assert.Equal("L", tc.GetTimeCorrectionCode("TST001", "04/12/1880", -74.0, ref zone, false));
             Assert.Equal("060:00W", zone);
+        }
+
+        [Fact]
+        public void CodeWithNoRulesGetsStandardTime()
+        {
+            DBModule.GetExecuteNonQuery("CREATE TABLE [TimeCorrection]([Code] TEXT,[TCor] TEXT,[FromDate] TEXT,[TCorZone] TEXT,[ModifyDate] TEXT)", "LeoMaster");
+            TimeCorrection tc = new TimeCorrection();
+            string zone = "";
+            Assert.Equal("S", tc.GetTimeCorrectionCode("TST002", "15/06/1950", 77.2, ref zone, false));
+            Assert.Equal("090:00E", zone);
         }
     }
 }

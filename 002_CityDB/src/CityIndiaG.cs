@@ -2,8 +2,8 @@ namespace CityDB
 {
     /// <summary>
     /// The built-in Indian places starting with G. Their list is not in the sources, so a look-up
-    /// lists no place: like the other letter classes, CopyCityInData adds the user's places only in
-    /// front of a built-in name.
+    /// lists only the places that the user added for "Ind." starting with G, in the
+    /// "Code#district#Latitude#Longitude#" form of the other letter classes.
     /// </summary>
     public class CityIndiaG
     {
@@ -16,6 +16,18 @@ namespace CityDB
             GCity.GlobalCityName.Clear();
 
             GCity.GlobalCityData.Clear();
+            System.Data.DataTable dt = new System.Data.DataTable();
+            if (GlobalCityVar.CityFileExists == true)
+            {
+                NewAdditionOnCity newCity = new NewAdditionOnCity();
+                dt = newCity.GetDataFromFile("Ind.", "G");
+            }
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[i]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[i]["Code"].ToString() + "#" + dt.Rows[i]["district"].ToString() + "#" + dt.Rows[i]["Latitude"].ToString() + "#" + dt.Rows[i]["Longitude"].ToString() + "#");
+            }
+            GCity.gCode = "g";
         }
     }
 }

@@ -2,13 +2,18 @@ namespace CityDB
 {
     /// <summary>
     /// The built-in places of the countries whose codes start with N. Their lists are not in the
-    /// sources, so a look-up lists no place: like the other country classes, CopyCityNData adds the
-    /// user's places only in front of a built-in name.
+    /// sources, so a look-up lists only the places that the user added for the code, in the
+    /// "Code#district#Latitude#Longitude#" form of the other country classes.
     /// </summary>
     public class CityN
     {
+        private string CountryName;
+
         public void InitializeCityNArray(string MyCountryCode, int Lmt1)
         {
+            if (Lmt1 != 15026574)
+                return;
+            CountryName = MyCountryCode;
         }
 
         public void CopyCityNData(ref GlobalCityVar GCity)
@@ -16,6 +21,17 @@ namespace CityDB
             GCity.GlobalCityName.Clear();
 
             GCity.GlobalCityData.Clear();
+            System.Data.DataTable dt = new System.Data.DataTable();
+            if (GlobalCityVar.CityFileExists == true)
+            {
+                NewAdditionOnCity newCity = new NewAdditionOnCity();
+                dt = newCity.GetDataFromFile(CountryName);
+            }
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[i]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[i]["Code"].ToString() + "#" + dt.Rows[i]["district"].ToString() + "#" + dt.Rows[i]["Latitude"].ToString() + "#" + dt.Rows[i]["Longitude"].ToString() + "#");
+            }
         }
     }
 }

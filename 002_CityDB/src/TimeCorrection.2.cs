@@ -112,10 +112,10 @@ namespace CityDB
                     InitializeTable(MyTCor);
                 else
                     InitializeTableArray(MyTCor);
-                // MyDOB is "dd/MM/yyyy". A value with no '/' skips the lookup and falls through to
-                // the standard-time default below.
+                // MyDOB is "dd/MM/yyyy". A value with no '/', or a code with no rules, skips the
+                // lookup and falls through to the standard-time default below.
                 strDateArr = MyDOB.Split('/');
-                if ((strDateArr.Length > 1) && (FromDates != null))
+                if ((strDateArr.Length > 1) && (FromDates != null) && (FromDates.Length > 0))
                 {
                     DateTime dtMyDOB = new DateTime(Convert.ToInt32(strDateArr[2]), Convert.ToInt32(strDateArr[1]), Convert.ToInt32(strDateArr[0]));
                     strDateArr = FromDates[FromDates.Length - 1].Split('/');

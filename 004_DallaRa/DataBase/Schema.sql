@@ -11,6 +11,7 @@ CREATE TABLE IF NOT EXISTS [chartstyle] ([active], [ChartStyleName]);
 CREATE TABLE IF NOT EXISTS [CityLatLongForFS_Hindi] ([SNo]);
 CREATE TABLE IF NOT EXISTS [CityLatLongForPanchang] ([SNo]);
 CREATE TABLE IF NOT EXISTS [Colormaster] ([DisplayFlag], [Schname], [SchSelected], [Schvalue]);
+INSERT INTO [Colormaster] VALUES (0, 'Standard', 'True', 'White,Black,Black,White,Black,White,Black,White,Black,White,Black,Black,Black,Black,Black,Black,Black,White,White,White,White,White,White,Black,Black,Black,White,Black,White,Black,Black,White,White,White,Black,Black');
 CREATE TABLE IF NOT EXISTS [EclipseMoon] ([Start_Date]);
 CREATE TABLE IF NOT EXISTS [EclipseSun] ([Start_Date]);
 CREATE TABLE IF NOT EXISTS [EventMaster] ([AdhikMahRule], [EventCategory], [EventID], [EventName], [EventText], [EventTextH], [EventVal], [GroupID], [MasikFestivalFlag], [ModifyDate], [Place], [SpecialRule]);

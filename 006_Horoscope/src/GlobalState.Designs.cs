@@ -14,11 +14,12 @@ namespace Horoscope
     /// </summary>
     public static partial class GlobalState
     {
-        /// <summary>Fills design with the ChartDesign rows of a design and population with the
-        /// ChartPopMaster rows that the design names.</summary>
-        private static void LoadDesign(string designName, DataTable design, DataTable population)
+        /// <summary>Fills design with the ChartDesign rows of a design in one chart style (North
+        /// Indian, South Indian, ..., Miscellaneous), in ObjectSeq order, as ChartMaster keys and
+        /// draws them, and population with the ChartPopMaster rows that the design names.</summary>
+        private static void LoadDesign(string chartStyle, string designName, DataTable design, DataTable population)
         {
-            DataTable rows = Query("ChartMaster", "select * from ChartDesign where DesignName like @p1", designName ?? string.Empty);
+            DataTable rows = Query("ChartMaster", "select * from ChartDesign where ChartStyle like @p1 and DesignName like @p2 order by ObjectSeq", chartStyle ?? string.Empty, designName ?? string.Empty);
             design.Clear();
             design.Merge(rows, false, MissingSchemaAction.Add);
             string populationName = designName;
@@ -30,29 +31,45 @@ namespace Horoscope
             population.Merge(Query("ChartMaster", "select * from ChartPopMaster where PopulationName like @p1", populationName ?? string.Empty), false, MissingSchemaAction.Add);
         }
 
-        public static void LoadChartDesignTables(string designName, byte chartType, byte chartMode, bool showLabels, ref bool flag)
+        /// <summary>The design that the chosen style names for a chart layout (StyleMaster, as
+        /// chartstylemaster saves it; "" when the style names none).</summary>
+        private static string GetStyleDesignName(string chartName)
         {
-            LoadDesign(designName, ChartDesignTable, ChartPopulationTable);
+            DataTable rows = Query("LeoMaster", "select DesignName from StyleMaster where Style like @p1 and Chart like @p2 and DisplayFlag>=@p3", ChartStyleName ?? string.Empty, chartName ?? string.Empty, MinDisplayFlag);
+            return rows.Rows.Count > 0 ? rows.Rows[0][0].ToString() : "";
         }
 
-        public static void LoadChalitDesign(string designName, byte chartType, byte chartMode, bool showLabels, ref bool flag)
+        /// <summary>The design of the chart layout being drawn (its callers hand the layout's
+        /// name), in the chosen style.</summary>
+        public static void LoadChartDesignTables(string chartName, byte chartType, byte chartMode, bool showLabels, ref bool flag)
         {
-            LoadDesign(designName, ChalitDesignTable, ChalitPopTable);
+            LoadDesign(chartName, GetStyleDesignName(chartName), ChartDesignTable, ChartPopulationTable);
         }
 
+        public static void LoadChalitDesign(string chartName, byte chartType, byte chartMode, bool showLabels, ref bool flag)
+        {
+            LoadDesign(chartName, GetStyleDesignName(chartName), ChalitDesignTable, ChalitPopTable);
+        }
+
+        /// <summary>A design named in a row of the KP chart's Miscellaneous design
+        /// (LoadDesignByPrefix), in that design's style.</summary>
         public static void LoadDesignTables(string designName, string baseDesignName, byte chartType, byte chartMode)
         {
-            LoadDesign(designName, CuspDesignTable, CuspPopTable);
+            LoadDesign("Miscellaneous", designName, CuspDesignTable, CuspPopTable);
         }
 
+        /// <summary>A design named in a row of the chalit chart's design, in the layout being
+        /// drawn (groupName).</summary>
         public static void LoadShortDesign(string groupName, string designName, byte chartType, byte chartMode)
         {
-            LoadDesign(designName, ShortDesignTable, ShortPopTable);
+            LoadDesign(groupName, designName, ShortDesignTable, ShortPopTable);
         }
 
+        /// <summary>A design named in a row of the chart's design, in the layout being drawn
+        /// (baseDesignName).</summary>
         public static void LoadSingleChartDesign(string baseDesignName, string designName, byte chartType, byte chartMode)
         {
-            LoadDesign(designName, SingleChartDesignTable, SingleChartPopulationTable);
+            LoadDesign(baseDesignName, designName, SingleChartDesignTable, SingleChartPopulationTable);
         }
 
         /// <summary>The Miscellaneous design whose name starts with prefix.</summary>
@@ -60,7 +77,7 @@ namespace Horoscope
         {
             DataTable rows = Query("ChartMaster", "select * from ChartDesign where ChartStyle like 'Miscellaneous' and DesignName like @p1", (prefix ?? string.Empty) + "%");
             string name = rows.Rows.Count > 0 ? rows.Rows[0]["DesignName"].ToString() : prefix;
-            LoadDesign(name, DesignLookupTable, DesignLookupPopTable);
+            LoadDesign("Miscellaneous", name, DesignLookupTable, DesignLookupPopTable);
         }
 
         public static void LoadBorderDesign(string borderName)

@@ -1396,10 +1396,10 @@ namespace Horoscope
                 _border = (Border)BorderList.SelectedItem;
                 // The external editor gets one space-separated argument string: chart index,
                 // design name, database password, database path, and a mode flag. The flag is 1
-                // for the design editor and 2 for the border editor. A design name that contains
-                // spaces would split into several arguments.
-                string[] xArg = { ChartCombo.SelectedIndex.ToString(), " ", _border.Tag.ToString(),
-                        " ",  DallaRa.GlobalFunction.SetDBPassword ," ",  DallaRa.GlobalFunction.SetDBPath ," ", "1" };
+                // for the design editor and 2 for the border editor. The design name is quoted, so
+                // a name with spaces stays one argument.
+                string[] xArg = { ChartCombo.SelectedIndex.ToString(), " \"", _border.Tag.ToString(),
+                        "\" ",  DallaRa.GlobalFunction.SetDBPassword ," ",  DallaRa.GlobalFunction.SetDBPath ," ", "1" };
                 Process.Start(GlobalState.InstallFolder + "\\ChartMaster.exe", xArg[0] + xArg[1] + xArg[2] + xArg[3] + xArg[4] + xArg[5] + xArg[6] + xArg[7] + xArg[8]);
             }
             catch (Exception ex)
@@ -1415,8 +1415,8 @@ namespace Horoscope
             try
             {
                 _border = (Border)BorderList.SelectedItem;
-                string[] xArg = { ChartCombo.SelectedIndex.ToString(), " ", _border.Tag.ToString(),
-                        " ",  DallaRa.GlobalFunction.SetDBPassword ," ",  DallaRa.GlobalFunction.SetDBPath ," ", "2" };
+                string[] xArg = { ChartCombo.SelectedIndex.ToString(), " \"", _border.Tag.ToString(),
+                        "\" ",  DallaRa.GlobalFunction.SetDBPassword ," ",  DallaRa.GlobalFunction.SetDBPath ," ", "2" };
                 Process.Start(GlobalState.InstallFolder + "\\ChartMaster.exe", xArg[0] + xArg[1] + xArg[2] + xArg[3] + xArg[4] + xArg[5] + xArg[6] + xArg[7] + xArg[8]);
             }
 
