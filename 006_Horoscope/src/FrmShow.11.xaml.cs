@@ -2159,7 +2159,7 @@ namespace Horoscope {
 
                         // Every sub view in this group (1, 3, 6, 7, 12) ends with the research
                         // table list and search button, after its own controls above.
-                        FillResearchDBTables();
+                        FillResearchTables();
 
                         ResearchTableList.Visibility = System.Windows.Visibility.Visible;
 
@@ -2261,7 +2261,7 @@ namespace Horoscope {
 
                         TableCaption.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-                        FillResearchDBTables();
+                        FillResearchTables();
 
                         ResearchTableList.Visibility = System.Windows.Visibility.Visible;
 
@@ -2408,7 +2408,7 @@ namespace Horoscope {
 
                         // Timing views use the ForTiming fill methods, in place of the plain
                         // research table fills used by main view 1.
-                        FillResearchDBTablesForTiming();
+                        FillResearchTablesForTiming();
 
                         ResearchTableList.Visibility = System.Windows.Visibility.Visible;
 
@@ -2508,7 +2508,7 @@ namespace Horoscope {
 
                         TableCaption.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-                        FillResearchDBTablesForTiming();
+                        FillResearchTablesForTiming();
 
                         ResearchTableList.Visibility = System.Windows.Visibility.Visible;
 
@@ -2533,7 +2533,7 @@ namespace Horoscope {
 
                         PlayButton.Background = ((System.Windows.Media.Brush)(this.Resources["imageBargraph"]));
 
-                        FillResearchDBTables();
+                        FillResearchTables();
 
                         ResearchTableList.Visibility = System.Windows.Visibility.Visible;
 
@@ -2675,7 +2675,7 @@ namespace Horoscope {
                         if ((optSub <= 4))
                         {
 
-                            FillResearchDBTablesForMatch();
+                            FillResearchTablesForMatch();
 
                             ResearchTableList.Visibility = System.Windows.Visibility.Visible;
 
@@ -2726,7 +2726,7 @@ namespace Horoscope {
                         if ((optSub < 5))
                         {
 
-                            FillResearchDBTablesForMatch();
+                            FillResearchTablesForMatch();
 
                             ResearchTableList.Visibility = System.Windows.Visibility.Visible;
 

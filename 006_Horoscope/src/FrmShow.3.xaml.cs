@@ -436,6 +436,10 @@ namespace Horoscope
                 HeaderMenuItem.Items.Clear();
                 HeaderMenuItem.Header = "";
                 afif.Text = FillMenuStrings(ref HeaderMenuItem, optMain, gPackageType);
+                // A sub-option chosen draws (OnSubMenuClick); an option whose sub-options no file
+                // names has none to choose, so it draws at sub 0 here.
+                if (HeaderMenuItem.Items.Count == 0)
+                    GetPackageOnSelection();
             }
         }
 

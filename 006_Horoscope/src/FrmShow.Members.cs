@@ -3,6 +3,8 @@ using System.Data;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
 using DallaRa;
 
 namespace Horoscope
@@ -45,12 +47,74 @@ namespace Horoscope
             FillMenuStrings(ref menu, option, package);
         }
 
-        /// <summary>Fills an option's sub-menu and gives the text shown for it (afif). Which resource list
-        /// holds each package's sub-options is not in the sources: the option's own caption is given and no
-        /// sub-items are added.</summary>
+        /// <summary>
+        /// Fills an option's sub-menu, in the shape of the package menus (FrmShow.3): one item per
+        /// sub-option name, Tag = its index, run by OnSubMenuClick, the only step that takes optSub
+        /// from a Tag; for horary option 5 (its question list, FrmShow.11) the categories of
+        /// HoraryMaster, Tag = category number, run by OnMainMenuClick (as CallOnTimeTool reads them,
+        /// FrmShow.12). Gives the name of the current sub-option, the text shown for it (afif).
+        /// The names are the resource lists that the option's own views title their sub-options with:
+        /// package 1 option 5 ShodashvargaOptNm (its tab 2, the varga bhedas, is the page titled [2],
+        /// LeoPrinting.21/.31), option 6 ShadbalOptNm (tabs 0-2: shadbala, ishta-kashta, bhava bala,
+        /// the pages titled [0]-[2], LeoPrinting.32/.33/.26), option 14 AstrographOptNm (graph
+        /// category optSub + 1 titled [category - 1], LeoBarGraph); package 3 option 0 VPChartsOptNm
+        /// (the varshphal chart of that number, LeoPrinting.g.i GetChartLabel), option 3 VPBalaOptNm
+        /// (tab 5, harsha bala, the page titled [5], LeoPrinting.56); package 12 option 2
+        /// TevaAvakhadaOptNm (tabs 8-10, the friendship tables, the pages titled [8]-[10],
+        /// LeoPrinting.22/.24). Where no file names an option's sub-options it gets no sub-items and
+        /// stays at sub 0.
+        /// </summary>
         private string FillMenuStrings(ref MenuItem menu, byte option, int package)
         {
-            return Convert.ToString(menu.Header);
+            string header = Convert.ToString(menu.Header);
+            if (package == 4 && option == 5)
+            {
+                DallaRa.GlobalFunction.GetCategoryFromHMaster(ref this.HistoryList, LanguageCode);
+                for (int i = 0; i < HistoryList.Count; i++)
+                {
+                    MenuItem t = new MenuItem();
+                    t.Header = HistoryList[i];
+                    t.Tag = i + 1;
+                    t.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+                    t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+                    t.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnMainMenuClick);
+                    menu.Items.Add(t);
+                    menu.FontFamily = fontSettings.TextFamily15;
+                    menu.FontSize = fontSettings.TextSize15;
+                }
+                return header;
+            }
+            string key = null;
+            if (package == 1 && option == 5)
+                key = "ShodashvargaOptNm";
+            else if (package == 1 && option == 6)
+                key = "ShadbalOptNm";
+            else if (package == 1 && option == 14)
+                key = "AstrographOptNm";
+            else if (package == 3 && option == 0)
+                key = "VPChartsOptNm";
+            else if (package == 3 && option == 3)
+                key = "VPBalaOptNm";
+            else if (package == 12 && option == 2)
+                key = "TevaAvakhadaOptNm";
+            if (key == null)
+                return header;
+            string[] names = GlobalState.ExpandTemplateSegments(afce.GetString(key), ref afce);
+            for (int i = 0; i < names.Length; i++)
+            {
+                MenuItem t = new MenuItem();
+                t.Header = names[i];
+                t.Tag = i;
+                t.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+                t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+                t.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnSubMenuClick);
+                menu.Items.Add(t);
+                menu.FontFamily = fontSettings.TextFamily15;
+                menu.FontSize = fontSettings.TextSize15;
+            }
+            if (optSub < names.Length)
+                header = names[optSub];
+            return header;
         }
 
         /// <summary>Shows the statistics period pickers that the caller then fills (start one year ago, end today).</summary>
@@ -115,25 +179,207 @@ namespace Horoscope
             }
         }
 
+        /// <summary>
+        /// Package 14's view: the research chart of the table chosen in the list that FrmShow.11 shows
+        /// for the sub-option. Main option 1 subs 3 and 7 read a rule of ResearchTableList, the
+        /// records (captioned from ReportCache) and the test records (SqlCache) as BuildChart and
+        /// OnSaveClicked tell them apart; subs 9 and 10 a table of DeleteTableList, the same pair.
+        /// Main option 6 (timing) is laid out as its mirror, and BuildChart and OnSaveClicked pair its
+        /// subs 2 and 4 with 1's 3 and 7; its subs 6 and 7 are laid out as 1's 9 and 10. Main option 5
+        /// (match) subs 3 and 4 read ResearchTableList, 6 and 7 DeleteTableList: the grand and test
+        /// totals. The computations read no filter number, so 0 is handed on. The other views of
+        /// the package have no chart builder in the sources and show nothing here.
+        /// </summary>
+        public void ShowResearchModule()
+        {
+            if ((optMain == 1 && optSub == 3) || (optMain == 6 && optSub == 2))
+                ShowRecordChart(0);
+            else if ((optMain == 1 && optSub == 7) || (optMain == 6 && optSub == 4))
+                ShowTestRecordChart(0);
+            else if ((optMain == 1 && optSub == 9) || (optMain == 6 && optSub == 6))
+                ShowDtRecordsChart(0);
+            else if ((optMain == 1 && optSub == 10) || (optMain == 6 && optSub == 7))
+                ShowDtTestRecordsChart(0);
+            else if (optMain == 5 && optSub == 3)
+                ShowGrandTotalChart(0);
+            else if (optMain == 5 && optSub == 4)
+                ShowTestTotalChart(0);
+            else if (optMain == 5 && optSub == 6)
+                ShowMatchDbGrandTotal(0);
+            else if (optMain == 5 && optSub == 7)
+                ShowMatchDbTestTotal(0);
+        }
+
+        /// <summary>
+        /// The series list of the research age graph, the entries DayCombo_SelectionChanged reads:
+        /// 0 the peak table (PeekTable, as Research_Control names it), then the columns SmoothAge,
+        /// ValueAge, Age, Smooth and Value. Filled as FillSortOnTables fills its list.
+        /// </summary>
+        private void FillSeriesItems()
+        {
+            isLoading = true;
+            System.Collections.ArrayList series = new System.Collections.ArrayList();
+            series.Add("PeekTable");
+            series.Add("SmoothAge");
+            series.Add("ValueAge");
+            series.Add("Age");
+            series.Add("Smooth");
+            series.Add("Value");
+            int selectedIndex = DayCombo.SelectedIndex;
+            DayCombo.ItemsSource = null;
+            DayCombo.ItemsSource = series;
+            if (selectedIndex == -1)
+            {
+                DayCombo.SelectedIndex = 0;
+            }
+            else
+            {
+                DayCombo.SelectedIndex = selectedIndex;
+            }
+            isLoading = false;
+        }
+
+        /// <summary>
+        /// The planet menu of research option 4 subs 1-4 (FrmShow.11), as BuildPlanetMenu builds its
+        /// menu: the choice is optsubsubsubPlanet, which the main window saves with these views
+        /// (Fixedpagelayout.11).
+        /// </summary>
+        private void FillPlanetMenu(string[] names)
+        {
+            ViewMenuItem.Items.Clear();
+            for (int i = 0; i < names.Length; i++)
+            {
+                MenuItem _mnu = new MenuItem();
+                _mnu.Header = names[i];
+                _mnu.Tag = i;
+                _mnu.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+                _mnu.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+                _mnu.PreviewMouseLeftButtonDown += (sender, args) =>
+                {
+                    optsubsubsubPlanet = Convert.ToInt32(((MenuItem)sender).Tag);
+                    ViewMenuItem.Header = Convert.ToString(((MenuItem)sender).Header);
+                    GetPackageOnSelection();
+                };
+                ViewMenuItem.FontFamily = fontSettings.TextFamily15;
+                ViewMenuItem.FontSize = fontSettings.TextSize15;
+                ViewMenuItem.Items.Add(_mnu);
+            }
+            ViewMenuItem.Header = names[optsubsubsubPlanet];
+        }
+
+        /// <summary>
+        /// The second planet menu of the same views: the choice is optsubsubsubPlanet_M, saved beside
+        /// optsubsubsubPlanet (Fixedpagelayout.11).
+        /// </summary>
+        private void FillSecondaryMenu(string[] names)
+        {
+            HouseMenuItem.Items.Clear();
+            for (int i = 0; i < names.Length; i++)
+            {
+                MenuItem _mnu = new MenuItem();
+                _mnu.Header = names[i];
+                _mnu.Tag = i;
+                _mnu.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+                _mnu.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+                _mnu.PreviewMouseLeftButtonDown += (sender, args) =>
+                {
+                    optsubsubsubPlanet_M = Convert.ToInt32(((MenuItem)sender).Tag);
+                    HouseMenuItem.Header = Convert.ToString(((MenuItem)sender).Header);
+                    GetPackageOnSelection();
+                };
+                HouseMenuItem.FontFamily = fontSettings.TextFamily15;
+                HouseMenuItem.FontSize = fontSettings.TextSize15;
+                HouseMenuItem.Items.Add(_mnu);
+            }
+            HouseMenuItem.Header = names[optsubsubsubPlanet_M];
+        }
+
+        /// <summary>
+        /// Package 13's view. Option 0 and option 1 subs 0-1 are LeoPlanetDegree's mundane tables
+        /// (ComputeMundane, RunMundaneCharts), handed on as FrmShow.cs hands package 1's tables;
+        /// the others are the mundane charts of LeoTimeControl (DrawMundaneChart, options 1 from sub 2,
+        /// 3 and 4), hosted as FrmShow.cs hosts the transit control, with this package and the main
+        /// option set before the sub-option, whose setter draws.
+        /// </summary>
+        private void RebuildDisplay()
+        {
+            if (optMain == 0 || (optMain == 1 && optSub < 2))
+            {
+                if (planetDegreeView == null)
+                    planetDegreeView = new LeoPlanetDegree();
+                planetDegreeView.SetLayout(TableOn);
+                planetDegreeView.DisplayMode = TableOnOffClick;
+                planetDegreeView.SetLocalPackage(gPackageType);
+                planetDegreeView.SetLocalLanguage(LanguageCode);
+                planetDegreeView.SetLanguageChange(LanguageChangeFlag);
+                planetDegreeView._IsForDropDown = false;
+                planetDegreeView.SetOptMain(optMain);
+                planetDegreeView._IsForUserEvents = true;
+                planetDegreeView.SetOptSub(optSub);
+                if (optMain != bkpOptMain || optSub != bkpOptSub)
+                {
+                    ContentGrid.Children.Clear();
+                    ContentPanel.Children.Clear();
+                    ContentPanel.Children.Add(planetDegreeView);
+                }
+            }
+            else
+            {
+                leotransit = new LeoTimeControl();
+                leotransit.SetLocalPackage = gPackageType;
+                leotransit.SetLocalLanguage = LanguageCode;
+                leotransit.SetLanguageChange = LanguageChangeFlag;
+                leotransit.TransitActiveSet.CopyCalculations(ref LocalActiveSet);
+                leotransit.TransitActiveSet.CopyInputVars(ref LocalActiveSet);
+                leotransit.TransitActiveSet.CopyAstroOptions(ref LocalActiveSet);
+                if (lActiveSetNo != leotransit.lActiveSetNo) bkpOptMain = -1;
+                leotransit.lActiveSetNo = lActiveSetNo;
+                leotransit.SetChartType = ChartType;
+                leotransit.SetChartWidth = chartWidth;
+                leotransit.SetChartHeight = chartHeight;
+                leotransit.SetChartX = 0;
+                leotransit.SetChartY = 0;
+                if (TableOnOffClick == 1 || LanguageChangeFlag == 1) bkpOptMain = -1;
+                leotransit.TableON = TableOn;
+                leotransit.SetSelectionIndexMain = optMain;
+                leotransit.SetSelectionSubIndex = optSub;
+                if (optMain != bkpOptMain || optSub != bkpOptSub || optSubSub != bkpOptSubSub)
+                {
+                    ContentGrid.Children.Clear();
+                    ContentPanel.Children.Clear();
+                    ContentPanel.Children.Add(leotransit);
+                }
+            }
+            bkpOptMain = optMain;
+            bkpOptSub = optSub;
+            bkpOptSubSub = optSubSub;
+        }
+
+        /// <summary>
+        /// The options that show without a sub-option choice (OnMenuItemSelected; FrmShow.11 leaves
+        /// them no header items): the header menu is emptied, the sign menu built (BuildSignMenu:
+        /// choosing a sign stores it and redraws, OnOptionSelected) and the view drawn at once.
+        /// </summary>
+        private void IsSignSelectionRequired()
+        {
+            HeaderMenuItem.Items.Clear();
+            HeaderMenuItem.Header = "";
+            BuildSignMenu();
+            GetPackageOnSelection();
+        }
+
         // Called by the pieces; nothing in the sources shows what they build or set (open, see the notes):
-        // the research module of package 14, the series/planet/
-        // secondary menus of the graph options, the mix-mode settings, the prediction view refresh, the
-        // year refresh of a matching record, the local variables of the prediction text, the LK rina
-        // summary, the outer hora calculation, the graph's rule form and the sign-selection step.
-        public void ShowResearchModule() { }
-        private void FillSeriesItems() { }
-        private void FillPlanetMenu(string[] names) { }
-        private void FillSecondaryMenu(string[] names) { }
+        // the mix-mode settings, the prediction view refresh, the year refresh of a matching record,
+        // the local variables of the prediction text, the LK rina summary, the outer hora calculation
+        // and the graph's rule form.
         private void UpdateMixModeSetting() { }
         private void ApplyMixMode() { }
         private void UpdatePredictionView() { }
-        private void RebuildDisplay() { }
         private void RefreshCurrentYear() { }
         private void SetLocalVariables() { }
         private void SetDefaultOkCancelDontAskNotOk() { }
         private void CallClassLKRinaSummaryPrediction() { }
         private void CallOuterHrCal() { }
         private void CallRFormforGraph() { }
-        private void IsSignSelectionRequired() { }
     }
 }

@@ -115,7 +115,14 @@ namespace Horoscope
                     }
                     return;
                 case 12:
-                    if (this.calcPhase == 11)
+                    // Teva: option 2 hands this control its sub-option as the tab (FrmShow.7), and
+                    // its tabs are RunTevaCalc's: TevaAvakhadaOptNm titles tabs 8-10, the friendship
+                    // tables P/T/F that RunTevaCalc's tabs 8-10 compute (LeoPrinting.22/.24).
+                    if (this.calcPhase == 2)
+                    {
+                        this.RunTevaCalc();
+                    }
+                    else if (this.calcPhase == 11)
                     {
                         this.RunRemediesCalc();
                     }
