@@ -240,31 +240,12 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// The planet menu of research option 4 subs 1-4 (FrmShow.11), as BuildPlanetMenu builds its
-        /// menu: the choice is optsubsubsubPlanet, which the main window saves with these views
-        /// (Fixedpagelayout.11).
+        /// The planet menu of research option 4 subs 1-4 (FrmShow.11): the choice is
+        /// optsubsubsubPlanet, which the main window saves with these views (Fixedpagelayout.11).
         /// </summary>
         private void FillPlanetMenu(string[] names)
         {
-            ViewMenuItem.Items.Clear();
-            for (int i = 0; i < names.Length; i++)
-            {
-                MenuItem _mnu = new MenuItem();
-                _mnu.Header = names[i];
-                _mnu.Tag = i;
-                _mnu.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
-                _mnu.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
-                _mnu.PreviewMouseLeftButtonDown += (sender, args) =>
-                {
-                    optsubsubsubPlanet = Convert.ToInt32(((MenuItem)sender).Tag);
-                    ViewMenuItem.Header = Convert.ToString(((MenuItem)sender).Header);
-                    GetPackageOnSelection();
-                };
-                ViewMenuItem.FontFamily = fontSettings.TextFamily15;
-                ViewMenuItem.FontSize = fontSettings.TextSize15;
-                ViewMenuItem.Items.Add(_mnu);
-            }
-            ViewMenuItem.Header = names[optsubsubsubPlanet];
+            FillChoiceMenu(ViewMenuItem, names, optsubsubsubPlanet, i => optsubsubsubPlanet = i);
         }
 
         /// <summary>
@@ -273,7 +254,14 @@ namespace Horoscope
         /// </summary>
         private void FillSecondaryMenu(string[] names)
         {
-            HouseMenuItem.Items.Clear();
+            FillChoiceMenu(HouseMenuItem, names, optsubsubsubPlanet_M, i => optsubsubsubPlanet_M = i);
+        }
+
+        /// <summary>One item per name, as BuildPlanetMenu builds its menu; a choice is stored, shown
+        /// as the header and drawn.</summary>
+        private void FillChoiceMenu(MenuItem menu, string[] names, int current, Action<int> choose)
+        {
+            menu.Items.Clear();
             for (int i = 0; i < names.Length; i++)
             {
                 MenuItem _mnu = new MenuItem();
@@ -283,15 +271,15 @@ namespace Horoscope
                 _mnu.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
                 _mnu.PreviewMouseLeftButtonDown += (sender, args) =>
                 {
-                    optsubsubsubPlanet_M = Convert.ToInt32(((MenuItem)sender).Tag);
-                    HouseMenuItem.Header = Convert.ToString(((MenuItem)sender).Header);
+                    choose(Convert.ToInt32(((MenuItem)sender).Tag));
+                    menu.Header = Convert.ToString(((MenuItem)sender).Header);
                     GetPackageOnSelection();
                 };
-                HouseMenuItem.FontFamily = fontSettings.TextFamily15;
-                HouseMenuItem.FontSize = fontSettings.TextSize15;
-                HouseMenuItem.Items.Add(_mnu);
+                menu.FontFamily = fontSettings.TextFamily15;
+                menu.FontSize = fontSettings.TextSize15;
+                menu.Items.Add(_mnu);
             }
-            HouseMenuItem.Header = names[optsubsubsubPlanet_M];
+            menu.Header = names[current];
         }
 
         /// <summary>
