@@ -6,7 +6,9 @@ using System.Data;
 /// <summary>
 /// The members of the shared research data (GlobalState.ReportCache, SqlCache, ChartData,
 /// ChartData2) that Research_Control, its Research/OutHoro pieces and ResearchCalcSaveControl
-/// read, typed from how those pieces use them.
+/// read, typed from how those pieces use them. A short name written as { get => X; set => X = value; }
+/// is the HoroscopeChart field X that stands at its place in the declaration order (as rvt and rxe
+/// below): the pieces set the value under one name and read it under the other.
 /// </summary>
 public sealed partial class HoroscopeChart
 {
@@ -101,7 +103,7 @@ public sealed partial class HoroscopeChart
     public string[] AspectRules;
     public string[] LShiftNo;
     public string[] PlanetAspects;
-    public string[] sar;
+    public string[] sar { get => TextNames; set => TextNames = value; }
 
     public DallaRa.FormulaTable RegInfo;
     public DallaRa.FormulaTable ResearchVariables;
@@ -110,7 +112,7 @@ public sealed partial class HoroscopeChart
 
     public int[] FillAstroResult;
     public int[] PrcResult;
-    public int[] sam;
+    public int[] sam { get => HouseCodes; set => HouseCodes = value; }
     public int[][][][][] HouseCounts;
     public int[][][][][] SignCounts;
     public byte[][] ChartSigns;
@@ -120,73 +122,73 @@ public sealed partial class HoroscopeChart
     // The filter of Research_Control.FillResearchFilter: the query (rvx) on the data file
     // (rxa), the record count (rwa) and one entry per record.
     public string rvx;
-    public string rxa;
+    public string rxa { get => Notes; set => Notes = value; }
     public int rwa;
-    public string rwe;
+    public string rwe { get => BirthPlace; set => BirthPlace = value; }
     public int rwj;
-    public int rxm;
-    public string rxs;
-    public string rxt;
-    public string rxu;
-    public string rxv;
-    public string rxw;
-    public string rxx;
-    public string rxy;
-    public string rxz;
-    public string rya;
-    public string ryb;
-    public string ryc;
-    public string ryd;
-    public string rye;
-    public int ryj;
+    public int rxm { get => ScoreValue; set => ScoreValue = value; }
+    public string rxs { get => Heading; set => Heading = value; }
+    public string rxt { get => Subheading; set => Subheading = value; }
+    public string rxu { get => IntroText; set => IntroText = value; }
+    public string rxv { get => OutroText; set => OutroText = value; }
+    public string rxw { get => FooterText; set => FooterText = value; }
+    public string rxx { get => LabelOne; set => LabelOne = value; }
+    public string rxy { get => LabelTwo; set => LabelTwo = value; }
+    public string rxz { get => LabelThree; set => LabelThree = value; }
+    public string rya { get => LabelFour; set => LabelFour = value; }
+    public string ryb { get => LabelFive; set => LabelFive = value; }
+    public string ryc { get => LabelSix; set => LabelSix = value; }
+    public string ryd { get => LabelSeven; set => LabelSeven = value; }
+    public string rye { get => LabelEight; set => LabelEight = value; }
+    public byte ryj { get => ColorIndexOne; set => ColorIndexOne = value; }
     public bool rzi;
     public bool rzj;
     public bool rzk;
     public bool rzl;
     public bool rzm;
-    public bool rzn;
+    public bool rzn { get => UseTropical; set => UseTropical = value; }
     public bool rzo;
     public string[] saj;
-    public byte[] sak;
+    public byte[] sak { get => PlanetCodes; set => PlanetCodes = value; }
     public DateTime[] sao;
     public string[] sap;
     public double[][] saq;
-    public byte[][] sas;
+    public byte[][] sas { get => SymbolBytesOne; set => SymbolBytesOne = value; }
     public byte[][] sax;
-    public byte[][] saz;
+    public byte[][] saz { get => SignBytes; set => SignBytes = value; }
     public byte[][] sdx;
     public Dictionary<string, string>[] sdv;
 
     // Tallies per subgroup, chart kind, planet and sign.
-    public double[] scd;
-    public double[] scg;
-    public double[][] sci;
-    public double[][][][] scj;
-    public double[][][][] sck;
-    public double[][][][] scl;
-    public double[][][][] scm;
-    public double[][][][] scn;
-    public double[][][][] sco;
-    public double[][][][] scp;
-    public double[][][][] scq;
-    public double[][][][] scr;
-    public double[][][][] scs;
-    public double[][][][] sct;
-    public double[][][][] scu;
-    public double[][][][] scv;
-    public double[][][] scw;
-    public double[][][] scx;
-    public double[][][] scy;
-    public double[][][] scz;
-    public double[][][] sda;
-    public double[][][] sdb;
-    public double[][][] sdc;
-    public double[][][] sdd;
-    public double[][][] sde;
-    public double[][][] sdf;
-    public double[][][] sdg;
-    public double[][][] sdh;
-    public double[][][] sdi;
+    public double[] scd { get => NatalWeights; set => NatalWeights = value; }
+    public double[] scg { get => NatalOffsets; set => NatalOffsets = value; }
+    public double[][] sci { get => NatalMatrix; set => NatalMatrix = value; }
+    public double[][][][] scj { get => NatalTensorOne; set => NatalTensorOne = value; }
+    public double[][][][] sck { get => NatalTensorTwo; set => NatalTensorTwo = value; }
+    public double[][][][] scl { get => NatalTensorThree; set => NatalTensorThree = value; }
+    public double[][][][] scm { get => NatalTensorFour; set => NatalTensorFour = value; }
+    public double[][][][] scn { get => NatalTensorFive; set => NatalTensorFive = value; }
+    public double[][][][] sco { get => NatalTensorSix; set => NatalTensorSix = value; }
+    public double[][][][] scp { get => NatalTensorSeven; set => NatalTensorSeven = value; }
+    public double[][][][] scq { get => NatalTensorEight; set => NatalTensorEight = value; }
+    public double[][][][] scr { get => NatalTensorNine; set => NatalTensorNine = value; }
+    public double[][][][] scs { get => NatalTensorTen; set => NatalTensorTen = value; }
+    public double[][][][] sct { get => NatalTensorEleven; set => NatalTensorEleven = value; }
+    public double[][][][] scu { get => NatalTensorTwelve; set => NatalTensorTwelve = value; }
+    public double[][][][] scv { get => NatalTensorThirteen; set => NatalTensorThirteen = value; }
+    public double[][][] scw { get => ProgressedMatrixOne; set => ProgressedMatrixOne = value; }
+    public double[][][] scx { get => ProgressedMatrixTwo; set => ProgressedMatrixTwo = value; }
+    public double[][][] scy { get => ProgressedMatrixThree; set => ProgressedMatrixThree = value; }
+    public double[][][] scz { get => ProgressedMatrixFour; set => ProgressedMatrixFour = value; }
+    public double[][][] sda { get => ProgressedMatrixFive; set => ProgressedMatrixFive = value; }
+    public double[][][] sdb { get => ProgressedMatrixSix; set => ProgressedMatrixSix = value; }
+    public double[][][] sdc { get => ProgressedMatrixSeven; set => ProgressedMatrixSeven = value; }
+    public double[][][] sdd { get => ProgressedMatrixEight; set => ProgressedMatrixEight = value; }
+    public double[][][] sde { get => ProgressedMatrixNine; set => ProgressedMatrixNine = value; }
+    public double[][][] sdf { get => ProgressedMatrixTen; set => ProgressedMatrixTen = value; }
+    public double[][][] sdg { get => ProgressedMatrixEleven; set => ProgressedMatrixEleven = value; }
+    public double[][][] sdh { get => ProgressedMatrixTwelve; set => ProgressedMatrixTwelve = value; }
+    public double[][][] sdi { get => ProgressedMatrixThirteen; set => ProgressedMatrixThirteen = value; }
     public double[][][] sdj;
     public double[][][] sdk;
     public double[][][][] sdl;
@@ -277,11 +279,12 @@ public sealed partial class HoroscopeChart
     public int FixedScale;
     public int CustomScale;
     // FrmShow.17/.18's tallies: the basis row (sba), the rows of three tallies (sbx, sby, sbz),
-    // one per slot (sca), and the slot table of each row (IndexTable).
+    // one per slot (sca), which ChartDataBuilder.BuildChartData2 makes, and the slot table of each
+    // row (IndexTable).
     public double[] sba;
-    public double[][] sbx;
-    public double[][] sby;
-    public double[][] sbz;
-    public double[][][] sca;
+    public double[][] sbx { get => TransitDegrees; set => TransitDegrees = value; }
+    public double[][] sby { get => TransitSpeeds; set => TransitSpeeds = value; }
+    public double[][] sbz { get => TransitLatitudes; set => TransitLatitudes = value; }
+    public double[][][] sca { get => TransitTensorOne; set => TransitTensorOne = value; }
     public byte[][] IndexTable;
 }
