@@ -104,6 +104,9 @@ namespace Horoscope
         /// <param name="e"></param>
         private void ApplySelectedRule(object sender, CancelEventArgs e)
         {
+            // With no rule chosen (an empty rule table), the marks stay as they are.
+            if (this.RuleComboBox.SelectedItem == null)
+                return;
             //确定都为假
             string sql = null;
             // Every row is cleared first so that at most one rule is left marked; the second
@@ -114,8 +117,7 @@ namespace Horoscope
             //保存选中规则
             sql = "Update "+this.RuleTableName+" set IsSelected=1 where RuleName='" + this.RuleComboBox.SelectedItem.ToString().Replace("'", "''")+ "'";
             // Single quotes in the rule name are doubled so that a name such as O'Neil stays
-            // inside the SQL string literal. This runs on closing, so SelectedItem must not be
-            // null when the window closes, or ToString throws.
+            // inside the SQL string literal.
             DBModule.GetExecuteNonQuery(sql, this.atpo, false);
         }
 

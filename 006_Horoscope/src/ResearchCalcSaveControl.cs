@@ -16,6 +16,12 @@ namespace Horoscope
     {
         private void OnSaveClick(object sender, RoutedEventArgs e)
         {
+            // With no rule chosen, the marks stay as they are and the dialog just closes.
+            if (RuleComboBox.SelectedItem == null)
+            {
+                this.Close();
+                return;
+            }
             // Clearing every row first keeps at most one rule marked selected; if the second
             // update matches no name, no rule stays selected.
             string tmpSQL = "Update " + RuleTableName + " set IsSelected=0";
