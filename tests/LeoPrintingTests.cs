@@ -190,6 +190,35 @@ namespace Tests
         }
 
         /// <summary>
+        /// The ChalitDegree1 page (LeoPrinting.20.xaml.cs BuildCuspTable): the active chart, then
+        /// CallChalitDegreesCalc1: per house the bhava start and middle, each as sign (0 = Aries) and
+        /// degree in the sign, with its nakshatra (0 = Ashwini) and lords. The signs and degrees are
+        /// those of the chalit table (CallChalitDegreesCalc), the first middle is the ascendant, and
+        /// each nakshatra is the 13 degrees 20 minutes span that holds the longitude.
+        /// </summary>
+        [Fact]
+        public void ChalitDegree1PageGivesTheChalitTableWithItsNakshatras()
+        {
+            SetClass set = ActivatePlace("01/05/2000", "12:00:00", "28:36N", "77:12E");
+            new House_KP().CallChalitDegreesCalc1(out double[] middle, out double[] start, out byte[] startSign, out byte[] middleSign,
+                out byte[] startStar, out byte[] startStarLord, out byte[] startSignLord, out byte[] startSub,
+                out byte[] middleStar, out byte[] middleStarLord, out byte[] middleSignLord, out byte[] middleSub);
+            new House_KP().CallChalitDegreesCalc(out double[] chalitMiddle, out double[] chalitStart, out byte[] chalitStartSign, out byte[] chalitMiddleSign);
+            // At noon in spring at Delhi the ascendant stands in Cancer or Leo.
+            Assert.InRange(set.Cusp[1], 90.0, 150.0);
+            Assert.Equal(set.Cusp[1], middleSign[1] * 30 + middle[1], 6);
+            for (int house = 1; house <= 12; house++)
+            {
+                Assert.Equal(chalitStartSign[house], startSign[house]);
+                Assert.Equal(chalitMiddleSign[house], middleSign[house]);
+                Assert.Equal(chalitStart[house], start[house], 6);
+                Assert.Equal(chalitMiddle[house], middle[house], 6);
+                Assert.Equal((int)Math.Floor((startSign[house] * 30 + start[house]) * 3 / 40), (int)startStar[house]);
+                Assert.Equal((int)Math.Floor((middleSign[house] * 30 + middle[house]) * 3 / 40), (int)middleStar[house]);
+            }
+        }
+
+        /// <summary>
         /// The lagna table page (LeoPrinting.116.cs): the reference set (1 January 2001, 00:00,
         /// 82:30E) at the page's latitude, then CallAscTableReportForPrint: 144 rows, one per ten
         /// minutes of sidereal time, each the sidereal ascendant. At sidereal time 0 the tropical

@@ -1051,6 +1051,26 @@ namespace Horoscope
 		private void SetPageRatio(double width, double height) { ComputeScale(width, height); }
 		private void setPageRatio(double width, double height) { ComputeScale(width, height); }
 		private void setPrintRatio(double width, double height) { ComputeScale(width, height); }
+		// Name lists read under other names, each pointed at the list that a twin piece reads at the
+		// same place: the month before the year (80.cs; 101.cs prints DBMonthNm, MonthNames, there)
+		// and the ephemeris month column (88.cs); the yoga tables' short month (174.xaml; its twin
+		// 103.cs prints MonthShortNames); the weekday by Vaar (80.cs; Grahan.xaml.cs reads
+		// WeekdayNames[Vaar]); rows 7 and 8 of the favourable points (59.xaml; its twin 29.xaml reads
+		// SignNames2 there); the numerology page's other metals (84.xaml; MetalNames).
+		private ref string[] stMonth1 => ref MonthNames;
+		private ref string[] typDay => ref MonthNames;
+		private ref string[] alak => ref MonthNamesShort;
+		private ref string[] stDay => ref WeekdayNames;
+		private ref string[] NAKSHATRASARRAY => ref SignNames2;
+		private ref string[] OtherMetalNames => ref MetalNames;
+		// The sign row of the native birth-details pages (66.cs, 67.cs, 89.xaml, 90.xaml), which skip
+		// the page when it is negative: the sign code of the muhurta heading row (alae the male's,
+		// alaf the female's, as the Baan Tel page reads them) of the person whose set the page prints
+		// (WorkingSet: the male set when SelectedPerson is 1, else the female set).
+		private int SignIndex => SelectedPerson == 1 ? alae : alaf;
+		private int AvakhadaIndex => SignIndex;
+		private int AyanamsaIndex => SignIndex;
+		private int LagnaIndex => SignIndex;
 	}
 
 	/// <summary>

@@ -203,7 +203,7 @@ namespace Horoscope
 		private int akwn, pg_Index, pg_Font_Size, ExcludePages, NextPgSplit, pgModMonth, dashaType, fontbold_size1, NameRowFontSize, NameFontSize;
 		private byte currentGender;
 		private double MunuNote_sHeight, alch;
-		private string[] alak, akrs, StatusNames, bnm, aktr, akso, NekMandaNames, OfferingNames, RANSN, NAKSHATRASARRAY, msStateForFast, ms_pCode, tit, shaniGocharPhalDesc;
+		private string[] akrs, StatusNames, bnm, aktr, akso, NekMandaNames, OfferingNames, RANSN, msStateForFast, ms_pCode, tit, shaniGocharPhalDesc;
 		private System.Collections.Hashtable alar = new System.Collections.Hashtable();
 		private bool pageLimitEnabled, limitPageCount, SinglePageMode, PreviewOnly, PageLimitMode, gBorder;
 		private string LocationPrefix = "", ImportantNotes = "", CitySeparator = "";
@@ -238,15 +238,14 @@ namespace Horoscope
 		}
 		private bool GCustP;
 		private string CityState = "";
-		private string[] GrahaName, OtherMetalNames, Column13Names, Column14Names, Column15Names;
-		private int LagnaIndex, SignIndex, AyanamsaIndex;
+		private string[] GrahaName, Column13Names, Column14Names, Column15Names;
 		private bool SolidLine, ShowBWImages, IsBorderOnlyForHorizontalLines, bIsNew, prnbLMCont, isParyant, academicLine;
-		private string[] stMonWise, FavStoneNames, stMonth1, stDay, prnYearKriti;
+		private string[] stMonWise, FavStoneNames, prnYearKriti;
 		private bool chartpdf, isSimpleFonts, bIncludePrinterMargin, Collection, SkipPageCreation, blRndRect;
 		private string ValuePrefix = "", LineSeparator = "", MonthSuffix = "";
 		private string[] HoraryTexts, AHsRasi;
-		private int AvakhadaIndex, NakshatraIndex;
-		private string[] AvakhadaNames, typDay, RahuColumnNames1, RahuColumnNames2, RahuColumnNames3;
+		private int NakshatraIndex;
+		private string[] AvakhadaNames, RahuColumnNames1, RahuColumnNames2, RahuColumnNames3;
 		private string[] gemsuffix, gocharPhalDesc, sGold, sPoPt, sSecndArial, aksa, akry, aksc, monthNames, dayNames, HouseMarks, HemisphereNames;
 
 		/// <summary>Whether the graph page goes on to a next page.</summary>

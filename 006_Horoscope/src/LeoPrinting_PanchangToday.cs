@@ -9,8 +9,10 @@ namespace Horoscope {
         /// Lays out the whole almanac page as one three-column Grid. The grid goes inside a
         /// Viewbox, which goes inside a margin holder, which is added to Page. Every value comes
         /// from the DataTable filled by CallPanchDetailsForDailyPanchang. Rows are picked out by
-        /// Category, and sometimes by Name, and ordered by SNO. Most categories are read at
-        /// drArr[0] with no length check, so a category with no rows throws
+        /// Category, and sometimes by Name, and ordered by SNO. Where the table holds no 'Day' row
+        /// (or no Category column), the weekday, the sections and their rules are skipped, so the
+        /// page prints its frame, heading and date. Otherwise most categories are read at drArr[0]
+        /// with no length check, so a category with no rows throws
         /// IndexOutOfRangeException. Length is tested only for Gandmool, Bhadra, Panchak, the later
         /// rows of tithi, nakshatra, yoga, karan and Moon sign, and the optional good and bad
         /// periods.
@@ -92,8 +94,9 @@ namespace Horoscope {
             // built.
             pnc.CallPanchDetailsForDailyPanchang(ref pDT);
             // The 'Day' value is a 1-based index into DayNames, so value 1 reads DayNames[0]. A
-            // value of 0, or no 'Day' row at all, throws.
-            System.Data.DataRow[] drArr = pDT.Select("Category='Day'","SNO ASC");
+            // value of 0 throws. Without a 'Day' row (or a Category column) dayRows is false.
+            System.Data.DataRow[] drArr = pDT.Columns.Contains("Category") ? pDT.Select("Category='Day'","SNO ASC") : new System.Data.DataRow[0];
+            bool dayRows = drArr.Length > 0;
 
             // The title takes two rows. After both adds mnRwN is 1, so the TextBlock starts at row
             // mnRwN-1 = 0 and spans rows 0 and 1. The rule below sits at row 1, under the title.
@@ -134,7 +137,7 @@ namespace Horoscope {
                 rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // In the English layout, date and weekday share one English-font run at full title
                 // size, reading as date text + " (" + weekday + ") ".
-                rn1.Text = DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr()+" ("+DayNames[System.Convert.ToInt32(drArr[0]["Value"])-1]+") ";
+                rn1.Text = DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr()+(dayRows ? " ("+DayNames[System.Convert.ToInt32(drArr[0]["Value"])-1]+") " : " ");
                 mTB.Inlines.Add(rn1);
             }
             else{
@@ -146,7 +149,7 @@ namespace Horoscope {
                 rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 rn1.Text = DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr();
                 mTB.Inlines.Add(rn1);
-
+                if (dayRows) {
                 rn1 = new System.Windows.Documents.Run();
                 rn1.FontSize = allng; rn1.FontWeight = System.Windows.FontWeights.Bold;
                 rn1.FontFamily = FontResources.EnglishFont; rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -164,6 +167,7 @@ namespace Horoscope {
                 rn1.FontFamily = FontResources.EnglishFont;rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 rn1.Text = ") ";
                 mTB.Inlines.Add(rn1);
+                }
             }
             mnGrd.Children.Add(mTB);
             // A Border with only a top edge and no child, aligned to the bottom of its row, draws
@@ -179,7 +183,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetColumn(bdr, 0);
             System.Windows.Controls.Grid.SetColumnSpan(bdr, 3);
             mnGrd.Children.Add(bdr);
-
+            if (dayRows) {
             // Row 2 is the month line. Its left TextBlock spans all three columns, and the
             // calendar '7' text is placed right-aligned in column 2 of this same row.
             mnGrd.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());mnRwN++;
@@ -1838,6 +1842,7 @@ namespace Horoscope {
             System.Windows.Controls.Grid.SetColumn(bdr, 0);
             System.Windows.Controls.Grid.SetColumnSpan(bdr, 3);
             mnGrd.Children.Add(bdr);
+            }
 
             // PanchangMonthWise fills all five tables by ref, but only ht is read here, as the
             // list of the day's events.
@@ -1969,8 +1974,10 @@ namespace Horoscope {
             }
             // These helpers run after the last row is added, because they are given the final
             // mnRwN. AddVerticalRules gets ml = 13, and AddRangeRowRules gets ml + 1 = 14.
+            if (dayRows) {
             int ml=13;AddVerticalRules(ref mnGrd, 3, mnRwN+1,ml);
             AddRangeRowRules(ref mnGrd, 4, ml+1,mnRwN);
+            }
             // The nesting is: grid inside the border, border inside the Viewbox, Viewbox inside
             // innerGrd, and innerGrd on Page. An element can have only one parent, so each is
             // attached exactly once.
