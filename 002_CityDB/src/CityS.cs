@@ -18,20 +18,7 @@ namespace CityDB
 
         public void CopyCitySData(ref GlobalCityVar GCity)
         {
-            GCity.GlobalCityName.Clear();
-
-            GCity.GlobalCityData.Clear();
-            System.Data.DataTable dt = new System.Data.DataTable();
-            if (GlobalCityVar.CityFileExists == true)
-            {
-                NewAdditionOnCity newCity = new NewAdditionOnCity();
-                dt = newCity.GetDataFromFile(CountryName);
-            }
-            for (int i = 0; i < dt.Rows.Count; i++)
-            {
-                GCity.GlobalCityName.Add(dt.Rows[i]["Place"].ToString());
-                GCity.GlobalCityData.Add(dt.Rows[i]["Code"].ToString() + "#" + dt.Rows[i]["district"].ToString() + "#" + dt.Rows[i]["Latitude"].ToString() + "#" + dt.Rows[i]["Longitude"].ToString() + "#");
-            }
+            GCity.CopyUserPlaces(CountryName, "");
         }
     }
 }
