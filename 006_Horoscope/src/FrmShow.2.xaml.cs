@@ -322,10 +322,10 @@ namespace Horoscope
             {
                 var item = new MenuItem();
                 item.Header = names[i];
-                packageCode = ChartData.PlanetCodeSequence[i];
+                packageCode = GlobalState.PlanetCodeSequence[i];
                 // Tag carries the package code that the click handler reads back. It must stay
                 // convertible to byte.
-                item.Tag = ChartData.PlanetCodeSequence[i];
+                item.Tag = GlobalState.PlanetCodeSequence[i];
 
                 item.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
                 item.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);

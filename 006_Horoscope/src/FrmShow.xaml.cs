@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using System.Data;
 using System.Windows.Controls;
 using System.Windows.Markup;
@@ -444,8 +445,12 @@ namespace Horoscope
 		/// The language resources and font scheme of LanguageCode, set first as every screen's
 		/// ChangeLanguage sets them (astrologer_master, cPersonalDetails, Colour_Master). The pieces
 		/// read the one resource manager under several names (afce, resourceManager, cLanguage).
-		/// The label arrays that the original also reloads here (afch, afct, afcr, ...) are named by
-		/// no resource key in the sources and stay as they are.
+		/// The label lists whose key the other screens name for the same use are loaded as they load
+		/// them: the installed packages' names in PlanetCodeSequence order (PrintingOpt,
+		/// MuhurtaControl), the chart styles, the planets, and the planet order, house system and
+		/// sign order captions (Fixedpagelayout's ribbon). The others (afch, afct, afcr, yogaNames,
+		/// rulingPlanetNames, menuTexts, SubSubLabels, karakaNames, SubGroupNames, signLordNames,
+		/// grahaNames, ...) are named by no resource key in the sources and stay as they are.
 		/// </summary>
 		private void ChangeLanguage()
 		{
@@ -453,6 +458,13 @@ namespace Horoscope
 			resourceManager = afce;
 			cLanguage = afce;
 			fontSettings = GlobalState.BuildControlFontScheme();
+			string[] packageTypeNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBPackageTypeNm"), ref afce);
+			packageNames = GlobalState.PlanetCodeSequence.Select(code => packageTypeNames[code - 1].TrimStart()).ToArray();
+			ChartStyleNames = GlobalState.ExpandTemplateSegments(afce.GetString("AstroChartStyleNm"), ref afce);
+			planetNames = GlobalState.ExpandTemplateSegments(afce.GetString("AstroPlanetNm"), ref afce);
+			colorNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBPlanetOrder"), ref afce);
+			directionNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBHouseAsPer"), ref afce);
+			metalNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBRasiOrder"), ref afce);
 		}
 
 		// FrmShow.2's language click runs ChangeLanguage(); afsq(); where SetLanguageChangeFlag runs

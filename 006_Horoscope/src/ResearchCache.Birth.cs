@@ -17,7 +17,6 @@ using System.Data;
         public string[] CategoryOptions;
         public string[] DefaultColumnCodes;
         public DataTable FilteredTable;
-        public byte[] PlanetCodeSequence;
         public int[][][][][] PrimaryCounters;
         public System.DateTime[] RecordDates;
         public double[][] RecordDegrees;
