@@ -448,9 +448,15 @@ namespace Horoscope
 		/// The label lists whose key the other screens name for the same use are loaded as they load
 		/// them: the installed packages' names in PlanetCodeSequence order (PrintingOpt,
 		/// MuhurtaControl), the chart styles, the planets, and the planet order, house system and
-		/// sign order captions (Fixedpagelayout's ribbon). The others (afch, afct, afcr, yogaNames,
-		/// rulingPlanetNames, menuTexts, SubSubLabels, karakaNames, SubGroupNames, signLordNames,
-		/// grahaNames, ...) are named by no resource key in the sources and stay as they are.
+		/// sign order captions (Fixedpagelayout's ribbon); the paddhati and Ashtakavarga captions
+		/// (Fixedpagelayout's paddhati menu), the dasha lords (LeoPrintingEditingForm's dasha
+		/// headers), the first ten bodies, the months and lunar months (LeoPlanetDegree, MundaneChart),
+		/// the chart and table captions, the yoga view's three captions (DBYogaStr from entry 3, as
+		/// MuhurtaControl copies them), the houses, and the date, list and dasha-lord separators
+		/// (LeoPrintingEditingForm, LeoPrintingOpt). The toggle captions, graph types, karaka and sign
+		/// menus have no key in another screen and read FrmShow's own. afch, afct, afcr, afco,
+		/// footerTexts, tooltipTexts, RedoFont and durationText are read only by methods that nothing
+		/// calls and stay as they are.
 		/// </summary>
 		private void ChangeLanguage()
 		{
@@ -465,6 +471,21 @@ namespace Horoscope
 			colorNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBPlanetOrder"), ref afce);
 			directionNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBHouseAsPer"), ref afce);
 			metalNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBRasiOrder"), ref afce);
+			OptionCaptions = GlobalState.ExpandTemplateSegments(afce.GetString("AstroOptConstantStr"), ref afce);
+			DashaDetails = GlobalState.ExpandTemplateSegments(afce.GetString("AstroPlanetNm"), ref afce);
+			grahaNames = GlobalState.ExpandTemplateSegments(afce.GetString("AstroPlanetNm"), ref afce);
+			elementNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBMonthNm"), ref afce);
+			mahNames = GlobalState.ExpandTemplateSegments(afce.GetString("AstroMahNm"), ref afce);
+			yogaNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBChartLabelNm"), ref afce);
+			SubSubLabels = GlobalState.ExpandTemplateSegments(afce.GetString("DBYogaStr"), ref afce).Skip(3).ToArray();
+			SubGroupNames = GlobalState.ExpandTemplateSegments(afce.GetString("AstroHouseNm"), ref afce);
+			rulingPlanetNames = GlobalState.ExpandTemplateSegments(afce.GetString("FrmShowRulingPlanetNm"), ref afce);
+			menuTexts = GlobalState.ExpandTemplateSegments(afce.GetString("FrmShowMenuTexts"), ref afce);
+			karakaNames = GlobalState.ExpandTemplateSegments(afce.GetString("FrmShowKarakaNm"), ref afce);
+			signLordNames = GlobalState.ExpandTemplateSegments(afce.GetString("FrmShowSignLordNm"), ref afce);
+			dateFormat = GlobalState.ExpandTemplateSegments(afce.GetString("Separator"), ref afce)[0];
+			HouseSeparator = GlobalState.ExpandTemplateSegments(afce.GetString("Comma"), ref afce)[0];
+			headerLabel = GlobalState.ExpandTemplateSegments(afce.GetString("Minus"), ref afce)[0];
 		}
 
 		// FrmShow.2's language click runs ChangeLanguage(); afsq(); where SetLanguageChangeFlag runs
