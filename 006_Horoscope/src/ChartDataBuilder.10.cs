@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
@@ -23,6 +24,12 @@ public sealed partial class ChartDataBuilder
         // from an earlier run carry into this one.
         GlobalState.ReportCache = null;
         GlobalState.ReportCache = new HoroscopeChart();
+        // HoroscopeChart makes no lists of its own: the subgroup lists that ApplyFilterMode fills
+        // each pass are made here, as Fixedpagelayout.16 makes SqlCache's.
+        GlobalState.ReportCache.HouseBlocks = new ArrayList();
+        GlobalState.ReportCache.SignBlocks = new ArrayList();
+        GlobalState.ReportCache.PlanetBlocks = new ArrayList();
+        GlobalState.ReportCache.AspectBlocks = new ArrayList();
         int[] key = null;
         long serialNo = 1;
         string sexLabel = "";

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -22,6 +23,12 @@ public sealed partial class ChartDataBuilder
         GlobalState.ReportCache = null;
         GlobalState.ReportCache = new HoroscopeChart();
         var astVars = GlobalState.ReportCache;
+        // HoroscopeChart makes no lists of its own: the subgroup lists that ApplyFilterMode fills
+        // each pass are made here, as Fixedpagelayout.16 makes SqlCache's.
+        astVars.HouseBlocks = new ArrayList();
+        astVars.SignBlocks = new ArrayList();
+        astVars.PlanetBlocks = new ArrayList();
+        astVars.AspectBlocks = new ArrayList();
         int[] bitValues = null;           
         long sno = 1;
         var pn2 = "";

@@ -10,23 +10,32 @@ using System.Data;
     public sealed partial class HoroscopeChart
     {
         public float[][] AgeValues;
-        public string[] AspectOffsets;
+        // The aspect offsets of each planet, a comma list per planet (BuildChartData2 fills sar).
+        public string[] AspectOffsets { get => TextNames; set => TextNames = value; }
         public int[] BlockPowers;
-        public int[] CategoryCounts;
-        public int CategoryMode;
+        // BuildChartData's record count per subgroup, read back as SignCodes by BuildResearchTable
+        // and BuildResearchTable2 in the same pass (as BuildMatchTables counts pairs in HouseCodes),
+        // and its count mode, the grouping that ApplyFilterMode took from ColorIndexOne (0 sex,
+        // 1 folder, 2 field value, 3 all).
+        public int[] CategoryCounts { get => SignCodes; set => SignCodes = value; }
+        public byte CategoryMode { get => ColorIndexOne; set => ColorIndexOne = value; }
         public string[] CategoryOptions;
         public string[] DefaultColumnCodes;
         public DataTable FilteredTable;
-        public int[][][][][] PrimaryCounters;
+        // BuildChartData makes the counters that BuildGroupCounters fills as sbv and sbw, and per
+        // record the lists that Research_Control.FillResearchFilter fills as saq, sak and sas
+        // (degrees, sex code, 0-based signs), the nakshatras that BuildPositionTables reads as
+        // SymbolBytesTwo and the house lords that BuildGroupCounters refills as sax.
+        public int[][][][][] PrimaryCounters { get => sbv; set => sbv = value; }
         public System.DateTime[] RecordDates;
-        public double[][] RecordDegrees;
-        public byte[] RecordGenders;
-        public byte[][] RecordHouseLords;
-        public byte[][] RecordNakshatras;
+        public double[][] RecordDegrees { get => saq; set => saq = value; }
+        public byte[] RecordGenders { get => PlanetCodes; set => PlanetCodes = value; }
+        public byte[][] RecordHouseLords { get => sax; set => sax = value; }
+        public byte[][] RecordNakshatras { get => SymbolBytesTwo; set => SymbolBytesTwo = value; }
         public string[] RecordNames;
         public string[] RecordPlaces;
         public DataTable Records;
-        public byte[][] RecordSigns;
+        public byte[][] RecordSigns { get => SymbolBytesOne; set => SymbolBytesOne = value; }
         public int ResearchMode;
         public DataTable ResultTable;
         public string rxd;
@@ -51,7 +60,7 @@ using System.Data;
         public bool rzg;
         public bool rzh;
         public bool rzp;
-        public byte[][] sau;
+        public byte[][] sau { get => SymbolBytesThree; set => SymbolBytesThree = value; }
         public byte[][] sav;
         public byte[][] saw;
         public byte[][] say;
@@ -68,7 +77,7 @@ using System.Data;
         public byte[][] sea;
         public byte[][] seb;
         public double[][] sec;
-        public int[][][][][] SecondaryCounters;
+        public int[][][][][] SecondaryCounters { get => sbw; set => sbw = value; }
         public DataTable SecondaryTable;
         public int[] sed;
         public double[] see;
@@ -80,11 +89,13 @@ using System.Data;
         public double[] sek;
         public int[][] sel;
         public float[][] SmoothedAgeValues;
-        public ArrayList SubGroupLabels;
+        // The subgroup names ("All" included) and folder lists of a research pass, which
+        // ApplyFilterMode puts in PlanetBlocks and SignBlocks, and the field it groups by (Summary).
+        public ArrayList SubGroupLabels { get => PlanetBlocks; set => PlanetBlocks = value; }
         public ArrayList SubgroupFilters;
         public ArrayList LimitedSubgroups;
-        public ArrayList CategoryValues;
-        public ArrayList CategoryDirectories;
+        public ArrayList CategoryValues { get => PlanetBlocks; set => PlanetBlocks = value; }
+        public ArrayList CategoryDirectories { get => SignBlocks; set => SignBlocks = value; }
         public int ryp;
         public int SelectedSlot;
         public int DashaLevel;
@@ -127,10 +138,12 @@ using System.Data;
         public int[][] szj;
         public int[] szk;
 
+        // The three dasa lords of each row (SignBytes, saz), under which the tallies of
+        // ChartDataBuilder.13, .14 and .18 file a row, as ChartDataBuilder.17 does under saz.
+        public byte[][] RowCategoryKeys { get => SignBytes; set => SignBytes = value; }
+        public byte[][] PlanetSlots { get => SignBytes; set => SignBytes = value; }
+        public byte[][] SelectedPlanets { get => SignBytes; set => SignBytes = value; }
         // Read by the ChartDataBuilder pieces only; no piece fills them (typed from their reads).
-        public byte[][] RowCategoryKeys;
-        public byte[][] PlanetSlots;
-        public byte[][] SelectedPlanets;
         public byte[][] SlotIndexes;
         public byte[][] sbd;
         public byte[][] sbj;
@@ -149,11 +162,12 @@ using System.Data;
         public int[][] syx;
         public int[][] syy;
         public int[][] sza;
-        public byte ryk;
+        // The degree mode that ChartDataBuilder.6 hands ParseDegreeValues as ColorIndexTwo.
+        public byte ryk { get => ColorIndexTwo; set => ColorIndexTwo = value; }
         public double[][] FirstSeries;
         public double[][] SecondSeries;
         public double[][] ThirdSeries;
-        public string CategoryFieldName;
+        public string CategoryFieldName { get => Summary; set => Summary = value; }
         public global::ChartDataBuilder.ReportModeType ReportMode;
         public double[][][][] ResearchTallyA;
         public double[][][][] ResearchTallyB;

@@ -40,11 +40,13 @@ public sealed partial class HoroscopeChart
     // Chart kinds and degree modes (a code of ChartDataBuilder.MapIndexToSignCode; each is
     // handed to ParseDegreeValues or by ref to UpdateIfChanged, whose answer is the flag).
     public byte ChartType;
-    public byte ChartTypeToken;
+    // The chart kind: ChartDataBuilder.7, .9 and .10 set and read it as ScoreLevel, the research
+    // control and ChartDataBuilder.5 as ChartTypeToken.
+    public ref byte ChartTypeToken => ref ScoreLevel;
     public byte FilterType;
     public byte FrmPlace;
     public byte NVarsh;
-    public byte DegreeMode;
+    public byte DegreeMode { get => ColorIndexTwo; set => ColorIndexTwo = value; }
     public byte DegreeOption;
     public byte DegreeType;
     public byte GrahaMaanaMode;
@@ -78,7 +80,8 @@ public sealed partial class HoroscopeChart
     // Tables of saved charts, packets, matches and results.
     public DataTable AgeTable;
     public DataTable ChartRows;
-    public DataTable ChartTable;
+    // The records of a research pass (ResultTableTwo, rvt), as the tallies read them.
+    public DataTable ChartTable { get => ResultTableTwo; set => ResultTableTwo = value; }
     public DataTable drm;
     public DataTable MatchRecords;
     public DataTable PacketTable;
@@ -92,17 +95,19 @@ public sealed partial class HoroscopeChart
     public ArrayList grp;
     public ArrayList PlanetList;
     public ArrayList RPackets;
-    public ArrayList SubGroupNames;
-    public ArrayList SubGroupNumbers;
+    // The subgroup names ("All" included) and numbers of a research pass, which ApplyFilterMode
+    // puts in PlanetBlocks (rxo) and AspectBlocks (rxp).
+    public ArrayList SubGroupNames { get => PlanetBlocks; set => PlanetBlocks = value; }
+    public ArrayList SubGroupNumbers { get => AspectBlocks; set => AspectBlocks = value; }
     public ArrayList SubGroups;
     public ArrayList rwy;
     public ArrayList rwz;
 
-    // Aspect offsets of each planet, each a comma list.
-    public string[] AspectDegrees;
-    public string[] AspectRules;
-    public string[] LShiftNo;
-    public string[] PlanetAspects;
+    // Aspect offsets of each planet, each a comma list (ChartDataBuilder.BuildChartData2 fills them).
+    public string[] AspectDegrees { get => TextNames; set => TextNames = value; }
+    public string[] AspectRules { get => TextNames; set => TextNames = value; }
+    public string[] LShiftNo { get => TextNames; set => TextNames = value; }
+    public string[] PlanetAspects { get => TextNames; set => TextNames = value; }
     public string[] sar { get => TextNames; set => TextNames = value; }
 
     public DallaRa.FormulaTable RegInfo;
@@ -115,7 +120,8 @@ public sealed partial class HoroscopeChart
     public int[] sam { get => HouseCodes; set => HouseCodes = value; }
     public int[][][][][] HouseCounts;
     public int[][][][][] SignCounts;
-    public byte[][] ChartSigns;
+    // The sign of each body per record (sas), as ChartDataBuilder.17 (RepeatStateD) reads it.
+    public byte[][] ChartSigns { get => SymbolBytesOne; set => SymbolBytesOne = value; }
     public byte[][] HouseLords;
     public object[][] sfm;
 
