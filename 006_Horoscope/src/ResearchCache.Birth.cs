@@ -11,7 +11,8 @@ using System.Data;
     {
         public float[][] AgeValues;
         public string[] AspectOffsets;
-        public int[] BlockPowers;
+        // The sample count of each subgroup; FrmShow.17's twins of FrmShow.18's readers read it as sam.
+        public int[] BlockPowers { get => sam; set => sam = value; }
         public int[] CategoryCounts;
         public int CategoryMode;
         public string[] CategoryOptions;
@@ -29,7 +30,8 @@ using System.Data;
         public byte[][] RecordSigns;
         public int ResearchMode;
         public DataTable ResultTable;
-        public string rxd;
+        // The subgroup names, a comma list (CareerText, at rxd's place in the declaration order).
+        public string rxd { get => CareerText; set => CareerText = value; }
         public byte rxn;
         public int ryn;
         public int ryo;

@@ -62,13 +62,16 @@ public sealed partial class HoroscopeChart
     public string DashaDateField;
     public string DateColumn;
     public string DateField;
-    public string GroupEventArray2;
-    public string GroupEventColumn2;
+    // The grids' double-click (OutHoro SaveSelectedSet, Research_Control.10 ShowSelectedChart) reads
+    // the research screen's event choice as R_C.9/.13 read rxe/rxf, and gives each record the
+    // screen's data path and its folder numbers (PathName, PathArray) as the set's group.
+    public string GroupEventArray2 { get => LoveText; set => LoveText = value; }
+    public string GroupEventColumn2 { get => HealthText; set => HealthText = value; }
     public string GroupEventDate;
-    public string groupName;
-    public string groupPathArray;
-    public string GroupPathArraySel;
-    public string GroupSelName;
+    public string groupName { get => ProfileText; set => ProfileText = value; }
+    public string groupPathArray { get => YearText; set => YearText = value; }
+    public string GroupPathArraySel { get => YearText; set => YearText = value; }
+    public string GroupSelName { get => ProfileText; set => ProfileText = value; }
     public string REclipseDateColNo;
     public string RYearColName;
     public string TransitSuffix;
@@ -94,7 +97,8 @@ public sealed partial class HoroscopeChart
     public ArrayList RPackets;
     public ArrayList SubGroupNames;
     public ArrayList SubGroupNumbers;
-    public ArrayList SubGroups;
+    // The selected subgroups, which FrmShow.15's twin charts count as rxp.
+    public ArrayList SubGroups { get => AspectBlocks; set => AspectBlocks = value; }
     public ArrayList rwy;
     public ArrayList rwz;
 
@@ -269,8 +273,9 @@ public sealed partial class HoroscopeChart
     /// <summary>The schemas of the long and short saved-chart tables (Home copies column types from them).</summary>
     public DataTable LongTableSchema;
     public DataTable ShortTableSchema;
-    /// <summary>The fixed entries listed before the chart columns of a data file (FixedPageLayout.26).</summary>
-    public string[] ryh;
+    /// <summary>The fixed entries listed before the chart columns of a data file (FixedPageLayout.26), as
+    /// Fixedpagelayout.7's twin loop reads PlanetNames; nothing fills them.</summary>
+    public string[] ryh { get => PlanetNames; set => PlanetNames = value; }
     // The statistics graph's scale (LeoBarGraph): the per-series weights, the largest multiplier
     // met, and a fixed (ScaleMode 1) or custom (ScaleMode 2) multiplier.
     public string WeightList;
