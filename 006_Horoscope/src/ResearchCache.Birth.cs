@@ -12,7 +12,8 @@ using System.Data;
         public float[][] AgeValues;
         // The aspect offsets of each planet, a comma list per planet (BuildChartData2 fills sar).
         public string[] AspectOffsets { get => TextNames; set => TextNames = value; }
-        public int[] BlockPowers;
+        // The sample count of each subgroup; FrmShow.17's twins of FrmShow.18's readers read it as sam.
+        public int[] BlockPowers { get => sam; set => sam = value; }
         // BuildChartData's record count per subgroup, read back as SignCodes by BuildResearchTable
         // and BuildResearchTable2 in the same pass (as BuildMatchTables counts pairs in HouseCodes),
         // and its count mode, the grouping that ApplyFilterMode took from ColorIndexOne (0 sex,
@@ -38,7 +39,8 @@ using System.Data;
         public byte[][] RecordSigns { get => SymbolBytesOne; set => SymbolBytesOne = value; }
         public int ResearchMode;
         public DataTable ResultTable;
-        public string rxd;
+        // The subgroup names, a comma list (CareerText, at rxd's place in the declaration order).
+        public string rxd { get => CareerText; set => CareerText = value; }
         public byte rxn;
         public int ryn;
         public int ryo;
