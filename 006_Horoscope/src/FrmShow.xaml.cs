@@ -472,8 +472,8 @@ namespace Horoscope
 			directionNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBHouseAsPer"), ref afce);
 			metalNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBRasiOrder"), ref afce);
 			OptionCaptions = GlobalState.ExpandTemplateSegments(afce.GetString("AstroOptConstantStr"), ref afce);
-			DashaDetails = GlobalState.ExpandTemplateSegments(afce.GetString("AstroPlanetNm"), ref afce);
-			grahaNames = GlobalState.ExpandTemplateSegments(afce.GetString("AstroPlanetNm"), ref afce);
+			DashaDetails = planetNames;
+			grahaNames = planetNames;
 			elementNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBMonthNm"), ref afce);
 			mahNames = GlobalState.ExpandTemplateSegments(afce.GetString("AstroMahNm"), ref afce);
 			yogaNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBChartLabelNm"), ref afce);
