@@ -39,14 +39,14 @@ namespace Horoscope
         {
             internal static HoroscopeChart ReportCache = new HoroscopeChart();
             internal static HoroscopeChart SqlCache = new HoroscopeChart();
-            internal static HoroscopeChart ChartData = new HoroscopeChart();
-            internal static HoroscopeChart ChartData2 = new HoroscopeChart();
             internal static ResearchOptions ServiceClient = new ResearchOptions();
         }
         public static ref HoroscopeChart ReportCache => ref Caches.ReportCache;
         public static ref HoroscopeChart SqlCache => ref Caches.SqlCache;
-        public static ref HoroscopeChart ChartData => ref Caches.ChartData;
-        public static ref HoroscopeChart ChartData2 => ref Caches.ChartData2;
+        // ChartData2 and ChartData are the other names of ReportCache and SqlCache: the first commit's
+        // files each use one pair, and the same blocks stand in both with one name for the other.
+        public static ref HoroscopeChart ChartData => ref Caches.SqlCache;
+        public static ref HoroscopeChart ChartData2 => ref Caches.ReportCache;
         public static ref ResearchOptions ServiceClient => ref Caches.ServiceClient;
     }
 }
