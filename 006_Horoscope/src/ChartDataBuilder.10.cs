@@ -504,23 +504,23 @@ public sealed partial class ChartDataBuilder
                                         string[] subGroupNames;
                                         pathArray = GlobalState.ReportCache.YearText.Split(',');
                                         subGroupNames = GlobalState.ReportCache.CareerText.Split(',');
-                                        // After the join above, ResultTableThree and the SqlCache
-                                        // ResultTableFour receive the same ApplyFilterMode call
-                                        // for each sub-group.
+                                        // The copy above fills SqlCache's ResultTableThree and
+                                        // ResultTableFour (FillPairRows), and both receive the same
+                                        // ApplyFilterMode call for each sub-group.
                                         if (subGroupNames.Length > 0)
                                         {
                                             for (int kc = 0; kc < subGroupNames.Length; kc++)
                                             {
-                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.Notes, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.Summary);
+                                                ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.SqlCache.ResultTableThree, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.Notes, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.Summary);
                                                 ApplyFilterMode(subGroupNames[kc], kc + 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.Notes, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.Summary);
                                             }
                                         }
                                         else
                                         {
-                                            ApplyFilterMode("All", 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.Notes, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.Summary);
+                                            ApplyFilterMode("All", 1, Convert.ToInt32(pathArray[pathArray.Length - 1]), ref GlobalState.SqlCache.ResultTableThree, GlobalState.ReportCache.ColorIndexOne, GlobalState.ReportCache.Notes, ref GlobalState.ReportCache.SignBlocks, ref GlobalState.ReportCache.HouseBlocks, ref GlobalState.ReportCache.AspectBlocks, ref GlobalState.ReportCache.PlanetBlocks, GlobalState.ReportCache.Summary);
                                         }
                                     }
-                                    BuildMatchTables(GlobalState.ReportCache.ResultTableThree.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResultTableThree);
+                                    BuildMatchTables(GlobalState.SqlCache.ResultTableThree.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.SqlCache.ResultTableThree);
                                     key = GlobalState.ReportCache.HouseCodes;
                                     valueCsv = "";
                                     ArrayHelpers.ForEach<int>(GlobalState.ReportCache.HouseCodes, (value, index) =>
@@ -530,7 +530,7 @@ public sealed partial class ChartDataBuilder
                                     );
                                     // For Match rules, the count in the sex label is half the
                                     // number of rows in ResultTableThree.
-                                    sexLabel = sexCodes[sex] + "-" + (GlobalState.ReportCache.ResultTableThree.Rows.Count / 2).ToString();
+                                    sexLabel = sexCodes[sex] + "-" + (GlobalState.SqlCache.ResultTableThree.Rows.Count / 2).ToString();
                                 }
                                 // The trailing comma added by the ForEach is removed before the
                                 // values are stored.
@@ -555,7 +555,7 @@ public sealed partial class ChartDataBuilder
         if (p == true)
         {
             DallaRa.ResearchFormula researchFormula = new DallaRa.ResearchFormula();
-            researchFormula.SetProbabilityVarsForMatch(GlobalState.ReportCache.ResultTableThree, GlobalState.ReportCache.HouseCodes.Length, s, GlobalState.ReportCache.HealthText);
+            researchFormula.SetProbabilityVarsForMatch(GlobalState.SqlCache.ResultTableThree, GlobalState.ReportCache.HouseCodes.Length, s, GlobalState.ReportCache.HealthText);
         }
         return resultTable;
     }

@@ -108,7 +108,9 @@ using System.Data;
         public int SearchExtraValue;
         public int SearchMode;
         public bool SignsCalculated;
-        public byte SubGroupIndex;
+        // The research screen's sex choice (0 Male, 1 Female, 2 Both), which ResearchUserControl sets
+        // as SubGroupIndex and ChartDataBuilder.8-10 read (and BuildFilterSql saves) as ColorIndexSix.
+        public byte SubGroupIndex { get => ColorIndexSix; set => ColorIndexSix = value; }
         public double[][][][] AspectCounts;
         public double[][][][] DashaTally;
         public double[][][][] HousePositionTally;

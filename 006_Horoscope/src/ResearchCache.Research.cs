@@ -13,9 +13,13 @@ using System.Data;
 public sealed partial class HoroscopeChart
 {
     // The research run's options, each copied from SqlCache to ReportCache per filter.
-    public int ComputeResearchOption;
+    // The filter mode (FilterOption block): Research_Control.11 reads and sets it as
+    // ComputeResearchOption where ChartDataBuilder.10 does the same with ColorIndexFive.
+    public byte ComputeResearchOption { get => ColorIndexFive; set => ColorIndexFive = value; }
     public int CurMSFilterNoBeforeCheckSubgrp;
-    public int DefParamOption;
+    // The sex choice: Research_Control.11's sex block reads DefParamOption where
+    // ChartDataBuilder.10's reads ColorIndexSix.
+    public byte DefParamOption { get => ColorIndexSix; set => ColorIndexSix = value; }
     public int FilterFlag;
     public int FilterMode;
     public int FilterOption;
@@ -31,7 +35,9 @@ public sealed partial class HoroscopeChart
     public bool EssentialDasa;
     public bool LifeI;
     public bool MultipleSexSampleFreq;
-    public bool Option;
+    // Both sexes in turn: Research_Control.11's sex block reads Option where ChartDataBuilder.10's
+    // reads UseWholeSign.
+    public bool Option { get => UseWholeSign; set => UseWholeSign = value; }
     public bool OptionDayWise;
     public bool SelectBothChartType;
     public bool TransitFileRead;
@@ -44,8 +50,10 @@ public sealed partial class HoroscopeChart
     // control and ChartDataBuilder.5 as ChartTypeToken.
     public ref byte ChartTypeToken => ref ScoreLevel;
     public byte FilterType;
-    public byte FrmPlace;
-    public byte NVarsh;
+    // The degree mode and the chart kind of a rule: Research_Control.11 copies and reads them as
+    // FrmPlace and NVarsh where ChartDataBuilder.10 does as ColorIndexTwo and ScoreLevel.
+    public byte FrmPlace { get => ColorIndexTwo; set => ColorIndexTwo = value; }
+    public ref byte NVarsh => ref ScoreLevel;
     public byte DegreeMode { get => ColorIndexTwo; set => ColorIndexTwo = value; }
     public byte DegreeOption;
     public byte DegreeType;
@@ -85,7 +93,9 @@ public sealed partial class HoroscopeChart
     public DataTable ChartRows;
     // The records of a research pass (ResultTableTwo, rvt), as the tallies read them.
     public DataTable ChartTable { get => ResultTableTwo; set => ResultTableTwo = value; }
-    public DataTable drm;
+    // The pair rows of a Match rule (ResultTableThree, FileReader), which Research_Control.11's
+    // grand total selects by SubGroupNo and Pa_Pair as Research_Control.13 does FileReader.
+    public DataTable drm { get => ResultTableThree; set => ResultTableThree = value; }
     public DataTable MatchRecords;
     public DataTable PacketTable;
     public DataTable ResearchRecords;
@@ -95,7 +105,9 @@ public sealed partial class HoroscopeChart
     // Lists of subgroups, databases, packets and filters (counted and indexed as objects).
     public ArrayList DatabaseNames;
     public ArrayList FilterStrength;
-    public ArrayList grp;
+    // The subgroup numbers (AspectBlocks), whose count sizes the grand total's per-subgroup sums
+    // (ReportCache, as FrmShow.15 sizes its chart by rxp) and its weight subgroups (SqlCache).
+    public ArrayList grp { get => AspectBlocks; set => AspectBlocks = value; }
     public ArrayList PlanetList;
     public ArrayList RPackets;
     // The subgroup names ("All" included) and numbers of a research pass, which ApplyFilterMode
@@ -114,7 +126,8 @@ public sealed partial class HoroscopeChart
     public string[] PlanetAspects { get => TextNames; set => TextNames = value; }
     public string[] sar { get => TextNames; set => TextNames = value; }
 
-    public DallaRa.FormulaTable RegInfo;
+    // The rule's formula table that LoadFormulaSettings fills, which Research_Control.11 reads as RegInfo.
+    public DallaRa.FormulaTable RegInfo { get => ResearchVariableSet; set => ResearchVariableSet = value; }
     public DallaRa.FormulaTable ResearchVariables;
     public DallaRa.FormulaTable ResearchVariableSet;
     public DallaRa.TransitData TransitData;

@@ -15,8 +15,9 @@ public sealed partial class HoroscopeChart
     public float[] rwu;
     public float[] rwv;
     public int rww;
-    /// <summary>The row count of each subgroup.</summary>
-    public int[] sal;
+    /// <summary>The row count of each subgroup: the record count per subgroup that ChartDataBuilder.4
+    /// counts as CategoryCounts (SignCodes), which the research controls read as sal.</summary>
+    public int[] sal { get => SignCodes; set => SignCodes = value; }
 }
 
 namespace Horoscope

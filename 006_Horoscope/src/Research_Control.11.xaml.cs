@@ -14,9 +14,9 @@ namespace Horoscope {
         /// one row per pair, and shows it in gMatch. It returns, per subgroup, the smaller of the
         /// negative and non-negative counts. TotalRec returns how many pairs each subgroup has.
         /// GlobalFunction.ActiveSet is overwritten while the method runs and is restored at the
-        /// end.
+        /// end. With testShare the run's test share (SqlCache.TestFileReader) is scored instead.
         /// </summary>
-        public int[] ComputeResultMatchGrandTotal(ref DataTable dtData, string RuleName, int RecFilterNo, out int[] TotalRec) {
+        public int[] ComputeResultMatchGrandTotal(ref DataTable dtData, string RuleName, int RecFilterNo, out int[] TotalRec, bool testShare = false) {
             string DBFile = "";
             // AspCnt is reset on every call, so counts from earlier runs are not carried over.
             AspCnt = new int[2];
@@ -37,8 +37,9 @@ namespace Horoscope {
             DBFile = "Research\\LeoResearch";
             ChartDataBuilder Gr5 = new ChartDataBuilder();
             // The research table is built before ResearchFormula is read from the same database
-            // file.
+            // file; the rule's formula table (RegInfo) is loaded after it, as ComputeResultOnRecords does.
             Gr5.BuildResearchTable2(RuleName, DBFile, false, "");
+            Gr5.LoadFormulaSettings(RuleName, DBFile);
             double[] ActualRes = new double[13];
             byte[] Rasi1 = new byte[13];
             byte[] NR1 = new byte[13];
@@ -63,8 +64,8 @@ namespace Horoscope {
             str = "Select * from ResearchFormula where RuleName='" + (RuleName ?? "").Replace("'", "''") + "' order by RuleNo";
             DataTable dtResearch = DBModule.GetDataTable(str, DBFile, false);
 
-            //#Select record/s with Subgroup #1 or Subgroup #2
-            DataRow[] drMatch = GlobalState.ReportCache.drm.Select("SubGroupNo>0", "Pa_Pair ASC");
+            //#Select record/s with Subgroup #1 or Subgroup #2 (the run's pairs, or its test share)
+            DataRow[] drMatch = (testShare ? GlobalState.SqlCache.TestFileReader : GlobalState.SqlCache.drm).Select("SubGroupNo>0", "Pa_Pair ASC");
             double GrandTotal = 0; float PartialTotal = 0;
             //#Store Minimum and Maximum Subgroup values respectively
             double[] gtot = new double[GlobalState.ReportCache.grp.Count];
@@ -945,16 +946,11 @@ namespace Horoscope {
         /// <summary>
         /// The test-file twin of ComputeResultMatchGrandTotal (FrmShow's test-total view). No piece
         /// holds its own body; as the DB pair of Research_Control.13 reads the main file's pairs from
-        /// FileReader and the test file's from TestFileReader, this scores the test file's pairs
-        /// (SqlCache.TestFileReader) in place of ReportCache.drm, through the grand-total scoring.
+        /// FileReader and the test file's from TestFileReader, this scores the test share that the
+        /// same run numbers (SqlCache.TestFileReader) through the grand-total scoring.
         /// </summary>
         public int[] ComputeResultMatchTestTotal(ref DataTable dtData, string RuleName, int RecFilterNo, out int[] TotalRec)
-        {
-            DataTable mainPairs = GlobalState.ReportCache.drm;
-            GlobalState.ReportCache.drm = GlobalState.SqlCache.TestFileReader;
-            try { return ComputeResultMatchGrandTotal(ref dtData, RuleName, RecFilterNo, out TotalRec); }
-            finally { GlobalState.ReportCache.drm = mainPairs; }
-        }
+            => ComputeResultMatchGrandTotal(ref dtData, RuleName, RecFilterNo, out TotalRec, true);
 
     }
 }
