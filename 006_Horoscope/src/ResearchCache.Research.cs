@@ -20,15 +20,21 @@ public sealed partial class HoroscopeChart
     public int FilterMode;
     public int FilterOption;
     public int GenderOption;
-    public int RecordType;
+    // The record view (Research_Control.5) picks the chart-division mode of each filter as
+    // ChartDataBuilder.9/.10 pick it in ColorIndexFive (the FilterOption block, same codes 0-5).
+    public byte RecordType { get => ColorIndexFive; set => ColorIndexFive = value; }
     public int ResultOption;
     public int SetSex;
     public int SexFlag;
-    public int SexOption;
+    // The sex choice of the research screen, which ChartDataBuilder.9/.10 read as ColorIndexSix
+    // where the record view (Research_Control.5) reads SexOption (the Sex block).
+    public byte SexOption { get => ColorIndexSix; set => ColorIndexSix = value; }
     public int SubGroupCount;
     public bool BothGenders;
     public bool CalculationPending;
-    public bool EssentialDasa;
+    // Both sexes (Fixedpagelayout.15 sets UseWholeSign, which ChartDataBuilder.9/.10 read in the
+    // Sex block that the record view reads as EssentialDasa).
+    public bool EssentialDasa { get => UseWholeSign; set => UseWholeSign = value; }
     public bool LifeI;
     public bool MultipleSexSampleFreq;
     public bool Option;
@@ -39,7 +45,9 @@ public sealed partial class HoroscopeChart
 
     // Chart kinds and degree modes (a code of ChartDataBuilder.MapIndexToSignCode; each is
     // handed to ParseDegreeValues or by ref to UpdateIfChanged, whose answer is the flag).
-    public byte ChartType;
+    // The chart kind (ScoreLevel, below) under the name that Research_Control.2/.3/.5 read and
+    // pass by ref to UpdateIfChanged.
+    public ref byte ChartType => ref ScoreLevel;
     // The chart kind: ChartDataBuilder.7, .9 and .10 set and read it as ScoreLevel, the research
     // control and ChartDataBuilder.5 as ChartTypeToken.
     public ref byte ChartTypeToken => ref ScoreLevel;
@@ -47,7 +55,9 @@ public sealed partial class HoroscopeChart
     public byte FrmPlace;
     public byte NVarsh;
     public byte DegreeMode { get => ColorIndexTwo; set => ColorIndexTwo = value; }
-    public byte DegreeOption;
+    // The degree mode that the record view (Research_Control.5) hands ParseDegreeValues where its
+    // twins (Research_Control.4, ChartDataBuilder.12) hand DegreeMode / ryk (ColorIndexTwo).
+    public byte DegreeOption { get => ColorIndexTwo; set => ColorIndexTwo = value; }
     public byte DegreeType;
     public byte GrahaMaanaMode;
     public byte oCalc;
@@ -61,9 +71,13 @@ public sealed partial class HoroscopeChart
     // Column and field names of the saved charts' tables.
     public string AgeField;
     public string AgeOnDateField;
-    public string DashaDateField;
+    // The research run's event: its date column ("Ev_" + name, HealthText) and its name
+    // (LoveText), the suffix of the "PD_"/"PDHelio_" columns and the grid column of the date.
+    // ChartDataBuilder.9/.10 set them; the record view (Research_Control.5) reads them under
+    // these names where Research_Control.9 reads rxf / rxe.
+    public string DashaDateField { get => HealthText; set => HealthText = value; }
     public string DateColumn;
-    public string DateField;
+    public string DateField { get => LoveText; set => LoveText = value; }
     // The grids' double-click (OutHoro SaveSelectedSet, Research_Control.10 ShowSelectedChart) reads
     // the research screen's event choice as R_C.9/.13 read rxe/rxf, and gives each record the
     // screen's data path and its folder numbers (PathName, PathArray) as the set's group.
@@ -82,13 +96,18 @@ public sealed partial class HoroscopeChart
 
     // Tables of saved charts, packets, matches and results.
     public DataTable AgeTable;
-    public DataTable ChartRows;
+    // The grouped records of a research run (ResultTableTwo, rvt), which Research_Control.4 and .5
+    // select after BuildResearchTable as Research_Control.9 selects rvt.
+    public DataTable ChartRows { get => ResultTableTwo; set => ResultTableTwo = value; }
     // The records of a research pass (ResultTableTwo, rvt), as the tallies read them.
     public DataTable ChartTable { get => ResultTableTwo; set => ResultTableTwo = value; }
     public DataTable drm;
-    public DataTable MatchRecords;
+    // The pair rows of the Match rules (ResultTableThree, FileReader / rvu), against whose Pa_Pair
+    // the record view (Research_Control.5) checks each record.
+    public DataTable MatchRecords { get => ResultTableThree; set => ResultTableThree = value; }
     public DataTable PacketTable;
-    public DataTable ResearchRecords;
+    // The same records under the record view's name (as ChartRows above).
+    public DataTable ResearchRecords { get => ResultTableTwo; set => ResultTableTwo = value; }
     public DataTable SearchMatchList;
     public DataTable sfo;
 
@@ -96,7 +115,9 @@ public sealed partial class HoroscopeChart
     public ArrayList DatabaseNames;
     public ArrayList FilterStrength;
     public ArrayList grp;
-    public ArrayList PlanetList;
+    // The selected subgroups (AspectBlocks, rxp): the record view (Research_Control.5) sizes its
+    // per-subgroup totals by their count as Research_Control.9 does by rxp.Count.
+    public ArrayList PlanetList { get => AspectBlocks; set => AspectBlocks = value; }
     public ArrayList RPackets;
     // The subgroup names ("All" included) and numbers of a research pass, which ApplyFilterMode
     // puts in PlanetBlocks (rxo) and AspectBlocks (rxp).
