@@ -208,14 +208,19 @@ public sealed partial class ChartDataBuilder
         FormulaTable table = new FormulaTable(1);
         formula.ReadTable(ruleName, ref table);
         Horoscope.GlobalState.ReportCache.ResearchVariableSet = table;
-        Horoscope.GlobalState.ChartData2.ResearchVariableSet = table;
     }
 
     /// <summary>
     /// The pair rows of a Match rule copied into the result tables by batch: FillPairRows (.8) is
-    /// that copy; the research runs of .9/.10 read the tables it fills.
+    /// that copy into SqlCache's ResultTableThree and ResultTableFour (the DB twin reads them as
+    /// FileReader and TestFileReader); the research runs of .9/.10, BuildMatchTables and the grand
+    /// total (drm) read the pairs as ReportCache's ResultTableThree, which is then the same table.
     /// </summary>
-    public void CopyMatchingPairRows(DataRow[] pairRows) => FillPairRows(pairRows);
+    public void CopyMatchingPairRows(DataRow[] pairRows)
+    {
+        FillPairRows(pairRows);
+        Horoscope.GlobalState.ReportCache.ResultTableThree = Horoscope.GlobalState.SqlCache.ResultTableThree;
+    }
 
     public void GetGroupsAndEvents(int dirNo, string dbName, out string[] groups, out string[] events, out string[] groupColumns, out string[] eventColumns)
     {

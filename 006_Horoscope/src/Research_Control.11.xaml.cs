@@ -65,7 +65,7 @@ namespace Horoscope {
             DataTable dtResearch = DBModule.GetDataTable(str, DBFile, false);
 
             //#Select record/s with Subgroup #1 or Subgroup #2 (the run's pairs, or its test share)
-            DataRow[] drMatch = (testShare ? GlobalState.SqlCache.TestFileReader : GlobalState.SqlCache.drm).Select("SubGroupNo>0", "Pa_Pair ASC");
+            DataRow[] drMatch = (testShare ? GlobalState.SqlCache.TestFileReader : GlobalState.ReportCache.drm).Select("SubGroupNo>0", "Pa_Pair ASC");
             double GrandTotal = 0; float PartialTotal = 0;
             //#Store Minimum and Maximum Subgroup values respectively
             double[] gtot = new double[GlobalState.ReportCache.grp.Count];
@@ -921,10 +921,11 @@ namespace Horoscope {
             // This uses the running per-subgroup sums. Its result gtot is what
             // ApplyProbabilityBands bands against.
             gtot = ltot.Select((val, index) => DivideBySam(val, index)).ToArray();
-            int DColumn = GlobalState.ReportCache.sam[0];
+            // The test share is banded by its own pair counts (TotalRec), the main pairs by sam.
+            int DColumn = testShare ? TotalRec[0] : GlobalState.ReportCache.sam[0];
             int CSubGrp = 0;
             // sam[1] is optional. Without it, the subgroup argument stays 0.
-            if (GlobalState.ReportCache.sam.Length > 1) { CSubGrp = GlobalState.ReportCache.sam[1]; }
+            if (testShare) { CSubGrp = TotalRec[1]; } else if (GlobalState.ReportCache.sam.Length > 1) { CSubGrp = GlobalState.ReportCache.sam[1]; }
             dtData = CalculationHelpers.ApplyProbabilityBands(dtData, gtot, GlobalState.ReportCache.sal.Length, DColumn, CSubGrp, AspCnt);
             // The snapshot is copied back into the set left by the loop. When no set existed
             // before the call, the global is cleared again instead.
