@@ -147,8 +147,6 @@ public sealed partial class ChartDataBuilder
 		}
 	}
 
-	// ChartDataBuilder.8 (RepeatPlanetSortA) runs this over ReportCache's rows, whose tables and
-	// lists it reads.
 	private sealed class LordMatchRecorder
 	{
 		public PlanetTable tokenHolder;
@@ -173,21 +171,21 @@ public sealed partial class ChartDataBuilder
 			{
 				PlanetTable table = tokenHolder;
 				// PlanetSlots holds 1-based codes, so 1 is subtracted to index AspectOffsets.
-				string obj = GlobalState.ReportCache.AspectOffsets[GlobalState.ReportCache.PlanetSlots[tallier.rowIndex][slotIndex] - 1];
+				string obj = GlobalState.ChartData2.AspectOffsets[GlobalState.ChartData2.PlanetSlots[tallier.rowIndex][slotIndex] - 1];
 				char[] separator = new char[1];
 				separator[0] = ',';
 				table.Names = obj.Split(separator);
 				for (int num = 0; num < tokenHolder.Names.Length; num++)
 				{
-					if (tokenHolder.Names[num].ToString() != "" && GlobalState.ReportCache.PlanetSlots[tallier.rowIndex][slotIndex] < 8)
+					if (tokenHolder.Names[num].ToString() != "" && GlobalState.ChartData2.PlanetSlots[tallier.rowIndex][slotIndex] < 8)
 					{
 						for (int num3 = 1; num3 <= 9; num3++)
 						{
 							// The sign of house num3 must equal one less than the wrapped sum of
 							// the planet's sign and the offset.
-							if (GlobalState.ReportCache.ChartSigns[tallier.rowIndex][num3] == CalculationHelpers.WrapToTwelve(GlobalState.ReportCache.ChartSigns[tallier.rowIndex][GlobalState.ReportCache.PlanetSlots[tallier.rowIndex][slotIndex]] + Convert.ToInt32(tokenHolder.Names[num])) - 1)
+							if (GlobalState.ChartData2.ChartSigns[tallier.rowIndex][num3] == CalculationHelpers.WrapToTwelve(GlobalState.ChartData2.ChartSigns[tallier.rowIndex][GlobalState.ChartData2.PlanetSlots[tallier.rowIndex][slotIndex]] + Convert.ToInt32(tokenHolder.Names[num])) - 1)
 							{
-								byte[] array2 = GlobalState.ReportCache.ChartSigns[tallier.rowIndex];
+								byte[] array2 = GlobalState.ChartData2.ChartSigns[tallier.rowIndex];
 								if (byteIncrementer == null)
 								{
 									byteIncrementer = IncrementByte;
@@ -239,19 +237,19 @@ public sealed partial class ChartDataBuilder
 			{
 				// For a given entry p, both conditions can be true, so a row whose own subgroup is
 				// the one named "All" is counted twice for that entry.
-				for (int p = 0; p < GlobalState.ReportCache.SubGroupNumbers.Count; p++)
+				for (int p = 0; p < GlobalState.ChartData2.SubGroupNumbers.Count; p++)
 				{
-					if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[rowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[p]))
+					if (Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[rowIndex]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]))
 					{
-						GlobalState.ReportCache.LordAspectTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[p]) - 1][owner.slotIndex][GlobalState.ReportCache.PlanetSlots[rowIndex][owner.slotIndex]][b - 1] += 1.0;
-						GlobalState.ReportCache.LordAspectTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[p]) - 1][owner.slotIndex][0][b - 1] += 1.0;
+						GlobalState.ChartData2.LordAspectTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]) - 1][owner.slotIndex][GlobalState.ChartData2.PlanetSlots[rowIndex][owner.slotIndex]][b - 1] += 1.0;
+						GlobalState.ChartData2.LordAspectTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]) - 1][owner.slotIndex][0][b - 1] += 1.0;
 					}
 					// The "All" entry collects every row whose SubGroupNo appears in
 					// SubGroupNumbers. It is filed under the "All" entry's own number.
-					if (GlobalState.ReportCache.SubGroupNames[p].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[rowIndex]["SubGroupNo"])))
+					if (GlobalState.ChartData2.SubGroupNames[p].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[rowIndex]["SubGroupNo"])))
 					{
-						GlobalState.ReportCache.LordAspectTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[p]) - 1][owner.slotIndex][GlobalState.ReportCache.PlanetSlots[rowIndex][owner.slotIndex]][b - 1] += 1.0;
-						GlobalState.ReportCache.LordAspectTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[p]) - 1][owner.slotIndex][0][b - 1] += 1.0;
+						GlobalState.ChartData2.LordAspectTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]) - 1][owner.slotIndex][GlobalState.ChartData2.PlanetSlots[rowIndex][owner.slotIndex]][b - 1] += 1.0;
+						GlobalState.ChartData2.LordAspectTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[p]) - 1][owner.slotIndex][0][b - 1] += 1.0;
 					}
 				}
 			}
@@ -524,8 +522,6 @@ public sealed partial class ChartDataBuilder
 		}
 	}
 
-	// ChartDataBuilder.8 (AccumulatePairDegrees) runs this over ReportCache's rows, whose tables
-	// and lists it reads.
 	private sealed class HousePositionTallier
 	{
 		public DallaRa.Astronomy astronomy;
@@ -539,18 +535,18 @@ public sealed partial class ChartDataBuilder
 		/// </summary>
 		public void TallyHousePositionOne(int b, int e)
 		{
-			housePosition = astronomy.GetHousePosition((byte)b, GlobalState.ReportCache.ChartSigns[e], true);
-			for (int i = 0; i < GlobalState.ReportCache.SubGroupNumbers.Count; i++)
+			housePosition = astronomy.GetHousePosition((byte)b, GlobalState.ChartData2.ChartSigns[e], true);
+			for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++)
 			{
-				if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]))
+				if (Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
 				{
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][0][GlobalState.ReportCache.PlanetSlots[e][0]][housePosition - 1] += 1.0;
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][0][0][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][GlobalState.ChartData2.PlanetSlots[e][0]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][0][housePosition - 1] += 1.0;
 				}
-				if (GlobalState.ReportCache.SubGroupNames[i].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[e]["SubGroupNo"])))
+				if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"])))
 				{
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][0][GlobalState.ReportCache.PlanetSlots[e][0]][housePosition - 1] += 1.0;
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][0][0][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][GlobalState.ChartData2.PlanetSlots[e][0]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][0][0][housePosition - 1] += 1.0;
 				}
 			}
 		}
@@ -560,18 +556,18 @@ public sealed partial class ChartDataBuilder
 		/// </summary>
 		public void TallyHousePositionTwo(int b, int e)
 		{
-			housePosition = astronomy.GetHousePosition((byte)b, GlobalState.ReportCache.ChartSigns[e], true);
-			for (int i = 0; i < GlobalState.ReportCache.SubGroupNumbers.Count; i++)
+			housePosition = astronomy.GetHousePosition((byte)b, GlobalState.ChartData2.ChartSigns[e], true);
+			for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++)
 			{
-				if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]))
+				if (Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
 				{
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][1][GlobalState.ReportCache.PlanetSlots[e][1]][housePosition - 1] += 1.0;
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][1][0][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][GlobalState.ChartData2.PlanetSlots[e][1]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][0][housePosition - 1] += 1.0;
 				}
-				if (GlobalState.ReportCache.SubGroupNames[i].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[e]["SubGroupNo"])))
+				if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"])))
 				{
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][1][GlobalState.ReportCache.PlanetSlots[e][1]][housePosition - 1] += 1.0;
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][1][0][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][GlobalState.ChartData2.PlanetSlots[e][1]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][1][0][housePosition - 1] += 1.0;
 				}
 			}
 		}
@@ -581,18 +577,18 @@ public sealed partial class ChartDataBuilder
 		/// </summary>
 		public void TallyHousePositionThree(int b, int e)
 		{
-			housePosition = astronomy.GetHousePosition((byte)b, GlobalState.ReportCache.ChartSigns[e], true);
-			for (int i = 0; i < GlobalState.ReportCache.SubGroupNumbers.Count; i++)
+			housePosition = astronomy.GetHousePosition((byte)b, GlobalState.ChartData2.ChartSigns[e], true);
+			for (int i = 0; i < GlobalState.ChartData2.SubGroupNumbers.Count; i++)
 			{
-				if (Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]))
+				if (Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]))
 				{
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][2][GlobalState.ReportCache.PlanetSlots[e][2]][housePosition - 1] += 1.0;
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][2][0][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][GlobalState.ChartData2.PlanetSlots[e][2]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][housePosition - 1] += 1.0;
 				}
-				if (GlobalState.ReportCache.SubGroupNames[i].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[e]["SubGroupNo"])))
+				if (GlobalState.ChartData2.SubGroupNames[i].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"])))
 				{
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][2][GlobalState.ReportCache.PlanetSlots[e][2]][housePosition - 1] += 1.0;
-					GlobalState.ReportCache.HousePositionTally[Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[i]) - 1][2][0][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][GlobalState.ChartData2.PlanetSlots[e][2]][housePosition - 1] += 1.0;
+					GlobalState.ChartData2.HousePositionTally[Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[i]) - 1][2][0][housePosition - 1] += 1.0;
 				}
 			}
 		}

@@ -314,8 +314,6 @@ public sealed partial class ChartDataBuilder
         }
     }
 
-    // ChartDataBuilder.8 (RepeatPlanetSortD) runs this over ReportCache's rows, whose tables and
-    // lists it reads.
     private sealed class RepeatStateD
     {
         public ChartDataBuilder.EntryList2 SplitState;
@@ -331,7 +329,7 @@ public sealed partial class ChartDataBuilder
                 // i - 1 is the slot that gets counted.
                 for (int i = 1; i <= 7; i++)
                 {
-                    this.SplitState.Entries = GlobalState.ReportCache.sar[i - 1].Split(new char[]
+                    this.SplitState.Entries = GlobalState.ChartData2.sar[i - 1].Split(new char[]
                     {
                         ','
                     });
@@ -341,23 +339,23 @@ public sealed partial class ChartDataBuilder
                         // non-empty entry that is not an integer throws. A match means the
                         // target's sign equals the sign of i shifted by the offset, wrapped to
                         // 1..12 and then made 0-based.
-                        if (this.SplitState.Entries[j].ToString() != "" && GlobalState.ReportCache.sas[row][(int)GlobalState.ReportCache.saz[row][this.SignIndex]] == CalculationHelpers.WrapToTwelve(GlobalState.ReportCache.sas[row][i] + Convert.ToInt32(this.SplitState.Entries[j])) - 1)
+                        if (this.SplitState.Entries[j].ToString() != "" && GlobalState.ChartData2.sas[row][(int)GlobalState.ChartData2.saz[row][this.SignIndex]] == CalculationHelpers.WrapToTwelve(GlobalState.ChartData2.sas[row][i] + Convert.ToInt32(this.SplitState.Entries[j])) - 1)
                         {
-                            for (int k = 0; k < GlobalState.ReportCache.rxp.Count; k++)
+                            for (int k = 0; k < GlobalState.ChartData2.rxp.Count; k++)
                             {
                                 // These are separate ifs, so a row matching both its own sub-group
                                 // and an "All" entry is counted twice for the same k.
-                                if (Convert.ToInt32(GlobalState.ReportCache.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.rxp[k]))
+                                if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[k]))
                                 {
                                     // Adds to the row's own category under SignIndex and also to
                                     // category 0, the all-category total.
-                                    GlobalState.ReportCache.scv[Convert.ToInt32(GlobalState.ReportCache.rxp[k]) - 1][this.SignIndex][(int)GlobalState.ReportCache.saz[row][this.SignIndex]][i - 1] += 1.0;
-                                    GlobalState.ReportCache.scv[Convert.ToInt32(GlobalState.ReportCache.rxp[k]) - 1][this.SignIndex][0][i - 1] += 1.0;
+                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.rxp[k]) - 1][this.SignIndex][(int)GlobalState.ChartData2.saz[row][this.SignIndex]][i - 1] += 1.0;
+                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.rxp[k]) - 1][this.SignIndex][0][i - 1] += 1.0;
                                 }
-                                if (GlobalState.ReportCache.rxo[k].ToString() == "All" && GlobalState.ReportCache.rxp.Contains(Convert.ToInt32(GlobalState.ReportCache.rvt.Rows[row]["SubGroupNo"])))
+                                if (GlobalState.ChartData2.rxo[k].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))
                                 {
-                                    GlobalState.ReportCache.scv[Convert.ToInt32(GlobalState.ReportCache.rxp[k]) - 1][this.SignIndex][(int)GlobalState.ReportCache.saz[row][this.SignIndex]][i - 1] += 1.0;
-                                    GlobalState.ReportCache.scv[Convert.ToInt32(GlobalState.ReportCache.rxp[k]) - 1][this.SignIndex][0][i - 1] += 1.0;
+                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.rxp[k]) - 1][this.SignIndex][(int)GlobalState.ChartData2.saz[row][this.SignIndex]][i - 1] += 1.0;
+                                    GlobalState.ChartData2.scv[Convert.ToInt32(GlobalState.ChartData2.rxp[k]) - 1][this.SignIndex][0][i - 1] += 1.0;
                                 }
                             }
                         }

@@ -449,8 +449,6 @@ public sealed partial class ChartDataBuilder
 			GlobalState.ChartData2.ResearchVariableSet._ResearchTypeVariables[(int)this.Cell.ResearchTypeIndex][this.Cell.ChartIndex][(int)this.Cell.GroupIndex][(int)this.Cell.SubTypeIndex][(int)this.Cell.VariableIndex]._MatchVariablesForResearch.Match_Yoni[this.Column][(int)this.Sign.Code][this.Planet.Value + 1][0] = System.Convert.ToSingle(this.Cell.Source.Split(new char[] { ',' })[this.Column]);
 		}
 	}
-	// ChartDataBuilder.8 (RepeatPlanetSortB) runs this over ReportCache's rows, whose tables and
-	// lists it reads.
 	private sealed class RepeatStateB
 	{
 		public ChartDataBuilder.RepeatContextB Record;
@@ -465,7 +463,7 @@ public sealed partial class ChartDataBuilder
 			{
 				// PlanetAspects holds comma-separated sign offsets for each planet, indexed from
 				// zero, while SelectedPlanets holds one-based planet numbers.
-				this.Record.Items = GlobalState.ReportCache.PlanetAspects[GlobalState.ReportCache.SelectedPlanets[e][this.Group] - 1].Split(new char[]
+				this.Record.Items = GlobalState.ChartData2.PlanetAspects[GlobalState.ChartData2.SelectedPlanets[e][this.Group] - 1].Split(new char[]
 				{
 					','
 				});
@@ -473,7 +471,7 @@ public sealed partial class ChartDataBuilder
 				{
 					// Empty fields from the split are skipped. The whole tally runs only when the
 					// chart's first selected planet is below 8.
-					if (this.Record.Items[i].ToString() != "" && GlobalState.ReportCache.SelectedPlanets[e][0] < 8)
+					if (this.Record.Items[i].ToString() != "" && GlobalState.ChartData2.SelectedPlanets[e][0] < 8)
 					{
 						for (int j = 1; j <= 9; j++)
 						{
@@ -481,27 +479,27 @@ public sealed partial class ChartDataBuilder
 							// moved on by the aspect offset. The offset is wrapped to 1..12 by
 							// WrapToTwelve, and the 1 is taken off before comparing. Planets 1 to
 							// 9 are checked, and j - 1 indexes the zero-based count slot.
-							if (GlobalState.ReportCache.PlanetSigns[e][j] == CalculationHelpers.WrapToTwelve(GlobalState.ReportCache.PlanetSigns[e][(int)GlobalState.ReportCache.SelectedPlanets[e][this.Group]] + System.Convert.ToInt32(this.Record.Items[i])) - 1)
+							if (GlobalState.ChartData2.PlanetSigns[e][j] == CalculationHelpers.WrapToTwelve(GlobalState.ChartData2.PlanetSigns[e][(int)GlobalState.ChartData2.SelectedPlanets[e][this.Group]] + System.Convert.ToInt32(this.Record.Items[i])) - 1)
 							{
-								for (int k = 0; k < GlobalState.ReportCache.SubGroupNumbers.Count; k++)
+								for (int k = 0; k < GlobalState.ChartData2.SubGroupNumbers.Count; k++)
 								{
-									if (System.Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[e]["SubGroupNo"]) == System.Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[k]))
+									if (System.Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"]) == System.Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]))
 									{
 										// Adds to the slot for the selected planet, and the next
 										// line adds to slot 0, which keeps a running total across
 										// all selected planets for this group and aspected planet.
-										GlobalState.ReportCache.AspectCounts[System.Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[k]) - 1][this.Group][(int)GlobalState.ReportCache.SelectedPlanets[e][this.Group]][j - 1] += 1.0;
-										GlobalState.ReportCache.AspectCounts[System.Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[k]) - 1][this.Group][0][j - 1] += 1.0;
+										GlobalState.ChartData2.AspectCounts[System.Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.Group][(int)GlobalState.ChartData2.SelectedPlanets[e][this.Group]][j - 1] += 1.0;
+										GlobalState.ChartData2.AspectCounts[System.Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.Group][0][j - 1] += 1.0;
 									}
 									// A subgroup labelled "All" also counts every chart whose
 									// SubGroupNo appears in SubGroupNumbers. The chart is
 									// therefore counted both in its own subgroup and in "All". If
 									// its own number is the one labelled "All", both blocks run
 									// and it is counted twice there.
-									if (GlobalState.ReportCache.SubGroupLabels[k].ToString() == "All" && GlobalState.ReportCache.SubGroupNumbers.Contains(System.Convert.ToInt32(GlobalState.ReportCache.ChartTable.Rows[e]["SubGroupNo"])))
+									if (GlobalState.ChartData2.SubGroupLabels[k].ToString() == "All" && GlobalState.ChartData2.SubGroupNumbers.Contains(System.Convert.ToInt32(GlobalState.ChartData2.ChartTable.Rows[e]["SubGroupNo"])))
 									{
-										GlobalState.ReportCache.AspectCounts[System.Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[k]) - 1][this.Group][(int)GlobalState.ReportCache.SelectedPlanets[e][this.Group]][j - 1] += 1.0;
-										GlobalState.ReportCache.AspectCounts[System.Convert.ToInt32(GlobalState.ReportCache.SubGroupNumbers[k]) - 1][this.Group][0][j - 1] += 1.0;
+										GlobalState.ChartData2.AspectCounts[System.Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.Group][(int)GlobalState.ChartData2.SelectedPlanets[e][this.Group]][j - 1] += 1.0;
+										GlobalState.ChartData2.AspectCounts[System.Convert.ToInt32(GlobalState.ChartData2.SubGroupNumbers[k]) - 1][this.Group][0][j - 1] += 1.0;
 									}
 								}
 							}
