@@ -300,7 +300,8 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 					//FilterType research loop
 					if (Convert.ToBoolean(Convert.ToByte(myResearchFormDT.Rows[row.Index]["FilterOption"].ToString().Split(',')[0])))
 					{
-						GlobalState.ReportCache.ChartStyle = GlobalState.SqlCache.ChartStyle;
+						// Flag 0 takes the research screen's filter mode (ColorIndexFive, the record view's RecordType).
+						GlobalState.ReportCache.ChartStyle = GlobalState.SqlCache.RecordType;
 					}
 					else if (Convert.ToBoolean(Convert.ToByte(myResearchFormDT.Rows[row.Index]["FilterOption"].ToString().Split(',')[1])))
 					{

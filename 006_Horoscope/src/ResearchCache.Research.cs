@@ -16,7 +16,9 @@ public sealed partial class HoroscopeChart
     // The filter mode (FilterOption block): Research_Control.11 reads and sets it as
     // ComputeResearchOption where ChartDataBuilder.10 does the same with ColorIndexFive.
     public byte ComputeResearchOption { get => ColorIndexFive; set => ColorIndexFive = value; }
-    public int CurMSFilterNoBeforeCheckSubgrp;
+    // The sex choice (ColorIndexSix) that the test-record view (Research.xaml.cs) reads where the
+    // record view reads SexOption.
+    public byte CurMSFilterNoBeforeCheckSubgrp { get => ColorIndexSix; set => ColorIndexSix = value; }
     // The sex choice: Research_Control.11's sex block reads DefParamOption where
     // ChartDataBuilder.10's reads ColorIndexSix.
     public byte DefParamOption { get => ColorIndexSix; set => ColorIndexSix = value; }
@@ -40,7 +42,8 @@ public sealed partial class HoroscopeChart
     // Sex block that the record view reads as EssentialDasa).
     public bool EssentialDasa { get => UseWholeSign; set => UseWholeSign = value; }
     public bool LifeI;
-    public bool MultipleSexSampleFreq;
+    // Both sexes (UseWholeSign) under the test-record view's name, as EssentialDasa above.
+    public bool MultipleSexSampleFreq { get => UseWholeSign; set => UseWholeSign = value; }
     // Both sexes in turn: Research_Control.11's sex block reads Option where ChartDataBuilder.10's
     // reads UseWholeSign.
     public bool Option { get => UseWholeSign; set => UseWholeSign = value; }
@@ -69,7 +72,8 @@ public sealed partial class HoroscopeChart
     public byte DegreeType;
     public byte GrahaMaanaMode;
     public byte oCalc;
-    public byte RFormIndex;
+    // The degree mode (ColorIndexTwo) that the test-record view hands ParseDegreeValues, as DegreeOption.
+    public byte RFormIndex { get => ColorIndexTwo; set => ColorIndexTwo = value; }
     public bool ChartAvailable;
     public bool ChartChanged;
     public bool ChartTypeChanged;
@@ -96,8 +100,10 @@ public sealed partial class HoroscopeChart
     public string groupPathArray { get => YearText; set => YearText = value; }
     public string GroupPathArraySel { get => YearText; set => YearText = value; }
     public string GroupSelName { get => ProfileText; set => ProfileText = value; }
-    public string REclipseDateColNo;
-    public string RYearColName;
+    // The event's name and date column under the test-record view's names (DateField and
+    // DashaDateField in the record view, rxe and rxf in Research_Control.9's test twin).
+    public string REclipseDateColNo { get => LoveText; set => LoveText = value; }
+    public string RYearColName { get => HealthText; set => HealthText = value; }
     public string TransitSuffix;
     public string ruleNo;
     public int ruleSetNo;
@@ -115,7 +121,9 @@ public sealed partial class HoroscopeChart
     // The pair rows of the Match rules (ResultTableThree, FileReader / rvu), against whose Pa_Pair
     // the record view (Research_Control.5) checks each record.
     public DataTable MatchRecords { get => ResultTableThree; set => ResultTableThree = value; }
-    public DataTable PacketTable;
+    // The test share of the records (ResultTableFive, rvw), which the test-record view selects
+    // where the record view selects ResearchRecords.
+    public DataTable PacketTable { get => ResultTableFive; set => ResultTableFive = value; }
     // The same records under the record view's name (as ChartRows above).
     public DataTable ResearchRecords { get => ResultTableTwo; set => ResultTableTwo = value; }
     public DataTable SearchMatchList;
@@ -130,7 +138,8 @@ public sealed partial class HoroscopeChart
     // The selected subgroups (AspectBlocks, rxp): the record view (Research_Control.5) sizes its
     // per-subgroup totals by their count as Research_Control.9 does by rxp.Count.
     public ArrayList PlanetList { get => AspectBlocks; set => AspectBlocks = value; }
-    public ArrayList RPackets;
+    // The selected subgroups (AspectBlocks, rxp) that size the test-record view's totals, as PlanetList.
+    public ArrayList RPackets { get => AspectBlocks; set => AspectBlocks = value; }
     // The subgroup names ("All" included) and numbers of a research pass, which ApplyFilterMode
     // puts in PlanetBlocks (rxo) and AspectBlocks (rxp).
     public ArrayList SubGroupNames { get => PlanetBlocks; set => PlanetBlocks = value; }
