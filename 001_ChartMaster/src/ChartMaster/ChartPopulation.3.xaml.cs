@@ -112,8 +112,8 @@ namespace ChartMaster
 
             // Every existing label of the current population and house, from 1 to the selected
             // population count, is rebuilt in blue bold. Its canvas position, size, alignment and
-            // transform are kept, so only colour and font size change. The selected label is
-            // rebuilt after this loop so that it ends up red.
+            // transform are kept; colour, font size and the shared LabelTextBox text are renewed.
+            // The selected label is rebuilt after this loop so that it ends up red.
             for (int i = 1; i <= SelectedPopulation; i++)
             {
                 currentBlockName = "Pop_" + SelectedPopulation + "_" + SelectedHouse + "_" + i;
@@ -704,7 +704,7 @@ namespace ChartMaster
         {
             // The shown size is lowered by one before the redraw, so the redraw and the houseTable
             // rows pick up the new size.
-            FontSizeLabel.Content = Convert.ToDouble(FontSizeLabel.Content) - 1;
+            FontSizeLabel.Content = Math.Max(1.0, Convert.ToDouble(FontSizeLabel.Content) - 1);
             // A grid SelectedIndex of -1 means no row is selected, and this check prevents
             // indexing designTable with it.
             if (fontSize >= 0)
