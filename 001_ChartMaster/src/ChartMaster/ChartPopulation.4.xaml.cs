@@ -59,10 +59,10 @@ namespace ChartMaster
                         designTable.Rows[i]["Align"].ToString(), Convert.ToInt32(designTable.Rows[i]["Angle"]), Convert.ToDouble(designTable.Rows[i]["Width"]), Convert.ToDouble(designTable.Rows[i]["Height"]), (double)fs);
                 }
             }
-            else
+            else if (fontSize >= 0)
             {
                 // This is the single-row case: only the row indexed by fontSize changes. It
-                // assumes fontSize is a valid row index.
+                // runs only when fontSize is a valid row index.
                 fs = Convert.ToInt32(designTable.Rows[fontSize]["Width"]);
                 designTable.Rows[fontSize]["Width"] = Convert.ToInt32(designTable.Rows[fontSize]["Width"]) + 1;
                 designTable.Rows[fontSize]["X"] = RedrawLabelAndGetX(Convert.ToInt32(designTable.Rows[fontSize]["No"]), Convert.ToInt32(FontSizeLabel.Content), Convert.ToInt32(designTable.Rows[fontSize]["X"]), Convert.ToInt32(designTable.Rows[fontSize]["Y"]),
@@ -442,12 +442,17 @@ namespace ChartMaster
 
         /// <summary>
         /// Lists the population numbers stored for the chosen population name and current language.
-        /// It requires PopulationNameCombo to have a selection, because SelectedItem is
-        /// dereferenced. Items are shown as "Population" plus the stored number.
+        /// When PopulationNameCombo has no selection, the list is left empty. Items are shown as
+        /// "Population" plus the stored number.
         /// </summary>
         private void LoadPopulations()
         {
             
+            if (PopulationNameCombo.SelectedItem == null)
+            {
+                availablePopulations.Items.Clear();
+                return;
+            }
             // Quotes in the name are doubled for the literal. languageCode is concatenated as a
             // number with no quoting.
             DataTable dtable = DBModule.GetDataTable("select distinct Population from ChartPopMaster where PopulationName like '"
