@@ -156,8 +156,14 @@ namespace ChartMaster
             }
         }
 
+        private string selectedPopulationName;
+
         private void OnPopulationNameChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (PopulationNameCombo.SelectedItem != null)
+            {
+                selectedPopulationName = PopulationNameCombo.SelectedItem.ToString();
+            }
             if (isInitialized)
             {
                 return;
@@ -269,7 +275,6 @@ namespace ChartMaster
 
         private void ApplyScaleAndOffset(object sender, RoutedEventArgs e)
         {
-            houseTable.Rows.Clear();
             string sql = "Select * from ChartDesign where chartStyle like '" + EscapeSqlText(chartStyle) + "' and DesignName like '" + EscapeSqlText(designName) + "' order by ObjectSeq";
             DataTable table = DBModule.GetDataTable(sql, "ChartMaster", false);
             double targetWidth = Convert.ToDouble(x2TextBox.Text);
@@ -282,8 +287,10 @@ namespace ChartMaster
             // The offset is added before scaling.
             double scaleX = targetWidth / chartWidth;
             double scaleY = targetHeight / chartHeight;
-            double offsetX = Convert.ToDouble(xTextBox.Text);
-            double offsetY = Convert.ToDouble(yTextBox.Text);
+            // An offset box left empty means no offset.
+            double offsetX = xTextBox.Text.Trim() == "" ? 0 : Convert.ToDouble(xTextBox.Text);
+            double offsetY = yTextBox.Text.Trim() == "" ? 0 : Convert.ToDouble(yTextBox.Text);
+            houseTable.Rows.Clear();
             ChartCanvas.Children.Clear();
             RenderChart();
             sql = "Select distinct * from ChartPopMaster where PopulationName like '" + EscapeSqlText(PopulationNameCombo.SelectedItem.ToString()) + "' and Population=" + (PopulationCombo.SelectedIndex + 1) + " and LanguageCode=" + languageCode;
@@ -434,6 +441,10 @@ namespace ChartMaster
                 return;
             }
             // fontSize holds the selected LabelGrid row index, not a font size.
+            if (fontSize < 0)
+            {
+                return;
+            }
             designTable.Rows[fontSize]["X"] = Convert.ToInt32(designTable.Rows[fontSize]["X"]) + 1;
             RedrawDesignRow(fontSize);
         }
@@ -449,12 +460,20 @@ namespace ChartMaster
                 }
                 return;
             }
+            if (fontSize < 0)
+            {
+                return;
+            }
             designTable.Rows[fontSize]["Y"] = Convert.ToInt32(designTable.Rows[fontSize]["Y"]) + 1;
             RedrawDesignRow(fontSize);
         }
 
         private void RotateLeft(object sender, RoutedEventArgs e)
         {
+            if (fontSize < 0)
+            {
+                return;
+            }
             designTable.Rows[fontSize]["Angle"] = Convert.ToInt32(designTable.Rows[fontSize]["Angle"]) - 1;
             RedrawDesignRow(fontSize);
         }
@@ -485,6 +504,10 @@ namespace ChartMaster
                 }
                 return;
             }
+            if (fontSize < 0)
+            {
+                return;
+            }
             ShrinkRowWidth(fontSize);
         }
 
@@ -497,6 +520,10 @@ namespace ChartMaster
                     designTable.Rows[i]["Height"] = Convert.ToInt32(designTable.Rows[i]["Height"]) + 1;
                     RedrawDesignRow(i);
                 }
+                return;
+            }
+            if (fontSize < 0)
+            {
                 return;
             }
             designTable.Rows[fontSize]["Height"] = Convert.ToInt32(designTable.Rows[fontSize]["Height"]) + 1;
@@ -526,6 +553,10 @@ namespace ChartMaster
                 {
                     ShrinkRowHeight(i);
                 }
+                return;
+            }
+            if (fontSize < 0)
+            {
                 return;
             }
             ShrinkRowHeight(fontSize);
@@ -576,6 +607,10 @@ namespace ChartMaster
 
         private void MoveLabelUp(object sender, RoutedEventArgs e)
         {
+            if (fontSize < 0)
+            {
+                return;
+            }
             isDragging = true;
             int first = 1;
             DataRow row = designTable.Rows[fontSize];
@@ -716,17 +751,17 @@ namespace ChartMaster
 
         private void RenamePopulationName(object sender, RoutedEventArgs e)
         {
-            string question = "Do you want to rename this population name '" + PopulationNameCombo.SelectedItem.ToString() + "' to '" + PopulationNameCombo.Text + "'?";
+            string question = "Do you want to rename this population name '" + selectedPopulationName + "' to '" + PopulationNameCombo.Text + "'?";
             if (MessageBox.Show(question, "Confirm", MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
             {
                 return;
             }
-            // The new name comes from the editable text and the old one from the selected item.
+            // The new name comes from the editable text and the old one from the last selected item.
             // Both the population rows and the design rows are renamed so designs still find their
             // population set.
-            string sql = "Update ChartPopMaster set PopulationName='" + EscapeSqlText(PopulationNameCombo.Text) + "' where PopulationName like '" + EscapeSqlText(PopulationNameCombo.SelectedItem.ToString()) + "'";
+            string sql = "Update ChartPopMaster set PopulationName='" + EscapeSqlText(PopulationNameCombo.Text) + "' where PopulationName like '" + EscapeSqlText(selectedPopulationName) + "'";
             DBModule.GetExecuteNonQuery(sql, "ChartMaster", false);
-            sql = "Update ChartDesign set PopulationName='" + EscapeSqlText(PopulationNameCombo.Text) + "' where PopulationName like '" + EscapeSqlText(PopulationNameCombo.SelectedItem.ToString()) + "'";
+            sql = "Update ChartDesign set PopulationName='" + EscapeSqlText(PopulationNameCombo.Text) + "' where PopulationName like '" + EscapeSqlText(selectedPopulationName) + "'";
             DBModule.GetExecuteNonQuery(sql, "ChartMaster", false);
             DefaultDesign = PopulationNameCombo.Text;
             FillPopulationNames();
