@@ -163,7 +163,7 @@ namespace CityDB
             if (MyCountryCode == "Angu")
             {
                 this.CityName = new string[] { "The Valley" };
-                this.CityData = new string[] { "##18:13N#63:04E#" };
+                this.CityData = new string[] { "##18:13N#63:04W#" };
                 return;
             }
             if (MyCountryCode == "Arge")
@@ -220,7 +220,7 @@ namespace CityDB
                     "##30:40S#62:50W#",
                     "##38S#57:32W#",
                     "##32:50S#68:52W#",
-                    "##38S#68E#",
+                    "##38S#68W#",
                     "##27S#68:40W#",
                     "##35S#63W#",
                     "##31:45S#60:30W#",
@@ -233,7 +233,7 @@ namespace CityDB
                     "##33S#60:40W#",
                     "##31:40S#60:41W#",
                     "##24:57S#65:25W#",
-                    "##34:04N#68W#",
+                    "##34:04S#68W#",
                     "##54:40S#65:10W#",
                     "##26:50S#65:20W#",
                     "##31:35S#60:41W#",
@@ -358,7 +358,7 @@ namespace CityDB
         "WAUS##22:37S#118:08E#WAUS01","WAUS##33:20S#115:35E#WAUS01",
         "QLAND##24:54S#152:22E#QLND01","QLAND##17:45S#139:33E#QLND01",
         "TASM##41:04S#145:56E#TASM01","WAUS##33:42S#115:15E#WAUS01",
-        "NSW##28:38S#153:40W#NSW001","QLAND##16:51N#145:43E#QLND01",
+        "NSW##28:38S#153:40E#NSW001","QLAND##16:51S#145:43E#QLND01",
         "QLAND##19:56S#138:07E#QLND01","CTR##35:15S#149:08E#CTR001",
         "##19:50S#124E#ASTR01","##12S#142:30E#ASTR01",
         "WAUS##24:51S#113:42E#WAUS01","WAUS##26:05S#122:30E#WAUS01",
@@ -548,6 +548,13 @@ namespace CityDB
                 // and GlobalCityData parallel.
                 GCity.GlobalCityName.Add(this.CityName[i]);
                 GCity.GlobalCityData.Add(this.CityData[i]);
+            }
+            // User rows that sort after the last built-in name are written at the end.
+            for (int j = _start; j < XXX.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(XXX.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(XXX.Rows[j]["Code"].ToString() + "#" + XXX.Rows[j]["district"].ToString() + "#" +
+                    XXX.Rows[j]["Latitude"].ToString() + "#" + XXX.Rows[j]["Longitude"].ToString() + "#");
             }
         }
     }
