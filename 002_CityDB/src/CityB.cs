@@ -192,7 +192,7 @@ namespace CityDB
                 CityBData[7] = "##22:08N#90:55E#";
                 CityBData[8] = "##22:20N#91:50E#";
                 CityBData[9] = "##22:19N#91:55E#";
-                CityBData[10] = "##51:25N#91:59E#";
+                CityBData[10] = "##21:25N#91:59E#";
                 CityBData[11] = "##23:43N#90:26E#";
                 CityBData[12] = "##25:33N#88:43E#";
                 CityBData[13] = "##22:10N#92:05E#";
@@ -222,7 +222,7 @@ namespace CityDB
                 CityBData[37] = "##22:20N#90:25E#";
                 CityBData[38] = "##22:35N#90:01E#";
                 CityBData[39] = "##24:22N#88:39E#";
-                CityBData[40] = "##22:38S#92:12E#";
+                CityBData[40] = "##22:38N#92:12E#";
                 CityBData[41] = "##25:42N#89:22E#";
                 CityBData[42] = "##26:10N#88:25E#";
                 CityBData[43] = "##24:48N#88:59E#";
@@ -508,7 +508,7 @@ namespace CityDB
                 CityBData[15] = "##2:48N#60:30W#";
                 CityBData[16] = "##4:39S#59:35W#";
                 CityBData[17] = "##7S#37W#";
-                CityBData[18] = "##15:47S#47:55E#";
+                CityBData[18] = "##15:47S#47:55W#";
                 CityBData[19] = "##22:50S#47W#";
                 CityBData[20] = "##20:25S#54:40W#";
                 CityBData[21] = "##21:50S#41:20W#";
@@ -527,7 +527,7 @@ namespace CityDB
                 CityBData[34] = "##15:28S#44:23W#";
                 CityBData[35] = "##3:08S#64:46W#";
                 CityBData[36] = "##7:10S#34:52W#";
-                CityBData[37] = "##26:15S#48:55E#";
+                CityBData[37] = "##26:15S#48:55W#";
                 CityBData[38] = "##2:10S#56W#";
                 CityBData[39] = "##4:09S#69:57W#";
                 CityBData[40] = "##0:05N#51:04W#";
@@ -620,7 +620,7 @@ namespace CityDB
                 CityBData[9] = "##44:06N#27:17E#";
                 CityBData[10] = "##42:42N#26:19E#";
                 CityBData[11] = "##42:45N#23:20E#";
-                CityBData[12] = "##46:26N#25:39E#";
+                CityBData[12] = "##42:26N#25:39E#";
                 CityBData[13] = "##43N#26:05E#";
                 CityBData[14] = "##43:36N#25:22E#";
                 CityBData[15] = "##43:37N#27:49E#";
@@ -707,6 +707,12 @@ namespace CityDB
                 // refers to the same city.
                 GCity.GlobalCityName.Add(CityBName[Index]);
                 GCity.GlobalCityData.Add(CityBData[Index]);
+            }
+            // File rows that sort after the last built-in name are added at the end.
+            for (int RIndex = RowIndex; RIndex < ST.Rows.Count; RIndex++)
+            {
+                GCity.GlobalCityName.Add(ST.Rows[RIndex]["Place"].ToString());
+                GCity.GlobalCityData.Add(ST.Rows[RIndex]["Code"].ToString() + "#" + ST.Rows[RIndex]["district"].ToString() + "#" + ST.Rows[RIndex]["Latitude"].ToString() + "#" + ST.Rows[RIndex]["Longitude"].ToString() + "#");
             }
         }
         #endregion
