@@ -274,7 +274,7 @@ namespace CityDB
 "Nfld##48:28N#56W#NF0001",
 "Ont.##43:07N#79:05W#ON0001",
 "NWT.##65:18N#126:42W#NT0001",
-"Ont.##44:37N#79:25E#",
+"Ont.##44:37N#79:25W#",
 "Ont.##45:27N#75:42W#ON0001",
 "NWT.##77N#110W#NT0001",
 "Alta##59N#111:25W#ALB001",
@@ -1086,7 +1086,7 @@ namespace CityDB
             int ff=0;
 
             // File rows whose Place sorts after the last built-in name are never reached by this
-            // loop, so they do not appear in the merged list.
+            // loop; they are appended after it.
             for (int i = 0; i < CityCArray.Length; i++)
             {
                 // Inner scan starts at ff, the count of file rows already emitted, and assumes the
@@ -1122,6 +1122,15 @@ namespace CityDB
                 GCity.GlobalCityData.Add(AlpinkHatsu[i]);
 
 
+            }
+            // Remaining file rows sort after every built-in name and go at the end.
+            for (int j = ff; j < CityCData.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(CityCData.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(CityCData.Rows[j]["Code"].ToString() + "#"
+                    + CityCData.Rows[j]["district"].ToString() + "#"
+                    + CityCData.Rows[j]["Latitude"].ToString() + "#"
+                    + CityCData.Rows[j]["Longitude"].ToString() + "#");
             }
         }
     }
