@@ -138,7 +138,7 @@ namespace CityDB
                                                 MyTempCityName = new string[] {  "Hamilton", "Kingston", "Kitchener",  "London", "Moosonee",
                                         "Niagare Falls", "Orillia", "Ottawa", "Sudbury", "Thunder Bay", "Toronto", "Windsor"};
                                                 MyTempCityPara = new string[] {  "Ont.##43:15N#79:50W#ON0001", "Ont.##44:14N#76:30W#", "Ont.##43:27N#80:29W#", "Ont.##42:58N#81:15W#ON0001", "Ont.##51:18N#80:40W#ON0001",
-                                            "Ont.##43:07N#79:05W#ON0001", "Ont.##44:37N#79:25E#", "Ont.##45:27N#75:42W#ON0001", "Ont.##46:30N#81:01W#ON0001", "Ont.##48:27N#89:12W#ON0001",
+                                            "Ont.##43:07N#79:05W#ON0001", "Ont.##44:37N#79:25W#", "Ont.##45:27N#75:42W#ON0001", "Ont.##46:30N#81:01W#ON0001", "Ont.##48:27N#89:12W#ON0001",
                                             "Ont.##43:39N#79:20W#ON0001", "Ont.##42:18N#83:1W#"};
 
                                             }
@@ -264,6 +264,14 @@ namespace CityDB
                 // two lists grow in step and stay index-aligned.
                 GCity.GlobalCityName.Add(MyTempCityName[j]);
                 GCity.GlobalCityData.Add(MyTempCityPara[j]);
+            }
+
+            // File rows that sort after the last built-in name are appended at the end.
+            for (int i = MyStarter; i < MyNewCityTable.Rows.Count; i++)
+            {
+                GCity.GlobalCityName.Add(MyNewCityTable.Rows[i]["Place"].ToString());
+                GCity.GlobalCityData.Add(MyNewCityTable.Rows[i]["Code"] + "#" + MyNewCityTable.Rows[i]["district"]
+                    + "#" + MyNewCityTable.Rows[i]["Latitude"] + "#" + MyNewCityTable.Rows[i]["Longitude"] + "#");
             }
 
             // Clears gCode after the lists are rebuilt.
