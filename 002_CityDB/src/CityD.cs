@@ -431,6 +431,11 @@ namespace CityDB
 				GCity.GlobalCityName.Add (CityArr [i]);
 				GCity.GlobalCityData.Add (LatLonArr [i]);
 			}
+			// File rows that sort after the last built-in name go at the end.
+			for (int jj = j; jj < newCityDtTbl.Rows.Count; jj++) {
+				GCity.GlobalCityName.Add (newCityDtTbl.Rows [jj] ["Place"].ToString ());
+				GCity.GlobalCityData.Add (newCityDtTbl.Rows [jj] ["Code"].ToString () + "#" + newCityDtTbl.Rows [jj] ["district"].ToString () + "#" + newCityDtTbl.Rows [jj] ["Latitude"].ToString () + "#" + newCityDtTbl.Rows [jj] ["Longitude"].ToString () + "#");
+			}
 		}
 	}
 }
