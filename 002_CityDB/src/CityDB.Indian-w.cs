@@ -95,6 +95,11 @@ namespace CityDB
                 GCity.GlobalCityName.Add(CityCollW[Ind2]);
                 GCity.GlobalCityData.Add(CityDataW[Ind2]);
             }
+            for (int Ind3 = Pos1; Ind3 < dt.Rows.Count; Ind3++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[Ind3]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[Ind3]["Code"].ToString() + "#" + dt.Rows[Ind3]["district"].ToString() + "#" + dt.Rows[Ind3]["Latitude"].ToString() + "#" + dt.Rows[Ind3]["Longitude"].ToString() + "#");
+            }
             // Marks which letter the shared lists currently hold.
             GCity.gCode = "w";
         }
