@@ -69,6 +69,11 @@ namespace CityDB
                 GCity.GlobalCityName.Add(CityCollZ[Ind2]);
                 GCity.GlobalCityData.Add(CityDataZ[Ind2]);
             }
+            for (int Ind3 = Pos1; Ind3 < dt.Rows.Count; Ind3++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[Ind3]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[Ind3]["Code"].ToString() + "#" + dt.Rows[Ind3]["district"].ToString() + "#" + dt.Rows[Ind3]["Latitude"].ToString() + "#" + dt.Rows[Ind3]["Longitude"].ToString() + "#");
+            }
             // Marks the shared lists as holding Z places.
             GCity.gCode = "z";
         }
