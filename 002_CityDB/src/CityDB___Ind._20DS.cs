@@ -313,6 +313,13 @@ namespace CityDB
                 GCity.GlobalCityName.Add(this._placeIndiaD[i]);
                 GCity.GlobalCityData.Add(this._citydata[i]);
             }
+            // Rows that sort after the last built-in name are appended at the end.
+            for (int j = curRow; j < dt.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[j]["Code"].ToString() + "#" + dt.Rows[j]["district"].ToString()
+                                      + "#" + dt.Rows[j]["Latitude"].ToString() + "#" + dt.Rows[j]["Longitude"].ToString() + "#");
+            }
             // Records which letter's table is now loaded in GCity.
             GCity.gCode = "d";
         }
