@@ -124,6 +124,14 @@ namespace CityDB
                 GCity.GlobalCityName.Add(CityName[cn]);
                 GCity.GlobalCityData.Add(Details[cn]);
             }
+            for (int nc = j; nc < dt.Rows.Count; nc++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[nc]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[nc]["Code"].ToString() + "#" +
+                    dt.Rows[nc]["district"].ToString() + "#" +
+                    dt.Rows[nc]["Latitude"].ToString() + "#" +
+                    dt.Rows[nc]["Longitude"].ToString() + "#");
+            }
             GCity.gCode = "";
         }
     }
