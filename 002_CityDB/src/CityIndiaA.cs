@@ -1204,6 +1204,15 @@ namespace CityDB
                 GCity.GlobalCityData.Add(ad[i]);
             }
 
+            for (int tempi = starttemp; tempi < TDataTable.Rows.Count; tempi++)
+            {
+                GCity.GlobalCityName.Add(TDataTable.Rows[tempi]["Place"].ToString());
+                GCity.GlobalCityData.Add(TDataTable.Rows[tempi]["Code"].ToString()
+                                             + "#" + TDataTable.Rows[tempi]["district"].ToString()
+                                             + "#" + TDataTable.Rows[tempi]["Latitude"].ToString()
+                                             + "#" + TDataTable.Rows[tempi]["Longitude"].ToString() + "#");
+            }
+
             // Set only after both lists are complete. It marks which letter table the lists now
             // hold, so readers should check it only after this method returns.
             GCity.gCode = "a";
