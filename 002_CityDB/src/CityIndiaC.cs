@@ -221,6 +221,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(CityArray[i]);
                 GCity.GlobalCityData.Add(CityData[i]);
             }
+            // User rows that sort after the last built-in name are appended at the end.
+            for (k = j; k < DT.Rows.Count; k++)
+            {
+                GCity.GlobalCityName.Add(DT.Rows[k]["Place"].ToString());
+                GCity.GlobalCityData.Add(DT.Rows[k]["Code"].ToString() + "#" + DT.Rows[k]["district"].ToString() + "#" + DT.Rows[k]["Latitude"].ToString() + "#" + DT.Rows[k]["Longitude"].ToString() + "#");
+            }
             // Records that the global lists now hold the C set.
             GCity.gCode = "c";
         }
