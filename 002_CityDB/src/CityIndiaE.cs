@@ -81,6 +81,14 @@ namespace CityDB {
                 GCity.GlobalCityName.Add(cityNameE[ix]);
                 GCity.GlobalCityData.Add(cityspE[ix]);
             }
+            // File rows that sort after the last built-in name are appended at the end.
+            if (GlobalCityVar.CityFileExists == true) {
+                for (int fx = ir; fx < dt.Rows.Count; fx++) {
+                    GCity.GlobalCityName.Add(dt.Rows[fx]["Place"].ToString());
+                    GCity.GlobalCityData.Add(dt.Rows[fx]["Code"].ToString() + "#" + dt.Rows[fx]["district"].ToString() + "#" +
+                                             dt.Rows[fx]["Latitude"].ToString() + "#" + dt.Rows[fx]["Longitude"].ToString() + "#");
+                }
+            }
             // Records which letter's list now fills the shared lists.
             GCity.gCode = "e";
         }
