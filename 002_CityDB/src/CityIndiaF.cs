@@ -81,6 +81,11 @@ namespace CityDB {
                 GCity.GlobalCityName.Add(cityNameF[ix]);
                 GCity.GlobalCityData.Add(cityspF[ix]);
             }
+            for (int fx = ir; fx < dt.Rows.Count; fx++) {
+                GCity.GlobalCityName.Add(dt.Rows[fx]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[fx]["Code"].ToString() + "#" + dt.Rows[fx]["district"].ToString() + "#" +
+                                         dt.Rows[fx]["Latitude"].ToString() + "#" + dt.Rows[fx]["Longitude"].ToString() + "#");
+            }
             // Marks the shared lists as holding the F set.
             GCity.gCode = "f";
         }
