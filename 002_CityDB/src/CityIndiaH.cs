@@ -1007,9 +1007,8 @@ namespace CityDB
                     // file "Hajo" goes after built-in "Hajo" and before "HAL Colony".
                     if (PlacesInArr[cnt].CompareTo(dt.Rows[j]["Place"].ToString()) > 0)
                     {
-                        // File rows are only ever added before some built-in name. A row that
-                        // sorts after the last built-in name, "Hydernagar", is never added to the
-                        // lists.
+                        // Here file rows are added before some built-in name. A row that sorts
+                        // after the last built-in name, "Hydernagar", is added after this loop.
                         GCity.GlobalCityName.Add(dt.Rows[j]["Place"].ToString());
                         // The data string uses the same layout as InformInArr entries, with the
                         // file's Code in the state position. A row with Code "Kar.", an empty
@@ -1026,6 +1025,11 @@ namespace CityDB
                 // which keeps the two lists at the same count and index.
                 GCity.GlobalCityName.Add(PlacesInArr[cnt]);
                 GCity.GlobalCityData.Add(InformInArr[cnt]);
+            }
+            for (int j = k; j < dt.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[j]["Code"].ToString() + "#" + dt.Rows[j]["district"].ToString() + "#" + dt.Rows[j]["Latitude"].ToString() + "#" + dt.Rows[j]["Longitude"].ToString() + "#");
             }
             // The code is set only after both lists are full. It is the lowercase letter of the
             // set now loaded.
