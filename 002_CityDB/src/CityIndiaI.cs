@@ -110,6 +110,14 @@ namespace CityDB //2.2.4.0
                 GCity.GlobalCityName.Add(CityListName[i]);
                 GCity.GlobalCityData.Add(CityListData[i]);
             }
+            //User Addition after the last built-in name
+            for (int j = rowLast; j < dt.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[j]["Place"].ToString());
+                string OurData = dt.Rows[j]["Code"].ToString() + "#" + dt.Rows[j]["district"].ToString() + "#";
+                OurData += dt.Rows[j]["Latitude"].ToString() + "#" + dt.Rows[j]["Longitude"].ToString() + "#";
+                GCity.GlobalCityData.Add(OurData);
+            }
             // Marks that GCity now holds the "i" place list.
             GCity.gCode = "i";
         }
