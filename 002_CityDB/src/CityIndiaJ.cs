@@ -146,6 +146,12 @@ namespace CityDB
              GCity.GlobalCityName.Add(arrCityA[i1]);
              GCity.GlobalCityData.Add(arrCityData[i1]);
          }
+         // User rows that sort after the last built-in entry are appended at the end.
+         for (int j1 = sttPos; j1 < tbl.Rows.Count; j1++)
+         {
+             GCity.GlobalCityName.Add(tbl.Rows[j1]["Place"].ToString());
+             GCity.GlobalCityData.Add(tbl.Rows[j1]["Code"].ToString() + "#" + tbl.Rows[j1]["district"].ToString() + "#" + tbl.Rows[j1]["Latitude"].ToString() + "#" + tbl.Rows[j1]["Longitude"].ToString() + "#");
+         }
          // Records which letter's set is now loaded in the shared lists.
          GCity.gCode = "j";
     }
@@ -162,7 +168,7 @@ namespace CityDB
 		// out, as in "26N" or "74E". Parsers must accept both forms.
 		arrCityData = new string[] { "Del.#Delhi#28:32N#77:10E#",
 "Kar.#Bangalore#12:54N#77:35E#","M.P.##23:10N#79:57E#","W.B.#Calcutta#22:29N#88:22E#",
-"A.P.##16:46N#78:05E#","A.P.##77:30N#82:12E#","Pun.##31:51N#75:37E#","Guj.##20:51N#71:27E#","T.N.#Chennai#13:02N#80:13E#",
+"A.P.##16:46N#78:05E#","A.P.##17:30N#82:12E#","Pun.##31:51N#75:37E#","Guj.##20:51N#71:27E#","T.N.#Chennai#13:02N#80:13E#",
 "Del.#Delhi#28:41N#77:16E#","Har.##30:11N#77:18E#","Kar.##14:32N#76:15E#",
 "U.P.##26:24N#79:13E#","##22:43N#88:19E#","U.P.##27:58N#79:13E#",
 "W.B.#Calcutta#22:34N#88:20E#","##22:47N#88:13E#","U.P.##26:03N#81:16E#",
