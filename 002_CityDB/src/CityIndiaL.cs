@@ -482,6 +482,15 @@ namespace CityDB {
                 GCity.GlobalCityName.Add(cityNames[i]);
                 GCity.GlobalCityData.Add(cityDetails[i]);
             }
+            // Added places that sort after the last built-in name are written at the end.
+            for (int row = nextRow; row < addedCities.Rows.Count; row++) {
+                GCity.GlobalCityName.Add(addedCities.Rows[row]["Place"].ToString());
+                GCity.GlobalCityData.Add(
+                    addedCities.Rows[row]["Code"].ToString() + "#" +
+                    addedCities.Rows[row]["district"].ToString() + "#" +
+                    addedCities.Rows[row]["Latitude"].ToString() + "#" +
+                    addedCities.Rows[row]["Longitude"].ToString() + "#");
+            }
             // Records that the shared lists now hold the "L" set, in lowercase.
             GCity.gCode = "l";
         }
