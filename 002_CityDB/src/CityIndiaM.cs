@@ -453,6 +453,15 @@ namespace CityDB
 				GCity.GlobalCityName.Add(gstrCiT[i]);
 				GCity.GlobalCityData.Add(gstrCity[i]);
 			}							
+			// File rows that sort after the last built-in name are appended at the end.
+			for(int j =ind; j<dataTable.Rows.Count;j++)
+			{
+				GCity.GlobalCityName.Add(dataTable.Rows[j]["Place"].ToString());
+				GCity.GlobalCityData.Add(dataTable.Rows[j]["Code"].ToString()
+					+"#" + dataTable.Rows[j]["district"].ToString() +"#"
+					+ dataTable.Rows[j]["Latitude"].ToString()+"#"
+					+ dataTable.Rows[j]["Longitude"].ToString() + "#");
+			}
 			// Set only after both lists are complete. If anything above throws, the lists are
 			// already cleared but gCode keeps its previous value.
 			GCity.gCode = "m";
