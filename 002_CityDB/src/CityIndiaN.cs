@@ -1011,6 +1011,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(gTag[i]);
                 GCity.GlobalCityData.Add(gData[i]);
             }
+            // Adds the file rows that sort after the last built-in name.
+            for (int jT = j; jT < dt.Rows.Count; jT++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[jT]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[jT]["Code"].ToString() + "#" + dt.Rows[jT]["district"].ToString() + "#" + dt.Rows[jT]["Latitude"].ToString() + "#" + dt.Rows[jT]["Longitude"].ToString() + "#");
+            }
             // Set only after both lists are complete, so it marks the "n" set as loaded once the
             // data is in place.
             GCity.gCode = "n";
