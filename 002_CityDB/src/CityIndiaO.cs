@@ -101,6 +101,11 @@ namespace CityDB
                 GCity.GlobalCityName.Add(cityO[i]);
                 GCity.GlobalCityData.Add(GPSO[i]);
             }
+            for (int j = start; j < dt.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[j]["Code"].ToString() + "#" + dt.Rows[j]["district"].ToString() + "#" + dt.Rows[j]["Latitude"].ToString() + "#" + dt.Rows[j]["Longitude"].ToString() + "#");
+            }
             // Records which letter's list the shared lists now hold.
             GCity.gCode = "o";
         }
