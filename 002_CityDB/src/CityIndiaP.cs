@@ -1334,6 +1334,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(_CityNames[i]);
                 GCity.GlobalCityData.Add(_CityData[i]);                
             }
+            // User places that sort after the last built-in name are appended in table order.
+            for (int j = ci; j < db.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(db.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(db.Rows[j]["Code"].ToString() + "#" + db.Rows[j]["district"].ToString() + "#" + db.Rows[j]["Latitude"].ToString() + "#" + db.Rows[j]["Longitude"].ToString() + "#");
+            }
             // Records which block the shared lists now hold. It is set only after the lists are
             // fully built.
             GCity.gCode = "p";
