@@ -49,6 +49,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(MainCityList[KK]);
                 GCity.GlobalCityData.Add(MainCityData[KK]);
             }
+            // File rows that sort after the last built-in name go at the end.
+            for (int IC = JC; IC < dtCity.Rows.Count; IC++)
+            {
+                GCity.GlobalCityName.Add(dtCity.Rows[IC]["Place"].ToString());
+                GCity.GlobalCityData.Add(dtCity.Rows[IC]["Code"].ToString() + "#" + dtCity.Rows[IC]["district"].ToString() + "#" + dtCity.Rows[IC]["Latitude"].ToString() + "#" + dtCity.Rows[IC]["Longitude"].ToString() + "#");
+            }
             // Marks the lookup as holding the "Q" list.
             GCity.gCode = "q";
         }
