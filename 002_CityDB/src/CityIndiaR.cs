@@ -1272,6 +1272,13 @@ namespace CityDB
 
 	} //end of For I 
 	
+	// File rows that sort at or after the last built-in name are appended here, in file order.
+	for (int j = k; j < objDT1.Rows.Count; j++)
+	{
+	    GCity.GlobalCityName.Add(objDT1.Rows[j]["Place"].ToString());
+	    GCity.GlobalCityData.Add(objDT1.Rows[j]["Code"].ToString() + "#" + objDT1.Rows[j]["district"].ToString() + "#" + objDT1.Rows[j]["Latitude"].ToString() + "#" + objDT1.Rows[j]["Longitude"].ToString() + "#");
+	}
+
 	// This is set only after both lists are filled, so it is not assigned if the merge throws part
 	// way.
 	GCity.gCode  = "r";   
