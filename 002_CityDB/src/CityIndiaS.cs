@@ -428,6 +428,15 @@ namespace CityDB
 				// into the shared lists.
 				GCity.GlobalCityData.Add( cityData[i] );
 			}
+			// File rows that sort after the last built-in name are added at the end.
+			for ( int j=Counter1;j<Dt1.Rows.Count;j++ )
+			{
+				GCity.GlobalCityName.Add( Dt1.Rows[j]["Place"].ToString() );
+				GCity.GlobalCityData.Add( Dt1.Rows[j]["Code"].ToString() + "#" +
+					Dt1.Rows[j]["district"].ToString() + "#" +
+					Dt1.Rows[j]["Latitude"].ToString() + "#" +
+					Dt1.Rows[j]["Longitude"].ToString() + "#" );
+			}
 			// Records that the shared lists now hold the S places. It is set only after both lists
 			// are fully filled.
 			GCity.gCode = "s";
