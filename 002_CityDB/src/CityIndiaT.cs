@@ -296,6 +296,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(Pp1[iC]);
                 GCity.GlobalCityData.Add(pp2[iC]);
             }
+            // Any file rows that sort after the last built-in name are added at the end.
+            for (int i1 = IndOn; i1 < dt1.Rows.Count; i1++)
+            {
+                GCity.GlobalCityName.Add(dt1.Rows[i1]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt1.Rows[i1]["Code"].ToString() + "#" + dt1.Rows[i1]["district"].ToString() + "#" + dt1.Rows[i1]["Latitude"].ToString() + "#" + dt1.Rows[i1]["Longitude"].ToString() + "#");
+            }
             // gCode is set only after both lists are fully rebuilt.
             GCity.gCode = "t";
         }
