@@ -108,6 +108,11 @@ namespace CityDB
                 GCity.GlobalCityName.Add(GM[i]);
                 GCity.GlobalCityData.Add(GN[i]);
             }
+            for (int k = j; k < dt.Rows.Count; k++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[k]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[k]["Code"].ToString() + "#" + dt.Rows[k]["district"].ToString() + "#" + dt.Rows[k]["Latitude"].ToString() + "#" + dt.Rows[k]["Longitude"].ToString() + "#");
+            }
             // Marks the loaded list as the U list.
             GCity.gCode = "u";
         }
