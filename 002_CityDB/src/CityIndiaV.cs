@@ -140,6 +140,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(GO[i]);
                 GCity.GlobalCityData.Add(GP[i]);
             }
+            // File rows that sort after the last built-in name go in at the end.
+            for (int k = j; k < dt.Rows.Count; k++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[k]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[k]["Code"].ToString() + "#" + dt.Rows[k]["district"].ToString() + "#" + dt.Rows[k]["Latitude"].ToString() + "#" + dt.Rows[k]["Longitude"].ToString() + "#");
+            }
             // Records that the shared lists now hold the V places.
             GCity.gCode = "v";
         }
