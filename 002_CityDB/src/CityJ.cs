@@ -249,7 +249,7 @@ namespace CityDB
 					"##43:10N#141E#",
 					"##42:41N#142:52E#",
 					"##45:23N#141:02E#",
-					"##43:26N#141:39W#",
+					"##43:26N#141:39E#",
 					"##26N#128E#",
 					"##33:15N#130:16E#",
 					"##38:55N#139:51E#",
@@ -408,7 +408,7 @@ namespace CityDB
 			else if (MyCountryCode == "Ko.S")
 			{
 				cityNames = new string[] { "Seoul" };
-				cityData = new string[] { "##37:34S#126:58E#" };
+				cityData = new string[] { "##37:34N#126:58E#" };
 			}
 			else if (MyCountryCode == "Ksv.")
 			{
@@ -668,6 +668,11 @@ namespace CityDB
 				// index-aligned.
 				GCity.GlobalCityName.Add(cityNames[i]);
 				GCity.GlobalCityData.Add(cityData[i]);
+			}
+			for (int row = nextRow; row < dataTable.Rows.Count; row++)
+			{
+				GCity.GlobalCityName.Add(dataTable.Rows[row]["Place"].ToString());
+				GCity.GlobalCityData.Add(dataTable.Rows[row]["Code"].ToString() + "#" + dataTable.Rows[row]["district"].ToString() + "#" + dataTable.Rows[row]["Latitude"].ToString() + "#" + dataTable.Rows[row]["Longitude"].ToString() + "#");
 			}
 		}
 	}
