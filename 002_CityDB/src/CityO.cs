@@ -252,8 +252,8 @@ namespace CityDB
                     {
                         // A user place is written just before the first built-in name that sorts
                         // after it. For file rows "Barka", "Sohar" and built-in "Muscat",
-                        // "Salala", the order becomes Barka, Muscat, Salala; "Sohar" is placed
-                        // only if some later built-in name sorts after it.
+                        // "Salala", the order becomes Barka, Muscat, Salala, Sohar; rows left
+                        // after the last built-in name are appended at the end.
                         GCity.GlobalCityName.Add(NewDataTable.Rows[Cntr2]["Place"].ToString());
                         // User rows are stored as "Code#district#Latitude#Longitude#", the same
                         // four-field layout as the built-in entries. The two lists are appended
@@ -276,6 +276,15 @@ namespace CityDB
                 // Built-in codes leave the first two fields empty. Splitting "##23:57N#57:05E#" on
                 // '#' gives "", "", "23:57N", "57:05E" and a trailing "".
                 GCity.GlobalCityData.Add(CityCoordinate[Cntr1]);
+            }
+
+            for (Int32 Cntr2 = Cntr; Cntr2 < NewDataTable.Rows.Count; Cntr2++)
+            {
+                GCity.GlobalCityName.Add(NewDataTable.Rows[Cntr2]["Place"].ToString());
+                GCity.GlobalCityData.Add(NewDataTable.Rows[Cntr2]["Code"].ToString()+"#"+
+                                         NewDataTable.Rows[Cntr2]["district"].ToString()+"#" +
+                                        NewDataTable.Rows[Cntr2]["Latitude"].ToString() + "#" +
+                                        NewDataTable.Rows[Cntr2]["Longitude"].ToString() + "#");
             }
         } 
     }
