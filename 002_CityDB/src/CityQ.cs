@@ -163,6 +163,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(this.cityNames[i]);
                 GCity.GlobalCityData.Add(this.cityData[i]);
             }
+            // File rows that sort after the last built-in name are appended at the end.
+            for (int rest = index; rest < dataFromFile.Rows.Count; rest++)
+            {
+                GCity.GlobalCityName.Add(dataFromFile.Rows[rest]["Place"].ToString());
+                GCity.GlobalCityData.Add(dataFromFile.Rows[rest]["Code"].ToString() + "#" + dataFromFile.Rows[rest]["district"].ToString() + "#" + dataFromFile.Rows[rest]["Latitude"].ToString() + "#" + dataFromFile.Rows[rest]["Longitude"].ToString() + "#");
+            }
         }
     }
 }
