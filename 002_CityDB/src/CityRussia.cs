@@ -549,6 +549,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(MyCityArray[stv]);
                 GCity.GlobalCityData.Add(MyCityDataArray[stv]);
             }
+            // File rows that sort after the last built-in city are appended at the end.
+            for (int id = rowStrt; id < dt.Rows.Count; id++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[id][Crypto.MyEncoedStr(940605767)].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[id][Crypto.MyEncoedStr(940605779)].ToString() + Crypto.MyEncoedStr(940605788) + dt.Rows[id][Crypto.MyEncoedStr(940605796)].ToString() + Crypto.MyEncoedStr(940605788) + dt.Rows[id][Crypto.MyEncoedStr(940605813)].ToString() + Crypto.MyEncoedStr(940605788) + dt.Rows[id][Crypto.MyEncoedStr(940605698)].ToString() + Crypto.MyEncoedStr(940605788));
+            }
             // Cleared after every rebuild, so gCode never carries a value from before the lists
             // were replaced.
             GCity.gCode = string.Empty;
