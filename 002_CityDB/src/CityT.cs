@@ -11,7 +11,7 @@ namespace CityDB
     {
         /// <summary>
         /// Until a matching country code is initialised, both arrays hold a single null entry.
-        /// Copying at that point adds one null name and one null record.
+        /// Copying at that point lists only the user file rows.
         /// </summary>
         string[] clT = new string[1];
         string[] clData = new string[1];
@@ -434,6 +434,9 @@ namespace CityDB
             int len = 0;
             for (int i = 0; i < clT.Length; i++)
             {
+                // A code with no built-in towns leaves the single null entry: only the file rows
+                // are listed, by the pass after this loop.
+                if (clT[i] == null) continue;
                 for (int j = len; j < dataTable.Rows.Count; j++)
                 {
                     // string.CompareTo is culture-sensitive. Order therefore follows the current
@@ -455,6 +458,12 @@ namespace CityDB
                 // The built-in town goes in after every file row that sorts before it.
                 GCity.GlobalCityName.Add(clT[i]);
                 GCity.GlobalCityData.Add(clData[i]);
+            }
+            // File rows that sort after the last built-in town go in at the end.
+            for (int j = len; j < dataTable.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dataTable.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dataTable.Rows[j]["Code"].ToString() + "#" + dataTable.Rows[j]["district"].ToString() + "#" + dataTable.Rows[j]["Latitude"].ToString() + "#" + dataTable.Rows[j]["Longitude"].ToString() + "#");
             }
 
         }
