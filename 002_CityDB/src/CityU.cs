@@ -195,6 +195,14 @@ namespace CityDB
                 GCity.GlobalCityName.Add(CityUArray[i]);
                 GCity.GlobalCityData.Add(LatLongArray[i]);
             }
+
+            // User rows that sort after the last built-in name are added at the end.
+            for (int k = j; k < dt.Rows.Count; k++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[k]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[k]["Code"].ToString() + "#" + dt.Rows[k]["district"].ToString() +
+                    "#" + dt.Rows[k]["Latitude"].ToString() + "#" + dt.Rows[k]["Longitude"].ToString() + "#");
+            }
         }
 
     }
