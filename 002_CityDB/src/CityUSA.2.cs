@@ -138,6 +138,14 @@ namespace CityDB
                 GCity.GlobalCityData.Add(cityDataArray[i]);
             }
 
+            // File rows that sort after every built-in name go at the end.
+            for (int j = number; j < dtTable.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dtTable.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dtTable.Rows[j]["Code"].ToString() + "#" +
+                    dtTable.Rows[j]["district"].ToString() + "#" + dtTable.Rows[j]["Latitude"].ToString() + "#" + dtTable.Rows[j]["Longitude"].ToString() + "#");
+            }
+
             GCity.gCode = "";
         }
         
