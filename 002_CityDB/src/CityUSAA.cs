@@ -132,6 +132,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(this.place_array[i]);
                 GCity.GlobalCityData.Add(this.code_array[i]);
             }
+            for (int j = number; j < dtTable.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dtTable.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dtTable.Rows[j]["Code"].ToString() + "#" +
+                    dtTable.Rows[j]["district"].ToString() + "#" + dtTable.Rows[j]["Latitude"].ToString() + "#" + dtTable.Rows[j]["Longitude"].ToString() + "#");
+            }
             // Records which group the lists now hold. CityUSA sets an empty string here instead.
             GCity.gCode = "a";
         }
