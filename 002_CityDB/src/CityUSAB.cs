@@ -451,6 +451,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(this.cityNames[i]);
                 GCity.GlobalCityData.Add(this.cityData[i]);
             }
+            // User rows that sort after, or equal, the last built-in name go at the end.
+            for (int j = num; j < dataTable.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dataTable.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dataTable.Rows[j]["Code"].ToString() + "#" + dataTable.Rows[j]["district"].ToString() + "#" + dataTable.Rows[j]["Latitude"].ToString() + "#" + dataTable.Rows[j]["Longitude"].ToString() + "#");
+            }
             // Records which letter's list the globals now hold.
             GCity.gCode = "b";
         }
