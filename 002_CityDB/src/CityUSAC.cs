@@ -145,6 +145,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(this.txtArray1[i]);
                 GCity.GlobalCityData.Add(this.txtContent[i]);
             }
+            // File rows that sort after the last built-in name are appended at the end.
+            for (int j = num; j < table.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(table.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(table.Rows[j]["Code"].ToString() + '#' + table.Rows[j]["district"].ToString() + '#' + table.Rows[j]["Latitude"].ToString() + '#' + table.Rows[j]["Longitude"].ToString() + '#');
+            }
             // Records which letter block is now loaded, so lookups know the shared list holds the
             // C places.
             GCity.gCode = "c";
