@@ -278,6 +278,11 @@ namespace CityDB
                 GCity.GlobalCityName.Add(m_CityArrayD[I]);
                 GCity.GlobalCityData.Add(m_DataArrayD[I]);
             }
+            for (int C = dtI; C < dtTable.Rows.Count; C++)
+            {
+                GCity.GlobalCityName.Add(dtTable.Rows[C]["Place"].ToString());
+                GCity.GlobalCityData.Add(dtTable.Rows[C]["Code"].ToString() + "#" + dtTable.Rows[C]["district"].ToString() + "#" + dtTable.Rows[C]["Latitude"].ToString() + "#" + dtTable.Rows[C]["Longitude"].ToString() + "#");
+            }
             // The lowercase letter records which list is currently loaded in GCity.
             GCity.gCode = "d";
         }
