@@ -159,6 +159,11 @@ namespace CityDB
                 GCity.GlobalCityName.Add(m_CityArrayE[I]);
                 GCity.GlobalCityData.Add(m_DataArrayE[I]);
             }
+            for (int C = dtI; C < dtTable.Rows.Count; C++)
+            {
+                GCity.GlobalCityName.Add(dtTable.Rows[C]["Place"].ToString());
+                GCity.GlobalCityData.Add(dtTable.Rows[C]["Code"].ToString() + "#" + dtTable.Rows[C]["district"].ToString() + "#" + dtTable.Rows[C]["Latitude"].ToString() + "#" + dtTable.Rows[C]["Longitude"].ToString() + "#");
+            }
             // Marks E as the currently loaded list.
             GCity.gCode = "e";
         }
