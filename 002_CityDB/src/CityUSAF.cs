@@ -270,6 +270,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(m_CityArrayF[I]);
                 GCity.GlobalCityData.Add(m_DataArrayF[I]);
             }
+            // File rows that sort after every built-in name are appended at the end.
+            for (int C = dtI; C < dtTable.Rows.Count; C++)
+            {
+                GCity.GlobalCityName.Add(dtTable.Rows[C]["Place"].ToString());
+                GCity.GlobalCityData.Add(dtTable.Rows[C]["Code"].ToString() + "#" + dtTable.Rows[C]["district"].ToString() + "#" + dtTable.Rows[C]["Latitude"].ToString() + "#" + dtTable.Rows[C]["Longitude"].ToString() + "#");
+            }
             // Records F as the currently loaded list.
             GCity.gCode = "f";
         }
