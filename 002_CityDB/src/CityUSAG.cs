@@ -209,7 +209,7 @@ namespace CityDB
                 for (int Lmt2 = n1; Lmt2 < dt.Rows.Count; Lmt2++)
                 {
                     // CompareTo is culture-sensitive and case-aware. A user row that sorts after
-                    // every built-in name is never added.
+                    // every built-in name is added after this loop.
                     if (gPlace[Lmt1].CompareTo(dt.Rows[Lmt2]["Place"].ToString()) > 0)
                     {
                         GCity.GlobalCityName.Add(dt.Rows[Lmt2]["Place"].ToString());
@@ -221,6 +221,11 @@ namespace CityDB
                 }
                 GCity.GlobalCityName.Add(gPlace[Lmt1]);
                 GCity.GlobalCityData.Add(gStr[Lmt1]);
+            }
+            for (int Lmt2 = n1; Lmt2 < dt.Rows.Count; Lmt2++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[Lmt2]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[Lmt2]["Code"].ToString() + "#" + dt.Rows[Lmt2]["district"].ToString() + "#" + dt.Rows[Lmt2]["Latitude"].ToString() + "#" + dt.Rows[Lmt2]["Longitude"].ToString() + "#");
             }
             // Records which letter's table the shared lookup now holds.
             GCity.gCode = "g";
