@@ -248,7 +248,7 @@ namespace CityDB
                 {
                     // The comparison is a culture-sensitive string CompareTo. Rows equal to a
                     // built-in name are written after it. Rows greater than every built-in name
-                    // are dropped.
+                    // are appended after the last built-in name.
                     if (gPlace[Lmt1].CompareTo(dt.Rows[Lmt2]["Place"].ToString()) > 0)
                     {
                         GCity.GlobalCityName.Add(dt.Rows[Lmt2]["Place"].ToString());
@@ -260,6 +260,11 @@ namespace CityDB
                 }
                 GCity.GlobalCityName.Add(gPlace[Lmt1]);
                 GCity.GlobalCityData.Add(gStr[Lmt1]);
+            }
+            for (int Lmt2 = n1; Lmt2 < dt.Rows.Count; Lmt2++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[Lmt2]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[Lmt2]["Code"].ToString() + "#" + dt.Rows[Lmt2]["district"].ToString() + "#" + dt.Rows[Lmt2]["Latitude"].ToString() + "#" + dt.Rows[Lmt2]["Longitude"].ToString() + "#");
             }
             // Tags the shared lookup as holding the H table.
             GCity.gCode = "h";
