@@ -55,6 +55,11 @@ namespace CityDB
                 GCity.GlobalCityName.Add(USACap[i].ToString());
                 GCity.GlobalCityData.Add(USAlatlong[i].ToString());
             }
+            for (int j = temp1; j < dtble.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dtble.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dtble.Rows[j]["Code"].ToString() + "#" + dtble.Rows[j]["district"].ToString() + "#" + dtble.Rows[j]["Latitude"].ToString() + "#" + dtble.Rows[j]["Longitude"].ToString() + "#");
+            }
             GCity.gCode = "i";
         }
 
