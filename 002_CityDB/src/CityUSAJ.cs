@@ -66,6 +66,11 @@ namespace CityDB
                 GCity.GlobalCityName.Add(USACap[i].ToString());
                 GCity.GlobalCityData.Add(USAlatlong[i].ToString());
             }
+            for (int j = temp1; j < dtable.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dtable.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dtable.Rows[j]["Code"].ToString() + "#" + dtable.Rows[j]["district"].ToString() + "#" + dtable.Rows[j]["Latitude"].ToString() + "#" + dtable.Rows[j]["Longitude"].ToString() + "#");
+            }
             // Marks the shared list as holding the J group.
             GCity.gCode = "j";
         }
