@@ -46,7 +46,7 @@ namespace CityDB
                 for (int j = temp1; j < dtable.Rows.Count; j++)
                 {
                     // File rows that sort after the last built-in name, such as after "Kossuth",
-                    // never meet this test and are left out of the list.
+                    // never meet this test and are added after this loop.
                     if (USACap[i].CompareTo(dtable.Rows[j]["Place"].ToString()) > 0)
                     {
                         GCity.GlobalCityName.Add(dtable.Rows[j]["Place"].ToString());
@@ -59,6 +59,11 @@ namespace CityDB
                 // Name and data lists are filled in step, so index i in one always matches index i
                 // in the other.
                 GCity.GlobalCityData.Add(USAlatlong[i].ToString());
+            }
+            for (int j = temp1; j < dtable.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dtable.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dtable.Rows[j]["Code"].ToString() + "#" + dtable.Rows[j]["district"].ToString() + "#" + dtable.Rows[j]["Latitude"].ToString() + "#" + dtable.Rows[j]["Longitude"].ToString() + "#");
             }
             // Marks the shared list as holding the K group.
             GCity.gCode = "k";
