@@ -274,6 +274,14 @@ namespace CityDB
                 GCity.GlobalCityData.Add(dbUS[i]);
             }
 
+            // User places that sort after the last built-in name are added at the end.
+            for (int j = RowIndex; j < Result.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(Result.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(Result.Rows[j]["Code"].ToString() + "#" + Result.Rows[j]["district"].ToString() + "#" + Result.Rows[j]["Latitude"].ToString() + "#" +
+                    Result.Rows[j]["Longitude"].ToString() + "#");
+            }
+
             // Marks which letter group the shared lists now hold.
             GCity.gCode = "l";
         }
