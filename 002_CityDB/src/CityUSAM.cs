@@ -400,6 +400,14 @@ namespace CityDB
                 GCity.GlobalCityData.Add(cityusadata[i]);
             }
 
+            // File rows that sort after every built-in name are appended at the end.
+            for (int j = k; j < dt.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dt.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dt.Rows[j]["Code"].ToString() + "#" + dt.Rows[j]["district"].ToString()
+                    + "#" + dt.Rows[j]["Latitude"].ToString() + "#" + dt.Rows[j]["Longitude"].ToString() + "#");
+            }
+
             // Marks which letter's list is currently loaded. It is set only after the lists are
             // complete.
             GCity.gCode = "m";
