@@ -101,6 +101,12 @@ namespace CityDB
                 GCity.GlobalCityName.Add(cityNms[i]);
                 GCity.GlobalCityData.Add(cityDts[i]);
             }
+            // File rows that sort after the last built-in name are appended at the end.
+            for (int k = j; k < newdt.Rows.Count; k++)
+            {
+                GCity.GlobalCityName.Add(newdt.Rows[k]["Place"].ToString());
+                GCity.GlobalCityData.Add(newdt.Rows[k]["Code"].ToString() + "#" + newdt.Rows[k]["district"].ToString() + "#" + newdt.Rows[k]["Latitude"].ToString() + "#" + newdt.Rows[k]["Longitude"].ToString() + "#");
+            }
             // Records that the shared lists now hold the N table.
             GCity.gCode = "n";
         }
