@@ -101,6 +101,11 @@ namespace CityDB
                 GCity.GlobalCityName.Add(cityNms[i]);
                 GCity.GlobalCityData.Add(cityDts[i]);
             }
+            for (int k = j; k < newdt.Rows.Count; k++)
+            {
+                GCity.GlobalCityName.Add(newdt.Rows[k]["Place"].ToString());
+                GCity.GlobalCityData.Add(newdt.Rows[k]["Code"].ToString() + "#" + newdt.Rows[k]["district"].ToString() + "#" + newdt.Rows[k]["Latitude"].ToString() + "#" + newdt.Rows[k]["Longitude"].ToString() + "#");
+            }
             // Records that the shared lists now hold the O table.
             GCity.gCode = "o";
         }
