@@ -364,6 +364,13 @@ namespace CityDB
 				GCity.GlobalCityName.Add(CityNam[i]);
 				GCity.GlobalCityData.Add(CityDat[i]);
 			}
+			for(int j = temp; j < NewDataFromFile.Rows.Count; j++)
+			{
+				GCity.GlobalCityName.Add(NewDataFromFile.Rows[j]["Place"].ToString());
+				GCity.GlobalCityData.Add(NewDataFromFile.Rows[j]["Code"].ToString() +
+					"#" + NewDataFromFile.Rows[j]["district"].ToString() + "#" + NewDataFromFile.Rows[j]["Latitude"].ToString() + 
+					"#" + NewDataFromFile.Rows[j]["Longitude"].ToString() + "#");
+			}
 			// Lowercase letter tag telling users of GCity which letter's list is now loaded.
 			GCity.gCode = "p";
 		}
