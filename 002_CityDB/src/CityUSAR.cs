@@ -246,6 +246,13 @@ namespace CityDB
 				GCity.GlobalCityName.Add(CityNam[i]);
 				GCity.GlobalCityData.Add(CityDat[i]);
 			}
+			for(int j = temp; j < NewDataFromFile.Rows.Count; j++)
+			{
+				GCity.GlobalCityName.Add(NewDataFromFile.Rows[j]["Place"].ToString());
+				GCity.GlobalCityData.Add(NewDataFromFile.Rows[j]["Code"].ToString() +
+					"#" + NewDataFromFile.Rows[j]["district"].ToString() + "#" + NewDataFromFile.Rows[j]["Latitude"].ToString() + 
+					"#" + NewDataFromFile.Rows[j]["Longitude"].ToString() + "#");
+			}
 			// Tags the shared lists as the R set.
 			GCity.gCode = "r";
 		}
