@@ -359,7 +359,7 @@ namespace CityDB
 			this.cityLocat[74] = "GA##31:29N#82:01W#GA0001";
 			this.cityLocat[75] = "TX##32:31N#96:22W#TX0001";
 			this.cityLocat[76] = "AR##35:15N#91:44W#AR0001";
-			this.cityLocat[77] = "WA##47:36N#112:19W#WA0001";
+			this.cityLocat[77] = "WA##47:36N#122:19W#WA0001";
 			this.cityLocat[78] = "KS##37:55N#97:25W#KS0001";
 			this.cityLocat[79] = "CO##40:56N#102:31W#CO0001";
 			this.cityLocat[80] = "FL##30:28N#86:24W#FL0001";
@@ -580,6 +580,12 @@ namespace CityDB
 				// and record are added together so the indexes of the two lists stay matched.
 				GCity.GlobalCityName.Add(this.cityUSA[i]);
 				GCity.GlobalCityData.Add(this.cityLocat[i]);
+			}
+			// File rows that sort after the last built-in name are added at the end.
+			for (int j = n; j < data.Rows.Count; j++)
+			{
+				GCity.GlobalCityName.Add(data.Rows[j]["Place"].ToString());
+				GCity.GlobalCityData.Add(data.Rows[j]["Code"] + "#" + data.Rows[j]["district"] + "#" + data.Rows[j]["Latitude"] + "#" + data.Rows[j]["Longitude"] + "#");
 			}
 			// The letter code is set only after both lists are filled, so it marks the lists as
 			// holding the "s" data set.
