@@ -154,7 +154,7 @@ namespace CityDB
 			int dtIndex = 0;
 
 			// The merge expects the file rows sorted by Place; user rows that sort after the last
-			// built-in name are never added.
+			// built-in name are appended after the loop.
 			for(int i = 0; i < GCityName.Length; i++)
 			{
 				for(int j = dtIndex; j < dt.Rows.Count; j++)
@@ -180,6 +180,13 @@ namespace CityDB
 				GCity.GlobalCityData.Add(GCityData[i]);
 			}
 		
+			for(int j = dtIndex; j < dt.Rows.Count; j++)
+			{
+				GCity.GlobalCityName.Add(dt.Rows[j]["Place"].ToString());
+				GCity.GlobalCityData.Add(dt.Rows[j]["Code"].ToString() + "#" + dt.Rows[j]["district"].ToString() + 
+					"#" + dt.Rows[j]["Latitude"].ToString() + "#" + dt.Rows[j]["Longitude"].ToString() + "#");
+			}
+
 			// gCode records which letter list is loaded.
 			GCity.gCode = "t";
 		}		
