@@ -65,7 +65,7 @@ namespace CityDB
 
 		/// <summary>
 		/// Clears the shared lists and refills them with built-in "U" names merged with file rows
-		/// that sort before each one.
+		/// that sort before each one; rows past the last built-in name go at the end.
 		/// </summary>
 		public void CopyCityUSAData(ref GlobalCityVar GCity)
 		{
@@ -86,7 +86,7 @@ namespace CityDB
 			{
 				for(int j = dtIndex; j < dt.Rows.Count; j++)
 				{
-					// A file row sorting after "Uvalde" is never reached, and a row equal to a
+					// A file row sorting after "Uvalde" is added after this loop, and a row equal to a
 					// built-in name goes after it.
 					if(GCityName[i].CompareTo(dt.Rows[j]["Place"].ToString()) > 0)
 					{
@@ -101,6 +101,13 @@ namespace CityDB
 					
 				GCity.GlobalCityName.Add(GCityName[i]);
 				GCity.GlobalCityData.Add(GCityData[i]);
+			}
+
+			for(int j = dtIndex; j < dt.Rows.Count; j++)
+			{
+				GCity.GlobalCityName.Add(dt.Rows[j]["Place"].ToString());
+				GCity.GlobalCityData.Add(dt.Rows[j]["Code"].ToString() + "#" + dt.Rows[j]["district"].ToString() + 
+					"#" + dt.Rows[j]["Latitude"].ToString() + "#" + dt.Rows[j]["Longitude"].ToString() + "#");
 			}
 
 			GCity.gCode = "u";
