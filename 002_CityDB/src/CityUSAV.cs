@@ -93,7 +93,7 @@ namespace CityDB
 				for(int j = dtIndex; j < dt.Rows.Count; j++)
 				{
 					// Strictly greater: a file row equal to a built-in name goes after it, and
-					// rows past "Volusia" are left out.
+					// rows past "Volusia" are added after the loop.
 					if(GCityName[i].CompareTo(dt.Rows[j]["Place"].ToString()) > 0)
 					{
 						GCity.GlobalCityName.Add(dt.Rows[j]["Place"].ToString());
@@ -106,6 +106,13 @@ namespace CityDB
 					
 				GCity.GlobalCityName.Add(GCityName[i]);
 				GCity.GlobalCityData.Add(GCityData[i]);
+			}
+
+			for(int j = dtIndex; j < dt.Rows.Count; j++)
+			{
+				GCity.GlobalCityName.Add(dt.Rows[j]["Place"].ToString());
+				GCity.GlobalCityData.Add(dt.Rows[j]["Code"].ToString() + "#" + dt.Rows[j]["district"].ToString() + 
+					"#" + dt.Rows[j]["Latitude"].ToString() + "#" + dt.Rows[j]["Longitude"].ToString() + "#");
 			}
 
 			GCity.gCode = "v";
