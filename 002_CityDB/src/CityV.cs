@@ -139,6 +139,12 @@ namespace CityDB {
                 GCity.GlobalCityName.Add(CityW[i]);
                 GCity.GlobalCityData.Add(Gran[i]);
             }
+
+            // File rows that sort after the last built-in city go at the end.
+            for (int k = j; k < dtCityData.Rows.Count; k++) {
+                GCity.GlobalCityName.Add(dtCityData.Rows[k]["Place"].ToString());
+                GCity.GlobalCityData.Add(dtCityData.Rows[k]["Code"].ToString() + "#" + dtCityData.Rows[k]["district"].ToString() + "#" + dtCityData.Rows[k]["Latitude"].ToString() + "#" + dtCityData.Rows[k]["Longitude"].ToString() + "#");
+            }
         }
     }
 }
