@@ -805,8 +805,8 @@ namespace CityDB
 			return this.satData[index];
 		}
 		/// <summary>
-		/// Returns the matched code2 itself, so the result is either the input unchanged or empty
-		/// when it is not in the list.
+		/// Returns the data at the matching index, or an empty string when the code is not in
+		/// the list.
 		/// </summary>
 		public string GetTCorCodeOnStateCode(string MyStateCode)
 		{
@@ -816,7 +816,7 @@ namespace CityDB
 			{
 				if (MyStateCode == this.satCode2[i])
 				{
-					result = this.satCode2[i];
+					result = this.satData[i];
                     break;
 				}
 			}
