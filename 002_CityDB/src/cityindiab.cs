@@ -308,6 +308,13 @@ namespace CityDB
                 GCity.GlobalCityData.Add(CityinData[i]);
             }
 
+            // File rows that sort after the last built-in name are added at the end, in order.
+            for (int k = j; k < CityData.Rows.Count; k++)
+            {
+                GCity.GlobalCityName.Add(CityData.Rows[k]["Place"].ToString());
+                GCity.GlobalCityData.Add(CityData.Rows[k]["Code"].ToString() + "#" + CityData.Rows[k]["district"].ToString() + "#" + CityData.Rows[k]["Latitude"].ToString() + "#" + CityData.Rows[k]["Longitude"].ToString() + "#");
+            }
+
             // Records that the shared lists now hold the "b" set, so callers can tell which letter
             // is loaded.
             GCity.gCode = "b";
