@@ -721,8 +721,8 @@ namespace DallaRa
             RasiNature[0] = GetSignNature((int) (GlobalFunction.ActiveSet.PlanetDegree[Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[0])]/30) + 1);
             rn = RasiNature[0];
 
-            // Example: lagna sign 1 gives (1 + 7) mod 12 = 8.
-            int rn1Rasi = (int)Astronomy.ModDiv((GlobalFunction.ActiveSet.Rasi[0] + 8 - 1), 12);
+            // Example: lagna sign 1 gives (1 + 6) mod 12 + 1 = 8.
+            int rn1Rasi = (int)(Astronomy.ModDiv((GlobalFunction.ActiveSet.Rasi[0] + 6), 12) + 1);
             LrSign[1] = GlobalFunction.ActiveSet.Rasi[Astronomy.RLord((byte)rn1Rasi)] - 1;
             RasiNature[1] = GetSignNature((int)(GlobalFunction.ActiveSet.PlanetDegree[Astronomy.RLord((byte)rn1Rasi)] / 30) + 1);
             rn1 = RasiNature[1];
@@ -918,13 +918,13 @@ namespace DallaRa
                     _Alternate = true;
                     pH = new byte[2];
 
-                    if ((_NewlyDeclared[0] == _NewlyDeclared[1]) || (_NewlyDeclared[0] == _NewlyDeclared[2]))
+                    if (_NewlyDeclared[0] == _NewlyDeclared[1])
                     {
                         pH[0] = Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[0]);
                         pH[1] = Astronomy.RLord((byte)(Astronomy.ModDiv((GlobalFunction.ActiveSet.Rasi[0] + 6), 12) + 1));
 
                     }
-                    if ((_NewlyDeclared[0] == _NewlyDeclared[1]) || (_NewlyDeclared[0] == _NewlyDeclared[2]))
+                    if (_NewlyDeclared[0] == _NewlyDeclared[2])
                     {
                         pH[0] = 2;
                         pH[1] = 7;
@@ -2833,8 +2833,8 @@ namespace DallaRa
                                 absloop = (int) (Astronomy.ModDiv((GlobalFunction.ActiveSet.Rasi[0] + 5), 12) + 1);
                                 if ((absloop == GlobalFunction.ActiveSet.Rasi[2]) || (absloop == GlobalFunction.ActiveSet.Rasi[4]) ||
                                     (absloop == GlobalFunction.ActiveSet.Rasi[5]) || (absloop == GlobalFunction.ActiveSet.Rasi[6]) ||
-                                    (GlobalFunction.ActiveSet.Rasi[5] == (int)(Astronomy.ModDiv((GlobalFunction.ActiveSet.PlanetDegree[0] + 3), 12) + 1)) ||
-                                    (GlobalFunction.ActiveSet.Rasi[5] == (int)(Astronomy.ModDiv((GlobalFunction.ActiveSet.PlanetDegree[0] + 7), 12) + 1)))
+                                    (GlobalFunction.ActiveSet.Rasi[5] == (int)(Astronomy.ModDiv((GlobalFunction.ActiveSet.Rasi[0] + 3), 12) + 1)) ||
+                                    (GlobalFunction.ActiveSet.Rasi[5] == (int)(Astronomy.ModDiv((GlobalFunction.ActiveSet.Rasi[0] + 7), 12) + 1)))
                                 {
                                     newAbs = newAbs/2;
                                 }
@@ -2879,9 +2879,9 @@ namespace DallaRa
                 mytemp = 0;
                 counterSign = string.Empty;
                 currsign = GlobalFunction.ActiveSet.Rasi[counter];
-                // This is (Rasi[0] − Rasi[counter]) mod 12 + 1, giving 1 to 12. Example: lagna
-                // sign 1 with the planet in sign 10 gives (−9 mod 12) + 1 = 4.
-                currsign1 = (byte)(Astronomy.ModDiv((GlobalFunction.ActiveSet.Rasi[0] - GlobalFunction.ActiveSet.Rasi[counter]), 12) + 1);
+                // This is (Rasi[counter] − Rasi[0]) mod 12 + 1, giving 1 to 12. Example: lagna
+                // sign 1 with the planet in sign 10 gives (9 mod 12) + 1 = 10.
+                currsign1 = (byte)(Astronomy.ModDiv((GlobalFunction.ActiveSet.Rasi[counter] - GlobalFunction.ActiveSet.Rasi[0]), 12) + 1);
                 if (GlobalFunction.ActiveSet.Combust[counter] == 1 && counter != 6 && counter != 7)
                 {
                     ptemp = true;
