@@ -411,11 +411,14 @@ namespace DallaRa
                             share = score/spread;
                             if (GlobalFunction.ActiveSet.PlanetDegree[j] < GlobalFunction.ActiveSet.PlanetDegree[i])
                             {
-                                GlobalFunction.ActiveSet.SHAD[14][i] = GlobalFunction.ActiveSet.SHAD[14][j] - share;
+                                GlobalFunction.ActiveSet.SHAD[14][i] = GlobalFunction.ActiveSet.SHAD[14][i] - share;
                                 GlobalFunction.ActiveSet.SHAD[14][j] = GlobalFunction.ActiveSet.SHAD[14][j] + share;
                             }
-                            GlobalFunction.ActiveSet.SHAD[14][i] = GlobalFunction.ActiveSet.SHAD[14][i] + share;
-                            GlobalFunction.ActiveSet.SHAD[14][j] = GlobalFunction.ActiveSet.SHAD[14][j] - share;
+                            else
+                            {
+                                GlobalFunction.ActiveSet.SHAD[14][i] = GlobalFunction.ActiveSet.SHAD[14][i] + share;
+                                GlobalFunction.ActiveSet.SHAD[14][j] = GlobalFunction.ActiveSet.SHAD[14][j] - share;
+                            }
                         }
                         j = (byte) (j + 1);
                     }
