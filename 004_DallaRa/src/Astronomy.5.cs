@@ -25,11 +25,11 @@ namespace DallaRa
                 double twoPi = 6.283185307179586;
                 double radConv = 0.017453292519943295;
                 double minuteFactor = 15 * radConv * 1.0027379;
-                // Minutes are divided by 100, so Deg 28 with Min 36 gives 28.36.
+                // Minutes are divided by 60, so Deg 28 with Min 36 gives 28.6.
                 double latitudeValue = latitude.Min;
-                latitudeValue = latitude.Deg + latitudeValue / 100;
+                latitudeValue = latitude.Deg + latitudeValue / 60;
                 double longitudeValue = longitude.Min;
-                longitudeValue = longitude.Deg + longitudeValue / 100;
+                longitudeValue = longitude.Deg + longitudeValue / 60;
                 // Fixed here, not taken from the inputs; divided by 24 it is -0.2291667 day.
                 double timeZoneValue = -5.5;
                 // Longitude as a fraction of a turn, so 86400 times it adds seconds: 90 degrees
@@ -332,9 +332,9 @@ namespace DallaRa
                 double minuteFactor = 15 * radConv * 1.0027379;
                 // The place comes from GlobalFunction.ActiveSet, not from a parameter.
                 double latCopyValue = GlobalFunction.ActiveSet.Latitude.Min;
-                latCopyValue = GlobalFunction.ActiveSet.Latitude.Deg + latCopyValue / 100;
+                latCopyValue = GlobalFunction.ActiveSet.Latitude.Deg + latCopyValue / 60;
                 double longCopyValue = GlobalFunction.ActiveSet.Longitude.Min;
-                longCopyValue = GlobalFunction.ActiveSet.Longitude.Deg + longCopyValue / 100;
+                longCopyValue = GlobalFunction.ActiveSet.Longitude.Deg + longCopyValue / 60;
                 double timeZoneValue = -5.5;
                 longCopyValue /= 360;
                 double setTimeTZ = timeZoneValue / 24;
