@@ -7,7 +7,7 @@ namespace DallaRa
         /// <summary>
         /// Finds the moonset hour for MyDate at the active chart location by sampling the Moon's
         /// place three times, half a day apart, then scanning the day hour by hour for a change in
-        /// sign of its altitude. Returns the decimal hour of the last horizon crossing found, or 0
+        /// sign of its altitude. Returns the decimal hour of the last setting crossing found, or 0
         /// if none is found or an exception occurs.
         /// </summary>
         public double MoonSetInDouble(DtType MyDate)
@@ -87,6 +87,7 @@ namespace DallaRa
             double gregorianCorrection = 0;
             double prevAltitude = 0;
             double eventHour = 0;
+            double setHour = 0;
 
             eventTime = new TmType();
 
@@ -333,9 +334,8 @@ namespace DallaRa
                                     hh = Math.Floor(eventHour);
                                     mm = Math.Floor((eventHour - hh) * 60);
                                     ss = Math.Floor(((eventHour - hh) * 60 - mm) * 60);
-                                    // eventTime receives only crossings that are not rises.
-                                    // eventHour, which is returned, is overwritten by every
-                                    // crossing found, rise or set.
+                                    // eventTime and setHour, which is returned, receive only
+                                    // crossings that are not rises.
                                     if (zeronext)
                                     {
                                         zeronext = false;
@@ -343,7 +343,8 @@ namespace DallaRa
                                     else
                                     { eventTime.Hour = Convert.ToInt32(hh);
                                       eventTime.Minute = Convert.ToInt32(mm);
-                                      eventTime.Second = Convert.ToInt32(ss); }
+                                      eventTime.Second = Convert.ToInt32(ss);
+                                      setHour = eventHour; }
                                     eventHourAngle = startHourAngle + root * (endHourAngle - startHourAngle);
                                     azimuthY = -Math.Cos(midDec) * Math.Sin(eventHourAngle);
                                     azimuthX = cosLat * Math.Sin(midDec) - sinLat * Math.Cos(midDec) * Math.Cos(eventHourAngle);
@@ -373,8 +374,8 @@ namespace DallaRa
             {
             }
 
-            // On exception, returns whatever eventHour had reached.
-            return eventHour;
+            // On exception, returns whatever setHour had reached.
+            return setHour;
         }
 
         ///
