@@ -770,11 +770,12 @@ namespace DallaRa
                     if (PlNo == 0)
                     {
                         // the ascendant takes the place of planet 0
+                        double ascAhead = this.CalcAscendant(GlobalFunction.ActiveSet.DayNum + 0.001);
                         GlobalFunction.ActiveSet.PlanetDegree[0] = this.CalcAscendant(GlobalFunction.ActiveSet.DayNum);
                         // The ascendant's speed is the change over 0.001 day scaled up to degrees
                         // per day. Wrapping to 0–360 first keeps a crossing of 0° positive: 359.9°
                         // then 0.1° gives 0.2 × 1000 = 200, not −359 800.
-                        GlobalFunction.ActiveSet.PlanetSpeed[0] = akx(this.CalcAscendant(GlobalFunction.ActiveSet.DayNum + 0.001) - GlobalFunction.ActiveSet.PlanetDegree[0], 360) * 1000;
+                        GlobalFunction.ActiveSet.PlanetSpeed[0] = akx(ascAhead - GlobalFunction.ActiveSet.PlanetDegree[0], 360) * 1000;
                         if (GlobalFunction.OptAyanamsaIndex > 0)
                         {
                             // With a custom ayanamsa, the built-in ayanamsa and nutation are added
