@@ -275,16 +275,16 @@ namespace DallaRa
                         else
                         {
                             lTemp = Astronomy.akx((GlobalFunction.ActiveSet.PlanetDegree[k] - House_KP1.BhavaMiddle[j + 1]), 360.0D);
-                            // i is the next house, 1..12; the check on i < 12 skips the twelfth
-                            // house, so a planet in its second half keeps an lpObjDist of 0.
-                            i = (byte)(Astronomy.akx(j, 12.0D) + 1);
-                            if (i < 12)
+                            // i is the next house, 1..12; after the twelfth house it wraps
+                            // round to the first.
+                            i = (byte)(Astronomy.akx(j + 1, 12.0D) + 1);
+                            if (i <= 12)
                             {
-                                r = Astronomy.akx((House_KP1.ast[i + 1] - GlobalFunction.ActiveSet.PlanetDegree[k]), 360.0D);
+                                r = Astronomy.akx((House_KP1.ast[i] - GlobalFunction.ActiveSet.PlanetDegree[k]), 360.0D);
                                 if (((lTemp <= 30)
                                             && (r <= 30)))
                                 {
-                                    lpObjDist[k] = System.Math.Floor((r * 100.0D) / Astronomy.akx((House_KP1.ast[i + 1] - House_KP1.BhavaMiddle[j + 1]), 360.0D));
+                                    lpObjDist[k] = System.Math.Floor((r * 100.0D) / Astronomy.akx((House_KP1.ast[i] - House_KP1.BhavaMiddle[j + 1]), 360.0D));
                                     break;
                                 }
                             }
