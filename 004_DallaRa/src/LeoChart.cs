@@ -1131,6 +1131,7 @@ namespace DallaRa
             }
             catch (Exception)
             {
+                arrChart = null;
             }
         }
 
