@@ -1917,7 +1917,8 @@ namespace DallaRa
                                     result = 0;
                                 }
                             }
-                            if (result != 0 && femaleCancel == 1 && MLDOSH == 0)
+                        }
+                            if (femaleCancel == 1 && MLDOSH == 0)
                             {
                                 MsatPosition = 0;
                                 if (maleSatHouse == 12 || maleSatHouse == 1 || maleSatHouse == 4 || maleSatHouse == 7 ||
@@ -1926,15 +1927,18 @@ namespace DallaRa
                                     result = 0;
                                     MsatPosition = (short)(maleSatHouse - 1);
                                 }
-                                else result = 1;
-                                MRahPosition = 0;
-                                if (maleRahuHouse == 12 || maleRahuHouse == 1 || maleRahuHouse == 4 ||
-                                    maleRahuHouse == 7 || maleRahuHouse == 8)
+                                else
                                 {
-                                    result = 0;
-                                    MRahPosition = (short)(maleRahuHouse - 1);
+                                    result = 1;
+                                    MRahPosition = 0;
+                                    if (maleRahuHouse == 12 || maleRahuHouse == 1 || maleRahuHouse == 4 ||
+                                        maleRahuHouse == 7 || maleRahuHouse == 8)
+                                    {
+                                        result = 0;
+                                        MRahPosition = (short)(maleRahuHouse - 1);
+                                    }
+                                    else result = 1;
                                 }
-                                else result = 1;
                                 if (result == 1)
                                 {
                                     MSunKet = 0;
@@ -1950,7 +1954,6 @@ namespace DallaRa
                                     }
                                 }
                             }
-                        }
                     }
                 }
             }
