@@ -234,7 +234,8 @@ namespace DallaRa {
                     rekhaCount++;
                     VivahArray[index].Rekhaye[9] = 1;
                 }
-                VivahArray[index].RekhaTotal = (byte)rekhaCount;
+                // Added to, not replacing, the slot 1 count that the yoga tracker may have made.
+                VivahArray[index].RekhaTotal += (byte)rekhaCount;
             }
             // Further splitting of periods happens here, after the counts exist, because inserted
             // entries copy counts that are already filled in.
@@ -403,7 +404,9 @@ namespace DallaRa {
                 // now is marked.
                 if (awr == 14 || awr == 22 || awr == 9 || awr == 10 || awr == 17 || awr == 27) {
                     for (int marked = awt; marked <= index; marked++) {
-                        VivahArray[marked].RekhaTotal++;
+                        if (VivahArray[marked].Rekhaye[1] != 1) {
+                            VivahArray[marked].RekhaTotal++;
+                        }
                         VivahArray[marked].Rekhaye[1] = 1;
                         aws = true;
                     }
@@ -673,6 +676,8 @@ namespace DallaRa {
                             // A window starts at the first accepted period of the weekday.
                             startDay = MuhurtaArray[index - 1].MuDayNum;
                             started = 1;
+                            points = MuhurtaArray[index].Points;
+                            maxMarks = TotMaxMarks[index];
                         }
                         endDay = MuhurtaArray[index].MuDayNum;
                         // The best score in the block, with its own maximum, sets the percentage.
