@@ -65,6 +65,8 @@ namespace DallaRa
                         {
                             fromNum = MuhurtaArray[i - 1].MuDayNum;
                             started = 1;
+                            points = MuhurtaArray[i].Points;
+                            maxMarks = TotMaxMarks[i];
                         }
                         toNum = MuhurtaArray[i].MuDayNum;
                         // The window keeps the highest points seen, with the max marks taken from
