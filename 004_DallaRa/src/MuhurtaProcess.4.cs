@@ -114,8 +114,8 @@ namespace DallaRa
                         {
                             if (MuhurtaArray[w].MuDayNum >= Convert.ToDouble(hash_date[v]))
                             {
-                                // A transit after the last entry gets no key in hash, and hash[x]
-                                // below then yields null, which Convert.ToInt32 turns into 0.
+                                // A transit after the last entry gets no key in hash, and is
+                                // skipped below.
                                 hash.Add(v, w); f = w; break;
                             }
                         }
@@ -125,6 +125,7 @@ namespace DallaRa
                     k1 = 0;
                     for (x = 0; x < z; x++)
                     {
+                        if (!hash.ContainsKey(x)) { continue; }
                         f = Convert.ToInt32(hash[x]);
                         g = MuhurtaArray[f].Vaar;
                         k1 = Convert.ToByte(hash_day[x]);
@@ -480,9 +481,9 @@ namespace DallaRa
                                 awt++;
                             }
 
-                            // Unlike the star version this loop has no Cntr bound, so it relies on
-                            // an entry lying past endGanda.
-                            while (MuhurtaArray[awt].MuDayNum < endGanda)
+                            // Like the star version this loop stops at Cntr, so it does not run
+                            // past the last entry.
+                            while ((MuhurtaArray[awt].MuDayNum < endGanda) && (awt < Cntr))
                             {
                                 MuhurtaArray[awt].TithiGandaant = curr_Tithi;
                                 awt++;
@@ -559,18 +560,17 @@ namespace DallaRa
 
                     // Only rows with SunMoon 1 mark the eclipse day itself; the others get only
                     // the days before and after.
-                    if (fullPart == 1)
                     {
                         for (y = prev1 + 1; y <= Cntr; y++)
                         {
                             //Eclipse starts on this day
-                            if (z == MuhurtaArray[y].Vaar) { MuhurtaArray[y].Full_PartialEclipse = 1; }
+                            if (z == MuhurtaArray[y].Vaar) { if (fullPart == 1) { MuhurtaArray[y].Full_PartialEclipse = 1; } }
                             else { end1 = y; break; }
                         }
                         for (currDay = prev1; currDay >= 0; currDay--)
                         {
                             //Eclipse starts on this day
-                            if (z == MuhurtaArray[currDay].Vaar) { MuhurtaArray[currDay].Full_PartialEclipse = 1; }
+                            if (z == MuhurtaArray[currDay].Vaar) { if (fullPart == 1) { MuhurtaArray[currDay].Full_PartialEclipse = 1; } }
                             else { end2 = currDay; break; }
                         }
                     }
@@ -715,7 +715,7 @@ namespace DallaRa
                 SunSetM = awn.SunRise(MuhurtaArray[Cntr].MuDayNum);
                 rstable = axb(SunSetMPrev, SunSetM, (int)MuhurtaArray[0].Tithi);
 
-                Convert.ToByte(rstable.Rows[1]["TDDayOfWeek"]);
+                if (rstable.Rows.Count > 1) { Convert.ToByte(rstable.Rows[1]["TDDayOfWeek"]); }
 
                 //Don't start with 1 AM sunrise
                 SunSetMPrev = awn.SunRise(Convert.ToDouble(rstable.Rows[0]["TD"]) + 1.5);
