@@ -185,13 +185,13 @@ namespace DallaRa
                         while (ChdykEnd > MuhurtaArray[awt].MuDayNum)
                         {
                             // Reaching the last index ends the outer scan for this interval.
-                            if (awt == Cntr) { ptrStrt = Cntr; break; }
+                            if (awt == Cntr) { break; }
                             awt++;
                             covup = awt - ptrStrt;
                         }
                         // The end is split only when the interval covered at least one entry and
-                        // the end does not already coincide with an entry.
-                        if ((ChdykEnd != MuhurtaArray[awt].MuDayNum) && (awt > ptrStrt)) { MuhurtaArray.Insert(awt, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[awt])); MuhurtaArray[awt].MuDayNum = ChdykEnd; Cntr++; }
+                        // the end lies strictly before the entry reached.
+                        if ((ChdykEnd < MuhurtaArray[awt].MuDayNum) && (awt > ptrStrt)) { MuhurtaArray.Insert(awt, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[awt])); MuhurtaArray[awt].MuDayNum = ChdykEnd; Cntr++; }
                         // Marks back down to, but excluding, ptrStrt, so the entry at the interval
                         // start keeps its flag.
                         while (awt > ptrStrt)
@@ -375,8 +375,9 @@ namespace DallaRa
             int L;
             double RightLimit = MuhurtaArray[Cntr].MuDayNum;
             awz.ReadForward(2, MuFromDate, MuToDate); idxPtr = awz.CurrRec; L = 0;
-            // Same scheme, with the opening test on 9 and slice 8 preceding it.
-            if (awz.N2TD.SunDeg % 30 % 9 == 9)
+            // Same scheme, with the opening test on 0 (the slice after 8) and slice 8 preceding it;
+            // degree 0 of a sign follows degree 29 (slice 2), not slice 8, so it does not open.
+            if (awz.N2TD.SunDeg % 30 % 9 == 0 && awz.N2TD.SunDeg % 30 != 0)
             {
                 while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].RogaBaan = 1; L++; if (L > Cntr) break; }
                 if (L < Cntr + 1)
