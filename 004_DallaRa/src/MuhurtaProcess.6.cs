@@ -129,7 +129,7 @@ namespace DallaRa
                 {
                     break;
                 }
-                query = "Select MuDayNum, Tower from Muhurta where MuDayNum >= " + (Convert.ToDouble(source.Rows[0]["SunrisePrevDay"]) - 1.0).ToString(CultureInfo.InvariantCulture) + " order by MuDayNum";
+                query = "Select * from Muhurta where MuDayNum >= " + (Convert.ToDouble(source.Rows[0]["SunrisePrevDay"]) - 1.0).ToString(CultureInfo.InvariantCulture) + " order by MuDayNum";
             }
             result = LoadMuhurtaTable(startDay, toDay);
             return result;
@@ -656,9 +656,9 @@ namespace DallaRa
                     sunSet = awn.SunSet(sunRise);
                     dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
                     weekDay = (byte)(Astronomy.akx(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
-                    // The Gulik part is (7 - weekDay) - 1 eighths of the day after sunrise. For
+                    // The Gulik part is (13 - weekDay) mod 7 eighths of the day after sunrise. For
                     // example, weekDay 1 gives part 5, which is 7.5 hours into a 12-hour day.
-                    gulikStart = ((dayLength / 8) * ((7 - weekDay) - 1) / 24) + sunRise;
+                    gulikStart = ((dayLength / 8) * (((14 - weekDay) - 1) % 7) / 24) + sunRise;
                     gulikEnd = gulikStart + ((dayLength / 8) / 24);
                     awt = 0;
                     for (int i = 1; i <= Cntr; i++)
@@ -712,7 +712,7 @@ namespace DallaRa
                         sunSet = awn.SunSet(sunRise);
                         dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
                         weekDay = (byte)(Astronomy.akx(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
-                        gulikStart = ((dayLength / 8) * ((7 - weekDay) - 1) / 24) + sunRise;
+                        gulikStart = ((dayLength / 8) * (((14 - weekDay) - 1) % 7) / 24) + sunRise;
                         gulikEnd = gulikStart + ((dayLength / 8) / 24);
                     }
                 }
