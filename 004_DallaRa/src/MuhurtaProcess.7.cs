@@ -122,7 +122,7 @@ namespace DallaRa {
                     int forwardStop = 0;
                     int backwardStop = 0;
                     // Keys run 0..boundaryCount-1 in pairs. Even keys hold the first index of a
-                    // flagged run and odd keys hold the index just before the scan stopped.
+                    // flagged run and odd keys hold the last index of that run.
                     Hashtable boundaries = new Hashtable();
                     for (var index = 1; index <= this.Cntr; index++) {
                         if (this.MuhurtaArray[index].CombustFromTable[5] != 0) {
@@ -130,11 +130,11 @@ namespace DallaRa {
                             boundaryCount = boundaryCount + 1;
                             // Skips to the end of the run of entries flagged 1 so that each run
                             // adds exactly one pair.
-                            while (this.MuhurtaArray[index].CombustFromTable[5] == 1 && index < this.Cntr - 1) {
+                            while (this.MuhurtaArray[index].CombustFromTable[5] == 1 && index < this.Cntr) {
                                 index = index + 1;
                             }
 
-                            boundaries.Add(boundaryCount, index - 1);
+                            boundaries.Add(boundaryCount, this.MuhurtaArray[index].CombustFromTable[5] == 1 ? index : index - 1);
                             boundaryCount = boundaryCount + 1;
                         }
                     }
@@ -240,11 +240,11 @@ namespace DallaRa {
                         if (this.MuhurtaArray[index].CombustFromTable[6] != 0) {
                             boundaries.Add(boundaryCount, index);
                             boundaryCount = boundaryCount + 1;
-                            while (this.MuhurtaArray[index].CombustFromTable[6] == 1 && index < this.Cntr - 1) {
+                            while (this.MuhurtaArray[index].CombustFromTable[6] == 1 && index < this.Cntr) {
                                 index = index + 1;
                             }
 
-                            boundaries.Add(boundaryCount, index - 1);
+                            boundaries.Add(boundaryCount, this.MuhurtaArray[index].CombustFromTable[6] == 1 ? index : index - 1);
                             boundaryCount = boundaryCount + 1;
                         }
                     }
@@ -361,7 +361,7 @@ namespace DallaRa {
                             // A start more than 0.0001 day before this entry, and after the
                             // previous entry, gets its own row. The row copies this entry and
                             // takes the start time.
-                            if ((endDay > this.MuhurtaArray[this.awt].MuDayNum) && this.awt < this.Cntr && startDay < this.MuhurtaArray[this.awt].MuDayNum && startDay > this.MuhurtaArray[this.awt - 1].MuDayNum && (this.MuhurtaArray[this.awt].MuDayNum - startDay) > 0.0001) {
+                            if ((endDay > this.MuhurtaArray[this.awt].MuDayNum) && this.awt < this.Cntr && startDay < this.MuhurtaArray[this.awt].MuDayNum && this.awt > 0 && startDay > this.MuhurtaArray[this.awt - 1].MuDayNum && (this.MuhurtaArray[this.awt].MuDayNum - startDay) > 0.0001) {
                                 this.MuhurtaArray.Insert(this.awt, AccessingBinaryFile.CopyMuhurtaArrayObject(this.MuhurtaArray[this.awt]));
                                 this.MuhurtaArray[this.awt].MuDayNum = startDay;
                                 this.Cntr = this.Cntr + 1;
