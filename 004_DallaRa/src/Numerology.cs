@@ -425,7 +425,7 @@ namespace DallaRa
             switch (optSub)
             {
                 // Destiny Number
-                case 1: s = "Numerology_2";
+                case 1: s = "Numerology_1";
                     GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetDBFieldValue(s, (byte)NaamankTotal,
                                           0, 0, 0, 0, 0, 0, 0, 0);
                     break;
@@ -844,7 +844,7 @@ namespace DallaRa
             {
                 if (lLoshu[i].Trim().Length != 0)
                 {
-                    if (natural == lLoshu[i].Split(',')[0])
+                    if (natural.Split(',').Contains(lLoshu[i].Split(',')[0]))
                     {
                         iResult = true;
                         break;
