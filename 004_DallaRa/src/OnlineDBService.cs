@@ -46,6 +46,7 @@ namespace DallaRa
             }
             catch (Exception)
             {
+                throw;
             }
         }
         public static void CloseConnection(string servername)
@@ -69,7 +70,7 @@ namespace DallaRa
             }
             catch 
             {
-                // Unlike the other methods, close failures propagate, including a null connection
+                // Close failures propagate, including a null connection
                 // when GetConnection never succeeded.
                 throw;
             }
@@ -82,18 +83,18 @@ namespace DallaRa
                 if (servername == DBServerTypes.SqlServer)
                 {
                     // The static connection must already exist. If it was never created, State
-                    // throws and the empty catch turns that into a null result.
+                    // throws and the exception reaches the caller.
                     if (onlineSQLConnection.State == System.Data.ConnectionState.Closed)
                     {
                         GetConnection(servername);
                     }
                     SqlCommand commQuerry = new SqlCommand(querry, onlineSQLConnection);
-                    // The scalar query runs up to three times here, so a statement with side
-                    // effects takes effect more than once. A null or empty result leaves the
+                    // The scalar query runs once here. A null or empty result leaves the
                     // return value null.
-                    if (commQuerry.ExecuteScalar() != null && commQuerry.ExecuteScalar().ToString() != String.Empty)
+                    object result = commQuerry.ExecuteScalar();
+                    if (result != null && result.ToString() != String.Empty)
                     {
-                        value = commQuerry.ExecuteScalar();
+                        value = result;
                     }
                     
                 }
@@ -104,15 +105,17 @@ namespace DallaRa
                         GetConnection(servername);
                     }
                     OleDbCommand commQuerry = new OleDbCommand(querry, onlineOLEDBConnection);
-                    if (commQuerry.ExecuteScalar() != null && commQuerry.ExecuteScalar().ToString() != String.Empty)
+                    object result = commQuerry.ExecuteScalar();
+                    if (result != null && result.ToString() != String.Empty)
                     {
-                        value = commQuerry.ExecuteScalar();
+                        value = result;
                     }
                     
                 }
             }
             catch (Exception)
-            {                
+            {
+                throw;
             }
             return value;
         }
@@ -141,6 +144,7 @@ namespace DallaRa
             }
             catch (Exception) 
             {
+                throw;
             }
         }
         public static void GetExecuteTransaction(List<OnlineTransation> transactionList, string servername)
@@ -180,9 +184,10 @@ namespace DallaRa
             }
             catch (Exception)
             {
-                // Any failing statement undoes the whole batch and the error is swallowed, so
-                // callers cannot tell a commit from a rollback.
+                // Any failing statement undoes the whole batch and the error is passed on to
+                // the caller.
                 trns.Rollback();
+                throw;
             }
         }
         public static void GetExecuteNonQuery(string querry, string[] Param, object[] obj1, string servername)
@@ -197,7 +202,7 @@ namespace DallaRa
                     }
                     SqlCommand commQuerry = new SqlCommand(querry, onlineSQLConnection);
                     // Param and obj1 must be non-null and match by index, otherwise the exception
-                    // is swallowed and nothing runs.
+                    // reaches the caller and nothing runs.
                     for (int i = 0; i < Param.Length; i++)
                     {
                         commQuerry.Parameters.AddWithValue(Param[i], obj1[i]);
@@ -220,6 +225,7 @@ namespace DallaRa
             }
             catch (Exception)
             {
+                throw;
             }
         }
         public static DataTable GetDataTable(string CommandText, string servername)
@@ -230,7 +236,7 @@ namespace DallaRa
                 if (servername == DBServerTypes.SqlServer)
                 {
                     // No open check is made here. The data adapter opens and closes a closed
-                    // connection itself, but a null connection yields an empty table.
+                    // connection itself, but a null connection makes Fill throw.
                     SqlDataAdapter adp = new SqlDataAdapter(CommandText, onlineSQLConnection);
                     adp.Fill(dt);
                 }
@@ -242,6 +248,7 @@ namespace DallaRa
             }
             catch (Exception)
             {
+                throw;
             }
             return dt;
         }
