@@ -261,7 +261,7 @@ namespace DallaRa
 							if(yogaStart < transit )yogaStart = transit;
 							yogaEnd = NextSunrise;
 						}
-						else if(((nextTithi - tithi) == 2))
+						else if((((nextTithi - tithi + 15) % 15) == 2))
 						{
 							// Each index is one below the matching index in startMatch for the
 							// same weekday, so the lunar day skipped between the sunrises is the
