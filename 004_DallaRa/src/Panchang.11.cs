@@ -670,7 +670,7 @@ namespace DallaRa
                     {
                         if (Convert.ToDouble(pTitBegin2[i]) >= SearchDayStart && Convert.ToDouble(pTitBegin2[i]) <= SearchDayEnd)
                         {
-                            if (PlnNo < 8 && PlnNo > 9 && Convert.ToInt32(pTitEnd2[i]) == 0) // Do not do it for Rahu / Ketu
+                            if (PlnNo != 8 && PlnNo != 9 && Convert.ToInt32(pTitEnd2[i]) == 0) // Do not do it for Rahu / Ketu
                             {
                                 pPlnChrt[i] = Convert.ToDouble(pPlnChrt[i]) - 0.0001;
                             }
