@@ -2563,6 +2563,9 @@ namespace DallaRa
 							DallaRa.GlobalFunction.OptAyanamsaIndex = Convert.ToByte(astro.GetAyanamsaIndex(ayanamsaChar));
 							DallaRa.GlobalFunction.OptAyanamsaName = ayanamsaChar;
 
+							try
+							{
+
 							while (yearCursor.Year <= rangeEnd.Year)
 							{
 								date = new DateTime(yearCursor.Year, yearCursor.Month, yearCursor.Day);
@@ -2814,9 +2817,13 @@ namespace DallaRa
 								bcr();
 							}
 
+							}
+							finally
+							{
 							// restore the original ayanamsa
 							DallaRa.GlobalFunction.OptAyanamsaIndex = Convert.ToByte(ayanamsaIndex);
 							DallaRa.GlobalFunction.OptAyanamsaName = DallaRa.Astronomy.GetAyanamsaChar(DallaRa.GlobalFunction.OptAyanamsaIndex);
+							}
 						}
 
 						if (Convert.ToInt32(festivals[index].ItemArray[6]) == 7)
@@ -3064,14 +3071,14 @@ namespace DallaRa
 								// correction enlarges the required gap between sunset and moonset.
 								if ((int)DallaRa.Astronomy.akx(moonDegree - sunDegree, 360) < 12)
 								{
-									correction = 12 - (Convert.ToInt32(DallaRa.Astronomy.akx(moonDegree - sunDegree, 360)) * 15);
+									correction = (12 - Convert.ToInt32(DallaRa.Astronomy.akx(moonDegree - sunDegree, 360))) * 15;
 								}
 
 								moonSet = astro.MoonSetInDouble(workDate);
 								sunSetTime = ccd(ref sunSetTime);
 
 								// If the moon sets too soon after sunset, the day moves one later.
-								if (moonSet - sunSetTime < 45 + (correction / 60d))
+								if (moonSet - sunSetTime < 0.75 + (correction / 60d))
 								{
 									date = new DateTime(workDate.Year, workDate.Month, workDate.Day);
 									date = date.AddDays(1);
@@ -3761,7 +3768,7 @@ namespace DallaRa
 
 														if (day > 30)
 														{
-															month = Convert.ToInt32(DallaRa.Astronomy.akx((month + 1), 12));
+															month = Convert.ToInt32(DallaRa.Astronomy.akx(month, 12)) + 1;
 															day = Convert.ToInt32(DallaRa.Astronomy.akx(day, 30));
 														}
 
@@ -4454,9 +4461,9 @@ namespace DallaRa
 								dayNumber = astro.Days(workDate, dayStart);
 								lunationCount = Convert.ToInt32(dayNumber / 29.531) + 9 + 17040;
 								lunarMonth = Convert.ToInt32(DallaRa.Astronomy.akx((double)lunationCount, 12)) + 1;
-								// This reassigns month on every year, so the target month moves
-								// forward by one each time round the loop.
-								month = Convert.ToInt32(DallaRa.Astronomy.akx((double)month, 12)) + 1;
+								// The target month is the one after the encoded month, worked out
+								// afresh from the encoded value in every year.
+								month = Convert.ToInt32(DallaRa.Astronomy.akx(Math.Floor(monthDay / 100), 12)) + 1;
 								dayNumber = dayNumber + ((DallaRa.Astronomy.akx((month - lunarMonth), 12) - 1) * (29.531)) + 10;
 
 								eventStart = CalculateTransit(dayNumber, tithiTarget, 3, 1);
