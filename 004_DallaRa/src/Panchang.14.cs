@@ -262,7 +262,7 @@ namespace DallaRa
                         // Every rule kind reads the single active row for this event with status
                         // 'T' and calendar type 1. Rows[0] is indexed without a count check, so a
                         // missing rule row throws and returns 0.
-                        strSQL = "SELECT tithi,name FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
+                        strSQL = "SELECT tithi,name,tithi1,masik,TR FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
                         dt.Rows.Clear();
                         dt = DBModule.GetDataTable(strSQL, GlobalFunction.ConnectionStringNagpur, true);
 
@@ -297,11 +297,11 @@ namespace DallaRa
                                 // DataTable.Select with "id ASC" returns rows in id order. The run
                                 // detection below depends on that order, because consecutive ids
                                 // mean one continuous span of the same lunar day.
-                                row = DTBinaryFile.Select("tithiMonth = " + (intTid - 1) + " OR tithiMonth = " + (intTid + 12 - 1) + " AND tithi = " + intEndTid, "id ASC");
+                                row = DTBinaryFile.Select("(tithiMonth = " + (intTid - 1) + " OR tithiMonth = " + (intTid + 12 - 1) + ") AND tithi = " + intEndTid, "id ASC");
                             }
                             else
                             {
-                                row = DTBinaryFile.Select("tithiMonth = " + (intTid - 1) + " OR tithiMonth = " + (intTid + 12) + " AND tithi = " + intEndTid, "id ASC");
+                                row = DTBinaryFile.Select("(tithiMonth = " + (intTid - 1) + " OR tithiMonth = " + (intTid + 12) + ") AND tithi = " + intEndTid, "id ASC");
                             }
                         }
                         else
@@ -1675,7 +1675,7 @@ namespace DallaRa
                         intMR = 0;
                         intEndPaksha = 0;
 
-                        strSQL = "SELECT tithi,name FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
+                        strSQL = "SELECT tithi,name,tithi1,masik,TR FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
                         dt.Rows.Clear();
                         dt = DBModule.GetDataTable(strSQL, GlobalFunction.ConnectionStringNagpur, true);
                         if (dt.Rows[0]["tithi"].ToString() != string.Empty)
@@ -2074,7 +2074,7 @@ namespace DallaRa
                         intMR = 0;
                         intEndPaksha = 0;
 
-                        strSQL = "SELECT tithi,name FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
+                        strSQL = "SELECT tithi,name,tithi1,masik,TR FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
                         dt.Rows.Clear();
                         dt = DBModule.GetDataTable(strSQL, GlobalFunction.ConnectionStringNagpur, true);
                         if (dt.Rows[0]["tithi"].ToString() != string.Empty)
@@ -2482,7 +2482,7 @@ namespace DallaRa
                         intMR = 0;
                         intEndPaksha = 0;
 
-                        strSQL = "SELECT tithi,name FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
+                        strSQL = "SELECT tithi,name,tithi1,masik,TR FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
                         dt.Rows.Clear();
                         dt = DBModule.GetDataTable(strSQL, GlobalFunction.ConnectionStringNagpur, true);
                         intOffset = 0;
@@ -2837,7 +2837,7 @@ namespace DallaRa
                         // between skips the restore and leaves the changed setting in place.
                         intAyanamsa = GlobalFunction.OptAyanamsaIndex;
 
-                        strSQL = "SELECT tithi,name FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
+                        strSQL = "SELECT tithi,name,tithi1,masik,TR FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
                         dt.Rows.Clear();
                         dt = DBModule.GetDataTable(strSQL, GlobalFunction.ConnectionStringNagpur, true);
 
@@ -3089,7 +3089,7 @@ namespace DallaRa
                         dblTarget = 0;
                         intLunation = 0;
 
-                        strSQL = "SELECT tithi,name FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
+                        strSQL = "SELECT tithi,name,tithi1,masik,TR FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
                         dt.Rows.Clear();
                         dt = DBModule.GetDataTable(strSQL, GlobalFunction.ConnectionStringNagpur, true);
 
@@ -3371,7 +3371,7 @@ namespace DallaRa
                         intday = 0;
                         blnSkipAdjust = false;
 
-                        strSQL = "SELECT tithi,name FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
+                        strSQL = "SELECT tithi,name,tithi1,masik,TR FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
                         dt.Rows.Clear();
                         dt = DBModule.GetDataTable(strSQL, GlobalFunction.ConnectionStringNagpur, true);
 
@@ -3769,14 +3769,14 @@ namespace DallaRa
 
                             // intEndTid can go past 30. Above 30, both numbers wrap: with lunar
                             // day 28 + 5 = 33 the day becomes 33 mod 30 = 3, and the month 12
-                            // becomes 13 mod 12 = 1.
+                            // becomes 12 mod 12 + 1 = 1.
                             intEndTid += intday;
 
                             // At exactly 30 no wrap happens, so lunar day 30 stays in the same
                             // month.
                             if (intEndTid > 30)
                             {
-                                intTid = Convert.ToInt32(Astronomy.Modulo(intTid + 1, 12));
+                                intTid = Convert.ToInt32(Astronomy.Modulo(intTid, 12)) + 1;
                                 intEndTid = Convert.ToInt32(Astronomy.Modulo(intEndTid, 30));
                             }
 
@@ -3848,7 +3848,7 @@ namespace DallaRa
                         intEndPaksha = 0;
                         dblTarget = 0;
 
-                        strSQL = "SELECT tithi,name FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
+                        strSQL = "SELECT tithi,name,tithi1,masik,TR FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
                         dt.Rows.Clear();
                         dt = DBModule.GetDataTable(strSQL, GlobalFunction.ConnectionStringNagpur, true);
 
