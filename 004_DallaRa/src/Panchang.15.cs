@@ -3808,7 +3808,7 @@ namespace DallaRa
                                 // month.
                                 if (day > 30)
                                 {
-                                    month = Convert.ToInt32(Astronomy.akx(month + 1, 12.0));
+                                    month = Convert.ToInt32(Astronomy.akx(month, 12.0)) + 1;
                                     day = Convert.ToInt32(Astronomy.akx(day, 30.0));
                                 }
                                 // firstDate holds the first pass's result before the second pass
