@@ -171,6 +171,11 @@ namespace DallaRa
                                         // end always follows it in time.
                                         yogaEnd = CalculateTransit(yogaStart, (tithiEnd + (pakshaEnd * 15)) * 12, 3, 1);
                                     }
+                                    else
+                                    {
+                                        yogaEnd = 0.0;
+                                        yogaStart = 0.0;
+                                    }
                                 }
                                 else
                                 {
@@ -342,6 +347,11 @@ namespace DallaRa
                                     {
                                         yogaStart = CalculateTransit(yogaStart, ((tithiStart + 1) + (pakshaStart * 15)) * 12, 3, 1);
                                         yogaEnd = CalculateTransit(yogaStart, (tithiEnd + (pakshaEnd * 15)) * 12, 3, 1);
+                                    }
+                                    else
+                                    {
+                                        yogaEnd = 0.0;
+                                        yogaStart = 0.0;
                                     }
                                 }
                                 else
