@@ -11,6 +11,7 @@ namespace DallaRa
         {
             pStart = new double[10];
             pEnding = new double[10];
+            byte lastayanamsa = GlobalFunction.OptAyanamsaIndex;
             try
             {
                 MuTransit tr = new MuTransit();
@@ -40,7 +41,6 @@ namespace DallaRa
                 stime = tr.CalcDays(StartDay, tmKamm);
                 eTime = tr.CalcDays(EndDay, tmKamm);
 
-                int lastayanamsa = GlobalFunction.OptAyanamsaIndex;
                 GlobalFunction.OptAyanamsaIndex = 4;
 
                 double EndTime = 0;
@@ -162,6 +162,10 @@ namespace DallaRa
             catch (Exception)
             {
                 return;
+            }
+            finally
+            {
+                GlobalFunction.OptAyanamsaIndex = lastayanamsa;
             }
         }
 
@@ -292,7 +296,7 @@ namespace DallaRa
                         remaningtithi = MonDeg - SunDeg;
                         if (remaningtithi > 180)
                         {
-                            remaningtithi = 360 - remaningtithi;
+                            remaningtithi -= 360;
                         }
                         else
                         {
