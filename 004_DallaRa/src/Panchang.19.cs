@@ -123,8 +123,10 @@ namespace DallaRa
 			int m;
 			for (m = 0; m < nodays; m++)
 			{
-				for (int calMode = 0; calMode < 8; calMode++)
+				for (int calStep = 0; calStep < 8; calStep++)
 				{
+					// Modes 6 and 7 run first so that modes 0-5 use the key of the real day.
+					int calMode = (calStep + 6) % 8;
 					// CallAfterCalanderChange reads the global mode, so it must be set before each
 					// call.
 					GlobalFunction.OptCalanderMode = System.Convert.ToByte(calMode);
@@ -194,6 +196,8 @@ namespace DallaRa
 							pKhdateagmitrageetstartHT.Add(k, pMalmasaHar);
 							pKhdateagmitrageetendHT.Add(k, pKshayPrehar);
 							k++;
+							if (pPaksha == 2)
+								pms -= 15;
 						}
 						else if (pms < pPrevTithi)
 						{
@@ -240,6 +244,8 @@ namespace DallaRa
 								pKhdateagmitrageetstartHT.Add(k, pMalmasaHar);
 								pKhdateagmitrageetendHT.Add(k, pKshayPrehar);
 								k++;
+								if (pPaksha == 2)
+									pms -= 15;
 							}
 						}
 						// The pms offset is applied again here, after any skip handling. Any later
@@ -275,6 +281,8 @@ namespace DallaRa
 							pKhkarkatenhristartHT.Add(kNext, pMalmasaHar);
 							pKhkarkatenhriendHT.Add(kNext, pKshayPrehar);
 							kNext++;
+							if (pPaksha == 2)
+								pms -= 15;
 						}
 						else if (pms < pPrevTithiNext)
 						{
@@ -302,6 +310,8 @@ namespace DallaRa
 								pKhkarkatenhristartHT.Add(kNext, pMalmasaHar);
 								pKhkarkatenhriendHT.Add(kNext, pKshayPrehar);
 								kNext++;
+								if (pPaksha == 2)
+									pms -= 15;
 							}
 						}
 						if (pPaksha == 2)
@@ -652,8 +662,8 @@ namespace DallaRa
 			double dayNum2 = 0f;
 
 			pAshtr.akx(piday.Year);
-			// The array length is 365 in leap years and 364 otherwise.
-			int daysInYear = DateTime.IsLeapYear(piday.Year) ? 365 : 364;
+			// The array length is 366 in leap years and 365 otherwise.
+			int daysInYear = DateTime.IsLeapYear(piday.Year) ? 366 : 365;
 
 			int pd = daysInYear;
 			pDay = new string[daysInYear];
