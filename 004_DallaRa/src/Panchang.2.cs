@@ -81,7 +81,7 @@ namespace DallaRa
                         MonDeg = obj_Air.CalcDegreePanchang(2, cur);
                         deg2 = MonDeg - SunDeg;
                         if (deg2 > 180)
-                            deg2 = 360 - deg2;
+                            deg2 -= 360;
                         else if (deg2 < -180)
                             deg2 += 360;
                         if (Math.Abs(deg2) < 0.0001)
@@ -128,7 +128,7 @@ namespace DallaRa
                     pDayArr[cnt][1] = weekDay;
                     // Once the running boundary reaches 16, that is after the full moon, the month
                     // index moves to the next month, wrapping 12 to 1.
-                    if (cnt > 0 && deg2 == 16)
+                    if (cnt > 0 && deg2 == 16 && i == 15)
                         masa = (short)((masa % 12) + 1);
                     pDayArr[cnt][2] = (short)(masa - 1);
 
@@ -845,7 +845,7 @@ namespace DallaRa
             pAyanIndex = 0;
             // OptSub 0 wraps the ushort to 65535, which fails j<13, so no body longitude is
             // computed.
-            j = Convert.ToUInt16(OptSub - 1);
+            j = unchecked((ushort)(OptSub - 1));
 
             try
             {
@@ -910,11 +910,14 @@ namespace DallaRa
                     pDate[i] = (byte)piday.Day;
                     // Weekday 0..6 from the local day number.
                     pDay[i] = (byte)(Math.Floor(Astronomy.akx((curDate + (GlobalFunction.ActiveSet.dZone / 360) - 1.0), 7.0)) + 1 - 1);
-                    Rasi[i] = (byte)(Math.Floor(Planets[j] / 30) + 1 - 1);
-                    pPlnDeg[i] = Astronomy.akx(Planets[j], 30.0);
-                    pNakshatra[i] = Nakshatra[j];
-                    Charan[i] = (int)(Astronomy.akx(Math.Floor(Planets[j] * 3 / 10), 4.0) + 1);
-                    pSubLord[i] = subLord[j];
+                    if (j < 13)
+                    {
+                        Rasi[i] = (byte)(Math.Floor(Planets[j] / 30) + 1 - 1);
+                        pPlnDeg[i] = Astronomy.akx(Planets[j], 30.0);
+                        pNakshatra[i] = Nakshatra[j];
+                        Charan[i] = (int)(Astronomy.akx(Math.Floor(Planets[j] * 3 / 10), 4.0) + 1);
+                        pSubLord[i] = subLord[j];
+                    }
 
                     piday = obj_Air.akx(piday, 1);
                 }
