@@ -197,7 +197,7 @@ namespace DallaRa
                 angam = calc.akx((byte)2, jd, ref enmArr);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
-                    angam = angam + calc.aky(jd) + calc.akz(jd) - calc.akx(jd, GlobalFunction.OptAyanamsaIndex);
+                    angam = Astronomy.akx(angam + calc.aky(jd) + calc.akz(jd) - calc.akx(jd, GlobalFunction.OptAyanamsaIndex), 360.0d);
                 }
                 // Sign index 0..11 from the full longitude; the + 1 and - 1 cancel.
                 tc = (int)(((System.Math.Floor(angam / 30.0d) + 1.0d) - 1.0d));
@@ -584,9 +584,12 @@ namespace DallaRa
                 GlobalFunction.OptRahu = _ndk;
                 pPlanetDegArr.Add(j, dm);
                 pRashiArr.Add(j, tithi);
-                // The month is raised without any year carry, so the rows depend on how Days
-                // handles a month above 12.
-                piday.Month =  piday.Month + 1;
+                // The month is raised from the start date, with the year carried and the day
+                // kept within the month.
+                DateTime nm = dt.AddMonths(j + 1);
+                piday.Year = nm.Year;
+                piday.Month = nm.Month;
+                piday.Day = nm.Day;
             }
             GlobalFunction.OptCalculationMode = _akz;
             GlobalFunction.OptCalanderMode = _anil;
