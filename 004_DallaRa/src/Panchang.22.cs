@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using System.Data;
 using System.Data.SQLite;
+using System.Globalization;
 
 namespace DallaRa
 {
@@ -57,7 +58,7 @@ namespace DallaRa
                     // produce a step of nearly a year.
                     if (diff > 180)
                     {
-                        diff = 360 - diff;
+                        diff = diff - 360;
                     }
                     else if (diff < -180)
                     {
@@ -763,19 +764,19 @@ namespace DallaRa
             {
                 pend = ast.SunRise(pjd - 1);
             }
-            str = "SELECT * FROM panchang where Riserasi_New>" + bcc + 
-                " and Riserasi_New<" + pend + " Limit 0,120";
+            str = "SELECT * FROM panchang where Riserasi_New>" + bcc.ToString(CultureInfo.InvariantCulture) + 
+                " and Riserasi_New<" + pend.ToString(CultureInfo.InvariantCulture) + " Limit 0,120";
             bce = DBModule.GetDataTable(str, "PanchangData", true);
             if (bce.Rows.Count == 0)
             {
-                str = "Select * from panchangwkd where year=" + 
-                    bcc + " and Riserasi_New<" + pend + " Limit 0,120";
+                str = "Select * from panchangwkd where Riserasi_New>" + 
+                    bcc.ToString(CultureInfo.InvariantCulture) + " and Riserasi_New<" + pend.ToString(CultureInfo.InvariantCulture) + " Limit 0,120";
                 bce = DBModule.GetDataTable(str, "PanchangData", true);
             }
             if (bce.Rows.Count == 0)
             {
-                str = "Select * from panchangfull where Riserasinew>=" + 
-                    bcc + " and Riserasi_New<" + pend + " Limit 0,120";
+                str = "Select * from panchangfull where Riserasi_New>=" + 
+                    bcc.ToString(CultureInfo.InvariantCulture) + " and Riserasi_New<" + pend.ToString(CultureInfo.InvariantCulture) + " Limit 0,120";
                 bce = DBModule.GetDataTable(str, "PanchangData", true);
             }
             pd.Day = piday.Day;
