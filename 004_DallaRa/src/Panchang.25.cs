@@ -510,13 +510,15 @@ namespace DallaRa
                                     tithiSNo = SerialOf(piRows[0]) - 1;
                                     if (!TryGetTithiStart(tithiSNo, ref tithiStart))
                                     {
-                                        return piRetVal;
+                                        RestoreSamvatsara(eventTable);
+                                        break;
                                     }
                                     evtDate.NumToDateType(tithiStart);
                                     tithiSNo = SerialOf(piRows[LastConsecutive(piRows, 0, tithiSNo + 1)]);
                                     if (!TryGetTithiStart(tithiSNo, ref tithiEnd))
                                     {
-                                        return piRetVal;
+                                        RestoreSamvatsara(eventTable);
+                                        break;
                                     }
 
                                     while (true)
@@ -918,6 +920,8 @@ namespace DallaRa
                             {
                                 //tithi spread over several days
                                 repeatAll = 0;
+                                evtMonthNum = Convert.ToInt32(Math.Floor(eventVal / 100));
+                                evtDateNum = Convert.ToInt32(eventVal % 100);
                                 rules = new string[] { string.Empty };
                                 addDays = 0;
                                 overlapDay = 0;
@@ -1036,7 +1040,7 @@ namespace DallaRa
                                     // month.
                                     if (evtDateNum > 30)
                                     {
-                                        evtMonthNum = Convert.ToInt32(Astronomy.EvenMod(evtMonthNum + 1, 12d));
+                                        evtMonthNum = Convert.ToInt32(Astronomy.EvenMod(evtMonthNum, 12d)) + 1;
                                         evtDateNum = Convert.ToInt32(Astronomy.EvenMod(evtDateNum, 30d));
                                     }
                                     firstPassDate = new DateTime(evtDate.Year, evtDate.Month, evtDate.Day);
@@ -1082,6 +1086,10 @@ namespace DallaRa
                                         if (rules.Length > 0 && rules[0] != string.Empty)
                                         {
                                             ApplyIterationRule(pilastro, TzUTC, evtDate, day, rules[0], true, true, false, ref windowStart, ref windowEnd);
+                                        }
+                                        else
+                                        {
+                                            windowEnd = pilastro.SunRise(windowStart + 1.5);
                                         }
                                         ParseRuleDays(rules, ref overlapDay, ref missingDay, ref addDays);
 
