@@ -266,11 +266,15 @@ namespace DallaRa
 									for (int k = p; k < drSOfBinary.Length; k++)
 									{
 										intStep++;
-										if (Convert.ToInt32(drSOfBinary[k][DatabaseTable.colPCode]) != intProc + intStep)
+										if (Convert.ToInt32(drSOfBinary[k][DatabaseTable.colPCode]) != intProc + 2 - intStep)
 											break;
 										intLastIdx = k;
 									}
-									intProc = Convert.ToInt32(drSOfBinary[intLastIdx][DatabaseTable.colPCode]);
+									// In descending order the run's lowest code is its last row: the search starts from the row
+									// before it, and the run ends at its highest code, the first row.
+									drKMOfBinary = DTBinaryFile.Select(DatabaseTable.colKM + (Convert.ToInt32(drSOfBinary[intLastIdx][DatabaseTable.colPCode]) - 1));
+									if (drKMOfBinary.Length > 0) dtFrom.NumToDateType(Convert.ToDouble(drKMOfBinary[0][DatabaseTable.colKM]));
+									intProc = Convert.ToInt32(drSOfBinary[p][DatabaseTable.colPCode]);
 									p = intLastIdx;
 
 									drKMOfBinary = DTBinaryFile.Select(DatabaseTable.colKM + intProc);
