@@ -13,7 +13,7 @@ namespace DallaRa
     /// <summary>
     /// Finds the start date of each lunar month from the moment the moon reaches transitDegree and
     /// transitDegree + 12, compared with two consecutive sunsets. Fills the out tables with the
-    /// months that fall in the previous calendar year. Returns the last day number reached and
+    /// months that fall in the accepted range. Returns the last day number reached and
     /// passes the month it reached back through StartMuslimMonth.
     /// </summary>
     public double PanchangMuslimCalendar_2(double MyDayNum, string PanchangFestivals, ref byte StartMuslimMonth, bool FirstMonthCalc, out Hashtable strFestival, out Hashtable strDate, out Hashtable strFestivalEventVal, out Hashtable strFestivalType, out Hashtable strFestivalVaar, byte langcode)
@@ -306,9 +306,8 @@ namespace DallaRa
         currentDate.NumToDateType(MyDayNum);
         festivalIndex = 0;
         Tithi = string.Empty;
-        // Only rows dated in the calendar year before MyDayNum's year are kept, sorted by month
-        // and day.
-        DataRow[] rows = this.bcl.Select("Year=" + (currentDate.Year - 1).ToString(), "Month,Day");
+        // All rows inside the accepted range are kept, sorted by year, month and day.
+        DataRow[] rows = this.bcl.Select(string.Empty, "Year,Month,Day");
         string dateText = string.Empty;
         for (int index = 0; index < rows.Length; ++index)
         {
@@ -435,7 +434,7 @@ namespace DallaRa
           // This check uses the moon–sun elongation at sunset. Only when it is below 12 degrees is
           // a correction added to the allowed gap between moonset and sunset.
           if ((int) Astronomy.akx(moonDegree - sunDegree, 360.0) < 12)
-            correction = 12.0 - Convert.ToInt32(Astronomy.akx(moonDegree - sunDegree, 360.0)) * 15.0;
+            correction = (12.0 - Convert.ToInt32(Astronomy.akx(moonDegree - sunDegree, 360.0))) * 15.0;
           moonSet = astronomy.MoonSetInDouble(MyDate);
           // sunSet is converted by ccd before it is compared with moonSet. The comparison needs
           // both values in the same form.
@@ -502,7 +501,7 @@ namespace DallaRa
           moonDegree = astronomy.CalcDegreePanchang(2, sunSet);
           correction = 0.0;
           if ((int) Astronomy.akx(moonDegree - sunDegree, 360.0) < 12)
-            correction = 12.0 - Convert.ToInt32(Astronomy.akx(moonDegree - sunDegree, 360.0)) * 15.0;
+            correction = (12.0 - Convert.ToInt32(Astronomy.akx(moonDegree - sunDegree, 360.0))) * 15.0;
           moonSet = astronomy.MoonSetInDouble(MyDate);
           sunSet = ccd(ref sunSet);
           if (moonSet - sunSet < 45.0 + correction / 60.0)
