@@ -104,14 +104,14 @@ namespace DallaRa
             dRahuStart = dDayLength / 8.0 * shRahuSlot[shWeekDay] + astronomy.TimeNum(dSunRise);
             dRahuEnd = dRahuStart + dDayLength / 8.0;
 
-            // Yamaganda slot is 7 minus the weekday. Example: weekday 1 gives slot 6, which is 9 h
-            // after sunrise on a 12 h day.
-            dYamaStart = dDayLength / 8.0 * (7 - shWeekDay) + astronomy.TimeNum(dSunRise);
+            // Yamaganda slot is (12 - weekday) mod 7. Example: weekday 1 gives 11 % 7 = 4, and
+            // weekday 5 gives 0, which is sunrise itself.
+            dYamaStart = dDayLength / 8.0 * ((12 - shWeekDay) % 7) + astronomy.TimeNum(dSunRise);
             dYamaEnd = dYamaStart + dDayLength / 8.0;
 
-            // Gulik slot is (12 - weekday) mod 7. Example: weekday 1 gives 11 % 7 = 4, and weekday
-            // 5 gives 0, which is sunrise itself.
-            dGulikStart = dDayLength / 8.0 * ((12 - shWeekDay) % 7) + astronomy.TimeNum(dSunRise);
+            // Gulik slot is 7 minus the weekday. Example: weekday 1 gives slot 6, which is 9 h
+            // after sunrise on a 12 h day.
+            dGulikStart = dDayLength / 8.0 * (7 - shWeekDay) + astronomy.TimeNum(dSunRise);
             dGulikEnd = dGulikStart + dDayLength / 8.0;
 
             // Fills the moon rise and set strings used from line 598 on.
