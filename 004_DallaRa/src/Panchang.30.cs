@@ -275,10 +275,10 @@ namespace DallaRa
                         bto3 = bto6;
                     }
                 }
-                // Removes only the final '>' of a trailing "<br/>", not the whole tag.
+                // Removes the whole trailing "<br/>" tag.
                 if (stemp.EndsWith("<br/>"))
                 {
-                    stemp = stemp.Substring(0, stemp.Length - 1);
+                    stemp = stemp.Substring(0, stemp.Length - 5);
                 }
                 else
                 {
@@ -395,7 +395,7 @@ namespace DallaRa
                 }
                 if (stemp.EndsWith("<br/>"))
                 {
-                    stemp = stemp.Substring(0, stemp.Length - 1);
+                    stemp = stemp.Substring(0, stemp.Length - 5);
                 }
                 Originalhash.Add(tab2, stemp);
                 tab2++;
@@ -403,7 +403,7 @@ namespace DallaRa
                 // Splits the 360° circle into 27 parts of 13°20′. The quarter is 1..4, each 3°20′
                 // wide. For example, 20° gives part 1 and quarter (6.667×0.3)+1 → 3.
                 bto1 = (byte)Math.Floor(NakshatraDegree * 3 / 40);
-                byte bto7 = (byte)(Math.Floor((NakshatraDegree - bto1 * 40 / 3) * 3 / 10) + 1);
+                byte bto7 = (byte)(Math.Floor((NakshatraDegree - bto1 * 40.0 / 3) * 3 / 10) + 1);
                 stemp = "चरण " + bto7;
                 Originalhash.Add(tab2, stemp);
                 tab2++;
