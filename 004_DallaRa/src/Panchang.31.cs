@@ -418,11 +418,16 @@ namespace DallaRa
             else if (tithiE - tithiS == 2)
             {
                 // If the span is two lunar days wide and starts in day 0, 5 or 10, it is narrowed
-                // to the middle day. When the start is any other day, the span is left as it was.
+                // to the middle day. When the start is any other day, both ends are reset to zero.
                 if (tithiS == 0 || tithiS == 5 || tithiS == 10)
                 {
                     dtm = CalculateTransit(dtm, (tithiS + 1 + pakshaS * 15) * 12, 3, 1);
                     ndv = CalculateTransit(dtm, (tithiE + pakshaE * 15) * 12, 3, 1);
+                }
+                else
+                {
+                    dtm = 0d;
+                    ndv = 0d;
                 }
             }
             else
