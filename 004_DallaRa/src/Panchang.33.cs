@@ -516,7 +516,7 @@ namespace DallaRa
                 // within that segment, 1 to 4. For MoonDeg = 50: IsDone = 3, 3 * 40 / 3 = 40, and
                 // (10 * 3 / 10) + 1 = 4.
                 IsDone = (byte)(Math.Floor(MoonDeg * 3 / 40.0));
-                oldNksta = (byte)(Math.Floor(((MoonDeg - (IsDone * 40 / 3)) * 3 / 10) + 1));
+                oldNksta = (byte)(Math.Floor(((MoonDeg - (IsDone * 40 / 3.0)) * 3 / 10) + 1));
 
                 parentId = 0;
 
