@@ -222,10 +222,10 @@ namespace DallaRa
                     else
                         degs[i] = csAstrology.akx((byte)i, dayNum, ref pAyan);
                     if (GlobalFunction.OptAyanamsaIndex > 0)
-                            degs[i] = degs[i] +
+                            degs[i] = Astronomy.akx(degs[i] +
                                       csAstrology.aky(dayNum) +
                                        csAstrology.akz(dayNum) -
-                                        csAstrology.akx(dayNum, GlobalFunction.OptAyanamsaIndex);
+                                        csAstrology.akx(dayNum, GlobalFunction.OptAyanamsaIndex), 360d);
 
                     rashis[i] = (byte)(Math.Floor((degs[i] / 30) + 1d) - 1);
                     // Lunar mansion number 1..27: each mansion spans 13°20', so deg*3/40 counts
@@ -888,7 +888,7 @@ namespace DallaRa
                             SunDeg = csAstrology.CalcDegreePanchang(1, t0);
                             MonDeg = csAstrology.CalcDegreePanchang(2, t0);
                             dif = MonDeg - SunDeg;
-                            if (dif > 180) dif = 360 - dif;
+                            if (dif > 180) dif = dif - 360;
                             if (dif < -180) dif = dif + 360;
                             if (Math.Abs(dif) < 0.0001) break;
                         }
