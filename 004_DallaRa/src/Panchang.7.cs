@@ -813,6 +813,11 @@ public partial class Panchang
 									yogaStart = this.CalculateTransit(yogaStart, (startTithi + 1 + startPaksha * 15) * 12, 3, 1);
 									yogaEnd = this.CalculateTransit(yogaStart, (endTithi + endPaksha * 15) * 12, 3, 1);
 								}
+								else
+								{
+									yogaEnd = 0d;
+									yogaStart = 0d;
+								}
 							}
 							else
 							{
@@ -976,6 +981,11 @@ public partial class Panchang
 								{
 									yogaStart = this.CalculateTransit(yogaStart, (startTithi + 1 + startPaksha * 15) * 12, 3, 1);
 									yogaEnd = this.CalculateTransit(yogaStart, (endTithi + endPaksha * 15) * 12, 3, 1);
+								}
+								else
+								{
+									yogaEnd = 0d;
+									yogaStart = 0d;
 								}
 							}
 							else
