@@ -639,7 +639,7 @@ namespace DallaRa
                         }
                         yline2En = nextSunRiseTime;
                     }
-                    else if (z - x == 2)
+                    else if ((z - x + 15) % 15 == 2)
                     {
                         // Each weekday's x list here is its paired tithi minus one, which places
                         // the paired tithi wholly between the two sunrises.
@@ -810,7 +810,7 @@ namespace DallaRa
                             }
                             yline2En = nextSunRiseTime;
                         }
-                        else if (z - x == 2)
+                        else if ((z - x + 15) % 15 == 2)
                         {
                             // These x values are one less than the paired tithi for each weekday,
                             // so tithi x + 1 lies wholly inside the day.
