@@ -200,7 +200,7 @@ namespace DallaRa
                         cal1 = cal1 - ((cal2 * 29.5) / 360);
                         SunDeg = np.CalcDegreePanchang(1, cal1); MonDeg = np.CalcDegreePanchang(2, cal1);
                         cal2 = MonDeg - SunDeg;
-                        if (cal2 > 180) cal2 = 360 - cal2;
+                        if (cal2 > 180) cal2 = cal2 - 360;
                         else if (cal2 < -180) cal2 = cal2 + 360;
                         if (System.Math.Abs(cal2) < 0.0001)
                         {
@@ -262,7 +262,7 @@ namespace DallaRa
                 bcr(ref karanaEndTime);
                 karanaEndGhati = (cal1 - sunRiseTime) * 60;
 
-                cal3 = Astronomy.akx(moonRasi - 1, 12);
+                cal3 = Astronomy.akx(moonRasi, 12);
                 cal1 = CalculateTransit(rasiEndTime, cal3 * 30, 2, 1);
                 rasiEndTime = ccd(ref cal1);
                 bcr(ref rasiEndTime);
@@ -744,7 +744,7 @@ namespace DallaRa
                         cal1 = cal1 - ((cal3 * 29.5) / 360);
                         SunDeg = np.CalcDegreePanchang(1, cal1); MonDeg = np.CalcDegreePanchang(2, cal1);
                         cal3 = MonDeg - SunDeg;
-                        if (cal3 > 180) cal3 = 360 - cal3;
+                        if (cal3 > 180) cal3 = cal3 - 360;
                         else if (cal3 < -180) cal3 = cal3 + 360;
                         if (System.Math.Abs(cal3) < 0.0001)
                         {
