@@ -97,7 +97,7 @@ namespace DallaRa
 					// Keeps the error on the short way round the circle, so a step never jumps
 					// almost a full year.
 					if(y > 180)
-						y = 360 - y;
+						y = y - 360;
 					else if(y < -180)
 						y = 360 + y;
 
