@@ -197,7 +197,7 @@ namespace DallaRa
         private double NextBoundary(double deg, Byte mode)
         {
             if (mode == 3L)
-                deg = Astronomy.akx(((double)Convert.ToInt32(deg) + 1), 360);
+                deg = Astronomy.akx((Math.Floor(deg + 0.1) + 1), 360);
             else
             {
                 deg = Astronomy.akx((deg + 0.1), 360);
@@ -258,7 +258,7 @@ namespace DallaRa
         private double PrevBoundary(double deg, Byte mode)
         {
             if (mode == 3L)
-                deg = Convert.ToInt32(Astronomy.akx((deg - 1), 360));
+                deg = Astronomy.akx(Math.Floor(deg - 0.1), 360);
             else
             {
                 deg = Astronomy.akx((deg - 0.1), 360);
@@ -513,7 +513,7 @@ namespace DallaRa
                     dayNum = dayNum - diff * 365.2564 / 360;
                     SunDeg = astro.CalcDegreePanchang(1, dayNum);
                     diff = SunDeg - targetDeg;
-                    if (diff > 180) diff = 360 - diff;
+                    if (diff > 180) diff = diff - 360;
                     else if (diff < -180) diff = diff + 360;
                     if (Math.Abs(diff) < 0.0001) i = 99;
                 }
@@ -534,7 +534,7 @@ namespace DallaRa
                         dayNum = dayNum - diff * 365.2564 / 360;
                         SunDeg = astro.CalcDegreePanchang(1, dayNum);
                         diff = SunDeg - targetDeg;
-                        if (diff > 180) diff = 360 - diff;
+                        if (diff > 180) diff = diff - 360;
                         else if (diff < -180) diff = diff + 360;
                         if (Math.Abs(diff) < 0.0001) i = 99;
                     }
@@ -823,7 +823,7 @@ namespace DallaRa
                             MonDeg = astro.CalcDegreePanchang(2, newMoonDay);
                             target = MonDeg - SunDeg;
                             if (target > 180)
-                                target = 360 - target;
+                                target = target - 360;
                             else if (target < -180)
                                 target = target + 360;
 
