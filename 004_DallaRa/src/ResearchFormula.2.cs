@@ -1052,7 +1052,7 @@ namespace DallaRa
                         sbyte firstRasi = Convert.ToSByte(Math.Truncate(planetRasis[0] / 30));
                         for (int p_x = 1; p_x <= 12; p_x++)
                         {
-                            planetRasis_RasiOnly_Lord[p_x] = Astronomy.RLord(Convert.ToByte(Astronomy.akx(firstRasi + p_x - 2, 12) + 1));
+                            planetRasis_RasiOnly_Lord[p_x] = Astronomy.RLord(Convert.ToByte(Astronomy.akx(firstRasi + p_x - 1, 12) + 1));
                         }
                     }
 
