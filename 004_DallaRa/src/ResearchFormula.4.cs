@@ -104,8 +104,8 @@ namespace DallaRa
                     double days1 = 0;
                     byte[] dasaLords = new byte[3];
                     int[] dsac = new int[10];
-                    int[][] dsal = new int[10][];
-                    int[][][] dsap = new int[10][][];
+                    int[][] dsal = Enumerable.Range(0, 10).Select(test => new int[10]).ToArray();
+                    int[][][] dsap = Enumerable.Range(0, 10).Select(test => Enumerable.Range(0, 10).Select(test2 => new int[10]).ToArray()).ToArray();
                     #region Vimsottari
                     // Only the "ViMaDaSa" rows compute dasa lords. For other dasa types, dasaLords
                     // stays all zero.
@@ -135,9 +135,8 @@ namespace DallaRa
                         dasaLords[2] = _Sex[3];
                         int[][] a = dsal; dsal = a.Select(test => test).ToArray();
                         int[][][] a1 = dsap; dsap = a1.Select(test => test).ToArray();
-                        // dsal and dsap hold null inner arrays, and the Select copies do not
-                        // allocate them, so line 110 throws a NullReferenceException. The catch
-                        // then ends the scoring with whatever has already been summed.
+                        // dsal and dsap are allocated in full when declared, so these counts
+                        // index them directly.
                         dsac[_Sex[1]]++;
                         dsal[_Sex[1]][_Sex[2]]++;
                         dsap[_Sex[1]][_Sex[2]][_Sex[3]]++;
@@ -209,7 +208,7 @@ namespace DallaRa
                         sbyte ret5 = Convert.ToSByte(Math.Truncate(pgs[0] / 30));
                         for (int i = 1; i <= 12; i++)
                         {
-                            plsbu[i] = Astronomy.RLord(Convert.ToByte(Astronomy.akx((ret5 + i - 2), 12) + 1));
+                            plsbu[i] = Astronomy.RLord(Convert.ToByte(Astronomy.akx((ret5 + i - 1), 12) + 1));
                         }
                     }
                     #endregion
@@ -1221,13 +1220,16 @@ namespace DallaRa
                     string[] mn = abc.Split('#');
                     int[] km;
                     float[] ll;
-                    int[] cd;
-                    float[] ab;
+                    int[] cd = new int[0];
+                    float[] ab = new float[0];
                     km = mn[0].Split(',').Select(test => Convert.ToInt32(test)).ToArray();
                     ll = mn[1].Split(',').Select(test => Convert.ToSingle(test)).ToArray();
-                    mn = bcd.Split('#');
-                    cd = mn[0].Split(',').Select(test => Convert.ToInt32(test)).ToArray();
-                    ab = mn[1].Split(',').Select(test => Convert.ToSingle(test)).ToArray();
+                    if (bcd.Length > 0)
+                    {
+                        mn = bcd.Split('#');
+                        cd = mn[0].Split(',').Select(test => Convert.ToInt32(test)).ToArray();
+                        ab = mn[1].Split(',').Select(test => Convert.ToSingle(test)).ToArray();
+                    }
                     // The limits are scanned in order and the first one with score <= limit wins,
                     // so they must be listed in ascending order. For example, with limits 10,20,30
                     // and ids 1,2,3, a score of 15 maps to 2. A score above the last limit keeps
