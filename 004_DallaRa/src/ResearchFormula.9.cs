@@ -53,7 +53,7 @@ namespace DallaRa
                     break;
                 case "UTC":
                     m_SetClass.TCorString = "UTC";
-                    m_SetClass.TCor = -1;
+                    m_SetClass.TCor = 0;
                     break;
                 default:
                     m_SetClass.TCorString = "GMT";
@@ -146,7 +146,7 @@ namespace DallaRa
             db_cmd.CommandType = CommandType.Text;
             if (RecordCount == 0)
             {
-                strQuery = "Create Table " + SafeTableName + "(CID Integer,ID nvarchar(50),Personality nvarchar(50),Condition int,HitNUmber int, BPID nvarchar(50),BSpouseId Integer,EventID nvarchar(50), ELongitude nvarchar(50), ELatitude nvarchar(50), EventDate nvarchar(50), EventTime int,sex int, Diseases nvarchar(500),Activity nvarchar(50), Shadbala_Threshold nvarchar(50),Threshold Float, Shadbala_Result nvarchar(50), PBT_Result int, ThresholdValue int, TransitTime int, PAT_Result int, Probability_Result int, EQuality nvarchar(50), TTime int, PBT int, Eligible nvarchar(500) NOT NULL, The_Score int, Description nvarchar(500), World_Info nvarchar(500));";
+                strQuery = "Create Table " + SafeTableName + "(CID Integer,ID nvarchar(50),Personality nvarchar(50),Condition int,HitNUmber int, BPID nvarchar(50),BSpouseId Integer,EventID nvarchar(50), ELongitude nvarchar(50), ELatitude nvarchar(50), EventDate nvarchar(50), EventTime int,sex int, Diseases nvarchar(500),Activity nvarchar(50), Shadbala_Threshold nvarchar(50),Threshold Float, Shadbala_Result nvarchar(50), PBT_Result int, ThresholdValue int, TransitTime int, PAT_Result int, Probability_Result int, EQuality nvarchar(50), TTime int, PBT int, Eligible nvarchar(500), The_Score int, Description nvarchar(500), World_Info nvarchar(500));";
                 db_cmd.CommandText = strQuery;
                 db_cmd.ExecuteNonQuery();
             }
@@ -156,8 +156,8 @@ namespace DallaRa
                 db_cmd.CommandText = strQuery;
                 db_cmd.ExecuteNonQuery();
             }
-            // Only 17 of the table's columns are copied; Eligible is declared NOT NULL in the
-            // created table and is not among them.
+            // Only 17 of the table's columns are copied; the rest, Eligible included, are left
+            // null.
             strQuery = "Insert into " + SafeTableName + " (CID,ID,Personality,Condition,HitNUmber,BPID,BSpouseId,EventID,ELongitude,ELatitude,EventDate,EventTime,Diseases,Activity,Shadbala_Threshold,Threshold,sex) Values (@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17);";
             string[] sqlFormattedDate = new string[17];
             for (int p = 0; p < sqlFormattedDate.Length; p++)
