@@ -102,7 +102,7 @@ namespace DallaRa
 
                     for (int loop1 = 0; loop1 < inStrResearch.Length; loop1++)
                     {
-                        if (dt2.Rows[rw]["SelectedType"].ToString().Substring(0, 1) == inStrResearch[loop1])
+                        if (dt2.Rows[rw]["SelectedType"].ToString().StartsWith(inStrResearch[loop1]))
                         {
                             NR = loop1;
                             break;
@@ -122,7 +122,7 @@ namespace DallaRa
                             MD1 = Convert.ToInt32(dt2.Rows[rw]["SelectedPlanet"].ToString().Split('-')[0].Replace("LaL", "").Trim());
                             break;
                         }
-                        else if (dt2.Rows[rw]["SelectedPlanet"].ToString().Substring(0, 3) == Planets[loop1])
+                        else if (dt2.Rows[rw]["SelectedPlanet"].ToString().StartsWith(Planets[loop1]))
                         {
                             MD1 = Convert.ToInt32(dt2.Rows[rw]["SelectedPlanet"].ToString().Split('-')[0].Replace(Planets[loop1], "").Trim());
                             break;
@@ -1498,11 +1498,9 @@ namespace DallaRa
                             _formulaTable._ResearchTypeVariables[Y1][ResultType][MD1][Indx1][NR]._MatchVariablesForResearch.Match_PlanetInSign[0][MatchIndex][MD][PlanetMultiple_Index][PlanetIndex][0] = Convert.ToSingle(dt2.Rows[rw]["ConditionalField"].ToString().Split(',')[0]);
                         }
 
-                        // Kinds beginning with PlanetInNakshatraNx also pass through this block,
-                        // because they share the prefix. For them none of the names below match,
-                        // so they additionally write 27 weights here using the current MD and
-                        // index 0.
-                        if (myQ1[0].Trim().StartsWith("PlanetInNakshatra"))
+                        // Kinds beginning with PlanetInNakshatraNx share the prefix but are
+                        // excluded here; they are handled only by the block below.
+                        if (myQ1[0].Trim().StartsWith("PlanetInNakshatra") && !myQ1[0].Trim().StartsWith("PlanetInNakshatraNx"))
                         {
                             // Index 0 is Am and 1..27 come from Nakshatra in order, so "Nk1" gives
                             // 1.
