@@ -1479,7 +1479,7 @@ namespace DallaRa
         /// <param name="x4">double, remaining time.</param>
         /// <param name="X6">double, correction in degre.</param>
         private double ComputeCuspIteration(double d, double n, double x, double y, double d4, double x4, double X6) {
-            double result = 0, x3 = 0, GNSun = 0, Step = 0;
+            double result = 0, x3 = 0, GNSun = d4, Step = 0;
             double X1 = y * 30;
             if (X1 < 90 || X1 >= 270) {
                 x3 = -1;
