@@ -482,6 +482,7 @@ namespace DallaRa
                             // friendship code.
                             relation = friendship[planet][lord];
                             pPanchb[2][planet] = (4 - relation) * 3.75f;
+                            break;
                         }
                     }
                 }
@@ -1385,7 +1386,7 @@ namespace DallaRa
                     offset = Astronomy.akx(
                     pSAHAM[i] -
                     GlobalFunction.VarshPhalSet.PlanetDegree[
-                    signLord[pRasi1[i]]], 360) * riseMinutes[houseIndex] / 300;
+                    signLord[pRasi1[i]]], 360) * riseMinutes[pRasi1[i]] / 300;
                     pDOF[i] = baseDay + offset;
                 }
                 DtType date = new DtType();
@@ -1831,8 +1832,8 @@ namespace DallaRa
                     { otherPlanet = 7; }
                 }
                 otherPlanet = 1;
-                // This tests slot 1 only, not whichever planet the search above flagged.
-                if (blp[15][otherPlanet] == 0)
+                // This runs only when no planet is flagged in row 15.
+                if (Array.IndexOf(blp[15], (short)1) < 0)
                 {
                     savedFirst = firstPlanet; savedSecond = secondPlanet;
                     secondPlanet = 1;
@@ -2190,11 +2191,11 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[13][otherPlanet] == 8)
+                    if (blp[13][otherPlanet] != 0)
                     {
-                        // This sets the slot to 0, never 1, so the block below runs only if
-                        // another part set slot 26.
-                        yogaFormed[index] = 0;
+                        // Row 13 holds 8 when both planets are weak, or the helping planet;
+                        // either forms slot 26.
+                        yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
                     }
                     otherPlanet++;
@@ -2654,9 +2655,9 @@ namespace DallaRa
             CheckAspect();
             if (aspectFlag == 1)
             {
-                // After CheckAspect, workDegree is folded to at most 180. So 270 never matches,
-                // and only exact 90 or 180 passes.
-                if (workDegree == 180 || workDegree == 90 || workDegree == 270)
+                // After CheckAspect, workDegree is folded to at most 180, and the nearest aspect
+                // decides whether it is a square or an opposition.
+                if (IsSquareOrOpposition())
                 {
                     CheckOrb();
                     if (orbFlag == 1)
@@ -2672,7 +2673,7 @@ namespace DallaRa
             CheckAspect();
             if (aspectFlag == 1)
             {
-                if (workDegree == 180 || workDegree == 90 || workDegree == 270)
+                if (IsSquareOrOpposition())
                 {
                     CheckOrb();
                     if (orbFlag == 1)
@@ -2688,7 +2689,7 @@ namespace DallaRa
             CheckAspect();
             if (aspectFlag == 1)
             {
-                if (workDegree == 180 || workDegree == 90 || workDegree == 270)
+                if (IsSquareOrOpposition())
                 {
                     CheckOrb();
                     if (orbFlag == 1)
@@ -2705,7 +2706,7 @@ namespace DallaRa
             CheckAspect();
             if (aspectFlag == 1)
             {
-                if (workDegree == 180 || workDegree == 90 || workDegree == 270)
+                if (IsSquareOrOpposition())
                 {
                     CheckOrb();
                     if (orbFlag == 1)
@@ -2719,6 +2720,13 @@ namespace DallaRa
             }
             firstPlanet = savedFirst;
             secondPlanet = savedSecond;
+        }
+        private bool IsSquareOrOpposition()
+        {
+            // Tested aspects lie at least 30 degrees apart and orbs stay below 15, so rounding
+            // to the nearest 30 degrees picks the aspect.
+            double nearest = Math.Round(workDegree / 30);
+            return nearest == 3 || nearest == 6;
         }
         private void CheckMoonYoga()
         {
@@ -2830,7 +2838,7 @@ namespace DallaRa
                         return;
                     }
                 }
-                if (secondPlanet != 1)
+                if (savedSecond != 1)
                 {
                     firstPlanet = 1;
                     secondPlanet = savedSecond;
