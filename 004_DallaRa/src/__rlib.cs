@@ -122,7 +122,7 @@ namespace DallaRa
             this.readCurrentMax = this.maxCurrentValues[this.rawData[6] & 7];
             this.writeCurrentMin = this.minCurrentValues[this.rawData[5] >> 5];
             this.writeCurrentMax = this.maxCurrentValues[this.rawData[5] >> 2 & 7];
-            this.sizeMultiplier = ((this.rawData[5] & 3) << 2) | ((d[4] >> 7) + 2);
+            this.sizeMultiplier = (((this.rawData[5] & 3) << 1) | (d[4] >> 7)) + 2;
             this.eraseBlockEnabled = (this.rawData[4] >> 6 & 1) == 1;
             this.eraseSectorSize = ((this.rawData[4] << 1 | this.rawData[3] >> 7) & 0x7f) + 1;
             this.writeProtectGroupSize = (this.rawData[3] & 0x7f) + 1;
@@ -544,7 +544,7 @@ namespace DallaRa
             array = new byte[header.HeaderSize + header.ParameterSize + header.DataSize];
             IntPtr intPtr = Marshal.AllocHGlobal(array.Length);
             Marshal.StructureToPtr(header, intPtr, true);
-            IntPtr intPtr2 = new IntPtr(intPtr.ToInt32() + header.HeaderSize);
+            IntPtr intPtr2 = new IntPtr(intPtr.ToInt64() + header.HeaderSize);
             Marshal.StructureToPtr(parameters, intPtr2, true);
             Marshal.Copy(intPtr, array, 0, array.Length);
             Marshal.FreeHGlobal(intPtr);
