@@ -125,7 +125,7 @@ namespace DrariVo
 				setClassTemp.TCor = 0.0;
 				setClassTemp.TCorString = "S";
 
-				setClassTemp.DOB.StrToDtType(DailyRashiDetails.ry.ToString("dd/MM/yyyy"));
+				setClassTemp.DOB.StrToDtType(DailyRashiDetails.ry.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
 				setClassTemp.TOB.StrToTmType("12:00:00");
 				Astronomy setAstroTemp = new Astronomy();
 				// The Panchang call reads GlobalFunction.ActiveSet, so the set is installed just
@@ -246,7 +246,7 @@ namespace DrariVo
 				}
 				// The slashes from the format are replaced by the localized separator from
 				// resources.
-				kgDateDay.Content = DailyRashiDetails.ry.ToString("dd/MM/yyyy").Replace("/", rw.ToString()) + "  " + ru[dayno];
+				kgDateDay.Content = DailyRashiDetails.ry.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture).Replace("/", rw.ToString()) + "  " + ru[dayno];
 			}
 			catch (Exception ex)
 			{
