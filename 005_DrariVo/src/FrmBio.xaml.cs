@@ -673,7 +673,7 @@ namespace DrariVo
         /// </summary>
         private void dtpDateOfBirth_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (blnDateChanged)
+            if (blnDateChanged || dtpDateOfBirth.SelectedDate == null)
             { return; }
 
             FrmBioStrip(DateTime.Now);
