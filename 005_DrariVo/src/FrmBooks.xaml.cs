@@ -173,7 +173,7 @@ namespace DrariVo
             
             // The whole query string is sent as UTF-8 Base64 in the single "var" parameter.
             toEncode = EncodeTo64(toEncode);
-            bookOnLine = bookOnLine + @"?var=" + toEncode;
+            bookOnLine = bookOnLine + @"?var=" + Uri.EscapeDataString(toEncode);
             
             // This only checks that a network interface is up, not that the site can be reached.
             if (IsConnectedToInternet())
