@@ -283,6 +283,8 @@ namespace DrariVo {
             StopPlay();
             groupno = Convert.ToInt32(cboGroup.SelectedValue);
             SetStackPanelGroup();
+            if (tbl.Rows.Count > 0)
+                subgroupno = Convert.ToInt32(tbl.Rows[0]["SubGroupNo"]);
             SetupMantra();
         }
         /// <summary>
@@ -411,6 +413,7 @@ namespace DrariVo {
             timer.Stop();
             timer.IsEnabled = false;
             sldmantra.Value = 0;
+            repeatcount = 1;
         }
         private void PlayMantra()
         {
