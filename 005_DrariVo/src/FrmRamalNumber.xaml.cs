@@ -105,7 +105,7 @@ namespace DrariVo
             gd1.IsEnabled = true;
             gd2.IsEnabled = false;
             lblBtn.Content = "";
-            txtBlock.Text = rm.GetString("headJin");
+            txtBlock.Text = rm.GetString("headNumber");
         }
 
         internal void SetFont()
