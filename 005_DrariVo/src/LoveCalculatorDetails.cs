@@ -1490,11 +1490,13 @@ namespace DrariVo
             // single space, so no three-letter check such as "HEE" matches it. The button handler
             // demands at least three characters, so nname2 is always set when called from there.
             if (new1name.Length > 2)
-                nname2 = new1name.Substring(0, 2);
+                nname2 = new1name.Substring(1, 2);
             if (new1name.Length > 3)
-                nname3 = new1name.Substring(0, 3);
+                nname3 = new1name.Substring(1, 3);
 
             sumout = Convert.ToChar(newc);
+            if (new1name.Length > 1)
+                newc = new1name.Substring(1, 1);
 
             // After upper-casing, 'A' (65) gives 2110 and 'Z' (90) gives 2360, with each letter
             // ten apart. A first character that matches no case keeps the raw key. For a digit
@@ -1536,7 +1538,7 @@ namespace DrariVo
                     sumout = checkConditionForSummout2200(newc, nname2);
                     break;
                 case 2210:
-                    sumout = checkConditionForSummout2210(newc, newc, nname2);
+                    sumout = checkConditionForSummout2210(newc, nname2, nname3);
                     break;
                 case 2220:
                     sumout = checkConditionForSummout2220(newc, nname2);
