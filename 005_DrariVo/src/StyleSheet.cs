@@ -63,10 +63,10 @@ internal sealed class StyleSheet
 				while (pos < text.Length && text[pos] != '}') {
 					pos++;
 				}
-				// At least two characters must sit between the braces. The body drops the brace
-				// and the character before '}', so "a{color:red;}" gives "color:red".
+				// At least two characters must sit between the braces. The body is the text
+				// between the braces, so "a{color:red;}" gives "color:red;".
 				if (pos - open > 2) {
-					this.AddRule(text.ToString(start, open - start), text.ToString(open + 1, pos - open - 2));
+					this.AddRule(text.ToString(start, open - start), text.ToString(open + 1, pos - open - 1));
 				}
 				if (pos < text.Length) {
 					pos++;
