@@ -231,6 +231,7 @@ namespace DrariVo
                 using (System.Net.WebClient Client = new System.Net.WebClient())
                 {
                     Client.DownloadProgressChanged += new System.Net.DownloadProgressChangedEventHandler(wc_DownloadProgressChanged);
+                    Client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(wc_DownloadFileCompleted);
                     // The file is written relative to the current working directory.
                     // DownloadFileAsync returns at once, so the catch below only sees errors
                     // raised while starting, such as a malformed URI.
@@ -252,6 +253,19 @@ namespace DrariVo
         {
               this.progressBar1.Value = e.ProgressPercentage;
    
+        }
+
+        private void wc_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+        {
+            this.progressBar1.Visibility = System.Windows.Visibility.Collapsed;
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+            }
+            else if (!e.Cancelled)
+            {
+                MessageBox.Show("Download Completed Successfully !");
+            }
         }
 
         /// <summary>
