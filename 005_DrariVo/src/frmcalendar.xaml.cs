@@ -1178,7 +1178,7 @@ namespace DrariVo
                 CityDB.TimeCorrection tcMgr = new CityDB.TimeCorrection();
                 if (sTimeCorrCode.Length > 0)
                 {
-                    sTCode = tcMgr.GetTimeCorrectionCode(sTimeCorrCode, sDate, iSetClassActive.Longitude.StrDeg(), ref sZone, false);
+                    sTCode = tcMgr.GetTimeCorrectionCode(sTimeCorrCode, sDate, iLongitude.StrDeg(), ref sZone, false);
                 }
                 else
                 {
