@@ -301,6 +301,9 @@ namespace DrariVo
 
             LoadSubGroup();
 
+            if (dt.Rows.Count > 0)
+                SubGroupNo = Convert.ToInt32(dt.Rows[0]["SubGroupNo"]);
+
             LoadMantra();
         }
 
@@ -382,6 +385,8 @@ namespace DrariVo
             {
                 mediaElement1.Source = new Uri(System.IO.Path.Combine(MantraPath, MantraAudioPath + ".mp3"));
                 progindicator.Value = 0;
+                toCount = 1;
+                isChecked = GroupNo == 1 && SubGroupNo == 1 ? false : true;
             }
             else if (mediaElement1.Tag != null && mediaElement1.Tag.ToString() == "Paused")
             {
@@ -507,6 +512,7 @@ namespace DrariVo
         void Stop()
         {
             mediaElement1.Stop();
+            mediaElement1.Tag = null;
             dispatcherTimer.Stop();
             dispatcherTimer.IsEnabled = false;
             progindicator.Value = 0;
