@@ -112,9 +112,8 @@ namespace Horoscope
                   // The loop exits only once the line is fully placed and, in addition, either no
                   // overflow is pending (OverflowState is not 100) or this is the final line. If a
                   // line is fully placed while an overflow is still pending, a page break is
-                  // forced anyway. This test uses "i > arr.Length - 1", which can never be true
-                  // inside the loop, whereas the other blocks use ">=".
-                  if ((arg2.Length <= 0) && (OverflowState != 100 || i > (arr.Length - 1)))
+                  // forced anyway. This test uses "i >= arr.Length - 1", as the other blocks do.
+                  if ((arg2.Length <= 0) && (OverflowState != 100 || i >= (arr.Length - 1)))
                       break;
                   
                   FinishPageAndStart(iXini, 0, iYini, 0, iMaxWidth, iMaxHeight);
