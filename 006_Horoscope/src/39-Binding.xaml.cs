@@ -73,13 +73,14 @@ namespace Horoscope
             FoldLayerBorder.Visibility = Visibility.Hidden;
             DetailGrid.Visibility = Visibility.Visible;
             DetailGrid.Children.Clear();
-            // Cut marks in ContentGrid are hidden, not removed. Each call adds a fresh set of
-            // marks after the hidden ones, so ContentGrid keeps growing over repeated redraws.
-            for (int j = 0; j < ContentGrid.Children.Count; j++)
+            // Old cut marks in ContentGrid are removed before each call adds a fresh set; any
+            // other borders there are hidden.
+            for (int j = ContentGrid.Children.Count - 1; j >= 0; j--)
             {
                 if (ContentGrid.Children[j].GetType() == typeof(Border))
                 {
-                    (ContentGrid.Children[j] as Border).Visibility = Visibility.Hidden;
+                    if ((ContentGrid.Children[j] as Border).Name.StartsWith("CutMark")) ContentGrid.Children.RemoveAt(j);
+                    else (ContentGrid.Children[j] as Border).Visibility = Visibility.Hidden;
                 }
             }
 
