@@ -4,6 +4,7 @@ namespace Horoscope
     using DallaRa;
     using System.Data;
     using System.Diagnostics;
+    using System.Globalization;
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
@@ -95,9 +96,9 @@ namespace Horoscope
                 }
 
                 Sign += Deg.ToString("D2") + ":" + Min.ToString("D2") + ":";
-                // Seconds are written with full double precision, so callers cut the string to 14
-                // characters.
-                Sign += dblSec.ToString();
+                // Seconds are written in fixed point with up to 14 decimals (never in exponent
+                // form), so callers cut the string to 14 characters.
+                Sign += dblSec.ToString("0.##############");
             }
             catch (Exception ex)
             {
@@ -340,7 +341,7 @@ namespace Horoscope
             {
                 // The text box holds the date as dd/MM/yyyy, and DatePickerCalendarOpened parses
                 // it back in the same day/month/year order.
-                nameTextBox.Text = datePicker.SelectedDate.Value.ToString("dd/MM/yyyy");
+                nameTextBox.Text = datePicker.SelectedDate.Value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
             }
             catch (Exception ex)
             {
@@ -373,11 +374,12 @@ namespace Horoscope
             {
                 Array = Input.Split(':');
                 // Decimal degrees = D + M/60 + S/3600. For example "23:51:30" gives 23.858333. A
-                // missing or non-numeric part throws, and Output stays 0.
+                // missing or non-numeric part throws, and Output is NaN.
                 Value += Convert.ToDouble(Array[0]) + (Convert.ToDouble(Array[1]) / 60 + Convert.ToDouble(Array[2]) / 3600);
             }
             catch (Exception ex)
             {
+                Value = double.NaN;
                 MessageBox.Show(ex.Message + " " + new StackTrace().GetFrame(0).GetMethod().Name);
             }
             Output = Value;
@@ -687,7 +689,8 @@ namespace Horoscope
             try
             {
                 // The iRow counters come from the last lost-focus checks. The save still goes
-                // ahead if the user confirms, even when a field is invalid.
+                // ahead if the user confirms, even when a field is out of range; a value that
+                // cannot be read at all stops it below.
                 if (iRowOut > 0 && iRowValue > 0)
                     warning = "Are you sure to save these data as VALUE and SPEED both have invalid data?";
                 else if (iRowValue > 0 && iRowOut == 0)
@@ -703,6 +706,8 @@ namespace Horoscope
                 Planetcatg = ayanamsaSelector.Text;
 
                 fnvalidDMS(valueTextBox.Text, out out1);
+                if (double.IsNaN(out1))
+                    return;
                 // Speed is typed in arc-seconds per year and stored in degrees per day. 1314900 is
                 // 3600 × 365.25, so an entry of 50.29 is stored as about 0.0000382463. fnDisplay
                 // and fntemp reverse this by multiplying by 3600 and 365.25.
