@@ -644,7 +644,7 @@ namespace ChartMaster
                     ); 
                 }
             }
-            else
+            else if (fontSize >= 0)
             {
                 designTable.Rows[fontSize]["X"] = Convert.ToInt32(designTable.Rows[fontSize]["X"]) - 1;
 
@@ -673,7 +673,7 @@ namespace ChartMaster
                     );
                 }
             }
-            else
+            else if (fontSize >= 0)
             {
                 designTable.Rows[fontSize]["Y"] = Convert.ToInt32(designTable.Rows[fontSize]["Y"]) - 1;
 
@@ -690,6 +690,8 @@ namespace ChartMaster
         {
             // Each click adds one degree. The angle is applied as a LayoutTransform, so layout
             // uses the rotated bounds.
+            if (fontSize < 0)
+                return;
             designTable.Rows[fontSize]["Angle"] = Convert.ToInt32(designTable.Rows[fontSize]["Angle"]) + 1;
 
             RedrawLabel(
