@@ -648,6 +648,8 @@ namespace ChartMaster
         /// </summary>
         private void PlaceNextPopulation(object sender, RoutedEventArgs e)
         {
+            if (fontSize < 0)
+                return;
             // isDragging is set around the redraw. Handlers that check it can then ignore the
             // selection and canvas changes that the redraw makes.
             isDragging = true;
