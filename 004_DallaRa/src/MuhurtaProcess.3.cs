@@ -245,6 +245,8 @@ namespace DallaRa
                         {
                             fromNum = MuhurtaArray[i - 1].MuDayNum;
                             started = 1;
+                            points = MuhurtaArray[i].Points;
+                            maxMarks = TotMaxMarks[i];
                         }
                         toNum = MuhurtaArray[i].MuDayNum;
                         if (points < MuhurtaArray[i].Points)
@@ -493,6 +495,8 @@ namespace DallaRa
                         {
                             fromNum = MuhurtaArray[i - 1].MuDayNum;
                             started = 1;
+                            points = MuhurtaArray[i].Points;
+                            maxMarks = TotMaxMarks[i];
                         }
                         toNum = MuhurtaArray[i].MuDayNum;
                         if (points < MuhurtaArray[i].Points)
