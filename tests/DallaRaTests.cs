@@ -268,6 +268,39 @@ namespace Tests
         }
 
         [Fact]
+        public void MuhurtaJupiterInLeoSpanBegunBeforeTheSearch()
+        {
+            // A stored Jupiter-in-Leo span that began before the search's first sunrise (1 January)
+            // and ends at noon on 4 January, with the special checks that mark it turned on (slots
+            // 17 and 20; every other rule off). The periods inside it are marked; none after it.
+            string folder = Path.Combine(Path.GetTempPath(), "muhurta" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                DBModule.CreateSqLiteDB(Path.Combine(folder, "LeoMaster.db"));
+                DBModule.GetExecuteNonQuery("create table MuhurthaAccess(CategoryIndex INTEGER, SubIndex INTEGER, SpecialCheck TEXT)", "LeoMaster", true);
+                DBModule.GetExecuteNonQuery("insert into MuhurthaAccess values(1, 1, '4,4,4,4,4,4,4,4,4,4,4,4,4,4,4,4,4,1,4,4,1,4')", "LeoMaster", true);
+                Astronomy astro = new Astronomy();
+                double start = astro.akx(new DtType { Day = 1, Month = 1, Year = 2000 });
+                double end = astro.akx(new DtType { Day = 4, Month = 1, Year = 2000 }) + 0.5;
+                DBModule.GetExecuteNonQuery("create table Lists_NewMoonJupInLeo(NewMoonStart REAL, NewMoonEnd REAL)", "RootTable", true);
+                DBModule.GetExecuteNonQuery("insert into Lists_NewMoonJupInLeo values(@p1, @p2)", new[] { "@p1", "@p2" }, new object[] { start, end }, "RootTable", true);
+                Calculate(Birth("03/01/2000", "12:00:00"));
+
+                MuhurtaProcess search = new MuhurtaProcess();
+                Assert.Equal(7, search.InitializeMuhurtaInputVariables("0#1,1,28:36N,77:12E,82:30E,0,03/01/2000,09/01/2000,0,8,-1,-1,1,-1,-1,2"));
+                Assert.All(search.MuhurtaArray.Skip(1), r => Assert.Equal(r.MuDayNum <= end + 0.00001 ? 1 : 0, r.JupInLeo));
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void DBModuleMakesADatabaseFromTheSchema()
         {
             // A database opened by name whose file is missing is made with the tables of its own
