@@ -2103,6 +2103,15 @@ namespace CityDB
                 GCity.GlobalCityName.Add(CityNameIndiaK[I]);
                 GCity.GlobalCityData.Add(CityDataCodeIndiaK[I]);
             }
+            // File rows that sort after the last built-in name are added at the end.
+            for (int J = Startxy; J < NCC.Rows.Count; J++)
+            {
+                GCity.GlobalCityName.Add(NCC.Rows[J]["Place"].ToString());
+                GCity.GlobalCityData.Add(NCC.Rows[J]["Code"].ToString() + "#" +
+                    NCC.Rows[J]["district"].ToString() + "#" +
+                    NCC.Rows[J]["Latitude"].ToString() + "#" +
+                    NCC.Rows[J]["Longitude"].ToString() + "#");
+            }
             // Marks which letter set the global lists now hold.
             GCity.gCode = "k";
         }
