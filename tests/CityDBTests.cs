@@ -80,6 +80,26 @@ namespace Tests
         }
 
         [Fact]
+        public void PlaceAddedAfterTheLastBuiltInNameIsListed()
+        {
+            NewAdditionOnCity file = new NewAdditionOnCity();
+            file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Wayanad','Wayanad','11:36N','76:05E','Ind.','Ker.')");
+            file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Furkating','Golaghat','26:29N','93:56E','Ind.','Ass.')");
+            GlobalCityVar cities = new GlobalCityVar();
+            GlobalCityVar.CityFileExists = true;
+            CityIndia state = new CityIndia();
+            state.InitializeCityArray("Ker.", 15026574);
+            state.CopyCityData(ref cities);
+            Assert.Equal("Wayanad", cities.GlobalCityName[cities.GlobalCityName.Count - 1]);
+            Assert.Equal("Ker.#Wayanad#11:36N#76:05E#", cities.GlobalCityData[cities.GlobalCityData.Count - 1]);
+            CityIndiaF letter = new CityIndiaF();
+            letter.InitializeCityInArray(15026574);
+            letter.CopyCityInData(ref cities);
+            Assert.Equal(new[] { "Funde", "Furkating" }, cities.GlobalCityName.Cast<string>().Skip(cities.GlobalCityName.Count - 2).ToArray());
+            Assert.Equal("Ass.#Golaghat#26:29N#93:56E#", cities.GlobalCityData[cities.GlobalCityData.Count - 1]);
+        }
+
+        [Fact]
         public void TimeCorrectionFollowsTheRuleOfTheBirthDate()
         {
             DBModule.GetExecuteNonQuery("CREATE TABLE [TimeCorrection]([Code] TEXT,[TCor] TEXT,[FromDate] TEXT,[TCorZone] TEXT,[ModifyDate] TEXT)", "LeoMaster");
