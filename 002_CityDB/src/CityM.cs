@@ -279,6 +279,14 @@ namespace CityDB
 
                 GCity.GlobalCityData.Add(this.MCountryLatLng[I]);
             }
+
+            // File rows that sort after the last built-in name are added at the end.
+            for (int R = RowSelect; R < DT.Rows.Count; R++)
+            {
+                GCity.GlobalCityName.Add(DT.Rows[R]["Place"].ToString());
+
+                GCity.GlobalCityData.Add(DT.Rows[R]["Code"].ToString() + "#" + DT.Rows[R]["district"].ToString() + "#" + DT.Rows[R]["Latitude"].ToString() + "#" + DT.Rows[R]["Longitude"].ToString() + "#");
+            }
         }
     }
 }
