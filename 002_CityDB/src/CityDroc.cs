@@ -66,6 +66,11 @@ namespace CityDB
                 GCity.GlobalCityName.Add(PlaceName[i]);
                 GCity.GlobalCityData.Add(StateArray[i]);
             }
+            for (int j = CountCity; j < dTable.Rows.Count; j++)
+            {
+                GCity.GlobalCityName.Add(dTable.Rows[j]["Place"].ToString());
+                GCity.GlobalCityData.Add(dTable.Rows[j]["Code"].ToString() + "#" + dTable.Rows[j]["district"].ToString() + "#" + dTable.Rows[j]["Latitude"].ToString() + "#" + dTable.Rows[j]["Longitude"].ToString() + "#");
+            }
             GCity.gCode = "";
         }
     }
