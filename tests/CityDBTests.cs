@@ -97,6 +97,13 @@ namespace Tests
             letter.CopyCityInData(ref cities);
             Assert.Equal(new[] { "Funde", "Furkating" }, cities.GlobalCityName.Cast<string>().Skip(cities.GlobalCityName.Count - 2).ToArray());
             Assert.Equal("Ass.#Golaghat#26:29N#93:56E#", cities.GlobalCityData[cities.GlobalCityData.Count - 1]);
+            GlobalCityVar countryCities = new GlobalCityVar();
+            file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('West End','','18:10N','63:09W','Angu','')");
+            CityA country = new CityA();
+            country.InitializeCityAArray("Angu", 15026574);
+            country.CopyCityAData(ref countryCities);
+            Assert.Equal(new[] { "The Valley", "West End" }, countryCities.GlobalCityName.Cast<string>().ToArray());
+            Assert.Equal(new[] { "##18:13N#63:04W#", "##18:10N#63:09W#" }, countryCities.GlobalCityData.Cast<string>().ToArray());
         }
 
         [Fact]

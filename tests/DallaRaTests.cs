@@ -228,6 +228,32 @@ namespace Tests
         }
 
         [Fact]
+        public void ResearchFormulaSavesItsRows()
+        {
+            // One result row as the research screen passes it to SaveFormula: its INSERT names
+            // @SrNo..@LoopType, so the values must be bound under those names.
+            string file = Path.Combine(Path.GetTempPath(), "research" + Guid.NewGuid().ToString("N") + ".db");
+            string conn = "Data Source=" + file + ";Version=3;New=True;";
+            string[] cols = { "FourDigitDate", "DMY", "PrimaryPros", "PrimaryNeg", "SecondaryPros", "SecondaryNeg", "TertiaryPros", "TertiaryNeg", "SubPros", "SubNeg", "Bi_Period", "Astro_Power", "LoopType" };
+            try
+            {
+                DBModule.GetExecuteNonQuery("create table Rs(SrNo INTEGER, " + string.Join(", ", cols.Select(c => c + " TEXT")) + ")", conn, true);
+                DataTable rows = new DataTable();
+                foreach (string c in cols) rows.Columns.Add(c);
+                rows.Rows.Add("2000", "15/01/2000", "1", "0", "1", "0", "1", "0", "1", "0", "1", "5", "1,2,3");
+                ResearchFormula research = new ResearchFormula();
+                research.SetDBConnection(conn);
+                research.SaveFormula(rows, "Rs");
+                Assert.Equal("1#1,2,3", DBModule.GetExecuteScalar("select SrNo || '#' || LoopType from Rs", conn, true).ToString());
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (File.Exists(file)) File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void MuhurtaSearchRejectsWeekdays()
         {
             // A category whose only rule is the weekday: Sunday (0) and Saturday (6) reject, the
