@@ -42,6 +42,14 @@ namespace CityDB
                 GCity.GlobalCityName.Add(this.USACityZ[arrItem]);
                 GCity.GlobalCityData.Add(this.USACityZData[arrItem]);
             }
+            for (int rowItem = rowCount; rowItem < dtGlobalCity.Rows.Count; rowItem++)
+            {
+                GCity.GlobalCityName.Add(dtGlobalCity.Rows[rowItem]["Place"].ToString());
+                GCity.GlobalCityData.Add(dtGlobalCity.Rows[rowItem]["Code"].ToString() + "#"
+                        + dtGlobalCity.Rows[rowItem]["district"].ToString() + "#"
+                        + dtGlobalCity.Rows[rowItem]["Latitude"].ToString() + "#"
+                        + dtGlobalCity.Rows[rowItem]["Longitude"].ToString() + "#");
+            }
             GCity.gCode = "z";
         }
     }
