@@ -85,7 +85,8 @@ namespace Tests
             NewAdditionOnCity file = new NewAdditionOnCity();
             file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Wayanad','Wayanad','11:36N','76:05E','Ind.','Ker.')");
             file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Furkating','Golaghat','26:29N','93:56E','Ind.','Ass.')");
-            GlobalCityVar cities = new GlobalCityVar();
+            // GlobalCityVar's constructor clears CityFileExists, so all three lists are made before it is set.
+            GlobalCityVar cities = new GlobalCityVar(), countryCities = new GlobalCityVar(), usCities = new GlobalCityVar();
             GlobalCityVar.CityFileExists = true;
             CityIndia state = new CityIndia();
             state.InitializeCityArray("Ker.", 15026574);
@@ -97,13 +98,25 @@ namespace Tests
             letter.CopyCityInData(ref cities);
             Assert.Equal(new[] { "Funde", "Furkating" }, cities.GlobalCityName.Cast<string>().Skip(cities.GlobalCityName.Count - 2).ToArray());
             Assert.Equal("Ass.#Golaghat#26:29N#93:56E#", cities.GlobalCityData[cities.GlobalCityData.Count - 1]);
-            GlobalCityVar countryCities = new GlobalCityVar();
             file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('West End','','18:10N','63:09W','Angu','')");
             CityA country = new CityA();
             country.InitializeCityAArray("Angu", 15026574);
             country.CopyCityAData(ref countryCities);
             Assert.Equal(new[] { "The Valley", "West End" }, countryCities.GlobalCityName.Cast<string>().ToArray());
             Assert.Equal(new[] { "##18:13N#63:04W#", "##18:10N#63:09W#" }, countryCities.GlobalCityData.Cast<string>().ToArray());
+            file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Zwingle','Dubuque','42:18N','90:41W','USA','IA')");
+            file.ExecuteNonQuery("insert into [NewCityAdded]([Place],[district],[Latitude],[Longitude],[country code],[State Code]) Values('Lytton','Calhoun','42:25N','94:52W','USA','IA')");
+            CityUSA usState = new CityUSA();
+            usState.InitializeCityArray("IA", 15026574);
+            usState.CopyCityData(ref usCities);
+            Assert.Equal("Zwingle", usCities.GlobalCityName[usCities.GlobalCityName.Count - 1]);
+            Assert.Equal("IA#Dubuque#42:18N#90:41W#", usCities.GlobalCityData[usCities.GlobalCityData.Count - 1]);
+            // The letter list: "Lytton" sorts after the last built-in L name ("Lyon").
+            CityUSAL usLetter = new CityUSAL();
+            usLetter.InitializeCityUSAArray(15026574);
+            usLetter.CopyCityUSAData(ref usCities);
+            Assert.Equal("Lytton", usCities.GlobalCityName[usCities.GlobalCityName.Count - 1]);
+            Assert.Equal("IA#Calhoun#42:25N#94:52W#", usCities.GlobalCityData[usCities.GlobalCityData.Count - 1]);
         }
 
         [Fact]
