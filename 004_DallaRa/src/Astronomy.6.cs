@@ -100,11 +100,10 @@ namespace DallaRa
                 // ratio of the sidereal day to the solar day.
                 hourStep = 15 * degToRad * 1.0027379;
                 latitude = GlobalFunction.ActiveSet.Latitude.Min;
-                // Minutes are added as hundredths of a degree. For example, Deg 10 with Min 30
-                // gives 10.30.
-                latitude = GlobalFunction.ActiveSet.Latitude.Deg + latitude / 100;
+                // Minutes are divided by 60, so Deg 10 with Min 30 gives 10.5.
+                latitude = GlobalFunction.ActiveSet.Latitude.Deg + latitude / 60;
                 longitude = GlobalFunction.ActiveSet.Longitude.Min;
-                longitude = GlobalFunction.ActiveSet.Longitude.Deg + longitude / 100;
+                longitude = GlobalFunction.ActiveSet.Longitude.Deg + longitude / 60;
                 // The zone offset is fixed here and does not come from the active chart.
                 zoneHours = -5.5;
                 // Longitude is turned into a fraction of a full turn for the sidereal time sum
