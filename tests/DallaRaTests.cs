@@ -131,6 +131,54 @@ namespace Tests
         }
 
         [Fact]
+        public void NumerologyNamePredictionReadsTheDestinyTable()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "dallara" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                GlobalFunction.SetLanguageChanges(0);
+                string db = GlobalFunction.PredictionDBName;
+                DBModule.CreateSqLiteDB(DBModule.GetDBFileName(db));
+                // Destiny texts (Numerology_1) and lucky-number texts (Numerology_2), both for 7.
+                foreach (string table in new[] { "Numerology_1", "Numerology_2" })
+                {
+                    DBModule.GetExecuteNonQuery("CREATE TABLE " + table + " (K1 INTEGER, K2 INTEGER, K3 INTEGER, K4 INTEGER, K5 INTEGER, K6 INTEGER, K7 INTEGER, K8 INTEGER, K9 INTEGER, Text TEXT)", db, true);
+                    DBModule.GetExecuteNonQuery("INSERT INTO " + table + " VALUES (7,0,0,0,0,0,0,0,0,'" + table + " 7')", db, true);
+                }
+                // The name screen's destiny option, for the name total 7 of "RAM".
+                new Numerology().CallNumNamePrediction(1, 9, 8, 7, 0);
+                Assert.Equal("Numerology_1 7", GlobalFunction.gPredictionText);
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void MandalayuCutsAPlanetInTheTenthHouse()
+        {
+            SetClass set = Birth("01/05/2000", "12:00:00");
+            Calculate(set);
+            // Lagna in Aries; Saturn alone in Capricorn, the 10th house; the others in Taurus
+            // to Virgo, none combust or retrograde.
+            set.Rasi = new byte[] { 1, 2, 3, 4, 5, 6, 2, 10, 4, 10, 1, 1, 1 };
+            set.Combust = new byte[13];
+            set.Retro = new byte[13];
+            set.AshtakVargaCalcFlag = true;
+            set.SHODYAPINDA = new int[10];
+            set.SHODYAPINDA[7] = 81;
+            new Astrology().Mandalayu(out double[] ayu, out double[] loss, out double[] net, out double netTotal, out double total, out double lossTotal);
+            // 81 × 7 / 27 = 21 years; a malefic in the 10th house loses a third of them.
+            Assert.Equal(21, ayu[6], 6);
+            Assert.Equal(7, loss[6], 6);
+        }
+
+        [Fact]
         public void JaiminiKarakas()
         {
             SetClass set = Birth("01/05/2000", "12:00:00");
