@@ -283,7 +283,7 @@ namespace DallaRa
 							target = MonDeg - SunDeg;
 							if (target > 180.0)
 							{
-								target = 360.0 - target;
+								target = target - 360.0;
 							}
 							else if (target < -180.0)
 							{
@@ -349,7 +349,7 @@ namespace DallaRa
 							target = MonDeg - SunDeg;
 							if (target > 180.0)
 							{
-								target = 360.0 - target;
+								target = target - 360.0;
 							}
 							else if (target < -180.0)
 							{
@@ -641,7 +641,7 @@ namespace DallaRa
 							target = MonDeg - SunDeg;
 							if (target > 180.0)
 							{
-								target = 360.0 - target;
+								target = target - 360.0;
 							}
 							else if (target < -180.0)
 							{
@@ -702,7 +702,7 @@ namespace DallaRa
 							target = MonDeg - SunDeg;
 							if (target > 180.0)
 							{
-								target = 360.0 - target;
+								target = target - 360.0;
 							}
 							else if (target < -180.0)
 							{
