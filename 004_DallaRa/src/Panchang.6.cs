@@ -610,7 +610,7 @@ namespace DallaRa
                     s0 -= ss * 365.25 / 360;
                     SunDeg = ca.CalcDegreePanchang(1, s0);
                     ss = SunDeg - (siMax * 30);
-                    if (ss > 180) { ss = 360 - ss; }
+                    if (ss > 180) { ss -= 360; }
                     else if (ss < -180) { ss += 360; }
                     if (Math.Abs(ss) < .0001)
                     {
