@@ -319,7 +319,7 @@ namespace DallaRa
                             if (fSR < EnD) fSR = EnD;
                             EnD = nextSunRiseTime;
                         }
-                        else if (swas - bayo == 2)
+                        else if ((swas - bayo + 15) % 15 == 2)
                         {
                             if (
                         ((weekDay == 0 && (bayo == 1 || bayo == 6 || bayo == 11)) ||
@@ -451,7 +451,7 @@ namespace DallaRa
                             if (fSR < EnD) fSR = EnD;
                             EnD = nextSunRiseTime;
                         }
-                        else if (swas - bayo == 2)
+                        else if ((swas - bayo + 15) % 15 == 2)
                         {
                             if (
                         ((weekDay == 0 && (bayo == 3 || bayo == 8 || bayo == 13)) ||
