@@ -2833,8 +2833,8 @@ namespace DallaRa
                         intCount = 0;
                         cAyanamsaOption = 'L';
                         // The global ayanamsa choice is saved here because this branch changes it
-                        // for GetMonthEnd. It is put back after the branch. An exception in
-                        // between skips the restore and leaves the changed setting in place.
+                        // for GetMonthEnd. It is put back after the branch, also when an
+                        // exception leaves it.
                         intAyanamsa = GlobalFunction.OptAyanamsaIndex;
 
                         strSQL = "SELECT tithi,name,tithi1,masik,TR FROM tblFesAyanamsa WHERE fkFestivalID =  " + eventID + " AND status = 'T' AND fkCalendarType = 1";
@@ -2871,6 +2871,8 @@ namespace DallaRa
 
                         GlobalFunction.OptAyanamsaIndex = Convert.ToByte(objAstro.GetAyanamsaIndex(cAyanamsaOption));
                         GlobalFunction.OptAyanamsaName = cAyanamsaOption;
+                        try
+                        {
                         // GetMonthEnd gets the window bounds and the "masik" flag. Its result is a
                         // day number that is compared directly with slot times below.
                         Time1 = Convert.ToDouble(GetMonthEnd(toDate, toDatePN, Convert.ToInt32(dt.Rows[0]["masik"])));
@@ -3064,10 +3066,14 @@ namespace DallaRa
                             FesCal();
                         }
 
+                        }
+                        finally
+                        {
                         // The ayanamsa index and name are restored from the value saved at the
                         // start of this branch, so later calls see the caller's setting.
                         GlobalFunction.OptAyanamsaIndex = Convert.ToByte(intAyanamsa);
                         GlobalFunction.OptAyanamsaName = Astronomy.GetAyanamsaChar(GlobalFunction.OptAyanamsaIndex);
+                        }
                         break;
 
                     #endregion Masik Parv Kalam
