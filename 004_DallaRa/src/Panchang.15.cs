@@ -2892,8 +2892,7 @@ namespace DallaRa
                             dayShift = 0;
                             ayanamsaName = 'L';
                             // The global ayanamsa is saved here and restored at the end of this
-                            // case. An exception in between skips the restore and leaves the
-                            // rule's ayanamsa set for later callers.
+                            // case, also when an exception leaves it.
                             savedAyanamsa = GlobalFunction.OptAyanamsaIndex;
                             query = q.ahw(340661181) + eventID + q.ahw(340661134);
                             eventTable.Rows.Clear();
@@ -2925,6 +2924,8 @@ namespace DallaRa
                             // the rule's ayanamsa.
                             GlobalFunction.OptAyanamsaIndex = Convert.ToByte(astronomy.GetAyanamsaIndex(ayanamsaName));
                             GlobalFunction.OptAyanamsaName = ayanamsaName;
+                            try
+                            {
                             double eventTime = Convert.ToDouble(bcr(rangeStart, rangeEnd, Convert.ToInt32(eventTable.Rows[0][q.ahw(340660791)])));
                             bcc = astronomy.SunRise(eventTime);
                             date.NumToDateType(bcc);
@@ -3106,8 +3107,12 @@ namespace DallaRa
                             {
                                 bcr();
                             }
+                            }
+                            finally
+                            {
                             GlobalFunction.OptAyanamsaIndex = Convert.ToByte(savedAyanamsa);
                             GlobalFunction.OptAyanamsaName = Astronomy.GetAyanamsaChar(GlobalFunction.OptAyanamsaIndex);
+                            }
                             break;
                         }
                     // Computes the date of a tithi directly rather than from the table; rows is
