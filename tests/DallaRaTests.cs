@@ -424,6 +424,24 @@ namespace Tests
         }
 
         [Fact]
+        public void PanchangTithiTableMonthMovesOnceAfterFullMoon()
+        {
+            // The lunar-day table (Panchang.2) from 12 Nov 2002: the first lunar day after the full
+            // moon stands at two sunrises, 20 and 21 Nov; the month moves on once, not on both days.
+            SetClass set = Birth("12/11/2002", "12:00:00");
+            Calculate(set);
+            new Panchang().CallPanchTithi(set.DOB, out short[][] days, out double[] endings);
+            int changes = 0;
+            for (int r = 1; r < days.Length; r++)
+                if (days[r][2] != days[r - 1][2])
+                {
+                    changes++;
+                    Assert.Equal((days[r - 1][2] + 1) % 12, days[r][2]);
+                }
+            Assert.Equal(1, changes);
+        }
+
+        [Fact]
         public void TransitTableMoonEntries()
         {
             // The transit master's moon stream: each call gives the moon's next entry into a sign
