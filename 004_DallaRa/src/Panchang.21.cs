@@ -314,7 +314,7 @@ namespace DallaRa
                 angam = calc.akx((byte)2, jd, ref enmArr);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
-                    angam = angam + calc.aky(jd) + calc.akz(jd) - calc.akx(jd, GlobalFunction.OptAyanamsaIndex);
+                    angam = Astronomy.akx(angam + calc.aky(jd) + calc.akz(jd) - calc.akx(jd, GlobalFunction.OptAyanamsaIndex), 360.0d);
                 }
                 tc = (int)(((System.Math.Floor(angam / 30.0d) + 1.0d) - 1.0d));
                 angam = Astronomy.akx(angam, 30.0d);
@@ -452,7 +452,7 @@ namespace DallaRa
                         }
                         if (GlobalFunction.OptAyanamsaIndex > 0)
                         {
-                            degs[DayNo] = degs[DayNo] + calc.aky(JD) + calc.akz(JD) - calc.akx(JD, GlobalFunction.OptAyanamsaIndex);
+                            degs[DayNo] = Astronomy.akx(degs[DayNo] + calc.aky(JD) + calc.akz(JD) - calc.akx(JD, GlobalFunction.OptAyanamsaIndex), 360d);
                         }
                     }
                     // Array slot 0 stays unused; slots 1..12 are filled.
@@ -575,7 +575,7 @@ namespace DallaRa
                         }
                         if (GlobalFunction.OptAyanamsaIndex > 0)
                         {
-                            degs[DayNo] = degs[DayNo] + calc.aky(JD) + calc.akz(JD) - calc.akx(JD, GlobalFunction.OptAyanamsaIndex);
+                            degs[DayNo] = Astronomy.akx(degs[DayNo] + calc.aky(JD) + calc.akz(JD) - calc.akx(JD, GlobalFunction.OptAyanamsaIndex), 360d);
                         }
                     }
                     tithi[DayNo] = (int)(((System.Math.Floor(degs[DayNo] / 30d) + 1d) - 1d));
