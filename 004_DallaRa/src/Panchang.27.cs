@@ -439,9 +439,9 @@ namespace DallaRa
           // sunSet is converted by ccd before it is compared with moonSet. The comparison needs
           // both values in the same form.
           sunSet = ccd(ref sunSet);
-          // If the moon sets less than 45 plus the correction after sunset, the month start moves
-          // one more day.
-          if (moonSet - sunSet < 45.0 + correction / 60.0)
+          // If the moon sets less than 0.75 hours plus the correction after sunset, the month start
+          // moves one more day.
+          if (moonSet - sunSet < 0.75 + correction / 60.0)
           {
             time = new DateTime(MyDate.Year, MyDate.Month, MyDate.Day);
             time = time.AddDays(1.0);
@@ -504,7 +504,7 @@ namespace DallaRa
             correction = (12.0 - Convert.ToInt32(Astronomy.akx(moonDegree - sunDegree, 360.0))) * 15.0;
           moonSet = astronomy.MoonSetInDouble(MyDate);
           sunSet = ccd(ref sunSet);
-          if (moonSet - sunSet < 45.0 + correction / 60.0)
+          if (moonSet - sunSet < 0.75 + correction / 60.0)
           {
             time = new DateTime(MyDate.Year, MyDate.Month, MyDate.Day);
             time = time.AddDays(1.0);
@@ -539,7 +539,7 @@ namespace DallaRa
         currentDate.NumToDateType(MyDayNum);
         festivalIndex = 0;
         Tithi = string.Empty;
-        DataRow[] rows = this.bcl.Select("Year=" + (currentDate.Year - 1).ToString(), "Month,Day");
+        DataRow[] rows = this.bcl.Select(string.Empty, "Year,Month,Day");
         string dateText = string.Empty;
         for (int index = 0; index < rows.Length; ++index)
         {
