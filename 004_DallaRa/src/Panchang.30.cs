@@ -318,7 +318,7 @@ namespace DallaRa
                 }
                 if (stemp.EndsWith("<br/>"))
                 {
-                    stemp = stemp.Substring(0, stemp.Length - 1);
+                    stemp = stemp.Substring(0, stemp.Length - 5);
                 }
                 else
                 {
@@ -439,7 +439,7 @@ namespace DallaRa
                 }
                 if (stemp.EndsWith("<br/>"))
                 {
-                    stemp = stemp.Substring(0, stemp.Length - 1);
+                    stemp = stemp.Substring(0, stemp.Length - 5);
                 }
                 Originalhash.Add(tab2, stemp);
                 tab2++;
@@ -478,7 +478,7 @@ namespace DallaRa
                 }
                 if (stemp.EndsWith("<br/>"))
                 {
-                    stemp = stemp.Substring(0, stemp.Length - 1);
+                    stemp = stemp.Substring(0, stemp.Length - 5);
                 }
                 Originalhash.Add(tab2, stemp);
                 tab2++;
