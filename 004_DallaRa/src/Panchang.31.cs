@@ -370,7 +370,7 @@ namespace DallaRa
                     dtm = ntm;
                 ndv = tw;
             }
-            else if (tithi2 - tithi1 == 2 && IsListedForDay(crossLists, ypd, tithi1))
+            else if ((tithi2 - tithi1 + 15) % 15 == 2 && IsListedForDay(crossLists, ypd, tithi1))
             {
                 dtm = CalculateTransit(dw, (tithi1 + 1 + paksha1 * 15) * 12, 3, 1);
                 ndv = CalculateTransit(dtm, (tithi2 + paksha2 * 15) * 12, 3, 1);
