@@ -135,7 +135,7 @@ namespace DallaRa
 						y = SunDeg - spareDouble1;
 
 						if(y > 180)
-							y = 360 - y;
+							y = y - 360;
 						else if(y < -180)
 							y = 360 + y;
 
@@ -250,7 +250,7 @@ namespace DallaRa
 					y = SunDeg - spareDouble1;
 
 					if(y > 180)
-						y = 360 - y;
+						y = y - 360;
 					else if(y < -180)
 						y = 360 + y;
 
@@ -280,7 +280,7 @@ namespace DallaRa
 						y = SunDeg - spareDouble1;
 
 						if(y > 180)
-							y = 360 - y;
+							y = y - 360;
 						else if(y < -180)
 							y = 360 + y;
 
@@ -385,7 +385,7 @@ namespace DallaRa
 					y = SunDeg - spareDouble1;
 
 					if(y > 180)
-						y = 360 - y;
+						y = y - 360;
 					else if(y < -180)
 						y = 360 + y;
 
@@ -415,7 +415,7 @@ namespace DallaRa
 						y = SunDeg - spareDouble1;
 
 						if(y > 180)
-							y = 360 - y;
+							y = y - 360;
 						else if(y < -180)
 							y = 360 + y;
 
