@@ -556,6 +556,46 @@ namespace Tests
         }
 
         [Fact]
+        public void PanchangReportsKeepTheAyanamsaAndCoverTheWholeYear()
+        {
+            // Panchang.18: the declination-equality search works under ayanamsa 4 and gives the
+            // user's choice back. Panchang.19: the yearly Moon-entry report has a row for each
+            // day of the year, 31 December 2001 the last. Panchang.21: the Tamil/Kerala report
+            // gives twelve monthly rows, the year carried past December.
+            SetClass set = Birth("15/06/2001", "12:00:00");
+            Calculate(set);
+            byte mode = GlobalFunction.OptCalanderMode;
+            bool calculation = GlobalFunction.OptCalculationMode;
+            try
+            {
+                DtType day = new DtType();
+                day.StrToDtType("15/06/2001");
+                new Panchang().CallKrantiSamya(day, out double[] starts, out double[] ends);
+                Assert.Equal(0, GlobalFunction.OptAyanamsaIndex);
+
+                day.StrToDtType("01/01/2001");
+                new Panchang().CallPlanetentryReport(day, out string[] days, out string[] weekdays, out double[] degrees,
+                    out int[] signs, out double ayanamsa, out string[] paksha, out string[] tithi, out string[] month, out DateTime[] dates);
+                Assert.Equal(365, dates.Length);
+                Assert.Equal(new DateTime(2001, 12, 31), dates[364]);
+                Assert.Equal("31", days[364]);
+
+                day.StrToDtType("15/06/2001");
+                new Panchang().CallEphemeriesReportTamilKerala(day, out System.Collections.Hashtable dayArr, out System.Collections.Hashtable weekdayArr,
+                    out System.Collections.Hashtable degreeArr, out System.Collections.Hashtable signArr, out System.Collections.Hashtable ayanArr,
+                    out string[] pakshaArr, out string[] tithiArr, out string[] monthArr, out DateTime[] rowDates, out string[] keralaTithi, out string[] keralaMonth);
+                Assert.Equal(new DateTime(2001, 12, 15), rowDates[6]);
+                Assert.Equal(new DateTime(2002, 5, 15), rowDates[11]);
+            }
+            finally
+            {
+                GlobalFunction.OptAyanamsaIndex = 0;
+                GlobalFunction.OptCalanderMode = mode;
+                GlobalFunction.OptCalculationMode = calculation;
+            }
+        }
+
+        [Fact]
         public void DBModuleRoundTripByName()
         {
             string folder = Path.Combine(Path.GetTempPath(), "dallara" + Guid.NewGuid().ToString("N"));
