@@ -327,6 +327,7 @@ namespace DrariVo {
             {
                 this.meMantra.Source = new Uri(System.IO.Path.Combine(mPath, filename + ".mp3"));
                 sldmantra.Value = 0;
+                isshankh = groupno == 1 && subgroupno == 1 ? false : true;
             }
             else
             {
@@ -391,7 +392,7 @@ namespace DrariVo {
             // For group 1, subgroup 1 (not infinite), Shankh.mp3 is swapped in the first time the
             // chant opens. Lowering repeatcount means the Shankh does not use up a repeat: when it
             // ends, MediaEnded raises the count back and loads the chant. isshankh stops this from
-            // happening again until a subgroup button or a repeat change clears it.
+            // happening again until a subgroup button, a repeat change or a fresh start clears it.
             if (groupno == 1 && subgroupno == 1 && !isinfinite && !isshankh && !meMantra.Source.ToString().Contains("Shankh.mp3"))
             {
                 meMantra.Source = new Uri(System.IO.Path.Combine(mPath, "Shankh.mp3"));
@@ -410,6 +411,7 @@ namespace DrariVo {
         private void StopPlay()
         {
             meMantra.Stop();
+            meMantra.Tag = null;
             timer.Stop();
             timer.IsEnabled = false;
             sldmantra.Value = 0;
