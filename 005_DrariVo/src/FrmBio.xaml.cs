@@ -380,7 +380,8 @@ namespace DrariVo
         {
             grdInfograph.Children.Clear();
             DrawLines();
-            FrmBioStrip1(SDate);
+            if (dtpDateOfBirth.SelectedDate != null)
+                FrmBioStrip1(SDate);
         }
 
         /// <summary>
