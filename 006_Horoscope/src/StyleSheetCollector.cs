@@ -55,7 +55,7 @@ internal sealed class StyleSheetCollector {
                 }
                 // A block whose body is two characters or fewer between the braces adds no rule.
                 if (position - openBrace > 2) {
-                    AddRules(text.ToString(selectorStart, openBrace - selectorStart), text.ToString(openBrace + 1, position - openBrace - 2));
+                    AddRules(text.ToString(selectorStart, openBrace - selectorStart), text.ToString(openBrace + 1, position - openBrace - 1));
                 }
                 // Stepping past '}' makes the next selector start after it. A block with no
                 // closing brace ends the loop.
