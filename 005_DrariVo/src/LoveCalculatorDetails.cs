@@ -1994,7 +1994,7 @@ namespace DrariVo
                         sumout = 40;
                     break;
                 case "O":
-                    if (newc == "OO")
+                    if (nname2 == "OO")
                         sumout = 39;
                     else
                         sumout = 41;
