@@ -140,7 +140,7 @@ namespace DallaRa
             {
                 for (int i = 0; i < ind; i++)
                 {
-                    if (PlnNo < 8 && PlnNo > 9)
+                    if (PlnNo != 8 && PlnNo != 9)
                     {
                         if (Convert.ToInt32(RetroArr[i]) == 0)
                             OrbiArr[i] = Convert.ToDouble(OrbiArr[i]) - 0.0001;
