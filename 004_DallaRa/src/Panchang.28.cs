@@ -1196,7 +1196,7 @@ namespace DallaRa
                     if (dStart < dTemp) dStart = dTemp;
                     dEnd = dNextSunRise;
                 }
-                else if (shNextTithi - shTithi == 2)
+                else if ((shNextTithi - shTithi + 15) % 15 == 2)
                 {
                     if ((shWeekDay == 0 && (shTithi == 1 || shTithi == 6 || shTithi == 11)) ||
                         (shWeekDay == 1 && (shTithi == 14 || shTithi == 4 || shTithi == 9)) ||
@@ -1281,7 +1281,7 @@ namespace DallaRa
                     if (dStart < dTemp) dStart = dTemp;
                     dEnd = dNextSunRise;
                 }
-                else if (shNextTithi - shTithi == 2)
+                else if ((shNextTithi - shTithi + 15) % 15 == 2)
                 {
                     if ((shWeekDay == 0 && (shTithi == 3 || shTithi == 8 || shTithi == 13)) ||
                         (shWeekDay == 1 && (shTithi == 3 || shTithi == 8 || shTithi == 13)) ||
@@ -1413,6 +1413,11 @@ namespace DallaRa
                                     dStart = CalculateTransit(dStart, (shStartTithi + 1 + shStartPaksha * 15) * 12, 3, 1);
                                     dEnd = CalculateTransit(dStart, (shEndTithi + shEndPaksha * 15) * 12, 3, 1);
                                 }
+                                else
+                                {
+                                    dEnd = 0;
+                                    dStart = 0;
+                                }
                             }
                             else
                             {
@@ -1529,6 +1534,11 @@ namespace DallaRa
                                 {
                                     dStart = CalculateTransit(dStart, (shStartTithi + 1 + shStartPaksha * 15) * 12, 3, 1);
                                     dEnd = CalculateTransit(dStart, (shEndTithi + shEndPaksha * 15) * 12, 3, 1);
+                                }
+                                else
+                                {
+                                    dEnd = 0;
+                                    dStart = 0;
                                 }
                             }
                             else
@@ -1967,7 +1977,7 @@ namespace DallaRa
                     if (dStart < dTemp) dStart = dTemp;
                     dEnd = dNextSunRise;
                 }
-                else if (shNextTithi - shTithi == 2)
+                else if ((shNextTithi - shTithi + 15) % 15 == 2)
                 {
                     if ((shWeekDay == 0 && (shTithi == 14 || shTithi == 4 || shTithi == 9)) ||
                         (shWeekDay == 1 && (shTithi == 0 || shTithi == 5 || shTithi == 10)) ||
