@@ -131,6 +131,54 @@ namespace Tests
         }
 
         [Fact]
+        public void NumerologyNamePredictionReadsTheDestinyTable()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "dallara" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                GlobalFunction.SetLanguageChanges(0);
+                string db = GlobalFunction.PredictionDBName;
+                DBModule.CreateSqLiteDB(DBModule.GetDBFileName(db));
+                // Destiny texts (Numerology_1) and lucky-number texts (Numerology_2), both for 7.
+                foreach (string table in new[] { "Numerology_1", "Numerology_2" })
+                {
+                    DBModule.GetExecuteNonQuery("CREATE TABLE " + table + " (K1 INTEGER, K2 INTEGER, K3 INTEGER, K4 INTEGER, K5 INTEGER, K6 INTEGER, K7 INTEGER, K8 INTEGER, K9 INTEGER, Text TEXT)", db, true);
+                    DBModule.GetExecuteNonQuery("INSERT INTO " + table + " VALUES (7,0,0,0,0,0,0,0,0,'" + table + " 7')", db, true);
+                }
+                // The name screen's destiny option, for the name total 7 of "RAM".
+                new Numerology().CallNumNamePrediction(1, 9, 8, 7, 0);
+                Assert.Equal("Numerology_1 7", GlobalFunction.gPredictionText);
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void MandalayuCutsAPlanetInTheTenthHouse()
+        {
+            SetClass set = Birth("01/05/2000", "12:00:00");
+            Calculate(set);
+            // Lagna in Aries; Saturn alone in Capricorn, the 10th house; the others in Taurus
+            // to Virgo, none combust or retrograde.
+            set.Rasi = new byte[] { 1, 2, 3, 4, 5, 6, 2, 10, 4, 10, 1, 1, 1 };
+            set.Combust = new byte[13];
+            set.Retro = new byte[13];
+            set.AshtakVargaCalcFlag = true;
+            set.SHODYAPINDA = new int[10];
+            set.SHODYAPINDA[7] = 81;
+            new Astrology().Mandalayu(out double[] ayu, out double[] loss, out double[] net, out double netTotal, out double total, out double lossTotal);
+            // 81 × 7 / 27 = 21 years; a malefic in the 10th house loses a third of them.
+            Assert.Equal(21, ayu[6], 6);
+            Assert.Equal(7, loss[6], 6);
+        }
+
+        [Fact]
         public void JaiminiKarakas()
         {
             SetClass set = Birth("01/05/2000", "12:00:00");
@@ -228,6 +276,32 @@ namespace Tests
         }
 
         [Fact]
+        public void ResearchFormulaSavesItsRows()
+        {
+            // One result row as the research screen passes it to SaveFormula: its INSERT names
+            // @SrNo..@LoopType, so the values must be bound under those names.
+            string file = Path.Combine(Path.GetTempPath(), "research" + Guid.NewGuid().ToString("N") + ".db");
+            string conn = "Data Source=" + file + ";Version=3;New=True;";
+            string[] cols = { "FourDigitDate", "DMY", "PrimaryPros", "PrimaryNeg", "SecondaryPros", "SecondaryNeg", "TertiaryPros", "TertiaryNeg", "SubPros", "SubNeg", "Bi_Period", "Astro_Power", "LoopType" };
+            try
+            {
+                DBModule.GetExecuteNonQuery("create table Rs(SrNo INTEGER, " + string.Join(", ", cols.Select(c => c + " TEXT")) + ")", conn, true);
+                DataTable rows = new DataTable();
+                foreach (string c in cols) rows.Columns.Add(c);
+                rows.Rows.Add("2000", "15/01/2000", "1", "0", "1", "0", "1", "0", "1", "0", "1", "5", "1,2,3");
+                ResearchFormula research = new ResearchFormula();
+                research.SetDBConnection(conn);
+                research.SaveFormula(rows, "Rs");
+                Assert.Equal("1#1,2,3", DBModule.GetExecuteScalar("select SrNo || '#' || LoopType from Rs", conn, true).ToString());
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (File.Exists(file)) File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void MuhurtaSearchRejectsWeekdays()
         {
             // A category whose only rule is the weekday: Sunday (0) and Saturday (6) reject, the
@@ -258,6 +332,39 @@ namespace Tests
                 // The chart of the first time row: its lagna is that span's.
                 search.ShowTimesKundli(0, 0, out byte[] kundli, out int span);
                 Assert.Equal(search.Alf[span].Lagna + 1, kundli[0]);
+            }
+            finally
+            {
+                GlobalFunction.SetDBPath = saved;
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void MuhurtaJupiterInLeoSpanBegunBeforeTheSearch()
+        {
+            // A stored Jupiter-in-Leo span that began before the search's first sunrise (1 January)
+            // and ends at noon on 4 January, with the special checks that mark it turned on (slots
+            // 17 and 20; every other rule off). The periods inside it are marked; none after it.
+            string folder = Path.Combine(Path.GetTempPath(), "muhurta" + Guid.NewGuid().ToString("N"));
+            string saved = GlobalFunction.SetDBPath;
+            try
+            {
+                GlobalFunction.SetDBPath = folder;
+                DBModule.CreateSqLiteDB(Path.Combine(folder, "LeoMaster.db"));
+                DBModule.GetExecuteNonQuery("create table MuhurthaAccess(CategoryIndex INTEGER, SubIndex INTEGER, SpecialCheck TEXT)", "LeoMaster", true);
+                DBModule.GetExecuteNonQuery("insert into MuhurthaAccess values(1, 1, '4,4,4,4,4,4,4,4,4,4,4,4,4,4,4,4,4,1,4,4,1,4')", "LeoMaster", true);
+                Astronomy astro = new Astronomy();
+                double start = astro.akx(new DtType { Day = 1, Month = 1, Year = 2000 });
+                double end = astro.akx(new DtType { Day = 4, Month = 1, Year = 2000 }) + 0.5;
+                DBModule.GetExecuteNonQuery("create table Lists_NewMoonJupInLeo(NewMoonStart REAL, NewMoonEnd REAL)", "RootTable", true);
+                DBModule.GetExecuteNonQuery("insert into Lists_NewMoonJupInLeo values(@p1, @p2)", new[] { "@p1", "@p2" }, new object[] { start, end }, "RootTable", true);
+                Calculate(Birth("03/01/2000", "12:00:00"));
+
+                MuhurtaProcess search = new MuhurtaProcess();
+                Assert.Equal(7, search.InitializeMuhurtaInputVariables("0#1,1,28:36N,77:12E,82:30E,0,03/01/2000,09/01/2000,0,8,-1,-1,1,-1,-1,2"));
+                Assert.All(search.MuhurtaArray.Skip(1), r => Assert.Equal(r.MuDayNum <= end + 0.00001 ? 1 : 0, r.JupInLeo));
             }
             finally
             {
@@ -314,6 +421,24 @@ namespace Tests
             }
             // The moon never moves backward: every crossing is a forward one (flag 1).
             Assert.All(retro, r => Assert.Equal(1, r));
+        }
+
+        [Fact]
+        public void PanchangTithiTableMonthMovesOnceAfterFullMoon()
+        {
+            // The lunar-day table (Panchang.2) from 12 Nov 2002: the first lunar day after the full
+            // moon stands at two sunrises, 20 and 21 Nov; the month moves on once, not on both days.
+            SetClass set = Birth("12/11/2002", "12:00:00");
+            Calculate(set);
+            new Panchang().CallPanchTithi(set.DOB, out short[][] days, out double[] endings);
+            int changes = 0;
+            for (int r = 1; r < days.Length; r++)
+                if (days[r][2] != days[r - 1][2])
+                {
+                    changes++;
+                    Assert.Equal((days[r - 1][2] + 1) % 12, days[r][2]);
+                }
+            Assert.Equal(1, changes);
         }
 
         [Fact]
@@ -427,6 +552,46 @@ namespace Tests
                 GlobalFunction.SetDBPath = saved;
                 System.Data.SQLite.SQLiteConnection.ClearAllPools();
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void PanchangReportsKeepTheAyanamsaAndCoverTheWholeYear()
+        {
+            // Panchang.18: the declination-equality search works under ayanamsa 4 and gives the
+            // user's choice back. Panchang.19: the yearly Moon-entry report has a row for each
+            // day of the year, 31 December 2001 the last. Panchang.21: the Tamil/Kerala report
+            // gives twelve monthly rows, the year carried past December.
+            SetClass set = Birth("15/06/2001", "12:00:00");
+            Calculate(set);
+            byte mode = GlobalFunction.OptCalanderMode;
+            bool calculation = GlobalFunction.OptCalculationMode;
+            try
+            {
+                DtType day = new DtType();
+                day.StrToDtType("15/06/2001");
+                new Panchang().CallKrantiSamya(day, out double[] starts, out double[] ends);
+                Assert.Equal(0, GlobalFunction.OptAyanamsaIndex);
+
+                day.StrToDtType("01/01/2001");
+                new Panchang().CallPlanetentryReport(day, out string[] days, out string[] weekdays, out double[] degrees,
+                    out int[] signs, out double ayanamsa, out string[] paksha, out string[] tithi, out string[] month, out DateTime[] dates);
+                Assert.Equal(365, dates.Length);
+                Assert.Equal(new DateTime(2001, 12, 31), dates[364]);
+                Assert.Equal("31", days[364]);
+
+                day.StrToDtType("15/06/2001");
+                new Panchang().CallEphemeriesReportTamilKerala(day, out System.Collections.Hashtable dayArr, out System.Collections.Hashtable weekdayArr,
+                    out System.Collections.Hashtable degreeArr, out System.Collections.Hashtable signArr, out System.Collections.Hashtable ayanArr,
+                    out string[] pakshaArr, out string[] tithiArr, out string[] monthArr, out DateTime[] rowDates, out string[] keralaTithi, out string[] keralaMonth);
+                Assert.Equal(new DateTime(2001, 12, 15), rowDates[6]);
+                Assert.Equal(new DateTime(2002, 5, 15), rowDates[11]);
+            }
+            finally
+            {
+                GlobalFunction.OptAyanamsaIndex = 0;
+                GlobalFunction.OptCalanderMode = mode;
+                GlobalFunction.OptCalculationMode = calculation;
             }
         }
 

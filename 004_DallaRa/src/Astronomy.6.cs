@@ -7,7 +7,7 @@ namespace DallaRa
         /// <summary>
         /// Finds the moonset hour for MyDate at the active chart location by sampling the Moon's
         /// place three times, half a day apart, then scanning the day hour by hour for a change in
-        /// sign of its altitude. Returns the decimal hour of the last horizon crossing found, or 0
+        /// sign of its altitude. Returns the decimal hour of the last setting crossing found, or 0
         /// if none is found or an exception occurs.
         /// </summary>
         public double MoonSetInDouble(DtType MyDate)
@@ -87,6 +87,7 @@ namespace DallaRa
             double gregorianCorrection = 0;
             double prevAltitude = 0;
             double eventHour = 0;
+            double setHour = 0;
 
             eventTime = new TmType();
 
@@ -99,11 +100,10 @@ namespace DallaRa
                 // ratio of the sidereal day to the solar day.
                 hourStep = 15 * degToRad * 1.0027379;
                 latitude = GlobalFunction.ActiveSet.Latitude.Min;
-                // Minutes are added as hundredths of a degree. For example, Deg 10 with Min 30
-                // gives 10.30.
-                latitude = GlobalFunction.ActiveSet.Latitude.Deg + latitude / 100;
+                // Minutes are divided by 60, so Deg 10 with Min 30 gives 10.5.
+                latitude = GlobalFunction.ActiveSet.Latitude.Deg + latitude / 60;
                 longitude = GlobalFunction.ActiveSet.Longitude.Min;
-                longitude = GlobalFunction.ActiveSet.Longitude.Deg + longitude / 100;
+                longitude = GlobalFunction.ActiveSet.Longitude.Deg + longitude / 60;
                 // The zone offset is fixed here and does not come from the active chart.
                 zoneHours = -5.5;
                 // Longitude is turned into a fraction of a full turn for the sidereal time sum
@@ -333,9 +333,8 @@ namespace DallaRa
                                     hh = Math.Floor(eventHour);
                                     mm = Math.Floor((eventHour - hh) * 60);
                                     ss = Math.Floor(((eventHour - hh) * 60 - mm) * 60);
-                                    // eventTime receives only crossings that are not rises.
-                                    // eventHour, which is returned, is overwritten by every
-                                    // crossing found, rise or set.
+                                    // eventTime and setHour, which is returned, receive only
+                                    // crossings that are not rises.
                                     if (zeronext)
                                     {
                                         zeronext = false;
@@ -343,7 +342,8 @@ namespace DallaRa
                                     else
                                     { eventTime.Hour = Convert.ToInt32(hh);
                                       eventTime.Minute = Convert.ToInt32(mm);
-                                      eventTime.Second = Convert.ToInt32(ss); }
+                                      eventTime.Second = Convert.ToInt32(ss);
+                                      setHour = eventHour; }
                                     eventHourAngle = startHourAngle + root * (endHourAngle - startHourAngle);
                                     azimuthY = -Math.Cos(midDec) * Math.Sin(eventHourAngle);
                                     azimuthX = cosLat * Math.Sin(midDec) - sinLat * Math.Cos(midDec) * Math.Cos(eventHourAngle);
@@ -373,8 +373,8 @@ namespace DallaRa
             {
             }
 
-            // On exception, returns whatever eventHour had reached.
-            return eventHour;
+            // On exception, returns whatever setHour had reached.
+            return setHour;
         }
 
         ///

@@ -104,14 +104,14 @@ namespace DallaRa
             dRahuStart = dDayLength / 8.0 * shRahuSlot[shWeekDay] + astronomy.TimeNum(dSunRise);
             dRahuEnd = dRahuStart + dDayLength / 8.0;
 
-            // Yamaganda slot is 7 minus the weekday. Example: weekday 1 gives slot 6, which is 9 h
-            // after sunrise on a 12 h day.
-            dYamaStart = dDayLength / 8.0 * (7 - shWeekDay) + astronomy.TimeNum(dSunRise);
+            // Yamaganda slot is (12 - weekday) mod 7. Example: weekday 1 gives 11 % 7 = 4, and
+            // weekday 5 gives 0, which is sunrise itself.
+            dYamaStart = dDayLength / 8.0 * ((12 - shWeekDay) % 7) + astronomy.TimeNum(dSunRise);
             dYamaEnd = dYamaStart + dDayLength / 8.0;
 
-            // Gulik slot is (12 - weekday) mod 7. Example: weekday 1 gives 11 % 7 = 4, and weekday
-            // 5 gives 0, which is sunrise itself.
-            dGulikStart = dDayLength / 8.0 * ((12 - shWeekDay) % 7) + astronomy.TimeNum(dSunRise);
+            // Gulik slot is 7 minus the weekday. Example: weekday 1 gives slot 6, which is 9 h
+            // after sunrise on a 12 h day.
+            dGulikStart = dDayLength / 8.0 * (7 - shWeekDay) + astronomy.TimeNum(dSunRise);
             dGulikEnd = dGulikStart + dDayLength / 8.0;
 
             // Fills the moon rise and set strings used from line 598 on.
@@ -1196,7 +1196,7 @@ namespace DallaRa
                     if (dStart < dTemp) dStart = dTemp;
                     dEnd = dNextSunRise;
                 }
-                else if (shNextTithi - shTithi == 2)
+                else if ((shNextTithi - shTithi + 15) % 15 == 2)
                 {
                     if ((shWeekDay == 0 && (shTithi == 1 || shTithi == 6 || shTithi == 11)) ||
                         (shWeekDay == 1 && (shTithi == 14 || shTithi == 4 || shTithi == 9)) ||
@@ -1281,7 +1281,7 @@ namespace DallaRa
                     if (dStart < dTemp) dStart = dTemp;
                     dEnd = dNextSunRise;
                 }
-                else if (shNextTithi - shTithi == 2)
+                else if ((shNextTithi - shTithi + 15) % 15 == 2)
                 {
                     if ((shWeekDay == 0 && (shTithi == 3 || shTithi == 8 || shTithi == 13)) ||
                         (shWeekDay == 1 && (shTithi == 3 || shTithi == 8 || shTithi == 13)) ||
@@ -1413,6 +1413,11 @@ namespace DallaRa
                                     dStart = CalculateTransit(dStart, (shStartTithi + 1 + shStartPaksha * 15) * 12, 3, 1);
                                     dEnd = CalculateTransit(dStart, (shEndTithi + shEndPaksha * 15) * 12, 3, 1);
                                 }
+                                else
+                                {
+                                    dEnd = 0;
+                                    dStart = 0;
+                                }
                             }
                             else
                             {
@@ -1529,6 +1534,11 @@ namespace DallaRa
                                 {
                                     dStart = CalculateTransit(dStart, (shStartTithi + 1 + shStartPaksha * 15) * 12, 3, 1);
                                     dEnd = CalculateTransit(dStart, (shEndTithi + shEndPaksha * 15) * 12, 3, 1);
+                                }
+                                else
+                                {
+                                    dEnd = 0;
+                                    dStart = 0;
                                 }
                             }
                             else
@@ -1967,7 +1977,7 @@ namespace DallaRa
                     if (dStart < dTemp) dStart = dTemp;
                     dEnd = dNextSunRise;
                 }
-                else if (shNextTithi - shTithi == 2)
+                else if ((shNextTithi - shTithi + 15) % 15 == 2)
                 {
                     if ((shWeekDay == 0 && (shTithi == 14 || shTithi == 4 || shTithi == 9)) ||
                         (shWeekDay == 1 && (shTithi == 0 || shTithi == 5 || shTithi == 10)) ||

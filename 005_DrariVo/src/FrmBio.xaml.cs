@@ -380,7 +380,8 @@ namespace DrariVo
         {
             grdInfograph.Children.Clear();
             DrawLines();
-            FrmBioStrip1(SDate);
+            if (dtpDateOfBirth.SelectedDate != null)
+                FrmBioStrip1(SDate);
         }
 
         /// <summary>
@@ -673,7 +674,7 @@ namespace DrariVo
         /// </summary>
         private void dtpDateOfBirth_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (blnDateChanged)
+            if (blnDateChanged || dtpDateOfBirth.SelectedDate == null)
             { return; }
 
             FrmBioStrip(DateTime.Now);

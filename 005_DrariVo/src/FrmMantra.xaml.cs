@@ -283,6 +283,8 @@ namespace DrariVo {
             StopPlay();
             groupno = Convert.ToInt32(cboGroup.SelectedValue);
             SetStackPanelGroup();
+            if (tbl.Rows.Count > 0)
+                subgroupno = Convert.ToInt32(tbl.Rows[0]["SubGroupNo"]);
             SetupMantra();
         }
         /// <summary>
@@ -325,6 +327,7 @@ namespace DrariVo {
             {
                 this.meMantra.Source = new Uri(System.IO.Path.Combine(mPath, filename + ".mp3"));
                 sldmantra.Value = 0;
+                isshankh = groupno == 1 && subgroupno == 1 ? false : true;
             }
             else
             {
@@ -389,7 +392,7 @@ namespace DrariVo {
             // For group 1, subgroup 1 (not infinite), Shankh.mp3 is swapped in the first time the
             // chant opens. Lowering repeatcount means the Shankh does not use up a repeat: when it
             // ends, MediaEnded raises the count back and loads the chant. isshankh stops this from
-            // happening again until a subgroup button or a repeat change clears it.
+            // happening again until a subgroup button, a repeat change or a fresh start clears it.
             if (groupno == 1 && subgroupno == 1 && !isinfinite && !isshankh && !meMantra.Source.ToString().Contains("Shankh.mp3"))
             {
                 meMantra.Source = new Uri(System.IO.Path.Combine(mPath, "Shankh.mp3"));
@@ -408,9 +411,11 @@ namespace DrariVo {
         private void StopPlay()
         {
             meMantra.Stop();
+            meMantra.Tag = null;
             timer.Stop();
             timer.IsEnabled = false;
             sldmantra.Value = 0;
+            repeatcount = 1;
         }
         private void PlayMantra()
         {
