@@ -1918,42 +1918,42 @@ namespace DallaRa
                                 }
                             }
                         }
-                            if (femaleCancel == 1 && MLDOSH == 0)
+                        if (femaleCancel == 1 && MLDOSH == 0)
+                        {
+                            MsatPosition = 0;
+                            if (maleSatHouse == 12 || maleSatHouse == 1 || maleSatHouse == 4 || maleSatHouse == 7 ||
+                                maleSatHouse == 8)
                             {
-                                MsatPosition = 0;
-                                if (maleSatHouse == 12 || maleSatHouse == 1 || maleSatHouse == 4 || maleSatHouse == 7 ||
-                                    maleSatHouse == 8)
+                                result = 0;
+                                MsatPosition = (short)(maleSatHouse - 1);
+                            }
+                            else
+                            {
+                                result = 1;
+                                MRahPosition = 0;
+                                if (maleRahuHouse == 12 || maleRahuHouse == 1 || maleRahuHouse == 4 ||
+                                    maleRahuHouse == 7 || maleRahuHouse == 8)
                                 {
                                     result = 0;
-                                    MsatPosition = (short)(maleSatHouse - 1);
+                                    MRahPosition = (short)(maleRahuHouse - 1);
                                 }
-                                else
+                                else result = 1;
+                            }
+                            if (result == 1)
+                            {
+                                MSunKet = 0;
+                                if (maleSunHouse == FMPL)
                                 {
-                                    result = 1;
-                                    MRahPosition = 0;
-                                    if (maleRahuHouse == 12 || maleRahuHouse == 1 || maleRahuHouse == 4 ||
-                                        maleRahuHouse == 7 || maleRahuHouse == 8)
-                                    {
-                                        result = 0;
-                                        MRahPosition = (short)(maleRahuHouse - 1);
-                                    }
-                                    else result = 1;
+                                    MSunKet = 1;
+                                    result = 0;
                                 }
-                                if (result == 1)
+                                else if (maleKetuHouse == FMPL)
                                 {
-                                    MSunKet = 0;
-                                    if (maleSunHouse == FMPL)
-                                    {
-                                        MSunKet = 1;
-                                        result = 0;
-                                    }
-                                    else if (maleKetuHouse == FMPL)
-                                    {
-                                        MSunKet = 9;
-                                        result = 0;
-                                    }
+                                    MSunKet = 9;
+                                    result = 0;
                                 }
                             }
+                        }
                     }
                 }
             }
