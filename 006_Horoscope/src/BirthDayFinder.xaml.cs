@@ -1008,8 +1008,8 @@ namespace Horoscope
                             // DateTime constructor get legal arguments.
                             if (mth < 1) { mth = 1; } else if (mth > 12) { mth = 12; }
                             if (day < 1) { day = 1; } else if (day > 31) { day = 31; }
-                            // The year comes from the start picker only, so every birthday is
-                            // tested as if it falls in that year.
+                            // The year comes from the start picker only, so month lengths are
+                            // taken from that year.
                             int c = DateTime.DaysInMonth(startDate.SelectedDate.Value.Year, mth);
                             // This compares the unclamped day with the month length in the start
                             // year. A 29 February birth is dropped in a non-leap start year
@@ -1022,15 +1022,19 @@ namespace Horoscope
                                 dr["DB"] = DOB_bith.ToString("MM/dd");
                                 // When the range wraps past year end, the end moves one year on so
                                 // the span stays ordered. Example: start 2024-12-28 and end
-                                // 2024-01-04 make the end 2025-01-04. Birthdays in early January
-                                // still compare inside the start year, so they miss that window.
+                                // 2024-01-04 make the end 2025-01-04. A birthday before the start
+                                // date is then tried in the following year.
                                 if (dtp1 > dtp2)
                                 {
                                     dtp2 = dtp2.AddYears(1);
                                 }
+                                if (DOB_bith < dtp1)
+                                {
+                                    DOB_bith = DOB_bith.AddYears(1);
+                                }
                                 // Both ends are inclusive. A record is kept only when its
-                                // birthday, moved into the start date's year, falls between the
-                                // two picked dates.
+                                // birthday, moved into the start date's year or the next, falls
+                                // between the two picked dates.
                                 if (DOB_bith >= dtp1 && DOB_bith <= dtp2)
                                 {
                                     listTable.Rows.Add(dr);
@@ -1066,6 +1070,7 @@ namespace Horoscope
                 }
                 else
                 {
+                    recordGrid.ItemsSource = null;
                     count = 0;
                 }
             }
@@ -1083,13 +1088,13 @@ namespace Horoscope
             bool BlnChk = false;
             try
             {
-                // Looks up the row's folder (ItemArray[7] is DirNo). It reports a clash when a row
-                // with that name already exists in the same folder.
+                // Looks up the row's folder (ItemArray[7] is DirNo). It reports a clash when another
+                // row with that name already exists in the same folder.
                 result = dttb.Select("SrNo=" + SrNo);
                 if (result.Length > 0)
                 {
                     DirNo1 = Convert.ToInt32(result[0].ItemArray[7]);
-                    result = dttb.Select("DirNo=" + DirNo1 + " and Name='" + EscapeSql(Name) + "'");
+                    result = dttb.Select("DirNo=" + DirNo1 + " and SrNo<>" + SrNo + " and Name='" + EscapeSql(Name) + "'");
                     if (result.Length > 0) { BlnChk = true; }
                 }
             }
@@ -1158,10 +1163,10 @@ namespace Horoscope
                     {
                         if (aa.Item != null)
                         {
-                            var SrNo = SrNoInt;
+                            var SrNo = Convert.ToInt32(((DataRowView)aa.Item).Row["SrNo"]);
                             var bb = recordGrid.CurrentCell;
                             {
-                                if (CheckForExistingName(SrNo, bb.Item.ToString()))
+                                if (CheckForExistingName(SrNo, ((DataRowView)bb.Item).Row["Name"].ToString()))
                                 {
                                     var cc = recordGrid.CurrentCell;
                                     {
@@ -1523,9 +1528,9 @@ namespace Horoscope
                     // Uses the SrNo remembered from the last selection. If nothing was selected,
                     // result1 is empty and indexing throws into the catch.
                     result1 = dttb.Select("SrNo=" + SrNoInt);
-                    // Deletes by folder number and name. Every row in that folder whose name
-                    // matches the LIKE pattern is removed.
-                    string path = "delete from LeoPalmData where DirNo=" + result1[0]["DirNo"] + " and SubDirName like '" + EscapeSql(result1[0]["Name"]) + "'";
+                    // Deletes by folder number and name. Every row in that folder with exactly
+                    // that name is removed.
+                    string path = "delete from LeoPalmData where DirNo=" + result1[0]["DirNo"] + " and SubDirName = '" + EscapeSql(result1[0]["Name"]) + "'";
                     DBModule.GetExecuteNonQuery(path, "Data\\" + strDbName, false);
                     RefreshFileList(strDbName);
                     isGridRefreshing = true;
@@ -1579,7 +1584,7 @@ namespace Horoscope
                         // Builds the path segments from the record's folder up to the first folder
                         // already in strParameter, then appends them to PriSelDir and
                         // strParameter.
-                        if (strParameter.IndexOf(DirNo.ToString()) < 0)
+                        if (!strParameter.Split(',').Contains(DirNo.ToString()))
                         {
                             strNames = "\\" + result[0].ItemArray[8].ToString();
                             strIds = "," + DirNo.ToString();
@@ -1587,7 +1592,7 @@ namespace Horoscope
                         while (hashFooldrID.ContainsKey(DirNo))
                         {
                             DirNo = Convert.ToInt32(hashFooldrID[DirNo]);
-                            if (strParameter.IndexOf(DirNo.ToString()) >= 0)
+                            if (strParameter.Split(',').Contains(DirNo.ToString()))
                             {
                                 PriSelDir += strNames;
                                 strParameter += strIds;
