@@ -548,14 +548,15 @@ namespace Horoscope
             string sql;
             try
             {
+                string namePattern = recordName.Replace(@"\", @"\\").Replace("%", @"\%").Replace("_", @"\_");
                 sql = "Insert into LeoPalmDataLog(DirNo,SubDirName,SubDirNo,SubDirDetail,Buffer,BufferImg,ModifyDate,remark,Action) " +
                 "select DirNo,SubDirName,SubDirNo,SubDirDetail,Buffer,BufferImg,@p1,SubDirName,'Delete' from LeoPalmData" +
-                " where DirNo=@p2 and SubDirName like @p3";
+                " where DirNo=@p2 and SubDirName like @p3 escape '\\'";
                 DBModule.GetExecuteNonQuery(sql, new string[] { "@p1", "@p2", "@p3" },
-                    new object[] { modifydate(), dirNo, recordName }, @"Data\" + DataFileName);
-                sql = "Delete From LeoPalmData where DirNo=@p1 and SubDirName like @p2";
+                    new object[] { modifydate(), dirNo, namePattern }, @"Data\" + DataFileName);
+                sql = "Delete From LeoPalmData where DirNo=@p1 and SubDirName like @p2 escape '\\'";
                 DBModule.GetExecuteNonQuery(sql, new string[] { "@p1", "@p2" },
-                    new object[] { dirNo, recordName }, @"Data\" + DataFileName);
+                    new object[] { dirNo, namePattern }, @"Data\" + DataFileName);
 
             }
             catch (Exception ce) { System.Windows.MessageBox.Show(ce.Message + " RemoveDeletedRecord()"); }
