@@ -191,13 +191,6 @@ namespace Horoscope
                 else 
                 {
                     GregorianToKartikadi();
-                    // The Kartikadi year starts later, so months before 8 belong to the next era
-                    // year.
-                    if (indianMonth < 8)
-                    {
-                        marsSignIndex++;
-                        sakaYear++;
-                    }
                 }
 
                 CalendarSetIndian();
