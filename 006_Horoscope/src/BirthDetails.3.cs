@@ -220,8 +220,8 @@ namespace Horoscope
                         isDirty = false;
 
                         // State data is "zone#timeCorrection". The part before '#' sets the zone.
-                        // The part after it is stored only when a '#' is present, so StateTimeCorr
-                        // otherwise keeps its earlier value.
+                        // The part after it is stored when a '#' is present, and StateTimeCorr is
+                        // cleared otherwise.
                         string zoneState = StateLookup.GetStateData(LongitudeBox.Text);
                         ActiveSet.Zone.StrToLatLongType(zoneState.Split('#')[0]);
                         txtTimeZone.Text = ActiveSet.Zone.LatLongToStrShort();
@@ -230,6 +230,8 @@ namespace Horoscope
 
                         if (zoneState.Contains('#'))
                             ActiveSet.StateTimeCorr = zoneState.Split('#')[1].ToString();// saves for Time correction process
+                        else
+                            ActiveSet.StateTimeCorr = "";
                     }
                     else
                     {
