@@ -64,7 +64,7 @@ namespace Horoscope
                     // Keeps the error within plus or minus 180 degrees so a longitude that wraps
                     // near 0/360 does not make a step of almost a full year.
                     if (l > 180d)
-                        l = 360d - l;
+                        l -= 360d;
                     else if (l < -180d)
                         l += 360d;
                     if (Math.Abs(l) < .0001)
