@@ -59,7 +59,7 @@ namespace Horoscope
                     // it is folded back before it is tested against the tolerance.
                     if (LonSub > 180)
                     {
-                        LonSub = 360 - LonSub;
+                        LonSub = LonSub - 360;
                     }
                     else if (LonSub < -180)
                     {
@@ -178,6 +178,7 @@ namespace Horoscope
                 // added.
                 isDstEnabled = false;
                 st = lunarMonthNames;
+                HinduMonthComboBox.Items.Clear();
                 foreach (string s in st)
                 {
                     HinduMonthComboBox.Items.Add(s);
