@@ -570,7 +570,7 @@ namespace Horoscope
                 }
 
                 // Use the stored image when present, else the default photo
-                if (System.DBNull.Value == datatable.Rows[0]["BufferImg"])
+                if (datatable.Rows.Count == 0 || System.DBNull.Value == datatable.Rows[0]["BufferImg"])
                 {
                     imageBuffer = new byte[2];
                 }
