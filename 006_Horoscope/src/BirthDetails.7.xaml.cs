@@ -308,6 +308,10 @@ namespace Horoscope
                                         GlobalState.SetDetails.Remove(i);
                                         GlobalState.SetDetails.Add(i, strBD);
                                         GlobalState.SetCharts.Remove(i);
+                                        GlobalState.CurrentSet = ActiveSet;
+                                        ActiveSet = new SetClass();
+                                        ActiveSet.CopyInputVars(ref GlobalState.CurrentSet);
+                                        GlobalState.CurrentSet = null;
                                         ActiveSet.ReSetAllCalcFlag();
                                         ActiveSet.InitReq = true;
                                         GlobalState.SetCharts.Add(i, ActiveSet);
@@ -517,8 +521,9 @@ namespace Horoscope
                             }
                         }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
@@ -661,6 +666,10 @@ namespace Horoscope
                                 GlobalState.SetDetails.Remove(i);
                                 GlobalState.SetDetails.Add(i, strBD);
                                 GlobalState.SetCharts.Remove(i);
+                                GlobalState.CurrentSet = ActiveSet;
+                                ActiveSet = new SetClass();
+                                ActiveSet.CopyInputVars(ref GlobalState.CurrentSet);
+                                GlobalState.CurrentSet = null;
                                 ActiveSet.ReSetAllCalcFlag();
                                 ActiveSet.InitReq = true;
                                 GlobalState.SetCharts.Add(i, ActiveSet);
