@@ -259,10 +259,10 @@ namespace Horoscope
                     this.aack.Second = Convert.ToInt32(aait.Text);
                     break;
 
-                // The date steps from DisplayDate, not SelectedDate, by whole years. AddYears
-                // moves 29 February to 28 February in a non-leap year.
+                // The date steps from SelectedDate, or DisplayDate when nothing is selected, by
+                // whole years. AddYears moves 29 February to 28 February in a non-leap year.
                 case 7:		// Date of birth
-                    DateTime d = this.BirthCalendar.DisplayDate;
+                    DateTime d = this.BirthCalendar.SelectedDate ?? this.BirthCalendar.DisplayDate;
                     DateTime CachedDate = d.AddYears(-10).Date;
                     // aacr makes monthCalendar1_SelectedDatesChanged return early, so setting
                     // DisplayDate and SelectedDate does not re-enter the date handler. It is
@@ -366,7 +366,7 @@ namespace Horoscope
                     break;
 
                 case 7:		// Date of birth
-                    DateTime d = this.BirthCalendar.DisplayDate;
+                    DateTime d = this.BirthCalendar.SelectedDate ?? this.BirthCalendar.DisplayDate;
                     DateTime CachedDate = d.AddYears(-1).Date;
                     this.aacr = true;
                     this.BirthCalendar.DisplayDate = CachedDate;
@@ -501,7 +501,7 @@ namespace Horoscope
                     break;
 
                 case 7:		// Date of birth
-                    DateTime d = this.BirthCalendar.DisplayDate;
+                    DateTime d = this.BirthCalendar.SelectedDate ?? this.BirthCalendar.DisplayDate;
                     DateTime CachedDate = d.AddYears(1).Date;
                     this.aacr = true;
                     this.BirthCalendar.DisplayDate = CachedDate;
@@ -606,7 +606,7 @@ namespace Horoscope
 
                 // Date of birth
                 case 7:
-                    DateTime d = this.BirthCalendar.DisplayDate;
+                    DateTime d = this.BirthCalendar.SelectedDate ?? this.BirthCalendar.DisplayDate;
                     DateTime CachedDate = d.AddYears(10).Date;
                     this.aacr = true;
                     this.BirthCalendar.DisplayDate = CachedDate;
