@@ -286,9 +286,9 @@ namespace Horoscope {
 						}
 						object[] array2 = new object[array.Length];
 						array2[0] = GlobalState.CurrentUserName;
-						// The delete uses the field DirNo, not IVAL1, so the two statements can
-						// act on different folders when they differ.
-						array2[1] = DirNo;
+						// The delete uses IVAL1, so both statements act on the same
+						// folder.
+						array2[1] = IVAL1;
 						array2[2] = IVAL3;
 						array2[3] = IVAL2;
 						cmds.CommandType = CommandType.Text;
