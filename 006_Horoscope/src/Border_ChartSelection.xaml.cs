@@ -1425,10 +1425,14 @@ namespace Horoscope
         private void StyleList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // While Selection is true, list changes do not reload the preview.
-            if (!Selection)
+            if (!Selection && StyleList.SelectedItem != null)
             {
-                Border brd = (Border)StyleList.SelectedItem;
-                getChartStyleFilename(brd.Tag.ToString());
+                try
+                {
+                    Border brd = (Border)StyleList.SelectedItem;
+                    getChartStyleFilename(brd.Tag.ToString());
+                }
+                catch (Exception err) { MessageBox.Show(err.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name); }
             }
         }
 
