@@ -200,9 +200,9 @@ namespace Horoscope
                         lbl = new Label();
                         lbl.FontSize = 15;
                         lbl.FontFamily = sfontFamily;
-                        // Convert.ToChar(int) throws OverflowException for code points above
-                        // 0xFFFF, so only BMP keys render here.
-                        lbl.Content = Convert.ToChar(item.Key);
+                        // Char.ConvertFromUtf32 yields a surrogate pair for code points above
+                        // 0xFFFF, so supplementary keys render here too.
+                        lbl.Content = Char.ConvertFromUtf32(item.Key);
                         sp.Children.Add(lbl);
                         wrapPanel.Children.Add(sp);
 
@@ -321,7 +321,7 @@ namespace Horoscope
 
                             SymbolView sv = new SymbolView();
 
-                            sv.SymbolText.Text = Convert.ToChar(item.Key).ToString();
+                            sv.SymbolText.Text = Char.ConvertFromUtf32(item.Key);
                             sv.awrt.Background = new SolidColorBrush(GlobalState.FontScheme.yyv);
                             sv.SymbolText.Foreground = new SolidColorBrush(GlobalState.FontScheme.yyw);
 
