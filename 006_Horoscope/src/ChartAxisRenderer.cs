@@ -1814,13 +1814,14 @@ public sealed partial class ChartAxisRenderer : PlotMapper
         string strp = "";
         for (i = GetMinX(); i < GetMaxX(); i += stepSize)
         {
-            // Values whose text is longer than 5 characters are rounded to one decimal. The loop
-            // counter itself is replaced, so the following steps continue from the rounded value.
+            // Values whose text is longer than 5 characters are rounded to one decimal. Only the
+            // shown value is rounded; the loop counter keeps its value.
             // With step 0.1 this keeps labels like 0.3 from showing as 0.30000000000000004.
+            double shown = i;
             if (i.ToString().Length > 5)
             {
                 strp = String.Format("{0:0.0}", i);
-                i = Convert.ToDouble(strp);
+                shown = Convert.ToDouble(strp);
             }
             // X labels sit on the horizontal centre axis at halfY rather than along the bottom.
             p = ScreenToData(new Point(i, halfY));
@@ -1828,7 +1829,7 @@ public sealed partial class ChartAxisRenderer : PlotMapper
             txt.FontFamily = labelfont;
             txt.FontSize = fontsize;
             txt.Foreground = categoryLabelBrush;
-            txt.Text = i.ToString();
+            txt.Text = shown.ToString();
             txt.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
             size = txt.DesiredSize;
             // Labels go on the inner canvas, so the mapped point is used as is, with no axisStart
@@ -1840,15 +1841,16 @@ public sealed partial class ChartAxisRenderer : PlotMapper
         strp = "";
         for (i = GetMinY(); i <= GetMaxY(); i += GetTickStep())
         {
+            double shown = i;
             if (i.ToString().Length > 5)
             {
                 strp = String.Format("{0:0.0}", i);
-                i = Convert.ToDouble(strp);
+                shown = Convert.ToDouble(strp);
             }
             // Y labels sit on the vertical centre axis at halfX.
             p = ScreenToData(new Point(halfX, i));
             txt = new TextBlock();
-            txt.Text = i.ToString();
+            txt.Text = shown.ToString();
             txt.FontFamily = labelfont;
             txt.FontSize = fontsize;
             txt.Foreground = labelBrush;
@@ -2012,10 +2014,10 @@ public sealed partial class ChartAxisRenderer : PlotMapper
             // The angle is rounded to a whole number first, so 44.6 becomes 45. Math.Round rounds
             // halves to even, so 2.5 becomes 2.
             deg = Convert.ToInt32(Math.Round(thedataY[clr]));
-            // The rounded value goes straight to Math.Sin and Math.Cos, which take radians. v is
-            // the sine and w the cosine part of the radius.
-            v = thedataX[clr] * Math.Sin(deg);
-            w = thedataX[clr] * Math.Cos(deg);
+            // The rounded value is converted from degrees to radians for Math.Sin and Math.Cos. v
+            // is the sine and w the cosine part of the radius.
+            v = thedataX[clr] * Math.Sin(deg * Math.PI / 180);
+            w = thedataX[clr] * Math.Cos(deg * Math.PI / 180);
 
             line = new Line();
             line.Stroke = new SolidColorBrush(thecolors[clr]);
