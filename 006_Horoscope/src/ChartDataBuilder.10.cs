@@ -469,7 +469,10 @@ public sealed partial class ChartDataBuilder
                                     }
                                 }
                                 // The trailing comma added by the loop above is removed.
-                                GlobalState.ReportCache.CareerText = GlobalState.ReportCache.CareerText.Substring(0, GlobalState.ReportCache.CareerText.Length - 1);
+                                if (GlobalState.ReportCache.CareerText.Length > 0)
+                                {
+                                    GlobalState.ReportCache.CareerText = GlobalState.ReportCache.CareerText.Substring(0, GlobalState.ReportCache.CareerText.Length - 1);
+                                }
                                 GlobalState.ReportCache.ScoreValue = GlobalState.ReportCache.PlanetBlocks.Count;
                                 BuildChartStrengths(GlobalState.ReportCache.ResultTableTwo.Rows.Count, GlobalState.ReportCache.ScoreValue, GlobalState.ReportCache.ResultTableTwo);
                                 if (formulas.Rows[ruleIndex]["ResearchType"].ToString() == "Transit")
