@@ -292,7 +292,7 @@ public sealed partial class ChartDataBuilder
                             sbyte ascSign = Convert.ToSByte(Math.Truncate(transitDeg[0] / 30d));
                             for (int h = 1; h <= 12; h++)
                             {
-                                transitHouseLords[h] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(ascSign + h - 2, 12f) + 1f));
+                                transitHouseLords[h] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(ascSign + h - 1, 12f) + 1f));
                             }
                         }
 
@@ -999,8 +999,8 @@ public sealed partial class ChartDataBuilder
                                                                     for (int planet = 1; planet <= 9; planet++)
                                                                     {
                                                                         // A planet counts as aspected when its sign equals
-                                                                        // the wrapped target sign minus 1.
-                                                                        if (signs[planet] == CalculationHelpers.WrapToTwelve(signs[chartInfo.Bytes[state.Kind]] + Convert.ToInt32(aspects[a])) - 1)
+                                                                        // the wrapped target sign.
+                                                                        if (signs[planet] == CalculationHelpers.WrapToTwelve(signs[chartInfo.Bytes[state.Kind]] + Convert.ToInt32(aspects[a]) - 1))
                                                                         {
                                                                             int[] lords = astronomy.Lord_of_House(planet, signs, true);
                                                                             if (lords != null)
@@ -1028,7 +1028,7 @@ public sealed partial class ChartDataBuilder
                                                                 {
                                                                     for (int planet = 1; planet <= 9; planet++)
                                                                     {
-                                                                        if (signs[planet] == CalculationHelpers.WrapToTwelve(signs[chartInfo.Bytes[state.Kind]] + Convert.ToInt32(aspects[a])) - 1)
+                                                                        if (signs[planet] == CalculationHelpers.WrapToTwelve(signs[chartInfo.Bytes[state.Kind]] + Convert.ToInt32(aspects[a]) - 1))
                                                                         {
                                                                             state.Weight = 0f;
                                                                             for (int group = 0; group < state.Count; group++)
@@ -1065,7 +1065,7 @@ public sealed partial class ChartDataBuilder
                                                                 string[] aspects = GlobalState.ChartData2.sar[other - 1].Split(',');
                                                                 for (int a = 0; a < aspects.Length; a++)
                                                                 {
-                                                                    if (aspects[a] != "" && signs[chartInfo.Bytes[state.Kind]] == CalculationHelpers.WrapToTwelve(signs[other] + Convert.ToInt32(aspects[a])) - 1)
+                                                                    if (aspects[a] != "" && signs[chartInfo.Bytes[state.Kind]] == CalculationHelpers.WrapToTwelve(signs[other] + Convert.ToInt32(aspects[a]) - 1))
                                                                     {
                                                                         int[] lords = astronomy.Lord_of_House(other, signs, true);
                                                                         if (lords != null)
@@ -1090,7 +1090,7 @@ public sealed partial class ChartDataBuilder
                                                                 string[] aspects = GlobalState.ChartData2.sar[other - 1].Split(',');
                                                                 for (int a = 0; a < aspects.Length; a++)
                                                                 {
-                                                                    if (aspects[a] != "" && signs[chartInfo.Bytes[state.Kind]] == CalculationHelpers.WrapToTwelve(signs[other] + Convert.ToInt32(aspects[a])) - 1)
+                                                                    if (aspects[a] != "" && signs[chartInfo.Bytes[state.Kind]] == CalculationHelpers.WrapToTwelve(signs[other] + Convert.ToInt32(aspects[a]) - 1))
                                                                     {
                                                                         state.Weight = 0f;
                                                                         for (int group = 0; group < state.Count; group++)
