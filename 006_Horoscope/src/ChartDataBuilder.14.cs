@@ -446,8 +446,8 @@ public sealed partial class ChartDataBuilder
 		public int nak36Index;
 
 		/// <summary>
-		/// Same pattern as WriteYogaValue. The value is written under nak36Index, but the array
-		/// whose slot 0 is refreshed is picked by resultRow.Weights.Length.
+		/// Same pattern as WriteYogaValue. The value is written under nak36Index, and slot 0 of
+		/// the same array takes field nak36Index of Source.
 		/// </summary>
 		public void WriteMatchNak36(double b, int e)
 		{
@@ -460,7 +460,7 @@ public sealed partial class ChartDataBuilder
 				resultRow.Output = resultRow.Output + Math.Round(b, 2) + ",";
 			}
 			GlobalState.ChartData2.ResearchVariableSet._ResearchTypeVariables[resultRow.ResearchTypeIndex][resultRow.ChartIndex][resultRow.GroupIndex][resultRow.SubTypeIndex][resultRow.VariableIndex]._MatchVariablesForResearch.Match_PlanetInNak36[nak36Index][(int)planetInfo.Code][tsrInfo.Value][thtInfo.Value][tllInfo.Value][e + 1] = Convert.ToSingle(b);
-			float[] values = GlobalState.ChartData2.ResearchVariableSet._ResearchTypeVariables[resultRow.ResearchTypeIndex][resultRow.ChartIndex][resultRow.GroupIndex][resultRow.SubTypeIndex][resultRow.VariableIndex]._MatchVariablesForResearch.Match_PlanetInNak36[resultRow.Weights.Length][(int)planetInfo.Code][tsrInfo.Value][thtInfo.Value][tllInfo.Value];
+			float[] values = GlobalState.ChartData2.ResearchVariableSet._ResearchTypeVariables[resultRow.ResearchTypeIndex][resultRow.ChartIndex][resultRow.GroupIndex][resultRow.SubTypeIndex][resultRow.VariableIndex]._MatchVariablesForResearch.Match_PlanetInNak36[nak36Index][(int)planetInfo.Code][tsrInfo.Value][thtInfo.Value][tllInfo.Value];
 			int num = 0;
 			string obj = resultRow.Source;
 			char[] separator = new char[1];
