@@ -638,7 +638,7 @@ public sealed partial class ChartDataBuilder {
         // House gd takes the sign (vlo + gd - 1) mod 12, with a floor remainder so the value stays
         // in range; for example vlo 11 and gd 2 give sign index 0. Slot 0 of the lords array is
         // left empty.
-        GlobalState.ReportCache.RecordHouseLords[i][gd] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(vlo + gd - 2, 12f) + 1f));
+        GlobalState.ReportCache.RecordHouseLords[i][gd] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(vlo + gd - 1, 12f) + 1f));
       }
     }
 
