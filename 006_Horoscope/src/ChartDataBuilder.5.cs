@@ -478,9 +478,9 @@ public sealed partial class ChartDataBuilder {
             GlobalState.ReportCache.seb[Nadi] = new byte[13];
             sbyte num2 = Convert.ToSByte(Math.Truncate(GlobalState.ReportCache.sdw[Nadi][0] / 30.0));
             // Lord of each house counted from the transit slot-0 sign. For example, num2 = 4 (sign
-            // 5) and house 1 give sign 4.
+            // 5) and house 1 give sign 5.
             for (int index = 1; index <= 12; ++index)
-                GlobalState.ReportCache.seb[Nadi][index] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat((int)num2 + index - 2, 12f) + 1f));
+                GlobalState.ReportCache.seb[Nadi][index] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat((int)num2 + index - 1, 12f) + 1f));
         }
         GlobalState.ReportCache.ryu = true;
     }
