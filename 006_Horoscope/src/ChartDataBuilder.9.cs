@@ -332,15 +332,14 @@ public sealed partial class ChartDataBuilder
                         {
                             // ChartType flags 1 to 6 select chart types k = 0..5, with k = 5
                             // mapped to code 12. When the first flag is set, the cached score
-                            // level is used once, and later passes are skipped when
-                            // UpdateIfChanged reports no change.
+                            // level is used once per pass, at k = 0.
                             var arrcharts = dt.Rows[ij]["ChartType"].ToString().Split(',');
                             byte k2=12;
                             if (Convert.ToBoolean(Convert.ToByte(arrcharts[0])))
                             {
+                                if (k > 0) continue;
                                 k2 = GlobalState.SqlCache.ScoreLevel;
                                 astVars.ShowAspects = UpdateIfChanged(k2, ref astVars.ScoreLevel);
-                                if (!astVars.ShowAspects) continue;                                     
                             }
                             else
                             {
@@ -477,8 +476,9 @@ public sealed partial class ChartDataBuilder
                                     }
                                 }
                                 // Trims the trailing comma. If PlanetBlocks is empty, CareerText
-                                // is an empty string here and Substring throws.
-                                astVars.CareerText = astVars.CareerText.Substring(0, astVars.CareerText.Length - 1);
+                                // stays an empty string.
+                                if (astVars.CareerText.Length > 0)
+                                    astVars.CareerText = astVars.CareerText.Substring(0, astVars.CareerText.Length - 1);
 
                                 astVars.ScoreValue = astVars.PlanetBlocks.Count;
                                 BuildChartStrengths(astVars.ResultTableTwo.Rows.Count, astVars.ScoreValue, astVars.ResultTableTwo);
