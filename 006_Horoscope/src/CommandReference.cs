@@ -27,11 +27,11 @@ namespace Horoscope
                        var newCommand = b.NewValue as ICommand;
                        if (oldCommand != null)
                        {
-                           oldCommand.CanExecuteChanged -= cr.CanExecuteChanged;
+                           oldCommand.CanExecuteChanged -= cr.OnCommandCanExecuteChanged;
                        }
                        if (newCommand != null)
                        {
-                           newCommand.CanExecuteChanged += cr.CanExecuteChanged;
+                           newCommand.CanExecuteChanged += cr.OnCommandCanExecuteChanged;
                        }
                    }
                )
@@ -50,6 +50,15 @@ namespace Horoscope
         }
 
         public event EventHandler CanExecuteChanged;
+
+        private void OnCommandCanExecuteChanged(object sender, EventArgs e)
+        {
+            var handler = CanExecuteChanged;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
 
         public void Execute(object parameter)
         {
