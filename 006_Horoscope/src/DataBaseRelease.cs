@@ -522,12 +522,20 @@ namespace Horoscope
         /// <summary>
         /// This sets the application's minimum display and print levels from the release level
         /// combo box. Convert.ToByte accepts only 0 to 255, so the "-1" and "-2" choices throw
-        /// OverflowException here. When they throw, neither level changes.
+        /// OverflowException here. When they throw, a message is shown and neither level changes.
         /// </summary>
         private void button3_Click(object sender, RoutedEventArgs e)
         {
-            GlobalState.MinDisplayFlag = System.Convert.ToByte(comboBox3.SelectedValue);
-            GlobalState.MinPrintFlag = System.Convert.ToByte(comboBox3.SelectedValue);
+            try
+            {
+                GlobalState.MinDisplayFlag = System.Convert.ToByte(comboBox3.SelectedValue);
+                GlobalState.MinPrintFlag = System.Convert.ToByte(comboBox3.SelectedValue);
+            }
+            catch (OverflowException)
+            {
+                MessageBox.Show("This level cannot be saved as a version.");
+                return;
+            }
 
             // When the display level is 1, the print level is raised to 2, so printing needs one
             // level more than display. For any other choice, both levels are equal. For example,
