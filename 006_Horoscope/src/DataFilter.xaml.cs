@@ -873,7 +873,7 @@ namespace Horoscope
                         // If the record's group is not already on the id trail, the trail is
                         // extended by walking dirNumber parents until it meets an id that is on
                         // it. The new segments are prepended on each step.
-                        if (TempDirName.IndexOf(x.ToString()) < 0)
+                        if (!TempDirName.Split(',').Contains(x.ToString()))
                         {
                             tempF1 = @"\" + oldrow[0].ItemArray[8].ToString();
                             tempF2 = "," + x.ToString();
@@ -883,7 +883,7 @@ namespace Horoscope
                         {
                             x = Convert.ToInt32(dirNumber[x]);
 
-                            if (TempDirName.IndexOf(x.ToString()) >= 0)
+                            if (TempDirName.Split(',').Contains(x.ToString()))
                             {
                                 PathForStar = PathForStar + tempF1;
                                 TempDirName = TempDirName + tempF2;
@@ -1255,6 +1255,7 @@ namespace Horoscope
                     makeChanges = false;
 
                     DrgDgtDataAccess = true;
+                    DataFlg = true;
                     btnShow_Click(null, null);
                     DrgDgtDataAccess = false;
                     drgEdit = false;
