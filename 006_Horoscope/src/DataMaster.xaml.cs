@@ -364,7 +364,7 @@ namespace Horoscope
 
                             // This makes the detail part end in exactly one comma. "x" becomes
                             // "-name,x," and "x," becomes "-name,x,".
-                            if (dra[0]["SubDirDetail"].ToString().Substring(dra[0]["SubDirDetail"].ToString().Length - 1) != ",")
+                            if (!dra[0]["SubDirDetail"].ToString().EndsWith(","))
                                 FilesDirPath = "-" + dra[0]["SubDirName"].ToString() + "," + dra[0]["SubDirDetail"].ToString() + ",";
                             else
                                 FilesDirPath = "-" + dra[0]["SubDirName"].ToString() + "," + dra[0]["SubDirDetail"].ToString();
