@@ -95,8 +95,7 @@ namespace Horoscope
             try
             {
                 abwx.Filter = "db Files (*.db)|*.db";
-                abwx.ShowDialog();
-                if (abwx.FileName.Length > 0)
+                if (abwx.ShowDialog() == true && abwx.FileName.Length > 0)
                 {
                     TargetPathBox.Text = abwx.FileName.ToString();
                 }
