@@ -61,7 +61,7 @@ namespace Horoscope
                 for (index = 0; index < abdy.Count; index++ )
                     if (abdy[index].IndexOf("/-") < 0)
                     {
-                        dashPos = abdy[index].LastIndexOf('-');
+                        dashPos = abdy[index].LastIndexOf('-', abdy[index].IndexOf(',', abdy[index].IndexOf('-')));
                         head = abdy[index].Substring(0, dashPos);
 
                         // If the last hyphen is followed by a comma, that hyphen sits inside the
@@ -110,7 +110,7 @@ namespace Horoscope
                     // Folder rows are stored with a leading backslash and records are not. This
                     // prefix is what tells a folder from a record, both here and during the
                     // database insert.
-                    MatchingRows = table.Select("DirNo=" + dirNo + " and Name='\\" + pathParts[0] + "'");
+                    MatchingRows = table.Select("DirNo=" + dirNo + " and Name='\\" + pathParts[0].Replace("'", "''") + "'");
 
                     if (dirPath.Length > 0)
                     { 
@@ -162,7 +162,7 @@ namespace Horoscope
                      
                     for (int i = 1; i < pathParts.Length; i++)
                     { 
-                        MatchingRows = table.Select("DirNo=" + dirNo + " and Name='\\" + pathParts[i] + "'");
+                        MatchingRows = table.Select("DirNo=" + dirNo + " and Name='\\" + pathParts[i].Replace("'", "''") + "'");
 
                         if (MatchingRows.Length == 0)
                         {
@@ -203,7 +203,7 @@ namespace Horoscope
 
                     // A record counts as a duplicate only if the same name already exists in the
                     // same folder.
-                    MatchingRows = table.Select("DirNo=" + dirNo + " and Name='" + fields[0].Substring(1) + "'");
+                    MatchingRows = table.Select("DirNo=" + dirNo + " and Name='" + fields[0].Substring(1).Replace("'", "''") + "'");
 
                     if (MatchingRows.Length == 0)
                         if (fields[12] != "")
@@ -429,7 +429,6 @@ namespace Horoscope
 
                  dirRows = table.Select("DirNo="+this.currentDirNo, "DirNo Asc");
 
-                WriteDataTable (table,this.abfr.Text); 
 
                 string path, line;
 
@@ -458,7 +457,7 @@ namespace Horoscope
 
 
                     // Only the first matching row is used for each name.
-                    matchRows = table.Select("DirNo=" + dirNoByName[subDirNames[o]]+" and SubDirName='"+subDirNames[o]+"'");
+                    matchRows = table.Select("DirNo=" + dirNoByName[subDirNames[o]]+" and SubDirName='"+subDirNames[o].ToString().Replace("'", "''")+"'");
                     
                     // Folders are exported by ReadDirectoryData using the extended path. Records
                     // are written here as single lines.
