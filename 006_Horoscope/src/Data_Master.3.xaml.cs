@@ -290,9 +290,9 @@ namespace Horoscope
                                 if (dt1.CompareTo(dt2) < 0)
                                 {
                                     strBuffer = dr[n]["Buffer"].ToString();
-                                    // The cast assumes BufferImg holds a byte array. A DBNull
-                                    // value throws and stops the run.
-                                    byteImage = (byte[])dr[n]["BufferImg"];
+                                    // A BufferImg value that is not a byte array, such as DBNull,
+                                    // is replaced by the one-byte placeholder image.
+                                    byteImage = dr[n]["BufferImg"] as byte[] ?? new byte[1];
 
                                     query = "Update LeoPalmData Set SubDirDetail='" + SqlText(dr[n]["SubDirDetail"].ToString()) + "',Buffer='" + SqlText(strBuffer) + "' where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
                                     DallaRa.DBModule.GetExecuteNonQuery(query, "Data\\" + dbFileName, false);
@@ -402,7 +402,7 @@ namespace Horoscope
 
                                 // Unlike the local merges, new online entries are inserted
                                 // together with their picture.
-                                byteImage = (byte[])dr[n]["BufferImg"];
+                                byteImage = dr[n]["BufferImg"] as byte[] ?? new byte[1];
                                 InsertRecord(iDirNo, splName[kk].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, byteImage);
                             }
                             else
@@ -433,12 +433,8 @@ namespace Horoscope
                                     {
                                         strBuffer = dr[n]["Buffer"].ToString();
                                     }
-                                    // byteImage also carries over between rows, so a row without a
-                                    // picture saves the last one that was read.
-                                    if (dr[n]["BufferImg"] != null)
-                                    {
-                                        byteImage = (byte[])dr[n]["BufferImg"];
-                                    }
+                                    // A row without a picture saves the one-byte placeholder image.
+                                    byteImage = dr[n]["BufferImg"] as byte[] ?? new byte[1];
 
                                     query = "Update LeoPalmData Set SubDirDetail='" + SqlText(dr[n]["SubDirDetail"].ToString()) + "',Buffer='" + SqlText(strBuffer) + "' where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
                                     DallaRa.DBModule.GetExecuteNonQuery(query, "Data\\" + dbFileName, false);
