@@ -153,8 +153,8 @@ namespace Horoscope
                
                 // New folder numbers come from one past the highest SubDirNo in the target file
                 // and go up by one for each folder inserted. On an empty table Max() is null, so
-                // this reads as 0 and numbering starts at 0.
-                strCmd = "Select Max(SubDirNo)+1 from LeoPalmData";
+                // it is taken as 0 and numbering starts at 1.
+                strCmd = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                 int SubDirNOMax = Convert.ToInt32(DBModule.GetExecuteScalar(strCmd, DBPath, 0));
                 int DirNo = 0;
                 string SDRImgBufferPath = "";
@@ -217,8 +217,8 @@ namespace Horoscope
                                 strCmd = "Select ModifyDate from LeoPalmData where DirNo=" + DirNo + " and SubDirName like '" + sData[i].ToString().Replace("'", "''") + "'";
                                 strCmd = DBModule.GetExecuteScalar(strCmd, DBPath, 0).ToString();
                                 // Dates are read as "dd/MM/yyyy HH:mm:ss". A missing time becomes
-                                // 12:00:00, and a date part shorter than ten characters in the
-                                // target becomes 01/01/2016, so such rows compare as older than
+                                // 12:00:00, and a date part shorter than ten characters in either
+                                // row becomes 01/01/2016, so such rows compare as older than
                                 // well-formed ones.
                                 string[] strFileDateTime = strCmd.Split(' ');
                                 if (strFileDateTime.Length < 2)
@@ -240,6 +240,10 @@ namespace Horoscope
                                     strFileDateTime = new String[2];
                                     strFileDateTime[0] = RowCol[DgvIndex]["ModifyDate"].ToString().Split(' ')[0];
                                     strFileDateTime[1] = "12:00:00";
+                                }
+                                if (strFileDateTime[0].Length < 10)
+                                {
+                                    strFileDateTime[0] = "01/01/2016";
                                 }
                                 DateTime dtTFW = new DateTime(Convert.ToInt32(strFileDateTime[0].Split('/')[2]), Convert.ToInt32(strFileDateTime[0].Split('/')[1]), Convert.ToInt32(strFileDateTime[0].Split('/')[0]), Convert.ToInt32(strFileDateTime[1].Split(':')[0]), Convert.ToInt32(strFileDateTime[1].Split(':')[1]), Convert.ToInt32(strFileDateTime[1].Split(':')[2]));
 
