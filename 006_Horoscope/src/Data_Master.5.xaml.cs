@@ -146,8 +146,11 @@ namespace Horoscope
 
                 MatchingRows = table.Select("DirNo=" + parentNo + " and Name='" + EscapeQuotes(fields[0].Substring(1)) + "'");
                 string recordName = fields[0].Substring(1);
-                if (MatchingRows.Length > 0)
-                    recordName += "-1";
+                for (int n = 1; MatchingRows.Length > 0; n++)
+                {
+                    recordName = fields[0].Substring(1) + "-" + n;
+                    MatchingRows = table.Select("DirNo=" + parentNo + " and Name='" + EscapeQuotes(recordName) + "'");
+                }
 
                 string recordDate = FormatCreationDate(fields[12]);
                 recordUid++;
