@@ -104,9 +104,9 @@ namespace Horoscope
                             tree_itemLocal = (TreeViewItem)((TreeViewItem)abes.SelectedItem).Parent;
                         }
                         // The new SubDirNo is one above the largest in the whole table, not just
-                        // this directory. On an empty table Max returns NULL, and Convert.ToInt32
-                        // turns that DBNull into an exception.
-                        sqlCMD = "Select Max(SubDirNo)+1 from LeoPalmData";
+                        // this directory. On an empty table Max returns NULL, which IfNull turns
+                        // into 0 so the first group gets 1.
+                        sqlCMD = "Select IfNull(Max(SubDirNo),0)+1 from LeoPalmData";
                         int p = Convert.ToInt32(DBModule.GetExecuteScalar(sqlCMD, "Data\\" + dbFileName, false));
                         InsertRecord(currentDirNo, parentCopy, p, "", "", new byte[1]);
                         // isRefreshing is raised only around Items.Clear. Handlers elsewhere can
@@ -219,7 +219,7 @@ namespace Horoscope
                         // Group rows are matched with the backslash prefix and record rows without
                         // it, mirroring how AddGroup and RenameGroup store names. Single quotes
                         // are doubled for SQL literals.
-                        string sql = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)abek.Parent).Tag) + " and SubDirName like '" + lookupStr.Replace("'", "''") + "'";
+                        string sql = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)abek.Parent).Tag) + " and SubDirName = '" + lookupStr.Replace("'", "''") + "'";
                         DBModule.GetExecuteNonQuery(sql, "Data\\" + dbFileName, false);
                         isRefreshing = true;
                         item = (TreeViewItem)item.Parent;
