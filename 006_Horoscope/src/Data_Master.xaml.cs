@@ -469,8 +469,8 @@ namespace Horoscope
                                 else
                                 {
                                     // Looks for a .db file with the same base name as the text
-                                    // file, beside it.
-                                    string p = FilePathTextBox.Text.Substring(0, FilePathTextBox.Text.LastIndexOf('.')) + ".db";
+                                    // file, in the Data folder.
+                                    string p = CalculationHelpers.Label + "\\Data\\" + Path.GetFileName(FilePathTextBox.Text).Split('.')[0] + ".db";
                                     if (!File.Exists(p))
                                     {
                                         string[] vs = FilePathTextBox.Text.Split('\\');
@@ -495,9 +495,9 @@ namespace Horoscope
                                         {
                                             string dataFolder = CalculationHelpers.Label + "//Data";
                                             // Collects existing .db files whose names start with
-                                            // the chosen path without its extension, so earlier
+                                            // the chosen file name up to its first dot, so earlier
                                             // numbered copies are found too.
-                                            string[] files = Directory.GetFiles(dataFolder, FilePathTextBox.Text.Substring(0, FilePathTextBox.Text.LastIndexOf('.')) + "*.db");
+                                            string[] files = Directory.GetFiles(dataFolder, Path.GetFileName(FilePathTextBox.Text).Split('.')[0] + "*.db");
                                             string[] parts = null;
                                             ArrayList names = new ArrayList();
                                             for (int i = 0; i < files.Length; i++)
@@ -561,6 +561,7 @@ namespace Horoscope
             }
             catch (Exception ex)
             {
+                Application.Current.MainWindow.IsEnabled = true;
                 MessageBox.Show(ex.Message);
             }
         }
