@@ -172,11 +172,19 @@ namespace Horoscope
 				// Rows are sorted by DirNo and then Name, so lower folder numbers are saved first.
 				abjw = table.Select("DirNo>=0", "DirNo Asc,Name Asc");
 				// The table is created only when the database file does not exist yet. A new
-				// import into an existing file adds to the rows already there.
+				// import into an existing file adds to the rows already there, with its folder
+				// numbers moved past the highest sub-folder number already stored.
+				int dirOffset = 0;
 				if (!File.Exists(CalculationHelpers.Label + "\\Data\\" + dataFileName + ".db"))
 				{
 					string createQuery = "Create Table [LeoPalmData](DirNo NUMERIC,SubDirName TEXT,SubDirNo NUMERIC,SubDirDetail TEXT,Buffer TEXT,BufferImg BLOB,ModifyDate TEXT)";
 					DBModule.GetExecuteNonQuery(createQuery, "Data\\" + dataFileName, false);
+				}
+				else
+				{
+					object maxSubDir = DBModule.GetExecuteScalar("select max(SubDirNo) from LeoPalmData", "Data\\" + dataFileName, false);
+					if (maxSubDir != null && maxSubDir != DBNull.Value)
+						dirOffset = Convert.ToInt32(maxSubDir);
 				}
 				string recordInfo = "";
 				byte[] image = new byte[1];
@@ -187,12 +195,15 @@ namespace Horoscope
 				for (int rowIndex = 0; rowIndex < abjw.Length; rowIndex++)
 				{
 					processedCount++;
+					int rowDirNo = Convert.ToInt32(abjw[rowIndex]["DirNo"]);
+					if (rowDirNo != 0)
+						rowDirNo += dirOffset;
 					if (abjw[rowIndex]["Name"].ToString().StartsWith("\\"))
 					{
-						// Folder rows are saved with their UID as the sub-folder number and no
+						// Folder rows are saved with their offset UID as the sub-folder number and no
 						// details, info or image. Record rows are saved with a sub-folder number
 						// of 0, which CountRecords uses to tell records from folders.
-						SaveBirthDetails(Convert.ToInt32(abjw[rowIndex]["DirNo"]), abjw[rowIndex]["Name"].ToString(), Convert.ToInt32(abjw[rowIndex]["UID"]), "", "", new byte[1]);
+						SaveBirthDetails(rowDirNo, abjw[rowIndex]["Name"].ToString(), Convert.ToInt32(abjw[rowIndex]["UID"]) + dirOffset, "", "", new byte[1]);
 					}
 					else
 					{
@@ -220,7 +231,7 @@ namespace Horoscope
 								}
 							}
 						}
-						SaveBirthDetails(Convert.ToInt32(abjw[rowIndex]["DirNo"]), abjw[rowIndex]["Name"].ToString(), 0, abjw[rowIndex]["Details"].ToString(), recordInfo, image);
+						SaveBirthDetails(rowDirNo, abjw[rowIndex]["Name"].ToString(), 0, abjw[rowIndex]["Details"].ToString(), recordInfo, image);
 					}
 					adj = (int)(progressStart + (rowIndex + 1) / (double)stepCount * (progressEnd - progressStart));
 					if (adj < progressEnd)
