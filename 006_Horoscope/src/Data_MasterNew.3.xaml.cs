@@ -291,7 +291,7 @@ namespace Horoscope
                             GlobalState.IdGenerator.SetBuffer(rowArray2[0]["Buffer"].ToString());
                             // The detail text must end with exactly one comma; a trailing comma is
                             // added only when missing.
-                            if (rowArray2[0]["SubDirDetail"].ToString().Substring(rowArray2[0]["SubDirDetail"].ToString().Length - 1) != ",")
+                            if (!rowArray2[0]["SubDirDetail"].ToString().EndsWith(",", StringComparison.Ordinal))
                             {
                                 str2 = "-" + rowArray2[0]["SubDirName"].ToString() + "," + rowArray2[0]["SubDirDetail"].ToString() + ",";
                             }
