@@ -4,6 +4,7 @@ using System.Data;
 using DallaRa;
 using System.Windows;
 using System.IO;
+using System.Globalization;
 
 namespace Horoscope
 {
@@ -141,6 +142,7 @@ namespace Horoscope
                                         if (result1 == null || result1.Length == 0)
                                         {
                                             buf = dt_mem.Rows[k]["Buffer"].ToString();
+                                            bufImg = new byte[1];
                                             if (dt_mem.Rows[k]["BufferImg"].GetType().Name == "Byte[]")
                                             {
                                                 bufImg = (byte[])dt_mem.Rows[k]["BufferImg"];
@@ -184,17 +186,18 @@ namespace Horoscope
                                                             if (upd.CompareTo(up) < 0)
                                                             {
                                                                 buf = dt_mem.Rows[k]["Buffer"].ToString();
+                                                                bufImg = new byte[1];
                                                                 if (dt_mem.Rows[k]["BufferImg"].GetType().Name == "Byte[]")
                                                                 {
                                                                     bufImg = (byte[])dt_mem.Rows[k]["BufferImg"];
                                                                 }
                                                                 // The new modifydate is written from the DateTime
-                                                                // value, so its text follows the current culture's
-                                                                // format. Quotes in names, details and buffer are
+                                                                // value as day/month/year hour:minute:second text.
+                                                                // Quotes in names, details and buffer are
                                                                 // doubled so that they stay inside the SQL literals.
-                                                                query = "Update LeoPalmData Set SubDirDetail='" + EscapeSqlText(dt_mem.Rows[k]["SubDirDetail"].ToString()) + "',modifydate='" + up + "',Buffer='" + EscapeSqlText(buf) + "' where DirNo=" + parentSubDirNo + " and SubDirName like '" + EscapeSqlText(dt_mem.Rows[k]["SubDirName"].ToString()) + "'";
+                                                                query = "Update LeoPalmData Set SubDirDetail='" + EscapeSqlText(dt_mem.Rows[k]["SubDirDetail"].ToString()) + "',modifydate='" + up.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "',Buffer='" + EscapeSqlText(buf) + "' where DirNo=" + parentSubDirNo + " and SubDirName like '" + EscapeSqlText(dt_mem.Rows[k]["SubDirName"].ToString()) + "'";
                                                                 DBModule.GetExecuteNonQuery(query, text, 0);
-                                                                SavePhotoByDirNo(parentSubDirNo, dt.Rows[i]["SubDirName"].ToString(), bufImg);
+                                                                SavePhotoByDirNo(parentSubDirNo, dt_mem.Rows[k]["SubDirName"].ToString(), bufImg);
                                                                 DataRow dr_log = birthTable.NewRow();
                                                                 dr_log["DirNo"] = parentSubDirNo;
                                                                 dr_log["SubDirName"] = dt_mem.Rows[k]["SubDirName"].ToString();
@@ -250,6 +253,7 @@ namespace Horoscope
                     if (result1 == null || result1.Length == 0)
                     {
                         buf = dt.Rows[i]["Buffer"].ToString();
+                        bufImg = new byte[1];
                         if (dt.Rows[i]["BufferImg"].GetType().Name == "Byte[]")
                         {
                             bufImg = (byte[])dt.Rows[i]["BufferImg"];
@@ -281,13 +285,14 @@ namespace Horoscope
                                         if (upd.CompareTo(up) < 0)
                                         {
                                             buf = dt.Rows[i]["Buffer"].ToString();
+                                            bufImg = new byte[1];
                                             if (dt.Rows[i]["BufferImg"].GetType().Name == "Byte[]")
                                             {
                                                 bufImg = (byte[])dt.Rows[i]["BufferImg"];
                                             }
-                                            query = "Update LeoPalmData Set SubDirDetail='" + EscapeSqlText(dt.Rows[i]["SubDirDetail"].ToString()) + "',modifydate='" + up + "',Buffer='" + EscapeSqlText(buf) + "' where DirNo=" + dirNo_old + " and subdirno=0 and SubDirName like '" + EscapeSqlText(dt.Rows[i]["SubDirName"].ToString()) + "'";
+                                            query = "Update LeoPalmData Set SubDirDetail='" + EscapeSqlText(dt.Rows[i]["SubDirDetail"].ToString()) + "',modifydate='" + up.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "',Buffer='" + EscapeSqlText(buf) + "' where DirNo=" + dirNo_old + " and subdirno=0 and SubDirName like '" + EscapeSqlText(dt.Rows[i]["SubDirName"].ToString()) + "'";
                                             DBModule.GetExecuteNonQuery(query, text, 0);
-                                            SavePhotoByDirNo(parentSubDirNo, dt.Rows[i]["SubDirName"].ToString(), bufImg);
+                                            SavePhotoByDirNo(dirNo_old, dt.Rows[i]["SubDirName"].ToString(), bufImg);
                                             DataRow dr_log = birthTable.NewRow();
                                             dr_log["DirNo"] = dirNo_old;
                                             dr_log["SubDirName"] = dt.Rows[i]["SubDirName"].ToString();
@@ -437,7 +442,7 @@ namespace Horoscope
                                 query = "Select SubDirNo from LeoPalmData where DirNo=" + parentSubDirNo + " and SubDirName like '" + EscapeSqlText(strarr[j].ToString()) + "'";
                                 parentSubDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, 0));
                                 #region Rename
-                                if (dt1.Rows[i]["action"].ToString() == "Rename")
+                                if (dt1.Rows[i]["action"].ToString() == "Rename" && strarr[j].ToString() == dt1.Rows[i]["subDirname"].ToString())
                                 {
                                     // The rename targets the folder by its target number and old
                                     // name, then sets the new name stored in the log's remark
@@ -487,7 +492,7 @@ namespace Horoscope
                                         }
 
 
-                                        query = "delete from  LeoPalmData where DirNo=" + parentSubDirNo + " and SubDirName like '" + EscapeSqlText(dt1.Rows[i]["subDirname"].ToString()) + "'";
+                                        query = "delete from  LeoPalmData where SubDirNo=" + parentSubDirNo + " and SubDirName like '" + EscapeSqlText(dt1.Rows[i]["subDirname"].ToString()) + "'";
                                         DBModule.GetExecuteNonQuery(query, text, 0);
                                         DataRow dr_log1 = birthTable.NewRow();
                                         dr_log1["DirNo"] = parentSubDirNo;
