@@ -35,7 +35,8 @@ namespace Horoscope
 
                 // New folder SubDirNo values start one past the current local maximum. Each folder
                 // created below takes the next value, so one pass never reuses a number.
-                int strMaxNo = Convert.ToInt32(DBModule.GetExecuteScalar("Select Max(SubDirNo)+1 from LeoPalmData", "Data\\" + dataFileName, false));
+                object maxNoValue = DBModule.GetExecuteScalar("Select Max(SubDirNo)+1 from LeoPalmData", "Data\\" + dataFileName, false);
+                int strMaxNo = (maxNoValue == null || maxNoValue == System.DBNull.Value) ? 1 : Convert.ToInt32(maxNoValue);
                 StrSubDirNo = 0;
                 int ProcessValidate;
                 string RImage = "";
@@ -81,9 +82,8 @@ namespace Horoscope
                             if (ProcessValidate == 0)
                             {
                                 if (rows[i]["Buffer"] != null) RImage = rows[i]["Buffer"].ToString();
-                                // Here the cast runs with no DBNull check, so a row with no image
-                                // throws and ends the whole pull through the outer catch.
-                                buffer1 = (byte[])rows[i]["BufferImg"];
+                                // A row with no image gets a one-byte array, as in the push.
+                                buffer1 = rows[i]["BufferImg"] != System.DBNull.Value ? (byte[])rows[i]["BufferImg"] : new byte[1];
                                 SaveBirthDetails(StrSubDirNo, path_splitter[j].ToString(), 0, rows[i]["SubDirDetail"].ToString(), RImage, buffer1);
                             }
                             else
@@ -122,9 +122,8 @@ namespace Horoscope
                                 if (d1.CompareTo(d2) < 0)
                                 {
                                     if (rows[i]["Buffer"] != null) RImage = rows[i]["Buffer"].ToString();
-                                    // If the image column fails the check, buffer1 keeps the value
-                                    // from an earlier row.
-                                    if (rows[i]["BufferImg"] != null) buffer1 = (byte[])rows[i]["BufferImg"];
+                                    // If the image column is null, buffer1 becomes a one-byte array.
+                                    buffer1 = rows[i]["BufferImg"] != System.DBNull.Value ? (byte[])rows[i]["BufferImg"] : new byte[1];
                                     StrQuery = "Update LeoPalmData Set SubDirDetail='" + EscapeSqlText(rows[i]["SubDirDetail"].ToString()) + "',Buffer='" + EscapeSqlText(RImage) + "' where DirNo=" + StrSubDirNo + " and SubDirName like '" + EscapeSqlText(path_splitter[j].ToString()) + "'";
                                     DBModule.GetExecuteNonQuery(StrQuery, "Data\\" + dataFileName, false);
                                     // The text is updated with SQL, but the image goes through
