@@ -279,7 +279,7 @@ namespace Horoscope
                 {
                     long pn;
                     strP = DirectoryList[D].ToString();
-                    pn = Convert.ToInt32(lst.Select("SubDirName='" + DirectoryList[D].ToString() + "'")[0].ItemArray[1]);
+                    pn = Convert.ToInt32(lst.Select("SubDirName='" + DirectoryList[D].ToString().Replace("'", "''") + "'")[0].ItemArray[1]);
                     if (strP.Trim().StartsWith("\\"))
                     {
                         TreeViewItem item1 = new TreeViewItem();
@@ -313,17 +313,17 @@ namespace Horoscope
 
                         Image img = new Image();
                         byte[] x;
-                        if (DBNull.Value == lst.Select("SubDirName='" + DirectoryList[D].ToString() + "'")[0].ItemArray[2])
+                        if (DBNull.Value == lst.Select("SubDirName='" + DirectoryList[D].ToString().Replace("'", "''") + "'")[0].ItemArray[2])
                         {
                             x = new byte[2];
                         }
-                        else if (lst.Select("SubDirName='" + DirectoryList[D].ToString() + "'")[0].ItemArray[2].ToString() == "")
+                        else if (lst.Select("SubDirName='" + DirectoryList[D].ToString().Replace("'", "''") + "'")[0].ItemArray[2].ToString() == "")
                         {
                             x = new byte[1];
                         }
                         else
                         {
-                            x = (byte[])lst.Select("SubDirName='" + DirectoryList[D].ToString() + "'")[0].ItemArray[2];
+                            x = (byte[])lst.Select("SubDirName='" + DirectoryList[D].ToString().Replace("'", "''") + "'")[0].ItemArray[2];
 
                         }
                         if (x.Length > 100)
@@ -463,8 +463,15 @@ namespace Horoscope
         {
             string title = ((MenuItem)sender).Tag.ToString();
             // The menu is shared by all items, so PlacementTarget is the item that was
-            // right-clicked. The handlers act on ablf, the last left-clicked item, instead.
+            // right-clicked. The handlers act on ablf, so that item is made current first.
             TreeViewItem tvi = (TreeViewItem)((ContextMenu)((MenuItem)sender).Parent).PlacementTarget;
+            if (tvi != null && tvi != ablf)
+            {
+                if (tvi.ContextMenu == ablh)
+                    OnItemLeftButtonDown(tvi, null);
+                else
+                    OnFileItemLeftButtonDown(tvi, null);
+            }
 
             switch (title)
             {
@@ -508,6 +515,14 @@ namespace Horoscope
 
             lst = LoadDirectoryTable(ti);
             int i;
+            for (i = 0; i <= abjx.Rows.Count - 1; i++)
+            {
+                if (abjx.Rows[i]["SubDirName"].ToString().StartsWith("\\") && Convert.ToInt32(abjx.Rows[i]["SubDirNo"]) == CurrentDirNo)
+                {
+                    System.Windows.MessageBox.Show("A folder cannot be moved into itself...");
+                    return;
+                }
+            }
             for (i = 0; i <= lst.Rows.Count - 1; i++)
             {
                 // Only an exact name match counts as a conflict, and folder names include their
@@ -594,7 +609,7 @@ namespace Horoscope
                 if (lst.Rows[i]["SubDirName"].ToString().StartsWith("\\"))
                 {
                     // The recursion descends before the folder row itself is added, so abjx holds
-                    // the deepest rows first. PasteItems re-sorts by DirNo for this reason.
+                    // the deepest rows first. PasteItems puts parents first for this reason.
                     CopyRowsRecursive(System.Convert.ToInt32(lst.Rows[i]["SubDirNo"]));
                 }
                 // Rows keep their original DirNo and SubDirNo. Renumbering happens only at paste
@@ -714,10 +729,9 @@ namespace Horoscope
                 mm = "Select Max(SubDirNo)+1 from LeoPalmData";
                 var nn = Convert.ToInt32(DBModule.GetExecuteScalar(mm, "Data\\" + dataFileName, false));
                 int od = 0;
-                // Sorting by DirNo ascending makes a parent folder's row come before its children,
-                // so its new SubDirNo is already in the hash when the children are written. This
-                // assumes copied folders have higher numbers than their parents.
-                DataRow[] rows = abjx.Select("", "DirNo Asc");
+                // Ordering each parent folder's row before its children means its new SubDirNo is
+                // already in the hash when the children are written.
+                DataRow[] rows = OrderParentsFirst(abjx);
 
                 for (int i10 = 0; i10 < rows.Length; i10++)
                 {
@@ -737,8 +751,9 @@ namespace Horoscope
                             od = Convert.ToInt32(hash[rows[i10]["DirNo"]]);
                         }
 
-                        // Folder rows are cast straight to byte[], so a DBNull BufferImg on a
-                        // folder row throws here.
+                        // A missing folder thumbnail becomes a one-byte array, as for entries.
+                        if (rows[i10]["BufferImg"] == null || rows[i10]["BufferImg"].ToString() == "")
+                            rows[i10]["BufferImg"] = new byte[1];
                         SaveBirthDetails(od, rows[i10]["SubDirName"].ToString(), nn, rows[i10]["SubDirDetail"].ToString(), rows[i10]["Buffer"].ToString(), (byte[])rows[i10]["BufferImg"]);
                         nn = nn + 1;
                     }
@@ -772,6 +787,36 @@ namespace Horoscope
             // Only the destination is reloaded, since a copy leaves the source unchanged.
             PopulateChildrenFrom(dataFileName, ref ti);
             CurrentDirNo = Convert.ToInt32(tp.Tag);
+        }
+
+        private DataRow[] OrderParentsFirst(DataTable t)
+        {
+            ArrayList folders = new ArrayList();
+            foreach (DataRow r in t.Rows)
+                if (r["SubDirName"].ToString().StartsWith("\\"))
+                    folders.Add(Convert.ToInt32(r["SubDirNo"]));
+            ArrayList placed = new ArrayList();
+            ArrayList order = new ArrayList();
+            bool progress = true;
+            while (progress && order.Count < t.Rows.Count)
+            {
+                progress = false;
+                foreach (DataRow r in t.Rows)
+                {
+                    int parent = Convert.ToInt32(r["DirNo"]);
+                    if (!order.Contains(r) && (!folders.Contains(parent) || placed.Contains(parent)))
+                    {
+                        order.Add(r);
+                        if (r["SubDirName"].ToString().StartsWith("\\"))
+                            placed.Add(Convert.ToInt32(r["SubDirNo"]));
+                        progress = true;
+                    }
+                }
+            }
+            foreach (DataRow r in t.Rows)
+                if (!order.Contains(r))
+                    order.Add(r);
+            return (DataRow[])order.ToArray(typeof(DataRow));
         }
     }
 }
