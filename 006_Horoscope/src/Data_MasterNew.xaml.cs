@@ -237,9 +237,8 @@ namespace Horoscope
                         if (OperationCombo.SelectedIndex == 0)
                         {
                             // The main window is disabled around each synchronous task so the user
-                            // cannot start a second one. If the task throws, the catch below runs
-                            // without setting IsEnabled back to true, and the window stays
-                            // disabled.
+                            // cannot start a second one. If the task throws, the catch below sets
+                            // IsEnabled back to true.
                             Application.Current.MainWindow.IsEnabled = false;
                             IncludeImages = false;
                             ExportToTxt(FileNameText.Text);
@@ -293,11 +292,10 @@ namespace Horoscope
                                         else if (answer == System.Windows.Forms.DialogResult.No)
                                         {
                                             String dataDir = CalculationHelpers.Label + "//Data";
-                                            // The search pattern is built from the full text-file
-                                            // path, not from a name inside the Data folder, so it
-                                            // only matches when that path and the Data folder
-                                            // agree.
-                                            string[] dbFiles = Directory.GetFiles(dataDir, FilePathText.Text.Substring(0, FilePathText.Text.LastIndexOf('.')) + "*.db");
+                                            // The search pattern is built from the text file's
+                                            // name up to its first dot, and matches .db files
+                                            // in the Data folder that start with it.
+                                            string[] dbFiles = Directory.GetFiles(dataDir, Path.GetFileName(FilePathText.Text).Split('.')[0] + "*.db");
                                             string[] parts = null;
                                             ArrayList fileNames = new ArrayList();
                                             for (int i = 0; i < dbFiles.Length; i++)
@@ -499,7 +497,7 @@ namespace Horoscope
             }
             catch (System.Exception excep)
             {
-
+                Application.Current.MainWindow.IsEnabled = true;
                 System.Windows.MessageBox.Show(excep.Message);
             }
 
