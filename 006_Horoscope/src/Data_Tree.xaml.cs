@@ -70,6 +70,26 @@ namespace Horoscope
         }
 
         /// <summary>
+        /// Orders clipboard rows so that every group row comes before the rows it contains.
+        /// </summary>
+        private static DataRow[] OrderParentsFirst(DataRow[] rows)
+        {
+            var groupIds = new List<int>();
+            foreach (DataRow row in rows)
+                if (row["SubDirName"].ToString().StartsWith("\\")) groupIds.Add(Convert.ToInt32(row["SubDirNo"]));
+            var ordered = new List<DataRow>();
+            foreach (DataRow row in rows)
+                if (!groupIds.Contains(Convert.ToInt32(row["DirNo"]))) ordered.Add(row);
+            for (int i = 0; i < ordered.Count; i++)
+            {
+                if (!ordered[i]["SubDirName"].ToString().StartsWith("\\")) continue;
+                foreach (DataRow row in rows)
+                    if (Convert.ToInt32(row["DirNo"]) == Convert.ToInt32(ordered[i]["SubDirNo"])) ordered.Add(row);
+            }
+            return ordered.ToArray();
+        }
+
+        /// <summary>
         /// The data path must be set before LoadDatabases, which builds its folder from it. Both
         /// menus are built before any tree item is created, because items only take a reference to
         /// them.
@@ -511,7 +531,7 @@ namespace Horoscope
                 for (int i = 0; i < table.Rows.Count; i++)
                 {
                     name = sortedNames[i].ToString();
-                    groupNo = Convert.ToInt32(table.Select("SubDirName='" + sortedNames[i] + "'")[0].ItemArray[1]);
+                    groupNo = Convert.ToInt32(table.Select("SubDirName='" + EscapeSql(sortedNames[i].ToString()) + "'")[0].ItemArray[1]);
                     if (name.Trim().StartsWith("\\"))
                     {
                         TreeViewItem item = new TreeViewItem();
@@ -541,17 +561,17 @@ namespace Horoscope
                         item.PreviewMouseLeftButtonDown += RecordItem_PreviewMouseLeftButtonDown;
                         Image photo = new Image();
                         byte[] image;
-                        if (DBNull.Value == table.Select("SubDirName='" + sortedNames[i] + "'")[0].ItemArray[2])
+                        if (DBNull.Value == table.Select("SubDirName='" + EscapeSql(sortedNames[i].ToString()) + "'")[0].ItemArray[2])
                         {
                             image = new byte[2];
                         }
-                        else if (table.Select("SubDirName='" + sortedNames[i] + "'")[0].ItemArray[2].ToString() == "")
+                        else if (table.Select("SubDirName='" + EscapeSql(sortedNames[i].ToString()) + "'")[0].ItemArray[2].ToString() == "")
                         {
                             image = new byte[1];
                         }
                         else
                         {
-                            image = (byte[])table.Select("SubDirName='" + sortedNames[i] + "'")[0].ItemArray[2];
+                            image = (byte[])table.Select("SubDirName='" + EscapeSql(sortedNames[i].ToString()) + "'")[0].ItemArray[2];
                         }
                         if (image.Length > 100)
                         {
@@ -716,6 +736,18 @@ namespace Horoscope
                 if (children.Rows[i]["SubDirName"].ToString() == clipboardName)
                 {
                     exists = true;
+                }
+            }
+
+            if (clipboardName.StartsWith("\\"))
+            {
+                for (TreeViewItem node = target; node != null && node != rootItem; node = node.Parent as TreeViewItem)
+                {
+                    if (Convert.ToInt32(node.Tag) == Convert.ToInt32(this.sourceItem.Tag))
+                    {
+                        MessageBox.Show("A group cannot be moved into itself...");
+                        return;
+                    }
                 }
             }
 
@@ -895,10 +927,10 @@ namespace Horoscope
                 var nextGroupNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, "Data\\" + currentDatabase));
                 var dirNo = 0;
                 var groupMap = new Hashtable();
-                // Rows are processed in DirNo order. A row's DirNo is remapped only if its old
+                // Rows are processed with each group before its contents. A row's DirNo is remapped only if its old
                 // parent group was already inserted in this loop. Otherwise it is placed directly
                 // in the target group, which is how the top copied item lands there.
-                var rows = clipboardTable.Select("", "DirNo Asc");
+                var rows = OrderParentsFirst(clipboardTable.Select("", "DirNo Asc"));
                 for (int i = 0; i < rows.Length; i++)
                 {
                     if (rows[i]["SubDirName"].ToString().StartsWith("\\"))
@@ -970,7 +1002,7 @@ namespace Horoscope
                 var dirNo = 0;
                 byte[] image;
                 var groupMap = new Hashtable();
-                var rows = clipboardTable.Select("", "DirNo Asc");
+                var rows = OrderParentsFirst(clipboardTable.Select("", "DirNo Asc"));
                 for (int i = 0; i < rows.Length; i++)
                 {
                     if (DBNull.Value == rows[i]["BufferImg"])
@@ -1246,7 +1278,7 @@ namespace Horoscope
                             if (!newName.StartsWith("\\")) newName = "\\" + newName;
                         }
 
-                        sourceItem = (TreeViewItem)this.groupTree.SelectedItem;
+                        TreeViewItem refreshItem = (TreeViewItem)this.groupTree.SelectedItem;
                         var remark = newName;
                         var query = "Insert into LeoPalmDataLog(DirNo,SubDirName,SubDirNo,SubDirDetail,Buffer,BufferImg,ModifyDate,Remark,action) select DirNo,subdirname,SubDirNo,SubDirDetail,Buffer,BufferImg,'" + GetTimestamp() + "','"
                             + EscapeSql(remark) + "','Rename' from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)((TreeViewItem)this.groupTree.SelectedItem).Parent).Tag) + " and SubDirName like '" + EscapeSql(oldName) + "'";
@@ -1257,12 +1289,12 @@ namespace Horoscope
 
                         // The parent node is rebuilt so the renamed item appears in its sorted
                         // position.
-                        sourceItem = ((TreeViewItem)this.groupTree.SelectedItem).Parent as TreeViewItem;
+                        refreshItem = ((TreeViewItem)this.groupTree.SelectedItem).Parent as TreeViewItem;
                         currentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)this.groupTree.SelectedItem).Parent).Tag);
                         isRefreshing = true;
-                        sourceItem.Items.Clear();
+                        refreshItem.Items.Clear();
                         isRefreshing = false;
-                        LoadChildren(currentDatabase, ref sourceItem);
+                        LoadChildren(currentDatabase, ref refreshItem);
                     }
                 }
             }
