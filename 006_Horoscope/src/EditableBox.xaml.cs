@@ -243,8 +243,9 @@ namespace Horoscope
 						
 						// The toolbar combos follow the formatting of the selection after the
 						// load.
-						fontFamilyCombo.SelectedItem = ((FontFamily)contentEditor.Selection.GetPropertyValue(
-							Control.FontFamilyProperty)).Source;
+						FontFamily selectionFamily = contentEditor.Selection.GetPropertyValue(
+							Control.FontFamilyProperty) as FontFamily;
+						if (selectionFamily != null) fontFamilyCombo.SelectedItem = selectionFamily.Source;
 						fontSizeCombo.SelectedItem = Convert.ToString(contentEditor.Selection.GetPropertyValue(
 							Control.FontSizeProperty));
 					}
@@ -347,8 +348,12 @@ namespace Horoscope
 			currentFormat = string.Concat(formatParts);
 
 			// The caption is stored in the same shared part that holds the remark. The shared
-			// object must already hold this set's buffer, which ApplySavedFormat loads, or another
-			// set's parts would be serialized under this set.
+			// object is first reloaded with this set's stored buffer, so parts held from another
+			// record are not serialized under this set.
+			if (GlobalState.SetBuffers.ContainsKey(setNo))
+			{
+				GlobalState.DataServerInfoValue.sqg(GlobalState.SetBuffers[setNo].ToString());
+			}
 			GlobalState.DataServerInfoValue.spt = currentFormat;
 			// Each set number keeps one serialized buffer, replaced on every change.
 			if (GlobalState.SetBuffers.ContainsKey(setNo))
@@ -415,7 +420,7 @@ namespace Horoscope
 			firstLineBox.FontFamily = new FontFamily(previewFontCombo.SelectedItem.ToString());
 			firstLineBox.FontSize = previewFontSize;
 			secondLineBox.FontSize = previewFontSize;
-			secondLineBox.Text = ""; firstLineBox.Text = "";
+			firstLineBox.Text = ""; secondLineBox.Text = "";
 		}
 
 		private void FirstLineBox_LostFocus(object sender, RoutedEventArgs e)
