@@ -168,7 +168,7 @@ namespace Horoscope
 								// to To.Add unchecked.
 								if (this.ToTextBox.Text.Contains(","))
 								{
-									emailto = ToTextBox.Text.Split(new char[] {','});
+									emailto = Array.ConvertAll(ToTextBox.Text.Split(new char[] {','}), s => s.Trim());
 									for (int i = 0; i < emailto.Length; i++)
 									{
 										if (IsValidEmail(emailto[i].ToString()))
