@@ -261,7 +261,7 @@ namespace Horoscope
                 for (int i = 0; i < dataTable.Rows.Count; i++)
                 {
                     itemName = SubDirectoryList[i].ToString();
-                    subDirNo = Convert.ToInt32(dataTable.Select("SubDirName='" + SubDirectoryList[i].ToString() + "'")[0].ItemArray[1]);
+                    subDirNo = Convert.ToInt32(dataTable.Select("SubDirName='" + SubDirectoryList[i].ToString().Replace("'", "''") + "'")[0].ItemArray[1]);
                     if (itemName.Trim().StartsWith("\\"))
                     {
                         TreeViewItem childItem = new TreeViewItem();
@@ -291,12 +291,12 @@ namespace Horoscope
                         childItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnFileMouseDown);
                         Image img = new Image();
                         byte[] imageBytes;
-                        if (DBNull.Value == dataTable.Select("SubDirName='" + SubDirectoryList[i].ToString() + "'")[0].ItemArray[2])
+                        if (DBNull.Value == dataTable.Select("SubDirName='" + SubDirectoryList[i].ToString().Replace("'", "''") + "'")[0].ItemArray[2])
                         { imageBytes = new byte[2]; }
-                        else if (dataTable.Select("SubDirName='" + SubDirectoryList[i].ToString() + "'")[0].ItemArray[2].ToString() == "")
+                        else if (dataTable.Select("SubDirName='" + SubDirectoryList[i].ToString().Replace("'", "''") + "'")[0].ItemArray[2].ToString() == "")
                         { imageBytes = new byte[1]; }
                         else
-                            imageBytes = (byte[])dataTable.Select("SubDirName='" + SubDirectoryList[i].ToString() + "'")[0].ItemArray[2];
+                            imageBytes = (byte[])dataTable.Select("SubDirName='" + SubDirectoryList[i].ToString().Replace("'", "''") + "'")[0].ItemArray[2];
 
                         if (imageBytes.Length > 100)
                         {
@@ -424,6 +424,10 @@ namespace Horoscope
             string tag = ((MenuItem)sender).Tag.ToString();
 
             TreeViewItem target = (TreeViewItem)((ContextMenu)((MenuItem)sender).Parent).PlacementTarget;
+            if (target.ContextMenu == abem)
+                OnFolderMouseDown(target, null);
+            else
+                OnFileMouseDown(target, null);
             string action = tag;
 
             switch (action)
@@ -460,6 +464,8 @@ namespace Horoscope
             // A paste on an entry targets the folder that contains it.
             if (!aben)
                 parentItem = (TreeViewItem)abek.Parent;
+            if (SearchText.StartsWith("\\") && currentDirNo == Convert.ToInt32(this.abej.Tag))
+                return;
             bool nameExists = false;
             DataTable ChildFiles = new DataTable();
             ChildFiles = GetDirectoryRows(parentItem);
@@ -532,9 +538,9 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Adds every row below dirNo, at any depth, into abdd. Recursion runs before each folder
-        /// row is added, so a folder's contents land in the table ahead of the folder itself. Paste
-        /// later re-sorts the table by DirNo.
+        /// Adds every row below dirNo, at any depth, into abdd. Each folder row is added before
+        /// recursion, so a folder lands in the table ahead of its contents. PasteItems re-sorts
+        /// the table by DirNo.
         /// </summary>
         private void CopyDirectoryTree(int dirNo)
         {
@@ -543,10 +549,6 @@ namespace Horoscope
             dataTable = DallaRa.DBModule.GetDataTable(sQL, "Data\\" + dbFileName, false);
             for (int i = 0; i < dataTable.Rows.Count; i++)
             {
-                if (dataTable.Rows[i]["SubDirName"].ToString().StartsWith("\\"))
-                {
-                    CopyDirectoryTree(Convert.ToInt32(dataTable.Rows[i]["SubDirNo"]));
-                }
                 DataRow DR = abdd.NewRow();
                 DR["DirNo"] = dataTable.Rows[i]["DirNo"];
                 DR["SubDirName"] = dataTable.Rows[i]["SubDirName"];
@@ -558,6 +560,10 @@ namespace Horoscope
                 // "05/03/2024 14:07:09".
                 DR["ModifyDate"] = System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
                 abdd.Rows.Add(DR);
+                if (dataTable.Rows[i]["SubDirName"].ToString().StartsWith("\\"))
+                {
+                    CopyDirectoryTree(Convert.ToInt32(dataTable.Rows[i]["SubDirNo"]));
+                }
             }
         }
 
@@ -663,7 +669,7 @@ namespace Horoscope
                 // A row is placed under its copied parent only if the parent folder row has
                 // already been mapped in dirMap. Any row whose DirNo is not yet mapped goes
                 // directly into the target directory.
-                DataRow[] drsd = abdd.Select("", "DirNo Asc");
+                DataRow[] drsd = abdd.Select();
                 foreach (DataRow dr in drsd)
                 {
                     if (dr["SubDirName"].ToString().StartsWith("\\"))
@@ -674,6 +680,10 @@ namespace Horoscope
                         PrevDirNo = currentDirNo;
                         if (dirMap.Contains(dr["DirNo"]))
                             PrevDirNo = Convert.ToInt32(dirMap[dr["DirNo"]]);
+                        if (dr["BufferImg"] == null || dr["BufferImg"].ToString() == "")
+                        {
+                            dr["BufferImg"] = new byte[1];
+                        }
                         InsertRecord(PrevDirNo, dr["SubDirName"].ToString(), FreshDirNo, dr["SubDirDetail"].ToString(), dr["Buffer"].ToString(), (byte[])dr["BufferImg"]);
                         FreshDirNo = FreshDirNo + 1;
                     }
@@ -792,6 +802,8 @@ namespace Horoscope
             if (abcy == 1)
             {
                 isRefreshing = true;
+                if (SearchText.StartsWith("\\"))
+                    abcu = Convert.ToInt32(((TreeViewItem)abej.Parent).Tag);
                 currentDirNo = abcu;
                 targetItem = (TreeViewItem)abej.Parent;
                 targetItem.Items.Clear();
