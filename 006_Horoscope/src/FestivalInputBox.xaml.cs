@@ -607,6 +607,7 @@ namespace Horoscope
             // that the stored category needs.
             LoadCategories();
             ShowAdhikMahRule();
+            ShowMasikFlag();
 
             // Country and state lookups are built once per window with the same constant that is
             // passed to every city loader.
@@ -933,6 +934,7 @@ namespace Horoscope
                 MonthGrid.Visibility = System.Windows.Visibility.Visible;
                 OrdinalGrid.Visibility = System.Windows.Visibility.Visible;
 
+                m_ListLoading = true;
                 WeekdayCombo.ItemsSource = null;
 
                 WeekdayCombo.ItemsSource = m_Weekdays;
@@ -945,6 +947,7 @@ namespace Horoscope
 
                 OrdinalCombo.ItemsSource = fSatSun;
                 OrdinalCombo.SelectedIndex = m_OrdinalWeekdayIndex - 1;
+                m_ListLoading = false;
             }
         }
 
@@ -1610,7 +1613,14 @@ namespace Horoscope
 
         public void SetSelectedCityName(string value)
         {
-            CityCombo.SelectedItem = value;
+            for (int j = 0; j < m_CityTable.Rows.Count; j++)
+            {
+                if (m_CityTable.Rows[j]["Name"].ToString() == value)
+                {
+                    CityCombo.SelectedIndex = j;
+                    break;
+                }
+            }
         }
 
         private void FillCityTable()
@@ -1702,7 +1712,7 @@ namespace Horoscope
         private void CityCombo_GotFocus(object sender, RoutedEventArgs e)
         {
             // An empty city list is filled from the typed text when the combo gets focus.
-            if (CityCombo.Items.Count == 0)
+            if (CityCombo.Items.Count == 0 && m_CountryCode != null)
                 SearchCities();
         }
 
@@ -2015,7 +2025,7 @@ namespace Horoscope
             // The special rule field is "code,first,second,remark" for the lunar categories, with
             // 1-based conditions turned into 0-based combo positions.
             strSet = dr["SpecialRule"].ToString().Split(',');
-            if (idx == 2 || idx == 3 || idx == 8 || idx == 9 || idx == 7)
+            if (idx == 2 || idx == 3 || idx == 4 || idx == 8 || idx == 9 || idx == 7)
             {
                 SetSpecialRule(strSet[0]);
                 if (strSet.Length > 1 && strSet[1] != "")
@@ -2036,13 +2046,13 @@ namespace Horoscope
                 SetSpecialRule(strSet[0]);
                 if (strSet.Length > 1 && strSet[1] != "")
                 {
-                    // For category 6 the condition numbers are used as stored, without the -1
-                    // applied above, and field 4 holds the ayanamsa character.
-                    SetRuleFirstIndex(Convert.ToInt32(strSet[1]));
+                    // For category 6 the condition numbers are also turned into 0-based positions,
+                    // and field 4 holds the ayanamsa character.
+                    SetRuleFirstIndex(Convert.ToInt32(strSet[1]) - 1);
                 }
                 if (strSet.Length > 2 && strSet[2] != "")
                 {
-                    SetRuleSecondIndex(Convert.ToInt32(strSet[2]));
+                    SetRuleSecondIndex(Convert.ToInt32(strSet[2]) - 1);
                 }
                 if (strSet.Length > 3 && strSet[3] != "")
                 {
@@ -2058,10 +2068,11 @@ namespace Horoscope
                 SetSpecialRule(strSet[0]);
                 // For category 5, field 1 is the tithi and field 2 the 1-based weekday. These
                 // fields are required here, and tithis above 15 mark the second paksha.
-                SetTithiValue(Convert.ToInt32(strSet[1]));
+                double tithiValue = Convert.ToDouble(strSet[1]);
+                SetTithiValue(tithiValue > 15 ? tithiValue - 15 : tithiValue);
                 SetWeekday(m_Weekdays[Convert.ToInt32(strSet[2]) - 1]);
 
-                if (Convert.ToInt32(strSet[1]) > 15)
+                if (tithiValue > 15)
                 {
                     SetPaksha(m_Pakshas[1]);
                 }
@@ -2168,6 +2179,10 @@ namespace Horoscope
             CountryCombo.SelectedIndex = -1;
             CountryCombo.SelectedItem = m_CountryName;
             m_CountryLoading = false;
+            if (CountryCombo.SelectedIndex >= 0)
+                m_CountryCode = m_Country.CountryCode[CountryCombo.SelectedIndex];
+            else
+                m_CountryCode = null;
             m_CityLoading = true;
             CityCombo.ItemsSource = null;
             CityBox.Text = m_CityName;
@@ -2569,9 +2584,9 @@ namespace Horoscope
                     condition = condition + remarkSeparator + RemarkBox.Text;
                 }
                 specialRule = rule;
-                // The condition part is appended only when it is longer than three characters. An
+                // The condition part is appended only when it is longer than two characters. An
                 // empty ",," alone is not stored.
-                if (condition.Length > 3)
+                if (condition.Length > 2)
                 {
                     specialRule += condition;
                 }
@@ -2583,9 +2598,15 @@ namespace Horoscope
                     // When no condition was appended, two more separators are added so the
                     // ayanamsa character always lands in the fifth comma field. For example, rule
                     // "X" becomes "X,,,,c", which splits into X, "", "", "", c.
+                    // When conditions were appended without a remark, one separator is added for
+                    // the empty remark field.
                     if (condition == ",,")
                     {
                         specialRule = specialRule + condition + ",";
+                    }
+                    else if (RemarkBox.Text == "")
+                    {
+                        specialRule = specialRule + ",";
                     }
                     specialRule = specialRule + "," + rule;
                 }
@@ -2609,7 +2630,7 @@ namespace Horoscope
                     }
                     else
                     {
-                        tithi = Convert.ToDouble(TithiFractionBox.Text);
+                        tithi = Convert.ToDouble(TithiFractionBox.Text) + 15;
                     }
                 }
                 else if (PakshaCombo.SelectedIndex == 0)
