@@ -345,7 +345,7 @@ namespace Horoscope
         /// </summary>
         private void comboBox1_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (Blocked)
+            if (Blocked || comboBox1.SelectedItem == null)
             {
                 return;
             }
@@ -533,6 +533,10 @@ namespace Horoscope
         /// </summary>
         private void Delete_Button_Click(object sender, RoutedEventArgs e)
         {
+            if (dataGridEvent1.SelectedCells.Count == 0)
+            {
+                return;
+            }
             DataRowView drv = ((DataRowView)((DataGridCellInfo)dataGridEvent1.SelectedCells.ElementAt(0)).Item);
             if (MessageBox.Show("Delete Record??", "Confirm", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
@@ -630,21 +634,25 @@ namespace Horoscope
             Mouse.OverrideCursor = Cursors.Wait;
             string par = "";
             // Rows are sorted by GroupID then EventID so each group's events sit together when
-            // SubEvents is built. dr[0] requires dta to have at least one row with GroupID above
-            // 0.
+            // SubEvents is built. With no row of GroupID above 0 there is nothing to save.
             DataRow[] dr = dta.Select("GroupID>0", "GroupID ASC,EventID ASC");
+            if (dr.Length == 0)
+            {
+                Mouse.OverrideCursor = null;
+                return;
+            }
             string allGroups = dr[0]["GroupID"].ToString() + ",";
             for (int i = 0; i < dr.Length; i++)
             {
                 // When a new GroupID starts, the trailing ',' is replaced by '#'. Group 1 with
                 // events 5 and 7 and group 2 with event 9 gives par "5,7#9" and allGroups "1,2".
-                if (!allGroups.Contains(dr[i]["GroupID"].ToString()))
+                if (!allGroups.Split(',').Contains(dr[i]["GroupID"].ToString()))
                 {
                     par = par.Substring(0, par.Length - 1);
                     par += "#";
                     allGroups += dr[i]["GroupID"].ToString() + ",";
                 }
-                if (!par.Contains(dr[i]["EventID"].ToString()))
+                if (!par.Split(',', '#').Contains(dr[i]["EventID"].ToString()))
                 {
                     par = par + dr[i]["EventID"].ToString() + ",";
                 }
