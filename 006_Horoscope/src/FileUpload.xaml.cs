@@ -102,7 +102,10 @@ namespace Horoscope
         {
             btnChooseFile.FontFamily = GlobalState.ThemeColors.zct;
             // ENGLISH_FONT_SIZE is never assigned here, so it stays at its default of zero.
-            btnChooseFile.FontSize = this.ENGLISH_FONT_SIZE;
+            if (this.ENGLISH_FONT_SIZE > 0)
+            {
+                btnChooseFile.FontSize = this.ENGLISH_FONT_SIZE;
+            }
         }
 
         private void languageChangeListener()
