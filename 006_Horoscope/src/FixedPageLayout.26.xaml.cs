@@ -185,9 +185,8 @@ namespace Horoscope
                 acph.Rows.Add(dr);
             }
 
-            // LIKE with no wildcards added acts as an equality test here, but a % or _ typed in
-            // the name is still treated as a pattern and can delete other templates.
-            string query = "delete from UserTemplate where templatename like '" + EscapeSqlText(adce.Text) + "' and package=" + acot;
+            // Only rows whose template name equals this name exactly are deleted for the package.
+            string query = "delete from UserTemplate where templatename = '" + EscapeSqlText(adce.Text) + "' and package=" + acot;
             DBModule.GetExecuteNonQuery(query, "LeoMaster", true);
             // Makes sure UserTemplate exists again before the inserts below.
             DBModule.CreateTable("UserTemplate");
