@@ -479,7 +479,7 @@ namespace Horoscope
                                     System.Data.DataRow dr = dt.NewRow();
                                     dr["Name"] = "Chart";
                                     dr["Row"] = cellRow;
-                                    dr["Col"] = cellCol;
+                                    dr["Col"] = nameCol;
                                     System.Int32 rowSpan = Grid.GetRowSpan(ChartGrid.Children[i]);
                                     dr["rowspan"] = rowSpan.ToString();
                                     System.Int32 colSpan = Grid.GetColumnSpan(ChartGrid.Children[i]);
@@ -512,10 +512,10 @@ namespace Horoscope
                                                 System.Data.DataRow dr = dt.NewRow();
                                                 dr["Name"] = "row";
                                                 dr["Row"] = cellRow;
-                                                // cellCol still holds the chart's column, so the
+                                                // nameCol holds the chart's name column, so the
                                                 // record names the splitter "row_r_c" to match that
                                                 // chart.
-                                                dr["Col"] = cellCol;
+                                                dr["Col"] = nameCol;
                                                 System.Int32 rowSpan = Grid.GetRowSpan(ChartGrid.Children[n]);
                                                 dr["rowspan"] = rowSpan.ToString();
                                                 System.Int32 colSpan = Grid.GetColumnSpan(ChartGrid.Children[n]);
@@ -537,7 +537,7 @@ namespace Horoscope
                                                 System.Data.DataRow dr = dt.NewRow();
                                                 dr["Name"] = "col";
                                                 dr["Row"] = cellRow;
-                                                dr["Col"] = cellCol;
+                                                dr["Col"] = nameCol;
                                                 System.Int32 rowSpan = Grid.GetRowSpan(ChartGrid.Children[n]);
                                                 dr["rowspan"] = rowSpan.ToString();
                                                 System.Int32 colSpan = Grid.GetColumnSpan(ChartGrid.Children[n]);
