@@ -801,9 +801,9 @@ namespace Horoscope
 						}
 						if (array4.Length > 1 && array4[1] != "")
 						{
-							if (frmShow2.optMain == 0)
+							if (optMain == 0)
 							{
-								if ((frmShow2.optSub > 6 && frmShow2.optSub < 21) || frmShow2.optSub == 26)
+								if ((optSub > 6 && optSub < 21) || optSub == 26)
 								{
 									frmShow2.optsubsubsubPlanet = Convert.ToInt32(array4[1]);
 								}
