@@ -92,6 +92,8 @@ namespace Horoscope
             }
             catch (Exception ex)
             {
+                this.m_AddControlsAtRunTime = false;
+                this.isUpdating = false;
                 MessageBox.Show(ex.Message);
             }
             // The grid is loaded only the first time, while it has no children, and never for the
