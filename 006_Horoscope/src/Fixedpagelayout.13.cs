@@ -116,11 +116,12 @@ namespace Horoscope {
                             } else {
                                 // A pane starting exactly in the removed column is queued for
                                 // deletion. Its queued name is "Chart_row_col", built from the
-                                // grid position, so the deletion pass finds it by that name.
+                                // row in its name and the removed column, so the deletion pass
+                                // finds it by that name.
                                 if (gridCol == columnIndex) {
                                     DataRow removedChart = removedItems.NewRow();
                                     removedChart["Name"] = "Chart";
-                                    removedChart["Row"] = gridRow;
+                                    removedChart["Row"] = nameRow;
                                     removedChart["Col"] = columnIndex;
                                     removedChart["rowspan"] = Grid.GetRowSpan((UIElement)this.ChartGrid2.Children[i]);
                                     removedChart["colspan"] = Grid.GetColumnSpan((UIElement)this.ChartGrid2.Children[i]);
@@ -143,7 +144,7 @@ namespace Horoscope {
                                             if (column == columnIndex) {
                                                 DataRow removedColSplitter = removedItems.NewRow();
                                                 removedColSplitter["Name"] = "col";
-                                                removedColSplitter["Row"] = gridRow;
+                                                removedColSplitter["Row"] = nameRow;
                                                 removedColSplitter["Col"] = column;
                                                 // Span values are copied from the pane, not from the
                                                 // splitter. The deletion pass below does not read
@@ -161,7 +162,7 @@ namespace Horoscope {
                                             if (column == columnIndex) {
                                                 DataRow removedRowSplitter = removedItems.NewRow();
                                                 removedRowSplitter["Name"] = "row";
-                                                removedRowSplitter["Row"] = gridRow;
+                                                removedRowSplitter["Row"] = nameRow;
                                                 removedRowSplitter["Col"] = column;
                                                 removedRowSplitter["rowspan"] = Grid.GetRowSpan((UIElement)this.ChartGrid2.Children[i]);
                                                 removedRowSplitter["colspan"] = Grid.GetColumnSpan((UIElement)this.ChartGrid2.Children[i]);
