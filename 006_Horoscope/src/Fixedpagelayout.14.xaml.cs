@@ -120,7 +120,7 @@ namespace Horoscope
             this.isUpdating = true;
             fontCombo.SelectedItem = fontTextBox.Text;
             this.isUpdating = false;
-            previewDocument.FontFamily = new FontFamily(fontCombo.SelectedItem.ToString());
+            previewDocument.FontFamily = new FontFamily(fontTextBox.Text);
             
             dr = dt1.Select("TableInfo='Encoding'");
             encodingTextBox.Text = dr[0][columnCombo.SelectedItem.ToString()].ToString();
@@ -186,7 +186,7 @@ namespace Horoscope
                             }
                             else
                             {
-                                 r.FontFamily = new FontFamily(fontCombo.SelectedItem.ToString());
+                                 r.FontFamily = new FontFamily(fontTextBox.Text);
                                  ss = svc[j];
                             }
                             // The space removed by Split is restored after every word except the
@@ -199,7 +199,7 @@ namespace Horoscope
                             previewTextBlock.Inlines.Add(r);
                         }
                         r = new Run();
-                        r.FontFamily = new FontFamily(fontCombo.SelectedItem.ToString());
+                        r.FontFamily = new FontFamily(fontTextBox.Text);
                         r.Foreground = new SolidColorBrush(GlobalState.ThemeColors.DescriptionTextColor);
                         // The flow document gets the whole text as one run in the table font,
                         // unlike the text block, which splits it by token.
@@ -327,8 +327,9 @@ namespace Horoscope
                 {
                     if (MessageBox.Show("Font Change will Translate the entire table to New Font. Do you want to Continue?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
                     {
-                        // Only the TableFont header cell of the selected column is updated; the
-                        // stored entry texts themselves are not converted here.
+                        // The entry texts are translated from the stored font first, then the
+                        // TableFont header cell of the selected column is updated.
+                        TranslateTable();
                         query = "Update [" + acve + "] set [" + columnCombo.SelectedItem.ToString() + "]='" + EscapeSqlLiteral(fontCombo.SelectedItem.ToString()) + "' where TableInfo='TableFont'";
                         DBModule.GetExecuteNonQuery(query, masterControl.cbe_Databases.SelectedItem.ToString(), true);
                       
@@ -431,6 +432,8 @@ namespace Horoscope
                         
                         for (int j = 0; j < dtTable.Rows.Count; j++)
                         {
+                            if (dtTable.Rows[j]["TableInfo"].ToString() == "TableFont" || dtTable.Rows[j]["TableInfo"].ToString() == "Encoding" || dtTable.Rows[j]["TableInfo"].ToString() == "Vars")
+                                continue;
                             for (int k = 0; k < columnCombo.Items.Count; k++)
                             {
                                 // Each text column is read as raw bytes and decoded according to
