@@ -608,7 +608,7 @@ namespace Horoscope
         public void ShowSaveDialog()
         {
             ResearchCalcSaveControl i = new ResearchCalcSaveControl();
-            i.FirstIndex = researchControl.BirthYearComboBox.SelectedIndex;
+            i.FirstIndex = researchControl.BirthMonthComboBox.SelectedIndex;
             i.SecondIndex = researchControl.SubSetComboBox.SelectedIndex;
 
             if (GlobalState.SqlCache.UseWholeSign)
