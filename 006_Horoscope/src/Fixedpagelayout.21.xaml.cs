@@ -110,13 +110,13 @@ namespace Horoscope
                             else
                             {
                                 // A chart that starts in the removed column is only recorded here.
-                                // Its grid row and the removed column index become the name
+                                // Its name row and the removed column index become the name
                                 // "Chart_row_col" that the delete pass looks up.
                                 if (SpCol == RWsel)
                                 {
                                     DataRow drow = dtbl.NewRow();
                                     drow["Name"] = "Chart";
-                                    drow["Row"] = rowspan;
+                                    drow["Row"] = Chartrow;
                                     drow["Col"] = RWsel;
                                     drow["rowspan"] = System.Windows.Controls.Grid.GetRowSpan(this.ChartGrid.Children[c]);
                                     drow["colspan"] = System.Windows.Controls.Grid.GetColumnSpan(this.ChartGrid.Children[c]);
@@ -145,7 +145,7 @@ namespace Horoscope
                                             {
                                                 DataRow drow = dtbl.NewRow();
                                                 drow["Name"] = "col";
-                                                drow["Row"] = rowspan;
+                                                drow["Row"] = Chartrow;
                                                 drow["Col"] = CsplData;
                                                 drow["rowspan"] = Grid.GetRowSpan(this.ChartGrid.Children[c]);
                                                 drow["Colspan"] = Grid.GetColumnSpan(this.ChartGrid.Children[c]);
@@ -165,7 +165,7 @@ namespace Horoscope
                                             {
                                                 DataRow drow = dtbl.NewRow();
                                                 drow["Name"] = "row";
-                                                drow["Row"] = rowspan;
+                                                drow["Row"] = Chartrow;
                                                 drow["Col"] = CsplData;
                                                 drow["rowspan"] = Grid.GetRowSpan(this.ChartGrid.Children[c]);
                                                 drow["Colspan"] = Grid.GetColumnSpan(this.ChartGrid.Children[c]);
@@ -189,8 +189,8 @@ namespace Horoscope
                 // keeps the index loop from running on after the collection has changed.
                 for (int j = 0; j < dtbl.Rows.Count; j++)
                 {
-                    // The name is built from the grid row and column, not the chart's name
-                    // indices. For a single-cell chart the two agree.
+                    // The name is built from the recorded name row and the removed column, which
+                    // match the element's name indices.
                     string Csplname = dtbl.Rows[j]["Name"].ToString() + "_" + dtbl.Rows[j]["row"].ToString() + "_" + dtbl.Rows[j]["col"].ToString();
                     for (int k = 0; k < ChartGrid.Children.Count; k++)
                     {
