@@ -366,6 +366,10 @@ namespace Horoscope
             // to span both columns. The chart becomes Chart_3_1 with one more row of span.
             if (rowsplitter == "row")
             {
+                if (rowN + rowSpan >= RowCount2)
+                {
+                    return;
+                }
                 nRow = row + 1;
                 tblLastCtrlName = "row_" + row + "_" + col;
                 // The splitter between the two rows goes first, because the merged chart covers
@@ -452,6 +456,10 @@ namespace Horoscope
                 // This is the same procedure turned sideways. It walks down the chart's row span
                 // in the column to the right, and the kept right edge is the col splitter of the
                 // first row.
+                if (colN + colSpan >= grid_col)
+                {
+                    return;
+                }
                 ncol = col + 1;
                 tblLastCtrlName = "col_" + row + "_" + col;
                 gridextra = (GridSplitter)System.Windows.LogicalTreeHelper.FindLogicalNode(ChartGrid2, tblLastCtrlName);
