@@ -146,7 +146,7 @@ namespace Horoscope
             }
             else
             {
-                GlobalState.ServiceClient.CustomRules[tabViewNo] = tLagnaRashiViewFilter;
+                GlobalState.ServiceClient.CustomRules[tabViewNo - 1] = tLagnaRashiViewFilter;
             }
 
             // Each tab writes its count into its own label. RebuildSelectionState reads those same
@@ -434,7 +434,7 @@ namespace Horoscope
             GlobalState.ServiceClient.Precision = GlobalState.ServiceClient.DashaRows.Count;
             GlobalState.ServiceClient.ColumnWidths = new int[GlobalState.ServiceClient.DashaRows.Count];
 
-            for (int i = 0; i <= GlobalState.ServiceClient.CustomRules.Count - 1; i++)
+            for (int i = 0; i <= GlobalState.ServiceClient.CustomRules.Count - 1 && i < GlobalState.ServiceClient.ColumnWidths.Length; i++)
             {
                 GlobalState.ServiceClient.ColumnWidths[i] = (int)GlobalState.ServiceClient.CustomRules[i];
             }
