@@ -580,12 +580,7 @@ namespace Horoscope
                 {
                     byte gpackageType = ((FrmShow)this.ChartGrid2.Children[i]).gPackageType;
                     byte optMain = ((FrmShow)this.ChartGrid2.Children[i]).optMain;
-                    if (EventDateStr == "")
-                    {
-                        EventDateStr = ((FrmShow)this.ChartGrid2.Children[i])._eventDateForStatistics;
-                        ((FrmShow)this.ChartGrid2.Children[i])._eventDateForStatistics = EventDateStr;
-                    }
-                    else
+                    if (EventDateStr != "")
                     {
                         ((FrmShow)this.ChartGrid2.Children[i])._eventDateForStatistics = EventDateStr;
                     }
