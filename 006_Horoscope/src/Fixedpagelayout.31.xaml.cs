@@ -423,9 +423,9 @@ namespace Horoscope
             }
             // The rename runs before the history copy. The rows are then re-read under the new
             // name, so each copy carries the current column values together with the old name.
-            DBModule.GetExecuteNonQuery("Update UserTemplate set templatename=@p1, modifydate=@p2 where templatename like @p3",
-                new string[] { "@p1", "@p2", "@p3" }, new object[] { newName, modifyDate, oldName }, "LeoMaster", true);
-            DataTable templateRows = DBModule.GetDataTable("Select * from [UserTemplate]  where templatename like '" + SqlText(newName) + "'", "LeoMaster", true);
+            DBModule.GetExecuteNonQuery("Update UserTemplate set templatename=@p1, modifydate=@p2 where templatename like @p3 and package=@p4",
+                new string[] { "@p1", "@p2", "@p3", "@p4" }, new object[] { newName, modifyDate, oldName, packageNumber }, "LeoMaster", true);
+            DataTable templateRows = DBModule.GetDataTable("Select * from [UserTemplate]  where templatename like '" + SqlText(newName) + "' and package=" + packageNumber, "LeoMaster", true);
             for (int i = 0; i < templateRows.Rows.Count; i++)
                 BackupTemplateRow(templateRows.Rows[i], oldName, modifyDate, recordType, newName);
 
