@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -261,10 +262,9 @@ namespace Horoscope
 
             string strSQL;
             // Saving replaces the template: any earlier rows with this name and package are
-            // deleted from LeoMaster first. LIKE makes % and _ in the name act as wildcards, so
-            // the delete can match other template names too. Nothing is deleted from the LeoUser
+            // deleted from LeoMaster first. The name is matched exactly. Nothing is deleted from the LeoUser
             // copy.
-            strSQL = "delete from UserTemplate where templatename like '" + EscapeSql(adce.Text) + "' and package=" + acot;
+            strSQL = "delete from UserTemplate where templatename = '" + EscapeSql(adce.Text) + "' and package=" + acot;
 
             DBModule.GetExecuteNonQuery(strSQL, "LeoMaster", true);
 
@@ -293,8 +293,8 @@ namespace Horoscope
 
             // Each panel row is written twice. The first copy goes to LeoMaster, which loading
             // reads. The second goes to LeoUser with RecordType and an always-empty NewName, taken
-            // from ModifyDate. Numeric values are concatenated using the current culture, so a
-            // decimal comma in rowheight would break the statement.
+            // from ModifyDate. Sizes are written with the invariant culture, so a decimal comma
+            // never enters the statement.
             for (int i = 0; i < acph.Rows.Count; i++)
             {
                 // The saved screen height leaves out GlobalState.MaxLineLength and the height of
@@ -304,8 +304,8 @@ namespace Horoscope
                          "(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain," +
                          "optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type) values(" +
 
-                         screenHeight + "," + ActualWidth + "," + acot + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
-                         acph.Rows[i]["rowheight"] + "," + acph.Rows[i]["column"] + "," + acph.Rows[i]["columnwidth"] + "," + acph.Rows[i]["rowspan"] + "," +
+                         Convert.ToString(screenHeight, CultureInfo.InvariantCulture) + "," + Convert.ToString(ActualWidth, CultureInfo.InvariantCulture) + "," + acot + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
+                         Convert.ToString(acph.Rows[i]["rowheight"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["column"] + "," + Convert.ToString(acph.Rows[i]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["rowspan"] + "," +
                          acph.Rows[i]["columnspan"] + ",'" + EscapeSql(acph.Rows[i]["setno"]) + "'," + acph.Rows[i]["packageno"] + "," + acph.Rows[i]["languagecode"] + "," +
                          acph.Rows[i]["optmain"] + "," + acph.Rows[i]["optsub"] + "," + acph.Rows[i]["optsubsub"] + ",'" + EscapeSql(acph.Rows[i]["extraoptions"]) +
                          "','" + EscapeSql(acph.Rows[i]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + CreateDate + "','" + EscapeSql(OptNewTModify) + "')";
@@ -315,8 +315,8 @@ namespace Horoscope
                          "(screenheight,screenwidth,package,templatename,row,rowheight,column,columnwidth,rowspan,columnspan,setno,packageno,languagecode,optmain," +
                          "optsub,optsubsub,extraoptions,Pagedesign,DisplayFlag,ModifyDate,Research_Type,RecordType,NewName) values(" +
 
-                         screenHeight + "," + ActualWidth + "," + acot + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
-                         acph.Rows[i]["rowheight"] + "," + acph.Rows[i]["column"] + "," + acph.Rows[i]["columnwidth"] + "," + acph.Rows[i]["rowspan"] + "," +
+                         Convert.ToString(screenHeight, CultureInfo.InvariantCulture) + "," + Convert.ToString(ActualWidth, CultureInfo.InvariantCulture) + "," + acot + ",'" + EscapeSql(acph.Rows[i]["templatename"]) + "'," + acph.Rows[i]["row"] + "," +
+                         Convert.ToString(acph.Rows[i]["rowheight"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["column"] + "," + Convert.ToString(acph.Rows[i]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[i]["rowspan"] + "," +
                          acph.Rows[i]["columnspan"] + ",'" + EscapeSql(acph.Rows[i]["setno"]) + "'," + acph.Rows[i]["packageno"] + "," + acph.Rows[i]["languagecode"] + "," +
                          acph.Rows[i]["optmain"] + "," + acph.Rows[i]["optsub"] + "," + acph.Rows[i]["optsubsub"] + ",'" + EscapeSql(acph.Rows[i]["extraoptions"]) + "','" +
                          EscapeSql(acph.Rows[i]["PageDesign"]) + "'," + GlobalState.MinPrintFlag + ",'" + CreateDate + "','" + EscapeSql(OptNewTModify) + "','" + RecordType + "','" + ModifyDate + "')";
@@ -365,7 +365,7 @@ namespace Horoscope
                 acrd = false;
                 Mouse.OverrideCursor = Cursors.Wait;
                 string strSQL;
-                strSQL = "select max([row]),max([column]) from UserTemplate where templatename like '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot;
+                strSQL = "select max([row]),max([column]) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot;
                 DataTable LoadTemplateTable = DBModule.GetDataTable(strSQL, "LeoMaster", true);
                 // Convert.ToInt32 throws on the DBNull that max() returns when no row matches. The
                 // catch below then reports that as a message box instead of building an empty
@@ -373,13 +373,13 @@ namespace Horoscope
                 int LocalCurrenRow = Convert.ToInt32(LoadTemplateTable.Rows[0][0]);
                 int LocalCurrenColumn = Convert.ToInt32(LoadTemplateTable.Rows[0][1]);
 
-                strSQL = "select max(rowspan) from UserTemplate where templatename like '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot + " and row=" + LocalCurrenRow;
+                strSQL = "select max(rowspan) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot + " and row=" + LocalCurrenRow;
                 // The grid needs as many rows as the last occupied row plus the tallest span
                 // starting there. For example, a highest row of 2 with a max rowspan of 2 gives 4
                 // row definitions. Spans that start on earlier rows are not considered, so they
                 // must not reach past this total.
                 acpd = LocalCurrenRow + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
-                strSQL = "select max(columnspan) from UserTemplate where templatename like '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot + " and [column]=" + LocalCurrenColumn;
+                strSQL = "select max(columnspan) from UserTemplate where templatename = '" + EscapeSql(acye.SelectedItem.ToString()) + "' and package=" + acot + " and [column]=" + LocalCurrenColumn;
                 // The same rule applies to columns: the last occupied column plus the widest span
                 // starting in it. A highest column of 1 with a columnspan of 1 gives 2 columns.
                 acpe = LocalCurrenColumn + Convert.ToInt32(DBModule.GetExecuteScalar(strSQL, "LeoMaster", true));
