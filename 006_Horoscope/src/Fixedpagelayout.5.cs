@@ -333,9 +333,9 @@ namespace Horoscope
 					{
 						if (frmShow.optMain == 1)
 						{
-							// This reads SelectedDate.Value, so a panel with no date picked throws
-							// here. The reader restores this field into CurrentDate.
-							extraOptions = frmShow.DatePickerControl.SelectedDate.Value.ToString("dd/MM/yyyy");
+							// This reads SelectedDate, or the panel's CurrentDate when no date is
+							// picked. The reader restores this field into CurrentDate.
+							extraOptions = frmShow.DatePickerControl.SelectedDate.HasValue ? frmShow.DatePickerControl.SelectedDate.Value.ToString("dd/MM/yyyy") : frmShow.CurrentDate.DateToStr();
 						}
 						else
 						{
@@ -798,9 +798,8 @@ namespace Horoscope
 					{
 						if (extraopt.Length > 0)
 						{
-							// For package 5, field 0 goes into the window's CurrentYear rather
-							// than into the panel. The assignment after this block overwrites it.
-							CurrentYear = System.Convert.ToInt32(extraopt[0]);
+							// For package 5, field 0 restores the panel's varsh year.
+							dwf.SetVarshYear = System.Convert.ToInt32(extraopt[0]);
 							if (gFlag1 == 0 && gFlag2 == 11 || gFlag1 == 3 && gFlag2 == 5)
 							{
 								dwf.DashaLevel = System.Convert.ToByte(extraopt[1]);
