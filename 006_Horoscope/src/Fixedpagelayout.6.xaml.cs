@@ -954,6 +954,7 @@ namespace Horoscope
                 if (value == identifier)
                 {
                     RebuildValueGrid();
+                    acrm = null;
                     return;
                 }
                 SwapSets(value, identifier);
@@ -1128,8 +1129,8 @@ namespace Horoscope
                         GlobalState.SetDetails[(object)Currentvalue] = value1;
                         // Buffers are read out before either one is written, so both keys receive
                         // the other's original value.
-                        sno1 = GlobalState.SetBuffers[(object)Previousvalue].ToString();
-                        sno2 = GlobalState.SetBuffers[(object)Currentvalue].ToString();
+                        sno1 = GlobalState.SetBuffers.ContainsKey(Previousvalue) ? GlobalState.SetBuffers[(object)Previousvalue].ToString() : "";
+                        sno2 = GlobalState.SetBuffers.ContainsKey(Currentvalue) ? GlobalState.SetBuffers[(object)Currentvalue].ToString() : "";
                         GlobalState.SetBuffers[(object)Currentvalue] = sno1;
                         GlobalState.SetBuffers[(object)Previousvalue] = sno2;
 
