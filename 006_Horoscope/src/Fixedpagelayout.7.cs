@@ -108,6 +108,13 @@ namespace Horoscope
                 GlobalState.SetCharts.Add(2, GlobalState.CurrentSet);
                 GlobalState.CurrentSet = null;
             }
+            else if (GlobalState.SetDetails.Count == 2)
+            {
+                // A stale second client goes only when it is the last record, as the keys must
+                // run 1..Count.
+                GlobalState.SetDetails.Remove(2);
+                GlobalState.SetCharts.Remove(2);
+            }
             CityDB.Country CityCon = new CityDB.Country(15026574);
             DallaRa.SetClass xInput = new DallaRa.SetClass();
             // SetObjects is rebuilt from scratch here, so the counts taken above for temporary
@@ -718,8 +725,11 @@ namespace Horoscope
                     }
                 }
             }
-            // Removes the trailing comma; with no events collected the string is empty and
-            // Substring throws.
+            // Removes the trailing comma; with no events collected there is nothing to group.
+            if (SelEvents.Length == 0)
+            {
+                return;
+            }
             SelEvents = SelEvents.Substring(0, SelEvents.Length - 1);
             tmp = this.calculator.BuildGroupedTable(GlobalState.SqlCache.ResultTableOne, SelEvents, GlobalState.SqlCache.LoveText);
             // Results are replaced only when grouping produced more rows than before.
