@@ -60,7 +60,7 @@ namespace Horoscope
 							// A cell that starts above the insertion row but spans across it is
 							// stretched by one row instead of moved. Its column splitter is
 							// stretched the same way, and its row splitter moves down.
-							if (num5 <= num && num2 >= num && num4 > 1)
+							if (num5 < num && num2 >= num && num4 > 1)
 							{
 								Grid.SetRowSpan(ChartGrid.Children[i], num4 + 1);
 								((FrmShow)ChartGrid.Children[i]).Name = "NChart_" + (num2 + 1) + "_" + num3;
