@@ -72,7 +72,7 @@ namespace Horoscope
                            }
                        }
                        strFilter = strFilter.Substring(0, strFilter.Length - 3);
-                       hName = hName.Substring(0, hName.Length - 1);
+                       hName = hName.Length > 0 ? hName.Substring(0, hName.Length - 1) : "*";
                        strSql = "Select " + hName + " from " + TableName + " where " + strFilter;
                        dt = DBModule.GetDataTable(strSql, masterControl.cmbDataBaseNames.SelectedItem.ToString(), true);
 
@@ -86,6 +86,7 @@ namespace Horoscope
                                prg.SetLayoutMode(0);
                                prg.ShowAllButtons();
                                prg.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+                               prg.Hide();
                                System.Windows.Forms.DialogResult rs = prg.ShowDialog();
                                if (rs == System.Windows.Forms.DialogResult.Yes)
                                {
@@ -346,7 +347,7 @@ namespace Horoscope
                            strParam = strParam.Substring(0, (strParam.Length - 1));
                            q1 = q1 + " " + strColumns + ") values(" + strParam + ")";
 
-                           string[] str = new string[dr.Length - 1];
+                           string[] str = new string[otValu];
                            otValu = 0;
                            for (int it = 0; it < dr.Length; it++)
                            {
@@ -359,7 +360,7 @@ namespace Horoscope
                            }
 
                            otValu = 0;
-                           object[] params_ = new object[dr.Length - 1];
+                           object[] params_ = new object[str.Length];
                            for (int it = 0; it < dr.Length; it++)
                            {
                                if (dr[it]["COLUMN_NAME"].ToString() != strRepColName)
@@ -367,7 +368,7 @@ namespace Horoscope
                                    if (dr[it]["DATA_TYPE"].ToString().ToLower() != "blob")
                                        params_[otValu] = dtQuota.Rows[i][dr[it]["COLUMN_NAME"].ToString()];
                                    else
-                                       params_[otValu] = (byte[])dtQuota.Rows[i][dr[it]["COLUMN_NAME"].ToString()];
+                                       params_[otValu] = dtQuota.Rows[i][dr[it]["COLUMN_NAME"].ToString()] == DBNull.Value ? (object)DBNull.Value : (byte[])dtQuota.Rows[i][dr[it]["COLUMN_NAME"].ToString()];
                                    otValu++;
                                }
                            }
@@ -494,8 +495,8 @@ namespace Horoscope
                            else if (dtbl.Rows[it]["Data_Type"].ToString().Trim() == "BLOB")
                            {
                                stri = "";
-                               buffer = (byte[])dtQuota.Rows[i][dtbl.Rows[it]["Column_Name"].ToString()];
-                               param[it] = buffer;
+                               buffer = dtQuota.Rows[i][dtbl.Rows[it]["Column_Name"].ToString()] as byte[];
+                               param[it] = buffer != null ? (object)buffer : dtQuota.Rows[i][dtbl.Rows[it]["Column_Name"].ToString()];
                            }
                        }
                        DBModule.GetExecuteNonQuery(q1, str, param, masterControl.cmbDataBaseNames.SelectedItem.ToString(), true);
