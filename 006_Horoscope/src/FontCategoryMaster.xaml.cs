@@ -560,9 +560,14 @@ namespace Horoscope
             
             string ft;
             ft = ReturnFontList();
-            // FontCodeBox must hold an integer. Empty or non-numeric text throws a FormatException
-            // here, before anything is written.
-            int fontcode = Convert.ToInt32(FontCodeBox.Text);
+            // FontCodeBox must hold an integer. Empty or non-numeric text is rejected with a
+            // message here, before anything is written.
+            int fontcode;
+            if (!int.TryParse(FontCodeBox.Text, out fontcode))
+            {
+                MessageBox.Show("Font code must be a number", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
+            }
             if (intRenameCat == 0)
             {
                 if (!checkfontName(fontcatname))
