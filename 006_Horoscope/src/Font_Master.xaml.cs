@@ -20,7 +20,7 @@ namespace Horoscope
 		}
 
 		public byte LanguageCode;
-		bool ApplyToSameFont = false, BoldFound = false, ItalicFound = false, Loading = false, SchemeSaved = false, UnderlineFound = false;
+		bool ApplyToSameFont = false, BoldFound = false, ItalicFound = false, Loading = false, SchemeSaved = true, UnderlineFound = false;
 		float sSize;
 		internal FontDefinition[] currentFonts, savedFonts;
 		bool SchemeListLoading = false;
@@ -372,22 +372,29 @@ namespace Horoscope
 		/// </summary>
 		private void btnApply_Click(object sender, RoutedEventArgs e)
 		{
-			// Both values must parse as whole numbers. sizeLabel holds the raw float, so a
-			// fractional stored size makes Convert.ToInt32 throw, and there is no try/catch here.
-			float FntAdjust = Convert.ToInt32(fontSizeCombo.SelectedItem.ToString()) - Convert.ToInt32(sizeLabel.Content.ToString());
-
-			for (int i = 0; i < currentFonts.Length; i++)
+			try
 			{
-				if (i != itemCombo.SelectedIndex && currentFonts[i].Family.Source.Equals(itemNameLabel.Content.ToString()))
+				// sizeLabel holds the raw float, so it is read as a float and a fractional
+				// stored size is accepted. Other errors are reported by the catch.
+				float FntAdjust = Convert.ToSingle(fontSizeCombo.SelectedItem.ToString()) - Convert.ToSingle(sizeLabel.Content);
+
+				for (int i = 0; i < currentFonts.Length; i++)
 				{
-					// Matching slots are also switched to DefaultFont's family, which is the last
-					// font set through UpdateItemFont.
-					currentFonts[i].Family = GlobalState.DefaultFont.Family;
-					currentFonts[i].Size = currentFonts[i].Size + FntAdjust;
+					if (i != itemCombo.SelectedIndex && currentFonts[i].Family.Source.Equals(itemNameLabel.Content.ToString()))
+					{
+						// Matching slots are also switched to DefaultFont's family, which is the last
+						// font set through UpdateItemFont.
+						currentFonts[i].Family = GlobalState.DefaultFont.Family;
+						currentFonts[i].Size = currentFonts[i].Size + FntAdjust;
+					}
 				}
+				DisplayFont();
+				SchemeSaved = false;
 			}
-			DisplayFont();
-			SchemeSaved = false;
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name);
+			}
 		}
 
 		/// <summary>
