@@ -592,7 +592,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    b_setclass.StateCode = strState;
+                    b_setclass.StateCode = strgetState_code;
                 }
                 string str = icst.GetStateData(b_setclass.State);
 
