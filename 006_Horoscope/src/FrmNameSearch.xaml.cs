@@ -240,7 +240,10 @@ namespace Horoscope
 			selectedPathTextBox.Text = "";
 			ColorChange();
 			ControlStyleSetting();
-			ListSearchData("");
+			if (GlobalFunction.ActiveSet.GroupName != "")
+			{
+				ListSearchData("");
+			}
 		}
 
 		private void ListSearchData(string p_Search)
@@ -434,7 +437,11 @@ namespace Horoscope
 				num = dtbExcel.Rows.Count;
 				return num;
 			}
-			MessageBox.Show("There is no data in this category !");
+			resultGrid.ItemsSource = null;
+			if (searchTextBox.Text.Length == 0)
+			{
+				MessageBox.Show("There is no data in this category !");
+			}
 			return 0;
 		}
 
@@ -703,6 +710,10 @@ namespace Horoscope
 			}
 			selectedPathTextBox.Text = "";
 			currentCell = resultGrid.CurrentCell;
+			if (!(currentCell.Item is DataRowView))
+			{
+				return;
+			}
 			chosedRow = (DataRowView)currentCell.Item;
 			// Row[0] of a grid row is SrNo, the key into dtbExcel.
 			count1 = Convert.ToInt32(chosedRow.Row[0]);
@@ -764,7 +775,7 @@ namespace Horoscope
 					// names and ids, until it reaches a group already in p_PathArray. It then
 					// appends the collected segments so the saved path ends at the record's own
 					// group.
-					if (p_PathArray.IndexOf(num.ToString()) < 0)
+					if (("," + p_PathArray + ",").IndexOf("," + num + ",") < 0)
 					{
 						text = "\\" + array[0].ItemArray[8].ToString();
 						text2 = "," + num;
@@ -776,7 +787,7 @@ namespace Horoscope
 							break;
 						}
 						num = Convert.ToInt32(hshDirSubDir[num]);
-						if (p_PathArray.IndexOf(num.ToString()) >= 0)
+						if (("," + p_PathArray + ",").IndexOf("," + num + ",") >= 0)
 						{
 							p_DirPath += text;
 							p_PathArray += text2;
