@@ -770,6 +770,10 @@ namespace Horoscope
             DateTime MaxDate;
             MaxDate = new DateTime(ResultEndDateTime.Year, ResultEndDateTime.Month, ResultEndDateTime.Day);
             DateTime GotDate;
+            if (!ListDatePicker.SelectedDate.HasValue)
+            {
+                return;
+            }
             if ((ListDatePicker.SelectedDate.Value.CompareTo(MinDate) < 0))
             {
                 dateChangeFlag = true;
