@@ -22,10 +22,10 @@ namespace Horoscope
                 EditButtonClicked = 1;
                 CancelButton.Visibility = System.Windows.Visibility.Visible;
                 EditButton2.Content = "EditOff";
-                // Keeps the text of the first run of the first paragraph. The save prompt below
-                // compares against its length. The casts assume the first block is a Paragraph
-                // whose first inline is a Run. Any other block or inline type throws here.
-                birthPlace = ((Run)((Paragraph)predictionView.PredictionDocument.Blocks.ElementAt(0)).Inlines.FirstInline).Text;
+                // Keeps the first run of each paragraph, joined with CRLF like the text built
+                // below. The save prompt below compares against it. The casts assume every block
+                // is a Paragraph whose first inline is a Run. Any other block or inline type throws here.
+                birthPlace = string.Join("\r\n", predictionView.PredictionDocument.Blocks.Select(b => ((Run)((Paragraph)b).Inlines.FirstInline).Text));
             }
             else
             {
@@ -48,10 +48,10 @@ namespace Horoscope
                     }
                 }
 
-                // The save prompt appears only when the joined text is longer than the
-                // first-paragraph text kept on entering edit mode. The default button is No, so
+                // The save prompt appears only when the joined text differs from the
+                // text kept on entering edit mode. The default button is No, so
                 // Enter keeps the text unsaved.
-                if (DallaRa.GlobalFunction.PredictionEditText.Length > birthPlace.Length)
+                if (DallaRa.GlobalFunction.PredictionEditText != birthPlace)
                 {
                     if (System.Windows.MessageBox.Show("Prediction Text has been changed." + " Do you want to save it?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.Yes)
                     {
@@ -111,7 +111,7 @@ namespace Horoscope
         }
         private void SavePredictionText(object sender, RoutedEventArgs e)
         {
-            // This is the same joining as the edit toggle, but with no prompt and no length check.
+            // This is the same joining as the edit toggle, but with no prompt and no change check.
             // The flag is always set and a refresh always follows.
             string transferedTextToDatabase = "";
             DallaRa.GlobalFunction.PredictionEditText = transferedTextToDatabase;
