@@ -16,13 +16,13 @@ namespace Horoscope
 			int column;
 			string[] labels = { "0.0", "0.5", "1.0", "1.5", "2.0", "2.5", "3.0", "3.5", "4.0", "4.5", "5.0", "5.5", "6.0", "6.5", "7.0", "7.5", "8.0", "8.5", "9.0", "9.5", "10.0", "10.5", "11.0", "11.5", "12.0", "12.5", "13.0", "13.5", "14.0", "14.5", "15.0", "15.5", "16.0", "16.5", "17.0", "17.5", "18.0", "18.5", "19.0", "19.5", "20.0", "20.5", "21.0", "21.5", "22.0", "22.5", "23.0", "23.5", "24.0", "24.5", "25.0", "25.5", "26.0", "26.5", "27.0", "27.5", "28.0", "28.5", "29.0", "29.5", "30.0", "30.5", "31.0", "31.5", "32.0", "32.5", "33.0", "33.5", "34.0", "34.5", "35.0", "35.5", "36" };
 			chart.SetXMultiple = 5;
-			// One array per series, each as long as the table has rows, though it is indexed below
-			// by label position (0 to 72).
-			ResultMatrix = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((int group) => new double[table.Rows.Count]).ToArray();
+			// One array per series, each with one cell per label position (0 to 72).
+			ResultMatrix = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((int group) => new double[labels.Length]).ToArray();
 			for (int row = 0; row < table.Rows.Count; row++) {
+				double[] rowCounts = new double[labels.Length];
 				ArrayHelpers.qge<string>(labels, (item, index) => {
 					string probability = table.Rows[row]["Probability"].ToString();
-					// A row's GrandTotal series gains a count at this label whenever its
+					// The row gains a count at this label whenever its
 					// Probability is not the value paired with the label. The pairs run 100 down
 					// to 0 in steps of 5 over 0.0 to 10.0, again over 10.5 to 20.5, back up from 0
 					// over 21.0 to 31.0, then down to 50 at 36.
@@ -30,25 +30,24 @@ namespace Horoscope
 						|| (item == "10.5" && probability != "100.00") || (item == "11.0" && probability != "95.00") || (item == "11.5" && probability != "90.00") || (item == "12.0" && probability != "85.00") || (item == "12.5" && probability != "80.00") || (item == "13.0" && probability != "75.00") || (item == "13.5" && probability != "70.00") || (item == "14.0" && probability != "65.00") || (item == "14.5" && probability != "60.00") || (item == "15.0" && probability != "55.00") || (item == "15.5" && probability != "50.00") || (item == "16.0" && probability != "45.00") || (item == "16.5" && probability != "40.00") || (item == "17.0" && probability != "35.00") || (item == "17.5" && probability != "30.00") || (item == "18.0" && probability != "25.00") || (item == "18.5" && probability != "20.00") || (item == "19.0" && probability != "15.00") || (item == "19.5" && probability != "10.00") || (item == "20.0" && probability != "5.00") || (item == "20.5" && probability != "0.00")
 						|| (item == "21.0" && probability != "0.00") || (item == "21.5" && probability != "5.00") || (item == "22.0" && probability != "10.00") || (item == "22.5" && probability != "15.00") || (item == "23.0" && probability != "20.00") || (item == "23.5" && probability != "25.00") || (item == "24.0" && probability != "30.00") || (item == "24.5" && probability != "35.00") || (item == "25.0" && probability != "40.00") || (item == "25.5" && probability != "45.00") || (item == "26.0" && probability != "50.00") || (item == "26.5" && probability != "55.00") || (item == "27.0" && probability != "60.00") || (item == "27.5" && probability != "65.00") || (item == "28.0" && probability != "70.00") || (item == "28.5" && probability != "75.00") || (item == "29.0" && probability != "80.00") || (item == "29.5" && probability != "85.00") || (item == "30.0" && probability != "90.00") || (item == "30.5" && probability != "95.00") || (item == "31.0" && probability != "100.00")
 						|| (item == "31.5" && probability != "95.00") || (item == "32.0" && probability != "90.00") || (item == "32.5" && probability != "85.00") || (item == "33.0" && probability != "80.00") || (item == "33.5" && probability != "75.00") || (item == "34.0" && probability != "70.00") || (item == "34.5" && probability != "65.00") || (item == "35.0" && probability != "60.00") || (item == "35.5" && probability != "55.00") || (item == "36" && probability != "50.00")) {
-						// GrandTotal is a 1-based series number, so 1 selects ResultMatrix[0].
-						ResultMatrix[int.Parse(table.Rows[row]["GrandTotal"].ToString()) - 1][index] += 1.0;
+						rowCounts[index] += 1.0;
 					}
 					// Only the last label (index 72) goes on to the spreading step, so it runs
 					// once per row, after every label has been counted.
 					if (index < 72)
 						return;
-					// Each positive cell is divided by the number of positive cells. Positive
-					// divided by positive stays positive, so that count holds through the loop.
-					// Three cells at 1 each become 1/3 each.
-					for (int i = 0; i < 72; ++i) {
-						if (ResultMatrix[int.Parse(table.Rows[row]["GrandTotal"].ToString()) - 1][i] > 0.0)
-							ResultMatrix[int.Parse(table.Rows[row]["GrandTotal"].ToString()) - 1][i] /= ResultMatrix[int.Parse(table.Rows[row]["GrandTotal"].ToString()) - 1].Where<double>(x => x > 0.0).Count<double>();
+					// Each of the row's positive cells is divided by the number of its positive
+					// cells and added to the row's series. Three cells at 1 each add 1/3 each.
+					// GrandTotal is a 1-based series number, so 1 selects ResultMatrix[0].
+					for (int i = 0; i < labels.Length; ++i) {
+						if (rowCounts[i] > 0.0)
+							ResultMatrix[int.Parse(table.Rows[row]["GrandTotal"].ToString()) - 1][i] += rowCounts[i] / rowCounts.Where<double>(x => x > 0.0).Count<double>();
 					}
 				});
 			}
-			// Series are counted from SqlCache here, but the matrix above was sized from
+			// Series are counted from ReportCache here, as the matrix above was sized from
 			// ReportCache.
-			double[][] columnValues = Enumerable.Range(0, GlobalState.SqlCache.rxp.Count).Select((int group, int img) =>
+			double[][] columnValues = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((int group, int img) =>
 			{
 				ColumnIndexer indexer = new ColumnIndexer();
 				indexer.Index = img;
@@ -56,7 +55,7 @@ namespace Horoscope
 			}).ToArray<double[]>();
 			percentageValues = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((int group) =>
 			{
-				return new double[ResultMatrix[int.Parse(table.Rows[group]["GrandTotal"].ToString()) - 1].Length];
+				return new double[ResultMatrix[group].Length];
 			}).ToArray<double[]>();
 			for (column = 0; column < columnValues[0].Length; column++)
 			{
