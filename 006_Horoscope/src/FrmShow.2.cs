@@ -590,6 +590,12 @@ namespace Horoscope
                     CurrentDate.Year = 2020;
                 }
 
+                CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
+                if (CurrentDate.Day > CalculationHelpers.MonthDays[CurrentDate.Month])
+                {
+                    CurrentDate.Day = CalculationHelpers.MonthDays[CurrentDate.Month];
+                }
+
                 dateChangeFlag = true;
                 if (LocalActiveSet.BCFlag)
                 {
@@ -751,6 +757,12 @@ namespace Horoscope
                         else
                         {
                             CurrentDate.Year -= 6;
+                        }
+
+                        CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
+                        if (CurrentDate.Day > CalculationHelpers.MonthDays[CurrentDate.Month])
+                        {
+                            CurrentDate.Day = CalculationHelpers.MonthDays[CurrentDate.Month];
                         }
                     }
                     else
