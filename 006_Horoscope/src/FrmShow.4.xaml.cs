@@ -93,10 +93,10 @@ namespace Horoscope
             int[] index1 = new int[13] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 };
             if (str1 != null)
             {
-                // Unlike the item headers, the header indexes karakaNames directly without the
-                // shift; with optsubsubsubPlanet at 3 it shows karakaNames[3], while the item
-                // tagged 3 shows karakaNames[2].
-                OptionsMenuItem.Header = str1[optsubsubsubPlanet];
+                // Like the item headers, the header shows "All" at 0 and otherwise applies the
+                // shift; with optsubsubsubPlanet at 3 it shows karakaNames[2], as does the item
+                // tagged 3.
+                OptionsMenuItem.Header = optsubsubsubPlanet == 0 ? "All" : str1[optsubsubsubPlanet - 1];
                 for (int i = 0; i < index1.Length; i++)
                 {
                     MenuItem _mnu = new MenuItem();
