@@ -85,9 +85,9 @@ namespace Horoscope
             }
             DallaRa.GlobalFunction.GetQuestionsFromHMaster(this.LocalActiveSet.HoraryCategoryNo, ref MainHRrecords,LanguageCode );
             string Question="";
-            if (MainHRrecords.Rows.Count >= 0)
+            ListMenuItem.Items.Clear();
+            if (MainHRrecords.Rows.Count > 0)
             {
-                ListMenuItem.Items.Clear();
                 for (int i = 0; i < MainHRrecords.Rows.Count; i++)
                 {
                     Question = MainHRrecords.Rows[i]["Question"].ToString();
@@ -104,9 +104,7 @@ namespace Horoscope
                     ListMenuItem.FontFamily = fontSettings.TextFamily15;
                     ListMenuItem.FontSize = fontSettings.TextSize15;
                 }
-                // With no anfc value the first question is preselected. On an empty table, reading
-                // row 0 throws and the exception is swallowed, which leaves the previous question
-                // number in place.
+                // With no anfc value the first question is preselected.
                 if (LeoPrintingOpt.anfc==null ||  LeoPrintingOpt.anfc.Length<1)
                 {
                     try
