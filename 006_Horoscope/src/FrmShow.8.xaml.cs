@@ -263,10 +263,9 @@ namespace Horoscope
             bkpOptSub = optSub;
             bkpOptSubSub = optSubSub;
 
-            // predictionView is dereferenced here even when the switch above never created it,
-            // because its cases create it only for the prediction views. The null check inside
-            // this block comes after that use, so it cannot guard it.
-            if (predictionView.FromDatabase == true)
+            // predictionView may still be null here, because the switch above creates it only
+            // for the prediction views. It is tested for null before FromDatabase is read.
+            if (predictionView != null && predictionView.FromDatabase == true)
             {
                 EditButton2.Visibility = Visibility.Visible;
                 if (predictionView == null)
@@ -435,7 +434,7 @@ private void RefreshDisplayWithSub()
             bkpOptSub = listSubOption;
             bkpOptSubSub = optSubSub;
 
-            if (predictionView.FromDatabase == true)
+            if (predictionView != null && predictionView.FromDatabase == true)
             {
                 EditButton2.Visibility = Visibility.Visible;
                 if (predictionView == null)
