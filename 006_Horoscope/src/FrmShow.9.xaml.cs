@@ -438,7 +438,7 @@ namespace Horoscope
             // predictionView. The edit buttons follow whether the prediction text came from the
             // database. When it did, the text box is made read-only and unfocusable, affy is reset
             // to 0 and the button reads "EditON", so each view change leaves edit mode off.
-            if (predictionView.FromDatabase)
+            if (predictionView != null && predictionView.FromDatabase)
             {
                 EditButton2.Visibility = System.Windows.Visibility.Visible;
                 if (predictionView == null) predictionView = new LeoPrediction();
@@ -568,7 +568,7 @@ namespace Horoscope
             bkpOptMain = optMain;
             bkpOptSub = optSub;
             bkpOptSubSub = optSubSub;
-            if (predictionView.FromDatabase)
+            if (predictionView != null && predictionView.FromDatabase)
             {
                 EditButton2.Visibility = System.Windows.Visibility.Visible;
                 if (predictionView == null) predictionView = new LeoPrediction();
