@@ -645,7 +645,7 @@ namespace Horoscope
                             }
                             else
                             {
-                                PValues[m] = (byte[])dtValues.Rows[n][dtCol];
+                                PValues[m] = dtValues.Rows[n][dtCol] == DBNull.Value ? (object)DBNull.Value : (byte[])dtValues.Rows[n][dtCol];
                             }
                         }
                         DBModule.GetExecuteNonQuery(query1, Param, PValues, DatabaseName, true);
@@ -1096,7 +1096,7 @@ namespace Horoscope
                 HeaderTableComboBox.SelectedItem = parts[parts.Length - 2];
                 LoadHeaderColumns();
                 // A header rule has one leading part, "data:headerColumn". Only case 0 runs, so
-                // the header column item is never read here.
+                // it restores both items.
                 for (int i = 0; i < parts.Length - 2; i++)
                 {
                     items = parts[i].Split(':');
@@ -1104,6 +1104,7 @@ namespace Horoscope
                     {
                         case 0:
                             DataColumnComboBox.SelectedItem = items[0];
+                            HeaderColumnComboBox.SelectedItem = items[1];
                             break;
                         case 1:
                             HeaderColumnComboBox.SelectedItem = items[1];
@@ -1257,6 +1258,7 @@ namespace Horoscope
             {
                 string c1 = countCollections[index].ToString();
                 string[] s1 = c1.Split(new string[] { fieldDelimiter }, StringSplitOptions.None);
+                if (s1.Length < 2) { return; }
 
                 // blnInit stays true while fields are restored, so checkbox handlers that are
                 // guarded by blnInit do not overwrite the status strings set here.
@@ -1393,7 +1395,7 @@ namespace Horoscope
 
         /// <summary>
         /// Builds one entry from the current controls and stores it under the number typed in
-        /// CountComboBox. An existing number is overwritten and a new number is appended. Field
+        /// CountComboBox. An existing number is overwritten; any other number appends the entry as the next number. Field
         /// order: language, mode (1 = header, 2 = data), Align, Bold, Italic, Font, [Prediction
         /// Year], [Page Index], [DasaST], [DasaEnd], then the rule, all joined by fieldDelimiter.
         /// LoadCountValues reads the fields back by these positions, so the two methods must change
@@ -1417,6 +1419,7 @@ namespace Horoscope
             str = str + "Bold:" + BoldComboBox.SelectedItem.ToString() + fieldDelimiter;
             str = str + "Italic:" + ItalicComboBox.SelectedItem.ToString() + fieldDelimiter;
             str = str + "Font:" + FontTextBox.Text + fieldDelimiter;
+            PredictionYearStatus = PredictionYearCheckBox.IsChecked.Value ? "Yes" : "No";
             str = str + "[Prediction Year]:" + PredictionYearStatus + fieldDelimiter;
             str = str + "[Page Index]:" + PageIndexStatus + fieldDelimiter;
             // The Dasa fields carry two values each, "status:date". For example,
@@ -1430,6 +1433,7 @@ namespace Horoscope
 
             if (!countCollections.Contains(index))
             {
+                index = countCollections.Count + 1;
                 CountComboBox.Items.Add(index);
                 countCollections.Add(index, str);
                 System.Windows.MessageBox.Show("Added.");
@@ -1517,7 +1521,7 @@ namespace Horoscope
 
         /// <summary>
         /// Only the Checked event is wired to this handler, so clearing the box leaves
-        /// PredictionYearStatus at its last value.
+        /// PredictionYearStatus at its last value until btnChangeCount_Click reads the box.
         /// </summary>
         private void chkCountYear_Checked(object sender, RoutedEventArgs e)
         {
@@ -1755,6 +1759,11 @@ namespace Horoscope
                 DatePanel.Visibility = System.Windows.Visibility.Visible;
                 Date1AnyRadio.IsChecked = true;
                 Date2AnyRadio.IsChecked = true;
+                DasaStatus = DasaEndStatus = "Any";
+                Date1Picker.SelectedDate = Date1Picker.SelectedDate ?? DateTime.Today;
+                DasaStart = Date1Picker.SelectedDate.Value.ToString("dd/MM/yyyy");
+                Date2Picker.SelectedDate = Date2Picker.SelectedDate ?? DateTime.Today;
+                DasaEnd = Date2Picker.SelectedDate.Value.ToString("dd/MM/yyyy");
             }
         }
 
