@@ -384,7 +384,8 @@ namespace Horoscope
 					rowIndex++;
 					// A column grid is added to tableGrid only when it is full, so a partly filled
 					// column is never attached. A heading can land as the last row of a column or
-					// page, in which case its entries start in the next one.
+					// page, in which case its entries start in the next one. A column with no
+					// rows counts as full at once and is passed over in the same step.
 					if (columnIndex == 0)
 					{
 						if (rowIndex >= firstColumnRows)
@@ -394,7 +395,7 @@ namespace Horoscope
 							tableGrid.Children.Add(firstColumnGrid);
 						}
 					}
-					else if (columnIndex == 1)
+					if (columnIndex == 1)
 					{
 						if (rowIndex >= secondColumnRows)
 						{
@@ -403,7 +404,7 @@ namespace Horoscope
 							tableGrid.Children.Add(secondColumnGrid);
 						}
 					}
-					else if (columnIndex == 2 && rowIndex >= thirdColumnRows)
+					if (columnIndex == 2 && rowIndex >= thirdColumnRows)
 					{
 						// The third column is full, so the page is complete. Frame lines are added
 						// and the page is attached. Because this is the only place a page is
@@ -858,7 +859,7 @@ namespace Horoscope
 							tableGrid.Children.Add(firstColumnGrid);
 						}
 					}
-					else if (columnIndex == 1)
+					if (columnIndex == 1)
 					{
 						if (rowIndex >= secondColumnRows)
 						{
@@ -867,7 +868,7 @@ namespace Horoscope
 							tableGrid.Children.Add(secondColumnGrid);
 						}
 					}
-					else if (columnIndex == 2 && rowIndex >= thirdColumnRows)
+					if (columnIndex == 2 && rowIndex >= thirdColumnRows)
 					{
 						// The third column is full, so the page is completed exactly as in the
 						// heading branch above.
