@@ -278,20 +278,30 @@ namespace Horoscope
                     else if (intAction == 2)
                     {
                         pasteButton.IsEnabled = false;
-                        OnCheckLogTable();
+                        int intPrevSubDirFrom = _tagSubDirFrom;
+                        string strPrevFrom = _from;
+                        string strPrevFromFile = _fromFile;
 
                         // For a record, _tagSubDirFrom carries the parent folder number.
                         // OnGroupDelete passes it as the DirNo.
                         _tagSubDirFrom = _dirno;
                         _from = txtZodC;
                         _fromFile = _file;
+                        OnCheckLogTable();
                         if (MessageBox.Show("Data will be delete permanently", "Confirm", MessageBoxButton.OKCancel, MessageBoxImage.Stop) == MessageBoxResult.OK)
                         {
                             OnGroupDelete();
                         }
+                        _tagSubDirFrom = intPrevSubDirFrom;
+                        _from = strPrevFrom;
+                        _fromFile = strPrevFromFile;
                     }
                     else if (intAction == 3)
                     {
+                        int intPrevTagTo = _tagTo;
+                        int intPrevSubDirTo = _tagSubDirTo;
+                        string strPrevTo = _to;
+                        string strPrevFromFile = _fromFile;
                         _tagTo = _dirno;
                         _tagSubDirTo = lastindexno;
                         _to = txtZodC;
@@ -305,6 +315,10 @@ namespace Horoscope
                             string strNewName = objResult.Message.Replace("\\", "");
                             OnAssignParametersRename(strNewName);
                         }
+                        _tagTo = intPrevTagTo;
+                        _tagSubDirTo = intPrevSubDirTo;
+                        _to = strPrevTo;
+                        _fromFile = strPrevFromFile;
                     }
                 });
                 menu.Items.Add(optionItem);
@@ -358,18 +372,28 @@ namespace Horoscope
             }
             else if (intAction == 2)
             {
-                OnCheckLogTable();
+                int intPrevTagFrom = _tagFrom;
+                int intPrevSubDirFrom = _tagSubDirFrom;
+                string strPrevFromFile = _fromFile;
 
                 _tagFrom = _dirno;
                 _tagSubDirFrom = lastindexno;
                 _fromFile = _file;
+                OnCheckLogTable();
                 if (MessageBox.Show("Directory will be delete permanently", "Confirm", MessageBoxButton.OKCancel, MessageBoxImage.Stop) == MessageBoxResult.OK)
                 {
                     OnDelete();
                 }
+                _tagFrom = intPrevTagFrom;
+                _tagSubDirFrom = intPrevSubDirFrom;
+                _fromFile = strPrevFromFile;
             }
             else if (intAction == 3)
             {
+                int intPrevTagTo = _tagTo;
+                int intPrevSubDirTo = _tagSubDirTo;
+                string strPrevTo = _to;
+                string strPrevFromFile = _fromFile;
                 _tagTo = _dirno;
                 _tagSubDirTo = lastindexno;
                 _to = txtDirNames;
@@ -383,6 +407,10 @@ namespace Horoscope
                     string strNewName = "\\" + objResult.Message.Replace("\\", "");
                     OnAssignParametersRename(strNewName);
                 }
+                _tagTo = intPrevTagTo;
+                _tagSubDirTo = intPrevSubDirTo;
+                _to = strPrevTo;
+                _fromFile = strPrevFromFile;
             }
         }
         /// <summary>
@@ -1065,6 +1093,25 @@ namespace Horoscope
             }
         }
 
+        private bool IsSameOrBelow(int intDirNo, int intSubDirNo)
+        {
+            int intCurrent = intDirNo;
+            while (intCurrent > 0)
+            {
+                if (intCurrent == intSubDirNo)
+                {
+                    return true;
+                }
+                object objParent = DallaRa.DBModule.GetExecuteScalar("Select DirNo from LeoPalmData where SubDirNo=@p1", new string[] { "@p1" }, new object[] { intCurrent }, @"Data\" + _fromFile, false);
+                if (objParent == null || objParent == DBNull.Value)
+                {
+                    return false;
+                }
+                intCurrent = Convert.ToInt32(objParent);
+            }
+            return false;
+        }
+
         /// <summary>
         /// Doubles single quotes so a value can be placed inside a quoted SQL literal. Example:
         /// O'Neil becomes O''Neil.
@@ -1149,6 +1196,11 @@ namespace Horoscope
             string strQuery;
             if (_fromFile == _toFile)
             {
+                if (IsSameOrBelow(intToDirNo, intSubDirNo))
+                {
+                    MessageBox.Show("A group cannot be moved into itself.");
+                    return;
+                }
                 strQuery = "Insert into LeoPalmDataLog(DirNo,SubDirName,SubDirNo,SubDirDetail,ModifyDate,Action,Remark) select DirNo,SubDirName,SubDirNo,SubDirDetail,'" + strModifyDate + "','Cut','" + _pasteTo + "' from LeoPalmData where SubDirNo=" + intSubDirNo + " and SubDirName like '" + SqlText(strName) + "'";
                 DallaRa.DBModule.GetExecuteNonQuery(strQuery, @"Data\" + _fromFile, false);
                 strQuery = "Update LeoPalmData set DirNo=" + intToDirNo + ", ModifyDate='" + strModifyDate + "' where SubDirNo=" + intSubDirNo + " and subdirname='" + SqlText(strName) + "'";
@@ -1907,6 +1959,7 @@ namespace Horoscope
         private void OnGroupRename(string strNewName)
         {
             Mouse.OverrideCursor = Cursors.Wait;
+            OnCheckLogTable();
             string strModifyDate = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
             if (strNewName.StartsWith(@"\"))
             {
