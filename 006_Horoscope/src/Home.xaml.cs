@@ -76,7 +76,7 @@ namespace Horoscope
         {
             // This is true while the code itself changes a picker, so a programmatic change is not
             // handled as a user edit.
-            if (isEventSaved==true)
+            if (isEventSaved==true || ReportStartPicker.SelectedDate == null)
                 return;
 
             // birthDate and birthTime both hold the range as "dd/MM/yyyy" strings, parsed here as
@@ -326,10 +326,31 @@ namespace Horoscope
                             col_name = col_name.Substring(0, col_name.Length - 1);
                             col_par = col_par.Substring(0, col_par.Length - 1);
 
-                            DBModule.GetDataTableSchema("Tables", FileName);
+                            DataTable dtSchema = DBModule.GetDataTableSchema("Tables", FileName);
+                            bool tableExists = false;
+                            for (int i = 0; i < dtSchema.Rows.Count; i++)
+                            {
+                                if (dtSchema.Rows[i]["TABLE_NAME"].ToString() == "LeoPalmData")
+                                {
+                                    tableExists = true;
+                                    break;
+                                }
+                            }
 
-                            // CREATE TABLE fails when the target file already has a LeoPalmData
-                            // table, for example when an existing database name is entered again.
+                            // When the target file already has a LeoPalmData table, for example
+                            // when an existing database name is entered again, it is dropped after
+                            // confirmation so it can be created afresh.
+                            if (tableExists)
+                            {
+                                if (System.Windows.MessageBox.Show("Table already exists. Do you want to overwrite data?", "Warning", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+                                {
+                                    DBModule.GetExecuteNonQuery("Drop table [" + "LeoPalmData" + "]", FileName);
+                                }
+                                else
+                                {
+                                    return;
+                                }
+                            }
                             createTableQuery = "CREATE TABLE [" + "LeoPalmData" + "](" + createTableQuery + ")";
 
                             DBModule.GetExecuteNonQuery(createTableQuery, FileName);
@@ -415,11 +436,12 @@ namespace Horoscope
                 tables[i + 1] = ar[i].ToString();
             }
             // The earlier index is restored by position after the list is rebuilt. If the list has
-            // become shorter, the index may point at a different item or be out of range.
+            // become shorter, the index may point at a different item, and an index out of range
+            // falls back to 0.
             int indx = ResearchTableList.SelectedIndex;
             ResearchTableList.ItemsSource = null;
             ResearchTableList.ItemsSource = tables;
-            if (indx == -1)
+            if (indx == -1 || indx >= tables.Length)
             { ResearchTableList.SelectedIndex = 0; }
             else
             { ResearchTableList.SelectedIndex = indx; }
