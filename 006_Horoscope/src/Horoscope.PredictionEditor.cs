@@ -888,7 +888,7 @@ namespace Horoscope
                     string[] fonts =
                     {
                         "LeoPalmEng01", "LeoPalmHindi", "LeoPalmHindi01K010", "LeoPalmGuj01", "LeoPalmGuj",
-                        "LeoPunjabi", "LeoBengali", "LeoTelugu", "LeoOrriya", "LeoTamil"
+                        "LeoPunjabi", "LeoBengali01", "LeoTelugu", "LeoOrriya", "LeoTamil"
                     };
                     suppressEvents = true;
                     foreach (string font in fonts)
