@@ -312,6 +312,11 @@ namespace Horoscope
                         }
                         // The text overflowed before spacing was ever widened. Tighten by one and
                         // restart the whole pass from the first line with fresh measurements.
+                        if (LineSpacing <= 1)
+                        {
+                            OverflowState = 100;
+                            break;
+                        }
                         LineSpacing--;
                         i = -1;
                         ResetMeasure();
