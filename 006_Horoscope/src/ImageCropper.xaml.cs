@@ -91,6 +91,7 @@ namespace Horoscope
 
         double wm_zoomFactor, wm_wFact, wm_hFact; 
         public double increamentVal;
+        double wm_prevZoomFactor;
         /// <summary>
         /// Set the ZoomFactor of the image
         /// </summary>
@@ -99,6 +100,7 @@ namespace Horoscope
             get { return wm_zoomFactor; }
             set
             {
+                wm_prevZoomFactor = wm_zoomFactor;
                 wm_zoomFactor = value;
                 SetImage();
             }
@@ -168,10 +170,10 @@ namespace Horoscope
 
             if (wm_cropArea != null)
             {
-                // Scales the current size rather than an original one, so setting the zoom to 2
-                // twice turns a 100-wide area into 400.
-                wm_cropArea.Width = wm_cropArea.Width * wm_zoomFactor;
-                wm_cropArea.Height = wm_cropArea.Height * wm_zoomFactor;
+                // Scales the current size by the change from the previous zoom, so setting the
+                // zoom to 2 twice keeps a 100-wide area at 200.
+                wm_cropArea.Width = wm_cropArea.Width * wm_zoomFactor / wm_prevZoomFactor;
+                wm_cropArea.Height = wm_cropArea.Height * wm_zoomFactor / wm_prevZoomFactor;
                 AdjustCropArea();
             }
         }
