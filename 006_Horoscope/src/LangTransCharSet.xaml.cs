@@ -278,12 +278,13 @@ namespace Horoscope
                     pairComboBox.SelectedIndex = -1;
                     Fill_BlankCharacter();
                 }
-                // This is reached only if nothing above threw. After an exception, isUpdating
-                // stays true, and both combo handlers keep returning early.
+                // The guard is cleared here, and also in the catch below, so the combo handlers
+                // work again after an exception.
                 isUpdating = false;
             }
             catch (System.Exception ex)
             {
+                isUpdating = false;
                 MessageBox.Show(ex.Message + " " + new StackFrame().GetMethod().Name);
             }
         }
@@ -1153,6 +1154,7 @@ namespace Horoscope
                     isUpdating = true;
                     pairComboBox.SelectedValue = pair;
                     isUpdating = false;
+                    Reset_CharacterLists();
                     read_save_file(sf, df);
                     Set_listValues_byResultType(categoryComboBox.SelectedIndex);
                 }
@@ -1186,7 +1188,6 @@ namespace Horoscope
                 if (MessageBox.Show("Do you want to save this character set?", "Save", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                 {
                     Insert_LanguageTransCharSet();
-                    MessageBox.Show("Character set is saved successfully");
                 }
             }
             catch (Exception ex)
@@ -1446,18 +1447,27 @@ namespace Horoscope
                         }
                 }
 
-                // The stars are removed only for reloading the screen. The database key written
-                // above keeps them.
+                // The stars are removed, and in post-process mode the names are swapped back, only
+                // for reloading the screen. The database key written above keeps them.
                 targetName = targetName.Replace("*", "");
                 sourceName = sourceName.Replace("*", "");
+                if (processMode == 1)
+                {
+                    string swappedName = targetName;
+                    targetName = sourceName;
+                    sourceName = swappedName;
+                }
 
                 // After the write, the pair list, the target fonts and the lists are rebuilt in
                 // this order. This keeps the new pair in the combo and reselects it.
-                DBModule.GetExecuteNonQuery(query, paramNames, paramValues, "LeoMaster", true);
+                if (DBModule.GetExecuteNonQuery(query, paramNames, paramValues, "LeoMaster", true) > 0)
+                {
+                    MessageBox.Show("Character set is saved successfully");
+                }
                 Fill_LangTransCharSet_From_Database();
                 // The first argument is the font to reselect and the second is the source name, as
                 // Load_SourceFontName expects.
-                Load_SourceFontName(sourceName, targetName);
+                Load_SourceFontName(targetName, sourceName);
                 read_save_file(sourceName, targetName);
                 Set_listValues_byResultType(ResultType);
             }
@@ -2014,19 +2024,19 @@ namespace Horoscope
         #region DELETE
         /// <summary>
         /// Deletes the whole row for the pair, which covers every category. The key is built the
-        /// same way as in save, using the combo text without font mapping.
+        /// same way as in save, using the mapped font names.
         /// </summary>
         private void btnDelete_Click(object sender, RoutedEventArgs e)
         {
             try
             {
-                string sourceName = sourceCharMap.fontComboBox.Text.Trim();
-                string targetName = targetFontComboBox.Text.Trim();
+                string sourceName = MapFontName(sourceCharMap.fontComboBox.Text.Trim());
+                string targetName = MapFontName(targetFontComboBox.Text.Trim());
 
                 if (processMode == 1)
                 {
-                    targetName = sourceCharMap.fontComboBox.Text.Trim() + "*";
-                    sourceName = targetFontComboBox.Text.Trim() + "*";
+                    targetName = MapFontName(sourceCharMap.fontComboBox.Text.Trim()) + "*";
+                    sourceName = MapFontName(targetFontComboBox.Text.Trim()) + "*";
                 }
 
                 string query = "Select  count(*) as Num " +
