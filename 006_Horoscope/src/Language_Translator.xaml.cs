@@ -795,7 +795,7 @@ namespace Horoscope
 
         void Display_404_Error()
         {
-            MessageBox.Show("Sorry!!! No Mapping Exists between \"" + sourceFontCombo.SelectedItem.ToString() + "\" and \"" + destinationFontCombo.SelectedItem.ToString() + "\". Please use Font Mapper to create it.", "Sorry", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+            MessageBox.Show("Sorry!!! No Mapping Exists between \"" + Convert.ToString(sourceFontCombo.SelectedItem) + "\" and \"" + Convert.ToString(destinationFontCombo.SelectedItem) + "\". Please use Font Mapper to create it.", "Sorry", MessageBoxButton.OK, MessageBoxImage.Asterisk);
         }
 
 
@@ -851,7 +851,7 @@ namespace Horoscope
             string rc = "";
             string srLine = "";
 
-            if (fbd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (!string.IsNullOrEmpty(dirLanguagePro) && fbd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 StreamReader sr = new StreamReader(dirLanguagePro, Encoding.Unicode);
                 fs = new FileStream(fbd.FileName, FileMode.Create);
