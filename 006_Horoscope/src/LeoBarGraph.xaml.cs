@@ -537,7 +537,7 @@ namespace Horoscope
             {
                 DataTDayXLable[j - 1] = maggraph[j];
             }
-            ChartArr = new double[ishtaphalArray.Length];
+            ChartArr = ishtaphalArray[0].ToArray();
             ChartArr1 = ishtaphalArray;
             dataArrLength = (byte)DataTDayXLable.Length;
             graphishta();
@@ -560,7 +560,6 @@ namespace Horoscope
             {
                 ChartArr[j - 1] = ShodyaArr[j];
             }
-            ChartArr = ShadBalArr;
             dataArrLength = (byte)DataTDayXLable.Length;
             graphshodhya();
         }
@@ -2438,12 +2437,11 @@ namespace Horoscope
             }
             if (iAstroGraphType == 2)
             {
-                // The line mode plots DataTDayYValue, not the series passed in, so it shows
-                // whatever an earlier call left there.
+                // The line mode plots the first series passed in.
                 for (int i = 0; i < dataArrLength; i++)
                 {
                     lineSerie.SetPrimaryBrush(gPenR3);
-                    lineSerie.GetLine().Points.Add(new Point(i + 0.5, DataTDayYValue[i]));
+                    lineSerie.GetLine().Points.Add(new Point(i + 0.5, m_DataArr[0][i]));
                 }
                 pgimg.GetSeries().Add(lineSerie);
                 pgimg.DrawLines(pgline);
