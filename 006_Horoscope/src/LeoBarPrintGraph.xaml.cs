@@ -1111,9 +1111,9 @@ namespace Horoscope
 					lineLeo.GetLine().Points.Add(new Point(i + 1, scoreValues[i]));
 				}
 				controlLeo.xnv().Add(lineLeo);
-				controlLeo.vqx(leoGraph);
-				// The second pass adds points and brushes to the same series object already added
-				// above, and the model is drawn a second time over the first drawing.
+				lineLeo = new ChartSeriesStyle();
+				// The second pass fills a separate series with the maximum marks, and both series
+				// are drawn together once below.
 				for (int j = 0; j < vsgNoOfTimesMax; j++)
 				{
 					lineLeo.SetSecondaryBrush(AxisBrush);
@@ -1131,9 +1131,8 @@ namespace Horoscope
 				{
 					lineLeo.SetSecondaryBrush(AxisBrush);
 					lineLeo.SetPrimaryBrush(AxisBrush);
-					// displayMode 2 reads barValues rather than scoreValues, so it shows whatever
-					// an earlier chart left there.
-					lineLeo.GetLine().Points.Add(new Point(k + 0.5, barValues[k]));
+					// displayMode 2 plots the same eight match scores as displayMode 1.
+					lineLeo.GetLine().Points.Add(new Point(k + 0.5, scoreValues[k]));
 				}
 				controlLeo.xnv().Add(lineLeo);
 				controlLeo.xnx(leoGraph);
