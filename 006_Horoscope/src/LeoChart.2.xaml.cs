@@ -1326,8 +1326,8 @@ namespace Horoscope
                                                 posX = Convert.ToInt32(pLoc[0]);
                                                 posY = Convert.ToInt32(pLoc[1]);
                                             }
-                                            PlanetPositions[PlanetIndex, 0] = posX;
-                                            PlanetPositions[PlanetIndex, 1] = posY;
+                                            PlanetPositions[pointIds[TopPadding], 0] = posX;
+                                            PlanetPositions[pointIds[TopPadding], 1] = posY;
                                             tbl = new TextBlock();
                                             tbl.Uid = Convert.ToString(HouseIndex);
                                             r = new Run(label);
