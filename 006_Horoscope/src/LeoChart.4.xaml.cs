@@ -506,7 +506,7 @@ namespace Horoscope
                                         // non-zero and not NaN. double.NaN.CompareTo(NaN) returns
                                         // 0, so a NaN width is skipped, and the panel then sizes
                                         // to its content.
-                                        if (System.Convert.ToDouble(rows[AltCounter]["Width"]) != 0)
+                                        if (rows.Length > AltCounter && System.Convert.ToDouble(rows[AltCounter]["Width"]) != 0)
                                         {
                                             if (double.NaN.CompareTo(System.Convert.ToDouble(rows[AltCounter]["Width"])) != 0)
                                             {
@@ -518,7 +518,10 @@ namespace Horoscope
                                         // The alignment is applied to the inner panel, so the
                                         // outer fixed-width panel fixes where the glyph grid sits
                                         // within that width.
-                                        SetStackAlignment(rows[AltCounter]["Align"].ToString(), ref innerPanel);
+                                        if (rows.Length > AltCounter)
+                                        {
+                                            SetStackAlignment(rows[AltCounter]["Align"].ToString(), ref innerPanel);
+                                        }
                                         innerPanel.Children.Add(grid);
 
                                         DimStackPanel.Children.Add(innerPanel);
@@ -1094,8 +1097,8 @@ namespace Horoscope
 
                                             posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                                         }
-                                        aips[aipa, 0] = posX;
-                                        aips[aipa, 1] = posY;
+                                        aips[keys[TopPadding], 0] = posX;
+                                        aips[keys[TopPadding], 1] = posY;
                                         textBlock = new System.Windows.Controls.TextBlock();
                                         textBlock.Uid = HouseIndex.ToString();
 
