@@ -27,6 +27,8 @@ namespace Horoscope
         private void PlotPopulationForDesign2(byte chartType, double factorx, double factory, string chartfontName, double actw, double acth, double lngWidthFst, double lngHeightFst, double ChartSize)
         {
             byte chartClr;
+            double baseScaleX = ScaleX;
+            double baseAisk = aisk;
             try
             {
                 aiom = chartType;
@@ -57,8 +59,8 @@ namespace Horoscope
                     scale = ChartSize;
                 }
 
-                // These lines overwrite the fields ScaleX and aisk rather than working on copies,
-                // so each call compounds on the values left by the previous call.
+                // These lines overwrite the fields ScaleX and aisk for this call, and their
+                // earlier values are put back when the method ends.
                 ScaleX = aist + ScaleX * factorx;
                 aisk = aisu + aisk * factory;
 
@@ -859,6 +861,11 @@ namespace Horoscope
             catch (Exception e5)
             {
                 MessageBox.Show(e5.Message + "PlotPopulationForDesign_KP()");
+            }
+            finally
+            {
+                ScaleX = baseScaleX;
+                aisk = baseAisk;
             }
         }
 
