@@ -449,6 +449,7 @@ namespace Horoscope
         public void SetChartType(byte value)
         {
             aiom = value;
+            airk = false;
             // Package types 9 and 7 never recalculate. Type 12 skips recalculation for chart types
             // 83, 84 and 85.
             if (airn != 9 && airn != 7)
