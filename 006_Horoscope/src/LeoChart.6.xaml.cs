@@ -441,9 +441,9 @@ namespace Horoscope
                             {
                                 num6 = num6 + 1;
                                 // "+" planets use rows with HouseNo 13 to 24, taken from
-                                // (HouseIndex + 2) mod 12 + 12. For example, HouseIndex 0 gives 14
-                                // and HouseIndex 10 gives 12 + 12 = 24.
-                                num3 = System.Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(HouseIndex + 2, 12) + 12);
+                                // (HouseIndex + 1) mod 12 + 13, the next house's number plus 12. For
+                                // example, HouseIndex 0 gives 14 and HouseIndex 10 gives 24.
+                                num3 = System.Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(HouseIndex + 1, 12) + 13);
 
 
                                 do
