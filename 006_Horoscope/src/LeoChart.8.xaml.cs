@@ -70,7 +70,7 @@ namespace Horoscope
                     if (aith.Children[i].GetType() != typeof(Canvas))
                     {
                         aith.Children.RemoveAt(i);
-                        i = 0;
+                        i = -1;
                     }
                 }
                 aith.Background = null; aitg.Background = null;
