@@ -321,16 +321,16 @@ namespace Horoscope
 
         /// <summary>
         /// Copies the image pixel by pixel through System.Drawing. The result has the same size as
-        /// the source, taken from its Width and Height in device-independent units.
+        /// the source, taken from its PixelWidth and PixelHeight.
         /// </summary>
         private BitmapSource CopyBitmap(BitmapImage wpfImage)
         {
             System.Drawing.Bitmap bitmap = ArrayHelpers.ToBitmapFromBitmapSource(wpfImage);
-            System.Drawing.Bitmap Inverted = new System.Drawing.Bitmap((int)wpfImage.Width, (int)wpfImage.Height);
+            System.Drawing.Bitmap Inverted = new System.Drawing.Bitmap(wpfImage.PixelWidth, wpfImage.PixelHeight);
             System.Drawing.Color color;
-            for (int X = 0; X < (int)wpfImage.Width; X++)
+            for (int X = 0; X < wpfImage.PixelWidth; X++)
             {
-                for (int Y = 0; Y < (int)wpfImage.Height; Y++)
+                for (int Y = 0; Y < wpfImage.PixelHeight; Y++)
                 {
                     color = bitmap.GetPixel(X, Y);
                     Inverted.SetPixel(X, Y, color);
@@ -450,12 +450,15 @@ namespace Horoscope
                 myCanvasOuter.Background = null;
                 mycanvasframe.Background = null;
 
-                // Black-and-white schemes read from the BWChart image tree. The constructor's
-                // colour path stays in place otherwise, so InputPath is only ever switched toward
-                // BW here, never back.
+                // Black-and-white schemes read from the BWChart image tree. Any other scheme
+                // restores the colour path that the constructor sets.
                 if (ChartStyleName.StartsWith("Black"))
                 {
                     this.InputPath = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+                }
+                else
+                {
+                    this.InputPath = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
                 }
 
                 //whether to draw border or not
