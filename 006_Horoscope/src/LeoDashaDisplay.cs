@@ -56,7 +56,7 @@ namespace Horoscope
                 {
                     this.dash.CallDashaCalc(this.ploptn, this.sett, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
                 }
-                if (this.ploptn == 2)
+                else if (this.ploptn == 2)
                 {
                     this.dash.CallDashaCalc(this.dtp, this.ploptn, this.sett, this.d1l, this.d1o, ref this.DashaFillArray, ref this.TotN);
                 }
