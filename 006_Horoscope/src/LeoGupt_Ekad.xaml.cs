@@ -401,7 +401,7 @@ namespace Horoscope
                     dtNaya = DallaRa.DBModule.GetDataTable("Select * from Festival_Purnima_Ujjain where year=" + tx1.Year + "", "LeoMaster", true);
                     dtArya = DallaRa.DBModule.GetDataTable("Select * from Festival_Purnima_Delhi where year=" + tx1.Year + "", "LeoMaster", true);
                 }
-                int count1 = dtArya.Columns.Count;
+                int count1 = Math.Min(dtArya.Rows.Count, dtNaya.Rows.Count);
                 if (count1 > 0)
                 {
                     // The first data column is month 9 read with the plain "_0" key. The
@@ -481,7 +481,7 @@ namespace Horoscope
                 // This loop walks the remaining twelve columns: mn1 goes 10, 11, 0 … 9 for i =
                 // 1..12. At i = 13 it reaches 10 again, and the break stops the row at thirteen
                 // data columns.
-                for (int i = 1; i < 14; i++)
+                for (int i = 1; count1 > 0 && i < 14; i++)
                 {
                     mn1 = (int)CalculationHelpers.FloorRemainderFloat(mn1 + 1, 12);
                     krfks = mn1;
