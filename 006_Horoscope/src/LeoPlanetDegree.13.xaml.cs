@@ -227,10 +227,11 @@ namespace Horoscope
 
 			barGraph.SarvashtakaGraph();
 
-			// The table grid's children are replaced by the graph, but its row and column
-			// definitions stay, so the graph sits in cell 0,0 of whatever layout the last table
-			// left behind.
+			// The table grid's children are replaced by the graph, and its row and column
+			// definitions are cleared, so the graph fills the whole grid.
 			ChartGrid.Children.Clear();
+			ChartGrid.RowDefinitions.Clear();
+			ChartGrid.ColumnDefinitions.Clear();
 			ChartGrid.Children.Add(barGraph);
 
 		}
