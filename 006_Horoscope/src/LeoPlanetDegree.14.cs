@@ -293,10 +293,10 @@ namespace Horoscope
             z1 = GlobalState.ExpandTemplateSegments(resources.GetString("TablesNumAlphabetStr"), ref resources);
             z2 = GlobalState.ExpandTemplateSegments(resources.GetString("TablesNumAlphabetNo"), ref resources);
             int ii = 7;
-            // More than three full groups of 12, which means 48 or more entries, selects the
+            // At most three groups of 12, which means 36 or fewer entries, selects the
             // six-column layout with ii = 5. Otherwise eight columns are created with ii = 7. ii
             // is passed to the separators as the last column index.
-            if (z1.Length / 12 > 3)
+            if (z1.Length <= 36)
             {
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
