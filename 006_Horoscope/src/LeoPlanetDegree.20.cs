@@ -364,12 +364,12 @@ namespace Horoscope
                 this.ChartGrid.Children.Add(textBlock);
             }
             // In the export header each planet name is followed by a tab and then the mansion
-            // label with a trailing space, not a tab. This gives one name or label per data
+            // label, which is also followed by a tab. This gives one name or label per data
             // column.
             string header = "";
             for (byte index = 0; index < 9; index += 1)
             {
-                header = header + this.planetNames[(int)(index + 1)] + "\t" + this.HeaderLabels[1] + " ";
+                header = header + this.planetNames[(int)(index + 1)] + "\t" + this.HeaderLabels[1] + "\t";
             }
             this.ExportText.Append(header);
             gridSplitter = new GridSplitter
