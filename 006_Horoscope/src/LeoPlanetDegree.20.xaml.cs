@@ -490,6 +490,8 @@ namespace Horoscope
                         ChartGrid.Children.Add(t1);
                         break;
                 }
+                while (ChartGrid.RowDefinitions.Count <= jik)
+                    ChartGrid.RowDefinitions.Add(new RowDefinition());
             }
             catch (Exception e)
             {
