@@ -50,6 +50,8 @@ namespace Horoscope
                     // The reused graph may still be a child of the grid. Clearing first detaches
                     // it, because adding an element that already has a parent throws.
                     ChartGrid.Children.Clear();
+                    ChartGrid.RowDefinitions.Clear();
+                    ChartGrid.ColumnDefinitions.Clear();
                     ChartGrid.Children.Add(barGraph);
 
                     break;
