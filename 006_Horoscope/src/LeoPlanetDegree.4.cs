@@ -35,11 +35,9 @@ namespace Horoscope
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-                // Fourteen rows are created, which matches 9 fixed rows, four duration rows and
-                // the closing row. If agnivaasaDurations holds a different count, the later
-                // Grid.SetRow values point past the last row and WPF places those cells in the
-                // last existing row.
-                for (int i = 0; i < 14; i++)
+                // One row is created for each of the 11 fixed rows, each agnivaasaDurations entry
+                // and the closing row, so every later Grid.SetRow value points at an existing row.
+                for (int i = 0; i < 12 + agnivaasaDurations.Count; i++)
                 {
                     ChartGrid.RowDefinitions.Add(new RowDefinition());
                 }
