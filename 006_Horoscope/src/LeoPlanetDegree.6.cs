@@ -283,10 +283,11 @@ namespace Horoscope
             }
             // Ranges must be set before drawing; ShadbalGraph reads them when it builds the bars.
             barGraph.ShadbalGraph();
-            // Only the children are cleared; the row and column definitions left from the table
-            // stay on the grid, and the graph is added with no row or column set, so it sits in
-            // cell 0,0.
+            // Children, rows and columns are all cleared, so the graph, added with no row or
+            // column set, fills the whole grid.
             ChartGrid.Children.Clear();
+            ChartGrid.RowDefinitions.Clear();
+            ChartGrid.ColumnDefinitions.Clear();
             ChartGrid.Children.Add(barGraph);
         }
 
@@ -421,9 +422,11 @@ namespace Horoscope
             barGraph.YminValue = 0.0; barGraph.YmaxValue = 60.0; barGraph.YtickValue = 10.0;
             
             barGraph.IshtaphalGraph();
-            // As with the strength graph, only the children are removed and the old row and column
-            // definitions remain.
+            // As with the strength graph, the children and the old row and column definitions are
+            // all removed.
             ChartGrid.Children.Clear();
+            ChartGrid.RowDefinitions.Clear();
+            ChartGrid.ColumnDefinitions.Clear();
             ChartGrid.Children.Add(barGraph);
         }
     }
