@@ -281,7 +281,7 @@ namespace Horoscope
             ChartGrid.Children.Add(LText);
             // Fifteen tabs place this label in export column 15 to match grid column 15. The tab
             // counts here and in the lines below must agree with the grid positions.
-            ExportText.Append("\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t" + HeaderLabels[10] + "\t");
+            ExportText.Append("\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t" + HeaderLabels[10] + "\t\t");
 
             LText = new TextBlock();
             LText.FontSize = fontSettings.TextSize21;
