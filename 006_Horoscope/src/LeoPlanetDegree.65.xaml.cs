@@ -225,9 +225,10 @@ namespace Horoscope
                 h1 = h1 + HeaderLabels[y] + "\t";
 
             }
-            // Ends the first header line with no line break. Each data row starts with its own
-            // \r\n instead.
+            // Ends the first header line with no line break. The second header line and each data
+            // row start with their own \r\n instead.
             ExportText.Append(h1);
+            h1 = "\r\n";
             HeaderLabels = new string[] { GlobalState.ExpandTemplateSegments(resources.GetString("Mah"), ref resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("Tithi"), ref resources)[0] };
             // Labels row 2 under each calendar, with month name at y * 2 + 2 and lunar day at y *
             // 2 + 3. This matches the Mah/Tithi order of the data cells.
