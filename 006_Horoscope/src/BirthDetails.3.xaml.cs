@@ -690,7 +690,7 @@ namespace Horoscope
                     sunLongitude = astronomy.CalcDegree(1, mjd);
                     l = sunLongitude - ascendantDegree;
                     if (l > 180)
-                        l = 360 - l;
+                        l -= 360;
                     else if (l < -180)
                         l += 360;
                     if (Math.Abs(l) < .0001)
@@ -713,7 +713,7 @@ namespace Horoscope
                             sunLongitude = astronomy.CalcDegree(1, mjd);
                             l = sunLongitude - ascendantDegree;
                             if (l > 180d)
-                                l = 360d - l;
+                                l -= 360d;
                             else if (l < -180d)
                                 l += 360d;
                             if (Math.Abs(l) < .0001)
