@@ -399,7 +399,7 @@ namespace Horoscope
                             // doubled, and the destination string is a single space. The source
                             // number is "0 <code>" and the destination number is "0 " followed by
                             // the code of a space, which is "0 32".
-                            DallaRa.DBModule.GetExecuteNonQuery("insert into translation values('" + srcFont + "', '" + destFont + "', '" + Convert.ToChar(c.Key).ToString().Replace("'", "''") + "', ' ', '0 " + c.Key + "', '0 " + Convert.ToInt32(Convert.ToChar(" ")) + "')", "LeoMaster", true);
+                            DallaRa.DBModule.GetExecuteNonQuery("insert into translation values('" + srcFont + "', '" + destFont + "', '" + Char.ConvertFromUtf32(c.Key).Replace("'", "''") + "', ' ', '0 " + c.Key + "', '0 " + Convert.ToInt32(Convert.ToChar(" ")) + "')", "LeoMaster", true);
 
                         });
 
