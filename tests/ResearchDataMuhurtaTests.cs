@@ -139,6 +139,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ResearchTalliesReachTheTwelfthSignAndBandTwentySevenCellsAtTwentySixDegrees()
+        {
+            // ChartDataBuilder.5's aspect lists (CalculationHelpers.BuildMatchList, houses counted
+            // from an ascendant in sign 1): the sun in sign 12 aspects house 6 across the chart, and
+            // Saturn in sign 10 aspects house 12 by its 3rd-house look.
+            byte[] positions = { 1, 12, 1, 1, 1, 1, 1, 10, 1, 1 };
+            Assert.Equal("1", CalculationHelpers.BuildMatchList(positions, 6, "H"));
+            Assert.Equal("7", CalculationHelpers.BuildMatchList(positions, 12, "H"));
+            // LeoBarGraph's chi-square over 27 nakshatra counts has 26 degrees of freedom: 39.34
+            // lies between the 5% (38.885) and 2.5% (41.923) points.
+            double[] observed = Enumerable.Range(0, 27).Select(i => i == 26 ? 100 : i % 2 == 0 ? 112.3 : 87.7).ToArray();
+            Assert.Equal(5, CalculationHelpers.ComputeChiSquareLevel(observed, out double chiSquare), 6);
+            Assert.Equal(39.3354, chiSquare, 4);
+        }
+
+        [Fact]
         public void MuhurtaCategorySavedByTheMasterIsSearched()
         {
             // The shipped schema makes LeoMaster; the muhurta master saves a category with its
