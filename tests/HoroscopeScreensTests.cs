@@ -135,9 +135,9 @@ namespace Tests
         /// <summary>
         /// BirthDayFinder, as its statements run: the group picked in the name combo is found by its
         /// "\" name (cmbDlist_SelectedIndexChanged), FillDataOnDirNo walks it and every group below
-        /// it, keeping the records whose birthday, moved into the start date's year, lies in the
-        /// window (an end before the start is moved a year on), and FillDataGrid lists them from the
-        /// picked group down in birthday (MM/dd) order.
+        /// it, keeping the records whose birthday, moved into the start date's year or the next, lies
+        /// in the window (an end before the start is moved a year on), and FillDataGrid lists them
+        /// from the picked group down in birthday (MM/dd) order.
         /// </summary>
         [Fact]
         public void BirthdayFinderListsTheGroupsBirthdaysOfTheWindowInCalendarOrder()
@@ -176,6 +176,8 @@ namespace Tests
                             continue;
                         DateTime birthday = new DateTime(start.Year, mth, day);
                         DateTime to = start > end ? end.AddYears(1) : end;
+                        if (birthday < start)
+                            birthday = birthday.AddYears(1);
                         if (birthday >= start && birthday <= to)
                             listTable.Rows.Add(row["SubDirName"], dirNo, birthday.ToString("MM/dd"));
                     }
@@ -184,11 +186,11 @@ namespace Tests
                 DataRow[] result = listTable.Select("DirNo>=" + curDirNo, "DB Asc");
 
                 Assert.Equal(1, curDirNo);
-                // Ravi (June) is outside the window, Outside is above the picked group, and Dev's
-                // 2 January is tested in the start year (2 January 2024), before the window.
-                Assert.Equal(new[] { "Meena", "Asha" }, result.Select(r => (string)r["Name"]).ToArray());
-                Assert.Equal(new[] { 2, 1 }, result.Select(r => (int)r["DirNo"]).ToArray());
-                Assert.Equal("12/24", result[0]["DB"]);
+                // Ravi (June) is outside the window and Outside is above the picked group; Dev's
+                // 2 January, before the start, is tried in the next year (2 January 2025), inside it.
+                Assert.Equal(new[] { "Dev", "Meena", "Asha" }, result.Select(r => (string)r["Name"]).ToArray());
+                Assert.Equal(new[] { 2, 2, 1 }, result.Select(r => (int)r["DirNo"]).ToArray());
+                Assert.Equal("01/02", result[0]["DB"]);
             });
         }
 
