@@ -40,10 +40,9 @@ namespace Horoscope
             try
             {
                 abwx.Filter = "db Files (*.db)|*.db";
-                abwx.ShowDialog();
-                // An empty FileName means no file was picked, so the path box keeps its current
-                // text.
-                if (abwx.FileName.Length > 0)
+                // A cancelled dialog or an empty FileName means no file was picked, so the path
+                // box keeps its current text.
+                if (abwx.ShowDialog() == true && abwx.FileName.Length > 0)
                 {
                     SourcePathBox.Text = abwx.FileName.ToString();
                 }
