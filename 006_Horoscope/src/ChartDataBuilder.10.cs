@@ -306,14 +306,14 @@ public sealed partial class ChartDataBuilder
                             sexOption = 3;
                         }
                         // Chart types 0 to 5 are tried in turn. When ChartType element 0 is set,
-                        // every pass takes the current SqlCache level instead. That pass is
-                        // skipped when UpdateIfChanged returns false.
+                        // the current SqlCache level is taken instead, once per pass, at
+                        // chartIndex 0.
                         for (byte chartIndex = 0; chartIndex < 6; chartIndex++)
                         {
                             if (Convert.ToBoolean(Convert.ToByte(formulas.Rows[ruleIndex]["ChartType"].ToString().Split(',')[0])))
                             {
                                 GlobalState.ReportCache.ShowAspects = UpdateIfChanged(GlobalState.SqlCache.ScoreLevel, ref GlobalState.ReportCache.ScoreLevel);
-                                if (!GlobalState.ReportCache.ShowAspects)
+                                if (chartIndex > 0)
                                 {
                                     continue;
                                 }
