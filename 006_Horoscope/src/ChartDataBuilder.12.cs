@@ -307,11 +307,10 @@ public sealed partial class ChartDataBuilder
                             if (IsResearchFlagSet(chartType, 0))
                             {
                                 state.Mode = GlobalState.ChartData.rxn;
-                                // With ChartType flag 0, a position goes on only when
-                                // UpdateIfChanged reports a change. After the first pass the token
-                                // already matches, so later positions are skipped.
+                                // With ChartType flag 0, only the first position goes on, so
+                                // the current chart is used once per filter.
                                 GlobalState.ChartData2.ryr = UpdateIfChanged(state.Mode, ref GlobalState.ChartData2.ChartTypeToken);
-                                if (!GlobalState.ChartData2.ryr)
+                                if (chartPosition.Value > 0)
                                 {
                                     continue;
                                 }
