@@ -333,8 +333,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 					iteration.Step = 0;
 
 					// There are six chart-type passes. ChartType flag 0 keeps the global chart
-					// type and scores only when the builder reports a change. Otherwise flag
-					// step+1 enables the step.
+					// type and scores it once, at step 0. Otherwise flag step+1 enables the step.
 					for (; iteration.Step < 6; iteration.Step++)
 					{
 						//ChartType research loop
@@ -350,7 +349,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 							GlobalState.ReportCache.ChartChanged = builder.UpdateIfChanged(sourceChartType, ref GlobalState.ReportCache.ChartTypeToken);
 
-							if (!GlobalState.ReportCache.ChartChanged)
+							if (iteration.Step > 0)
 							{
 								continue;
 							}
