@@ -359,15 +359,13 @@ namespace Horoscope
                                 // ChartType is a comma list. Field 0 means "use the globally
                                 // selected chart", and fields 1..6 enable chart slots 0..5.
                                 string[] chartTypes = rule["ChartType"].ToString().Split(',');
-                                // In global mode the chart slot loop still runs all six times with
-                                // the same chart type. Each pass adds into the total under a
-                                // different chartCounter index. A false ChartAvailable skips the
-                                // slot.
+                                // In global mode the chart type is scored once, on the first
+                                // chart slot; the other slots are skipped.
                                 if (Convert.ToBoolean(Convert.ToByte(chartTypes[0])))
                                 {
                                     byte chartType = GlobalState.SqlCache.ChartType;
                                     GlobalState.ReportCache.ChartAvailable = builder.UpdateIfChanged(chartType, ref GlobalState.ReportCache.ChartType);
-                                    if (!GlobalState.ReportCache.ChartAvailable)
+                                    if (chartCounter.Value > 0)
                                     {
                                         continue;
                                     }
