@@ -183,13 +183,12 @@ namespace Horoscope {
                                 State.Filter = Filter;
                                 State.Source = Data;
                                 // ChartType flag 0 means "use the current global chart type". The
-                                // chart is then processed only on the pass where UpdateIfChanged
-                                // reports a change, which stops the same chart being scored once
-                                // for every slot.
+                                // chart is then processed only on the first slot, which stops the
+                                // same chart being scored once for every slot.
                                 if (Convert.ToBoolean(Convert.ToByte(SubDirDt.Rows[Row.RowIndex]["ChartType"].ToString().Split(',')[0]))) {
                                     byte CurrentChartType = GlobalState.SqlCache.ChartTypeToken;
                                     GlobalState.ReportCache.ChartChanged = Asd.UpdateIfChanged(CurrentChartType, ref GlobalState.ReportCache.ChartTypeToken);
-                                    if (!GlobalState.ReportCache.ChartChanged) {
+                                    if (ChartCursor.ChartIndex > 0) {
                                         continue;
                                     }
                                 } else {
