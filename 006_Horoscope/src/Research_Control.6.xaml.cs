@@ -244,13 +244,12 @@ namespace Horoscope
                                     if (Convert.ToBoolean(Convert.ToByte(dt.Rows[VariableNo]["ChartType"].ToString().Split(',')[0])))
                                     {
                                         // When the first ChartType flag is set, the configured
-                                        // filter type is used instead of the list. The body then
-                                        // runs only when UpdateIfChanged reports a change, so once
-                                        // the filter type is stored, the remaining ChartType
-                                        // iterations fall through to continue.
+                                        // filter type is used instead of the list, once, on the
+                                        // first ChartType iteration; the others fall through to
+                                        // continue.
                                         byte curChartType = GlobalState.SqlCache.FilterType;
                                         GlobalState.ReportCache.ChartTypeChanged = objcalc.UpdateIfChanged(curChartType, ref GlobalState.ReportCache.FilterType);
-                                        if (!GlobalState.ReportCache.ChartTypeChanged)
+                                        if (ChartType > 0)
                                             continue;
                                     }
                                     else
