@@ -610,7 +610,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 							{
 								// HLLord[h] is the lord of the sign h-1 signs from the transit
 								// sign at slot 0, in the range 1 to 12.
-								HLLord[i1] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(Plord2 + i1 - 2, 12f) + 1f));
+								HLLord[i1] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(Plord2 + i1 - 1, 12f) + 1f));
 							}
 						}
 
