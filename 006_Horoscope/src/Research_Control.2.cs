@@ -436,13 +436,13 @@ namespace Horoscope
                                         transitNakLord[12] = 0;
                                     }
                                     // ascendantSign is the 0-based sign of transit entry 0. Each
-                                    // house h takes the lord of the sign ((ascendantSign + h - 2)
+                                    // house h takes the lord of the sign ((ascendantSign + h - 1)
                                     // mod 12) + 1. For example, ascendantSign 3 and house 1 give
-                                    // sign 3.
+                                    // sign 4.
                                     sbyte ascendantSign = Convert.ToSByte(Math.Truncate(transitDegrees[0] / 30.0));
                                     for (int house = 1; house <= 12; house++)
                                     {
-                                        transitHouseLord[house] = DallaRa.Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(ascendantSign + house - 2, 12f) + 1f));
+                                        transitHouseLord[house] = DallaRa.Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(ascendantSign + house - 1, 12f) + 1f));
                                     }
                                 }
                                 // ShowChart fills chartRasi for the current chart type through
