@@ -328,11 +328,11 @@ namespace Horoscope
                                         for (int i = 1; i <= 12; i++)
                                         {
                                             // TrNkxLordx[i] is the lord of the sign that
-                                            // FloorRemainder(nBirthrasi1 + i - 2, 12) + 1 gives
+                                            // FloorRemainder(nBirthrasi1 + i - 1, 12) + 1 gives
                                             // for house i. For example nBirthrasi1 = 3 and i = 1
-                                            // give sign 3. The HL rules below use it to turn a
+                                            // give sign 4. The HL rules below use it to turn a
                                             // house number into a planet index.
-                                            TrNkxLordx[i] = DallaRa.Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(nBirthrasi1 + i - 2, 12f) + 1f));
+                                            TrNkxLordx[i] = DallaRa.Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(nBirthrasi1 + i - 1, 12f) + 1f));
                                         }
                                     }
 
