@@ -1367,7 +1367,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 																{
 																	for (int kp = 1; kp <= 9; kp++)
 																	{
-																		if (Floor_Rasi[kp] == CalculationHelpers.WrapToTwelve(Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] + Convert.ToInt32(ab[o])) - 1)
+																		if (Floor_Rasi[kp] == CalculationHelpers.WrapToTwelve(Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] + Convert.ToInt32(ab[o]) - 1))
 																		{
 																			int[] arr_d = astro.Lord_of_House(kp, Floor_Rasi, true);
 
@@ -1395,7 +1395,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 																{
 																	for (int kp = 1; kp <= 9; kp++)
 																	{
-																		if (Floor_Rasi[kp] == CalculationHelpers.WrapToTwelve(Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] + Convert.ToInt32(ab[o])) - 1)
+																		if (Floor_Rasi[kp] == CalculationHelpers.WrapToTwelve(Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] + Convert.ToInt32(ab[o]) - 1))
 																		{
 																			var typeVars = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[row.Index][filter.Index][signComparer.PlacementIndex][iteration.Step][divisor.SexIndex];
 
@@ -1428,7 +1428,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 																for (int o = 0; o < ab.Length; o++)
 																{
-																	if ((ab[o].ToString() != "") && (Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] == CalculationHelpers.WrapToTwelve(Floor_Rasi[Nseq] + Convert.ToInt32(ab[o])) - 1))
+																	if ((ab[o].ToString() != "") && (Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] == CalculationHelpers.WrapToTwelve(Floor_Rasi[Nseq] + Convert.ToInt32(ab[o]) - 1)))
 																	{
 																		int[] arr_aal = astro.Lord_of_House(Nseq, Floor_Rasi, true);
 
@@ -1453,7 +1453,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 																for (int o = 0; o < ab.Length; o++)
 																{
-																	if ((ab[o].ToString() != "") && (Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] == CalculationHelpers.WrapToTwelve(Floor_Rasi[Nseq] + Convert.ToInt32(ab[o])) - 1))
+																	if ((ab[o].ToString() != "") && (Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] == CalculationHelpers.WrapToTwelve(Floor_Rasi[Nseq] + Convert.ToInt32(ab[o]) - 1)))
 																	{
 																		var typeVars = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[row.Index][filter.Index][signComparer.PlacementIndex][iteration.Step][divisor.SexIndex];
 
