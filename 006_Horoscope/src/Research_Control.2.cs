@@ -889,7 +889,7 @@ namespace Horoscope
                                                 {
                                                     for (int planet = 1; planet <= 9; planet++)
                                                     {
-                                                        if (chartRasi[planet] == CalculationHelpers.WrapToTwelve(chartRasi[state.DashaLords[state.DashaLevel]] + Convert.ToInt32(aspects[aspect])) - 1)
+                                                        if (chartRasi[planet] == CalculationHelpers.WrapToTwelve(chartRasi[state.DashaLords[state.DashaLevel]] + Convert.ToInt32(aspects[aspect]) - 1))
                                                         {
                                                             int[] lordHouses = astronomy.Lord_of_House(planet, chartRasi, true);
                                                             if (lordHouses != null)
@@ -910,7 +910,7 @@ namespace Horoscope
                                                 {
                                                     for (int planet = 1; planet <= 9; planet++)
                                                     {
-                                                        if (chartRasi[planet] == CalculationHelpers.WrapToTwelve(chartRasi[state.DashaLords[state.DashaLevel]] + Convert.ToInt32(aspects[aspect])) - 1)
+                                                        if (chartRasi[planet] == CalculationHelpers.WrapToTwelve(chartRasi[state.DashaLords[state.DashaLevel]] + Convert.ToInt32(aspects[aspect]) - 1))
                                                         {
                                                             for (int group = 0; group < state.GroupCount; group++)
                                                             {
@@ -936,7 +936,7 @@ namespace Horoscope
                                                 string[] aspects = GlobalState.ReportCache.PlanetAspects[planet - 1].Split(',');
                                                 for (int aspect = 0; aspect < aspects.Length; aspect++)
                                                 {
-                                                    if (aspects[aspect] != "" && chartRasi[state.DashaLords[state.DashaLevel]] == CalculationHelpers.WrapToTwelve(chartRasi[planet] + Convert.ToInt32(aspects[aspect])) - 1)
+                                                    if (aspects[aspect] != "" && chartRasi[state.DashaLords[state.DashaLevel]] == CalculationHelpers.WrapToTwelve(chartRasi[planet] + Convert.ToInt32(aspects[aspect]) - 1))
                                                     {
                                                         int[] lordHouses = astronomy.Lord_of_House(planet, chartRasi, true);
                                                         if (lordHouses != null)
@@ -954,7 +954,7 @@ namespace Horoscope
                                                 string[] aspects = GlobalState.ReportCache.PlanetAspects[planet - 1].Split(',');
                                                 for (int aspect = 0; aspect < aspects.Length; aspect++)
                                                 {
-                                                    if (aspects[aspect] != "" && chartRasi[state.DashaLords[state.DashaLevel]] == CalculationHelpers.WrapToTwelve(chartRasi[planet] + Convert.ToInt32(aspects[aspect])) - 1)
+                                                    if (aspects[aspect] != "" && chartRasi[state.DashaLords[state.DashaLevel]] == CalculationHelpers.WrapToTwelve(chartRasi[planet] + Convert.ToInt32(aspects[aspect]) - 1))
                                                     {
                                                         for (int group = 0; group < state.GroupCount; group++)
                                                         {
