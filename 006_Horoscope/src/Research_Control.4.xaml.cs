@@ -1284,9 +1284,9 @@ namespace Horoscope {
                                                                         if (SubResActAsp[j1].ToString() != "" && State.Signs[Data.Rating] < 8) {
                                                                             for (int b1 = 1; b1 <= 9; b1++) {
                                                                                 // The aspected sign is the lord's sign plus the
-                                                                                // offset, wrapped 1..12 and shifted down by 1 before
-                                                                                // being compared with RasiDeg.
-                                                                                if (RasiDeg[b1] == CalculationHelpers.WrapToTwelve(RasiDeg[State.Signs[Data.Rating]] + Convert.ToInt32(SubResActAsp[j1])) - 1) {
+                                                                                // offset less 1, wrapped 1..12, before being
+                                                                                // compared with RasiDeg.
+                                                                                if (RasiDeg[b1] == CalculationHelpers.WrapToTwelve(RasiDeg[State.Signs[Data.Rating]] + Convert.ToInt32(SubResActAsp[j1]) - 1)) {
                                                                                     int[] DH = UTC.Lord_of_House(b1, RasiDeg, true);
                                                                                     if (DH != null) ArrayHelpers.ForEachIndexed<int>(DH, AspectPlanet.Aggregate);
                                                                                 }
@@ -1303,7 +1303,7 @@ namespace Horoscope {
                                                                     for (int j1 = 0; j1 < SubResActAsp.Length; j1++) {
                                                                         if (SubResActAsp[j1].ToString() != "" && State.Signs[Data.Rating] < 8) {
                                                                             for (int b1 = 1; b1 <= 9; b1++) {
-                                                                                if (RasiDeg[b1] == CalculationHelpers.WrapToTwelve(RasiDeg[State.Signs[Data.Rating]] + Convert.ToInt32(SubResActAsp[j1])) - 1) {
+                                                                                if (RasiDeg[b1] == CalculationHelpers.WrapToTwelve(RasiDeg[State.Signs[Data.Rating]] + Convert.ToInt32(SubResActAsp[j1]) - 1)) {
                                                                                     State.Total = 0f;
                                                                                     for (int PN = 0; PN < Filter.Count; PN++) {
                                                                                         State.Total +=
@@ -1342,7 +1342,7 @@ namespace Horoscope {
                                                                     for (int j1 = 1; j1 <= 7; j1++) {
                                                                         string[] SubResActAsp = GlobalState.ReportCache.AspectRules[j1 - 1].Split(',');
                                                                         for (int JP = 0; JP < SubResActAsp.Length; JP++) {
-                                                                            if (SubResActAsp[JP].ToString() != "" && RasiDeg[State.Signs[Data.Rating]] == CalculationHelpers.WrapToTwelve(RasiDeg[j1] + Convert.ToInt32(SubResActAsp[JP])) - 1) {
+                                                                            if (SubResActAsp[JP].ToString() != "" && RasiDeg[State.Signs[Data.Rating]] == CalculationHelpers.WrapToTwelve(RasiDeg[j1] + Convert.ToInt32(SubResActAsp[JP]) - 1)) {
                                                                                 int[] DH = UTC.Lord_of_House(j1, RasiDeg, true);
                                                                                 if (DH != null) ArrayHelpers.ForEachIndexed<int>(DH, AspectedBy.Aggregate);
                                                                             }
@@ -1357,7 +1357,7 @@ namespace Horoscope {
                                                                     for (int j1 = 1; j1 <= 7; j1++) {
                                                                         string[] SubResActAsp = GlobalState.ReportCache.AspectRules[j1 - 1].Split(',');
                                                                         for (int JP = 0; JP < SubResActAsp.Length; JP++) {
-                                                                            if (SubResActAsp[JP].ToString() != "" && RasiDeg[State.Signs[Data.Rating]] == CalculationHelpers.WrapToTwelve(RasiDeg[j1] + Convert.ToInt32(SubResActAsp[JP])) - 1) {
+                                                                            if (SubResActAsp[JP].ToString() != "" && RasiDeg[State.Signs[Data.Rating]] == CalculationHelpers.WrapToTwelve(RasiDeg[j1] + Convert.ToInt32(SubResActAsp[JP]) - 1)) {
                                                                                 State.Total = 0f;
                                                                                 for (int PN = 0; PN < Filter.Count; PN++) {
                                                                                     State.Total += GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[Row.RowIndex][Category.Value]
