@@ -1054,7 +1054,7 @@ namespace Horoscope
                                                                                 // sign counts, so two planets in that sign score
                                                                                 // twice.
                                                                                 for (int l = 1; l <= 9; l++)
-                                                                                    if (Rasi[l] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(bh[i])) - 1)
+                                                                                    if (Rasi[l] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(bh[i]) - 1))
                                                                                     {
                                                                                         int[] search = objAstro.Lord_of_House(l, Rasi, true);
                                                                                         if (search != null)
@@ -1083,7 +1083,7 @@ namespace Horoscope
                                                                         for (int l = 0; l < bh.Length; l++)
                                                                             if (bh[l].ToString() != "" && SettingValue[MDADPDnex] < 8)
                                                                                 for (int k = 1; k <= 9; k++)
-                                                                                    if (Rasi[k] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(bh[l])) - 1)
+                                                                                    if (Rasi[k] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(bh[l]) - 1))
                                                                                     {
                                                                                         FilterTypeResult = FilterTypeResult + (GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectsPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][k] * GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectsPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][0]);
                                                                                     }
@@ -1108,7 +1108,7 @@ namespace Horoscope
                                                                         {
                                                                             bh = GlobalState.ReportCache.PlanetAspects[i - 1].Split(',');
                                                                             for (int l = 0; l < bh.Length; l++)
-                                                                                if (bh[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(bh[l])) - 1)
+                                                                                if (bh[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(bh[l]) - 1))
                                                                                 {
                                                                                     int[] search = objAstro.Lord_of_House(i, Rasi, true);
                                                                                     if (search != null)
@@ -1137,7 +1137,7 @@ namespace Horoscope
                                                                         {
                                                                             bh = GlobalState.ReportCache.PlanetAspects[i - 1].Split(',');
                                                                             for (int l = 0; l < bh.Length; l++)
-                                                                                if (bh[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(bh[l])) - 1)
+                                                                                if (bh[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(bh[l]) - 1))
                                                                                 {
                                                                                     FilterTypeResult = FilterTypeResult + (GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectedByPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][i] * GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectedByPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][0]);
                                                                                 }
