@@ -272,10 +272,9 @@ namespace Horoscope
                                 }
                                 else
                                 {
-                                    // The ".db" path sits beside the chosen text file. A path with
-                                    // no dot makes LastIndexOf return -1, and Substring then
-                                    // throws into the catch below.
-                                    path = FilePathText.Text.Substring(0, FilePathText.Text.LastIndexOf('.')) + ".db";
+                                    // The ".db" path is the text file's name up to its first dot,
+                                    // in the Data folder, where the import writes it.
+                                    path = CalculationHelpers.Label + "\\Data\\" + Path.GetFileName(FilePathText.Text).Split('.')[0] + ".db";
                                     if (File.Exists(path))
                                     {
                                         System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show("File with the same name already exists.Overwrite it?", "Warning!!", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button3);
