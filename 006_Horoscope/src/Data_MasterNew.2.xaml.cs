@@ -71,11 +71,11 @@ namespace Horoscope
 					string head;
 					int dashPos;
 					// A line holding "/-" has a date inside its folder-and-name part, so its split
-					// dash is sought before that marker. Otherwise the last dash on the line is
-					// taken, unless a comma after an earlier dash shows that dash is the split.
+					// dash is sought before that marker. Otherwise the split is the last dash before
+					// the first comma that follows a dash, so dashes in the fields stay in them.
 					if (abks[lineIndex].IndexOf("/-") < 0)
 					{
-						dashPos = abks[lineIndex].LastIndexOf('-');
+						dashPos = abks[lineIndex].LastIndexOf('-', abks[lineIndex].IndexOf(',', abks[lineIndex].IndexOf('-')));
 						head = abks[lineIndex].Substring(0, dashPos);
 						if (head.LastIndexOf(",") > head.LastIndexOf('-') && head.LastIndexOf('-') > 0)
 						{
