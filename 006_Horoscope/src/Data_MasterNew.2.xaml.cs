@@ -147,13 +147,16 @@ namespace Horoscope
 						}
 					}
 					string recordName = fields[0].Substring(1);
-					// A name clash in the same folder gets "-1" added to it. A third copy would
-					// then collide with the second, because the suffix is not counted up.
+					// A name clash in the same folder gets "-1" added to it, or the next number
+					// not yet taken in that folder.
 					abjw = table.Select("DirNo=" + dirNo + " and Name='" + recordName.Replace("'", "''") + "'");
 					if (fields[12] == "")
 						continue;
-					if (abjw.Length > 0)
-						recordName += "-1";
+					for (int n = 1; abjw.Length > 0; n++)
+					{
+						recordName = fields[0].Substring(1) + "-" + n;
+						abjw = table.Select("DirNo=" + dirNo + " and Name='" + recordName.Replace("'", "''") + "'");
+					}
 					recordUid++;
 					// Details holds fields 1 through 10 joined by commas, with a trailing comma.
 					// The export checks for that trailing comma so it does not write the separator
