@@ -336,7 +336,7 @@ namespace Horoscope
                         // The separator after details is only added when the stored details do not
                         // already end with a comma. This keeps the field count the same as in the
                         // import format.
-                        if (detail.Substring(detail.Length - 1) != ",")
+                        if (!detail.EndsWith(",", StringComparison.Ordinal))
                             line = "-" + rows[0]["SubDirName"].ToString() + "," + detail + ",";
                         else
                             line = "-" + rows[0]["SubDirName"].ToString() + "," + detail;
