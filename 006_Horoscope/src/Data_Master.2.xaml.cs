@@ -481,7 +481,7 @@ namespace Horoscope
 
                         // The detail is made to end in exactly one comma before the trailing
                         // fields are appended.
-                        if (matchRows[0]["SubDirDetail"].ToString().Substring(matchRows[0]["SubDirDetail"].ToString().Length - 1) != ",")
+                        if (!matchRows[0]["SubDirDetail"].ToString().EndsWith(",", StringComparison.Ordinal))
                             line = "-" + matchRows[0]["SubDirName"].ToString() + "," + matchRows[0]["SubDirDetail"] + "," ;
                         else
                             line = "-" + matchRows[0]["SubDirName"].ToString() + "," + matchRows[0]["SubDirDetail"] ;
