@@ -256,7 +256,10 @@ namespace Horoscope
                             DataRow row = table.NewRow();
 
                             row["DirNo"] = dirNo;
-                            row["Name"] = fields[0].Substring(1) + "-1";
+                            int copyNo = 1;
+                            while (table.Select("DirNo=" + dirNo + " and Name='" + (fields[0].Substring(1) + "-" + copyNo).Replace("'", "''") + "'").Length > 0)
+                                copyNo++;
+                            row["Name"] = fields[0].Substring(1) + "-" + copyNo;
                             row["Details"] = fields[1] + "," + fields[2] + "," + fields[3] + "," + fields[4] + "," + fields[5] + "," + fields[6] + "," + fields[7] + "," + fields[8] + "," + fields[9] + "," + fields[10] + ",";
                             row["UID"] = recordNo;
                             row["CreationDate"] = creationDate;
