@@ -288,11 +288,19 @@ namespace Horoscope
                 MatchingRows = table.Select("DirNo>=0", "DirNo Asc,Name Asc");
 
                 // The table is created only for a new database file. An existing file receives the
-                // imported rows in addition to its current ones.
+                // imported rows in addition to its current ones, with their folder numbers moved
+                // past the highest sub-folder number already stored.
+                int dirOffset = 0;
                 if (!File.Exists(CalculationHelpers.Label + "\\Data\\" + this.dbFileName + ".db"))
                 {
                     string createQuery="Create Table [LeoPalmData](DirNo NUMERIC,SubDirName TEXT,SubDirNo NUMERIC,SubDirDetail TEXT,Buffer TEXT,BufferImg BLOB,ModifyDate TEXT)";
                     DallaRa.DBModule.GetExecuteNonQuery(createQuery, "Data\\" + this.dbFileName, false); 
+                }
+                else
+                {
+                    object maxSubDir = DallaRa.DBModule.GetExecuteScalar("select max(SubDirNo) from LeoPalmData", "Data\\" + this.dbFileName, false);
+                    if (maxSubDir != null && maxSubDir != DBNull.Value)
+                        dirOffset = Convert.ToInt32(maxSubDir);
                 }
 
                 string attributes="";  
@@ -312,12 +320,15 @@ namespace Horoscope
                 { 
                    
                     processedCount++;
+                    int rowDirNo = Convert.ToInt32(MatchingRows[rowIndex]["DirNo"]);
+                    if (rowDirNo != 0)
+                        rowDirNo += dirOffset;
 
-                   // Folder rows carry their UID as SubDirNo and no detail, buffer or image.
+                   // Folder rows carry their offset UID as SubDirNo and no detail, buffer or image.
                    // Record rows pass 0 instead, and CountRecordsInDirectory counts records by
                    // exactly that 0.
                    if (MatchingRows[rowIndex]["Name"].ToString().StartsWith("\\")) 
-                       InsertRecord(Convert.ToInt32(MatchingRows[rowIndex]["DirNo"]), MatchingRows[rowIndex]["Name"].ToString(), Convert.ToInt32(MatchingRows[rowIndex]["UID"]), "", "",new byte []{0});
+                       InsertRecord(rowDirNo, MatchingRows[rowIndex]["Name"].ToString(), Convert.ToInt32(MatchingRows[rowIndex]["UID"]) + dirOffset, "", "",new byte []{0});
                     else
                     {
                         // The shared record is reset before each row, so fields from the previous
@@ -344,7 +355,7 @@ namespace Horoscope
                             }
                         } 
 
-                        InsertRecord(Convert.ToInt32(MatchingRows[rowIndex]["DirNo"]), MatchingRows[rowIndex]["Name"].ToString(), 0, MatchingRows[rowIndex]["Details"].ToString(), attributes, imageBytes);
+                        InsertRecord(rowDirNo, MatchingRows[rowIndex]["Name"].ToString(), 0, MatchingRows[rowIndex]["Details"].ToString(), attributes, imageBytes);
                     }
 
                     percent = (int)(baseProgress + ((rowIndex + 1) / (double)totalCount) * (maxProgress - baseProgress));
