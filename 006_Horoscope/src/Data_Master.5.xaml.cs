@@ -77,7 +77,7 @@ namespace Horoscope
                 // marks where the fields begin.
                 if (abdy[i].IndexOf("/-") < 0)
                 {
-                    pos = abdy[i].LastIndexOf('-');
+                    pos = abdy[i].LastIndexOf('-', abdy[i].IndexOf(',', abdy[i].IndexOf('-')));
                     head = abdy[i].Substring(0, pos);
                     // When a comma follows the last dash, that dash sits inside a field, so the
                     // split moves back to the dash before it.
