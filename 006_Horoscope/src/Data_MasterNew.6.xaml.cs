@@ -87,7 +87,7 @@ namespace Horoscope
                 // the record fields begin.
                 if (what[k].IndexOf("/-") < 0)
                 {
-                    IndexOfLastIndex = what[k].LastIndexOf('-');
+                    IndexOfLastIndex = what[k].LastIndexOf('-', what[k].IndexOf(',', what[k].IndexOf('-')));
                     kkkk = what[k].Substring(0, IndexOfLastIndex);
                     // If a comma comes after the last '-' in the prefix, the cut is moved back to
                     // that earlier '-', so the field part starts there instead.
