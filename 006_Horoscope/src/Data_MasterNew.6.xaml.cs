@@ -225,8 +225,7 @@ namespace Horoscope
             }
        
         // An entry whose name already exists under the same folder in the table is added again
-        // with "-1" appended. Any further duplicate is also checked against the plain name, so it
-        // gets "-1" too.
+        // with "-1" appended, or the next number not yet taken in that folder.
         dr = mytab.Select("DirNo=" + lastdirno + " and Name='" + EscapeQuotes(p[0].Substring(1)) + "'");
             if (dr.Length == 0)
         {
@@ -286,7 +285,10 @@ namespace Horoscope
                 dirno++;
                 newrow=mytab.NewRow();
                 newrow["DirNo"]=(int)(lastdirno);
-                newrow["Name"]=p[0].Substring(1)+"-1";
+                int copyNo = 1;
+                while (mytab.Select("DirNo=" + lastdirno + " and Name='" + EscapeQuotes(p[0].Substring(1) + "-" + copyNo) + "'").Length > 0)
+                    copyNo++;
+                newrow["Name"]=p[0].Substring(1)+"-"+copyNo;
                 newrow["Details"]=p[1]+","+p[2]+","+p[3]+","+p[4]+","+p[5]+","+p[6]+","+p[7]+","+p[8]+","+p[9]+","+p[10]+",";
                 newrow["UID"]=(int)(dirno);
                 newrow["CreationDate"]=dat1;
