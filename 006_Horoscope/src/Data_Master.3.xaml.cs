@@ -37,7 +37,7 @@ namespace Horoscope
                 processedCount = 0;
                 int savedDirNo = currentDirNo;
 
-                query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                 int SubDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
                 int tempSubDirNo;
 
@@ -207,7 +207,7 @@ namespace Horoscope
                 processedCount = 0;
                 int savedDirNo = currentDirNo;
 
-                query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                 int SubDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
                 int tempSubDirNo;
 
@@ -347,7 +347,7 @@ namespace Horoscope
 
                 processedCount = 0;
                 int savedDirNo = currentDirNo;
-                query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                 int SubDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
                 int iDirNo = 0, id = 0;
                 string dirName;
