@@ -183,7 +183,7 @@ namespace Horoscope
             MatchingRows = table.Select("DirNo>=0", "DirNo Asc,Name Asc");
             processedCount = 0;
             int savedDirNo = currentDirNo;
-            string sql = "Select Max(SubDirNo)+1 from LeoPalmData";
+            string sql = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
             // New folders take numbers after the highest SubDirNo already stored, counting up for
             // each folder inserted.
             int nextSubDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(sql, "Data\\" + dbFileName, false));
