@@ -74,7 +74,7 @@ namespace Horoscope
                     }
                     else
                     {
-                        this.abeg = "select Max(SubDirNo)  from LeoPalmData";
+                        this.abeg = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
                         // A new category gets the next free SubDirNo across the whole table, taken
                         // as the current maximum plus one, so numbers stay unique between
                         // categories and entries.
@@ -309,7 +309,7 @@ namespace Horoscope
                     }
                     else
                     {
-                        this.abeg = "select Max(SubDirNo)  from LeoPalmData";
+                        this.abeg = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
                         subdirs = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false)) + 1;
                         entryText = @"\" + subdir;
                         this.abeg = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + EscapeSql(entryText) + "'," + subdirs + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
@@ -343,7 +343,7 @@ namespace Horoscope
                             }
                             else
                             {
-                                this.abeg = "select Max(SubDirNo)  from LeoPalmData";
+                                this.abeg = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
                                 // Serial entries take numbers from the same global maximum as
                                 // categories, which keeps every SubDirNo in the table unique.
                                 initial = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false)) + 1;
