@@ -82,7 +82,7 @@ namespace Horoscope
                 int dirNo_value = CurrentDirNo;
                 // New folder numbers continue after the highest SubDirNo already in the target.
                 // For example, a maximum of 41 gives 42 for the first new folder.
-                query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                 int subDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, 0));
                 // A result of 0 becomes 1, so a created folder is never given 0. DirNo 0 means the
                 // root level.
@@ -419,7 +419,7 @@ namespace Horoscope
                 }
                 processedCount = 0;
                 int dirNo_value = CurrentDirNo;
-                query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                 int subDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, text, 0));
                 if (subDirNo == 0) { subDirNo = 1; }
                 int parentSubDirNo = 0; int chk_recNo;
