@@ -316,7 +316,7 @@ namespace Horoscope
             // CurrentDirNo is saved here and restored after the import.
             int save = CurrentDirNo;
 
-            string sql1 = "Select Max(SubDirNo)+1 from LeoPalmData";
+            string sql1 = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
             // newid is the next free SubDirNo and is given to each folder that is created. It is
             // incremented only when a folder is actually inserted.
             int newid = Convert.ToInt32(DBModule.GetExecuteScalar(sql1, "Data\\" + dataFileName, false));
