@@ -90,7 +90,7 @@ namespace Horoscope
                         // A new folder takes one more than the largest SubDirNo in the whole
                         // table, not just among DirNo=0 rows, so folder numbers stay unique across
                         // every level.
-                        ablb = "select Max(SubDirNo)  from LeoPalmData";
+                        ablb = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
                         tNo = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false))+1;
                         var cname = "\\" +c0;
                         // modifydate is written as day/month/year text with a 24-hour time, for
@@ -321,7 +321,7 @@ namespace Horoscope
                     }
                     else
                     {
-                        ablb = "select Max(SubDirNo)  from LeoPalmData";
+                        ablb = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
                         tNo1 = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false)) + 1;
                         var cname = "\\" + c0;
                         ablb = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + SqlText(cname.ToString()) + "'," + tNo1 + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
@@ -355,7 +355,7 @@ namespace Horoscope
                             }
                             else
                             {
-                                ablb = "select Max(SubDirNo)  from LeoPalmData";
+                                ablb = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
                                 // Serial folders draw from the same global Max(SubDirNo) + 1
                                 // counter as category folders.
                                 tNo = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false)) + 1;
