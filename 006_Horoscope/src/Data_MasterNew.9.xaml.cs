@@ -46,7 +46,7 @@ namespace Horoscope
             Hashtable fg = new Hashtable();
             // Every group pasted here gets a fresh SubDirNo, starting at the table's current
             // maximum plus one and counting up by one per group.
-            sqlcmd = "Select Max(SubDirNo)+1 from LeoPalmData";
+            sqlcmd = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
             int mx1 = Convert.ToInt32(DBModule.GetExecuteScalar(sqlcmd, "Data\\" + dataFileName));
             int ii1 = 0;
 
@@ -291,7 +291,7 @@ namespace Horoscope
                     {
                         parentItem = (TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent;
                     }
-                    string sqlcmd = "Select Max(SubDirNo)+1 from LeoPalmData";
+                    string sqlcmd = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                     int mx = Convert.ToInt32(DBModule.GetExecuteScalar(sqlcmd, "Data\\" + dataFileName));
                     // The row is written under CurrentDirNo, with the new SubDirNo being the table
                     // maximum plus one. A 1-byte buffer is used because there is no image.
