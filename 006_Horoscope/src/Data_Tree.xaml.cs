@@ -997,7 +997,7 @@ namespace Horoscope
             var query = "";
             if (!exists)
             {
-                query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                 var nextGroupNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, "Data\\" + currentDatabase));
                 var dirNo = 0;
                 byte[] image;
@@ -1205,7 +1205,7 @@ namespace Horoscope
                         }
                         // The new group's id is one above the highest SubDirNo already in the
                         // file.
-                        string query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                        string query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                         var groupNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, "Data\\" + currentDatabase));
                         // The row goes under currentDirNo, which is the id set by the last click.
                         InsertRecord(currentDirNo, name, groupNo, "", "", new byte[1]);
