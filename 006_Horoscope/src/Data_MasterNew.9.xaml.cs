@@ -50,10 +50,10 @@ namespace Horoscope
             int mx1 = Convert.ToInt32(DBModule.GetExecuteScalar(sqlcmd, "Data\\" + dataFileName));
             int ii1 = 0;
 
-            // fg maps each copied group's old SubDirNo to its new one. Rows are taken in DirNo
-            // order, and a row whose DirNo is in fg is reattached under the new group. A row whose
-            // parent has no mapping yet falls back to CurrentDirNo.
-            DataRow[] drarr = bfrel.Select("", "DirNo Asc");
+            // fg maps each copied group's old SubDirNo to its new one. Rows are taken with each
+            // group before its contents, and a row whose DirNo is in fg is reattached under the new
+            // group. A row whose parent has no mapping falls back to CurrentDirNo.
+            DataRow[] drarr = OrderParentsFirst(bfrel);
             byte[] bytedata;
             for (int i = 0; i < drarr.Length; i++)
             {
