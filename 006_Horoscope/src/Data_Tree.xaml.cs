@@ -1135,9 +1135,9 @@ namespace Horoscope
                     // The log row's Remark is the deleted name. It is written before the delete so
                     // the row still exists to be copied.
                     string query = "Insert into LeoPalmDataLog(DirNo,SubDirName,SubDirNo,SubDirDetail,Buffer,BufferImg,ModifyDate,Remark,Action) select DirNo,SubDirName,SubDirNo,SubDirDetail,Buffer,BufferImg,'"
-                        + GetTimestamp() + "','" + EscapeSql(name) + "','Delete' from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedItem.Parent).Tag) + " and SubDirName like '" + EscapeSql(name) + "'";
+                        + GetTimestamp() + "','" + EscapeSql(name) + "','Delete' from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedItem.Parent).Tag) + " and SubDirName = '" + EscapeSql(name) + "'";
                     DBModule.GetExecuteNonQuery(query, "Data\\" + currentDatabase);
-                    query = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedItem.Parent).Tag) + " and SubDirName like '" + EscapeSql(name) + "'";
+                    query = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedItem.Parent).Tag) + " and SubDirName = '" + EscapeSql(name) + "'";
                     DBModule.GetExecuteNonQuery(query, "Data\\" + currentDatabase);
 
                     // The parent node is rebuilt with currentDirNo set to its id, so the list
