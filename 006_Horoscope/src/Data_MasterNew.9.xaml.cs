@@ -207,7 +207,7 @@ namespace Horoscope
                         method1 = "\\" + GetHeaderText(selectedNode.Header);
                     }
                     string sqlcmd;
-                    sqlcmd = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedNode.Parent).Tag) + " and SubDirName like '" + method1.Replace("'", "''") + "'";
+                    sqlcmd = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedNode.Parent).Tag) + " and SubDirName = '" + method1.Replace("'", "''") + "'";
                     DBModule.GetExecuteNonQuery(sqlcmd, "Data\\" + dataFileName);
                     isSyncing = true;
                     item = (TreeViewItem)item.Parent;
