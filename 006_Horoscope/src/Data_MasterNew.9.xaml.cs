@@ -342,18 +342,18 @@ namespace Horoscope
                     {
                         if (open == true && !resq.StartsWith("\\"))
                             resq = "\\" + resq;
-                        tag = (TreeViewItem)treeView1.SelectedItem;
+                        TreeViewItem refreshItem = (TreeViewItem)treeView1.SelectedItem;
                         // Single quotes are doubled so that names containing an apostrophe stay
                         // inside the SQL string literal.
                         string sqlcmd = "Update LeoPalmData Set SubDirName='" + resq.Replace("'", "''") + "' where DirNo=" + Convert.ToInt32(((TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent).Tag) + " and SubDirName like '" + itemname.Replace("'", "''") + "'";
                         DBModule.GetExecuteNonQuery(sqlcmd, "Data\\" + dataFileName);
-                        tag = (TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent;
+                        refreshItem = (TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent;
                         CurrentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent).Tag);
                         isSyncing = true;
                       
-                        tag.Items.Clear();
+                        refreshItem.Items.Clear();
                         isSyncing = false;
-                        PopulateChildrenFrom(dataFileName, ref tag);
+                        PopulateChildrenFrom(dataFileName, ref refreshItem);
                       
                     }
                 }
