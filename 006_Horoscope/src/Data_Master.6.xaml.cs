@@ -163,7 +163,7 @@ namespace Horoscope
                             }
                         }
 
-                        abej = (TreeViewItem)abes.SelectedItem;
+                        TreeViewItem refreshItem = (TreeViewItem)abes.SelectedItem;
                         // The old name (sNew) must carry the same backslash prefix used when
                         // storing, or the LIKE match finds no row. The lookup is scoped to the
                         // parent's DirNo, so equal names under other parents are left alone.
@@ -173,12 +173,12 @@ namespace Horoscope
                         // that.
                         DBModule.GetExecuteNonQuery(sqlCMD, "Data\\" + dbFileName, false);
 
-                        abej = (TreeViewItem)((TreeViewItem)abes.SelectedItem).Parent;
+                        refreshItem = (TreeViewItem)((TreeViewItem)abes.SelectedItem).Parent;
                         currentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)abes.SelectedItem).Parent).Tag);
                         isRefreshing = true;
-                        abej.Items.Clear();
+                        refreshItem.Items.Clear();
                         isRefreshing = false;
-                        LoadSubDirectories(dbFileName, ref abej);
+                        LoadSubDirectories(dbFileName, ref refreshItem);
                     }
                 }
             }
