@@ -679,11 +679,20 @@ namespace Horoscope
 
         /// <summary>
         /// Both context menus route here by Tag. The log table is created first, because Cut/Paste,
-        /// Delete and Rename write log rows before changing data.
+        /// Delete and Rename write log rows before changing data. The right-clicked item is made
+        /// current first, since the actions work on selectedItem.
         /// </summary>
         private void MenuItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             string sObject = ((MenuItem)sender).Tag.ToString();
+            TreeViewItem tvi = (TreeViewItem)((ContextMenu)((MenuItem)sender).Parent).PlacementTarget;
+            if (tvi != null && tvi != selectedItem)
+            {
+                if (tvi.ContextMenu == groupMenu)
+                    GroupItem_PreviewMouseLeftButtonDown(tvi, null);
+                else
+                    RecordItem_PreviewMouseLeftButtonDown(tvi, null);
+            }
 
             EnsureLogTable();
 
