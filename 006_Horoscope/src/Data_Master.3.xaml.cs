@@ -276,6 +276,10 @@ namespace Horoscope
                                     sMDate[0] = dr[n]["ModifyDate"].ToString().Split(new char[] { ' ' })[0];
                                     sMDate[1] = "12:00:00";
                                 }
+                                if (sMDate[0].Length < 10)
+                                {
+                                    sMDate[0] = "01/01/2016";
+                                }
 
                                 // The delete happens before the date check. If the log row is also
                                 // newer, the update and photo save below still run against the row
@@ -425,6 +429,10 @@ namespace Horoscope
                                     sMDate = new string[2];
                                     sMDate[0] = dr[n]["ModifyDate"].ToString().Split(new char[] { ' ' })[0];
                                     sMDate[1] = "12:00:00";
+                                }
+                                if (sMDate[0].Length < 10)
+                                {
+                                    sMDate[0] = "01/01/2016";
                                 }
                                 DateTime dt2 = new DateTime(Convert.ToInt32(sMDate[0].Split(new char[] { '/' })[2]), Convert.ToInt32(sMDate[0].Split(new char[] { '/' })[1]), Convert.ToInt32(sMDate[0].Split(new char[] { '/' })[0]), Convert.ToInt32(sMDate[1].Split(new char[] { ':' })[0]), Convert.ToInt32(sMDate[1].Split(new char[] { ':' })[1]), Convert.ToInt32(sMDate[1].Split(new char[] { ':' })[2]));
                                 if (dt1.CompareTo(dt2) < 0)
