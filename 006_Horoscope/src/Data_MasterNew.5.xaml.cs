@@ -113,6 +113,10 @@ namespace Horoscope
                                     ArrDateTimSplit[0] = rows[i]["ModifyDate"].ToString().Split(' ')[0];
                                     ArrDateTimSplit[1] = "12:00:00";
                                 }
+                                if (ArrDateTimSplit[0].Length < 10)
+                                {
+                                    ArrDateTimSplit[0] = "01/01/2016";
+                                }
                                 d2 = new DateTime(Convert.ToInt32(ArrDateTimSplit[0].Split('/')[2]), Convert.ToInt32(ArrDateTimSplit[0].Split('/')[1]),
                                     Convert.ToInt32(ArrDateTimSplit[0].Split('/')[0]), Convert.ToInt32(ArrDateTimSplit[1].Split(':')[0]),
                                     Convert.ToInt32(ArrDateTimSplit[1].Split(':')[1]), Convert.ToInt32(ArrDateTimSplit[1].Split(':')[2]));
