@@ -254,7 +254,7 @@ namespace Horoscope
                             {
                                 strBuffer = dr[n]["Buffer"].ToString();
 
-                                InsertRecord(iDirNo, splName[kk].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, byteImage);
+                                InsertRecord(iDirNo, splName[kk].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, new byte[1]);
                             }
                             else
                             {
