@@ -565,9 +565,9 @@ namespace Horoscope
             }
 
             string x1 = null;
-            // The LIKE comparison has no wildcards added, but a % or _ typed in the template name
-            // acts as a wildcard. That can delete other templates of the same package.
-            DallaRa.DBModule.GetExecuteNonQuery("delete from UserTemplate where templatename like '" + EscapeSql(adce.Text) + "' and package=" + acot, "LeoMaster", true);
+            // Only rows whose template name equals this name, in any letter case as the loaders'
+            // LIKE matches it, are deleted for the package.
+            DallaRa.DBModule.GetExecuteNonQuery("delete from UserTemplate where templatename = '" + EscapeSql(adce.Text) + "' collate nocase and package=" + acot, "LeoMaster", true);
             DallaRa.DBModule.CreateTable("UserTemplate");
             string y = "Add";
             string y1 = "";
