@@ -539,8 +539,8 @@ namespace Horoscope
 
         /// <summary>
         /// Adds every row below dirNo, at any depth, into abdd. Each folder row is added before
-        /// recursion, so a folder lands in the table ahead of its contents. PasteItems re-sorts
-        /// the table by DirNo.
+        /// recursion, so a folder lands in the table ahead of its contents. Both pastes take the
+        /// rows in this order.
         /// </summary>
         private void CopyDirectoryTree(int dirNo)
         {
@@ -745,7 +745,7 @@ namespace Horoscope
                 int FreshDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(sQL, "Data\\" + dbFileName, false));
                 int PrevDirNo = 0;
                 byte[] a;
-                DataRow[] drsd = abdd.Select("", "DirNo Asc");
+                DataRow[] drsd = abdd.Select();
                 for (int i = 0; i < drsd.Length; i++)
                 {
                     // Uses the same 2-byte and 1-byte placeholders as the tree loader, so these
