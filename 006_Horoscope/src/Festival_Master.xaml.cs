@@ -952,11 +952,11 @@ namespace Horoscope
                 ev.SetSpecialRule(par[0]);
                 if (par.Length > 1 && par[1] != "")
                 {
-                    ev.SetRuleFirstIndex(Convert.ToInt32(par[1]));
+                    ev.SetRuleFirstIndex(Convert.ToInt32(par[1]) - 1);
                 }
                 if (par.Length > 2 && par[2] != "")
                 {
-                    ev.SetRuleSecondIndex(Convert.ToInt32(par[2]));
+                    ev.SetRuleSecondIndex(Convert.ToInt32(par[2]) - 1);
                 }
                 if (par.Length > 3 && par[3] != "")
                 {
@@ -970,9 +970,10 @@ namespace Horoscope
             else if (index == 5)
             {
                 ev.SetSpecialRule(par[0]);
-                ev.SetTithiValue(Convert.ToInt32(par[1]));
+                double tithiValue = Convert.ToDouble(par[1]);
+                ev.SetTithiValue(tithiValue > 15 ? tithiValue - 15 : tithiValue);
                 ev.SetWeekday(weekdays[Convert.ToInt32(par[2]) - 1]);
-                if (Convert.ToInt32(par[1]) > 15)
+                if (tithiValue > 15)
                 {
                     ev.SetPaksha(paksh[1]);
                 }
