@@ -128,7 +128,7 @@ namespace Horoscope
                                      DataRow row = dttbl.NewRow();
                                     row["Name"] = "Chart";
                                     row["Row"] = _ichartRow;
-                                    row["Col"] = _ichartCol;
+                                    row["Col"] = _ichartVT;
                                     row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
                                     // DataRow lookup by column name ignores case when no other
                                     // column differs only by case, so "colspan" finds the
@@ -160,7 +160,7 @@ namespace Horoscope
                                                 DataRow row = dttbl.NewRow();
                                                 row["Name"] = "row";
                                                 row["Row"] = _iRow;
-                                                row["Col"] = _ichartCol;
+                                                row["Col"] = _ichartVT;
                                                 row["rowspan"] = Grid.GetRowSpan(_Grid.Children[j]);
                                                 row["colspan"] = Grid.GetColumnSpan(_Grid.Children[j]);
                                                 dttbl.Rows.Add(row);
@@ -180,7 +180,7 @@ namespace Horoscope
                                                 DataRow row = dttbl.NewRow();
                                                 row["Name"] = "col";
                                                 row["Row"] = _iRow;
-                                                row["Col"] = _ichartCol;
+                                                row["Col"] = _ichartVT;
                                                 row["rowspan"] = Grid.GetRowSpan(_Grid.Children[j]);
                                                 row["colspan"] = Grid.GetColumnSpan(_Grid.Children[j]);
                                                 dttbl.Rows.Add(row);
