@@ -383,7 +383,7 @@ namespace Horoscope
                                 {
                                     DataRow row = dttbl.NewRow();
                                     row["Name"] = "Chart";
-                                    row["Row"] = _ichartRow;
+                                    row["Row"] = _ichartHT;
                                     row["Col"] = _selectedRow;
                                     row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
                                     row["colspan"] = Grid.GetColumnSpan(_Grid.Children[i]);
@@ -413,7 +413,7 @@ namespace Horoscope
                                             {
                                                 DataRow row = dttbl.NewRow();
                                                 row["Name"] = "col";
-                                                row["Row"] = _ichartRow;
+                                                row["Row"] = _ichartHT;
                                                 row["Col"] = _iCol;
                                                 row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
                                                 row["colspan"] = Grid.GetColumnSpan(_Grid.Children[i]);
@@ -434,7 +434,7 @@ namespace Horoscope
                                                 DataRow row = dttbl.NewRow();
 
                                                 row["Name"] = "row";
-                                                row["Row"] = _ichartRow;
+                                                row["Row"] = _ichartHT;
                                                 row["Col"] = _iCol;
                                                 row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
                                                 row["colspan"] = Grid.GetColumnSpan(_Grid.Children[i]);
