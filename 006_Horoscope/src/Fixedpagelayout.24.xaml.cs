@@ -398,7 +398,7 @@ namespace Horoscope
                                     DataRow DR = dt.NewRow();
                                     DR["Name"] = "Chart";
                                     DR["Row"] = row;
-                                    DR["Col"] = col;
+                                    DR["Col"] = father;
                                     DR["rowspan"] = Grid.GetRowSpan((FrmShow)ChartGrid2.Children[x]);
                                     DR["colspan"] = Grid.GetColumnSpan((FrmShow)ChartGrid2.Children[x]);
                                     dt.Rows.Add(DR);
@@ -425,7 +425,7 @@ namespace Horoscope
                                                 DataRow DR = dt.NewRow();
                                                 DR["Name"] = "row";
                                                 DR["Row"] = chcol;
-                                                DR["Col"] = col;
+                                                DR["Col"] = father;
                                                 DR["rowspan"] = Grid.GetRowSpan((GridSplitter)ChartGrid2.Children[l]);
                                                 DR["colspan"] = Grid.GetColumnSpan((GridSplitter)ChartGrid2.Children[l]);
                                                 dt.Rows.Add(DR);
@@ -444,7 +444,7 @@ namespace Horoscope
                                                 DataRow DR = dt.NewRow();
                                                 DR["Name"] = "col";
                                                 DR["Row"] = chcol;
-                                                DR["Col"] = col;
+                                                DR["Col"] = father;
                                                 DR["rowspan"] = Grid.GetRowSpan((GridSplitter)ChartGrid2.Children[l]);
                                                 DR["colspan"] = Grid.GetColumnSpan((GridSplitter)ChartGrid2.Children[l]);
                                                 dt.Rows.Add(DR);
