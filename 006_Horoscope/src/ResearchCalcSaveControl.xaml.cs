@@ -37,7 +37,7 @@ namespace Horoscope
         private string[] groupColumns;
         private string[] eventColumns;
         // Set by Fixedpagelayout.ShowSaveDialog before the window opens (the research screen's
-        // birth-year and subset indexes, and the date and time modes of its date type).
+        // set and sub-set indexes, and the date and time modes of its date type).
         public int FirstIndex;
         public int SecondIndex;
         public int DateMode;
