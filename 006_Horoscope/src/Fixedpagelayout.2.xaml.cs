@@ -59,6 +59,8 @@ namespace Horoscope
             // splitter.
             if (vvv == "row")
             {
+                if (r1 + rowsp >= LayoutGrid.RowDefinitions.Count)
+                    return;
                 jjj = ii + 1;
                 pnm = "row_" + ii.ToString() + "_" + jj.ToString();
                 gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, pnm);
@@ -102,6 +104,8 @@ namespace Horoscope
             // current row span, and the top row keeps its column splitter.
             if (vvv == "col")
             {
+                if (c1 + colsp >= LayoutGrid.ColumnDefinitions.Count)
+                    return;
                 kk = jj + 1;
                 inm = "col_" + ii.ToString() + "_" + jj.ToString();               
                 gs = (GridSplitter)LogicalTreeHelper.FindLogicalNode(LayoutGrid, inm);
