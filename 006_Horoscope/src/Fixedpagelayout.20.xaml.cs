@@ -135,6 +135,8 @@ namespace Horoscope
             GridSplitter gsplt_c;
             if (gsplt_type == "row")
             {
+                if (cur_row + curr_row_span >= ChartGrid.RowDefinitions.Count)
+                    return;
                 // In a row merge the cells removed are those in the next row down, across every
                 // column the clicked chart spans. For example, a chart at 1_2 spanning two columns
                 // removes Chart_2_2 and Chart_2_3 along with their splitters.
@@ -180,6 +182,8 @@ namespace Horoscope
             }
             if (gsplt_type == "col")
             {
+                if (cur_col + curr_col_span >= ChartGrid.ColumnDefinitions.Count)
+                    return;
                 // In a column merge cur_row2 holds the next column to the right, not a row. Every
                 // row that the clicked chart spans is cleared in that column.
                 cur_row2 = (spt_colspan + 1);
