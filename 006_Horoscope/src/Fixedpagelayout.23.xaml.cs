@@ -50,10 +50,10 @@ namespace Horoscope
                         // is named after its bottom row.
                         if (gridRow >= textBox_Copy_row_Fixed || Row >= textBox_Copy_row_Fixed)
                         {
-                            // A chart that starts at or above the insert point and spans across it
-                            // is stretched by one row instead of moved. The new row then lies
-                            // inside it.
-                            if (gridRow <= textBox_Copy_row_Fixed && Row >= textBox_Copy_row_Fixed && rowspan > 1)
+                            // A chart that starts above the insert point and spans across it is
+                            // stretched by one row instead of moved. The new row then lies inside
+                            // it.
+                            if (gridRow < textBox_Copy_row_Fixed && Row >= textBox_Copy_row_Fixed && rowspan > 1)
                             {
                                 Grid.SetRowSpan(ChartGrid2.Children[i], rowspan + 1);
                                 ((FrmShow)ChartGrid2.Children[i]).Name = "NChart_" + (Row + 1).ToString() + "_" + Col;
