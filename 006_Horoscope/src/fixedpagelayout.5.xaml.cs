@@ -29,9 +29,8 @@ namespace Horoscope
             {
                 string strSQL;
                 // Single quotes in the template name are doubled so the name stays inside the
-                // string literal. Matching uses LIKE, so wildcard characters in a name are treated
-                // as patterns.
-                strSQL = "select * from UserTemplate where templatename like '" + acye.SelectedItem.ToString().Replace("'", "''") + "' and package=" + acot;
+                // string literal. The name is matched exactly.
+                strSQL = "select * from UserTemplate where templatename = '" + acye.SelectedItem.ToString().Replace("'", "''") + "' and package=" + acot;
                 detailTable = new DataTable();
                 detailTable = DallaRa.DBModule.GetDataTable(strSQL, "LeoMaster", true);
 
