@@ -216,9 +216,8 @@ namespace Horoscope
             try
             {
                 // The template name has single quotes doubled so that a name such as O'Neil stays
-                // inside the SQL string literal; "like" is used, so % or _ in a name act as
-                // wildcards.
-                string s2 = "select * from UserTemplate where templatename like '" + acur.PageComboBox.SelectedItem.ToString().Replace("'", "''") + "' and package=" + this.acot;
+                // inside the SQL string literal; the name is matched exactly.
+                string s2 = "select * from UserTemplate where templatename = '" + acur.PageComboBox.SelectedItem.ToString().Replace("'", "''") + "' and package=" + this.acot;
                 s1 = s2;
                 LayoutTable = new DataTable();
                 LayoutTable = DBModule.GetDataTable(s1, "LeoMaster", true);
@@ -594,7 +593,7 @@ namespace Horoscope
 
                 string templateName = acur.PageComboBox.SelectedItem.ToString().Replace("'", "''");
 
-                s1 = "select max([row]),max([column]) from UserTemplate where templatename like '" + templateName + "' and package=" + this.acot;
+                s1 = "select max([row]),max([column]) from UserTemplate where templatename = '" + templateName + "' and package=" + this.acot;
                 dtMax = new DataTable();
                 dtMax = DBModule.GetDataTable(s1, "LeoMaster", true);
 
@@ -603,12 +602,12 @@ namespace Horoscope
                 maxRow = Convert.ToInt32(dtMax.Rows[0][0]);
                 maxColumn = Convert.ToInt32(dtMax.Rows[0][1]);
 
-                s1 = "select max(rowspan) from UserTemplate where templatename like '" + templateName + "' and package=" + this.acot + " and row=" + maxRow;
+                s1 = "select max(rowspan) from UserTemplate where templatename = '" + templateName + "' and package=" + this.acot + " and row=" + maxRow;
                 // Row count is the highest starting row plus the largest span that starts on it,
                 // e.g. max row 2 and span 2 gives 4 rows.
                 RowCount = maxRow + Convert.ToInt32(DBModule.GetExecuteScalar(s1, "LeoMaster", true));
 
-                s1 = "select max(columnspan) from UserTemplate where templatename like '" + templateName + "' and package=" + this.acot + " and [column]=" + maxColumn;
+                s1 = "select max(columnspan) from UserTemplate where templatename = '" + templateName + "' and package=" + this.acot + " and [column]=" + maxColumn;
                 ColumnCount = maxColumn + Convert.ToInt32(DBModule.GetExecuteScalar(s1, "LeoMaster", true));
 
                 // The grid is cleared before new definitions are added so they do not pile up on
