@@ -38,7 +38,7 @@ namespace Horoscope
             {
                 // Single quotes in the template name are doubled so the name stays inside the SQL
                 // string literal.
-                query = "select * from UserTemplate where templatename like '" + acrx.DetailsSecondCombo.SelectedItem.ToString().Replace("'", "''") + "' and package=17";
+                query = "select * from UserTemplate where templatename = '" + acrx.DetailsSecondCombo.SelectedItem.ToString().Replace("'", "''") + "' and package=17";
                 templateTable = new DataTable();
                 templateTable = DallaRa.DBModule.GetDataTable(query, "LeoMaster", true);
 
