@@ -26,7 +26,7 @@ namespace Horoscope
         {
             try
             {
-                string query = "select * from UserTemplate where templatename like '" + cbotemplates.SelectedItem.ToString().Replace("'", "''") + "' and package=" + currentModule;
+                string query = "select * from UserTemplate where templatename = '" + cbotemplates.SelectedItem.ToString().Replace("'", "''") + "' and package=" + currentModule;
                 DataTable dt1 = new DataTable();
                 dt1 = DBModule.GetDataTable(query, "LeoMaster", true);
                 int r, c, rs, cs;
