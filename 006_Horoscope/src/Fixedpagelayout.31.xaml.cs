@@ -423,9 +423,9 @@ namespace Horoscope
             }
             // The rename runs before the history copy. The rows are then re-read under the new
             // name, so each copy carries the current column values together with the old name.
-            DBModule.GetExecuteNonQuery("Update UserTemplate set templatename=@p1, modifydate=@p2 where templatename like @p3 and package=@p4",
+            DBModule.GetExecuteNonQuery("Update UserTemplate set templatename=@p1, modifydate=@p2 where templatename = @p3 and package=@p4",
                 new string[] { "@p1", "@p2", "@p3", "@p4" }, new object[] { newName, modifyDate, oldName, packageNumber }, "LeoMaster", true);
-            DataTable templateRows = DBModule.GetDataTable("Select * from [UserTemplate]  where templatename like '" + SqlText(newName) + "' and package=" + packageNumber, "LeoMaster", true);
+            DataTable templateRows = DBModule.GetDataTable("Select * from [UserTemplate]  where templatename = '" + SqlText(newName) + "' and package=" + packageNumber, "LeoMaster", true);
             for (int i = 0; i < templateRows.Rows.Count; i++)
                 BackupTemplateRow(templateRows.Rows[i], oldName, modifyDate, recordType, newName);
 
@@ -457,14 +457,14 @@ namespace Horoscope
             // The rows are read before the delete so their history copies can still be written.
             // CreateTable is called before the copies are inserted.
             string modifyDate = CurrentModifyDate();
-            string selectQuery = "Select * from UserTemplate where templatename like '" + SqlText(TemplateNameBox.Text) + "' and package=" + packageNumber;
+            string selectQuery = "Select * from UserTemplate where templatename = '" + SqlText(TemplateNameBox.Text) + "' and package=" + packageNumber;
             DataTable templateRows = DBModule.GetDataTable(selectQuery, "LeoMaster", true);
             DBModule.CreateTable("UserTemplate");
             for (int i = 0; i < templateRows.Rows.Count; i++)
                 BackupTemplateRow(templateRows.Rows[i], templateRows.Rows[i]["templatename"], modifyDate, "Del", "");
             // The delete is limited to the current package. The history copies above keep each
             // row's own templatename.
-            DBModule.GetExecuteNonQuery("delete from UserTemplate where templatename like @p1 and package=@p2",
+            DBModule.GetExecuteNonQuery("delete from UserTemplate where templatename = @p1 and package=@p2",
                 new string[] { "@p1", "@p2" }, new object[] { TemplateNameBox.Text, packageNumber }, "LeoMaster", true);
             TemplateNameBox.Text = "";
             // Each package clears and rebuilds its own grid and list. The name box and combo
