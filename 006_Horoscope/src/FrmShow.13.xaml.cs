@@ -199,6 +199,11 @@ namespace Horoscope
 				{
 					CurrentDate.Year += 6;
 				}
+				CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
+				if (CurrentDate.Day > CalculationHelpers.MonthDays[CurrentDate.Month])
+				{
+					CurrentDate.Day = CalculationHelpers.MonthDays[CurrentDate.Month];
+				}
 			}
 			else
 			{
