@@ -540,6 +540,12 @@ public partial class FrmShow : UserControl, IComponentConnector
 				{
 					CurrentDate.Year = CurrentDate.Year - 6;
 				}
+				CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
+				daysInMonth = CalculationHelpers.MonthDays[CurrentDate.Month];
+				if (CurrentDate.Day > daysInMonth)
+				{
+					CurrentDate.Day = daysInMonth;
+				}
 			}
 			else if (optMain == 2 && optSubSub > 4 && optSubSub < 9)
 			{
@@ -820,6 +826,12 @@ public partial class FrmShow : UserControl, IComponentConnector
 				else
 				{
 					CurrentDate.Year = CurrentDate.Year + 6;
+				}
+				CalculationHelpers.UpdateFebruaryDays(CurrentDate.Year);
+				daysInMonth = CalculationHelpers.MonthDays[CurrentDate.Month];
+				if (CurrentDate.Day > daysInMonth)
+				{
+					CurrentDate.Day = daysInMonth;
 				}
 			}
 			else if (optMain == 2 && optSubSub > 4 && optSubSub < 9)
