@@ -189,11 +189,12 @@ namespace Horoscope
                     lineSerie.GetLine().Points.Add(new Point(i + 1, ychi[i]));
                 }
                 pgimg.GetSeries().Add(lineSerie);
-                pgimg.DrawBars(pgline);
+                lineSerie = new ChartSeriesStyle();
+                lineSerie.SetSecondaryBrush(gPenBorder);
                 for (int i = 0; i < dataArrLength; i++)
                 {
-                    // The second pass reuses the same series object, so the points appended here
-                    // follow the ones already drawn.
+                    // The second pass fills a separate series with the maximum marks, and both
+                    // series are drawn together once below.
                     lineSerie.SetPrimaryBrush(Brushes.Gold);
                     lineSerie.SetScale(0.2);
                     lineSerie.GetLine().Points.Add(new Point(i + 1, i + 1));
@@ -207,7 +208,7 @@ namespace Horoscope
                 for (int i = 0; i < dataArrLength; i++)
                 {
                     lineSerie.SetPrimaryBrush(gPenR3);
-                    lineSerie.GetLine().Points.Add(new Point(i + 0.5, DataTDayYValue[i]));
+                    lineSerie.GetLine().Points.Add(new Point(i + 0.5, ychi[i]));
                 }
                 pgimg.GetSeries().Add(lineSerie);
                 pgimg.DrawLines(pgline);
