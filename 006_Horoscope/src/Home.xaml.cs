@@ -464,7 +464,7 @@ namespace Horoscope
             int indx = ResearchTableList.SelectedIndex;
             ResearchTableList.ItemsSource = null;
             ResearchTableList.ItemsSource = tables;
-            if (indx == -1)
+            if (indx == -1 || indx >= tables.Length)
             { ResearchTableList.SelectedIndex =0; }
             else
             { ResearchTableList.SelectedIndex = indx; }
@@ -487,7 +487,7 @@ namespace Horoscope
             int indx = ResearchTableList.SelectedIndex;
             ResearchTableList.ItemsSource = null;
             ResearchTableList.ItemsSource = tables;
-            if (indx == -1)
+            if (indx == -1 || indx >= tables.Length)
             { ResearchTableList.SelectedIndex = 0; }
             else
             { ResearchTableList.SelectedIndex = indx; }
