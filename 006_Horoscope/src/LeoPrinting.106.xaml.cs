@@ -650,6 +650,11 @@ namespace Horoscope
                             }
                             else
                             {
+                                if (LineSpacing <= 1)
+                                {
+                                    OverflowState = 100;
+                                    break;
+                                }
                                 LineSpacing--;
                                 n = 0;
                                 ResetMeasure();
