@@ -547,6 +547,11 @@ namespace Horoscope
                             }
                             else
                             {
+                                if (LineSpacing <= 1)
+                                {
+                                    OverflowState = 100;
+                                    break;
+                                }
                                 // Before any increase, an overflow keeps shrinking the spacing; j
                                 // = -1 becomes 0 after the loop increment, so the whole text is
                                 // measured again from the first line.
