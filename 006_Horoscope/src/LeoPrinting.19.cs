@@ -674,6 +674,11 @@ namespace Horoscope
                             }
                             else
                             {
+                                if (LineSpacing <= 1)
+                                {
+                                    OverflowState = 100;
+                                    break;
+                                }
                                 // The spacing is tightened by one and the whole text is measured
                                 // again from the first line, since the lines already placed were
                                 // placed at the old spacing.
