@@ -108,6 +108,12 @@ namespace Horoscope
                                 // A shrink on the first pass rules out growing later, because
                                 // fitsFirstPass stays false for the rest of the method.
                                 fitsFirstPass = false;
+                                if (LineSpacing <= 1)
+                                {
+                                    OverflowState = 100;
+                                    abandoned = true;
+                                    break;
+                                }
                                 LineSpacing--;
                                 // Restart measurement from the top with the tighter spacing.
                                 // Setting i to 0 here means the for loop's increment resumes at
@@ -252,6 +258,11 @@ namespace Horoscope
                                 OverflowState = 100;
                                 // This break only leaves the line scan. OverflowState 100 then
                                 // ends the outer loop.
+                                break;
+                            }
+                            if (LineSpacing <= 1)
+                            {
+                                OverflowState = 100;
                                 break;
                             }
                             LineSpacing--;
