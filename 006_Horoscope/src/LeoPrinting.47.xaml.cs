@@ -83,6 +83,11 @@ namespace Horoscope
                                 break;
                             }
 
+                            if (LineSpacing <= 1)
+                            {
+                                OverflowState = 100;
+                                break;
+                            }
                             // Text did not fit at this spacing: tighten by one and lay out every
                             // line again from the first.
                             LineSpacing--;
