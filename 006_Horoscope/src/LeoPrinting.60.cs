@@ -441,6 +441,10 @@ namespace Horoscope {
                                 // measurement so the whole text is measured again at the new
                                 // spacing.
                                 counterFlag = false;
+                                if (LineSpacing <= 1) {
+                                    OverflowState = 100;
+                                    break;
+                                }
                                 LineSpacing--;
                                 i = -1;
                                 ResetMeasure();
