@@ -91,6 +91,12 @@ namespace Horoscope
                                 }
                                 else
                                 v = true;
+                                if (LineSpacing <= 1)
+                                {
+                                    OverflowState = 100;
+                                    stop = true;
+                                    break;
+                                }
                                 // Text left over means the block overflowed, so LineSpacing
                                 // shrinks by one and the scan restarts from the top with a cleared
                                 // measurement.
