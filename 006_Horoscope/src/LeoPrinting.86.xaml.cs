@@ -319,6 +319,11 @@ namespace Horoscope
                         // measured again from the start.
                         if (ltr.Length > 0)
                         {
+                            if (LineSpacing <= 1)
+                            {
+                                OverflowState = 100;
+                                break;
+                            }
                             LineSpacing--;
                             // Having already grown once, this overflow means the previous spacing
                             // was the widest that fits. The decrement above restores it, and
