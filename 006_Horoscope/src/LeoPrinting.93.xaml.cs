@@ -309,6 +309,11 @@ namespace Horoscope
                                 OverflowState = 100;
                                 break;
                             }
+                            if (LineSpacing <= 1)
+                            {
+                                OverflowState = 100;
+                                break;
+                            }
                             LineSpacing--;
                             index = 0;
                             ResetMeasure();
@@ -631,6 +636,11 @@ namespace Horoscope
                             if (grown)
                             {
                                 LineSpacing--;
+                                OverflowState = 100;
+                                break;
+                            }
+                            if (LineSpacing <= 1)
+                            {
                                 OverflowState = 100;
                                 break;
                             }
