@@ -502,6 +502,10 @@ namespace Horoscope {
                             break;
                         }
                         else {
+                            if (LineSpacing <= 1) {
+                                OverflowState = 100;
+                                break;
+                            }
                             // Before any height-driven rerun, overflow only tightens line spacing
                             // and restarts the layout from the first line.
                             LineSpacing--;
