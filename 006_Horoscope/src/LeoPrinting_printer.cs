@@ -473,6 +473,11 @@ namespace Horoscope
 								OverflowState = 100;
 								break;
 							}
+							if (LineSpacing <= 1)
+							{
+								OverflowState = 100;
+								break;
+							}
 							LineSpacing--;
 							i = -1;
 							ResetMeasure();
