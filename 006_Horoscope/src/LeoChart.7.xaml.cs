@@ -656,8 +656,8 @@ namespace Horoscope
               // rows.
               PopNo =
                 Convert.ToInt32(
-                  CalculationHelpers.FloorRemainderFloat(this.HouseIndex + 1 + 1, 12f)
-                  + 12f);
+                  CalculationHelpers.FloorRemainderFloat(this.HouseIndex + 1, 12f)
+                  + 13f);
               do
               {
                 dr = GlobalState.ShortPopTable.Select("HouseNo=" + PopNo + " and Population=" + (this.aipp + this.AltCounter), "PopulationNo ASC");
