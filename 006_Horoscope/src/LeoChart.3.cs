@@ -598,7 +598,7 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
                 if (aith.Children[i].GetType() != typeof(Canvas))
                 {
                     aith.Children.RemoveAt(i);
-                    i = 0;
+                    i = -1;
                 }
             }
             aith.Background = null;
