@@ -488,7 +488,7 @@ namespace Horoscope
                     dt2 = DBModule.GetDataTable("Select * from Festival_Amavasya_Ujjain where year=" + objData.Year, "LeoMaster", true);
                     dt1 = DBModule.GetDataTable("Select * from Festival_Amavasya_Delhi where year=" + objData.Year, "LeoMaster", true);
                 }
-                fieldCount = dt1.Columns.Count;
+                fieldCount = Math.Min(dt1.Rows.Count, dt2.Rows.Count);
                 if (fieldCount > 0)
                 {
                     prefixIndex = monthIndex;
@@ -568,7 +568,7 @@ namespace Horoscope
                         PanchGrid.Children.Add(tbDataBlock);
                     }
                 }
-                for (int col = 1; col < 14; col++)  // for Col num
+                for (int col = 1; fieldCount > 0 && col < 14; col++)  // for Col num
                 {
                     // Worked run: monthIndex starts each year at 9, the entry placed before this
                     // loop. Col 1 gives 10, col 2 gives 11, col 3 wraps to 0, and col 12 comes
