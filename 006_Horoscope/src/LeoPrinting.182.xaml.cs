@@ -386,8 +386,8 @@ namespace Horoscope
                 DataTable dtShivratriName = default(DataTable);
                 DataTable dtDelhi = default(DataTable);
                 // dtShivratriName always holds the selected city's dates and dtDelhi the other
-                // city's, whatever the names say. Both tables must return a row for every year in
-                // range, because Rows[0] is read without a row-count check.
+                // city's, whatever the names say. Only Rows[0] is read, and a year that either
+                // table lacks gets no dates.
                 if (!bhd)
                 {
                     dtShivratriName = DBModule.GetDataTable("Select * from Festival_Durgashtami_Ujjain where year="
@@ -404,7 +404,7 @@ namespace Horoscope
                 }
                 // The first month column is built apart from the loop and reads only the "_0"
                 // field of index 9, so it never shows a two-date cell.
-                totRows = dtShivratriName.Columns.Count;
+                totRows = Math.Min(dtShivratriName.Rows.Count, dtDelhi.Rows.Count);
                 if (totRows > 0)
                 {
                     i = mCntr;
@@ -492,7 +492,7 @@ namespace Horoscope
                         gridTB.Children.Add(text_block);
                     }
                 }
-                for (int pageCol = 1; pageCol < 14; pageCol++)
+                for (int pageCol = 1; totRows > 0 && pageCol < 14; pageCol++)
                 {
                     // The month index starts at 9 in the first column and steps once per column,
                     // in step with the header's (9 + pageRow) % 12. Columns 2–13 get 10, 11, 0, …,
