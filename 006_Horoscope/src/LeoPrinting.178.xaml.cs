@@ -771,7 +771,7 @@ namespace Horoscope
                     dty = DallaRa.DBModule.GetDataTable("Select * from Festival_Ekadashi_Ujjain where year=" + xDt.Year, "LeoMaster", true);
                     dtc = DallaRa.DBModule.GetDataTable("Select * from Festival_Ekadashi_Delhi where year=" + xDt.Year, "LeoMaster", true);
                 }
-                rstRow = dtc.Columns.Count;
+                rstRow = Math.Min(dtc.Rows.Count, dty.Rows.Count);
                 if(rstRow > 0) {
                     monthPos = 9;
                     // The first month slot (index 9) fills columns 1 and 2 of the first page, one
@@ -853,7 +853,7 @@ namespace Horoscope
                 }
                 // Moving on from slot 9, monthPos walks 10, 11, 0 … and wraps modulo 12. Thirteen
                 // steps bring slot 10 round again at l = 13, and slot 9 again at l = 12.
-                for(int l = 1; l < 14; l++) {
+                for(int l = 1; rstRow > 0 && l < 14; l++) {
                     monthPos = monthPos + 1;
                     monthPos = ((monthPos) % 12);
 
