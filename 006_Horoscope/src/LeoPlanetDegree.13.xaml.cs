@@ -411,6 +411,8 @@ namespace Horoscope
 			barGraph.ShodyaGraph();
 
 			ChartGrid.Children.Clear();
+			ChartGrid.RowDefinitions.Clear();
+			ChartGrid.ColumnDefinitions.Clear();
 			ChartGrid.Children.Add(barGraph);
 
 		}
