@@ -240,6 +240,8 @@ namespace Horoscope
 			barGraph.YtickValue = 1;
 			barGraph.BhinnashtakGraph();
 			ChartGrid.Children.Clear();
+			ChartGrid.RowDefinitions.Clear();
+			ChartGrid.ColumnDefinitions.Clear();
 			ChartGrid.Children.Add(barGraph);
 		}
 		/// <summary>
@@ -441,6 +443,8 @@ namespace Horoscope
 			barGraph.YtickValue = 2;
 			barGraph.SarvashtakaGraph();
 			ChartGrid.Children.Clear();
+			ChartGrid.RowDefinitions.Clear();
+			ChartGrid.ColumnDefinitions.Clear();
 			ChartGrid.Children.Add(barGraph);
 		}
 	}
