@@ -233,6 +233,8 @@ namespace Horoscope
             }
             barGraph.BhavabalaGraph();
             ChartGrid.Children.Clear();
+            ChartGrid.RowDefinitions.Clear();
+            ChartGrid.ColumnDefinitions.Clear();
             ChartGrid.Children.Add(barGraph);
         }
         /// <summary>
@@ -465,6 +467,8 @@ namespace Horoscope
             barGraph.YtickValue = 10;
             barGraph.SarvashtakaGraph();
             ChartGrid.Children.Clear();
+            ChartGrid.RowDefinitions.Clear();
+            ChartGrid.ColumnDefinitions.Clear();
             ChartGrid.Children.Add(barGraph);
         }
     }
