@@ -76,6 +76,8 @@ namespace Horoscope
                 aith.Background = null; aitg.Background = null;
                 if (ChartStyleName.StartsWith("Black"))
                     aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+                else
+                    aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
                 // A non-empty extension means the border is an image. "None" is excluded inside,
                 // so it gets neither an image nor a caption.
                 if (extension != "")
