@@ -683,6 +683,10 @@ namespace Horoscope
                 {
                     aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
                 }
+                else
+                {
+                    aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
+                }
 
                 string borderPath;
                 ImageBrush borderBrush;
