@@ -607,6 +607,10 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
             {
                 aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
             }
+            else
+            {
+                aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
+            }
             if (extension != "")
             {
                 if (BorderName != "None")
