@@ -126,11 +126,15 @@ namespace Horoscope
 
         aitg.Background = null;
 
-        // Black styles read their images from the BWChart folder. Otherwise aiqu keeps whatever
-        // value it already had.
+        // Black styles read their images from the BWChart folder, and any other style from the
+        // colour folder.
         if (ChartStyleName.StartsWith("Black"))
         {
           aiqu = GlobalState.InstallFolder + @"\Database\Images\Charts\BWChart\ChartImage\";
+        }
+        else
+        {
+          aiqu = GlobalState.InstallFolder + @"\Database\Images\Charts\ChartImage\";
         }
 
         // An empty extn means the stored name had no ".png" suffix and was not forced to "None".
