@@ -302,10 +302,12 @@ namespace Horoscope
       }
       this.aith.Background = (System.Windows.Media.Brush) null;
       this.aitg.Background = (System.Windows.Media.Brush) null;
-      // For "Black" styles, the image folder for frame images moves to the black-and-white set. It
-      // is never reset here, so it persists for later calls.
+      // For "Black" styles, the image folder for frame images moves to the black-and-white set.
+      // Any other style goes back to the colour set.
       if (this.ChartStyleName.StartsWith("Black"))
         this.aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+      else
+        this.aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
       if (str1 != "")
       {
         if (this.BorderName != "None")
@@ -402,6 +404,8 @@ namespace Horoscope
         this.aitg.Background = (System.Windows.Media.Brush) null;
         if (this.ChartStyleName.StartsWith("Black"))
           this.aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+        else
+          this.aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
         if (str2 != "")
         {
           if (this.BorderName != "None")
