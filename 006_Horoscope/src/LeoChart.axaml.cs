@@ -581,10 +581,11 @@ namespace Horoscope {
                 aith.Background = null;
                 aitg.Background = null;
 
-                // aiqu is only switched for Black styles. Otherwise it keeps whatever folder it
-                // already held.
+                // Black styles use the BWChart folder, and any other style the colour folder.
                 if (ChartStyleName.StartsWith("Black"))
                     aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+                else
+                    aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
 
                 if (j != "") {
                     if (BorderName != "None") {
