@@ -757,7 +757,7 @@ namespace Horoscope
                                         DimStackPanel.HorizontalAlignment =
                                                         System.Windows.HorizontalAlignment.Stretch;
 
-                                        if (System.Convert.ToDouble(rows[AltCounter]["Width"]) != 0)
+                                        if (rows.Length > AltCounter && System.Convert.ToDouble(rows[AltCounter]["Width"]) != 0)
                                         {
                                             if (double.NaN.CompareTo(System.Convert.ToDouble(rows[AltCounter]["Width"])) != 0)
                                             {
@@ -766,7 +766,10 @@ namespace Horoscope
                                         }
 
                                         var innerPanel = new System.Windows.Controls.StackPanel();
-                                        SetStackAlignment(rows[AltCounter]["Align"].ToString(), ref innerPanel);
+                                        if (rows.Length > AltCounter)
+                                        {
+                                            SetStackAlignment(rows[AltCounter]["Align"].ToString(), ref innerPanel);
+                                        }
                                         innerPanel.Children.Add(grid);
 
                                         DimStackPanel.Children.Add(innerPanel);
@@ -1549,7 +1552,7 @@ namespace Horoscope
                                             DimStackPanel.HorizontalAlignment =
                                                             System.Windows.HorizontalAlignment.Stretch;
 
-                                            if (System.Convert.ToDouble(rows[AltCounter]["Width"]) != 0)
+                                            if (rows.Length > AltCounter && System.Convert.ToDouble(rows[AltCounter]["Width"]) != 0)
                                             {
                                                 if (double.NaN.CompareTo(System.Convert.ToDouble(rows[AltCounter]["Width"])) != 0)
                                                 {
@@ -1558,7 +1561,10 @@ namespace Horoscope
                                             }
 
                                             var innerPanel = new System.Windows.Controls.StackPanel();
-                                            SetStackAlignment(rows[AltCounter]["Align"].ToString(), ref innerPanel);
+                                            if (rows.Length > AltCounter)
+                                            {
+                                                SetStackAlignment(rows[AltCounter]["Align"].ToString(), ref innerPanel);
+                                            }
                                             innerPanel.Children.Add(grid);
 
                                             DimStackPanel.Children.Add(innerPanel);
