@@ -777,7 +777,7 @@ namespace Horoscope
                                             // Width 0 means unset. double.NaN.CompareTo returns 0
                                             // only for NaN, so NaN widths are skipped as well and
                                             // the panel sizes to its content.
-                                            if (Convert.ToDouble(characterrows[AltCounter]["Width"]) != 0)
+                                            if (characterrows.Length > AltCounter && Convert.ToDouble(characterrows[AltCounter]["Width"]) != 0)
                                             {
                                                 if (double.NaN.CompareTo(Convert.ToDouble(characterrows[AltCounter]["Width"])) != 0)
                                                 {
@@ -787,7 +787,10 @@ namespace Horoscope
                                             StackPanel sp2 = new StackPanel();
                                             // The inner panel takes the row's alignment inside the
                                             // fixed-width outer panel.
-                                            SetStackAlignment(characterrows[AltCounter]["Align"].ToString(), ref sp2);
+                                            if (characterrows.Length > AltCounter)
+                                            {
+                                                SetStackAlignment(characterrows[AltCounter]["Align"].ToString(), ref sp2);
+                                            }
                                             sp2.Children.Add(gdh);
                                             sp.Children.Add(sp2);
                                             Canvas.SetLeft(sp, posX);
@@ -1031,7 +1034,7 @@ namespace Horoscope
 
                                             StackPanel sp = new StackPanel();
                                             sp.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                            if (Convert.ToDouble(characterrows[AltCounter]["Width"]) != 0)
+                                            if (characterrows.Length > AltCounter && Convert.ToDouble(characterrows[AltCounter]["Width"]) != 0)
                                             {
                                                 if (double.NaN.CompareTo(Convert.ToDouble(characterrows[AltCounter]["Width"])) != 0)
                                                 {
@@ -1039,7 +1042,10 @@ namespace Horoscope
                                                 }
                                             }
                                             StackPanel sp2 = new StackPanel();
-                                            SetStackAlignment(characterrows[AltCounter]["Align"].ToString(), ref sp2);
+                                            if (characterrows.Length > AltCounter)
+                                            {
+                                                SetStackAlignment(characterrows[AltCounter]["Align"].ToString(), ref sp2);
+                                            }
                                             sp2.Children.Add(gdh);
                                             sp.Children.Add(sp2);
                                             Canvas.SetLeft(sp, posX);
@@ -1685,7 +1691,7 @@ namespace Horoscope
 
                                                 StackPanel sp = new StackPanel();
                                                 sp.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                                if (Convert.ToDouble(characterrows[AltCounter]["Width"]) != 0)
+                                                if (characterrows.Length > AltCounter && Convert.ToDouble(characterrows[AltCounter]["Width"]) != 0)
                                                 {
                                                     if (double.NaN.CompareTo(Convert.ToDouble(characterrows[AltCounter]["Width"])) != 0)
                                                     {
@@ -1693,7 +1699,10 @@ namespace Horoscope
                                                     }
                                                 }
                                                 StackPanel sp2 = new StackPanel();
-                                                SetStackAlignment(characterrows[AltCounter]["Align"].ToString(), ref sp2);
+                                                if (characterrows.Length > AltCounter)
+                                                {
+                                                    SetStackAlignment(characterrows[AltCounter]["Align"].ToString(), ref sp2);
+                                                }
                                                 sp2.Children.Add(gdh);
                                                 sp.Children.Add(sp2);
                                                 Canvas.SetLeft(sp, posX);
