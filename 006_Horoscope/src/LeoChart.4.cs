@@ -333,8 +333,8 @@ namespace Horoscope
                                     x1 = Convert.ToInt32(pos[0]);
                                     y1 = Convert.ToInt32(pos[1]);
                                 }
-                                aips[aipa, 0] = x1;
-                                aips[aipa, 1] = y1;
+                                aips[id[TopPadding], 0] = x1;
+                                aips[id[TopPadding], 1] = y1;
                                 tb = new TextBlock();
                                 tb.Uid = HouseIndex.ToString();
                                 Run Run1 = new Run(txtTemp);
