@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Data;
+using System.Globalization;
 using System.Text;
 using System.Linq;
 using System.Resources;
@@ -226,9 +227,9 @@ namespace Horoscope
                 "column,columnwidth,rowspan,columnspan ,setno,packageno," +
                 "languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign"+
                 ",DisplayFlag,ModifyDate,Research_Type)" +
-                " values(" + height + "," + this.ActualWidth + "," + acot +
-                    ",'" + EscapeSqlText(acph.Rows[r]["templatename"]) + "'," + acph.Rows[r]["row"] + "," + acph.Rows[r]["rowheight"] +
-                    "," + acph.Rows[r]["column"] + "," + acph.Rows[r]["columnwidth"] + "," + acph.Rows[r]["rowspan"] +
+                " values(" + Convert.ToString(height, CultureInfo.InvariantCulture) + "," + Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) + "," + acot +
+                    ",'" + EscapeSqlText(acph.Rows[r]["templatename"]) + "'," + acph.Rows[r]["row"] + "," + Convert.ToString(acph.Rows[r]["rowheight"], CultureInfo.InvariantCulture) +
+                    "," + acph.Rows[r]["column"] + "," + Convert.ToString(acph.Rows[r]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[r]["rowspan"] +
                     "," + acph.Rows[r]["columnspan"] + ",'" + EscapeSqlText(acph.Rows[r]["setno"]) + "'," + acph.Rows[r]["packageno"] +
                     "," + acph.Rows[r]["languagecode"] + "," + acph.Rows[r]["optmain"] + "," + acph.Rows[r]["optsub"] +
                     "," + acph.Rows[r]["optsubsub"] + ",'" + EscapeSqlText(acph.Rows[r]["extraoptions"]) + "','"
@@ -243,9 +244,9 @@ namespace Horoscope
                    "column,columnwidth,rowspan,columnspan ,setno,packageno," +
                    "languagecode,optmain,optsub,optsubsub,extraoptions,Pagedesign" +
                    ",DisplayFlag,ModifyDate,Research_Type,RecordType,NewName)" +
-                   " values(" + height + "," + this.ActualWidth + "," + acot +
-                       ",'" + EscapeSqlText(acph.Rows[r]["templatename"]) + "'," + acph.Rows[r]["row"] + "," + acph.Rows[r]["rowheight"] +
-                       "," + acph.Rows[r]["column"] + "," + acph.Rows[r]["columnwidth"] + "," + acph.Rows[r]["rowspan"] +
+                   " values(" + Convert.ToString(height, CultureInfo.InvariantCulture) + "," + Convert.ToString(this.ActualWidth, CultureInfo.InvariantCulture) + "," + acot +
+                       ",'" + EscapeSqlText(acph.Rows[r]["templatename"]) + "'," + acph.Rows[r]["row"] + "," + Convert.ToString(acph.Rows[r]["rowheight"], CultureInfo.InvariantCulture) +
+                       "," + acph.Rows[r]["column"] + "," + Convert.ToString(acph.Rows[r]["columnwidth"], CultureInfo.InvariantCulture) + "," + acph.Rows[r]["rowspan"] +
                        "," + acph.Rows[r]["columnspan"] + ",'" + EscapeSqlText(acph.Rows[r]["setno"]) + "'," + acph.Rows[r]["packageno"] +
                        "," + acph.Rows[r]["languagecode"] + "," + acph.Rows[r]["optmain"] + "," + acph.Rows[r]["optsub"] +
                        "," + acph.Rows[r]["optsubsub"] + ",'" + EscapeSqlText(acph.Rows[r]["extraoptions"]) + "','"
@@ -273,7 +274,7 @@ namespace Horoscope
                 // cursor is still reset.
                 string templateName = EscapeSqlText(LayoutControls.DetailsSecondCombo.SelectedItem.ToString());
 
-                query = "select max([row]),max([column]) from UserTemplate where templatename like '" +
+                query = "select max([row]),max([column]) from UserTemplate where templatename = '" +
                         templateName + "' and package=17";
 
                 DataTable dt = new DataTable();
@@ -284,11 +285,11 @@ namespace Horoscope
                 // template name ends in the catch.
                 int maxrow = Convert.ToInt32(dt.Rows[0][0]), maxcol = Convert.ToInt32(dt.Rows[0][1]), r, c;
 
-                query = "select max(rowspan) from UserTemplate where templatename like '" + templateName + "' and package=17" + " and row=" + maxrow + "";
+                query = "select max(rowspan) from UserTemplate where templatename = '" + templateName + "' and package=17" + " and row=" + maxrow + "";
                 // The row count is the highest start row plus the largest span at that row. For
                 // example, a panel at row 2 with span 2 gives 4 rows, covering rows 0 to 3.
                 RowCount2 = maxrow + Convert.ToInt32(DBModule.GetExecuteScalar(query, "LeoMaster", true));
-                query = "select max(columnspan) from UserTemplate where templatename like '" + templateName + "' and package=17" + " and [column]=" + maxcol + "";
+                query = "select max(columnspan) from UserTemplate where templatename = '" + templateName + "' and package=17" + " and [column]=" + maxcol + "";
                 acxe = maxcol + Convert.ToInt32(DBModule.GetExecuteScalar(query, "LeoMaster", true));
 
                 // The grid must be cleared before new definitions are added, or the old rows and
