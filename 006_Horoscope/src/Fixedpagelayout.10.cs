@@ -72,11 +72,11 @@ namespace Horoscope
                         // that start to the left.
                         if ((cellCol >= RowCol) || (nameCol >= RowCol))
                         {
-                            // The cell starts at or before the insert column and its name column
+                            // The cell starts before the insert column and its name column
                             // is at or after it, so a multi-column chart straddles the insert
                             // point. It widens instead of moving. Example: cell col 1, span 2,
                             // name Chart_0_2, insert at 2 gives span 3 and name Chart_0_3.
-                            if ((cellCol <= RowCol) && (nameCol >= RowCol) && (span > 1))
+                            if ((cellCol < RowCol) && (nameCol >= RowCol) && (span > 1))
                             {
                                 //  跨列图表，在RowCol列插入，跨列表格加1
                                 Grid.SetColumnSpan(((FrmShow)ChartGrid.Children[i]), span + 1);
