@@ -291,7 +291,7 @@ namespace Horoscope
                 if (FrameCanvas.Children[i].GetType() != typeof(Canvas))
                 {
                     FrameCanvas.Children.RemoveAt(i);
-                    i = 0;
+                    i = -1;
                 }
             }
             FrameCanvas.Background = null;
@@ -1131,7 +1131,7 @@ namespace Horoscope
                         if (FrameCanvas.Children[i].GetType() != typeof(Canvas))
                         {
                             FrameCanvas.Children.RemoveAt(i);
-                            i = 0;
+                            i = -1;
                         }
                     }
                     FrameCanvas.Background = null;
@@ -1414,7 +1414,7 @@ namespace Horoscope
                     if (FrameCanvas.Children[i].GetType() != typeof(Canvas))
                     {
                         FrameCanvas.Children.RemoveAt(i);
-                        i = 0;
+                        i = -1;
                     }
                 }
                 GetFilenames();
