@@ -663,7 +663,7 @@ namespace Horoscope
             {
                 // New folder numbers start above the largest one in use. For example, if the
                 // maximum is 41, the first copied folder gets 42 and the next gets 43.
-                sQL = "Select Max(SubDirNo)+1 from LeoPalmData";
+                sQL = "Select IfNull(Max(SubDirNo),0)+1 from LeoPalmData";
                 int FreshDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(sQL, "Data\\" + dbFileName, false));
                 int PrevDirNo = 0;
                 // A row is placed under its copied parent only if the parent folder row has
@@ -741,7 +741,7 @@ namespace Horoscope
             Hashtable dirMap = new Hashtable();
             if (!nameExists)
             {
-                sQL = "Select Max(SubDirNo)+1 from LeoPalmData";
+                sQL = "Select IfNull(Max(SubDirNo),0)+1 from LeoPalmData";
                 int FreshDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(sQL, "Data\\" + dbFileName, false));
                 int PrevDirNo = 0;
                 byte[] a;
