@@ -160,9 +160,9 @@ namespace Horoscope
                             if (res == System.Windows.Forms.DialogResult.Yes)
                             {
                                 // A new folder number is one above the highest in the table. On an
-                                // empty table max() is NULL, Convert.ToInt32 gives 0, and the
-                                // first folder gets 0.
-                                sql = "Select max(SubDirNo)+1 from LeoPalmData";
+                                // empty table max() is NULL, ifnull takes it as 0, and the
+                                // first folder gets 1.
+                                sql = "Select ifnull(max(SubDirNo),0)+1 from LeoPalmData";
                                 int MaxINo = Convert.ToInt32(DBModule.GetExecuteScalar(sql, @"Data\" + DataFileName));
 
                                 // Folder rows carry no detail, no buffer and a one-byte photo
@@ -227,7 +227,7 @@ namespace Horoscope
                             System.Windows.Forms.MessageBoxDefaultButton.Button1);
                             if (res == System.Windows.Forms.DialogResult.Yes)
                             {
-                                sql = "Select max(SubDirNo)+1 from LeoPalmData";
+                                sql = "Select ifnull(max(SubDirNo),0)+1 from LeoPalmData";
                                 int MaxINo = Convert.ToInt32(DBModule.GetExecuteScalar(sql, @"Data\" + DataFileName));
 
                                 SaveBirthDetails(DirNo, strRecordName, MaxINo, "", "", new byte[1]);
