@@ -801,9 +801,9 @@ namespace Horoscope
                 if (drw.Length > 0)
                 {
                     // ItemArray[7] is DirNo, since myDT2 has SrNo at position 0. A name is a
-                    // duplicate only within the same group.
+                    // duplicate only of another row within the same group.
                     dirno = Convert.ToInt32(drw[0].ItemArray[7]);
-                    drw = myDT2.Select("DirNo=" + dirno + " and Name='" + SqlText(myString) + "'");
+                    drw = myDT2.Select("DirNo=" + dirno + " and SrNo<>" + index + " and Name='" + SqlText(myString) + "'");
 
                     if (drw.Length > 0) flg = true;
                 }
@@ -1025,12 +1025,11 @@ namespace Horoscope
                     DataGridCellInfo dt2 = RecordsGrid.CurrentCell;
                     if (dt2.Item != null)
                     {
-                        int tempindex = selectindex;
+                        int tempindex = Convert.ToInt32(((DataRowView)dt2.Item).Row["SrNo"]);
 
                         DataGridCellInfo dt1 = RecordsGrid.CurrentCell;
-                        // dt1.Item is a DataRowView, so its ToString is the type name and not the
-                        // cell text.
-                        if (CheckForExistingName(tempindex, dt1.Item.ToString()))
+                        // dt1.Item is a DataRowView, so the name is read from its row.
+                        if (CheckForExistingName(tempindex, ((DataRowView)dt1.Item).Row["Name"].ToString()))
                         {
                             dt2 = RecordsGrid.CurrentCell;
                             if (dt2.Column.DisplayIndex <= 1)
@@ -1276,9 +1275,9 @@ namespace Horoscope
                 {
                     DataRow[] row = myDT2.Select("SrNo=" + selectindex);
 
-                    // Deletes every row in the group whose name matches with LIKE, so duplicates
-                    // and wildcard matches go too.
-                    string strSqlQry = "delete from LeoPalmData where DirNo=" + row[0]["DirNo"] + " and SubDirName like '" + SqlText(row[0]["Name"]) + "'";
+                    // Deletes every row in the group with exactly that name, so duplicates go
+                    // too.
+                    string strSqlQry = "delete from LeoPalmData where DirNo=" + row[0]["DirNo"] + " and SubDirName = '" + SqlText(row[0]["Name"]) + "'";
 
                     DBModule.GetExecuteNonQuery(strSqlQry, @"Data\" + filName, false);
 
