@@ -410,12 +410,12 @@ namespace Horoscope
 				array[j + 1] = tableNames[j].ToString();
 				j = j + 1;
 			}
-			// The old index is restored after rebinding. If the new list is shorter, the index may
-			// point past its end.
+			// The old index is restored after rebinding. If the new list is shorter, an index past
+			// its end falls back to 0.
 			int selectedIndex = DeleteTableList.SelectedIndex;
 			DeleteTableList.ItemsSource = null;
 			DeleteTableList.ItemsSource = array;
-			if (selectedIndex == -1)
+			if (selectedIndex == -1 || selectedIndex >= array.Length)
 			{
 				DeleteTableList.SelectedIndex = 0;
 			}
@@ -461,7 +461,7 @@ namespace Horoscope
 			int selectedIndex = DeleteTableList.SelectedIndex;
 			DeleteTableList.ItemsSource = null;
 			DeleteTableList.ItemsSource = array;
-			if (selectedIndex == -1)
+			if (selectedIndex == -1 || selectedIndex >= array.Length)
 			{
 				DeleteTableList.SelectedIndex = 0;
 			}
@@ -506,7 +506,7 @@ namespace Horoscope
 			int selectedIndex = DeleteTableList.SelectedIndex;
 			DeleteTableList.ItemsSource = null;
 			DeleteTableList.ItemsSource = array;
-			if (selectedIndex == -1)
+			if (selectedIndex == -1 || selectedIndex >= array.Length)
 			{
 				DeleteTableList.SelectedIndex = 0;
 			}
