@@ -160,9 +160,9 @@ namespace Horoscope
                             if (res == System.Windows.Forms.DialogResult.Yes)
                             {
                                 // A new folder number is one above the highest in the table. On an
-                                // empty table max() is NULL, Convert.ToInt32 gives 0, and the
-                                // first folder gets 0.
-                                sql = "Select max(SubDirNo)+1 from LeoPalmData";
+                                // empty table max() is NULL, ifnull takes it as 0, and the
+                                // first folder gets 1.
+                                sql = "Select ifnull(max(SubDirNo),0)+1 from LeoPalmData";
                                 int MaxINo = Convert.ToInt32(DBModule.GetExecuteScalar(sql, @"Data\" + DataFileName));
 
                                 // Folder rows carry no detail, no buffer and a one-byte photo
@@ -227,7 +227,7 @@ namespace Horoscope
                             System.Windows.Forms.MessageBoxDefaultButton.Button1);
                             if (res == System.Windows.Forms.DialogResult.Yes)
                             {
-                                sql = "Select max(SubDirNo)+1 from LeoPalmData";
+                                sql = "Select ifnull(max(SubDirNo),0)+1 from LeoPalmData";
                                 int MaxINo = Convert.ToInt32(DBModule.GetExecuteScalar(sql, @"Data\" + DataFileName));
 
                                 SaveBirthDetails(DirNo, strRecordName, MaxINo, "", "", new byte[1]);
@@ -548,14 +548,15 @@ namespace Horoscope
             string sql;
             try
             {
+                string namePattern = recordName.Replace(@"\", @"\\").Replace("%", @"\%").Replace("_", @"\_");
                 sql = "Insert into LeoPalmDataLog(DirNo,SubDirName,SubDirNo,SubDirDetail,Buffer,BufferImg,ModifyDate,remark,Action) " +
                 "select DirNo,SubDirName,SubDirNo,SubDirDetail,Buffer,BufferImg,@p1,SubDirName,'Delete' from LeoPalmData" +
-                " where DirNo=@p2 and SubDirName like @p3";
+                " where DirNo=@p2 and SubDirName like @p3 escape '\\'";
                 DBModule.GetExecuteNonQuery(sql, new string[] { "@p1", "@p2", "@p3" },
-                    new object[] { modifydate(), dirNo, recordName }, @"Data\" + DataFileName);
-                sql = "Delete From LeoPalmData where DirNo=@p1 and SubDirName like @p2";
+                    new object[] { modifydate(), dirNo, namePattern }, @"Data\" + DataFileName);
+                sql = "Delete From LeoPalmData where DirNo=@p1 and SubDirName like @p2 escape '\\'";
                 DBModule.GetExecuteNonQuery(sql, new string[] { "@p1", "@p2" },
-                    new object[] { dirNo, recordName }, @"Data\" + DataFileName);
+                    new object[] { dirNo, namePattern }, @"Data\" + DataFileName);
 
             }
             catch (Exception ce) { System.Windows.MessageBox.Show(ce.Message + " RemoveDeletedRecord()"); }

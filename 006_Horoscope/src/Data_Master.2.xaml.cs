@@ -61,7 +61,7 @@ namespace Horoscope
                 for (index = 0; index < abdy.Count; index++ )
                     if (abdy[index].IndexOf("/-") < 0)
                     {
-                        dashPos = abdy[index].LastIndexOf('-');
+                        dashPos = abdy[index].LastIndexOf('-', abdy[index].IndexOf(',', abdy[index].IndexOf('-')));
                         head = abdy[index].Substring(0, dashPos);
 
                         // If the last hyphen is followed by a comma, that hyphen sits inside the
@@ -110,7 +110,7 @@ namespace Horoscope
                     // Folder rows are stored with a leading backslash and records are not. This
                     // prefix is what tells a folder from a record, both here and during the
                     // database insert.
-                    MatchingRows = table.Select("DirNo=" + dirNo + " and Name='\\" + pathParts[0] + "'");
+                    MatchingRows = table.Select("DirNo=" + dirNo + " and Name='\\" + pathParts[0].Replace("'", "''") + "'");
 
                     if (dirPath.Length > 0)
                     { 
@@ -162,7 +162,7 @@ namespace Horoscope
                      
                     for (int i = 1; i < pathParts.Length; i++)
                     { 
-                        MatchingRows = table.Select("DirNo=" + dirNo + " and Name='\\" + pathParts[i] + "'");
+                        MatchingRows = table.Select("DirNo=" + dirNo + " and Name='\\" + pathParts[i].Replace("'", "''") + "'");
 
                         if (MatchingRows.Length == 0)
                         {
@@ -203,7 +203,7 @@ namespace Horoscope
 
                     // A record counts as a duplicate only if the same name already exists in the
                     // same folder.
-                    MatchingRows = table.Select("DirNo=" + dirNo + " and Name='" + fields[0].Substring(1) + "'");
+                    MatchingRows = table.Select("DirNo=" + dirNo + " and Name='" + fields[0].Substring(1).Replace("'", "''") + "'");
 
                     if (MatchingRows.Length == 0)
                         if (fields[12] != "")
@@ -256,7 +256,10 @@ namespace Horoscope
                             DataRow row = table.NewRow();
 
                             row["DirNo"] = dirNo;
-                            row["Name"] = fields[0].Substring(1) + "-1";
+                            int copyNo = 1;
+                            while (table.Select("DirNo=" + dirNo + " and Name='" + (fields[0].Substring(1) + "-" + copyNo).Replace("'", "''") + "'").Length > 0)
+                                copyNo++;
+                            row["Name"] = fields[0].Substring(1) + "-" + copyNo;
                             row["Details"] = fields[1] + "," + fields[2] + "," + fields[3] + "," + fields[4] + "," + fields[5] + "," + fields[6] + "," + fields[7] + "," + fields[8] + "," + fields[9] + "," + fields[10] + ",";
                             row["UID"] = recordNo;
                             row["CreationDate"] = creationDate;
@@ -285,11 +288,19 @@ namespace Horoscope
                 MatchingRows = table.Select("DirNo>=0", "DirNo Asc,Name Asc");
 
                 // The table is created only for a new database file. An existing file receives the
-                // imported rows in addition to its current ones.
+                // imported rows in addition to its current ones, with their folder numbers moved
+                // past the highest sub-folder number already stored.
+                int dirOffset = 0;
                 if (!File.Exists(CalculationHelpers.Label + "\\Data\\" + this.dbFileName + ".db"))
                 {
                     string createQuery="Create Table [LeoPalmData](DirNo NUMERIC,SubDirName TEXT,SubDirNo NUMERIC,SubDirDetail TEXT,Buffer TEXT,BufferImg BLOB,ModifyDate TEXT)";
                     DallaRa.DBModule.GetExecuteNonQuery(createQuery, "Data\\" + this.dbFileName, false); 
+                }
+                else
+                {
+                    object maxSubDir = DallaRa.DBModule.GetExecuteScalar("select max(SubDirNo) from LeoPalmData", "Data\\" + this.dbFileName, false);
+                    if (maxSubDir != null && maxSubDir != DBNull.Value)
+                        dirOffset = Convert.ToInt32(maxSubDir);
                 }
 
                 string attributes="";  
@@ -309,12 +320,15 @@ namespace Horoscope
                 { 
                    
                     processedCount++;
+                    int rowDirNo = Convert.ToInt32(MatchingRows[rowIndex]["DirNo"]);
+                    if (rowDirNo != 0)
+                        rowDirNo += dirOffset;
 
-                   // Folder rows carry their UID as SubDirNo and no detail, buffer or image.
+                   // Folder rows carry their offset UID as SubDirNo and no detail, buffer or image.
                    // Record rows pass 0 instead, and CountRecordsInDirectory counts records by
                    // exactly that 0.
                    if (MatchingRows[rowIndex]["Name"].ToString().StartsWith("\\")) 
-                       InsertRecord(Convert.ToInt32(MatchingRows[rowIndex]["DirNo"]), MatchingRows[rowIndex]["Name"].ToString(), Convert.ToInt32(MatchingRows[rowIndex]["UID"]), "", "",new byte []{0});
+                       InsertRecord(rowDirNo, MatchingRows[rowIndex]["Name"].ToString(), Convert.ToInt32(MatchingRows[rowIndex]["UID"]) + dirOffset, "", "",new byte []{0});
                     else
                     {
                         // The shared record is reset before each row, so fields from the previous
@@ -341,7 +355,7 @@ namespace Horoscope
                             }
                         } 
 
-                        InsertRecord(Convert.ToInt32(MatchingRows[rowIndex]["DirNo"]), MatchingRows[rowIndex]["Name"].ToString(), 0, MatchingRows[rowIndex]["Details"].ToString(), attributes, imageBytes);
+                        InsertRecord(rowDirNo, MatchingRows[rowIndex]["Name"].ToString(), 0, MatchingRows[rowIndex]["Details"].ToString(), attributes, imageBytes);
                     }
 
                     percent = (int)(baseProgress + ((rowIndex + 1) / (double)totalCount) * (maxProgress - baseProgress));
@@ -429,7 +443,6 @@ namespace Horoscope
 
                  dirRows = table.Select("DirNo="+this.currentDirNo, "DirNo Asc");
 
-                WriteDataTable (table,this.abfr.Text); 
 
                 string path, line;
 
@@ -458,7 +471,7 @@ namespace Horoscope
 
 
                     // Only the first matching row is used for each name.
-                    matchRows = table.Select("DirNo=" + dirNoByName[subDirNames[o]]+" and SubDirName='"+subDirNames[o]+"'");
+                    matchRows = table.Select("DirNo=" + dirNoByName[subDirNames[o]]+" and SubDirName='"+subDirNames[o].ToString().Replace("'", "''")+"'");
                     
                     // Folders are exported by ReadDirectoryData using the extended path. Records
                     // are written here as single lines.
@@ -482,7 +495,7 @@ namespace Horoscope
 
                         // The detail is made to end in exactly one comma before the trailing
                         // fields are appended.
-                        if (matchRows[0]["SubDirDetail"].ToString().Substring(matchRows[0]["SubDirDetail"].ToString().Length - 1) != ",")
+                        if (!matchRows[0]["SubDirDetail"].ToString().EndsWith(",", StringComparison.Ordinal))
                             line = "-" + matchRows[0]["SubDirName"].ToString() + "," + matchRows[0]["SubDirDetail"] + "," ;
                         else
                             line = "-" + matchRows[0]["SubDirName"].ToString() + "," + matchRows[0]["SubDirDetail"] ;

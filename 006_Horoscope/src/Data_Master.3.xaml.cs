@@ -37,7 +37,7 @@ namespace Horoscope
                 processedCount = 0;
                 int savedDirNo = currentDirNo;
 
-                query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                 int SubDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
                 int tempSubDirNo;
 
@@ -207,7 +207,7 @@ namespace Horoscope
                 processedCount = 0;
                 int savedDirNo = currentDirNo;
 
-                query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                 int SubDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
                 int tempSubDirNo;
 
@@ -254,7 +254,7 @@ namespace Horoscope
                             {
                                 strBuffer = dr[n]["Buffer"].ToString();
 
-                                InsertRecord(iDirNo, splName[kk].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, byteImage);
+                                InsertRecord(iDirNo, splName[kk].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, new byte[1]);
                             }
                             else
                             {
@@ -276,6 +276,10 @@ namespace Horoscope
                                     sMDate[0] = dr[n]["ModifyDate"].ToString().Split(new char[] { ' ' })[0];
                                     sMDate[1] = "12:00:00";
                                 }
+                                if (sMDate[0].Length < 10)
+                                {
+                                    sMDate[0] = "01/01/2016";
+                                }
 
                                 // The delete happens before the date check. If the log row is also
                                 // newer, the update and photo save below still run against the row
@@ -290,9 +294,9 @@ namespace Horoscope
                                 if (dt1.CompareTo(dt2) < 0)
                                 {
                                     strBuffer = dr[n]["Buffer"].ToString();
-                                    // The cast assumes BufferImg holds a byte array. A DBNull
-                                    // value throws and stops the run.
-                                    byteImage = (byte[])dr[n]["BufferImg"];
+                                    // A BufferImg value that is not a byte array, such as DBNull,
+                                    // is replaced by the one-byte placeholder image.
+                                    byteImage = dr[n]["BufferImg"] as byte[] ?? new byte[1];
 
                                     query = "Update LeoPalmData Set SubDirDetail='" + SqlText(dr[n]["SubDirDetail"].ToString()) + "',Buffer='" + SqlText(strBuffer) + "' where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
                                     DallaRa.DBModule.GetExecuteNonQuery(query, "Data\\" + dbFileName, false);
@@ -347,7 +351,7 @@ namespace Horoscope
 
                 processedCount = 0;
                 int savedDirNo = currentDirNo;
-                query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                 int SubDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
                 int iDirNo = 0, id = 0;
                 string dirName;
@@ -402,7 +406,7 @@ namespace Horoscope
 
                                 // Unlike the local merges, new online entries are inserted
                                 // together with their picture.
-                                byteImage = (byte[])dr[n]["BufferImg"];
+                                byteImage = dr[n]["BufferImg"] as byte[] ?? new byte[1];
                                 InsertRecord(iDirNo, splName[kk].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, byteImage);
                             }
                             else
@@ -426,6 +430,10 @@ namespace Horoscope
                                     sMDate[0] = dr[n]["ModifyDate"].ToString().Split(new char[] { ' ' })[0];
                                     sMDate[1] = "12:00:00";
                                 }
+                                if (sMDate[0].Length < 10)
+                                {
+                                    sMDate[0] = "01/01/2016";
+                                }
                                 DateTime dt2 = new DateTime(Convert.ToInt32(sMDate[0].Split(new char[] { '/' })[2]), Convert.ToInt32(sMDate[0].Split(new char[] { '/' })[1]), Convert.ToInt32(sMDate[0].Split(new char[] { '/' })[0]), Convert.ToInt32(sMDate[1].Split(new char[] { ':' })[0]), Convert.ToInt32(sMDate[1].Split(new char[] { ':' })[1]), Convert.ToInt32(sMDate[1].Split(new char[] { ':' })[2]));
                                 if (dt1.CompareTo(dt2) < 0)
                                 {
@@ -433,12 +441,8 @@ namespace Horoscope
                                     {
                                         strBuffer = dr[n]["Buffer"].ToString();
                                     }
-                                    // byteImage also carries over between rows, so a row without a
-                                    // picture saves the last one that was read.
-                                    if (dr[n]["BufferImg"] != null)
-                                    {
-                                        byteImage = (byte[])dr[n]["BufferImg"];
-                                    }
+                                    // A row without a picture saves the one-byte placeholder image.
+                                    byteImage = dr[n]["BufferImg"] as byte[] ?? new byte[1];
 
                                     query = "Update LeoPalmData Set SubDirDetail='" + SqlText(dr[n]["SubDirDetail"].ToString()) + "',Buffer='" + SqlText(strBuffer) + "' where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
                                     DallaRa.DBModule.GetExecuteNonQuery(query, "Data\\" + dbFileName, false);

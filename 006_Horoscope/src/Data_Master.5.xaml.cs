@@ -77,7 +77,7 @@ namespace Horoscope
                 // marks where the fields begin.
                 if (abdy[i].IndexOf("/-") < 0)
                 {
-                    pos = abdy[i].LastIndexOf('-');
+                    pos = abdy[i].LastIndexOf('-', abdy[i].IndexOf(',', abdy[i].IndexOf('-')));
                     head = abdy[i].Substring(0, pos);
                     // When a comma follows the last dash, that dash sits inside a field, so the
                     // split moves back to the dash before it.
@@ -146,8 +146,11 @@ namespace Horoscope
 
                 MatchingRows = table.Select("DirNo=" + parentNo + " and Name='" + EscapeQuotes(fields[0].Substring(1)) + "'");
                 string recordName = fields[0].Substring(1);
-                if (MatchingRows.Length > 0)
-                    recordName += "-1";
+                for (int n = 1; MatchingRows.Length > 0; n++)
+                {
+                    recordName = fields[0].Substring(1) + "-" + n;
+                    MatchingRows = table.Select("DirNo=" + parentNo + " and Name='" + EscapeQuotes(recordName) + "'");
+                }
 
                 string recordDate = FormatCreationDate(fields[12]);
                 recordUid++;
@@ -180,7 +183,7 @@ namespace Horoscope
             MatchingRows = table.Select("DirNo>=0", "DirNo Asc,Name Asc");
             processedCount = 0;
             int savedDirNo = currentDirNo;
-            string sql = "Select Max(SubDirNo)+1 from LeoPalmData";
+            string sql = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
             // New folders take numbers after the highest SubDirNo already stored, counting up for
             // each folder inserted.
             int nextSubDirNo = Convert.ToInt32(DBModule.GetExecuteScalar(sql, "Data\\" + dbFileName, false));

@@ -71,11 +71,11 @@ namespace Horoscope
 					string head;
 					int dashPos;
 					// A line holding "/-" has a date inside its folder-and-name part, so its split
-					// dash is sought before that marker. Otherwise the last dash on the line is
-					// taken, unless a comma after an earlier dash shows that dash is the split.
+					// dash is sought before that marker. Otherwise the split is the last dash before
+					// the first comma that follows a dash, so dashes in the fields stay in them.
 					if (abks[lineIndex].IndexOf("/-") < 0)
 					{
-						dashPos = abks[lineIndex].LastIndexOf('-');
+						dashPos = abks[lineIndex].LastIndexOf('-', abks[lineIndex].IndexOf(',', abks[lineIndex].IndexOf('-')));
 						head = abks[lineIndex].Substring(0, dashPos);
 						if (head.LastIndexOf(",") > head.LastIndexOf('-') && head.LastIndexOf('-') > 0)
 						{
@@ -147,13 +147,16 @@ namespace Horoscope
 						}
 					}
 					string recordName = fields[0].Substring(1);
-					// A name clash in the same folder gets "-1" added to it. A third copy would
-					// then collide with the second, because the suffix is not counted up.
+					// A name clash in the same folder gets "-1" added to it, or the next number
+					// not yet taken in that folder.
 					abjw = table.Select("DirNo=" + dirNo + " and Name='" + recordName.Replace("'", "''") + "'");
 					if (fields[12] == "")
 						continue;
-					if (abjw.Length > 0)
-						recordName += "-1";
+					for (int n = 1; abjw.Length > 0; n++)
+					{
+						recordName = fields[0].Substring(1) + "-" + n;
+						abjw = table.Select("DirNo=" + dirNo + " and Name='" + recordName.Replace("'", "''") + "'");
+					}
 					recordUid++;
 					// Details holds fields 1 through 10 joined by commas, with a trailing comma.
 					// The export checks for that trailing comma so it does not write the separator
@@ -172,11 +175,19 @@ namespace Horoscope
 				// Rows are sorted by DirNo and then Name, so lower folder numbers are saved first.
 				abjw = table.Select("DirNo>=0", "DirNo Asc,Name Asc");
 				// The table is created only when the database file does not exist yet. A new
-				// import into an existing file adds to the rows already there.
+				// import into an existing file adds to the rows already there, with its folder
+				// numbers moved past the highest sub-folder number already stored.
+				int dirOffset = 0;
 				if (!File.Exists(CalculationHelpers.Label + "\\Data\\" + dataFileName + ".db"))
 				{
 					string createQuery = "Create Table [LeoPalmData](DirNo NUMERIC,SubDirName TEXT,SubDirNo NUMERIC,SubDirDetail TEXT,Buffer TEXT,BufferImg BLOB,ModifyDate TEXT)";
 					DBModule.GetExecuteNonQuery(createQuery, "Data\\" + dataFileName, false);
+				}
+				else
+				{
+					object maxSubDir = DBModule.GetExecuteScalar("select max(SubDirNo) from LeoPalmData", "Data\\" + dataFileName, false);
+					if (maxSubDir != null && maxSubDir != DBNull.Value)
+						dirOffset = Convert.ToInt32(maxSubDir);
 				}
 				string recordInfo = "";
 				byte[] image = new byte[1];
@@ -187,12 +198,15 @@ namespace Horoscope
 				for (int rowIndex = 0; rowIndex < abjw.Length; rowIndex++)
 				{
 					processedCount++;
+					int rowDirNo = Convert.ToInt32(abjw[rowIndex]["DirNo"]);
+					if (rowDirNo != 0)
+						rowDirNo += dirOffset;
 					if (abjw[rowIndex]["Name"].ToString().StartsWith("\\"))
 					{
-						// Folder rows are saved with their UID as the sub-folder number and no
+						// Folder rows are saved with their offset UID as the sub-folder number and no
 						// details, info or image. Record rows are saved with a sub-folder number
 						// of 0, which CountRecords uses to tell records from folders.
-						SaveBirthDetails(Convert.ToInt32(abjw[rowIndex]["DirNo"]), abjw[rowIndex]["Name"].ToString(), Convert.ToInt32(abjw[rowIndex]["UID"]), "", "", new byte[1]);
+						SaveBirthDetails(rowDirNo, abjw[rowIndex]["Name"].ToString(), Convert.ToInt32(abjw[rowIndex]["UID"]) + dirOffset, "", "", new byte[1]);
 					}
 					else
 					{
@@ -220,7 +234,7 @@ namespace Horoscope
 								}
 							}
 						}
-						SaveBirthDetails(Convert.ToInt32(abjw[rowIndex]["DirNo"]), abjw[rowIndex]["Name"].ToString(), 0, abjw[rowIndex]["Details"].ToString(), recordInfo, image);
+						SaveBirthDetails(rowDirNo, abjw[rowIndex]["Name"].ToString(), 0, abjw[rowIndex]["Details"].ToString(), recordInfo, image);
 					}
 					adj = (int)(progressStart + (rowIndex + 1) / (double)stepCount * (progressEnd - progressStart));
 					if (adj < progressEnd)
@@ -322,7 +336,7 @@ namespace Horoscope
                         // The separator after details is only added when the stored details do not
                         // already end with a comma. This keeps the field count the same as in the
                         // import format.
-                        if (detail.Substring(detail.Length - 1) != ",")
+                        if (!detail.EndsWith(",", StringComparison.Ordinal))
                             line = "-" + rows[0]["SubDirName"].ToString() + "," + detail + ",";
                         else
                             line = "-" + rows[0]["SubDirName"].ToString() + "," + detail;

@@ -46,14 +46,14 @@ namespace Horoscope
             Hashtable fg = new Hashtable();
             // Every group pasted here gets a fresh SubDirNo, starting at the table's current
             // maximum plus one and counting up by one per group.
-            sqlcmd = "Select Max(SubDirNo)+1 from LeoPalmData";
+            sqlcmd = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
             int mx1 = Convert.ToInt32(DBModule.GetExecuteScalar(sqlcmd, "Data\\" + dataFileName));
             int ii1 = 0;
 
-            // fg maps each copied group's old SubDirNo to its new one. Rows are taken in DirNo
-            // order, and a row whose DirNo is in fg is reattached under the new group. A row whose
-            // parent has no mapping yet falls back to CurrentDirNo.
-            DataRow[] drarr = bfrel.Select("", "DirNo Asc");
+            // fg maps each copied group's old SubDirNo to its new one. Rows are taken with each
+            // group before its contents, and a row whose DirNo is in fg is reattached under the new
+            // group. A row whose parent has no mapping falls back to CurrentDirNo.
+            DataRow[] drarr = OrderParentsFirst(bfrel);
             byte[] bytedata;
             for (int i = 0; i < drarr.Length; i++)
             {
@@ -207,7 +207,7 @@ namespace Horoscope
                         method1 = "\\" + GetHeaderText(selectedNode.Header);
                     }
                     string sqlcmd;
-                    sqlcmd = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedNode.Parent).Tag) + " and SubDirName like '" + method1.Replace("'", "''") + "'";
+                    sqlcmd = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedNode.Parent).Tag) + " and SubDirName = '" + method1.Replace("'", "''") + "'";
                     DBModule.GetExecuteNonQuery(sqlcmd, "Data\\" + dataFileName);
                     isSyncing = true;
                     item = (TreeViewItem)item.Parent;
@@ -291,7 +291,7 @@ namespace Horoscope
                     {
                         parentItem = (TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent;
                     }
-                    string sqlcmd = "Select Max(SubDirNo)+1 from LeoPalmData";
+                    string sqlcmd = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                     int mx = Convert.ToInt32(DBModule.GetExecuteScalar(sqlcmd, "Data\\" + dataFileName));
                     // The row is written under CurrentDirNo, with the new SubDirNo being the table
                     // maximum plus one. A 1-byte buffer is used because there is no image.
@@ -342,18 +342,18 @@ namespace Horoscope
                     {
                         if (open == true && !resq.StartsWith("\\"))
                             resq = "\\" + resq;
-                        tag = (TreeViewItem)treeView1.SelectedItem;
+                        TreeViewItem refreshItem = (TreeViewItem)treeView1.SelectedItem;
                         // Single quotes are doubled so that names containing an apostrophe stay
                         // inside the SQL string literal.
                         string sqlcmd = "Update LeoPalmData Set SubDirName='" + resq.Replace("'", "''") + "' where DirNo=" + Convert.ToInt32(((TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent).Tag) + " and SubDirName like '" + itemname.Replace("'", "''") + "'";
                         DBModule.GetExecuteNonQuery(sqlcmd, "Data\\" + dataFileName);
-                        tag = (TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent;
+                        refreshItem = (TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent;
                         CurrentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent).Tag);
                         isSyncing = true;
                       
-                        tag.Items.Clear();
+                        refreshItem.Items.Clear();
                         isSyncing = false;
-                        PopulateChildrenFrom(dataFileName, ref tag);
+                        PopulateChildrenFrom(dataFileName, ref refreshItem);
                       
                     }
                 }

@@ -237,9 +237,8 @@ namespace Horoscope
                         if (OperationCombo.SelectedIndex == 0)
                         {
                             // The main window is disabled around each synchronous task so the user
-                            // cannot start a second one. If the task throws, the catch below runs
-                            // without setting IsEnabled back to true, and the window stays
-                            // disabled.
+                            // cannot start a second one. If the task throws, the catch below sets
+                            // IsEnabled back to true.
                             Application.Current.MainWindow.IsEnabled = false;
                             IncludeImages = false;
                             ExportToTxt(FileNameText.Text);
@@ -273,10 +272,9 @@ namespace Horoscope
                                 }
                                 else
                                 {
-                                    // The ".db" path sits beside the chosen text file. A path with
-                                    // no dot makes LastIndexOf return -1, and Substring then
-                                    // throws into the catch below.
-                                    path = FilePathText.Text.Substring(0, FilePathText.Text.LastIndexOf('.')) + ".db";
+                                    // The ".db" path is the text file's name up to its first dot,
+                                    // in the Data folder, where the import writes it.
+                                    path = CalculationHelpers.Label + "\\Data\\" + Path.GetFileName(FilePathText.Text).Split('.')[0] + ".db";
                                     if (File.Exists(path))
                                     {
                                         System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show("File with the same name already exists.Overwrite it?", "Warning!!", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button3);
@@ -293,11 +291,10 @@ namespace Horoscope
                                         else if (answer == System.Windows.Forms.DialogResult.No)
                                         {
                                             String dataDir = CalculationHelpers.Label + "//Data";
-                                            // The search pattern is built from the full text-file
-                                            // path, not from a name inside the Data folder, so it
-                                            // only matches when that path and the Data folder
-                                            // agree.
-                                            string[] dbFiles = Directory.GetFiles(dataDir, FilePathText.Text.Substring(0, FilePathText.Text.LastIndexOf('.')) + "*.db");
+                                            // The search pattern is built from the text file's
+                                            // name up to its first dot, and matches .db files
+                                            // in the Data folder that start with it.
+                                            string[] dbFiles = Directory.GetFiles(dataDir, Path.GetFileName(FilePathText.Text).Split('.')[0] + "*.db");
                                             string[] parts = null;
                                             ArrayList fileNames = new ArrayList();
                                             for (int i = 0; i < dbFiles.Length; i++)
@@ -499,7 +496,7 @@ namespace Horoscope
             }
             catch (System.Exception excep)
             {
-
+                Application.Current.MainWindow.IsEnabled = true;
                 System.Windows.MessageBox.Show(excep.Message);
             }
 

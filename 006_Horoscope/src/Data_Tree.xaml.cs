@@ -70,6 +70,26 @@ namespace Horoscope
         }
 
         /// <summary>
+        /// Orders clipboard rows so that every group row comes before the rows it contains.
+        /// </summary>
+        private static DataRow[] OrderParentsFirst(DataRow[] rows)
+        {
+            var groupIds = new List<int>();
+            foreach (DataRow row in rows)
+                if (row["SubDirName"].ToString().StartsWith("\\")) groupIds.Add(Convert.ToInt32(row["SubDirNo"]));
+            var ordered = new List<DataRow>();
+            foreach (DataRow row in rows)
+                if (!groupIds.Contains(Convert.ToInt32(row["DirNo"]))) ordered.Add(row);
+            for (int i = 0; i < ordered.Count; i++)
+            {
+                if (!ordered[i]["SubDirName"].ToString().StartsWith("\\")) continue;
+                foreach (DataRow row in rows)
+                    if (Convert.ToInt32(row["DirNo"]) == Convert.ToInt32(ordered[i]["SubDirNo"])) ordered.Add(row);
+            }
+            return ordered.ToArray();
+        }
+
+        /// <summary>
         /// The data path must be set before LoadDatabases, which builds its folder from it. Both
         /// menus are built before any tree item is created, because items only take a reference to
         /// them.
@@ -511,7 +531,7 @@ namespace Horoscope
                 for (int i = 0; i < table.Rows.Count; i++)
                 {
                     name = sortedNames[i].ToString();
-                    groupNo = Convert.ToInt32(table.Select("SubDirName='" + sortedNames[i] + "'")[0].ItemArray[1]);
+                    groupNo = Convert.ToInt32(table.Select("SubDirName='" + EscapeSql(sortedNames[i].ToString()) + "'")[0].ItemArray[1]);
                     if (name.Trim().StartsWith("\\"))
                     {
                         TreeViewItem item = new TreeViewItem();
@@ -541,17 +561,17 @@ namespace Horoscope
                         item.PreviewMouseLeftButtonDown += RecordItem_PreviewMouseLeftButtonDown;
                         Image photo = new Image();
                         byte[] image;
-                        if (DBNull.Value == table.Select("SubDirName='" + sortedNames[i] + "'")[0].ItemArray[2])
+                        if (DBNull.Value == table.Select("SubDirName='" + EscapeSql(sortedNames[i].ToString()) + "'")[0].ItemArray[2])
                         {
                             image = new byte[2];
                         }
-                        else if (table.Select("SubDirName='" + sortedNames[i] + "'")[0].ItemArray[2].ToString() == "")
+                        else if (table.Select("SubDirName='" + EscapeSql(sortedNames[i].ToString()) + "'")[0].ItemArray[2].ToString() == "")
                         {
                             image = new byte[1];
                         }
                         else
                         {
-                            image = (byte[])table.Select("SubDirName='" + sortedNames[i] + "'")[0].ItemArray[2];
+                            image = (byte[])table.Select("SubDirName='" + EscapeSql(sortedNames[i].ToString()) + "'")[0].ItemArray[2];
                         }
                         if (image.Length > 100)
                         {
@@ -659,11 +679,20 @@ namespace Horoscope
 
         /// <summary>
         /// Both context menus route here by Tag. The log table is created first, because Cut/Paste,
-        /// Delete and Rename write log rows before changing data.
+        /// Delete and Rename write log rows before changing data. The right-clicked item is made
+        /// current first, since the actions work on selectedItem.
         /// </summary>
         private void MenuItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             string sObject = ((MenuItem)sender).Tag.ToString();
+            TreeViewItem tvi = (TreeViewItem)((ContextMenu)((MenuItem)sender).Parent).PlacementTarget;
+            if (tvi != null && tvi != selectedItem)
+            {
+                if (tvi.ContextMenu == groupMenu)
+                    GroupItem_PreviewMouseLeftButtonDown(tvi, null);
+                else
+                    RecordItem_PreviewMouseLeftButtonDown(tvi, null);
+            }
 
             EnsureLogTable();
 
@@ -716,6 +745,18 @@ namespace Horoscope
                 if (children.Rows[i]["SubDirName"].ToString() == clipboardName)
                 {
                     exists = true;
+                }
+            }
+
+            if (clipboardName.StartsWith("\\"))
+            {
+                for (TreeViewItem node = target; node != null && node != rootItem; node = node.Parent as TreeViewItem)
+                {
+                    if (Convert.ToInt32(node.Tag) == Convert.ToInt32(this.sourceItem.Tag))
+                    {
+                        MessageBox.Show("A group cannot be moved into itself...");
+                        return;
+                    }
                 }
             }
 
@@ -895,10 +936,10 @@ namespace Horoscope
                 var nextGroupNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, "Data\\" + currentDatabase));
                 var dirNo = 0;
                 var groupMap = new Hashtable();
-                // Rows are processed in DirNo order. A row's DirNo is remapped only if its old
+                // Rows are processed with each group before its contents. A row's DirNo is remapped only if its old
                 // parent group was already inserted in this loop. Otherwise it is placed directly
                 // in the target group, which is how the top copied item lands there.
-                var rows = clipboardTable.Select("", "DirNo Asc");
+                var rows = OrderParentsFirst(clipboardTable.Select("", "DirNo Asc"));
                 for (int i = 0; i < rows.Length; i++)
                 {
                     if (rows[i]["SubDirName"].ToString().StartsWith("\\"))
@@ -965,12 +1006,12 @@ namespace Horoscope
             var query = "";
             if (!exists)
             {
-                query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                 var nextGroupNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, "Data\\" + currentDatabase));
                 var dirNo = 0;
                 byte[] image;
                 var groupMap = new Hashtable();
-                var rows = clipboardTable.Select("", "DirNo Asc");
+                var rows = OrderParentsFirst(clipboardTable.Select("", "DirNo Asc"));
                 for (int i = 0; i < rows.Length; i++)
                 {
                     if (DBNull.Value == rows[i]["BufferImg"])
@@ -1103,9 +1144,9 @@ namespace Horoscope
                     // The log row's Remark is the deleted name. It is written before the delete so
                     // the row still exists to be copied.
                     string query = "Insert into LeoPalmDataLog(DirNo,SubDirName,SubDirNo,SubDirDetail,Buffer,BufferImg,ModifyDate,Remark,Action) select DirNo,SubDirName,SubDirNo,SubDirDetail,Buffer,BufferImg,'"
-                        + GetTimestamp() + "','" + EscapeSql(name) + "','Delete' from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedItem.Parent).Tag) + " and SubDirName like '" + EscapeSql(name) + "'";
+                        + GetTimestamp() + "','" + EscapeSql(name) + "','Delete' from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedItem.Parent).Tag) + " and SubDirName = '" + EscapeSql(name) + "'";
                     DBModule.GetExecuteNonQuery(query, "Data\\" + currentDatabase);
-                    query = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedItem.Parent).Tag) + " and SubDirName like '" + EscapeSql(name) + "'";
+                    query = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedItem.Parent).Tag) + " and SubDirName = '" + EscapeSql(name) + "'";
                     DBModule.GetExecuteNonQuery(query, "Data\\" + currentDatabase);
 
                     // The parent node is rebuilt with currentDirNo set to its id, so the list
@@ -1173,7 +1214,7 @@ namespace Horoscope
                         }
                         // The new group's id is one above the highest SubDirNo already in the
                         // file.
-                        string query = "Select Max(SubDirNo)+1 from LeoPalmData";
+                        string query = "Select ifnull(Max(SubDirNo),0)+1 from LeoPalmData";
                         var groupNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, "Data\\" + currentDatabase));
                         // The row goes under currentDirNo, which is the id set by the last click.
                         InsertRecord(currentDirNo, name, groupNo, "", "", new byte[1]);
@@ -1246,7 +1287,7 @@ namespace Horoscope
                             if (!newName.StartsWith("\\")) newName = "\\" + newName;
                         }
 
-                        sourceItem = (TreeViewItem)this.groupTree.SelectedItem;
+                        TreeViewItem refreshItem = (TreeViewItem)this.groupTree.SelectedItem;
                         var remark = newName;
                         var query = "Insert into LeoPalmDataLog(DirNo,SubDirName,SubDirNo,SubDirDetail,Buffer,BufferImg,ModifyDate,Remark,action) select DirNo,subdirname,SubDirNo,SubDirDetail,Buffer,BufferImg,'" + GetTimestamp() + "','"
                             + EscapeSql(remark) + "','Rename' from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)((TreeViewItem)this.groupTree.SelectedItem).Parent).Tag) + " and SubDirName like '" + EscapeSql(oldName) + "'";
@@ -1257,12 +1298,12 @@ namespace Horoscope
 
                         // The parent node is rebuilt so the renamed item appears in its sorted
                         // position.
-                        sourceItem = ((TreeViewItem)this.groupTree.SelectedItem).Parent as TreeViewItem;
+                        refreshItem = ((TreeViewItem)this.groupTree.SelectedItem).Parent as TreeViewItem;
                         currentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)this.groupTree.SelectedItem).Parent).Tag);
                         isRefreshing = true;
-                        sourceItem.Items.Clear();
+                        refreshItem.Items.Clear();
                         isRefreshing = false;
-                        LoadChildren(currentDatabase, ref sourceItem);
+                        LoadChildren(currentDatabase, ref refreshItem);
                     }
                 }
             }

@@ -128,7 +128,7 @@ namespace Horoscope
                                      DataRow row = dttbl.NewRow();
                                     row["Name"] = "Chart";
                                     row["Row"] = _ichartRow;
-                                    row["Col"] = _ichartCol;
+                                    row["Col"] = _ichartVT;
                                     row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
                                     // DataRow lookup by column name ignores case when no other
                                     // column differs only by case, so "colspan" finds the
@@ -160,7 +160,7 @@ namespace Horoscope
                                                 DataRow row = dttbl.NewRow();
                                                 row["Name"] = "row";
                                                 row["Row"] = _iRow;
-                                                row["Col"] = _ichartCol;
+                                                row["Col"] = _ichartVT;
                                                 row["rowspan"] = Grid.GetRowSpan(_Grid.Children[j]);
                                                 row["colspan"] = Grid.GetColumnSpan(_Grid.Children[j]);
                                                 dttbl.Rows.Add(row);
@@ -180,7 +180,7 @@ namespace Horoscope
                                                 DataRow row = dttbl.NewRow();
                                                 row["Name"] = "col";
                                                 row["Row"] = _iRow;
-                                                row["Col"] = _ichartCol;
+                                                row["Col"] = _ichartVT;
                                                 row["rowspan"] = Grid.GetRowSpan(_Grid.Children[j]);
                                                 row["colspan"] = Grid.GetColumnSpan(_Grid.Children[j]);
                                                 dttbl.Rows.Add(row);
@@ -383,7 +383,7 @@ namespace Horoscope
                                 {
                                     DataRow row = dttbl.NewRow();
                                     row["Name"] = "Chart";
-                                    row["Row"] = _ichartRow;
+                                    row["Row"] = _ichartHT;
                                     row["Col"] = _selectedRow;
                                     row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
                                     row["colspan"] = Grid.GetColumnSpan(_Grid.Children[i]);
@@ -413,7 +413,7 @@ namespace Horoscope
                                             {
                                                 DataRow row = dttbl.NewRow();
                                                 row["Name"] = "col";
-                                                row["Row"] = _ichartRow;
+                                                row["Row"] = _ichartHT;
                                                 row["Col"] = _iCol;
                                                 row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
                                                 row["colspan"] = Grid.GetColumnSpan(_Grid.Children[i]);
@@ -434,7 +434,7 @@ namespace Horoscope
                                                 DataRow row = dttbl.NewRow();
 
                                                 row["Name"] = "row";
-                                                row["Row"] = _ichartRow;
+                                                row["Row"] = _ichartHT;
                                                 row["Col"] = _iCol;
                                                 row["rowspan"] = Grid.GetRowSpan(_Grid.Children[i]);
                                                 row["colspan"] = Grid.GetColumnSpan(_Grid.Children[i]);

@@ -50,10 +50,10 @@ namespace Horoscope
                         // is named after its bottom row.
                         if (gridRow >= textBox_Copy_row_Fixed || Row >= textBox_Copy_row_Fixed)
                         {
-                            // A chart that starts at or above the insert point and spans across it
-                            // is stretched by one row instead of moved. The new row then lies
-                            // inside it.
-                            if (gridRow <= textBox_Copy_row_Fixed && Row >= textBox_Copy_row_Fixed && rowspan > 1)
+                            // A chart that starts above the insert point and spans across it is
+                            // stretched by one row instead of moved. The new row then lies inside
+                            // it.
+                            if (gridRow < textBox_Copy_row_Fixed && Row >= textBox_Copy_row_Fixed && rowspan > 1)
                             {
                                 Grid.SetRowSpan(ChartGrid2.Children[i], rowspan + 1);
                                 ((FrmShow)ChartGrid2.Children[i]).Name = "NChart_" + (Row + 1).ToString() + "_" + Col;
@@ -366,6 +366,10 @@ namespace Horoscope
             // to span both columns. The chart becomes Chart_3_1 with one more row of span.
             if (rowsplitter == "row")
             {
+                if (rowN + rowSpan >= RowCount2)
+                {
+                    return;
+                }
                 nRow = row + 1;
                 tblLastCtrlName = "row_" + row + "_" + col;
                 // The splitter between the two rows goes first, because the merged chart covers
@@ -452,6 +456,10 @@ namespace Horoscope
                 // This is the same procedure turned sideways. It walks down the chart's row span
                 // in the column to the right, and the kept right edge is the col splitter of the
                 // first row.
+                if (colN + colSpan >= grid_col)
+                {
+                    return;
+                }
                 ncol = col + 1;
                 tblLastCtrlName = "col_" + row + "_" + col;
                 gridextra = (GridSplitter)System.Windows.LogicalTreeHelper.FindLogicalNode(ChartGrid2, tblLastCtrlName);

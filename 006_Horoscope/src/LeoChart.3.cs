@@ -598,7 +598,7 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
                 if (aith.Children[i].GetType() != typeof(Canvas))
                 {
                     aith.Children.RemoveAt(i);
-                    i = 0;
+                    i = -1;
                 }
             }
             aith.Background = null;
@@ -606,6 +606,10 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
             if (ChartStyleName.StartsWith("Black"))
             {
                 aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+            }
+            else
+            {
+                aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
             }
             if (extension != "")
             {

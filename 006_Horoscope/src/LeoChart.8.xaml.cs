@@ -70,12 +70,14 @@ namespace Horoscope
                     if (aith.Children[i].GetType() != typeof(Canvas))
                     {
                         aith.Children.RemoveAt(i);
-                        i = 0;
+                        i = -1;
                     }
                 }
                 aith.Background = null; aitg.Background = null;
                 if (ChartStyleName.StartsWith("Black"))
                     aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+                else
+                    aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
                 // A non-empty extension means the border is an image. "None" is excluded inside,
                 // so it gets neither an image nor a caption.
                 if (extension != "")

@@ -333,8 +333,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 					iteration.Step = 0;
 
 					// There are six chart-type passes. ChartType flag 0 keeps the global chart
-					// type and scores only when the builder reports a change. Otherwise flag
-					// step+1 enables the step.
+					// type and scores it once, at step 0. Otherwise flag step+1 enables the step.
 					for (; iteration.Step < 6; iteration.Step++)
 					{
 						//ChartType research loop
@@ -350,7 +349,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 							GlobalState.ReportCache.ChartChanged = builder.UpdateIfChanged(sourceChartType, ref GlobalState.ReportCache.ChartTypeToken);
 
-							if (!GlobalState.ReportCache.ChartChanged)
+							if (iteration.Step > 0)
 							{
 								continue;
 							}
@@ -611,7 +610,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 							{
 								// HLLord[h] is the lord of the sign h-1 signs from the transit
 								// sign at slot 0, in the range 1 to 12.
-								HLLord[i1] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(Plord2 + i1 - 2, 12f) + 1f));
+								HLLord[i1] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(Plord2 + i1 - 1, 12f) + 1f));
 							}
 						}
 
@@ -1368,7 +1367,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 																{
 																	for (int kp = 1; kp <= 9; kp++)
 																	{
-																		if (Floor_Rasi[kp] == CalculationHelpers.WrapToTwelve(Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] + Convert.ToInt32(ab[o])) - 1)
+																		if (Floor_Rasi[kp] == CalculationHelpers.WrapToTwelve(Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] + Convert.ToInt32(ab[o]) - 1))
 																		{
 																			int[] arr_d = astro.Lord_of_House(kp, Floor_Rasi, true);
 
@@ -1396,7 +1395,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 																{
 																	for (int kp = 1; kp <= 9; kp++)
 																	{
-																		if (Floor_Rasi[kp] == CalculationHelpers.WrapToTwelve(Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] + Convert.ToInt32(ab[o])) - 1)
+																		if (Floor_Rasi[kp] == CalculationHelpers.WrapToTwelve(Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] + Convert.ToInt32(ab[o]) - 1))
 																		{
 																			var typeVars = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[row.Index][filter.Index][signComparer.PlacementIndex][iteration.Step][divisor.SexIndex];
 
@@ -1429,7 +1428,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 																for (int o = 0; o < ab.Length; o++)
 																{
-																	if ((ab[o].ToString() != "") && (Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] == CalculationHelpers.WrapToTwelve(Floor_Rasi[Nseq] + Convert.ToInt32(ab[o])) - 1))
+																	if ((ab[o].ToString() != "") && (Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] == CalculationHelpers.WrapToTwelve(Floor_Rasi[Nseq] + Convert.ToInt32(ab[o]) - 1)))
 																	{
 																		int[] arr_aal = astro.Lord_of_House(Nseq, Floor_Rasi, true);
 
@@ -1454,7 +1453,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 																for (int o = 0; o < ab.Length; o++)
 																{
-																	if ((ab[o].ToString() != "") && (Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] == CalculationHelpers.WrapToTwelve(Floor_Rasi[Nseq] + Convert.ToInt32(ab[o])) - 1))
+																	if ((ab[o].ToString() != "") && (Floor_Rasi[signComparer.DashaLords[divisor.DashaLevel]] == CalculationHelpers.WrapToTwelve(Floor_Rasi[Nseq] + Convert.ToInt32(ab[o]) - 1)))
 																	{
 																		var typeVars = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[row.Index][filter.Index][signComparer.PlacementIndex][iteration.Step][divisor.SexIndex];
 

@@ -359,15 +359,13 @@ namespace Horoscope
                                 // ChartType is a comma list. Field 0 means "use the globally
                                 // selected chart", and fields 1..6 enable chart slots 0..5.
                                 string[] chartTypes = rule["ChartType"].ToString().Split(',');
-                                // In global mode the chart slot loop still runs all six times with
-                                // the same chart type. Each pass adds into the total under a
-                                // different chartCounter index. A false ChartAvailable skips the
-                                // slot.
+                                // In global mode the chart type is scored once, on the first
+                                // chart slot; the other slots are skipped.
                                 if (Convert.ToBoolean(Convert.ToByte(chartTypes[0])))
                                 {
                                     byte chartType = GlobalState.SqlCache.ChartType;
                                     GlobalState.ReportCache.ChartAvailable = builder.UpdateIfChanged(chartType, ref GlobalState.ReportCache.ChartType);
-                                    if (!GlobalState.ReportCache.ChartAvailable)
+                                    if (chartCounter.Value > 0)
                                     {
                                         continue;
                                     }
@@ -438,13 +436,13 @@ namespace Horoscope
                                         transitNakLord[12] = 0;
                                     }
                                     // ascendantSign is the 0-based sign of transit entry 0. Each
-                                    // house h takes the lord of the sign ((ascendantSign + h - 2)
+                                    // house h takes the lord of the sign ((ascendantSign + h - 1)
                                     // mod 12) + 1. For example, ascendantSign 3 and house 1 give
-                                    // sign 3.
+                                    // sign 4.
                                     sbyte ascendantSign = Convert.ToSByte(Math.Truncate(transitDegrees[0] / 30.0));
                                     for (int house = 1; house <= 12; house++)
                                     {
-                                        transitHouseLord[house] = DallaRa.Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(ascendantSign + house - 2, 12f) + 1f));
+                                        transitHouseLord[house] = DallaRa.Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(ascendantSign + house - 1, 12f) + 1f));
                                     }
                                 }
                                 // ShowChart fills chartRasi for the current chart type through
@@ -891,7 +889,7 @@ namespace Horoscope
                                                 {
                                                     for (int planet = 1; planet <= 9; planet++)
                                                     {
-                                                        if (chartRasi[planet] == CalculationHelpers.WrapToTwelve(chartRasi[state.DashaLords[state.DashaLevel]] + Convert.ToInt32(aspects[aspect])) - 1)
+                                                        if (chartRasi[planet] == CalculationHelpers.WrapToTwelve(chartRasi[state.DashaLords[state.DashaLevel]] + Convert.ToInt32(aspects[aspect]) - 1))
                                                         {
                                                             int[] lordHouses = astronomy.Lord_of_House(planet, chartRasi, true);
                                                             if (lordHouses != null)
@@ -912,7 +910,7 @@ namespace Horoscope
                                                 {
                                                     for (int planet = 1; planet <= 9; planet++)
                                                     {
-                                                        if (chartRasi[planet] == CalculationHelpers.WrapToTwelve(chartRasi[state.DashaLords[state.DashaLevel]] + Convert.ToInt32(aspects[aspect])) - 1)
+                                                        if (chartRasi[planet] == CalculationHelpers.WrapToTwelve(chartRasi[state.DashaLords[state.DashaLevel]] + Convert.ToInt32(aspects[aspect]) - 1))
                                                         {
                                                             for (int group = 0; group < state.GroupCount; group++)
                                                             {
@@ -938,7 +936,7 @@ namespace Horoscope
                                                 string[] aspects = GlobalState.ReportCache.PlanetAspects[planet - 1].Split(',');
                                                 for (int aspect = 0; aspect < aspects.Length; aspect++)
                                                 {
-                                                    if (aspects[aspect] != "" && chartRasi[state.DashaLords[state.DashaLevel]] == CalculationHelpers.WrapToTwelve(chartRasi[planet] + Convert.ToInt32(aspects[aspect])) - 1)
+                                                    if (aspects[aspect] != "" && chartRasi[state.DashaLords[state.DashaLevel]] == CalculationHelpers.WrapToTwelve(chartRasi[planet] + Convert.ToInt32(aspects[aspect]) - 1))
                                                     {
                                                         int[] lordHouses = astronomy.Lord_of_House(planet, chartRasi, true);
                                                         if (lordHouses != null)
@@ -956,7 +954,7 @@ namespace Horoscope
                                                 string[] aspects = GlobalState.ReportCache.PlanetAspects[planet - 1].Split(',');
                                                 for (int aspect = 0; aspect < aspects.Length; aspect++)
                                                 {
-                                                    if (aspects[aspect] != "" && chartRasi[state.DashaLords[state.DashaLevel]] == CalculationHelpers.WrapToTwelve(chartRasi[planet] + Convert.ToInt32(aspects[aspect])) - 1)
+                                                    if (aspects[aspect] != "" && chartRasi[state.DashaLords[state.DashaLevel]] == CalculationHelpers.WrapToTwelve(chartRasi[planet] + Convert.ToInt32(aspects[aspect]) - 1))
                                                     {
                                                         for (int group = 0; group < state.GroupCount; group++)
                                                         {

@@ -244,13 +244,12 @@ namespace Horoscope
                                     if (Convert.ToBoolean(Convert.ToByte(dt.Rows[VariableNo]["ChartType"].ToString().Split(',')[0])))
                                     {
                                         // When the first ChartType flag is set, the configured
-                                        // filter type is used instead of the list. The body then
-                                        // runs only when UpdateIfChanged reports a change, so once
-                                        // the filter type is stored, the remaining ChartType
-                                        // iterations fall through to continue.
+                                        // filter type is used instead of the list, once, on the
+                                        // first ChartType iteration; the others fall through to
+                                        // continue.
                                         byte curChartType = GlobalState.SqlCache.FilterType;
                                         GlobalState.ReportCache.ChartTypeChanged = objcalc.UpdateIfChanged(curChartType, ref GlobalState.ReportCache.FilterType);
-                                        if (!GlobalState.ReportCache.ChartTypeChanged)
+                                        if (ChartType > 0)
                                             continue;
                                     }
                                     else
@@ -329,11 +328,11 @@ namespace Horoscope
                                         for (int i = 1; i <= 12; i++)
                                         {
                                             // TrNkxLordx[i] is the lord of the sign that
-                                            // FloorRemainder(nBirthrasi1 + i - 2, 12) + 1 gives
+                                            // FloorRemainder(nBirthrasi1 + i - 1, 12) + 1 gives
                                             // for house i. For example nBirthrasi1 = 3 and i = 1
-                                            // give sign 3. The HL rules below use it to turn a
+                                            // give sign 4. The HL rules below use it to turn a
                                             // house number into a planet index.
-                                            TrNkxLordx[i] = DallaRa.Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(nBirthrasi1 + i - 2, 12f) + 1f));
+                                            TrNkxLordx[i] = DallaRa.Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(nBirthrasi1 + i - 1, 12f) + 1f));
                                         }
                                     }
 
@@ -1055,7 +1054,7 @@ namespace Horoscope
                                                                                 // sign counts, so two planets in that sign score
                                                                                 // twice.
                                                                                 for (int l = 1; l <= 9; l++)
-                                                                                    if (Rasi[l] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(bh[i])) - 1)
+                                                                                    if (Rasi[l] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(bh[i]) - 1))
                                                                                     {
                                                                                         int[] search = objAstro.Lord_of_House(l, Rasi, true);
                                                                                         if (search != null)
@@ -1084,7 +1083,7 @@ namespace Horoscope
                                                                         for (int l = 0; l < bh.Length; l++)
                                                                             if (bh[l].ToString() != "" && SettingValue[MDADPDnex] < 8)
                                                                                 for (int k = 1; k <= 9; k++)
-                                                                                    if (Rasi[k] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(bh[l])) - 1)
+                                                                                    if (Rasi[k] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(bh[l]) - 1))
                                                                                     {
                                                                                         FilterTypeResult = FilterTypeResult + (GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectsPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][k] * GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectsPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][0]);
                                                                                     }
@@ -1109,7 +1108,7 @@ namespace Horoscope
                                                                         {
                                                                             bh = GlobalState.ReportCache.PlanetAspects[i - 1].Split(',');
                                                                             for (int l = 0; l < bh.Length; l++)
-                                                                                if (bh[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(bh[l])) - 1)
+                                                                                if (bh[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(bh[l]) - 1))
                                                                                 {
                                                                                     int[] search = objAstro.Lord_of_House(i, Rasi, true);
                                                                                     if (search != null)
@@ -1138,7 +1137,7 @@ namespace Horoscope
                                                                         {
                                                                             bh = GlobalState.ReportCache.PlanetAspects[i - 1].Split(',');
                                                                             for (int l = 0; l < bh.Length; l++)
-                                                                                if (bh[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(bh[l])) - 1)
+                                                                                if (bh[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(bh[l]) - 1))
                                                                                 {
                                                                                     FilterTypeResult = FilterTypeResult + (GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectedByPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][i] * GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectedByPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][0]);
                                                                                 }
