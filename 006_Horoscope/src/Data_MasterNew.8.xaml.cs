@@ -606,12 +606,6 @@ namespace Horoscope
             lst = DBModule.GetDataTable(query, "Data\\" + dataFileName, false);
             for (int i = 0; i <= lst.Rows.Count - 1; i++)
             {
-                if (lst.Rows[i]["SubDirName"].ToString().StartsWith("\\"))
-                {
-                    // The recursion descends before the folder row itself is added, so abjx holds
-                    // the deepest rows first. PasteItems puts parents first for this reason.
-                    CopyRowsRecursive(System.Convert.ToInt32(lst.Rows[i]["SubDirNo"]));
-                }
                 // Rows keep their original DirNo and SubDirNo. Renumbering happens only at paste
                 // time.
                 DataRow pm = abjx.NewRow();
@@ -623,6 +617,12 @@ namespace Horoscope
                 pm["BufferImg"] = lst.Rows[i]["BufferImg"];
                 pm["ModifyDate"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
                 abjx.Rows.Add(pm);
+                // The folder row is added before the recursion, so abjx holds each folder ahead
+                // of its contents, the order both pastes take.
+                if (lst.Rows[i]["SubDirName"].ToString().StartsWith("\\"))
+                {
+                    CopyRowsRecursive(System.Convert.ToInt32(lst.Rows[i]["SubDirNo"]));
+                }
             }
         }
 
@@ -729,9 +729,9 @@ namespace Horoscope
                 mm = "Select Max(SubDirNo)+1 from LeoPalmData";
                 var nn = Convert.ToInt32(DBModule.GetExecuteScalar(mm, "Data\\" + dataFileName, false));
                 int od = 0;
-                // Ordering each parent folder's row before its children means its new SubDirNo is
+                // abjx holds each parent folder's row before its children, so its new SubDirNo is
                 // already in the hash when the children are written.
-                DataRow[] rows = OrderParentsFirst(abjx);
+                DataRow[] rows = abjx.Select();
 
                 for (int i10 = 0; i10 < rows.Length; i10++)
                 {
@@ -787,36 +787,6 @@ namespace Horoscope
             // Only the destination is reloaded, since a copy leaves the source unchanged.
             PopulateChildrenFrom(dataFileName, ref ti);
             CurrentDirNo = Convert.ToInt32(tp.Tag);
-        }
-
-        private DataRow[] OrderParentsFirst(DataTable t)
-        {
-            ArrayList folders = new ArrayList();
-            foreach (DataRow r in t.Rows)
-                if (r["SubDirName"].ToString().StartsWith("\\"))
-                    folders.Add(Convert.ToInt32(r["SubDirNo"]));
-            ArrayList placed = new ArrayList();
-            ArrayList order = new ArrayList();
-            bool progress = true;
-            while (progress && order.Count < t.Rows.Count)
-            {
-                progress = false;
-                foreach (DataRow r in t.Rows)
-                {
-                    int parent = Convert.ToInt32(r["DirNo"]);
-                    if (!order.Contains(r) && (!folders.Contains(parent) || placed.Contains(parent)))
-                    {
-                        order.Add(r);
-                        if (r["SubDirName"].ToString().StartsWith("\\"))
-                            placed.Add(Convert.ToInt32(r["SubDirNo"]));
-                        progress = true;
-                    }
-                }
-            }
-            foreach (DataRow r in t.Rows)
-                if (!order.Contains(r))
-                    order.Add(r);
-            return (DataRow[])order.ToArray(typeof(DataRow));
         }
     }
 }

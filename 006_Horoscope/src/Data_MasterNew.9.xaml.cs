@@ -53,7 +53,7 @@ namespace Horoscope
             // fg maps each copied group's old SubDirNo to its new one. Rows are taken with each
             // group before its contents, and a row whose DirNo is in fg is reattached under the new
             // group. A row whose parent has no mapping falls back to CurrentDirNo.
-            DataRow[] drarr = OrderParentsFirst(bfrel);
+            DataRow[] drarr = bfrel.Select();
             byte[] bytedata;
             for (int i = 0; i < drarr.Length; i++)
             {

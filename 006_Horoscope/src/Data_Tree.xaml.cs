@@ -70,26 +70,6 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Orders clipboard rows so that every group row comes before the rows it contains.
-        /// </summary>
-        private static DataRow[] OrderParentsFirst(DataRow[] rows)
-        {
-            var groupIds = new List<int>();
-            foreach (DataRow row in rows)
-                if (row["SubDirName"].ToString().StartsWith("\\")) groupIds.Add(Convert.ToInt32(row["SubDirNo"]));
-            var ordered = new List<DataRow>();
-            foreach (DataRow row in rows)
-                if (!groupIds.Contains(Convert.ToInt32(row["DirNo"]))) ordered.Add(row);
-            for (int i = 0; i < ordered.Count; i++)
-            {
-                if (!ordered[i]["SubDirName"].ToString().StartsWith("\\")) continue;
-                foreach (DataRow row in rows)
-                    if (Convert.ToInt32(row["DirNo"]) == Convert.ToInt32(ordered[i]["SubDirNo"])) ordered.Add(row);
-            }
-            return ordered.ToArray();
-        }
-
-        /// <summary>
         /// The data path must be set before LoadDatabases, which builds its folder from it. Both
         /// menus are built before any tree item is created, because items only take a reference to
         /// them.
@@ -818,8 +798,8 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Appends to clipboardTable every row below group sDirNo, depth first. Nested groups are
-        /// expanded before their own row is added. ModifyDate is reset to now on the copied rows.
+        /// Appends to clipboardTable every row below group sDirNo, depth first. Each nested group's
+        /// own row is added before its contents. ModifyDate is reset to now on the copied rows.
         /// </summary>
         private void AddGroupRows(int sDirNo)
         {
@@ -828,10 +808,6 @@ namespace Horoscope
             rows = DBModule.GetDataTable(query, "Data\\" + currentDatabase);
             for (int i = 0; i < rows.Rows.Count; i++)
             {
-                if (rows.Rows[i]["SubDirName"].ToString().StartsWith("\\"))
-                {
-                    AddGroupRows(Convert.ToInt32(rows.Rows[i]["SubDirNo"]));
-                }
                 DataRow row = this.clipboardTable.NewRow();
                 row["DirNo"] = rows.Rows[i]["DirNo"];
                 row["SubDirName"] = rows.Rows[i]["SubDirName"];
@@ -842,6 +818,10 @@ namespace Horoscope
                 row["ModifyDate"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
 
                 this.clipboardTable.Rows.Add(row);
+                if (rows.Rows[i]["SubDirName"].ToString().StartsWith("\\"))
+                {
+                    AddGroupRows(Convert.ToInt32(rows.Rows[i]["SubDirNo"]));
+                }
             }
         }
 
@@ -936,10 +916,11 @@ namespace Horoscope
                 var nextGroupNo = Convert.ToInt32(DBModule.GetExecuteScalar(query, "Data\\" + currentDatabase));
                 var dirNo = 0;
                 var groupMap = new Hashtable();
-                // Rows are processed with each group before its contents. A row's DirNo is remapped only if its old
-                // parent group was already inserted in this loop. Otherwise it is placed directly
-                // in the target group, which is how the top copied item lands there.
-                var rows = OrderParentsFirst(clipboardTable.Select("", "DirNo Asc"));
+                // Rows are processed in clipboard order, each group before its contents. A row's
+                // DirNo is remapped only if its old parent group was already inserted in this loop.
+                // Otherwise it is placed directly in the target group, which is how the top copied
+                // item lands there.
+                var rows = clipboardTable.Select();
                 for (int i = 0; i < rows.Length; i++)
                 {
                     if (rows[i]["SubDirName"].ToString().StartsWith("\\"))
@@ -1011,7 +992,7 @@ namespace Horoscope
                 var dirNo = 0;
                 byte[] image;
                 var groupMap = new Hashtable();
-                var rows = OrderParentsFirst(clipboardTable.Select("", "DirNo Asc"));
+                var rows = clipboardTable.Select();
                 for (int i = 0; i < rows.Length; i++)
                 {
                     if (DBNull.Value == rows[i]["BufferImg"])
