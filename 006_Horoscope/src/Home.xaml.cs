@@ -326,21 +326,12 @@ namespace Horoscope
                             col_name = col_name.Substring(0, col_name.Length - 1);
                             col_par = col_par.Substring(0, col_par.Length - 1);
 
-                            DataTable dtSchema = DBModule.GetDataTableSchema("Tables", FileName);
-                            bool tableExists = false;
-                            for (int i = 0; i < dtSchema.Rows.Count; i++)
-                            {
-                                if (dtSchema.Rows[i]["TABLE_NAME"].ToString() == "LeoPalmData")
-                                {
-                                    tableExists = true;
-                                    break;
-                                }
-                            }
+                            DBModule.GetDataTableSchema("Tables", FileName);
 
                             // When the target file already has a LeoPalmData table, for example
                             // when an existing database name is entered again, it is dropped after
                             // confirmation so it can be created afresh.
-                            if (tableExists)
+                            if (DBModule.CheckTableExist("LeoPalmData", FileName))
                             {
                                 if (System.Windows.MessageBox.Show("Table already exists. Do you want to overwrite data?", "Warning", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
                                 {
