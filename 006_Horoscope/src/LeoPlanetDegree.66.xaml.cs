@@ -269,10 +269,11 @@ namespace Horoscope
                 strText = strText + HeaderLabels[i] + "\t";
             }
 
-            // strText is not reset between the header appends that follow, so each Append writes
-            // the whole text gathered so far again. The export layout depends on this exact
-            // sequence of appends.
+            // strText is cleared after each of the header appends that follow, so each Append
+            // writes only the labels gathered since the previous one. The export layout depends
+            // on this exact sequence of appends.
             ExportText.Append(strText);
+            strText = "";
 
 
             // This block title spans 5 columns, from 26 to 30. It is one wider than the others
@@ -296,6 +297,7 @@ namespace Horoscope
             strText = strText + HeaderLabels[6] + "\t";
 
             ExportText.Append(strText);
+            strText = "";
 
 
             // The last block title starts at column 31 and spans the 4 columns up to 34.
@@ -317,6 +319,7 @@ namespace Horoscope
             strText = strText + HeaderLabels[7] + "\t";
 
             ExportText.Append(strText);
+            strText = "";
 
 
             // HeaderLabels is reused as the list of sub-labels. The positions matter: 0 is the
@@ -421,8 +424,8 @@ namespace Horoscope
                 strText = strText + HeaderLabels[6] + "\t";
             }
 
-            // Everything written to strText since it was last cleared is appended again here,
-            // including the block titles.
+            // Everything written to strText since it was last cleared is appended here, which is
+            // the sub-labels of the six blocks.
             ExportText.Append(strText);
 
 
@@ -442,7 +445,7 @@ namespace Horoscope
 
             txtBlock.Text = HeaderLabels[0];
             ChartGrid.Children.Add(txtBlock);
-            strText = strText + HeaderLabels[0] + "\t";
+            strText = HeaderLabels[0] + "\t";
 
 
             // Each sub-label in this run is followed by an extra tab on top of the one already
@@ -463,7 +466,7 @@ namespace Horoscope
 
             txtBlock.Text = HeaderLabels[1];
             ChartGrid.Children.Add(txtBlock);
-            strText = strText + HeaderLabels[1] + "\t";
+            strText = HeaderLabels[1] + "\t";
 
             ExportText.Append(strText + "\t");
 
@@ -481,7 +484,7 @@ namespace Horoscope
 
             txtBlock.Text = HeaderLabels[5];
             ChartGrid.Children.Add(txtBlock);
-            strText = strText + HeaderLabels[5] + "\t";
+            strText = HeaderLabels[5] + "\t";
 
             ExportText.Append(strText + "\t");
 
@@ -499,7 +502,7 @@ namespace Horoscope
 
             txtBlock.Text = HeaderLabels[4];
             ChartGrid.Children.Add(txtBlock);
-            strText = strText + HeaderLabels[4] + "\t";
+            strText = HeaderLabels[4] + "\t";
 
             ExportText.Append(strText + "\t");
 
@@ -517,7 +520,7 @@ namespace Horoscope
 
             txtBlock.Text = HeaderLabels[6];
             ChartGrid.Children.Add(txtBlock);
-            strText = strText + HeaderLabels[6] + "\t";
+            strText = HeaderLabels[6] + "\t";
 
             ExportText.Append(strText + "\t");
 
@@ -535,7 +538,7 @@ namespace Horoscope
 
             txtBlock.Text = HeaderLabels[0];
             ChartGrid.Children.Add(txtBlock);
-            strText = strText + HeaderLabels[0] + "\t";
+            strText = HeaderLabels[0] + "\t";
 
             ExportText.Append(strText + "\t");
 
@@ -553,7 +556,7 @@ namespace Horoscope
 
             txtBlock.Text = HeaderLabels[1];
             ChartGrid.Children.Add(txtBlock);
-            strText = strText + HeaderLabels[1] + "\t";
+            strText = HeaderLabels[1] + "\t";
 
             ExportText.Append(strText + "\t");
 
@@ -571,7 +574,7 @@ namespace Horoscope
 
             txtBlock.Text = HeaderLabels[5];
             ChartGrid.Children.Add(txtBlock);
-            strText = strText + HeaderLabels[5] + "\t";
+            strText = HeaderLabels[5] + "\t";
 
             ExportText.Append(strText + "\t");
 
@@ -589,7 +592,7 @@ namespace Horoscope
 
             txtBlock.Text = HeaderLabels[6];
             ChartGrid.Children.Add(txtBlock);
-            strText = strText + HeaderLabels[6] + "\t";
+            strText = HeaderLabels[6] + "\t";
 
             ExportText.Append(strText + "\t");
 
