@@ -254,6 +254,7 @@ namespace Horoscope
 					ChartGrid.Children.Add(textBlock);
 					ExportText.Append(text.Replace(":", TimeSeparator) + "\t");
 				}
+				skipStart = false;
 				// An end degree of exactly zero is treated as having no end: the row is left open
 				// with only its start cells, and the next start lands on the same grid row.
 				if (!EndDegrees.Contains(i) || !(Math.Abs(Convert.ToDouble(EndDegrees[i])) > 0.0))
