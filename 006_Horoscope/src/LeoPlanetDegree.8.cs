@@ -134,6 +134,8 @@ namespace Horoscope
 						textBlock.Text = text;
 						this.ChartGrid.Children.Add(textBlock);
 					}
+					else
+					{
 					textBlock = new TextBlock();
 					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					textBlock.FontSize = this.fontSettings.TextSize23;
@@ -144,9 +146,10 @@ namespace Horoscope
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
 					textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 					// aizg is indexed by the stored planet number, so it needs an entry for every
-					// value SignPlanetIndexes can hold, including 0.
+					// nonzero value SignPlanetIndexes can hold.
 					textBlock.Text = this.aizg[(int)b2];
 					this.ChartGrid.Children.Add(textBlock);
+					}
 					b += 1;
 				}
 				// Set explicitly to the last data row, so the separators span rows 0 to 12 (13
