@@ -652,7 +652,8 @@ namespace Horoscope
                             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
                             run.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
                             paragraph.Inlines.Add(run);
-                            PredictionDocument.Blocks.Add(paragraph);
+                            if (paragraph.Parent == null)
+                                PredictionDocument.Blocks.Add(paragraph);
                         }
                         else
                         {
@@ -665,8 +666,9 @@ namespace Horoscope
                             foreach (Run item in runs)
                                 paragraph.Inlines.Add(item);
                             // All runs go into the one paragraph created above, and that same
-                            // paragraph object is what gets added here.
-                            PredictionDocument.Blocks.Add(paragraph);
+                            // paragraph object is added here only once.
+                            if (paragraph.Parent == null)
+                                PredictionDocument.Blocks.Add(paragraph);
                         }
                     }
                 }
