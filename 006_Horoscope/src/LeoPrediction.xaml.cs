@@ -83,6 +83,7 @@ namespace Horoscope
             textLength = DallaRa.GlobalFunction.gPredictionText.Length;
             string predictionStr = "";
             int loop2 = 0;
+            bool greaterThan30 = false;
             loopfrom = 0;
             // Walks the five markers in a fixed order: MDFrom, MDTo, the If line, Else, EndIf.
             // Each search starts where the previous marker ended, so the markers must appear in
@@ -100,6 +101,7 @@ namespace Horoscope
                 else if (loop1 == 2)
                 {
                     loopfrom = DallaRa.GlobalFunction.gPredictionText.IndexOf("<If(VPYear-DOB>30)>", loop2);
+                    greaterThan30 = loopfrom != -1;
                     if (loopfrom == -1)
                         loopfrom = DallaRa.GlobalFunction.gPredictionText.IndexOf
                             ("<If(VPYear-DOB<30)>", loop2);
@@ -117,16 +119,17 @@ namespace Horoscope
 
                 if (loopfrom != -1)
                 {
-                    // The same age test is used whichever If marker was found, ">30" or "<30". A
-                    // gap of exactly 30 counts as not under 30.
-                    bool SubDasaMahadaConditions =
+                    // The age test follows the If marker that was found, ">30" or "<30". A
+                    // gap of exactly 30 satisfies neither.
+                    bool SubDasaMahadaConditions = greaterThan30 ?
+                        (DallaRa.GlobalFunction.ActiveSet.OptPredictionYear -
+                        DallaRa.GlobalFunction.ActiveSet.DOB.Year > 30) :
                         (DallaRa.GlobalFunction.ActiveSet.OptPredictionYear -
                         DallaRa.GlobalFunction.ActiveSet.DOB.Year < 30);
                     // MDFrom, MDTo and the If marker always copy the text before them. Text before
-                    // Else is kept only when the prediction year minus the birth year is under 30,
-                    // and text before EndIf only when it is 30 or more. For example, born 1990
-                    // with prediction year 2015 gives 25, so the If branch is kept and the Else
-                    // branch is dropped.
+                    // Else is kept only when the age test holds, and text before EndIf only when
+                    // it does not. For example, born 1990 with prediction year 2015 gives 25, so
+                    // with the "<30" marker the If branch is kept and the Else branch is dropped.
                     if (loop1 < 3 || (loop1 == 3 && SubDasaMahadaConditions) ||
                         (loop1 == 4 && !SubDasaMahadaConditions))
                     {
@@ -178,13 +181,12 @@ namespace Horoscope
                     loop2 = loopfrom;
             }
 
-            // After the loop, loopfrom holds the EndIf result. When EndIf is absent, the tail is
-            // copied to the end of the text. When it is present, only the text between the last
-            // kept marker and EndIf is appended, and anything after EndIf is not copied.
+            // After the loop, loopfrom holds the EndIf result. Whether or not EndIf is present,
+            // the tail from the last found marker to the end of the text is copied.
             if (loopfrom == -1)
                 loopfrom = textLength;
 
-            predictionStr += DallaRa.GlobalFunction.gPredictionText.Substring(loop2, loopfrom - loop2);
+            predictionStr += DallaRa.GlobalFunction.gPredictionText.Substring(loop2, textLength - loop2);
             if (DallaRa.GlobalFunction.gPredictionText == "")
                 DallaRa.GlobalFunction.gPredictionText = string.Empty;
 
