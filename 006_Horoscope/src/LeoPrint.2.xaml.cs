@@ -123,6 +123,7 @@ namespace Horoscope {
           // The date and weekday are printed only on the first row of each date, which is when
           // dateRowCount reaches 1.
           dateRowCount = 0;
+          bestPercent = 0;
           for (int timeIndex = 0; timeIndex < timeTable.Rows.Count; timeIndex++)
           {
             if (rc >= maxRows)
@@ -184,6 +185,7 @@ namespace Horoscope {
                     merged = true;
                     break;
                   }
+                  if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaElectionalColumns)) return;
                   dateRowCount++;
                   // On a window's first emission, prev* still holds -1 or "" if nothing was
                   // recorded. In that case the current record's values are printed.
@@ -217,6 +219,7 @@ namespace Horoscope {
                 // is added.
                 if (prevTithiText != tithiText || prevSign != sign || prevNakshatra != nakshatra)
                 {
+                  if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaElectionalColumns)) return;
                   dateRowCount++;
                   AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                     prevTithiText, SignNames[prevSign], NakshatraNames2[prevNakshatra]);
@@ -258,6 +261,7 @@ namespace Horoscope {
                     merged = true;
                     break;
                   }
+                  if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaElectionalColumns)) return;
                   dateRowCount++;
                   AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                     prevTithiText, SignNames[prevSign], NakshatraNames2[prevNakshatra]);
@@ -297,6 +301,7 @@ namespace Horoscope {
               {
                 if (hasEnd)
                 {
+                  if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaElectionalColumns)) return;
                   dateRowCount++;
                   AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                     tithiText, SignNames[sign], NakshatraNames2[nakshatra]);
@@ -317,6 +322,7 @@ namespace Horoscope {
               {
                 if (hasEnd)
                 {
+                  if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaElectionalColumns)) return;
                   dateRowCount++;
                   AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                     tithiText, SignNames[sign], NakshatraNames2[nakshatra]);
@@ -348,6 +354,7 @@ namespace Horoscope {
                     // current values and the walk ends.
                     if (timeTable.Rows[timeIndex][1].ToString() == endTime)
                     {
+                      if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaElectionalColumns)) return;
                       dateRowCount++;
                       AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                         tithiText, SignNames[sign], NakshatraNames2[nakshatra]);
@@ -361,6 +368,7 @@ namespace Horoscope {
                     // Identical values end the walk without another row.
                     if (prevTithiText == tithiText && prevSign == sign && prevNakshatra == nakshatra)
                       break;
+                    if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaElectionalColumns)) return;
                     dateRowCount++;
                     AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                       prevTithiText, SignNames[prevSign], NakshatraNames2[prevNakshatra]);
@@ -442,6 +450,7 @@ namespace Horoscope {
           started = false;
           hasEnd = false;
           dateRowCount = 0;
+          bestPercent = 0;
           for (int timeIndex = 0; timeIndex < timeTable.Rows.Count; timeIndex++)
           {
             if (rc >= maxRows)
@@ -490,6 +499,7 @@ namespace Horoscope {
                     merged = true;
                     break;
                   }
+                  if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns)) return;
                   dateRowCount++;
                   AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                     prevTithiText == "" ? tithiText : prevTithiText,
@@ -515,6 +525,7 @@ namespace Horoscope {
               {
                 if (prevTithiText != tithiText || prevSign != sign || prevNakshatra != nakshatra)
                 {
+                  if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns)) return;
                   dateRowCount++;
                   AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                     prevTithiText, SignNames[prevSign], NakshatraNames2[prevNakshatra]);
@@ -553,6 +564,7 @@ namespace Horoscope {
                     merged = true;
                     break;
                   }
+                  if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns)) return;
                   dateRowCount++;
                   AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                     prevTithiText, SignNames[prevSign], NakshatraNames2[prevNakshatra]);
@@ -587,6 +599,7 @@ namespace Horoscope {
               {
                 if (hasEnd)
                 {
+                  if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns)) return;
                   dateRowCount++;
                   AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                     tithiText, SignNames[sign], NakshatraNames2[nakshatra]);
@@ -603,6 +616,7 @@ namespace Horoscope {
               {
                 if (hasEnd)
                 {
+                  if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns)) return;
                   dateRowCount++;
                   AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                     tithiText, SignNames[sign], NakshatraNames2[nakshatra]);
@@ -630,6 +644,7 @@ namespace Horoscope {
                     nakshatra = muhurtaProcess.Alf[CurrentIndex].MuArr.Nakshatra[2];
                     if (timeTable.Rows[timeIndex][1].ToString() == endTime)
                     {
+                      if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns)) return;
                       dateRowCount++;
                       AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                         tithiText, SignNames[sign], NakshatraNames2[nakshatra]);
@@ -641,6 +656,7 @@ namespace Horoscope {
                     }
                     if (prevTithiText == tithiText && prevSign == sign && prevNakshatra == nakshatra)
                       break;
+                    if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns)) return;
                     dateRowCount++;
                     AddMuhurtaRow(table, rc, dateIndex, dateRowCount == 1, startTime, endTime, bestPercent,
                       prevTithiText, SignNames[prevSign], NakshatraNames2[prevNakshatra]);
@@ -752,6 +768,15 @@ namespace Horoscope {
       table = CreateMuhurtaTable(width, height, columnWidths, rowCount);
       pageGrid = CreateMuhurtaPageGrid(marginLeft, marginTop, right, bottom, width, height);
       viewbox = CreateMuhurtaViewbox();
+      return true;
+    }
+
+    private bool EnsureMuhurtaRow(ref int rc, int maxRows, ref Grid table, ref Grid pageGrid, ref Viewbox viewbox, double left, double right, double top, double bottom, double width, double height, double[] columnWidths)
+    {
+      if (rc < maxRows) return true;
+      rc = -1;
+      if (!NextMuhurtaPage(ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, columnWidths, maxRows)) return false;
+      rc++;
       return true;
     }
 
