@@ -261,14 +261,21 @@ namespace Horoscope
         #region "Report Form Button Event"
 
         /// <summary>
-        /// Only From is set, and under the guard, so To keeps its value and no search runs until
-        /// another control triggers one.
+        /// From is set to today under the guard. Outside free Date mode, To is set to From plus one
+        /// step, and the search then runs.
         /// </summary>
         private void todaybt_Click(object sender, RoutedEventArgs e)
         {
             clbln = true;
             FromDateDP.SelectedDate = new System.DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+            if ((bool)DateRadio.IsChecked == false)
+            {
+                DateTime tmpfdate = (DateTime)(FromDateDP.SelectedDate);
+                tmpfdate = (iMoveDays == 30) ? tmpfdate.AddMonths(1) : tmpfdate.AddDays(iMoveDays);
+                ToDateDP.SelectedDate = new System.DateTime(tmpfdate.Year, tmpfdate.Month, tmpfdate.Day);
+            }
             clbln = false;
+            SearchButton_Click(null, null);
         }
         /// <summary>
         /// Moves From back by one step, then sets To to the new From plus one step, so the range
@@ -494,7 +501,7 @@ namespace Horoscope
             }
             clbln = true;
             clDate = (DateTime)FromDateDP.SelectedDate;
-            clDate = clDate.AddDays(iMoveDays);
+            clDate = (iMoveDays == 30) ? clDate.AddMonths(1) : clDate.AddDays(iMoveDays);
             ToDateDP.SelectedDate = new System.DateTime(clDate.Year, clDate.Month, clDate.Day);
             clbln = false;
             SearchButton_Click(null, null);
