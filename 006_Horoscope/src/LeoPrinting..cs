@@ -322,6 +322,9 @@ namespace Horoscope
 
                 mon1 = "";
             }
+            // Once entries wrap, the first column pair is full, so its last row is the deepest.
+            if (m402 > m407)
+                m406 = m407 + 1;
 
             Border br00 = new Border();
             // These two borders sit under rows 0 and 1 and set the place line and headings apart
@@ -356,8 +359,8 @@ namespace Horoscope
                 br00.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(br00, 1);
                 Grid.SetColumn(br00, im500[i500]);
-                // Each rule runs from the heading row down to m406, which is the row of the last
-                // entry placed.
+                // Each rule runs from the heading row down to m406, which is the deepest row
+                // holding an entry.
                 Grid.SetRowSpan(br00, m406);
                 m403.Children.Add(br00);
             }
