@@ -751,7 +751,7 @@ namespace Horoscope
                                 if (timeBuffer[i] != 1 && timeBuffer[i - 1] != 1)
                                 {
                                     ts = from;
-                                    vivhtithi = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime).Replace(":", TimeSeparator);
+                                    vivhtithi = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime).Replace(":", TimeSeparator);
                                     av = vivhfrm;
                                     vivhfrm = av + timeto + vivhtithi + ts + dttime;
                                     arl3.Add(vivhfrm);
