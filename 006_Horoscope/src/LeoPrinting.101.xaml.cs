@@ -435,8 +435,8 @@ namespace Horoscope
             int RasiMin1 = -1, RasiMin2 = -1, RasiMax1 = -1, RasiMax2 = -1;
             string TimeMax = "", TimeMin = "";
             TmType tmTmp = new TmType();
-            // i is a byte, so dateTable is expected to hold no more than 255 rows.
-            for (byte i = 0; i < dateTable.Rows.Count; i++)
+            // i is an int, so dateTable may hold any number of rows.
+            for (int i = 0; i < dateTable.Rows.Count; i++)
             {
                 flg = false;
                 // The sign and time trackers are reset for each day so that values never carry
