@@ -116,7 +116,7 @@ namespace Horoscope
                         // timing. It then flushes the pending row before opening a month header.
                         if (dtTmp.Month != ((DtType)animStartDates[i]).Month)
                         {
-                            if (r > 0) dt3.Rows.Add(row);
+                            if (r > 0 && !row.IsNull("SNo")) dt3.Rows.Add(row);
 
                             dtTmp = ((DtType)animStartDates[i]);
 
@@ -218,7 +218,7 @@ namespace Horoscope
                         // loop.
                         if (dtTmp.Month != ((DtType)panchakStartDates[q]).Month)
                         {
-                            if (r > 0) dt3.Rows.Add(row);
+                            if (r > 0 && !row.IsNull("SNo")) dt3.Rows.Add(row);
 
                             dtTmp = ((DtType)panchakStartDates[q]);
 
@@ -500,9 +500,8 @@ namespace Horoscope
                 Grid.SetColumnSpan(Sbrd, 2);
 
                 // A type title takes one row in the current half. Filling the left half attaches
-                // Grd and moves on to the right half. Filling the right half here only attaches
-                // tGrd. The page itself is added only from the month heading and data branches
-                // below.
+                // Grd and moves on to the right half. Filling the right half here makes the title
+                // the last cell, so it attaches tGrd and runs the closing steps.
                 if (tkr == 0)
                 {
                     Grd.RowDefinitions[irow].Height = new GridLength(16 * rowHeightUnit);
@@ -530,6 +529,7 @@ namespace Horoscope
                         irow = 0;
                         tkr = 0;
                         lFlxd.Children.Add(tGrd);
+                        FinishPanchangTable(lFlxd, headerIndx, rws, stg, prntCGrd);
                     }
                 }
 
@@ -951,6 +951,71 @@ namespace Horoscope
 
             // Cleared once the page is built.
             GlobalFunction.ActiveSet = null;
+        }
+
+        // Closing steps once the right half is full: outer rules, frame, and adding to the page.
+        private void FinishPanchangTable(Grid lFlxd, int headerIndx, int rws, Viewbox stg, Grid prntCGrd)
+        {
+            Border Sbrd;
+            int[] hRows = new int[3] { 0, 0, headerIndx };
+            VerticalAlignment[] hAligns = new VerticalAlignment[3] { VerticalAlignment.Top, VerticalAlignment.Bottom, VerticalAlignment.Bottom };
+            for (int i = 0; i < hRows.Length; i++)
+            {
+                Sbrd = new Border();
+                Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
+                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+                Sbrd.VerticalAlignment = hAligns[i];
+                Grid.SetRow(Sbrd, hRows[i]);
+                Grid.SetColumn(Sbrd, 0);
+                Grid.SetColumnSpan(Sbrd, rws);
+                lFlxd.Children.Add(Sbrd);
+            }
+
+            int[] vCols = useRoundedBorder ? new int[2] { 0, 1 } : new int[4] { 0, 1, 5, 0 };
+            for (int i = 0; i < vCols.Length; i++)
+            {
+                Sbrd = new Border();
+                Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
+                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                Sbrd.HorizontalAlignment = i == 3 ? System.Windows.HorizontalAlignment.Left : System.Windows.HorizontalAlignment.Right;
+                Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
+                Grid.SetRow(Sbrd, 0);
+                Grid.SetColumn(Sbrd, vCols[i]);
+                Grid.SetRowSpan(Sbrd, headerIndx + 1);
+                lFlxd.Children.Add(Sbrd);
+            }
+
+            if (!useRoundedBorder)
+            {
+                Sbrd = new Border();
+                Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
+                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+                Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
+                Grid.SetRow(Sbrd, headerIndx);
+                Grid.SetColumn(Sbrd, 0);
+                Grid.SetColumnSpan(Sbrd, rws);
+                lFlxd.Children.Add(Sbrd);
+            }
+
+            Border tgrd = new Border();
+            if (useRoundedBorder)
+            {
+                tgrd.BorderThickness = new Thickness(1, 1, 1, 1);
+                tgrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                tgrd.CornerRadius = new CornerRadius(borderCornerRadius);
+            }
+
+            AddRangeRowRules(ref lFlxd, 2, 2, headerIndx);
+            AddVerticalRulesAt(ref lFlxd, 1, new int[3] { 0, 2, 4 }, headerIndx);
+
+            tgrd.Child = lFlxd;
+            stg.Child = tgrd;
+            prntCGrd.Children.Add(stg);
+            Page.Children.Add(prntCGrd);
         }
     }
 }
