@@ -49,7 +49,7 @@ namespace Horoscope
             DtType temproDate = new DtType();
 
             // currMaxRow is the number of event kinds, 1 to 14. tithiCurm holds the last month
-            // that got a heading. tithiPrev counts kinds that produced any dates.
+            // that got a heading. tithiPrev counts kinds that produced any rows.
             int tithiCurm = 0, tithiPrev = 0; String s1 = ""; int currMaxRow = 14, totalMuhurta = 0; byte b1 = 0, u = 0, b3 = 0, b5 = 0;
             String gsp = "0,"; string strTime;
             Hashtable hForDays, hForDate, hForTime, hForDayNo, hForFestName;
@@ -245,10 +245,6 @@ namespace Horoscope
                 gsp = gsp + b3.ToString() + "," + u.ToString() + ",";
                 gsp = gsp + "-1,-1,0,-1,-1,1,0,0,Ind.##" + GlobalFunction.MaleSet.City + "##S";
                 ParseInputSet(gsp);
-                // Each kind that yields dates adds one to tithiPrev. This reserves a slot for that
-                // kind's heading row when rows are shared out over columns.
-                if (dateTable.Rows.Count > 0)
-                    tithiPrev++;
                 ArrayList arrTime1 = new ArrayList();
                 for (int i = 0; i < dateTable.Rows.Count; i++)
                 {
@@ -354,8 +350,12 @@ namespace Horoscope
                         }
                     }
                 }
+                // Each kind that yields rows adds one to tithiPrev. This reserves a slot for that
+                // kind's heading row when rows are shared out over columns.
+                if (temp.Select("MuhurtaType=" + ar).Length > 0)
+                    tithiPrev++;
             }
-            // The total counts every table row plus one heading row per kind with dates. That is
+            // The total counts every table row plus one heading row per kind with rows. That is
             // the number of row slots to place.
             totalMuhurta = totalMuhurta + tithiPrev;
             // tr is the number of columns across all pages. Middle pages hold ColCount columns
@@ -683,9 +683,9 @@ namespace Horoscope
                                 vSe2.Child = grid;
                                 viewbox.Child = vSe2;
                                 sni.Children.Add(viewbox); Page.Children.Add(sni);
-                                // A new page is started only while kinds remain. Otherwise the
+                                // A new page is started only while kinds or rows remain. Otherwise the
                                 // finished page is left as the last one.
-                                if (p1 < currMaxRow)
+                                if (p1 < currMaxRow || i < dataRows.Length)
                                 {
                                     // With a page limit, building stops once MaxPages pages are
                                     // done, and ActiveSet is then not cleared. Without a limit,
@@ -1052,7 +1052,7 @@ namespace Horoscope
                             viewbox.Child = vSe2;
                             sni.Children.Add(viewbox); Page.Children.Add(sni);
 
-                            if (p1 < currMaxRow)
+                            if (p1 < currMaxRow || i < dataRows.Length - 1)
                             {
                                 if (isPageLimited)
                                 {
