@@ -129,8 +129,8 @@ namespace Horoscope
             var serial = 0;
             int monthNo = 0;
             DataRow row = null;
-            // skipStart is set when a period continues into the next entry. It also carries over
-            // from one type's pass into the next.
+            // skipStart is set when a period continues into the next entry. It is cleared once the
+            // merged row is written.
             bool skipStart = false;
             // Walks keys 0 to count - 1 in order, skipping any key the dates table does not hold.
             // The tables are read only when the count is above zero. So each report call must hand
@@ -232,6 +232,7 @@ namespace Horoscope
                         row["Time"] = startText + " - " + endText;
                         // The weekday table holds an index into WeekdayNames.
                         row["Day"] = WeekdayNames[Convert.ToInt32(sarvarthWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -297,6 +298,7 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(siddhiWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -361,6 +363,7 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(amritWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -424,6 +427,7 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(amritSiddhiWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -487,6 +491,7 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(dwipushkarWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -550,6 +555,7 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(tripushkarWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -613,6 +619,7 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(guruPushyaWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -677,17 +684,18 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(raviPushyaWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
             }
             // Each table row takes one slot and each type heading takes one more. So the slot
-            // count is the row count plus the eight headings. Example: 92 table rows give 100
-            // slots.
+            // count is the row count plus one heading for each type that has rows. Example: 92
+            // table rows spread over all eight types give 100 slots.
             int typeCount = 8;
             // serial is reused here as a plain total; numbering of table rows is finished by this
             // point.
-            serial = table.Rows.Count + typeCount;
+            serial = table.Rows.Count + table.DefaultView.ToTable(true, "Type").Rows.Count;
             int totalSlots = serial;
             // The report is planned as three pages. The first two get floor(totalSlots / 3) slots
             // each, and the third gets what is left (see the pageIndex == 3 step). Example: 100
