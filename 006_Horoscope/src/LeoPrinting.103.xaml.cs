@@ -81,7 +81,7 @@ namespace Horoscope
             int jw = 14;
 
 
-            // count of muhurta types that have dates
+            // count of muhurta types that have time windows
 
             int az = 0;
 
@@ -229,12 +229,9 @@ namespace Horoscope
                 pb = pb + "-1,-1,0,-1,-1,1,0,0,Ind.##" + DallaRa.GlobalFunction.MaleSet.City + "##S";
                 ParseInputSet(pb);
 
-                // az counts the types with at least one candidate date. It sizes the section
+                // az counts the types with at least one time window. It sizes the section
                 // heading rows in sno.
-                if (dateTable.Rows.Count > 0)
-                {
-                    az += 1;
-                }
+                int ajkStart = ajk;
 
                 var vf = new ArrayList();
                 // hig is reset for each type, so a type's first dated day always opens with a
@@ -375,10 +372,15 @@ namespace Horoscope
                     }
                 }
 
+                if (ajk > ajkStart)
+                {
+                    az += 1;
+                }
+
                 muhurtaNo += 1;
             } while (muhurtaNo <= jw);
 
-            // Every muhurta type that has candidate dates also takes one section heading row, so
+            // Every muhurta type that has a time window also takes one section heading row, so
             // az is added to the data-row count. sno is then the number of grid rows the placement
             // loop below fills.
             ajk = ajk + az;
@@ -430,6 +432,15 @@ namespace Horoscope
                 {
                     ncol5 = ncol5 + 1;
                 }
+            }
+
+            // With fewer rows than columns, every row goes to the fourth sub-grid.
+            if (lab7 == 0)
+            {
+                ncol2 = 0;
+                ncol3 = 0;
+                ncol4 = 0;
+                ncol5 = sno;
             }
 
             double AdtX = b;
@@ -723,13 +734,13 @@ namespace Horoscope
 
 
             Grid.SetRow(grActive4, GrdRow);
-            Grid.SetColumn(grActive4, 3);
+            Grid.SetColumn(grActive4, (lab7 == 0) ? 0 : 3);
 
 
             // es1 is the type whose heading was placed last. ef2 selects the sub-grid being
             // filled, 0 to 3 from left to right.
             int es1 = 0;
-            int ef2 = 0;
+            int ef2 = (lab7 == 0) ? 3 : 0;
             hig = 0;
             // row1 now counts rows inside the current sub-grid, not rows of Grd1. The headings in
             // ba are indexed by MuhurtaType - 1, so their order must follow muhurtaNo above, not
