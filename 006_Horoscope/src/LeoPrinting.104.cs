@@ -416,7 +416,7 @@ namespace Horoscope {
 					row["Rasi"] = "";
 					row["Date"] = 0;
 					row["MonthNo"] = 0;
-					row["Year"] = entryDate.Year;
+					row["Year"] = startDate.Year;
 					row["Time"] = "";
 					entries.Rows.Add(row);
 
@@ -430,7 +430,7 @@ namespace Horoscope {
 					row["Rasi"] = riseSetNames[0];
 					row["Date"] = 0;
 					row["MonthNo"] = 0;
-					row["Year"] = entryDate.Year;
+					row["Year"] = startDate.Year;
 					row["Time"] = "";
 					entries.Rows.Add(row);
 				} else {
@@ -508,7 +508,7 @@ namespace Horoscope {
 					row["Rasi"] = "";
 					row["Date"] = 0;
 					row["MonthNo"] = 0;
-					row["Year"] = entryDate.Year;
+					row["Year"] = startDate.Year;
 					row["Time"] = "";
 					entries.Rows.Add(row);
 
@@ -522,7 +522,7 @@ namespace Horoscope {
 					row["Rasi"] = retroDirectNames[0];
 					row["Date"] = 0;
 					row["MonthNo"] = 0;
-					row["Year"] = entryDate.Year;
+					row["Year"] = startDate.Year;
 					row["Time"] = "";
 					entries.Rows.Add(row);
 				} else {
