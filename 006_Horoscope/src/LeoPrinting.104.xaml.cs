@@ -733,12 +733,12 @@ namespace Horoscope
                             // nakshatra, and the next part starts from that cut.
                             if (currentNakshatra != previousNakshatra)
                             {
-                                if (nakshatraList.Count > 0)
+                                if (nakshatraList.Count > 0 && nakshatraList[nakshatraList.Count - 1].ToString() == NakshatraNames2[previousNakshatra])
                                 {
                                     // If the last stored entry already belongs to the previous
                                     // nakshatra, the new interval is joined to its time cell with
                                     // "|" instead of adding a new entry.
-                                    if (nakshatraList[nakshatraList.Count - 1].ToString() == NakshatraNames2[previousNakshatra] && timeBuffer[slot] != 1 && timeBuffer[slot - 1] != 1)
+                                    if (timeBuffer[slot] != 1 && timeBuffer[slot - 1] != 1)
                                     {
                                         splitTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime);
                                         timeList[timeList.Count - 1] = timeList[timeList.Count - 1] + "|" + startTime + "-" + splitTime;
@@ -938,10 +938,10 @@ namespace Horoscope
                 muhurtaTable.Rows.Add(dataRow);
             }
 
-            // The split counts the data rows plus 6, then subtracts the 4 header rows from each
-            // half. Example: 50 data rows gives 56, half 28 each, so 24 data rows per panel. With
-            // 51 data rows, 57 gives 29 and 28, so 25 rows go left and 24 rows right.
-            int totalRows = muhurtaTable.Rows.Count + 6;
+            // The split counts the data rows plus 8, then subtracts the 4 header rows from each
+            // half. Example: 50 data rows gives 58, half 29 each, so 25 data rows per panel. With
+            // 51 data rows, 59 gives 30 and 29, so 26 rows go left and 25 rows right.
+            int totalRows = muhurtaTable.Rows.Count + 8;
             int half = totalRows / 2;
             int leftRows = 0;
             int rightRows = 0;
@@ -1478,6 +1478,7 @@ namespace Horoscope
             {
                 if (MaxPages == PageNumber2)
                 {
+                    DallaRa.GlobalFunction.OptCalanderMode = optCalanderMode;
                     return;
                 }
                 PageNumber2++;
