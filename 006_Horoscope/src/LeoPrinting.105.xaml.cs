@@ -142,6 +142,14 @@ namespace Horoscope
                 dateMode = (byte)2;
                 FillDates();
             }
+            else
+            {
+                GlobalFunction.ActiveSet = activeSet;
+                Astronomy.SetAstroData();
+                MuhurtaResult = muhurtaProcess.InitializeMuhurtaInputVariables(timeformat);
+                dateMode = (byte)2;
+                FillDates();
+            }
         }
 
         /// <summary>
@@ -287,7 +295,9 @@ namespace Horoscope
                 case 2180: ind = ResolveSyllableVowelGroupC(str1, str2); break;
                 case 2190: ind = ResolveConstant10(); break;
                 case 2200: ind = ResolveSyllableVowelGroupD(str1, str2); break;
-                case 2210: ind = ResolveSyllableVowelGroupE(str1, str1, str2); break;
+                // The K helper reads the letters after the K: the second letter, then two and three
+                // letters from there.
+                case 2210: ind = ResolveSyllableVowelGroupE(dayplanet.Length > 1 ? dayplanet.Substring(1, 1) : dix, dayplanet.Length > 2 ? dayplanet.Substring(1, 2) : dix, dayplanet.Length > 3 ? dayplanet.Substring(1, 3) : diy); break;
                 case 2220: ind = ResolveSyllableVowelGroupF(str1, str2); break;
                 case 2230: ind = ResolveSyllableVowelGroupG(str1, str2); break;
                 case 2240: ind = ResolveSyllableVowelGroupH(str1, str2); break;
@@ -439,7 +449,7 @@ namespace Horoscope
                 default:
                     if (str2 == "AI") return 92;
                     else if (str2 == "AU") return 93;
-                    else return 96; 
+                    else return 89; 
             }
         }
         private int ResolveSyllableVowelGroupC(string str1, string str2)
