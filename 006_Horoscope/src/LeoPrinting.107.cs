@@ -259,26 +259,27 @@ namespace Horoscope
 				}
 				else
 				{
+					bool nameWritten = false;
 					for (int j = 0; j < entryCount; j++)
 					{
 						entryDate.NumToDateType(Convert.ToDouble(entryTimes[j]));
 						// Only the month and year are compared, not the day. For DOB 15 Mar 2023
 						// (endDate 15 Apr) any entry from 1 Mar to 30 Apr 2023 is shown. For DOB
-						// 15 Dec 2023 (endDate 15 Jan 2024) an entry in January 2024 fails the
-						// year test. If every entry is dropped, the planet gets no row.
-						if (entryDate.Month >= DallaRa.GlobalFunction.ActiveSet.DOB.Month)
+						// 15 Dec 2023 (endDate 15 Jan 2024) entries from December 2023 to January
+						// 2024 are shown. If every entry is dropped, the planet gets no row.
+						if (entryDate.Year * 12 + entryDate.Month >= DallaRa.GlobalFunction.ActiveSet.DOB.Year * 12 + DallaRa.GlobalFunction.ActiveSet.DOB.Month)
 						{
-							if (entryDate.Month <= endDate.Month || (entryDate.Month == 12 && endDate.Month == 1))
+							if (entryDate.Year * 12 + entryDate.Month <= endDate.Year * 12 + endDate.Month)
 							{
-								if (entryDate.Year == DallaRa.GlobalFunction.ActiveSet.DOB.Year)
+								if (entryDate.Year == DallaRa.GlobalFunction.ActiveSet.DOB.Year || entryDate.Year == endDate.Year)
 								{
 									grid.RowDefinitions.Add(new RowDefinition());
 									row++;
-									// The name is written only on the row for entry 0; later
-									// entries leave column 0 blank, and so does a shown entry
-									// whose entry 0 was dropped.
-									if (j == 0)
+									// The name is written only on the planet's first shown row;
+									// later rows leave column 0 blank.
+									if (!nameWritten)
 									{
+										nameWritten = true;
 										textBlock = new TextBlock();
 										textBlock.FontSize = (double)this.SmallFontSize2;
 										textBlock.FontFamily = this.Fonts.TextFamily11;
