@@ -44,13 +44,10 @@ namespace Horoscope
                 if (dr.Length > 0)
                 {
                     blank = false;
-                    // LoadPageSetup2 runs for every PageNo row, not only the one that matches. The
-                    // loop also keeps going after a match. So the fields LoadPageSetup2 sets end
-                    // up holding the values of the last PageNo row, while the local layout arrays
-                    // hold the values of the matching row.
+                    // LoadPageSetup2 runs only for the PageNo row that matches, so the fields it
+                    // sets and the local layout arrays hold the values of the same row.
                     for (int x = 0; x < dr.Length; x++)
                     {
-                        LoadPageSetup2(PaperName, dr[x]["PageType"].ToString());
                         string pageType = dr[x]["PageType"].ToString();
                         string[] tempType;
                         tempType = pageType.Split('-');
@@ -58,6 +55,7 @@ namespace Horoscope
                         // PageNumber is 3.
                         if (Convert.ToInt32(tempType[1]) == PageNumber)
                         {
+                            LoadPageSetup2(PaperName, dr[x]["PageType"].ToString());
                             // PageSize is a ';' list of at least seven numbers, parsed with the
                             // current culture. Index 0 is not read here, 1 is the page height, 2
                             // goes to alco, and 3 to 6 are the left, top, right and bottom
@@ -506,7 +504,7 @@ namespace Horoscope
                 moveHeadingX = 0;
                 moveHeadingY = 0;
                 // If the paper matched no PageNo, parity or All row, Values is still null here.
-                for (int i = 0; i < Values.Length; i++)
+                for (int i = 0; Values != null && i < Values.Length; i++)
                 {
                     RepeatCount = 0;
                     if (Values[i].Split(',')[0].StartsWith("Image") || Values[i].Split(',')[0].StartsWith("Text"))
