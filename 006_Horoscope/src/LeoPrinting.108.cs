@@ -323,6 +323,7 @@ namespace Horoscope
                 // Planets that have no events add no rows and no bottom border.
                 if (retroCount != 0 || combustCount != 0)
                 {
+                    int firstRow = row + 1;
                     if (retroCount == 0 && combustCount > 0)
                     {
                         for (int k = 0; k < combustCount; k++)
@@ -347,7 +348,7 @@ namespace Horoscope
                                 row += 1;
 
                                 //dg: name
-                                if (k == 0)
+                                if (row == firstRow)
                                 {
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
@@ -446,7 +447,7 @@ namespace Horoscope
                                 row += 1;
 
                                 //dg: name
-                                if (k == 0)
+                                if (row == firstRow)
                                 {
                                     tb = new TextBlock();
                                     tb.FontSize = (double)SmallFontSize2;
@@ -565,7 +566,7 @@ namespace Horoscope
                                         row += 1;
 
                                         //symbol and name
-                                        if (k == 0)
+                                        if (row == firstRow)
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
@@ -650,7 +651,7 @@ namespace Horoscope
                                         table.RowDefinitions.Add(new RowDefinition());
                                         row += 1;
                                         //dg: name
-                                        if (firstShown == false && k == 0)
+                                        if (firstShown == false && row == firstRow)
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
@@ -739,7 +740,7 @@ namespace Horoscope
                                         table.RowDefinitions.Add(new RowDefinition());
                                         row += 1;
                                         //dg: name
-                                        if (k == 0)
+                                        if (row == firstRow)
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
@@ -824,7 +825,7 @@ namespace Horoscope
                                         row += 1;
 
                                         //dg: name
-                                        if (firstShown == false && k == 0)
+                                        if (firstShown == false && row == firstRow)
                                         {
                                             tb = new TextBlock();
                                             tb.FontSize = (double)SmallFontSize2;
@@ -914,7 +915,7 @@ namespace Horoscope
                                     row += 1;
 
                                     //dg: name
-                                    if (k == 0)
+                                    if (row == firstRow)
                                     {
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
@@ -1003,7 +1004,7 @@ namespace Horoscope
                                     row += 1;
 
                                     //dg: name
-                                    if (k == 0)
+                                    if (row == firstRow)
                                     {
                                         tb = new TextBlock();
                                         tb.FontSize = (double)SmallFontSize2;
