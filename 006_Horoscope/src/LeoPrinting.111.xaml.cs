@@ -418,17 +418,19 @@ namespace Horoscope
             byte[] planet1Flags = new byte[entryCount];
             int[] planet1Signs = new int[entryCount];
             double[] planet1Times = new double[entryCount];
-            // Each entry keeps its own index i, so the slots of entries from other years stay at
-            // their default zero in all three arrays.
+            // kept packs the entries kept for the year at the front, so index n in all three
+            // planet 1 arrays refers to the same entry.
+            int kept = 0;
             for (int i = 0; i < entryCount; i++)
             {
                 entryDate.NumToDateType(Convert.ToDouble(hashSp[i]));
                 // Both bounds are dt.Year, so only entries dated inside the report year pass.
                 if (entryDate.Year >= dt.Year && entryDate.Year <= dt.Year)
                 {
-                    planet1Flags[i] = Convert.ToByte(hashOthersp[i]);
-                    planet1Times[i] = Convert.ToDouble(hashSp[i]);
-                    planet1Signs[i] = Convert.ToInt32(hashEp[i]);
+                    planet1Flags[kept] = Convert.ToByte(hashOthersp[i]);
+                    planet1Times[kept] = Convert.ToDouble(hashSp[i]);
+                    planet1Signs[kept] = Convert.ToInt32(hashEp[i]);
+                    kept++;
                 }
             }
 
@@ -506,6 +508,7 @@ namespace Horoscope
             int index1 = 0;
             int index4 = 0;
             int index6 = 0;
+            int shifted1 = -1, shifted4 = -1, shifted6 = -1;
 
             Row = 0;
             // Merges planets 1, 4 and 6 into shared rows, one row per step. Each step settles on
@@ -527,17 +530,18 @@ namespace Horoscope
                     // one before use, e.g. 5 becomes 4. The shifted value is written back into
                     // planet1Signs so that the equality test when printing compares the same
                     // number.
-                    if (planet1Flags[index1] == 0)
+                    if (planet1Flags[index1] == 0 && shifted1 != index1)
                     {
                         sign = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(sign - 1, 12));
                         planet1Signs[index1] = sign;
+                        shifted1 = index1;
                         flag = planet1Flags[index1];
                     }
                 }
                 if (index4 < planet4Times.Length)
                 {
                     // Same retrograde shift for planet 4, stored in place for the same reason.
-                    if (planet4Flags[index4] == 0) planet4Signs[index4] = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(planet4Signs[index4] - 1, 12));
+                    if (planet4Flags[index4] == 0 && shifted4 != index4) { planet4Signs[index4] = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(planet4Signs[index4] - 1, 12)); shifted4 = index4; }
                     // With planet 1 used up, the held sign starts from planet 4's own entry. sign
                     // and flag are not reset between steps, so without this they would still hold
                     // the value from an earlier row.
@@ -562,10 +566,10 @@ namespace Horoscope
                 if (index6 < planet6Times.Length)
                 {
                     // Same retrograde shift for planet 6, stored in place.
-                    if (planet6Flags[index6] == 0) planet6Signs[index6] = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(planet6Signs[index6] - 1, 12));
-                    // Once planet 4 has no entries left, the held sign restarts from planet 6's
-                    // current entry. This replaces any sign taken from planet 1 in the same step.
-                    if (index4 == planet4Times.Length) { sign = planet6Signs[index6]; flag = planet6Flags[index6]; }
+                    if (planet6Flags[index6] == 0 && shifted6 != index6) { planet6Signs[index6] = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(planet6Signs[index6] - 1, 12)); shifted6 = index6; }
+                    // Once planets 1 and 4 have no entries left, the held sign restarts from
+                    // planet 6's current entry.
+                    if (index1 == planet1Times.Length && index4 == planet4Times.Length) { sign = planet6Signs[index6]; flag = planet6Flags[index6]; }
                     // Same ordering rule as for planet 4, measured against whatever sign the row
                     // holds after planets 1 and 4. The row therefore shows the earliest of the
                     // three current entries by that rule.
