@@ -184,7 +184,8 @@ namespace Horoscope
                 secondRun.FontWeight = FontWeights.Bold;
                 cellBlock.Inlines.Add((Inline)secondRun);
                 Run thirdRun = new Run();
-                thirdRun.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabelsFullNm"), ref resourceManager)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                settings.Latitude.StrToLatLongType(Latitudes[latIndex]);
+                thirdRun.Text = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabelsFullNm"), ref resourceManager)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
                 thirdRun.FontFamily = Fonts.TextFamily11;
                 thirdRun.FontSize = (double)TitleFontSize2;
                 thirdRun.FontWeight = FontWeights.Bold;
