@@ -195,7 +195,9 @@ namespace Horoscope
                 text.Inlines.Add(run);
 
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("DirectionLabelsFullNm"), ref languageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                DallaRa.SetClass headingSet = new DallaRa.SetClass();
+                headingSet.Latitude.StrToLatLongType(Latitudes[latitudeIndex]);
+                run.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("DirectionLabelsFullNm"), ref languageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(headingSet.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
