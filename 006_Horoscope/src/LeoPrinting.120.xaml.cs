@@ -275,7 +275,7 @@ namespace Horoscope
 							// runs past the first month's rows, so the band grows to the longer
 							// month. On the first band ccl starts at -1, so only the i3 == 0
 							// branch applies.
-							if ((i3 == 0) || (lyrw == ccl))
+							if ((i3 == 0) || (lyrw >= ccl))
 							{
 								lyoutgr.RowDefinitions.Add(new RowDefinition());
 								ccl = lyrw;
