@@ -357,6 +357,7 @@ namespace Horoscope
             string[] DataVal = null;
             int LalCount1 = -1;
             int LalCount2 = -1;
+            double LastRowDate = 0;
             // Times and numbers use this font. WPF substitutes a fallback if it is not installed,
             // which changes how the columns fit.
             FontFamily MasaFont1 = new FontFamily("Arial Narrow");
@@ -1128,7 +1129,7 @@ namespace Horoscope
                         // StartSunRise is reused here as scratch and no longer holds the month's
                         // first sunrise. If several changes fall in one date, only the last one
                         // stays in StrTmp.
-                        StartSunRise = Convert.ToDouble(datarows[i - 1]["date"]);
+                        StartSunRise = i > 0 ? Convert.ToDouble(datarows[i - 1]["date"]) : LastRowDate;
 
                         double gg = 0;
                         gg = ComputeLocalHours(ref StartSunRise);
@@ -1137,6 +1138,7 @@ namespace Horoscope
                         soo = Convert.ToInt32(datarows[i]["SNo"]);
                     }
                     LalCount2 = LalCount1;
+                    LastRowDate = Convert.ToDouble(datarows[i]["date"]);
                 }
                 if (datarows.Length > 0)
                 {
@@ -1163,6 +1165,7 @@ namespace Horoscope
                                 Calc.FormatDegreeMinuteSecond(gg, out StrTmp);
                                 soo = Convert.ToInt32(nextrows[0]["SNo"]);
                                 LalCount2 = LalCount1;
+                                LastRowDate = Convert.ToDouble(nextrows[0]["date"]);
                             }
                         }
                     }
