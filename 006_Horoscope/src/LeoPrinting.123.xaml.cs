@@ -571,7 +571,7 @@ namespace Horoscope
                     Grid_Top.Children.Add(Text);
                     s++;
                     sJ++;
-                    if (s > rcount)
+                    if (s >= rcount)
                     {
                         break;
                     }
