@@ -510,7 +510,7 @@ namespace Horoscope
 					SN.Text = String.Format("{0:D2}", Convert.ToInt32(fnt[clki])) + ":" + s;
 					grid.Children.Add(SN);
 					clki += 1;
-					if (clki > cunt)
+					if (clki >= cunt)
 					{
 						break;
 					}
