@@ -337,6 +337,7 @@ namespace Horoscope
                 // ttCity is reused as scratch text and is cleared so the next entry starts empty.
                 ttCity = "";
             }
+            if (CntWeek > 0) rwNo = wkDay + 1;
             // The footnote is written at most once, no matter how many dates differ. It goes in
             // row 0, aligned right, starting at column 4.
             if (DateDiff)
