@@ -622,6 +622,22 @@ namespace Horoscope
               tableGrid.Children.Add((UIElement) textBlock5_1);
             }
           }
+          else
+          {
+            ++num13;
+            TextBlock textBlock5_1 = new TextBlock();
+            textBlock5_1.HorizontalAlignment = HorizontalAlignment.Center;
+            textBlock5_1.VerticalAlignment = VerticalAlignment.Center;
+            Run run5_1 = new Run();
+            run5_1.FontFamily = this.Fonts.DigitFont;
+            run5_1.Text = "----";
+            run5_1.FontSize = (double) this.CellFontSize;
+            run5_1.Foreground = (Brush) new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
+            textBlock5_1.Inlines.Add((Inline) run5_1);
+            Grid.SetColumn((UIElement) textBlock5_1, num13);
+            Grid.SetRow((UIElement) textBlock5_1, num6);
+            tableGrid.Children.Add((UIElement) textBlock5_1);
+          }
         }
         // num13 counts the cells written for this row. Every column from num13 + 1 through 13 gets
         // a "----" placeholder, so rows with fewer parsed dates still fill the grid.
