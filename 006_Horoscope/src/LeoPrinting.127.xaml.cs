@@ -188,7 +188,7 @@ namespace Horoscope
                     UniqueRow = KrantiSamyaTable.NewRow();
                     UniqueRow["SrNo"] = SrNo;
                     UniqueRow["Year"] = YearPrev;
-                    UniqueRow["MonthNo"] = "";
+                    UniqueRow["MonthNo"] = DBNull.Value;
                     UniqueRow["StartDate"] = "";
                     UniqueRow["StartTime"] = "";
                     UniqueRow["EndDate"] = "";
@@ -220,7 +220,7 @@ namespace Horoscope
                     UniqueRow = KrantiSamyaTable.NewRow();
                     UniqueRow["SrNo"] = SrNo;
                     UniqueRow["Year"] = YearPrev;
-                    UniqueRow["MonthNo"] = "";
+                    UniqueRow["MonthNo"] = DBNull.Value;
                     UniqueRow["StartDate"] = "";
                     UniqueRow["StartTime"] = "";
                     UniqueRow["EndDate"] = "";
