@@ -552,7 +552,7 @@ namespace Horoscope
 
                 // Whichever way isDelhi goes, rt holds the chosen city, whose dates are shown, and
                 // rt1 the other city, used only for comparison. Only Rows[0] of each table is
-                // read, so both tables need a row for the year.
+                // read, and a year that either table lacks gets no dates.
                 if (isDelhi == false)
                 {
                     rt = DBModule.GetDataTable("Select * from Festival_Satyanarayan_Ujjain where year=" + dtTemp.Year, "LeoMaster", true);
@@ -564,7 +564,7 @@ namespace Horoscope
                     rt = DBModule.GetDataTable("Select * from Festival_Satyanarayan_Delhi where year=" + dtTemp.Year, "LeoMaster", true);
                 }
 
-                int g = rt.Columns.Count;
+                int g = Math.Min(rt.Rows.Count, rt1.Rows.Count);
                 int k = 9;
                 if (g > 0)
                 {
@@ -656,7 +656,7 @@ namespace Horoscope
                 // After the first cell, e steps 10, 11, 0, 1 ... 9 for j = 1 to 12, giving twelve
                 // more month slots. At j = 13, e wraps to 10 again and the break ends the loop.
                 // Each year row therefore holds at most 13 month cells, one per header column.
-                for (int j = 1; j < 14; j++)
+                for (int j = 1; g > 0 && j < 14; j++)
                 {
                     e = (int)CalculationHelpers.FloorRemainderFloat(e + 1, 12);
                     k = e;
