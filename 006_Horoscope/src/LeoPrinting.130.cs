@@ -123,6 +123,9 @@ namespace Horoscope
             columnDef = new ColumnDefinition();
             columnDef.Width = new GridLength(40d*FontScaleX);
             grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition();
+            columnDef.Width = new GridLength(40d*FontScaleX);
+            grid.ColumnDefinitions.Add(columnDef);
             var text = default(TextBlock);
             // Row layout: rows 0 and 1 hold the title, row 2 holds the location line, rows 3 to 10
             // hold the rotated headings, and rows 11 onward hold the years. The row counter must
