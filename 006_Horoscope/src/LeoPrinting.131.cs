@@ -632,10 +632,10 @@ namespace Horoscope
 				yearstart_dt.Month=yearstart_date.Month;
 				yearstart_dt.Year=yearstart_date.Year;
 				
-				// One query per year, and only Rows[0] is ever read, so each year is expected to
-				// have a single row.
+				// One query per year, and only Rows[0] is read; a year without a row gets no
+				// dates.
 				DataTable table = DBModule.GetDataTable("Select * from Festival_JainChodas_Delhi where year="+yearstart_date.Year, "LeoMaster",true);
-				totalcolumn = table.Columns.Count;
+				totalcolumn = table.Rows.Count;
 				
 				// The opening month 9 pair is read from the plain _0_ columns. It goes straight to
 				// page-1 columns 1 and 2, outside the wrap check below.
@@ -701,7 +701,7 @@ namespace Horoscope
 				// Loops 1 to 11 step through months 10, 11 and 0 to 8. Loop 12 wraps back to month
 				// 9 and loop 13 to month 10. With the opening pair this gives 2 + 22 + 2 = 26
 				// cells per year, 13 per page.
-				for(int loop=1;loop<14;loop++)
+				for(int loop=1;totalcolumn>0 && loop<14;loop++)
 				{
 					caturuvarsi=(int)CalculationHelpers.FloorRemainderFloat(caturuvarsi+1,12);
 					for(int j=0;j< 2; j++)
@@ -727,8 +727,8 @@ namespace Horoscope
 						
 						cloumnValue=table.Rows[0][_colValuek].ToString().Split(' ');
 						
-						// A value that does not split into two parts adds no cell and does not
-						// advance tcol, so the later cells of that year move one column left.
+						// A value that does not split into two parts prints ---- in its own
+						// column, so the later cells of that year keep their months.
 						if(cloumnValue.Length == 2)
 						{
 					        // The _0_ date is always read; the _1_ date is shown only when not
@@ -841,6 +841,36 @@ namespace Horoscope
 								totalrow=totalrow+1;
 								tcol=1;
 							
+							}
+							if(totalrow==1)
+							{
+								Grid.SetColumn(t22, tcol);
+								Grid.SetRow(t22, col);
+								InGrid2_actenekadashiRpt.Children.Add(t22);
+							}
+							else if(totalrow==2 )
+							{
+								Grid.SetColumn(t22, tcol);
+								Grid.SetRow(t22, col2);
+								InGrid1_actenekadashiRpt.Children.Add(t22);
+							}
+						}
+						else
+						{
+							tcol=tcol+1;
+							t22 = new TextBlock();
+							t22.HorizontalAlignment=HorizontalAlignment.Center;
+							t22.VerticalAlignment=VerticalAlignment.Center;
+							run27_EkadashiRpt = new Run();
+							run27_EkadashiRpt.FontFamily=Fonts.Font18;
+							run27_EkadashiRpt.Text="----";
+							run27_EkadashiRpt.FontSize = CellFontSize;
+							run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
+							t22.Inlines.Add(run27_EkadashiRpt);
+							if(tcol>13)
+							{
+								totalrow=totalrow+1;
+								tcol=1;
 							}
 							if(totalrow==1)
 							{
