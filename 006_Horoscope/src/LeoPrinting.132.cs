@@ -151,7 +151,7 @@ namespace Horoscope
                     int cc4 = 0;
                     for (cc4 = 0; cc4 < timeTable.Rows.Count; cc4++)
                     {
-                        // In this layout, rows whose timeBuffer entry is 1 are skipped entirely
+                        // In this layout, rows whose timeBuffer entry is 1 are skipped
                         // and do not close the running segment. Only the end-of-day check at 391
                         // flushes it. In the second layout, by contrast, a 1 ends the segment
                         // immediately at 853.
@@ -618,6 +618,27 @@ namespace Horoscope
                                     }
                                 }
                             }
+                        }
+                        else if ((cc4 == timeTable.Rows.Count - 1) && m1 && m2)
+                        {
+                            // A last row marked 1 still prints the segment left open.
+                            clr++;
+                            if (clr == 1)
+                            {
+                                Sb.Append(dateTable.Rows[kk1][0].ToString().Replace("/", DateSeparator) + "\t");
+                                Sb.Append(WeekdayNames[Convert.ToInt32(dateTable.Rows[kk1][1])] + "\t");
+                            }
+                            else
+                                Sb.Append("\t\t\t");
+                            Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
+                            Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                            Sb.Append(maxScore + "%\t");
+                            Sb.Append(str2 + "\t");
+                            Sb.Append(SignNames[lgn] + "\t");
+                            Sb.Append(NakshatraNames2[nak] + "\r\n");
+
+                            m1 = false; m2 = false;
+                            maxScore = 0;
                         }
                     }
                 }
