@@ -101,8 +101,8 @@ namespace Horoscope
 						muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
 						recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
 						// A date goes into the first list when the moon sign (Rasi[2] + 1) is not
-						// in array2[i], or when the sign Rasi[1] + 1 is not in array3[i % 4].
-						if (!array2[i].Contains(Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] + 1)) || !array3[Convert.ToInt32(i % 4)].Contains(Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1] + 1)))
+						// in array2[i], and the sign Rasi[1] + 1 is not in array3[i % 4].
+						if (!("," + array2[i] + ",").Contains("," + Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] + 1) + ",") && !("," + array3[Convert.ToInt32(i % 4)] + ",").Contains("," + Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1] + 1) + ","))
 						{
 							// flag and flag2 let each date appear at most once per sign in each
 							// list. The date is written at the first window that qualifies.
@@ -122,7 +122,7 @@ namespace Horoscope
 						}
 						// The second list tests only the moon sign against array2[i], so it can
 						// hold dates that the first list skips.
-						if (!array2[i].Contains(Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] + 1)) && !flag2)
+						if (!("," + array2[i] + ",").Contains("," + Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] + 1) + ",") && !flag2)
 						{
 							text = dateTable.Rows[j][0].ToString();
 							dtType.StrToDtType(text);
