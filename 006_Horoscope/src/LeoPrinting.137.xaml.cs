@@ -417,6 +417,12 @@ namespace Horoscope
             outerDate.RowDefinitions[pdfX].Height = new GridLength(16 * global_ZoomScale);
             outerDate.Children.Add(pdfBorder1);
             pdfX++;
+            if (pdfX >= qqq2)
+            {
+                pdfX = 0;
+                cntr1++;
+                outerGrid.Children.Add(outerDate);
+            }
 
             for (int cntr2 = 0; cntr2 < tbl_Bhadras.Rows.Count; cntr2++)
             {
