@@ -234,7 +234,8 @@ namespace Horoscope
             run.FontWeight = FontWeights.Bold;
             textblock.Inlines.Add(run);
             run = new Run();
-            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int) GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+            world.Latitude.StrToLatLongType(Latitudes[0]);
+            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int) GlobalFunction.DirectionLbl(world.Latitude.Direction)];
             
             run.FontFamily = Fonts.TextFamily11;
             run.FontSize = TitleFontSize2;
