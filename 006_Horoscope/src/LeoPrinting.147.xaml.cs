@@ -230,9 +230,10 @@ namespace Horoscope
                 tb.Inlines.Add(run4);
 
                 run4 = new Run();
-                // The direction label is picked by the active latitude's direction, looked up in a
+                // The direction label is picked by the table latitude's direction, looked up in a
                 // localized list.
-                run4.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                settings.Latitude.StrToLatLongType(Latitudes[latIndex]);
+                run4.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
                 run4.FontFamily = Fonts.TextFamily11;
                 run4.FontSize = TitleFontSize2;
                 run4.FontWeight = FontWeights.Bold;
