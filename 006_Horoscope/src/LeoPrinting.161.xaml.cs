@@ -231,7 +231,8 @@ namespace Horoscope
                 rn.FontWeight = FontWeights.Bold;
                 tbl.Inlines.Add(rn);
                 rn = new Run();
-                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)(GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction))];
+                _si.Latitude.StrToLatLongType(Latitudes[_i]);
+                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)(GlobalFunction.DirectionLbl(_si.Latitude.Direction))];
                 rn.FontFamily = Fonts.TextFamily11;
                 rn.FontSize = TitleFontSize2;
                 rn.FontWeight = FontWeights.Bold;
