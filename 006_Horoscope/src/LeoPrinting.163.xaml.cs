@@ -174,9 +174,9 @@ namespace Horoscope
                     _tb.Inlines.Add(_run);
 
                     _run = new Run();
-                    // The direction is read from the set that is active on entry, because
-                    // ActiveSet is replaced only further down.
-                    _run.Text = GlobalState.ExpandTemplateSegments(_rm.GetString("DirectionLabelsFullNm"), ref _rm)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                    // The direction is read from the table's own latitude.
+                    _sc.Latitude.StrToLatLongType(Latitudes[I]);
+                    _run.Text = GlobalState.ExpandTemplateSegments(_rm.GetString("DirectionLabelsFullNm"), ref _rm)[(int)GlobalFunction.DirectionLbl(_sc.Latitude.Direction)];
                     _run.FontFamily = Fonts.TextFamily11;
                     _run.FontSize = TitleFontSize2;
                     _run.FontWeight = FontWeights.Bold;
