@@ -185,9 +185,10 @@ namespace Horoscope
                 run.FontWeight = System.Windows.FontWeights.Bold;
                 tb.Inlines.Add(run);
 
+                sc.Latitude.StrToLatLongType(Latitudes[z]);
                 var run1 = new System.Windows.Documents.Run()
                 {
-                    Text = ((ChartData.SplitResourceText((akum.GetString("DirectionLabelsFullNm")), ref akum))[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)])
+                    Text = ((ChartData.SplitResourceText((akum.GetString("DirectionLabelsFullNm")), ref akum))[(int)DallaRa.GlobalFunction.DirectionLbl(sc.Latitude.Direction)])
                 };
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
