@@ -230,10 +230,11 @@ namespace Horoscope
                 BelroTraText.Inlines.Add(run);
 
                 run = new Run();
-                // The direction word is read from whatever ActiveSet holds at this point. The
-                // fixed set built further down is installed only later in the loop, so moving that
-                // assignment above this line changes which set's direction is printed.
-                run.Text = GlobalState.ExpandTemplateSegments(RM.GetString("DirectionLabelsFullNm"), ref RM)[(int)(GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction))];
+                // The direction word is taken from the latitude the table is calculated for, so it
+                // matches the printed latitude.
+                SetClass hdrSet = new SetClass();
+                hdrSet.Latitude.StrToLatLongType(Latitudes[u]);
+                run.Text = GlobalState.ExpandTemplateSegments(RM.GetString("DirectionLabelsFullNm"), ref RM)[(int)(GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction))];
                 
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
