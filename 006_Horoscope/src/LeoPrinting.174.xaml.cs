@@ -189,6 +189,7 @@ namespace Horoscope
             }
 
             currentDate = default(DallaRa.DtType);
+            skipNext = false;
             // Type 2, siddhi tables; same steps as the Type 1 loop.
             for (int i = 0; i < siddhiCount; i++)
             {
@@ -251,6 +252,7 @@ namespace Horoscope
             }
 
             currentDate = default(DallaRa.DtType);
+            skipNext = false;
             // Type 3, amrit tables; same steps as the Type 1 loop.
             for (int i = 0; i < amritCount; i++)
             {
@@ -313,6 +315,7 @@ namespace Horoscope
             }
 
             currentDate = default(DallaRa.DtType);
+            skipNext = false;
             // Type 4, amritSiddhi tables; same steps as the Type 1 loop.
             for (int i = 0; i < amritSiddhiCount; i++)
             {
@@ -375,6 +378,7 @@ namespace Horoscope
             }
 
             currentDate = default(DallaRa.DtType);
+            skipNext = false;
             // Type 5, dwipushkar tables; same steps as the Type 1 loop.
             for (int i = 0; i < dwipushkarCount; i++)
             {
@@ -437,6 +441,7 @@ namespace Horoscope
             }
 
             currentDate = default(DallaRa.DtType);
+            skipNext = false;
             // Type 6, tripushkar tables; same steps as the Type 1 loop.
             for (int i = 0; i < tripushkarCount; i++)
             {
@@ -499,6 +504,7 @@ namespace Horoscope
             }
 
             currentDate = default(DallaRa.DtType);
+            skipNext = false;
             // Type 7, guruPushya tables; same steps as the Type 1 loop.
             for (int i = 0; i < guruPushyaCount; i++)
             {
@@ -561,6 +567,7 @@ namespace Horoscope
             }
 
             currentDate = default(DallaRa.DtType);
+            skipNext = false;
             // Type 8, raviPushya tables; same steps as the Type 1 loop.
             for (int i = 0; i < raviPushyaCount; i++)
             {
@@ -623,6 +630,7 @@ namespace Horoscope
             }
 
             currentDate = default(DallaRa.DtType);
+            skipNext = false;
             // Type 9, raviYoga tables; same steps as the Type 1 loop.
             for (int i = 0; i < raviYogaCount; i++)
             {
@@ -684,16 +692,15 @@ namespace Horoscope
                 }
             }
 
-            // yogaTypeCount is both the number of Type values set above and the number of
-            // yoga-name headings, one per kind.
+            // yogaTypeCount is the number of Type values set above.
             int yogaTypeCount = 9;
             // Each kind gets one extra rendered row for its yoga-name heading, and that row is not
             // in yogaTable. So totalRows is the number of slots the layout will fill: every table
-            // row takes one slot, whether it is a month heading or a period, and each kind adds
-            // one more. The four page sizes worked out below add up to exactly totalRows. The last
-            // slot filled is therefore the last row of column 4 on the fourth page, and a page's
-            // content reaches Page only when its column 4 fills.
-            rowCounter = yogaTable.Rows.Count + yogaTypeCount;
+            // row takes one slot, whether it is a month heading or a period, and each kind with
+            // rows adds one more. The four page sizes worked out below add up to exactly
+            // totalRows. The last slot filled is therefore the last row of column 4 on the fourth
+            // page, and a page's content reaches Page only when its column 4 fills.
+            rowCounter = yogaTable.Rows.Count + yogaTable.DefaultView.ToTable(true, "Type").Rows.Count;
             int totalRows = rowCounter;
             // The table is printed over four pages. Pages one to three each get a quarter of
             // totalRows, rounded down, and the fourth page takes whatever is left. Example: 101
@@ -1087,7 +1094,7 @@ namespace Horoscope
                             column4.Children.Add(cell);
                             columnRow += 1;
                             // Filling column 4 closes the page. The rules, frame and scaling are
-                            // added, the page goes onto Page and, unless this is the last kind, a
+                            // added, the page goes onto Page and, unless this is the fourth page, a
                             // new page is begun. The same block follows a period row and a month
                             // heading further down, and all three copies must be kept alike.
                             // Closing can happen right after a yoga-name heading, so a page may
@@ -1204,9 +1211,9 @@ namespace Horoscope
                                 pageGrid.Children.Add(viewbox);
                                 Page.Children.Add(pageGrid);
                                 Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.yys);
-                                // After the last kind no new page is begun, and AddCurrentPage is
+                                // After the fourth page no new page is begun, and AddCurrentPage is
                                 // not called from here for that final page.
-                                if (type < yogaTypeCount)
+                                if (pageCount < 4)
                                 {
                                     // With alcy set, only PageNumber2 advances and no page is
                                     // added through AddCurrentPage. Once PageNumber2 has reached
@@ -1497,8 +1504,8 @@ namespace Horoscope
                     }
 
                     // A change of MonthNo makes this row a month heading. The text is the akst
-                    // entry for the month, then akte, then the year read from the row that
-                    // follows. Heading rows are placed by the shared block at the end of the loop.
+                    // entry for the month, then akte, then the year of this heading row.
+                    // Heading rows are placed by the shared block at the end of the loop.
                     // Period rows are placed inside the else branch and leave by continue.
                     if (monthNo != System.Convert.ToInt32(rows[position]["MonthNo"]))
                     {
@@ -1512,7 +1519,7 @@ namespace Horoscope
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Text = akst[monthNo - 1] + akte + " " + rows[position + 1]["Year"].ToString();
+                        textBlock.Text = akst[monthNo - 1] + akte + " " + rows[position]["Year"].ToString();
                         cell.Child = textBlock;
                         Grid.SetColumn(cell, 0);
                         Grid.SetRow(cell, columnRow);
@@ -1767,7 +1774,7 @@ namespace Horoscope
                                 pageGrid.Children.Add(viewbox);
                                 Page.Children.Add(pageGrid);
                                 Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.yys);
-                                if (type < yogaTypeCount)
+                                if (pageCount < 4)
                                 {
                                     if (alcy)
                                     {
@@ -2180,7 +2187,7 @@ namespace Horoscope
                             pageGrid.Children.Add(viewbox);
                             Page.Children.Add(pageGrid);
                             Page.Background = new SolidColorBrush(GlobalState.DefaultScheme.yys);
-                            if (type < yogaTypeCount)
+                            if (pageCount < 4)
                             {
                                 if (alcy)
                                 {
