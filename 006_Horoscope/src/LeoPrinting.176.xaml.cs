@@ -96,7 +96,7 @@ namespace Horoscope
             headingRow = 0;
             festivalType = 1;
             // headingRow counts the festival types that returned entries. Each one adds a heading
-            // slot, and the render loop visits types 1 through headingRow.
+            // slot, and the render loop visits each festival type in turn.
             if (tblCount > 0)
                 headingRow++;
             for (int rowNo = 0; rowNo < tblCount; rowNo++)
@@ -514,10 +514,10 @@ namespace Horoscope
 
             ChartData.SplitResourceText(akum.GetString("DayNm2"), ref akum);
             festivalType = 0;
-            // Festival types are visited in query order, 1 through headingRow. Each Select returns
-            // one type's rows ordered by SNo, which is insertion order, so every month marker
-            // comes directly before its entries.
-            for (int rowNo = doeVaarLoop; rowNo <= headingRow; rowNo++)
+            // Festival types are visited in query order, one for each festival heading. Each
+            // Select returns one type's rows ordered by SNo, which is insertion order, so every
+            // month marker comes directly before its entries.
+            for (int rowNo = doeVaarLoop; rowNo <= festivalHeadings.Length; rowNo++)
             {
                 // The filter picks one festival type, and the sort restores insertion order.
                 var dr1 = FestivalTable.Select("FestivalType=" + rowNo, "SNo ASC");
@@ -704,9 +704,9 @@ namespace Horoscope
                                 pageGrid.Children.Add(viewBox);
                                 Page.Children.Add(pageGrid);
 
-                                // A following page is started only while a later festival type
-                                // remains (rowNo < headingRow).
-                                if (rowNo < headingRow)
+                                // A following page is started only while slots remain
+                                // (rowTotalIndex < totalFitForPage).
+                                if (rowTotalIndex < totalFitForPage)
                                 {
                                     if (alcy)
                                     {
@@ -874,6 +874,7 @@ namespace Horoscope
                     if (currentMM != Convert.ToInt32(dr1[xrow]["MonthNo"]))
                     {
                         currentMM = Convert.ToInt32(dr1[xrow]["MonthNo"]);
+                        previousDate = 0;
                         td1 = new Border();
                         td1.BorderThickness = new Thickness(0, 0.25, 0, 0.25);
                         td1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -899,8 +900,9 @@ namespace Horoscope
                     else
                     {
                         // Several festivals on one date show the date and weekday only once. The
-                        // first entry draws them, and later entries with the same day number leave
-                        // those cells empty. The comparison uses the day number alone.
+                        // first entry draws them, and later entries with the same day number in
+                        // the same month leave those cells empty. Each month header clears the
+                        // day number used for the comparison.
                         if (previousDate != Convert.ToInt32(dr1[xrow]["Date"]))
                         {
                             td1 = new Border();
@@ -1093,8 +1095,8 @@ namespace Horoscope
                         pageGrid.Children.Add(viewBox);
                         Page.Children.Add(pageGrid);
 
-                        // For the last festival type, no following page is started here.
-                        if (rowNo >= headingRow)
+                        // Once every slot is used, no following page is started here.
+                        if (rowTotalIndex >= totalFitForPage)
                         {
                             continue;
                         }
@@ -1373,7 +1375,7 @@ namespace Horoscope
                             pageGrid.Children.Add(viewBox);
                             Page.Children.Add(pageGrid);
 
-                            if (rowNo < headingRow)
+                            if (rowTotalIndex < totalFitForPage)
                             {
                                 if (alcy)
                                 {
