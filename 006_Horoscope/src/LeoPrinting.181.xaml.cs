@@ -395,6 +395,11 @@ namespace Horoscope
 							table.Children.Add(cell);
 						}
 					}
+					else
+					{
+						dataColumn++;
+						table.Children.Add(CreateFestivalDashCell(dataColumn, row, textColor));
+					}
 				}
 				// Fills every column after the last one written with "----", so each year row
 				// reaches column 13.
