@@ -698,6 +698,24 @@ namespace Horoscope
                             gridTB.Children.Add(text_block);
                         }
                     }
+                    else
+                    {
+                        monthCount++;
+                        text_block = new TextBlock();
+                        text_block.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                        text_block.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+
+                        run_block1 = new Run();
+                        run_block1.FontFamily = Fonts.NumberFont;
+                        run_block1.Text = "----";
+                        run_block1.FontSize = CellFontSize;
+                        run_block1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        text_block.Inlines.Add(run_block1);
+
+                        Grid.SetColumn(text_block, monthCount);
+                        Grid.SetRow(text_block, gridrow);
+                        gridTB.Children.Add(text_block);
+                    }
                 }
                 // Columns after the last written one, up to 13, get "----". After a full row
                 // monthCount is 13, so this adds nothing.
