@@ -787,9 +787,9 @@ namespace Horoscope
                     string[] primaryParts = primaryTable.Rows[0][firstKey].ToString().Split(' ');
                     string[] otherParts = otherTable.Rows[0][firstKey].ToString().Split(' ');
 
-                    // If the primary value is not two-part, no cell is written and cellColumn does
-                    // not advance. The filler after this loop pads the row from the last written
-                    // column.
+                    // If the primary value is not two-part, the cell still takes its column and is
+                    // shown as "----". The filler after this loop pads the row from the last
+                    // written column.
                     if (primaryParts.Length == 2)
                     {
                         // Only the primary table's second column decides whether the cell shows
@@ -1023,6 +1023,30 @@ namespace Horoscope
 
                             table.Children.Add(textBlock);
                         }
+                    }
+                    else
+                    {
+                        cellColumn += 1;
+
+                        textBlock = new TextBlock();
+
+                        textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                        textBlock.VerticalAlignment = VerticalAlignment.Center;
+
+                        cellRun = new Run();
+                        cellRun.FontFamily = Fonts.NumberFont;
+
+                        cellRun.Text = "----";
+
+                        cellRun.FontSize = CellFontSize;
+                        cellRun.Foreground = new SolidColorBrush(GlobalState.Palette.TextColor);
+
+                        textBlock.Inlines.Add(cellRun);
+
+                        Grid.SetColumn(textBlock, cellColumn);
+                        Grid.SetRow(textBlock, row);
+
+                        table.Children.Add(textBlock);
                     }
                 }
 
