@@ -337,7 +337,7 @@ namespace Horoscope
 				// Only Rows[0] is read, one row per year. Column names are a MonthNames entry plus
 				// a suffix: _0 holds the date and _1 the time.
 				DataTable dBResult = DBModule.GetDataTable("Select * from Festival_RohiniVrat_Delhi where year=" + d.Year, "LeoMaster", true);
-				rCount = dBResult.Columns.Count;
+				rCount = dBResult.Rows.Count;
 				if (rCount > 0)
 				{
 					// Column 1 is month 9 read from its _0 column and shows only a date, never a
@@ -401,7 +401,7 @@ namespace Horoscope
 
 				// Walks months 10, 11, 0 … 9 for k = 1 to 12, filling columns 2–13. At k = 13 the
 				// month is 10 again, and the loop stops.
-				for (int k = 1; k < 14; k++)
+				for (int k = 1; k < 14 && rCount > 0; k++)
 				{
 					myMnth = (int)CalculationHelpers.FloorRemainderFloat(myMnth + 1, 12);
 					n = myMnth; if ( myMnth == 10 && k > 10 ) { break; }
@@ -523,6 +523,22 @@ namespace Horoscope
 
 							#endregion
 						}
+					}
+					else
+					{
+						j1++;
+						PdPt2T = new TextBlock();
+						PdPt2T.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+						PdPt2T.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+						
+						Run run = new Run();
+						run.FontFamily = Fonts.Gaamaa; run.Text = "----";
+						run.FontSize = CellFontSize;
+						run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
+						PdPt2T.Inlines.Add(run);
+						
+						Grid.SetColumn(PdPt2T, j1); Grid.SetRow(PdPt2T, countY);
+						Frame.Children.Add(PdPt2T);
 					}
 				}
 				// Pads the columns after the last one written, up to 13, with dashes so every year
