@@ -141,8 +141,11 @@ namespace Horoscope
 				}
 				string[] lineParts = new string[6];
 				int day = Convert.ToInt32(dataTable.Rows[j][2]);
-				// Heading rows have Date 0, so they also produce a "00" line with the weekday for
-				// Vaar 0 and an empty name.
+				// Heading rows have Date 0 and only start the month, so they produce no line.
+				if (day == 0)
+				{
+					continue;
+				}
 				lineParts[0] = day.ToString().PadLeft(2, '0');
 				lineParts[1] = "\t\t";
 				// Column 6 (Vaar) indexes WeekdayNames directly and must be within that array's
@@ -322,7 +325,7 @@ namespace Horoscope
 								keyInput = Year + Convert.ToInt32(fields[3].Split('+')[0]) + Convert.ToInt32(fields[3].Split('+')[1]);
 								DallaRa.GlobalFunction.CalcPredictionKeysVars(fields[2], keyInput, (int)Year, ref values, ref valueCount, ref pindex);
 							}
-							else if (alas == "No" && alat == "Yes")
+							else
 							{
 								keyInput = Convert.ToInt32(fields[3].Split('+')[0]) + Convert.ToInt32(fields[3].Split('+')[1]);
 								DallaRa.GlobalFunction.CalcPredictionKeysVars(fields[2], keyInput, (int)Year, ref values, ref valueCount, ref pindex);
