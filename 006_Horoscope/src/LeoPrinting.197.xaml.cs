@@ -322,13 +322,13 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											{
 												this.FindSubDashaIndexes(this.startYear, this.endYear, dashaIndex, out firstSub, out lastSub, out subDates, out subPlanets, out subValues);
 												startRow = rowIndex + 1;
-												// The for statement's increment undoes this
-												// decrement, so the same subIndex runs again. The
+												// The for statement's increment brings subIndex
+												// up to firstSub. The
 												// next pass starts at the row after <ADLoop> and
 												// uses the sub-period bounds just fetched. Rows
 												// above <ADLoop> are therefore printed once per
 												// period, and rows below it once per sub-period.
-												subIndex--;
+												subIndex = firstSub - 1;
 												inSubLoop = true;
 												break;
 											}
@@ -521,15 +521,15 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 														// added when that row is itself a <NewPara>.
 														if (rowIndex < rows.Length - 1)
 														{
-															fields = rows[rows.Length - 1].Split(new string[]
+															string[] lastRowFields = rows[rows.Length - 1].Split(new string[]
 															{
 																fieldSeparator
 															}, StringSplitOptions.None);
-															parts = fields[fields.Length - 1].Split(new char[]
+															string[] lastRowParts = lastRowFields[lastRowFields.Length - 1].Split(new char[]
 															{
 																'$'
 															});
-															if (parts[0] != "<NewPara>")
+															if (lastRowParts[0] != "<NewPara>")
 															{
 																if (rowIndex <= rows.Length - 2)
 																{
