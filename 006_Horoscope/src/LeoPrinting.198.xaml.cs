@@ -284,7 +284,7 @@ namespace Horoscope
             {
                 strPredictionText = strPredictionText.Replace("<PredictionYearFrom>", (Year + PageIndex).ToString());
             }
-            else if (strPredictionText.Contains("<PredictionYearTo>"))
+            if (strPredictionText.Contains("<PredictionYearTo>"))
             {
                 // The "to" year is one past the page's year. Example: Year 2020 on page index 2
                 // gives 2022 to 2023.
@@ -435,10 +435,9 @@ namespace Horoscope
                     }
                 }
 
-                // After the last step, the rest of the text is appended, up to the end if
-                // "<EndIf>" was not found.
+                // After the last step, the rest of the text is appended, up to the end.
                 if (intTemp == -1) { intTemp = intIF; }
-                strResult += GlobalFunction.gPredictionText.Substring(intStart, intTemp - intStart);
+                strResult += GlobalFunction.gPredictionText.Substring(intStart);
                 if (GlobalFunction.gPredictionText == "")
                 {
                     GlobalFunction.gPredictionText = String.Empty;
