@@ -476,9 +476,8 @@ namespace Horoscope
                 spacer.LineHeight = (double)(this.LineSpacing * this.FontScale) / 2.0;
                 spacer.Width = this.contentPanel.Width;
                 this.predictionBlock.Inlines.Add(spacer);
-                // For ChartType 4 no house reading is fetched. gPredictionText still holds the
-                // planet text that was already laid out, so the block below runs on that same text
-                // again.
+                // For ChartType 4 no house reading is fetched, so gPredictionText is cleared and
+                // the block below lays out nothing.
                 if (this.ChartType != 4)
                 {
                     if (planet == 0)
@@ -509,6 +508,10 @@ namespace Horoscope
                         // below lays out nothing.
                         DallaRa.GlobalFunction.gPredictionText = "";
                     }
+                }
+                else
+                {
+                    DallaRa.GlobalFunction.gPredictionText = "";
                 }
                 while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
                 {
@@ -733,23 +736,25 @@ namespace Horoscope
                         {
                             this.EmptyLineCount++;
                         }
-                        // Unlike the other loops, this one places each line only once. If text is
-                        // left over after a new page is started, it is dropped rather than placed
-                        // on that page.
-                        if (remaining.Length > 0)
+                        // Any text left over after a new page is started is placed on that page.
+                        do
                         {
-                            this.AppendFittedLine((double)this.paddingUnit * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
+                            if (remaining.Length > 0)
+                            {
+                                this.AppendFittedLine((double)this.paddingUnit * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
+                            }
+                            else
+                            {
+                                fitted = "";
+                            }
+                            consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
+                            remaining = remaining.Substring(consumed);
+                            if (remaining.Length > 0 || this.OverflowState == 100 && i < lines.Length - 1)
+                            {
+                                this.FinishPageAndStart(left, 0.0, right, 0.0, scale, gap);
+                            }
                         }
-                        else
-                        {
-                            fitted = "";
-                        }
-                        consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
-                        remaining = remaining.Substring(consumed);
-                        if (remaining.Length > 0 || this.OverflowState == 100 && i < lines.Length - 1)
-                        {
-                            this.FinishPageAndStart(left, 0.0, right, 0.0, scale, gap);
-                        }
+                        while (remaining.Length > 0);
                     }
                 }
                 this.EmptyLineCount++;
@@ -794,20 +799,24 @@ namespace Horoscope
                     {
                         this.EmptyLineCount++;
                     }
-                    if (remaining.Length > 0)
+                    do
                     {
-                        this.AppendFittedLine((double)this.paddingUnit * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
+                        if (remaining.Length > 0)
+                        {
+                            this.AppendFittedLine((double)this.paddingUnit * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
+                        }
+                        else
+                        {
+                            fitted = "";
+                        }
+                        consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
+                        remaining = remaining.Substring(consumed);
+                        if (remaining.Length > 0 || this.OverflowState == 100 && i < lines.Length - 1)
+                        {
+                            this.FinishPageAndStart(left, 0.0, right, 0.0, scale, gap);
+                        }
                     }
-                    else
-                    {
-                        fitted = "";
-                    }
-                    consumed = TextLayout.qdx(fitted, remaining, this.PredictionFont.Source, this.SmallFontSize2, (double)(this.LineSpacing * this.FontScale), GlobalState.DefaultScheme.ThemeColor27, this.predictionBlock);
-                    remaining = remaining.Substring(consumed);
-                    if (remaining.Length > 0 || this.OverflowState == 100 && i < lines.Length - 1)
-                    {
-                        this.FinishPageAndStart(left, 0.0, right, 0.0, scale, gap);
-                    }
+                    while (remaining.Length > 0);
                 }
             }
             // The asterisk divider is fitted first so that its height is counted on the page. It
