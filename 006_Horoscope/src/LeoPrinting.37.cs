@@ -164,6 +164,7 @@ namespace Horoscope
                 int start = 0;
                 int found = 0;
                 Byte step = 0;
+                bool firstBranch = false;
                 while (step < 5)
                 {
                     switch (step)
@@ -176,7 +177,12 @@ namespace Horoscope
                             break;
                         case 2:
                             found = GlobalFunction.gPredictionText.IndexOf("<If(VPYear-DOB>30)>", start);
-                            if (found == -1) found = GlobalFunction.gPredictionText.IndexOf("<If(VPYear-DOB<30)>", start);
+                            firstBranch = GlobalFunction.ActiveSet.OptPredictionYear - GlobalFunction.ActiveSet.DOB.Year > 30;
+                            if (found == -1)
+                            {
+                                found = GlobalFunction.gPredictionText.IndexOf("<If(VPYear-DOB<30)>", start);
+                                if (found != -1) firstBranch = GlobalFunction.ActiveSet.OptPredictionYear - GlobalFunction.ActiveSet.DOB.Year < 30;
+                            }
                             break;
                         case 3:
                             found = GlobalFunction.gPredictionText.IndexOf("<ELSE>", start);
@@ -193,28 +199,28 @@ namespace Horoscope
                         // tokens must appear in the text in this order. A token that is missing
                         // leaves start unchanged, and the search carries on from that point.
                         if (step < 3
-                            || (step == 3 && GlobalFunction.ActiveSet.OptPredictionYear - GlobalFunction.ActiveSet.DOB.Year >= 30)
-                            || (step == 4 && GlobalFunction.ActiveSet.OptPredictionYear - GlobalFunction.ActiveSet.DOB.Year < 30))
+                            || (step == 3 && firstBranch)
+                            || (step == 4 && !firstBranch))
                         {
                             // Text before a token is kept in three cases. For steps 0 to 2 it is
                             // always kept. Before <ELSE> it is kept only when prediction year
-                            // minus birth year is at least 30. Between <ELSE> and <EndIf> it is
-                            // kept only when that difference is under 30. Example: prediction year
-                            // 2020 and birth year 1985 give 35, so the first branch is printed and
-                            // the else branch is dropped.
+                            // minus birth year meets the matched age token's condition. Between
+                            // <ELSE> and <EndIf> it is kept only when it does not. Example: with
+                            // the over-30 token, prediction year 2020 and birth year 1985 give 35,
+                            // so the first branch is printed and the else branch is dropped.
                             result += GlobalFunction.gPredictionText.Substring(start, found - start);
                         }
                     }
                     string separator = GlobalFunction.GetTable_Notes("MahaDasaSmall", ChartType, 0);
                     separator = separator.Replace("DateSeparator=", "");
-                    if (step == 0)
+                    if (step == 0 && found != -1)
                     {
                         result += GlobalState.AppendText(arrDate[CurrentDasa], ChartType).Replace("/", separator);
-                        // The date is appended even when <MDFrom> is absent. In that case found is
-                        // -1, and adding 8 (the token length) leaves it at 7.
+                        // The date is appended only when <MDFrom> is present. Adding 8 (the token
+                        // length) skips the token.
                         found += 8;
                     }
-                    else if (step == 1)
+                    else if (step == 1 && found != -1)
                     {
                         result += GlobalState.AppendText(arrDate[CurrentDasa + 1], ChartType).Replace("/", separator);
                         found += 6;
@@ -239,7 +245,7 @@ namespace Horoscope
                 }
                 // After the last step, whatever follows the final token up to the end of the text
                 // is copied.
-                if (found == -1) found = textLength;
+                found = textLength;
                 result += GlobalFunction.gPredictionText.Substring(start, found - start);
 
                 if (result.Contains("<If(<Table.BirthDetails.Sex(0)>=1)>"))
