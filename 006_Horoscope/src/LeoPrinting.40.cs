@@ -556,7 +556,7 @@ namespace Horoscope {
                          // The condition tag is removed by an exact string match. If the tag
                          // stored in the table does not match this string character for character,
                          // it is left in the printed text.
-                         predictionText+=DallaRa.GlobalFunction.gPredictionText.Substring (DallaRa.GlobalFunction.gPredictionText.IndexOf ("<IF("), DallaRa.GlobalFunction.gPredictionText.IndexOf ("<ENDIF>")).Replace ("<IF[FMExaownDeb(0)=3)>", "");
+                         predictionText+=DallaRa.GlobalFunction.gPredictionText.Substring (DallaRa.GlobalFunction.gPredictionText.IndexOf ("<IF("), DallaRa.GlobalFunction.gPredictionText.IndexOf ("<ENDIF>")).Replace ("<IF(FMExaownDeb(0)=3)>", "");
                       }
                       
                       predictionText+="\r\n\r\n";
