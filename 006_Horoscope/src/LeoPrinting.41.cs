@@ -11,7 +11,7 @@ namespace Horoscope
 
     /// <summary>
     /// Builds the gems page: a name banner, up to three rows of stone name plus weekdays in columns
-    /// 1 and 2, then any further stones in columns 1 and 3 under a second label. The grid is
+    /// 1 and 2, then any further stones in columns 1 and 2 under a second label. The grid is
     /// wrapped in a Viewbox so it scales to the holder size.
     /// </summary>
     private void BuildGemsGrid(double px, double py, double ph, double ps, double pZ, double pX)
@@ -51,7 +51,7 @@ namespace Horoscope
       string days;
       ColumnDefinition column = new ColumnDefinition();
       // Three fixed-width columns, in the ratio 100 : 80 : 220, scaled by paddingUnit. Cells
-      // placed in column 3, or spanning four columns, refer past the last defined column.
+      // spanning four columns refer past the last defined column.
       column.Width = new GridLength(100 * paddingUnit);
       table.ColumnDefinitions.Add(column);
       column = new ColumnDefinition();
@@ -214,7 +214,7 @@ namespace Horoscope
           cell.FontStyle = amsj(Fonts.TextStyle05);
           Grid.SetRow(cell, row);
           Grid.SetColumn(cell, 1);
-          Grid.SetColumnSpan(cell, 2);
+          Grid.SetColumnSpan(cell, 1);
           cell.HorizontalAlignment = HorizontalAlignment.Left;
           cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
           cell.Margin = new Thickness(albd, 0, 0, 0);
@@ -238,7 +238,7 @@ namespace Horoscope
           cell.FontWeight = amsk(Fonts.TextStyle05);
           cell.FontStyle = amsj(Fonts.TextStyle05);
           Grid.SetRow(cell, row);
-          Grid.SetColumn(cell, 3);
+          Grid.SetColumn(cell, 2);
           cell.HorizontalAlignment = HorizontalAlignment.Left;
           cell.Margin = new Thickness(albd, 0, 0, 0);
           cell.VerticalAlignment = VerticalAlignment.Center;
