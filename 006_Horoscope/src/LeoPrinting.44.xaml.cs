@@ -307,7 +307,7 @@ namespace Horoscope
 			System.Windows.Controls.TextBlock part;
 			part = new TextBlock();
 			part.TextWrapping = TextWrapping.Wrap;
-			text.Width = panel.Width;
+			part.Width = panel.Width;
 			part.FontSize = SmallFontSize2;
 			part.FontFamily = Fonts.TextFamily01;
 			part.FontWeight = amsk(Fonts.TextStyle01);
