@@ -45,10 +45,6 @@ namespace Horoscope
             byte signIndex;
             ThemePalette palette;
 
-            // Whole years spanned by the month offset, e.g. startMonth 11 with MonthOffset2 3
-            // gives floor(13 / 12) = 1; Math.Floor keeps a negative total such as -1 at -1 rather
-            // than truncating it to 0.
-            int yearOffset = (int)Math.Floor((startMonth - 1 + MonthOffset2) / 12d);
             int rasi = GlobalFunction.ActiveSet.Rasi[0];
             if (varshPhal == null)
             {
@@ -67,12 +63,12 @@ namespace Horoscope
                 signIndex = (byte)(CalculationHelpers.FloorRemainderFloat(CalculationHelpers.FloorRemainderFloat(MonthNumber - 5, 12f) - rasi + 1f, 12f) + 1f);
                 outputText = GlobalFunction.GetTable_Notes("Monthly_Prediction", ChartType, (byte)1);
                 palette = GlobalState.LoadFontSchemeWithCount();
-                outputText = outputText.Replace("<MonthYear>", MonthNames[MonthNumber - 1] + " " + (monthDate.Year + yearOffset).ToString());
+                outputText = outputText.Replace("<MonthYear>", MonthNames[MonthNumber - 1] + " " + monthDate.Year.ToString());
                 AddSectionHeading(outputText, MarginLeft * paddingUnit, palette.TextFamily04, olHeight, MarginTop, MarginLeft, MarginRight);
 
                 // The first argument is a cycle position in 0..11 built from Rasi[2] plus the
-                // displayed year, so it uses the same yearOffset as the heading above.
-                varshPhal.CallMonthlyPredictionText((int)CalculationHelpers.FloorRemainderFloat(GlobalFunction.ActiveSet.Rasi[2] + monthDate.Year + yearOffset, 12f), (int)signIndex, ChartType);
+                // displayed year, so it uses the same year as the heading above.
+                varshPhal.CallMonthlyPredictionText((int)CalculationHelpers.FloorRemainderFloat(GlobalFunction.ActiveSet.Rasi[2] + monthDate.Year, 12f), (int)signIndex, ChartType);
 
                 // Trailing line breaks are stripped so that Split below yields no empty last line
                 // and the block does not end in extra blank lines before the spacer.
