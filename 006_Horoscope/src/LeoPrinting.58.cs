@@ -410,8 +410,10 @@ namespace Horoscope
               // Once a spacing increase has been tried, any later overflow stops the search with
               // OverflowState 100. This keeps the loop from alternating between increase and
               // decrease forever.
-              if (retried)
+              if (retried || LineSpacing < 1)
               {
+                if (LineSpacing < 1)
+                  LineSpacing = 1;
                 OverflowState = 100;
                 break;
               }
