@@ -517,9 +517,9 @@ namespace Horoscope
                     int Col3Total = 3;
 
                     // The vertical rules and the row rules use the row count reached at the end of
-                    // the second pass. This is why RowNo1 still holds the last row written.
-                    AddVerticalRules(ref CDashColDefi, 4, RowNo1 + 1, Col3Total);
-                    AddRangeRowRules(ref CDashColDefi, 3, Col3Total + 1, RowNo1);
+                    // the second pass. That count is taken from the grid's row definitions.
+                    AddVerticalRules(ref CDashColDefi, 4, CDashColDefi.RowDefinitions.Count, Col3Total);
+                    AddRangeRowRules(ref CDashColDefi, 3, Col3Total + 1, CDashColDefi.RowDefinitions.Count - 1);
                     // When framing is on, the grid sits inside the rounded border and the border
                     // sits in the Viewbox. Otherwise the grid goes directly into the Viewbox.
                     BorderPath.Child = CDashColDefi;
