@@ -485,6 +485,7 @@ namespace Horoscope
                 rowIndex = 0;
             }
 
+            rowIndex = grid.RowDefinitions.Count - 1;
 
             /// we add a border 
             if (albc)
