@@ -147,7 +147,7 @@ namespace Horoscope
                 GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0]
             };
 
-            byte dateIndex = 0;
+            int dateIndex = 0;
             for (byte col = 0; col < Latitudes.Length; col++)
             {
                 cell = new TextBlock();
