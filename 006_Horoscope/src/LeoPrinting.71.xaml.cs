@@ -55,10 +55,18 @@ namespace Horoscope
             PrintRetMain.Width = PageW * alci;
             PrintRetMain.Height = PageH * HeightScale;
 
-            // Ten equal columns: column 0 holds the planet name and columns 1..10 the signs; a
-            // planet with more than ten signs would place entries in grid columns beyond the
-            // defined ones, which WPF folds into the last column.
+            // Thirteen equal columns: column 0 holds the planet name and columns 1..12 the signs,
+            // one for each of the up to twelve entries a planet's list can hold.
             ColumnDefinition listColumn = new ColumnDefinition();
+            listColumn.Width = new GridLength(30 * alck);
+            PrintRetMain.ColumnDefinitions.Add(listColumn);
+            listColumn = new ColumnDefinition();
+            listColumn.Width = new GridLength(30 * alck);
+            PrintRetMain.ColumnDefinitions.Add(listColumn);
+            listColumn = new ColumnDefinition();
+            listColumn.Width = new GridLength(30 * alck);
+            PrintRetMain.ColumnDefinitions.Add(listColumn);
+            listColumn = new ColumnDefinition();
             listColumn.Width = new GridLength(30 * alck);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
@@ -139,7 +147,7 @@ namespace Horoscope
 
             Grid.SetRow(txtServerity, 0);
             Grid.SetColumn(txtServerity, 0);
-            Grid.SetColumnSpan(txtServerity, 10);
+            Grid.SetColumnSpan(txtServerity, 13);
             // The title spans rows 0 and 1, both added before this point, so the column headers
             // start at row 2.
             Grid.SetRowSpan(txtServerity, 2);
@@ -261,7 +269,7 @@ namespace Horoscope
             brdmain.HorizontalAlignment = HorizontalAlignment.Stretch;
             brdmain.VerticalAlignment = VerticalAlignment.Bottom;
             // The horizontal rule sits at the bottom of the header row, separating headers from
-            // the planet rows; a span of 13 exceeds the ten columns and is clamped.
+            // the planet rows; a span of 13 covers all thirteen columns.
             Grid.SetRow(brdmain, (int)2);
             Grid.SetColumn(brdmain, (int)0);
             Grid.SetColumnSpan(brdmain, 13);
@@ -276,8 +284,8 @@ namespace Horoscope
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 brd.CornerRadius = new CornerRadius(albg);
 
-                // pdfMax + 1 = 13 is passed as the column count to the rule helpers, more than the
-                // ten columns defined here.
+                // pdfMax + 1 = 13 is passed as the column count to the rule helpers, matching the
+                // thirteen columns defined here.
                 int pdfMax = 12;
 
                 int[] tagColor = { 1 };
