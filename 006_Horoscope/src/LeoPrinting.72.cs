@@ -158,10 +158,10 @@ namespace Horoscope
                     // A date goes into the first column only when the sign's distance from both
                     // Rasi[1] and Rasi[2] avoids the listed values. The second column checks
                     // Rasi[2] alone, so it can hold dates the first column skips. The distance is
-                    // the absolute difference, 0 to 11, so the % 12 never changes it. Because it
-                    // is not counted around the circle, t=1 against 10 gives 9, while t=3 against
-                    // 0 and t=0 against 3 both give 3.
-                    if ((Math.Abs(t - muhurtaProcess.Alf[recordResult].MuArr.Rasi[2]) % 12) != 3 && (Math.Abs(t - muhurtaProcess.Alf[recordResult].MuArr.Rasi[2]) % 12) != 7 && (Math.Abs(t - muhurtaProcess.Alf[recordResult].MuArr.Rasi[1]) % 12) != 11 && (Math.Abs(t - muhurtaProcess.Alf[recordResult].MuArr.Rasi[1]) % 12) != 3 && (Math.Abs(t - muhurtaProcess.Alf[recordResult].MuArr.Rasi[1]) % 12) != 7)
+                    // counted forward around the circle from sign t to the Sun's or Moon's sign,
+                    // 0 to 11 (3, 7 and 11 are the 4th, 8th and 12th), so t=1 against 10 gives 9,
+                    // t=3 against 0 gives 9 and t=0 against 3 gives 3.
+                    if (((muhurtaProcess.Alf[recordResult].MuArr.Rasi[2] - t + 12) % 12) != 3 && ((muhurtaProcess.Alf[recordResult].MuArr.Rasi[2] - t + 12) % 12) != 7 && ((muhurtaProcess.Alf[recordResult].MuArr.Rasi[1] - t + 12) % 12) != 11 && ((muhurtaProcess.Alf[recordResult].MuArr.Rasi[1] - t + 12) % 12) != 3 && ((muhurtaProcess.Alf[recordResult].MuArr.Rasi[1] - t + 12) % 12) != 7)
                     {
                         if (firfg != true)
                         {
@@ -180,7 +180,7 @@ namespace Horoscope
                             firfg = true;
                         }
                     }
-                    if ((Math.Abs(t - muhurtaProcess.Alf[recordResult].MuArr.Rasi[2]) % 12) != 3 && (Math.Abs(t - muhurtaProcess.Alf[recordResult].MuArr.Rasi[2]) % 12) != 7)
+                    if (((muhurtaProcess.Alf[recordResult].MuArr.Rasi[2] - t + 12) % 12) != 3 && ((muhurtaProcess.Alf[recordResult].MuArr.Rasi[2] - t + 12) % 12) != 7)
                     {
                         if (sectfg != true)
                         {
