@@ -157,7 +157,7 @@ grid.RowDefinitions[1].Height = new GridLength(18 * alcl);
 // The two column headings are the first two parts of the AstroSexNm resource string. The left
 // column is heading [0] and the right column is heading [1].
 Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[1] };
-Byte count = 0;
+Int32 count = 0;
         for(byte matia = 0 ; matia < Latitudes.Length ; matia++)
         {
             textblock = new System.Windows.Controls.TextBlock();
@@ -225,8 +225,7 @@ Byte count = 0;
             run.Text = ":- ";
             tbD1.Inlines.Add(run);
 
-            // count is a Byte, so a table with 255 or more rows would wrap it before the loop
-            // ends.
+            // count is an Int32, so it covers every row of the date table.
             for (count = 0; count < dateTable.Rows.Count; count++)
             {
                 // Both flags are reset for every date, so each check adds a given date at most
