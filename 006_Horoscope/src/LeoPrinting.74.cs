@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -546,12 +547,12 @@ namespace Horoscope
             jdate11tsmt = Astronomy.SunRise(Astronomy.Days(dtsmt1, t1314t));
             // Finds the first transit record after the year-end sunrise. Rows[0] throws if the
             // table has none past that point.
-            querysmt = "Select * from TransitMasterRec3_2000  where Date>" + jdate11tsmt + " Order By Sno limit (1)";
+            querysmt = "Select * from TransitMasterRec3_2000  where Date>" + jdate11tsmt.ToString(CultureInfo.InvariantCulture) + " Order By Sno limit (1)";
             DataTable dtsmt2 = DallaRa.DBModule.GetDataTable(querysmt, "LeoMaster", true);
             // The tiny addition makes the <= bound in the next query include that first record
             // despite floating-point rounding, so the transit in force at year end is also read.
             jdate11tsmt = Convert.ToDouble(dtsmt2.Rows[0]["Date"]) + 0.000000001;
-            querysmt = "Select * from TransitMasterRec3_2000  where Date>=" + jdate11fsmt + "  and Date<=" + jdate11tsmt + " Order By Sno";
+            querysmt = "Select * from TransitMasterRec3_2000  where Date>=" + jdate11fsmt.ToString(CultureInfo.InvariantCulture) + "  and Date<=" + jdate11tsmt.ToString(CultureInfo.InvariantCulture) + " Order By Sno";
 
             DataTable tableresultsmt = DallaRa.DBModule.GetDataTable(querysmt, "LeoMaster", true);
             string[] val1smt = null;
