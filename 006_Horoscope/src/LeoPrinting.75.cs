@@ -321,9 +321,14 @@ namespace Horoscope
                     }
                 }
             }
-            // ttlRec counts month banners and date rows. The category banners placed in the layout
-            // loop are not included.
+            // ttlRec counts month banners and date rows, plus one category banner for each
+            // category with entries, as placed in the layout loop.
             int ttlRec = cntr;
+            for (int mut = 1; mut <= 5; mut++)
+            {
+                if (dt.Select("MuhurtaType=" + mut).Length > 0)
+                { ttlRec++; }
+            }
             int div1 = Convert.ToInt32(Math.Floor(ttlRec
                             / (double)6));
 
