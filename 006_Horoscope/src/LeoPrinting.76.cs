@@ -48,8 +48,8 @@ namespace Horoscope
             DateTime value;
             if (GlobalState.CalculationMode == "MixMode")
             {
-                // MixMode narrows only the range passed to the calculation. The year loop below
-                // still runs over 2015 to 2050.
+                // MixMode narrows the range to 2020. The year loop below runs over 2015 to 2050
+                // and skips the years outside the range.
                 dateTime = new DateTime(2020, 1, 1);
                 value = new DateTime(2020, 12, 31);
             }
@@ -66,8 +66,8 @@ namespace Horoscope
             dtType3.Day = value.Day;
             dtType3.Month = value.Month;
             dtType3.Year = value.Year;
-            // Start and end of the search range, joined with a comma and built once. In MixMode
-            // the range is only 2020; otherwise it is 2015 to 2050.
+            // Start and end of the whole range, joined with a comma. In MixMode the range is only
+            // 2020; otherwise it is 2015 to 2050. The year loop rebuilds it for each single year.
             string text2 = dtType2.DateToStr() + "," + dtType3.DateToStr();
             // Three muhurta types. The loop counter j is stored as MuhurtaType, and the insert
             // loop below reads back types 1 to 3.
@@ -143,8 +143,21 @@ namespace Horoscope
             b = 20;
             for (int i = 2015; i <= 2050; i++)
             {
+                if (i < dtType2.Year || i > dtType3.Year)
+                {
+                    continue;
+                }
                 dateTime = new DateTime(i, 1, 1);
                 value = new DateTime(i, 12, 31);
+                DtType dtTypeFrom = default(DtType);
+                DtType dtTypeTo = default(DtType);
+                dtTypeFrom.Day = dateTime.Day;
+                dtTypeFrom.Month = dateTime.Month;
+                dtTypeFrom.Year = dateTime.Year;
+                dtTypeTo.Day = value.Day;
+                dtTypeTo.Month = value.Month;
+                dtTypeTo.Year = value.Year;
+                text2 = dtTypeFrom.DateToStr() + "," + dtTypeTo.DateToStr();
                 for (int j = 1; j <= num; j++)
                 {
                     if (j == 1)
