@@ -1307,6 +1307,8 @@ namespace Horoscope
             {
                 if (MaxPages == this.PageNumber2)
                 {
+                    GlobalFunction.ActiveSet = null;
+                    GlobalFunction.OptCalanderMode = savedCalendarMode;
                     return;
                 }
                 this.PageNumber2++;
