@@ -212,7 +212,8 @@ namespace Horoscope
                 textBlock.Inlines.Add(run);
 
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                settings.Latitude.StrToLatLongType(Latitudes[latIndex]);
+                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = (int)TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
