@@ -203,7 +203,8 @@ namespace Horoscope
                 run.FontWeight = System.Windows.FontWeights.Bold;
                 text.Inlines.Add(run);
                 run = new Run();
-                run.Text = ChartData.SplitResourceText(LanguageStrings.GetString("DirectionLabelsFullNm"), ref LanguageStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                birthSet.Latitude.StrToLatLongType(Latitudes[setIndex]);
+                run.Text = ChartData.SplitResourceText(LanguageStrings.GetString("DirectionLabelsFullNm"), ref LanguageStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(birthSet.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = System.Windows.FontWeights.Bold;
