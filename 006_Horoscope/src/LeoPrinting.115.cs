@@ -228,10 +228,9 @@ namespace Horoscope
                 tBlck.Inlines.Add(run1);
 
                 run1 = new System.Windows.Documents.Run();
-                // This reads ActiveSet before it is replaced further down. The direction label
-                // therefore comes from whichever set was active when the method was entered, not
-                // from Setz.
-                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction label comes from the latitude this table is computed for.
+                Setz.Latitude.StrToLatLongType(Latitudes[0]);
+                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(Setz.Latitude.Direction)];
 
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
