@@ -107,7 +107,8 @@ ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBas
             // On types other than 0 and 11, the figures are 4 points smaller than the words around
             // them.
             if (ChartType == 0||ChartType==11) { run.FontSize = TitleFontSize2; }else{ run.FontSize = TitleFontSize2-4; }  run.FontWeight = System.Windows.FontWeights.Bold; text.Inlines.Add(run);
-            run = new System.Windows.Documents.Run(); run.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)]; run.FontFamily = Fonts.TextFamily11;
+            settings.Latitude.StrToLatLongType(Latitudes[0]);
+            run = new System.Windows.Documents.Run(); run.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)]; run.FontFamily = Fonts.TextFamily11;
             run.FontSize = TitleFontSize2;run.FontWeight = System.Windows.FontWeights.Bold; text.Inlines.Add(run);
             // noteParts and subtitleParts are set to "" in both caption branches, so these runs
             // are skipped unless those arrays are filled in.
