@@ -186,9 +186,9 @@ namespace Horoscope
                 runTable.FontWeight = FontWeights.Bold;
                 tbTable.Inlines.Add(runTable);
 
-                // The direction label reads ActiveSet, which at this point is still the chart set
-                // before this method. The table itself is computed later for stmpt.
-                runTable = new Run(); runTable.Text = GlobalState.ExpandTemplateSegments(_rmAsm.GetString("DirectionLabelsFullNm"), ref _rmAsm)[(byte)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)]; runTable.FontFamily = Fonts.TextFamily11; runTable.FontSize = TitleFontSize2; runTable.FontWeight = FontWeights.Bold;
+                // The direction label comes from the latitude this table is computed for.
+                stmpt.Latitude.StrToLatLongType(Latitudes[i]);
+                runTable = new Run(); runTable.Text = GlobalState.ExpandTemplateSegments(_rmAsm.GetString("DirectionLabelsFullNm"), ref _rmAsm)[(byte)GlobalFunction.DirectionLbl(stmpt.Latitude.Direction)]; runTable.FontFamily = Fonts.TextFamily11; runTable.FontSize = TitleFontSize2; runTable.FontWeight = FontWeights.Bold;
                 tbTable.Inlines.Add(runTable);
 
                 // The empty-string checks let a language skip a segment without leaving stray
