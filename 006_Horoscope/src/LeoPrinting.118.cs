@@ -142,10 +142,9 @@ namespace Horoscope
                 lrun.FontWeight = FontWeights.Bold;
                 _titleDate1.Inlines.Add(lrun);
                 lrun = new Run();
-                // The direction label is read from the set that is active when the method starts.
-                // ActiveSet is replaced with tmpSet only further down, so moving this after that
-                // swap would change the heading.
-                lrun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction label comes from the latitude this table is computed for.
+                tmpSet.Latitude.StrToLatLongType(Latitudes[i]);
+                lrun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(tmpSet.Latitude.Direction)];
                 lrun.FontFamily = this.Fonts.TextFamily11;
                 lrun.FontSize = TitleFontSize2;
                 lrun.FontWeight = FontWeights.Bold;
