@@ -185,9 +185,9 @@ namespace Horoscope {
 
 						rn = new Run();
 
-						// This reads the direction from whatever active set is current at this
-						// point, because the reference set is only installed further down.
-						rn.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+						// This reads the direction from the latitude this table is computed for.
+						ssc.Latitude.StrToLatLongType(Latitudes[j]);
+						rn.Text = ChartData.SplitResourceText(LanguageStrings2.GetString("DirectionLabelsFullNm"), ref LanguageStrings2)[(int)DallaRa.GlobalFunction.DirectionLbl(ssc.Latitude.Direction)];
 						rn.FontFamily = Fonts.TextFamily11;
 						rn.FontSize = TitleFontSize2;
 						rn.FontWeight = FontWeights.Bold;
