@@ -199,10 +199,9 @@ namespace Horoscope
                 ro.FontWeight = FontWeights.Bold;
 				hd1.Inlines.Add(ro);
                 ro = new System.Windows.Documents.Run();
-				// The direction word comes from the direction of the active set's latitude. Here
-				// that is still the previous ActiveSet, because ActiveSet is only replaced further
-				// down.
-				ro.Text = GlobalState.ExpandTemplateSegments(rsm.GetString("DirectionLabelsFullNm"), ref rsm)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+				// The direction word comes from the latitude this table is computed for.
+				lp.Latitude.StrToLatLongType(Latitudes[o]);
+				ro.Text = GlobalState.ExpandTemplateSegments(rsm.GetString("DirectionLabelsFullNm"), ref rsm)[(int)GlobalFunction.DirectionLbl(lp.Latitude.Direction)];
 				ro.FontFamily = Fonts.TextFamily11; ro.FontSize = TitleFontSize2; ro.FontWeight = FontWeights.Bold;
 				hd1.Inlines.Add(ro);
                 // An empty entry in timg or tstrar means no extra text is added to the heading.
