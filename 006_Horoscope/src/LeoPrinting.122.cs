@@ -208,9 +208,9 @@ namespace Horoscope
                     run.FontWeight = FontWeights.Bold;
                     textBlock.Inlines.Add(run);
                     run = new Run();
-                    // The direction word comes from the active data set's latitude direction at
-                    // the moment this heading is built.
-                    run.Text = GlobalState.ExpandTemplateSegments(HinRes_v5.GetString("DirectionLabelsFullNm"), ref HinRes_v5)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                    // The direction word comes from the latitude this table is computed for.
+                    vm.Latitude.StrToLatLongType(Latitudes[cnt]);
+                    run.Text = GlobalState.ExpandTemplateSegments(HinRes_v5.GetString("DirectionLabelsFullNm"), ref HinRes_v5)[(int)GlobalFunction.DirectionLbl(vm.Latitude.Direction)];
                     run.FontFamily = Fonts.TextFamily11;
                     run.FontSize = TitleFontSize2;
                     run.FontWeight = FontWeights.Bold;
