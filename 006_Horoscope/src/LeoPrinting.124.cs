@@ -156,9 +156,9 @@ public sealed partial class LeoPrinting
 			run.FontWeight = System.Windows.FontWeights.Bold;
 			text.Inlines.Add(run);
 			run = new System.Windows.Documents.Run();
-			// The direction word is read from the active set as it stands before the set built
-			// below replaces it. It is not derived from the "60:00N" entry.
-			run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+			// The direction word comes from the latitude this table is computed for.
+			settings.Latitude.StrToLatLongType(Latitudes[latitudeIndex]);
+			run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
 			run.FontFamily = Fonts.TextFamily11;
 			run.FontSize = TitleFontSize2;
 			run.FontWeight = System.Windows.FontWeights.Bold;
