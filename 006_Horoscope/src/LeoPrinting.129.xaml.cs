@@ -196,14 +196,12 @@ namespace Horoscope
                 x.Inlines.Add(chItems);
 
                 chItems = new Run();
-                // The direction word is read from the active set as it stands at this point, which
-                // is only replaced further down in the loop. For the first latitude it comes from
-                // whatever set was active before the call, and for the second it comes from the
-                // first latitude's reference set.
+                // The direction word comes from the latitude this table is computed for.
+                usStLocal.Latitude.StrToLatLongType(Latitudes[j]);
                 chItems.Text =
                     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[
                         (int)
-                        GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                        GlobalFunction.DirectionLbl(usStLocal.Latitude.Direction)];
                 chItems.FontFamily = Fonts.TextFamily11;
                 chItems.FontSize = TitleFontSize2;
                 chItems.FontWeight = FontWeights.Bold;
