@@ -182,10 +182,9 @@ namespace Horoscope
                 schCaption.Inlines.Add(schCaptionK);
 
                 schCaptionK = new Run();
-                // The direction label is read from whatever ActiveSet is current before line 319
-                // installs this latitude's set. For the first block that is the set active on
-                // entry; for the second it is the first reference set.
-                schCaptionK.Text = GlobalState.ExpandTemplateSegments(CaptionResources.GetString("DirectionLabelsFullNm"), ref CaptionResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction label comes from the latitude this table is computed for.
+                sSc.Latitude.StrToLatLongType(Latitudes[skIdx]);
+                schCaptionK.Text = GlobalState.ExpandTemplateSegments(CaptionResources.GetString("DirectionLabelsFullNm"), ref CaptionResources)[(int)GlobalFunction.DirectionLbl(sSc.Latitude.Direction)];
                 schCaptionK.FontFamily = Fonts.TextFamily11;
                 schCaptionK.FontSize = TitleFontSize2;
                 schCaptionK.FontWeight = FontWeights.Bold;
