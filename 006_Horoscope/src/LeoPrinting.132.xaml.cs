@@ -183,10 +183,9 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 text.Inlines.Add(run);
                 run = new Run();
-                // The direction word comes from the active set's latitude direction, as it stands
-                // when this line runs. For block 1 that is block 0's settings, because ActiveSet
-                // is replaced only later in the loop.
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction word comes from the latitude this table is computed for.
+                settings.Latitude.StrToLatLongType(Latitudes[block]);
+                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
