@@ -168,10 +168,10 @@ namespace Horoscope
                 inline.FontWeight = FontWeights.Bold;
                 src.Inlines.Add(inline);
                 inline = new Run();
-                // The direction word comes from the active set's latitude direction, not from the
-                // N in Latitudes[l]. On the second pass the active set still holds the first
-                // table's set.
-                inline.Text = GlobalState.ExpandTemplateSegments(Rman.GetString("DirectionLabelsFullNm"), ref Rman)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction word comes from the latitude this table is computed for.
+                SetClass hdrSet = new SetClass();
+                hdrSet.Latitude.StrToLatLongType(Latitudes[l]);
+                inline.Text = GlobalState.ExpandTemplateSegments(Rman.GetString("DirectionLabelsFullNm"), ref Rman)[(int)GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
                 inline.FontFamily = Fonts.TextFamily11; inline.FontSize = TitleFontSize2; inline.FontWeight = FontWeights.Bold;
                 src.Inlines.Add(inline);
                 // An empty place name or place list drops its run from the heading, so either may
