@@ -184,10 +184,9 @@ namespace Horoscope
                 text.Inlines.Add(run1);
 
                 run1 = new System.Windows.Documents.Run();
-                // The direction word comes from whatever ActiveSet holds right now. On the first
-                // pass that is the set active on entry; on the second pass it is the set installed
-                // for the first latitude.
-                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction word comes from the latitude this table is computed for.
+                settings.Latitude.StrToLatLongType(Latitudes[latIndex]);
+                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
                 run1.FontWeight = System.Windows.FontWeights.Bold;
