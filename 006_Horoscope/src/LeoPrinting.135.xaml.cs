@@ -191,9 +191,9 @@ namespace Horoscope
                 tn.Inlines.Add(run);
                 run = new Run();
                 pstr = GlobalState.ExpandTemplateSegments(resourceManager.GetString("DirectionLabelsFullNm"), ref resourceManager);
-                // The direction label is read from whatever ActiveSet holds at this point. For the
-                // second latitude that is the set assigned in the first pass.
-                run.Text = pstr[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.@Latitude.Direction)];
+                // The direction label comes from the latitude this table is computed for.
+                ln.@Latitude.StrToLatLongType(Latitudes[i]);
+                run.Text = pstr[(int)DallaRa.GlobalFunction.DirectionLbl(ln.@Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
