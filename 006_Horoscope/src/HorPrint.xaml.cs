@@ -207,7 +207,8 @@ namespace Horoscope
         run.FontWeight = FontWeights.Bold;
         textBlock.Inlines.Add(run);
         run = new Run();
-        run.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("DirectionLabelsFullNm"), ref ResourceStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+        settings.Latitude.StrToLatLongType(Latitudes[latitudeIndex]);
+        run.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("DirectionLabelsFullNm"), ref ResourceStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
         run.FontFamily = Fonts.TextFamily11;
         run.FontSize = TitleFontSize2;
         run.FontWeight = FontWeights.Bold;
