@@ -184,10 +184,9 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 text.Inlines.Add(run);
                 run = new Run();
-                // The direction word is read from ActiveSet as it stands at this point, before
-                // this page installs its own settings further down. Moving that assignment above
-                // here would change which direction is printed.
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction word comes from the latitude this table is computed for.
+                settings.Latitude.StrToLatLongType(Latitudes[latitudeIndex]);
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
