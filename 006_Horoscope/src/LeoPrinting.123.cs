@@ -172,7 +172,8 @@ namespace Horoscope
 				run.FontWeight = FontWeights.Bold;
 				textBlock.Inlines.Add(run);
 				run = new Run();
-				run.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("DirectionLabelsFullNm"), ref this.akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+				settings.Latitude.StrToLatLongType(this.Latitudes[i]);
+				run.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("DirectionLabelsFullNm"), ref this.akum)[(int)GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
 				run.FontFamily = this.Fonts.TextFamily11;
 				run.FontSize = (double)this.TitleFontSize2;
 				run.FontWeight = FontWeights.Bold;
