@@ -187,11 +187,10 @@ namespace Horoscope
                 r1.FontWeight = FontWeights.Bold;
                 txtBl.Inlines.Add(r1);
                 r1 = new Run();
-                // The direction word comes from the active set's latitude direction. On the first
-                // pass this is whatever ActiveSet held before this method ran, because set1 is
-                // only assigned further down.
+                // The direction word comes from the latitude this table is computed for.
+                set1.Latitude.StrToLatLongType(Latitudes[pp]);
                 r1.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)GlobalFunction.DirectionLbl(
-                    GlobalFunction.ActiveSet.Latitude.Direction)];
+                    set1.Latitude.Direction)];
                 r1.FontFamily = Fonts.TextFamily11;
                 r1.FontSize = (double)TitleFontSize2;
                 r1.FontWeight = FontWeights.Bold;
