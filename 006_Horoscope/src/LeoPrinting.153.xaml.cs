@@ -208,7 +208,8 @@ namespace Horoscope
 				run.FontWeight = FontWeights.Bold;
 				textBlock.Inlines.Add(run);
 				run = new Run();
-				run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabelsFullNm"), ref this.LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+				setClass.Latitude.StrToLatLongType(this.Latitudes[latitudeIndex]);
+				run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabelsFullNm"), ref this.LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(setClass.Latitude.Direction)];
 				run.FontFamily = this.Fonts.TextFamily11;
 				run.FontSize = (double)this.TitleFontSize2;
 				run.FontWeight = FontWeights.Bold;
