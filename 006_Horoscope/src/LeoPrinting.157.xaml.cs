@@ -281,7 +281,8 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 text.Inlines.Add(run);
                 run = new Run();
-                run.Text = ChartData.SplitResourceText(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[((int)(DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)))];
+                setClass.Latitude.StrToLatLongType(Latitudes[latitudeIndex]);
+                run.Text = ChartData.SplitResourceText(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[((int)(DallaRa.GlobalFunction.DirectionLbl(setClass.Latitude.Direction)))];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
