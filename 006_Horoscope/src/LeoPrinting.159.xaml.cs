@@ -208,10 +208,9 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 textBlock.Inlines.Add(run);
                 run = new Run();
-                // The direction word is chosen from the active settings' latitude direction. At
-                // this point that is whatever ActiveSet held before this method, because ActiveSet
-                // is replaced further down.
-                run.Text = GlobalState.ExpandTemplateSegments(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction word comes from the latitude this table is computed for.
+                settings.Latitude.StrToLatLongType(Latitudes[entry]);
+                run.Text = GlobalState.ExpandTemplateSegments(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
