@@ -193,10 +193,9 @@ namespace Horoscope
                 rn.FontWeight = FontWeights.Bold;
                 txt.Inlines.Add(rn);
                 rn = new Run();
-                // The direction label comes from the active set's latitude direction. Here that is
-                // still the set that was active before this method ran, because ActiveSet is
-                // replaced only further down.
-                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction label comes from the latitude this table is computed for.
+                SC.Latitude.StrToLatLongType(Latitudes[xi]);
+                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(SC.Latitude.Direction)];
                 rn.FontFamily = Fonts.TextFamily11;
                 rn.FontSize = TitleFontSize2;
                 rn.FontWeight = FontWeights.Bold;
