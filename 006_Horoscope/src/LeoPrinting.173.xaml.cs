@@ -191,7 +191,8 @@ namespace Horoscope {
 				runTimeZoneLbl.FontWeight = FontWeights.Bold;
 				tblckDt.Inlines.Add(runTimeZoneLbl);
 				runTimeZoneLbl = new Run();
-				runTimeZoneLbl.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+				sc1.Latitude.StrToLatLongType(Latitudes[RowPrintingNo]);
+				runTimeZoneLbl.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(sc1.Latitude.Direction)];
 				runTimeZoneLbl.FontFamily = Fonts.TextFamily11;
 				runTimeZoneLbl.FontSize = TitleFontSize2;
 				runTimeZoneLbl.FontWeight = FontWeights.Bold;
