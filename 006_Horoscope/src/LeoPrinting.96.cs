@@ -200,10 +200,9 @@ namespace Horoscope
 				valueRun.FontWeight = System.Windows.FontWeights.Bold;
 				textBlock.Inlines.Add(valueRun);
 				System.Windows.Documents.Run directionRun = new System.Windows.Documents.Run();
-				// The direction word is taken from the current ActiveSet. For the first table that
-				// is the set that was active before this method ran; for the second table it is
-				// the set installed by the first pass at 325.
-				directionRun.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("DirectionLabelsFullNm"), ref ResourceStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+				// The direction word comes from the latitude this table is computed for.
+				setClass.Latitude.StrToLatLongType(Latitudes[i]);
+				directionRun.Text = GlobalState.ExpandTemplateSegments(ResourceStrings.GetString("DirectionLabelsFullNm"), ref ResourceStrings)[(int)DallaRa.GlobalFunction.DirectionLbl(setClass.Latitude.Direction)];
 				directionRun.FontFamily = Fonts.TextFamily11;
 				directionRun.FontSize = (double)TitleFontSize2;
 				directionRun.FontWeight = System.Windows.FontWeights.Bold;
