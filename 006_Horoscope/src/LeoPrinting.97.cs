@@ -187,10 +187,9 @@ namespace Horoscope
                 tb.Inlines.Add(run1);
 
                 run1 = new Run();
-                // This reads ActiveSet's latitude direction before this iteration replaces
-                // ActiveSet. For the first table that is whatever set was active on entry; for the
-                // second it is the 55° set.
-                run1.Text = GlobalState.ExpandTemplateSegments(LangResources.GetString("DirectionLabelsFullNm"), ref LangResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                // This reads the direction from the latitude this table is computed for.
+                st.Latitude.StrToLatLongType(Latitudes[i]);
+                run1.Text = GlobalState.ExpandTemplateSegments(LangResources.GetString("DirectionLabelsFullNm"), ref LangResources)[(int)DallaRa.GlobalFunction.DirectionLbl(st.Latitude.Direction)];
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
                 run1.FontWeight = FontWeights.Bold;
