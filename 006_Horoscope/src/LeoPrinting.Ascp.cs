@@ -194,9 +194,9 @@ namespace Horoscope
                 txtBlock.Inlines.Add(tRun);
 
                 tRun = new Run();
-                // The direction label is picked from whatever ActiveSet holds at this point, which
-                // is read before GObj is assigned below.
-                tRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction label comes from the latitude this table is computed for.
+                SetObj.Latitude.StrToLatLongType(Latitudes[seho]);
+                tRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(SetObj.Latitude.Direction)];
                 tRun.FontFamily = Fonts.TextFamily11;
                 tRun.FontSize = TitleFontSize2;
                 tRun.FontWeight = System.Windows.FontWeights.Bold;
