@@ -174,11 +174,10 @@ namespace Horoscope
                 tbStnDetails.Inlines.Add(rDisp3);
                 Run rDisp4 = new Run() { Text = " " + latitudeLabels[i] + " ", FontFamily = Fonts.TextFamily25, FontSize = TitleFontSize2 - 4, FontWeight = FontWeights.Bold };
                 tbStnDetails.Inlines.Add(rDisp4);
-                // This reads the direction from whatever set is active at this moment. On the
-                // first pass that is the caller's set. On the second pass it is the set built for
-                // the first latitude. The set for the current latitude is only assigned further
-                // down.
-                Run rDisp5 = new Run() { Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)], FontFamily = Fonts.TextFamily11, FontSize = TitleFontSize2, FontWeight = FontWeights.Bold };
+                // This reads the direction from the latitude this table is computed for.
+                SetClass hdrSet = new SetClass();
+                hdrSet.Latitude.StrToLatLongType(Latitudes[i]);
+                Run rDisp5 = new Run() { Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)], FontFamily = Fonts.TextFamily11, FontSize = TitleFontSize2, FontWeight = FontWeights.Bold };
                 tbStnDetails.Inlines.Add(rDisp5);
 
                 grdTable.Children.Add(tbStnDetails);
