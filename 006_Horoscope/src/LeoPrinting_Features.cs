@@ -197,10 +197,10 @@ namespace Horoscope
 
                 //Direction
                 _Run = new Run();
-                // This reads the direction from ActiveSet before it is replaced further down. The
-                // label therefore follows the set that was active when this method was entered,
-                // not the reference latitude.
-                _Run.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                // This reads the direction from the latitude this table is computed for.
+                SetClass hdrSet = new SetClass();
+                hdrSet.Latitude.StrToLatLongType(Latitudes[ky]);
+                _Run.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
                 _Run.FontFamily = Fonts.TextFamily11;
                 _Run.FontSize = TitleFontSize2;
                 _Run.FontWeight = FontWeights.Bold;
