@@ -173,10 +173,9 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 cell.Inlines.Add(run);
                 run = new Run();
-                // The direction word comes from ActiveSet as it is before this iteration replaces
-                // it further down. For the first table that is the set that was active when the
-                // method was entered. For the second table it is the first table's set.
-                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction word comes from the latitude this table is computed for.
+                settings.Latitude.StrToLatLongType(Latitudes[tableIndex]);
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
