@@ -193,10 +193,10 @@ namespace Horoscope {
                     FontSize = (ChartType == 0 || ChartType == 11) ? TitleFontSize2 : TitleFontSize2 - 4,
                     FontWeight = FontWeights.Bold
                 });
-                // The direction word comes from the ActiveSet that is current at this point. The
-                // new set is only installed further down, before the calculation.
+                // The direction word comes from the latitude this table is computed for.
+                set.Latitude.StrToLatLongType(Latitudes[i]);
                 text.Inlines.Add(new Run {
-                    Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabelsFullNm"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)],
+                    Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabelsFullNm"), ref resources)[(int)DallaRa.GlobalFunction.DirectionLbl(set.Latitude.Direction)],
                     FontFamily = Fonts.TextFamily11,
                     FontSize = TitleFontSize2,
                     FontWeight = FontWeights.Bold
