@@ -165,8 +165,9 @@ namespace Horoscope
                 bRun.FontWeight = FontWeights.Bold;
                 cPText.Inlines.Add(bRun);
                 bRun = new Run();
+                cSetLoc.Latitude.StrToLatLongType(Latitudes[i]);
                 bRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)
-                                      [(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                                      [(Int32)GlobalFunction.DirectionLbl(cSetLoc.Latitude.Direction)];
                 bRun.FontFamily = Fonts.TextFamily11;
                 bRun.FontSize = TitleFontSize2;
                 bRun.FontWeight = FontWeights.Bold;
