@@ -219,7 +219,8 @@ namespace Horoscope
                 Tbk.Inlines.Add(Rn);
                 // Direction
                 Rn = new Run();
-                Rn.Text = ChartData.SplitResourceText(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                PRTCST.Latitude.StrToLatLongType(lc.Latitudes[i]);
+                Rn.Text = ChartData.SplitResourceText(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(PRTCST.Latitude.Direction)];
                 Rn.FontFamily = Fonts.TextFamily11;
                 Rn.FontSize = TitleFontSize2;
                 Rn.FontWeight = FontWeights.Bold;
