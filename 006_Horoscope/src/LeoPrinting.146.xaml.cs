@@ -196,9 +196,9 @@ namespace Horoscope
 
 
             runSMessage = new Run();
-            // The direction label is chosen from ActiveSet as it is before the reference set is
-            // assigned further down.
-            runSMessage.Text = GlobalState.ExpandTemplateSegments(res.GetString("DirectionLabelsFullNm"), ref res)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+            // The direction is read from the table's own latitude.
+            aSW.Latitude.StrToLatLongType(Latitudes[0]);
+            runSMessage.Text = GlobalState.ExpandTemplateSegments(res.GetString("DirectionLabelsFullNm"), ref res)[(int)DallaRa.GlobalFunction.DirectionLbl(aSW.Latitude.Direction)];
             runSMessage.FontFamily = Fonts.TextFamily11;
             runSMessage.FontSize = TitleFontSize2;
             runSMessage.FontWeight = FontWeights.Bold;
