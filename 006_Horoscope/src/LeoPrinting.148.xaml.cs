@@ -189,7 +189,8 @@ namespace Horoscope
                 nj.FontWeight = FontWeights.Bold;
                 ns.Inlines.Add(nj);
                 nj = new Run();
-                nj.Text = GlobalState.ExpandTemplateSegments(rm1.GetString("DirectionLabelsFullNm"), ref rm1)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                ct.Latitude.StrToLatLongType(Latitudes[kx]);
+                nj.Text = GlobalState.ExpandTemplateSegments(rm1.GetString("DirectionLabelsFullNm"), ref rm1)[(int)DallaRa.GlobalFunction.DirectionLbl(ct.Latitude.Direction)];
                 nj.FontFamily = Fonts.TextFamily11;
                 nj.FontSize = TitleFontSize2;
                 nj.FontWeight = FontWeights.Bold;
