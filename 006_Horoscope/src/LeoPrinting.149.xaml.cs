@@ -219,10 +219,11 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 cell.Inlines.Add(run);
                 run = new Run();
-                // In the first pass this reads the set that was active before this method ran,
-                // because settings replace GlobalFunction.ActiveSet only further down.
+                // The direction is read from the table's own latitude.
+                SetClass hdrSet = new SetClass();
+                hdrSet.Latitude.StrToLatLongType(Latitudes[latitudeIndex]);
                 run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[
-                    (int) GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                    (int) GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
