@@ -189,7 +189,9 @@ namespace Horoscope
                 R.FontWeight = FontWeights.Bold;
                 T.Inlines.Add(R);
                 R = new Run();
-                R.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                SetClass hdrSet = new SetClass();
+                hdrSet.Latitude.StrToLatLongType(Latitudes[i]);
+                R.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
                 R.FontFamily = Fonts.TextFamily11;
                 R.FontSize = TitleFontSize2;
                 R.FontWeight = FontWeights.Bold;
