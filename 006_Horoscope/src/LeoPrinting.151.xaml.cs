@@ -225,9 +225,10 @@ namespace Horoscope
 				blkinfo.Inlines.Add(infomsg);
 
 				Run infomsg2 = new Run();
-				// Reads the direction of whichever set is active at this point, which comes before
-				// ActiveSet is replaced further down.
-				infomsg2.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+				// The direction is read from the table's own latitude.
+				SetClass hdrSet = new SetClass();
+				hdrSet.Latitude.StrToLatLongType(Latitudes[i]);
+				infomsg2.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)DallaRa.GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
 				infomsg2.FontFamily = Fonts.TextFamily11;
 				infomsg2.FontSize = TitleFontSize2;
 				infomsg2.FontWeight = FontWeights.Bold;
