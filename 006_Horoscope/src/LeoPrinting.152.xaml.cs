@@ -217,7 +217,8 @@ namespace Horoscope
                 arvm.FontWeight = FontWeights.Bold;
 				objTxt.Inlines.Add(arvm);
                 arvm = new System.Windows.Documents.Run();
-                arvm.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                ST.Latitude.StrToLatLongType(Latitudes[k1]);
+                arvm.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(ST.Latitude.Direction)];
                 arvm.FontFamily = Fonts.TextFamily11;
                 arvm.FontSize = TitleFontSize2;
 				arvm.FontWeight =FontWeights.Bold;
