@@ -204,7 +204,8 @@ namespace Horoscope
                 txtblock.Inlines.Add(run2);
 
                 run2 = new Run();
-                run2.Text = GlobalState.ExpandTemplateSegments(objResManager.GetString("DirectionLabelsFullNm"), ref objResManager)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                objSetClass.Latitude.StrToLatLongType(Latitudes[i]);
+                run2.Text = GlobalState.ExpandTemplateSegments(objResManager.GetString("DirectionLabelsFullNm"), ref objResManager)[(int)GlobalFunction.DirectionLbl(objSetClass.Latitude.Direction)];
                 run2.FontFamily = Fonts.TextFamily11;
                 run2.FontSize = TitleFontSize2;
                 run2.FontWeight = FontWeights.Bold;
