@@ -205,9 +205,9 @@ namespace Horoscope
                 RepTtl.Inlines.Add(TtlRn);
 
                 TtlRn = new Run();
-                // This reads ActiveSet before the sample set is installed below, so the direction
-                // label comes from whichever set was active when printing started.
-                TtlRn.Text = GlobalState.ExpandTemplateSegments(RS.GetString("DirectionLabelsFullNm"), ref RS)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction is read from the table's own latitude.
+                StCFromBtn.Latitude.StrToLatLongType(Latitudes[CIndex]);
+                TtlRn.Text = GlobalState.ExpandTemplateSegments(RS.GetString("DirectionLabelsFullNm"), ref RS)[(int)GlobalFunction.DirectionLbl(StCFromBtn.Latitude.Direction)];
 
                 TtlRn.FontFamily = Fonts.TextFamily11;
                 TtlRn.FontSize = TitleFontSize2;
