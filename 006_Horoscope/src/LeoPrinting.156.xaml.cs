@@ -194,9 +194,9 @@ namespace Horoscope
                 myrun1.FontWeight = FontWeights.Bold;
                 txbTitle.Inlines.Add(myrun1);
                 myrun1 = new Run();
-                // This reads ActiveSet before it is replaced further down, so the direction label
-                // comes from the set that was active when the method was entered.
-                myrun1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction is read from the table's own latitude.
+                objSet.Latitude.StrToLatLongType(Latitudes[i]);
+                myrun1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(objSet.Latitude.Direction)];
                 myrun1.FontFamily = Fonts.TextFamily11;
                 myrun1.FontSize = TitleFontSize2;
                 myrun1.FontWeight = FontWeights.Bold;
