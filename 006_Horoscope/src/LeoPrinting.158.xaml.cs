@@ -217,7 +217,8 @@ namespace Horoscope
                 txtTemp.Inlines.Add(runTemp);
 
                 runTemp = new Run();
-                runTemp.Text = ChartData.SplitResourceText(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                setOneTemp.Latitude.StrToLatLongType(Latitudes[rc]);
+                runTemp.Text = ChartData.SplitResourceText(StringResources.GetString("DirectionLabelsFullNm"), ref StringResources)[(int)GlobalFunction.DirectionLbl(setOneTemp.Latitude.Direction)];
                 runTemp.FontFamily = Fonts.TextFamily11;
                 runTemp.FontSize = TitleFontSize2;
                 runTemp.FontWeight = System.Windows.FontWeights.Bold;
