@@ -199,9 +199,9 @@ namespace Horoscope
                 Txtblock1.Inlines.Add(Run1);
 
                 Run1 = new System.Windows.Documents.Run();
-                // This runs before ActiveSet is replaced further down, so the direction index
-                // comes from the set that was active when the method was entered.
-                Run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction is read from the table's own latitude.
+                SetData.Latitude.StrToLatLongType(Latitudes[i]);
+                Run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(SetData.Latitude.Direction)];
                 Run1.FontFamily = Fonts.TextFamily11;
                 Run1.FontSize = TitleFontSize2;
                 Run1.FontWeight = System.Windows.FontWeights.Bold;
