@@ -216,7 +216,8 @@ namespace Horoscope {
                 pr.Inlines.Add(run);
 
                 run = new System.Windows.Documents.Run();
-                run.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)]; ;
+                kl.Latitude.StrToLatLongType(Latitudes[pk]);
+                run.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(kl.Latitude.Direction)]; ;
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = System.Windows.FontWeights.Bold;
