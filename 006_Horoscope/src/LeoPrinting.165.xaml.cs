@@ -202,10 +202,9 @@ namespace Horoscope
                 }
                 inl.FontWeight = FontWeights.Bold;
                 tblkTitle.Inlines.Add(inl);
-                // This reads the direction of GlobalFunction.ActiveSet before SetItms is installed
-                // further down. The direction word therefore comes from whatever set was active
-                // when the page build started, not from Latitudes[j].
-                inl = new System.Windows.Documents.Run() { Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] };
+                // The direction is read from the table's own latitude.
+                SetItms.Latitude.StrToLatLongType(Latitudes[j]);
+                inl = new System.Windows.Documents.Run() { Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(SetItms.Latitude.Direction)] };
                 inl.FontFamily = Fonts.TextFamily11;
                 inl.FontSize = TitleFontSize2;
                 inl.FontWeight = FontWeights.Bold;
