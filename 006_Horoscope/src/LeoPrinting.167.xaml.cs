@@ -191,9 +191,9 @@ namespace Horoscope
                 wins.Inlines.Add(drun);
 
                 drun = new Run();
-                // The direction word is taken from the active set's latitude as it stands before
-                // the set is replaced further down.
-                drun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                // The direction is read from the table's own latitude.
+                so1.Latitude.StrToLatLongType(Latitudes[i]);
+                drun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(so1.Latitude.Direction)];
                 drun.FontFamily = Fonts.TextFamily11;
                 drun.FontSize = TitleFontSize2;
                 drun.FontWeight = FontWeights.Bold;
