@@ -164,7 +164,8 @@ namespace Horoscope
 				rn.FontWeight = FontWeights.Bold;
 				lb.Inlines.Add(rn);
 				rn = new Run();
-				rn.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+				oa.Latitude.StrToLatLongType(Latitudes[ctr]);
+				rn.Text = GlobalState.ExpandTemplateSegments(rm.GetString("DirectionLabelsFullNm"), ref rm)[(int)GlobalFunction.DirectionLbl(oa.Latitude.Direction)];
 				rn.FontFamily = Fonts.TextFamily11;
 				rn.FontSize = TitleFontSize2;
 				rn.FontWeight = FontWeights.Bold;
