@@ -157,7 +157,8 @@ namespace Horoscope
                 bl.FontWeight = FontWeights.Bold;
                 fnt.Inlines.Add(bl);
                 bl = new Run();
-                bl.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("DirectionLabelsFullNm"), ref languageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)];
+                mn1.Latitude.StrToLatLongType(Latitudes[lkk]);
+                bl.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("DirectionLabelsFullNm"), ref languageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(mn1.Latitude.Direction)];
                 bl.FontFamily = Fonts.TextFamily11;
                 bl.FontSize = TitleFontSize2;
                 bl.FontWeight = FontWeights.Bold;
@@ -235,9 +236,7 @@ namespace Horoscope
                 mn1.Latitude.StrToLatLongType(Latitudes[lkk]);
                 DallaRa.GlobalFunction.ActiveSet = null;
                 // Replaces the shared active set with the table's own set, so SetAstroData on the
-                // next line and the table call read this latitude. The heading above read
-                // ActiveSet.Latitude.Direction before this point, so its direction label comes
-                // from the set that was active when the page was built.
+                // next line and the table call read this latitude.
                 DallaRa.GlobalFunction.ActiveSet = mn1;
                 // Recomputes the shared astronomy data from the set just made active, before the
                 // table call reads it.
