@@ -163,9 +163,9 @@ namespace Horoscope
 
 
                 rn = new Run();
-				// The direction is read from the ActiveSet in place before s1 replaces it further
-				// down.
-				rn.Text = GlobalState.ExpandTemplateSegments(resMgr.GetString("DirectionLabelsFullNm"), ref resMgr)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];   
+				// The direction is read from the table's own latitude.
+				s1.Latitude.StrToLatLongType(Latitudes[j]);
+				rn.Text = GlobalState.ExpandTemplateSegments(resMgr.GetString("DirectionLabelsFullNm"), ref resMgr)[(int)GlobalFunction.DirectionLbl(s1.Latitude.Direction)];   
 				rn.FontFamily = Fonts.TextFamily11;
 				rn.FontSize = TitleFontSize2;
 				rn.FontWeight = FontWeights.Bold;
