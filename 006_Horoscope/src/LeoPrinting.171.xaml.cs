@@ -200,7 +200,8 @@ namespace Horoscope
                 txt2.Inlines.Add(r1);
 
                 r1 = new Run();
-                r1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                cs1.Latitude.StrToLatLongType(Latitudes[i]);
+                r1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(cs1.Latitude.Direction)];
                 r1.FontFamily = Fonts.TextFamily11;
                 r1.FontSize = TitleFontSize2;
                 r1.FontWeight = FontWeights.Bold;
