@@ -679,8 +679,8 @@ namespace Horoscope
                     x1 = rt1.Rows[0][key1].ToString().Split(' ');
 
                     // A value is used only when it splits on a space into exactly two parts, the
-                    // day and the month word. When it doesn't, no cell is placed and yr is not
-                    // advanced. The loop after this one pads the remaining columns with dashes.
+                    // day and the month word. When it doesn't, its column shows dashes, so the
+                    // later months keep their columns.
                     if (x.Length == 2)
                     {
                         // An empty "_1" field means this month slot has one date. Otherwise the
@@ -881,6 +881,25 @@ namespace Horoscope
 
 
 
+                    }
+                    else
+                    {
+                        yr++;
+                        tb = new TextBlock();
+                        tb.HorizontalAlignment = HorizontalAlignment.Center;
+                        tb.VerticalAlignment = VerticalAlignment.Center;
+
+                        tb1 = new Run();
+                        tb1.FontFamily = Fonts.DigitFont;
+                        tb1.Text = "----";
+                        tb1.FontSize = CellFontSize;
+                        tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Inlines.Add(tb1);
+
+                        Grid.SetColumn(tb, yr);
+                        Grid.SetRow(tb, JJ);
+
+                        tbRow.Children.Add(tb);
                     }
                 }
                 // Fills every column after the last placed cell, up to column 13, with dashes. A
