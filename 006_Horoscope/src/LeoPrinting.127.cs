@@ -362,13 +362,11 @@ namespace Horoscope
         dt2.Day = dateTime2.Day;
         dt2.Month = dateTime2.Month;
         dt2.Year = dateTime2.Year;
-        // Two queries per year, 100 per page. Each table must hold a row for every year in the
-        // range, because Rows[0] below throws IndexOutOfRangeException on an empty result.
+        // Two queries per year, 100 per page. Only Rows[0] is read, and a year that either table
+        // lacks gets no dates.
         DataTable dataTable1 = DBModule.GetDataTable("Select * from Festival_GaneshChaturthi_Ujjain where year=" + (object) dateTime2.Year, "LeoMaster", true);
         DataTable dataTable2 = DBModule.GetDataTable("Select * from Festival_GaneshChaturthi_Delhi where year=" + (object) dateTime2.Year, "LeoMaster", true);
-        int count = dataTable1.Columns.Count;
-        // Only the first month column is guarded by the column count. The later month columns read
-        // Rows[0] without this check.
+        int count = Math.Min(dataTable1.Rows.Count, dataTable2.Rows.Count);
         if (count > 0)
         {
           index2 = index3;
@@ -449,7 +447,7 @@ namespace Horoscope
         // Each year row walks the remaining months in order. index3 steps from the starting value
         // 9 to 10, 11, 0, 1 … and back to 9 at index5 = 12, so this loop fills columns 2 to 13
         // after the first month cell.
-        for (int index5 = 1; index5 < 14; ++index5)
+        for (int index5 = 1; count > 0 && index5 < 14; ++index5)
         {
           index3 = (int) CalculationHelpers.FloorRemainderFloat((float) (index3 + 1), 12f);
           index2 = index3;
