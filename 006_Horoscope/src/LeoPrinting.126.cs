@@ -220,7 +220,8 @@ namespace Horoscope
                 dt2013DelhiFestival = DallaRa.DBModule.GetDataTable("Select * from Festival_Eph_Delhi where year=" + dt.Year, "LeoMaster", true);
             }
             bool DateDiff = false;
-            for (int i = 0; i < tot; i++)
+            int yearRows = Math.Min(dt2013DelhiFestival.Rows.Count, dt2013UjjainFestival.Rows.Count);
+            for (int i = 0; yearRows > 0 && i < tot; i++)
             {
                 // At i = 15 and i = 30, output wraps to the next column pair and starts again at
                 // row 2. The i > 2 test stops i = 0 from wrapping. For example, i = 14 lands in
@@ -228,8 +229,8 @@ namespace Horoscope
                 if (i % wkDay == 0 && i > 2) { rwNo = 1; CntWeek = CntWeek + 1; }
                 rwNo = rwNo + 1;
                 // Each table is read from its first row only, with one column per festival named
-                // after it with spaces turned into underscores. An empty table or an unknown
-                // column throws.
+                // after it with spaces turned into underscores. A year that either table lacks
+                // lists nothing; an unknown column throws.
                 ujjFestRecord = dt2013DelhiFestival.Rows[0][pan3[i].ToString().Replace(' ', '_')].ToString().Split(' ');
                 delFestRecord = dt2013UjjainFestival.Rows[0][pan3[i].ToString().Replace(' ', '_')].ToString().Split(' ');
                 // Stored values must read "day month year" with single spaces. IndexOfMonth is
