@@ -523,8 +523,8 @@ namespace Horoscope
                 yearDate.Year = date.Year;
                 if (!isDelhi)
                 {
-                    // Each query is expected to return a row for the year, because Rows[0] is read
-                    // without any further check.
+                    // Only Rows[0] of each query is read, and a year that either table lacks gets
+                    // no dates.
                     primaryTable = DBModule.GetDataTable("Select * from Festival_GaneshChaturthi_Ujjain where year=" + date.Year, "LeoMaster", true);
                     secondaryTable = DBModule.GetDataTable("Select * from Festival_GaneshChaturthi_Delhi where year=" + date.Year, "LeoMaster", true);
                 }
@@ -536,7 +536,7 @@ namespace Horoscope
                 // The opening block fills columns 1 and 2 of the first page for cursor 9. These
                 // two columns always get a cell, showing "----" when the primary source has no
                 // date.
-                columnCount = primaryTable.Columns.Count;
+                columnCount = Math.Min(primaryTable.Rows.Count, secondaryTable.Rows.Count);
                 if (columnCount > 0)
                 {
                     monthIndex = monthCursor;
@@ -599,7 +599,7 @@ namespace Horoscope
                 // Starting from cursor 9, the cursor moves to 10, 11, 0 and onward. At j = 12 it
                 // reaches 9 again and reads the keys with the "1" suffix. At j = 13 it would reach
                 // 10, and the break below stops it there.
-                for (int j = 1; j < 14; j++)
+                for (int j = 1; columnCount > 0 && j < 14; j++)
                 {
                     // The cursor is reduced modulo 12 so that month indices wrap around, for
                     // example 11 + 1 to 0.
