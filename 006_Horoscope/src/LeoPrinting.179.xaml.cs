@@ -662,7 +662,7 @@ namespace Horoscope
                 DataTable dataTable;
                 DataTable dataTable2;
                 // dataTable is always the primary city and dataTable2 the other. Each is queried
-                // once per year and only Rows[0] is read.
+                // once per year and only Rows[0] is read; a year that either lacks gets no dates.
                 if (!isDelhi)
                 {
                     dataTable = DBModule.GetDataTable("Select * from Festival_Pradosh_Ujjain where year=" + today.Year, "LeoMaster", true);
@@ -673,7 +673,7 @@ namespace Horoscope
                     dataTable2 = DBModule.GetDataTable("Select * from Festival_Pradosh_Ujjain where year=" + today.Year, "LeoMaster", true);
                     dataTable = DBModule.GetDataTable("Select * from Festival_Pradosh_Delhi where year=" + today.Year, "LeoMaster", true);
                 }
-                columnCount = dataTable.Columns.Count;
+                columnCount = Math.Min(dataTable.Rows.Count, dataTable2.Rows.Count);
                 // The first month (index 9) is written separately into columns 1 and 2, one column
                 // per paksha.
                 if (columnCount > 0)
@@ -767,7 +767,7 @@ namespace Horoscope
                 // Each step advances the month modulo 12: step 1 gives 10, step 3 gives 0, and
                 // step 12 returns to 9. Step 13 gives 10 again and hits the break, so the loop
                 // ends after month 9 recurs.
-                for (var step = 1; step < 14; step++)
+                for (var step = 1; columnCount > 0 && step < 14; step++)
                 {
                     month = (int)CalculationHelpers.FloorRemainderFloat(++month, 12);
                     for (var half = 0; half < 2; half++)
