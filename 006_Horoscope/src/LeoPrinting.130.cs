@@ -386,9 +386,9 @@ namespace Horoscope
                     text.VerticalAlignment = VerticalAlignment.Center;
                     text.Margin = new Thickness(0d, 0d, 1d, 0d);
                     // A space in a festival key is replaced by an underscore to get the column
-                    // name. Rows[0] needs at least one database row for the year, or an exception
-                    // is thrown.
-                    label = table.Rows[0][festivalKeys[f].ToString().Replace(' ', '_')].ToString();
+                    // name. Only Rows[0] is read; a year without a row reads as empty and prints
+                    // dashes.
+                    label = table.Rows.Count > 0 ? table.Rows[0][festivalKeys[f].ToString().Replace(' ', '_')].ToString() : "";
                     // A value of five characters or fewer counts as "no date" and prints dashes.
                     // Longer values are split on spaces as day, month name, year.
                     if (label.Length > 5)
