@@ -420,9 +420,8 @@ namespace Horoscope
                 yearDt.Year = (yearDate.Year);
                 System.Data.DataTable primaryTable, compareTable;
                 if ((useDelhi == false)) {
-                    // This makes two lookups per year, 100 per page. Each table needs a row for
-                    // every year shown, because Rows[0] throws when the query returns none. Only
-                    // the first row is read.
+                    // This makes two lookups per year, 100 per page. Only the first row is read,
+                    // and a year that either table lacks gets no dates.
                     primaryTable = DallaRa.DBModule.GetDataTable((
                                     "Select * from Festival_Sankranti_Ujjain where year=" 
                                     + yearDate.Year), "LeoMaster", true);
@@ -443,7 +442,7 @@ namespace Horoscope
                 System.String[] compareParts;
                 int month;
 
-                for (month = 0; (month < 12); month = ((int)((month + 1)))) {
+                for (month = 0; (System.Math.Min(primaryTable.Rows.Count, compareTable.Rows.Count) > 0) && (month < 12); month = ((int)((month + 1)))) {
                     monthColumn = ((int)((monthColumn + 1)));
                     // alam must supply twelve column names that exist in both tables. The "_0_K"
                     // default is always overwritten before use.
