@@ -981,9 +981,9 @@ namespace Horoscope
                 {
                     // Each year's cell is read from the column named by the xD2 entry, with spaces
                     // turned into underscores. So xD2 at indexes 0–35 must name columns that exist
-                    // in Festival_Jain_Delhi. Rows[0] needs a row for every printed year; a year
-                    // with no row throws here.
-                    li1 = yearTable.Rows[0][xD2[lx].ToString().Replace(' ', '_')].ToString();
+                    // in Festival_Jain_Delhi. Only Rows[0] is read; a year with no row reads as
+                    // empty and gets the dash placeholder.
+                    li1 = yearTable.Rows.Count > 0 ? yearTable.Rows[0][xD2[lx].ToString().Replace(' ', '_')].ToString() : "";
                     // A value of 5 characters or fewer counts as no date and gets the dash
                     // placeholder. Otherwise the last character is dropped and the rest is split
                     // on commas. Each piece must read day, month name and year, separated by
@@ -1073,7 +1073,7 @@ namespace Horoscope
                 countID = 0;
                 for (int lx = 12; lx < 24; lx++)
                 {
-                    li1 = yearTable.Rows[0][xD2[lx].ToString().Replace(' ', '_')].ToString();
+                    li1 = yearTable.Rows.Count > 0 ? yearTable.Rows[0][xD2[lx].ToString().Replace(' ', '_')].ToString() : "";
                     if (li1.Length > 5)
                     {
                         li1 = li1.Substring(0, li1.Length - 1);
@@ -1148,7 +1148,7 @@ namespace Horoscope
 
                 for (int lx = 24; lx < 36; lx++)
                 {
-                    li1 = yearTable.Rows[0][xD2[lx].ToString().Replace(' ', '_')].ToString();
+                    li1 = yearTable.Rows.Count > 0 ? yearTable.Rows[0][xD2[lx].ToString().Replace(' ', '_')].ToString() : "";
                     if (li1.Length > 5)
                     {
                         li1 = li1.Substring(0, li1.Length - 1);
