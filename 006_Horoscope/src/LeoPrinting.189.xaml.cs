@@ -1161,10 +1161,9 @@ namespace Horoscope
                 { 
                     // Each ccll entry names a database column once its spaces become underscores,
                     // so an entry "A B" reads column A_B. Every entry needs such a column, or the
-                    // DataRow indexer throws. The year must also have a row, because Rows[0] is
-                    // read without a check, and only the first row is used when there are several.
-                    // A DBNull value turns into an empty string here.
-                    string ty = dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString();
+                    // DataRow indexer throws. Only the first row is used when there are several;
+                    // a year without a row, like a DBNull value, turns into an empty string here.
+                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString() : "";
                     // Values of five characters or fewer, including empty and null ones, count as
                     // having no date and show "-----".
                     if (ty.Length > 5)
@@ -1262,7 +1261,7 @@ namespace Horoscope
                 // just above.
                 for (int to = 12; to < 24; to++)
                 {
-                    string ty = dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString();
+                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString() : "";
                     if (ty.Length > 5)
                     {
                         ty = ty.Substring(0, ty.Length - 1);
@@ -1329,7 +1328,7 @@ namespace Horoscope
                 tcli = 0;
                 for (int to = 24; to < 36; to++)
                 {
-                    string ty = dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString();
+                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString() : "";
                     if (ty.Length > 5)
                     {
                         ty = ty.Substring(0, ty.Length - 1);
@@ -1395,7 +1394,7 @@ namespace Horoscope
                 tcli = 0;
                 for (int to = 36; to < 48; to++)
                 {
-                    string ty = dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString();
+                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString() : "";
                     if (ty.Length > 5)
                     {
                         ty = ty.Substring(0, ty.Length - 1);
@@ -1462,7 +1461,7 @@ namespace Horoscope
                 // 48. tcli keeps counting from 1, one column per entry.
                 for (int to = 48; to < ccll.Count; to++)
                 {
-                    string ty = dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString();
+                    string ty = dt11.Rows.Count > 0 ? dt11.Rows[0][ccll[to].ToString().Replace(' ', '_')].ToString() : "";
                     if (ty.Length > 5)
                     {
                         ty = ty.Substring(0, ty.Length - 1);
