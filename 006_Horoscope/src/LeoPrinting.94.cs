@@ -440,9 +440,9 @@ namespace Horoscope
                 // of two fixed names.
                 DataTable dtMarkings = DBModule.GetDataTable("Select * from " + resname + " where year=" + dt1dt2.Year, "LeoMaster", true);
 
-                icount = dtMarkings.Columns.Count;
-                // A result with no columns leaves this year's four date cells empty. The year
-                // number in column 0 is still printed.
+                icount = dtMarkings.Rows.Count;
+                // A year without a row leaves its four date cells empty. The year number in
+                // column 0 is still printed.
                 if (icount > 0)
                 {
                     // The same schema lookup is repeated for each year. It keeps only the columns
@@ -459,8 +459,7 @@ namespace Horoscope
                         for (int y = 0; y < drShemaRows.Length; y++)
                         {
                             // Only the first row of the result is read. The table is expected to
-                            // hold one row per year, and a result with columns but no row throws
-                            // here.
+                            // hold one row per year.
                             string strTmp = dtMarkings.Rows[0][drShemaRows[y]["COLUMN_NAME"].ToString()].ToString();
                             string[] str_ary_ul = strTmp.Split(new Char[] { ',' });
                             for (int z = 0; z < str_ary_ul.Length; z++)
