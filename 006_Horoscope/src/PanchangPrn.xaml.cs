@@ -793,7 +793,7 @@ namespace Horoscope
 
 				//festival dates
 				DataTable dtbFest = DBModule.GetDataTable("Select * from Festival_JainAshtami_Delhi where year=" + date.Year, "LeoMaster", true);
-				icT = dtbFest.Columns.Count;
+				icT = dtbFest.Rows.Count;
 
 				if (icT > 0)
 				{
@@ -858,7 +858,7 @@ namespace Horoscope
 				}
 
 
-				for (int ic1 = 1; ic1 < 14; ic1++)
+				for (int ic1 = 1; icT > 0 && ic1 < 14; ic1++)
 				{
 					// iM advances 10, 11, 0, 1 … 9, 10 as ic1 runs from 1 to 13.
 					iM = (int)CalculationHelpers.FloorRemainderFloat(iM + 1, 12f);
