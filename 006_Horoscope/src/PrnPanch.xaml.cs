@@ -943,10 +943,9 @@ namespace Horoscope
                                         || (part != 2)))
                             {
                                 // The column name is the English key with spaces turned into
-                                // underscores, e.g. "A B C" becomes "A_B_C". Rows[0] requires the
-                                // query to have returned a row for this year; with no row the
-                                // indexer throws.
-                                text = festivalTable.Rows[0][key.Replace(' ', '_')].ToString();
+                                // underscores, e.g. "A B C" becomes "A_B_C". A year without a row
+                                // reads as empty.
+                                text = festivalTable.Rows.Count > 0 ? festivalTable.Rows[0][key.Replace(' ', '_')].ToString() : "";
                                 // A value of five characters or fewer counts as no date and prints
                                 // "-----"; this includes DBNull, whose ToString gives an empty
                                 // string. A longer value ends with one extra character, which is
@@ -1061,7 +1060,7 @@ namespace Horoscope
                                         == false) 
                                         || (part != 2)))
                             {
-                                text = festivalTable.Rows[0][key.Replace(' ', '_')].ToString();
+                                text = festivalTable.Rows.Count > 0 ? festivalTable.Rows[0][key.Replace(' ', '_')].ToString() : "";
                                 if ((text.Length > 5))
                                 {
                                     dateList = text.Substring(0, (text.Length - 1)).Split(',');
