@@ -1039,22 +1039,33 @@ namespace Horoscope
                                 System.Windows.Controls.Grid.SetRow(xvb, lblCol);
                                 lblText.Inlines.Add(xvb);
                             }
-                            // Columns 1–13 are on the first page. When col passes 13 it restarts
-                            // at 1 and rowSequence sends the rest of the year to the second grid,
-                            // which uses lblCol1 for its rows.
-                            if(col > 13) {
-                                rowSequence = rowSequence + 1;
-                                col = 1;
-                            }
-                            if(rowSequence == 1) {
-                                System.Windows.Controls.Grid.SetColumn(lblText, col);
-                                System.Windows.Controls.Grid.SetRow(lblText, lblCol);
-                                xgtable.Children.Add(lblText);
-                            } else if(rowSequence == 2) {
-                                System.Windows.Controls.Grid.SetColumn(lblText, col);
-                                System.Windows.Controls.Grid.SetRow(lblText, lblCol1);
-                                xgtable1.Children.Add(lblText);
-                            }
+                        } else {
+                            col = col + 1;
+                            lblText = new System.Windows.Controls.TextBlock();
+                            lblText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                            lblText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                            r = new System.Windows.Documents.Run();
+                            r.FontFamily = Fonts.NumberFont;
+                            r.Text = "----";
+                            r.FontSize = CellFontSize;
+                            r.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.ValueColor);
+                            lblText.Inlines.Add(r);
+                        }
+                        // Columns 1–13 are on the first page. When col passes 13 it restarts
+                        // at 1 and rowSequence sends the rest of the year to the second grid,
+                        // which uses lblCol1 for its rows.
+                        if(col > 13) {
+                            rowSequence = rowSequence + 1;
+                            col = 1;
+                        }
+                        if(rowSequence == 1) {
+                            System.Windows.Controls.Grid.SetColumn(lblText, col);
+                            System.Windows.Controls.Grid.SetRow(lblText, lblCol);
+                            xgtable.Children.Add(lblText);
+                        } else if(rowSequence == 2) {
+                            System.Windows.Controls.Grid.SetColumn(lblText, col);
+                            System.Windows.Controls.Grid.SetRow(lblText, lblCol1);
+                            xgtable1.Children.Add(lblText);
                         }
                     }
                 }
