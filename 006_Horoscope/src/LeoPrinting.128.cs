@@ -623,8 +623,8 @@ namespace Horoscope
                             firstKey = alal[monthIndex] + "_0_" + alan[k];
                             secondKey = alal[monthIndex] + "_1_" + alan[k];
                         }
-                        // A column is used only when the primary source has a date. Halves without
-                        // one do not advance column, so the cells that follow shift left.
+                        // A half without a date in the primary source still takes its column,
+                        // shown as "----".
                         primaryParts = primaryTable.Rows[0][firstKey].ToString().Split(' ');
                         secondaryParts = secondaryTable.Rows[0][firstKey].ToString().Split(' ');
                         if (primaryParts.Length == 2)
@@ -743,26 +743,36 @@ namespace Horoscope
                                 // TextBlock.
                                 cell.Inlines.Add(pairBox);
                             }
-                            // Once the first page's thirteen date columns are used, placement
-                            // moves to the second page starting at column 1. Column 0 there holds
-                            // the year.
-                            if (column > 13)
-                            {
-                                gridIndex++;
-                                column = 1;
-                            }
-                            if (gridIndex == 1)
-                            {
-                                Grid.SetColumn(cell, column);
-                                Grid.SetRow(cell, row);
-                                dataGrid.Children.Add(cell);
-                            }
-                            else if (gridIndex == 2)
-                            {
-                                Grid.SetColumn(cell, column);
-                                Grid.SetRow(cell, row2);
-                                overflowGrid.Children.Add(cell);
-                            }
+                        }
+                        else
+                        {
+                            column++;
+                            cell = new TextBlock();
+                            cell.HorizontalAlignment = HorizontalAlignment.Center;
+                            cell.VerticalAlignment = VerticalAlignment.Center;
+                            part = new Run(); part.FontFamily = Fonts.zdx; part.Text = "----"; part.FontSize = CellFontSize;
+                            part.Foreground = new SolidColorBrush(GlobalState.Palette.yzb);
+                            cell.Inlines.Add(part);
+                        }
+                        // Once the first page's thirteen date columns are used, placement
+                        // moves to the second page starting at column 1. Column 0 there holds
+                        // the year.
+                        if (column > 13)
+                        {
+                            gridIndex++;
+                            column = 1;
+                        }
+                        if (gridIndex == 1)
+                        {
+                            Grid.SetColumn(cell, column);
+                            Grid.SetRow(cell, row);
+                            dataGrid.Children.Add(cell);
+                        }
+                        else if (gridIndex == 2)
+                        {
+                            Grid.SetColumn(cell, column);
+                            Grid.SetRow(cell, row2);
+                            overflowGrid.Children.Add(cell);
                         }
                     }
                 }
