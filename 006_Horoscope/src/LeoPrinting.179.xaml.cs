@@ -993,26 +993,39 @@ namespace Horoscope
                                 Grid.SetRow(viewbox2, row1);
                                 textBlock1.Inlines.Add(viewbox2);
                             }
-                            // Once column passes 13, placement moves to page two starting at
-                            // column 1. Every later cell of the year goes to grid2 on the same
-                            // row.
-                            if (column > 13)
-                            {
-                                gridNumber++;
-                                column = 1;
-                            }
-                            if (gridNumber == 1)
-                            {
-                                Grid.SetColumn(textBlock1, column);
-                                Grid.SetRow(textBlock1, row1);
-                                grid.Children.Add(textBlock1);
-                            }
-                            else if (gridNumber == 2)
-                            {
-                                Grid.SetColumn(textBlock1, column);
-                                Grid.SetRow(textBlock1, row2);
-                                grid2.Children.Add(textBlock1);
-                            }
+                        }
+                        else
+                        {
+                            column++;
+                            textBlock1 = new TextBlock();
+                            textBlock1.HorizontalAlignment = HorizontalAlignment.Center;
+                            textBlock1.VerticalAlignment = VerticalAlignment.Center;
+                            run2 = new Run();
+                            run2.FontFamily = Fonts.DigitFont;
+                            run2.Text = "----";
+                            run2.FontSize = CellFontSize;
+                            run2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ValueBrushColor);
+                            textBlock1.Inlines.Add(run2);
+                        }
+                        // Once column passes 13, placement moves to page two starting at
+                        // column 1. Every later cell of the year goes to grid2 on the same
+                        // row.
+                        if (column > 13)
+                        {
+                            gridNumber++;
+                            column = 1;
+                        }
+                        if (gridNumber == 1)
+                        {
+                            Grid.SetColumn(textBlock1, column);
+                            Grid.SetRow(textBlock1, row1);
+                            grid.Children.Add(textBlock1);
+                        }
+                        else if (gridNumber == 2)
+                        {
+                            Grid.SetColumn(textBlock1, column);
+                            Grid.SetRow(textBlock1, row2);
+                            grid2.Children.Add(textBlock1);
                         }
                     }
                 }
