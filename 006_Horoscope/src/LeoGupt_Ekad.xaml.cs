@@ -648,6 +648,21 @@ namespace Horoscope
                             table.Children.Add(clr);
                         }
                     }
+                    else
+                    {
+                        fks += 1;
+                        clr = new TextBlock();
+                        clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                        img = new Run();
+                        img.FontFamily = Fonts.zdx;
+                        img.Text = "----";
+                        img.FontSize = (double)(CellFontSize);
+                        img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.yzb);
+                        clr.Inlines.Add(img);
+                        Grid.SetColumn(clr, fks);
+                        Grid.SetRow(clr, fnt);
+                        table.Children.Add(clr);
+                    }
                 }
                 // This pads the row with "----" from the column after the last filled one through
                 // column 13, so that no month column in the row is left blank.
