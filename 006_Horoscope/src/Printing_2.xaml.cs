@@ -551,8 +551,8 @@ namespace Horoscope
                     }
                     else
                     {
-                        // Unlike the monthly loop, a missing first entry still takes column 1 with
-                        // a dash, so colIndex reaches 1 either way.
+                        // A missing first entry still takes column 1 with a dash, so colIndex
+                        // reaches 1 either way.
                         colIndex = colIndex + 1;
                         TextBlock tbDataBlock = new TextBlock();
                         tbDataBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -596,9 +596,8 @@ namespace Horoscope
 
                     String[] MSg1Value1 = dt1.Rows[0][Msg1].ToString().Split(' ');
                     String[] Msg1Value2 = dt2.Rows[0][Msg1].ToString().Split(' ');
-                    // colIndex advances only when a cell is placed. A month whose value does not
-                    // split into exactly two parts adds nothing here. The columns left over are
-                    // filled with dashes after the loop.
+                    // A month whose value does not split into exactly two parts still takes its
+                    // column, with a dash.
                     if (MSg1Value1.Length == 2)
                     {
                         // An empty second value means one date for the month, drawn right-aligned.
@@ -774,6 +773,22 @@ namespace Horoscope
                             Grid.SetRow(tbDataBlock, Rownum);
                             PanchGrid.Children.Add(tbDataBlock);
                         }
+                    }
+                    else
+                    {
+                        colIndex = colIndex + 1;
+                        TextBlock tbDataBlock = new TextBlock();
+                        tbDataBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                        tbDataBlock.VerticalAlignment = VerticalAlignment.Center;
+                        objRun = new Run();
+                        objRun.FontFamily = this.Fonts.NumberFont;
+                        objRun.Text = "----";
+                        objRun.FontSize = this.CellFontSize;
+                        objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tbDataBlock.Inlines.Add(objRun);
+                        Grid.SetColumn(tbDataBlock, colIndex);
+                        Grid.SetRow(tbDataBlock, Rownum);
+                        PanchGrid.Children.Add(tbDataBlock);
                     }
 
                 }
