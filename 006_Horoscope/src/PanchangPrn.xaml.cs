@@ -988,30 +988,44 @@ namespace Horoscope
 								// tblTim is the element placed in the grid below, not vk.
 								tblTim.Inlines.Add(vk);
 							}
+						}
+						else
+						{
+							icCPrn++;
+							tblTim = new TextBlock();
+							tblTim.HorizontalAlignment = HorizontalAlignment.Center;
+							tblTim.VerticalAlignment = VerticalAlignment.Center;
+
+							objRun = new Run();
+							objRun.FontFamily = Fonts.DigitFont;
+							objRun.Text = "----";
+							objRun.FontSize = CellFontSize;
+							objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+							tblTim.Inlines.Add(objRun);
+						}
 
 
-							// Cell 14 of the year pushes icCPrn to 14. It then moves to column 1
-							// of the second page, so 26 cells split 13 and 13.
-							if (icCPrn > 13)
-							{
-								jcttt = jcttt + 1;
-								icCPrn = 1;
-							}
+						// Cell 14 of the year pushes icCPrn to 14. It then moves to column 1
+						// of the second page, so 26 cells split 13 and 13.
+						if (icCPrn > 13)
+						{
+							jcttt = jcttt + 1;
+							icCPrn = 1;
+						}
 
-							// jcttt 1 writes to the first page in row irw, and jcttt 2 writes to
-							// the second page in row irw1.
-							if ((jcttt) == 1)
-							{
-								Grid.SetColumn(tblTim, icCPrn);
-								Grid.SetRow(tblTim, irw);
-								Bx_1.Children.Add(tblTim);
-							}
-							else if ((jcttt) == 2)
-							{
-								Grid.SetColumn(tblTim, icCPrn);
-								Grid.SetRow(tblTim, irw1);
-								Bx_2.Children.Add(tblTim);
-							}
+						// jcttt 1 writes to the first page in row irw, and jcttt 2 writes to
+						// the second page in row irw1.
+						if ((jcttt) == 1)
+						{
+							Grid.SetColumn(tblTim, icCPrn);
+							Grid.SetRow(tblTim, irw);
+							Bx_1.Children.Add(tblTim);
+						}
+						else if ((jcttt) == 2)
+						{
+							Grid.SetColumn(tblTim, icCPrn);
+							Grid.SetRow(tblTim, irw1);
+							Bx_2.Children.Add(tblTim);
 						}
 					}
 
