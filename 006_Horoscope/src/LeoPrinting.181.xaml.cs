@@ -288,9 +288,10 @@ namespace Horoscope
 				}
 				string[] primaryParts = new string[0];
 				string[] otherParts = new string[0];
-				// The opening column is written only when the year query returned columns.
-				// Otherwise the row starts at the loop below.
-				if (primaryTable.Columns.Count > 0)
+				// A year that either table lacks gets no dates: the opening column and the loop below
+				// are skipped, and the filler draws "----" in every column.
+				int tableRows = Math.Min(primaryTable.Rows.Count, otherTable.Rows.Count);
+				if (tableRows > 0)
 				{
 					firstKey = MonthColumnPrefixes[monthIndex] + "_0";
 					primaryParts = primaryTable.Rows[0][firstKey].ToString().Split(new char[] { ' ' });
@@ -319,7 +320,7 @@ namespace Horoscope
 				// Month order after the first column: steps 1 to 12 walk monthIndex 10, 11, 0, ...
 				// 8, 9. Step 13 would reach 10 again, so the break stops it. The row therefore
 				// holds 13 month columns, matching the 13 headers.
-				for (int step = 1; step < 14; step++)
+				for (int step = 1; tableRows > 0 && step < 14; step++)
 				{
 					monthIndex = (int)CalculationHelpers.FloorRemainderFloat(monthIndex + 1, 12f);
 					if (monthIndex == 10 && step > 10)
@@ -338,8 +339,6 @@ namespace Horoscope
 						firstKey = MonthColumnPrefixes[monthIndex] + "_0";
 						secondKey = MonthColumnPrefixes[monthIndex] + "_1";
 					}
-					// Both tables are expected to hold a row for every year shown. This loop reads
-					// Rows[0] directly, with no Columns.Count check.
 					primaryParts = primaryTable.Rows[0][firstKey].ToString().Split(new char[] { ' ' });
 					otherParts = otherTable.Rows[0][firstKey].ToString().Split(new char[] { ' ' });
 					if (primaryParts.Length == 2)
