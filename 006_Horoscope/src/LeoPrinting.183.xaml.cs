@@ -562,7 +562,7 @@ namespace Horoscope
                 table.RowDefinitions.Add(new RowDefinition());
             }
 
-            int tableColumns = 0;
+            int tableRows = 0;
             // The date starts one year early because each pass calls AddYears(1) before use, so
             // the first row shows StartYear. Jan 1 avoids any leap-day adjustment by AddYears.
             DateTime yearDate = new DateTime(startDate.Year - 1, startDate.Month, startDate.Day);
@@ -630,9 +630,9 @@ namespace Horoscope
 
                 if (!isDelhi)
                 {
-                    // Each year is read from both city tables. Only Rows[0] is used, so each table
-                    // is expected to hold one row per year with the same month columns. The second
-                    // table serves only to choose the markers.
+                    // Each year is read from both city tables. Only Rows[0] is used, and both
+                    // tables have the same month columns. The second table serves only to choose
+                    // the markers.
                     primaryTable = DallaRa.DBModule.GetDataTable("Select * from Festival_Kalashtami_Ujjain where year=" + yearDate.Year, "LeoMaster", true);
                     otherTable = DallaRa.DBModule.GetDataTable("Select * from Festival_Kalashtami_Delhi where year=" + yearDate.Year, "LeoMaster", true);
                 }
@@ -642,10 +642,10 @@ namespace Horoscope
                     primaryTable = DallaRa.DBModule.GetDataTable("Select * from Festival_Kalashtami_Delhi where year=" + yearDate.Year, "LeoMaster", true);
                 }
 
-                tableColumns = primaryTable.Columns.Count;
-                // Only the first month cell is guarded by the column count; the month loop below
-                // reads both tables regardless.
-                if (tableColumns > 0)
+                // A year that either table lacks gets no dates: the first month cell and the month
+                // loop below are skipped, and the filler draws "----" in every column.
+                tableRows = Math.Min(primaryTable.Rows.Count, otherTable.Rows.Count);
+                if (tableRows > 0)
                 {
                     monthIndex = month;
                     firstKey = MonthColumnKeys[monthIndex] + "_0";
@@ -758,7 +758,7 @@ namespace Horoscope
                 // The month index advances modulo 12 from 9: steps 1–12 give 10, 11, 0, 1 … 8, 9,
                 // and these fill columns 2–13. Step 13 comes back to 10 and hits the break, so no
                 // 15th column is written.
-                for (int step = 1; step < 14; step += 1)
+                for (int step = 1; tableRows > 0 && step < 14; step += 1)
                 {
                     month = (int)CalculationHelpers.FloorRemainderFloat(month + 1, 12f);
 
