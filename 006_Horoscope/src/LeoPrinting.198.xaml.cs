@@ -328,6 +328,7 @@ namespace Horoscope
                 int intIF = GlobalFunction.gPredictionText.Length;
                 string strResult = "";
                 int intStart = 0;
+                bool blnFirstBranch = false;
 
                 byte bytMDExtraSpasces = 0;
                 // The loop always ends when the step counter reaches 5.
@@ -344,10 +345,11 @@ namespace Horoscope
                         case 2:
 
                             intTemp = GlobalFunction.gPredictionText.IndexOf("<If(VPYear-DOB>30)>", intStart);
-                            
+                            blnFirstBranch = GlobalFunction.ActiveSet.OptPredictionYear - GlobalFunction.ActiveSet.DOB.Year > 30;
                             if (intTemp == -1)
                             {
                                 intTemp = GlobalFunction.gPredictionText.IndexOf("<If(VPYear-DOB<30)>", intStart);
+                                if (intTemp != -1) blnFirstBranch = GlobalFunction.ActiveSet.OptPredictionYear - GlobalFunction.ActiveSet.DOB.Year < 30;
                             }
                             break;
                         case 3:
@@ -365,11 +367,12 @@ namespace Horoscope
                     if (intTemp != -1)
                     {
                         // This is the age branch. Text before the else tag, which is the if part,
-                        // is kept only when the prediction year minus the birth year is at least
-                        // 30. Text before "<EndIf>", which is the else part, is kept only when
-                        // that difference is under 30. Example: born 1990 with prediction year
-                        // 2025 gives 35, so the if part is kept.
-                        if (bytMDExtraSpasces >= 3 && !((bytMDExtraSpasces == 3 && GlobalFunction.ActiveSet.OptPredictionYear - GlobalFunction.ActiveSet.DOB.Year >= 30) || (bytMDExtraSpasces == 4 && GlobalFunction.ActiveSet.OptPredictionYear - GlobalFunction.ActiveSet.DOB.Year < 30))) { }
+                        // is kept only when the prediction year minus the birth year meets the
+                        // condition of the If tag found (over 30 or under 30). Text before
+                        // "<EndIf>", which is the else part, is kept only when it does not.
+                        // Example: born 1990 with prediction year 2025 gives 35, so with the
+                        // over-30 tag the if part is kept.
+                        if (bytMDExtraSpasces >= 3 && !((bytMDExtraSpasces == 3 && blnFirstBranch) || (bytMDExtraSpasces == 4 && !blnFirstBranch))) { }
                         else
                         {
                             strResult += GlobalFunction.gPredictionText.Substring(intStart, intTemp - intStart);
@@ -381,7 +384,7 @@ namespace Horoscope
                     string strDateSeparator = GlobalFunction.GetTable_Notes("MahaDasaSmall", intPredPgValue, 0);
                     strDateSeparator = strDateSeparator.Replace("DateSeparator=", "");
 
-                    if (bytMDExtraSpasces == 0)
+                    if (bytMDExtraSpasces == 0 && intTemp != -1)
                     {
                         // The numbers added to intTemp are tag lengths, which move the cursor past
                         // each tag. "<MDFrom>" is 8, "<MDTo>" is 6, each If tag is 19, "<ELSE>"
@@ -389,7 +392,7 @@ namespace Horoscope
                         strResult += GlobalState.AppendText(strDates[bytMD], intPredPgValue).Replace("/", strDateSeparator);
                         intTemp += 8;
                     }
-                    else if (bytMDExtraSpasces == 1)
+                    else if (bytMDExtraSpasces == 1 && intTemp != -1)
                     {
                         // The period's end date is the start date of the next entry, so strDates
                         // needs an entry at bytMD + 1.
