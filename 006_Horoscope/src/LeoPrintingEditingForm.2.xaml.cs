@@ -467,6 +467,7 @@ namespace Horoscope {
 			int inIndex = 0;
 			string expandedText = "";
 			int stringLength = DallaRa.GlobalFunction.gPredictionText.Length;
+			bool firstBranch = false;
 
 			for (byte tagIndex = 0; tagIndex < 5; tagIndex++) {
 				switch (tagIndex) {
@@ -480,8 +481,12 @@ namespace Horoscope {
 					}
 				case 2: {
 						inIndex = DallaRa.GlobalFunction.gPredictionText.IndexOf("<If(VPYear-DOB>30)>", blockIndex);
-						if (inIndex == -1)
+						firstBranch = DallaRa.GlobalFunction.ActiveSet.OptPredictionYear - DallaRa.GlobalFunction.ActiveSet.DOB.Year > 30;
+						if (inIndex == -1) {
 							inIndex = DallaRa.GlobalFunction.gPredictionText.IndexOf("<If(VPYear-DOB<30)>", blockIndex);
+							if (inIndex != -1)
+								firstBranch = DallaRa.GlobalFunction.ActiveSet.OptPredictionYear - DallaRa.GlobalFunction.ActiveSet.DOB.Year < 30;
+						}
 						break;
 					}
 				case 3: {
@@ -497,29 +502,28 @@ namespace Horoscope {
 				}
 
 				if (inIndex != -1) {
-					var age = DallaRa.GlobalFunction.ActiveSet.OptPredictionYear - DallaRa.GlobalFunction.ActiveSet.DOB.Year;
 					// Age is the prediction year minus the birth year. Text before the first three
 					// tags is always kept. The text before <ELSE> is the "if" branch and is kept
-					// only when age >= 30. The text before <EndIf> is the "else" branch and is
-					// kept only when age < 30. For example, birth in 1980 and prediction year 2015
-					// give age 35, so the "if" branch is kept.
-					if (tagIndex < 3 || (tagIndex == 3 && age >= 30) || (tagIndex == 4 && age < 30))
+					// only when age meets the condition of the age tag found (over 30 or under
+					// 30). The text before <EndIf> is the "else" branch and is kept only when it
+					// does not. For example, birth in 1980 and prediction year 2015 give age 35,
+					// so with the over-30 tag the "if" branch is kept.
+					if (tagIndex < 3 || (tagIndex == 3 && firstBranch) || (tagIndex == 4 && !firstBranch))
 						expandedText += DallaRa.GlobalFunction.gPredictionText.Substring(blockIndex, inIndex - blockIndex);
 				}
 
 				var dateSeparator = DallaRa.GlobalFunction.GetTable_Notes("MahaDasaSmall", _divChartID, 0);
 				dateSeparator = dateSeparator.Replace("DateSeparator=", "");
 
-				// The dates are appended even when their tag is missing. In that case inIndex
-				// becomes 7 or 5 rather than -1, so blockIndex moves to that small offset.
-				if (tagIndex == 0) {
+				// The dates are appended only where their tag was found.
+				if (tagIndex == 0 && inIndex != -1) {
 					expandedText += GlobalState.AppendText(dasaDates[dasaIndex], _divChartID).Replace("/", dateSeparator);
 					// The skip lengths equal the tag lengths: "<MDFrom>" is 8, "<MDTo>" is 6, each
 					// age condition is 19, "<ELSE>" is 6 and "<EndIf>" is 7. Changing a tag's
 					// spelling means changing its number here.
 					inIndex += 8;
 				}
-				else if (tagIndex == 1) {
+				else if (tagIndex == 1 && inIndex != -1) {
 					expandedText += GlobalState.AppendText(dasaDates[dasaIndex + 1], _divChartID).Replace("/", dateSeparator);
 					inIndex += 6;
 				}
@@ -541,11 +545,9 @@ namespace Horoscope {
 					blockIndex = inIndex;
 			}
 
-			// If the last search found nothing, the tail is copied through to the end of the
-			// original text, whose length was taken before any changes.
-			if (inIndex == -1) {
-				inIndex = stringLength;
-			}
+			// The tail after the last tag found is copied through to the end of the original
+			// text, whose length was taken before any changes.
+			inIndex = stringLength;
 			expandedText += DallaRa.GlobalFunction.gPredictionText.Substring(blockIndex, inIndex - blockIndex);
 
 			// The sex condition is resolved after the dasa text has been spliced. When Sex == 1,
