@@ -388,6 +388,11 @@ namespace Horoscope
                                 OverflowState = 100;
                                 break;
                             }
+                            if (LineSpacing <= 1)
+                            {
+                                OverflowState = 100;
+                                break;
+                            }
                             // Setting indx to -1 makes the for-increment restart from paragraph 0
                             // with the tighter spacing; ResetMeasure clears the accumulated height
                             // first.
