@@ -160,6 +160,11 @@ namespace Horoscope
                                 OverflowState = 100;
                                 break;
                             }
+                            if (LineSpacing <= 1)
+                            {
+                                OverflowState = 100;
+                                break;
+                            }
                             LineSpacing = LineSpacing - 1;
                             // Setting counter to -1 makes the for-increment restart at line 0.
                             // ResetMeasure clears the partial layout so the new spacing is
