@@ -23,9 +23,7 @@ namespace Horoscope
             DallaRa.GlobalFunction.ActiveSet = null;
             DallaRa.GlobalFunction.ActiveSet = activeSet;
             this.dateMode = 1;
-            // Date mode 1 is fixed here, and the dates it returns drive every outer loop below;
-            // the loops use a byte counter, so the table must hold fewer than 256 dates or the
-            // counter wraps and never ends.
+            // Date mode 1 is fixed here, and the dates it returns drive every outer loop below.
             this.dateTable = this.muhurtaProcess.CallFillDates(this.dateMode);
             System.Data.DataTable subCategoryTable = new System.Data.DataTable();
             DallaRa.GlobalFunction.GetSubCategoryFromMuhurtha(this.ChartType, ref subCategoryTable, (byte)(this.CategoryIndex));
@@ -59,7 +57,7 @@ namespace Horoscope
                             GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[10],
                             GlobalState.ExpandTemplateSegments(this.akum.GetString("tPlanetDegree"), ref this.akum)[3],
                             GlobalState.ExpandTemplateSegments(this.akum.GetString("tHouseSignificators"), ref this.akum)[0]};
-                    byte dateRow = 0;
+                    int dateRow = 0;
                     for (byte column = 0; (column < (this.Latitudes.Length - 4)); column = ((byte)(column + 1)))
                     {
                         // The extra tabs before these headings line them up with data columns that
@@ -93,7 +91,7 @@ namespace Horoscope
                     // Each date is parsed to detect a change of month or year, which starts a new
                     // group heading; month and year begin at 0 so the first date always prints
                     // one.
-                    for (dateRow = 0; (dateRow < this.dateTable.Rows.Count); dateRow = ((byte)(dateRow + 1)))
+                    for (dateRow = 0; (dateRow < this.dateTable.Rows.Count); dateRow = ((dateRow + 1)))
                     {
                         text = this.dateTable.Rows[dateRow][0].ToString();
                         date.StrToDtType(text);
@@ -215,7 +213,7 @@ namespace Horoscope
                     GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[10],
                     GlobalState.ExpandTemplateSegments(this.akum.GetString("tPlanetDegree"), ref this.akum)[3],
                     GlobalState.ExpandTemplateSegments(this.akum.GetString("tHouseSignificators"), ref this.akum)[0]};
-            byte rowIndex = 0;
+            int rowIndex = 0;
             for (byte headerIndex = 0; (headerIndex < (this.Latitudes.Length - 4)); headerIndex = ((byte)(headerIndex + 1)))
             {
                 if (((((headerIndex == 1) || (headerIndex == 2)) 
@@ -246,7 +244,7 @@ namespace Horoscope
             DallaRa._VivahArray vivahEntry = new DallaRa._VivahArray();
             // This loop repeats the per-date and per-slot logic of the first layout; a change to
             // either layout usually has to be made in both.
-            for (rowIndex = 0; (rowIndex < this.dateTable.Rows.Count); rowIndex = ((byte)(rowIndex + 1)))
+            for (rowIndex = 0; (rowIndex < this.dateTable.Rows.Count); rowIndex = ((rowIndex + 1)))
             {
                 cellText = this.dateTable.Rows[rowIndex][0].ToString();
                 rowDate.StrToDtType(cellText);
