@@ -268,9 +268,7 @@ namespace Horoscope
                 lastindex = 0;
                 priority = 0;
                 verfiedSlok = "";
-                // tdi is a byte and also becomes selDataset, so the date table is expected to hold
-                // at most 255 rows.
-                for (byte tdi = 0; tdi < this.dateTable.Rows.Count; tdi++)
+                for (int tdi = 0; tdi < this.dateTable.Rows.Count; tdi++)
                 {
                     // A page is closed only when another row is about to be written. The closing
                     // order matters: the grid goes into the Viewbox, the Viewbox into grdh, and
@@ -867,7 +865,7 @@ namespace Horoscope
                 priority = 0;
                 _VivahArray vivarr = new _VivahArray();
                 verfiedSlok = "";
-                for (byte tdi = 0; tdi < this.dateTable.Rows.Count; tdi++)
+                for (int tdi = 0; tdi < this.dateTable.Rows.Count; tdi++)
                 {
                     // Same paging as the narrow layout. The column count and widths come from
                     // colWidths, so only the spans of the title and month heading differ.
