@@ -195,7 +195,7 @@ namespace Horoscope
             TextBlock lagnaBlock = new TextBlock();
             string endTime = ""; string startTime = ""; int startYear = 0; int endYear = 0; startYear = StartDate.Year;
             int lastMoonSign = -1; string moonSignText = ""; int borderColumn; int newRow; byte headerColumn; int timeRow; int lagnaBlockCount;
-            byte rowIndex; int lagnaRow; int borderColumn2; int newRow2; byte headerColumn2; int borderColumn3;
+            int rowIndex; int lagnaRow; int borderColumn2; int newRow2; byte headerColumn2; int borderColumn3;
             Run run;
             for (rowIndex = 0; rowIndex < dateTable.Rows.Count; rowIndex++)
             {
