@@ -303,6 +303,8 @@ namespace Horoscope
                     {
                         if (MaxPages == PageNumber2)
                         {
+                            GlobalFunction.ActiveSet = null;
+                            DallaRa.GlobalFunction.OptCalanderMode = savedCalendarMode;
                             return;
                         }
                         PageNumber2++;
@@ -934,6 +936,8 @@ namespace Horoscope
                     {
                         if (MaxPages == PageNumber2)
                         {
+                            GlobalFunction.ActiveSet = null;
+                            DallaRa.GlobalFunction.OptCalanderMode = savedCalendarMode;
                             return;
                         }
                         PageNumber2++;
@@ -1152,8 +1156,8 @@ namespace Horoscope
             viewbox.Child = contentGrid;
             pageGrid.Children.Add(viewbox);
             Page.Children.Add(pageGrid);
-            // ActiveSet is cleared and the calendar mode restored only on this path. The early
-            // return for the page limit leaves both as they were.
+            // ActiveSet is cleared and the calendar mode restored here, as on the early return
+            // for the page limit.
             GlobalFunction.ActiveSet = null;
             DallaRa.GlobalFunction.OptCalanderMode = savedCalendarMode;
         }
