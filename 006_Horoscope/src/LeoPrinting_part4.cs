@@ -20,8 +20,8 @@ namespace Horoscope
         /// Builds the yearly marriage muhurta report as two printed pages. The day rows go into
         /// leftGrid and rightGrid, and the split between them is worked out only after every row is
         /// known. Nothing is built when IsDisabled is set. GlobalFunction.OptCalanderMode is
-        /// switched to 1 while the rows are computed and is put back at the end. The early preview
-        /// return skips that restore.
+        /// switched to 1 while the rows are computed and is put back at the end, and on the early
+        /// preview return.
         /// </summary>
         private void AddMuhurtaReport(
             double left,
@@ -1470,6 +1470,8 @@ namespace Horoscope
             {
                 if (MaxPages == PageNumber2)
                 {
+                    GlobalFunction.ActiveSet = null;
+                    GlobalFunction.OptCalanderMode = savedCalendarMode;
                     return;
                 }
 
