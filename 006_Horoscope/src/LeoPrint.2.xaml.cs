@@ -92,7 +92,7 @@ namespace Horoscope {
         _VivahArray vivah = new _VivahArray();
         // The headings above only appear on the first page. After a page break rc restarts at 0
         // with no header rows.
-        for (byte dateIndex = 0; dateIndex < dateTable.Rows.Count; dateIndex++)
+        for (int dateIndex = 0; dateIndex < dateTable.Rows.Count; dateIndex++)
         {
           // A page is full once rc reaches maxRows. The new table is then filled from row 0.
           if (rc >= maxRows)
@@ -426,7 +426,7 @@ namespace Horoscope {
         int percent = 0;
         string tithiText = "";
         string prevTithiText = "";
-        for (byte dateIndex = 0; dateIndex < dateTable.Rows.Count; dateIndex++)
+        for (int dateIndex = 0; dateIndex < dateTable.Rows.Count; dateIndex++)
         {
           if (rc >= maxRows)
           {
