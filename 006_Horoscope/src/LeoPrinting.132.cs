@@ -110,10 +110,8 @@ namespace Horoscope
                 ViScc = 0;
                 muLan = "";
 
-                byte kk1;
+                int kk1;
                 kk1 = 0;
-                // The byte counter limits the table to 255 dates. At 256 or more rows the counter
-                // wraps to 0 before reaching Rows.Count and the loop does not end.
                 for (kk1 = 0; kk1 < dateTable.Rows.Count; kk1++)
                 {
                     str = dateTable.Rows[kk1][0].ToString();
@@ -688,9 +686,8 @@ namespace Horoscope
                 // BuildRekhaString2 renders it into the extra last column of each row.
                 _VivahArray Viv = new _VivahArray();
 
-                byte jj;
+                int jj;
 
-                // Byte counter, same 255-date limit as the first layout.
                 for (jj = 0; jj < dateTable.Rows.Count; jj++)
                 {
                     str = dateTable.Rows[jj][0].ToString();
