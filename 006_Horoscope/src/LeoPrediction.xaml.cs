@@ -137,7 +137,7 @@ namespace Horoscope
                     }
                 }
 
-                if (loop1 == 0)
+                if (loop1 == 0 && loopfrom != -1)
                 {
                     // DasaDates[i] and DasaDates[i + 1] are the start and end of the selected maha
                     // dasa, where i is monthIndex. The array needs at least monthIndex + 2
@@ -146,16 +146,14 @@ namespace Horoscope
                     // The date separator comes from a notes row in the form "DateSeparator=x".
                     // Every '/' in the date is replaced with x.
                     predictionStr += txt.Replace("/", NumberSeparator);
-                    // Skips the 8 characters of "<MDFrom>". This also runs when the marker was not
-                    // found, which turns -1 into 7. That is not -1, so loop2 moves to 7.
+                    // Skips the 8 characters of "<MDFrom>".
                     loopfrom += 8;
                 }
-                else if (loop1 == 1)
+                else if (loop1 == 1 && loopfrom != -1)
                 {
                     string txt = GlobalState.AppendText(DasaDates[mahaDasalordIndex + 1], akem);
                     predictionStr += txt.Replace("/", NumberSeparator);
-                    // 6 is the length of "<MDTo>". Like the step above, it runs even when the
-                    // marker is missing.
+                    // 6 is the length of "<MDTo>".
                     loopfrom += 6;
                 }
                 else if (loop1 == 2)
