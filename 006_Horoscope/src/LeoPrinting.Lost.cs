@@ -11,8 +11,6 @@ namespace Horoscope
 	/// </summary>
 	public sealed partial class LeoPrinting
 	{
-		private void BuildAscendantOnLatitude1Extended(double left, double right, double top, double bottom, double width, double height) { }
-		private void BuildAscendantOnLatitude4Extended(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildAscendantPortrait(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildAscendantPortraitAlmanac(double left, double right, double top, double bottom, double width, double height) { }
 		private void BuildAscendantPortraitCompact(double left, double right, double top, double bottom, double width, double height) { }
@@ -113,10 +111,9 @@ namespace Horoscope
 	/// 5 15:00, 6 17:22, 7 18:58, 8 20:00, 9 22:30, 10 23:03, 11 23:11, 12 25:00, 13 25:37,
 	/// 14 26:27, 15 26:53, 16 28:39, 17 30:00, 18 30:56, 19 35:00, 20 40:00, 21 45:00, 22 50:00,
 	/// 23 55:00, 24 60:00 (each builder sets its one latitude literally and calls
-	/// Panchang.CallAscTableReportForPrint). No piece holds a 32-row table for 05:00N or 13:05N, nor
-	/// another 24-row one for 08:31N: AscendantOnLatitude1_JS, 4_JS and 2_JS_New (BuildPrintPage) stay
-	/// empty above. Below them, the few other elements found the same way (by engine call, place and
-	/// layout), each with its evidence.
+	/// Panchang.CallAscTableReportForPrint). No piece holds another 24-row table for 08:31N:
+	/// 2_JS_New (BuildPrintPage) stays empty above. Below them, the few other elements found the same
+	/// way (by engine call, place and layout), each with its evidence.
 	/// </summary>
 	public sealed partial class LeoPrinting
 	{
@@ -131,6 +128,7 @@ namespace Horoscope
 		private void BuildAscendantOnLatitude16Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintLayout24(left, right, top, bottom, width, height); }
 		private void BuildAscendantOnLatitude17Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintLayout25(left, right, top, bottom, width, height); }
 		private void BuildAscendantOnLatitude19Extended(double left, double right, double top, double bottom, double width, double height) { BuildAscendantGrid3(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude1Extended(double left, double right, double top, double bottom, double width, double height) { BuildTablePage2(left, right, top, bottom, width, height); }
 		private void BuildAscendantOnLatitude1ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildPrintPage3(left, right, top, bottom, width, height); }
 		private void BuildAscendantOnLatitude20Extended(double left, double right, double top, double bottom, double width, double height) { BuildChartPage2(left, right, top, bottom, width, height); }
 		private void BuildAscendantOnLatitude21Extended(double left, double right, double top, double bottom, double width, double height) { BuildChart3(left, right, top, bottom, width, height); }
@@ -141,6 +139,7 @@ namespace Horoscope
 		private void BuildAscendantOnLatitude23ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildChartLayout3(left, right, top, bottom, width, height); }
 		private void BuildAscendantOnLatitude24Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintGrid3(left, right, top, bottom, width, height); }
 		private void BuildAscendantOnLatitude24ExtendedNew(double left, double right, double top, double bottom, double width, double height) { BuildAscendantTable7(left, right, top, bottom, width, height); }
+		private void BuildAscendantOnLatitude4Extended(double left, double right, double top, double bottom, double width, double height) { RenderChart3(left, right, top, bottom, width, height); }
 		private void BuildAscendantOnLatitude5Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintLayout21(left, right, top, bottom, width, height); }
 		private void BuildAscendantOnLatitude6Extended(double left, double right, double top, double bottom, double width, double height) { BuildChart2(left, right, top, bottom, width, height); }
 		private void BuildAscendantOnLatitude8Extended(double left, double right, double top, double bottom, double width, double height) { BuildPrintLayout22(left, right, top, bottom, width, height); }
