@@ -729,8 +729,8 @@ namespace Horoscope
 
                             currentNakshatra = Convert.ToInt32(muhurtaProcess.Alf[CurrentIndex].MuArr.Nakshatra[2]);
                             // When the nakshatra changes inside a window, the part so far is cut
-                            // at the ToTime two entries back in Alf. The cut closes the old
-                            // nakshatra, and the next part starts from that cut.
+                            // at the previous slot's end, the ToTime one entry back in Alf. The
+                            // cut closes the old nakshatra, and the next part starts from that cut.
                             if (currentNakshatra != previousNakshatra)
                             {
                                 if (nakshatraList.Count > 0 && nakshatraList[nakshatraList.Count - 1].ToString() == NakshatraNames2[previousNakshatra])
@@ -740,7 +740,7 @@ namespace Horoscope
                                     // "|" instead of adding a new entry.
                                     if (timeBuffer[slot] != 1 && timeBuffer[slot - 1] != 1)
                                     {
-                                        splitTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime);
+                                        splitTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
                                         timeList[timeList.Count - 1] = timeList[timeList.Count - 1] + "|" + startTime + "-" + splitTime;
                                         startTime = splitTime;
                                     }
@@ -757,7 +757,7 @@ namespace Horoscope
                                     sunSignList.Add(sunSign);
                                     if (timeBuffer[slot] != 1 && timeBuffer[slot - 1] != 1)
                                     {
-                                        splitTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime);
+                                        splitTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
                                         timeList.Add(startTime + "-" + splitTime);
                                         startTime = splitTime;
                                     }
