@@ -371,12 +371,12 @@ namespace Horoscope
 							if (lastNakshatra >= 0)
 							{
 								// When the boundary falls between two consecutive 0 slots, it is
-								// taken from the record two back, and the next span starts there.
+								// taken from the previous slot's end, and the next span starts there.
 								// Otherwise the span ends at the last lagna end time and the next
 								// start is cleared.
 								if (timeBuffer[slot] == 0 && timeBuffer[slot - 1] == 0)
 								{
-									endTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime).Replace(":", TimeSeparator);
+									endTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime).Replace(":", TimeSeparator);
 									timeSpans.Add(startTime + Separator + endTime);
 									startTime = endTime;
 								}
@@ -450,7 +450,7 @@ namespace Horoscope
 							if (timeBuffer[slot] == 0 && timeBuffer[slot - 1] == 0)
 							{
 								suffix = uptoText;
-								endTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime).Replace(":", TimeSeparator);
+								endTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime).Replace(":", TimeSeparator);
 								AddBracketed(lagnaBlock, endTime + suffix);
 							}
 							lagnaBlocks++;
@@ -470,7 +470,7 @@ namespace Horoscope
 								if (timeBuffer[slot] == 0 && timeBuffer[slot - 1] == 0)
 								{
 									suffix = fromText;
-									endTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime).Replace(":", TimeSeparator);
+									endTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime).Replace(":", TimeSeparator);
 									AddBracketed(lagnaBlock, endTime + suffix);
 								}
 							}
