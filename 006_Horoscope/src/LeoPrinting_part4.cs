@@ -682,19 +682,19 @@ namespace Horoscope
 
                             // The nakshatra changed inside the open window. The part up to the
                             // boundary is recorded against the old nakshatra. The boundary is the
-                            // ToTime of the entry two places before CurrentIndex. After that,
+                            // ToTime of the entry one place before CurrentIndex. After that,
                             // startTime moves to the boundary so the remainder begins there.
                             if (currentNakshatra != previousNakshatra)
                             {
-                                if (nakshatraList.Count > 0)
+                                if (nakshatraList.Count > 0 && nakshatraList[nakshatraList.Count - 1].ToString() == NakshatraNames2[previousNakshatra])
                                 {
                                     // If the last recorded entry already belongs to the same
                                     // nakshatra, the new span is appended to its time cell with
                                     // "|" rather than making a new row. For example,
                                     // "06:10-07:20|09:00-09:45" in one cell.
-                                    if (nakshatraList[nakshatraList.Count - 1].ToString() == NakshatraNames2[previousNakshatra] && timeBuffer[timeIndex] != 1 && timeBuffer[timeIndex - 1] != 1)
+                                    if (timeBuffer[timeIndex] != 1 && timeBuffer[timeIndex - 1] != 1)
                                     {
-                                        boundaryTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime);
+                                        boundaryTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
                                         timeList[timeList.Count - 1] = timeList[timeList.Count - 1] + "|" + startTime + "-" + boundaryTime;
                                         startTime = boundaryTime;
                                     }
@@ -713,7 +713,7 @@ namespace Horoscope
                                     // start.
                                     if (timeBuffer[timeIndex] != 1 && timeBuffer[timeIndex - 1] != 1)
                                     {
-                                        boundaryTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime);
+                                        boundaryTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
                                         timeList.Add(startTime + "-" + boundaryTime);
                                         startTime = boundaryTime;
                                     }
