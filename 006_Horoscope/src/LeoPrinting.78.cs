@@ -582,13 +582,13 @@ namespace Horoscope
                             // The span of the previous mansion is closed here. lastNakshatra >= 0
                             // means at least one earlier slot was kept, so timeRow − 1 is a valid
                             // index. When this slot and the one before are both plain (flag 0),
-                            // the span ends at the end of the slot two records back. The next span
+                            // the span ends at the end of the previous slot. The next span
                             // then starts from that same time.
                             if (lastNakshatra >= 0)
                             {
                                 if (timeBuffer[timeRow] == 0 && timeBuffer[timeRow - 1] == 0)
                                 {
-                                    timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime).Replace(":", TimeSeparator);
+                                    timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime).Replace(":", TimeSeparator);
                                     timeRanges.Add(startTime + Separator + timeText);
                                     startTime = timeText;
                                 }
@@ -708,7 +708,7 @@ namespace Horoscope
                             if (timeBuffer[lagnaRow] == 0 && timeBuffer[lagnaRow - 1] == 0)
                             {
                                 suffix = uptoText;
-                                timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime).Replace(":", TimeSeparator);
+                                timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime).Replace(":", TimeSeparator);
                                 run = new Run();
                                 run.Text = "(";
                                 run.FontSize = CellFontSize;
@@ -750,7 +750,7 @@ namespace Horoscope
                                 if (timeBuffer[lagnaRow] == 0 && timeBuffer[lagnaRow - 1] == 0)
                                 {
                                     suffix = fromText;
-                                    timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime).Replace(":", TimeSeparator);
+                                    timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime).Replace(":", TimeSeparator);
                                     run = new Run();
                                     run.Text = "(";
                                     run.FontSize = CellFontSize;
