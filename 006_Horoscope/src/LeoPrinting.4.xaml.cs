@@ -56,10 +56,6 @@ namespace Horoscope
                         pagefind = false;
                         for (int i = 0; i < PageSem.Length; i++)
                         {
-                            // LoadPageSetup runs for every numbered row, not only the matching
-                            // one. So its effects from the last row in the loop stay in place
-                            // unless a later branch calls it again.
-                            LoadPageSetup(PaperName, PageSem[i]["PageType"].ToString());
                             string cc = PageSem[i]["PageType"].ToString();
                             // PageType is expected to look like "PageNo-5". The part after the
                             // first '-' must parse as an integer, or Convert.ToInt32 throws and
@@ -67,6 +63,9 @@ namespace Horoscope
                             // IndexOutOfRange.
                             if (Convert.ToInt32(cc.Split('-')[1]) == PageNumber)
                             {
+                                // LoadPageSetup runs only for the matching row, so its fields
+                                // and the layout arrays hold the values of the same row.
+                                LoadPageSetup(PaperName, PageSem[i]["PageType"].ToString());
                                 String[] jj = PageSem[i]["PageSize"].ToString().Split(';');
                                 Double[] origin = (from n in jj select Convert.ToDouble(n)).ToArray();
                                 alco = Convert.ToDouble(origin[1]);
@@ -504,10 +503,9 @@ namespace Horoscope
                     }
                     // This is the normal path: it draws every element of the chosen layout with
                     // the same name parsing and MoveHeading handling as the Blank design above. If
-                    // no layout row matched, valuesplit is null and the loop throws, which the
-                    // catch block reports.
+                    // no layout row matched, valuesplit is null and nothing is drawn.
                     moveHeadingX = 0; moveHeadingY = 0;
-                    for (int i = 0; i < valuesplit.Length; i++)
+                    for (int i = 0; valuesplit != null && i < valuesplit.Length; i++)
                     {
                         RepeatCount = 0;
                         if (valuesplit[i].Split(',')[0].StartsWith("Image") || valuesplit[i].Split(',')[0].StartsWith("Text"))
