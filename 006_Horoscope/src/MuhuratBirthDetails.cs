@@ -1265,7 +1265,9 @@ namespace Horoscope {
                     temp = NameCodeJ(siri2, siri);
                     break;
                 case 2210:// K
-                    temp = NameCodeK(siri2, siri2, siri);
+                    // The K code reads the letters after the K: the second letter, then two and
+                    // three letters from there.
+                    temp = NameCodeK(teluguName.Length > 1 ? teluguName.Substring(1, 1) : " ", teluguName.Length > 2 ? teluguName.Substring(1, 2) : " ", teluguName.Length > 3 ? teluguName.Substring(1, 3) : " ");
                     break;
                 case 2220:// L
                     temp = NameCodeL(siri2, siri);
@@ -1436,7 +1438,7 @@ namespace Horoscope {
             }
             if (teluguName2 == "AI") { return 92; }
             if (teluguName2 == "AU") { return 93; }
-            return 96;
+            return 89;
 
         }
         private int NameCodeH(string teluguName1, string teluguName2)
