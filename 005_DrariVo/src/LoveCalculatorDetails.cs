@@ -685,7 +685,7 @@ namespace DrariVo
                                         else if (namePrefix == "AU")
                                             jisu3Samkhyu01 = 93;
                                         else
-                                            jisu3Samkhyu01 = 96;
+                                            jisu3Samkhyu01 = 89;
                                         break;
                                 }
                                 break;
