@@ -269,6 +269,7 @@ namespace Horoscope
                     // grid keeps the formatter's colons.
                     ExportText.Append(b.Replace(":", TimeSeparator) + "\t");
                     }
+                w = false;
                 b = "";
                 // An end degree of exactly zero is treated as absent, so no end half and no row
                 // advance are produced for it.
