@@ -625,7 +625,7 @@ namespace Horoscope
                 }
             }
             // Ravi pushya results become Type 8, the last type. Its heading is typeNames[7], and
-            // filling a page with this type starts no new page.
+            // filling a page with its last row starts no new page.
             for (int i = 0; i < raviPushyaCount; i++)
             {
                 if (raviPushyaDates.Contains(i))
@@ -1153,7 +1153,7 @@ namespace Horoscope
                             slotRow++;
                             // The fifth column is full, so the page is done. Its rules and frame
                             // are drawn, the page is added to Page, and a fresh page is started
-                            // unless this is the last type.
+                            // while rows remain.
                             if (slotRow >= rows5)
                             {
                                 slotRow = 0;
@@ -1273,9 +1273,9 @@ namespace Horoscope
                                 pageFrame.Children.Add(viewbox);
                                 Page.Children.Add(pageFrame);
 
-                                // After the last type, no new page is started, so the report ends
-                                // on the page just added.
-                                if (type < typeCount)
+                                // A heading is always followed by its type's first row, so a new
+                                // page is started even in the last type.
+                                if (type < typeCount || r < typeRows.Length)
                                 {
                                     // In preview, reaching MaxPages stops the whole build with the
                                     // page just added as the last one. The remaining rows are not
@@ -1931,8 +1931,8 @@ namespace Horoscope
                                 pageFrame.Children.Add(viewbox);
                                 Page.Children.Add(pageFrame);
 
-                                // Again, no new page follows the last type.
-                                if (type < typeCount)
+                                // No new page follows the last row of the last type.
+                                if (type < typeCount || r < typeRows.Length - 1)
                                 {
                                     if (PreviewMode == true)
                                     {
@@ -2405,8 +2405,9 @@ namespace Horoscope
                             pageFrame.Children.Add(viewbox);
                             Page.Children.Add(pageFrame);
 
-                            // As on the other two paths, the last type starts no new page.
-                            if (type < typeCount)
+                            // As on the period path, the last row of the last type starts no
+                            // new page.
+                            if (type < typeCount || r < typeRows.Length - 1)
                             {
                                 if (PreviewMode == true)
                                 {
