@@ -334,13 +334,10 @@ namespace Horoscope
                             // and once as a time.
                             dtdd.NumToDateType(Convert.ToDouble(htb_combust[k]));
 
-                            // An event is shown only when it falls in the DOB year, in or after
-                            // the DOB month, and no later than the month of dt. The Month == 12
-                            // with dt.Month == 1 clause lets a December event through when dt has
-                            // wrapped into January. Example: DOB 15 Dec 2020 gives dt 15 Jan 2021;
-                            // a combust date of 20 Dec 2020 passes, but 5 Jan 2021 fails the year
-                            // test.
-                            if (dtdd.Month >= GlobalFunction.ActiveSet.DOB.Month && (dtdd.Month <= dt.Month || (dtdd.Month == 12 && dt.Month == 1)) && dtdd.Year == GlobalFunction.ActiveSet.DOB.Year)
+                            // An event is shown only when it falls in or after the DOB month and no
+                            // later than the month of dt. Example: DOB 15 Dec 2020 gives dt 15 Jan
+                            // 2021; combust dates of 20 Dec 2020 and 5 Jan 2021 both pass.
+                            if (dtdd.Year * 12 + dtdd.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && dtdd.Year * 12 + dtdd.Month <= dt.Year * 12 + dt.Month)
                             {
 
                                 //row for every new item
@@ -440,7 +437,7 @@ namespace Horoscope
 
                             // This is the same window test as the combust branch. The single |
                             // evaluates both sides but gives the same truth value as ||.
-                            if (dtdd.Month >= GlobalFunction.ActiveSet.DOB.Month && (dtdd.Month <= dt.Month | (dtdd.Month == 12 && dt.Month == 1)) && dtdd.Year == GlobalFunction.ActiveSet.DOB.Year)
+                            if (dtdd.Year * 12 + dtdd.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && dtdd.Year * 12 + dtdd.Month <= dt.Year * 12 + dt.Month)
                             {
                                 //row for every new item
                                 table.RowDefinitions.Add(new RowDefinition());
@@ -557,7 +554,7 @@ namespace Horoscope
                                     dtdd = new DtType();
                                     dtdd.NumToDateType(Convert.ToDouble(htb_combust[k]));
 
-                                    if (dtdd.Month >= GlobalFunction.ActiveSet.DOB.Month && (dtdd.Month <= dt.Month | (dtdd.Month == 12 && dt.Month == 1)) && dtdd.Year == GlobalFunction.ActiveSet.DOB.Year)
+                                    if (dtdd.Year * 12 + dtdd.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && dtdd.Year * 12 + dtdd.Month <= dt.Year * 12 + dt.Month)
                                     {
                                         firstShown = true;
 
@@ -645,7 +642,7 @@ namespace Horoscope
                                     dtdd = new DtType();
                                     dtdd.NumToDateType(Convert.ToDouble(htb_retrograde[k]));
 
-                                    if (dtdd.Month >= GlobalFunction.ActiveSet.DOB.Month && (dtdd.Month <= dt.Month | (dtdd.Month == 12 && dt.Month == 1)) && dtdd.Year == GlobalFunction.ActiveSet.DOB.Year)
+                                    if (dtdd.Year * 12 + dtdd.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && dtdd.Year * 12 + dtdd.Month <= dt.Year * 12 + dt.Month)
                                     {
                                         //row for every new item
                                         table.RowDefinitions.Add(new RowDefinition());
@@ -733,7 +730,7 @@ namespace Horoscope
                                     dtdd = new DtType();
                                     dtdd.NumToDateType(Convert.ToDouble(htb_retrograde[k]));
 
-                                    if (dtdd.Month >= GlobalFunction.ActiveSet.DOB.Month && (dtdd.Month <= dt.Month | (dtdd.Month == 12 && dt.Month == 1)) && dtdd.Year == GlobalFunction.ActiveSet.DOB.Year)
+                                    if (dtdd.Year * 12 + dtdd.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && dtdd.Year * 12 + dtdd.Month <= dt.Year * 12 + dt.Month)
                                     {
                                         firstShown = true;
                                         //row for every new item
@@ -818,7 +815,7 @@ namespace Horoscope
                                     dtdd = new DtType();
                                     dtdd.NumToDateType(Convert.ToDouble(htb_combust[k]));
 
-                                    if (dtdd.Month >= GlobalFunction.ActiveSet.DOB.Month && (dtdd.Month <= dt.Month | (dtdd.Month == 12 && dt.Month == 1)) && dtdd.Year == GlobalFunction.ActiveSet.DOB.Year)
+                                    if (dtdd.Year * 12 + dtdd.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && dtdd.Year * 12 + dtdd.Month <= dt.Year * 12 + dt.Month)
                                     {
                                         //row for every new item
                                         table.RowDefinitions.Add(new RowDefinition());
@@ -908,7 +905,7 @@ namespace Horoscope
                             {
                                 dtdd = new DtType();
                                 dtdd.NumToDateType(Convert.ToDouble(htb_retrograde[k]));
-                                if (dtdd.Month >= GlobalFunction.ActiveSet.DOB.Month && (dtdd.Month <= dt.Month | (dtdd.Month == 12 && dt.Month == 1)) && dtdd.Year == GlobalFunction.ActiveSet.DOB.Year)
+                                if (dtdd.Year * 12 + dtdd.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && dtdd.Year * 12 + dtdd.Month <= dt.Year * 12 + dt.Month)
                                 {
                                     //row for every new item
                                     table.RowDefinitions.Add(new RowDefinition());
@@ -997,7 +994,7 @@ namespace Horoscope
                                 dtdd = new DtType();
                                 dtdd.NumToDateType(Convert.ToDouble(htb_combust[k]));
 
-                                if (dtdd.Month >= GlobalFunction.ActiveSet.DOB.Month && (dtdd.Month <= dt.Month | (dtdd.Month == 12 && dt.Month == 1)) && dtdd.Year == GlobalFunction.ActiveSet.DOB.Year)
+                                if (dtdd.Year * 12 + dtdd.Month >= GlobalFunction.ActiveSet.DOB.Year * 12 + GlobalFunction.ActiveSet.DOB.Month && dtdd.Year * 12 + dtdd.Month <= dt.Year * 12 + dt.Month)
                                 {
                                     //row for every new item
                                     table.RowDefinitions.Add(new RowDefinition());
