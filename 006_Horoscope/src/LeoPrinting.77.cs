@@ -575,8 +575,8 @@ namespace Horoscope
                     bestTimeIndex = i;
 
                     // ShowTimesKundli sets CurrentIndex into Alf for this slot. The reads of Alf
-                    // at CurrentIndex - 1 and CurrentIndex - 2 below rely on earlier entries being
-                    // present.
+                    // at CurrentIndex - 1 below (the previous slot, which ends where this one
+                    // starts) rely on an earlier entry being present.
                     muhurtaProcess.ShowTimesKundli(CurrentDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
                     Div = timeTable.Rows[i][0].ToString().Replace(":", TimeSeparator);
                     if (timeBuffer[i] == 0)
@@ -623,7 +623,7 @@ namespace Horoscope
                                 ts3.Add(moonSigns);
                                 if ((timeBuffer[i] != 1) && (timeBuffer[i - 1] != 1))
                                 {
-                                    midTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime).Replace(":", TimeSeparator);
+                                    midTime = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime).Replace(":", TimeSeparator);
                                     ts1.Add(fromTime + Separator + midTime);
                                     fromTime = midTime;
                                 }
