@@ -129,8 +129,8 @@ namespace Horoscope
             var serial = 0;
             int monthNo = 0;
             DataRow row = null;
-            // skipStart is set when a period continues into the next entry. It also carries over
-            // from one type's pass into the next.
+            // skipStart is set when a period continues into the next entry. It is cleared once the
+            // merged row is written.
             bool skipStart = false;
             // Walks keys 0 to count - 1 in order, skipping any key the dates table does not hold.
             // The tables are read only when the count is above zero. So each report call must hand
@@ -232,6 +232,7 @@ namespace Horoscope
                         row["Time"] = startText + " - " + endText;
                         // The weekday table holds an index into WeekdayNames.
                         row["Day"] = WeekdayNames[Convert.ToInt32(sarvarthWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -297,6 +298,7 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(siddhiWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -361,6 +363,7 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(amritWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -424,6 +427,7 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(amritSiddhiWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -487,6 +491,7 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(dwipushkarWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -550,6 +555,7 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(tripushkarWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
@@ -613,12 +619,13 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(guruPushyaWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
             }
             // Ravi pushya results become Type 8, the last type. Its heading is typeNames[7], and
-            // filling a page with this type starts no new page.
+            // filling a page with its last row starts no new page.
             for (int i = 0; i < raviPushyaCount; i++)
             {
                 if (raviPushyaDates.Contains(i))
@@ -677,17 +684,18 @@ namespace Horoscope
                         row["Date"] = current.Day;
                         row["Time"] = startText + " - " + endText;
                         row["Day"] = WeekdayNames[Convert.ToInt32(raviPushyaWeekdays[i])];
+                        skipStart = false;
                         table.Rows.Add(row);
                     }
                 }
             }
             // Each table row takes one slot and each type heading takes one more. So the slot
-            // count is the row count plus the eight headings. Example: 92 table rows give 100
-            // slots.
+            // count is the row count plus one heading for each type that has rows. Example: 92
+            // table rows spread over all eight types give 100 slots.
             int typeCount = 8;
             // serial is reused here as a plain total; numbering of table rows is finished by this
             // point.
-            serial = table.Rows.Count + typeCount;
+            serial = table.Rows.Count + table.DefaultView.ToTable(true, "Type").Rows.Count;
             int totalSlots = serial;
             // The report is planned as three pages. The first two get floor(totalSlots / 3) slots
             // each, and the third gets what is left (see the pageIndex == 3 step). Example: 100
@@ -1145,7 +1153,7 @@ namespace Horoscope
                             slotRow++;
                             // The fifth column is full, so the page is done. Its rules and frame
                             // are drawn, the page is added to Page, and a fresh page is started
-                            // unless this is the last type.
+                            // while rows remain.
                             if (slotRow >= rows5)
                             {
                                 slotRow = 0;
@@ -1265,9 +1273,9 @@ namespace Horoscope
                                 pageFrame.Children.Add(viewbox);
                                 Page.Children.Add(pageFrame);
 
-                                // After the last type, no new page is started, so the report ends
-                                // on the page just added.
-                                if (type < typeCount)
+                                // A heading is always followed by its type's first row, so a new
+                                // page is started even in the last type.
+                                if (type < typeCount || r < typeRows.Length)
                                 {
                                     // In preview, reaching MaxPages stops the whole build with the
                                     // page just added as the last one. The remaining rows are not
@@ -1923,8 +1931,8 @@ namespace Horoscope
                                 pageFrame.Children.Add(viewbox);
                                 Page.Children.Add(pageFrame);
 
-                                // Again, no new page follows the last type.
-                                if (type < typeCount)
+                                // No new page follows the last row of the last type.
+                                if (type < typeCount || r < typeRows.Length - 1)
                                 {
                                     if (PreviewMode == true)
                                     {
@@ -2397,8 +2405,9 @@ namespace Horoscope
                             pageFrame.Children.Add(viewbox);
                             Page.Children.Add(pageFrame);
 
-                            // As on the other two paths, the last type starts no new page.
-                            if (type < typeCount)
+                            // As on the period path, the last row of the last type starts no
+                            // new page.
+                            if (type < typeCount || r < typeRows.Length - 1)
                             {
                                 if (PreviewMode == true)
                                 {

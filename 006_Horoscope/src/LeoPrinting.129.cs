@@ -552,7 +552,7 @@ namespace Horoscope
 
                 // Whichever way isDelhi goes, rt holds the chosen city, whose dates are shown, and
                 // rt1 the other city, used only for comparison. Only Rows[0] of each table is
-                // read, so both tables need a row for the year.
+                // read, and a year that either table lacks gets no dates.
                 if (isDelhi == false)
                 {
                     rt = DBModule.GetDataTable("Select * from Festival_Satyanarayan_Ujjain where year=" + dtTemp.Year, "LeoMaster", true);
@@ -564,7 +564,7 @@ namespace Horoscope
                     rt = DBModule.GetDataTable("Select * from Festival_Satyanarayan_Delhi where year=" + dtTemp.Year, "LeoMaster", true);
                 }
 
-                int g = rt.Columns.Count;
+                int g = Math.Min(rt.Rows.Count, rt1.Rows.Count);
                 int k = 9;
                 if (g > 0)
                 {
@@ -656,7 +656,7 @@ namespace Horoscope
                 // After the first cell, e steps 10, 11, 0, 1 ... 9 for j = 1 to 12, giving twelve
                 // more month slots. At j = 13, e wraps to 10 again and the break ends the loop.
                 // Each year row therefore holds at most 13 month cells, one per header column.
-                for (int j = 1; j < 14; j++)
+                for (int j = 1; g > 0 && j < 14; j++)
                 {
                     e = (int)CalculationHelpers.FloorRemainderFloat(e + 1, 12);
                     k = e;
@@ -679,8 +679,8 @@ namespace Horoscope
                     x1 = rt1.Rows[0][key1].ToString().Split(' ');
 
                     // A value is used only when it splits on a space into exactly two parts, the
-                    // day and the month word. When it doesn't, no cell is placed and yr is not
-                    // advanced. The loop after this one pads the remaining columns with dashes.
+                    // day and the month word. When it doesn't, its column shows dashes, so the
+                    // later months keep their columns.
                     if (x.Length == 2)
                     {
                         // An empty "_1" field means this month slot has one date. Otherwise the
@@ -881,6 +881,25 @@ namespace Horoscope
 
 
 
+                    }
+                    else
+                    {
+                        yr++;
+                        tb = new TextBlock();
+                        tb.HorizontalAlignment = HorizontalAlignment.Center;
+                        tb.VerticalAlignment = VerticalAlignment.Center;
+
+                        tb1 = new Run();
+                        tb1.FontFamily = Fonts.DigitFont;
+                        tb1.Text = "----";
+                        tb1.FontSize = CellFontSize;
+                        tb1.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+                        tb.Inlines.Add(tb1);
+
+                        Grid.SetColumn(tb, yr);
+                        Grid.SetRow(tb, JJ);
+
+                        tbRow.Children.Add(tb);
                     }
                 }
                 // Fills every column after the last placed cell, up to column 13, with dashes. A

@@ -110,10 +110,8 @@ namespace Horoscope
                 ViScc = 0;
                 muLan = "";
 
-                byte kk1;
+                int kk1;
                 kk1 = 0;
-                // The byte counter limits the table to 255 dates. At 256 or more rows the counter
-                // wraps to 0 before reaching Rows.Count and the loop does not end.
                 for (kk1 = 0; kk1 < dateTable.Rows.Count; kk1++)
                 {
                     str = dateTable.Rows[kk1][0].ToString();
@@ -151,7 +149,7 @@ namespace Horoscope
                     int cc4 = 0;
                     for (cc4 = 0; cc4 < timeTable.Rows.Count; cc4++)
                     {
-                        // In this layout, rows whose timeBuffer entry is 1 are skipped entirely
+                        // In this layout, rows whose timeBuffer entry is 1 are skipped
                         // and do not close the running segment. Only the end-of-day check at 391
                         // flushes it. In the second layout, by contrast, a 1 ends the segment
                         // immediately at 853.
@@ -619,6 +617,27 @@ namespace Horoscope
                                 }
                             }
                         }
+                        else if ((cc4 == timeTable.Rows.Count - 1) && m1 && m2)
+                        {
+                            // A last row marked 1 still prints the segment left open.
+                            clr++;
+                            if (clr == 1)
+                            {
+                                Sb.Append(dateTable.Rows[kk1][0].ToString().Replace("/", DateSeparator) + "\t");
+                                Sb.Append(WeekdayNames[Convert.ToInt32(dateTable.Rows[kk1][1])] + "\t");
+                            }
+                            else
+                                Sb.Append("\t\t\t");
+                            Sb.Append(muTime.Replace(":", TopPrintsDelim) + "\t");
+                            Sb.Append(muEndTime.Replace(":", TopPrintsDelim) + "\t");
+                            Sb.Append(maxScore + "%\t");
+                            Sb.Append(str2 + "\t");
+                            Sb.Append(SignNames[lgn] + "\t");
+                            Sb.Append(NakshatraNames2[nak] + "\r\n");
+
+                            m1 = false; m2 = false;
+                            maxScore = 0;
+                        }
                     }
                 }
             }
@@ -667,9 +686,8 @@ namespace Horoscope
                 // BuildRekhaString2 renders it into the extra last column of each row.
                 _VivahArray Viv = new _VivahArray();
 
-                byte jj;
+                int jj;
 
-                // Byte counter, same 255-date limit as the first layout.
                 for (jj = 0; jj < dateTable.Rows.Count; jj++)
                 {
                     str = dateTable.Rows[jj][0].ToString();

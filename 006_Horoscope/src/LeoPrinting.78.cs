@@ -195,7 +195,7 @@ namespace Horoscope
             TextBlock lagnaBlock = new TextBlock();
             string endTime = ""; string startTime = ""; int startYear = 0; int endYear = 0; startYear = StartDate.Year;
             int lastMoonSign = -1; string moonSignText = ""; int borderColumn; int newRow; byte headerColumn; int timeRow; int lagnaBlockCount;
-            byte rowIndex; int lagnaRow; int borderColumn2; int newRow2; byte headerColumn2; int borderColumn3;
+            int rowIndex; int lagnaRow; int borderColumn2; int newRow2; byte headerColumn2; int borderColumn3;
             Run run;
             for (rowIndex = 0; rowIndex < dateTable.Rows.Count; rowIndex++)
             {
@@ -303,6 +303,8 @@ namespace Horoscope
                     {
                         if (MaxPages == PageNumber2)
                         {
+                            GlobalFunction.ActiveSet = null;
+                            DallaRa.GlobalFunction.OptCalanderMode = savedCalendarMode;
                             return;
                         }
                         PageNumber2++;
@@ -580,13 +582,13 @@ namespace Horoscope
                             // The span of the previous mansion is closed here. lastNakshatra >= 0
                             // means at least one earlier slot was kept, so timeRow − 1 is a valid
                             // index. When this slot and the one before are both plain (flag 0),
-                            // the span ends at the end of the slot two records back. The next span
+                            // the span ends at the end of the previous slot. The next span
                             // then starts from that same time.
                             if (lastNakshatra >= 0)
                             {
                                 if (timeBuffer[timeRow] == 0 && timeBuffer[timeRow - 1] == 0)
                                 {
-                                    timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime).Replace(":", TimeSeparator);
+                                    timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime).Replace(":", TimeSeparator);
                                     timeRanges.Add(startTime + Separator + timeText);
                                     startTime = timeText;
                                 }
@@ -706,7 +708,7 @@ namespace Horoscope
                             if (timeBuffer[lagnaRow] == 0 && timeBuffer[lagnaRow - 1] == 0)
                             {
                                 suffix = uptoText;
-                                timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime).Replace(":", TimeSeparator);
+                                timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime).Replace(":", TimeSeparator);
                                 run = new Run();
                                 run.Text = "(";
                                 run.FontSize = CellFontSize;
@@ -748,7 +750,7 @@ namespace Horoscope
                                 if (timeBuffer[lagnaRow] == 0 && timeBuffer[lagnaRow - 1] == 0)
                                 {
                                     suffix = fromText;
-                                    timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 2].ToTime).Replace(":", TimeSeparator);
+                                    timeText = muhurtaProcess.MyDegStr(muhurtaProcess.Alf[CurrentIndex - 1].ToTime).Replace(":", TimeSeparator);
                                     run = new Run();
                                     run.Text = "(";
                                     run.FontSize = CellFontSize;
@@ -934,6 +936,8 @@ namespace Horoscope
                     {
                         if (MaxPages == PageNumber2)
                         {
+                            GlobalFunction.ActiveSet = null;
+                            DallaRa.GlobalFunction.OptCalanderMode = savedCalendarMode;
                             return;
                         }
                         PageNumber2++;
@@ -1152,8 +1156,8 @@ namespace Horoscope
             viewbox.Child = contentGrid;
             pageGrid.Children.Add(viewbox);
             Page.Children.Add(pageGrid);
-            // ActiveSet is cleared and the calendar mode restored only on this path. The early
-            // return for the page limit leaves both as they were.
+            // ActiveSet is cleared and the calendar mode restored here, as on the early return
+            // for the page limit.
             GlobalFunction.ActiveSet = null;
             DallaRa.GlobalFunction.OptCalanderMode = savedCalendarMode;
         }

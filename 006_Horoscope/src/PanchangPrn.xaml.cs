@@ -793,7 +793,7 @@ namespace Horoscope
 
 				//festival dates
 				DataTable dtbFest = DBModule.GetDataTable("Select * from Festival_JainAshtami_Delhi where year=" + date.Year, "LeoMaster", true);
-				icT = dtbFest.Columns.Count;
+				icT = dtbFest.Rows.Count;
 
 				if (icT > 0)
 				{
@@ -858,7 +858,7 @@ namespace Horoscope
 				}
 
 
-				for (int ic1 = 1; ic1 < 14; ic1++)
+				for (int ic1 = 1; icT > 0 && ic1 < 14; ic1++)
 				{
 					// iM advances 10, 11, 0, 1 … 9, 10 as ic1 runs from 1 to 13.
 					iM = (int)CalculationHelpers.FloorRemainderFloat(iM + 1, 12f);
@@ -988,30 +988,44 @@ namespace Horoscope
 								// tblTim is the element placed in the grid below, not vk.
 								tblTim.Inlines.Add(vk);
 							}
+						}
+						else
+						{
+							icCPrn++;
+							tblTim = new TextBlock();
+							tblTim.HorizontalAlignment = HorizontalAlignment.Center;
+							tblTim.VerticalAlignment = VerticalAlignment.Center;
+
+							objRun = new Run();
+							objRun.FontFamily = Fonts.DigitFont;
+							objRun.Text = "----";
+							objRun.FontSize = CellFontSize;
+							objRun.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
+							tblTim.Inlines.Add(objRun);
+						}
 
 
-							// Cell 14 of the year pushes icCPrn to 14. It then moves to column 1
-							// of the second page, so 26 cells split 13 and 13.
-							if (icCPrn > 13)
-							{
-								jcttt = jcttt + 1;
-								icCPrn = 1;
-							}
+						// Cell 14 of the year pushes icCPrn to 14. It then moves to column 1
+						// of the second page, so 26 cells split 13 and 13.
+						if (icCPrn > 13)
+						{
+							jcttt = jcttt + 1;
+							icCPrn = 1;
+						}
 
-							// jcttt 1 writes to the first page in row irw, and jcttt 2 writes to
-							// the second page in row irw1.
-							if ((jcttt) == 1)
-							{
-								Grid.SetColumn(tblTim, icCPrn);
-								Grid.SetRow(tblTim, irw);
-								Bx_1.Children.Add(tblTim);
-							}
-							else if ((jcttt) == 2)
-							{
-								Grid.SetColumn(tblTim, icCPrn);
-								Grid.SetRow(tblTim, irw1);
-								Bx_2.Children.Add(tblTim);
-							}
+						// jcttt 1 writes to the first page in row irw, and jcttt 2 writes to
+						// the second page in row irw1.
+						if ((jcttt) == 1)
+						{
+							Grid.SetColumn(tblTim, icCPrn);
+							Grid.SetRow(tblTim, irw);
+							Bx_1.Children.Add(tblTim);
+						}
+						else if ((jcttt) == 2)
+						{
+							Grid.SetColumn(tblTim, icCPrn);
+							Grid.SetRow(tblTim, irw1);
+							Bx_2.Children.Add(tblTim);
 						}
 					}
 
