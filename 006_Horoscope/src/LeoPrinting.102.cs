@@ -334,7 +334,6 @@ namespace Horoscope
             // headerIndx + 1 rows, which is both.
             int headerIndx = -1;
 
-            Border tgrd;
             Viewbox stg = new Viewbox();
             Grid prntCGrd = new Grid();
             prntCGrd.RowDefinitions.Add(new RowDefinition());
@@ -461,8 +460,6 @@ namespace Horoscope
             // that half. sno is the month whose heading was last printed.
             int tkr = 0, sno = 0;
             int irow = 0;
-            int[] arrC = null;
-            int[] arrCC = null;
 
             // Titles for the two types, indexed by t - 1, so Type 1 uses part 10 and Type 2 part
             // 12 of the split resource text.
@@ -601,132 +598,7 @@ namespace Horoscope
 
                                 lFlxd.Children.Add(tGrd);
 
-                                // Rules along the top and bottom of the heading row and the bottom
-                                // of the body row. Each spans both halves.
-                                Sbrd = new Border();
-                                Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                                Sbrd.VerticalAlignment = VerticalAlignment.Top;
-
-                                Grid.SetRow(Sbrd, 0);
-                                Grid.SetColumn(Sbrd, 0);
-                                Grid.SetColumnSpan(Sbrd, rws);
-                                lFlxd.Children.Add(Sbrd);
-
-                                Sbrd = new Border();
-                                Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                                Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
-
-                                Grid.SetRow(Sbrd, 0);
-                                Grid.SetColumn(Sbrd, 0);
-                                Grid.SetColumnSpan(Sbrd, rws);
-                                lFlxd.Children.Add(Sbrd);
-
-                                Sbrd = new Border();
-                                Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                                Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
-
-                                Grid.SetRow(Sbrd, headerIndx);
-                                Grid.SetColumn(Sbrd, 0);
-                                Grid.SetColumnSpan(Sbrd, rws);
-                                lFlxd.Children.Add(Sbrd);
-
-                                arrC = new int[2] { 0, 1 };
-                                arrCC = arrC;
-
-                                // A rule on the right edge of each half, spanning the heading and
-                                // body rows.
-                                for (int i = 0; i < arrCC.Length; i++)
-                                {
-                                    Sbrd = new Border();
-                                    Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                                    Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-
-                                    Grid.SetRow(Sbrd, 0);
-                                    Grid.SetColumn(Sbrd, arrCC[i]);
-                                    Grid.SetRowSpan(Sbrd, headerIndx + 1);
-                                    lFlxd.Children.Add(Sbrd);
-                                }
-
-                                // Without the rounded frame, edge rules are drawn instead. WPF
-                                // Grid clamps a column index past the last column, so column 5
-                                // places the rule on column 1.
-                                if (!useRoundedBorder)
-                                {
-                                    Sbrd = new Border();
-                                    Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                                    Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-
-                                    Grid.SetRow(Sbrd, 0);
-                                    Grid.SetColumn(Sbrd, 5);
-                                    Grid.SetRowSpan(Sbrd, headerIndx + 1);
-                                    lFlxd.Children.Add(Sbrd);
-
-                                    Sbrd = new Border();
-                                    Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                                    Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-
-                                    Grid.SetRow(Sbrd, 0);
-                                    Grid.SetColumn(Sbrd, 0);
-                                    Grid.SetRowSpan(Sbrd, headerIndx + 1);
-                                    lFlxd.Children.Add(Sbrd);
-
-                                    Sbrd = new Border();
-                                    Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
-                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                                    Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
-
-                                    Grid.SetRow(Sbrd, headerIndx);
-                                    Grid.SetColumn(Sbrd, 0);
-                                    Grid.SetColumnSpan(Sbrd, rws);
-                                    lFlxd.Children.Add(Sbrd);
-                                }
-
-                                // The frame is only drawn when useRoundedBorder is set. Otherwise
-                                // tgrd just holds the table, and the edge rules above stand in for
-                                // it.
-                                tgrd = new Border();
-                                if (useRoundedBorder)
-                                {
-                                    tgrd.BorderThickness = new Thickness(1, 1, 1, 1);
-                                    tgrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    tgrd.CornerRadius = new CornerRadius(borderCornerRadius);
-                                }
-
-                                int dbcMcl = 1;
-
-                                AddRangeRowRules(ref lFlxd, 2, dbcMcl + 1, headerIndx);
-
-                                int sdMcl = 1;
-                                int[] mTx = new int[3] { 0, 2, 4 };
-
-                                AddVerticalRulesAt(ref lFlxd, sdMcl, mTx, headerIndx);
-
-                                // The Viewbox with Uniform stretch scales the whole table to fit
-                                // prntCGrd while keeping its proportions.
-                                tgrd.Child = lFlxd;
-
-                                stg.Child = tgrd;
-
-                                prntCGrd.Children.Add(stg);
-
-                                Page.Children.Add(prntCGrd);
+                                FinishPanchangTable(lFlxd, headerIndx, rws, stg, prntCGrd);
                             }
                         }
                     }
@@ -828,121 +700,7 @@ namespace Horoscope
                                 irow = 0;
                                 tkr = 0;
                                 lFlxd.Children.Add(tGrd);
-
-                                Sbrd = new Border();
-                                Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                                Sbrd.VerticalAlignment = VerticalAlignment.Top;
-
-                                Grid.SetRow(Sbrd, 0);
-                                Grid.SetColumn(Sbrd, 0);
-                                Grid.SetColumnSpan(Sbrd, rws);
-                                lFlxd.Children.Add(Sbrd);
-
-                                Sbrd = new Border();
-                                Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                                Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
-
-                                Grid.SetRow(Sbrd, 0);
-                                Grid.SetColumn(Sbrd, 0);
-                                Grid.SetColumnSpan(Sbrd, rws);
-                                lFlxd.Children.Add(Sbrd);
-
-                                Sbrd = new Border();
-                                Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
-                                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                                Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
-
-                                Grid.SetRow(Sbrd, headerIndx);
-                                Grid.SetColumn(Sbrd, 0);
-                                Grid.SetColumnSpan(Sbrd, rws);
-                                lFlxd.Children.Add(Sbrd);
-
-                                arrC = new int[2] { 0, 1 };
-                                arrCC = arrC;
-
-                                for (int i = 0; i < arrCC.Length; i++)
-                                {
-                                    Sbrd = new Border();
-                                    Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                                    Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-
-                                    Grid.SetRow(Sbrd, 0);
-                                    Grid.SetColumn(Sbrd, arrCC[i]);
-                                    Grid.SetRowSpan(Sbrd, headerIndx + 1);
-                                    lFlxd.Children.Add(Sbrd);
-                                }
-
-                                if (!useRoundedBorder)
-                                {
-                                    Sbrd = new Border();
-                                    Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                                    Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-
-                                    Grid.SetRow(Sbrd, 0);
-                                    Grid.SetColumn(Sbrd, 5);
-                                    Grid.SetRowSpan(Sbrd, headerIndx + 1);
-                                    lFlxd.Children.Add(Sbrd);
-
-                                    Sbrd = new Border();
-                                    Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
-                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                                    Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-
-                                    Grid.SetRow(Sbrd, 0);
-                                    Grid.SetColumn(Sbrd, 0);
-                                    Grid.SetRowSpan(Sbrd, headerIndx + 1);
-                                    lFlxd.Children.Add(Sbrd);
-
-                                    Sbrd = new Border();
-                                    Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                                    Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
-                                    Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                                    Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
-
-                                    Grid.SetRow(Sbrd, headerIndx);
-                                    Grid.SetColumn(Sbrd, 0);
-                                    Grid.SetColumnSpan(Sbrd, rws);
-                                    lFlxd.Children.Add(Sbrd);
-                                }
-
-                                tgrd = new Border();
-                                if (useRoundedBorder)
-                                {
-                                    tgrd.BorderThickness = new Thickness(1, 1, 1, 1);
-                                    tgrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                                    tgrd.CornerRadius = new CornerRadius(borderCornerRadius);
-                                }
-
-                                int dbcMcl = 1;
-
-                                AddRangeRowRules(ref lFlxd, 2, dbcMcl + 1, headerIndx);
-
-                                int sdMcl = 1;
-                                int[] mTx = new int[3] { 0, 2, 4 };
-
-                                AddVerticalRulesAt(ref lFlxd, sdMcl, mTx, headerIndx);
-
-                                tgrd.Child = lFlxd;
-
-                                stg.Child = tgrd;
-
-                                prntCGrd.Children.Add(stg);
-
-                                Page.Children.Add(prntCGrd);
+                                FinishPanchangTable(lFlxd, headerIndx, rws, stg, prntCGrd);
                             }
                         }
                     }
@@ -957,51 +715,111 @@ namespace Horoscope
         private void FinishPanchangTable(Grid lFlxd, int headerIndx, int rws, Viewbox stg, Grid prntCGrd)
         {
             Border Sbrd;
-            int[] hRows = new int[3] { 0, 0, headerIndx };
-            VerticalAlignment[] hAligns = new VerticalAlignment[3] { VerticalAlignment.Top, VerticalAlignment.Bottom, VerticalAlignment.Bottom };
-            for (int i = 0; i < hRows.Length; i++)
-            {
-                Sbrd = new Border();
-                Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
-                Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
-                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-                Sbrd.VerticalAlignment = hAligns[i];
-                Grid.SetRow(Sbrd, hRows[i]);
-                Grid.SetColumn(Sbrd, 0);
-                Grid.SetColumnSpan(Sbrd, rws);
-                lFlxd.Children.Add(Sbrd);
-            }
+            Border tgrd;
+            int[] arrC = null;
+            int[] arrCC = null;
 
-            int[] vCols = useRoundedBorder ? new int[2] { 0, 1 } : new int[4] { 0, 1, 5, 0 };
-            for (int i = 0; i < vCols.Length; i++)
+            // Rules along the top and bottom of the heading row and the bottom
+            // of the body row. Each spans both halves.
+            Sbrd = new Border();
+            Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
+            Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+            Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+            Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            Sbrd.VerticalAlignment = VerticalAlignment.Top;
+
+            Grid.SetRow(Sbrd, 0);
+            Grid.SetColumn(Sbrd, 0);
+            Grid.SetColumnSpan(Sbrd, rws);
+            lFlxd.Children.Add(Sbrd);
+
+            Sbrd = new Border();
+            Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
+            Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+            Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+            Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
+
+            Grid.SetRow(Sbrd, 0);
+            Grid.SetColumn(Sbrd, 0);
+            Grid.SetColumnSpan(Sbrd, rws);
+            lFlxd.Children.Add(Sbrd);
+
+            Sbrd = new Border();
+            Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
+            Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
+            Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+            Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
+
+            Grid.SetRow(Sbrd, headerIndx);
+            Grid.SetColumn(Sbrd, 0);
+            Grid.SetColumnSpan(Sbrd, rws);
+            lFlxd.Children.Add(Sbrd);
+
+            arrC = new int[2] { 0, 1 };
+            arrCC = arrC;
+
+            // A rule on the right edge of each half, spanning the heading and
+            // body rows.
+            for (int i = 0; i < arrCC.Length; i++)
             {
                 Sbrd = new Border();
                 Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
                 Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                Sbrd.HorizontalAlignment = i == 3 ? System.Windows.HorizontalAlignment.Left : System.Windows.HorizontalAlignment.Right;
+                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
+
                 Grid.SetRow(Sbrd, 0);
-                Grid.SetColumn(Sbrd, vCols[i]);
+                Grid.SetColumn(Sbrd, arrCC[i]);
                 Grid.SetRowSpan(Sbrd, headerIndx + 1);
                 lFlxd.Children.Add(Sbrd);
             }
 
+            // Without the rounded frame, edge rules are drawn instead. WPF
+            // Grid clamps a column index past the last column, so column 5
+            // places the rule on column 1.
             if (!useRoundedBorder)
             {
+                Sbrd = new Border();
+                Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
+                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+                Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
+
+                Grid.SetRow(Sbrd, 0);
+                Grid.SetColumn(Sbrd, 5);
+                Grid.SetRowSpan(Sbrd, headerIndx + 1);
+                lFlxd.Children.Add(Sbrd);
+
+                Sbrd = new Border();
+                Sbrd.BorderThickness = new Thickness(1, 0, 0, 0);
+                Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
+                Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+                Sbrd.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
+
+                Grid.SetRow(Sbrd, 0);
+                Grid.SetColumn(Sbrd, 0);
+                Grid.SetRowSpan(Sbrd, headerIndx + 1);
+                lFlxd.Children.Add(Sbrd);
+
                 Sbrd = new Border();
                 Sbrd.BorderThickness = new Thickness(0, 0, 0, 1);
                 Sbrd.CornerRadius = new CornerRadius(borderCornerRadius);
                 Sbrd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 Sbrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 Sbrd.VerticalAlignment = VerticalAlignment.Bottom;
+
                 Grid.SetRow(Sbrd, headerIndx);
                 Grid.SetColumn(Sbrd, 0);
                 Grid.SetColumnSpan(Sbrd, rws);
                 lFlxd.Children.Add(Sbrd);
             }
 
-            Border tgrd = new Border();
+            // The frame is only drawn when useRoundedBorder is set. Otherwise
+            // tgrd just holds the table, and the edge rules above stand in for
+            // it.
+            tgrd = new Border();
             if (useRoundedBorder)
             {
                 tgrd.BorderThickness = new Thickness(1, 1, 1, 1);
@@ -1009,12 +827,23 @@ namespace Horoscope
                 tgrd.CornerRadius = new CornerRadius(borderCornerRadius);
             }
 
-            AddRangeRowRules(ref lFlxd, 2, 2, headerIndx);
-            AddVerticalRulesAt(ref lFlxd, 1, new int[3] { 0, 2, 4 }, headerIndx);
+            int dbcMcl = 1;
 
+            AddRangeRowRules(ref lFlxd, 2, dbcMcl + 1, headerIndx);
+
+            int sdMcl = 1;
+            int[] mTx = new int[3] { 0, 2, 4 };
+
+            AddVerticalRulesAt(ref lFlxd, sdMcl, mTx, headerIndx);
+
+            // The Viewbox with Uniform stretch scales the whole table to fit
+            // prntCGrd while keeping its proportions.
             tgrd.Child = lFlxd;
+
             stg.Child = tgrd;
+
             prntCGrd.Children.Add(stg);
+
             Page.Children.Add(prntCGrd);
         }
     }
