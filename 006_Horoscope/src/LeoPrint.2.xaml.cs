@@ -95,12 +95,7 @@ namespace Horoscope {
         for (int dateIndex = 0; dateIndex < dateTable.Rows.Count; dateIndex++)
         {
           // A page is full once rc reaches maxRows. The new table is then filled from row 0.
-          if (rc >= maxRows)
-          {
-            rc = -1;
-            if (!NextMuhurtaPage(ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaElectionalColumns, maxRows)) return;
-            rc++;
-          }
+          if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaElectionalColumns)) return;
           text = dateTable.Rows[dateIndex][0].ToString();
           date.StrToDtType(text);
           // lastMonth and lastYear start at 0, so the first date always gets a month heading.
@@ -126,12 +121,7 @@ namespace Horoscope {
           bestPercent = 0;
           for (int timeIndex = 0; timeIndex < timeTable.Rows.Count; timeIndex++)
           {
-            if (rc >= maxRows)
-            {
-              rc = -1;
-              if (!NextMuhurtaPage(ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaElectionalColumns, maxRows)) return;
-              rc++;
-            }
+            if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaElectionalColumns)) return;
             bestTimeIndex = timeIndex;
             // ShowTimesKundli moves CurrentIndex to this time slot's records. Alf[CurrentIndex -
             // 1].ToTime is used as the slot's start, so CurrentIndex must be at least 1 after this
@@ -428,12 +418,7 @@ namespace Horoscope {
         string prevTithiText = "";
         for (int dateIndex = 0; dateIndex < dateTable.Rows.Count; dateIndex++)
         {
-          if (rc >= maxRows)
-          {
-            rc = -1;
-            if (!NextMuhurtaPage(ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns, maxRows)) return;
-            rc++;
-          }
+          if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns)) return;
           text = dateTable.Rows[dateIndex][0].ToString();
           date.StrToDtType(text);
           if (date.Month != lastMonth || date.Year != lastYear)
@@ -453,12 +438,7 @@ namespace Horoscope {
           bestPercent = 0;
           for (int timeIndex = 0; timeIndex < timeTable.Rows.Count; timeIndex++)
           {
-            if (rc >= maxRows)
-            {
-              rc = -1;
-              if (!NextMuhurtaPage(ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns, maxRows)) return;
-              rc++;
-            }
+            if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns)) return;
             bestTimeIndex = timeIndex;
             muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
             recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
