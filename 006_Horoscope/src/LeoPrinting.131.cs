@@ -833,27 +833,6 @@ namespace Horoscope
 								
 								t22.Inlines.Add(vb1);
 							}
-							// Column 14 does not exist, so the 14th cell wraps to column 1 of the
-							// same year row on page 2. At most 26 cells are placed, so totalrow is
-							// only ever 1 or 2.
-							if(tcol>13)
-							{
-								totalrow=totalrow+1;
-								tcol=1;
-							
-							}
-							if(totalrow==1)
-							{
-								Grid.SetColumn(t22, tcol);
-								Grid.SetRow(t22, col);
-								InGrid2_actenekadashiRpt.Children.Add(t22);
-							}
-							else if(totalrow==2 )
-							{
-								Grid.SetColumn(t22, tcol);
-								Grid.SetRow(t22, col2);
-								InGrid1_actenekadashiRpt.Children.Add(t22);
-							}
 						}
 						else
 						{
@@ -867,23 +846,27 @@ namespace Horoscope
 							run27_EkadashiRpt.FontSize = CellFontSize;
 							run27_EkadashiRpt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
 							t22.Inlines.Add(run27_EkadashiRpt);
-							if(tcol>13)
-							{
-								totalrow=totalrow+1;
-								tcol=1;
-							}
-							if(totalrow==1)
-							{
-								Grid.SetColumn(t22, tcol);
-								Grid.SetRow(t22, col);
-								InGrid2_actenekadashiRpt.Children.Add(t22);
-							}
-							else if(totalrow==2 )
-							{
-								Grid.SetColumn(t22, tcol);
-								Grid.SetRow(t22, col2);
-								InGrid1_actenekadashiRpt.Children.Add(t22);
-							}
+						}
+						// Column 14 does not exist, so the 14th cell wraps to column 1 of the
+						// same year row on page 2. At most 26 cells are placed, so totalrow is
+						// only ever 1 or 2.
+						if(tcol>13)
+						{
+							totalrow=totalrow+1;
+							tcol=1;
+						
+						}
+						if(totalrow==1)
+						{
+							Grid.SetColumn(t22, tcol);
+							Grid.SetRow(t22, col);
+							InGrid2_actenekadashiRpt.Children.Add(t22);
+						}
+						else if(totalrow==2 )
+						{
+							Grid.SetColumn(t22, tcol);
+							Grid.SetRow(t22, col2);
+							InGrid1_actenekadashiRpt.Children.Add(t22);
 						}
 						
 					}
