@@ -154,12 +154,6 @@ namespace Horoscope
                 // dateTable is read right after this call, so ParseInputSet is expected to fill it
                 // with this type's dates.
                 ParseInputSet(sel);
-                // typeCount counts types that returned any date at all. It feeds the cell total,
-                // because each such type gets a heading cell.
-                if (dateTable.Rows.Count > 0)
-                {
-                    typeCount++;
-                }
                 // TimeList collects the merged windows for one date and is cleared for each date.
                 ArrayList TimeList = new ArrayList();
                 for (int i = 0; i < dateTable.Rows.Count; i++)
@@ -254,6 +248,12 @@ namespace Horoscope
                             DT.Rows.Add(dr);
                         }
                     }
+                }
+                // typeCount counts types that added rows to DT. It feeds the cell total,
+                // because each such type gets a heading cell.
+                if (DT.Select("MuhurtaType=" + Acc).Length > 0)
+                {
+                    typeCount++;
                 }
                 Acc++;
             }
