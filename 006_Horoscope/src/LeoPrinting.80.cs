@@ -195,12 +195,6 @@ namespace Horoscope
                 // The date loop below reads dateTable right after this call, so it depends on this
                 // call having refilled it for the current type.
                 ParseInputSet(strMuhurat);
-                // Counts the types that produced at least one date, to reserve a heading slot for
-                // each in the layout.
-                if (dateTable.Rows.Count > 0)
-                {
-                    iPNote = iPNote + 1;
-                }
                 // Reset per type so that the first window of every type starts with a month
                 // heading, even when the previous type ended in the same month.
                 monthNo = 0;
@@ -341,8 +335,14 @@ namespace Horoscope
                         }
                     }
                 }
+                // Counts the types that produced at least one row, to reserve a heading slot for
+                // each in the layout.
+                if (dtDay.Select("MuhurtaType=" + rpti).Length > 0)
+                {
+                    iPNote = iPNote + 1;
+                }
             }
-            // Adds one slot per type that produced dates, for the heading row the layout pass puts
+            // Adds one slot per type that produced rows, for the heading row the layout pass puts
             // above that type's first row.
             i = i + iPNote;
             // totalCnt keeps this count because i is reused as a scratch value while pages are
