@@ -101,8 +101,9 @@ namespace Horoscope
                                 // shrinks by one and the scan restarts from the top with a cleared
                                 // measurement.
                                 LineSpacing--;
-                                k = 0;
+                                k = -1;
                                 ResetMeasure();
+                                break;
                             }
                             else
                                 break;
