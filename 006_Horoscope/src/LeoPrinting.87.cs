@@ -521,7 +521,7 @@ namespace Horoscope
 					bl++;
 					// This ends the row early once the entries run out, so the last row may have
 					// fewer than seven cells.
-					if (impIdx > RoL)
+					if (impIdx >= RoL)
 					{
 						break;
 					}
