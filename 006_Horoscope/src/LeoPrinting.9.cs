@@ -35,7 +35,7 @@ namespace Horoscope
             LabelFontSize = (System.Int32)((LabelFontBase + Padding) * scale);
             CellFontSize = (System.Int32)((ValueBaseSize + Padding) * scale);
             CalculationHelpers helper = new CalculationHelpers();
-            // Rows below index these segments at 3, 4, 5, 6, 7, 9, 10, 11, 12, 13 and 14. The
+            // Rows below index these segments at 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13 and 14. The
             // expanded resource must yield at least 15 segments, or the first short index throws.
             HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchang1Str"), ref LanguageResources);
             _ = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[(System.Int32)DallaRa.GlobalFunction.OptCalanderMode];
@@ -420,9 +420,9 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
             run = new System.Windows.Documents.Run();
-            // This label is HeaderTexts[11], the same segment used by the row that shows the name
-            // from values[14]. Both rows print identical label text.
-            run.Text = HeaderTexts[11];
+            // This label is HeaderTexts[8], the segment for the row that shows the next mansion
+            // name from values[11].
+            run.Text = HeaderTexts[8];
             run.FontFamily = Fonts.LabelFamily;
             cell.Inlines.Add(run);
             if (!BoxedLayout)
