@@ -162,11 +162,12 @@ namespace Horoscope
                     }
                     else
                     {
-                        // For dates past ten other than the eleventh, column is not advanced, so
-                        // each such date is placed in the same cell as the previous one.
+                        // For dates past ten other than the eleventh, each date takes the current
+                        // column and column advances by 1.
                         Grid.SetRow(MainGrid, rowIndex);
                         Grid.SetColumn(MainGrid, column);
                         dateGrid.Children.Add(MainGrid);
+                        column++;
                     }
                 }
                 else
