@@ -202,12 +202,6 @@ namespace Horoscope
 
                 # region " --- Set Body Info --- "
                 
-                if (dateTable.Rows.Count > 0)
-                {
-                    // Counts ceremony types that returned at least one date; it is added to az
-                    // after the loop.
-                    fs = fs + 1;
-                }
                 for (int i1 = 0; i1 < dateTable.Rows.Count; i1++)
                 {
                     DtType dt1 = new DtType();
@@ -258,9 +252,15 @@ namespace Horoscope
                         atn.Rows.Add(dr);
                     }
                 }
+                if (atn.Select("MuhurtaType=" + y).Length > 0)
+                {
+                    // Counts ceremony types that kept at least one qualifying date; it is added to
+                    // az after the loop.
+                    fs = fs + 1;
+                }
 #endregion
             }
-            // Each ceremony type that returned any dates also takes one slot for its heading cell,
+            // Each ceremony type that kept any qualifying date also takes one slot for its heading cell,
             // so the slot total is the rows in atn plus fs. Example: one type with 2 month rows
             // and 9 date rows gives 11 rows plus 1 heading, so 12 slots. The layout loop places
             // exactly one slot per atn row and one per type heading. If the two counts differ,
