@@ -1771,9 +1771,14 @@ namespace Horoscope
                     }
                 }
             }
-            // col2 is added here only when the last rows left it partly filled. A col2 that filled
-            // completely was already added inside the loops.
-            if (prowCount > 0 && prowCount < rows2)
+            // The half being filled is added here only when the last rows left it partly filled
+            // and it is not yet in the grid. A half that filled completely was already added
+            // inside the loops.
+            if (column == 0 && prowCount > 0 && !grid.Children.Contains(col1))
+            {
+                grid.Children.Add(col1);
+            }
+            else if (column == 1 && prowCount > 0 && prowCount < rows2 && !grid.Children.Contains(col2))
             {
                 grid.Children.Add(col2);
             }
