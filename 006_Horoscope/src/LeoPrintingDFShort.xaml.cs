@@ -452,7 +452,8 @@ namespace Horoscope
                 mode = 1;
                 // After the second pass, rowIndex is the last data row. The borders below use it
                 // as the final row.
-                rowIndex = 1;
+                if (loop == 0)
+                    rowIndex = 1;
             }
             //<Some-grid-borders>  
             Int32[] separatorRows;
