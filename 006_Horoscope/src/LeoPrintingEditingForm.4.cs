@@ -41,11 +41,9 @@ namespace Horoscope
                 String sParaData = "";
                 for (int i = 0; i < amys.Blocks.Count; i++)
                     {
-                    // Each block is cast to Paragraph and only its first inline is read as a Run.
-                    // Text in a second Run of the same paragraph, such as one split off by
-                    // formatting, is not saved, and a non-paragraph block or a first inline that
-                    // is not a Run throws. Every paragraph gets a trailing CRLF.
-                    sParaData = sParaData + ((System.Windows.Documents.Run)((System.Windows.Documents.Paragraph)amys.Blocks.ElementAt(i)).Inlines.FirstInline).Text + "\r\n";
+                    // The whole text of each block is read, including every Run of a paragraph
+                    // and the content of non-paragraph blocks. Every block gets a trailing CRLF.
+                    sParaData = sParaData + new System.Windows.Documents.TextRange(amys.Blocks.ElementAt(i).ContentStart, amys.Blocks.ElementAt(i).ContentEnd).Text + "\r\n";
                     }
 
                 // Strips every trailing CRLF, not just the last one, so empty paragraphs at the
@@ -481,7 +479,7 @@ namespace Horoscope
                             amys.Blocks.Clear();
                             // The editor is reloaded from ReportText each time edit mode turns on, so
                             // unsaved edits from an earlier session are discarded. The whole text goes
-                            // into one Run, and SavePrediction reads the first Run back.
+                            // into one Run, and SavePrediction reads the text of every block back.
                             amys.Blocks.Add(new System.Windows.Documents.Paragraph(new System.Windows.Documents.Run(ReportText)));
                             amys.FontFamily = new System.Windows.Media.FontFamily(ImageSource);
                             amys.FontSize = FontSizeLevel;
