@@ -378,7 +378,7 @@ namespace Horoscope
             object obj = null;
             if (global::System.IO.File.Exists(DallaRa.GlobalFunction.SetDBPath + "\\" + accountDbName + ".db"))
                 obj = DBModule.GetExecuteScalar("Select Max(SrNo)+1 from PrintAccount", accountDbName, false);
-            if (obj == null)
+            if (obj == null || obj is DBNull)
                 obj = 1;
 
             serialNo = Convert.ToInt32(obj);
