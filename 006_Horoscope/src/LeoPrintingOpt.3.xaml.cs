@@ -553,8 +553,8 @@ namespace Horoscope
                                         page = document.AddPage(); page.Width = pageWidth; page.Height = pageHeight; graphics = PdfSharp.Drawing.XGraphics.FromPdfPage(page);
                                         offsetX = rightMargin;
 
-                                        // Back pages here are 2, 4, 6, and so on, one per sheet.
-                                        int firstIndex = firstPage + 1 + 2 * (index - 1);
+                                        // The back of sheet n takes page pageCount + 1 - n, one per sheet.
+                                        int firstIndex = pageCount + 1 - index;
 
                                         column = 1;
                                         row = 1;
