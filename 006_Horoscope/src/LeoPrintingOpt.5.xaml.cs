@@ -683,9 +683,9 @@ namespace Horoscope
                     case 4:
                         {
                             int page = nextPage;
-                            // Each slot takes three consecutive pages starting at nextPage. Pages
+                            // Each slot takes four consecutive pages starting at nextPage. Pages
                             // past pageCount are written as 0.
-                            for (; page < nextPage + 3; page++)
+                            for (; page < nextPage + 4; page++)
                             {
                                 if (page > pageCount)
                                 {
@@ -923,6 +923,8 @@ namespace Horoscope
                 catch (Exception)
                 {
                     MessageBox.Show("Page rage Incorrect");
+                    Mouse.OverrideCursor = null;
+                    return;
                 }
             }
             PdfDocument pdf1;
