@@ -217,8 +217,8 @@ namespace Horoscope
                 // Blank pages copy the orientation and size of the first page, so the sheets match
                 // when printed.
                 pageAdded.Orientation = inputDocument.Pages[0].Orientation;
-                pageAdded.Width = inputDocument.Pages[0].Width.Inch;
-                pageAdded.Height = inputDocument.Pages[0].Height.Inch;
+                pageAdded.Width = inputDocument.Pages[0].Width;
+                pageAdded.Height = inputDocument.Pages[0].Height;
             }
 
             return inputDocument;
@@ -238,8 +238,8 @@ namespace Horoscope
             {
                 PdfPage pageAdded = inputDocument.AddPage();
                 pageAdded.Orientation = inputDocument.Pages[0].Orientation;
-                pageAdded.Width = inputDocument.Pages[0].Width.Inch;
-                pageAdded.Height = inputDocument.Pages[0].Height.Inch;
+                pageAdded.Width = inputDocument.Pages[0].Width;
+                pageAdded.Height = inputDocument.Pages[0].Height;
                 count++;
             }
             inputDocument.Save(s);
@@ -379,7 +379,7 @@ namespace Horoscope
         private void OnBirthTimeChanged(object sender, SelectionChangedEventArgs e)
         {
             if (anel) return;
-            if (birthTimeCombo.SelectedItem == null) return;
+            if (astroComboBox13.SelectedItem == null) return;
             string selected = astroComboBox13.SelectedItem.ToString();
             if (selected == "False")
             {
@@ -392,6 +392,7 @@ namespace Horoscope
         private void OnDashaDateChanged(object sender, SelectionChangedEventArgs e)
         {
             DateTime? selectedDate = birthDatePicker.SelectedDate;
+            if (selectedDate == null) return;
             GlobalState.SessionStartTime = selectedDate.Value;
             GlobalFunction.Dashadate = birthDatePicker.SelectedDate.Value;
         }
