@@ -107,6 +107,12 @@ namespace Horoscope
         //===========================================================
         private void OnOpenEditingFormClick(object sender, RoutedEventArgs e)
         {
+            int dasaOffset;
+            if (!int.TryParse(chartNameBox.Text, out dasaOffset))
+            {
+                MessageBox.Show("Enter only Numerics.");
+                return;
+            }
             LeoPrintingEditingForm frmEdit = new LeoPrintingEditingForm();
             FrmShow LabelPrW = (FrmShow)LogicalTreeHelper.FindLogicalNode(this.birthFrame1Border, "frmBirth1");
             frmEdit.SetMaleSetIndex(Convert.ToInt32(LabelPrW.Native1Button.Content));
@@ -123,9 +129,8 @@ namespace Horoscope
             // The same selected item of anio feeds both setters, once as Int32 and once as Int16.
             frmEdit.SetTransitSign(Convert.ToInt32(anio.SelectedItem));
             frmEdit.SetVarshYear(Convert.ToInt16(anio.SelectedItem));
-            // chartNameBox must hold an integer. Convert.ToInt32 throws on other text and returns
-            // 0 for null.
-            frmEdit.SetDasaOffset(Convert.ToInt32(chartNameBox.Text));
+            // chartNameBox was parsed as an integer at the start of this handler.
+            frmEdit.SetDasaOffset(dasaOffset);
 
             frmEdit.SetNatalSign(GlobalState.SessionStartTime.Year);
             frmEdit.SetSelectedDasa(GlobalState.SessionStartTime.Month);
