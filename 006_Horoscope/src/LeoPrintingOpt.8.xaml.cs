@@ -228,9 +228,15 @@ namespace Horoscope
 
         private void btnSliceNo_Click(object sender, RoutedEventArgs e)
         {
-            // Convert.ToByte throws on text that is not a whole number from 0 to 255. Print and
+            // Text that is not a whole number from 0 to 255 is rejected with a message. Print and
             // display always get the same value.
-            GlobalState.MinPrintFlag = System.Convert.ToByte(txtSliceNo.Text);
+            byte sliceNo;
+            if (!byte.TryParse(txtSliceNo.Text, out sliceNo))
+            {
+                MessageBox.Show("Enter a number from 0 to 255.");
+                return;
+            }
+            GlobalState.MinPrintFlag = sliceNo;
             GlobalState.MinDisplayFlag = GlobalState.MinPrintFlag;
         }
 
