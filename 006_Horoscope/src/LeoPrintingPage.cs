@@ -261,8 +261,8 @@ namespace Horoscope
             title.HorizontalAlignment = HorizontalAlignment.Center;
             title.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // The period date is the birthday in the start year; a 29 February birth in a non-leap
-            // year makes this constructor throw.
-            DallaRa.GlobalFunction.Dashadate = new DateTime(StartYear, BirthData.DOB.Month, BirthData.DOB.Day);
+            // year uses the last day of February.
+            DallaRa.GlobalFunction.Dashadate = new DateTime(StartYear, BirthData.DOB.Month, Math.Min(BirthData.DOB.Day, DateTime.DaysInMonth(StartYear, BirthData.DOB.Month)));
             TextBlock dashaLine = title;
             string[] parts = new[] {
                 "",
