@@ -602,6 +602,10 @@ namespace Horoscope
       /// </summary>
       public int EmailPdf()
       {
+         if (modelName.StartsWith("~"))
+         {
+            modelName = modelName.Replace("~", "").Replace(':', ',');
+         }
          string pdfPath = GlobalState.InstallFolder + "\\Horoscope\\" + modelName + "_" + PageNumber3 + ".pdf";
          string xpsPath = GlobalState.InstallFolder + "\\Horoscope\\" + modelName + "_" + PageNumber3 + ".xps";
          if (File.Exists(xpsPath))
@@ -648,14 +652,14 @@ namespace Horoscope
       }
 
       /// <summary>
-      /// Builds the PDF like ExportPdf, but only strips the "~" and writes no log entry, so
+      /// Builds the PDF like ExportPdf, but writes no log entry, so
       /// PageNumber3 does not advance.
       /// </summary>
       public string CreatePdfFile()
       {
          if (modelName.StartsWith("~"))
          {
-            modelName = modelName.Replace("~", "");
+            modelName = modelName.Replace("~", "").Replace(':', ',');
          }
          string pdfPath = GlobalState.InstallFolder + "\\Horoscope\\" + modelName + "_" + PageNumber3 + ".pdf";
          string xpsPath = GlobalState.InstallFolder + "\\Horoscope\\" + modelName + "_" + PageNumber3 + ".xps";
