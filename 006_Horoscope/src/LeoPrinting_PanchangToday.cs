@@ -221,9 +221,11 @@ namespace Horoscope {
             // tNm is used both by this header and by the tithi row further down, so both read
             // names from the same split of PanchKaranTithiNm.
             string[] tNm=ChartData.SplitResourceText(LanguageStrings2.GetString("PanchKaranTithiNm"), ref LanguageStrings2);
-            // Tithi value 30 is shown with name index 16, that is tNm[15]. Other values index tNm
-            // 1-based, so 5 reads tNm[4].
+            // Tithi value 30 is shown with name index 16, that is tNm[15]. Values above 15 are
+            // reduced by 15 to reuse the fifteen names, as for the following tithi below. Other
+            // values index tNm 1-based, so 5 reads tNm[4].
             int trs=System.Convert.ToInt32(drArr[0]["Value"]);if(trs==30){trs=16;}
+            else if(trs>15){trs=(int)CalculationHelpers.FloorRemainderFloat(trs, 15f);}
                 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = TitleFontSize2; rn1.FontWeight = System.Windows.FontWeights.Bold;
@@ -342,12 +344,13 @@ namespace Horoscope {
             }
             
             // The tithi row has its label, the current name, and in column 2 the end time followed
-            // by the next name. The 30-to-16 mapping from the header is repeated so both places
-            // show the same name.
+            // by the next name. The 30-to-16 mapping and the reduction by 15 from the header are
+            // repeated so both places show the same name.
             mnGrd.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());mnRwN++;
             drArr = pDT.Select("Category='Tithi'","SNO ASC");
             trs=System.Convert.ToInt32(drArr[0]["Value"]);
             if(trs==30){trs=16;}
+            else if(trs>15){trs=(int)CalculationHelpers.FloorRemainderFloat(trs, 15f);}
             mTB = new System.Windows.Controls.TextBlock();
             System.Windows.Controls.Grid.SetRow(mTB,mnRwN); System.Windows.Controls.Grid.SetColumn(mTB,0);
             mTB.FontSize = SmallFontSize2; mTB.FontFamily= FontResources.LocalFont;
@@ -393,11 +396,12 @@ namespace Horoscope {
             rn1.Foreground=new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             rn1.Text = " "+tillTxt[1]+" ";mTB.Inlines.Add(rn1);
 
-            // The following tithi is value + 1. Above 15 it is reduced by 15 through
-            // FloorRemainderFloat so it reuses the fifteen names. For example, value 20 gives 21,
-            // then 6, read as tNm[5].
+            // The following tithi is value + 1. A result of 30 maps to 16 as in the header; other
+            // results above 15 are reduced by 15 through FloorRemainderFloat so they reuse the
+            // fifteen names. For example, value 20 gives 21, then 6, read as tNm[5].
             trs=System.Convert.ToInt32(drArr[0]["Value"])+1;
-            if(trs>15){trs=(int)CalculationHelpers.FloorRemainderFloat(trs, 15f);}
+            if(trs==30){trs=16;}
+            else if(trs>15){trs=(int)CalculationHelpers.FloorRemainderFloat(trs, 15f);}
 
             rn1 = new System.Windows.Documents.Run();
             rn1.FontSize = SmallFontSize2; rn1.FontFamily= FontResources.LocalFont;
