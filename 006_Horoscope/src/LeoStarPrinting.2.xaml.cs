@@ -309,7 +309,12 @@ namespace Horoscope
             tblk.Inlines.Add(rect);
             totGrd.Children.Add(tblk);
 
+            var prevActiveSet = GlobalFunction.ActiveSet;
+            GlobalFunction.ActiveSet = null;
+            GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
             sunrz = Astronomy.SunRise(GlobalFunction.FemaleSet.DayNum);
+            GlobalFunction.ActiveSet = null;
+            GlobalFunction.ActiveSet = prevActiveSet;
             dtstr = "";
             sunDate = new DtType();
             sunDate.NumToDateType(sunrz);
