@@ -344,6 +344,11 @@ namespace Horoscope
 
                 string s = "username=" + UsernameBox.Text + "&password=" + LoginPasswordBox.Password;
                 string webFileContent = this.helpers.PostApiRequest("GetLoginDetail", s);
+                if (webFileContent.Length == 0 || webFileContent.StartsWith("error")) {
+                    Mouse.OverrideCursor = null;
+                    MessageBox.Show(webFileContent);
+                    return;
+                }
                 var jsonObject = JsonConvert.DeserializeObject(webFileContent);
                 var jsonResult = (Newtonsoft.Json.Linq.JArray)jsonObject;
 
@@ -456,7 +461,7 @@ namespace Horoscope
                     string content = this.helpers.PostApiRequest("SynchAppdata", webContent);
 
                     // proceed when server response has some data
-                    if (content.Length > 2) {
+                    if (content.Length > 2 && !content.StartsWith("error")) {
                         var jsonObject = JsonConvert.DeserializeObject(content);
                         var jsonResult = (Newtonsoft.Json.Linq.JArray)jsonObject;
 
@@ -493,10 +498,15 @@ namespace Horoscope
 
                                 DBModule.GetExecuteNonQuery(cmds, pNamesArr1, valueArray1, "Data\\" + currentFile, false);
                             }
+
+                            MessageBox.Show("Done..");
+                        } else {
+                            MessageBox.Show(responseMessage);
                         }
+                    } else {
+                        MessageBox.Show("Sync failed.");
                     }
 
-                    MessageBox.Show("Done..");
                     Mouse.OverrideCursor = null;
                 } else {
                     MessageBox.Show("Please check your Internet Connection");
@@ -1020,7 +1030,7 @@ namespace Horoscope
                 string content = "username=" + GlobalState.CurrentUserName;
 
                 string webFileContent = this.helpers.PostApiRequest("ClearLogFile", content);
-                if (webFileContent.Length > 0) {
+                if (webFileContent.Length > 0 && !webFileContent.StartsWith("error")) {
                     var jsonObject = JsonConvert.DeserializeObject(webFileContent);
                     var jsonResult = (Newtonsoft.Json.Linq.JArray)jsonObject;
 
@@ -1069,17 +1079,22 @@ namespace Horoscope
                         string content = "username=" + GlobalState.CurrentUserName + "&newfilename=" + fileName;
 
                         string webFileContent = this.helpers.PostApiRequest("RenameCurrentFileName", content);
-                        if (webFileContent.Length > 0) {
+                        if (webFileContent.Length > 0 && !webFileContent.StartsWith("error")) {
                             var jsonObject = JsonConvert.DeserializeObject(webFileContent);
                             var jsonResult = (Newtonsoft.Json.Linq.JArray)jsonObject;
 
                             int response = (int)((Newtonsoft.Json.Linq.JObject)jsonResult[0]).GetValue("Status");
-                            GlobalState.ServerMessage = (string)((Newtonsoft.Json.Linq.JObject)jsonResult[0]).GetValue("Message");
+                            string responseMessage = (string)((Newtonsoft.Json.Linq.JObject)jsonResult[0]).GetValue("Message");
 
-                            MessageBox.Show("File Renamed.");
+                            if (response == 1) {
+                                GlobalState.ServerMessage = responseMessage;
+                                MessageBox.Show("File Renamed.");
 
-                            // re-render
-                            this.SelectDefaultFile();
+                                // re-render
+                                this.SelectDefaultFile();
+                            } else {
+                                MessageBox.Show(responseMessage);
+                            }
                         }
                     }
                 } else {
