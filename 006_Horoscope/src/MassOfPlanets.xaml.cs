@@ -101,6 +101,8 @@ namespace Horoscope
             {
                 if (MessageBox.Show("Do you want to update these values?", "Confirm", MessageBoxButton.YesNo, MessageBoxImage.Asterisk) == MessageBoxResult.Yes)
                 {
+                    SQL = "Select * from MassOfPlanets";
+                    DataTable oldDt = DBModule.GetDataTable(SQL, "LeoMaster", true);
                     SQL = "Delete from MassOfPlanets";
                     DBModule.GetExecuteNonQuery(SQL, "LeoMaster", true);
                     SQL = "Insert Into MassOfPlanets(SelectFlag,Sun,Mon,Mar,Mer,Jup,Ven,Sat) values(@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8)";
@@ -118,7 +120,19 @@ namespace Horoscope
                     paramValues[5] = JupTextBox.Text;
                     paramValues[6] = VenTextBox.Text;
                     paramValues[7] = SatTextBox.Text;
-                    DBModule.GetExecuteNonQuery(SQL, paramNames, paramValues, "LeoMaster", true);
+                    // GetExecuteNonQuery catches its own errors and gives 0 rows when the insert fails.
+                    if (DBModule.GetExecuteNonQuery(SQL, paramNames, paramValues, "LeoMaster", true) == 0)
+                    {
+                        string[] cols = { "SelectFlag", "Sun", "Mon", "Mar", "Mer", "Jup", "Ven", "Sat" };
+                        foreach (DataRow row in oldDt.Rows)
+                        {
+                            for (int i = 0; i < cols.Length; i++)
+                                paramValues[i] = row[cols[i]];
+                            DBModule.GetExecuteNonQuery(SQL, paramNames, paramValues, "LeoMaster", true);
+                        }
+                        MessageBox.Show("The values were not saved.");
+                        return;
+                    }
                     GlobalFunction.DBMassOfPlanetChanged = true;
                 }
             }
