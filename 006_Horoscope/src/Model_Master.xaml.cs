@@ -423,6 +423,7 @@ namespace Horoscope
             // The editor may not exist yet if focus leaves the box before the Loaded handler has
             // run.
             if (MdlEditing == null) MdlEditing = new ModelEditing();
+            if (packageCombo.SelectedItem == null) return;
             MdlEditing.SetSelection(packageCombo.SelectedItem.ToString(), modelTextBox.Text);
         }
 
