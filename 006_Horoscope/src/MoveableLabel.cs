@@ -122,10 +122,10 @@ namespace Horoscope
                     if (originom.Y + delta.Y < Fixedpagelayout.canvasTop)
                         transform.Y = Fixedpagelayout.canvasTop - originom.Y;
 
-                    if (originom.X + this.Width + delta.X > Fixedpagelayout.canvasWidth)
-                        transform.X = Fixedpagelayout.canvasWidth - originom.X - this.Width;
-                    if (originom.Y + this.Height + delta.Y > Fixedpagelayout.canvasHeight)
-                        transform.Y = Fixedpagelayout.canvasHeight - originom.Y - this.Height;
+                    if (originom.X + width + delta.X > Fixedpagelayout.canvasWidth)
+                        transform.X = Fixedpagelayout.canvasWidth - originom.X - width;
+                    if (originom.Y + height + delta.Y > Fixedpagelayout.canvasHeight)
+                        transform.Y = Fixedpagelayout.canvasHeight - originom.Y - height;
 
                     TransformGroup transformGroup = new TransformGroup();
                     // Each move adds only the latest step, so the earlier transform has to be
