@@ -502,6 +502,7 @@ namespace Horoscope
 
         private void BuildTypeMenu()
         {
+            radMenu1.Items.Clear();
             // The order here fixes the Tag values that the click handler maps to cycleState. Index
             // 8 sits third because cycleState 3 shows buttonLabels[8] in GetTypeLabel.
             String[] chkItems = new String[4] { buttonLabels[0], buttonLabels[1], buttonLabels[8], buttonLabels[2] };
