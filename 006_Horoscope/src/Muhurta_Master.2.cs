@@ -172,8 +172,8 @@ namespace Horoscope
                 Direction8Radio4.Content  = str[11];
                 Direction8Radio5.Content  = str[12];
                 Direction8Radio6.Content  = str[13];
-                Direction8Radio8.Content  = str[14];
-                Direction8Radio7.Content  = str[15];
+                Direction8Radio7.Content  = str[14];
+                Direction8Radio8.Content  = str[15];
                 Direction8Radio9.Content  = str[16];
 
                 But_Add.Content          = GlobalState.ExpandTemplateSegments(Resources.GetString("Add"), ref Resources)[0];
