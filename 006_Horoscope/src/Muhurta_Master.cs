@@ -307,9 +307,9 @@ namespace Horoscope
 					resultDelete = MessageBox.Show("Press YES to delete this Group\r\nPress NO to delete this Muhurta","Delete Settings",MessageBoxButton.YesNoCancel,MessageBoxImage.Question,MessageBoxResult.Cancel);
 					if (resultDelete==MessageBoxResult.Yes)
 					{
-						// Groups 1 to 19 are built in and cannot be deleted. Only indexes above 19
+						// Groups 1 to 20 are built in and cannot be deleted. Only indexes above 20
 						// are removed, together with all their rules, in both databases.
-						if (MuhurtaValues.Flag > 19)
+						if (MuhurtaValues.Flag > 20)
 						{
 							DBModule.GetExecuteNonQuery("delete from muhurthaaccess where categoryindex="+MuhurtaValues.Flag,"LeoMaster",true);
 							DBModule.GetExecuteNonQuery("delete from MuhurthaMaster where categoryindex="+MuhurtaValues.Flag,langDbName,true);
