@@ -67,7 +67,7 @@ namespace Horoscope
                 if (this.contentGrid.Children[0].GetType() == typeof(MassOfPlanets))
                     return;
             this.contentGrid.Children.Clear();
-                MassOfPlanets massOfPlanets = new MassOfPlanets {LanguageCode = 0};
+                MassOfPlanets massOfPlanets = new MassOfPlanets {LanguageCode = LanguageCode};
             this.contentGrid.Children.Add((UIElement)massOfPlanets);
         }//End of private void ShowMassOfPlanetsView
         /// <summary>
