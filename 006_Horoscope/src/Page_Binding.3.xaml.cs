@@ -56,17 +56,17 @@ namespace Horoscope
                 if (msgString.Length >= 0)
                 {
                     string[] strArr = msgString.Split(';');
-                    // Entries 1 to 26 are all converted according to the unit, including the
-                    // non-length entries such as indices and names. This only works for those
-                    // entries when Unit is neither 0 nor 1.
+                    // Only the length entries 1 to 6 and 20 to 23 are converted according to the
+                    // unit. Indices and names are used as stored.
                     Unit = Convert.ToByte(strArr[0]);//method選的項目
                     // isInitializing stays set for the whole load, so the numeric handlers ignore
-                    // the Text assignments below. It is cleared only on success. If an exception
-                    // occurs, it stays true and the numeric handlers keep returning early.
+                    // the Text assignments below. It is cleared on success and also in the catch
+                    // if an exception occurs.
                     isInitializing = true;
                     for (int i = 1; i < strArr.Length; i++)
                     {
 
+                        if (i <= 6 || (i >= 20 && i <= 23))
                         switch (Unit)
                         {
                             case 0:
@@ -246,6 +246,7 @@ namespace Horoscope
                 }
             }
             catch (Exception ex) {
+                isInitializing = false;
                 MessageBox.Show(ex.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name);
             }
         }
@@ -373,6 +374,7 @@ namespace Horoscope
                 TextBox txtbox = (TextBox)sender;
                 if (txtbox.Text.Length > 0)
                     txtbox.Text = txtbox.Text.Substring(0, txtbox.Text.Length - 1);
+                isInitializing = false;
             }
             
         }
@@ -577,12 +579,11 @@ namespace Horoscope
                 // Every grid row's size column is overwritten with the single DetailTextBox value
                 // before it is read. So all gaps get the same size, and the grid's own per-row
                 // values are discarded.
+                // The isInitializing guard keeps HandleNumericTextChanged from reacting to this
+                // programmatic reset, which runs before Row[2] is set.
+                if (DetailTextBox.Text == "") { isInitializing = true; DetailTextBox.Text = "0"; isInitializing = false; }
                 eP.Row[2] = DetailTextBox.Text;
 
-                // The isInitializing guard keeps HandleNumericTextChanged from reacting to this
-                // programmatic reset. Note that Row[2] has already been set to the empty text, so
-                // the Convert below sees "" on this pass.
-                if (DetailTextBox.Text == "") { isInitializing = true; DetailTextBox.Text = "0"; isInitializing = false; }
                 if (eP.Row[1].ToString() == "H")
                 {
                     hSizes[hc] = Convert.ToDouble(eP.Row[2]);
