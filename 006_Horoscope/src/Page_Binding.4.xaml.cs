@@ -410,7 +410,7 @@ namespace Horoscope
                             Num2++;
 
                             int Mi = 0;
-                            RV2[1] = "Botom";
+                            if (RV2.Length < 2) { RV2 = new[] { RV2[0], "Botom" }; }
                             if (RV2[1].ToString() == "Left")
                             {
                                 Mi = 90;
