@@ -412,9 +412,9 @@ namespace Horoscope
                                             page.Height = height;
                                             gfx = XGraphics.FromPdfPage(page);
                                             xpos = right;
-                                            // With repx 4, the even file labels pages 2 and 4 for
+                                            // With repx 4, the even file labels pages 4 and 3 for
                                             // i = 1 and 2.
-                                            int page2 = 2 + (2 * (i - 1));
+                                            int page2 = repx + 1 - i;
                                             int k = 1;
                                             int j = 1;
                                             xpos = xpos + (k - 1) * (cwidth + lmargin);
