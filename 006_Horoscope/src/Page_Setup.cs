@@ -376,9 +376,9 @@ namespace Horoscope {
                 // With two columns, each preview is half the page width less half the gap. Each
                 // column is also drawn at half the page height.
                 if((ColumnsBox.Text=="2")){
-                    PreviewBorder.Width = actHeight * (Convert.ToDouble(FieldWidthBox.Text) / 2) - actHeight * gapbetwheel / 2;
+                    PreviewBorder.Width = actHeight * (Convert.ToDouble(FieldWidthBox.Text) / 2) - gapbetwheel / 2;
                     PreviewBorder.Height = actHeight * (Convert.ToDouble(FieldHeightBox.Text) / 2);
-                    SecondPreviewBorder.Width = actHeight * (Convert.ToDouble(FieldWidthBox.Text) / 2) - actHeight * gapbetwheel / 2;
+                    SecondPreviewBorder.Width = actHeight * (Convert.ToDouble(FieldWidthBox.Text) / 2) - gapbetwheel / 2;
                     SecondPreviewBorder.Height = actHeight * (Convert.ToDouble(FieldHeightBox.Text) / 2);
                     PreviewBorder.Margin = new Thickness(1, 1, gapbetwheel / 2, 1);
                     SecondPreviewBorder.Margin = new Thickness(gapbetwheel / 2, 1, 1, 1);
