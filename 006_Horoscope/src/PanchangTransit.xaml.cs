@@ -465,6 +465,8 @@ namespace Horoscope
             ushort[] DGt = { 7, 20, 6, 10, 7, 18, 16, 19, 17 };
             double deg, mSt, sec, sed, d, s, m, sk, yr;
             gaulTE = posEt;
+            try
+            {
             // Position from longitude sign, degree, arc minute and arc second. The sign counts 30
             // degrees and the degree box is added as whole degrees.
             if (changeKind > 0 && changeKind < 5)
@@ -539,7 +541,7 @@ namespace Horoscope
             {
                 deg = rasiBox.SelectedIndex;
                 d = chartBox.SelectedIndex;
-                if (d == 0) d = 8;
+                if (d < 0) d = 8;
                 m = degreeSubBox.SelectedIndex;
                 if (changeKind == 5)
                 {
@@ -904,9 +906,13 @@ namespace Horoscope
             posEt = CalculationHelpers.FloorRemainder(posEt + 0.0000001, 360);
             ExCgToD();
             ExXgToW();
-            // These step and direction values apply to one recalculation only. They are cleared so
-            // the next box selection does not repeat them.
-            stepOffset = pageOffset = boundaryStep = searchDirection = 0;
+            }
+            finally
+            {
+                // These step and direction values apply to one recalculation only. They are cleared so
+                // the next box selection does not repeat them.
+                stepOffset = pageOffset = boundaryStep = searchDirection = 0;
+            }
         }
         void ExCgToD()
         {
