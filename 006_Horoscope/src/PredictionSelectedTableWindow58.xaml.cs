@@ -38,7 +38,7 @@ namespace Horoscope
 
                     for (int i = 0; i < adia.Blocks.Count; i++)
                     {
-                        if (((Run)((Paragraph)((FlowDocument)adia).Blocks.ElementAt(i)).Inlines.FirstInline).Text.StartsWith("#*"))
+                        if (new TextRange(adia.Blocks.ElementAt(i).ContentStart, adia.Blocks.ElementAt(i).ContentEnd).Text.StartsWith("#*"))
                         {
                             if (s.Length > 0)
                             {
@@ -72,11 +72,11 @@ namespace Horoscope
 
                             // Characters after the "#*" marker, trimmed, are taken as the column
                             // name for the following lines.
-                            s = ((Run)((Paragraph)((FlowDocument)adia).Blocks.ElementAt(i)).Inlines.FirstInline).Text.Substring(2).Trim();
+                            s = new TextRange(adia.Blocks.ElementAt(i).ContentStart, adia.Blocks.ElementAt(i).ContentEnd).Text.Substring(2).Trim();
                             gg = "";
                         }
                         else
-                            gg += ((Run)((Paragraph)((FlowDocument)adia).Blocks.ElementAt(i)).Inlines.FirstInline).Text + "\r\n";
+                            gg += new TextRange(adia.Blocks.ElementAt(i).ContentStart, adia.Blocks.ElementAt(i).ContentEnd).Text + "\r\n";
                     }
 
                     // The last block has no following marker, so it is written here after the
@@ -92,6 +92,8 @@ namespace Horoscope
                         else if (drrr[0][s].ToString() == "Encoding+Compression")
                         { z = 2; }
                         else { z = 0; }
+                        while (gg.EndsWith("\r\n"))
+                        { gg = gg.Substring(0, gg.Length - 2); }
                         DallaRa.GlobalFunction.UpdatePrediction(gg, z);
                     }
                     else if (gg.Length > 0)
@@ -335,6 +337,9 @@ namespace Horoscope
                     { textLineFound = true; }
                 }
 
+                if (textLineFound && !boo1 && !boo2)
+                    SourceTable.Columns.Add("Text", typeof(String));
+
                 sr.Close();
 
                 // Open the selected file to read.
@@ -497,7 +502,7 @@ namespace Horoscope
                 if (drr[i]["DATA_TYPE"].ToString().ToLower() != "integer" && drr[i]["DATA_TYPE"].ToString().ToLower() != "numeric")
                 {
                     t = drr[i]["Column_Name"].ToString();
-                    s = s + t + ",";
+                    s = s + "[" + t + "],";
                     take++;
                 }
             }
@@ -505,8 +510,8 @@ namespace Horoscope
             string sssss = "";
 
             // Each row gives TableInfo and the first text column a value, so the remaining take -
-            // 2 columns get ''. For example, three text columns give take = 4 and the padding
-            // ",'',''".
+            // 2 columns are padded, each '' below standing for the row's value. For example,
+            // three text columns give take = 4 and the padding ",'',''".
             if (take > 2)
             {
                 sssss = "";
@@ -517,16 +522,17 @@ namespace Horoscope
             }
 
             // Single quotes are doubled so the font name stays inside its SQL string literal.
-            query = "Insert Into [" + tableName + "_Header](" + s + ") values('TableFont','" + (acuv ?? "").Replace("'", "''") + "'" + sssss + ")";
+            // The same value goes into every text column.
+            query = "Insert Into [" + tableName + "_Header](" + s + ") values('TableFont','" + (acuv ?? "").Replace("'", "''") + "'" + sssss.Replace("''", "'" + (acuv ?? "").Replace("'", "''") + "'") + ")";
             DallaRa.DBModule.GetExecuteNonQuery(query, masterControl.ascp.SelectedItem.ToString(), true);
 
-            // Only the first entry of encodingList is stored, and only for the first text column.
-            query = "Insert Into [" + tableName + "_Header](" + s + ") values('Encoding','" + (encodingList[0] ?? "").Replace("'", "''") + "'" + sssss + ")";
+            // Only the first entry of encodingList is stored, for every text column.
+            query = "Insert Into [" + tableName + "_Header](" + s + ") values('Encoding','" + (encodingList[0] ?? "").Replace("'", "''") + "'" + sssss.Replace("''", "'" + (encodingList[0] ?? "").Replace("'", "''") + "'") + ")";
             DallaRa.DBModule.GetExecuteNonQuery(query, masterControl.ascp.SelectedItem.ToString(), true);
 
             // "Create Table if not exists" does not stop these inserts, so running this again for
             // the same table adds the three rows again.
-            query = "Insert Into [" + tableName + "_Header](" + s + ") values('Vars','No'" + sssss + ")";
+            query = "Insert Into [" + tableName + "_Header](" + s + ") values('Vars','No'" + sssss.Replace("''", "'No'") + ")";
             DallaRa.DBModule.GetExecuteNonQuery(query, masterControl.ascp.SelectedItem.ToString(), true);
 
             #endregion
