@@ -373,10 +373,11 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Clamps at the last record; on an empty table this gives -1 and showRow would fail.
+        /// Clamps at the last record; on an empty table it does nothing.
         /// </summary>
         private void btnNextRecord_Click(object sender, RoutedEventArgs e)
         {
+            if (dtRow.Rows.Count == 0) return;
             TableId += 1;
             if (TableId >= dtRow.Rows.Count)
             {
@@ -387,6 +388,7 @@ namespace Horoscope
 
         private void btnLastRecord_Click(object sender, RoutedEventArgs e)
         {
+            if (dtRow.Rows.Count == 0) return;
             TableId = dtRow.Rows.Count - 1;
             showRow();
         }
@@ -427,15 +429,15 @@ namespace Horoscope
             columns = "";
             columns += "[TableInfo],";
             // Counts TableInfo as the first column; each seed row gives two values, so columnCount
-            // - 2 empty strings pad the rest. Example: TableInfo plus three text columns gives 4,
-            // so ",'',''" is added.
+            // - 2 placeholders pad the rest, each '' below standing for the row's value. Example:
+            // TableInfo plus three text columns gives 4, so ",'',''" is built.
             columnCount = 1;
             for (int i = 0; i < drs.Length; i++)
             {
                 if (drs[i]["DATA_TYPE"].ToString().ToLower() != "integer" && drs[i]["DATA_TYPE"].ToString().ToLower() != "numeric")
                 {
                     columnName = drs[i]["Column_Name"].ToString();
-                    columns = columns + columnName + ",";
+                    columns = columns + "[" + columnName + "],";
                     columnCount++;
                 }
             }
@@ -450,19 +452,18 @@ namespace Horoscope
                 }
             }
 
-            // The value goes only into the first text column; the other text columns get empty
-            // strings.
-            string[] fontFields = { "Insert Into [", tableName, "_Header](", columns, ") values('TableFont','", txtTableName, "'", emptyValues, ")" };
+            // The same value goes into every text column.
+            string[] fontFields = { "Insert Into [", tableName, "_Header](", columns, ") values('TableFont','", txtTableName, "'", emptyValues.Replace("''", "'" + txtTableName + "'"), ")" };
             txtTrans = string.Concat(fontFields);
             DBModule.GetExecuteNonQuery(txtTrans, languageComboBox.SelectedItem.ToString(), true);
 
             // New tables start with the encoding at index 2 of sCIncoding.
-            string[] encodingFields = { "Insert Into [", tableName, "_Header](", columns, ") values('Encoding','", sCIncoding[2], "'", emptyValues, ")" };
+            string[] encodingFields = { "Insert Into [", tableName, "_Header](", columns, ") values('Encoding','", sCIncoding[2], "'", emptyValues.Replace("''", "'" + sCIncoding[2] + "'"), ")" };
             txtTrans = string.Concat(encodingFields);
             DBModule.GetExecuteNonQuery(txtTrans, languageComboBox.SelectedItem.ToString(), true);
 
             // Vars starts as "No".
-            string[] varsFields = { "Insert Into [", tableName, "_Header](", columns, ") values('Vars','No'", emptyValues, ")" };
+            string[] varsFields = { "Insert Into [", tableName, "_Header](", columns, ") values('Vars','No'", emptyValues.Replace("''", "'No'"), ")" };
             txtTrans = string.Concat(varsFields);
             DBModule.GetExecuteNonQuery(txtTrans, languageComboBox.SelectedItem.ToString(), true);
         }
@@ -1665,7 +1666,7 @@ namespace Horoscope
                 return;
             }
             string strPreview;
-            txtTrans = "Select * from [" + txtHeaderTable + "] where TableInfo='" + noteComboBox.SelectedItem + "'";
+            txtTrans = "Select * from [" + txtHeaderTable + "] where TableInfo='" + (noteComboBox.SelectedItem + "").Replace("'", "''") + "'";
             DataTable dtTab = DBModule.GetDataTable(txtTrans, languageComboBox.SelectedItem.ToString(), true);
             if (dtTab.Rows.Count > 0)
             {
@@ -1731,7 +1732,7 @@ namespace Horoscope
 
         /// <summary>
         /// Runs the substitution over the selected column of every row, writing each row back by
-        /// all its non-blob columns used as unquoted keys, with the same encoding mode as
+        /// all its non-blob columns used as quoted keys, with the same encoding mode as
         /// btnUpdate_Click.
         /// </summary>
         private void btnFReplace_Click(object sender, RoutedEventArgs e)
@@ -1796,7 +1797,8 @@ namespace Horoscope
                     {
                         if (drCol[j]["Data_Type"].ToString().ToLower() != "blob")
                         {
-                            where = where + " [" + drCol[j]["COLUMN_NAME"] + "]=" + dtRows.Rows[i][drCol[j]["COLUMN_NAME"].ToString()] + " and";
+                            object keyValue = dtRows.Rows[i][drCol[j]["COLUMN_NAME"].ToString()];
+                            where = where + " [" + drCol[j]["COLUMN_NAME"] + "]" + (keyValue == DBNull.Value ? " is null" : "='" + keyValue.ToString().Replace("'", "''") + "'") + " and";
                         }
                     }
                     where = where.Substring(0, where.Length - 3);
