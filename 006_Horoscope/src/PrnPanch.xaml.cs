@@ -1015,7 +1015,7 @@ namespace Horoscope
                                             // has been added, so for two dates it appears once and
                                             // holds both. Stretch.Fill squeezes the longer text
                                             // into the cell.
-                                            if ((dateIndex > 0))
+                                            if ((dateIndex == 1))
                                             {
                                                 dateViewbox.Child = multiDateBlock;
                                                 block.Inlines.Add(dateViewbox);
@@ -1107,7 +1107,7 @@ namespace Horoscope
                                             dateRun.FontFamily = this.Fonts.HeadingFamily;
                                             dateRun.Text = this.MonthNames[(festivalDate.Month - 1)];
                                             multiDateBlock.Inlines.Add(dateRun);
-                                            if ((dateIndex > 0))
+                                            if ((dateIndex == 1))
                                             {
                                                 dateViewbox.Child = multiDateBlock;
                                                 block.Inlines.Add(dateViewbox);
