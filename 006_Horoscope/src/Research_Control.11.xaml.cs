@@ -336,11 +336,10 @@ namespace Horoscope {
                         int nD1 = (pD1 == 2) ? 0 : 1;
                         BD1 = Convert.ToByte(Rasi1[filter] * 2 - nD1);
                     } else if (GlobalState.ReportCache.ComputeResearchOption == 4) {
-                        // As coded, under 10 degrees gives rasi*3-2, over 20 degrees gives
-                        // rasi*3-1, and from 10 to 20 gives rasi*3. For sign 2: 5, 6 or 4
-                        // respectively.
+                        // Under 10 degrees gives rasi*3-2, from 10 to 20 gives rasi*3-1, and
+                        // over 20 degrees gives rasi*3. For sign 2: 4, 5 or 6 respectively.
                         int pD1 = CalculationHelpers.FloorRemainder(ActualRes[filter], 30d) < 10d ? 1 : ((CalculationHelpers.FloorRemainder(ActualRes[filter], 30d) > 10d && CalculationHelpers.FloorRemainder(ActualRes[filter], 30d) > 20d) ? 2 : 3);
-                        int nD1 = (pD1 == 3) ? 0 : ((pD1 == 2) ? 1 : 2);
+                        int nD1 = (pD1 == 2) ? 0 : ((pD1 == 3) ? 1 : 2);
                         BD1 = Convert.ToByte(Rasi1[filter] * 3 - nD1);
                     }
                     // CalculationOptions holds entries separated by '#', each in the form
@@ -439,10 +438,9 @@ namespace Horoscope {
                                                     varshu2 = Convert.ToByte(CalculationHelpers.FloorRemainderFloat(value1 - value2, 9) + 1);
                                                     varshu1 = Convert.ToByte(CalculationHelpers.FloorRemainderFloat(value2 - value1, 9) + 1);
                                                 }
-                                                // Only rows 1 to 5 of the Tara table are compared
-                                                // with varshu1, so a count from 6 to 9 adds nothing
-                                                // here.
-                                                for (int p1 = 0; p1 < 5; p1++) {
+                                                // Rows 1 to 9 of the Tara table are compared with
+                                                // varshu1, one for each count.
+                                                for (int p1 = 0; p1 < 9; p1++) {
                                                     if (GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Tara[0][VarAns1][p1 + 1][p1 + 1] == varshu1) {
                                                         for (int i = 0; i < cCnt; i++) {
                                                             PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_Tara[i][VarAns2][p1 + 1][varshu2] *
@@ -748,10 +746,10 @@ namespace Horoscope {
                                                             for (int p3 = 0; p3 < 10; p3++) {
                                                                 if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[p3 + 1]))) {
                                                                     if (VarAns1 == 0) {
-                                                                        PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi2[p3]] *
+                                                                        PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi2_UnChanged[p3]] *
                                                                             GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][0];
                                                                     } else {
-                                                                        PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi1[p3]] *
+                                                                        PartialTotal += GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][Rasi1_UnChanged[p3]] *
                                                                             GlobalState.ReportCache.RegInfo._ResearchTypeVariables[K][filter][BD1][charttype][DBPNo]._MatchVariablesForResearch.Match_PlanetInNak[0][VarAns2][p1][p2][p3][0];
                                                                     }
                                                                 }
