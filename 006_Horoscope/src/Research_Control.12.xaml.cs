@@ -585,9 +585,9 @@ namespace Horoscope
                                                 }
                                                 var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
 
-                                                // Only rows 1..5 are compared, so only the first
-                                                // five names in the list can label a row.
-                                                for (int tarai = 0; tarai < 5; tarai++)
+                                                // Rows 1..9 are compared, one for each name in
+                                                // the list.
+                                                for (int tarai = 0; tarai < 9; tarai++)
                                                 {
                                                     if (matchVariables.Match_Tara[0][f][tarai + 1][tarai + 1] == filterArrayList[0])
                                                     {
