@@ -415,7 +415,7 @@ namespace Horoscope {
                                     // Three-way bucket within the sign, from the degree remainder
                                     // mod 30. The result is Sign = sign*3 - a6, so each sign owns
                                     // three consecutive values.
-                                    int a4 = (CalculationHelpers.FloorRemainder(AyanDeg[p], 30) < 10) ? 1 : ((CalculationHelpers.FloorRemainder(AyanDeg[p], 30) > 10) && (CalculationHelpers.FloorRemainder(AyanDeg[p], 30) > 20)) ? 2 : 3;
+                                    int a4 = (CalculationHelpers.FloorRemainder(AyanDeg[p], 30) < 10) ? 1 : ((CalculationHelpers.FloorRemainder(AyanDeg[p], 30) >= 10) && (CalculationHelpers.FloorRemainder(AyanDeg[p], 30) < 20)) ? 2 : 3;
                                     int a6 = (a4 == 3) ? 0 : ((a4 == 2) ? 1 : 2);
                                     State.Sign = (byte)(RasiDeg[p] * 3 - a6);
                                     a4 = (State.Sign % 3) == 0 ? 3 : (State.Sign % 3);
@@ -539,6 +539,7 @@ namespace Horoscope {
                                                                             break;
                                                                         }
                                                                     }
+                                                                    State.Total = 0f;
                                                                     a5++;
                                                                 }
                                                             }
