@@ -544,8 +544,8 @@ namespace Horoscope
 
         private void IncreaseFontButton_Click(object sender, RoutedEventArgs e)
         {
-            // The shown lines are rebuilt so the new size takes effect. Nothing bounds fontSize,
-            // so repeated decreases can go to zero or below.
+            // The shown lines are rebuilt so the new size takes effect. Decreases stop at 1,
+            // since a font size must be positive.
             fontSize += 1;
             DisplayFindResult();
             DisplayFindResult2();
@@ -554,7 +554,8 @@ namespace Horoscope
 
         private void DecreaseFontButton_Click(object sender, RoutedEventArgs e)
         {
-            fontSize -= 1;
+            if (fontSize > 1)
+                fontSize -= 1;
             DisplayFindResult();
             DisplayFindResult2();
         }
@@ -1438,7 +1439,7 @@ namespace Horoscope
 
                     for (int i = 0; i < dv.Table.Rows.Count; i++)
                     {
-                        if (dv.Table.Rows[i]["KeyValues"].ToString().StartsWith(";"))
+                        if (dv.Table.Rows[i]["KeyValues"].ToString().StartsWith(";") && dv.Table.Rows[i]["Key"].ToString() == "")
                             sLine = dv.Table.Rows[i]["KeyValues"].ToString();
                         else if (dv.Table.Rows[i]["KeyValues"].ToString() == "")
                             sLine = "";
@@ -1500,10 +1501,6 @@ namespace Horoscope
                         return;
                     }
 
-                    fs = new FileStream(filePath, FileMode.OpenOrCreate);
-                    fs.Close();
-                    file = new StreamWriter(filePath, false, Encoding.Unicode);
-
                     sValue = "";
                     // The value comes from the preview document, not from the grid, so any edit or
                     // conversion shown there is what gets written for the moved key.
@@ -1518,12 +1515,18 @@ namespace Horoscope
                     string sNewLine;
                     if (!sValue.StartsWith(";") && sValue != "")
                         sNewLine = KeyBox2.Text + "=" + sValue;
+                    else if (sValue.StartsWith(";") && KeyBox2.Text != "")
+                        sNewLine = KeyBox2.Text + "=" + sValue;
                     else
                         sNewLine = sValue;
 
+                    fs = new FileStream(filePath, FileMode.OpenOrCreate);
+                    fs.Close();
+                    file = new StreamWriter(filePath, false, Encoding.Unicode);
+
                     for (int i = 0; i < dv.Table.Rows.Count; i++)
                     {
-                        if (dv.Table.Rows[i]["KeyValues"].ToString().StartsWith(";"))
+                        if (dv.Table.Rows[i]["KeyValues"].ToString().StartsWith(";") && dv.Table.Rows[i]["Key"].ToString() == "")
                             sLine = dv.Table.Rows[i]["KeyValues"].ToString();
                         else if (dv.Table.Rows[i]["KeyValues"].ToString() == "")
                             sLine = "";
@@ -1551,12 +1554,16 @@ namespace Horoscope
                         else if (fromLine != Convert.ToInt32(dv.Table.Rows[i]["SNo"]))
                             file.WriteLine(sLine);
                     }
+                    if (toLine > dv.Table.Rows.Count)
+                        file.WriteLine(sNewLine);
                     file.Close();
                 }
                 DataTableFromFile1(File2PathBox.Text, ref File2Grid);
             }
             catch (Exception ex)
             {
+                if (file != null)
+                    file.Close();
                 MessageBox.Show(ex.Message + " " + new StackFrame().GetMethod().Name);
             }
         }
@@ -1581,10 +1588,6 @@ namespace Horoscope
                     if (File.Exists(filePath))
                         File.Copy(filePath, backupPath, true);
 
-                    fs = new FileStream(filePath, FileMode.OpenOrCreate);
-                    fs.Close();
-                    file = new StreamWriter(filePath, false, Encoding.Unicode);
-
                     sValue = "";
                     // The value is rebuilt from the preview paragraphs, one paragraph per value,
                     // joined with "*#*". This reverses the split done in DisplayResourceLine, so
@@ -1596,6 +1599,10 @@ namespace Horoscope
                         if (i < PreviewDocument.Blocks.Count - 1)
                             sValue += "*#*";
                     }
+
+                    fs = new FileStream(filePath, FileMode.OpenOrCreate);
+                    fs.Close();
+                    file = new StreamWriter(filePath, false, Encoding.Unicode);
 
                     DataView dv = (DataView)File2Grid.ItemsSource;
                     string sLine = "";
@@ -1671,6 +1678,8 @@ namespace Horoscope
             }
             catch (Exception ex)
             {
+                if (file != null)
+                    file.Close();
                 MessageBox.Show(ex.Message + " " + new StackFrame().GetMethod().Name);
             }
         }
