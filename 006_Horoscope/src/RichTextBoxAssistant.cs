@@ -25,7 +25,7 @@ namespace Horoscope
         private static void BoundDocumentChangedCallback(DependencyObject obj, DependencyPropertyChangedEventArgs e)
         {
             RichTextBox rtb = obj as RichTextBox;
-            if (rtb == null) { return; }
+            if (rtb == null || isWritingBack) { return; }
             // Handlers are detached while the document is rebuilt so clearing and reloading blocks
             // does not push a value back into the property it is reading.
             RemoveHandler(rtb);
@@ -33,9 +33,8 @@ namespace Horoscope
             rtb.Document.Blocks.Clear();
             if (!string.IsNullOrEmpty(documentXaml))
             {
-                // The XAML is encoded as ASCII here but saved back with Encoding.Default, so
-                // characters outside ASCII may not survive a round trip.
-                using (var stream = new MemoryStream(Encoding.ASCII.GetBytes(documentXaml)))
+                // The XAML is encoded as UTF-8 here and decoded as UTF-8 when saved back.
+                using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(documentXaml)))
                 {
                     var context = new ParserContext();
                     // The parser context maps the default and "x" namespaces so markup without
@@ -49,6 +48,8 @@ namespace Horoscope
             }
             AddHandler(rtb);
         }
+
+        private static bool isWritingBack;
 
         private static void RemoveHandler(RichTextBox rtb)
         {
@@ -88,7 +89,7 @@ namespace Horoscope
             using (var ms = new MemoryStream())
             {
                 documentTextRange.Save(ms, DataFormats.Xaml);
-                string content = Encoding.Default.GetString(ms.ToArray());
+                string content = Encoding.UTF8.GetString(ms.ToArray());
                 SetBoundDocument(rtb, content);
             }
         }
@@ -100,8 +101,10 @@ namespace Horoscope
             using (var ms = new MemoryStream())
             {
                 documentTextRange.Save(ms, DataFormats.Xaml);
-                string content = Encoding.Default.GetString(ms.ToArray());
-                SetBoundDocument(rtb, content);
+                string content = Encoding.UTF8.GetString(ms.ToArray());
+                isWritingBack = true;
+                try { SetBoundDocument(rtb, content); }
+                finally { isWritingBack = false; }
             }
         }
         /// <summary>
