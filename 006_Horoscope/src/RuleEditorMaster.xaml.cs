@@ -262,8 +262,8 @@ namespace Horoscope
  
 
         /// <summary>
-        /// Fills the chart list from GlobalState.ServiceClient.zgl and swaps the panels. Rows are
-        /// appended without clearing, so a second call repeats every chart.
+        /// Fills the chart list from GlobalState.ServiceClient.zgl and swaps the panels. Old rows are
+        /// cleared first, so a second call lists every chart once.
         /// </summary>
         public void FillDataTable()
         {
@@ -276,6 +276,7 @@ namespace Horoscope
             int SNo;
             string[] StrVal = null;
             SNo = 0;
+            dtableUserDetails.Rows.Clear();
             for (int i = 0; i < n; i++)
             {
                 // SubDirDetail is comma-separated: [0] sex flag, [1] birth date as d/m/yyyy, [2]
