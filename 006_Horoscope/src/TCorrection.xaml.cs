@@ -8,6 +8,7 @@ using System.Resources;
 using DallaRa;
 using CityDB;
 using System.Diagnostics;
+using System.Globalization;
 
 namespace Horoscope
 {
@@ -283,7 +284,7 @@ namespace Horoscope
                             dtCheck2.Rows[i]["Zone"] = tempTZone;
                             // The swapped date is written back as dd/MM/yyyy so it can be split on
                             // '/' again like every other row.
-                            dtCheck2.Rows[i]["FromDate"] = dt2.ToString("dd/MM/yyyy");
+                            dtCheck2.Rows[i]["FromDate"] = dt2.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
                             tempSplitArr = dtCheck2.Rows[i]["FromDate"].ToString().Split('/');
 
                             dt = new DateTime(Convert.ToInt32(tempSplitArr[2]), Convert.ToInt32(tempSplitArr[1]), Convert.ToInt32(tempSplitArr[0]));
@@ -656,9 +657,14 @@ namespace Horoscope
                 if (dr == null)
                     return;
 
-                // Convert.ToDateTime parses the displayed yyyy-MMM-dd text with the current
+                // DateTime.TryParse reads the displayed yyyy-MMM-dd text with the current
                 // culture. The month abbreviation must therefore be readable in that culture.
-                DateTime getDate = Convert.ToDateTime(dr.Row["FromDate"]);
+                DateTime getDate;
+                if (!DateTime.TryParse(Convert.ToString(dr.Row["FromDate"]), out getDate))
+                {
+                    MessageBox.Show("Invalid date.");
+                    return;
+                }
                 DateTime getDateOld = Convert.ToDateTime(dr.Row["FromDateOld"]);
 
                 // The row is found by code plus its original date, so editing the date moves the
@@ -680,7 +686,12 @@ namespace Horoscope
                 if (dr == null)
                     return;
 
-                DateTime getDate = Convert.ToDateTime(dr.Row["FromDate"]);
+                DateTime getDate;
+                if (!DateTime.TryParse(Convert.ToString(dr.Row["FromDate"]), out getDate))
+                {
+                    MessageBox.Show("Invalid date.");
+                    return;
+                }
 
                 // The insert uses the code currently shown in the grid, not the row's TCorCode
                 // column. Within one fill these are the same.
@@ -709,7 +720,12 @@ namespace Horoscope
                 if (dr == null)
                     return;
 
-                DateTime getDate = Convert.ToDateTime(dr.Row["FromDate"]);
+                DateTime getDate;
+                if (!DateTime.TryParse(Convert.ToString(dr.Row["FromDate"]), out getDate))
+                {
+                    MessageBox.Show("Invalid date.");
+                    return;
+                }
 
                 // Delete matches on the date as currently shown. If FromDate was edited without
                 // saving, no row or a different row may match.
