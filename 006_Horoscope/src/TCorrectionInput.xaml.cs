@@ -454,9 +454,9 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Loads a stored correction string into the controls. Its length decides the mode: one
-        /// character means a zone letter (mode 0), seven or more means start/end rules (mode 2),
-        /// and anything else is treated as free text (mode 1).
+        /// Loads a stored correction string into the controls. One character means a zone letter
+        /// (mode 0), seven or more in the form "/A.../.../zone" or "/B.../.../zone" means
+        /// start/end rules (mode 2), and anything else is treated as free text (mode 1).
         /// </summary>
         public void DecodeCorrectionCode(string str)
         {
@@ -466,7 +466,7 @@ namespace Horoscope
                 zoneComboBox.SelectedItem = fetchPickers(tCor);
                 modeComboBox.SelectedIndex = 0;
             }
-            else if ((tCor.Length >= 7))
+            else if ((tCor.Length >= 7) && (tCor.StartsWith("/A") || tCor.StartsWith("/B")) && (tCor.Substring(1)).Split('/').Length >= 3)
             {
                 FetchDate(tCor);
                 // A rule string has the form "/start/end/zone". After dropping the leading slash,
@@ -476,7 +476,7 @@ namespace Horoscope
             }
             else
             {
-                FetchDate(tCor);
+                typeATextBox.Text = tCor;
                 modeComboBox.SelectedIndex = 1;
                 // Free text carries no zone letter, so the zone selection is cleared.
                 zoneComboBox.SelectedIndex = -1;
