@@ -490,7 +490,7 @@ namespace Horoscope
 						{
 							ini1 = 0;
 							intchk = 0;
-							for (int ini = 0; ini < x2dtbl1.Rows.Count; ini++)
+							for (int ini = 0; ini < x2dtbl1.Rows.Count - 1; ini++)
 							{
 								// Post-pass over the sun-transit rows. It finds the first row
 								// whose Mah is above 24 and whose next row has a different Mah. It
@@ -1483,6 +1483,10 @@ namespace Horoscope
 			{
 				System.Windows.MessageBox.Show(Err.Message + " " + new System.Diagnostics.StackFrame().GetMethod().Name);
 				System.Windows.Input.Mouse.OverrideCursor = null;
+				if (sw != null)
+				{
+					sw.Close();
+				}
 			}
 		}
 
