@@ -1044,13 +1044,13 @@ namespace Horoscope
                     r2 = Convert.ToInt32(filteredRows[index+1]["RuleNo"]);
                     // Parks r1 at -1 so the second update can hand r1 to the r2 rule without two
                     // rows briefly sharing a number; the third update then moves the parked row to
-                    // r2. Example: r1=3, r2=4 gives 3→-1, 4→3, -1→4. The updates are not filtered
-                    // by GroupName, so every group's rows with these numbers swap too.
-                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=-1 where RuleNo=" + r1;
+                    // r2. Example: r1=3, r2=4 gives 3→-1, 4→3, -1→4. The updates are limited
+                    // to this group by GroupName.
+                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=-1 where RuleNo=" + r1 + " and GroupName='" + SqlText(g_GroupName) + "'";
                     DBModule.GetExecuteNonQuery(sqlCmd, "LeoStatistics", false);
-                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=" + r1 + " where RuleNo=" + r2;
+                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=" + r1 + " where RuleNo=" + r2 + " and GroupName='" + SqlText(g_GroupName) + "'";
                     DBModule.GetExecuteNonQuery(sqlCmd, "LeoStatistics", false);
-                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=" + r2 + " where RuleNo=-1";
+                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=" + r2 + " where RuleNo=-1 and GroupName='" + SqlText(g_GroupName) + "'";
                     DBModule.GetExecuteNonQuery(sqlCmd, "LeoStatistics", false);
                 }
             }
@@ -1112,11 +1112,11 @@ namespace Horoscope
                     r2 = Convert.ToInt32(filteredRows[index-1]["RuleNo"]);
                     // Same park-at-minus-one swap as btnUp_Click, here with the rule above: r1=5,
                     // r2=4 gives 5→-1, 4→5, -1→4.
-                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=-1 where RuleNo=" + r1;
+                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=-1 where RuleNo=" + r1 + " and GroupName='" + SqlText(g_GroupName) + "'";
                     DBModule.GetExecuteNonQuery(sqlCmd, "LeoStatistics", false);
-                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=" + r1 + " where RuleNo=" + r2;
+                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=" + r1 + " where RuleNo=" + r2 + " and GroupName='" + SqlText(g_GroupName) + "'";
                     DBModule.GetExecuteNonQuery(sqlCmd, "LeoStatistics", false);
-                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=" + r2 + " where RuleNo=-1";
+                    sqlCmd = "Update StatisticsRulesMaster set RuleNo=" + r2 + " where RuleNo=-1 and GroupName='" + SqlText(g_GroupName) + "'";
                     DBModule.GetExecuteNonQuery(sqlCmd, "LeoStatistics", false);
                 }
             }
