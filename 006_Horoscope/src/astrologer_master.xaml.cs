@@ -213,11 +213,11 @@ namespace Horoscope
 
                         // The rows are read before the delete so their values can still be copied
                         // into the log afterwards.
-                        strSQL = "Select * from [Astrology_Master] where SchLangCode=" + id + " and f3 like '" + SqlText(AstrologerNameCombo.Text) + "'";
+                        strSQL = "Select * from [Astrology_Master] where SchLangCode=" + id + " and f3 = '" + SqlText(AstrologerNameCombo.Text) + "' COLLATE NOCASE";
 
                         dt = DBModule.GetDataTable(strSQL, "LeoMaster", true);
 
-                        strSQL = "Delete from [Astrology_Master] where SchLangCode=" + id + " and f3 like '" + SqlText(AstrologerNameCombo.Text) + "'";
+                        strSQL = "Delete from [Astrology_Master] where SchLangCode=" + id + " and f3 = '" + SqlText(AstrologerNameCombo.Text) + "' COLLATE NOCASE";
                         DBModule.GetExecuteNonQuery(strSQL, "LeoMaster", true);
 
                         //Deleted data to be backuped;
@@ -1026,6 +1026,16 @@ namespace Horoscope
                     ColorPicker.SelectedIndex = Line1Scheme;
                     LineFontCombo.SelectedIndex = Line1FontStyle;
                     isFillAlignment = false;
+                    Line1Color = colorNos[Line1Scheme]; Line2Color = colorNos[Line2Scheme]; Line3Color = colorNos[Line3Scheme]; Line4Color = colorNos[Line4Scheme];
+                    Line1TextBox.Foreground = new SolidColorBrush(Line1Color);
+                    Line2TextBox.Foreground = new SolidColorBrush(Line2Color);
+                    Line3TextBox.Foreground = new SolidColorBrush(Line3Color);
+                    Line4TextBox.Foreground = new SolidColorBrush(Line4Color);
+                    style1 = Style1[Line1FontStyle]; style2 = Style1[Line2FontStyle]; style3 = Style1[Line3FontStyle]; style4 = Style1[Line4FontStyle];
+                    SetTextBoxFont(Line1TextBox, style1);
+                    SetTextBoxFont(Line2TextBox, style2);
+                    SetTextBoxFont(Line3TextBox, style3);
+                    SetTextBoxFont(Line4TextBox, style4);
                     DefaultCheckBox.IsChecked = false;
                     // strLine1..4 are not cleared on this path, so the preview redraws from the
                     // last text held in them.
