@@ -45,12 +45,11 @@ namespace Horoscope {
             this.rowsGrid.RowDefinitions.RemoveAt(checked(this.rowCount - 1));
             this.rowCount = checked(this.rowCount - 1);
             checked {
-                // Children are matched against rowCount - 1 after the decrement, which is the row
-                // now sitting above the removed one, not the removed index itself. For example,
-                // with rowCount 5, row definition 4 is removed, rowCount becomes 4, and children
-                // in Grid row 3 are taken out.
+                // Children are matched against rowCount after the decrement, which is the index
+                // of the removed row. For example, with rowCount 5, row definition 4 is removed,
+                // rowCount becomes 4, and children in Grid row 4 are taken out.
                 for (int i = 0; i < this.rowsGrid.Children.Count; i++) {
-                    if (System.Windows.Controls.Grid.GetRow(this.rowsGrid.Children[i]) == this.rowCount - 1) {
+                    if (System.Windows.Controls.Grid.GetRow(this.rowsGrid.Children[i]) == this.rowCount) {
                         this.rowsGrid.Children.RemoveAt(i);
                         // Removing a child shifts the following children down by one, so the index
                         // is stepped back to look at the same position again. Without this step,
