@@ -195,14 +195,14 @@ namespace Horoscope
                     if (ColumnSpanNo > 1)
                     {
                         // For each extra spanned column, the first template row found with that
-                        // column index adds the value at column position 8. If no row exists for a
-                        // spanned column, nothing is added.
+                        // column index adds its scaled columnwidth. If no row exists for a spanned
+                        // column, nothing is added.
                         for (colIterator = 1; colIterator < ColumnSpanNo; colIterator++)
                         {
                             spandataRow = detailTable.Select("column=" + Convert.ToString(Convert.ToInt32(detailTable.Rows[k]["column"]) + colIterator));
                             if (spandataRow != null && spandataRow.Length > 0)
                             {
-                                ctrlMainChart.SetChartWidth += Convert.ToDouble(spandataRow[0][8]);
+                                ctrlMainChart.SetChartWidth += Convert.ToDouble(spandataRow[0]["columnwidth"]) * acpo;
                             }
 
                         }
@@ -210,13 +210,13 @@ namespace Horoscope
                     if (RowSpanNo > 1)
                     {
                         // For each extra spanned row, the first template row found with that row
-                        // index adds the value at column position 9.
+                        // index adds its scaled rowheight.
                         for (rowIterator = 1; rowIterator < RowSpanNo; rowIterator++)
                         {
                             tempdataRow = detailTable.Select("row=" + Convert.ToString(Convert.ToInt32(detailTable.Rows[k]["row"]) + rowIterator));
                             if (tempdataRow != null && tempdataRow.Length > 0)
                             {
-                                ctrlMainChart.SetChartHeight += Convert.ToDouble(tempdataRow[0][9]);
+                                ctrlMainChart.SetChartHeight += Convert.ToDouble(tempdataRow[0]["rowheight"]) * rowScale;
                             }
                         }
                     }
@@ -330,7 +330,7 @@ namespace Horoscope
                                         {
                                             ctrlMainChart.SetGraphMode(0);
                                         }
-                                        if ((atempttempSpace < 4) || (atempttempSpace == 25) || (atempttempSpace == 26) || (atempttempSpace == 28) || (atempttempSpace == 29))
+                                        if (((atempttempSpace < 4) || (atempttempSpace == 25) || (atempttempSpace == 26) || (atempttempSpace == 28) || (atempttempSpace == 29)) && strHSAttemp.Length > 3)
                                         {
                                             ctrlMainChart.SetChartIndex(Convert.ToInt32(strHSAttemp[3]));
                                         }
@@ -340,7 +340,7 @@ namespace Horoscope
                                         }
                                     }
                                 }
-                                else if (tempSpace == 1)
+                                else if (tempSpace == 1 && strHSAttemp.Length > 2)
                                 {
                                     // Dasha settings take three fields: level, sub option and a
                                     // signed next-set value. settingType 1 marks the panel as
@@ -372,7 +372,10 @@ namespace Horoscope
                                     if (strHSAttemp[0] != "")
                                     {
                                         ctrlMainChart.SetGraphDisplayFlag = Convert.ToInt32(strHSAttemp[0]);
-                                        ctrlMainChart.GraphIndex = Convert.ToInt32(strHSAttemp[1]);
+                                        if (strHSAttemp.Length > 1)
+                                        {
+                                            ctrlMainChart.GraphIndex = Convert.ToInt32(strHSAttemp[1]);
+                                        }
                                     }
                                 }
                                 else if (tempSpace == 7)
@@ -452,7 +455,7 @@ namespace Horoscope
                         {
                             if (strHSAttemp.Length > 1)
                             {
-                                if (tempSpace == 6)
+                                if (tempSpace == 6 && strHSAttemp.Length > 2)
                                 {
                                     ctrlMainChart.DashaLevel = Convert.ToByte(strHSAttemp[0]);
                                     ctrlMainChart.optSub = Convert.ToByte(strHSAttemp[1]);
@@ -469,7 +472,7 @@ namespace Horoscope
                         {
                             if (strHSAttemp.Length > 1)
                             {
-                                if (tempSpace == 4)
+                                if (tempSpace == 4 && strHSAttemp.Length > 2)
                                 {
                                     ctrlMainChart.DashaLevel = Convert.ToByte(strHSAttemp[0]);
                                     ctrlMainChart.optSub = Convert.ToByte(strHSAttemp[1]);
@@ -487,7 +490,7 @@ namespace Horoscope
                         {
                             if (strHSAttemp.Length > 1)
                             {
-                                if (tempSpace == 11)
+                                if (tempSpace == 11 && strHSAttemp.Length > 2)
                                 {
                                     ctrlMainChart.DashaLevel = Convert.ToByte(strHSAttemp[0]);
                                     ctrlMainChart.optSub = Convert.ToByte(strHSAttemp[1]);
@@ -504,7 +507,7 @@ namespace Horoscope
                         {
                             if (strHSAttemp.Length > 1)
                             {
-                                if ((tempSpace == 0 && atempttempSpace == 11) || (tempSpace == 3 && atempttempSpace == 5))
+                                if (((tempSpace == 0 && atempttempSpace == 11) || (tempSpace == 3 && atempttempSpace == 5)) && strHSAttemp.Length > 2)
                                 {
                                     ctrlMainChart.DashaLevel = Convert.ToByte(strHSAttemp[0]);
                                     ctrlMainChart.optSub = Convert.ToByte(strHSAttemp[1]);
