@@ -148,7 +148,7 @@ namespace Horoscope
             isUpdating = false;
             // The filter reads the group from GroupComboBox.Text, so SelectedGroup must be one of
             // the loaded groups; otherwise Text is empty and no rules match.
-            DataRow[] dr = rulesTable.Select("GroupName='" + GroupComboBox.Text + "'", "RuleNo ASC");
+            DataRow[] dr = rulesTable.Select("GroupName='" + SqlText(GroupComboBox.Text) + "'", "RuleNo ASC");
             isUpdating = true;
             RuleNoComboBox.Items.Clear();
             string[] mm = null;
@@ -200,7 +200,7 @@ namespace Horoscope
             {
                 isUpdating = true;
                 SubGroupComboBox.Items.Clear();
-                dr = rulesTable.Select("GroupName='" + GroupComboBox.Text + "'", "RuleNo ASC");
+                dr = rulesTable.Select("GroupName='" + SqlText(GroupComboBox.Text) + "'", "RuleNo ASC");
                 var s = new ArrayList();
                 for (int k = 0; k < dr.Length; k++)
                 {
@@ -315,19 +315,20 @@ namespace Horoscope
                     }
 
                     // Merges the selected sub-group into the stored list instead of replacing it.
-                    // For example, stored "A" plus selected "B" gives "A,B". With "All" selected
-                    // the list is left as it is.
+                    // For example, stored "A" plus selected "B" gives "A,B". With "All" or no
+                    // sub-group selected the list is left as it is.
                     var bb = aa.Split(',');
                     bool f = false;
-                    if (SubGroupComboBox.SelectedItem.ToString() == "All")
+                    string sel = Convert.ToString(SubGroupComboBox.SelectedItem);
+                    if (sel == "All" || sel == "")
                     {
-                        var c = new string[] {"All"};
+                        var c = new string[] {sel};
                         bb = c;
                     }
 
                     for (int i = 0; i < bb.Length; i++)
                     {
-                        if (bb[i] == SubGroupComboBox.SelectedItem.ToString())
+                        if (bb[i] == sel)
                         {
                             f = true;
                         }
@@ -337,7 +338,7 @@ namespace Horoscope
                     {
                         // When the stored list is empty, this yields a leading comma. For example,
                         // "" plus "B" gives ",B".
-                        aa = aa + "," + SubGroupComboBox.SelectedItem.ToString();
+                        aa = aa + "," + sel;
                     }
                     
                     const string str04 =
@@ -354,7 +355,7 @@ namespace Horoscope
                     ta[9] = strLmd;
                     DBModule.GetExecuteNonQuery(str04, tstr, ta, "LeoStatistics", false);
                     SelectedGroup = GroupComboBox.Text;
-                    SelectedSubGroup = SubGroupComboBox.SelectedItem.ToString();
+                    SelectedSubGroup = sel;
                     SelectedRuleNo = RuleNoComboBox.Text;
                     // After a save, the combos are rebuilt from the database using the saved
                     // group, sub-group and number. Mode 2 takes the sub-groups from the rules
@@ -369,10 +370,10 @@ namespace Horoscope
                 if (MessageBox.Show("Do you want to save this rule?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) ==
                     MessageBoxResult.Yes)
                 {
-                    string bb = SubGroupComboBox.SelectedItem.ToString();
+                    string bb = Convert.ToString(SubGroupComboBox.SelectedItem);
                     // A rule inserted under "All" is stored with an empty sub-group list. It then
                     // matches only the "All" filter.
-                    if (SubGroupComboBox.SelectedItem.ToString() == "All")
+                    if (bb == "All")
                     {
                         bb = "";
                     }
@@ -387,7 +388,7 @@ namespace Horoscope
                         "insert into StatisticsRulesMaster(RuleNo,RuleText,Remarks,Refs,GroupName,SubGroupName,Shloka,RuleLanguage,EffectOfYoga,ModifyDate) values(@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10)",
                         names, values, "LeoStatistics", false);
                     SelectedGroup = GroupComboBox.Text;
-                    SelectedSubGroup = SubGroupComboBox.SelectedItem.ToString();
+                    SelectedSubGroup = Convert.ToString(SubGroupComboBox.SelectedItem);
                     SelectedRuleNo = RuleNoComboBox.Text;
                     ResolveMode = 2;
                     LoadRules();
@@ -415,7 +416,7 @@ namespace Horoscope
                 LoadRules();
                 FillComboBoxes();
                 // LIKE with %...% matches substrings. A sub-group named "A" also matches "AB".
-                var str3 = new string[] {"GroupName like '", SelectedGroup, "' and SubGroupName like '%", SelectedSubGroup, "%'"};
+                var str3 = new string[] {"GroupName like '", SqlText(SelectedGroup), "' and SubGroupName like '%", SelectedSubGroup, "%'"};
                 DataRow[] dr = rulesTable.Select(string.Concat(str3));
                 isUpdating = true;
                 if (dr.Length > 0)
@@ -703,7 +704,7 @@ namespace Horoscope
                 return;
             }
 
-            DataRow[] dr = rulesTable.Select("GroupName='" + GroupComboBox.Text + "'", "RuleNo ASC");
+            DataRow[] dr = rulesTable.Select("GroupName='" + SqlText(GroupComboBox.Text) + "'", "RuleNo ASC");
             isUpdating = true;
             RuleNoComboBox.Items.Clear();
             string[] mm = null;
@@ -749,11 +750,11 @@ namespace Horoscope
                 minRuleNo++;
             }
 
-            DataRow[] dr = rulesTable.Select("GroupName like '" + GroupComboBox.SelectedItem.ToString() + "' and RuleNo=" + ruleNo);
+            DataRow[] dr = rulesTable.Select("GroupName like '" + SqlText(GroupComboBox.SelectedItem.ToString()) + "' and RuleNo=" + ruleNo);
             while (dr.Length == 0 && ruleNo > minRuleNo)
             {
                 ruleNo--;
-                dr = rulesTable.Select("GroupName like '" + GroupComboBox.SelectedItem.ToString() + "' and RuleNo=" + ruleNo);
+                dr = rulesTable.Select("GroupName like '" + SqlText(GroupComboBox.SelectedItem.ToString()) + "' and RuleNo=" + ruleNo);
             }
 
             RuleNoComboBox.SelectedItem = ruleNo.ToString();
@@ -780,11 +781,11 @@ namespace Horoscope
                 maxRuleNo++;
             }
 
-            DataRow[] dr = rulesTable.Select("GroupName like '" + GroupComboBox.SelectedItem.ToString() + "' and RuleNo=" + ruleNo);
+            DataRow[] dr = rulesTable.Select("GroupName like '" + SqlText(GroupComboBox.SelectedItem.ToString()) + "' and RuleNo=" + ruleNo);
             while (dr.Length == 0 && ruleNo < maxRuleNo)
             {
                 ruleNo++;
-                dr = rulesTable.Select("GroupName like '" + GroupComboBox.SelectedItem.ToString() + "' and RuleNo=" + ruleNo);
+                dr = rulesTable.Select("GroupName like '" + SqlText(GroupComboBox.SelectedItem.ToString()) + "' and RuleNo=" + ruleNo);
             }
 
             RuleNoComboBox.SelectedItem = ruleNo.ToString();
@@ -796,12 +797,12 @@ namespace Horoscope
         /// </summary>
         private void RuleNoComboBox_SelectionChanged(object b, SelectionChangedEventArgs e)
         {
-            if (isUpdating)
+            if (isUpdating || RuleNoComboBox.SelectedItem == null)
             {
                 return;
             }
 
-            var str3 = new string[] {"GroupName like '", GroupComboBox.SelectedItem.ToString(), "' and RuleNo=",
+            var str3 = new string[] {"GroupName like '", SqlText(GroupComboBox.SelectedItem.ToString()), "' and RuleNo=",
                 Convert.ToInt32(RuleNoComboBox.SelectedItem.ToString()).ToString()};
             DataRow[] aa = rulesTable.Select(string.Concat(str3));
             for (int rw = 0; rw < aa.Length; rw++)
