@@ -431,6 +431,7 @@ namespace Horoscope
             afec.FillSubEventFlag = afef;
             afel = new DataTable();
             afel = afec.FillSubEvents(xString, LanguageCode);
+            if (afel.Rows.Count == 0) return;
             // The first group is seeded from row 0; its tag is 0 because the group starts at that
             // row.
             Temp1 = Convert.ToInt32(afel.Rows[0]["GroupID"]);
@@ -865,7 +866,7 @@ namespace Horoscope
                             lDasha = new LeoDashaDisplay();
                         }
                         lDasha.setTableFlag = TableOn;
-                        planetDegreeView.DisplayMode = TableOnOffClick;
+                        if (planetDegreeView != null) planetDegreeView.DisplayMode = TableOnOffClick;
                         lDasha.SetLocalPackage = gPackageType;
                         lDasha.SetCalcSetting = settingType;
                         lDasha.SetDashaLevel = DashaLevel;
