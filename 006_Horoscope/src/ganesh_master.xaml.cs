@@ -83,11 +83,11 @@ public partial class Ganesh_Master : UserControl
             // Selecting index 0 fires SelectionChanged, which fills the left preview before the
             // right one is loaded.
             ImageList.SelectedIndex = 0;
-            ShowSelectedImage();
-            // Resources and brushes are applied after the list and images, so a failure while
-            // loading an image skips them as well.
+            // Resources and brushes are applied before the current image, so a failure while
+            // loading that image does not skip them.
             LoadResources();
             ApplyBrushes();
+            ShowSelectedImage();
         }
         catch (Exception ex) { MessageBox.Show(ex.Message + " " + (new System.Diagnostics.StackFrame().GetMethod().Name)); }
     }//eof loaded      
@@ -224,7 +224,12 @@ public partial class Ganesh_Master : UserControl
         // Setting ItemsSource to null raises SelectionChanged with SelectedIndex -1, and indexing
         // the list with -1 would throw; this flag makes the handler skip that pass.
         if (this.DoNothing) return;
-        FirstImage.Source = new BitmapImage(new Uri(((FileSystemList)ImageList.ItemsSource)[ImageList.SelectedIndex].FullName));
+        BitmapImage preview = new BitmapImage();
+        preview.BeginInit();
+        preview.CacheOption = BitmapCacheOption.OnLoad;
+        preview.UriSource = new Uri(((FileSystemList)ImageList.ItemsSource)[ImageList.SelectedIndex].FullName);
+        preview.EndInit();
+        FirstImage.Source = preview;
     }//end of selection changed
 
     //constructor
