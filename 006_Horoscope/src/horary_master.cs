@@ -781,6 +781,7 @@ namespace Horoscope
 		}
 		catch (Exception ex)
 		{
+			this.isFilling = false;
 			System.Windows.MessageBox.Show(ex.Message + " " + new StackFrame().GetMethod().Name);
 		}
 	}
@@ -798,9 +799,8 @@ namespace Horoscope
 				this.QuestionCombo.Items.Add(b["Question"].ToString());
 			});
 			// The presence of the house array is taken to mean a prior selection exists. The saved
-			// question number is then reused for whatever category is now selected, so it can
-			// point past that category's question count.
-			if (LeoPrintingOpt.UsrHoraryHNumArray == null)
+			// question number is reused only while the saved category is selected.
+			if (LeoPrintingOpt.UsrHoraryHNumArray == null || this.CategoryCombo.SelectedIndex + 1 != LeoPrintingOpt.UsrHoraryById)
 			{
 				this.QuestionCombo.SelectedIndex = 0;
 			}
