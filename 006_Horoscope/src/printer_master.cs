@@ -277,7 +277,7 @@ namespace Horoscope
                                                                         + (PagePrintOnRadio.IsChecked.Value ? 1 : 0) + ", Stack = "
                                                                         + (StackOnRadio.IsChecked.Value ? 1 : 0) + ", Sequencing = '"
                                                                         + myornty + "', cascading = "
-                                                                        + CascadingComboBox.SelectedItem + ", Binding = '"
+                                                                        + (CascadingComboBox.SelectedItem ?? "cascading") + ", Binding = '"
                                                                         + BindingComboBox.SelectedItem + "', Orientation = "
                                                                         + (OrientationFirstRadio.IsChecked.Value ? 1 : 0) + ", Stappling = "
                                                                         + (StapplingOnRadio.IsChecked.Value ? 1 : 0) + ", Total_Pages = "
@@ -336,7 +336,7 @@ namespace Horoscope
                                                                     + (OrientationFirstRadio.IsChecked.Value ? 1 : 0) + ", "
                                                                     + (StapplingOnRadio.IsChecked.Value ? 1 : 0) + ", "
                                                                     + (TotalPagesAllRadio.IsChecked.Value ? 1 : 0) + ", "
-                                                                    + CascadingComboBox.SelectedItem + ", "
+                                                                    + (CascadingComboBox.SelectedItem ?? "0") + ", "
                                                                     + (PrintingModeFirstRadio.IsChecked.Value ? 1 : 0) + ",'"
                                                                     + formattedCurrent + "',"
                                                                     + GlobalState.MinPrintFlag + ")";
@@ -353,7 +353,7 @@ namespace Horoscope
                             + (OrientationFirstRadio.IsChecked.Value ? 1 : 0) + ", "
                             + (StapplingOnRadio.IsChecked.Value ? 1 : 0) + ", "
                             + (TotalPagesAllRadio.IsChecked.Value ? 1 : 0) + ", "
-                            + CascadingComboBox.SelectedItem + ", "
+                            + (CascadingComboBox.SelectedItem ?? "0") + ", "
                             + (PrintingModeFirstRadio.IsChecked.Value ? 1 : 0) + ",'"
                             + formattedCurrent + "',"
                             + GlobalState.MinPrintFlag + ",'"
@@ -459,6 +459,10 @@ namespace Horoscope
                     PrintingModeSecondRadio.IsChecked = true;
                 else if (bob == myCheckbool)
                     PrintingModeFirstRadio.IsChecked = true;
+                // The stored binding is shown without applying its preset over the loaded options.
+                resettingOptions = true;
+                BindingComboBox.SelectedItem = loPrinter["Binding"].ToString();
+                resettingOptions = false;
                 // The combo box holds only the strings set in InitSources. A stored cascading
                 // value that is not in that list leaves no item selected.
                 CascadingComboBox.SelectedItem = loPrinter["cascading"].ToString();
