@@ -1463,10 +1463,10 @@ namespace Horoscope
                         DBModule.CreateTable("PrintingText_Master");
                         // The row is read before the delete so its values can be logged
                         // afterwards.
-                        SqlCmd = "select * from PrintingText_Master where SchLangCode=" + langcode + " and  TextName like '" + SqlSafe(textNameComboBox.Text) + "'";
+                        SqlCmd = "select * from PrintingText_Master where SchLangCode=" + langcode + " and  TextName = '" + SqlSafe(textNameComboBox.Text) + "' COLLATE NOCASE";
                         DataTable dtable = DBModule.GetDataTable(SqlCmd, "LeoMaster", true);
 
-                        SqlCmd = "Delete from [PrintingText_Master] where SchLangCode=" + langcode + " and TextName like '" + SqlSafe(textNameComboBox.Text) + "'";
+                        SqlCmd = "Delete from [PrintingText_Master] where SchLangCode=" + langcode + " and TextName = '" + SqlSafe(textNameComboBox.Text) + "' COLLATE NOCASE";
                         DBModule.GetExecuteNonQuery(SqlCmd, "LeoMaster", true);
 
                         string[] P = new string[12];
