@@ -154,7 +154,7 @@ namespace Horoscope
             bool b = false;
             try
             {
-                bool toText = TxtOutputRadio.IsChecked.HasValue && TxtOutputRadio.IsChecked.Value || ResxOutputRadio.IsChecked.HasValue && ResxOutputRadio.IsChecked.Value;
+                bool toText = TxtOutputRadio.IsChecked.HasValue && TxtOutputRadio.IsChecked.Value || BothOutputRadio.IsChecked.HasValue && BothOutputRadio.IsChecked.Value;
                 bool toResx = BothOutputRadio.IsChecked.GetValueOrDefault() || ResxOutputRadio.IsChecked.Value;
                 using (new DisposableScope())
                 {
