@@ -230,13 +230,6 @@ namespace Horoscope
                 dstr += fromIndex + "," + toIndex + "," + "-1" + "," + "-1" + ",0,-1,-1,1,0,0,Ind.##" + DallaRa.GlobalFunction.MaleSet.City + "##S";
                 ParseInputSet(dstr);
 
-                // Counts a category as soon as ParseInputSet yields dates, even if none of them
-                // ends up with a usable time window.
-                if (dateTable.Rows.Count > 0)
-                {
-                    filledTypes++;
-                }
-
                 for (int w = 0; w < dateTable.Rows.Count; w++)
                 {
                     astr = dateTable.Rows[w][0].ToString();
@@ -297,9 +290,15 @@ namespace Horoscope
                         xdtbl.Rows.Add(xdrw);
                     }
                 }
+                // Counts a category only when it added rows to xdtbl, as only such a category
+                // gets a heading cell.
+                if (xdtbl.Select("MuhurtaType=" + muhurtaType).Length > 0)
+                {
+                    filledTypes++;
+                }
             }
 
-            // Adds one row per category that returned any dates, reserving the category heading
+            // Adds one row per category that added rows, reserving the category heading
             // row the layout pass emits. totalRows must equal the number of cells placed row by
             // row below, or columns end early or late.
             srNo += filledTypes;
