@@ -197,11 +197,6 @@ namespace Horoscope
                 // column.
                 inputSet = inputSet + "-1,-1,0,-1,-1,1,0,0,Ind." + "##" + GlobalFunction.MaleSet.City + "##" + "S";
                 ParseInputSet(inputSet);
-                // typeCount counts the types that have at least one candidate date.
-                if (dateTable.Rows.Count > 0)
-                {
-                    typeCount++;
-                }
                 for (int d = 0; d < dateTable.Rows.Count; d++)
                 {
                     value = dateTable.Rows[d][0].ToString();
@@ -265,8 +260,13 @@ namespace Horoscope
                         muhurtaTable.Rows.Add(dateRow);
                     }
                 }
+                // typeCount counts the types that added at least one row to muhurtaTable.
+                if (muhurtaTable.Select("MuhurtaType=" + type).Length > 0)
+                {
+                    typeCount++;
+                }
             }
-            // Adds one slot per type that has dates, for its heading cell, so total counts
+            // Adds one slot per type that has rows, for its heading cell, so total counts
             // headings, month rows and date rows alike. The column split below relies on this
             // matching the number of cells actually placed.
             serial += typeCount;
