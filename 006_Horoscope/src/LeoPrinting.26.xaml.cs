@@ -116,11 +116,11 @@ namespace Horoscope
                                 }
                                 LineSpacing--;
                                 // Restart measurement from the top with the tighter spacing.
-                                // Setting i to 0 here means the for loop's increment resumes at
-                                // line 1. The inner while then keeps working on the current line's
-                                // leftover text.
-                                i = 0;
+                                // i = -1 becomes 0 after the for loop's increment, so the scan
+                                // starts again at line 0.
+                                i = -1;
                                 ResetMeasure();
+                                break;
                             }
                             if (abandoned)
                             {
@@ -249,7 +249,7 @@ namespace Horoscope
                         line = line.Substring(consumed);
                         // Leftover text means this line did not fit. Shrink the spacing and rescan
                         // from line 0. The continue skips the increment, so the scan truly
-                        // restarts at index 0, unlike the for loop in the transit text.
+                        // restarts at index 0.
                         if (line.Length > 0)
                         {
                             if (growing)
