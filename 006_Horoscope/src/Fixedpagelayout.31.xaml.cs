@@ -901,12 +901,11 @@ namespace Horoscope
                 return;
             pageWidth = Convert.ToInt32(widthCombo.SelectedItem);
             notesText = "";
-            // Every block must be a Paragraph whose first inline is a Run. Any other content fails
-            // the casts. Only the first run of each paragraph is kept, and lines are joined with
-            // CRLF with no trailing break.
+            // The whole text of each block is kept, every run of a paragraph included, and lines
+            // are joined with CRLF with no trailing break.
             for (int i = 0; i < notesDocument.Blocks.Count; i++)
             {
-                notesText += ((Run)((Paragraph)notesDocument.Blocks.ElementAt(i)).Inlines.FirstInline).Text;
+                notesText += new TextRange(notesDocument.Blocks.ElementAt(i).ContentStart, notesDocument.Blocks.ElementAt(i).ContentEnd).Text;
                 if (i < notesDocument.Blocks.Count - 1)
                     notesText += "\r\n";
             }
@@ -1067,7 +1066,7 @@ namespace Horoscope
             DBModule.GetExecuteNonQuery("delete from [" + SqlName(tableName) + "] where TableInfo like 'Notes%'", database, true);
             for (int i = 0; i < previewDocument.Blocks.Count; i++)
             {
-                string line = ((Run)((Paragraph)previewDocument.Blocks.ElementAt(i)).Inlines.FirstInline).Text;
+                string line = new TextRange(previewDocument.Blocks.ElementAt(i).ContentStart, previewDocument.Blocks.ElementAt(i).ContentEnd).Text;
                 // A line starting with #* opens a new heading, and the previous heading is saved
                 // with the notes gathered so far, which may be empty. The text after the marker,
                 // trimmed, becomes the heading.
