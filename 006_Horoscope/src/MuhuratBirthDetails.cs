@@ -582,9 +582,9 @@ namespace Horoscope {
         /// </summary>
         private void UpdateCityDetails() {
             string tst = "";
-            // With no city selected, the first one is taken. The flag is lowered around the
-            // assignment, so the selection handler does run for it.
-            if (cityCombo.SelectedIndex < 0) { cityLoading = false; cityCombo.SelectedIndex = 0; cityLoading = true; }
+            // With no city selected, the first one is taken. The flag is raised around the
+            // assignment, so the selection handler does not run for it.
+            if (cityCombo.SelectedIndex < 0) { cityLoading = true; cityCombo.SelectedIndex = 0; cityLoading = false; }
             // City data is "state#district#latitude#longitude#timeCorrectionId", with the same
             // index as the city combo row.
             string[] cm = cityVar.GlobalCityData[cityCombo.SelectedIndex].ToString().Split('#');
