@@ -1720,13 +1720,13 @@ namespace Horoscope
         {
             string strState = "";
             string strRetVal = "";
-            // With no city selected, the first city is used. The flag is toggled so this selection
-            // is not handled as a user choice.
+            // With no city selected, the first city is used. The flag is raised around it so this
+            // selection is not handled as a user choice, and lowered after.
             if (CityCombo.SelectedIndex < 0)
             {
-                m_CityLoading = false;
-                CityCombo.SelectedIndex = 0;
                 m_CityLoading = true;
+                CityCombo.SelectedIndex = 0;
+                m_CityLoading = false;
             }
             string[] strArrLoc;
             strArrLoc = m_CityVar.GlobalCityData[CityCombo.SelectedIndex].ToString().Split('#');
