@@ -81,6 +81,8 @@ namespace Horoscope
                     catch (Exception ex1)
                     {
                         MessageBox.Show("Page rage Incorrect\r\n" + ex1.Message);
+                        Mouse.OverrideCursor = null;
+                        return;
                     }
                 }
             }
