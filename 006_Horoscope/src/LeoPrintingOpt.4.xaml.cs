@@ -248,10 +248,13 @@ namespace Horoscope
                 aneq.KpNumber = Convert.ToByte(aniq.SelectedItem);
 
 
-                // SelectedDate is cast directly, so a date must be chosen or this throws.
-                GlobalState.SessionStartTime = (DateTime)birthDatePicker.SelectedDate;
+                // A cleared date picker keeps the last chosen date in force.
+                if (birthDatePicker.SelectedDate != null)
+                {
+                    GlobalState.SessionStartTime = (DateTime)birthDatePicker.SelectedDate;
 
-                DallaRa.GlobalFunction.Dashadate = (DateTime)birthDatePicker.SelectedDate;
+                    DallaRa.GlobalFunction.Dashadate = (DateTime)birthDatePicker.SelectedDate;
+                }
                 if (ankb.Text != "")
                 {
                     // The text box holds a zero-based page, and SetCurrentPage takes it one-based:
