@@ -207,13 +207,12 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 			xcolNo = 0;
 
 			// A Match rule applies only when exactly two packets share this record's Pa_Pair. The
-			// comparison reads PacketTable rows by position up to rowarray.Length, which is not
-			// the filtered, sorted rowarray.
+			// comparison counts matching rows in the filtered, sorted rowarray.
 			if (myResearchFormDT.Rows[row.Index]["ResearchType"].ToString() == "Match")
 			{
 				for (int i1 = 0; i1 < rowarray.Length; i1++)
 				{
-					if (System.Convert.ToInt32(rowarray[i]["Pa_Pair"]) == System.Convert.ToInt32(GlobalState.SqlCache.PacketTable.Rows[i1]["Pa_Pair"]))
+					if (System.Convert.ToInt32(rowarray[i]["Pa_Pair"]) == System.Convert.ToInt32(rowarray[i1]["Pa_Pair"]))
 					{
 						xcolNo++;
 					}
@@ -1563,9 +1562,9 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 	// totals.
 	dtData = CalculationHelpers.ApplyProbabilityFromBands(dtData, TotalRow);
 
-	// ActiveSet was replaced by each record's set inside the loop, so it is cleared here. The copy
-	// taken at the start is not put back.
-	GlobalFunction.ActiveSet = null;
+	// ActiveSet was replaced by each record's set inside the loop, so the copy taken at the start
+	// is put back here.
+	GlobalFunction.ActiveSet = myCopySet;
 
 	// ItemsSource is cleared before it is set again, so the grid rebinds even when the new view
 	// has the same columns.
