@@ -664,9 +664,9 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 						}
 						else if (GlobalState.ReportCache.ChartStyle == 4)
 						{
-							// Below 10° gives part 1. Above 20° gives part 2, and the rest gives
-							// part 3. Index = 3*sign - rs1.
-							int pdindex1 = CalculationHelpers.FloorRemainder(myScore[filter.Index], 30d) < 10d ? 1 : CalculationHelpers.FloorRemainder(myScore[filter.Index], 30d) > 10d && CalculationHelpers.FloorRemainder(myScore[filter.Index], 30d) > 20d ? 2 : 3;
+							// Below 10° gives part 1, from 10° to 20° part 2, and the rest part 3.
+							// Index = 3*sign - rs1.
+							int pdindex1 = CalculationHelpers.FloorRemainder(myScore[filter.Index], 30d) < 10d ? 1 : CalculationHelpers.FloorRemainder(myScore[filter.Index], 30d) >= 10d && CalculationHelpers.FloorRemainder(myScore[filter.Index], 30d) < 20d ? 2 : 3;
 
 							int rs1 = pdindex1 == 3 ? 0 : pdindex1 == 2 ? 1 : 2;
 
