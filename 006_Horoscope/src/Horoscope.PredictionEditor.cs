@@ -693,9 +693,10 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Matches one row on every non-blob column, not just the first six keys. The Substring
-        /// removes the trailing "and" and keeps the space before it. Example: " [A]=1 and [B]=2
-        /// and" becomes " [A]=1 and [B]=2 ".
+        /// Matches one row on every non-blob column, not just the first six keys, each value
+        /// quoted and a NULL matched by "is null". The Substring removes the trailing "and" and
+        /// keeps the space before it. Example: " [A]='1' and [B]='2' and" becomes " [A]='1' and
+        /// [B]='2' ".
         /// </summary>
         private static string BuildRowWhereClause(DataRow[] columns, DataRow row)
         {
@@ -705,7 +706,8 @@ namespace Horoscope
                 if (column["Data_Type"].ToString().ToLower() != "blob")
                 {
                     string name = column["COLUMN_NAME"].ToString();
-                    where = where + " [" + name + "]=" + row[name] + " and";
+                    object value = row[name];
+                    where = where + " [" + name + "]" + (value == DBNull.Value ? " is null" : "='" + value.ToString().Replace("'", "''") + "'") + " and";
                 }
             }
             return where.Substring(0, where.Length - 3);
