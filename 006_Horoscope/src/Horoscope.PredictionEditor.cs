@@ -698,7 +698,7 @@ namespace Horoscope
         /// keeps the space before it. Example: " [A]='1' and [B]='2' and" becomes " [A]='1' and
         /// [B]='2' ".
         /// </summary>
-        private static string BuildRowWhereClause(DataRow[] columns, DataRow row)
+        internal static string BuildRowWhereClause(DataRow[] columns, DataRow row)
         {
             string where = "";
             foreach (DataRow column in columns)

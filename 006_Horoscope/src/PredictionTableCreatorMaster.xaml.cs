@@ -1792,16 +1792,7 @@ namespace Horoscope
                         bVar = 0;
                     }
                     strValue = CleanStr(where);
-                    where = "";
-                    for (int j = 0; j < drCol.Length; j++)
-                    {
-                        if (drCol[j]["Data_Type"].ToString().ToLower() != "blob")
-                        {
-                            object keyValue = dtRows.Rows[i][drCol[j]["COLUMN_NAME"].ToString()];
-                            where = where + " [" + drCol[j]["COLUMN_NAME"] + "]" + (keyValue == DBNull.Value ? " is null" : "='" + keyValue.ToString().Replace("'", "''") + "'") + " and";
-                        }
-                    }
-                    where = where.Substring(0, where.Length - 3);
+                    where = PredictionEditor.BuildRowWhereClause(drCol, dtRows.Rows[i]);
                     string[] fields = { "Update [", tableComboBox.SelectedItem.ToString(), "] set ", columnComboBox.SelectedItem.ToString(), "=@p1 where ", where };
                     GlobalFunction.PredictionUpdateQueryStr = string.Concat(fields);
                     GlobalFunction.UpdatePrediction(strValue, bVar);
