@@ -8,8 +8,8 @@ namespace Tests
     /// <summary>DrariVo (005_DrariVo): the logic under its screens, and its activation.</summary>
     public class DrariVoTests
     {
-        // The separator of the items of one resource text (ag.aeh).
-        private const char Items = DrariVo.ag.aeh;
+        // The separator of the items of one resource text (SharedState.ItemSeparator).
+        private const char Items = DrariVo.SharedState.ItemSeparator;
 
         [Fact]
         public void LoveCalculator_ScoresTheEightKootas()
@@ -171,7 +171,7 @@ namespace Tests
             {
                 // As ActvationImodePaid.Activate_Click: the request (order, date, machine id,
                 // mobile, OTP) through the licence codec, to the client at its Url setting. (The
-                // screen reads order and date from ag, which holds WPF types and does not load
+                // screen reads order and date from SharedState, which holds WPF types and does not load
                 // under Mono.) The client is called by reflection: its base type lives in
                 // System.Web.Services, which the test project does not reference.
                 string orderNumber = "", orderDate = "", mobile = "9800000000", otp = "1234";

@@ -21,7 +21,7 @@ namespace DrariVo
 		private void GetOtp_Click(object sender, RoutedEventArgs e)
 		{
 			string machineCode = cm.bbf();
-			string request = ag.ade + "#$*" + ag.adf + "#$*" + machineCode + "#$*" + ag.acg + "#$*" + ag.acf;
+			string request = SharedState.ade + "#$*" + SharedState.adf + "#$*" + machineCode + "#$*" + SharedState.acg + "#$*" + SharedState.acf;
 			request = cm.bbs(request);
 			DrariVo.remotehost.LeoStarActivationService service = new DrariVo.remotehost.LeoStarActivationService();
 			string response = service.LeoStarImodeActivationRegistration(request, serviceLogin, servicePassword);
@@ -75,7 +75,7 @@ namespace DrariVo
 				case 8:
 				case 9:
 					{
-						ag.abm = "Hindi";
+						SharedState.LanguageName = "Hindi";
 						languageResources = Globals.GetResourceManager("Hindi");
 						languageFont = new FontFamily("LeoPalmHindi01K010");
 						languageFontSize = 10;
@@ -83,16 +83,16 @@ namespace DrariVo
 					}
 				default:
 					{
-						ag.abm = "English";
+						SharedState.LanguageName = "English";
 						languageResources = Globals.GetResourceManager("English");
 						languageFont = new FontFamily("LeopalmEng01");
 						languageFontSize = 8;
 						break;
 					}
 			}
-			ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=" + 1);
-			ag.afd();
-			ag.afe();
+			SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=" + 1);
+			SharedState.LoadFonts();
+			SharedState.LoadColours();
 			LoadLanguageStrings();
 		}
 		string serialNumber;
@@ -117,13 +117,13 @@ namespace DrariVo
 		}
 		private void ApplyFonts()
 		{
-			titleLabel.FontFamily = ag.abr.jo;
+			titleLabel.FontFamily = SharedState.Theme.jo;
 			titleLabel.FontSize = languageFontSize;
-			field1Label.FontFamily = ag.abr.jo;
+			field1Label.FontFamily = SharedState.Theme.jo;
 			field1Label.FontSize = languageFontSize;
-			field2Label.FontFamily = ag.abr.jo;
+			field2Label.FontFamily = SharedState.Theme.jo;
 			field2Label.FontSize = languageFontSize;
-			field3Label.FontFamily = ag.abr.jo;
+			field3Label.FontFamily = SharedState.Theme.jo;
 			field3Label.FontSize = languageFontSize;
 		}
 		private FontFamily languageFont;
@@ -137,7 +137,7 @@ namespace DrariVo
 
 		private void Skip_Click(object sender, RoutedEventArgs e)
 		{
-			ag.abz = true;
+			SharedState.abz = true;
 			((Panel)this.Parent).Children.Clear();
 		}
 		private void UserControl_Loaded(object sender, RoutedEventArgs e)
@@ -175,7 +175,7 @@ namespace DrariVo
 		private void ResendOtp_Click(object sender, RoutedEventArgs e)
 		{
 			string machineCode = cm.bbf();
-			string request = ag.ade + "#$*" + ag.adf + "#$*" + machineCode + "#$*" + ag.acg + "#$*" + ag.acf;
+			string request = SharedState.ade + "#$*" + SharedState.adf + "#$*" + machineCode + "#$*" + SharedState.acg + "#$*" + SharedState.acf;
 			request = cm.bbs(request);
 			DrariVo.remotehost.LeoStarActivationService service = new DrariVo.remotehost.LeoStarActivationService();
 			string response = service.LeoStarImodeActivationRegistration(request, serviceLogin, servicePassword);
@@ -214,7 +214,7 @@ namespace DrariVo
 		private void Activate_Click(object sender, EventArgs e)
 		{
 			string errorStatus = "Error";
-			ag.aet = errorStatus;
+			SharedState.aet = errorStatus;
 			otp = otpTextBox.Text;
 			if (otp.Length == 0)
 			{
@@ -222,7 +222,7 @@ namespace DrariVo
 				return;
 			}
 			string localMachineId = cm.bbf();
-			string request = ag.ade + "#$*" + ag.adf + "#$*" + localMachineId + "#$*" + registeredContact + "#$*" + otp;
+			string request = SharedState.ade + "#$*" + SharedState.adf + "#$*" + localMachineId + "#$*" + registeredContact + "#$*" + otp;
 			request = cm.bbs(request);
 			DrariVo.remotehost.LeoStarActivationService service = new DrariVo.remotehost.LeoStarActivationService();
 			string licenseData = "";
@@ -270,34 +270,34 @@ namespace DrariVo
 					}
 					if (activationStatus == "Activation Done")
 					{
-						ag.aab[0] = Convert.ToInt32(serialNumber.Substring(0, 3));
-						ag.aab[1] = Convert.ToInt32(serialNumber.Substring(4, 3));
-						ag.aab[2] = Convert.ToInt32(serialNumber.Substring(8, 3));
-						ag.aab[3] = Convert.ToInt32(serialNumber.Substring(12, 4));
-						ag.aae = 27429;
-						ag.aaf = 11401;
-						ag.aac = b.dc(machineId);
-						ag.aah = ag.aae;
-						ag.aai = ag.aaf;
-						ag.aaj = ag.aac;
-						ag.aam = "PLACEHOLDER_SECRET";
-						ag.aad = 796532187L;
-						ag.abx = ag.aam;
-						ag.aaw = GetTodayDate();
-						ag.aal = "LeoStar";
-						ag.aas = "00000000";
-						ag.aat = "00000000";
-						ag.aau = 2;
-						ag.aav = 4;
-						ag.aaq = licenseInfo1;
-						ag.aar = licenseInfo2;
-						ag.aan = languageFlags;
-						if (ag.abv.Length == 0)
+						SharedState.aab[0] = Convert.ToInt32(serialNumber.Substring(0, 3));
+						SharedState.aab[1] = Convert.ToInt32(serialNumber.Substring(4, 3));
+						SharedState.aab[2] = Convert.ToInt32(serialNumber.Substring(8, 3));
+						SharedState.aab[3] = Convert.ToInt32(serialNumber.Substring(12, 4));
+						SharedState.aae = 27429;
+						SharedState.aaf = 11401;
+						SharedState.aac = b.dc(machineId);
+						SharedState.aah = SharedState.aae;
+						SharedState.aai = SharedState.aaf;
+						SharedState.aaj = SharedState.aac;
+						SharedState.aam = "PLACEHOLDER_SECRET";
+						SharedState.aad = 796532187L;
+						SharedState.abx = SharedState.aam;
+						SharedState.aaw = GetTodayDate();
+						SharedState.aal = "LeoStar";
+						SharedState.aas = "00000000";
+						SharedState.aat = "00000000";
+						SharedState.aau = 2;
+						SharedState.aav = 4;
+						SharedState.aaq = licenseInfo1;
+						SharedState.aar = licenseInfo2;
+						SharedState.aan = languageFlags;
+						if (SharedState.MainPath.Length == 0)
 						{
-							ag.abv = System.IO.Directory.GetCurrentDirectory();
+							SharedState.MainPath = System.IO.Directory.GetCurrentDirectory();
 						}
-						ag.abd = ag.abv;
-						ag.acs = "IModePaid";
+						SharedState.DocPath = SharedState.MainPath;
+						SharedState.acs = "IModePaid";
 						try
 						{
 							b.dq();
@@ -325,7 +325,7 @@ namespace DrariVo
 								b.ea(storedData);
 								try
 								{
-									string userDetails = ag.acg + "#;$" + ag.acf + "#;$" + ag.ace;
+									string userDetails = SharedState.acg + "#;$" + SharedState.acf + "#;$" + SharedState.ace;
 									b.eb(userDetails);
 								}
 								catch (Exception ex)
@@ -348,7 +348,7 @@ namespace DrariVo
 							{
 								languageMode = "Multilingual";
 							}
-							string activationRecord = ag.ace + "##ActivationDone#" + serialNumber + "#" + ag.acf + "#" + ag.acg + "####" + registeredName + "#" + languageMode + "#";
+							string activationRecord = SharedState.ace + "##ActivationDone#" + serialNumber + "#" + SharedState.acf + "#" + SharedState.acg + "####" + registeredName + "#" + languageMode + "#";
 							int recordLength = activationRecord.Length;
 							string encodedRecord = string.Empty;
 							byte charCode;
@@ -357,10 +357,10 @@ namespace DrariVo
 								charCode = Convert.ToByte(Convert.ToChar(activationRecord.Substring(index, 1)));
 								encodedRecord += Microsoft.VisualBasic.Strings.ChrW(charCode + ((index + 20) % 49));
 							}
-							ag.afr(encodedRecord);
-							ag.aet = "ProcessComplete";
-							ag.aes = "ActivationDone";
-							ag.aer = serialNumber;
+							SharedState.afr(encodedRecord);
+							SharedState.aet = "ProcessComplete";
+							SharedState.aes = "ActivationDone";
+							SharedState.aer = serialNumber;
 							((Panel)this.Parent).Children.Clear();
 							System.Windows.Forms.Application.Restart();
 

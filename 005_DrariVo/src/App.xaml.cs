@@ -25,13 +25,13 @@ namespace DrariVo
 		    {
 		        MessageBox.Show(ex.Message);
 		    }
-            ag.abv = Directory.GetCurrentDirectory();
-			ag.abv = @"C:\LeoStar-I";
-			ag.abd = ag.abv;
+            SharedState.MainPath = Directory.GetCurrentDirectory();
+			SharedState.MainPath = @"C:\LeoStar-I";
+			SharedState.DocPath = SharedState.MainPath;
 			splashProgress = new SplashProgressHandler(AnimateSplash);
 			aq.aiw(new Splash());
 			aq.aix();
-			string[] files = Directory.GetFiles(ag.abv, "*.*", SearchOption.AllDirectories);
+			string[] files = Directory.GetFiles(SharedState.MainPath, "*.*", SearchOption.AllDirectories);
 			string[] fileNames = files.Select(Path.GetFileName).ToArray();
 			for (int i = 0; i < fileNames.Length; i++)
 			{

@@ -76,12 +76,12 @@ namespace DrariVo
         /// </summary>
         internal void LooadData()
         {
-            ag.aez(ref languageId, ref resourceManager, ref tempFontFamilyPL, ref fontSize);
+            SharedState.SetLanguage(ref languageId, ref resourceManager, ref tempFontFamilyPL, ref fontSize);
             // Single quotes are doubled so the value stays inside the SQL literal, e.g. O'X
             // becomes O''X. A null language adds nothing to the text.
-            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + (ag.abm == null ? null : ag.abm.Replace("'", "''")) + "' and schselect>=1");
-            ag.afd();
-            languageFont = ag.afe();
+            SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + (SharedState.LanguageName == null ? null : SharedState.LanguageName.Replace("'", "''")) + "' and schselect>=1");
+            SharedState.LoadFonts();
+            languageFont = SharedState.LoadColours();
             SetLabelFonts();
             SetLabelColors();
             SetLabelTexts();
@@ -146,46 +146,46 @@ namespace DrariVo
         }
         private void SetLabelColors()
         {
-            // The colour scheme is read again on every load and stored in ag.abr.
-            ag.abr = ag.afb(ag.abq);
-            Naks.Foreground = new SolidColorBrush(ag.abr.gt);
-            Naks.Background = new SolidColorBrush(ag.abr.gs);
+            // The colour scheme is read again on every load and stored in SharedState.Theme.
+            SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
+            Naks.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            Naks.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            ReportCompulsory.Foreground = new SolidColorBrush(ag.abr.gt);
-            ReportCompulsory.Background = new SolidColorBrush(ag.abr.gs);
+            ReportCompulsory.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            ReportCompulsory.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            ReportOptional.Foreground = new SolidColorBrush(ag.abr.gt);
-            ReportOptional.Background = new SolidColorBrush(ag.abr.gs);
+            ReportOptional.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            ReportOptional.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            CitizenCharter.Foreground = new SolidColorBrush(ag.abr.gt);
-            CitizenCharter.Background = new SolidColorBrush(ag.abr.gs);
+            CitizenCharter.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            CitizenCharter.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            FindLandlordName.Foreground = new SolidColorBrush(ag.abr.gt);
-            FindLandlordName.Background = new SolidColorBrush(ag.abr.gs);
+            FindLandlordName.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            FindLandlordName.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            LandlordNameInFMB.Foreground = new SolidColorBrush(ag.abr.gt);
-            LandlordNameInFMB.Background = new SolidColorBrush(ag.abr.gs);
+            LandlordNameInFMB.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            LandlordNameInFMB.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            FilterByCropandSchemeinOptional.Foreground = new SolidColorBrush(ag.abr.gt);
-            FilterByCropandSchemeinOptional.Background = new SolidColorBrush(ag.abr.gs);
+            FilterByCropandSchemeinOptional.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            FilterByCropandSchemeinOptional.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            AddOptionalComponents.Foreground = new SolidColorBrush(ag.abr.gt);
-            AddOptionalComponents.Background = new SolidColorBrush(ag.abr.gs);
+            AddOptionalComponents.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            AddOptionalComponents.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            ServeApplication.Foreground = new SolidColorBrush(ag.abr.gt);
-            ServeApplication.Background = new SolidColorBrush(ag.abr.gs);
+            ServeApplication.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            ServeApplication.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            OffLineLandRecord.Foreground = new SolidColorBrush(ag.abr.gt);
-            OffLineLandRecord.Background = new SolidColorBrush(ag.abr.gs);
+            OffLineLandRecord.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            OffLineLandRecord.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            PublicOffLineSearch.Foreground = new SolidColorBrush(ag.abr.gt);
-            PublicOffLineSearch.Background = new SolidColorBrush(ag.abr.gs);
+            PublicOffLineSearch.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            PublicOffLineSearch.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            ObjectionSuggestion.Foreground = new SolidColorBrush(ag.abr.gt);
-            ObjectionSuggestion.Background = new SolidColorBrush(ag.abr.gs);
+            ObjectionSuggestion.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            ObjectionSuggestion.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            EPASS.Foreground = new SolidColorBrush(ag.abr.gt);
-            EPASS.Background = new SolidColorBrush(ag.abr.gs);
+            EPASS.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            EPASS.Background = new SolidColorBrush(SharedState.Theme.gs);
         }
 
         private void rsClick(object sender, MouseButtonEventArgs e)

@@ -18,7 +18,7 @@ namespace DrariVo
 			InitializeComponent();
 		}
 
-		string[] arrengStatus = ag.arrStatusEng;
+		string[] arrengStatus = SharedState.SignNamesEnglish;
 
 		internal bool _IsClosed;
 		private l languageFont;
@@ -42,7 +42,7 @@ namespace DrariVo
 
 		private void Control_Loaded(Object sender, System.Windows.RoutedEventArgs e)
 		{
-			Background = ag.aei;
+			Background = SharedState.ScreenBackground;
 		}
 
 		public int GetRasiindex()
@@ -161,13 +161,13 @@ namespace DrariVo
 						}
 					}
 				}
-				GlobalFunction.GetConnectionForTable("dailypredictiontext", ag.abm);
+				GlobalFunction.GetConnectionForTable("dailypredictiontext", SharedState.LanguageName);
 				// caseNo is zero-based, but the cases column starts at 1.
 				string btQuery = "select [Prediction] from dailypredictiontext where cases=" + (caseNo + 1) + " and houseno=" + tvHouseNo;
-				object rePrediction = DBModule.GetExecuteScalar(btQuery, "Leo" + ag.abm, true);
+				object rePrediction = DBModule.GetExecuteScalar(btQuery, "Leo" + SharedState.LanguageName, true);
 				string doPrediction = "";
 				//'Encoding information
-				DataTable dtEncodeFlag = DBModule.GetDataTable("Select * from dailypredictiontext_Header", "Leo" + ag.abm, true);
+				DataTable dtEncodeFlag = DBModule.GetDataTable("Select * from dailypredictiontext_Header", "Leo" + SharedState.LanguageName, true);
 				// A missing row shows an empty prediction.
 				if (!(rePrediction == null))
 				{
@@ -256,12 +256,12 @@ namespace DrariVo
 
 		internal void SetStartValue()
 		{
-			Background = ag.aei;
-			ag.aez(ref  providerId, ref  resMan, ref  languageFontFamily, ref  rm);
+			Background = SharedState.ScreenBackground;
+			SharedState.SetLanguage(ref  providerId, ref  resMan, ref  languageFontFamily, ref  rm);
 			// Single quotes are doubled so the language code stays inside the SQL literal.
-			ag.abp = ag.afg("Select schname from fontmaster where schlang='" + (ag.abm ?? "").Replace("'", "''") + "' and schselect>=1");
-			ag.afe();
-			languageFont = ag.afe();
+			SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + (SharedState.LanguageName ?? "").Replace("'", "''") + "' and schselect>=1");
+			SharedState.LoadColours();
+			languageFont = SharedState.LoadColours();
 
 			kgMonthName.FontFamily = languageFont.it;
 			kgRashiNm.FontFamily = languageFont.iz;
@@ -299,24 +299,24 @@ namespace DrariVo
 
 		private void setColor()
 		{
-			ag.abr = ag.afb(ag.abq);
-			kgMonthName.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-			kgMonthName.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-			kgRashiNm.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-			kgRashiNm.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-			kgDateDay.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-			kgDateDay.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-			tbPrediction.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.hf);
-			tbPrediction.Background = new System.Windows.Media.SolidColorBrush(ag.abr.he);
+			SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
+			kgMonthName.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+			kgMonthName.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+			kgRashiNm.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+			kgRashiNm.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+			kgDateDay.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+			kgDateDay.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+			tbPrediction.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.hf);
+			tbPrediction.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.he);
 
-			btPrev.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-			btPrev.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-			btNext.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-			btNext.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-			bttim.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-			bttim.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-			btnClose.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-			btnClose.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+			btPrev.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+			btPrev.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+			btNext.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+			btNext.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+			bttim.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+			bttim.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+			btnClose.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+			btnClose.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
 		}
 
 		private void dpDate_CalendarOpened(object sender, RoutedEventArgs e)
@@ -366,10 +366,10 @@ namespace DrariVo
 			{
 				sbPrediction.Append(tbPrediction.Text);
 				// An existing file of the same name is overwritten. The text is written as UTF-16.
-				swPrediction = new StreamWriter(ag.abv + "\\DataBase\\" + fileName + ".txt", false, Encoding.Unicode);
+				swPrediction = new StreamWriter(SharedState.MainPath + "\\DataBase\\" + fileName + ".txt", false, Encoding.Unicode);
 				swPrediction.WriteLine(sbPrediction);
 				swPrediction.Close();
-				MessageBox.Show(ag.abv + "\\DataBase\\" + fileName + ".txt file is completed!!!!");
+				MessageBox.Show(SharedState.MainPath + "\\DataBase\\" + fileName + ".txt file is completed!!!!");
 			}
 		}
 

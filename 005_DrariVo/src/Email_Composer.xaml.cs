@@ -25,7 +25,7 @@ namespace DrariVo
         {
             InitializeComponent();
             this.DataContext = new PageViewModel();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
             LanguageSetting();
 
         }
@@ -157,7 +157,7 @@ namespace DrariVo
                     case 9: // Hindi
                         {
                             string LanguageChange = "Hindi";
-                            ag.abm = LanguageChange;
+                            SharedState.LanguageName = LanguageChange;
                             rm = Globals.GetResourceManager(LanguageChange);
                             font = new FontFamily("LeoPalmHindi01K010");
                             fontsize = 18;
@@ -166,7 +166,7 @@ namespace DrariVo
 
                     default: // English
                         {
-                            ag.abm = "English";
+                            SharedState.LanguageName = "English";
                             rm = Globals.GetResourceManager("English");
                             font = new FontFamily("LeopalmEng01");
                             fontsize = 12;
@@ -175,9 +175,9 @@ namespace DrariVo
                 }
                 // Depends on setviewlang being assigned in the switch above, so the font scheme
                 // matches the chosen language.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 UIRegister();
             }
 
@@ -225,34 +225,34 @@ namespace DrariVo
             try
             {
 
-                lblFrom.FontFamily = ag.abr.iz;
+                lblFrom.FontFamily = SharedState.Theme.iz;
                 lblFrom.FontSize = fontsize;
-                lblDear.FontFamily = ag.abr.iz;
+                lblDear.FontFamily = SharedState.Theme.iz;
                 lblDear.FontSize = fontsize;
 
-                lblEmail.FontFamily = ag.abr.iz;
+                lblEmail.FontFamily = SharedState.Theme.iz;
                 lblEmail.FontSize = fontsize;
-                lblName.FontFamily = ag.abr.iz;
+                lblName.FontFamily = SharedState.Theme.iz;
                 lblName.FontSize = fontsize;
-                lblTo.FontFamily = ag.abr.iz;
+                lblTo.FontFamily = SharedState.Theme.iz;
                 lblTo.FontSize = fontsize;
-                lblName.FontFamily = ag.abr.iz;
+                lblName.FontFamily = SharedState.Theme.iz;
                 lblName.FontSize = fontsize;
-                lblFile.FontFamily = ag.abr.iz;
+                lblFile.FontFamily = SharedState.Theme.iz;
                 lblFile.FontSize = fontsize;
 
-                txtRecipient.FontFamily = ag.abr.jx;
+                txtRecipient.FontFamily = SharedState.Theme.jx;
                 txtRecipient.FontSize = fontsize;
 
-                btnBrowse.FontFamily = ag.abr.kj;
+                btnBrowse.FontFamily = SharedState.Theme.kj;
                 btnBrowse.FontSize = fontsize;
-                bvbrows.FontFamily = ag.abr.kj;
+                bvbrows.FontFamily = SharedState.Theme.kj;
                 bvbrows.FontSize = fontsize;
-                btnSend.FontFamily = ag.abr.kj;
+                btnSend.FontFamily = SharedState.Theme.kj;
                 btnSend.FontSize = fontsize;
-                btnReset.FontFamily = ag.abr.kj;
+                btnReset.FontFamily = SharedState.Theme.kj;
                 btnReset.FontSize = fontsize;
-                btnClose.FontFamily = ag.abr.kj;
+                btnClose.FontFamily = SharedState.Theme.kj;
                 btnClose.FontSize = fontsize;
             }
             catch (Exception ex)

@@ -28,7 +28,7 @@ namespace DrariVo {
         YearlyPrediction yearlyPredictionWindow;
         public FrmApps() {
             this.InitializeComponent();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e) {
@@ -42,27 +42,27 @@ namespace DrariVo {
             try {
                 // This must run first: it fills LanguageCode, rm, LanguageFont and TextTypeSpeed
                 // by reference, and CheckLanguageSetting reads rm and LanguageFont.
-                ag.aez(ref this.LanguageCode, ref this.rm, ref this.LanguageFont, ref this.TextTypeSpeed);
+                SharedState.SetLanguage(ref this.LanguageCode, ref this.rm, ref this.LanguageFont, ref this.TextTypeSpeed);
                 // Single quotes in the language name are doubled so it stays inside the SQL string
                 // literal. Only font rows with schselect of 1 or more are considered.
-                string strFontName = ag.afg("Select schname from fontmaster where schlang='" + ("" + ag.abm).Replace("'", "''") + "' and schselect>=1");
-                ag.abp = strFontName;
-                ag.afd();
-                ag.afe();
+                string strFontName = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + ("" + SharedState.LanguageName).Replace("'", "''") + "' and schselect>=1");
+                SharedState.FontScheme = strFontName;
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 CheckLanguageSetting();
                 // Page_Name reopens the last view: 1 daily, 2 love calculator, 3 biorhythm, 4
                 // weekly, 5 monthly, 6 yearly. Any other value leaves only the tiles shown.
-                if (ag.Page_Name == 1) { 
+                if (SharedState.Page_Name == 1) { 
                     this.DailyPredictionClick();
-                } else if (ag.Page_Name == 2) {
+                } else if (SharedState.Page_Name == 2) {
                     this.LoveCalDetails(null, null);
-                } else if (ag.Page_Name == 3) {
+                } else if (SharedState.Page_Name == 3) {
                     this.BioClick(null, null);
-                } else if (ag.Page_Name == 4) {
+                } else if (SharedState.Page_Name == 4) {
                     this.WeeklyPredictionClick();
-                } else if (ag.Page_Name == 5) {
+                } else if (SharedState.Page_Name == 5) {
                     this.MonthlyPredictionClick();
-                } else if (ag.Page_Name == 6) {
+                } else if (SharedState.Page_Name == 6) {
                     this.YearlyPredictionClick();
                 }
             } catch (Exception ex) {
@@ -139,8 +139,8 @@ namespace DrariVo {
                 lblYouTubeChannel.FontSize = this.FontSize;
                 lblYouTubeChannel.FontFamily = this.LanguageFont;
 
-                // The colour set chosen by ag.abq is also stored in ag.abr, not only applied here.
-                l xmlRd = ag.abr = ag.afb(ag.abq);
+                // The colour set chosen by SharedState.ColourScheme is also stored in SharedState.Theme, not only applied here.
+                l xmlRd = SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
                 lbldaily.Foreground = new SolidColorBrush(xmlRd.gt);
                 lblweekly.Foreground = new SolidColorBrush(xmlRd.gt);
                 lblmonthly.Foreground = new SolidColorBrush(xmlRd.gt);
@@ -224,7 +224,7 @@ namespace DrariVo {
         private void DailyPredictionClick() {
             // Page_Name is recorded before the view is built, so a failure during the build still
             // leaves this page selected for the next load.
-            ag.Page_Name = 1;
+            SharedState.Page_Name = 1;
             // Flag 0 replaces whatever maingrid holds with a new view. A nonzero flag refreshes
             // the held view in place and leaves maingrid untouched.
             if (this.LanguageChangeFlag == 0) {
@@ -251,7 +251,7 @@ namespace DrariVo {
         /// Weeklies the prediction click.
         /// </summary>
         private void WeeklyPredictionClick() {
-            ag.Page_Name = 4;
+            SharedState.Page_Name = 4;
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.weeklyPredictionWindow = new WeeklyPrediction();
@@ -274,7 +274,7 @@ namespace DrariVo {
         /// Monthlies the prediction click.
         /// </summary>
         private void MonthlyPredictionClick() {
-            ag.Page_Name = 5;
+            SharedState.Page_Name = 5;
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.monthlyPredictionWindow = new MonthlyPrediction();
@@ -298,7 +298,7 @@ namespace DrariVo {
         /// Yearlies the prediction click.
         /// </summary>
         private void YearlyPredictionClick() {
-            ag.Page_Name = 6;
+            SharedState.Page_Name = 6;
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.yearlyPredictionWindow = new YearlyPrediction();
@@ -326,7 +326,7 @@ namespace DrariVo {
         private void LoveCalDetails(object sender, MouseButtonEventArgs e) {
             // The love calculator and biorhythm views ignore LanguageChangeFlag and are always
             // rebuilt.
-            ag.Page_Name = 2;
+            SharedState.Page_Name = 2;
             maingrid.Children.Clear();
             LoveCalculatorDetails loveCalculator = new LoveCalculatorDetails();
             loveCalculator.engreg = this.LanguageCode;
@@ -340,7 +340,7 @@ namespace DrariVo {
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="MouseButtonEventArgs" /> instance containing the event data.</param>
         private void BioClick(object sender, MouseButtonEventArgs e) {
-            ag.Page_Name = 3;
+            SharedState.Page_Name = 3;
             maingrid.Children.Clear();
             FrmBio frmbio = new FrmBio();
             frmbio.LanguageCode = this.LanguageCode;

@@ -182,7 +182,7 @@ namespace DrariVo
                     case 8:
                     case 9:
                         String lang = "Hindi";
-                        ag.abm = lang;
+                        SharedState.LanguageName = lang;
                         this.resManager = Globals.GetResourceManager(lang);
                         this.eFontFamily = new FontFamily("QualeRixHindi01K010");
                         this.eFontSize = 18;
@@ -191,16 +191,16 @@ namespace DrariVo
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         resManager = Globals.GetResourceManager("English");
                         this.eFontFamily = new FontFamily("QualerixEng01");
                         this.eFontSize = 12;
                         LanguageCode = 0;
                         break;
                 }
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 frlang();
             }
             catch (Exception ex)
@@ -280,41 +280,41 @@ namespace DrariVo
         /// </summary>
         void FrmBioStrip()
         {
-            ag.abr = ag.afb(ag.abq);
-            this.lblDOB.Foreground = new SolidColorBrush(ag.abr.gt);
-            this.bdr.Background = new SolidColorBrush(ag.abr.gs);
-            this.brdrBigBdrMain.Background = new SolidColorBrush(ag.abr.gs);
-            this.brdrBigBdrMiddle.Background = new SolidColorBrush(ag.abr.gs);
-            this.brdrTop2.Background = new SolidColorBrush(ag.abr.gs);
-            grpNow.Foreground = new SolidColorBrush(ag.abr.gt);
-            grpNow.Background = new SolidColorBrush(ag.abr.gs);
-            grpNow.BorderBrush = new SolidColorBrush(ag.abr.gs);
-            btnNow.Foreground = new SolidColorBrush(ag.abr.gt);
-            btnNow.Background = new SolidColorBrush(ag.abr.gs);
-            grpM.Foreground = new SolidColorBrush(ag.abr.gt);
-            grpM.Background = new SolidColorBrush(ag.abr.gs);
-            grpM.BorderBrush = new SolidColorBrush(ag.abr.gs);
-            btnLM.Foreground = new SolidColorBrush(ag.abr.gt);
-            btnLM.Foreground = new SolidColorBrush(ag.abr.gt);
-            btnRM.Foreground = new SolidColorBrush(ag.abr.gt);
-            btnLM.Background = new SolidColorBrush(ag.abr.gs);
-            btnLM.Background = new SolidColorBrush(ag.abr.gs);
-            btnRM.Background = new SolidColorBrush(ag.abr.gs);
-            grpY.Foreground = new SolidColorBrush(ag.abr.gt);
-            grpY.BorderBrush = new SolidColorBrush(ag.abr.gs);
-            btnLY.Foreground = new SolidColorBrush(ag.abr.gt);
-            btnRY.Foreground = new SolidColorBrush(ag.abr.gt);
-            grpY.Background = new SolidColorBrush(ag.abr.gs);
-            btnLY.Background = new SolidColorBrush(ag.abr.gs);
-            btnRY.Background = new SolidColorBrush(ag.abr.gs);
-            grp10Y.Foreground = new SolidColorBrush(ag.abr.gt);
-            grp10Y.BorderBrush = new SolidColorBrush(ag.abr.gs);
-            btnL10Y.Foreground = new SolidColorBrush(ag.abr.gt);
-            btnR10Y.Foreground = new SolidColorBrush(ag.abr.gt);
-            grp10Y.Background = new SolidColorBrush(ag.abr.gs);
-            btnL10Y.Background = new SolidColorBrush(ag.abr.gs);
-            btnR10Y.Background = new SolidColorBrush(ag.abr.gs);
-            grdInfograph.Background = new SolidColorBrush(ag.abr.gs);
+            SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
+            this.lblDOB.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            this.bdr.Background = new SolidColorBrush(SharedState.Theme.gs);
+            this.brdrBigBdrMain.Background = new SolidColorBrush(SharedState.Theme.gs);
+            this.brdrBigBdrMiddle.Background = new SolidColorBrush(SharedState.Theme.gs);
+            this.brdrTop2.Background = new SolidColorBrush(SharedState.Theme.gs);
+            grpNow.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            grpNow.Background = new SolidColorBrush(SharedState.Theme.gs);
+            grpNow.BorderBrush = new SolidColorBrush(SharedState.Theme.gs);
+            btnNow.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            btnNow.Background = new SolidColorBrush(SharedState.Theme.gs);
+            grpM.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            grpM.Background = new SolidColorBrush(SharedState.Theme.gs);
+            grpM.BorderBrush = new SolidColorBrush(SharedState.Theme.gs);
+            btnLM.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            btnLM.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            btnRM.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            btnLM.Background = new SolidColorBrush(SharedState.Theme.gs);
+            btnLM.Background = new SolidColorBrush(SharedState.Theme.gs);
+            btnRM.Background = new SolidColorBrush(SharedState.Theme.gs);
+            grpY.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            grpY.BorderBrush = new SolidColorBrush(SharedState.Theme.gs);
+            btnLY.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            btnRY.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            grpY.Background = new SolidColorBrush(SharedState.Theme.gs);
+            btnLY.Background = new SolidColorBrush(SharedState.Theme.gs);
+            btnRY.Background = new SolidColorBrush(SharedState.Theme.gs);
+            grp10Y.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            grp10Y.BorderBrush = new SolidColorBrush(SharedState.Theme.gs);
+            btnL10Y.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            btnR10Y.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            grp10Y.Background = new SolidColorBrush(SharedState.Theme.gs);
+            btnL10Y.Background = new SolidColorBrush(SharedState.Theme.gs);
+            btnR10Y.Background = new SolidColorBrush(SharedState.Theme.gs);
+            grdInfograph.Background = new SolidColorBrush(SharedState.Theme.gs);
         }
         void FrmBioFont()
         {

@@ -25,7 +25,7 @@ namespace DrariVo
         public FrmBooks()
         {
             this.InitializeComponent();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace DrariVo
         /// </summary>
         int SelectInterval = 3;
         string BookUrlStart = string.Empty;
-        string ImagePath = Path.Combine(ag.abv, @"Database\Images\Books");
+        string ImagePath = Path.Combine(SharedState.MainPath, @"Database\Images\Books");
         System.Data.SqlClient.SqlConnection scon;
         /// <summary>
         /// GetImages adds one entry per catalogue row, with its id and url_name, and both languages
@@ -43,7 +43,7 @@ namespace DrariVo
 
         private void UserControl_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            BookUrlStart = Path.Combine(ag.abv, @"Help\Books");
+            BookUrlStart = Path.Combine(SharedState.MainPath, @"Help\Books");
             // Hindi covers must stay in ListBox1 because setbox chooses the list by the button
             // name containing "ListBox1".
             ListBox1.ItemsSource = GetImages("Hindi");
@@ -159,15 +159,15 @@ namespace DrariVo
             }
             // Any mode other than "IModePaid" is reported as free.
             string modeName = "IModeFree";
-            if (ag.acs == "IModePaid")
+            if (SharedState.acs == "IModePaid")
                 modeName = "IModePaid";
 
             string bookOnLine = "http://www.ixrezo.example/en/books";
 
-            string toEncode = "UserName=" + ag.ace
-                                    + "&MobileNo=" + ag.acg
-                                    + "&EmailId=" + ag.acf
-                                    + "&SoftwareSerial=" + ag.aer
+            string toEncode = "UserName=" + SharedState.ace
+                                    + "&MobileNo=" + SharedState.acg
+                                    + "&EmailId=" + SharedState.acf
+                                    + "&SoftwareSerial=" + SharedState.aer
                                     + "&BookUrl=" + imgname + @"&PaymentStatus=" + modeName;
 
             
@@ -342,7 +342,7 @@ namespace DrariVo
             string temp1 = "<db-user>", temp2 = "<db-password>";
             bool valid=true;
 
-            string constr = "Network Library=DBMSSOCN;Data Source=" + ag.acz + ";Initial catalog=ixrezo;User ID=" + temp1 + ";Password=" + temp2;
+            string constr = "Network Library=DBMSSOCN;Data Source=" + SharedState.acz + ";Initial catalog=ixrezo;User ID=" + temp1 + ";Password=" + temp2;
             try
             {
                 scon = new System.Data.SqlClient.SqlConnection(constr);

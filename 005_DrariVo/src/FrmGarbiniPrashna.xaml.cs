@@ -22,13 +22,13 @@ namespace DrariVo
         public FrmGarbiniPrashna()
         {
             InitializeComponent();
-            Background = ag.aei;
+            Background = SharedState.ScreenBackground;
         }
 
         /// <summary>
         /// Every Indian-language code maps to the Hindi texts and font, and anything else maps to
         /// English. LanguageCode is then overwritten, so the help dialog only ever receives Hindi
-        /// or English. ag.abm is shared, so this also switches the application-wide
+        /// or English. SharedState.LanguageName is shared, so this also switches the application-wide
         /// font list.
         /// </summary>
         internal void LanguageComp()
@@ -47,7 +47,7 @@ namespace DrariVo
                     case (byte)EnumLanguage.Panjabi:
                     case (byte)EnumLanguage.Bengali:
                         {
-                            ag.abm = "Hindi";
+                            SharedState.LanguageName = "Hindi";
                             rmLeophilos = Globals.GetResourceManager("Hindi");
                             myeng = new FontFamily("LeoPalmHindi01K010");
                             // FSs is the base size, and the header is drawn at 1.5 times it (18
@@ -59,7 +59,7 @@ namespace DrariVo
 
                     default:
                         {
-                            ag.abm = "English";
+                            SharedState.LanguageName = "English";
                             rmLeophilos = Globals.GetResourceManager("English");
                             myeng = new FontFamily("LeopalmEng01");
                             FSs = 12;
@@ -68,9 +68,9 @@ namespace DrariVo
                         break;
                 }
 
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afe();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadColours();
+                SharedState.LoadColours();
                 ConvertLang35();
             }
             catch (Exception ex)
@@ -89,12 +89,12 @@ namespace DrariVo
                 _SelectedPlanet.ClearValue(Control.BackgroundProperty);
                 _SelectedPlanet.Foreground = Brushes.Black;
                 // Entry 16 of the separator-delimited Modules list is this screen's title.
-                lblHeader.Content = rmLeophilos.GetString("Modules").Split(ag.aeh)[16];
+                lblHeader.Content = rmLeophilos.GetString("Modules").Split(SharedState.ItemSeparator)[16];
                 txtbiniSwaladi.Text = rmLeophilos.GetString("headGarbhini");
                 // Labels are assigned by child order, not by Tag. The list needs at least as many
                 // entries as grdPlanets has buttons; a shorter list throws here and leaves the
                 // remaining buttons unlabelled.
-                string[] planets = rmLeophilos.GetString("planetsGarbhini").Split(ag.aeh);
+                string[] planets = rmLeophilos.GetString("planetsGarbhini").Split(SharedState.ItemSeparator);
                 for (int i = 0; i < grdPlanets.Children.Count; i++)
                 {
                     Button planet = (Button)grdPlanets.Children[i];

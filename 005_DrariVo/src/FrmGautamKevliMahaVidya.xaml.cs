@@ -22,7 +22,7 @@ namespace DrariVo
         public FrmGautamKevliMahaVidya()
         {
             InitializeComponent();
-            Background = ag.aei;
+            Background = SharedState.ScreenBackground;
         }
 
         /// <summary>
@@ -62,14 +62,14 @@ namespace DrariVo
             btn.Foreground = Brushes.White;
             // Tag 0 to 26 indexes the GautamKevli list, one less than the number shown on the
             // button. The resource therefore needs 27 entries, or a click throws here.
-            txtbiniSwaladi.Text = rmLeophilos.GetString("GautamKevli").Split(ag.aeh)[Convert.ToInt32(btn.Tag.ToString())];
+            txtbiniSwaladi.Text = rmLeophilos.GetString("GautamKevli").Split(SharedState.ItemSeparator)[Convert.ToInt32(btn.Tag.ToString())];
             _SelectedPlanet = null;
             _SelectedPlanet = btn;
         }
 
         /// <summary>
         /// Indian-language codes use the Hindi texts and font, and all others use English.
-        /// LanguageCode is overwritten with the result, and the shared ag.abm and
+        /// LanguageCode is overwritten with the result, and the shared SharedState.LanguageName and
         /// font list change with it.
         /// </summary>
         internal void LanguageComp()
@@ -88,7 +88,7 @@ namespace DrariVo
                     case (byte)EnumLanguage.Panjabi:
                     case (byte)EnumLanguage.Bengali:
                         {
-                            ag.abm = "Hindi";
+                            SharedState.LanguageName = "Hindi";
                             rmLeophilos = Globals.GetResourceManager("Hindi");
                             myeng = new FontFamily("LeoPalmHindi01K010");
                             FSs = 18;
@@ -98,7 +98,7 @@ namespace DrariVo
 
                     default:
                         {
-                            ag.abm = "English";
+                            SharedState.LanguageName = "English";
                             rmLeophilos = Globals.GetResourceManager("English");
                             myeng = new FontFamily("LeopalmEng01");
                             FSs = 12;
@@ -107,9 +107,9 @@ namespace DrariVo
                         break;
                 }
 
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afe();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadColours();
+                SharedState.LoadColours();
                 ConvertLang35();
             }
             catch (Exception ex)
@@ -128,7 +128,7 @@ namespace DrariVo
                 _SelectedPlanet.Foreground = Brushes.Black;
                 txtbiniSwaladi.Text = rmLeophilos.GetString("headGautam");
 				// Entry 1 of the Modules list is this screen's title.
-				lblHeader.Content = rmLeophilos.GetString("Modules").Split(ag.aeh)[1];
+				lblHeader.Content = rmLeophilos.GetString("Modules").Split(SharedState.ItemSeparator)[1];
                 AppyFont();
             }
             catch (Exception ex)

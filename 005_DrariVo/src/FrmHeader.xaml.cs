@@ -58,12 +58,12 @@ namespace DrariVo
                 ShowSerialNumber();
                 // The validity label stays hidden unless programMode exactly equals "IModePaid".
                 lblModePaidValidUpto.Visibility = Visibility.Hidden;
-                if(ag.acs == "IModePaid")
+                if(SharedState.acs == "IModePaid")
                 {
                     lblModePaidValidUpto.Content = "Valid Upto: " + Variables.licValidUpto;
                     lblModePaidValidUpto.Visibility = Visibility.Visible;
                 }
-                ag.afd();
+                SharedState.LoadFonts();
                 // This needs at least one row marked selected. Its theme name is also used as the
                 // folder name for theme images.
                 string themes = DBModule.GetExecuteScalar("select themes from thememaster where selected = 'True'", "LeoMaster").ToString();
@@ -136,7 +136,7 @@ namespace DrariVo
             para.TextAlignment = TextAlignment.Center;
             para.Foreground = new SolidColorBrush(Colors.White);
             para.Inlines.Add(new Bold(new Run("S.No.: ")));
-            para.Inlines.Add(new Run(ag.aer));
+            para.Inlines.Add(new Run(SharedState.aer));
             para.Margin = new Thickness(0);
             flowDocument.Blocks.Add(para);
             rtbSNo.Document = flowDocument;
@@ -463,7 +463,7 @@ namespace DrariVo
                 // Theme images are read from Database\Images\Themes\<theme> under the application
                 // path. Any exception from the main window setters or the header image switches
                 // every image to the embedded resources instead.
-                strPathSelectedImage = System.IO.Path.Combine(new string[] { ag.abv, "Database", "Images", "Themes", themes });
+                strPathSelectedImage = System.IO.Path.Combine(new string[] { SharedState.MainPath, "Database", "Images", "Themes", themes });
 
                 oScheme.SetTitleBarBrush(System.IO.Path.Combine(strPathSelectedImage, "icon-title-bg.png"));
                 oScheme.SetBgImage(System.IO.Path.Combine(strPathSelectedImage, "bg.jpg"));
@@ -509,7 +509,7 @@ namespace DrariVo
                    
                     uc.Background = null;
 
-                    uc.Background = ag.aei;
+                    uc.Background = SharedState.ScreenBackground;
 
                     if (uc.GetType() == typeof(FrmHorary))
                     {
@@ -521,7 +521,7 @@ namespace DrariVo
                               
                                 uchilds.Background = null;
 
-                                uchilds.Background = ag.aei;
+                                uchilds.Background = SharedState.ScreenBackground;
                             }
                         }
                     }
@@ -575,7 +575,7 @@ namespace DrariVo
                 switch (lCode)
                 {
                     case 2:
-                        ag.abm = "Gujarati";
+                        SharedState.LanguageName = "Gujarati";
                         rm = Globals.GetResourceManager("Gujarati");
                         this.fontFamily = new FontFamily(Enum.Fonts.LeoPalmGuj.ToString());
                         this.fontSize = 18;
@@ -588,14 +588,14 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         rm = Globals.GetResourceManager("Hindi");
                         fontFamily = new System.Windows.Media.FontFamily(Enum.Fonts.LeoPalmHindi01K010.ToString());
                         fontSize = 18;
                         lCode = (byte)1;
                         break;
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         rm = Globals.GetResourceManager("English");
                         fontFamily = new System.Windows.Media.FontFamily(Enum.Fonts.LeopalmEng01.ToString());
                         fontSize = 12;
@@ -605,9 +605,9 @@ namespace DrariVo
 
                 // programLanguage must be set by the switch before this line, because the query
                 // filters fonts by it. Only schemes with schselect of 1 or more are loaded.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 ChangeControlLanguage();
             }
             catch (Exception exc)
@@ -705,43 +705,43 @@ namespace DrariVo
         {
             if (themes == Enum.Themes.Astro.ToString())
             {
-                ag.abq = "Purple-1";
+                SharedState.ColourScheme = "Purple-1";
             }
             else if (themes == Enum.Themes.Cloud.ToString())
             {
-                ag.abq = "Blue-1";
+                SharedState.ColourScheme = "Blue-1";
             }
             else if (themes == Enum.Themes.Crystal.ToString())
             {
-                ag.abq = "Purple-2";
+                SharedState.ColourScheme = "Purple-2";
             }
             else if (themes == Enum.Themes.Grass.ToString())
             {
-                ag.abq = "Green-1";
+                SharedState.ColourScheme = "Green-1";
             }
             else if (themes == Enum.Themes.Leaf.ToString())
             {
-                ag.abq = "Green-1";
+                SharedState.ColourScheme = "Green-1";
             }
             else if (themes == Enum.Themes.Ocean.ToString())
             {
-                ag.abq = Enum.ControlColor.SkyBlue.ToString();
+                SharedState.ColourScheme = Enum.ControlColor.SkyBlue.ToString();
             }
             else if (themes == Enum.Themes.Ruby.ToString())
             {
-                ag.abq = Enum.ControlColor.Red.ToString();
+                SharedState.ColourScheme = Enum.ControlColor.Red.ToString();
             }
             else if (themes == Enum.Themes.Standard.ToString())
             {
-                ag.abq = Enum.ControlColor.Yellow.ToString();
+                SharedState.ColourScheme = Enum.ControlColor.Yellow.ToString();
             }
             else if (themes == Enum.Themes.Sunflower.ToString())
             {
-                ag.abq = Enum.ControlColor.Standard.ToString();
+                SharedState.ColourScheme = Enum.ControlColor.Standard.ToString();
             }
             else if (themes == Enum.Themes.Wave.ToString())
             {
-                ag.abq = Enum.ControlColor.Standard.ToString();
+                SharedState.ColourScheme = Enum.ControlColor.Standard.ToString();
             }
             
         }

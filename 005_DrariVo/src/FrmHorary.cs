@@ -28,7 +28,7 @@ namespace DrariVo {
         private void UserControl_Loaded(object sender, RoutedEventArgs e) {
             // set button style
             SetButtonStyle();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
 
         private void Button_Click(object sender, RoutedEventArgs e) {
@@ -63,16 +63,16 @@ namespace DrariVo {
                     case 7:
                     case 8:
                     case 9:
-                        // This is shared state in ag, so the choice made here also applies
+                        // This is shared state in SharedState, so the choice made here also applies
                         // to any other screen that reads it. It must be set before the query
                         // below, which embeds it.
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         ResText = Globals.GetResourceManager("Hindi");
                         LeoFont = new FontFamily("LeoPalmHindi01K010");
                         this.fs = 18;
                         break;
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         ResText = Globals.GetResourceManager("English");
                         LeoFont = new FontFamily("LeopalmEng01");
                         this.fs = 12;
@@ -80,9 +80,9 @@ namespace DrariVo {
                 }
 
                 // load fonts & unicodes into memory
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 // This runs last because it reads ResText, which is assigned in the switch above.
                 SetFontToAll();
             }
@@ -96,7 +96,7 @@ namespace DrariVo {
         private void SetFontToAll() {
             try {
                 string strComma = ResText.GetString("Comma");
-                string[] resulta = ResText.GetString("Modules").Split(new char[] { ag.aeh });
+                string[] resulta = ResText.GetString("Modules").Split(new char[] { SharedState.ItemSeparator });
 
                 // menu labels and their tooltips are from 1 to 19
                 Label[] menuLabels = {
@@ -146,45 +146,45 @@ namespace DrariVo {
         private void SetFontStyle() {
             try {
                 // set content font
-                LVMenu1.FontFamily = ag.abr.iz;
+                LVMenu1.FontFamily = SharedState.Theme.iz;
                 LVMenu1.FontSize = this.fs;
-                LVMenu2.FontFamily = ag.abr.iz;
+                LVMenu2.FontFamily = SharedState.Theme.iz;
                 LVMenu2.FontSize = this.fs;
-                LVMenu3.FontFamily = ag.abr.iz;
+                LVMenu3.FontFamily = SharedState.Theme.iz;
                 LVMenu3.FontSize = this.fs;
-                LVMenu4.FontFamily = ag.abr.iz;
+                LVMenu4.FontFamily = SharedState.Theme.iz;
                 LVMenu4.FontSize = this.fs;
-                LVMenu5.FontFamily = ag.abr.iz;
+                LVMenu5.FontFamily = SharedState.Theme.iz;
                 LVMenu5.FontSize = this.fs;
-                LVMenu6.FontFamily = ag.abr.iz;
+                LVMenu6.FontFamily = SharedState.Theme.iz;
                 LVMenu6.FontSize = this.fs;
-                LVMenu7.FontFamily = ag.abr.iz;
+                LVMenu7.FontFamily = SharedState.Theme.iz;
                 LVMenu7.FontSize = this.fs;
-                LVMenu8.FontFamily = ag.abr.iz;
+                LVMenu8.FontFamily = SharedState.Theme.iz;
                 LVMenu8.FontSize = this.fs;
-                LVMenu9.FontFamily = ag.abr.iz;
+                LVMenu9.FontFamily = SharedState.Theme.iz;
                 LVMenu9.FontSize = this.fs;
-                LVMenu10.FontFamily = ag.abr.iz;
+                LVMenu10.FontFamily = SharedState.Theme.iz;
                 LVMenu10.FontSize = this.fs;
-                LVMenu11.FontFamily = ag.abr.iz;
+                LVMenu11.FontFamily = SharedState.Theme.iz;
                 LVMenu11.FontSize = this.fs;
-                LVMenu12.FontFamily = ag.abr.iz;
+                LVMenu12.FontFamily = SharedState.Theme.iz;
                 LVMenu12.FontSize = this.fs;
-                LVMenu13.FontFamily = ag.abr.iz;
+                LVMenu13.FontFamily = SharedState.Theme.iz;
                 LVMenu13.FontSize = this.fs;
-                LVMenu14.FontFamily = ag.abr.iz;
+                LVMenu14.FontFamily = SharedState.Theme.iz;
                 LVMenu14.FontSize = this.fs;
-                LVMenu15.FontFamily = ag.abr.iz;
+                LVMenu15.FontFamily = SharedState.Theme.iz;
                 LVMenu15.FontSize = this.fs;
-                LVMenu16.FontFamily = ag.abr.iz;
+                LVMenu16.FontFamily = SharedState.Theme.iz;
                 LVMenu16.FontSize = this.fs;
-                LVMenu17.FontFamily = ag.abr.iz;
+                LVMenu17.FontFamily = SharedState.Theme.iz;
                 LVMenu17.FontSize = this.fs;
-                LVMenu18.FontFamily = ag.abr.iz;
+                LVMenu18.FontFamily = SharedState.Theme.iz;
                 LVMenu18.FontSize = this.fs;
-                LVMenu19.FontFamily = ag.abr.iz;
+                LVMenu19.FontFamily = SharedState.Theme.iz;
                 LVMenu19.FontSize = this.fs;
-                LVMenu20.FontFamily = ag.abr.iz;
+                LVMenu20.FontFamily = SharedState.Theme.iz;
                 LVMenu20.FontSize = this.fs;
             }
             catch (Exception ex) {

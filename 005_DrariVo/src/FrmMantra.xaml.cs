@@ -71,12 +71,12 @@ namespace DrariVo {
                 sldmantra.Value = sldmantra.Value + 1;
             };
 
-            this.Background = ag.aei;
-            InputLanguageSelector.LanguageSelector.SetKeyBoardLanguage(ag.abm);
+            this.Background = SharedState.ScreenBackground;
+            InputLanguageSelector.LanguageSelector.SetKeyBoardLanguage(SharedState.LanguageName);
         }
         private void frmMatra_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            mPath = System.IO.Path.Combine(ag.abv, @"Database\Mantra");
+            mPath = System.IO.Path.Combine(SharedState.MainPath, @"Database\Mantra");
             SetControlsLanguageFont();
         }
 
@@ -109,19 +109,19 @@ namespace DrariVo {
                     case (byte)EnumLanguage.Tamil:
                     case (byte)EnumLanguage.Telegu:
                     case (byte)EnumLanguage.Malayalam:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         RM = Globals.GetResourceManager("Hindi");
                         ContentFontSize = 18; //18
                         break;
                     default:
-                        ag.abm = "English";
-                        RM = Globals.GetResourceManager(ag.abm);
+                        SharedState.LanguageName = "English";
+                        RM = Globals.GetResourceManager(SharedState.LanguageName);
                         ContentFontSize = 12;
                         break;
                 }
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
 
                 SetLanguageFont();
             }

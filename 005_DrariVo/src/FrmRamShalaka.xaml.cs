@@ -29,7 +29,7 @@ namespace DrariVo
         public FrmRamShalaka()
         {
             InitializeComponent();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
 
         void btns_Click(object sender, System.Windows.RoutedEventArgs e)
@@ -38,7 +38,7 @@ namespace DrariVo
             cfill();
             // The grid letters always come from the Hindi resources, whatever the language. The
             // string must split into at least 225 parts, or the loop throws here with no catch.
-            string[] a = Globals.GetResourceManager("Hindi").GetString("RamMatrix").Split(ag.aeh);
+            string[] a = Globals.GetResourceManager("Hindi").GetString("RamMatrix").Split(SharedState.ItemSeparator);
             for (int i = 0; i < 15; i++)
             {
                 for (int j = 0; j < 15; j++)
@@ -69,14 +69,14 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi"; rm = Globals.GetResourceManager(ag.abm);
+                        SharedState.LanguageName = "Hindi"; rm = Globals.GetResourceManager(SharedState.LanguageName);
                         lblfont = new FontFamily("LeoPalmHindi01K010");
                         fonts = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.abm = "English";
-                        rm = Globals.GetResourceManager(ag.abm);//english 
+                        SharedState.LanguageName = "English";
+                        rm = Globals.GetResourceManager(SharedState.LanguageName);//english 
                         lblfont = new FontFamily("LeopalmEng01");
                         fonts = 12;
                         LanguageCode = 0;
@@ -84,9 +84,9 @@ namespace DrariVo
                 }
 
                 // Apostrophes are doubled so the title cannot end the quoted literal early.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm.Replace("'", "''") + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName.Replace("'", "''") + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 fill();
             }
             catch (Exception e)
@@ -102,7 +102,7 @@ namespace DrariVo
                 btncol.ClearValue(Button.BackgroundProperty);
                 btncol.Foreground = Brushes.Black;
                 txt.Text = rm.GetString("headRamal");
-                lbl.Content = rm.GetString("Modules").Split(ag.aeh)[0];
+                lbl.Content = rm.GetString("Modules").Split(SharedState.ItemSeparator)[0];
                 fontapply();
             }
             catch (Exception e)
@@ -171,7 +171,7 @@ namespace DrariVo
             string[] str = btn.Tag.ToString().Split('x');
             // The cell number taken mod 9 picks one of nine texts: row 2, column 3 gives 33 % 9 =
             // 6. RamShalaka needs at least nine parts.
-            txt.Text = rm.GetString("RamShalaka").Split(ag.aeh)[(Convert.ToInt32(str[0]) * 15 + Convert.ToInt32(str[1])) % 9];
+            txt.Text = rm.GetString("RamShalaka").Split(SharedState.ItemSeparator)[(Convert.ToInt32(str[0]) * 15 + Convert.ToInt32(str[1])) % 9];
             btncol = null;
             btncol = btn;
         }

@@ -19,7 +19,7 @@ namespace DrariVo
         public FrmRamalNakshatra()
         {
             InitializeComponent();
-            Background = ag.aei;
+            Background = SharedState.ScreenBackground;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
@@ -54,9 +54,9 @@ namespace DrariVo
             btnClicked.Foreground = Brushes.Black;
             bt.Background = Brushes.Red;
             bt.Foreground = Brushes.White;
-            // Tags 0 to 27 index the ag.aeh-split "Nakshatra" text, so that text needs at least 28
+            // Tags 0 to 27 index the SharedState.ItemSeparator-split "Nakshatra" text, so that text needs at least 28
             // entries.
-            txtBlock.Text = rm.GetString("Nakshatra").Split(ag.aeh)[Convert.ToInt32(bt.Tag.ToString())];
+            txtBlock.Text = rm.GetString("Nakshatra").Split(SharedState.ItemSeparator)[Convert.ToInt32(bt.Tag.ToString())];
             btnClicked = null;
             btnClicked = bt;
         }
@@ -80,14 +80,14 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         rm = Globals.GetResourceManager("Hindi");
                         fd = new FontFamily("LeoPalmHindi01K010");
                         fs = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         rm = Globals.GetResourceManager("English");
                         fd = new FontFamily("LeopalmEng01");
                         fs = 12;
@@ -96,10 +96,10 @@ namespace DrariVo
 
                 }
 
-                // Must follow the switch, since the query reads the ag.abm just set.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                // Must follow the switch, since the query reads the SharedState.LanguageName just set.
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
 
                 SetClickState();
             }
@@ -117,9 +117,9 @@ namespace DrariVo
                 // A language change drops any red highlight from the last pressed button.
                 btnClicked.ClearValue(Control.BackgroundProperty);
                 btnClicked.Foreground = Brushes.Black;
-                lblModule.Content = rm.GetString("Modules").Split(ag.aeh)[13];
+                lblModule.Content = rm.GetString("Modules").Split(SharedState.ItemSeparator)[13];
                 txtBlock.Text = rm.GetString("resultNak");
-                string[] @str = rm.GetString("btnNak").Split(ag.aeh);
+                string[] @str = rm.GetString("btnNak").Split(SharedState.ItemSeparator);
                 // Children are walked in XAML order, which matches the Tag order, so "btnNak"
                 // needs at least 28 entries.
                 for (int i = 0; i < gridClick.Children.Count; i++)

@@ -22,7 +22,7 @@ namespace DrariVo
         public FrmRamalNumber()
         {
             InitializeComponent();
-            Background = ag.aei;
+            Background = SharedState.ScreenBackground;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
@@ -78,7 +78,7 @@ namespace DrariVo
                 // needs 25 entries, 0 to 24.
                 Subnum = Subnum + Convert.ToInt32(bt.Content.ToString()) - 1;
 
-                txtBlock.Text = rm.GetString("NumberRamal").Split(ag.aeh)[Subnum];
+                txtBlock.Text = rm.GetString("NumberRamal").Split(SharedState.ItemSeparator)[Subnum];
                 // Resetting to -1 stops a second pick from being reused without a new first pick.
                 Subnum = -1;
             }
@@ -125,14 +125,14 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         rm = Globals.GetResourceManager("Hindi");
                         fd = new FontFamily("LeoPalmHindi01K010");
                         fs = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         rm = Globals.GetResourceManager("English");
                         fd = new FontFamily("LeopalmEng01");
                         fs = 12;
@@ -141,9 +141,9 @@ namespace DrariVo
 
                 }
 
-                ag.abp =  ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme =  SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
 
                 SetFontProperty();
             }
@@ -158,7 +158,7 @@ namespace DrariVo
         {
             try
             {
-                lblModule.Content = rm.GetString("Modules").Split(ag.aeh)[17];
+                lblModule.Content = rm.GetString("Modules").Split(SharedState.ItemSeparator)[17];
                 btnBack.Content = rm.GetString("tarotAgain");
                 txtBlock.Text = rm.GetString("headNumber");
                 

@@ -29,7 +29,7 @@ namespace DrariVo
         public FrmRamalPrashna()
         {
             InitializeComponent();
-            this.Background = (SolidColorBrush)ag.aei;
+            this.Background = (SolidColorBrush)SharedState.ScreenBackground;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
@@ -55,7 +55,7 @@ namespace DrariVo
         }
 
         /// <summary>
-        /// The shared ag.abm must be set first because the font query below reads it.
+        /// The shared SharedState.LanguageName must be set first because the font query below reads it.
         /// The screen is relabelled last.
         /// </summary>
         internal void FontLangChange()
@@ -73,7 +73,7 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                            ag.abm = "Hindi";
+                            SharedState.LanguageName = "Hindi";
                             ResourceMgr = Globals.GetResourceManager("Hindi");
                             _fontFamily = new FontFamily("LeoPalmHindi01K010");
                             _fontSize = 18;
@@ -81,7 +81,7 @@ namespace DrariVo
                     break;
 
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         ResourceMgr = Globals.GetResourceManager("English");
                         _fontFamily = new FontFamily("LeopalmEng01");
                         _fontSize = 12;
@@ -89,9 +89,9 @@ namespace DrariVo
                     break;
                 }
                 
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
 
                 setFontValue();
             }
@@ -115,14 +115,14 @@ namespace DrariVo
                 _previousSelectedButton.Foreground = Brushes.Black;
 
                 textboxValue.Text = ResourceMgr.GetString("headRamal");
-                lblFrmName.Content = ResourceMgr.GetString("Modules").Split(new Char[] { ag.aeh })[4];
+                lblFrmName.Content = ResourceMgr.GetString("Modules").Split(new Char[] { SharedState.ItemSeparator })[4];
 
                 //cmbMenu
                 String[] cmbRamalDetail;
                 // Fields 0-3 fill the combo, 4-19 label the 16 buttons of RamadiGr1, 20-31 label
                 // the 12 of RamadiGr2, and 32-47 label the 16 of RamadiGr3. The resource therefore
                 // needs at least 48 fields.
-                cmbRamalDetail = ResourceMgr.GetString("RamadiSelect").Split(new Char[] { ag.aeh });
+                cmbRamalDetail = ResourceMgr.GetString("RamadiSelect").Split(new Char[] { SharedState.ItemSeparator });
 
                 cmbRamalMenu.Items.Clear();
 
@@ -241,7 +241,7 @@ namespace DrariVo
             btn.Foreground = Brushes.White;
             // Removes the six letters "Ramadi" from the name, so Ramadi1 to Ramadi16 map to fields
             // 0 to 15.
-            textboxValue.Text = ResourceMgr.GetString("Ramadi1").Split(new Char[] { ag.aeh })[Convert.ToInt32(btn.Name.Remove(0, 6)) - 1];
+            textboxValue.Text = ResourceMgr.GetString("Ramadi1").Split(new Char[] { SharedState.ItemSeparator })[Convert.ToInt32(btn.Name.Remove(0, 6)) - 1];
             _previousSelectedButton = null; 
             _previousSelectedButton = btn;
         }
@@ -255,7 +255,7 @@ namespace DrariVo
             btn.Background = Brushes.Red;
             btn.Foreground = Brushes.White;
             // Group 2 names start at 17, so Ramadi20 gives field 3 of Ramadi2.
-            textboxValue.Text = ResourceMgr.GetString("Ramadi2").Split(new Char[] { ag.aeh })[Convert.ToInt32(btn.Name.Remove(0, 6)) - 17];
+            textboxValue.Text = ResourceMgr.GetString("Ramadi2").Split(new Char[] { SharedState.ItemSeparator })[Convert.ToInt32(btn.Name.Remove(0, 6)) - 17];
             _previousSelectedButton = null;
             _previousSelectedButton = btn;
         }
@@ -269,7 +269,7 @@ namespace DrariVo
             btn.Background = Brushes.Red;
             btn.Foreground = Brushes.White;
             // Group 3 names start at 29, so Ramadi44 gives field 15 of Ramadi3.
-            textboxValue.Text = ResourceMgr.GetString("Ramadi3").Split(new Char[] { ag.aeh })[Convert.ToInt32(btn.Name.Remove(0, 6)) - 29];
+            textboxValue.Text = ResourceMgr.GetString("Ramadi3").Split(new Char[] { SharedState.ItemSeparator })[Convert.ToInt32(btn.Name.Remove(0, 6)) - 29];
             _previousSelectedButton = null;
             _previousSelectedButton = btn;
         }

@@ -23,7 +23,7 @@ namespace DrariVo
         public FrmRamalShakunavli()
         {
             InitializeComponent();
-            this.Background = (SolidColorBrush)ag.aei;
+            this.Background = (SolidColorBrush)SharedState.ScreenBackground;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
@@ -63,7 +63,7 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                            ag.abm = "Hindi";
+                            SharedState.LanguageName = "Hindi";
                             ResourceMgr = Globals.GetResourceManager("Hindi");
                             _fontFamily = new FontFamily("LeoPalmHindi01K010");
                             _fontSize = 18;
@@ -71,7 +71,7 @@ namespace DrariVo
                         break;
 
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         ResourceMgr = Globals.GetResourceManager("English");
                         _fontFamily = new FontFamily("LeopalmEng01");
                         _fontSize = 12;
@@ -79,9 +79,9 @@ namespace DrariVo
                         break;
                 }
                 
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
 
                 setFontValue();
             }
@@ -100,12 +100,12 @@ namespace DrariVo
                 _previousSelectedButton.Foreground = Brushes.Black;
 
                 // Field 15 of Modules is this screen's title.
-                lblFrmName.Content = ResourceMgr.GetString("Modules").Split(new Char[] { ag.aeh })[15];
+                lblFrmName.Content = ResourceMgr.GetString("Modules").Split(new Char[] { SharedState.ItemSeparator })[15];
 
                 textboxValue.Text = ResourceMgr.GetString("headRamal");
                 
                 String[] cmbRamalDetail;
-                cmbRamalDetail = ResourceMgr.GetString("btnRamal").Split(new Char[] { ag.aeh });
+                cmbRamalDetail = ResourceMgr.GetString("btnRamal").Split(new Char[] { SharedState.ItemSeparator });
 
                 // One label per child in XAML order. Every child of RamadiGr must be a Button, and
                 // btnRamal needs at least as many fields as there are children, 16 here.
@@ -154,7 +154,7 @@ namespace DrariVo
             btn.Foreground = Brushes.White;
             // The buttons have no names, so Tag carries the answer index directly. Tags 0 to 15
             // pick fields 0 to 15 of RamalShakunavali.
-            textboxValue.Text = ResourceMgr.GetString("RamalShakunavali").Split(new Char[] { ag.aeh })[Convert.ToInt32(btn.Tag.ToString())];
+            textboxValue.Text = ResourceMgr.GetString("RamalShakunavali").Split(new Char[] { SharedState.ItemSeparator })[Convert.ToInt32(btn.Tag.ToString())];
             _previousSelectedButton = null;
             _previousSelectedButton = btn;
         }

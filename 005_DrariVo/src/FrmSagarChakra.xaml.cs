@@ -25,7 +25,7 @@ namespace DrariVo
         public FrmSagarChakra()
         {
             InitializeComponent();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
@@ -63,7 +63,7 @@ namespace DrariVo
             btn.Foreground = Brushes.White;
             // Tag runs 0 to 52 and matches each button's child position. The glyph str[n] and text
             // n therefore belong to the same button, and Sagar needs 53 parts.
-            txt.Text = rm.GetString("Sagar").Split(ag.aeh)[Convert.ToInt32(btn.Tag.ToString())];
+            txt.Text = rm.GetString("Sagar").Split(SharedState.ItemSeparator)[Convert.ToInt32(btn.Tag.ToString())];
             btncol = null;
             btncol = btn;
         }
@@ -85,14 +85,14 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi"; rm = Globals.GetResourceManager(ag.abm);
+                        SharedState.LanguageName = "Hindi"; rm = Globals.GetResourceManager(SharedState.LanguageName);
                         lblfont = new FontFamily("LeoPalmHindi01K010");
                         fonts = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.abm = "English";
-                        rm = Globals.GetResourceManager(ag.abm);//english 
+                        SharedState.LanguageName = "English";
+                        rm = Globals.GetResourceManager(SharedState.LanguageName);//english 
                         lblfont = new FontFamily("LeopalmEng01");
                         fonts = 12;
                         LanguageCode = 0;
@@ -100,9 +100,9 @@ namespace DrariVo
                 }
 
                 // Apostrophes are doubled so the title cannot end the quoted literal early.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm.Replace("'", "''") + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName.Replace("'", "''") + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 fill();
             }
             catch (Exception e)
@@ -118,7 +118,7 @@ namespace DrariVo
                 btncol.Foreground = Brushes.Black;
                 txt.Text = rm.GetString("headSagar");
                 // Entry 11 of Modules is this panel's title, where FrmRamShalaka uses entry 0.
-                lbl.Content = rm.GetString("Modules").Split(ag.aeh)[11];
+                lbl.Content = rm.GetString("Modules").Split(SharedState.ItemSeparator)[11];
                 fontapply();
             }
             catch (Exception e)

@@ -21,7 +21,7 @@ namespace DrariVo
         public FrmSantanPrashna()
         {
             InitializeComponent();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
 
         public byte LanguageCode;
@@ -73,13 +73,13 @@ namespace DrariVo
             // Example: house 5 takes segment index 4 of the "Santan" list, which needs 12 entries.
             if (houseNumber > 0 && houseNumber < 13)
             {
-                txtAns.Text = GetResource.GetString("Santan").Split(ag.aeh)[houseNumber - 1];
+                txtAns.Text = GetResource.GetString("Santan").Split(SharedState.ItemSeparator)[houseNumber - 1];
             }
         }
 
         /// <summary>
         /// Codes 1 to 9 all select Hindi and are turned into 1; any other code selects English and
-        /// becomes 0. This also writes shared ag values, not only this control's fields.
+        /// becomes 0. This also writes shared SharedState values, not only this control's fields.
         /// </summary>
         internal void ApplyResource()
         {
@@ -96,14 +96,14 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         GetResource = Globals.GetResourceManager("Hindi");
                         LanguageFontName = new FontFamily("LeoPalmHindi01K010");
                         LanguageFontSize = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         GetResource = Globals.GetResourceManager("English");
                         LanguageFontName = new FontFamily("LeopalmEng01");
                         LanguageFontSize = 12;
@@ -111,9 +111,9 @@ namespace DrariVo
                         break;
                 }
                 // Must follow the switch, because the query reads the LanguageName set just above.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 Load_Data();
             }
             catch (Exception ex)
@@ -129,7 +129,7 @@ namespace DrariVo
                 poly.Fill = Brushes.White;
                 txtAns.Text = GetResource.GetString("headSantan");
                 // The title is the eighth entry, index 7, of the "Modules" list.
-                lblTitle.Content = GetResource.GetString("Modules").Split(ag.aeh)[7];
+                lblTitle.Content = GetResource.GetString("Modules").Split(SharedState.ItemSeparator)[7];
                 ApplyControl();
             }
             catch (Exception ex)

@@ -22,7 +22,7 @@ namespace DrariVo
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // The product serial number goes to the shop page as the Sno query value.
-            webSite.Navigate("http://shop.example?Software=LeoStarFree&Sno=" + ag.aer);
+            webSite.Navigate("http://shop.example?Software=LeoStarFree&Sno=" + SharedState.aer);
         }
 
         private void btnHelpHindi_Click(object sender, RoutedEventArgs e)

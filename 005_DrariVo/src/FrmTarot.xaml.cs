@@ -29,7 +29,7 @@ namespace DrariVo
         public FrmTarot()
         {
             InitializeComponent();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
 
         public byte LanguageCode;
@@ -41,7 +41,7 @@ namespace DrariVo
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            backImage = Path.Combine(ag.abv, "Database\\Images\\Tarot");
+            backImage = Path.Combine(SharedState.MainPath, "Database\\Images\\Tarot");
             ApplyResource();
         }
 
@@ -91,8 +91,8 @@ namespace DrariVo
                     img1.Source = new BitmapImage(new Uri(Path.Combine(backImage, cards[0] + ".png")));
                 }
 
-                btnTitle1.Content = title1 = GetResource.GetString("Tarot").Split(ag.aeh)[cards[0] - 1];
-                txtAns.Text = ans1 = GetResource.GetString("Tarot1").Split(ag.aeh)[cards[0] - 1];
+                btnTitle1.Content = title1 = GetResource.GetString("Tarot").Split(SharedState.ItemSeparator)[cards[0] - 1];
+                txtAns.Text = ans1 = GetResource.GetString("Tarot1").Split(SharedState.ItemSeparator)[cards[0] - 1];
             }
             else txtAns.Text = ans1;
         }
@@ -133,8 +133,8 @@ namespace DrariVo
                 {
                     img2.Source = new BitmapImage(new Uri(Path.Combine(backImage, cards[1] + ".png")));
                 }
-                btnTitle2.Content = title2 = GetResource.GetString("Tarot").Split(ag.aeh)[cards[1] - 1];
-                txtAns.Text = ans2 = GetResource.GetString("Tarot2").Split(ag.aeh)[cards[1] - 1];
+                btnTitle2.Content = title2 = GetResource.GetString("Tarot").Split(SharedState.ItemSeparator)[cards[1] - 1];
+                txtAns.Text = ans2 = GetResource.GetString("Tarot2").Split(SharedState.ItemSeparator)[cards[1] - 1];
             }
             else txtAns.Text = ans2;
         }
@@ -171,8 +171,8 @@ namespace DrariVo
                     img3.Source = new BitmapImage(new Uri(Path.Combine(backImage, cards[2] + ".png")));
                 }
 
-                btnTitle3.Content = title3 = GetResource.GetString("Tarot").Split(ag.aeh)[cards[2] - 1];
-                txtAns.Text = ans3 = GetResource.GetString("Tarot3").Split(ag.aeh)[cards[2] - 1];
+                btnTitle3.Content = title3 = GetResource.GetString("Tarot").Split(SharedState.ItemSeparator)[cards[2] - 1];
+                txtAns.Text = ans3 = GetResource.GetString("Tarot3").Split(SharedState.ItemSeparator)[cards[2] - 1];
             }
         }
 
@@ -220,21 +220,21 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         GetResource = Globals.GetResourceManager("Hindi");
                         LanguageFontName = new FontFamily("LeoPalmHindi01K010");
                         LanguageFontSize = 18;
                         break;
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         GetResource = Globals.GetResourceManager("English");
                         LanguageFontName = new FontFamily("LeopalmEng01");
                         LanguageFontSize = 12;
                         break;
                 }
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 Load_Data();
                 // Runs after Load_Data, so its empty card captions and the headTarot text are what
                 // finally appear.
@@ -270,9 +270,9 @@ namespace DrariVo
         {
             try
             {
-                btnTitle1.FontFamily = btnTitle2.FontFamily = btnTitle3.FontFamily = btnTarotAgain.FontFamily = txtAns.FontFamily = ag.abr.iz;
+                btnTitle1.FontFamily = btnTitle2.FontFamily = btnTitle3.FontFamily = btnTarotAgain.FontFamily = txtAns.FontFamily = SharedState.Theme.iz;
                 // Size is 18 for Hindi and 12 for English. The family comes from
-                // ag.abr, not LanguageFontName.
+                // SharedState.Theme, not LanguageFontName.
                 btnTitle1.FontSize = btnTitle2.FontSize = btnTitle3.FontSize = btnTarotAgain.FontSize = txtAns.FontSize = LanguageFontSize;
             }
             catch (Exception ex)

@@ -20,7 +20,7 @@ namespace DrariVo
         public FrmTeesaYantra()
         {
             InitializeComponent();
-            Background = ag.aei;
+            Background = SharedState.ScreenBackground;
         }
 
         void btnTeesaMoreInfo_Click(object sender, RoutedEventArgs e)
@@ -64,7 +64,7 @@ namespace DrariVo
                 btn.Foreground = Brushes.White;
 
                 // The answer list must hold at least 15 × 30 entries for every reachable index.
-                txtRamalText.Text = rm_1.GetString("TeesaAnswer").Split(ag.aeh)[index];
+                txtRamalText.Text = rm_1.GetString("TeesaAnswer").Split(SharedState.ItemSeparator)[index];
                 btnAutoClone = null;
                 btnAutoClone = btn;
             }
@@ -93,24 +93,24 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi";
-                        rm_1 = Globals.GetResourceManager(ag.abm);
+                        SharedState.LanguageName = "Hindi";
+                        rm_1 = Globals.GetResourceManager(SharedState.LanguageName);
                         FTF = new FontFamily("LeoPalmHindi01K010");
                         fSize1 = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.abm = "English";
-                        rm_1 = Globals.GetResourceManager(ag.abm);
+                        SharedState.LanguageName = "English";
+                        rm_1 = Globals.GetResourceManager(SharedState.LanguageName);
                         FTF = new FontFamily("LeopalmEng01");
                         fSize1 = 12;
                         LanguageCode = 0;
                         break;
                 }
-                // This query reads ag.abm, so it must run after the switch has set the language.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                // This query reads SharedState.LanguageName, so it must run after the switch has set the language.
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 TeesaYantra();
             }
             catch (Exception ex)
@@ -127,10 +127,10 @@ namespace DrariVo
                 btnAutoClone.ClearValue(BackgroundProperty);
                 btnAutoClone.Foreground = Brushes.Black;
                 txtRamalText.Text = rm_1.GetString("headRamal");
-                lblTeesaModule.Content = rm_1.GetString("Modules").Split(ag.aeh)[18];
+                lblTeesaModule.Content = rm_1.GetString("Modules").Split(SharedState.ItemSeparator)[18];
                 // Clearing first makes the combo box rebuild its items when the language changes.
                 cmbTeesaSelection.ItemsSource = null;
-                cmbTeesaSelection.ItemsSource = rm_1.GetString("TeesaQuestion").Split(ag.aeh);
+                cmbTeesaSelection.ItemsSource = rm_1.GetString("TeesaQuestion").Split(SharedState.ItemSeparator);
                 // Start on the first question so a number pressed straight away has a valid
                 // column.
                 cmbTeesaSelection.SelectedIndex = 0;

@@ -23,7 +23,7 @@ namespace DrariVo
         public FrmVinodManjari()
         {
             InitializeComponent();
-            Background = ag.aei;
+            Background = SharedState.ScreenBackground;
         }
 
         void vinod_manjari_Loaded(object sender, RoutedEventArgs e)
@@ -62,24 +62,24 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi";
-                        rm_1 = Globals.GetResourceManager(ag.abm);
+                        SharedState.LanguageName = "Hindi";
+                        rm_1 = Globals.GetResourceManager(SharedState.LanguageName);
                         FTF = new FontFamily("LeoPalmHindi01K010");
                         fSize1 = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.abm = "English";
-                        rm_1 = Globals.GetResourceManager(ag.abm);
+                        SharedState.LanguageName = "English";
+                        rm_1 = Globals.GetResourceManager(SharedState.LanguageName);
                         FTF = new FontFamily("LeopalmEng01");
                         fSize1 = 12;
                         LanguageCode = 0;
                         break;
                 }
-                // This query reads ag.abm, so it must run after the switch has set the language.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                // This query reads SharedState.LanguageName, so it must run after the switch has set the language.
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 vinodManjari();
             }
             catch (System.Exception ex)
@@ -93,7 +93,7 @@ namespace DrariVo
             try
             {
                 pOld.Fill = Brushes.White;
-                lblVinodModule.Content = rm_1.GetString("Modules").Split(ag.aeh)[14];
+                lblVinodModule.Content = rm_1.GetString("Modules").Split(SharedState.ItemSeparator)[14];
                 txtRamalText.Text = rm_1.GetString("headVinod");
                 changeFont();
             }
@@ -124,7 +124,7 @@ namespace DrariVo
         private void vinodManjariDrawCircles()
         {
             bh.atu(new Size(answerGrid.Width, answerGrid.Height), answerGrid);
-            bh.atw(answerGrid, new Size(answerGrid.Width, answerGrid.Height), rm_1.GetString("zodiacs").Split(ag.aeh), FTF, fSize1);
+            bh.atw(answerGrid, new Size(answerGrid.Width, answerGrid.Height), rm_1.GetString("zodiacs").Split(SharedState.ItemSeparator), FTF, fSize1);
         }
 
         void answerGrid_MouseLeftButtonDown(object sender, MouseButtonEventArgs args)
@@ -157,7 +157,7 @@ namespace DrariVo
             // Tags 1 to 12 pick readings 0 to 11. Any other tag still turns the sign red but
             // leaves the text unchanged.
             if (no > 0 && no < 13)
-                txtRamalText.Text = rm_1.GetString("VinodManjari").Split(ag.aeh)[no - 1];
+                txtRamalText.Text = rm_1.GetString("VinodManjari").Split(SharedState.ItemSeparator)[no - 1];
         }
     }
 }

@@ -35,7 +35,7 @@ namespace DrariVo
         public FrmYugadiDevi()
         {
             InitializeComponent();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
         private void hinButtonsEvent(object sender, RoutedEventArgs e)
         {
@@ -78,9 +78,9 @@ namespace DrariVo
             selectedBtn.Foreground = Brushes.Black;
             btn.Background = Brushes.Red;
             btn.Foreground = Brushes.White;
-            // Tag (0–35) indexes the "Yugadi" resource split on ag.aeh, so that text needs at
+            // Tag (0–35) indexes the "Yugadi" resource split on SharedState.ItemSeparator, so that text needs at
             // least 36 segments.
-            rtbBrief.Text =  (rmanager.GetString("Yugadi")).Split(ag.aeh)[Convert.ToInt32(btn.Tag.ToString())];
+            rtbBrief.Text =  (rmanager.GetString("Yugadi")).Split(SharedState.ItemSeparator)[Convert.ToInt32(btn.Tag.ToString())];
             selectedBtn = null;
             selectedBtn = btn;
         }
@@ -109,24 +109,24 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         rmanager = Globals.GetResourceManager("Hindi");
                         hindiFontFamily = new FontFamily("LeoPalmHindi01K010");
                         engFontSize = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         rmanager = Globals.GetResourceManager("English");
                         hindiFontFamily = new FontFamily("LeopalmEng01");
                         engFontSize = 12;
                         LanguageCode = 0;
                         break;
                 }
-                // ag.abm must be set first, since the font lookup filters on it.
-                ag.abp = Convert.ToString(ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1"));
-                ag.afd();
-                ag.afe();
+                // SharedState.LanguageName must be set first, since the font lookup filters on it.
+                SharedState.FontScheme = Convert.ToString(SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1"));
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 localize();
             }
             catch (Exception ex)
@@ -144,7 +144,7 @@ namespace DrariVo
                 selectedBtn.ClearValue(Button.BackgroundProperty);
                 selectedBtn.Foreground = Brushes.Black;
                 rtbBrief.Text = rmanager.GetString("headYugadi");
-                headLabel.Content = rmanager.GetString("Modules").Split(ag.aeh)[10];
+                headLabel.Content = rmanager.GetString("Modules").Split(SharedState.ItemSeparator)[10];
                 changeFont();
             }
             catch (Exception ex)

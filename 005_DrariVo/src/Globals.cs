@@ -14,17 +14,17 @@ namespace DrariVo
         /// <summary>The vendor named in the licence information; empty while unregistered.</summary>
         internal static string VendorName = "";
 
-        /// <summary>A child screen closed itself (ag.abz).</summary>
-        internal static bool ChildClosed { get => ag.abz; set => ag.abz = value; }
+        /// <summary>A child screen closed itself (SharedState.abz).</summary>
+        internal static bool ChildClosed { get => SharedState.abz; set => SharedState.abz = value; }
 
-        /// <summary>Result of the registration job (ag.aet).</summary>
-        internal static string ProcessStatus { get => ag.aet; set => ag.aet = value; }
+        /// <summary>Result of the registration job (SharedState.aet).</summary>
+        internal static string ProcessStatus { get => SharedState.aet; set => SharedState.aet = value; }
 
         /// <summary>The arguments the program was started with.</summary>
         internal static string CommandArgs => string.Join(" ", Environment.GetCommandLineArgs().Skip(1));
 
-        /// <summary>Writes the registration record (ag.afr).</summary>
-        internal static void WriteLicenseInfo(string record) => ag.afr(record);
+        /// <summary>Writes the registration record (SharedState.afr).</summary>
+        internal static void WriteLicenseInfo(string record) => SharedState.afr(record);
 
         /// <summary>Starts the program at path with arguments, waiting for it to end when wait is set.</summary>
         internal static void RunProgram(string path, string arguments, bool wait)

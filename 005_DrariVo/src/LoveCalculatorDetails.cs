@@ -1336,14 +1336,14 @@ namespace DrariVo
         {
             // Comes first because it fills engreg and captionsResource by reference, and
             // SettingCaptionsText reads captionsResource.
-            ag.aez(ref engreg, ref captionsResource, ref selectedFontFamily, ref chnIdInt);
+            SharedState.SetLanguage(ref engreg, ref captionsResource, ref selectedFontFamily, ref chnIdInt);
             // Loads the font names for the current language, limited to rows with schselect of at
             // least 1.
-            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-            ag.afd();
+            SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+            SharedState.LoadFonts();
             // fontOption must be set before SettingText and before any result run takes its font
             // from it.
-            fontOption = ag.afe();
+            fontOption = SharedState.LoadColours();
             SettingCaptionsText();
             SettingText();
             SettingMainStackPanelColors();
@@ -1423,47 +1423,47 @@ namespace DrariVo
             return massageValue;
         }
         /// <summary>
-        /// Recomputes the selected colour set from ag.abq, stores it back in ag.abr,
+        /// Recomputes the selected colour set from SharedState.ColourScheme, stores it back in SharedState.Theme,
         /// and gives each control its own new brush.
         /// </summary>
         private void SettingMainStackPanelColors()
         {
-            ag.abr = ag.afb(ag.abq);
+            SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
 
-            netcomab.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            outputlbl.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            netcomab.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            outputlbl.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
 
-            netcomab.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-            outputlbl.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            netcomab.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            outputlbl.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
 
-            boylb.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            Diafflb.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            boylb.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            Diafflb.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
 
-            boyres.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            net1comab.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            girlres.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            Ncomab.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            boyres.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            net1comab.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            girlres.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            Ncomab.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
 
-            boyres.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-            net1comab.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-            girlres.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-            Ncomab.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            boyres.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            net1comab.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            girlres.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            Ncomab.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
 
-            ApertureGrid1.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
+            ApertureGrid1.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
 
-            lovecalTextboxes.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.hf);
-            lovecalTextboxes1.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.hf);
+            lovecalTextboxes.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.hf);
+            lovecalTextboxes1.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.hf);
 
-            ApertureGrid1.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            ApertureGrid1.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
 
-            countprogrssnum.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            countprogrssnum.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            countprogrssnum.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            countprogrssnum.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
 
-            ffrdschn.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.hf);
-            ffrdschn.Background = new System.Windows.Media.SolidColorBrush(ag.abr.he);
+            ffrdschn.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.hf);
+            ffrdschn.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.he);
 
-            labcal.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            labcal.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            labcal.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            labcal.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
         }
 
         private void startCalculatorForFirstTxt(string new1name)

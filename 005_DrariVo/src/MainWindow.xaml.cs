@@ -79,7 +79,7 @@ namespace DrariVo
         /// <summary>Re-applies the background after a theme change.</summary>
         internal void RefreshBg()
         {
-            Background = ag.aei;
+            Background = SharedState.ScreenBackground;
         }
 
         /// <summary>Reopens the shown screen in the language mLCode.</summary>

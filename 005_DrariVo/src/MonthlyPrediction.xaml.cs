@@ -65,12 +65,12 @@ namespace DrariVo
         /// </summary>
         internal void UpdateLanguage()
         {
-            ag.aez(ref select, ref rm, ref LeoLang, ref ENGLISHFONTSIZE);
+            SharedState.SetLanguage(ref select, ref rm, ref LeoLang, ref ENGLISHFONTSIZE);
             // Quotes in Language are doubled so the value stays inside the SQL string literal, and
             // a null Language is sent as an empty string.
-            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + (ag.abm ?? "").Replace("'", "''") + "' and schselect>=1");
-            ag.afd();
-            LeoReadFont = ag.afe();
+            SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + (SharedState.LanguageName ?? "").Replace("'", "''") + "' and schselect>=1");
+            SharedState.LoadFonts();
+            LeoReadFont = SharedState.LoadColours();
             UpdateFont();
             UpdateColor();
             SetLanguageContent();
@@ -129,14 +129,14 @@ namespace DrariVo
         }
         void UpdateColor()
         {
-            ag.abr = ag.afb(ag.abq);
+            SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
             // ColorScheme is fetched again from ColorTheme on every call, so a theme change
             // reaches the heading and all twelve signs.
             Label[] labels = new Label[] { heading, rashi1, rashi2, rashi3, rashi4, rashi5, rashi6, rashi7, rashi8, rashi9, rashi10, rashi11, rashi12 };
             foreach (Label lbl in labels)
             {
-                lbl.Foreground = new SolidColorBrush(ag.abr.gt);
-                lbl.Background = new SolidColorBrush(ag.abr.gs);
+                lbl.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+                lbl.Background = new SolidColorBrush(SharedState.Theme.gs);
             }
         }
         private void rasi_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

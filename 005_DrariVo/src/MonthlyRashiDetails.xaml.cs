@@ -91,7 +91,7 @@ namespace DrariVo
                 }
                 RashiImage.Source = new BitmapImage(new Uri(imagePath + imageName + ".png"));
 
-                string prediction = dus(RashiLabel.Content.ToString(), MonthComboBox.SelectedIndex + 1, Convert.ToInt32(YearComboBox.SelectedItem), ag.abm);
+                string prediction = dus(RashiLabel.Content.ToString(), MonthComboBox.SelectedIndex + 1, Convert.ToInt32(YearComboBox.SelectedItem), SharedState.LanguageName);
                 // 0 is treated as the first font choice, and that choice is written back to the
                 // shared setting.
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 0) DallaRa.GlobalFunction.PredictionFontFamily = 1;
@@ -122,11 +122,11 @@ namespace DrariVo
         /// </summary>
         internal void duh()
         {
-            this.Background = ag.aei;
-            ag.aez(ref dtf, ref resourceManager, ref fontFamily, ref fontSetting);
-            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-            ag.afd();
-            fontSet = ag.afe();
+            this.Background = SharedState.ScreenBackground;
+            SharedState.SetLanguage(ref dtf, ref resourceManager, ref fontFamily, ref fontSetting);
+            SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+            SharedState.LoadFonts();
+            fontSet = SharedState.LoadColours();
             ApplyFonts();
             ApplyColors();
             LoadCaptions();
@@ -192,22 +192,22 @@ namespace DrariVo
 
         private void ApplyColors()
         {
-            // Reloads the colour set for ag.abq before any brush is built from it.
-            ag.abr = ag.afb(ag.abq);
-            TitleLabel.Foreground =  new SolidColorBrush(ag.abr.gt);
-            TitleLabel.Background = new SolidColorBrush(ag.abr.gs);
-            RashiLabel.Foreground = new SolidColorBrush(ag.abr.gt);
-            RashiLabel.Background = new SolidColorBrush(ag.abr.gs);
-            PredictionTextBox.Foreground = new SolidColorBrush(ag.abr.hf);
-            PredictionTextBox.Background = new SolidColorBrush(ag.abr.he);
-            SaveButton.Foreground = new SolidColorBrush(ag.abr.gt);
-            SaveButton.Background = new SolidColorBrush(ag.abr.gs);
-            PreviousButton.Foreground = new SolidColorBrush(ag.abr.gt);
-            PreviousButton.Background = new SolidColorBrush(ag.abr.gs);
-            NextButton.Foreground = new SolidColorBrush(ag.abr.gt);
-            NextButton.Background = new SolidColorBrush(ag.abr.gs);
-            CloseButton.Foreground = new SolidColorBrush(ag.abr.gt);
-            CloseButton.Background = new SolidColorBrush(ag.abr.gs);
+            // Reloads the colour set for SharedState.ColourScheme before any brush is built from it.
+            SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
+            TitleLabel.Foreground =  new SolidColorBrush(SharedState.Theme.gt);
+            TitleLabel.Background = new SolidColorBrush(SharedState.Theme.gs);
+            RashiLabel.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            RashiLabel.Background = new SolidColorBrush(SharedState.Theme.gs);
+            PredictionTextBox.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            PredictionTextBox.Background = new SolidColorBrush(SharedState.Theme.he);
+            SaveButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            SaveButton.Background = new SolidColorBrush(SharedState.Theme.gs);
+            PreviousButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            PreviousButton.Background = new SolidColorBrush(SharedState.Theme.gs);
+            NextButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            NextButton.Background = new SolidColorBrush(SharedState.Theme.gs);
+            CloseButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            CloseButton.Background = new SolidColorBrush(SharedState.Theme.gs);
 
         }
 
@@ -301,7 +301,7 @@ namespace DrariVo
                         query = "select text from MahPhal where area=" + i + " and planet=" + planet + " and [sign]=" + sign + " and [case]=" + cases[i - 1] + " and sex=0";
 
                         // The database name is "Leo" followed by the language setting.
-                        table = DallaRa.DBModule.GetDataTable(query, "Leo" + ag.abm, true);
+                        table = DallaRa.DBModule.GetDataTable(query, "Leo" + SharedState.LanguageName, true);
                         // One missing area empties the whole prediction, and the result then has
                         // no trailing line break.
                         if (table.Rows.Count <= 0)
@@ -361,7 +361,7 @@ namespace DrariVo
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            Background = ag.aei;
+            Background = SharedState.ScreenBackground;
         }
 
         private void YearComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -418,12 +418,12 @@ namespace DrariVo
             {
                 str1.Append(PredictionTextBox.Text);
                 // Overwrites any existing file and writes it as UTF-16 with a byte-order mark.
-                sw = new StreamWriter(ag.abv + "\\DataBase\\" + fileName + ".txt", false, Encoding.Unicode);
+                sw = new StreamWriter(SharedState.MainPath + "\\DataBase\\" + fileName + ".txt", false, Encoding.Unicode);
                 sw.WriteLine(str1);
 
 
                 sw.Close();
-                MessageBox.Show(ag.abv + "\\DataBase\\" + fileName + ".txt file is completed!!!!");
+                MessageBox.Show(SharedState.MainPath + "\\DataBase\\" + fileName + ".txt file is completed!!!!");
             }
         }
 

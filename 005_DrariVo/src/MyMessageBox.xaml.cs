@@ -60,7 +60,7 @@ namespace DrariVo
                     case 8:
                     case 9:
                         {
-                            ag.abm = "Hindi";
+                            SharedState.LanguageName = "Hindi";
                             rm = Globals.GetResourceManager("Hindi");
                             lmf = new System.Windows.Media.FontFamily("LeoPalmHindi01K010");
                             fs = 18;
@@ -69,7 +69,7 @@ namespace DrariVo
                         }
                     default://for english
                         {
-                            ag.abm = "English";
+                            SharedState.LanguageName = "English";
                             this.rm = Globals.GetResourceManager("English");
 
                             this.lmf = new System.Windows.Media.FontFamily("LeopalmEng01");
@@ -78,11 +78,11 @@ namespace DrariVo
                             break;
                         }
                 }
-                // This must follow the switch because the query text is built from the ag.abm
+                // This must follow the switch because the query text is built from the SharedState.LanguageName
                 // value set just above.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 fonts();
             }
             catch (Exception exp)
@@ -96,7 +96,7 @@ namespace DrariVo
         {
             try
             {
-                textBox1.FontFamily = ag.abr.jo;
+                textBox1.FontFamily = SharedState.Theme.jo;
                 // Size is 1.2 times fs. For example, English 12 gives 14.4 and Hindi 18 gives
                 // 21.6.
                 textBox1.FontSize = fs*1.2;

@@ -18,7 +18,7 @@ internal static class SoftwareUrlLoader {
 string configuredUser  = "YOUR_DB_USER";
         userId = configuredUser;
         string password = "YOUR_DB_PASSWORD";
-        string connectionString = "Network Library=DBMSSOCN;Data Source="+ ag.acz +";Initial catalog=indianastrology;User ID=" + userId + ";Password=" + password;
+        string connectionString = "Network Library=DBMSSOCN;Data Source="+ SharedState.acz +";Initial catalog=indianastrology;User ID=" + userId + ";Password=" + password;
         try {
             connection = new SqlConnection(connectionString);
             if (connection.State == ConnectionState.Closed) {

@@ -42,22 +42,22 @@ namespace DrariVo
                 case 7:
                 case 8:
                 case 9:
-                    ag.abm = "Hindi";
+                    SharedState.LanguageName = "Hindi";
                     resourceMan = Globals.GetResourceManager("Hindi");
                     fontf = new FontFamily("LeoPalmHindi01K010");
                     font_size = 10;
                     break;
                 default:
-                    ag.abm = "English";
+                    SharedState.LanguageName = "English";
                     resourceMan = Globals.GetResourceManager("English");
                     fontf = new FontFamily("LeopalmEng01");
                     font_size = 8;
                     break;
             }
 
-            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-            ag.afd();
-            ag.afd();
+            SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+            SharedState.LoadFonts();
+            SharedState.LoadFonts();
             SetLanguageChanges();
         }
 
@@ -69,26 +69,26 @@ namespace DrariVo
 
         private void SetFontChanges()
         {
-            lblUserRegistration.FontFamily = ag.abr.iz;
+            lblUserRegistration.FontFamily = SharedState.Theme.iz;
             lblUserRegistration.FontSize = font_size;
-            lblRester.FontFamily = ag.abr.iz;
+            lblRester.FontFamily = SharedState.Theme.iz;
             lblRester.FontSize = font_size;
-            lblName.FontFamily = ag.abr.iz;
+            lblName.FontFamily = SharedState.Theme.iz;
             lblName.FontSize = font_size;
-            lblEmail.FontFamily = ag.abr.iz;
+            lblEmail.FontFamily = SharedState.Theme.iz;
             lblEmail.FontSize = font_size;
-            lblMobile.FontFamily = ag.abr.iz;
+            lblMobile.FontFamily = SharedState.Theme.iz;
             lblMobile.FontSize = font_size;
-            lblOtp.FontFamily = ag.abr.iz;
+            lblOtp.FontFamily = SharedState.Theme.iz;
             lblOtp.FontSize = font_size;
-            btnGetOpt.FontFamily = ag.abr.kj;
+            btnGetOpt.FontFamily = SharedState.Theme.kj;
             btnGetOpt.FontSize = font_size;
-            btnResendOpt.FontFamily = ag.abr.kj;
+            btnResendOpt.FontFamily = SharedState.Theme.kj;
             btnResendOpt.FontSize = font_size;
-            btnActivateSoftware.FontFamily = ag.abr.kj;
+            btnActivateSoftware.FontFamily = SharedState.Theme.kj;
             btnActivateSoftware.FontSize = font_size;
-            lblNote1.FontFamily = ag.abr.iz;
-            lblNote2.FontFamily = ag.abr.iz;
+            lblNote1.FontFamily = SharedState.Theme.iz;
+            lblNote2.FontFamily = SharedState.Theme.iz;
             lblNote1.FontSize = font_size;
             lblNote2.FontSize = font_size;
         }
@@ -234,7 +234,7 @@ namespace DrariVo
                     MessageBox.Show("Registration Done");
                     Globals.ChildClosed = true;
                     ((Panel)this.Parent).Children.Clear();
-                    Globals.RunProgram(Path.Combine(ag.abv, "Programs", "Leostar.exe"), Security.EncodeText(Globals.CommandArgs, 1000), false);
+                    Globals.RunProgram(Path.Combine(SharedState.MainPath, "Programs", "Leostar.exe"), Security.EncodeText(Globals.CommandArgs, 1000), false);
                     return;
                 }
                 MessageBox.Show("Error in Registration !");

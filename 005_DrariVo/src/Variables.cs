@@ -3,7 +3,7 @@ using System.Windows.Input;
 namespace DrariVo
 {
     /// <summary>
-    /// What the header shows besides the shared state in ag: the licence and dealer details (empty
+    /// What the header shows besides the shared state in SharedState: the licence and dealer details (empty
     /// until a licence is read), the languages it offers and the hand cursor over its links.
     /// </summary>
     internal static class Variables

@@ -40,16 +40,16 @@ namespace DrariVo
         string strComma;
 
         /// <summary>
-        /// Returns true only when ag.acg is non-empty, the reply is not "Error", its first field is
-        /// "LeoStarEval" and the release date is later than ag.abo. Every other path returns false.
+        /// Returns true only when SharedState.acg is non-empty, the reply is not "Error", its first field is
+        /// "LeoStarEval" and the release date is later than SharedState.abo. Every other path returns false.
         /// </summary>
         bool ShowDownloadNewVersionInf()
         {
             bool ShowDownloadLink = false;
-            if (ag.acg.Length > 0)
+            if (SharedState.acg.Length > 0)
             {
                 remotehost.LeoStarActivationService objservice = new remotehost.LeoStarActivationService();
-                string SoftwareInf = objservice.GetLeoStarEvalReleaseInfo("LeoStarEval", ag.acg, Opt1);
+                string SoftwareInf = objservice.GetLeoStarEvalReleaseInfo("LeoStarEval", SharedState.acg, Opt1);
                 if (SoftwareInf != "Error")
                 {
                     // The reply is split on the whole sequence "#;$", not on single characters.
@@ -66,7 +66,7 @@ namespace DrariVo
                     if (software_name == "LeoStarEval")
                     {
                         DateTime dtLicenceKeyDate = Convert.ToDateTime(release_date);
-                        DateTime dtCurrentSystemDate = Convert.ToDateTime(ag.abo);
+                        DateTime dtCurrentSystemDate = Convert.ToDateTime(SharedState.abo);
                         // A negative result means the system date is before the release date.
                         // Equal dates leave the link hidden.
                         if (DateTime.Compare(dtCurrentSystemDate, dtLicenceKeyDate) < 0)
@@ -92,8 +92,8 @@ namespace DrariVo
             switch (LanguageCode)
             {
                 default:
-                    ag.abm = "English";
-                    resourceMan = Globals.GetResourceManager(ag.abm);
+                    SharedState.LanguageName = "English";
+                    resourceMan = Globals.GetResourceManager(SharedState.LanguageName);
                     fontf = new FontFamily("LeopalmEng01");
                     font_size = 8;
                     break;
@@ -106,18 +106,18 @@ namespace DrariVo
                 case 7:
                 case 8:
                 case 9:
-                    ag.abm = "Hindi";
-                    resourceMan = Globals.GetResourceManager(ag.abm);
+                    SharedState.LanguageName = "Hindi";
+                    resourceMan = Globals.GetResourceManager(SharedState.LanguageName);
                     fontf = new FontFamily("LeoPalmHindi01K010");
                     font_size = 10;
                     break;
             }
 
-            // The query embeds ag.abm, so the switch must set it first. SetLanguageChanges runs
+            // The query embeds SharedState.LanguageName, so the switch must set it first. SetLanguageChanges runs
             // last because it reads the resourceMan chosen there.
-            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-            ag.afd();
-            ag.afe();
+            SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+            SharedState.LoadFonts();
+            SharedState.LoadColours();
             SetLanguageChanges();
         }
 
@@ -136,35 +136,35 @@ namespace DrariVo
 
         private void SetFontChanges()
         {
-            // Family comes from ag.abr.jo, except lblAvilableVerDt and the download button, which
-            // use ag.abr.kj.
-            this.lblCurrentVer.FontFamily = ag.abr.jo;
+            // Family comes from SharedState.Theme.jo, except lblAvilableVerDt and the download button, which
+            // use SharedState.Theme.kj.
+            this.lblCurrentVer.FontFamily = SharedState.Theme.jo;
             this.lblCurrentVer.FontSize = font_size;
 
 
-            this.lblCurrentVerName.FontFamily = ag.abr.jo;
+            this.lblCurrentVerName.FontFamily = SharedState.Theme.jo;
             this.lblCurrentVerName.FontSize = font_size;
 
-            this.lblVerDate.FontFamily = ag.abr.jo;
+            this.lblVerDate.FontFamily = SharedState.Theme.jo;
             this.lblVerDate.FontSize = font_size;
 
-            this.lblVersionDate.FontFamily = ag.abr.jo;
+            this.lblVersionDate.FontFamily = SharedState.Theme.jo;
             this.lblVersionDate.FontSize = font_size;
 
-            this.lblAvilableVer.FontFamily = ag.abr.jo;
+            this.lblAvilableVer.FontFamily = SharedState.Theme.jo;
             this.lblAvilableVer.FontSize = font_size;
       
-            this.lblAvilableVersion.FontFamily = ag.abr.jo;
+            this.lblAvilableVersion.FontFamily = SharedState.Theme.jo;
             this.lblAvilableVersion.FontSize = font_size;
           
 
-            this.lblAvilableVerDt.FontFamily = ag.abr.kj;
+            this.lblAvilableVerDt.FontFamily = SharedState.Theme.kj;
             this.lblAvilableVerDt.FontSize = font_size;
 
-            this.btnDownloadSoftware.FontFamily = ag.abr.kj;
+            this.btnDownloadSoftware.FontFamily = SharedState.Theme.kj;
             this.btnDownloadSoftware.FontSize = font_size;
 
-            this.lblAvilableVersionDate.FontFamily = ag.abr.jo;
+            this.lblAvilableVersionDate.FontFamily = SharedState.Theme.jo;
             this.lblAvilableVersionDate.FontSize = font_size;
 
 
@@ -191,11 +191,11 @@ namespace DrariVo
                 return;
             }
             // This is set once the network check passes, whether or not Do Not Disturb is ticked.
-            ag.aca = true;
+            SharedState.aca = true;
             if (DndCheckStatus == true)
             {
                 remotehost.LeoStarActivationService objservice = new remotehost.LeoStarActivationService();
-                string ReplyText = objservice.SaveLeoStarEvalDndStatus(ag.acg, Opt1);
+                string ReplyText = objservice.SaveLeoStarEvalDndStatus(SharedState.acg, Opt1);
                 // Only a "Done" reply shows a message, and the control closes either way.
                 if (ReplyText == "Done")
                 {

@@ -72,16 +72,16 @@ namespace DrariVo
         }
 
         /// <summary>
-        /// Order matters. ag.aez fills the language fields by ref, the font query uses ag.abm, fcs
+        /// Order matters. SharedState.SetLanguage fills the language fields by ref, the font query uses SharedState.LanguageName, fcs
         /// must exist before SetFontChanges, and SetLanguageChanges reads resourceMan.
         /// </summary>
         internal void ChangeLanguage()
         {
-            ag.aez(ref LanguageCode, ref resourceMan, ref fontf, ref table_font_size);
+            SharedState.SetLanguage(ref LanguageCode, ref resourceMan, ref fontf, ref table_font_size);
 
-            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-            ag.afd();
-            fcs = ag.afe();
+            SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+            SharedState.LoadFonts();
+            fcs = SharedState.LoadColours();
             SetFontChanges();
             SetColorChanges();
             SetLanguageChanges();
@@ -151,35 +151,35 @@ namespace DrariVo
 
         private void SetColorChanges()
         {
-            // ag.abr is replaced here from ag.abq, and VersionInfoMessage also reads its font
+            // SharedState.Theme is replaced here from SharedState.ColourScheme, and VersionInfoMessage also reads its font
             // fields.
-            ag.abr = ag.afb(ag.abq);
-            lnbl_DailyPredictionStr.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_DailyPredictionStr.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi1.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi1.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi2.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi2.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi3.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi3.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi4.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi4.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi5.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi5.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi6.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi6.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi7.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi7.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi8.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi8.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi9.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi9.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi10.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi10.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi11.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi11.Background = new SolidColorBrush(ag.abr.gs);
-            lnbl_Rashi12.Foreground = new SolidColorBrush(ag.abr.gt);
-            lnbl_Rashi12.Background = new SolidColorBrush(ag.abr.gs);
+            SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
+            lnbl_DailyPredictionStr.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_DailyPredictionStr.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi1.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi1.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi2.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi2.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi3.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi3.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi4.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi4.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi5.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi5.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi6.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi6.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi7.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi7.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi8.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi8.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi9.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi9.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi10.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi10.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi11.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi11.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_Rashi12.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lnbl_Rashi12.Background = new SolidColorBrush(SharedState.Theme.gs);
         }
 
    

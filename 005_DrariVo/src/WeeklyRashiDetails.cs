@@ -174,14 +174,14 @@ namespace DrariVo
                 // from the selected sign.
                 MoonDate = (int)DumpData(go-(selectedRasi-1), 12) + 1;
                 GlobalFunction.ActiveSet = null;
-                GlobalFunction.GetConnectionForTable("dailypredictiontext", ag.abm);
+                GlobalFunction.GetConnectionForTable("dailypredictiontext", SharedState.LanguageName);
                 // Both values are integers in the range 1 to 12, so the query text only ever
                 // contains digits at these two places.
                 string strSQL = "select [Prediction] from weeklypredictiontext where sunsign=" + SunDate + " and moonsign=" + MoonDate + "";
-                object obj = DBModule.GetExecuteScalar(strSQL, "Leo" + ag.abm, true);
+                object obj = DBModule.GetExecuteScalar(strSQL, "Leo" + SharedState.LanguageName, true);
 
                 string ret = "";
-                DataTable Table = DBModule.GetDataTable("Select * from dailypredictiontext_Header", "Leo" + ag.abm, true);
+                DataTable Table = DBModule.GetDataTable("Select * from dailypredictiontext_Header", "Leo" + SharedState.LanguageName, true);
                 if (obj != null)
                 {
                     
@@ -259,7 +259,7 @@ namespace DrariVo
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
       
         /// <summary>
@@ -270,13 +270,13 @@ namespace DrariVo
         /// </summary>
         internal void InitControl()
         {
-            this.Background = ag.aei;
-            ag.aez(ref languageType, ref resManager, ref fontFamily, ref languageIndex);
+            this.Background = SharedState.ScreenBackground;
+            SharedState.SetLanguage(ref languageType, ref resManager, ref fontFamily, ref languageIndex);
             // A null language is treated as empty, and single quotes are doubled so the value
             // stays one SQL literal.
-            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + (ag.abm ?? "").Replace("'", "''") + "' and schselect>=1");
-            ag.afe();
-            fontSettings = ag.afe();
+            SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + (SharedState.LanguageName ?? "").Replace("'", "''") + "' and schselect>=1");
+            SharedState.LoadColours();
+            fontSettings = SharedState.LoadColours();
             SetLanguage();
             SetColor();
             LoadData();
@@ -394,21 +394,21 @@ namespace DrariVo
         }
         private void SetColor()
         {
-            ag.abr = ag.afb(ag.abq);
-            lblGoodDay.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            lblGoodDay.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-            MyRashi.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            MyRashi.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-            txt_Pre.Foreground= new System.Windows.Media.SolidColorBrush(ag.abr.hf);
-            txt_Pre.Background= new System.Windows.Media.SolidColorBrush(ag.abr.he);
-            cmdSave.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            cmdSave.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-            cbPre.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            cbPre.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-            cbNext.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            cbNext.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
-            cmdClose.Foreground = new System.Windows.Media.SolidColorBrush(ag.abr.gt);
-            cmdClose.Background = new System.Windows.Media.SolidColorBrush(ag.abr.gs);
+            SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
+            lblGoodDay.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            lblGoodDay.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            MyRashi.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            MyRashi.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            txt_Pre.Foreground= new System.Windows.Media.SolidColorBrush(SharedState.Theme.hf);
+            txt_Pre.Background= new System.Windows.Media.SolidColorBrush(SharedState.Theme.he);
+            cmdSave.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            cmdSave.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            cbPre.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            cbPre.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            cbNext.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            cbNext.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            cmdClose.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            cmdClose.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
         }
         private void Pre_Click(object sender, RoutedEventArgs e)
         {
@@ -534,10 +534,10 @@ namespace DrariVo
                 my.Append(txt_Pre.Text);
                 // Overwrites any file with the same name and writes UTF-16 with a byte-order mark.
                 // WriteLine adds a trailing line break.
-                sw = new StreamWriter(ag.abv + "\\DataBase\\" + strrasi + ".txt", false, System.Text.Encoding.Unicode);
+                sw = new StreamWriter(SharedState.MainPath + "\\DataBase\\" + strrasi + ".txt", false, System.Text.Encoding.Unicode);
                 sw.WriteLine(my);
                 sw.Close();
-                MessageBox.Show(ag.abv + "\\DataBase\\" + strrasi + ".txt file is completed!!!!");
+                MessageBox.Show(SharedState.MainPath + "\\DataBase\\" + strrasi + ".txt file is completed!!!!");
             }
         }
     }

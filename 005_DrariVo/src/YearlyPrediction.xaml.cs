@@ -82,14 +82,14 @@ namespace DrariVo
         {
             // Fills iRashiID, rm, fFrm and iFontSize by reference; rm must be set here before
             // LoadLabelProp reads strings from it.
-            ag.aez(ref this.iRashiID, ref this.rm, ref this.fFrm, ref this.iFontSize);
+            SharedState.SetLanguage(ref this.iRashiID, ref this.rm, ref this.fFrm, ref this.iFontSize);
             // Single quotes in the language name are doubled so the value stays inside the SQL
             // string literal.
-            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm.Replace("'", "''") + "' and schselect>=1");
-            // The query text is stored in ag.abp before DBConnection and FontSelection
+            SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName.Replace("'", "''") + "' and schselect>=1");
+            // The query text is stored in SharedState.FontScheme before DBConnection and FontSelection
             // are called; keep that order.
-            ag.afd();
-            fntKundali = ag.afe();
+            SharedState.LoadFonts();
+            fntKundali = SharedState.LoadColours();
             // Needs fntKundali from the line above, or every label access fails with a null
             // reference.
             LoadCaption();
@@ -173,48 +173,48 @@ namespace DrariVo
 
         void ExecProp()
         {
-            // Refreshes the shared ag.abr from ag.abq, so other readers of ag.abr
+            // Refreshes the shared SharedState.Theme from SharedState.ColourScheme, so other readers of SharedState.Theme
             // see this change too.
-            ag.abr = ag.afb(ag.abq);
+            SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
 
-            lblDailyPred.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblDailyPred.Background = new SolidColorBrush(ag.abr.gs);
+            lblDailyPred.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblDailyPred.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi1.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi1.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi1.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi1.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi2.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi2.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi2.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi2.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi3.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi3.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi3.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi3.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi4.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi4.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi4.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi4.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi5.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi5.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi5.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi5.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi6.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi6.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi6.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi6.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi7.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi7.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi7.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi7.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi8.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi8.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi8.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi8.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi9.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi9.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi9.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi9.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi10.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi10.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi10.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi10.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi11.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi11.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi11.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi11.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            lblRashi12.Foreground = new SolidColorBrush(ag.abr.gt);
-            lblRashi12.Background = new SolidColorBrush(ag.abr.gs);
+            lblRashi12.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            lblRashi12.Background = new SolidColorBrush(SharedState.Theme.gs);
         }
 
         #endregion 

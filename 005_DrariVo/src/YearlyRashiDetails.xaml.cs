@@ -140,7 +140,7 @@ namespace DrariVo
                 // reaches the query. With no selection the string is "/01/01", the date conversion
                 // throws and the text becomes a bare line break.
                 string dbdate = yearCombo.SelectedItem + "/01/01";
-                strtemp = this.GetPredictionText(signName, dbdate, ag.abm);
+                strtemp = this.GetPredictionText(signName, dbdate, SharedState.LanguageName);
                 // Zero counts as unset and becomes 1. Values other than 1 and 2 leave the text box
                 // font unchanged.
                 if (GlobalFunction.PredictionFontFamily == 0)
@@ -178,7 +178,7 @@ namespace DrariVo
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             astrodisplay();
-            Background = ag.aei;
+            Background = SharedState.ScreenBackground;
         }
 
         private void yearCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -207,12 +207,12 @@ namespace DrariVo
         /// </summary>
         internal void astrodisplay()
         {
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
 
-            ag.aez(ref rashinumber, ref thisResourceManager, ref fontFamily, ref globalfontsize);
-            ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-            ag.afd();
-            this.punit = ag.afe();
+            SharedState.SetLanguage(ref rashinumber, ref thisResourceManager, ref fontFamily, ref globalfontsize);
+            SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+            SharedState.LoadFonts();
+            this.punit = SharedState.LoadColours();
             this.FillTextBlock();
             this.FillColors();
             this.LoadCaptions();
@@ -302,30 +302,30 @@ namespace DrariVo
 
         private void FillColors()
         {
-            ag.abr = ag.afb(ag.abq);
-            this.titleLabel.Foreground = new SolidColorBrush(ag.abr.gt);
-            this.titleLabel.Background = new SolidColorBrush(ag.abr.gs);
+            SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
+            this.titleLabel.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            this.titleLabel.Background = new SolidColorBrush(SharedState.Theme.gs);
 
 
-            this.rashiNameLabel.Foreground = new SolidColorBrush(ag.abr.gt);
-            this.rashiNameLabel.Background = new SolidColorBrush(ag.abr.gs);
+            this.rashiNameLabel.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            this.rashiNameLabel.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            this.yearlypredtext.Foreground = new SolidColorBrush(ag.abr.hf);
-            this.yearlypredtext.Background = new SolidColorBrush(ag.abr.he);
+            this.yearlypredtext.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            this.yearlypredtext.Background = new SolidColorBrush(SharedState.Theme.he);
 
              
-            this.saveButton.Foreground = new SolidColorBrush(ag.abr.gt);
-            this.saveButton.Background = new SolidColorBrush(ag.abr.gs);
+            this.saveButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            this.saveButton.Background = new SolidColorBrush(SharedState.Theme.gs);
 
 
-            this.previousButton.Foreground = new SolidColorBrush(ag.abr.gt);
-            this.previousButton.Background = new SolidColorBrush(ag.abr.gs);
+            this.previousButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            this.previousButton.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            this.nextButton.Foreground = new SolidColorBrush(ag.abr.gt);
-            this.nextButton.Background = new SolidColorBrush(ag.abr.gs);
+            this.nextButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            this.nextButton.Background = new SolidColorBrush(SharedState.Theme.gs);
 
-            this.closeButton.Foreground = new SolidColorBrush(ag.abr.gt);
-            this.closeButton.Background = new SolidColorBrush(ag.abr.gs);
+            this.closeButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            this.closeButton.Background = new SolidColorBrush(SharedState.Theme.gs);
         }
 
 
@@ -387,11 +387,11 @@ namespace DrariVo
                
                 // Overwrites an existing file of the same name. Encoding.Unicode writes UTF-16
                 // with a byte order mark, which holds the Hindi text as is.
-                StreamWriter sw3 = new StreamWriter(ag.abv + "\\DataBase\\" + str + ".txt", false, Encoding.Unicode);
+                StreamWriter sw3 = new StreamWriter(SharedState.MainPath + "\\DataBase\\" + str + ".txt", false, Encoding.Unicode);
                 sw3.WriteLine(sb1);
                 sw3.Close();
 
-                System.Windows.MessageBox.Show(ag.abv + "\\DataBase\\" + str + ".txt file is completed!!!!");
+                System.Windows.MessageBox.Show(SharedState.MainPath + "\\DataBase\\" + str + ".txt file is completed!!!!");
             }
         }
 
@@ -428,7 +428,7 @@ namespace DrariVo
 
                         // The database name joins "Leo" with the language value as passed in, so
                         // each language reads its own database.
-                        System.Data.DataTable dataTable1 = DallaRa.DBModule.GetDataTable(strqry, "Leo" + ag.abm, true);
+                        System.Data.DataTable dataTable1 = DallaRa.DBModule.GetDataTable(strqry, "Leo" + SharedState.LanguageName, true);
                         if (dataTable1.Rows.Count <= 0)
                         {
                             return "";

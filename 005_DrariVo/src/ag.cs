@@ -9,23 +9,23 @@ namespace DrariVo
     /// last screen, the colours and fonts built from them, and the licence fields that the
     /// activation screen fills. Written from its callers.
     /// </summary>
-    internal static class ag
+    internal static class SharedState
     {
-        // Folders: abv is the install folder, abd the data folder.
-        internal static string abv = "";
-        internal static string abd = "";
+        // Folders: MainPath is the install folder, DocPath the data folder.
+        internal static string MainPath = "";
+        internal static string DocPath = "";
         // Language name ("English", "Hindi", "Gujarati") and the font scheme read for it.
-        internal static string abm = "English";
-        internal static string abp = "";
+        internal static string LanguageName = "English";
+        internal static string FontScheme = "";
         // Colour scheme name and the colours and fonts built from it.
-        internal static string abq = "";
-        internal static l abr;
+        internal static string ColourScheme = "";
+        internal static l Theme;
         // English names of the twelve signs, in order.
-        internal static readonly string[] arrStatusEng = { "Aries", "Taurus", "Gemini", "Cancer", "Leo", "Virgo", "Libra", "Scorpio", "Sagittarius", "Capricorn", "Aquarius", "Pisces" };
+        internal static readonly string[] SignNamesEnglish = { "Aries", "Taurus", "Gemini", "Cancer", "Leo", "Virgo", "Libra", "Scorpio", "Sagittarius", "Capricorn", "Aquarius", "Pisces" };
         // Separator of the items of one resource text.
-        internal const char aeh = '~';
+        internal const char ItemSeparator = '~';
         // Background of the screens.
-        internal static Brush aei = Brushes.White;
+        internal static Brush ScreenBackground = Brushes.White;
 
         // The view that FrmApps reopens: 1 daily, 2 love calculator, 3 biorhythm, 4 weekly, 5 monthly, 6 yearly.
         internal static int Page_Name;
@@ -41,7 +41,7 @@ namespace DrariVo
         internal static string abo = DateTime.Today.ToString("dd-MMM-yyyy");
 
         /// <summary>First column of the first row that sql returns from LeoMaster, or "".</summary>
-        internal static string afg(string sql)
+        internal static string GetScalarValue(string sql)
         {
             try
             {
@@ -53,30 +53,30 @@ namespace DrariVo
             }
         }
 
-        /// <summary>Fills the font fields of abr from the scheme abp (sizes by language).</summary>
-        internal static void afd()
+        /// <summary>Fills the font fields of Theme from the scheme FontScheme (sizes by language).</summary>
+        internal static void LoadFonts()
         {
-            FontFamily family = new FontFamily(abp.Length > 0 ? abp : (abm == "English" ? "LeopalmEng01" : "LeoPalmHindi01K010"));
-            double size = abm == "English" ? 12 : 18;
-            abr.it = abr.iw = abr.iz = abr.jc = abr.jf = abr.ji = abr.jl = abr.jo = abr.jr = abr.ju = abr.jx = abr.ka = abr.kd = abr.kg = abr.kj = abr.km = abr.kp = abr.ks = abr.kv = abr.ky = abr.lb = abr.le = abr.lh = family;
-            abr.iu = abr.ix = abr.ja = abr.jd = abr.jg = abr.jj = abr.jm = abr.jp = abr.js = abr.jv = abr.jy = abr.kb = abr.ke = abr.kh = abr.kk = abr.kn = abr.kq = abr.kt = abr.kw = abr.kz = abr.lc = abr.lf = abr.li = size;
+            FontFamily family = new FontFamily(FontScheme.Length > 0 ? FontScheme : (LanguageName == "English" ? "LeopalmEng01" : "LeoPalmHindi01K010"));
+            double size = LanguageName == "English" ? 12 : 18;
+            Theme.it = Theme.iw = Theme.iz = Theme.jc = Theme.jf = Theme.ji = Theme.jl = Theme.jo = Theme.jr = Theme.ju = Theme.jx = Theme.ka = Theme.kd = Theme.kg = Theme.kj = Theme.km = Theme.kp = Theme.ks = Theme.kv = Theme.ky = Theme.lb = Theme.le = Theme.lh = family;
+            Theme.iu = Theme.ix = Theme.ja = Theme.jd = Theme.jg = Theme.jj = Theme.jm = Theme.jp = Theme.js = Theme.jv = Theme.jy = Theme.kb = Theme.ke = Theme.kh = Theme.kk = Theme.kn = Theme.kq = Theme.kt = Theme.kw = Theme.kz = Theme.lc = Theme.lf = Theme.li = size;
         }
 
-        /// <summary>Sets the colours of abr from the scheme abq, keeping its fonts; returns abr.</summary>
-        internal static l afe()
+        /// <summary>Sets the colours of Theme from the scheme ColourScheme, keeping its fonts; returns Theme.</summary>
+        internal static l LoadColours()
         {
-            l colours = afb(abq);
-            abr.gs = colours.gs; abr.gt = colours.gt; abr.he = colours.he; abr.hf = colours.hf;
-            return abr;
+            l colours = GetColourSet(ColourScheme);
+            Theme.gs = colours.gs; Theme.gt = colours.gt; Theme.he = colours.he; Theme.hf = colours.hf;
+            return Theme;
         }
 
         /// <summary>
         /// The colour set of a scheme: gs/gt label background and text, he/hf prediction text. The
         /// schemes' colour tables are not in the sources, so every scheme has the plain set.
         /// </summary>
-        internal static l afb(string scheme)
+        internal static l GetColourSet(string scheme)
         {
-            l set = abr;
+            l set = Theme;
             set.gs = Colors.White;
             set.gt = Colors.Black;
             set.he = Colors.White;
@@ -84,24 +84,24 @@ namespace DrariVo
             return set;
         }
 
-        /// <summary>Language of code dtf: its resource manager, font family and font size.</summary>
-        internal static void aez(ref byte dtf, ref System.Resources.ResourceManager resourceManager, ref FontFamily fontFamily, ref int fontSetting)
+        /// <summary>Language of code languageCode: its resource manager, font family and font size.</summary>
+        internal static void SetLanguage(ref byte languageCode, ref System.Resources.ResourceManager resourceManager, ref FontFamily fontFamily, ref int fontSetting)
         {
-            if (dtf >= 1 && dtf <= 9)
+            if (languageCode >= 1 && languageCode <= 9)
             {
-                abm = "Hindi";
+                LanguageName = "Hindi";
                 fontFamily = new FontFamily("LeoPalmHindi01K010");
                 fontSetting = 18;
-                dtf = 1;
+                languageCode = 1;
             }
             else
             {
-                abm = "English";
+                LanguageName = "English";
                 fontFamily = new FontFamily("LeopalmEng01");
                 fontSetting = 12;
-                dtf = 0;
+                languageCode = 0;
             }
-            resourceManager = Globals.GetResourceManager(abm);
+            resourceManager = Globals.GetResourceManager(LanguageName);
         }
 
         /// <summary>Writes the registration record of an activation (the licence store: LicenceCodec.cs).</summary>
@@ -111,7 +111,7 @@ namespace DrariVo
         }
 
         /// <summary>Opens an XPS document in the viewer.</summary>
-        internal static void afj(string fileName, bool show, bool pdf)
+        internal static void OpenXps(string fileName, bool show, bool pdf)
         {
             new XPSDoc(fileName, show, pdf);
         }

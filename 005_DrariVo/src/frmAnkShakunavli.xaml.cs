@@ -21,7 +21,7 @@ namespace DrariVo
         public FrmAnkShakunavli()
         {
             this.InitializeComponent();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
 
         private void UserControl_Loaded(object Sender, RoutedEventArgs e)
@@ -58,7 +58,7 @@ namespace DrariVo
             s.Foreground = Brushes.White;
             // The resource holds sixteen tilde-separated readings; labels 1 to 16 map to indexes 0
             // to 15, so button 10 shows piece 9.
-            txtAnk.Text = rm.GetString("AnkShakunavli").Split(ag.aeh)[Convert.ToInt32(s.Content.ToString()) - 1];
+            txtAnk.Text = rm.GetString("AnkShakunavli").Split(SharedState.ItemSeparator)[Convert.ToInt32(s.Content.ToString()) - 1];
             btnSel = null;
             btnSel = s;
         }
@@ -82,7 +82,7 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         rm = Globals.GetResourceManager("Hindi");
                         ff = new System.Windows.Media.FontFamily("LeoPalmHindi01K010");
                         fs = 18;
@@ -90,17 +90,17 @@ namespace DrariVo
                         break;
 
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         rm = Globals.GetResourceManager("English");
                         ff = new System.Windows.Media.FontFamily("LeopalmEng01");
                         fs = 12;
                         LanguageCode = 0;
                         break;
                 }
-                // Uses ag.abm, so it must come after the switch.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                // Uses SharedState.LanguageName, so it must come after the switch.
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 setText();
 
             }
@@ -119,7 +119,7 @@ namespace DrariVo
                 btnSel.ClearValue(Control.BackgroundProperty);
                 btnSel.Foreground = Brushes.Black;
                 txtAnk.Text = rm.GetString("headAnk");
-                lblHeading.Content = rm.GetString("Modules").Split(ag.aeh)[8];
+                lblHeading.Content = rm.GetString("Modules").Split(SharedState.ItemSeparator)[8];
                 setFont();
             }
             catch (Exception ex)

@@ -24,7 +24,7 @@ namespace DrariVo
         public FrmPasavli()
         {
             InitializeComponent();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
 
         private void FrmPasavli_Loaded(object sender, RoutedEventArgs e)
@@ -65,7 +65,7 @@ namespace DrariVo
 
             // Tag runs 0 to 63, so the resource needs at least 64 segments. For example, button
             // "124" has Tag 7 and shows the eighth segment.
-            tb1.Text = rm.GetString("Pasavali").Split(ag.aeh)[Convert.ToInt32(bt.Tag.ToString())];
+            tb1.Text = rm.GetString("Pasavali").Split(SharedState.ItemSeparator)[Convert.ToInt32(bt.Tag.ToString())];
             PreclickedButton = null;
             PreclickedButton = bt;
 
@@ -80,7 +80,7 @@ namespace DrariVo
                 switch (LanguageCode)
                 {
                     case 1:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         rm = Globals.GetResourceManager("Hindi");
                         fm = new FontFamily("QualeRixHindi01K010");
                         fmSize = 18;
@@ -94,14 +94,14 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         rm = Globals.GetResourceManager("Hindi");
                         fm = new FontFamily("QualeRixHindi01K010");
                         fmSize = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         rm = Globals.GetResourceManager("English");
                         fm = new FontFamily("QualerixEng01");
                         fmSize = 12;
@@ -110,9 +110,9 @@ namespace DrariVo
                 }
 
                 // Must follow the switch, which sets the language name used in the query.
-                ag.abp=ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme=SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 LoadControls();
             }
             catch (Exception ex)
@@ -127,7 +127,7 @@ namespace DrariVo
             {
                 tb1.Text = rm.GetString("headPasavali");
 
-                lblPageName.Content = rm.GetString("Modules").Split(ag.aeh)[2];
+                lblPageName.Content = rm.GetString("Modules").Split(SharedState.ItemSeparator)[2];
                 // ClearValue rather than a fixed brush, so a highlighted button falls back to its
                 // default look when the language is reloaded.
                 PreclickedButton.ClearValue(Button.BackgroundProperty);

@@ -26,7 +26,7 @@ namespace DrariVo
         public FrmRamalChart()
         {
             InitializeComponent();
-            this.Background=ag.aei;
+            this.Background=SharedState.ScreenBackground;
         }
 
         internal void LoadCulture()
@@ -38,7 +38,7 @@ namespace DrariVo
                 switch (LanguageCode)
                 {
                     case 1:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         rm = Globals.GetResourceManager("Hindi");
                         fm = new FontFamily("QualeRixHindi01K010");
                         fmSize = 18;
@@ -52,14 +52,14 @@ namespace DrariVo
                     case 7:
                     case 8:
                     case 9:
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         rm = Globals.GetResourceManager("Hindi");
                         fm = new FontFamily("QualeRixHindi01K010");
                         fmSize = 18;
                         LanguageCode = 1;
                         break;
                     default:
-                        ag.abm= "English";
+                        SharedState.LanguageName= "English";
                         rm = Globals.GetResourceManager("English");
                         fm = new FontFamily("QualerixEng01");
                         fmSize = 12;
@@ -67,9 +67,9 @@ namespace DrariVo
                         break;
                 }
                 // Must follow the switch, which sets the language name used in the query.
-                ag.abp=ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme=SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 LoadControls();
             }
             catch (Exception ex)
@@ -87,7 +87,7 @@ namespace DrariVo
                 tb1.Text=rm.GetString("headChart");
 
 
-                    lblPageName.Content = rm.GetString("Modules").Split(ag.aeh)[12];
+                    lblPageName.Content = rm.GetString("Modules").Split(SharedState.ItemSeparator)[12];
                 ChangeFont();
             }
             catch (Exception ex)
@@ -191,7 +191,7 @@ namespace DrariVo
             {
 
                 // House 1 shows segment 0 and house 12 shows segment 11.
-                tb1.Text = rm.GetString("ChartRamal").Split( ag.aeh)[num - 1];
+                tb1.Text = rm.GetString("ChartRamal").Split( SharedState.ItemSeparator)[num - 1];
 
             }
           

@@ -26,7 +26,7 @@ namespace DrariVo
         public FrmBoxof15()
         {
             this.InitializeComponent();
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
 
         private void UserControl_Loaded(System.Object sender, System.Windows.RoutedEventArgs e)
@@ -61,7 +61,7 @@ namespace DrariVo
             // The number on the button selects a piece of BoxOf15, so "5" reads piece 4. The
             // resource needs at least 9 pieces in order 1 to 9, whatever each button's place in
             // the grid.
-            txtBox.Text = (((string[])(resourceManager.GetString("BoxOf15").Split(new[] { ag.aeh }))))[System.Convert.ToInt32(bt.Content.ToString()) - 1];
+            txtBox.Text = (((string[])(resourceManager.GetString("BoxOf15").Split(new[] { SharedState.ItemSeparator }))))[System.Convert.ToInt32(bt.Content.ToString()) - 1];
             _savedButton = null;
             _savedButton = bt;
         }
@@ -75,7 +75,7 @@ namespace DrariVo
                 switch (LanguageCode)
                 {
                     default:
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         resourceManager = Globals.GetResourceManager("English");
                         fontFamily = new FontFamily("LeopalmEng01");
                         fontSize = 12;
@@ -90,7 +90,7 @@ namespace DrariVo
                     case ((byte)(7)):
                     case ((byte)(8)):
                     case ((byte)(9)):
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         resourceManager = Globals.GetResourceManager("Hindi");
                         fontFamily = new FontFamily("LeoPalmHindi01K010");
                         fontSize = 18;
@@ -98,11 +98,11 @@ namespace DrariVo
                         break;
 
                 }
-                // This must follow the switch so that ag.abm holds the chosen language.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
+                // This must follow the switch so that SharedState.LanguageName holds the chosen language.
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
 
-                ag.afd();
-                ag.afe();
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
 
                 FontAndCaptionForControl();
             }
@@ -125,7 +125,7 @@ namespace DrariVo
 
                 txtBox.Text = resourceManager.GetString("headBox");
                 // Piece 3 of Modules is this screen's title.
-                lblGrid.Content = (((string[])(resourceManager.GetString("Modules").Split(new[] { ag.aeh }))))[3];
+                lblGrid.Content = (((string[])(resourceManager.GetString("Modules").Split(new[] { SharedState.ItemSeparator }))))[3];
 
                 FontAndCaption();
             }

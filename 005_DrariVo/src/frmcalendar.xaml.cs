@@ -51,7 +51,7 @@ namespace DrariVo
         public FrmCalendar()
         {
             InitializeComponent();
-            Background = ag.aei;
+            Background = SharedState.ScreenBackground;
         }
         /// <summary>
         /// The order matters. Settings and language come before any split on m_sComma, the year
@@ -421,7 +421,7 @@ namespace DrariVo
         {
             try
             {
-                ag.aez(ref LanguageCode, ref m_rm, ref LangFontFamily, ref m_DaySize);
+                SharedState.SetLanguage(ref LanguageCode, ref m_rm, ref LangFontFamily, ref m_DaySize);
                 if (LanguageCode == 0)
                 {
                     m_Size = 22;
@@ -436,9 +436,9 @@ namespace DrariVo
                     m_DayTextSize = 16;
                     m_DayNmTextSize = 14;
                 }
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 displayTitle();
             }
             catch (Exception f)
@@ -824,7 +824,7 @@ namespace DrariVo
                             StartDayStr = drFestivals[k]["FestivalName"].ToString();
                         else
                             StartDayStr = drFestivals[k]["FestivalNameH"].ToString();
-                        l4 = AddCellLabel(TempControl1.grid3, LangFontFamily, (double)iFontSize, new SolidColorBrush(ag.abr.hf), StartDayStr, iCount, TempCounter);
+                        l4 = AddCellLabel(TempControl1.grid3, LangFontFamily, (double)iFontSize, new SolidColorBrush(SharedState.Theme.hf), StartDayStr, iCount, TempCounter);
                         // Festival names span six columns so a long name is not cut at the first
                         // column boundary.
                         Grid.SetColumnSpan(l4, 6);
@@ -1325,56 +1325,56 @@ namespace DrariVo
         }
         public void SetControlsColor()
         {
-            ag.abr = ag.afb(ag.abq);
-            label11.Foreground = new SolidColorBrush(ag.abr.gt);
-            label12.Foreground = new SolidColorBrush(ag.abr.gt);
-            label27.Foreground = new SolidColorBrush(ag.abr.gt);
-            label28.Foreground = new SolidColorBrush(ag.abr.gt);
-            label29.Foreground = new SolidColorBrush(ag.abr.gt);
-            label18.Foreground = new SolidColorBrush(ag.abr.gt);
-            label21.Foreground = new SolidColorBrush(ag.abr.gt);
-            label24.Foreground = new SolidColorBrush(ag.abr.gt);
-            stackPanel2.Background = new SolidColorBrush(ag.abr.gs);
-            stackPanel1.Background = new SolidColorBrush(ag.abr.gs);
-            stackPanel4.Background = new SolidColorBrush(ag.abr.gs);
-            cmbMonth.Foreground = new SolidColorBrush(ag.abr.hf);
-            cmbYear.Foreground = new SolidColorBrush(ag.abr.hf);
-            cmbCity.Foreground = new SolidColorBrush(ag.abr.hf);
-            txtCity.Foreground = new SolidColorBrush(ag.abr.hf);
-            cmbCountry.Foreground = new SolidColorBrush(ag.abr.hf);
-            button3.Foreground = new SolidColorBrush(ag.abr.gt);
-            button3.Background = new SolidColorBrush(ag.abr.gs);
-            button2.Foreground = new SolidColorBrush(ag.abr.gt);
-            button2.Background = new SolidColorBrush(ag.abr.gs);
-            button1.Foreground = new SolidColorBrush(ag.abr.gt);
-            button1.Background = new SolidColorBrush(ag.abr.gs);
-            button4.Foreground = new SolidColorBrush(ag.abr.gt);
-            button4.Background = new SolidColorBrush(ag.abr.gs);
-            button5.Foreground = new SolidColorBrush(ag.abr.gt);
-            button5.Background = new SolidColorBrush(ag.abr.gs);
+            SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
+            label11.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label12.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label27.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label28.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label29.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label18.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label21.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label24.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            stackPanel2.Background = new SolidColorBrush(SharedState.Theme.gs);
+            stackPanel1.Background = new SolidColorBrush(SharedState.Theme.gs);
+            stackPanel4.Background = new SolidColorBrush(SharedState.Theme.gs);
+            cmbMonth.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            cmbYear.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            cmbCity.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            txtCity.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            cmbCountry.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            button3.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            button3.Background = new SolidColorBrush(SharedState.Theme.gs);
+            button2.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            button2.Background = new SolidColorBrush(SharedState.Theme.gs);
+            button1.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            button1.Background = new SolidColorBrush(SharedState.Theme.gs);
+            button4.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            button4.Background = new SolidColorBrush(SharedState.Theme.gs);
+            button5.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            button5.Background = new SolidColorBrush(SharedState.Theme.gs);
             //Textboxes
-            cmbLatitude.Foreground = new SolidColorBrush(ag.abr.hf);
-            txtLatDirection.Foreground = new SolidColorBrush(ag.abr.hf);
-            cmbLongitude.Foreground = new SolidColorBrush(ag.abr.hf);
-            txtLongDirection.Foreground = new SolidColorBrush(ag.abr.hf);
-            cmbZone.Foreground = new SolidColorBrush(ag.abr.hf);
-            txtZoneDirection.Foreground = new SolidColorBrush(ag.abr.hf);
+            cmbLatitude.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            txtLatDirection.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            cmbLongitude.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            txtLongDirection.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            cmbZone.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            txtZoneDirection.Foreground = new SolidColorBrush(SharedState.Theme.hf);
             //lableControls
-            label1.Background = new SolidColorBrush(ag.abr.gs);
-            label1.Foreground = new SolidColorBrush(ag.abr.gt);
-            label2.Background = new SolidColorBrush(ag.abr.gs);
-            label2.Foreground = new SolidColorBrush(ag.abr.gt);
-            label3.Background = new SolidColorBrush(ag.abr.gs);
-            label3.Foreground = new SolidColorBrush(ag.abr.gt);
-            label4.Background = new SolidColorBrush(ag.abr.gs);
-            label4.Foreground = new SolidColorBrush(ag.abr.gt);
-            label5.Background = new SolidColorBrush(ag.abr.gs);
-            label5.Foreground = new SolidColorBrush(ag.abr.gt);
-            label6.Background = new SolidColorBrush(ag.abr.gs);
-            label6.Foreground = new SolidColorBrush(ag.abr.gt);
-            label7.Background = new SolidColorBrush(ag.abr.gs);
-            label7.Foreground = new SolidColorBrush(ag.abr.gt);
-            cmbLF.Foreground = new SolidColorBrush(ag.abr.hf);
+            label1.Background = new SolidColorBrush(SharedState.Theme.gs);
+            label1.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label2.Background = new SolidColorBrush(SharedState.Theme.gs);
+            label2.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label3.Background = new SolidColorBrush(SharedState.Theme.gs);
+            label3.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label4.Background = new SolidColorBrush(SharedState.Theme.gs);
+            label4.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label5.Background = new SolidColorBrush(SharedState.Theme.gs);
+            label5.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label6.Background = new SolidColorBrush(SharedState.Theme.gs);
+            label6.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            label7.Background = new SolidColorBrush(SharedState.Theme.gs);
+            label7.Foreground = new SolidColorBrush(SharedState.Theme.gt);
+            cmbLF.Foreground = new SolidColorBrush(SharedState.Theme.hf);
             cmbMonth_SelectedIndexChanged(null, null);
         }
         /// <summary>
@@ -1615,7 +1615,7 @@ namespace DrariVo
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Stretch;
             border.BorderThickness = thickness;
-            border.BorderBrush = new SolidColorBrush(ag.abr.gt);
+            border.BorderBrush = new SolidColorBrush(SharedState.Theme.gt);
             TextBlock block = new TextBlock();
             block.FontSize = 12;
             block.FontFamily = fontFamily;
@@ -1838,8 +1838,8 @@ namespace DrariVo
             grdFestival.RowDefinitions.Add(new RowDefinition());
             iRow++;
             grdFestival.RowDefinitions[0].Height = new GridLength(30);
-            AddFestivalCell(grdFestival, iRow, 0, new SolidColorBrush(ag.abr.gs), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(ag.abr.gt), HorizontalAlignment.Left, "FestivalName");
-            AddFestivalCell(grdFestival, iRow, 1, new SolidColorBrush(ag.abr.gs), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(ag.abr.gt), HorizontalAlignment.Right, "FestivalDate");
+            AddFestivalCell(grdFestival, iRow, 0, new SolidColorBrush(SharedState.Theme.gs), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(SharedState.Theme.gt), HorizontalAlignment.Left, "FestivalName");
+            AddFestivalCell(grdFestival, iRow, 1, new SolidColorBrush(SharedState.Theme.gs), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(SharedState.Theme.gt), HorizontalAlignment.Right, "FestivalDate");
             for (int i = 0; i < drFestivals.Length; i++)
             {
                 // Day and year are zero-padded, so day 5 shows "05" and the year takes four
@@ -1860,8 +1860,8 @@ namespace DrariVo
                 {
                     sName = drFestivals[i]["EventVal"].ToString();
                 }
-                AddFestivalCell(grdFestival, iRow, 0, null, new Thickness(0, 0, 0.25, 0.5), LangFontFamily, new SolidColorBrush(ag.abr.hf), HorizontalAlignment.Left, sName);
-                AddFestivalCell(grdFestival, iRow, 1, null, new Thickness(0.25, 0, 0, 0.5), LangFontFamily, new SolidColorBrush(ag.abr.hf), HorizontalAlignment.Right, sDate);
+                AddFestivalCell(grdFestival, iRow, 0, null, new Thickness(0, 0, 0.25, 0.5), LangFontFamily, new SolidColorBrush(SharedState.Theme.hf), HorizontalAlignment.Left, sName);
+                AddFestivalCell(grdFestival, iRow, 1, null, new Thickness(0.25, 0, 0, 0.5), LangFontFamily, new SolidColorBrush(SharedState.Theme.hf), HorizontalAlignment.Right, sDate);
             }
             stackPanel5.Children.Clear();
             // The header is row 0. A list of fewer than 35 dates is padded with blank rows to row
@@ -1881,7 +1881,7 @@ namespace DrariVo
                     block = new TextBlock();
                     block.FontSize = 12;
                     block.FontFamily = new FontFamily("LeoPalmEng01");
-                    block.Foreground = new SolidColorBrush(ag.abr.hf);
+                    block.Foreground = new SolidColorBrush(SharedState.Theme.hf);
                     Grid.SetRow(block, iRow);
                     Grid.SetColumn(block, 0);
                     block.HorizontalAlignment = HorizontalAlignment.Left;

@@ -25,17 +25,17 @@ namespace DrariVo
 
         void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            manualsPath = Path.Combine(ag.abv, "Help", "Manuals");
+            manualsPath = Path.Combine(SharedState.MainPath, "Help", "Manuals");
         }
 
         void btnAboutEnglish_Click(object sender, RoutedEventArgs e)
         {
-            ag.afj(Path.Combine(manualsPath, "AboutJalvaNoEng.xps"), true, false);
+            SharedState.OpenXps(Path.Combine(manualsPath, "AboutJalvaNoEng.xps"), true, false);
         }
 
         void btnAboutHindi_Click(object sender, RoutedEventArgs e)
         {
-            ag.afj(Path.Combine(manualsPath, "AboutJalvaNoHindi.xps"), true, false);
+            SharedState.OpenXps(Path.Combine(manualsPath, "AboutJalvaNoHindi.xps"), true, false);
         }
 
         void button1_Click(object sender, RoutedEventArgs e)

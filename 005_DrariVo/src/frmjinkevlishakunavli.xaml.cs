@@ -20,7 +20,7 @@ namespace DrariVo
         public FrmJinKevliShakunavli()
         {
             InitializeComponent();
-            Background = ag.aei;
+            Background = SharedState.ScreenBackground;
         }
 
         /// <summary>
@@ -145,8 +145,8 @@ namespace DrariVo
             gridSub1.IsEnabled = false;
             gridSubSub1.IsEnabled = false;
 
-            // The JinKevli resource must split on ag.aeh into at least 25 entries.
-            txtRes.Text = _rm.GetString("JinKevli").Split(ag.aeh)[length];
+            // The JinKevli resource must split on SharedState.ItemSeparator into at least 25 entries.
+            txtRes.Text = _rm.GetString("JinKevli").Split(SharedState.ItemSeparator)[length];
         }
 
         private void btnAgain_Click(object sender, RoutedEventArgs e)
@@ -182,7 +182,7 @@ namespace DrariVo
                     case 9:
 
                         // Hindi
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         _rm = Globals.GetResourceManager("Hindi");
                         _font = new FontFamily("LeoPalmHindi01K010");
                         _fontSize = 18;
@@ -192,7 +192,7 @@ namespace DrariVo
                     default:
 
                         // English
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         _rm = Globals.GetResourceManager("English");
                         _font = new FontFamily("LeopalmEng01");
                         _fontSize = 12;
@@ -200,11 +200,11 @@ namespace DrariVo
                         break;
                 }
 
-                // ag.abm must be assigned above before this query is built from it.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm
+                // SharedState.LanguageName must be assigned above before this query is built from it.
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName
                     + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 UserInterfaceSetup();
             }
             catch (Exception ex) {
@@ -218,7 +218,7 @@ namespace DrariVo
         {
             try {
                 // Entry 5 of the Modules list is this module's caption.
-                lblModuleName.Content = _rm.GetString("Modules").Split(ag.aeh)[5];
+                lblModuleName.Content = _rm.GetString("Modules").Split(SharedState.ItemSeparator)[5];
                 btnAgain.Content = _rm.GetString("tarotAgain");
                 txtRes.Text = _rm.GetString("headJin");
                 InitialControlStatusSetup();

@@ -97,7 +97,7 @@ namespace DrariVo
             // IndexOf returns -1 and the indexer throws.
             txtRes.Text =
                 _rm.GetString("KaryaPrichha")
-                    .Split(ag.aeh)[Array.IndexOf(JAR, lbl11.Content.ToString() + lbl21.Content.ToString() + lbl31.Content.ToString())];
+                    .Split(SharedState.ItemSeparator)[Array.IndexOf(JAR, lbl11.Content.ToString() + lbl21.Content.ToString() + lbl31.Content.ToString())];
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace DrariVo
                     case 9:
 
                         // Hindi
-                        ag.abm = "Hindi";
+                        SharedState.LanguageName = "Hindi";
                         _rm = Globals.GetResourceManager("Hindi");
                         _font = new FontFamily("LeoPalmHindi01K010");
                         _fontSize = 18;
@@ -147,7 +147,7 @@ namespace DrariVo
                     default:
 
                         // English
-                        ag.abm = "English";
+                        SharedState.LanguageName = "English";
                         _rm = Globals.GetResourceManager("English");
                         _font = new FontFamily("LeopalmEng01");
                         _fontSize = 12;
@@ -155,10 +155,10 @@ namespace DrariVo
                         break;
                 }
 
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + ag.abm
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName
                     + "' and schselect>=1");
-                ag.afd();
-                ag.afe();
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
                 UserInterfaceSetup();
             }
             catch (Exception ex) {
@@ -170,7 +170,7 @@ namespace DrariVo
         {
             try {
                 // Entry 9 of the Modules list is this module's caption.
-                lblModuleName.Content = _rm.GetString("Modules").Split(ag.aeh)[9];
+                lblModuleName.Content = _rm.GetString("Modules").Split(SharedState.ItemSeparator)[9];
                 btn1.Content = _rm.GetString("karyaDice1");
                 btn2.Content = _rm.GetString("karyaDice2");
                 btn3.Content = _rm.GetString("karyaDice3");

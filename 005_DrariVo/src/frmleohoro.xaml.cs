@@ -21,8 +21,8 @@ namespace DrariVo
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             // Loaded fires each time the control enters the visual tree, so the page is requested
-            // again on every reinsertion, always with ag.aer in the query.
-            wbLeoHoro.Navigate("http://horoscope.example?Software=LeoStarFree&Sno=" + ag.aer);
+            // again on every reinsertion, always with SharedState.aer in the query.
+            wbLeoHoro.Navigate("http://horoscope.example?Software=LeoStarFree&Sno=" + SharedState.aer);
         }
 
         private void btnSubModule_Click(object sender, RoutedEventArgs e)

@@ -64,7 +64,7 @@ namespace DrariVo
 
             dispatcherTimer.Interval = new TimeSpan(0, 0, 1);
             dispatcherTimer.Tick += new EventHandler(dispatcherTimer_Tick);
-            this.Background = ag.aei;
+            this.Background = SharedState.ScreenBackground;
         }
 
         #endregion
@@ -88,7 +88,7 @@ namespace DrariVo
         /// <param name="e">Events name</param>
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            MantraPath = System.IO.Path.Combine(ag.abv, @"Database\Mantra");
+            MantraPath = System.IO.Path.Combine(SharedState.MainPath, @"Database\Mantra");
 
             SetControlsLanguageFont();
         }
@@ -113,7 +113,7 @@ namespace DrariVo
         {
             try
             {
-                ag.aez(
+                SharedState.SetLanguage(
                  ref Language,
                  ref rmAsanaList,
                  ref HinFont,
@@ -121,9 +121,9 @@ namespace DrariVo
 
                 // Doubling apostrophes keeps a scheme name containing one as a literal inside the
                 // SQL string.
-                ag.abp = ag.afg("Select schname from fontmaster where schlang='" + (ag.abm ?? string.Empty).Replace("'", "''") + "' and schselect!=0");
-                ag.afd();
-                ag.afe();
+                SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + (SharedState.LanguageName ?? string.Empty).Replace("'", "''") + "' and schselect!=0");
+                SharedState.LoadFonts();
+                SharedState.LoadColours();
 
                 SetValuesInControls();
             }
