@@ -12,7 +12,7 @@ namespace DrariVo
         #region Fields
 
         private FontFamily tempFontFamilyPL = new FontFamily("LeoPalmEng01");
-        private l languageFont;
+        private ScreenTheme languageFont;
         private DailyRashiDetails rashiDetails;
         private ResourceManager resourceManager;
         /// <summary>
@@ -115,77 +115,77 @@ namespace DrariVo
 
         private void SetLabelFonts()
         {
-            Naks.FontFamily = languageFont.iz;
+            Naks.FontFamily = languageFont.LabelFont;
             // The heading uses a fixed size of 14, whatever the language font size is.
             Naks.FontSize = 14;
 
-            ReportCompulsory.FontFamily = languageFont.iz;
-            ReportCompulsory.FontSize = languageFont.ja;
-            ReportOptional.FontFamily = languageFont.iz;
-            ReportOptional.FontSize = languageFont.ja;
-            CitizenCharter.FontFamily = languageFont.iz;
-            CitizenCharter.FontSize = languageFont.ja;
-            FindLandlordName.FontFamily = languageFont.iz;
-            FindLandlordName.FontSize = languageFont.ja;
-            LandlordNameInFMB.FontFamily = languageFont.iz;
-            LandlordNameInFMB.FontSize = languageFont.ja;
-            FilterByCropandSchemeinOptional.FontFamily = languageFont.iz;
-            FilterByCropandSchemeinOptional.FontSize = languageFont.ja;
-            AddOptionalComponents.FontFamily = languageFont.iz;
-            AddOptionalComponents.FontSize = languageFont.ja;
-            ServeApplication.FontFamily = languageFont.iz;
-            ServeApplication.FontSize = languageFont.ja;
-            OffLineLandRecord.FontFamily = languageFont.iz;
-            OffLineLandRecord.FontSize = languageFont.ja;
-            PublicOffLineSearch.FontFamily = languageFont.iz;
-            PublicOffLineSearch.FontSize = languageFont.ja;
-            ObjectionSuggestion.FontFamily = languageFont.iz;
-            ObjectionSuggestion.FontSize = languageFont.ja;
-            EPASS.FontFamily = languageFont.iz;
-            EPASS.FontSize = languageFont.ja;
+            ReportCompulsory.FontFamily = languageFont.LabelFont;
+            ReportCompulsory.FontSize = languageFont.LabelFontSize;
+            ReportOptional.FontFamily = languageFont.LabelFont;
+            ReportOptional.FontSize = languageFont.LabelFontSize;
+            CitizenCharter.FontFamily = languageFont.LabelFont;
+            CitizenCharter.FontSize = languageFont.LabelFontSize;
+            FindLandlordName.FontFamily = languageFont.LabelFont;
+            FindLandlordName.FontSize = languageFont.LabelFontSize;
+            LandlordNameInFMB.FontFamily = languageFont.LabelFont;
+            LandlordNameInFMB.FontSize = languageFont.LabelFontSize;
+            FilterByCropandSchemeinOptional.FontFamily = languageFont.LabelFont;
+            FilterByCropandSchemeinOptional.FontSize = languageFont.LabelFontSize;
+            AddOptionalComponents.FontFamily = languageFont.LabelFont;
+            AddOptionalComponents.FontSize = languageFont.LabelFontSize;
+            ServeApplication.FontFamily = languageFont.LabelFont;
+            ServeApplication.FontSize = languageFont.LabelFontSize;
+            OffLineLandRecord.FontFamily = languageFont.LabelFont;
+            OffLineLandRecord.FontSize = languageFont.LabelFontSize;
+            PublicOffLineSearch.FontFamily = languageFont.LabelFont;
+            PublicOffLineSearch.FontSize = languageFont.LabelFontSize;
+            ObjectionSuggestion.FontFamily = languageFont.LabelFont;
+            ObjectionSuggestion.FontSize = languageFont.LabelFontSize;
+            EPASS.FontFamily = languageFont.LabelFont;
+            EPASS.FontSize = languageFont.LabelFontSize;
         }
         private void SetLabelColors()
         {
             // The colour scheme is read again on every load and stored in SharedState.Theme.
             SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
-            Naks.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            Naks.Background = new SolidColorBrush(SharedState.Theme.gs);
+            Naks.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            Naks.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            ReportCompulsory.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            ReportCompulsory.Background = new SolidColorBrush(SharedState.Theme.gs);
+            ReportCompulsory.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            ReportCompulsory.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            ReportOptional.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            ReportOptional.Background = new SolidColorBrush(SharedState.Theme.gs);
+            ReportOptional.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            ReportOptional.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            CitizenCharter.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            CitizenCharter.Background = new SolidColorBrush(SharedState.Theme.gs);
+            CitizenCharter.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            CitizenCharter.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            FindLandlordName.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            FindLandlordName.Background = new SolidColorBrush(SharedState.Theme.gs);
+            FindLandlordName.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            FindLandlordName.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            LandlordNameInFMB.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            LandlordNameInFMB.Background = new SolidColorBrush(SharedState.Theme.gs);
+            LandlordNameInFMB.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            LandlordNameInFMB.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            FilterByCropandSchemeinOptional.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            FilterByCropandSchemeinOptional.Background = new SolidColorBrush(SharedState.Theme.gs);
+            FilterByCropandSchemeinOptional.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            FilterByCropandSchemeinOptional.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            AddOptionalComponents.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            AddOptionalComponents.Background = new SolidColorBrush(SharedState.Theme.gs);
+            AddOptionalComponents.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            AddOptionalComponents.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            ServeApplication.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            ServeApplication.Background = new SolidColorBrush(SharedState.Theme.gs);
+            ServeApplication.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            ServeApplication.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            OffLineLandRecord.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            OffLineLandRecord.Background = new SolidColorBrush(SharedState.Theme.gs);
+            OffLineLandRecord.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            OffLineLandRecord.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            PublicOffLineSearch.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            PublicOffLineSearch.Background = new SolidColorBrush(SharedState.Theme.gs);
+            PublicOffLineSearch.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            PublicOffLineSearch.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            ObjectionSuggestion.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            ObjectionSuggestion.Background = new SolidColorBrush(SharedState.Theme.gs);
+            ObjectionSuggestion.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            ObjectionSuggestion.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            EPASS.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            EPASS.Background = new SolidColorBrush(SharedState.Theme.gs);
+            EPASS.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            EPASS.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
         }
 
         private void rsClick(object sender, MouseButtonEventArgs e)

@@ -21,7 +21,7 @@ namespace DrariVo
 		string[] arrengStatus = SharedState.SignNamesEnglish;
 
 		internal bool _IsClosed;
-		private l languageFont;
+		private ScreenTheme languageFont;
 
 		private ResourceManager resMan;
 
@@ -264,21 +264,21 @@ namespace DrariVo
 			languageFont = SharedState.LoadColours();
 
 			kgMonthName.FontFamily = languageFont.it;
-			kgRashiNm.FontFamily = languageFont.iz;
-			kgRashiNm.FontSize = languageFont.ja;
-			kgDateDay.FontFamily = languageFont.iz;
-			kgDateDay.FontSize = languageFont.ja;
+			kgRashiNm.FontFamily = languageFont.LabelFont;
+			kgRashiNm.FontSize = languageFont.LabelFontSize;
+			kgDateDay.FontFamily = languageFont.LabelFont;
+			kgDateDay.FontSize = languageFont.LabelFontSize;
 
-			bttim.FontFamily = languageFont.kj;
-			bttim.FontSize = languageFont.kk;
+			bttim.FontFamily = languageFont.ButtonFont;
+			bttim.FontSize = languageFont.ButtonFontSize;
 
-			btPrev.FontFamily = languageFont.kj;
-			btPrev.FontSize = languageFont.kk;
+			btPrev.FontFamily = languageFont.ButtonFont;
+			btPrev.FontSize = languageFont.ButtonFontSize;
 
-			btNext.FontFamily = languageFont.kj;
-			btNext.FontSize = languageFont.kk;
+			btNext.FontFamily = languageFont.ButtonFont;
+			btNext.FontSize = languageFont.ButtonFontSize;
 
-			btnClose.FontSize = languageFont.kk;
+			btnClose.FontSize = languageFont.ButtonFontSize;
 			setColor();
 			btShow();
 		}
@@ -300,23 +300,23 @@ namespace DrariVo
 		private void setColor()
 		{
 			SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
-			kgMonthName.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-			kgMonthName.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-			kgRashiNm.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-			kgRashiNm.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-			kgDateDay.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-			kgDateDay.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-			tbPrediction.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.hf);
-			tbPrediction.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.he);
+			kgMonthName.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+			kgMonthName.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+			kgRashiNm.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+			kgRashiNm.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+			kgDateDay.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+			kgDateDay.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+			tbPrediction.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.TextForeground);
+			tbPrediction.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.TextBackground);
 
-			btPrev.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-			btPrev.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-			btNext.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-			btNext.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-			bttim.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-			bttim.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-			btnClose.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-			btnClose.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+			btPrev.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+			btPrev.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+			btNext.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+			btNext.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+			bttim.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+			bttim.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+			btnClose.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+			btnClose.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
 		}
 
 		private void dpDate_CalendarOpened(object sender, RoutedEventArgs e)

@@ -225,34 +225,34 @@ namespace DrariVo
             try
             {
 
-                lblFrom.FontFamily = SharedState.Theme.iz;
+                lblFrom.FontFamily = SharedState.Theme.LabelFont;
                 lblFrom.FontSize = fontsize;
-                lblDear.FontFamily = SharedState.Theme.iz;
+                lblDear.FontFamily = SharedState.Theme.LabelFont;
                 lblDear.FontSize = fontsize;
 
-                lblEmail.FontFamily = SharedState.Theme.iz;
+                lblEmail.FontFamily = SharedState.Theme.LabelFont;
                 lblEmail.FontSize = fontsize;
-                lblName.FontFamily = SharedState.Theme.iz;
+                lblName.FontFamily = SharedState.Theme.LabelFont;
                 lblName.FontSize = fontsize;
-                lblTo.FontFamily = SharedState.Theme.iz;
+                lblTo.FontFamily = SharedState.Theme.LabelFont;
                 lblTo.FontSize = fontsize;
-                lblName.FontFamily = SharedState.Theme.iz;
+                lblName.FontFamily = SharedState.Theme.LabelFont;
                 lblName.FontSize = fontsize;
-                lblFile.FontFamily = SharedState.Theme.iz;
+                lblFile.FontFamily = SharedState.Theme.LabelFont;
                 lblFile.FontSize = fontsize;
 
                 txtRecipient.FontFamily = SharedState.Theme.jx;
                 txtRecipient.FontSize = fontsize;
 
-                btnBrowse.FontFamily = SharedState.Theme.kj;
+                btnBrowse.FontFamily = SharedState.Theme.ButtonFont;
                 btnBrowse.FontSize = fontsize;
-                bvbrows.FontFamily = SharedState.Theme.kj;
+                bvbrows.FontFamily = SharedState.Theme.ButtonFont;
                 bvbrows.FontSize = fontsize;
-                btnSend.FontFamily = SharedState.Theme.kj;
+                btnSend.FontFamily = SharedState.Theme.ButtonFont;
                 btnSend.FontSize = fontsize;
-                btnReset.FontFamily = SharedState.Theme.kj;
+                btnReset.FontFamily = SharedState.Theme.ButtonFont;
                 btnReset.FontSize = fontsize;
-                btnClose.FontFamily = SharedState.Theme.kj;
+                btnClose.FontFamily = SharedState.Theme.ButtonFont;
                 btnClose.FontSize = fontsize;
             }
             catch (Exception ex)

@@ -146,45 +146,45 @@ namespace DrariVo {
         private void SetFontStyle() {
             try {
                 // set content font
-                LVMenu1.FontFamily = SharedState.Theme.iz;
+                LVMenu1.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu1.FontSize = this.fs;
-                LVMenu2.FontFamily = SharedState.Theme.iz;
+                LVMenu2.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu2.FontSize = this.fs;
-                LVMenu3.FontFamily = SharedState.Theme.iz;
+                LVMenu3.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu3.FontSize = this.fs;
-                LVMenu4.FontFamily = SharedState.Theme.iz;
+                LVMenu4.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu4.FontSize = this.fs;
-                LVMenu5.FontFamily = SharedState.Theme.iz;
+                LVMenu5.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu5.FontSize = this.fs;
-                LVMenu6.FontFamily = SharedState.Theme.iz;
+                LVMenu6.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu6.FontSize = this.fs;
-                LVMenu7.FontFamily = SharedState.Theme.iz;
+                LVMenu7.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu7.FontSize = this.fs;
-                LVMenu8.FontFamily = SharedState.Theme.iz;
+                LVMenu8.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu8.FontSize = this.fs;
-                LVMenu9.FontFamily = SharedState.Theme.iz;
+                LVMenu9.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu9.FontSize = this.fs;
-                LVMenu10.FontFamily = SharedState.Theme.iz;
+                LVMenu10.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu10.FontSize = this.fs;
-                LVMenu11.FontFamily = SharedState.Theme.iz;
+                LVMenu11.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu11.FontSize = this.fs;
-                LVMenu12.FontFamily = SharedState.Theme.iz;
+                LVMenu12.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu12.FontSize = this.fs;
-                LVMenu13.FontFamily = SharedState.Theme.iz;
+                LVMenu13.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu13.FontSize = this.fs;
-                LVMenu14.FontFamily = SharedState.Theme.iz;
+                LVMenu14.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu14.FontSize = this.fs;
-                LVMenu15.FontFamily = SharedState.Theme.iz;
+                LVMenu15.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu15.FontSize = this.fs;
-                LVMenu16.FontFamily = SharedState.Theme.iz;
+                LVMenu16.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu16.FontSize = this.fs;
-                LVMenu17.FontFamily = SharedState.Theme.iz;
+                LVMenu17.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu17.FontSize = this.fs;
-                LVMenu18.FontFamily = SharedState.Theme.iz;
+                LVMenu18.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu18.FontSize = this.fs;
-                LVMenu19.FontFamily = SharedState.Theme.iz;
+                LVMenu19.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu19.FontSize = this.fs;
-                LVMenu20.FontFamily = SharedState.Theme.iz;
+                LVMenu20.FontFamily = SharedState.Theme.LabelFont;
                 LVMenu20.FontSize = this.fs;
             }
             catch (Exception ex) {

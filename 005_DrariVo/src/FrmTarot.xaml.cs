@@ -270,7 +270,7 @@ namespace DrariVo
         {
             try
             {
-                btnTitle1.FontFamily = btnTitle2.FontFamily = btnTitle3.FontFamily = btnTarotAgain.FontFamily = txtAns.FontFamily = SharedState.Theme.iz;
+                btnTitle1.FontFamily = btnTitle2.FontFamily = btnTitle3.FontFamily = btnTarotAgain.FontFamily = txtAns.FontFamily = SharedState.Theme.LabelFont;
                 // Size is 18 for Hindi and 12 for English. The family comes from
                 // SharedState.Theme, not LanguageFontName.
                 btnTitle1.FontSize = btnTitle2.FontSize = btnTitle3.FontSize = btnTarotAgain.FontSize = txtAns.FontSize = LanguageFontSize;

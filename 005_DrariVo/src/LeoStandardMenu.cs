@@ -10,7 +10,7 @@ namespace DrariVo
         internal static string DocPath { get => SharedState.DocPath; set => SharedState.DocPath = value; }
         internal static string LanguageName { get => SharedState.LanguageName; set => SharedState.LanguageName = value; }
         internal static string SelectedPath { get => SharedState.FontScheme; set => SharedState.FontScheme = value; }
-        internal static l Fonts => SharedState.Theme;
+        internal static ScreenTheme Fonts => SharedState.Theme;
         internal static bool ReturnToMenu { get => SharedState.abz; set => SharedState.abz = value; }
 
         internal static string UserName { get => SharedState.ace; set => SharedState.ace = value; }

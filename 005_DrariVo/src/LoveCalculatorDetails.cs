@@ -36,7 +36,7 @@ namespace DrariVo
         public string fonttypeinUsePub;
         public System.Windows.Media.FontFamily fontFamilyInUsePub;
         public bool fontInUsePub;
-        private l fontOption;
+        private ScreenTheme fontOption;
         ResourceManager captionsResource;
         System.Windows.Media.FontFamily selectedFontFamily;
         /// <summary>
@@ -90,7 +90,7 @@ namespace DrariVo
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[3];
-                        textRun.FontFamily = fontOption.iz;
+                        textRun.FontFamily = fontOption.LabelFont;
                         boyres.Inlines.Add(textRun);
                         textRun = new Run();
                         // rasiNumber is 1-based and reaches 12 for position 108, so str_Rasi must
@@ -107,7 +107,7 @@ namespace DrariVo
                         boyres.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = captionsText[3] + " " + COLON + " " + str_Rasi[rasiNumber - 1];
-                        textRun.FontFamily = fontOption.iz;
+                        textRun.FontFamily = fontOption.LabelFont;
                         boyres.Inlines.Add(textRun);
                     }
 
@@ -117,7 +117,7 @@ namespace DrariVo
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[4];
-                        textRun.FontFamily = fontOption.iz;
+                        textRun.FontFamily = fontOption.LabelFont;
                         net1comab.Inlines.Add(textRun);
                         textRun = new Run();
                         // nakshatraNumber is 1-based and reaches 27, so str_Nakshatra must hold at
@@ -134,7 +134,7 @@ namespace DrariVo
                         net1comab.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = captionsText[4] + " " + COLON + " " + str_Nakshatra[nakshatraNumber - 1];
-                        textRun.FontFamily = fontOption.iz;
+                        textRun.FontFamily = fontOption.LabelFont;
                         net1comab.Inlines.Add(textRun);
                     }
 
@@ -152,7 +152,7 @@ namespace DrariVo
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[3];
-                        textRun.FontFamily = fontOption.iz;
+                        textRun.FontFamily = fontOption.LabelFont;
                         girlres.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = lovecalTextboxes1.Text + " " + COLON + " " + str_Rasi[rasiNumber - 1];
@@ -167,7 +167,7 @@ namespace DrariVo
                         girlres.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = captionsText[3] + " " + COLON + " " + str_Rasi[rasiNumber - 1];
-                        textRun.FontFamily = fontOption.iz;
+                        textRun.FontFamily = fontOption.LabelFont;
                         girlres.Inlines.Add(textRun);
                     }
 
@@ -177,7 +177,7 @@ namespace DrariVo
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[4];
-                        textRun.FontFamily = fontOption.iz;
+                        textRun.FontFamily = fontOption.LabelFont;
                         Ncomab.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = lovecalTextboxes1.Text + " " + COLON + " " + str_Nakshatra[nakshatraNumber - 1];
@@ -192,7 +192,7 @@ namespace DrariVo
                         Ncomab.Inlines.Add(textRun);
                         textRun = new Run();
                         textRun.Text = captionsText[4] + " " + COLON + " " + str_Nakshatra[nakshatraNumber - 1];
-                        textRun.FontFamily = fontOption.iz;
+                        textRun.FontFamily = fontOption.LabelFont;
                         Ncomab.Inlines.Add(textRun);
                     }
 
@@ -420,7 +420,7 @@ namespace DrariVo
             {
                 textRun = new Run();
                 textRun.Text = captionsText[6];
-                textRun.FontFamily = fontOption.iz;
+                textRun.FontFamily = fontOption.LabelFont;
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = lovecalTextboxes.Text;
@@ -428,7 +428,7 @@ namespace DrariVo
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = captionsText[5];
-                textRun.FontFamily = fontOption.iz;
+                textRun.FontFamily = fontOption.LabelFont;
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = lovecalTextboxes1.Text;
@@ -443,7 +443,7 @@ namespace DrariVo
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = captionsText[5];
-                textRun.FontFamily = fontOption.iz;
+                textRun.FontFamily = fontOption.LabelFont;
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = lovecalTextboxes1.Text;
@@ -451,7 +451,7 @@ namespace DrariVo
                 ApertureGrid1.Inlines.Add(textRun);
                 textRun = new Run();
                 textRun.Text = captionsText[6];
-                textRun.FontFamily = fontOption.iz;
+                textRun.FontFamily = fontOption.LabelFont;
                 ApertureGrid1.Inlines.Add(textRun);
             }
 
@@ -1386,17 +1386,17 @@ namespace DrariVo
             outputlbl.FontFamily = fontOption.it;
             outputlbl.FontSize = 14;
 
-            boylb.FontFamily = fontOption.iz;
-            boylb.FontSize = fontOption.ja;
+            boylb.FontFamily = fontOption.LabelFont;
+            boylb.FontSize = fontOption.LabelFontSize;
 
-            Diafflb.FontFamily = fontOption.iz;
-            Diafflb.FontSize = fontOption.ja;
+            Diafflb.FontFamily = fontOption.LabelFont;
+            Diafflb.FontSize = fontOption.LabelFontSize;
 
             ffrdschn.FontFamily = fontOption.jx;
             ffrdschn.FontSize = fontOption.jy;
 
-            labcal.FontFamily = fontOption.kj;
-            labcal.FontSize = fontOption.kk;
+            labcal.FontFamily = fontOption.ButtonFont;
+            labcal.FontSize = fontOption.ButtonFontSize;
         }
 
         /// <summary>
@@ -1430,40 +1430,40 @@ namespace DrariVo
         {
             SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
 
-            netcomab.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            outputlbl.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            netcomab.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            outputlbl.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
 
-            netcomab.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-            outputlbl.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            netcomab.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+            outputlbl.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            boylb.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            Diafflb.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            boylb.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            Diafflb.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
 
-            boyres.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            net1comab.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            girlres.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            Ncomab.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            boyres.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            net1comab.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            girlres.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            Ncomab.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
 
-            boyres.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-            net1comab.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-            girlres.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-            Ncomab.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            boyres.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+            net1comab.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+            girlres.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+            Ncomab.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            ApertureGrid1.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
+            ApertureGrid1.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
 
-            lovecalTextboxes.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.hf);
-            lovecalTextboxes1.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.hf);
+            lovecalTextboxes.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.TextForeground);
+            lovecalTextboxes1.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.TextForeground);
 
-            ApertureGrid1.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            ApertureGrid1.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            countprogrssnum.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            countprogrssnum.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            countprogrssnum.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            countprogrssnum.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            ffrdschn.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.hf);
-            ffrdschn.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.he);
+            ffrdschn.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.TextForeground);
+            ffrdschn.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.TextBackground);
 
-            labcal.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            labcal.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            labcal.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            labcal.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
         }
 
         private void startCalculatorForFirstTxt(string new1name)

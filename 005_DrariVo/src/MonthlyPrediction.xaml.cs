@@ -18,7 +18,7 @@ namespace DrariVo
         FontFamily LeoLang = new FontFamily("LeoPalmEng01");
         int TAMILFONTSIZE = 20;
         int ENGLISHFONTSIZE = 20;
-        l LeoReadFont;
+        ScreenTheme LeoReadFont;
         ResourceManager rm;
         internal byte select;
         internal byte isClicked;
@@ -100,32 +100,32 @@ namespace DrariVo
         }
         void UpdateFont()
         {
-            heading.FontFamily = LeoReadFont.iz;
-            heading.FontSize = LeoReadFont.ja;
-            rashi1.FontFamily = LeoReadFont.iz;
-            rashi1.FontSize = LeoReadFont.ja;
-            rashi2.FontFamily = LeoReadFont.iz;
-            rashi2.FontSize = LeoReadFont.ja;
-            rashi3.FontFamily = LeoReadFont.iz;
-            rashi3.FontSize = LeoReadFont.ja;
-            rashi4.FontFamily = LeoReadFont.iz;
-            rashi4.FontSize = LeoReadFont.ja;
-            rashi5.FontFamily = LeoReadFont.iz;
-            rashi5.FontSize = LeoReadFont.ja;
-            rashi6.FontFamily = LeoReadFont.iz;
-            rashi6.FontSize = LeoReadFont.ja;
-            rashi7.FontFamily = LeoReadFont.iz;
-            rashi7.FontSize = LeoReadFont.ja;
-            rashi8.FontFamily = LeoReadFont.iz;
-            rashi8.FontSize = LeoReadFont.ja;
-            rashi9.FontFamily = LeoReadFont.iz;
-            rashi9.FontSize = LeoReadFont.ja;
-            rashi10.FontFamily = LeoReadFont.iz;
-            rashi10.FontSize = LeoReadFont.ja;
-            rashi11.FontFamily = LeoReadFont.iz;
-            rashi11.FontSize = LeoReadFont.ja;
-            rashi12.FontFamily = LeoReadFont.iz;
-            rashi12.FontSize = LeoReadFont.ja;
+            heading.FontFamily = LeoReadFont.LabelFont;
+            heading.FontSize = LeoReadFont.LabelFontSize;
+            rashi1.FontFamily = LeoReadFont.LabelFont;
+            rashi1.FontSize = LeoReadFont.LabelFontSize;
+            rashi2.FontFamily = LeoReadFont.LabelFont;
+            rashi2.FontSize = LeoReadFont.LabelFontSize;
+            rashi3.FontFamily = LeoReadFont.LabelFont;
+            rashi3.FontSize = LeoReadFont.LabelFontSize;
+            rashi4.FontFamily = LeoReadFont.LabelFont;
+            rashi4.FontSize = LeoReadFont.LabelFontSize;
+            rashi5.FontFamily = LeoReadFont.LabelFont;
+            rashi5.FontSize = LeoReadFont.LabelFontSize;
+            rashi6.FontFamily = LeoReadFont.LabelFont;
+            rashi6.FontSize = LeoReadFont.LabelFontSize;
+            rashi7.FontFamily = LeoReadFont.LabelFont;
+            rashi7.FontSize = LeoReadFont.LabelFontSize;
+            rashi8.FontFamily = LeoReadFont.LabelFont;
+            rashi8.FontSize = LeoReadFont.LabelFontSize;
+            rashi9.FontFamily = LeoReadFont.LabelFont;
+            rashi9.FontSize = LeoReadFont.LabelFontSize;
+            rashi10.FontFamily = LeoReadFont.LabelFont;
+            rashi10.FontSize = LeoReadFont.LabelFontSize;
+            rashi11.FontFamily = LeoReadFont.LabelFont;
+            rashi11.FontSize = LeoReadFont.LabelFontSize;
+            rashi12.FontFamily = LeoReadFont.LabelFont;
+            rashi12.FontSize = LeoReadFont.LabelFontSize;
         }
         void UpdateColor()
         {
@@ -135,8 +135,8 @@ namespace DrariVo
             Label[] labels = new Label[] { heading, rashi1, rashi2, rashi3, rashi4, rashi5, rashi6, rashi7, rashi8, rashi9, rashi10, rashi11, rashi12 };
             foreach (Label lbl in labels)
             {
-                lbl.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-                lbl.Background = new SolidColorBrush(SharedState.Theme.gs);
+                lbl.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+                lbl.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
             }
         }
         private void rasi_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

@@ -49,7 +49,7 @@ namespace DrariVo
         /// 1-based sign number; dus treats 0 as "no sign" and returns only a line break.
         /// </summary>
         private int selectedRashi; internal bool dtb = false;
-        l fontSet;
+        ScreenTheme fontSet;
         System.Resources.ResourceManager resourceManager = null;
         FontFamily fontFamily = null; internal byte dtf = 0;
         int fontSetting = 0;
@@ -183,31 +183,31 @@ namespace DrariVo
 
         private void ApplyFonts()
         {
-            RashiLabel.FontFamily = TitleLabel.FontFamily = fontSet.iz;
-            MonthComboBox.FontFamily = fontSet.iz;
-            SaveButton.FontFamily = NextButton.FontFamily = PreviousButton.FontFamily = fontSet.kj;
-            CloseButton.FontSize = SaveButton.FontSize = NextButton.FontSize = PreviousButton.FontSize = fontSet.kk;
-            RashiLabel.FontSize = MonthComboBox.FontSize = fontSet.ja;
+            RashiLabel.FontFamily = TitleLabel.FontFamily = fontSet.LabelFont;
+            MonthComboBox.FontFamily = fontSet.LabelFont;
+            SaveButton.FontFamily = NextButton.FontFamily = PreviousButton.FontFamily = fontSet.ButtonFont;
+            CloseButton.FontSize = SaveButton.FontSize = NextButton.FontSize = PreviousButton.FontSize = fontSet.ButtonFontSize;
+            RashiLabel.FontSize = MonthComboBox.FontSize = fontSet.LabelFontSize;
         }
 
         private void ApplyColors()
         {
             // Reloads the colour set for SharedState.ColourScheme before any brush is built from it.
             SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
-            TitleLabel.Foreground =  new SolidColorBrush(SharedState.Theme.gt);
-            TitleLabel.Background = new SolidColorBrush(SharedState.Theme.gs);
-            RashiLabel.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            RashiLabel.Background = new SolidColorBrush(SharedState.Theme.gs);
-            PredictionTextBox.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            PredictionTextBox.Background = new SolidColorBrush(SharedState.Theme.he);
-            SaveButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            SaveButton.Background = new SolidColorBrush(SharedState.Theme.gs);
-            PreviousButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            PreviousButton.Background = new SolidColorBrush(SharedState.Theme.gs);
-            NextButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            NextButton.Background = new SolidColorBrush(SharedState.Theme.gs);
-            CloseButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            CloseButton.Background = new SolidColorBrush(SharedState.Theme.gs);
+            TitleLabel.Foreground =  new SolidColorBrush(SharedState.Theme.LabelForeground);
+            TitleLabel.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            RashiLabel.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            RashiLabel.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            PredictionTextBox.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            PredictionTextBox.Background = new SolidColorBrush(SharedState.Theme.TextBackground);
+            SaveButton.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            SaveButton.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            PreviousButton.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            PreviousButton.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            NextButton.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            NextButton.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            CloseButton.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            CloseButton.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
         }
 

@@ -69,26 +69,26 @@ namespace DrariVo
 
         private void SetFontChanges()
         {
-            lblUserRegistration.FontFamily = SharedState.Theme.iz;
+            lblUserRegistration.FontFamily = SharedState.Theme.LabelFont;
             lblUserRegistration.FontSize = font_size;
-            lblRester.FontFamily = SharedState.Theme.iz;
+            lblRester.FontFamily = SharedState.Theme.LabelFont;
             lblRester.FontSize = font_size;
-            lblName.FontFamily = SharedState.Theme.iz;
+            lblName.FontFamily = SharedState.Theme.LabelFont;
             lblName.FontSize = font_size;
-            lblEmail.FontFamily = SharedState.Theme.iz;
+            lblEmail.FontFamily = SharedState.Theme.LabelFont;
             lblEmail.FontSize = font_size;
-            lblMobile.FontFamily = SharedState.Theme.iz;
+            lblMobile.FontFamily = SharedState.Theme.LabelFont;
             lblMobile.FontSize = font_size;
-            lblOtp.FontFamily = SharedState.Theme.iz;
+            lblOtp.FontFamily = SharedState.Theme.LabelFont;
             lblOtp.FontSize = font_size;
-            btnGetOpt.FontFamily = SharedState.Theme.kj;
+            btnGetOpt.FontFamily = SharedState.Theme.ButtonFont;
             btnGetOpt.FontSize = font_size;
-            btnResendOpt.FontFamily = SharedState.Theme.kj;
+            btnResendOpt.FontFamily = SharedState.Theme.ButtonFont;
             btnResendOpt.FontSize = font_size;
-            btnActivateSoftware.FontFamily = SharedState.Theme.kj;
+            btnActivateSoftware.FontFamily = SharedState.Theme.ButtonFont;
             btnActivateSoftware.FontSize = font_size;
-            lblNote1.FontFamily = SharedState.Theme.iz;
-            lblNote2.FontFamily = SharedState.Theme.iz;
+            lblNote1.FontFamily = SharedState.Theme.LabelFont;
+            lblNote2.FontFamily = SharedState.Theme.LabelFont;
             lblNote1.FontSize = font_size;
             lblNote2.FontSize = font_size;
         }

@@ -137,7 +137,7 @@ namespace DrariVo
         private void SetFontChanges()
         {
             // Family comes from SharedState.Theme.jo, except lblAvilableVerDt and the download button, which
-            // use SharedState.Theme.kj.
+            // use SharedState.Theme.ButtonFont.
             this.lblCurrentVer.FontFamily = SharedState.Theme.jo;
             this.lblCurrentVer.FontSize = font_size;
 
@@ -158,10 +158,10 @@ namespace DrariVo
             this.lblAvilableVersion.FontSize = font_size;
           
 
-            this.lblAvilableVerDt.FontFamily = SharedState.Theme.kj;
+            this.lblAvilableVerDt.FontFamily = SharedState.Theme.ButtonFont;
             this.lblAvilableVerDt.FontSize = font_size;
 
-            this.btnDownloadSoftware.FontFamily = SharedState.Theme.kj;
+            this.btnDownloadSoftware.FontFamily = SharedState.Theme.ButtonFont;
             this.btnDownloadSoftware.FontSize = font_size;
 
             this.lblAvilableVersionDate.FontFamily = SharedState.Theme.jo;

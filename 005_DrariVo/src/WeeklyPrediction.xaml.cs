@@ -25,7 +25,7 @@ namespace DrariVo
         System.Resources.ResourceManager resourceMan;
         internal byte LanguageCode;
         int table_font_size = 20;
-        l fcs;
+        ScreenTheme fcs;
 
         internal int RashiIndex;
         /// <summary>
@@ -120,33 +120,33 @@ namespace DrariVo
 
         private void SetFontChanges()
         {
-            this.lnbl_DailyPredictionStr.FontFamily = fcs.iz;
-            this.lnbl_DailyPredictionStr.FontSize = fcs.ja;
+            this.lnbl_DailyPredictionStr.FontFamily = fcs.LabelFont;
+            this.lnbl_DailyPredictionStr.FontSize = fcs.LabelFontSize;
 
-            lnbl_Rashi1.FontFamily = fcs.iz;
-            lnbl_Rashi1.FontSize = fcs.ja;
-            lnbl_Rashi2.FontFamily = fcs.iz;
-            lnbl_Rashi2.FontSize = fcs.ja;
-            lnbl_Rashi3.FontFamily = fcs.iz;
-            lnbl_Rashi3.FontSize = fcs.ja;
-            lnbl_Rashi4.FontFamily = fcs.iz;
-            lnbl_Rashi4.FontSize = fcs.ja;
-            lnbl_Rashi5.FontFamily = fcs.iz;
-            lnbl_Rashi5.FontSize = fcs.ja;
-            lnbl_Rashi6.FontFamily = fcs.iz;
-            lnbl_Rashi6.FontSize = fcs.ja;
-            lnbl_Rashi7.FontFamily = fcs.iz;
-            lnbl_Rashi7.FontSize = fcs.ja;
-            lnbl_Rashi8.FontFamily = fcs.iz;
-            lnbl_Rashi8.FontSize = fcs.ja;
-            lnbl_Rashi9.FontFamily = fcs.iz;
-            lnbl_Rashi9.FontSize = fcs.ja;
-            lnbl_Rashi10.FontFamily = fcs.iz;
-            lnbl_Rashi10.FontSize = fcs.ja;
-            lnbl_Rashi11.FontFamily = fcs.iz;
-            lnbl_Rashi11.FontSize = fcs.ja;
-            lnbl_Rashi12.FontFamily = fcs.iz;
-            lnbl_Rashi12.FontSize = fcs.ja;
+            lnbl_Rashi1.FontFamily = fcs.LabelFont;
+            lnbl_Rashi1.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi2.FontFamily = fcs.LabelFont;
+            lnbl_Rashi2.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi3.FontFamily = fcs.LabelFont;
+            lnbl_Rashi3.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi4.FontFamily = fcs.LabelFont;
+            lnbl_Rashi4.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi5.FontFamily = fcs.LabelFont;
+            lnbl_Rashi5.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi6.FontFamily = fcs.LabelFont;
+            lnbl_Rashi6.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi7.FontFamily = fcs.LabelFont;
+            lnbl_Rashi7.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi8.FontFamily = fcs.LabelFont;
+            lnbl_Rashi8.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi9.FontFamily = fcs.LabelFont;
+            lnbl_Rashi9.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi10.FontFamily = fcs.LabelFont;
+            lnbl_Rashi10.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi11.FontFamily = fcs.LabelFont;
+            lnbl_Rashi11.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi12.FontFamily = fcs.LabelFont;
+            lnbl_Rashi12.FontSize = fcs.LabelFontSize;
         }
 
         private void SetColorChanges()
@@ -154,32 +154,32 @@ namespace DrariVo
             // SharedState.Theme is replaced here from SharedState.ColourScheme, and VersionInfoMessage also reads its font
             // fields.
             SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
-            lnbl_DailyPredictionStr.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_DailyPredictionStr.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi1.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi1.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi2.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi2.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi3.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi3.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi4.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi4.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi5.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi5.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi6.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi6.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi7.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi7.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi8.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi8.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi9.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi9.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi10.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi10.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi11.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi11.Background = new SolidColorBrush(SharedState.Theme.gs);
-            lnbl_Rashi12.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lnbl_Rashi12.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lnbl_DailyPredictionStr.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_DailyPredictionStr.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi1.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi1.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi2.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi2.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi3.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi3.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi4.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi4.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi5.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi5.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi6.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi6.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi7.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi7.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi8.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi8.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi9.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi9.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi10.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi10.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi11.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi11.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            lnbl_Rashi12.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lnbl_Rashi12.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
         }
 
    

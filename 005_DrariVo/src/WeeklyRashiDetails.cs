@@ -29,7 +29,7 @@ namespace DrariVo
         string[] S ;
         private int selectedRasi;
         internal bool isClosed;
-        private l fontSettings;
+        private ScreenTheme fontSettings;
         private ResourceManager resManager;
         private FontFamily fontFamily;
         internal byte languageType;
@@ -373,42 +373,42 @@ namespace DrariVo
         }
         private void SetLanguage()
         {
-            lblGoodDay.FontFamily = fontSettings.iz;
+            lblGoodDay.FontFamily = fontSettings.LabelFont;
                         
-            MyRashi.FontFamily = fontSettings.iz;
-            MyRashi.FontSize = fontSettings.ja;
+            MyRashi.FontFamily = fontSettings.LabelFont;
+            MyRashi.FontSize = fontSettings.LabelFontSize;
 
-            cboMonth.FontFamily = fontSettings.iz;
-            cboMonth.FontSize = fontSettings.ja;
-            cmbselect.FontFamily = fontSettings.iz;
-            cmbselect.FontSize = fontSettings.ja;
+            cboMonth.FontFamily = fontSettings.LabelFont;
+            cboMonth.FontSize = fontSettings.LabelFontSize;
+            cmbselect.FontFamily = fontSettings.LabelFont;
+            cmbselect.FontSize = fontSettings.LabelFontSize;
 
-            cmdSave.FontFamily = fontSettings.kj;
-            cmdSave.FontSize = fontSettings.kk;
-            cbPre.FontFamily = fontSettings.kj;
-            cbPre.FontSize = fontSettings.kk;
-            cbNext.FontFamily = fontSettings.kj;
-            cbNext.FontSize = fontSettings.kk;
-            cmdClose.FontSize = fontSettings.kk;
+            cmdSave.FontFamily = fontSettings.ButtonFont;
+            cmdSave.FontSize = fontSettings.ButtonFontSize;
+            cbPre.FontFamily = fontSettings.ButtonFont;
+            cbPre.FontSize = fontSettings.ButtonFontSize;
+            cbNext.FontFamily = fontSettings.ButtonFont;
+            cbNext.FontSize = fontSettings.ButtonFontSize;
+            cmdClose.FontSize = fontSettings.ButtonFontSize;
           
         }
         private void SetColor()
         {
             SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
-            lblGoodDay.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            lblGoodDay.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-            MyRashi.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            MyRashi.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-            txt_Pre.Foreground= new System.Windows.Media.SolidColorBrush(SharedState.Theme.hf);
-            txt_Pre.Background= new System.Windows.Media.SolidColorBrush(SharedState.Theme.he);
-            cmdSave.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            cmdSave.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-            cbPre.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            cbPre.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-            cbNext.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            cbNext.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
-            cmdClose.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gt);
-            cmdClose.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.gs);
+            lblGoodDay.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblGoodDay.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+            MyRashi.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            MyRashi.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+            txt_Pre.Foreground= new System.Windows.Media.SolidColorBrush(SharedState.Theme.TextForeground);
+            txt_Pre.Background= new System.Windows.Media.SolidColorBrush(SharedState.Theme.TextBackground);
+            cmdSave.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            cmdSave.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+            cbPre.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            cbPre.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+            cbNext.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            cbNext.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
+            cmdClose.Foreground = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelForeground);
+            cmdClose.Background = new System.Windows.Media.SolidColorBrush(SharedState.Theme.LabelBackground);
         }
         private void Pre_Click(object sender, RoutedEventArgs e)
         {

@@ -16,7 +16,7 @@ namespace DrariVo
         #region Variable Decalaration..
 
         YearlyRashiDetails objRashiDetails;
-        l fntKundali;
+        ScreenTheme fntKundali;
         ResourceManager rm;
         /// <summary>
         /// Starting values; fFrm and iFontSize are passed by reference to LangFontDetail, which may
@@ -127,44 +127,44 @@ namespace DrariVo
 
         void LoadCaption()
         {
-            lblDailyPred.FontFamily = fntKundali.iz;
-            lblDailyPred.FontSize = fntKundali.ja;
+            lblDailyPred.FontFamily = fntKundali.LabelFont;
+            lblDailyPred.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi1.FontFamily = fntKundali.iz;
-            lblRashi1.FontSize = fntKundali.ja;
+            lblRashi1.FontFamily = fntKundali.LabelFont;
+            lblRashi1.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi2.FontFamily = fntKundali.iz;
-            lblRashi2.FontSize = fntKundali.ja;
+            lblRashi2.FontFamily = fntKundali.LabelFont;
+            lblRashi2.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi3.FontFamily = fntKundali.iz;
-            lblRashi3.FontSize = fntKundali.ja;
+            lblRashi3.FontFamily = fntKundali.LabelFont;
+            lblRashi3.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi4.FontFamily = fntKundali.iz;
-            lblRashi4.FontSize = fntKundali.ja;
+            lblRashi4.FontFamily = fntKundali.LabelFont;
+            lblRashi4.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi5.FontFamily = fntKundali.iz;
-            lblRashi5.FontSize = fntKundali.ja;
+            lblRashi5.FontFamily = fntKundali.LabelFont;
+            lblRashi5.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi6.FontFamily = fntKundali.iz;
-            lblRashi6.FontSize = fntKundali.ja;
+            lblRashi6.FontFamily = fntKundali.LabelFont;
+            lblRashi6.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi7.FontFamily = fntKundali.iz;
-            lblRashi7.FontSize = fntKundali.ja;
+            lblRashi7.FontFamily = fntKundali.LabelFont;
+            lblRashi7.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi8.FontFamily = fntKundali.iz;
-            lblRashi8.FontSize = fntKundali.ja;
+            lblRashi8.FontFamily = fntKundali.LabelFont;
+            lblRashi8.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi9.FontFamily = fntKundali.iz;
-            lblRashi9.FontSize = fntKundali.ja;
+            lblRashi9.FontFamily = fntKundali.LabelFont;
+            lblRashi9.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi10.FontFamily = fntKundali.iz;
-            lblRashi10.FontSize = fntKundali.ja;
+            lblRashi10.FontFamily = fntKundali.LabelFont;
+            lblRashi10.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi11.FontFamily = fntKundali.iz;
-            lblRashi11.FontSize = fntKundali.ja;
+            lblRashi11.FontFamily = fntKundali.LabelFont;
+            lblRashi11.FontSize = fntKundali.LabelFontSize;
 
-            lblRashi12.FontFamily = fntKundali.iz;
-            lblRashi12.FontSize = fntKundali.ja;
+            lblRashi12.FontFamily = fntKundali.LabelFont;
+            lblRashi12.FontSize = fntKundali.LabelFontSize;
 
         }
         #endregion 
@@ -177,44 +177,44 @@ namespace DrariVo
             // see this change too.
             SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
 
-            lblDailyPred.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblDailyPred.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblDailyPred.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblDailyPred.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi1.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi1.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi1.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi1.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi2.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi2.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi2.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi2.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi3.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi3.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi3.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi3.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi4.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi4.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi4.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi4.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi5.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi5.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi5.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi5.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi6.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi6.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi6.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi6.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi7.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi7.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi7.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi7.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi8.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi8.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi8.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi8.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi9.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi9.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi9.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi9.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi10.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi10.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi10.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi10.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi11.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi11.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi11.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi11.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            lblRashi12.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            lblRashi12.Background = new SolidColorBrush(SharedState.Theme.gs);
+            lblRashi12.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            lblRashi12.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
         }
 
         #endregion 

@@ -40,7 +40,7 @@ namespace DrariVo
         /// </summary>
         private int rashinohini;
         internal bool cancelled;
-        private l punit;
+        private ScreenTheme punit;
         private ResourceManager thisResourceManager;
         private System.Windows.Media.FontFamily fontFamily;
         internal byte rashinumber;
@@ -278,54 +278,54 @@ namespace DrariVo
         private void FillTextBlock()
         {
             
-            this.titleLabel.FontFamily = this.punit.iz;
+            this.titleLabel.FontFamily = this.punit.LabelFont;
            
 
-            this.rashiNameLabel.FontFamily = this.punit.iz;
+            this.rashiNameLabel.FontFamily = this.punit.LabelFont;
            
             
-            this.rashiNameLabel.FontSize = this.punit.ja;
+            this.rashiNameLabel.FontSize = this.punit.LabelFontSize;
 
 
 
-            this.saveButton.FontFamily = this.punit.kj;
-            this.saveButton.FontSize = this.punit.kk;
+            this.saveButton.FontFamily = this.punit.ButtonFont;
+            this.saveButton.FontSize = this.punit.ButtonFontSize;
 
-            this.previousButton.FontFamily = this.punit.kj;
-            this.previousButton.FontSize = this.punit.kk;
+            this.previousButton.FontFamily = this.punit.ButtonFont;
+            this.previousButton.FontSize = this.punit.ButtonFontSize;
 
-            this.nextButton.FontFamily = this.punit.kj;
-            this.nextButton.FontSize = this.punit.kk;
+            this.nextButton.FontFamily = this.punit.ButtonFont;
+            this.nextButton.FontSize = this.punit.ButtonFontSize;
 
-            this.closeButton.FontSize = this.punit.kk;
+            this.closeButton.FontSize = this.punit.ButtonFontSize;
         }
 
         private void FillColors()
         {
             SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
-            this.titleLabel.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            this.titleLabel.Background = new SolidColorBrush(SharedState.Theme.gs);
+            this.titleLabel.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            this.titleLabel.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
 
-            this.rashiNameLabel.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            this.rashiNameLabel.Background = new SolidColorBrush(SharedState.Theme.gs);
+            this.rashiNameLabel.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            this.rashiNameLabel.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            this.yearlypredtext.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            this.yearlypredtext.Background = new SolidColorBrush(SharedState.Theme.he);
+            this.yearlypredtext.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            this.yearlypredtext.Background = new SolidColorBrush(SharedState.Theme.TextBackground);
 
              
-            this.saveButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            this.saveButton.Background = new SolidColorBrush(SharedState.Theme.gs);
+            this.saveButton.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            this.saveButton.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
 
-            this.previousButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            this.previousButton.Background = new SolidColorBrush(SharedState.Theme.gs);
+            this.previousButton.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            this.previousButton.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            this.nextButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            this.nextButton.Background = new SolidColorBrush(SharedState.Theme.gs);
+            this.nextButton.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            this.nextButton.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
 
-            this.closeButton.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            this.closeButton.Background = new SolidColorBrush(SharedState.Theme.gs);
+            this.closeButton.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            this.closeButton.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
         }
 
 

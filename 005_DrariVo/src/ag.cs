@@ -19,7 +19,7 @@ namespace DrariVo
         internal static string FontScheme = "";
         // Colour scheme name and the colours and fonts built from it.
         internal static string ColourScheme = "";
-        internal static l Theme;
+        internal static ScreenTheme Theme;
         // English names of the twelve signs, in order.
         internal static readonly string[] SignNamesEnglish = { "Aries", "Taurus", "Gemini", "Cancer", "Leo", "Virgo", "Libra", "Scorpio", "Sagittarius", "Capricorn", "Aquarius", "Pisces" };
         // Separator of the items of one resource text.
@@ -58,29 +58,29 @@ namespace DrariVo
         {
             FontFamily family = new FontFamily(FontScheme.Length > 0 ? FontScheme : (LanguageName == "English" ? "LeopalmEng01" : "LeoPalmHindi01K010"));
             double size = LanguageName == "English" ? 12 : 18;
-            Theme.it = Theme.iw = Theme.iz = Theme.jc = Theme.jf = Theme.ji = Theme.jl = Theme.jo = Theme.jr = Theme.ju = Theme.jx = Theme.ka = Theme.kd = Theme.kg = Theme.kj = Theme.km = Theme.kp = Theme.ks = Theme.kv = Theme.ky = Theme.lb = Theme.le = Theme.lh = family;
-            Theme.iu = Theme.ix = Theme.ja = Theme.jd = Theme.jg = Theme.jj = Theme.jm = Theme.jp = Theme.js = Theme.jv = Theme.jy = Theme.kb = Theme.ke = Theme.kh = Theme.kk = Theme.kn = Theme.kq = Theme.kt = Theme.kw = Theme.kz = Theme.lc = Theme.lf = Theme.li = size;
+            Theme.it = Theme.iw = Theme.LabelFont = Theme.jc = Theme.jf = Theme.ji = Theme.jl = Theme.jo = Theme.jr = Theme.ju = Theme.jx = Theme.ka = Theme.kd = Theme.kg = Theme.ButtonFont = Theme.km = Theme.kp = Theme.ks = Theme.kv = Theme.ky = Theme.lb = Theme.le = Theme.lh = family;
+            Theme.iu = Theme.ix = Theme.LabelFontSize = Theme.jd = Theme.jg = Theme.jj = Theme.jm = Theme.jp = Theme.js = Theme.jv = Theme.jy = Theme.kb = Theme.ke = Theme.kh = Theme.ButtonFontSize = Theme.kn = Theme.kq = Theme.kt = Theme.kw = Theme.kz = Theme.lc = Theme.lf = Theme.li = size;
         }
 
         /// <summary>Sets the colours of Theme from the scheme ColourScheme, keeping its fonts; returns Theme.</summary>
-        internal static l LoadColours()
+        internal static ScreenTheme LoadColours()
         {
-            l colours = GetColourSet(ColourScheme);
-            Theme.gs = colours.gs; Theme.gt = colours.gt; Theme.he = colours.he; Theme.hf = colours.hf;
+            ScreenTheme colours = GetColourSet(ColourScheme);
+            Theme.LabelBackground = colours.LabelBackground; Theme.LabelForeground = colours.LabelForeground; Theme.TextBackground = colours.TextBackground; Theme.TextForeground = colours.TextForeground;
             return Theme;
         }
 
         /// <summary>
-        /// The colour set of a scheme: gs/gt label background and text, he/hf prediction text. The
+        /// The colour set of a scheme: LabelBackground/LabelForeground label background and text, TextBackground/TextForeground prediction text. The
         /// schemes' colour tables are not in the sources, so every scheme has the plain set.
         /// </summary>
-        internal static l GetColourSet(string scheme)
+        internal static ScreenTheme GetColourSet(string scheme)
         {
-            l set = Theme;
-            set.gs = Colors.White;
-            set.gt = Colors.Black;
-            set.he = Colors.White;
-            set.hf = Colors.Black;
+            ScreenTheme set = Theme;
+            set.LabelBackground = Colors.White;
+            set.LabelForeground = Colors.Black;
+            set.TextBackground = Colors.White;
+            set.TextForeground = Colors.Black;
             return set;
         }
 

@@ -15,9 +15,9 @@ namespace DrariVo
 {
     /// <summary>
     /// Value type, so assigning it copies every field. The Color arrays hl and hm and the
-    /// decorations inside f are still shared references.
+    /// decorations inside TextStyle are still shared references.
     /// </summary>
-    public struct l
+    public struct ScreenTheme
     {
         public Color gf;
         public Color gg;
@@ -33,11 +33,11 @@ namespace DrariVo
         public Color gq;
         public Color gr;
         /// <summary>
-        /// On this screen gs and gt serve as background and foreground for the labels and buttons,
-        /// and he and hf do the same for the prediction text box.
+        /// On this screen LabelBackground and LabelForeground serve as background and foreground for the labels and buttons,
+        /// and TextBackground and TextForeground do the same for the prediction text box.
         /// </summary>
-        public Color gs;
-        public Color gt;
+        public Color LabelBackground;
+        public Color LabelForeground;
         public Color gu;
         public Color gv;
         public Color gw;
@@ -48,8 +48,8 @@ namespace DrariVo
         public Color hb;
         public Color hc;
         public Color hd;
-        public Color he;
-        public Color hf;
+        public Color TextBackground;
+        public Color TextForeground;
         public Color hg;
         public Color hh;
         public Color hi;
@@ -87,103 +87,103 @@ namespace DrariVo
         public Color iq;
         public Color ir;
         /// <summary>
-        /// From here the fields come in triples: a font family, a size and an f holding style,
-        /// weight and decorations. On this screen iz and ja set the label font and size, kj and kk
+        /// From here the fields come in triples: a font family, a size and a TextStyle holding style,
+        /// weight and decorations. On this screen LabelFont and LabelFontSize set the label font and size, ButtonFont and ButtonFontSize
         /// the buttons, and jx or km the prediction text.
         /// </summary>
         public System.Windows.Media.FontFamily it;
         public double iu;
-        public f iv;
+        public TextStyle iv;
         public System.Windows.Media.FontFamily iw;
         public double ix;
-        public f iy;
-        public System.Windows.Media.FontFamily iz;
-        public double ja;
-        public f jb;
+        public TextStyle iy;
+        public System.Windows.Media.FontFamily LabelFont;
+        public double LabelFontSize;
+        public TextStyle jb;
         public System.Windows.Media.FontFamily jc;
         public double jd;
-        public f je;
+        public TextStyle je;
         public System.Windows.Media.FontFamily jf;
         public double jg;
-        public f jh;
+        public TextStyle jh;
         public System.Windows.Media.FontFamily ji;
         public double jj;
-        public f jk;
+        public TextStyle jk;
         public System.Windows.Media.FontFamily jl;
         public double jm;
-        public f jn;
+        public TextStyle jn;
         public System.Windows.Media.FontFamily jo;
         public double jp;
-        public f jq;
+        public TextStyle jq;
         public System.Windows.Media.FontFamily jr;
         public double js;
-        public f jt;
+        public TextStyle jt;
         public System.Windows.Media.FontFamily ju;
         public double jv;
-        public f jw;
+        public TextStyle jw;
         public System.Windows.Media.FontFamily jx;
         public double jy;
-        public f jz;
+        public TextStyle jz;
         public System.Windows.Media.FontFamily ka;
         public double kb;
-        public f kc;
+        public TextStyle kc;
         public System.Windows.Media.FontFamily kd;
         public double ke;
-        public f kf;
+        public TextStyle kf;
         public System.Windows.Media.FontFamily kg;
         public double kh;
-        public f ki;
-        public System.Windows.Media.FontFamily kj;
-        public double kk;
-        public f kl;
+        public TextStyle ki;
+        public System.Windows.Media.FontFamily ButtonFont;
+        public double ButtonFontSize;
+        public TextStyle kl;
         public System.Windows.Media.FontFamily km;
         public double kn;
-        public f ko;
+        public TextStyle ko;
         public System.Windows.Media.FontFamily kp;
         public double kq;
-        public f kr;
+        public TextStyle kr;
         public System.Windows.Media.FontFamily ks;
         public double kt;
-        public f ku;
+        public TextStyle ku;
         public System.Windows.Media.FontFamily kv;
         public double kw;
-        public f kx;
+        public TextStyle kx;
         public System.Windows.Media.FontFamily ky;
         public double kz;
-        public f la;
+        public TextStyle la;
         public System.Windows.Media.FontFamily lb;
         public double lc;
-        public f ld;
+        public TextStyle ld;
         public System.Windows.Media.FontFamily le;
         public double lf;
-        public f lg;
+        public TextStyle lg;
         public System.Windows.Media.FontFamily lh;
         public double li;
-        public f lj;
-        /// <summary>The label font (iz) and the button font (kj) under the names that UserRegistrationImode reads.</summary>
-        public System.Windows.Media.FontFamily LeopalmEng => iz;
-        public System.Windows.Media.FontFamily LeoHindi01 => kj;
+        public TextStyle lj;
+        /// <summary>The label font (LabelFont) and the button font (ButtonFont) under the names that UserRegistrationImode reads.</summary>
+        public System.Windows.Media.FontFamily LeopalmEng => LabelFont;
+        public System.Windows.Media.FontFamily LeoHindi01 => ButtonFont;
     }
 
 
     /// <summary>
-    /// In a default value fa is null, so there are no decorations until one is assigned.
+    /// In a default value Decorations is null, so there are no decorations until one is assigned.
     /// </summary>
-    public struct f
+    public struct TextStyle
     {
-        public FontStyle ey;
-        public FontWeight ez;
-        public TextDecorationCollection fa;
+        public FontStyle Slant;
+        public FontWeight Weight;
+        public TextDecorationCollection Decorations;
     }
 
     /// <summary>
-    /// The same font family, size and style triple as in l, held on its own.
+    /// The same font family, size and style triple as in ScreenTheme, held on its own.
     /// </summary>
-    public struct bf
+    public struct FontSpec
     {
-        public System.Windows.Media.FontFamily atr;
-        public double ats;
-        public f att;
+        public System.Windows.Media.FontFamily Family;
+        public double Size;
+        public TextStyle Style;
     }
 
     /// <summary>

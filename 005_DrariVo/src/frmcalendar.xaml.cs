@@ -824,7 +824,7 @@ namespace DrariVo
                             StartDayStr = drFestivals[k]["FestivalName"].ToString();
                         else
                             StartDayStr = drFestivals[k]["FestivalNameH"].ToString();
-                        l4 = AddCellLabel(TempControl1.grid3, LangFontFamily, (double)iFontSize, new SolidColorBrush(SharedState.Theme.hf), StartDayStr, iCount, TempCounter);
+                        l4 = AddCellLabel(TempControl1.grid3, LangFontFamily, (double)iFontSize, new SolidColorBrush(SharedState.Theme.TextForeground), StartDayStr, iCount, TempCounter);
                         // Festival names span six columns so a long name is not cut at the first
                         // column boundary.
                         Grid.SetColumnSpan(l4, 6);
@@ -1326,55 +1326,55 @@ namespace DrariVo
         public void SetControlsColor()
         {
             SharedState.Theme = SharedState.GetColourSet(SharedState.ColourScheme);
-            label11.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label12.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label27.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label28.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label29.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label18.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label21.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label24.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            stackPanel2.Background = new SolidColorBrush(SharedState.Theme.gs);
-            stackPanel1.Background = new SolidColorBrush(SharedState.Theme.gs);
-            stackPanel4.Background = new SolidColorBrush(SharedState.Theme.gs);
-            cmbMonth.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            cmbYear.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            cmbCity.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            txtCity.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            cmbCountry.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            button3.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            button3.Background = new SolidColorBrush(SharedState.Theme.gs);
-            button2.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            button2.Background = new SolidColorBrush(SharedState.Theme.gs);
-            button1.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            button1.Background = new SolidColorBrush(SharedState.Theme.gs);
-            button4.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            button4.Background = new SolidColorBrush(SharedState.Theme.gs);
-            button5.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            button5.Background = new SolidColorBrush(SharedState.Theme.gs);
+            label11.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label12.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label27.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label28.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label29.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label18.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label21.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label24.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            stackPanel2.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            stackPanel1.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            stackPanel4.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            cmbMonth.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            cmbYear.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            cmbCity.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            txtCity.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            cmbCountry.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            button3.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            button3.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            button2.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            button2.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            button1.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            button1.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            button4.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            button4.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            button5.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            button5.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
             //Textboxes
-            cmbLatitude.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            txtLatDirection.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            cmbLongitude.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            txtLongDirection.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            cmbZone.Foreground = new SolidColorBrush(SharedState.Theme.hf);
-            txtZoneDirection.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            cmbLatitude.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            txtLatDirection.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            cmbLongitude.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            txtLongDirection.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            cmbZone.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
+            txtZoneDirection.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
             //lableControls
-            label1.Background = new SolidColorBrush(SharedState.Theme.gs);
-            label1.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label2.Background = new SolidColorBrush(SharedState.Theme.gs);
-            label2.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label3.Background = new SolidColorBrush(SharedState.Theme.gs);
-            label3.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label4.Background = new SolidColorBrush(SharedState.Theme.gs);
-            label4.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label5.Background = new SolidColorBrush(SharedState.Theme.gs);
-            label5.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label6.Background = new SolidColorBrush(SharedState.Theme.gs);
-            label6.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            label7.Background = new SolidColorBrush(SharedState.Theme.gs);
-            label7.Foreground = new SolidColorBrush(SharedState.Theme.gt);
-            cmbLF.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+            label1.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            label1.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label2.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            label2.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label3.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            label3.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label4.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            label4.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label5.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            label5.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label6.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            label6.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            label7.Background = new SolidColorBrush(SharedState.Theme.LabelBackground);
+            label7.Foreground = new SolidColorBrush(SharedState.Theme.LabelForeground);
+            cmbLF.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
             cmbMonth_SelectedIndexChanged(null, null);
         }
         /// <summary>
@@ -1615,7 +1615,7 @@ namespace DrariVo
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Stretch;
             border.BorderThickness = thickness;
-            border.BorderBrush = new SolidColorBrush(SharedState.Theme.gt);
+            border.BorderBrush = new SolidColorBrush(SharedState.Theme.LabelForeground);
             TextBlock block = new TextBlock();
             block.FontSize = 12;
             block.FontFamily = fontFamily;
@@ -1838,8 +1838,8 @@ namespace DrariVo
             grdFestival.RowDefinitions.Add(new RowDefinition());
             iRow++;
             grdFestival.RowDefinitions[0].Height = new GridLength(30);
-            AddFestivalCell(grdFestival, iRow, 0, new SolidColorBrush(SharedState.Theme.gs), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(SharedState.Theme.gt), HorizontalAlignment.Left, "FestivalName");
-            AddFestivalCell(grdFestival, iRow, 1, new SolidColorBrush(SharedState.Theme.gs), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(SharedState.Theme.gt), HorizontalAlignment.Right, "FestivalDate");
+            AddFestivalCell(grdFestival, iRow, 0, new SolidColorBrush(SharedState.Theme.LabelBackground), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(SharedState.Theme.LabelForeground), HorizontalAlignment.Left, "FestivalName");
+            AddFestivalCell(grdFestival, iRow, 1, new SolidColorBrush(SharedState.Theme.LabelBackground), new Thickness(0.5), new FontFamily("LeoPalmEng01"), new SolidColorBrush(SharedState.Theme.LabelForeground), HorizontalAlignment.Right, "FestivalDate");
             for (int i = 0; i < drFestivals.Length; i++)
             {
                 // Day and year are zero-padded, so day 5 shows "05" and the year takes four
@@ -1860,8 +1860,8 @@ namespace DrariVo
                 {
                     sName = drFestivals[i]["EventVal"].ToString();
                 }
-                AddFestivalCell(grdFestival, iRow, 0, null, new Thickness(0, 0, 0.25, 0.5), LangFontFamily, new SolidColorBrush(SharedState.Theme.hf), HorizontalAlignment.Left, sName);
-                AddFestivalCell(grdFestival, iRow, 1, null, new Thickness(0.25, 0, 0, 0.5), LangFontFamily, new SolidColorBrush(SharedState.Theme.hf), HorizontalAlignment.Right, sDate);
+                AddFestivalCell(grdFestival, iRow, 0, null, new Thickness(0, 0, 0.25, 0.5), LangFontFamily, new SolidColorBrush(SharedState.Theme.TextForeground), HorizontalAlignment.Left, sName);
+                AddFestivalCell(grdFestival, iRow, 1, null, new Thickness(0.25, 0, 0, 0.5), LangFontFamily, new SolidColorBrush(SharedState.Theme.TextForeground), HorizontalAlignment.Right, sDate);
             }
             stackPanel5.Children.Clear();
             // The header is row 0. A list of fewer than 35 dates is padded with blank rows to row
@@ -1881,7 +1881,7 @@ namespace DrariVo
                     block = new TextBlock();
                     block.FontSize = 12;
                     block.FontFamily = new FontFamily("LeoPalmEng01");
-                    block.Foreground = new SolidColorBrush(SharedState.Theme.hf);
+                    block.Foreground = new SolidColorBrush(SharedState.Theme.TextForeground);
                     Grid.SetRow(block, iRow);
                     Grid.SetColumn(block, 0);
                     block.HorizontalAlignment = HorizontalAlignment.Left;
