@@ -29,8 +29,8 @@ namespace DrariVo
 			SharedState.MainPath = @"C:\LeoStar-I";
 			SharedState.DocPath = SharedState.MainPath;
 			splashProgress = new SplashProgressHandler(AnimateSplash);
-			aq.aiw(new Splash());
-			aq.aix();
+			SplashHolder.SetSplash(new Splash());
+			SplashHolder.ShowSplash();
 			string[] files = Directory.GetFiles(SharedState.MainPath, "*.*", SearchOption.AllDirectories);
 			string[] fileNames = files.Select(Path.GetFileName).ToArray();
 			for (int i = 0; i < fileNames.Length; i++)
@@ -43,7 +43,7 @@ namespace DrariVo
 			}
 			MessageListener.Instance.ReceiveMessage("Loading Complete.");
 			System.Threading.Thread.Sleep(5);
-			var splash = (Splash)aq.aiv();
+			var splash = (Splash)SplashHolder.GetSplash();
 			splash.Hide();
 			splash.dys.IsEnabled = false;
 			splash.Close();

@@ -18,7 +18,7 @@ namespace DrariVo
         internal void ReceiveMessage(string message)
         {
             Message = message;
-            Splash splash = aq.aiv() as Splash;
+            Splash splash = SplashHolder.GetSplash() as Splash;
             if (splash != null)
                 splash.ShowMessage(message);
         }

@@ -3,24 +3,24 @@ using System.Windows;
 namespace DrariVo
 {
     /// <summary>
-    /// Holds the window shown while the program loads: aiw keeps it, aix shows it, aiv returns it.
+    /// Holds the window shown while the program loads: SetSplash keeps it, ShowSplash shows it, GetSplash returns it.
     /// </summary>
-    internal static class aq
+    internal static class SplashHolder
     {
         private static Window splashWindow;
 
-        internal static void aiw(Window window)
+        internal static void SetSplash(Window window)
         {
             splashWindow = window;
         }
 
-        internal static void aix()
+        internal static void ShowSplash()
         {
             if (splashWindow != null)
                 splashWindow.Show();
         }
 
-        internal static Window aiv()
+        internal static Window GetSplash()
         {
             return splashWindow;
         }
