@@ -158,8 +158,8 @@ namespace DrariVo
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             ApplyResource();
-            bh.atu(new Size(gridDrawn.Width, gridDrawn.Height), gridDrawn);
-            bh.atv(gridDrawn, new Size(gridDrawn.Width, gridDrawn.Height));
+            PrashnaCharts.AddHouses(new Size(gridDrawn.Width, gridDrawn.Height), gridDrawn);
+            PrashnaCharts.FitGrid(gridDrawn, new Size(gridDrawn.Width, gridDrawn.Height));
         }
 
         /// <summary>

@@ -123,8 +123,8 @@ namespace DrariVo
 
         private void vinodManjariDrawCircles()
         {
-            bh.atu(new Size(answerGrid.Width, answerGrid.Height), answerGrid);
-            bh.atw(answerGrid, new Size(answerGrid.Width, answerGrid.Height), rm_1.GetString("zodiacs").Split(SharedState.ItemSeparator), FTF, fSize1);
+            PrashnaCharts.AddHouses(new Size(answerGrid.Width, answerGrid.Height), answerGrid);
+            PrashnaCharts.DrawSignWheel(answerGrid, new Size(answerGrid.Width, answerGrid.Height), rm_1.GetString("zodiacs").Split(SharedState.ItemSeparator), FTF, fSize1);
         }
 
         void answerGrid_MouseLeftButtonDown(object sender, MouseButtonEventArgs args)

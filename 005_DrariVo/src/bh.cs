@@ -8,10 +8,10 @@ namespace DrariVo
 {
     /// <summary>
     /// Draws the clickable charts of the prashna screens into a grid: the twelve houses of the
-    /// diamond chart (atu, fitted by atv) and the twelve-sign wheel (atw). Each house or sign is a
+    /// diamond chart (AddHouses, fitted by FitGrid) and the twelve-sign wheel (DrawSignWheel). Each house or sign is a
     /// Polygon whose Tag is its number, 1 to 12, which the screens' click handlers read.
     /// </summary>
-    internal static class bh
+    internal static class PrashnaCharts
     {
         // The houses of the diamond chart on a 4 by 4 grid of quarter steps, house 1 at the top.
         private static readonly double[][] houses =
@@ -31,7 +31,7 @@ namespace DrariVo
         };
 
         /// <summary>Adds the twelve houses of the diamond chart, sized to size, to grid.</summary>
-        internal static void atu(Size size, Grid grid)
+        internal static void AddHouses(Size size, Grid grid)
         {
             double stepX = size.Width / 4, stepY = size.Height / 4;
             for (int house = 0; house < 12; house++)
@@ -44,7 +44,7 @@ namespace DrariVo
         }
 
         /// <summary>Fits grid to size.</summary>
-        internal static void atv(Grid grid, Size size)
+        internal static void FitGrid(Grid grid, Size size)
         {
             grid.Width = size.Width;
             grid.Height = size.Height;
@@ -54,7 +54,7 @@ namespace DrariVo
         /// Draws the twelve-sign wheel, sized to size, with the sign names as labels, in place of
         /// what grid held, so that its sign wedges are the polygons that a click hits.
         /// </summary>
-        internal static void atw(Grid grid, Size size, string[] names, FontFamily font, double fontSize)
+        internal static void DrawSignWheel(Grid grid, Size size, string[] names, FontFamily font, double fontSize)
         {
             grid.Children.Clear();
             Point centre = new Point(size.Width / 2, size.Height / 2);

@@ -117,8 +117,8 @@ namespace DrariVo
             double d0 = grdMain.Width;
             double d1 = grdMain.Height;
             Size s = new Size(d0, d1);
-            bh.atu(s, grdMain);
-            bh.atv(grdMain, new Size(grdMain.Width, grdMain.Height));
+            PrashnaCharts.AddHouses(s, grdMain);
+            PrashnaCharts.FitGrid(grdMain, new Size(grdMain.Width, grdMain.Height));
         }
 
 
