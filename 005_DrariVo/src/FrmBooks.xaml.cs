@@ -39,7 +39,7 @@ namespace DrariVo
         /// GetImages adds one entry per catalogue row, with its id and url_name, and both languages
         /// add to this same list. A double-click finds the book's url_name here by id.
         /// </summary>
-        List<ao> lobj = new List<ao>();
+        List<BookEntry> bookEntries = new List<BookEntry>();
 
         private void UserControl_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
@@ -117,7 +117,7 @@ namespace DrariVo
                     // This removes ".jpg" wherever it appears, leaving only the id.
                     imgname = imgname.Replace(".jpg", "");
 
-                    foreach (ao v in lobj)
+                    foreach (BookEntry v in bookEntries)
                     {
                         if (v.GetId() == imgname)
                         {
@@ -245,7 +245,7 @@ namespace DrariVo
             return (System.Windows.Controls.ListBox)(((System.Windows.Controls.Button)obj).Name.Contains("ListBox1") ? ListBox1 : ListBox2);
         }
 
-        ao btt = null;
+        BookEntry bookEntry = null;
 
         /// <summary>
         /// When offline, covers are the *.png files in ImagePath\FolderName, and that folder must
@@ -305,11 +305,11 @@ namespace DrariVo
                             
                             colorImages.Add(new BitmapImage(uritemp));
 
-                            btt = new ao();
+                            bookEntry = new BookEntry();
                             
-                            btt.SetId(sdr["id"].ToString());
-                            btt.SetUrl(sdr["url_name"].ToString());
-                            lobj.Add(btt);
+                            bookEntry.SetId(sdr["id"].ToString());
+                            bookEntry.SetUrl(sdr["url_name"].ToString());
+                            bookEntries.Add(bookEntry);
                         }
                     }
 

@@ -1,7 +1,7 @@
 namespace DrariVo
 {
     /// <summary>A book of the books screen: its id and the address that opens it.</summary>
-    internal sealed class ao
+    internal sealed class BookEntry
     {
         private string id;
         private string url;
