@@ -14,13 +14,13 @@ namespace ChartMaster
     {
         internal static int nq;
         /// <summary>Working folder at start.</summary>
-        internal static string nn;
+        internal static string WorkingFolder;
         /// <summary>Language name, e.g. "English".</summary>
-        internal static string me;
+        internal static string LanguageName;
         /// <summary>Font scheme selected for the language.</summary>
-        internal static string mj;
+        internal static string FontScheme;
         /// <summary>Colour scheme selected in colormaster.</summary>
-        internal static string mf;
+        internal static string ColourScheme;
         internal static Scheme ChartColors;
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace ChartMaster
         /// </summary>
         internal struct Scheme
         {
-            public Color t, v, x, ab, ac, ag, ah, ai, aj, al, am, ay;
+            public Color WindowBackground, v, LabelForeground, GridBackground, TextBoxForeground, ButtonBackground, ButtonForeground, ToolButtonBackground, ToolButtonForeground, ComboBoxBackground, ComboBoxForeground, GridLines;
             public Color lineColor1, lineColor2, lineColor3, lineColor4, lineColor5;
             public Color fillColor1, fillColor2, fillColor3, fillColor4, backColor;
             public Color ColorBackGround, ColorFont, ColorFontValue, ColorFontList, ColorFontListBG;
@@ -37,23 +37,23 @@ namespace ChartMaster
         }
 
         /// <summary>Makes sure the ChartMaster database and its tables exist before the first query.</summary>
-        internal static void oj()
+        internal static void EnsureDatabase()
         {
         }
 
         /// <summary>First column of the first row of a LeoMaster query, as text ("" when none).</summary>
-        internal static string ov(string sql)
+        internal static string GetScalarValue(string sql)
         {
             return Convert.ToString(DBModule.GetExecuteScalar(sql, "LeoMaster", true));
         }
 
-        /// <summary>The font scheme (mj) is read by no ChartMaster screen; nothing to load.</summary>
-        internal static void ot()
+        /// <summary>The font scheme (FontScheme) is read by no ChartMaster screen; nothing to load.</summary>
+        internal static void LoadFontScheme()
         {
         }
 
         /// <summary>The colour scheme is applied by each screen itself (SetDisplay, ApplyThemeBrushes).</summary>
-        internal static void ou()
+        internal static void ApplyColourScheme()
         {
         }
 
@@ -62,7 +62,7 @@ namespace ChartMaster
         /// that ColorConverter reads ("#AARRGGBB", "#RRGGBB" or a colour name), assigned to the
         /// Scheme fields in their declared order. Missing entries stay transparent black.
         /// </summary>
-        internal static Scheme pb(string schName)
+        internal static Scheme ReadScheme(string schName)
         {
             object value = DBModule.GetExecuteScalar("select SchValue from colormaster where SchName like @SchName", new[] { "@SchName" }, new object[] { schName ?? "" }, "LeoMaster", true);
             object scheme = new Scheme();
@@ -99,7 +99,7 @@ namespace ChartMaster
         /// at x, anything else is centred on x. One character is taken as half the font size wide,
         /// the font size being fontSize * 10 as the callers store it.
         /// </summary>
-        internal static double pd(double x, string align, double fontSize, int textLength)
+        internal static double TextLeft(double x, string align, double fontSize, int textLength)
         {
             double width = textLength * fontSize * 5.0;
             if (align == "Left")

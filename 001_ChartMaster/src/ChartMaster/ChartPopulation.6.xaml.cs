@@ -151,8 +151,8 @@ namespace ChartMaster
             ApplyResetButtonColor();
             if (applyToAll)
             {
-                applyButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ai);
-                applyButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.aj);
+                applyButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+                applyButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
             }
         }
 
@@ -325,8 +325,8 @@ namespace ChartMaster
             {
                 button.Content = caption + " OFF";
                 alignMode = mode;
-                button.Background = new SolidColorBrush(ButtonColors.ChartColors.ai);
-                button.Foreground = new SolidColorBrush(ButtonColors.ChartColors.aj);
+                button.Background = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+                button.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
                 return;
             }
             button.Content = caption + " ON";

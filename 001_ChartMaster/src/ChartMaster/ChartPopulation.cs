@@ -181,23 +181,23 @@ namespace ChartMaster
 
         void ApplyButtonColors()
         {
-            deleteButton.Background =new SolidColorBrush(ButtonColors.ChartColors.ag);
-            deleteButton.Foreground =new SolidColorBrush(ButtonColors.ChartColors.ah);
+            deleteButton.Background =new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            deleteButton.Foreground =new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
 
-            saveButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag); ;
-            saveButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
+            saveButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground); ;
+            saveButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
 
-            cancelButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag); ;
-            cancelButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
+            cancelButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground); ;
+            cancelButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
 
-            centerButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag); 
-            centerButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
+            centerButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground); 
+            centerButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
 
-            downButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag); ;
-            downButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
+            downButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground); ;
+            downButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
 
-            copyButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag); ;
-            copyButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
+            copyButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground); ;
+            copyButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
         }
 
         /// <summary>
@@ -389,8 +389,8 @@ namespace ChartMaster
                 // alignMode selects which action the canvas applies. 1 is X-align, 5 is same width
                 // for all, and 0 is off.
                 alignMode = 1;
-                deleteButton.Background =new SolidColorBrush(ButtonColors.ChartColors.ai);
-                deleteButton.Foreground =new SolidColorBrush(ButtonColors.ChartColors.aj);
+                deleteButton.Background =new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+                deleteButton.Foreground =new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
             }
             else
             {
@@ -412,8 +412,8 @@ namespace ChartMaster
                 downButton.Content = "Same All W OFF";
                 // Mode 5 applies the same width to all labels.
                 alignMode = 5;
-                downButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ai);
-                downButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.aj);
+                downButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+                downButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
             }
             else
             {
@@ -677,8 +677,8 @@ namespace ChartMaster
 
         void ApplyResetButtonColor()
         {
-            applyButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            applyButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
+            applyButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            applyButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
         }
     }
 }

@@ -197,135 +197,135 @@ namespace ChartMaster
 
         private void SetDisplay()
         {
-            Background = new SolidColorBrush(ButtonColors.ChartColors.t);
+            Background = new SolidColorBrush(ButtonColors.ChartColors.WindowBackground);
             PopulationTitleLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.v);
-            PopulationPreviewButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            PopulationPreviewButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            CloseButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            CloseButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            ApplySizeButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            ApplySizeButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            ResetSizeButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            ResetSizeButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            RefreshCanvasButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            RefreshCanvasButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            InsertObjectButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            InsertObjectButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            CancelInsertButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            CancelInsertButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            LoadImageButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            LoadImageButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            NewChartButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            NewChartButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            ShowTableButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            ShowTableButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            SaveChartButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            SaveChartButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            DeleteChartButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            DeleteChartButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            CircleButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            CircleButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            FilledCircleButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            FilledCircleButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            OvalButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            OvalButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            FilledOvalButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            FilledOvalButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            RectButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            RectButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            FilledRectButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            FilledRectButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            LineButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            LineButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            PolyButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            PolyButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            X1UpButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            X1UpButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            X2UpButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            X2UpButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            Y1UpButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            Y1UpButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            Y2UpButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            Y2UpButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            X1DownButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            X1DownButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            X2DownButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            X2DownButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            Y1DownButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            Y1DownButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            Y2DownButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            Y2DownButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            LoadFrameButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            LoadFrameButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            SaveFrameButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            SaveFrameButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            ToolLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            PopulationComboLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            ChartStyleLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            ObjectListLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            CanvasTitleLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
+            PopulationPreviewButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            PopulationPreviewButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            CloseButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            CloseButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            ApplySizeButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            ApplySizeButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            ResetSizeButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            ResetSizeButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            RefreshCanvasButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            RefreshCanvasButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            InsertObjectButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            InsertObjectButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            CancelInsertButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            CancelInsertButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            LoadImageButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            LoadImageButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            NewChartButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            NewChartButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            ShowTableButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            ShowTableButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            SaveChartButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            SaveChartButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            DeleteChartButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            DeleteChartButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            CircleButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            CircleButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            FilledCircleButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            FilledCircleButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            OvalButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            OvalButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            FilledOvalButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            FilledOvalButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            RectButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            RectButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            FilledRectButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            FilledRectButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            LineButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            LineButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            PolyButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            PolyButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            X1UpButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            X1UpButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            X2UpButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            X2UpButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            Y1UpButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            Y1UpButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            Y2UpButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            Y2UpButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            X1DownButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            X1DownButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            X2DownButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            X2DownButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            Y1DownButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            Y1DownButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            Y2DownButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            Y2DownButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            LoadFrameButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            LoadFrameButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            SaveFrameButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            SaveFrameButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            ToolLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            PopulationComboLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            ChartStyleLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            ObjectListLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            CanvasTitleLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
             ChartXLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.v);
             StyleLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.v);
             LineWidthLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.v);
-            ChartYLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            ChartWidthLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            ChartHeightLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            SizeUnitLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            PopulationNameLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            LineStyleLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            ColorLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            TableLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            InsertX1Label.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            InsertY1Label.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            InsertX2Label.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            InsertY2Label.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            FrameDesignLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            InsertStyleLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            ShapeLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            MouseXLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            PointerLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            MouseYLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.x);
-            PopulationComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.al);
-            PopulationComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.am);
-            ChartStyleComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.al);
-            ChartStyleComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.am);
-            DesignNameComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.al);
-            DesignNameComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.am);
-            ObjectListComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.al);
-            ObjectListComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.am);
-            LineStyleComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.al);
-            LineStyleComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.am);
-            LineWidthComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.al);
-            LineWidthComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.am);
-            LineColorComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.al);
-            LineColorComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.am);
-            InsertStyleComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.al);
-            InsertStyleComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.am);
-            InsertDesignComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.al);
-            InsertDesignComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.am);
-            FrameDesignComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.al);
-            FrameDesignComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.am);
-            ChartXTextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ac);
-            ChartYTextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ac);
-            ChartWidthTextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ac);
-            ChartHeightTextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ac);
-            InsertX1TextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ac);
-            InsertY1TextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ac);
-            InsertX2TextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ac);
-            InsertY2TextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ac);
+            ChartYLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            ChartWidthLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            ChartHeightLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            SizeUnitLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            PopulationNameLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            LineStyleLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            ColorLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            TableLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            InsertX1Label.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            InsertY1Label.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            InsertX2Label.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            InsertY2Label.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            FrameDesignLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            InsertStyleLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            ShapeLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            MouseXLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            PointerLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            MouseYLabel.Foreground = new SolidColorBrush(ButtonColors.ChartColors.LabelForeground);
+            PopulationComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxBackground);
+            PopulationComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxForeground);
+            ChartStyleComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxBackground);
+            ChartStyleComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxForeground);
+            DesignNameComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxBackground);
+            DesignNameComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxForeground);
+            ObjectListComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxBackground);
+            ObjectListComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxForeground);
+            LineStyleComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxBackground);
+            LineStyleComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxForeground);
+            LineWidthComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxBackground);
+            LineWidthComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxForeground);
+            LineColorComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxBackground);
+            LineColorComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxForeground);
+            InsertStyleComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxBackground);
+            InsertStyleComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxForeground);
+            InsertDesignComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxBackground);
+            InsertDesignComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxForeground);
+            FrameDesignComboBox.Background = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxBackground);
+            FrameDesignComboBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ComboBoxForeground);
+            ChartXTextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.TextBoxForeground);
+            ChartYTextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.TextBoxForeground);
+            ChartWidthTextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.TextBoxForeground);
+            ChartHeightTextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.TextBoxForeground);
+            InsertX1TextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.TextBoxForeground);
+            InsertY1TextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.TextBoxForeground);
+            InsertX2TextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.TextBoxForeground);
+            InsertY2TextBox.Foreground = new SolidColorBrush(ButtonColors.ChartColors.TextBoxForeground);
             Style setter = new Style(typeof(Control));
-            setter.Setters.Add(new Setter(Control.ForegroundProperty, new SolidColorBrush(ButtonColors.ChartColors.ah)));
-            setter.Setters.Add(new Setter(Control.BackgroundProperty, new SolidColorBrush(ButtonColors.ChartColors.ag)));
-            ObjectDataGrid.Background = new SolidColorBrush(ButtonColors.ChartColors.ab);
-            ObjectDataGrid.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ac);
-            ObjectDataGrid.HorizontalGridLinesBrush = new SolidColorBrush(ButtonColors.ChartColors.ay);
-            ObjectDataGrid.VerticalGridLinesBrush = new SolidColorBrush(ButtonColors.ChartColors.ay);
-            ObjectDataGrid.RowBackground = new SolidColorBrush(ButtonColors.ChartColors.ab);
+            setter.Setters.Add(new Setter(Control.ForegroundProperty, new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground)));
+            setter.Setters.Add(new Setter(Control.BackgroundProperty, new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground)));
+            ObjectDataGrid.Background = new SolidColorBrush(ButtonColors.ChartColors.GridBackground);
+            ObjectDataGrid.Foreground = new SolidColorBrush(ButtonColors.ChartColors.TextBoxForeground);
+            ObjectDataGrid.HorizontalGridLinesBrush = new SolidColorBrush(ButtonColors.ChartColors.GridLines);
+            ObjectDataGrid.VerticalGridLinesBrush = new SolidColorBrush(ButtonColors.ChartColors.GridLines);
+            ObjectDataGrid.RowBackground = new SolidColorBrush(ButtonColors.ChartColors.GridBackground);
             ObjectDataGrid.ColumnHeaderStyle = setter;
             ObjectDataGrid.RowHeaderStyle = setter;
-            TableSplitter.Background = new SolidColorBrush(ButtonColors.ChartColors.ag);
-            TableSplitter.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ah);
-            DesignerBorder.BorderBrush = new SolidColorBrush(ButtonColors.ChartColors.ag);
+            TableSplitter.Background = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
+            TableSplitter.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ButtonForeground);
+            DesignerBorder.BorderBrush = new SolidColorBrush(ButtonColors.ChartColors.ButtonBackground);
         }
 
         /// <summary>
@@ -337,22 +337,22 @@ namespace ChartMaster
             GlobalFunction.SetDBPassword = App.CommandArgument3;
             GlobalFunction.SetDBPath = App.CommandArgument4;
             ButtonColors.nq = 0;
-            ButtonColors.nn = System.IO.Directory.GetCurrentDirectory();
+            ButtonColors.WorkingFolder = System.IO.Directory.GetCurrentDirectory();
             // This replaces the path set from the command argument just above, so the database
             // folder is always under the working directory.
             GlobalFunction.SetDBPath = System.IO.Directory.GetCurrentDirectory() + "\\DataBase";
-            ButtonColors.oj();
+            ButtonColors.EnsureDatabase();
             string languageCode = "English";
-            ButtonColors.me = languageCode;
-            ButtonColors.mj = ButtonColors.ov("Select schname from fontmaster where schlang='" + ButtonColors.me + "' and schselect=1");
-            ButtonColors.ot();
+            ButtonColors.LanguageName = languageCode;
+            ButtonColors.FontScheme = ButtonColors.GetScalarValue("Select schname from fontmaster where schlang='" + ButtonColors.LanguageName + "' and schselect=1");
+            ButtonColors.LoadFontScheme();
             string sql = "select * from colormaster where SchSelected='True'";
             DataTable dataTable = new DataTable();
             dataTable = DBModule.GetDataTable(sql, "LeoMaster", true);
             // At least one colour scheme marked as selected must exist, or Rows[0] throws.
-            ButtonColors.mf = dataTable.Rows[0]["SchName"].ToString();
-            ButtonColors.ChartColors = ButtonColors.pb(dataTable.Rows[0]["SchName"].ToString());
-            ButtonColors.ou();
+            ButtonColors.ColourScheme = dataTable.Rows[0]["SchName"].ToString();
+            ButtonColors.ChartColors = ButtonColors.ReadScheme(dataTable.Rows[0]["SchName"].ToString());
+            ButtonColors.ApplyColourScheme();
             Mouse.OverrideCursor = null;
             _DatabasePath = GlobalFunction.SetDBPath;
             _ChartIamgePath = _DatabasePath + "\\Images\\Charts\\ChartImage\\";
@@ -508,8 +508,8 @@ namespace ChartMaster
             string objectName = "line";
             _ObjectName = objectName;
             SetDisplay();
-            LineButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ai);
-            LineButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.aj);
+            LineButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+            LineButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
         }
 
         private void btnSelSquare_Click(object sender, RoutedEventArgs e)
@@ -517,8 +517,8 @@ namespace ChartMaster
             string objectName = "Rect";
             _ObjectName = objectName;
             SetDisplay();
-            RectButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ai);
-            RectButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.aj);
+            RectButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+            RectButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
         }
 
         private void btnSelFRect_Click(object sender, RoutedEventArgs e)
@@ -526,8 +526,8 @@ namespace ChartMaster
             string objectName = "FRect";
             _ObjectName = objectName;
             SetDisplay();
-            FilledRectButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ai);
-            FilledRectButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.aj);
+            FilledRectButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+            FilledRectButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
         }
 
         private void btnSelCircle_Click(object sender, RoutedEventArgs e)
@@ -535,8 +535,8 @@ namespace ChartMaster
             string objectName = "Circle";
             _ObjectName = objectName;
             SetDisplay();
-            CircleButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ai);
-            CircleButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.aj);
+            CircleButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+            CircleButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
         }
 
         private void btnSelFCircle_Click(object sender, RoutedEventArgs e)
@@ -544,8 +544,8 @@ namespace ChartMaster
             string objectName = "FCircle";
             _ObjectName = objectName;
             SetDisplay();
-            FilledCircleButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ai);
-            FilledCircleButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.aj);
+            FilledCircleButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+            FilledCircleButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
         }
 
         private void btnSelOval_Click(object sender, RoutedEventArgs e)
@@ -553,8 +553,8 @@ namespace ChartMaster
             string objectName = "Oval";
             _ObjectName = objectName;
             SetDisplay();
-            OvalButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ai);
-            OvalButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.aj);
+            OvalButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+            OvalButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
         }
 
         private void btnSelFOval_Click(object sender, RoutedEventArgs e)
@@ -562,8 +562,8 @@ namespace ChartMaster
             string objectName = "FOval";
             _ObjectName = objectName;
             SetDisplay();
-            FilledOvalButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ai);
-            FilledOvalButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.aj);
+            FilledOvalButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+            FilledOvalButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
         }
 
         private void btnSelPoly_Click(object sender, RoutedEventArgs e)
@@ -571,8 +571,8 @@ namespace ChartMaster
             string objectName = "Poly";
             _ObjectName = objectName;
             SetDisplay();
-            PolyButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ai);
-            PolyButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.aj);
+            PolyButton.Background = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonBackground);
+            PolyButton.Foreground = new SolidColorBrush(ButtonColors.ChartColors.ToolButtonForeground);
         }
 
         /// <summary>
@@ -3196,7 +3196,7 @@ namespace ChartMaster
 
         /// <summary>
         /// Positions _txtPopName, which must be set before the call. Width 0 marks an entry without
-        /// a box: it is centred, and its position goes through ButtonColors.pd.
+        /// a box: it is centred, and its position goes through ButtonColors.TextLeft.
         /// </summary>
         private void DrawText(int X, int Y, string Align, double FontSZ, int PopName, double OffsetX, double OffsetY, double FactorW, double FactorH, double Width, double Height, int Angle)
         {
@@ -3207,7 +3207,7 @@ namespace ChartMaster
                 FontSZ = 1.0;
                 _txtPopName.TextAlignment = TextAlignment.Center;
                 Canvas.SetTop(_txtPopName, (Y - 5.0 * FontSZ + OffsetY) * FactorH);
-                Canvas.SetLeft(_txtPopName, ButtonColors.pd((X + OffsetX) * FactorW, Align, FontSZ, PopName));
+                Canvas.SetLeft(_txtPopName, ButtonColors.TextLeft((X + OffsetX) * FactorW, Align, FontSZ, PopName));
                 return;
             }
             switch (Align)
