@@ -201,7 +201,7 @@ namespace DrariVo
         }
 
         /// <summary>
-        /// Order matters here. aez supplies the resource manager that LoadCaptions reads, punit
+        /// Order matters here. SetLanguage supplies the resource manager that LoadCaptions reads, punit
         /// must be set before FillTextBlock reads it, and LoadCaptions sets the comma token that
         /// FillListAndComboBox splits on.
         /// </summary>
