@@ -24,7 +24,7 @@ namespace DrariVo
         internal byte isClicked;
         internal int m_rashi;
 
-        MonthlyRashiDetails mrd;
+        MonthlyRashiDetails monthlyDetails;
         public MonthlyPrediction()
         {
             InitializeComponent();
@@ -36,26 +36,26 @@ namespace DrariVo
         /// </summary>
         public void SetDetailValues(int i)
         {
-            if (mrd == null)
-                mrd = new MonthlyRashiDetails();
+            if (monthlyDetails == null)
+                monthlyDetails = new MonthlyRashiDetails();
             if (isClicked == 0)
             {
-                mrd.dtb = false;
-                // Clear must come before Add because mrd is the same instance every time, and
+                monthlyDetails.isClosed = false;
+                // Clear must come before Add because monthlyDetails is the same instance every time, and
                 // adding an element already in Children throws.
                 this.gridPred.Children.Clear();
-                mrd.dtf = select;
-                mrd.duh();
-                mrd.dud(i);
-                this.gridPred.Children.Add(mrd);
+                monthlyDetails.languageCode = select;
+                monthlyDetails.InitControl();
+                monthlyDetails.SetSelectedRashi(i);
+                this.gridPred.Children.Add(monthlyDetails);
             }
             else
             {
-                if (!mrd.dtb)
+                if (!monthlyDetails.isClosed)
                 {
-                    mrd.dtf = select;
-                    mrd.duh();
-                    mrd.dud(i);
+                    monthlyDetails.languageCode = select;
+                    monthlyDetails.InitControl();
+                    monthlyDetails.SetSelectedRashi(i);
                 }
             }
         }

@@ -34,24 +34,24 @@ namespace DrariVo
         /// <summary>
         /// Returns the selected sign number: 1 to 12, or 0 while none is set.
         /// </summary>
-        public int duc()
+        public int GetSelectedRashi()
         { return selectedRashi; }
         /// <summary>
         /// Sets the sign (1 to 12) and redraws at once with the month and year currently selected.
         /// </summary>
-        public void dud(int c)
+        public void SetSelectedRashi(int c)
         {
             selectedRashi = c;
             lastSelectedAt = DateTime.Now;
             ShowPrediction();
         }
         /// <summary>
-        /// 1-based sign number; dus treats 0 as "no sign" and returns only a line break.
+        /// 1-based sign number; GetPredictionText treats 0 as "no sign" and returns only a line break.
         /// </summary>
-        private int selectedRashi; internal bool dtb = false;
+        private int selectedRashi; internal bool isClosed = false;
         ScreenTheme fontSet;
         System.Resources.ResourceManager resourceManager = null;
-        FontFamily fontFamily = null; internal byte dtf = 0;
+        FontFamily fontFamily = null; internal byte languageCode = 0;
         int fontSetting = 0;
         bool suppressMonthChange = false, suppressYearChange = false, preparingWeeks = false;
 
@@ -91,7 +91,7 @@ namespace DrariVo
                 }
                 RashiImage.Source = new BitmapImage(new Uri(imagePath + imageName + ".png"));
 
-                string prediction = dus(RashiLabel.Content.ToString(), MonthComboBox.SelectedIndex + 1, Convert.ToInt32(YearComboBox.SelectedItem), SharedState.LanguageName);
+                string prediction = GetPredictionText(RashiLabel.Content.ToString(), MonthComboBox.SelectedIndex + 1, Convert.ToInt32(YearComboBox.SelectedItem), SharedState.LanguageName);
                 // 0 is treated as the first font choice, and that choice is written back to the
                 // shared setting.
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 0) DallaRa.GlobalFunction.PredictionFontFamily = 1;
@@ -117,13 +117,13 @@ namespace DrariVo
         private double Modulo(double a, double b) { return a - Math.Floor(a / b) * b; }
 
         /// <summary>
-        /// The order matters: aez loads resourceManager, which every later step reads, and
+        /// The order matters: SetLanguage loads resourceManager, which every later step reads, and
         /// LoadCaptions sets comma, which FillYearsAndMonths needs for splitting.
         /// </summary>
-        internal void duh()
+        internal void InitControl()
         {
             this.Background = SharedState.ScreenBackground;
-            SharedState.SetLanguage(ref dtf, ref resourceManager, ref fontFamily, ref fontSetting);
+            SharedState.SetLanguage(ref languageCode, ref resourceManager, ref fontFamily, ref fontSetting);
             SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
             SharedState.LoadFonts();
             fontSet = SharedState.LoadColours();
@@ -232,7 +232,7 @@ namespace DrariVo
             suppressMonthChange = false;
         }
 
-        internal string dus(string rashiName, int month, int year, string language)
+        internal string GetPredictionText(string rashiName, int month, int year, string language)
         {
             string result = "";
             string query = "";
@@ -448,7 +448,7 @@ namespace DrariVo
         {
             // Clears every child of the host panel, not just this control. Parent must be a Panel,
             // or the cast throws.
-            dtb = true;
+            isClosed = true;
             ((Panel)this.Parent).Children.Clear();
         }
     }
