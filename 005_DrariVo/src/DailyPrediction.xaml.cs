@@ -52,7 +52,7 @@ namespace DrariVo
                 // RDS is emptied before the control is added again, because a WPF element already
                 // in a panel cannot be added a second time.
                 RDS.Children.Clear();
-                rashiDetails.providerId = languageId;
+                rashiDetails.languageCode = languageId;
                 rashiDetails.SetStartValue();
                 rashiDetails.SetRasiindex(tmpNaksVal);
                 RDS.Children.Add(rashiDetails);
@@ -63,7 +63,7 @@ namespace DrariVo
                 // yet.
                 if (rashiDetails._IsClosed == false)
                 {
-                    rashiDetails.providerId = languageId;
+                    rashiDetails.languageCode = languageId;
                     rashiDetails.SetStartValue();
                     rashiDetails.SetRasiindex(tmpNaksVal);
                 }

@@ -18,7 +18,7 @@ namespace DrariVo
 			InitializeComponent();
 		}
 
-		string[] arrengStatus = SharedState.SignNamesEnglish;
+		string[] signNamesEnglish = SharedState.SignNamesEnglish;
 
 		internal bool _IsClosed;
 		private ScreenTheme languageFont;
@@ -27,18 +27,18 @@ namespace DrariVo
 
 		private System.Windows.Media.FontFamily languageFontFamily;
 
-		internal byte providerId;
+		internal byte languageCode;
 
-		private int rm;
+		private int fontSize;
 
-		private int rs;
+		private int selectedRasi;
 
-		private string[] rt;
-		private string[] ru;
-		private string rv;
-		private string rw;
-		private bool rx;
-		private static DateTime ry;
+		private string[] rasiNames;
+		private string[] dayNames;
+		private string comma;
+		private string separator;
+		private bool loadingData;
+		private static DateTime selectedDate;
 
 		private void Control_Loaded(Object sender, System.Windows.RoutedEventArgs e)
 		{
@@ -47,14 +47,14 @@ namespace DrariVo
 
 		public int GetRasiindex()
 		{
-			return (rs);
+			return (selectedRasi);
 		}
 
 		public void SetRasiindex(int rasiIndex)
 		{
-			rs = rasiIndex;
-			// ry is static, so the chosen date is shared by every instance of this control.
-			DailyRashiDetails.ry = DateTime.Now;
+			selectedRasi = rasiIndex;
+			// selectedDate is static, so the chosen date is shared by every instance of this control.
+			DailyRashiDetails.selectedDate = DateTime.Now;
 			GetData();
 		}
 
@@ -65,12 +65,12 @@ namespace DrariVo
 
 			try
 			{
-				// rs is 1-based (1 to 12) and rt is 0-based. rt, ru, rw and languageFont are
+				// selectedRasi is 1-based (1 to 12) and rasiNames is 0-based. rasiNames, dayNames, separator and languageFont are
 				// filled by SetStartValue, which must run before any load.
-				kgRashiNm.Content = rt[rs - 1];
+				kgRashiNm.Content = rasiNames[selectedRasi - 1];
 				rrPath = "pack://application:,,,/Image/Rashinew/";
 				rrRashiImage = "";
-				switch (rs)
+				switch (selectedRasi)
 				{
 				case 1:
 					rrRasi = rrRashiImage + "Aries.png";
@@ -114,7 +114,7 @@ namespace DrariVo
 				}
 
 				kgRashiImage.Source = new BitmapImage(new Uri(rrPath + rrRasi));
-				int tempRs = rs;
+				int tempRs = selectedRasi;
 				int tvHouseNo = 0;
 				SetClass setClassTemp = new SetClass();
 				// Fixed coordinates, zone and noon time are used so that the result depends only
@@ -125,7 +125,7 @@ namespace DrariVo
 				setClassTemp.TCor = 0.0;
 				setClassTemp.TCorString = "S";
 
-				setClassTemp.DOB.StrToDtType(DailyRashiDetails.ry.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
+				setClassTemp.DOB.StrToDtType(DailyRashiDetails.selectedDate.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
 				setClassTemp.TOB.StrToTmType("12:00:00");
 				Astronomy setAstroTemp = new Astronomy();
 				// The Panchang call reads GlobalFunction.ActiveSet, so the set is installed just
@@ -140,7 +140,7 @@ namespace DrariVo
 
 				GlobalFunction.ActiveSet = null;
 				// Counts houses from the chosen sign (counted as house 1) forward to sign chalaNo
-				// + 1, wrapping from 12 to 1. Example: rs = 3 and chalaNo = 4 give tvHouseNo = 3.
+				// + 1, wrapping from 12 to 1. Example: selectedRasi = 3 and chalaNo = 4 give tvHouseNo = 3.
 				// If no sign matches, the count ends at 12.
 				for (i = 0; i < 12; i++)
 				{
@@ -218,35 +218,35 @@ namespace DrariVo
 				//'Date and day of weeek
 				int dayno = 0;
 
-				// Sunday leaves dayno at 0, so ru must list day names starting from Sunday and
+				// Sunday leaves dayno at 0, so dayNames must list day names starting from Sunday and
 				// hold at least 7 entries.
-				if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Monday)
+				if (DailyRashiDetails.selectedDate.DayOfWeek == DayOfWeek.Monday)
 				{
 					dayno = 1;
 				}
-				else if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Tuesday)
+				else if (DailyRashiDetails.selectedDate.DayOfWeek == DayOfWeek.Tuesday)
 				{
 					dayno = 2;
 				}
-				else if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Wednesday)
+				else if (DailyRashiDetails.selectedDate.DayOfWeek == DayOfWeek.Wednesday)
 				{
 					dayno = 3;
 				}
-				else if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Thursday)
+				else if (DailyRashiDetails.selectedDate.DayOfWeek == DayOfWeek.Thursday)
 				{
 					dayno = 4;
 				}
-				else if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Friday)
+				else if (DailyRashiDetails.selectedDate.DayOfWeek == DayOfWeek.Friday)
 				{
 					dayno = 5;
 				}
-				else if (DailyRashiDetails.ry.DayOfWeek == DayOfWeek.Saturday)
+				else if (DailyRashiDetails.selectedDate.DayOfWeek == DayOfWeek.Saturday)
 				{
 					dayno = 6;
 				}
 				// The slashes from the format are replaced by the localized separator from
 				// resources.
-				kgDateDay.Content = DailyRashiDetails.ry.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture).Replace("/", rw.ToString()) + "  " + ru[dayno];
+				kgDateDay.Content = DailyRashiDetails.selectedDate.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture).Replace("/", separator.ToString()) + "  " + dayNames[dayno];
 			}
 			catch (Exception ex)
 			{
@@ -257,7 +257,7 @@ namespace DrariVo
 		internal void SetStartValue()
 		{
 			Background = SharedState.ScreenBackground;
-			SharedState.SetLanguage(ref  providerId, ref  resMan, ref  languageFontFamily, ref  rm);
+			SharedState.SetLanguage(ref  languageCode, ref  resMan, ref  languageFontFamily, ref  fontSize);
 			// Single quotes are doubled so the language code stays inside the SQL literal.
 			SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + (SharedState.LanguageName ?? "").Replace("'", "''") + "' and schselect>=1");
 			SharedState.LoadColours();
@@ -285,16 +285,16 @@ namespace DrariVo
 
 		private void btShow()
 		{
-			rv = resMan.GetString("Comma");
-			rw = resMan.GetString("Separator");
-			rt = (resMan.GetString("AstroRasiNm")).Split(new string[] { rv }, StringSplitOptions.None);
+			comma = resMan.GetString("Comma");
+			separator = resMan.GetString("Separator");
+			rasiNames = (resMan.GetString("AstroRasiNm")).Split(new string[] { comma }, StringSplitOptions.None);
 			//'Day values
-			ru = (resMan.GetString("AstroDayNm")).Split(new string[] { rv }, StringSplitOptions.None);
+			dayNames = (resMan.GetString("AstroDayNm")).Split(new string[] { comma }, StringSplitOptions.None);
 			//'Button;s name
-			kgMonthName.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { rv }, StringSplitOptions.None)[3];
-			btPrev.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { rv }, StringSplitOptions.None)[4];
-			btNext.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { rv }, StringSplitOptions.None)[5];
-			bttim.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { rv }, StringSplitOptions.None)[16];
+			kgMonthName.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { comma }, StringSplitOptions.None)[3];
+			btPrev.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { comma }, StringSplitOptions.None)[4];
+			btNext.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { comma }, StringSplitOptions.None)[5];
+			bttim.Content = resMan.GetString("DailyPredictionStr").Split(new string[] { comma }, StringSplitOptions.None)[16];
 		}
 
 		private void setColor()
@@ -325,17 +325,17 @@ namespace DrariVo
 
 		private void dpDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
 		{
-			// While rx is set, date changes do not start another load.
-			if (rx)
+			// While loadingData is set, date changes do not start another load.
+			if (loadingData)
 			{
 				return;
 			}
 			if (dpDate.SelectedDate.HasValue)
 			{
-				DailyRashiDetails.ry = dpDate.SelectedDate.Value;
-				rx = true;
+				DailyRashiDetails.selectedDate = dpDate.SelectedDate.Value;
+				loadingData = true;
 				GetData();
-				rx = false;
+				loadingData = false;
 			}
 		}
 
@@ -343,13 +343,13 @@ namespace DrariVo
 		{
 			int i = 0;
 			string fileName = kgRashiNm.Content.ToString();
-			// Maps the localized sign name back to its English name by position, so arrengStatus
-			// must follow the same order as rt. With no match, the displayed name is used.
+			// Maps the localized sign name back to its English name by position, so signNamesEnglish
+			// must follow the same order as rasiNames. With no match, the displayed name is used.
 			for (i = 0; i < 12; i++)
 			{
-				if (kgRashiNm.Content.ToString() == rt[i])
+				if (kgRashiNm.Content.ToString() == rasiNames[i])
 				{
-					fileName = arrengStatus[i];
+					fileName = signNamesEnglish[i];
 					break;
 				}
 			}
@@ -357,10 +357,10 @@ namespace DrariVo
 			StreamWriter swPrediction;
 			if (dpDate.SelectedDate.HasValue)
 			{
-				DailyRashiDetails.ry = dpDate.SelectedDate.Value;
+				DailyRashiDetails.selectedDate = dpDate.SelectedDate.Value;
 			}
 			// Month and day are written without leading zeros.
-			fileName = fileName + "-" + Convert.ToString(DailyRashiDetails.ry.Year) + "-" + Convert.ToString(DailyRashiDetails.ry.Month) + "-" + Convert.ToString(DailyRashiDetails.ry.Day);
+			fileName = fileName + "-" + Convert.ToString(DailyRashiDetails.selectedDate.Year) + "-" + Convert.ToString(DailyRashiDetails.selectedDate.Month) + "-" + Convert.ToString(DailyRashiDetails.selectedDate.Day);
 			fileName = fileName.Replace(" ", "");
 			if (MessageBox.Show("Do you want to create text file ?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) == MessageBoxResult.Yes)
 			{
@@ -386,14 +386,14 @@ namespace DrariVo
 			// Setting SelectedDate raises SelectedDateChanged, and that handler reloads the
 			// prediction. If the picker already holds this date, no event fires and nothing
 			// reloads.
-			DailyRashiDetails.ry = DailyRashiDetails.ry.AddDays(-1);
-			dpDate.SelectedDate = DailyRashiDetails.ry;
+			DailyRashiDetails.selectedDate = DailyRashiDetails.selectedDate.AddDays(-1);
+			dpDate.SelectedDate = DailyRashiDetails.selectedDate;
 		}
 
 		private void btNext_Click(object sender, RoutedEventArgs e)
 		{
-			DailyRashiDetails.ry = DailyRashiDetails.ry.AddDays(1);
-			dpDate.SelectedDate = DailyRashiDetails.ry;
+			DailyRashiDetails.selectedDate = DailyRashiDetails.selectedDate.AddDays(1);
+			dpDate.SelectedDate = DailyRashiDetails.selectedDate;
 		}
 	}
 }
