@@ -45,7 +45,7 @@ namespace DrariVo
 			System.Threading.Thread.Sleep(5);
 			var splash = (Splash)SplashHolder.GetSplash();
 			splash.Hide();
-			splash.dys.IsEnabled = false;
+			splash.messageTimer.IsEnabled = false;
 			splash.Close();
 			splash = null;
 		}
@@ -61,15 +61,15 @@ namespace DrariVo
 		private void AnimateSplash(Splash splash)
 		{
 			Thread.Sleep(500);
-            splash.dzg(0.2);
+            splash.SetProgress(0.2);
 			Thread.Sleep(500);
-			splash.dzg(0.4);
+			splash.SetProgress(0.4);
 			Thread.Sleep(500);
-			splash.dzg(0.6);
+			splash.SetProgress(0.6);
 			Thread.Sleep(500);
-			splash.dzg(0.8);
+			splash.SetProgress(0.8);
 			Thread.Sleep(500);
-			splash.dzg(1);
+			splash.SetProgress(1);
 
             this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, (Action)(() =>
             {

@@ -12,14 +12,14 @@ namespace DrariVo
     public partial class Splash : Window
     {
         /// <summary>Shows the latest loading message while the splash is up.</summary>
-        internal DispatcherTimer dys;
+        internal DispatcherTimer messageTimer;
 
         public Splash()
         {
             InitializeComponent();
-            dys = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(100) };
-            dys.Tick += (sender, e) => lblMessage.Content = MessageListener.Instance.Message;
-            dys.Start();
+            messageTimer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(100) };
+            messageTimer.Tick += (sender, e) => lblMessage.Content = MessageListener.Instance.Message;
+            messageTimer.Start();
         }
 
         internal void ShowMessage(string message)
@@ -28,7 +28,7 @@ namespace DrariVo
         }
 
         /// <summary>Sets the progress (0 to 1); callable from any thread.</summary>
-        internal void dzg(double value)
+        internal void SetProgress(double value)
         {
             Dispatcher.Invoke((Action)(() => progress.Value = value));
         }
