@@ -16,7 +16,7 @@ namespace DrariVo
         #region Variable Decalaration..
 
         YearlyRashiDetails objRashiDetails;
-        ScreenTheme fntKundali;
+        ScreenTheme fontSet;
         ResourceManager rm;
         /// <summary>
         /// Starting values; fFrm and iFontSize are passed by reference to LangFontDetail, which may
@@ -24,11 +24,11 @@ namespace DrariVo
         /// </summary>
         FontFamily fFrm = new FontFamily("LeoPalmEng01");
         int iBgClr = 20, iFontSize = 20;
-        internal byte iRashiID;
-        internal byte iViewOpt;
+        internal byte languageCode;
+        internal byte languageChangeFlag;
         string[] RashiArr;
-        string str;
-        internal int iIndex;
+        string comma;
+        internal int selectedRashi;
 
         #endregion 
 
@@ -41,7 +41,7 @@ namespace DrariVo
 
         #region Function calling from Daily Prediction
 
-        public void GetMoreDetails(int iYear)
+        public void GetMoreDetails(int rashiNo)
         {
             // Created once on first use and reused for every later click.
             if (objRashiDetails == null)
@@ -49,16 +49,16 @@ namespace DrariVo
                 objRashiDetails = new YearlyRashiDetails();
                 
             }
-            if (iViewOpt == 0)
+            if (languageChangeFlag == 0)
             {
                 objRashiDetails.cancelled = false;
                 // The same objRashiDetails instance is re-added each time; clearing first detaches
                 // it, because a WPF element can have only one parent and adding it again would
                 // throw.
                 GRashidet.Children.Clear();
-                objRashiDetails.rashinumber = this.iRashiID;
-                objRashiDetails.astrodisplay();
-                objRashiDetails.YearlyRashiDetails1(iYear);
+                objRashiDetails.languageCode = this.languageCode;
+                objRashiDetails.InitControl();
+                objRashiDetails.SetSelectedRashi(rashiNo);
                 GRashidet.Children.Add(objRashiDetails);
                
             }
@@ -68,9 +68,9 @@ namespace DrariVo
                 // the details object is not already in yearly view.
                 if (objRashiDetails.cancelled == false)
                 {
-                    objRashiDetails.rashinumber = this.iRashiID;
-                    objRashiDetails.astrodisplay();
-                    objRashiDetails.YearlyRashiDetails1(iYear);
+                    objRashiDetails.languageCode = this.languageCode;
+                    objRashiDetails.InitControl();
+                    objRashiDetails.SetSelectedRashi(rashiNo);
                 }
             }
         }
@@ -80,17 +80,17 @@ namespace DrariVo
 
        internal void Prop_Load()
         {
-            // Fills iRashiID, rm, fFrm and iFontSize by reference; rm must be set here before
+            // Fills languageCode, rm, fFrm and iFontSize by reference; rm must be set here before
             // LoadLabelProp reads strings from it.
-            SharedState.SetLanguage(ref this.iRashiID, ref this.rm, ref this.fFrm, ref this.iFontSize);
+            SharedState.SetLanguage(ref this.languageCode, ref this.rm, ref this.fFrm, ref this.iFontSize);
             // Single quotes in the language name are doubled so the value stays inside the SQL
             // string literal.
             SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName.Replace("'", "''") + "' and schselect>=1");
             // The query text is stored in SharedState.FontScheme before DBConnection and FontSelection
             // are called; keep that order.
             SharedState.LoadFonts();
-            fntKundali = SharedState.LoadColours();
-            // Needs fntKundali from the line above, or every label access fails with a null
+            fontSet = SharedState.LoadColours();
+            // Needs fontSet from the line above, or every label access fails with a null
             // reference.
             LoadCaption();
             ExecProp();
@@ -102,12 +102,12 @@ namespace DrariVo
 
         void LoadLabelProp()
         {
-            str = rm.GetString("Comma");
+            comma = rm.GetString("Comma");
             // The resource must split into at least 16 parts on the "Comma" string or index 15
             // throws; StringSplitOptions.None keeps empty parts so positions stay fixed.
-            lblDailyPred.Content = rm.GetString("DailyPredictionStr").Split(new string[] { str }, StringSplitOptions.None)[15];
+            lblDailyPred.Content = rm.GetString("DailyPredictionStr").Split(new string[] { comma }, StringSplitOptions.None)[15];
             // AstroRasiNm needs at least 12 entries, one per sign label, in label order.
-            RashiArr = rm.GetString("AstroRasiNm").Split(new string[] { str }, StringSplitOptions.None);
+            RashiArr = rm.GetString("AstroRasiNm").Split(new string[] { comma }, StringSplitOptions.None);
             lblRashi1.Content = RashiArr[0];
             lblRashi2.Content = RashiArr[1];
             lblRashi3.Content = RashiArr[2];
@@ -127,44 +127,44 @@ namespace DrariVo
 
         void LoadCaption()
         {
-            lblDailyPred.FontFamily = fntKundali.LabelFont;
-            lblDailyPred.FontSize = fntKundali.LabelFontSize;
+            lblDailyPred.FontFamily = fontSet.LabelFont;
+            lblDailyPred.FontSize = fontSet.LabelFontSize;
 
-            lblRashi1.FontFamily = fntKundali.LabelFont;
-            lblRashi1.FontSize = fntKundali.LabelFontSize;
+            lblRashi1.FontFamily = fontSet.LabelFont;
+            lblRashi1.FontSize = fontSet.LabelFontSize;
 
-            lblRashi2.FontFamily = fntKundali.LabelFont;
-            lblRashi2.FontSize = fntKundali.LabelFontSize;
+            lblRashi2.FontFamily = fontSet.LabelFont;
+            lblRashi2.FontSize = fontSet.LabelFontSize;
 
-            lblRashi3.FontFamily = fntKundali.LabelFont;
-            lblRashi3.FontSize = fntKundali.LabelFontSize;
+            lblRashi3.FontFamily = fontSet.LabelFont;
+            lblRashi3.FontSize = fontSet.LabelFontSize;
 
-            lblRashi4.FontFamily = fntKundali.LabelFont;
-            lblRashi4.FontSize = fntKundali.LabelFontSize;
+            lblRashi4.FontFamily = fontSet.LabelFont;
+            lblRashi4.FontSize = fontSet.LabelFontSize;
 
-            lblRashi5.FontFamily = fntKundali.LabelFont;
-            lblRashi5.FontSize = fntKundali.LabelFontSize;
+            lblRashi5.FontFamily = fontSet.LabelFont;
+            lblRashi5.FontSize = fontSet.LabelFontSize;
 
-            lblRashi6.FontFamily = fntKundali.LabelFont;
-            lblRashi6.FontSize = fntKundali.LabelFontSize;
+            lblRashi6.FontFamily = fontSet.LabelFont;
+            lblRashi6.FontSize = fontSet.LabelFontSize;
 
-            lblRashi7.FontFamily = fntKundali.LabelFont;
-            lblRashi7.FontSize = fntKundali.LabelFontSize;
+            lblRashi7.FontFamily = fontSet.LabelFont;
+            lblRashi7.FontSize = fontSet.LabelFontSize;
 
-            lblRashi8.FontFamily = fntKundali.LabelFont;
-            lblRashi8.FontSize = fntKundali.LabelFontSize;
+            lblRashi8.FontFamily = fontSet.LabelFont;
+            lblRashi8.FontSize = fontSet.LabelFontSize;
 
-            lblRashi9.FontFamily = fntKundali.LabelFont;
-            lblRashi9.FontSize = fntKundali.LabelFontSize;
+            lblRashi9.FontFamily = fontSet.LabelFont;
+            lblRashi9.FontSize = fontSet.LabelFontSize;
 
-            lblRashi10.FontFamily = fntKundali.LabelFont;
-            lblRashi10.FontSize = fntKundali.LabelFontSize;
+            lblRashi10.FontFamily = fontSet.LabelFont;
+            lblRashi10.FontSize = fontSet.LabelFontSize;
 
-            lblRashi11.FontFamily = fntKundali.LabelFont;
-            lblRashi11.FontSize = fntKundali.LabelFontSize;
+            lblRashi11.FontFamily = fontSet.LabelFont;
+            lblRashi11.FontSize = fontSet.LabelFontSize;
 
-            lblRashi12.FontFamily = fntKundali.LabelFont;
-            lblRashi12.FontSize = fntKundali.LabelFontSize;
+            lblRashi12.FontFamily = fontSet.LabelFont;
+            lblRashi12.FontSize = fontSet.LabelFontSize;
 
         }
         #endregion 
@@ -226,10 +226,10 @@ namespace DrariVo
             StackPanel objStkPnl = (StackPanel)sender;
             // Tag is a string in XAML, so Convert.ToInt32 parses it; the panels carry 1 to 12 in
             // the same order as lblRashi1 to lblRashi12.
-            iIndex = Convert.ToInt32(objStkPnl.Tag);
+            selectedRashi = Convert.ToInt32(objStkPnl.Tag);
             // Zero sends GetMoreDetails down the branch that clears the panel and always reloads.
-            iViewOpt = 0;
-            GetMoreDetails(iIndex);
+            languageChangeFlag = 0;
+            GetMoreDetails(selectedRashi);
 
         }
 

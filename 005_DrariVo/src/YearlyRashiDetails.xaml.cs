@@ -33,40 +33,40 @@ namespace DrariVo
         /// Transliterated sign names in sign order, with index 0 for sign 1. They are used only to
         /// name saved files, and any spaces in them are stripped there.
         /// </summary>
-        private string[] rasinum;
+        private string[] rashiFileNames;
         /// <summary>
         /// Sign number from 1 to 12, used directly as the ascendant key in the database query; 0
         /// means no sign has been chosen.
         /// </summary>
-        private int rashinohini;
+        private int selectedRashi;
         internal bool cancelled;
-        private ScreenTheme punit;
+        private ScreenTheme fontSet;
         private ResourceManager thisResourceManager;
         private System.Windows.Media.FontFamily fontFamily;
-        internal byte rashinumber;
-        private int globalfontsize;
+        internal byte languageCode;
+        private int fontSize;
         /// <summary>
         /// True while code itself changes the year selection, so that SelectionChanged does not
         /// start a second load.
         /// </summary>
         private bool suppressYearChange;
-        private string[] rasinmain;
+        private string[] rashiNames;
         private string[] dayNames;
         private string comma;
         private string separator;
         private static DateTime lastOpened;
 
-        public int GetRashiHouseNo()
+        public int GetSelectedRashi()
         {
-            return rashinohini;
+            return selectedRashi;
         }
         /// <summary>
-        /// Call only after the control has loaded, because astrodisplay supplies the sign names,
+        /// Call only after the control has loaded, because InitControl supplies the sign names,
         /// fonts and year list. Before that, the load ends in the catch of LoadPrediction.
         /// </summary>
-        public void YearlyRashiDetails1(int n)
+        public void SetSelectedRashi(int n)
         {
-            this.rashinohini = n;
+            this.selectedRashi = n;
             lastOpened = DateTime.Now;
             this.LoadPrediction();
         }
@@ -82,15 +82,15 @@ namespace DrariVo
 
             try
             {
-                // rasinmain is zero-based while the sign number starts at 1, so sign 5 reads entry
+                // rashiNames is zero-based while the sign number starts at 1, so sign 5 reads entry
                 // 4.
-                rashiNameLabel.Content = rasinmain[rashinohini-1];
+                rashiNameLabel.Content = rashiNames[selectedRashi-1];
 
                 string strpath;
                 strpath = "pack://application:,,,/Image/Rashinew/";
                 // These English names serve as the image file names and as the gate in
                 // GetPredictionText, which returns only a line break for an empty name.
-                switch (rashinohini)
+                switch (selectedRashi)
                 {
                     case 1:
                         signName = "Aries";
@@ -147,9 +147,9 @@ namespace DrariVo
                     GlobalFunction.PredictionFontFamily = 1;
 
                 if (GlobalFunction.PredictionFontFamily == 1)
-                    yearlypredtext.FontFamily = punit.jx;
+                    yearlypredtext.FontFamily = fontSet.jx;
                 else if (GlobalFunction.PredictionFontFamily == 2)
-                    yearlypredtext.FontFamily = punit.km;
+                    yearlypredtext.FontFamily = fontSet.km;
 
                 yearlypredtext.Text = strtemp;
             }
@@ -171,13 +171,13 @@ namespace DrariVo
         public YearlyRashiDetails()
         {
             this.suppressYearChange = false;
-            this.rasinum = new string[] { "mesh", "vrishabha", "mithuna", "karka", "singh", " kanya", "tula ", "vrishchika", "dhanu", "makara", "kumbha", "meena" };
+            this.rashiFileNames = new string[] { "mesh", "vrishabha", "mithuna", "karka", "singh", " kanya", "tula ", "vrishchika", "dhanu", "makara", "kumbha", "meena" };
             this.InitializeComponent();
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            astrodisplay();
+            InitControl();
             Background = SharedState.ScreenBackground;
         }
 
@@ -201,18 +201,18 @@ namespace DrariVo
         }
 
         /// <summary>
-        /// Order matters here. SetLanguage supplies the resource manager that LoadCaptions reads, punit
+        /// Order matters here. SetLanguage supplies the resource manager that LoadCaptions reads, fontSet
         /// must be set before FillTextBlock reads it, and LoadCaptions sets the comma token that
         /// FillListAndComboBox splits on.
         /// </summary>
-        internal void astrodisplay()
+        internal void InitControl()
         {
             this.Background = SharedState.ScreenBackground;
 
-            SharedState.SetLanguage(ref rashinumber, ref thisResourceManager, ref fontFamily, ref globalfontsize);
+            SharedState.SetLanguage(ref languageCode, ref thisResourceManager, ref fontFamily, ref fontSize);
             SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
             SharedState.LoadFonts();
-            this.punit = SharedState.LoadColours();
+            this.fontSet = SharedState.LoadColours();
             this.FillTextBlock();
             this.FillColors();
             this.LoadCaptions();
@@ -247,7 +247,7 @@ namespace DrariVo
         {
             this.comma = this.thisResourceManager.GetString("Comma");
             this.separator = this.thisResourceManager.GetString("Separator");
-            this.rasinmain = this.thisResourceManager.GetString("AstroRasiNm").Split(new string[]
+            this.rashiNames = this.thisResourceManager.GetString("AstroRasiNm").Split(new string[]
             {
                 this.comma
             }, StringSplitOptions.None);
@@ -278,26 +278,26 @@ namespace DrariVo
         private void FillTextBlock()
         {
             
-            this.titleLabel.FontFamily = this.punit.LabelFont;
+            this.titleLabel.FontFamily = this.fontSet.LabelFont;
            
 
-            this.rashiNameLabel.FontFamily = this.punit.LabelFont;
+            this.rashiNameLabel.FontFamily = this.fontSet.LabelFont;
            
             
-            this.rashiNameLabel.FontSize = this.punit.LabelFontSize;
+            this.rashiNameLabel.FontSize = this.fontSet.LabelFontSize;
 
 
 
-            this.saveButton.FontFamily = this.punit.ButtonFont;
-            this.saveButton.FontSize = this.punit.ButtonFontSize;
+            this.saveButton.FontFamily = this.fontSet.ButtonFont;
+            this.saveButton.FontSize = this.fontSet.ButtonFontSize;
 
-            this.previousButton.FontFamily = this.punit.ButtonFont;
-            this.previousButton.FontSize = this.punit.ButtonFontSize;
+            this.previousButton.FontFamily = this.fontSet.ButtonFont;
+            this.previousButton.FontSize = this.fontSet.ButtonFontSize;
 
-            this.nextButton.FontFamily = this.punit.ButtonFont;
-            this.nextButton.FontSize = this.punit.ButtonFontSize;
+            this.nextButton.FontFamily = this.fontSet.ButtonFont;
+            this.nextButton.FontSize = this.fontSet.ButtonFontSize;
 
-            this.closeButton.FontSize = this.punit.ButtonFontSize;
+            this.closeButton.FontSize = this.fontSet.ButtonFontSize;
         }
 
         private void FillColors()
@@ -358,7 +358,7 @@ namespace DrariVo
         /// <summary>
         /// The file name is the transliterated sign plus the year: sign 6 and 2024 give
         /// "kanya-2024.txt" once spaces are removed. If the label text matches no entry of
-        /// rasinmain, the localized label text is used instead.
+        /// rashiNames, the localized label text is used instead.
         /// </summary>
         private void BtDaily_Click(object sender, RoutedEventArgs e)
         {
@@ -368,9 +368,9 @@ namespace DrariVo
 
             i = 0;
             for (; i < 12; i++)
-                if (rashiNameLabel.Content.ToString() == rasinmain[i])
+                if (rashiNameLabel.Content.ToString() == rashiNames[i])
                 {
-                    str = rasinum[i];
+                    str = rashiFileNames[i];
                     break;
                 }
 
@@ -416,7 +416,7 @@ namespace DrariVo
             {
                 // The query uses the sign number field, not signName; signName only decides
                 // whether a query runs.
-                ascendantno = rashinohini;
+                ascendantno = selectedRashi;
                 if (signName != "" && ascendantno != 0)
                 {
                     if (language_flag == "en" || language_flag == "hi")
