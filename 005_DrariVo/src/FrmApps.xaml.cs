@@ -278,14 +278,14 @@ namespace DrariVo {
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.monthlyPredictionWindow = new MonthlyPrediction();
-                this.monthlyPredictionWindow.select = this.LanguageCode;
-                this.monthlyPredictionWindow.isClicked = this.LanguageChangeFlag;
+                this.monthlyPredictionWindow.languageCode = this.LanguageCode;
+                this.monthlyPredictionWindow.languageChangeFlag = this.LanguageChangeFlag;
                 this.monthlyPredictionWindow.UpdateLanguage();
                 maingrid.Children.Add(this.monthlyPredictionWindow);
             } else {
                 if (this.monthlyPredictionWindow == null){ this.monthlyPredictionWindow = new MonthlyPrediction();}
-                this.monthlyPredictionWindow.select = this.LanguageCode;
-                this.monthlyPredictionWindow.isClicked = this.LanguageChangeFlag;
+                this.monthlyPredictionWindow.languageCode = this.LanguageCode;
+                this.monthlyPredictionWindow.languageChangeFlag = this.LanguageChangeFlag;
                 this.monthlyPredictionWindow.UpdateLanguage();
                 // m_rashi is the monthly view's current selection, re-rendered after the language
                 // change.
@@ -302,18 +302,18 @@ namespace DrariVo {
             if (this.LanguageChangeFlag == 0) {
                 maingrid.Children.Clear();
                 this.yearlyPredictionWindow = new YearlyPrediction();
-                this.yearlyPredictionWindow.iRashiID = this.LanguageCode;
-                this.yearlyPredictionWindow.iViewOpt = this.LanguageChangeFlag;
+                this.yearlyPredictionWindow.languageCode = this.LanguageCode;
+                this.yearlyPredictionWindow.languageChangeFlag = this.LanguageChangeFlag;
                 this.yearlyPredictionWindow.Prop_Load();
                 maingrid.Children.Add(this.yearlyPredictionWindow);
             } else {
                 if (this.yearlyPredictionWindow == null) { this.yearlyPredictionWindow = new YearlyPrediction(); }
-                this.yearlyPredictionWindow.iRashiID = this.LanguageCode;
-                this.yearlyPredictionWindow.iViewOpt = this.LanguageChangeFlag;
+                this.yearlyPredictionWindow.languageCode = this.LanguageCode;
+                this.yearlyPredictionWindow.languageChangeFlag = this.LanguageChangeFlag;
                 this.yearlyPredictionWindow.Prop_Load();
                 // iIndex is the yearly view's current selection, re-rendered after the language
                 // change.
-                this.yearlyPredictionWindow.GetMoreDetails(this.yearlyPredictionWindow.iIndex);
+                this.yearlyPredictionWindow.GetMoreDetails(this.yearlyPredictionWindow.selectedRashi);
             }
 
         }

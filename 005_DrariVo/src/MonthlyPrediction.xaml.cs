@@ -18,10 +18,10 @@ namespace DrariVo
         FontFamily LeoLang = new FontFamily("LeoPalmEng01");
         int TAMILFONTSIZE = 20;
         int ENGLISHFONTSIZE = 20;
-        ScreenTheme LeoReadFont;
+        ScreenTheme fontSet;
         ResourceManager rm;
-        internal byte select;
-        internal byte isClicked;
+        internal byte languageCode;
+        internal byte languageChangeFlag;
         internal int m_rashi;
 
         MonthlyRashiDetails monthlyDetails;
@@ -30,7 +30,7 @@ namespace DrariVo
             InitializeComponent();
         }
         /// <summary>
-        /// Shows the prediction for sign i (1–12, from the sign tags). With isClicked 0 the single
+        /// Shows the prediction for sign i (1–12, from the sign tags). With languageChangeFlag 0 the single
         /// detail control is reloaded and reattached; otherwise it is reloaded in place, and only
         /// while done is false.
         /// </summary>
@@ -38,13 +38,13 @@ namespace DrariVo
         {
             if (monthlyDetails == null)
                 monthlyDetails = new MonthlyRashiDetails();
-            if (isClicked == 0)
+            if (languageChangeFlag == 0)
             {
                 monthlyDetails.isClosed = false;
                 // Clear must come before Add because monthlyDetails is the same instance every time, and
                 // adding an element already in Children throws.
                 this.gridPred.Children.Clear();
-                monthlyDetails.languageCode = select;
+                monthlyDetails.languageCode = languageCode;
                 monthlyDetails.InitControl();
                 monthlyDetails.SetSelectedRashi(i);
                 this.gridPred.Children.Add(monthlyDetails);
@@ -53,7 +53,7 @@ namespace DrariVo
             {
                 if (!monthlyDetails.isClosed)
                 {
-                    monthlyDetails.languageCode = select;
+                    monthlyDetails.languageCode = languageCode;
                     monthlyDetails.InitControl();
                     monthlyDetails.SetSelectedRashi(i);
                 }
@@ -61,16 +61,16 @@ namespace DrariVo
         }
         /// <summary>
         /// GetConstant must run first because it fills rm, which SetLanguageContent splits, and
-        /// select, which SetDetailValues passes on as Rid.
+        /// languageCode, which SetDetailValues passes on as Rid.
         /// </summary>
         internal void UpdateLanguage()
         {
-            SharedState.SetLanguage(ref select, ref rm, ref LeoLang, ref ENGLISHFONTSIZE);
+            SharedState.SetLanguage(ref languageCode, ref rm, ref LeoLang, ref ENGLISHFONTSIZE);
             // Quotes in Language are doubled so the value stays inside the SQL string literal, and
             // a null Language is sent as an empty string.
             SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + (SharedState.LanguageName ?? "").Replace("'", "''") + "' and schselect>=1");
             SharedState.LoadFonts();
-            LeoReadFont = SharedState.LoadColours();
+            fontSet = SharedState.LoadColours();
             UpdateFont();
             UpdateColor();
             SetLanguageContent();
@@ -100,32 +100,32 @@ namespace DrariVo
         }
         void UpdateFont()
         {
-            heading.FontFamily = LeoReadFont.LabelFont;
-            heading.FontSize = LeoReadFont.LabelFontSize;
-            rashi1.FontFamily = LeoReadFont.LabelFont;
-            rashi1.FontSize = LeoReadFont.LabelFontSize;
-            rashi2.FontFamily = LeoReadFont.LabelFont;
-            rashi2.FontSize = LeoReadFont.LabelFontSize;
-            rashi3.FontFamily = LeoReadFont.LabelFont;
-            rashi3.FontSize = LeoReadFont.LabelFontSize;
-            rashi4.FontFamily = LeoReadFont.LabelFont;
-            rashi4.FontSize = LeoReadFont.LabelFontSize;
-            rashi5.FontFamily = LeoReadFont.LabelFont;
-            rashi5.FontSize = LeoReadFont.LabelFontSize;
-            rashi6.FontFamily = LeoReadFont.LabelFont;
-            rashi6.FontSize = LeoReadFont.LabelFontSize;
-            rashi7.FontFamily = LeoReadFont.LabelFont;
-            rashi7.FontSize = LeoReadFont.LabelFontSize;
-            rashi8.FontFamily = LeoReadFont.LabelFont;
-            rashi8.FontSize = LeoReadFont.LabelFontSize;
-            rashi9.FontFamily = LeoReadFont.LabelFont;
-            rashi9.FontSize = LeoReadFont.LabelFontSize;
-            rashi10.FontFamily = LeoReadFont.LabelFont;
-            rashi10.FontSize = LeoReadFont.LabelFontSize;
-            rashi11.FontFamily = LeoReadFont.LabelFont;
-            rashi11.FontSize = LeoReadFont.LabelFontSize;
-            rashi12.FontFamily = LeoReadFont.LabelFont;
-            rashi12.FontSize = LeoReadFont.LabelFontSize;
+            heading.FontFamily = fontSet.LabelFont;
+            heading.FontSize = fontSet.LabelFontSize;
+            rashi1.FontFamily = fontSet.LabelFont;
+            rashi1.FontSize = fontSet.LabelFontSize;
+            rashi2.FontFamily = fontSet.LabelFont;
+            rashi2.FontSize = fontSet.LabelFontSize;
+            rashi3.FontFamily = fontSet.LabelFont;
+            rashi3.FontSize = fontSet.LabelFontSize;
+            rashi4.FontFamily = fontSet.LabelFont;
+            rashi4.FontSize = fontSet.LabelFontSize;
+            rashi5.FontFamily = fontSet.LabelFont;
+            rashi5.FontSize = fontSet.LabelFontSize;
+            rashi6.FontFamily = fontSet.LabelFont;
+            rashi6.FontSize = fontSet.LabelFontSize;
+            rashi7.FontFamily = fontSet.LabelFont;
+            rashi7.FontSize = fontSet.LabelFontSize;
+            rashi8.FontFamily = fontSet.LabelFont;
+            rashi8.FontSize = fontSet.LabelFontSize;
+            rashi9.FontFamily = fontSet.LabelFont;
+            rashi9.FontSize = fontSet.LabelFontSize;
+            rashi10.FontFamily = fontSet.LabelFont;
+            rashi10.FontSize = fontSet.LabelFontSize;
+            rashi11.FontFamily = fontSet.LabelFont;
+            rashi11.FontSize = fontSet.LabelFontSize;
+            rashi12.FontFamily = fontSet.LabelFont;
+            rashi12.FontSize = fontSet.LabelFontSize;
         }
         void UpdateColor()
         {
@@ -145,7 +145,7 @@ namespace DrariVo
             // Tag is the string "1" to "12" from the XAML, so m_rashi is 1-based.
             m_rashi = Convert.ToInt32(sp.Tag);
             // Zero forces the clear-and-reattach branch of SetDetailValues.
-            isClicked = 0;
+            languageChangeFlag = 0;
             SetDetailValues(m_rashi);
         }
     
