@@ -639,16 +639,16 @@ namespace ChartMaster
             }
             DrawingCanvas.Children.Clear();
             DataView dataView = (DataView)ObjectDataGrid.ItemsSource;
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
+            int x1 = 0;
+            int y1 = 0;
+            int x2 = 0;
+            int y2 = 0;
             for (int i = 0; i < dataView.Table.Rows.Count; i++)
             {
-                num = Convert.ToInt32(dataView.Table.Rows[i]["X1"]);
-                num3 = Convert.ToInt32(dataView.Table.Rows[i]["X2"]);
-                num2 = Convert.ToInt32(dataView.Table.Rows[i]["Y1"]);
-                num4 = Convert.ToInt32(dataView.Table.Rows[i]["Y2"]);
+                x1 = Convert.ToInt32(dataView.Table.Rows[i]["X1"]);
+                x2 = Convert.ToInt32(dataView.Table.Rows[i]["X2"]);
+                y1 = Convert.ToInt32(dataView.Table.Rows[i]["Y1"]);
+                y2 = Convert.ToInt32(dataView.Table.Rows[i]["Y2"]);
                 if (dataView.Table.Rows[i]["ObjectName"].ToString() == "line")
                 {
                     _Polygon = "0";
@@ -670,10 +670,10 @@ namespace ChartMaster
                         _LineObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
                     _LineObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _LineObj.X1 = num;
-                    _LineObj.Y1 = num2;
-                    _LineObj.X2 = num3;
-                    _LineObj.Y2 = num4;
+                    _LineObj.X1 = x1;
+                    _LineObj.Y1 = y1;
+                    _LineObj.X2 = x2;
+                    _LineObj.Y2 = y2;
                     DrawingCanvas.Children.Add(_LineObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "Rect")
@@ -683,21 +683,21 @@ namespace ChartMaster
                     {
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString()
                     };
-                    if (num < num3)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_RectObj, num);
+                        Canvas.SetLeft(_RectObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_RectObj, num3);
+                        Canvas.SetLeft(_RectObj, x2);
                     }
-                    if (num2 < num4)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_RectObj, num2);
+                        Canvas.SetTop(_RectObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_RectObj, num4);
+                        Canvas.SetTop(_RectObj, y2);
                     }
                     _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _RectObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
@@ -711,8 +711,8 @@ namespace ChartMaster
                         _RectObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
                     _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _RectObj.Width = Math.Abs(num3 - num);
-                    _RectObj.Height = Math.Abs(num4 - num2);
+                    _RectObj.Width = Math.Abs(x2 - x1);
+                    _RectObj.Height = Math.Abs(y2 - y1);
                     DrawingCanvas.Children.Add(_RectObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "FRect")
@@ -723,21 +723,21 @@ namespace ChartMaster
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString(),
                         Fill = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString())
                     };
-                    if (num < num3)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_RectObj, num);
+                        Canvas.SetLeft(_RectObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_RectObj, num3);
+                        Canvas.SetLeft(_RectObj, x2);
                     }
-                    if (num2 < num4)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_RectObj, num2);
+                        Canvas.SetTop(_RectObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_RectObj, num4);
+                        Canvas.SetTop(_RectObj, y2);
                     }
                     _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _RectObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
@@ -751,8 +751,8 @@ namespace ChartMaster
                         _RectObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
                     _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _RectObj.Width = Math.Abs(num3 - num);
-                    _RectObj.Height = Math.Abs(num4 - num2);
+                    _RectObj.Width = Math.Abs(x2 - x1);
+                    _RectObj.Height = Math.Abs(y2 - y1);
                     DrawingCanvas.Children.Add(_RectObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "Circle")
@@ -762,21 +762,21 @@ namespace ChartMaster
                     {
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString()
                     };
-                    if (num < num3)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_OvalObj, num);
+                        Canvas.SetLeft(_OvalObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_OvalObj, num3);
+                        Canvas.SetLeft(_OvalObj, x2);
                     }
-                    if (num2 < num4)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_OvalObj, num2);
+                        Canvas.SetTop(_OvalObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_OvalObj, num4);
+                        Canvas.SetTop(_OvalObj, y2);
                     }
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
@@ -790,8 +790,8 @@ namespace ChartMaster
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
                     _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _OvalObj.Width = Math.Abs(num3 - num);
-                    _OvalObj.Height = Math.Abs(num3 - num);
+                    _OvalObj.Width = Math.Abs(x2 - x1);
+                    _OvalObj.Height = Math.Abs(x2 - x1);
                     DrawingCanvas.Children.Add(_OvalObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "FCircle")
@@ -802,21 +802,21 @@ namespace ChartMaster
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString(),
                         Fill = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString())
                     };
-                    if (num < num3)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_OvalObj, num);
+                        Canvas.SetLeft(_OvalObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_OvalObj, num3);
+                        Canvas.SetLeft(_OvalObj, x2);
                     }
-                    if (num2 < num4)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_OvalObj, num2);
+                        Canvas.SetTop(_OvalObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_OvalObj, num4);
+                        Canvas.SetTop(_OvalObj, y2);
                     }
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
@@ -830,8 +830,8 @@ namespace ChartMaster
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
                     _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _OvalObj.Width = Math.Abs(num3 - num);
-                    _OvalObj.Height = Math.Abs(num3 - num);
+                    _OvalObj.Width = Math.Abs(x2 - x1);
+                    _OvalObj.Height = Math.Abs(x2 - x1);
                     DrawingCanvas.Children.Add(_OvalObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "Oval")
@@ -841,21 +841,21 @@ namespace ChartMaster
                     {
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString()
                     };
-                    if (num < num3)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_OvalObj, num);
+                        Canvas.SetLeft(_OvalObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_OvalObj, num3);
+                        Canvas.SetLeft(_OvalObj, x2);
                     }
-                    if (num2 < num4)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_OvalObj, num2);
+                        Canvas.SetTop(_OvalObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_OvalObj, num4);
+                        Canvas.SetTop(_OvalObj, y2);
                     }
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
@@ -869,8 +869,8 @@ namespace ChartMaster
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
                     _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _OvalObj.Width = Math.Abs(num3 - num);
-                    _OvalObj.Height = Math.Abs(num4 - num2);
+                    _OvalObj.Width = Math.Abs(x2 - x1);
+                    _OvalObj.Height = Math.Abs(y2 - y1);
                     DrawingCanvas.Children.Add(_OvalObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "FOval")
@@ -881,21 +881,21 @@ namespace ChartMaster
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString(),
                         Fill = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString())
                     };
-                    if (num < num3)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_OvalObj, num);
+                        Canvas.SetLeft(_OvalObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_OvalObj, num3);
+                        Canvas.SetLeft(_OvalObj, x2);
                     }
-                    if (num2 < num4)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_OvalObj, num2);
+                        Canvas.SetTop(_OvalObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_OvalObj, num4);
+                        Canvas.SetTop(_OvalObj, y2);
                     }
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
@@ -909,8 +909,8 @@ namespace ChartMaster
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     }
                     _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _OvalObj.Width = Math.Abs(num3 - num);
-                    _OvalObj.Height = Math.Abs(num4 - num2);
+                    _OvalObj.Width = Math.Abs(x2 - x1);
+                    _OvalObj.Height = Math.Abs(y2 - y1);
                     DrawingCanvas.Children.Add(_OvalObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "Poly")
@@ -923,13 +923,13 @@ namespace ChartMaster
                     };
                     PathFigure pathFigure = new PathFigure
                     {
-                        StartPoint = new Point(Convert.ToDouble(num), Convert.ToDouble(num2))
+                        StartPoint = new Point(Convert.ToDouble(x1), Convert.ToDouble(y1))
                     };
                     BezierSegment bezierSegment = new BezierSegment
                     {
                         Point1 = new Point(Convert.ToDouble(array[0]), Convert.ToDouble(array[1])),
                         Point2 = new Point(Convert.ToDouble(array[2]), Convert.ToDouble(array[3])),
-                        Point3 = new Point(Convert.ToDouble(num3), Convert.ToDouble(num4))
+                        Point3 = new Point(Convert.ToDouble(x2), Convert.ToDouble(y2))
                     };
                     pathFigure.Segments.Add(bezierSegment);
                     PathGeometry pathGeometry = new PathGeometry();
@@ -1331,19 +1331,19 @@ namespace ChartMaster
                 return;
             }
             DataView dataView = (DataView)ObjectDataGrid.ItemsSource;
-            // num and num2 are offsets added to every coordinate. They stay 0 here.
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
-            int num5 = 0;
-            int num6 = 0;
+            // offsetX and offsetY are offsets added to every coordinate. They stay 0 here.
+            int offsetX = 0;
+            int offsetY = 0;
+            int x1 = 0;
+            int y1 = 0;
+            int x2 = 0;
+            int y2 = 0;
             for (int i = 0; i < dataView.Table.Rows.Count; i++)
             {
-                num3 = Convert.ToInt32(dataView.Table.Rows[i]["X1"]) + num;
-                num5 = Convert.ToInt32(dataView.Table.Rows[i]["X2"]) + num;
-                num4 = Convert.ToInt32(dataView.Table.Rows[i]["Y1"]) + num2;
-                num6 = Convert.ToInt32(dataView.Table.Rows[i]["Y2"]) + num2;
+                x1 = Convert.ToInt32(dataView.Table.Rows[i]["X1"]) + offsetX;
+                x2 = Convert.ToInt32(dataView.Table.Rows[i]["X2"]) + offsetX;
+                y1 = Convert.ToInt32(dataView.Table.Rows[i]["Y1"]) + offsetY;
+                y2 = Convert.ToInt32(dataView.Table.Rows[i]["Y2"]) + offsetY;
                 if (dataView.Table.Rows[i]["ObjectName"].ToString() == "line")
                 {
                     _Polygon = "0";
@@ -1355,10 +1355,10 @@ namespace ChartMaster
                         StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString())
                     };
                     _LineObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _LineObj.X1 = num3;
-                    _LineObj.Y1 = num4;
-                    _LineObj.X2 = num5;
-                    _LineObj.Y2 = num6;
+                    _LineObj.X1 = x1;
+                    _LineObj.Y1 = y1;
+                    _LineObj.X2 = x2;
+                    _LineObj.Y2 = y2;
                     DrawingCanvas.Children.Add(_LineObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "Rect")
@@ -1368,28 +1368,28 @@ namespace ChartMaster
                     {
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString()
                     };
-                    if (num3 < num5)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_RectObj, num3);
+                        Canvas.SetLeft(_RectObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_RectObj, num5);
+                        Canvas.SetLeft(_RectObj, x2);
                     }
-                    if (num4 < num6)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_RectObj, num4);
+                        Canvas.SetTop(_RectObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_RectObj, num6);
+                        Canvas.SetTop(_RectObj, y2);
                     }
                     _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _RectObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _RectObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _RectObj.Width = Math.Abs(num5 - num3);
-                    _RectObj.Height = Math.Abs(num6 - num4);
+                    _RectObj.Width = Math.Abs(x2 - x1);
+                    _RectObj.Height = Math.Abs(y2 - y1);
                     DrawingCanvas.Children.Add(_RectObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "FRect")
@@ -1400,28 +1400,28 @@ namespace ChartMaster
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString(),
                         Fill = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString())
                     };
-                    if (num3 < num5)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_RectObj, num3);
+                        Canvas.SetLeft(_RectObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_RectObj, num5);
+                        Canvas.SetLeft(_RectObj, x2);
                     }
-                    if (num4 < num6)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_RectObj, num4);
+                        Canvas.SetTop(_RectObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_RectObj, num6);
+                        Canvas.SetTop(_RectObj, y2);
                     }
                     _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _RectObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _RectObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _RectObj.Width = Math.Abs(num5 - num3);
-                    _RectObj.Height = Math.Abs(num6 - num4);
+                    _RectObj.Width = Math.Abs(x2 - x1);
+                    _RectObj.Height = Math.Abs(y2 - y1);
                     DrawingCanvas.Children.Add(_RectObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "Circle")
@@ -1431,28 +1431,28 @@ namespace ChartMaster
                     {
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString()
                     };
-                    if (num3 < num5)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_OvalObj, num3);
+                        Canvas.SetLeft(_OvalObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_OvalObj, num5);
+                        Canvas.SetLeft(_OvalObj, x2);
                     }
-                    if (num4 < num6)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_OvalObj, num4);
+                        Canvas.SetTop(_OvalObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_OvalObj, num6);
+                        Canvas.SetTop(_OvalObj, y2);
                     }
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _OvalObj.Width = Math.Abs(num5 - num3);
-                    _OvalObj.Height = Math.Abs(num5 - num3);
+                    _OvalObj.Width = Math.Abs(x2 - x1);
+                    _OvalObj.Height = Math.Abs(x2 - x1);
                     DrawingCanvas.Children.Add(_OvalObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "FCircle")
@@ -1463,28 +1463,28 @@ namespace ChartMaster
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString(),
                         Fill = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString())
                     };
-                    if (num3 < num5)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_OvalObj, num3);
+                        Canvas.SetLeft(_OvalObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_OvalObj, num5);
+                        Canvas.SetLeft(_OvalObj, x2);
                     }
-                    if (num4 < num6)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_OvalObj, num4);
+                        Canvas.SetTop(_OvalObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_OvalObj, num6);
+                        Canvas.SetTop(_OvalObj, y2);
                     }
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _OvalObj.Width = Math.Abs(num5 - num3);
-                    _OvalObj.Height = Math.Abs(num5 - num3);
+                    _OvalObj.Width = Math.Abs(x2 - x1);
+                    _OvalObj.Height = Math.Abs(x2 - x1);
                     DrawingCanvas.Children.Add(_OvalObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "Oval")
@@ -1494,28 +1494,28 @@ namespace ChartMaster
                     {
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString()
                     };
-                    if (num3 < num5)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_OvalObj, num3);
+                        Canvas.SetLeft(_OvalObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_OvalObj, num5);
+                        Canvas.SetLeft(_OvalObj, x2);
                     }
-                    if (num4 < num6)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_OvalObj, num4);
+                        Canvas.SetTop(_OvalObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_OvalObj, num6);
+                        Canvas.SetTop(_OvalObj, y2);
                     }
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _OvalObj.Width = Math.Abs(num5 - num3);
-                    _OvalObj.Height = Math.Abs(num6 - num4);
+                    _OvalObj.Width = Math.Abs(x2 - x1);
+                    _OvalObj.Height = Math.Abs(y2 - y1);
                     DrawingCanvas.Children.Add(_OvalObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "FOval")
@@ -1526,28 +1526,28 @@ namespace ChartMaster
                         Name = dataView.Table.Rows[i]["ObjectName"].ToString() + dataView.Table.Rows[i]["SeqNo"].ToString(),
                         Fill = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString())
                     };
-                    if (num3 < num5)
+                    if (x1 < x2)
                     {
-                        Canvas.SetLeft(_OvalObj, num3);
+                        Canvas.SetLeft(_OvalObj, x1);
                     }
                     else
                     {
-                        Canvas.SetLeft(_OvalObj, num5);
+                        Canvas.SetLeft(_OvalObj, x2);
                     }
-                    if (num4 < num6)
+                    if (y1 < y2)
                     {
-                        Canvas.SetTop(_OvalObj, num4);
+                        Canvas.SetTop(_OvalObj, y1);
                     }
                     else
                     {
-                        Canvas.SetTop(_OvalObj, num6);
+                        Canvas.SetTop(_OvalObj, y2);
                     }
                     _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataView.Table.Rows[i]["Polygon"]));
                     _OvalObj.Stroke = CalStyleDesigner(dataView.Table.Rows[i]["Color"].ToString());
                     _OvalObj.StrokeThickness = Convert.ToDouble(dataView.Table.Rows[i]["LineWidth"].ToString());
                     _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataView.Table.Rows[i]["Style"].ToString());
-                    _OvalObj.Width = Math.Abs(num5 - num3);
-                    _OvalObj.Height = Math.Abs(num6 - num4);
+                    _OvalObj.Width = Math.Abs(x2 - x1);
+                    _OvalObj.Height = Math.Abs(y2 - y1);
                     DrawingCanvas.Children.Add(_OvalObj);
                 }
                 else if (dataView.Table.Rows[i]["ObjectName"].ToString() == "Poly")
@@ -1560,13 +1560,13 @@ namespace ChartMaster
                     };
                     PathFigure pathFigure = new PathFigure
                     {
-                        StartPoint = new Point(Convert.ToDouble(num3), Convert.ToDouble(num4))
+                        StartPoint = new Point(Convert.ToDouble(x1), Convert.ToDouble(y1))
                     };
                     BezierSegment bezierSegment = new BezierSegment
                     {
                         Point1 = new Point(Convert.ToDouble(array[0]), Convert.ToDouble(array[1])),
                         Point2 = new Point(Convert.ToDouble(array[2]), Convert.ToDouble(array[3])),
-                        Point3 = new Point(Convert.ToDouble(num5), Convert.ToDouble(num6))
+                        Point3 = new Point(Convert.ToDouble(x2), Convert.ToDouble(y2))
                     };
                     pathFigure.Segments.Add(bezierSegment);
                     PathGeometry pathGeometry = new PathGeometry();
@@ -1601,27 +1601,27 @@ namespace ChartMaster
             DataTable dataTable = DBModule.GetDataTable(value, "ChartMaster", false);
             if (dataTable.Rows.Count > 0)
             {
-                double num = 0.0;
-                double num2 = 0.0;
+                double scaleX = 0.0;
+                double scaleY = 0.0;
                 // Scale factors are W / ChartW and H / ChartH of the stored design. Example: W =
                 // 150 and a stored ChartW of 300 give 0.5 across. A stored size of 0 gives
                 // infinite scale.
-                num = W / Convert.ToDouble(dataTable.Rows[0]["ChartW"]);
-                num2 = H / Convert.ToDouble(dataTable.Rows[0]["ChartH"]);
+                scaleX = W / Convert.ToDouble(dataTable.Rows[0]["ChartW"]);
+                scaleY = H / Convert.ToDouble(dataTable.Rows[0]["ChartH"]);
                 canvas.Width = Math.Abs(W);
                 canvas.Height = Math.Abs(H);
                 Canvas.SetLeft(canvas, X);
                 Canvas.SetTop(canvas, Y);
-                double num3 = 0.0;
-                double num4 = 0.0;
-                double num5 = 0.0;
-                double num6 = 0.0;
+                double x1 = 0.0;
+                double x2 = 0.0;
+                double y1 = 0.0;
+                double y2 = 0.0;
                 for (int i = 0; i < dataTable.Rows.Count; i++)
                 {
-                    num3 = Convert.ToInt32(dataTable.Rows[i]["X1"]) * num;
-                    num4 = Convert.ToInt32(dataTable.Rows[i]["X2"]) * num;
-                    num5 = Convert.ToInt32(dataTable.Rows[i]["Y1"]) * num2;
-                    num6 = Convert.ToInt32(dataTable.Rows[i]["Y2"]) * num2;
+                    x1 = Convert.ToInt32(dataTable.Rows[i]["X1"]) * scaleX;
+                    x2 = Convert.ToInt32(dataTable.Rows[i]["X2"]) * scaleX;
+                    y1 = Convert.ToInt32(dataTable.Rows[i]["Y1"]) * scaleY;
+                    y2 = Convert.ToInt32(dataTable.Rows[i]["Y2"]) * scaleY;
                     if (dataTable.Rows[i]["ObjectName"].ToString() == "line")
                     {
                         _Polygon = "0";
@@ -1633,10 +1633,10 @@ namespace ChartMaster
                             StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString())
                         };
                         _LineObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        _LineObj.X1 = num3;
-                        _LineObj.Y1 = num5;
-                        _LineObj.X2 = num4;
-                        _LineObj.Y2 = num6;
+                        _LineObj.X1 = x1;
+                        _LineObj.Y1 = y1;
+                        _LineObj.X2 = x2;
+                        _LineObj.Y2 = y2;
                         canvas.Children.Add(_LineObj);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "Rect")
@@ -1646,28 +1646,28 @@ namespace ChartMaster
                         {
                             Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString()
                         };
-                        if (num3 < num4)
+                        if (x1 < x2)
                         {
-                            Canvas.SetLeft(_RectObj, num3);
+                            Canvas.SetLeft(_RectObj, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(_RectObj, num4);
+                            Canvas.SetLeft(_RectObj, x2);
                         }
-                        if (num5 < num6)
+                        if (y1 < y2)
                         {
-                            Canvas.SetTop(_RectObj, num5);
+                            Canvas.SetTop(_RectObj, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(_RectObj, num6);
+                            Canvas.SetTop(_RectObj, y2);
                         }
                         _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _RectObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _RectObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
                         _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        _RectObj.Width = Math.Abs(num4 - num3);
-                        _RectObj.Height = Math.Abs(num6 - num5);
+                        _RectObj.Width = Math.Abs(x2 - x1);
+                        _RectObj.Height = Math.Abs(y2 - y1);
                         canvas.Children.Add(_RectObj);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "FRect")
@@ -1678,28 +1678,28 @@ namespace ChartMaster
                             Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString(),
                             Fill = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString())
                         };
-                        if (num3 < num4)
+                        if (x1 < x2)
                         {
-                            Canvas.SetLeft(_RectObj, num3);
+                            Canvas.SetLeft(_RectObj, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(_RectObj, num4);
+                            Canvas.SetLeft(_RectObj, x2);
                         }
-                        if (num5 < num6)
+                        if (y1 < y2)
                         {
-                            Canvas.SetTop(_RectObj, num5);
+                            Canvas.SetTop(_RectObj, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(_RectObj, num6);
+                            Canvas.SetTop(_RectObj, y2);
                         }
                         _RectObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _RectObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _RectObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
                         _RectObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        _RectObj.Width = Math.Abs(num4 - num3);
-                        _RectObj.Height = Math.Abs(num6 - num5);
+                        _RectObj.Width = Math.Abs(x2 - x1);
+                        _RectObj.Height = Math.Abs(y2 - y1);
                         canvas.Children.Add(_RectObj);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "Circle")
@@ -1709,28 +1709,28 @@ namespace ChartMaster
                         {
                             Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString()
                         };
-                        if (num3 < num4)
+                        if (x1 < x2)
                         {
-                            Canvas.SetLeft(_OvalObj, num3);
+                            Canvas.SetLeft(_OvalObj, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(_OvalObj, num4);
+                            Canvas.SetLeft(_OvalObj, x2);
                         }
-                        if (num5 < num6)
+                        if (y1 < y2)
                         {
-                            Canvas.SetTop(_OvalObj, num5);
+                            Canvas.SetTop(_OvalObj, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(_OvalObj, num6);
+                            Canvas.SetTop(_OvalObj, y2);
                         }
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
                         _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        _OvalObj.Width = Math.Abs(num4 - num3);
-                        _OvalObj.Height = Math.Abs(num4 - num3);
+                        _OvalObj.Width = Math.Abs(x2 - x1);
+                        _OvalObj.Height = Math.Abs(x2 - x1);
                         canvas.Children.Add(_OvalObj);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "FCircle")
@@ -1741,28 +1741,28 @@ namespace ChartMaster
                             Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString(),
                             Fill = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString())
                         };
-                        if (num3 < num4)
+                        if (x1 < x2)
                         {
-                            Canvas.SetLeft(_OvalObj, num3);
+                            Canvas.SetLeft(_OvalObj, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(_OvalObj, num4);
+                            Canvas.SetLeft(_OvalObj, x2);
                         }
-                        if (num5 < num6)
+                        if (y1 < y2)
                         {
-                            Canvas.SetTop(_OvalObj, num5);
+                            Canvas.SetTop(_OvalObj, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(_OvalObj, num6);
+                            Canvas.SetTop(_OvalObj, y2);
                         }
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
                         _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        _OvalObj.Width = Math.Abs(num4 - num3);
-                        _OvalObj.Height = Math.Abs(num4 - num3);
+                        _OvalObj.Width = Math.Abs(x2 - x1);
+                        _OvalObj.Height = Math.Abs(x2 - x1);
                         canvas.Children.Add(_OvalObj);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "Oval")
@@ -1772,28 +1772,28 @@ namespace ChartMaster
                         {
                             Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString()
                         };
-                        if (num3 < num4)
+                        if (x1 < x2)
                         {
-                            Canvas.SetLeft(_OvalObj, num3);
+                            Canvas.SetLeft(_OvalObj, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(_OvalObj, num4);
+                            Canvas.SetLeft(_OvalObj, x2);
                         }
-                        if (num5 < num6)
+                        if (y1 < y2)
                         {
-                            Canvas.SetTop(_OvalObj, num5);
+                            Canvas.SetTop(_OvalObj, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(_OvalObj, num6);
+                            Canvas.SetTop(_OvalObj, y2);
                         }
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
                         _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        _OvalObj.Width = Math.Abs(num4 - num3);
-                        _OvalObj.Height = Math.Abs(num6 - num5);
+                        _OvalObj.Width = Math.Abs(x2 - x1);
+                        _OvalObj.Height = Math.Abs(y2 - y1);
                         canvas.Children.Add(_OvalObj);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "FOval")
@@ -1804,28 +1804,28 @@ namespace ChartMaster
                             Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString(),
                             Fill = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString())
                         };
-                        if (num3 < num4)
+                        if (x1 < x2)
                         {
-                            Canvas.SetLeft(_OvalObj, num3);
+                            Canvas.SetLeft(_OvalObj, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(_OvalObj, num4);
+                            Canvas.SetLeft(_OvalObj, x2);
                         }
-                        if (num5 < num6)
+                        if (y1 < y2)
                         {
-                            Canvas.SetTop(_OvalObj, num5);
+                            Canvas.SetTop(_OvalObj, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(_OvalObj, num6);
+                            Canvas.SetTop(_OvalObj, y2);
                         }
                         _OvalObj.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
                         _OvalObj.Stroke = CalStyleDesigner(dataTable.Rows[i]["LineColor"].ToString());
                         _OvalObj.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString());
                         _OvalObj.StrokeDashArray = ButtonColors.ParseDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        _OvalObj.Width = Math.Abs(num4 - num3);
-                        _OvalObj.Height = Math.Abs(num6 - num5);
+                        _OvalObj.Width = Math.Abs(x2 - x1);
+                        _OvalObj.Height = Math.Abs(y2 - y1);
                         canvas.Children.Add(_OvalObj);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "Poly")
@@ -1838,23 +1838,23 @@ namespace ChartMaster
                         string[] array = text.Split(separator);
                         // Curve control points are scaled by the same factors as the end points: x
                         // by the width factor and y by the height factor.
-                        double num7 = Convert.ToDouble(array[0]) * num;
-                        double num8 = Convert.ToDouble(array[2]) * num;
-                        double num9 = Convert.ToDouble(array[1]) * num2;
-                        double num10 = Convert.ToDouble(array[3]) * num2;
+                        double control1X = Convert.ToDouble(array[0]) * scaleX;
+                        double control2X = Convert.ToDouble(array[2]) * scaleX;
+                        double control1Y = Convert.ToDouble(array[1]) * scaleY;
+                        double control2Y = Convert.ToDouble(array[3]) * scaleY;
                         _Poly = new Path
                         {
                             Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString()
                         };
                         PathFigure pathFigure = new PathFigure
                         {
-                            StartPoint = new Point(Convert.ToDouble(num3), Convert.ToDouble(num5))
+                            StartPoint = new Point(Convert.ToDouble(x1), Convert.ToDouble(y1))
                         };
                         BezierSegment bezierSegment = new BezierSegment
                         {
-                            Point1 = new Point(num7, num9),
-                            Point2 = new Point(num8, num10),
-                            Point3 = new Point(Convert.ToDouble(num4), Convert.ToDouble(num6))
+                            Point1 = new Point(control1X, control1Y),
+                            Point2 = new Point(control2X, control2Y),
+                            Point3 = new Point(Convert.ToDouble(x2), Convert.ToDouble(y2))
                         };
                         pathFigure.Segments.Add(bezierSegment);
                         PathGeometry pathGeometry = new PathGeometry();
@@ -1987,10 +1987,10 @@ namespace ChartMaster
                     MessageBox.Show("Give the Population Name.");
                     return;
                 }
-                // b records the outcome: 0 means abort, 1 a new name, 2 overwrite after the user
+                // saveMode records the outcome: 0 means abort, 1 a new name, 2 overwrite after the user
                 // agreed.
-                byte b = 0;
-                int num2 = 0;
+                byte saveMode = 0;
+                int defaultFlag = 0;
                 string[] array = new string[5]
                 {
                     "Select count(*) from ChartDesign where DesignName like '",
@@ -2000,20 +2000,20 @@ namespace ChartMaster
                     "'"
                 };
                 string cmdText = string.Concat(array);
-                int num = Convert.ToInt32(DBModule.GetExecuteScalar(cmdText, "ChartMaster", false));
-                if (num == 0)
+                int existingCount = Convert.ToInt32(DBModule.GetExecuteScalar(cmdText, "ChartMaster", false));
+                if (existingCount == 0)
                 {
-                    b = 1;
+                    saveMode = 1;
                 }
-                else if (num > 0 && MessageBox.Show("Chart Design with the same name already exist.\r\nOverrite it?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                else if (existingCount > 0 && MessageBox.Show("Chart Design with the same name already exist.\r\nOverrite it?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                 {
-                    b = 2;
+                    saveMode = 2;
                 }
-                if (b == 0)
+                if (saveMode == 0)
                 {
                     return;
                 }
-                if (b == 2)
+                if (saveMode == 2)
                 {
                     string[] array2 = new string[5]
                     {
@@ -2025,9 +2025,9 @@ namespace ChartMaster
                     };
                     cmdText = string.Concat(array2);
                     // On overwrite, DefaultFlag is read before the delete and written to the new
-                    // rows, so a design marked as default stays default. For a new design num2
+                    // rows, so a design marked as default stays default. For a new design defaultFlag
                     // stays 0.
-                    num2 = Convert.ToInt32(DBModule.GetExecuteScalar(cmdText, "ChartMaster", false));
+                    defaultFlag = Convert.ToInt32(DBModule.GetExecuteScalar(cmdText, "ChartMaster", false));
                     string[] array3 = new string[5]
                     {
                         "Delete from ChartDesign where ChartStyle='",
@@ -2072,7 +2072,7 @@ namespace ChartMaster
                     // ImgName is the file name without the "Img-" prefix. It is empty for rows
                     // that are not images.
                     array5[17] = (_dt1.Rows[j]["ObjectName"].ToString().StartsWith("Img-") ? _dt1.Rows[j]["ObjectName"].ToString().Replace("Img-", "") : "");
-                    array5[18] = num2;
+                    array5[18] = defaultFlag;
                     DBModule.GetExecuteNonQuery(cmdText, array4, array5, "ChartMaster", false);
                 }
                 // Both lists are reloaded so a new design name or population appears at once.
@@ -3267,12 +3267,12 @@ namespace ChartMaster
                 // The size passed to DrawText is a tenth of the stored FontSize, times the factor.
                 // The TextBlock itself uses the full FontSize times the factor. Example: FontSize
                 // 20 with factor 1.5 gives 3 here and 30 on the block.
-                double num = Convert.ToDouble(dataTable.Rows[i]["FontSize"]) / 10.0 * reSizeFactor;
-                int num2 = Convert.ToInt32(dataTable.Rows[i]["Population"].ToString());
-                int num3 = Convert.ToInt32(dataTable.Rows[i]["HouseNo"].ToString());
+                double textSize = Convert.ToDouble(dataTable.Rows[i]["FontSize"]) / 10.0 * reSizeFactor;
+                int population = Convert.ToInt32(dataTable.Rows[i]["Population"].ToString());
+                int houseNo = Convert.ToInt32(dataTable.Rows[i]["HouseNo"].ToString());
                 // Names follow "Pop_<population>_<house>_<entry>". WPF names must be valid
                 // identifiers, which these are for non-negative integers.
-                _ShapeName = "Pop_" + num2 + "_" + num3 + "_" + Convert.ToInt32(dataTable.Rows[i]["PopulationNo"]);
+                _ShapeName = "Pop_" + population + "_" + houseNo + "_" + Convert.ToInt32(dataTable.Rows[i]["PopulationNo"]);
                 _txtPopName = new TextBlock
                 {
                     Name = _ShapeName,
@@ -3284,7 +3284,7 @@ namespace ChartMaster
                     FontSize = Convert.ToDouble(dataTable.Rows[i]["FontSize"]) * reSizeFactor,
                     LayoutTransform = new RotateTransform(Convert.ToInt32(dataTable.Rows[i]["Angle"]))
                 };
-                DrawText(Convert.ToInt32(dataTable.Rows[i]["X"]), Convert.ToInt32(dataTable.Rows[i]["Y"]), dataTable.Rows[i]["Align"].ToString(), num, 2, X, Y, reSizeFactorW, reSizeFactorH, Convert.ToDouble(dataTable.Rows[i]["Width"]), Convert.ToDouble(dataTable.Rows[i]["Height"]), Convert.ToInt32(dataTable.Rows[i]["Angle"]));
+                DrawText(Convert.ToInt32(dataTable.Rows[i]["X"]), Convert.ToInt32(dataTable.Rows[i]["Y"]), dataTable.Rows[i]["Align"].ToString(), textSize, 2, X, Y, reSizeFactorW, reSizeFactorH, Convert.ToDouble(dataTable.Rows[i]["Width"]), Convert.ToDouble(dataTable.Rows[i]["Height"]), Convert.ToInt32(dataTable.Rows[i]["Angle"]));
                 DrawingCanvas.Children.Add(_txtPopName);
             }
         }
@@ -3306,10 +3306,10 @@ namespace ChartMaster
             {
                 for (int i = 0; i < dataTable.Rows.Count; i++)
                 {
-                    double num = Convert.ToDouble(dataTable.Rows[i]["FontSize"]) / 10.0 * reSizeFactor;
-                    int num2 = Convert.ToInt32(dataTable.Rows[i]["Population"].ToString());
-                    int num3 = Convert.ToInt32(dataTable.Rows[i]["HouseNo"].ToString());
-                    _ShapeName = "Pop_" + num2 + "_" + num3 + "_" + Convert.ToInt32(dataTable.Rows[i]["PopulationNo"]);
+                    double textSize = Convert.ToDouble(dataTable.Rows[i]["FontSize"]) / 10.0 * reSizeFactor;
+                    int population = Convert.ToInt32(dataTable.Rows[i]["Population"].ToString());
+                    int houseNo = Convert.ToInt32(dataTable.Rows[i]["HouseNo"].ToString());
+                    _ShapeName = "Pop_" + population + "_" + houseNo + "_" + Convert.ToInt32(dataTable.Rows[i]["PopulationNo"]);
                     _txtPopName = new TextBlock
                     {
                         Name = _ShapeName,
@@ -3320,7 +3320,7 @@ namespace ChartMaster
                         Text = "Su",
                         FontSize = Convert.ToDouble(dataTable.Rows[i]["FontSize"]) * reSizeFactor
                     };
-                    DrawText(Convert.ToInt32(dataTable.Rows[i]["X"]), Convert.ToInt32(dataTable.Rows[i]["Y"]), dataTable.Rows[i]["Align"].ToString(), num, 2, 0.0, 0.0, reSizeFactorW, reSizeFactorH, Convert.ToDouble(dataTable.Rows[i]["Width"]), Convert.ToDouble(dataTable.Rows[i]["Height"]), 0);
+                    DrawText(Convert.ToInt32(dataTable.Rows[i]["X"]), Convert.ToInt32(dataTable.Rows[i]["Y"]), dataTable.Rows[i]["Align"].ToString(), textSize, 2, 0.0, 0.0, reSizeFactorW, reSizeFactorH, Convert.ToDouble(dataTable.Rows[i]["Width"]), Convert.ToDouble(dataTable.Rows[i]["Height"]), 0);
                     canvas.Children.Add(_txtPopName);
                 }
             }
@@ -3363,21 +3363,21 @@ namespace ChartMaster
                     return;
                 }
                 string cmdText = "Select count(*) from FrameDesign where DesignName like '" + SqlText(FrameDesignComboBox.Text) + "'";
-                int num = Convert.ToInt32(DBModule.GetExecuteScalar(cmdText, "ChartMaster", false));
-                byte b = 0;
-                if (num == 0)
+                int existingCount = Convert.ToInt32(DBModule.GetExecuteScalar(cmdText, "ChartMaster", false));
+                byte saveMode = 0;
+                if (existingCount == 0)
                 {
-                    b = 1;
+                    saveMode = 1;
                 }
-                else if (num > 0 && MessageBox.Show("Frame Design with the same name already exist.\r\nOverrite it?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                else if (existingCount > 0 && MessageBox.Show("Frame Design with the same name already exist.\r\nOverrite it?", "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                 {
-                    b = 2;
+                    saveMode = 2;
                 }
-                if (b == 0)
+                if (saveMode == 0)
                 {
                     return;
                 }
-                if (b == 2)
+                if (saveMode == 2)
                 {
                     cmdText = "Delete from FrameDesign where DesignName='" + SqlText(FrameDesignComboBox.Text) + "'";
                     DBModule.GetExecuteNonQuery(cmdText, "ChartMaster", false);
