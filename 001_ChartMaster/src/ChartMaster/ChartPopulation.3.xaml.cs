@@ -588,9 +588,9 @@ namespace ChartMaster
                     // isDragging is true only for the span of the SelectedIndex change.
                     isDragging = true;
                     LabelGrid.SelectedIndex = activePageNumber - 1;
-                    // fontSize holds the selected grid row index, not a size. The nudge, rotate
+                    // selectedRowIndex holds the selected grid row index, not a size. The nudge, rotate
                     // and font handlers use it as the designTable row index.
-                    fontSize = LabelGrid.SelectedIndex;
+                    selectedRowIndex = LabelGrid.SelectedIndex;
                     isDragging = false;
                 }
             }
@@ -620,7 +620,7 @@ namespace ChartMaster
 
                     isDragging = true;
                     LabelGrid.SelectedIndex = activePageNumber - 1;
-                    fontSize = LabelGrid.SelectedIndex;
+                    selectedRowIndex = LabelGrid.SelectedIndex;
                     isDragging = false;
                 }
             }
@@ -644,15 +644,15 @@ namespace ChartMaster
                     ); 
                 }
             }
-            else if (fontSize >= 0)
+            else if (selectedRowIndex >= 0)
             {
-                designTable.Rows[fontSize]["X"] = Convert.ToInt32(designTable.Rows[fontSize]["X"]) - 1;
+                designTable.Rows[selectedRowIndex]["X"] = Convert.ToInt32(designTable.Rows[selectedRowIndex]["X"]) - 1;
 
                 RedrawLabel(
-                    Convert.ToInt32(designTable.Rows[fontSize]["No"]), Convert.ToInt32(FontSizeLabel.Content),
-                    Convert.ToInt32(designTable.Rows[fontSize]["X"]), Convert.ToInt32(designTable.Rows[fontSize]["Y"]),
-                    designTable.Rows[fontSize]["Align"].ToString(), Convert.ToInt32(designTable.Rows[fontSize]["Angle"]),
-                    Convert.ToDouble(designTable.Rows[fontSize]["Width"]), Convert.ToDouble(designTable.Rows[fontSize]["Height"])
+                    Convert.ToInt32(designTable.Rows[selectedRowIndex]["No"]), Convert.ToInt32(FontSizeLabel.Content),
+                    Convert.ToInt32(designTable.Rows[selectedRowIndex]["X"]), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Y"]),
+                    designTable.Rows[selectedRowIndex]["Align"].ToString(), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Angle"]),
+                    Convert.ToDouble(designTable.Rows[selectedRowIndex]["Width"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Height"])
                 );
             }
         }
@@ -673,15 +673,15 @@ namespace ChartMaster
                     );
                 }
             }
-            else if (fontSize >= 0)
+            else if (selectedRowIndex >= 0)
             {
-                designTable.Rows[fontSize]["Y"] = Convert.ToInt32(designTable.Rows[fontSize]["Y"]) - 1;
+                designTable.Rows[selectedRowIndex]["Y"] = Convert.ToInt32(designTable.Rows[selectedRowIndex]["Y"]) - 1;
 
                 RedrawLabel(
-                    Convert.ToInt32(designTable.Rows[fontSize]["No"]), Convert.ToInt32(FontSizeLabel.Content),
-                    Convert.ToInt32(designTable.Rows[fontSize]["X"]), Convert.ToInt32(designTable.Rows[fontSize]["Y"]),
-                    designTable.Rows[fontSize]["Align"].ToString(), Convert.ToInt32(designTable.Rows[fontSize]["Angle"]),
-                    Convert.ToDouble(designTable.Rows[fontSize]["Width"]), Convert.ToDouble(designTable.Rows[fontSize]["Height"])
+                    Convert.ToInt32(designTable.Rows[selectedRowIndex]["No"]), Convert.ToInt32(FontSizeLabel.Content),
+                    Convert.ToInt32(designTable.Rows[selectedRowIndex]["X"]), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Y"]),
+                    designTable.Rows[selectedRowIndex]["Align"].ToString(), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Angle"]),
+                    Convert.ToDouble(designTable.Rows[selectedRowIndex]["Width"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Height"])
                 );
             }
         }
@@ -690,15 +690,15 @@ namespace ChartMaster
         {
             // Each click adds one degree. The angle is applied as a LayoutTransform, so layout
             // uses the rotated bounds.
-            if (fontSize < 0)
+            if (selectedRowIndex < 0)
                 return;
-            designTable.Rows[fontSize]["Angle"] = Convert.ToInt32(designTable.Rows[fontSize]["Angle"]) + 1;
+            designTable.Rows[selectedRowIndex]["Angle"] = Convert.ToInt32(designTable.Rows[selectedRowIndex]["Angle"]) + 1;
 
             RedrawLabel(
-                Convert.ToInt32(designTable.Rows[fontSize]["No"]), Convert.ToInt32(FontSizeLabel.Content),
-                Convert.ToInt32(designTable.Rows[fontSize]["X"]), Convert.ToInt32(designTable.Rows[fontSize]["Y"]),
-                designTable.Rows[fontSize]["Align"].ToString(), Convert.ToInt32(designTable.Rows[fontSize]["Angle"]),
-                Convert.ToDouble(designTable.Rows[fontSize]["Width"]), Convert.ToDouble(designTable.Rows[fontSize]["Height"])
+                Convert.ToInt32(designTable.Rows[selectedRowIndex]["No"]), Convert.ToInt32(FontSizeLabel.Content),
+                Convert.ToInt32(designTable.Rows[selectedRowIndex]["X"]), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Y"]),
+                designTable.Rows[selectedRowIndex]["Align"].ToString(), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Angle"]),
+                Convert.ToDouble(designTable.Rows[selectedRowIndex]["Width"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Height"])
             );
         }
 
@@ -709,13 +709,13 @@ namespace ChartMaster
             FontSizeLabel.Content = Math.Max(1.0, Convert.ToDouble(FontSizeLabel.Content) - 1);
             // A grid SelectedIndex of -1 means no row is selected, and this check prevents
             // indexing designTable with it.
-            if (fontSize >= 0)
+            if (selectedRowIndex >= 0)
             {
                 RedrawLabel(
-                    Convert.ToInt32(designTable.Rows[fontSize]["No"]), Convert.ToInt32(FontSizeLabel.Content),
-                    Convert.ToInt32(designTable.Rows[fontSize]["X"]), Convert.ToInt32(designTable.Rows[fontSize]["Y"]),
-                    designTable.Rows[fontSize]["Align"].ToString(), Convert.ToInt32(designTable.Rows[fontSize]["Angle"]),
-                    Convert.ToDouble(designTable.Rows[fontSize]["Width"]), Convert.ToDouble(designTable.Rows[fontSize]["Height"])
+                    Convert.ToInt32(designTable.Rows[selectedRowIndex]["No"]), Convert.ToInt32(FontSizeLabel.Content),
+                    Convert.ToInt32(designTable.Rows[selectedRowIndex]["X"]), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Y"]),
+                    designTable.Rows[selectedRowIndex]["Align"].ToString(), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Angle"]),
+                    Convert.ToDouble(designTable.Rows[selectedRowIndex]["Width"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Height"])
                 );
             }
         }

@@ -17,18 +17,18 @@ namespace ChartMaster
     {
 
         /// <summary>
-        /// Redraws every house with the currently selected design row. fontSize is used as a row
+        /// Redraws every house with the currently selected design row. selectedRowIndex is used as a row
         /// index into designTable, not as a point size, and a negative value means no row is
         /// selected, so nothing is drawn.
         /// </summary>
         private void RedrawSelectedHouse(object sender, RoutedEventArgs e)
         {
-            if (fontSize >= 0)
+            if (selectedRowIndex >= 0)
             {
                 // The label's font size comes from FontSizeLabel.Content, not from the row. Every
                 // other argument is read from the selected design row.
-                RedrawAllHouses(Convert.ToInt32(designTable.Rows[fontSize]["No"]), Convert.ToInt32(FontSizeLabel.Content), Convert.ToInt32(designTable.Rows[fontSize]["X"]), Convert.ToInt32(designTable.Rows[fontSize]["Y"]),
-                    designTable.Rows[fontSize]["Align"].ToString(), Convert.ToInt32(designTable.Rows[fontSize]["Angle"]), Convert.ToDouble(designTable.Rows[fontSize]["Width"]), Convert.ToDouble(designTable.Rows[fontSize]["Height"]));
+                RedrawAllHouses(Convert.ToInt32(designTable.Rows[selectedRowIndex]["No"]), Convert.ToInt32(FontSizeLabel.Content), Convert.ToInt32(designTable.Rows[selectedRowIndex]["X"]), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Y"]),
+                    designTable.Rows[selectedRowIndex]["Align"].ToString(), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Angle"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Width"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Height"]));
             }
         }
 
@@ -41,7 +41,7 @@ namespace ChartMaster
         {
             // Holds the width as it was before the increment. RedrawLabelAndGetX gets both the old
             // and the new width so it can work out the shifted X.
-            double fs = 0;
+            double oldWidth = 0;
             if (applyToAll == true)
             {
                 // The upper bound is inclusive and uses PopulationCombo.SelectedIndex, so
@@ -51,22 +51,22 @@ namespace ChartMaster
                 {
                     // Read the old width before line 40 overwrites it. If the two lines are
                     // swapped, the old and new widths are equal and the label does not shift.
-                    fs = Convert.ToInt32(designTable.Rows[i]["Width"]);
+                    oldWidth = Convert.ToInt32(designTable.Rows[i]["Width"]);
                     // The Width column is typed Int32, so the value stays a whole number. For
                     // example, 40 becomes 41.
                     designTable.Rows[i]["Width"] = Convert.ToInt32(designTable.Rows[i]["Width"]) + 1;
                     designTable.Rows[i]["X"] = RedrawLabelAndGetX(Convert.ToInt32(designTable.Rows[i]["No"]), Convert.ToInt32(FontSizeLabel.Content), Convert.ToInt32(designTable.Rows[i]["X"]), Convert.ToInt32(designTable.Rows[i]["Y"]),
-                        designTable.Rows[i]["Align"].ToString(), Convert.ToInt32(designTable.Rows[i]["Angle"]), Convert.ToDouble(designTable.Rows[i]["Width"]), Convert.ToDouble(designTable.Rows[i]["Height"]), (double)fs);
+                        designTable.Rows[i]["Align"].ToString(), Convert.ToInt32(designTable.Rows[i]["Angle"]), Convert.ToDouble(designTable.Rows[i]["Width"]), Convert.ToDouble(designTable.Rows[i]["Height"]), (double)oldWidth);
                 }
             }
-            else if (fontSize >= 0)
+            else if (selectedRowIndex >= 0)
             {
-                // This is the single-row case: only the row indexed by fontSize changes. It
-                // runs only when fontSize is a valid row index.
-                fs = Convert.ToInt32(designTable.Rows[fontSize]["Width"]);
-                designTable.Rows[fontSize]["Width"] = Convert.ToInt32(designTable.Rows[fontSize]["Width"]) + 1;
-                designTable.Rows[fontSize]["X"] = RedrawLabelAndGetX(Convert.ToInt32(designTable.Rows[fontSize]["No"]), Convert.ToInt32(FontSizeLabel.Content), Convert.ToInt32(designTable.Rows[fontSize]["X"]), Convert.ToInt32(designTable.Rows[fontSize]["Y"]),
-                     designTable.Rows[fontSize]["Align"].ToString(), Convert.ToInt32(designTable.Rows[fontSize]["Angle"]), Convert.ToDouble(designTable.Rows[fontSize]["Width"]), Convert.ToDouble(designTable.Rows[fontSize]["Height"]), (double)fs);
+                // This is the single-row case: only the row indexed by selectedRowIndex changes. It
+                // runs only when selectedRowIndex is a valid row index.
+                oldWidth = Convert.ToInt32(designTable.Rows[selectedRowIndex]["Width"]);
+                designTable.Rows[selectedRowIndex]["Width"] = Convert.ToInt32(designTable.Rows[selectedRowIndex]["Width"]) + 1;
+                designTable.Rows[selectedRowIndex]["X"] = RedrawLabelAndGetX(Convert.ToInt32(designTable.Rows[selectedRowIndex]["No"]), Convert.ToInt32(FontSizeLabel.Content), Convert.ToInt32(designTable.Rows[selectedRowIndex]["X"]), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Y"]),
+                     designTable.Rows[selectedRowIndex]["Align"].ToString(), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Angle"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Width"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Height"]), (double)oldWidth);
             }
         }
 
@@ -98,14 +98,14 @@ namespace ChartMaster
                     }
             // When no design row is selected, the alignment is only remembered in defaultAlign and
             // is applied to nothing.
-            if (fontSize >= 0)
+            if (selectedRowIndex >= 0)
             {
-                designTable.Rows[fontSize]["Align"] = defaultAlign;
+                designTable.Rows[selectedRowIndex]["Align"] = defaultAlign;
                 // Commits the row, so the alignment edit leaves no pending change in the table's
                 // row state.
                 designTable.AcceptChanges();
-                RedrawLabel(Convert.ToInt32(designTable.Rows[fontSize]["No"]), Convert.ToInt32(FontSizeLabel.Content), Convert.ToInt32(designTable.Rows[fontSize]["X"]), Convert.ToInt32(designTable.Rows[fontSize]["Y"]),
-                    designTable.Rows[fontSize]["Align"].ToString(), Convert.ToInt32(designTable.Rows[fontSize]["Angle"]), Convert.ToDouble(designTable.Rows[fontSize]["Width"]), Convert.ToDouble(designTable.Rows[fontSize]["Height"]));
+                RedrawLabel(Convert.ToInt32(designTable.Rows[selectedRowIndex]["No"]), Convert.ToInt32(FontSizeLabel.Content), Convert.ToInt32(designTable.Rows[selectedRowIndex]["X"]), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Y"]),
+                    designTable.Rows[selectedRowIndex]["Align"].ToString(), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Angle"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Width"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Height"]));
             }
         }
 

@@ -440,13 +440,13 @@ namespace ChartMaster
                 }
                 return;
             }
-            // fontSize holds the selected LabelGrid row index, not a font size.
-            if (fontSize < 0)
+            // selectedRowIndex holds the selected LabelGrid row index, not a font size.
+            if (selectedRowIndex < 0)
             {
                 return;
             }
-            designTable.Rows[fontSize]["X"] = Convert.ToInt32(designTable.Rows[fontSize]["X"]) + 1;
-            RedrawDesignRow(fontSize);
+            designTable.Rows[selectedRowIndex]["X"] = Convert.ToInt32(designTable.Rows[selectedRowIndex]["X"]) + 1;
+            RedrawDesignRow(selectedRowIndex);
         }
 
         private void MoveDown(object sender, RoutedEventArgs e)
@@ -460,22 +460,22 @@ namespace ChartMaster
                 }
                 return;
             }
-            if (fontSize < 0)
+            if (selectedRowIndex < 0)
             {
                 return;
             }
-            designTable.Rows[fontSize]["Y"] = Convert.ToInt32(designTable.Rows[fontSize]["Y"]) + 1;
-            RedrawDesignRow(fontSize);
+            designTable.Rows[selectedRowIndex]["Y"] = Convert.ToInt32(designTable.Rows[selectedRowIndex]["Y"]) + 1;
+            RedrawDesignRow(selectedRowIndex);
         }
 
         private void RotateLeft(object sender, RoutedEventArgs e)
         {
-            if (fontSize < 0)
+            if (selectedRowIndex < 0)
             {
                 return;
             }
-            designTable.Rows[fontSize]["Angle"] = Convert.ToInt32(designTable.Rows[fontSize]["Angle"]) - 1;
-            RedrawDesignRow(fontSize);
+            designTable.Rows[selectedRowIndex]["Angle"] = Convert.ToInt32(designTable.Rows[selectedRowIndex]["Angle"]) - 1;
+            RedrawDesignRow(selectedRowIndex);
         }
 
         private void ShrinkRowWidth(int index)
@@ -504,11 +504,11 @@ namespace ChartMaster
                 }
                 return;
             }
-            if (fontSize < 0)
+            if (selectedRowIndex < 0)
             {
                 return;
             }
-            ShrinkRowWidth(fontSize);
+            ShrinkRowWidth(selectedRowIndex);
         }
 
         private void IncreaseHeight(object sender, RoutedEventArgs e)
@@ -522,12 +522,12 @@ namespace ChartMaster
                 }
                 return;
             }
-            if (fontSize < 0)
+            if (selectedRowIndex < 0)
             {
                 return;
             }
-            designTable.Rows[fontSize]["Height"] = Convert.ToInt32(designTable.Rows[fontSize]["Height"]) + 1;
-            RedrawDesignRow(fontSize);
+            designTable.Rows[selectedRowIndex]["Height"] = Convert.ToInt32(designTable.Rows[selectedRowIndex]["Height"]) + 1;
+            RedrawDesignRow(selectedRowIndex);
         }
 
         private void ShrinkRowHeight(int index)
@@ -555,20 +555,20 @@ namespace ChartMaster
                 }
                 return;
             }
-            if (fontSize < 0)
+            if (selectedRowIndex < 0)
             {
                 return;
             }
-            ShrinkRowHeight(fontSize);
+            ShrinkRowHeight(selectedRowIndex);
         }
 
         private void IncreaseFontSize(object sender, RoutedEventArgs e)
         {
             FontSizeLabel.Content = Convert.ToDouble(FontSizeLabel.Content) + 1d;
-            // fontSize is -1 when no grid row is selected, so only the label value changes.
-            if (fontSize >= 0)
+            // selectedRowIndex is -1 when no grid row is selected, so only the label value changes.
+            if (selectedRowIndex >= 0)
             {
-                RedrawDesignRow(fontSize);
+                RedrawDesignRow(selectedRowIndex);
             }
         }
 
@@ -580,12 +580,12 @@ namespace ChartMaster
             {
                 return;
             }
-            fontSize = LabelGrid.SelectedIndex;
-            if (fontSize < 0)
+            selectedRowIndex = LabelGrid.SelectedIndex;
+            if (selectedRowIndex < 0)
             {
                 return;
             }
-            defaultAlign = designTable.Rows[fontSize]["Align"].ToString();
+            defaultAlign = designTable.Rows[selectedRowIndex]["Align"].ToString();
             // isLoadingDesign is raised while the radio buttons are set from the row's alignment.
             // Any alignment other than Center or Right selects Left.
             isLoadingDesign = true;
@@ -602,18 +602,18 @@ namespace ChartMaster
                 rectRadio.IsChecked = true;
             }
             isLoadingDesign = false;
-            RedrawDesignRow(fontSize);
+            RedrawDesignRow(selectedRowIndex);
         }
 
         private void MoveLabelUp(object sender, RoutedEventArgs e)
         {
-            if (fontSize < 0)
+            if (selectedRowIndex < 0)
             {
                 return;
             }
             isDragging = true;
             int first = 1;
-            DataRow row = designTable.Rows[fontSize];
+            DataRow row = designTable.Rows[selectedRowIndex];
             int number = Convert.ToInt32(row["No"]);
             int previous = number - 1;
             // Label number 1 has no predecessor, so the first label is never moved.
@@ -625,12 +625,12 @@ namespace ChartMaster
             // The selection follows the moved label one row up, clamped at row 0. Setting
             // SelectedIndex after isDragging is cleared lets the selection handler redraw that
             // row.
-            fontSize--;
-            if (fontSize < 0)
+            selectedRowIndex--;
+            if (selectedRowIndex < 0)
             {
-                fontSize = 0;
+                selectedRowIndex = 0;
             }
-            LabelGrid.SelectedIndex = fontSize;
+            LabelGrid.SelectedIndex = selectedRowIndex;
         }
 
         private void ShowPopulation(object sender, RoutedEventArgs e)

@@ -643,36 +643,36 @@ namespace ChartMaster
 
         /// <summary>
         /// Moves the selected grid row's label one place down by swapping it with the next number.
-        /// It then advances the grid selection. In this method fontSize is the index of the
+        /// It then advances the grid selection. In this method selectedRowIndex is the index of the
         /// designTable row.
         /// </summary>
         private void PlaceNextPopulation(object sender, RoutedEventArgs e)
         {
-            if (fontSize < 0)
+            if (selectedRowIndex < 0)
                 return;
             // isDragging is set around the redraw. Handlers that check it can then ignore the
             // selection and canvas changes that the redraw makes.
             isDragging = true;
             int Population = Convert.ToInt32(PopulationCombo.SelectedItem.ToString().Replace("Population", ""));
-            int no = Convert.ToInt32(designTable.Rows[fontSize]["No"]);
+            int no = Convert.ToInt32(designTable.Rows[selectedRowIndex]["No"]);
             int no2 = no + 1; //Second line no.
 
             // The last label has no next label, so the swap is skipped. The selection still
             // advances and is then clamped.
             if (no2 <= Population)
             {
-                RedrawBlock(no, no2, Convert.ToInt32(FontSizeLabel.Content), Convert.ToInt32(designTable.Rows[fontSize]["X"]), Convert.ToInt32(designTable.Rows[fontSize]["Y"]), designTable.Rows[fontSize]["Align"].ToString(), Convert.ToInt32(designTable.Rows[fontSize]["Angle"]), Convert.ToDouble(designTable.Rows[fontSize]["Width"]), Convert.ToDouble(designTable.Rows[fontSize]["Height"]));
+                RedrawBlock(no, no2, Convert.ToInt32(FontSizeLabel.Content), Convert.ToInt32(designTable.Rows[selectedRowIndex]["X"]), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Y"]), designTable.Rows[selectedRowIndex]["Align"].ToString(), Convert.ToInt32(designTable.Rows[selectedRowIndex]["Angle"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Width"]), Convert.ToDouble(designTable.Rows[selectedRowIndex]["Height"]));
             }
 
             isDragging = false;
 
-            fontSize = fontSize + 1;
+            selectedRowIndex = selectedRowIndex + 1;
             // The selection is clamped to the last row. With Population=4, the index never goes
             // past 3.
-            if (fontSize > Population - 1)
-                fontSize = Population - 1;
+            if (selectedRowIndex > Population - 1)
+                selectedRowIndex = Population - 1;
 
-            LabelGrid.SelectedIndex = fontSize;
+            LabelGrid.SelectedIndex = selectedRowIndex;
         }
 
         void ApplyResetButtonColor()

@@ -42,7 +42,7 @@ namespace ChartMaster
         int activePageNumber = 0;
         Point dragPoint;
         TextBlock activeBlock = null;
-        int fontSize = 0;
+        int selectedRowIndex = 0;
 
         string defaultAlign = null;
         FontFamily fontFamily = null;
