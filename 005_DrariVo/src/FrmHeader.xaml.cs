@@ -317,7 +317,7 @@ namespace DrariVo
                                 {
                                     FrmRamShalaka fRamShalaka = (FrmRamShalaka)fHorary.Grid1.Children[i];
                                     fRamShalaka.LanguageCode = this.lCode;
-                                    fRamShalaka.cfill();
+                                    fRamShalaka.LoadLanguage();
                                 }
                                 else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmGautamKevliMahaVidya))
                                 {
@@ -383,7 +383,7 @@ namespace DrariVo
                                 {
                                     FrmSagarChakra fsagar = (FrmSagarChakra)fHorary.Grid1.Children[i];
                                     fsagar.LanguageCode = this.lCode;
-                                    fsagar.cfill();
+                                    fsagar.LoadLanguage();
                                 }
                                 else if (fHorary.Grid1.Children[i].GetType() == typeof(FrmRamalChart))
                                 {

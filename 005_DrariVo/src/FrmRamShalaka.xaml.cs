@@ -19,10 +19,10 @@ namespace DrariVo
         #region Variable Declaration
 
         /// <summary>
-        /// btncol starts as a detached Button so the first click has something to restore. After
+        /// lastClickedCell starts as a detached Button so the first click has something to restore. After
         /// that it holds the last highlighted cell.
         /// </summary>
-        public byte LanguageCode; ResourceManager rm; FontFamily lblfont; int fonts; Button btncol = new Button();
+        public byte LanguageCode; ResourceManager rm; FontFamily lblfont; int fontSize; Button lastClickedCell = new Button();
         string[,] rammatrix = new string[15, 15];
         #endregion
 
@@ -34,8 +34,8 @@ namespace DrariVo
 
         void btns_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            // cfill must run first, because it sets rm, which fill and mybutton read.
-            cfill();
+            // LoadLanguage must run first, because it sets rm, which ShowCaptions and MatrixCell_Click read.
+            LoadLanguage();
             // The grid letters always come from the Hindi resources, whatever the language. The
             // string must split into at least 225 parts, or the loop throws here with no catch.
             string[] a = Globals.GetResourceManager("Hindi").GetString("RamMatrix").Split(SharedState.ItemSeparator);
@@ -47,11 +47,11 @@ namespace DrariVo
                     rammatrix[i, j] = a[i * 15 + j];
                 }
             }
-            // mat adds to grd without clearing it.
-            mat();
+            // BuildMatrix adds to grd without clearing it.
+            BuildMatrix();
         }
 
-        internal void cfill()
+        internal void LoadLanguage()
         {
             try
             {
@@ -71,14 +71,14 @@ namespace DrariVo
                     case 9:
                         SharedState.LanguageName = "Hindi"; rm = Globals.GetResourceManager(SharedState.LanguageName);
                         lblfont = new FontFamily("LeoPalmHindi01K010");
-                        fonts = 18;
+                        fontSize = 18;
                         LanguageCode = 1;
                         break;
                     default:
                         SharedState.LanguageName = "English";
                         rm = Globals.GetResourceManager(SharedState.LanguageName);//english 
                         lblfont = new FontFamily("LeopalmEng01");
-                        fonts = 12;
+                        fontSize = 12;
                         LanguageCode = 0;
                         break;
                 }
@@ -87,20 +87,20 @@ namespace DrariVo
                 SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName.Replace("'", "''") + "' and schselect>=1");
                 SharedState.LoadFonts();
                 SharedState.LoadColours();
-                fill();
+                ShowCaptions();
             }
             catch (Exception e)
             {
                 System.Windows.MessageBox.Show(e.Message + " " + new StackFrame().GetMethod().Name);
             }
         }
-        private void fill()
+        private void ShowCaptions()
         {
             try
             {
                 // Clears the highlight left by the last clicked cell.
-                btncol.ClearValue(Button.BackgroundProperty);
-                btncol.Foreground = Brushes.Black;
+                lastClickedCell.ClearValue(Button.BackgroundProperty);
+                lastClickedCell.Foreground = Brushes.Black;
                 txt.Text = rm.GetString("headRamal");
                 lbl.Content = rm.GetString("Modules").Split(SharedState.ItemSeparator)[0];
                 fontapply();
@@ -115,11 +115,11 @@ namespace DrariVo
             try
             {
                 txt.FontFamily = lblfont;
-                txt.FontSize = fonts;
+                txt.FontSize = fontSize;
                 lbl.FontFamily = lblfont;
                 // The label is drawn half again as large as the text: 27 for Hindi, 18 for
                 // English.
-                lbl.FontSize = fonts*1.5;
+                lbl.FontSize = fontSize*1.5;
             }
             catch (Exception e)
             {
@@ -127,7 +127,7 @@ namespace DrariVo
             }
         }
 
-        private void mat()
+        private void BuildMatrix()
         {
             StackPanel a = new StackPanel();
             a.Orientation = System.Windows.Controls.Orientation.Vertical;
@@ -138,7 +138,7 @@ namespace DrariVo
                 b.Orientation = System.Windows.Controls.Orientation.Horizontal;
                 for (j = 0; j < 15; j++)
                 {
-                    // Tag stores "row x column", and mybutton splits it back. The cells always use
+                    // Tag stores "row x column", and MatrixCell_Click splits it back. The cells always use
                     // the Hindi font.
                     Button btn1 = new Button()
                     {
@@ -151,29 +151,29 @@ namespace DrariVo
                         FontSize = 15,
                         FontWeight = FontWeights.Bold,
                     };
-                    btn1.Click += new RoutedEventHandler(mybutton);
+                    btn1.Click += new RoutedEventHandler(MatrixCell_Click);
                     b.Children.Add(btn1);
                 }
                 a.Children.Add(b);
             }
             grd.Children.Add(a);
         }
-        private void mybutton(object sender, RoutedEventArgs e)
+        private void MatrixCell_Click(object sender, RoutedEventArgs e)
         {
             txt.ScrollToHome();
             Button btn = (Button)sender;
             // The new button's background is copied before it turns red, so the previous cell goes
             // back to the default look.
-            btncol.Background = btn.Background;
-            btncol.Foreground = Brushes.Black;
+            lastClickedCell.Background = btn.Background;
+            lastClickedCell.Foreground = Brushes.Black;
             btn.Background = Brushes.Red;
             btn.Foreground = Brushes.White;
             string[] str = btn.Tag.ToString().Split('x');
             // The cell number taken mod 9 picks one of nine texts: row 2, column 3 gives 33 % 9 =
             // 6. RamShalaka needs at least nine parts.
             txt.Text = rm.GetString("RamShalaka").Split(SharedState.ItemSeparator)[(Convert.ToInt32(str[0]) * 15 + Convert.ToInt32(str[1])) % 9];
-            btncol = null;
-            btncol = btn;
+            lastClickedCell = null;
+            lastClickedCell = btn;
         }
 
         private void btninfo_Click(object sender, RoutedEventArgs e)

@@ -17,10 +17,10 @@ namespace DrariVo
     {
         #region Variable Declaration
         /// <summary>
-        /// btncol starts as a detached Button so the first click has something to restore. After
+        /// lastClickedCell starts as a detached Button so the first click has something to restore. After
         /// that it holds the last highlighted symbol.
         /// </summary>
-        public byte LanguageCode; ResourceManager rm; FontFamily lblfont; int fonts; Button btncol = new Button();
+        public byte LanguageCode; ResourceManager rm; FontFamily lblfont; int fontSize; Button lastClickedCell = new Button();
         #endregion
         public FrmSagarChakra()
         {
@@ -29,8 +29,8 @@ namespace DrariVo
         }
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            // cfill must run first, because it sets rm, which btnsubclick reads.
-            cfill();
+            // LoadLanguage must run first, because it sets rm, which btnsubclick reads.
+            LoadLanguage();
             // There are 53 glyph strings, one for each button in grd1, taken in child order.
             // Adding a child to grd1 without adding a string here makes the loop throw.
             string[] str = new string[]{"~","@","A","B","C","D","E","F","FÆ","k","kÆ","H","I","K","L","@N",
@@ -57,18 +57,18 @@ namespace DrariVo
             Button btn = (Button)sender;
             // The new button's background is copied before it turns red, so the previous symbol
             // goes back to the default look.
-            btncol.Background = btn.Background;
-            btncol.Foreground = Brushes.Black;
+            lastClickedCell.Background = btn.Background;
+            lastClickedCell.Foreground = Brushes.Black;
             btn.Background = Brushes.Red;
             btn.Foreground = Brushes.White;
             // Tag runs 0 to 52 and matches each button's child position. The glyph str[n] and text
             // n therefore belong to the same button, and Sagar needs 53 parts.
             txt.Text = rm.GetString("Sagar").Split(SharedState.ItemSeparator)[Convert.ToInt32(btn.Tag.ToString())];
-            btncol = null;
-            btncol = btn;
+            lastClickedCell = null;
+            lastClickedCell = btn;
         }
 
-        internal void cfill()
+        internal void LoadLanguage()
         {
             try
             {
@@ -87,14 +87,14 @@ namespace DrariVo
                     case 9:
                         SharedState.LanguageName = "Hindi"; rm = Globals.GetResourceManager(SharedState.LanguageName);
                         lblfont = new FontFamily("LeoPalmHindi01K010");
-                        fonts = 18;
+                        fontSize = 18;
                         LanguageCode = 1;
                         break;
                     default:
                         SharedState.LanguageName = "English";
                         rm = Globals.GetResourceManager(SharedState.LanguageName);//english 
                         lblfont = new FontFamily("LeopalmEng01");
-                        fonts = 12;
+                        fontSize = 12;
                         LanguageCode = 0;
                         break;
                 }
@@ -103,19 +103,19 @@ namespace DrariVo
                 SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName.Replace("'", "''") + "' and schselect>=1");
                 SharedState.LoadFonts();
                 SharedState.LoadColours();
-                fill();
+                ShowCaptions();
             }
             catch (Exception e)
             {
                 System.Windows.MessageBox.Show(e.Message + " " + new StackFrame().GetMethod().Name);
             }
         }
-        private void fill()
+        private void ShowCaptions()
         {
             try
             {
-                btncol.ClearValue(Button.BackgroundProperty);
-                btncol.Foreground = Brushes.Black;
+                lastClickedCell.ClearValue(Button.BackgroundProperty);
+                lastClickedCell.Foreground = Brushes.Black;
                 txt.Text = rm.GetString("headSagar");
                 // Entry 11 of Modules is this panel's title, where FrmRamShalaka uses entry 0.
                 lbl.Content = rm.GetString("Modules").Split(SharedState.ItemSeparator)[11];
@@ -131,9 +131,9 @@ namespace DrariVo
             try
             {
                 lbl.FontFamily = lblfont;
-                lbl.FontSize = fonts*1.5;
+                lbl.FontSize = fontSize*1.5;
                 txt.FontFamily = lblfont;
-                txt.FontSize = fonts;
+                txt.FontSize = fontSize;
             }
             catch (Exception e)
             {
