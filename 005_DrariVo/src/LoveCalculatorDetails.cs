@@ -264,7 +264,7 @@ namespace DrariVo
         private string makeTrickToCalculateMVASHYAMANGA(string inputValue)
         {
             string outputValue = inputValue;
-            int jj = 0, ij = 0;
+            int startIndex = 0, endIndex = 0;
             if (boyRasi == 9 || girlRasi == 9 || (boyRasi == 10 && girlRasi == 10))
             {
                 // Only the first person is in rasi 9, and the second is outside 9 and 10, so there
@@ -274,25 +274,25 @@ namespace DrariVo
                 {
                     if (maleVashya == 1)
                     {
-                        jj = inputValue.IndexOf("<IF(MVASHYA=1)>");
-                        outputValue = inputValue.Substring(0, jj);
+                        startIndex = inputValue.IndexOf("<IF(MVASHYA=1)>");
+                        outputValue = inputValue.Substring(0, startIndex);
                         // Skips the 15-character opener so the kept part starts right after it.
-                        jj = jj + 15;
-                        ij = inputValue.IndexOf("<ELSE>");
-                        outputValue = outputValue + inputValue.Substring(jj, ij - jj);
-                        ij = inputValue.IndexOf("<ENDIF>");
-                        outputValue = outputValue + inputValue.Substring(ij + 7);
+                        startIndex = startIndex + 15;
+                        endIndex = inputValue.IndexOf("<ELSE>");
+                        outputValue = outputValue + inputValue.Substring(startIndex, endIndex - startIndex);
+                        endIndex = inputValue.IndexOf("<ENDIF>");
+                        outputValue = outputValue + inputValue.Substring(endIndex + 7);
                     }
                     else
                     {
                         // When the flag is not 1, keep the part between "<ELSE>" (6 characters)
                         // and "<ENDIF>" (7 characters) instead.
-                        jj = inputValue.IndexOf("<IF(MVASHYA=1)>");
-                        outputValue = inputValue.Substring(0, jj);
-                        jj = inputValue.IndexOf("<ELSE>") + 6;
-                        ij = inputValue.IndexOf("<ENDIF>");
-                        outputValue = outputValue + inputValue.Substring(jj, ij - jj);
-                        outputValue = outputValue + inputValue.Substring(ij + 7);
+                        startIndex = inputValue.IndexOf("<IF(MVASHYA=1)>");
+                        outputValue = inputValue.Substring(0, startIndex);
+                        startIndex = inputValue.IndexOf("<ELSE>") + 6;
+                        endIndex = inputValue.IndexOf("<ENDIF>");
+                        outputValue = outputValue + inputValue.Substring(startIndex, endIndex - startIndex);
+                        outputValue = outputValue + inputValue.Substring(endIndex + 7);
                     }
                 }
                 else if (girlRasi == 9 && boyRasi != 10 && boyRasi != 9)
@@ -300,22 +300,22 @@ namespace DrariVo
                     // Mirror of the male block, for when only the second person is in rasi 9.
                     if (femaleVashya == 1)
                     {
-                        jj = inputValue.IndexOf("<IF(FVASHYA=1)>");
-                        outputValue = inputValue.Substring(0, jj);
-                        jj = jj + 15;
-                        ij = inputValue.IndexOf("<ELSE>");
-                        outputValue = outputValue + inputValue.Substring(jj, ij - jj);
-                        ij = inputValue.IndexOf("<ENDIF>");
-                        outputValue = outputValue + inputValue.Substring(ij + 7);
+                        startIndex = inputValue.IndexOf("<IF(FVASHYA=1)>");
+                        outputValue = inputValue.Substring(0, startIndex);
+                        startIndex = startIndex + 15;
+                        endIndex = inputValue.IndexOf("<ELSE>");
+                        outputValue = outputValue + inputValue.Substring(startIndex, endIndex - startIndex);
+                        endIndex = inputValue.IndexOf("<ENDIF>");
+                        outputValue = outputValue + inputValue.Substring(endIndex + 7);
                     }
                     else
                     {
-                        jj = inputValue.IndexOf("<IF(FVASHYA=1)>");
-                        outputValue = inputValue.Substring(0, jj);
-                        jj = inputValue.IndexOf("<ELSE>") + 6;
-                        ij = inputValue.IndexOf("<ENDIF>");
-                        outputValue = outputValue + inputValue.Substring(jj, ij - jj);
-                        outputValue = outputValue + inputValue.Substring(ij + 7);
+                        startIndex = inputValue.IndexOf("<IF(FVASHYA=1)>");
+                        outputValue = inputValue.Substring(0, startIndex);
+                        startIndex = inputValue.IndexOf("<ELSE>") + 6;
+                        endIndex = inputValue.IndexOf("<ENDIF>");
+                        outputValue = outputValue + inputValue.Substring(startIndex, endIndex - startIndex);
+                        outputValue = outputValue + inputValue.Substring(endIndex + 7);
                     }
                 }
 
@@ -325,65 +325,65 @@ namespace DrariVo
                     {
                         if (femaleVashya == 1)
                         {
-                            jj = inputValue.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
-                            outputValue = inputValue.Substring(0, jj);
+                            startIndex = inputValue.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
+                            outputValue = inputValue.Substring(0, startIndex);
                             // Cutting inputValue after the 31-character opener makes later
                             // searches look only at the remainder. From here on, indexes are
                             // relative to the shortened string.
-                            inputValue = inputValue.Substring(jj + 31);
-                            ij = inputValue.IndexOf("<ELSE>");
-                            outputValue = outputValue + inputValue.Substring(0, ij);
+                            inputValue = inputValue.Substring(startIndex + 31);
+                            endIndex = inputValue.IndexOf("<ELSE>");
+                            outputValue = outputValue + inputValue.Substring(0, endIndex);
                             // The rest of the shortened text after "<ELSE>" is searched for
                             // "<ENDIF><ENDIF>", and everything past those 14 characters is kept.
-                            inputValue = inputValue.Substring(ij + 6);
-                            ij = inputValue.IndexOf("<ENDIF><ENDIF>");
-                            outputValue = outputValue + inputValue.Substring(ij + 14);
+                            inputValue = inputValue.Substring(endIndex + 6);
+                            endIndex = inputValue.IndexOf("<ENDIF><ENDIF>");
+                            outputValue = outputValue + inputValue.Substring(endIndex + 14);
                         }
                         else
                         {
-                            jj = inputValue.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
-                            outputValue = inputValue.Substring(0, jj);
-                            inputValue = inputValue.Substring(jj + 31);
+                            startIndex = inputValue.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
+                            outputValue = inputValue.Substring(0, startIndex);
+                            inputValue = inputValue.Substring(startIndex + 31);
                             // Keeps the part between the first "<ELSE>" and the first "<ENDIF>" of
                             // the remainder, which is the second inner choice.
-                            jj = inputValue.IndexOf("<ELSE>") + 6;
-                            ij = inputValue.IndexOf("<ENDIF>");
-                            outputValue = outputValue + inputValue.Substring(jj, ij - jj);
-                            inputValue = inputValue.Substring(ij - jj + 7);
-                            ij = inputValue.IndexOf("<ENDIF><ENDIF>");
-                            outputValue = outputValue + inputValue.Substring(ij + 14);
+                            startIndex = inputValue.IndexOf("<ELSE>") + 6;
+                            endIndex = inputValue.IndexOf("<ENDIF>");
+                            outputValue = outputValue + inputValue.Substring(startIndex, endIndex - startIndex);
+                            inputValue = inputValue.Substring(endIndex - startIndex + 7);
+                            endIndex = inputValue.IndexOf("<ENDIF><ENDIF>");
+                            outputValue = outputValue + inputValue.Substring(endIndex + 14);
                         }
                     }
                     else
                     {
                         if (femaleVashya == 1)
                         {
-                            jj = inputValue.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
-                            outputValue = inputValue.Substring(0, jj);
-                            inputValue = inputValue.Substring(jj + 31);
+                            startIndex = inputValue.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
+                            outputValue = inputValue.Substring(0, startIndex);
+                            inputValue = inputValue.Substring(startIndex + 31);
                             // When the male flag is not 1, the first inner section is skipped by
                             // jumping to the second "<IF(FVASHYA=1)>" in the remainder.
-                            jj = inputValue.IndexOf("<IF(FVASHYA=1)>");
-                            inputValue = inputValue.Substring(jj + 15);
-                            ij = inputValue.IndexOf("<ELSE>");
-                            outputValue = outputValue + inputValue.Substring(0, ij);
-                            inputValue = inputValue.Substring(ij + 6);
-                            ij = inputValue.IndexOf("<ENDIF><ENDIF>");
-                            outputValue = outputValue + inputValue.Substring(ij + 14);
+                            startIndex = inputValue.IndexOf("<IF(FVASHYA=1)>");
+                            inputValue = inputValue.Substring(startIndex + 15);
+                            endIndex = inputValue.IndexOf("<ELSE>");
+                            outputValue = outputValue + inputValue.Substring(0, endIndex);
+                            inputValue = inputValue.Substring(endIndex + 6);
+                            endIndex = inputValue.IndexOf("<ENDIF><ENDIF>");
+                            outputValue = outputValue + inputValue.Substring(endIndex + 14);
                         }
                         else
                         {
-                            jj = inputValue.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
-                            outputValue = inputValue.Substring(0, jj);
-                            inputValue = inputValue.Substring(jj + 31);
-                            jj = inputValue.IndexOf("<IF(FVASHYA=1)>");
-                            inputValue = inputValue.Substring(jj + 15);
+                            startIndex = inputValue.IndexOf("<IF(MVASHYA=1)> <IF(FVASHYA=1)>");
+                            outputValue = inputValue.Substring(0, startIndex);
+                            inputValue = inputValue.Substring(startIndex + 31);
+                            startIndex = inputValue.IndexOf("<IF(FVASHYA=1)>");
+                            inputValue = inputValue.Substring(startIndex + 15);
                             // Both flags are not 1: keep the text from the inner "<ELSE>" up to
                             // the closing "<ENDIF><ENDIF>".
-                            jj = inputValue.IndexOf("<ELSE>") + 6;
-                            ij = inputValue.IndexOf("<ENDIF><ENDIF>");
-                            outputValue = outputValue + inputValue.Substring(jj, ij - jj);
-                            outputValue = outputValue + inputValue.Substring(ij + 14);
+                            startIndex = inputValue.IndexOf("<ELSE>") + 6;
+                            endIndex = inputValue.IndexOf("<ENDIF><ENDIF>");
+                            outputValue = outputValue + inputValue.Substring(startIndex, endIndex - startIndex);
+                            outputValue = outputValue + inputValue.Substring(endIndex + 14);
                         }
                     }
                 }
