@@ -145,10 +145,10 @@ namespace DrariVo
 
         private void btnInfoGarbini_Click(object sender, RoutedEventArgs e)
         {
-            MyMessageBox avi = new MyMessageBox();
-            avi.lang = LanguageCode;
-            avi.SetTextBoxText(rmLeophilos.GetString("infoGarbhini"));
-            avi.ShowDialog();
+            MyMessageBox messageBox = new MyMessageBox();
+            messageBox.lang = LanguageCode;
+            messageBox.SetTextBoxText(rmLeophilos.GetString("infoGarbhini"));
+            messageBox.ShowDialog();
         }
 
         private void btnAyanamsaCstm_Click(object sender, RoutedEventArgs e)

@@ -35,12 +35,12 @@ namespace DrariVo
 
         private void btnInfoGautam_Click(object sender, RoutedEventArgs e)
         {
-            MyMessageBox avi = new MyMessageBox()
+            MyMessageBox messageBox = new MyMessageBox()
             {
                 lang = LanguageCode
             };
-            avi.SetTextBoxText(rmLeophilos.GetString("infoGautam"));
-            avi.ShowDialog();
+            messageBox.SetTextBoxText(rmLeophilos.GetString("infoGautam"));
+            messageBox.ShowDialog();
         }
 
         private void btnSelect_Click(object sender, RoutedEventArgs e)

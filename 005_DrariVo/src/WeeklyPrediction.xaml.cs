@@ -25,7 +25,7 @@ namespace DrariVo
         System.Resources.ResourceManager resourceMan;
         internal byte LanguageCode;
         int table_font_size = 20;
-        ScreenTheme fcs;
+        ScreenTheme fontSet;
 
         internal int RashiIndex;
         /// <summary>
@@ -72,7 +72,7 @@ namespace DrariVo
         }
 
         /// <summary>
-        /// Order matters. SharedState.SetLanguage fills the language fields by ref, the font query uses SharedState.LanguageName, fcs
+        /// Order matters. SharedState.SetLanguage fills the language fields by ref, the font query uses SharedState.LanguageName, fontSet
         /// must exist before SetFontChanges, and SetLanguageChanges reads resourceMan.
         /// </summary>
         internal void ChangeLanguage()
@@ -81,7 +81,7 @@ namespace DrariVo
 
             SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
             SharedState.LoadFonts();
-            fcs = SharedState.LoadColours();
+            fontSet = SharedState.LoadColours();
             SetFontChanges();
             SetColorChanges();
             SetLanguageChanges();
@@ -120,33 +120,33 @@ namespace DrariVo
 
         private void SetFontChanges()
         {
-            this.lnbl_DailyPredictionStr.FontFamily = fcs.LabelFont;
-            this.lnbl_DailyPredictionStr.FontSize = fcs.LabelFontSize;
+            this.lnbl_DailyPredictionStr.FontFamily = fontSet.LabelFont;
+            this.lnbl_DailyPredictionStr.FontSize = fontSet.LabelFontSize;
 
-            lnbl_Rashi1.FontFamily = fcs.LabelFont;
-            lnbl_Rashi1.FontSize = fcs.LabelFontSize;
-            lnbl_Rashi2.FontFamily = fcs.LabelFont;
-            lnbl_Rashi2.FontSize = fcs.LabelFontSize;
-            lnbl_Rashi3.FontFamily = fcs.LabelFont;
-            lnbl_Rashi3.FontSize = fcs.LabelFontSize;
-            lnbl_Rashi4.FontFamily = fcs.LabelFont;
-            lnbl_Rashi4.FontSize = fcs.LabelFontSize;
-            lnbl_Rashi5.FontFamily = fcs.LabelFont;
-            lnbl_Rashi5.FontSize = fcs.LabelFontSize;
-            lnbl_Rashi6.FontFamily = fcs.LabelFont;
-            lnbl_Rashi6.FontSize = fcs.LabelFontSize;
-            lnbl_Rashi7.FontFamily = fcs.LabelFont;
-            lnbl_Rashi7.FontSize = fcs.LabelFontSize;
-            lnbl_Rashi8.FontFamily = fcs.LabelFont;
-            lnbl_Rashi8.FontSize = fcs.LabelFontSize;
-            lnbl_Rashi9.FontFamily = fcs.LabelFont;
-            lnbl_Rashi9.FontSize = fcs.LabelFontSize;
-            lnbl_Rashi10.FontFamily = fcs.LabelFont;
-            lnbl_Rashi10.FontSize = fcs.LabelFontSize;
-            lnbl_Rashi11.FontFamily = fcs.LabelFont;
-            lnbl_Rashi11.FontSize = fcs.LabelFontSize;
-            lnbl_Rashi12.FontFamily = fcs.LabelFont;
-            lnbl_Rashi12.FontSize = fcs.LabelFontSize;
+            lnbl_Rashi1.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi1.FontSize = fontSet.LabelFontSize;
+            lnbl_Rashi2.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi2.FontSize = fontSet.LabelFontSize;
+            lnbl_Rashi3.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi3.FontSize = fontSet.LabelFontSize;
+            lnbl_Rashi4.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi4.FontSize = fontSet.LabelFontSize;
+            lnbl_Rashi5.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi5.FontSize = fontSet.LabelFontSize;
+            lnbl_Rashi6.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi6.FontSize = fontSet.LabelFontSize;
+            lnbl_Rashi7.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi7.FontSize = fontSet.LabelFontSize;
+            lnbl_Rashi8.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi8.FontSize = fontSet.LabelFontSize;
+            lnbl_Rashi9.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi9.FontSize = fontSet.LabelFontSize;
+            lnbl_Rashi10.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi10.FontSize = fontSet.LabelFontSize;
+            lnbl_Rashi11.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi11.FontSize = fontSet.LabelFontSize;
+            lnbl_Rashi12.FontFamily = fontSet.LabelFont;
+            lnbl_Rashi12.FontSize = fontSet.LabelFontSize;
         }
 
         private void SetColorChanges()
