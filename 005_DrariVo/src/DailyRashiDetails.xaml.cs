@@ -206,11 +206,11 @@ namespace DrariVo
 				//'End of Encoding information
 				if (GlobalFunction.PredictionFontFamily == 1)
 				{
-					tbPrediction.FontFamily = languageFont.jx;
+					tbPrediction.FontFamily = languageFont.PredictionFont1;
 				}
 				else if (GlobalFunction.PredictionFontFamily == 2)
 				{
-					tbPrediction.FontFamily = languageFont.km;
+					tbPrediction.FontFamily = languageFont.PredictionFont2;
 				}
 
 

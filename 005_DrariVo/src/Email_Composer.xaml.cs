@@ -241,7 +241,7 @@ namespace DrariVo
                 lblFile.FontFamily = SharedState.Theme.LabelFont;
                 lblFile.FontSize = fontsize;
 
-                txtRecipient.FontFamily = SharedState.Theme.jx;
+                txtRecipient.FontFamily = SharedState.Theme.PredictionFont1;
                 txtRecipient.FontSize = fontsize;
 
                 btnBrowse.FontFamily = SharedState.Theme.ButtonFont;

@@ -1392,7 +1392,7 @@ namespace DrariVo
             Diafflb.FontFamily = fontOption.LabelFont;
             Diafflb.FontSize = fontOption.LabelFontSize;
 
-            ffrdschn.FontFamily = fontOption.jx;
+            ffrdschn.FontFamily = fontOption.PredictionFont1;
             ffrdschn.FontSize = fontOption.jy;
 
             labcal.FontFamily = fontOption.ButtonFont;

@@ -95,8 +95,8 @@ namespace DrariVo
                 // 0 is treated as the first font choice, and that choice is written back to the
                 // shared setting.
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 0) DallaRa.GlobalFunction.PredictionFontFamily = 1;
-                if (DallaRa.GlobalFunction.PredictionFontFamily == 1) PredictionTextBox.FontFamily = fontSet.jx;
-                else if (DallaRa.GlobalFunction.PredictionFontFamily == 2) PredictionTextBox.FontFamily = fontSet.km;
+                if (DallaRa.GlobalFunction.PredictionFontFamily == 1) PredictionTextBox.FontFamily = fontSet.PredictionFont1;
+                else if (DallaRa.GlobalFunction.PredictionFontFamily == 2) PredictionTextBox.FontFamily = fontSet.PredictionFont2;
 
 
                 PredictionTextBox.Text = prediction;

@@ -225,11 +225,11 @@ namespace DrariVo
                 // Values other than 1 or 2 leave the text box font unchanged.
                 if (GlobalFunction.PredictionFontFamily == 1)
                 {
-                    txt_Pre.FontFamily = fontSettings.jx;
+                    txt_Pre.FontFamily = fontSettings.PredictionFont1;
                 }
                 else if (GlobalFunction.PredictionFontFamily == 2)
                 {
-                    txt_Pre.FontFamily = fontSettings.km;
+                    txt_Pre.FontFamily = fontSettings.PredictionFont2;
                 }
                 txt_Pre.Text = ret;
             }

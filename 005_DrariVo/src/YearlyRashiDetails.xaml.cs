@@ -147,9 +147,9 @@ namespace DrariVo
                     GlobalFunction.PredictionFontFamily = 1;
 
                 if (GlobalFunction.PredictionFontFamily == 1)
-                    yearlypredtext.FontFamily = fontSet.jx;
+                    yearlypredtext.FontFamily = fontSet.PredictionFont1;
                 else if (GlobalFunction.PredictionFontFamily == 2)
-                    yearlypredtext.FontFamily = fontSet.km;
+                    yearlypredtext.FontFamily = fontSet.PredictionFont2;
 
                 yearlypredtext.Text = strtemp;
             }

@@ -58,7 +58,7 @@ namespace DrariVo
         {
             FontFamily family = new FontFamily(FontScheme.Length > 0 ? FontScheme : (LanguageName == "English" ? "LeopalmEng01" : "LeoPalmHindi01K010"));
             double size = LanguageName == "English" ? 12 : 18;
-            Theme.it = Theme.iw = Theme.LabelFont = Theme.jc = Theme.jf = Theme.ji = Theme.jl = Theme.jo = Theme.jr = Theme.ju = Theme.jx = Theme.ka = Theme.kd = Theme.kg = Theme.ButtonFont = Theme.km = Theme.kp = Theme.ks = Theme.kv = Theme.ky = Theme.lb = Theme.le = Theme.lh = family;
+            Theme.it = Theme.iw = Theme.LabelFont = Theme.jc = Theme.jf = Theme.ji = Theme.jl = Theme.jo = Theme.jr = Theme.ju = Theme.PredictionFont1 = Theme.ka = Theme.kd = Theme.kg = Theme.ButtonFont = Theme.PredictionFont2 = Theme.kp = Theme.ks = Theme.kv = Theme.ky = Theme.lb = Theme.le = Theme.lh = family;
             Theme.iu = Theme.ix = Theme.LabelFontSize = Theme.jd = Theme.jg = Theme.jj = Theme.jm = Theme.jp = Theme.js = Theme.jv = Theme.jy = Theme.kb = Theme.ke = Theme.kh = Theme.ButtonFontSize = Theme.kn = Theme.kq = Theme.kt = Theme.kw = Theme.kz = Theme.lc = Theme.lf = Theme.li = size;
         }
 

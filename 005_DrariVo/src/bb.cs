@@ -89,7 +89,7 @@ namespace DrariVo
         /// <summary>
         /// From here the fields come in triples: a font family, a size and a TextStyle holding style,
         /// weight and decorations. On this screen LabelFont and LabelFontSize set the label font and size, ButtonFont and ButtonFontSize
-        /// the buttons, and jx or km the prediction text.
+        /// the buttons, and PredictionFont1 or PredictionFont2 the prediction text.
         /// </summary>
         public System.Windows.Media.FontFamily it;
         public double iu;
@@ -121,7 +121,7 @@ namespace DrariVo
         public System.Windows.Media.FontFamily ju;
         public double jv;
         public TextStyle jw;
-        public System.Windows.Media.FontFamily jx;
+        public System.Windows.Media.FontFamily PredictionFont1;
         public double jy;
         public TextStyle jz;
         public System.Windows.Media.FontFamily ka;
@@ -136,7 +136,7 @@ namespace DrariVo
         public System.Windows.Media.FontFamily ButtonFont;
         public double ButtonFontSize;
         public TextStyle kl;
-        public System.Windows.Media.FontFamily km;
+        public System.Windows.Media.FontFamily PredictionFont2;
         public double kn;
         public TextStyle ko;
         public System.Windows.Media.FontFamily kp;
