@@ -25,15 +25,15 @@ namespace DrariVo
         private string[] rasiFileNames;
         private string[] monthFileNames;
         private string[] weekFileNames;
-        string[] Sd ;
-        string[] S ;
+        string[] weekNames ;
+        string[] monthNames ;
         private int selectedRasi;
         internal bool isClosed;
         private ScreenTheme fontSettings;
         private ResourceManager resManager;
         private FontFamily fontFamily;
         internal byte languageType;
-        private int languageIndex;
+        private int fontSize;
         private bool monthChanging;
         private bool yearChanging;
         private bool weekChanging;
@@ -271,7 +271,7 @@ namespace DrariVo
         internal void InitControl()
         {
             this.Background = SharedState.ScreenBackground;
-            SharedState.SetLanguage(ref languageType, ref resManager, ref fontFamily, ref languageIndex);
+            SharedState.SetLanguage(ref languageType, ref resManager, ref fontFamily, ref fontSize);
             // A null language is treated as empty, and single quotes are doubled so the value
             // stays one SQL literal.
             SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + (SharedState.LanguageName ?? "").Replace("'", "''") + "' and schselect>=1");
@@ -296,9 +296,9 @@ namespace DrariVo
             // leaves no selection.
             cboYear.SelectedItem = DateTime.Now.Year;
             yearChanging = false;
-            // S holds the same split as the month list, so cboMonth.Text can be matched against
-            // S[i] when saving.
-            S = resManager.GetString("DBMonthNm").Split(new string[] { commaSeparator }, StringSplitOptions.None);
+            // monthNames holds the same split as the month list, so cboMonth.Text can be matched against
+            // monthNames[i] when saving.
+            monthNames = resManager.GetString("DBMonthNm").Split(new string[] { commaSeparator }, StringSplitOptions.None);
             monthChanging = true;
             cboMonth.ItemsSource = resManager.GetString("DBMonthNm").Split(new string[] { commaSeparator }, StringSplitOptions.None);
             cboMonth.SelectedIndex = DateTime.Now.Month - 1;
@@ -309,14 +309,14 @@ namespace DrariVo
         {
             // The resource must yield at least four week names. They stand for days 1-7, 8-15,
             // 16-22 and 23 to the end of the month, matching days 1, 8, 16 and 23 in UpdateValue.
-            Sd = resManager.GetString("WeekNoStr").Split(new string[] { commaSeparator }, StringSplitOptions.None);
+            weekNames = resManager.GetString("WeekNoStr").Split(new string[] { commaSeparator }, StringSplitOptions.None);
             weekChanging = true;
             DateTime.DaysInMonth(Convert.ToInt32(cboYear.SelectedItem), cboMonth.SelectedIndex + 1);
             cmbselect.Items.Clear();
-            cmbselect.Items.Add(Sd[0]);
-            cmbselect.Items.Add(Sd[1]);
-            cmbselect.Items.Add(Sd[2]);
-            cmbselect.Items.Add(Sd[3]);
+            cmbselect.Items.Add(weekNames[0]);
+            cmbselect.Items.Add(weekNames[1]);
+            cmbselect.Items.Add(weekNames[2]);
+            cmbselect.Items.Add(weekNames[3]);
             // The initial week always comes from today's day of the month.
             int cday = DateTime.Now.Day;
             if (cday >= 1 && cday < 8)
@@ -510,7 +510,7 @@ namespace DrariVo
             }
             for (int i = 0; i < 12; i++)
             {
-                if (cboMonth.Text == S[i])
+                if (cboMonth.Text == monthNames[i])
                 {
                     by = monthFileNames[i];
                     break;
@@ -518,7 +518,7 @@ namespace DrariVo
             }
             for (int i = 0; i < 12; i++)
             {
-                if (cmbselect.Text == Sd[i])
+                if (cmbselect.Text == weekNames[i])
                 {
                     date = weekFileNames[i];
                     break;
