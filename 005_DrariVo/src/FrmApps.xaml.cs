@@ -21,7 +21,7 @@ namespace DrariVo {
         public byte LanguageCode, LanguageChangeFlag;
         FontFamily LanguageFont = new FontFamily("LeopalmEng01");
         int FontSize = 20;
-        int TextTypeSpeed = 20;
+        int languageFontSize = 20;
         DailyPrediction dailyPredictionWindow;
         WeeklyPrediction weeklyPredictionWindow;
         MonthlyPrediction monthlyPredictionWindow;
@@ -40,9 +40,9 @@ namespace DrariVo {
         /// </summary>
         internal void Application_Loade() {
             try {
-                // This must run first: it fills LanguageCode, rm, LanguageFont and TextTypeSpeed
+                // This must run first: it fills LanguageCode, rm, LanguageFont and languageFontSize
                 // by reference, and CheckLanguageSetting reads rm and LanguageFont.
-                SharedState.SetLanguage(ref this.LanguageCode, ref this.rm, ref this.LanguageFont, ref this.TextTypeSpeed);
+                SharedState.SetLanguage(ref this.LanguageCode, ref this.rm, ref this.LanguageFont, ref this.languageFontSize);
                 // Single quotes in the language name are doubled so it stays inside the SQL string
                 // literal. Only font rows with schselect of 1 or more are considered.
                 string strFontName = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + ("" + SharedState.LanguageName).Replace("'", "''") + "' and schselect>=1");
@@ -329,7 +329,7 @@ namespace DrariVo {
             SharedState.Page_Name = 2;
             maingrid.Children.Clear();
             LoveCalculatorDetails loveCalculator = new LoveCalculatorDetails();
-            loveCalculator.engreg = this.LanguageCode;
+            loveCalculator.languageCode = this.LanguageCode;
             loveCalculator.InitializeComp();
             maingrid.Children.Add(loveCalculator);
         }

@@ -43,8 +43,8 @@ namespace DrariVo
         /// Set by reference in InitializeComp. Zero and nonzero choose the order of captions and
         /// names, and 1 also selects fixed strings for the name placeholders.
         /// </summary>
-        internal Byte engreg;
-        private Int32 chnIdInt;
+        internal Byte languageCode;
+        private Int32 fontSize;
         private string[] captionsText;
         private string COMMA;
         private string COLON;
@@ -81,12 +81,12 @@ namespace DrariVo
                     // these assignments moved after that call, both people would get the second
                     // name's values.
                     boyRasi = rasiNumber;
-                    // Chained comparisons evaluate left to right. (engreg == 0) == true gives a
-                    // bool, and != false leaves it unchanged, so the test is simply engreg == 0.
+                    // Chained comparisons evaluate left to right. (languageCode == 0) == true gives a
+                    // bool, and != false leaves it unchanged, so the test is simply languageCode == 0.
                     // When it holds, the caption run comes first and the name with its sign
                     // follows. Otherwise the name comes first and the caption with the sign comes
                     // after.
-                    if (engreg == Convert.ToByte(0) == true != false)
+                    if (languageCode == Convert.ToByte(0) == true != false)
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[3];
@@ -113,7 +113,7 @@ namespace DrariVo
 
                     boyNakshatra = nakshatraNumber;
 
-                    if (engreg == Convert.ToByte(0) == true != false)
+                    if (languageCode == Convert.ToByte(0) == true != false)
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[4];
@@ -148,7 +148,7 @@ namespace DrariVo
                     // rasi, nakshatra and pada must already be saved.
                     taskoflove(lovecalTextboxes1.Text);
 
-                    if (engreg == Convert.ToByte(0) == true != false)
+                    if (languageCode == Convert.ToByte(0) == true != false)
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[3];
@@ -173,7 +173,7 @@ namespace DrariVo
 
                     girlRasi = rasiNumber;
 
-                    if (engreg == Convert.ToByte(0) == true != false)
+                    if (languageCode == Convert.ToByte(0) == true != false)
                     {
                         textRun = new Run();
                         textRun.Text = captionsText[4];
@@ -239,9 +239,9 @@ namespace DrariVo
 
             outputlbl.Visibility = Visibility.Visible;
             DallaRa.Matrimony conrey = new DallaRa.Matrimony();
-            // The prediction text depends only on engreg and the two rasi numbers. Nakshatra and
+            // The prediction text depends only on languageCode and the two rasi numbers. Nakshatra and
             // pada do not change it, and the vashya flags only pick sections within it.
-            string fvalue = conrey.GetLovePred(0, engreg, boyRasi, girlRasi);
+            string fvalue = conrey.GetLovePred(0, languageCode, boyRasi, girlRasi);
 
             // Names are put in first, then the conditional sections are resolved on the result.
             fvalue = COMPELLING(fvalue);
@@ -413,10 +413,10 @@ namespace DrariVo
 
 
             Run textRun;
-            // For engreg 0 the order is caption 6, first name, caption 5, second name. For any
+            // For languageCode 0 the order is caption 6, first name, caption 5, second name. For any
             // other value it is first name, caption 5, second name, caption 6. Each run carries
             // its own font so captions and typed names can use different faces.
-            if (engreg == Convert.ToByte(0) == true != false)
+            if (languageCode == Convert.ToByte(0) == true != false)
             {
                 textRun = new Run();
                 textRun.Text = captionsText[6];
@@ -1329,14 +1329,14 @@ namespace DrariVo
         }
 
         /// <summary>
-        /// Must run before the button is used. It sets engreg, captionsResource, fontOption and the
+        /// Must run before the button is used. It sets languageCode, captionsResource, fontOption and the
         /// caption arrays that the click handler reads.
         /// </summary>
         internal void InitializeComp()
         {
-            // Comes first because it fills engreg and captionsResource by reference, and
+            // Comes first because it fills languageCode and captionsResource by reference, and
             // SettingCaptionsText reads captionsResource.
-            SharedState.SetLanguage(ref engreg, ref captionsResource, ref selectedFontFamily, ref chnIdInt);
+            SharedState.SetLanguage(ref languageCode, ref captionsResource, ref selectedFontFamily, ref fontSize);
             // Loads the font names for the current language, limited to rows with schselect of at
             // least 1.
             SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + SharedState.LanguageName + "' and schselect>=1");
@@ -1402,11 +1402,11 @@ namespace DrariVo
         /// <summary>
         /// Fills the name placeholders. Both spellings are replaced because Replace is
         /// case-sensitive. "&lt;Name.1&gt;" takes the first text box and "&lt;Name.2&gt;" the
-        /// second. When engreg is 1, fixed strings are used instead of the typed names.
+        /// second. When languageCode is 1, fixed strings are used instead of the typed names.
         /// </summary>
         private string COMPELLING(string massageValue)
         {
-            if (engreg == Convert.ToByte(1))
+            if (languageCode == Convert.ToByte(1))
             {
                 massageValue = massageValue.Replace("<Name.2>", "lqJh");
                 massageValue = massageValue.Replace("<Name.1>", "Jh");
