@@ -14,10 +14,10 @@ namespace DrariVo
     /// </summary>
     public sealed partial class MonthlyPrediction : UserControl
     {
-        string[] astrarashi;
-        FontFamily LeoLang = new FontFamily("LeoPalmEng01");
+        string[] rashiNames;
+        FontFamily languageFont = new FontFamily("LeoPalmEng01");
         int TAMILFONTSIZE = 20;
-        int ENGLISHFONTSIZE = 20;
+        int languageFontSize = 20;
         ScreenTheme fontSet;
         ResourceManager rm;
         internal byte languageCode;
@@ -65,7 +65,7 @@ namespace DrariVo
         /// </summary>
         internal void UpdateLanguage()
         {
-            SharedState.SetLanguage(ref languageCode, ref rm, ref LeoLang, ref ENGLISHFONTSIZE);
+            SharedState.SetLanguage(ref languageCode, ref rm, ref languageFont, ref languageFontSize);
             // Quotes in Language are doubled so the value stays inside the SQL string literal, and
             // a null Language is sent as an empty string.
             SharedState.FontScheme = SharedState.GetScalarValue("Select schname from fontmaster where schlang='" + (SharedState.LanguageName ?? "").Replace("'", "''") + "' and schselect>=1");
@@ -82,19 +82,19 @@ namespace DrariVo
             // heading. StringSplitOptions.None keeps empty parts, so positions never shift.
             heading.Content = rm.GetString("DailyPredictionStr").Split(sep, StringSplitOptions.None)[13];
             // This needs at least 12 names, and name n-1 goes to the sign whose Tag is n.
-            astrarashi = rm.GetString("AstroRasiNm").Split(sep, StringSplitOptions.None);
-            rashi1.Content = astrarashi[0];
-            rashi2.Content = astrarashi[1];
-            rashi3.Content = astrarashi[2];
-            rashi4.Content = astrarashi[3];
-            rashi5.Content = astrarashi[4];
-            rashi6.Content = astrarashi[5];
-            rashi7.Content = astrarashi[6];
-            rashi8.Content = astrarashi[7];
-            rashi9.Content = astrarashi[8];
-            rashi10.Content = astrarashi[9];
-            rashi11.Content = astrarashi[10];
-            rashi12.Content = astrarashi[11];
+            rashiNames = rm.GetString("AstroRasiNm").Split(sep, StringSplitOptions.None);
+            rashi1.Content = rashiNames[0];
+            rashi2.Content = rashiNames[1];
+            rashi3.Content = rashiNames[2];
+            rashi4.Content = rashiNames[3];
+            rashi5.Content = rashiNames[4];
+            rashi6.Content = rashiNames[5];
+            rashi7.Content = rashiNames[6];
+            rashi8.Content = rashiNames[7];
+            rashi9.Content = rashiNames[8];
+            rashi10.Content = rashiNames[9];
+            rashi11.Content = rashiNames[10];
+            rashi12.Content = rashiNames[11];
            
 
         }
