@@ -65,11 +65,11 @@ namespace Horoscope
         // border it also paints the inner area with the theme colour.
         if (UseAltTheme == true)
         {
-          airi = GlobalState.DefaultScheme;
+          ColorScheme = GlobalState.DefaultScheme;
         }
         else
         {
-          airi = GlobalState.FontScheme;
+          ColorScheme = GlobalState.FontScheme;
         }
 
         string extn = "";
@@ -130,11 +130,11 @@ namespace Horoscope
         // colour folder.
         if (ChartStyleName.StartsWith("Black"))
         {
-          aiqu = GlobalState.InstallFolder + @"\Database\Images\Charts\BWChart\ChartImage\";
+          ChartImageFolder = GlobalState.InstallFolder + @"\Database\Images\Charts\BWChart\ChartImage\";
         }
         else
         {
-          aiqu = GlobalState.InstallFolder + @"\Database\Images\Charts\ChartImage\";
+          ChartImageFolder = GlobalState.InstallFolder + @"\Database\Images\Charts\ChartImage\";
         }
 
         // An empty extn means the stored name had no ".png" suffix and was not forced to "None".
@@ -177,23 +177,23 @@ namespace Horoscope
         double borderH = Convert.ToDouble(dt.Rows[0]["BorderH"]);
 
         // Scale factors map border-design units onto the control size. For example, a design
-        // border 500 wide drawn at aish 250 gives ratiox 0.5. If BorderW is zero the division
+        // border 500 wide drawn at DesignWidth 250 gives ratiox 0.5. If BorderW is zero the division
         // gives Infinity, not an exception.
-        ratiox = aish / borderW;
-        ratioy = aisi / borderH;
-        aitg.Width = aish;
-        aitg.Height = aisi;
+        ratiox = DesignWidth / borderW;
+        ratioy = DesignHeight / borderH;
+        aitg.Width = DesignWidth;
+        aitg.Height = DesignHeight;
 
         // The design offsets are zero here, so the coordinates in the design table are only scaled
         // and not shifted.
-        aist = 0;
-        aisu = 0;
-        aisv = Convert.ToDouble(dt.Rows[0]["InnerW"])*ratiox;
-        aisw = Convert.ToDouble(dt.Rows[0]["InnerH"])*ratioy;
+        DesignOffsetX = 0;
+        DesignOffsetY = 0;
+        InnerWidth = Convert.ToDouble(dt.Rows[0]["InnerW"])*ratiox;
+        InnerHeight = Convert.ToDouble(dt.Rows[0]["InnerH"])*ratioy;
         Canvas.SetTop(aiti, Convert.ToDouble(dt.Rows[0]["InnerY"]) *ratioy);
         Canvas.SetLeft(aiti, Convert.ToDouble(dt.Rows[0]["InnerX"])*ratiox);
-        aiti.Width = aisv;
-        aiti.Height = aisw;
+        aiti.Width = InnerWidth;
+        aiti.Height = InnerHeight;
 
 
         // The inner height is scaled by BorderScale rather than by the control height. For
@@ -235,13 +235,13 @@ namespace Horoscope
         {
           aisp = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[0]["ChartX"]);
           aisq = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[0]["ChartY"]);
-          aisr = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[0]["ChartW"]);
-          aiss = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[0]["ChartH"]);
+          DesignChartWidth = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[0]["ChartW"]);
+          DesignChartHeight = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[0]["ChartH"]);
 
           // The second scale maps design-table chart units onto the inner area that DrawKpChart
-          // has already sized. With aisv 200 and ChartW 400, every X1 and X2 is halved.
-          ratiox1 = aisv / aisr;
-          ratioy1 = aisw / aiss;
+          // has already sized. With InnerWidth 200 and ChartW 400, every X1 and X2 is halved.
+          ratiox1 = InnerWidth / DesignChartWidth;
+          ratioy1 = InnerHeight / DesignChartHeight;
 
           aiti.Children.Clear();
          
@@ -253,10 +253,10 @@ namespace Horoscope
           {
             // The first row also supplies the chart bounds. Every row, including the first, is
             // then plotted as an object.
-            rx1 = (Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["X1"]) + aist) * ratiox1;
-            rx2 = (Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["X2"]) + aist) * ratiox1;
-            ry1 = (Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Y1"]) + aisu) * ratioy1;
-            ry2 = (Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Y2"]) + aisu) * ratioy1;
+            rx1 = (Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["X1"]) + DesignOffsetX) * ratiox1;
+            rx2 = (Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["X2"]) + DesignOffsetX) * ratiox1;
+            ry1 = (Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Y1"]) + DesignOffsetY) * ratioy1;
+            ry2 = (Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Y2"]) + DesignOffsetY) * ratioy1;
             // Width and height use the absolute difference, so the design may list corners in
             // either order. The SetLeft and SetTop branches choose the smaller coordinate to
             // match.
@@ -288,203 +288,203 @@ namespace Horoscope
              else if (GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() == "Rect")
             {
 
-              aisy = new System.Windows.Shapes.Rectangle();
-              aisy.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
+              DrawnRectangle = new System.Windows.Shapes.Rectangle();
+              DrawnRectangle.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
 
               // The left edge is the smaller X, so a rectangle given right-to-left is still placed
               // at its true left side.
               if (rx1 < rx2)
               {
-                                Canvas.SetLeft((System.Windows.Shapes.Rectangle)aisy, rx1);
+                                Canvas.SetLeft((System.Windows.Shapes.Rectangle)DrawnRectangle, rx1);
               }
               else
               {
-                Canvas.SetLeft((System.Windows.Shapes.Rectangle)aisy, rx2);
+                Canvas.SetLeft((System.Windows.Shapes.Rectangle)DrawnRectangle, rx2);
               }
 
               if (ry1 < ry2)
               {
-                Canvas.SetTop((System.Windows.Shapes.Rectangle)aisy, ry1);
+                Canvas.SetTop((System.Windows.Shapes.Rectangle)DrawnRectangle, ry1);
               }
               else
               {
-                Canvas.SetTop((System.Windows.Shapes.Rectangle)aisy, ry2);
+                Canvas.SetTop((System.Windows.Shapes.Rectangle)DrawnRectangle, ry2);
               }
 
-              aisy.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
-              aisy.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
-              aisy.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
-              aisy.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
-              ((System.Windows.Shapes.Rectangle)aisy).Width = rwidth;
-              ((System.Windows.Shapes.Rectangle)aisy).Height = rheight;
+              DrawnRectangle.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
+              DrawnRectangle.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
+              DrawnRectangle.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
+              DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
+              ((System.Windows.Shapes.Rectangle)DrawnRectangle).Width = rwidth;
+              ((System.Windows.Shapes.Rectangle)DrawnRectangle).Height = rheight;
 
-              aiti.Children.Add(((System.Windows.Shapes.Rectangle)aisy));
+              aiti.Children.Add(((System.Windows.Shapes.Rectangle)DrawnRectangle));
             } 
             #endregion
             #region FRect
             else if (GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() == "FRect")
             {
-              aisy = new System.Windows.Shapes.Rectangle();
-              aisy.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
-              ((System.Windows.Shapes.Rectangle)aisy).Fill = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
+              DrawnRectangle = new System.Windows.Shapes.Rectangle();
+              DrawnRectangle.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
+              ((System.Windows.Shapes.Rectangle)DrawnRectangle).Fill = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
 
               if (rx1 < rx2)
               {
-                Canvas.SetLeft((System.Windows.Shapes.Rectangle)aisy, rx1);
+                Canvas.SetLeft((System.Windows.Shapes.Rectangle)DrawnRectangle, rx1);
               }
               else
               {
-                Canvas.SetLeft((System.Windows.Shapes.Rectangle)aisy, rx2);
+                Canvas.SetLeft((System.Windows.Shapes.Rectangle)DrawnRectangle, rx2);
               }
 
               if (ry1 < ry2)
               {
-                                Canvas.SetTop((System.Windows.Shapes.Rectangle)aisy, ry1);
+                                Canvas.SetTop((System.Windows.Shapes.Rectangle)DrawnRectangle, ry1);
               }
               else
               {
-                Canvas.SetTop((System.Windows.Shapes.Rectangle)aisy, ry2);
+                Canvas.SetTop((System.Windows.Shapes.Rectangle)DrawnRectangle, ry2);
               }
 
-              aisy.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
-              aisy.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
-              aisy.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
-              aisy.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
-              ((System.Windows.Shapes.Rectangle)aisy).Width = rwidth;
-              ((System.Windows.Shapes.Rectangle)aisy).Height = rheight;
+              DrawnRectangle.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
+              DrawnRectangle.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
+              DrawnRectangle.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
+              DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
+              ((System.Windows.Shapes.Rectangle)DrawnRectangle).Width = rwidth;
+              ((System.Windows.Shapes.Rectangle)DrawnRectangle).Height = rheight;
 
-              aiti.Children.Add(((System.Windows.Shapes.Rectangle)aisy));
+              aiti.Children.Add(((System.Windows.Shapes.Rectangle)DrawnRectangle));
               }
             #endregion
             #region Circle
             else if (GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() == "Circle")
             {
-              aita = new System.Windows.Shapes.Ellipse();
-              aita.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
+              DrawnEllipse = new System.Windows.Shapes.Ellipse();
+              DrawnEllipse.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
               if (rx1 < rx2)
               {
-                Canvas.SetLeft((System.Windows.Shapes.Ellipse)aita, rx1);
+                Canvas.SetLeft((System.Windows.Shapes.Ellipse)DrawnEllipse, rx1);
               }
               else
               {
-                Canvas.SetLeft((System.Windows.Shapes.Ellipse)aita, rx2);
+                Canvas.SetLeft((System.Windows.Shapes.Ellipse)DrawnEllipse, rx2);
               }
               if (ry1 < ry2)
               {
-                Canvas.SetTop((System.Windows.Shapes.Ellipse)aita, ry1);
+                Canvas.SetTop((System.Windows.Shapes.Ellipse)DrawnEllipse, ry1);
               }
               else
               {
-                Canvas.SetTop((System.Windows.Shapes.Ellipse)aita, ry2);
+                Canvas.SetTop((System.Windows.Shapes.Ellipse)DrawnEllipse, ry2);
               }
 
-              aita.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
-              aita.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
-              aita.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
-              aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
-              ((System.Windows.Shapes.Ellipse)aita).Width = rwidth;
-              ((System.Windows.Shapes.Ellipse)aita).Height = rwidth;
+              DrawnEllipse.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
+              DrawnEllipse.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
+              DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
+              DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
+              ((System.Windows.Shapes.Ellipse)DrawnEllipse).Width = rwidth;
+              ((System.Windows.Shapes.Ellipse)DrawnEllipse).Height = rwidth;
 
-              aiti.Children.Add((System.Windows.Shapes.Ellipse)aita);
+              aiti.Children.Add((System.Windows.Shapes.Ellipse)DrawnEllipse);
             }
             #endregion
             #region FCircle
             else if (GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() == "FCircle")
             {
-              aita = new System.Windows.Shapes.Ellipse();
-              aita.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
-              ((System.Windows.Shapes.Ellipse)aita).Fill = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
+              DrawnEllipse = new System.Windows.Shapes.Ellipse();
+              DrawnEllipse.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
+              ((System.Windows.Shapes.Ellipse)DrawnEllipse).Fill = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
               if (rx1 < rx2)
               {
-                Canvas.SetLeft((System.Windows.Shapes.Ellipse)aita, rx1);
+                Canvas.SetLeft((System.Windows.Shapes.Ellipse)DrawnEllipse, rx1);
               }
               else
               {
-                Canvas.SetLeft((System.Windows.Shapes.Ellipse)aita, rx2);
+                Canvas.SetLeft((System.Windows.Shapes.Ellipse)DrawnEllipse, rx2);
               }
               if (ry1 < ry2)
               {
-                Canvas.SetTop((System.Windows.Shapes.Ellipse)aita, ry1);
+                Canvas.SetTop((System.Windows.Shapes.Ellipse)DrawnEllipse, ry1);
               }
               else
               {
-                Canvas.SetTop((System.Windows.Shapes.Ellipse)aita, ry2);
+                Canvas.SetTop((System.Windows.Shapes.Ellipse)DrawnEllipse, ry2);
               }
-              aita.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
-              aita.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
-              aita.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
-              aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
-              ((System.Windows.Shapes.Ellipse)aita).Width = rwidth;
-              ((System.Windows.Shapes.Ellipse)aita).Height = rwidth;
+              DrawnEllipse.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
+              DrawnEllipse.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
+              DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
+              DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
+              ((System.Windows.Shapes.Ellipse)DrawnEllipse).Width = rwidth;
+              ((System.Windows.Shapes.Ellipse)DrawnEllipse).Height = rwidth;
 
-              aiti.Children.Add((System.Windows.Shapes.Ellipse)aita);
+              aiti.Children.Add((System.Windows.Shapes.Ellipse)DrawnEllipse);
             } 
             #endregion
             #region Oval
             else if (GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() == "Oval")
             {
-              aita = new System.Windows.Shapes.Ellipse();
-              aita.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
+              DrawnEllipse = new System.Windows.Shapes.Ellipse();
+              DrawnEllipse.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
               if (rx1 < rx2)
               {
-                              Canvas.SetLeft((System.Windows.Shapes.Ellipse)aita, rx1);
+                              Canvas.SetLeft((System.Windows.Shapes.Ellipse)DrawnEllipse, rx1);
               }
               else
               {
-                                Canvas.SetLeft((System.Windows.Shapes.Ellipse)aita, rx2);
+                                Canvas.SetLeft((System.Windows.Shapes.Ellipse)DrawnEllipse, rx2);
               }
               if (ry1 < ry2)
               {
-                                Canvas.SetTop((System.Windows.Shapes.Ellipse)aita, ry1);
+                                Canvas.SetTop((System.Windows.Shapes.Ellipse)DrawnEllipse, ry1);
               }
               else
               {
-                                Canvas.SetTop((System.Windows.Shapes.Ellipse)aita, ry2);
+                                Canvas.SetTop((System.Windows.Shapes.Ellipse)DrawnEllipse, ry2);
               }
 
-              aita.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
-              aita.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
-              aita.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
-              aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
-              ((System.Windows.Shapes.Ellipse)aita).Width = rwidth;
-              ((System.Windows.Shapes.Ellipse)aita).Height = rheight;
+              DrawnEllipse.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
+              DrawnEllipse.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
+              DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
+              DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
+              ((System.Windows.Shapes.Ellipse)DrawnEllipse).Width = rwidth;
+              ((System.Windows.Shapes.Ellipse)DrawnEllipse).Height = rheight;
 
-              aiti.Children.Add((System.Windows.Shapes.Ellipse)aita);
+              aiti.Children.Add((System.Windows.Shapes.Ellipse)DrawnEllipse);
             }
             #endregion
             #region FOval
             else if (GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() == "FOval")
             {
-              aita = new System.Windows.Shapes.Ellipse();
-              aita.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
-              ((System.Windows.Shapes.Ellipse)aita).Fill = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
+              DrawnEllipse = new System.Windows.Shapes.Ellipse();
+              DrawnEllipse.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
+              ((System.Windows.Shapes.Ellipse)DrawnEllipse).Fill = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
 
               if (rx1 < rx2)
               {
-                              Canvas.SetLeft((System.Windows.Shapes.Ellipse)aita, rx1);
+                              Canvas.SetLeft((System.Windows.Shapes.Ellipse)DrawnEllipse, rx1);
               }
               else
               {
-                                Canvas.SetLeft((System.Windows.Shapes.Ellipse)aita, rx2);
+                                Canvas.SetLeft((System.Windows.Shapes.Ellipse)DrawnEllipse, rx2);
               }
 
               if (ry1 < ry2)
               {
-                                Canvas.SetTop((System.Windows.Shapes.Ellipse)aita, ry1);
+                                Canvas.SetTop((System.Windows.Shapes.Ellipse)DrawnEllipse, ry1);
               }
               else
               {
-                                Canvas.SetTop((System.Windows.Shapes.Ellipse)aita, ry2);
+                                Canvas.SetTop((System.Windows.Shapes.Ellipse)DrawnEllipse, ry2);
               }
 
-              aita.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
-              aita.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
-              aita.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
-              aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
-              ((System.Windows.Shapes.Ellipse)aita).Width = rwidth;
-              ((System.Windows.Shapes.Ellipse)aita).Height = rheight;
+              DrawnEllipse.LayoutTransform = new System.Windows.Media.RotateTransform(Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["Polygon"]));
+              DrawnEllipse.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
+              DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
+              DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
+              ((System.Windows.Shapes.Ellipse)DrawnEllipse).Width = rwidth;
+              ((System.Windows.Shapes.Ellipse)DrawnEllipse).Height = rheight;
 
-              aiti.Children.Add((System.Windows.Shapes.Ellipse)aita);
+              aiti.Children.Add((System.Windows.Shapes.Ellipse)DrawnEllipse);
             }
             #endregion
             #region poly
@@ -498,13 +498,13 @@ namespace Horoscope
 
               // The control points are scaled in the same way as the end points, so the curve
               // keeps its shape at any size.
-              ppx1 = (Convert.ToDouble(pp[0]) + aist) * ratiox1;
-              ppx2 = (Convert.ToDouble(pp[2]) + aist) * ratiox1;
-              ppy1 = (Convert.ToDouble(pp[1]) + aisu) * ratioy1;
-              ppy2 = (Convert.ToDouble(pp[3]) + aisu) * ratioy1;
+              ppx1 = (Convert.ToDouble(pp[0]) + DesignOffsetX) * ratiox1;
+              ppx2 = (Convert.ToDouble(pp[2]) + DesignOffsetX) * ratiox1;
+              ppy1 = (Convert.ToDouble(pp[1]) + DesignOffsetY) * ratioy1;
+              ppy2 = (Convert.ToDouble(pp[3]) + DesignOffsetY) * ratioy1;
 
-              aitc = new System.Windows.Shapes.Path();
-              aitc.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
+              DrawnPath = new System.Windows.Shapes.Path();
+              DrawnPath.Name = GlobalState.DesignLookupTable.Rows[index]["ObjectName"].ToString() + GlobalState.DesignLookupTable.Rows[index]["ObjectSeq"].ToString();
 
               PathFigure pathFigure = new PathFigure() { StartPoint = new Point(Convert.ToDouble(rx1), Convert.ToDouble(ry1)) };
 
@@ -514,12 +514,12 @@ namespace Horoscope
               PathGeometry pathGeometry = new PathGeometry();
               pathGeometry.Figures.Add(pathFigure);
               
-              aitc.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
-              aitc.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
-              aitc.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
-              aitc.Data = pathGeometry;
+              DrawnPath.Stroke = GetChartBrush(GlobalState.DesignLookupTable.Rows[index]["LineColor"].ToString());
+              DrawnPath.StrokeThickness = Convert.ToDouble(GlobalState.DesignLookupTable.Rows[index]["LineWidth"].ToString());
+              DrawnPath.StrokeDashArray = GlobalState.GetDashArray(GlobalState.DesignLookupTable.Rows[index]["LineStyle"].ToString());
+              DrawnPath.Data = pathGeometry;
 
-              aiti.Children.Add((System.Windows.Shapes.Path)aitc);
+              aiti.Children.Add((System.Windows.Shapes.Path)DrawnPath);
             }
             #endregion
             #region img
@@ -528,7 +528,7 @@ namespace Horoscope
               ImageBrush ib = new ImageBrush();
               // An image row sets the background of the inner canvas instead of adding a child. If
               // several rows have images, the last one wins.
-              ib.ImageSource = new BitmapImage(new Uri(aiqu + GlobalState.DesignLookupTable.Rows[index]["ImgName"].ToString()));
+              ib.ImageSource = new BitmapImage(new Uri(ChartImageFolder + GlobalState.DesignLookupTable.Rows[index]["ImgName"].ToString()));
               aiti.Background = ib;
 
             }

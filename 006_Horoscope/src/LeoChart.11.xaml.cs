@@ -28,7 +28,7 @@ namespace Horoscope
                 }
                 // Fills GlobalState.CuspDesignTable for this design before any row is read. The
                 // loop relies on that table only.
-                GlobalState.LoadDesignTables(p3, p2, airm, aiom);
+                GlobalState.LoadDesignTables(p3, p2, ChartStyleNo, ChartTypeCode);
                 double scw, sch;
                 // A scale of 1 keeps design units as pixels when the table has no rows. The loop
                 // then draws nothing.
@@ -65,7 +65,7 @@ namespace Horoscope
                     //line
                     if (GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() == "line")
                     {
-                        // LineShape, aisy, aita and aitc are fields. Each new row overwrites them,
+                        // LineShape, DrawnRectangle, DrawnEllipse and DrawnPath are fields. Each new row overwrites them,
                         // so after the loop they refer only to the last shape of each kind.
                         LineShape = new Line();
                         // Element names are ObjectName plus ObjectSeq, for example "line3". WPF
@@ -89,138 +89,138 @@ namespace Horoscope
                     //Rect
                     else if (GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() == "Rect")
                     {
-                        aisy = new Rectangle();
-                        aisy.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
+                        DrawnRectangle = new Rectangle();
+                        DrawnRectangle.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
                         // The left and top edges come from the smaller coordinate, and the size
                         // below uses Math.Abs. Corners stored in either order therefore give the
                         // same rectangle.
                         if (dx1 < dx2)
-                            Canvas.SetLeft(aisy, dx1);
+                            Canvas.SetLeft(DrawnRectangle, dx1);
                         else
-                            Canvas.SetLeft(aisy, dx2);
+                            Canvas.SetLeft(DrawnRectangle, dx2);
                         if (dy1 < dy2)
-                            Canvas.SetTop(aisy, dy1);
+                            Canvas.SetTop(DrawnRectangle, dy1);
                         else
-                            Canvas.SetTop(aisy, dy2);
-                        aisy.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
-                        aisy.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
-                        aisy.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
-                        aisy.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
-                        aisy.Width = Math.Abs((dx2 - dx1));
-                        aisy.Height = Math.Abs((dy2 - dy1));
-                        canv.Children.Add(aisy);
+                            Canvas.SetTop(DrawnRectangle, dy2);
+                        DrawnRectangle.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
+                        DrawnRectangle.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
+                        DrawnRectangle.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
+                        DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
+                        DrawnRectangle.Width = Math.Abs((dx2 - dx1));
+                        DrawnRectangle.Height = Math.Abs((dy2 - dy1));
+                        canv.Children.Add(DrawnRectangle);
                     }
                     //FRect
                     else if (GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() == "FRect")
                     {
-                        aisy = new Rectangle();
-                        aisy.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
+                        DrawnRectangle = new Rectangle();
+                        DrawnRectangle.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
                         // Filled shapes use LineColor for both the fill and the outline.
-                        aisy.Fill = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
+                        DrawnRectangle.Fill = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
                         if (dx1 < dx2)
-                            Canvas.SetLeft(aisy, dx1);
+                            Canvas.SetLeft(DrawnRectangle, dx1);
                         else
-                            Canvas.SetLeft(aisy, dx2);
+                            Canvas.SetLeft(DrawnRectangle, dx2);
                         if (dy1 < dy2)
-                            Canvas.SetTop(aisy, dy1);
+                            Canvas.SetTop(DrawnRectangle, dy1);
                         else
-                            Canvas.SetTop(aisy, dy2);
-                        aisy.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
-                        aisy.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
-                        aisy.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
-                        aisy.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
-                        aisy.Width = Math.Abs((dx2 - dx1));
-                        aisy.Height = Math.Abs((dy2 - dy1));
-                        canv.Children.Add(aisy);
+                            Canvas.SetTop(DrawnRectangle, dy2);
+                        DrawnRectangle.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
+                        DrawnRectangle.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
+                        DrawnRectangle.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
+                        DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
+                        DrawnRectangle.Width = Math.Abs((dx2 - dx1));
+                        DrawnRectangle.Height = Math.Abs((dy2 - dy1));
+                        canv.Children.Add(DrawnRectangle);
                     }
                     //Circle
                     else if (GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() == "Circle")
                     {
-                        aita = new Ellipse();
-                        aita.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
                         if (dx1 < dx2)
-                            Canvas.SetLeft(aita, dx1);
+                            Canvas.SetLeft(DrawnEllipse, dx1);
                         else
-                            Canvas.SetLeft(aita, dx2);
+                            Canvas.SetLeft(DrawnEllipse, dx2);
                         if (dy1 < dy2)
-                            Canvas.SetTop(aita, dy1);
+                            Canvas.SetTop(DrawnEllipse, dy1);
                         else
-                            Canvas.SetTop(aita, dy2);
-                        aita.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
-                        aita.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
-                        aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
-                        aita.Width = Math.Abs((dx2 - dx1));
+                            Canvas.SetTop(DrawnEllipse, dy2);
+                        DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
+                        DrawnEllipse.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
+                        DrawnEllipse.Width = Math.Abs((dx2 - dx1));
                         // The height also uses the X span, so a Circle is always round. Its Y2
                         // only matters for choosing the top edge.
-                        aita.Height = Math.Abs((dx2 - dx1));
-                        canv.Children.Add(aita);
+                        DrawnEllipse.Height = Math.Abs((dx2 - dx1));
+                        canv.Children.Add(DrawnEllipse);
                     }
                     //FCircle
                     else if (GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() == "FCircle")
                     {
-                        aita = new Ellipse();
-                        aita.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
-                        aita.Fill = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
+                        DrawnEllipse.Fill = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
                         if (dx1 < dx2)
-                            Canvas.SetLeft(aita, dx1);
+                            Canvas.SetLeft(DrawnEllipse, dx1);
                         else
-                            Canvas.SetLeft(aita, dx2);
+                            Canvas.SetLeft(DrawnEllipse, dx2);
                         if (dy1 < dy2)
-                            Canvas.SetTop(aita, dy1);
+                            Canvas.SetTop(DrawnEllipse, dy1);
                         else
-                            Canvas.SetTop(aita, dy2);
-                        aita.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
-                        aita.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
-                        aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
+                            Canvas.SetTop(DrawnEllipse, dy2);
+                        DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
+                        DrawnEllipse.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
                         // As with Circle, the diameter comes from the X span alone.
-                        aita.Width = Math.Abs((dx2 - dx1));
-                        aita.Height = Math.Abs((dx2 - dx1));
-                        canv.Children.Add(aita);
+                        DrawnEllipse.Width = Math.Abs((dx2 - dx1));
+                        DrawnEllipse.Height = Math.Abs((dx2 - dx1));
+                        canv.Children.Add(DrawnEllipse);
                     }
                     //Oval
                     else if (GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() == "Oval")
                     {
-                        aita = new Ellipse();
-                        aita.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
                         if (dx1 < dx2)
-                            Canvas.SetLeft(aita, dx1);
+                            Canvas.SetLeft(DrawnEllipse, dx1);
                         else
-                            Canvas.SetLeft(aita, dx2);
+                            Canvas.SetLeft(DrawnEllipse, dx2);
                         if (dy1 < dy2)
-                            Canvas.SetTop(aita, dy1);
+                            Canvas.SetTop(DrawnEllipse, dy1);
                         else
-                            Canvas.SetTop(aita, dy2);
-                        aita.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
-                        aita.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
-                        aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
-                        aita.Width = Math.Abs((dx2 - dx1));
-                        aita.Height = Math.Abs((dy2 - dy1));
-                        canv.Children.Add(aita);
+                            Canvas.SetTop(DrawnEllipse, dy2);
+                        DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
+                        DrawnEllipse.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
+                        DrawnEllipse.Width = Math.Abs((dx2 - dx1));
+                        DrawnEllipse.Height = Math.Abs((dy2 - dy1));
+                        canv.Children.Add(DrawnEllipse);
                     }
                     //FOval
                     else if (GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() == "FOval")
                     {
-                        aita = new Ellipse();
-                        aita.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
-                        aita.Fill = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
+                        DrawnEllipse.Fill = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
                         if (dx1 < dx2)
-                            Canvas.SetLeft(aita, dx1);
+                            Canvas.SetLeft(DrawnEllipse, dx1);
                         else
-                            Canvas.SetLeft(aita, dx2);
+                            Canvas.SetLeft(DrawnEllipse, dx2);
                         if (dy1 < dy2)
-                            Canvas.SetTop(aita, dy1);
+                            Canvas.SetTop(DrawnEllipse, dy1);
                         else
-                            Canvas.SetTop(aita, dy2);
-                        aita.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
-                        aita.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
-                        aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
-                        aita.Width = Math.Abs((dx2 - dx1));
-                        aita.Height = Math.Abs((dy2 - dy1));
-                        canv.Children.Add(aita);
+                            Canvas.SetTop(DrawnEllipse, dy2);
+                        DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["Polygon"]));
+                        DrawnEllipse.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
+                        DrawnEllipse.Width = Math.Abs((dx2 - dx1));
+                        DrawnEllipse.Height = Math.Abs((dy2 - dy1));
+                        canv.Children.Add(DrawnEllipse);
                     }
                     //Path
                     else if (GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() == "Poly")
@@ -234,8 +234,8 @@ namespace Horoscope
                         double cy1 = Convert.ToDouble(array[1]) * sch;
                         double cy2 = Convert.ToDouble(array[3]) * sch;
 
-                        aitc = new Path();
-                        aitc.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
+                        DrawnPath = new Path();
+                        DrawnPath.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
                         PathFigure pathFigure = new PathFigure();
                         // The curve runs from (X1,Y1) to (X2,Y2), bending toward the two control
                         // points.
@@ -247,11 +247,11 @@ namespace Horoscope
                         pathFigure.Segments.Add(bezierSegment);
                         PathGeometry pathGeometry = new PathGeometry();
                         pathGeometry.Figures.Add(pathFigure);
-                        aitc.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
-                        aitc.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
-                        aitc.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
-                        aitc.Data = pathGeometry;
-                        canv.Children.Add(aitc);
+                        DrawnPath.Stroke = GetChartBrush(GlobalState.CuspDesignTable.Rows[di]["LineColor"].ToString());
+                        DrawnPath.StrokeThickness = Convert.ToDouble(GlobalState.CuspDesignTable.Rows[di]["LineWidth"].ToString());
+                        DrawnPath.StrokeDashArray = GlobalState.GetDashArray(GlobalState.CuspDesignTable.Rows[di]["LineStyle"].ToString());
+                        DrawnPath.Data = pathGeometry;
+                        canv.Children.Add(DrawnPath);
                     }
                     //background-picture
                     else if (GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString().StartsWith("Img-"))
@@ -259,7 +259,7 @@ namespace Horoscope
                         ImageBrush myBrush = new ImageBrush();
                         // If the combined string is not a valid absolute URI, the Uri constructor
                         // throws, which ends the plot with a message.
-                        myBrush.ImageSource = new BitmapImage(new Uri(aiqu + GlobalState.CuspDesignTable.Rows[di]["ImgName"].ToString()));
+                        myBrush.ImageSource = new BitmapImage(new Uri(ChartImageFolder + GlobalState.CuspDesignTable.Rows[di]["ImgName"].ToString()));
                         canv.Background = myBrush;
                     }
                     di++;

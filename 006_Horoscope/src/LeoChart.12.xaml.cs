@@ -19,11 +19,11 @@ namespace Horoscope
       try
       {
         // The alternate theme flag picks DefaultScheme. Otherwise the font scheme is used.
-        this.airi = !this.UseAltTheme ? (ThemePalette) GlobalState.FontScheme : GlobalState.DefaultScheme;
+        this.ColorScheme = !this.UseAltTheme ? (ThemePalette) GlobalState.FontScheme : GlobalState.DefaultScheme;
         // Single quotes are doubled so a design name containing an apostrophe stays inside the SQL
         // literal. A null design name becomes an empty pattern. Rows are ordered by ObjectSeq
         // because later children paint over earlier ones.
-        string cmdText = "Select * from FrameDesign where DesignName like '" + (this.aite ?? "").Replace("'", "''") + "' order by ObjectSeq";
+        string cmdText = "Select * from FrameDesign where DesignName like '" + (this.Caption ?? "").Replace("'", "''") + "' order by ObjectSeq";
         DataTable dataTable = DBModule.GetDataTable(cmdText, "ChartMaster", false);
         // When the design has no rows, the method returns before touching the canvases, so the
         // previous frame stays on screen.
@@ -33,19 +33,19 @@ namespace Horoscope
         // expected to carry the same frame values.
         this.aisp = Convert.ToDouble(dataTable.Rows[0]["FrameX"]);
         this.aisq = Convert.ToDouble(dataTable.Rows[0]["FrameY"]);
-        this.aisr = Convert.ToDouble(dataTable.Rows[0]["FrameW"]);
-        this.aiss = Convert.ToDouble(dataTable.Rows[0]["FrameH"]);
+        this.DesignChartWidth = Convert.ToDouble(dataTable.Rows[0]["FrameW"]);
+        this.DesignChartHeight = Convert.ToDouble(dataTable.Rows[0]["FrameH"]);
         // The X and Y scales are kept apart so the design stretches to fill the control on both
-        // axes. Example: aish 600 / FrameW 300 = 2 and aisi 400 / FrameH 400 = 1.
-        double num4 = this.aish / this.aisr;
-        double num5 = this.aisi / this.aiss;
+        // axes. Example: DesignWidth 600 / FrameW 300 = 2 and DesignHeight 400 / FrameH 400 = 1.
+        double num4 = this.DesignWidth / this.DesignChartWidth;
+        double num5 = this.DesignHeight / this.DesignChartHeight;
         // num6 is the smaller of the two scales and is used only for stroke thickness, so lines
         // never thicken by the larger stretch. With scales 2 and 1, a LineWidth of 3 draws at 3.
         double num6 = num4;
         if (num4 > num5)
           num6 = num5;
-        this.aitg.Width = this.aish;
-        this.aitg.Height = this.aisi;
+        this.aitg.Width = this.DesignWidth;
+        this.aitg.Height = this.DesignHeight;
         // Removes every child that is not a Canvas and keeps the nested Canvas children. After a
         // removal the index is reset to -1, so the ++ restarts the scan at 0. The scan only ends
         // after a full pass with no removals.
@@ -62,8 +62,8 @@ namespace Horoscope
         this.aith.Background = (System.Windows.Media.Brush) new SolidColorBrush(System.Windows.Media.Colors.White);
         Canvas.SetTop((UIElement) this.aith, this.aisq);
         Canvas.SetLeft((UIElement) this.aith, this.aisp);
-        this.aith.Width = this.aish;
-        this.aith.Height = this.aisi;
+        this.aith.Width = this.DesignWidth;
+        this.aith.Height = this.DesignHeight;
         for (int index = 0; index < dataTable.Rows.Count; ++index)
         {
           double val1_7 = Convert.ToDouble(dataTable.Rows[index]["X1"]) * num4;
@@ -92,122 +92,122 @@ namespace Horoscope
           }
           else if (dataTable.Rows[index]["ObjectName"].ToString() == "Rect")
           {
-            this.aisy = new System.Windows.Shapes.Rectangle();
-            this.aisy.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
+            this.DrawnRectangle = new System.Windows.Shapes.Rectangle();
+            this.DrawnRectangle.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
             if (val1_7 < val1_8)
-              Canvas.SetLeft((UIElement) this.aisy, val1_7);
+              Canvas.SetLeft((UIElement) this.DrawnRectangle, val1_7);
             else
-              Canvas.SetLeft((UIElement) this.aisy, val1_8);
+              Canvas.SetLeft((UIElement) this.DrawnRectangle, val1_8);
             if (val1_9 < val1_10)
-              Canvas.SetTop((UIElement) this.aisy, val1_9);
+              Canvas.SetTop((UIElement) this.DrawnRectangle, val1_9);
             else
-              Canvas.SetTop((UIElement) this.aisy, val1_10);
-            this.aisy.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
-            this.aisy.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
-            this.aisy.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
-            this.aisy.Width = val1_11;
-            this.aisy.Height = val1_12;
-            this.aith.Children.Add((UIElement) this.aisy);
+              Canvas.SetTop((UIElement) this.DrawnRectangle, val1_10);
+            this.DrawnRectangle.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
+            this.DrawnRectangle.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
+            this.DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
+            this.DrawnRectangle.Width = val1_11;
+            this.DrawnRectangle.Height = val1_12;
+            this.aith.Children.Add((UIElement) this.DrawnRectangle);
           }
           else if (dataTable.Rows[index]["ObjectName"].ToString() == "FRect")
           {
-            this.aisy = new System.Windows.Shapes.Rectangle();
-            this.aisy.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
-            this.aisy.Fill = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
+            this.DrawnRectangle = new System.Windows.Shapes.Rectangle();
+            this.DrawnRectangle.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
+            this.DrawnRectangle.Fill = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
             if (val1_7 < val1_8)
-              Canvas.SetLeft((UIElement) this.aisy, val1_7);
+              Canvas.SetLeft((UIElement) this.DrawnRectangle, val1_7);
             else
-              Canvas.SetLeft((UIElement) this.aisy, val1_8);
+              Canvas.SetLeft((UIElement) this.DrawnRectangle, val1_8);
             if (val1_9 < val1_10)
-              Canvas.SetTop((UIElement) this.aisy, val1_9);
+              Canvas.SetTop((UIElement) this.DrawnRectangle, val1_9);
             else
-              Canvas.SetTop((UIElement) this.aisy, val1_10);
-            this.aisy.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
-            this.aisy.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
-            this.aisy.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
-            this.aisy.Width = val1_11;
-            this.aisy.Height = val1_12;
-            this.aith.Children.Add((UIElement) this.aisy);
+              Canvas.SetTop((UIElement) this.DrawnRectangle, val1_10);
+            this.DrawnRectangle.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
+            this.DrawnRectangle.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
+            this.DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
+            this.DrawnRectangle.Width = val1_11;
+            this.DrawnRectangle.Height = val1_12;
+            this.aith.Children.Add((UIElement) this.DrawnRectangle);
           }
           else if (dataTable.Rows[index]["ObjectName"].ToString() == "Circle")
           {
-            this.aita = new Ellipse();
-            this.aita.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
+            this.DrawnEllipse = new Ellipse();
+            this.DrawnEllipse.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
             if (val1_7 < val1_8)
-              Canvas.SetLeft((UIElement) this.aita, val1_7);
+              Canvas.SetLeft((UIElement) this.DrawnEllipse, val1_7);
             else
-              Canvas.SetLeft((UIElement) this.aita, val1_8);
+              Canvas.SetLeft((UIElement) this.DrawnEllipse, val1_8);
             if (val1_9 < val1_10)
-              Canvas.SetTop((UIElement) this.aita, val1_9);
+              Canvas.SetTop((UIElement) this.DrawnEllipse, val1_9);
             else
-              Canvas.SetTop((UIElement) this.aita, val1_10);
-            this.aita.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
-            this.aita.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
-            this.aita.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
+              Canvas.SetTop((UIElement) this.DrawnEllipse, val1_10);
+            this.DrawnEllipse.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
+            this.DrawnEllipse.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
+            this.DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
             // A Circle takes its width for both dimensions, so its Y extent is ignored and it
             // stays round under uneven scaling. Oval uses both extents instead.
-            this.aita.Width = val1_11;
-            this.aita.Height = val1_11;
-            this.aith.Children.Add((UIElement) this.aita);
+            this.DrawnEllipse.Width = val1_11;
+            this.DrawnEllipse.Height = val1_11;
+            this.aith.Children.Add((UIElement) this.DrawnEllipse);
           }
           else if (dataTable.Rows[index]["ObjectName"].ToString() == "FCircle")
           {
-            this.aita = new Ellipse();
-            this.aita.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
-            this.aita.Fill = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
+            this.DrawnEllipse = new Ellipse();
+            this.DrawnEllipse.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
+            this.DrawnEllipse.Fill = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
             if (val1_7 < val1_8)
-              Canvas.SetLeft((UIElement) this.aita, val1_7);
+              Canvas.SetLeft((UIElement) this.DrawnEllipse, val1_7);
             else
-              Canvas.SetLeft((UIElement) this.aita, val1_8);
+              Canvas.SetLeft((UIElement) this.DrawnEllipse, val1_8);
             if (val1_9 < val1_10)
-              Canvas.SetTop((UIElement) this.aita, val1_9);
+              Canvas.SetTop((UIElement) this.DrawnEllipse, val1_9);
             else
-              Canvas.SetTop((UIElement) this.aita, val1_10);
-            this.aita.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
-            this.aita.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
-            this.aita.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
-            this.aita.Width = val1_11;
-            this.aita.Height = val1_11;
-            this.aith.Children.Add((UIElement) this.aita);
+              Canvas.SetTop((UIElement) this.DrawnEllipse, val1_10);
+            this.DrawnEllipse.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
+            this.DrawnEllipse.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
+            this.DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
+            this.DrawnEllipse.Width = val1_11;
+            this.DrawnEllipse.Height = val1_11;
+            this.aith.Children.Add((UIElement) this.DrawnEllipse);
           }
           else if (dataTable.Rows[index]["ObjectName"].ToString() == "Oval")
           {
-            this.aita = new Ellipse();
-            this.aita.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
+            this.DrawnEllipse = new Ellipse();
+            this.DrawnEllipse.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
             if (val1_7 < val1_8)
-              Canvas.SetLeft((UIElement) this.aita, val1_7);
+              Canvas.SetLeft((UIElement) this.DrawnEllipse, val1_7);
             else
-              Canvas.SetLeft((UIElement) this.aita, val1_8);
+              Canvas.SetLeft((UIElement) this.DrawnEllipse, val1_8);
             if (val1_9 < val1_10)
-              Canvas.SetTop((UIElement) this.aita, val1_9);
+              Canvas.SetTop((UIElement) this.DrawnEllipse, val1_9);
             else
-              Canvas.SetTop((UIElement) this.aita, val1_10);
-            this.aita.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
-            this.aita.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
-            this.aita.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
-            this.aita.Width = val1_11;
-            this.aita.Height = val1_12;
-            this.aith.Children.Add((UIElement) this.aita);
+              Canvas.SetTop((UIElement) this.DrawnEllipse, val1_10);
+            this.DrawnEllipse.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
+            this.DrawnEllipse.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
+            this.DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
+            this.DrawnEllipse.Width = val1_11;
+            this.DrawnEllipse.Height = val1_12;
+            this.aith.Children.Add((UIElement) this.DrawnEllipse);
           }
           else if (dataTable.Rows[index]["ObjectName"].ToString() == "FOval")
           {
-            this.aita = new Ellipse();
-            this.aita.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
-            this.aita.Fill = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
+            this.DrawnEllipse = new Ellipse();
+            this.DrawnEllipse.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
+            this.DrawnEllipse.Fill = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
             if (val1_7 < val1_8)
-              Canvas.SetLeft((UIElement) this.aita, val1_7);
+              Canvas.SetLeft((UIElement) this.DrawnEllipse, val1_7);
             else
-              Canvas.SetLeft((UIElement) this.aita, val1_8);
+              Canvas.SetLeft((UIElement) this.DrawnEllipse, val1_8);
             if (val1_9 < val1_10)
-              Canvas.SetTop((UIElement) this.aita, val1_9);
+              Canvas.SetTop((UIElement) this.DrawnEllipse, val1_9);
             else
-              Canvas.SetTop((UIElement) this.aita, val1_10);
-            this.aita.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
-            this.aita.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
-            this.aita.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
-            this.aita.Width = val1_11;
-            this.aita.Height = val1_12;
-            this.aith.Children.Add((UIElement) this.aita);
+              Canvas.SetTop((UIElement) this.DrawnEllipse, val1_10);
+            this.DrawnEllipse.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
+            this.DrawnEllipse.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
+            this.DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
+            this.DrawnEllipse.Width = val1_11;
+            this.DrawnEllipse.Height = val1_12;
+            this.aith.Children.Add((UIElement) this.DrawnEllipse);
           }
           else if (dataTable.Rows[index]["ObjectName"].ToString() == "Poly")
           {
@@ -224,8 +224,8 @@ namespace Horoscope
             y2 *= num4;
             y1 *= num5;
             x1 *= num5;
-            this.aitc = new System.Windows.Shapes.Path();
-            this.aitc.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
+            this.DrawnPath = new System.Windows.Shapes.Path();
+            this.DrawnPath.Name = dataTable.Rows[index]["ObjectName"].ToString() + dataTable.Rows[index]["ObjectSeq"].ToString();
             PathFigure pathFigure = new PathFigure();
             pathFigure.StartPoint = new System.Windows.Point(Convert.ToDouble(val1_7), Convert.ToDouble(val1_9));
             BezierSegment bezierSegment = new BezierSegment();
@@ -235,19 +235,19 @@ namespace Horoscope
             pathFigure.Segments.Add((PathSegment) bezierSegment);
             PathGeometry pathGeometry = new PathGeometry();
             pathGeometry.Figures.Add(pathFigure);
-            this.aitc.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
-            this.aitc.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
-            this.aitc.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
-            this.aitc.Data = (Geometry) pathGeometry;
-            this.aith.Children.Add((UIElement) this.aitc);
+            this.DrawnPath.Stroke = this.GetChartBrush(dataTable.Rows[index]["LineColor"].ToString());
+            this.DrawnPath.StrokeThickness = Convert.ToDouble(dataTable.Rows[index]["LineWidth"].ToString()) * num6;
+            this.DrawnPath.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[index]["LineStyle"].ToString());
+            this.DrawnPath.Data = (Geometry) pathGeometry;
+            this.aith.Children.Add((UIElement) this.DrawnPath);
           }
           else if (dataTable.Rows[index]["ObjectName"].ToString().StartsWith("Img-"))
           {
             ImageBrush imageBrush = new ImageBrush();
-            // aiqu is the image folder. DrawBorder and RenderBorderAndInner switch it to the
+            // ChartImageFolder is the image folder. DrawBorder and RenderBorderAndInner switch it to the
             // black-and-white folder for "Black" styles, so they must run before this method for
             // that folder to apply.
-            imageBrush.ImageSource = (System.Windows.Media.ImageSource) new BitmapImage(new Uri(this.aiqu + dataTable.Rows[index]["ImgName"].ToString()));
+            imageBrush.ImageSource = (System.Windows.Media.ImageSource) new BitmapImage(new Uri(this.ChartImageFolder + dataTable.Rows[index]["ImgName"].ToString()));
             this.aith.Background = (System.Windows.Media.Brush) imageBrush;
           }
         }
@@ -267,7 +267,7 @@ namespace Horoscope
     {
       this.aiti.Background = (System.Windows.Media.Brush) null;
       this.aiti.Children.Clear();
-      this.airi = !this.UseAltTheme ? (ThemePalette) GlobalState.FontScheme : GlobalState.DefaultScheme;
+      this.ColorScheme = !this.UseAltTheme ? (ThemePalette) GlobalState.FontScheme : GlobalState.DefaultScheme;
       string str1 = "";
       string b2 = "";
       if (this.UseAltTheme)
@@ -305,9 +305,9 @@ namespace Horoscope
       // For "Black" styles, the image folder for frame images moves to the black-and-white set.
       // Any other style goes back to the colour set.
       if (this.ChartStyleName.StartsWith("Black"))
-        this.aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+        this.ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
       else
-        this.aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
+        this.ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
       if (str1 != "")
       {
         if (this.BorderName != "None")
@@ -330,32 +330,32 @@ namespace Horoscope
       // Rows[0] throws when BorderDesign has no row for this name, including "None".
       double num3 = Convert.ToDouble(dataTable.Rows[0]["BorderW"]);
       double num4 = Convert.ToDouble(dataTable.Rows[0]["BorderH"]);
-      // Each axis scales separately. Example: aish 600 / BorderW 1200 = 0.5, so InnerX 100 places
+      // Each axis scales separately. Example: DesignWidth 600 / BorderW 1200 = 0.5, so InnerX 100 places
       // the inner canvas at 50.
-      double num5 = this.aish / num3;
-      double num6 = this.aisi / num4;
-      this.aitg.Width = this.aish;
-      this.aitg.Height = this.aisi;
-      this.aist = 0.0;
-      this.aisu = 0.0;
+      double num5 = this.DesignWidth / num3;
+      double num6 = this.DesignHeight / num4;
+      this.aitg.Width = this.DesignWidth;
+      this.aitg.Height = this.DesignHeight;
+      this.DesignOffsetX = 0.0;
+      this.DesignOffsetY = 0.0;
       // The inner width and height become the size handed to the inner chart, so they must be set
       // before that chart is built.
-      this.aisv = Convert.ToDouble(dataTable.Rows[0]["InnerW"]) * num5;
-      this.aisw = Convert.ToDouble(dataTable.Rows[0]["InnerH"]) * num6;
+      this.InnerWidth = Convert.ToDouble(dataTable.Rows[0]["InnerW"]) * num5;
+      this.InnerHeight = Convert.ToDouble(dataTable.Rows[0]["InnerH"]) * num6;
       Canvas.SetTop((UIElement) this.aiti, Convert.ToDouble(dataTable.Rows[0]["InnerY"]) * num6);
       Canvas.SetLeft((UIElement) this.aiti, Convert.ToDouble(dataTable.Rows[0]["InnerX"]) * num5);
-      this.aiti.Width = this.aisv;
-      this.aiti.Height = this.aisw;
+      this.aiti.Width = this.InnerWidth;
+      this.aiti.Height = this.InnerHeight;
       Convert.ToDouble(dataTable.Rows[0]["InnerH"]);
       this.aiti.Children.Clear();
       // The chart receives its width and height before DrawChart, so it lays out at the inner-area
       // size.
       MundaneChart mundaneChart = new MundaneChart();
-      mundaneChart.SetPackageType(this.airn);
+      mundaneChart.SetPackageType(this.PackageType);
       mundaneChart.SetLanguageIndex(this.ChartVariant);
       mundaneChart.SetDisplayMode(this.aise);
-      mundaneChart.SetChartWidth(this.aisv);
-      mundaneChart.SetChartHeight(this.aisw);
+      mundaneChart.SetChartWidth(this.InnerWidth);
+      mundaneChart.SetChartHeight(this.InnerHeight);
       mundaneChart.isDirty = this.UseAltTheme;
       mundaneChart.RenderChart();
       this.aiti.Children.Add((UIElement) mundaneChart);
@@ -371,7 +371,7 @@ namespace Horoscope
       {
         this.aiti.Background = (System.Windows.Media.Brush) null;
         this.aiti.Children.Clear();
-        this.airi = !this.UseAltTheme ? (ThemePalette) GlobalState.FontScheme : GlobalState.DefaultScheme;
+        this.ColorScheme = !this.UseAltTheme ? (ThemePalette) GlobalState.FontScheme : GlobalState.DefaultScheme;
         string str2 = "";
         string str3 = GlobalState.GetLoshuBorderType();
         // The theme background fill applies only to a "Rect" Loshu border.
@@ -403,9 +403,9 @@ namespace Horoscope
         this.aith.Background = (System.Windows.Media.Brush) null;
         this.aitg.Background = (System.Windows.Media.Brush) null;
         if (this.ChartStyleName.StartsWith("Black"))
-          this.aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+          this.ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
         else
-          this.aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
+          this.ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
         if (str2 != "")
         {
           if (this.BorderName != "None")
@@ -425,24 +425,24 @@ namespace Horoscope
         DataTable dataTable = DBModule.GetDataTable(cmdText1, "ChartMaster", false);
         double num3 = Convert.ToDouble(dataTable.Rows[0]["BorderW"]);
         double num4 = Convert.ToDouble(dataTable.Rows[0]["BorderH"]);
-        double num5 = this.aish / num3;
-        double num6 = this.aisi / num4;
-        this.aitg.Width = this.aish;
-        this.aitg.Height = this.aisi;
-        this.aist = 0.0;
-        this.aisu = 0.0;
-        this.aisv = Convert.ToDouble(dataTable.Rows[0]["InnerW"]) * num5;
-        this.aisw = Convert.ToDouble(dataTable.Rows[0]["InnerH"]) * num6;
+        double num5 = this.DesignWidth / num3;
+        double num6 = this.DesignHeight / num4;
+        this.aitg.Width = this.DesignWidth;
+        this.aitg.Height = this.DesignHeight;
+        this.DesignOffsetX = 0.0;
+        this.DesignOffsetY = 0.0;
+        this.InnerWidth = Convert.ToDouble(dataTable.Rows[0]["InnerW"]) * num5;
+        this.InnerHeight = Convert.ToDouble(dataTable.Rows[0]["InnerH"]) * num6;
         Canvas.SetTop((UIElement) this.aiti, Convert.ToDouble(dataTable.Rows[0]["InnerY"]) * num6);
         Canvas.SetLeft((UIElement) this.aiti, Convert.ToDouble(dataTable.Rows[0]["InnerX"]) * num5);
-        this.aiti.Width = this.aisv;
-        this.aiti.Height = this.aisw;
-        // The raw, unscaled InnerH is used here rather than the scaled aisw.
+        this.aiti.Width = this.InnerWidth;
+        this.aiti.Height = this.InnerHeight;
+        // The raw, unscaled InnerH is used here rather than the scaled InnerHeight.
         double num7 = Convert.ToDouble(dataTable.Rows[0]["InnerH"]);
         // The value is BorderScale relative to the design height. Example: BorderScale 500,
         // BorderH 1000 and InnerH 800 give 500 / 1000 × 800 = 400.
         double num8 = this.BorderScale / num4 * num7;
-        this.PlotLoshuChart2(this.aisv, this.aisw, num8);
+        this.PlotLoshuChart2(this.InnerWidth, this.InnerHeight, num8);
       }
       catch (Exception ex)
       {

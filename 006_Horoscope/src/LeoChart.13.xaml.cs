@@ -45,13 +45,13 @@ namespace Horoscope
                 }
                 aisp = Convert.ToDouble(dt1.Rows[0]["ChartX"]);
                 aisq = Convert.ToDouble(dt1.Rows[0]["ChartY"]);
-                aisr = Convert.ToDouble(dt1.Rows[0]["ChartW"]);
-                aiss = Convert.ToDouble(dt1.Rows[0]["ChartH"]);
+                DesignChartWidth = Convert.ToDouble(dt1.Rows[0]["ChartW"]);
+                DesignChartHeight = Convert.ToDouble(dt1.Rows[0]["ChartH"]);
                 // r1 scales design x to the control and r2 scales design y, so the grid stretches
-                // to fill both axes. For example, aisv 600 over aisr 300 gives r1 2, and aisw 400
-                // over aiss 400 gives r2 1.
-                r1 = aisv / aisr;
-                r2 = aisw / aiss;
+                // to fill both axes. For example, InnerWidth 600 over DesignChartWidth 300 gives r1 2, and InnerHeight 400
+                // over DesignChartHeight 400 gives r2 1.
+                r1 = InnerWidth / DesignChartWidth;
+                r2 = InnerHeight / DesignChartHeight;
                 // Stroke widths use r, the smaller of r1 and r2, so lines grow only as much as the
                 // tighter axis allows. With the numbers above, r is 1.
                 r = r1;
@@ -68,10 +68,10 @@ namespace Horoscope
                 {
                     // The offset is added in design units before scaling, so it is stretched along
                     // with the point.
-                    X1 = (Convert.ToDouble(dt1.Rows[i]["X1"]) + aist) * r1;
-                    X2 = (Convert.ToDouble(dt1.Rows[i]["X2"]) + aist) * r1;
-                    Y1 = (Convert.ToDouble(dt1.Rows[i]["Y1"]) + aisu) * r2;
-                    Y2 = (Convert.ToDouble(dt1.Rows[i]["Y2"]) + aisu) * r2;
+                    X1 = (Convert.ToDouble(dt1.Rows[i]["X1"]) + DesignOffsetX) * r1;
+                    X2 = (Convert.ToDouble(dt1.Rows[i]["X2"]) + DesignOffsetX) * r1;
+                    Y1 = (Convert.ToDouble(dt1.Rows[i]["Y1"]) + DesignOffsetY) * r2;
+                    Y2 = (Convert.ToDouble(dt1.Rows[i]["Y2"]) + DesignOffsetY) * r2;
                     // W and H come from the absolute raw difference, so they do not depend on
                     // which endpoint is stored first.
                     W = Math.Abs(Convert.ToDouble(dt1.Rows[i]["X2"]) - Convert.ToDouble(dt1.Rows[i]["X1"])) * r1;
@@ -94,173 +94,173 @@ namespace Horoscope
                     }
                     else if (dt1.Rows[i]["ObjectName"].ToString() == "Rect")
                     {
-                        aisy = new Rectangle();
-                        aisy.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
+                        DrawnRectangle = new Rectangle();
+                        DrawnRectangle.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
                         // Canvas placement uses the smaller coordinate on each axis because a
                         // Rectangle only grows right and down from its left/top corner.
                         if (X1 < X2)
                         {
-                            Canvas.SetLeft(aisy, X1);
+                            Canvas.SetLeft(DrawnRectangle, X1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aisy, X2);
+                            Canvas.SetLeft(DrawnRectangle, X2);
                         }
                         if (Y1 < Y2)
                         {
-                            Canvas.SetTop(aisy, Y1);
+                            Canvas.SetTop(DrawnRectangle, Y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aisy, Y2);
+                            Canvas.SetTop(DrawnRectangle, Y2);
                         }
-                        aisy.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
-                        aisy.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
-                        aisy.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
-                        aisy.Width = W;
-                        aisy.Height = H;
-                        aiti.Children.Add(aisy);
+                        DrawnRectangle.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
+                        DrawnRectangle.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
+                        DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
+                        DrawnRectangle.Width = W;
+                        DrawnRectangle.Height = H;
+                        aiti.Children.Add(DrawnRectangle);
                     }
                     else if (dt1.Rows[i]["ObjectName"].ToString() == "FRect")
                     {
-                        aisy = new Rectangle();
-                        aisy.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
+                        DrawnRectangle = new Rectangle();
+                        DrawnRectangle.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
                         // Filled variants set Fill and also stroke with the same colour.
-                        aisy.Fill = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
+                        DrawnRectangle.Fill = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
                         if (X1 < X2)
                         {
-                            Canvas.SetLeft(aisy, X1);
+                            Canvas.SetLeft(DrawnRectangle, X1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aisy, X2);
+                            Canvas.SetLeft(DrawnRectangle, X2);
                         }
                         if (Y1 < Y2)
                         {
-                            Canvas.SetTop(aisy, Y1);
+                            Canvas.SetTop(DrawnRectangle, Y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aisy, Y2);
+                            Canvas.SetTop(DrawnRectangle, Y2);
                         }
-                        aisy.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
-                        aisy.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
-                        aisy.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
-                        aisy.Width = W;
-                        aisy.Height = H;
-                        aiti.Children.Add(aisy);
+                        DrawnRectangle.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
+                        DrawnRectangle.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
+                        DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
+                        DrawnRectangle.Width = W;
+                        DrawnRectangle.Height = H;
+                        aiti.Children.Add(DrawnRectangle);
                     }
                     else if (dt1.Rows[i]["ObjectName"].ToString() == "Circle")
                     {
-                        aita = new Ellipse();
-                        aita.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
                         if (X1 < X2)
                         {
-                            Canvas.SetLeft(aita, X1);
+                            Canvas.SetLeft(DrawnEllipse, X1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aita, X2);
+                            Canvas.SetLeft(DrawnEllipse, X2);
                         }
                         if (Y1 < Y2)
                         {
-                            Canvas.SetTop(aita, Y1);
+                            Canvas.SetTop(DrawnEllipse, Y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aita, Y2);
+                            Canvas.SetTop(DrawnEllipse, Y2);
                         }
-                        aita.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
-                        aita.Width = W;
+                        DrawnEllipse.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
+                        DrawnEllipse.Width = W;
                         // A circle takes W for both sides so it stays round even when r1 and r2
                         // differ. Oval, below, uses H and can stretch.
-                        aita.Height = W;
-                        aiti.Children.Add(aita);
+                        DrawnEllipse.Height = W;
+                        aiti.Children.Add(DrawnEllipse);
                     }
                     else if (dt1.Rows[i]["ObjectName"].ToString() == "FCircle")
                     {
-                        aita = new Ellipse();
-                        aita.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
-                        aita.Fill = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
+                        DrawnEllipse.Fill = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
                         if (X1 < X2)
                         {
-                            Canvas.SetLeft(aita, X1);
+                            Canvas.SetLeft(DrawnEllipse, X1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aita, X2);
+                            Canvas.SetLeft(DrawnEllipse, X2);
                         }
                         if (Y1 < Y2)
                         {
-                            Canvas.SetTop(aita, Y1);
+                            Canvas.SetTop(DrawnEllipse, Y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aita, Y2);
+                            Canvas.SetTop(DrawnEllipse, Y2);
                         }
-                        aita.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
-                        aita.Width = W;
-                        aita.Height = W;
-                        aiti.Children.Add(aita);
+                        DrawnEllipse.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
+                        DrawnEllipse.Width = W;
+                        DrawnEllipse.Height = W;
+                        aiti.Children.Add(DrawnEllipse);
                     }
                     else if (dt1.Rows[i]["ObjectName"].ToString() == "Oval")
                     {
-                        aita = new Ellipse();
-                        aita.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
                         if (X1 < X2)
                         {
-                            Canvas.SetLeft(aita, X1);
+                            Canvas.SetLeft(DrawnEllipse, X1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aita, X2);
+                            Canvas.SetLeft(DrawnEllipse, X2);
                         }
                         if (Y1 < Y2)
                         {
-                            Canvas.SetTop(aita, Y1);
+                            Canvas.SetTop(DrawnEllipse, Y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aita, Y2);
+                            Canvas.SetTop(DrawnEllipse, Y2);
                         }
-                        aita.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
-                        aita.Width = W;
-                        aita.Height = H;
-                        aiti.Children.Add(aita);
+                        DrawnEllipse.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
+                        DrawnEllipse.Width = W;
+                        DrawnEllipse.Height = H;
+                        aiti.Children.Add(DrawnEllipse);
                     }
                     else if (dt1.Rows[i]["ObjectName"].ToString() == "FOval")
                     {
-                        aita = new Ellipse();
-                        aita.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
-                        aita.Fill = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
+                        DrawnEllipse.Fill = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
                         if (X1 < X2)
                         {
-                            Canvas.SetLeft(aita, X1);
+                            Canvas.SetLeft(DrawnEllipse, X1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aita, X2);
+                            Canvas.SetLeft(DrawnEllipse, X2);
                         }
                         if (Y1 < Y2)
                         {
-                            Canvas.SetTop(aita, Y1);
+                            Canvas.SetTop(DrawnEllipse, Y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aita, Y2);
+                            Canvas.SetTop(DrawnEllipse, Y2);
                         }
-                        aita.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
-                        aita.Width = W;
-                        aita.Height = H;
-                        aiti.Children.Add(aita);
+                        DrawnEllipse.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
+                        DrawnEllipse.Width = W;
+                        DrawnEllipse.Height = H;
+                        aiti.Children.Add(DrawnEllipse);
                     }
                     else if (dt1.Rows[i]["ObjectName"].ToString() == "Poly")
                     {
@@ -270,14 +270,14 @@ namespace Horoscope
                         // four comma-separated numbers throws, and the outer catch reports it.
                         string s1 = dt1.Rows[i]["Polygon"].ToString();
                         str1 = s1.Split(',');
-                        X3 = (Convert.ToDouble(str1[0]) + aist) * r1;
-                        X4 = (Convert.ToDouble(str1[2]) + aist) * r1;
-                        Y3 = (Convert.ToDouble(str1[1]) + aisu) * r2;
-                        Y4 = (Convert.ToDouble(str1[3]) + aisu) * r2;
-                        aitc = new Path();
+                        X3 = (Convert.ToDouble(str1[0]) + DesignOffsetX) * r1;
+                        X4 = (Convert.ToDouble(str1[2]) + DesignOffsetX) * r1;
+                        Y3 = (Convert.ToDouble(str1[1]) + DesignOffsetY) * r2;
+                        Y4 = (Convert.ToDouble(str1[3]) + DesignOffsetY) * r2;
+                        DrawnPath = new Path();
                         // The curve runs from (X1,Y1) to (X2,Y2), bent by the two control points.
                         // The figure is built open, so it is never closed back to its start.
-                        aitc.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
+                        DrawnPath.Name = dt1.Rows[i]["ObjectName"].ToString() + dt1.Rows[i]["ObjectSeq"].ToString();
                         // create PathFigure and its path segments
                         PathFigure path_figure =
                             new PathFigure(new System.Windows.Point(Convert.ToDouble(X1), Convert.ToDouble(Y1)),
@@ -289,11 +289,11 @@ namespace Horoscope
 
                         PathGeometry path_geom = new PathGeometry();
                         path_geom.Figures.Add(path_figure);
-                        aitc.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
-                        aitc.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
-                        aitc.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
-                        aitc.Data = path_geom;
-                        aiti.Children.Add(aitc);
+                        DrawnPath.Stroke = GetChartBrush(dt1.Rows[i]["LineColor"].ToString());
+                        DrawnPath.StrokeThickness = Convert.ToDouble(dt1.Rows[i]["LineWidth"].ToString()) * r;
+                        DrawnPath.StrokeDashArray = GlobalState.GetDashArray(dt1.Rows[i]["LineStyle"].ToString());
+                        DrawnPath.Data = path_geom;
+                        aiti.Children.Add(DrawnPath);
 
                     }
                     else if (dt1.Rows[i]["ObjectName"].ToString().StartsWith("Img-"))
@@ -301,7 +301,7 @@ namespace Horoscope
                         // An image row becomes the canvas background rather than a child, so it
                         // sits under every shape. If several image rows exist, the last one wins.
                         ImageBrush myImage = new ImageBrush();
-                        myImage.ImageSource = new BitmapImage(new Uri(aiqu + dt1.Rows[i]["ImgName"].ToString()));
+                        myImage.ImageSource = new BitmapImage(new Uri(ChartImageFolder + dt1.Rows[i]["ImgName"].ToString()));
                         aiti.Background = myImage;
                     }
 
@@ -330,20 +330,20 @@ namespace Horoscope
                 n.LoshuCalc(ref str, GlobalFunction.ActiveSet.DOB);
 
                 int w = 0, q = 0;
-                aips = new int[9, 2];
-                aipt = new int[9, 2];
-                aioh = airm;
+                PlanetTextPositions = new int[9, 2];
+                HouseTextPositions = new int[9, 2];
+                ActiveStyleCode = ChartStyleNo;
 
                 double rh, r1 = 1, r2 = 1;
 
                 double[] odb_arr = null;
                 string popName = "Su";
 
-                r1 = aisv / aisr;
-                r2 = aisw / aiss;
-                ChartHeight = ChartHeight / aiss;
-                this.ScaleX = aist + (this.ScaleX * r1);
-                this.aisk = aisu + (this.aisk * r2);
+                r1 = InnerWidth / DesignChartWidth;
+                r2 = InnerHeight / DesignChartHeight;
+                ChartHeight = ChartHeight / DesignChartHeight;
+                this.ScaleX = DesignOffsetX + (this.ScaleX * r1);
+                this.OriginY = DesignOffsetY + (this.OriginY * r2);
                 rh = r1;
                 if (r2 > r1)
                 {
@@ -352,16 +352,16 @@ namespace Horoscope
                 // The text scale rh ends up as the average of r1 and r2. For example, r1 2 and r2
                 // 1 give rh 1.5.
                 rh = (r2 + r1) / 2;
-                double SweNo = this.aisf.TextSize10 - GlobalState.BitFieldWidth + this.aisa;
-                aisd = (int)this.aisf.TextSize10;
+                double SweNo = this.ChartFonts.TextSize10 - GlobalState.BitFieldWidth + this.FontSizeOffset;
+                CurrentFontSize = (int)this.ChartFonts.TextSize10;
                 // Chart variants other than 0 and 11 start from a font 5 smaller than the base
                 // size.
                 if (ChartVariant != 0 && ChartVariant != 11)
                 {
-                    aisd = (int)(this.aisf.TextSize10 - 5);
+                    CurrentFontSize = (int)(this.ChartFonts.TextSize10 - 5);
                 }
-                aisd += this.aisa;
-                aisd = (int)(aisd * rh);
+                CurrentFontSize += this.FontSizeOffset;
+                CurrentFontSize = (int)(CurrentFontSize * rh);
                 SweNo = (int)(SweNo * rh);
                 TextBlock myTextBlock;
 
@@ -394,23 +394,23 @@ namespace Horoscope
                                 // Each digit's font is its stored FontSize plus the base text
                                 // size, scaled by rh. For example, FontSize 4 plus a base of 10 at
                                 // rh 1.5 gives 21.
-                                SweNo = (Convert.ToInt32(dr1[i]["FontSize"]) + (this.aisf.TextSize10 - GlobalState.BitFieldWidth + this.aisa)) * rh;
-                                aisd = Convert.ToInt32((Convert.ToInt32(dr1[i]["FontSize"]) + (this.aisf.TextSize10 - GlobalState.BitFieldWidth + this.aisa)) * rh);
+                                SweNo = (Convert.ToInt32(dr1[i]["FontSize"]) + (this.ChartFonts.TextSize10 - GlobalState.BitFieldWidth + this.FontSizeOffset)) * rh;
+                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dr1[i]["FontSize"]) + (this.ChartFonts.TextSize10 - GlobalState.BitFieldWidth + this.FontSizeOffset)) * rh);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                 {
                                     // The other chart variants shrink the font to 80%, so 21
                                     // becomes 16.
-                                    aisd = (int)(aisd * 0.8);
+                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
-                                odb_arr = CalculatePopulationOffset(Convert.ToInt32(dr1[i]["X"]), Convert.ToInt32(dr1[i]["Y"]), dr1[i]["Align"].ToString(), rh, popName.Length, this.ScaleX, this.aisk, r1, r2, Convert.ToDouble(dr1[i]["Width"]));
+                                odb_arr = CalculatePopulationOffset(Convert.ToInt32(dr1[i]["X"]), Convert.ToInt32(dr1[i]["Y"]), dr1[i]["Align"].ToString(), rh, popName.Length, this.ScaleX, this.OriginY, r1, r2, Convert.ToDouble(dr1[i]["Width"]));
                                 // Positions are rounded to whole pixels before placing the text.
                                 q = Convert.ToInt32(odb_arr[0]); w = Convert.ToInt32(odb_arr[1]);
                             }
                             myTextBlock = new TextBlock();
                             myTextBlock.Text = PopStr[i];
-                            myTextBlock.Foreground = new SolidColorBrush(airi.ThemeColor10);
-                            myTextBlock.FontFamily = this.aisf.TextFamily25;
-                            myTextBlock.FontSize = aisd;
+                            myTextBlock.Foreground = new SolidColorBrush(ColorScheme.ThemeColor10);
+                            myTextBlock.FontFamily = this.ChartFonts.TextFamily25;
+                            myTextBlock.FontSize = CurrentFontSize;
                             if (dr1.Length > 0)
                             {
                                 ApplyTextLayout(dr1[i]["Align"].ToString(), r1, r2, Convert.ToDouble(dr1[i]["Width"]), Convert.ToDouble(dr1[i]["Height"]), Convert.ToInt32(dr1[i]["Angle"]), ref myTextBlock);
@@ -443,7 +443,7 @@ namespace Horoscope
 
             Qarr[0] = X * r1;
             // For example, Y 100 at r2 1 with a base size of 10 and W 1.5 gives 100 - 7.5 = 92.5.
-            Qarr[1] = Y * r2 - (this.aisf.TextSize10 - GlobalState.BitFieldWidth + this.aisa) / 2 * W;
+            Qarr[1] = Y * r2 - (this.ChartFonts.TextSize10 - GlobalState.BitFieldWidth + this.FontSizeOffset) / 2 * W;
             return Qarr;
         }
         void ApplyTextLayout(string AlignString, double r1, double r2, double ObjWidth, double ObjHeight, int angle, ref TextBlock myTextBlock)

@@ -198,15 +198,15 @@ namespace Horoscope
 
 			// Symbol size is the degree font size minus GlobalState.BitFieldWidth plus the user
 			// offset, before zoom. With 14, 2 and 0 at zoom 1, it is 12.
-			nspace = aisf.TextSize10 - GlobalState.BitFieldWidth + aisa;
+			nspace = ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset;
 
-			DegreeSize = (int)(aisf.TextSize10);
+			DegreeSize = (int)(ChartFonts.TextSize10);
 			// Chart variants other than 0 and 11 draw degrees 3 points smaller.
 			if (ChartVariant != 0 && ChartVariant != 11)
-				DegreeSize = (int)(aisf.TextSize10 - 3); //degree (-3)
+				DegreeSize = (int)(ChartFonts.TextSize10 - 3); //degree (-3)
 
-			DegreeSize = DegreeSize + aisa;
-			nsz = aisf.TextSize07 + aisa;
+			DegreeSize = DegreeSize + FontSizeOffset;
+			nsz = ChartFonts.TextSize07 + FontSizeOffset;
 
 			// The casts truncate, so a zoomed size of 13.8 becomes 13.
 			DegreeSize = (int)(DegreeSize * netak);  //degree
@@ -232,15 +232,15 @@ namespace Horoscope
 
 							TextBlock Textblock1 = new TextBlock();
 							Run rh = new Run();
-							var fm0 = aisf.TextFamily10;
+							var fm0 = ChartFonts.TextFamily10;
 							rh.FontFamily = fm0;
 							rh.Text = PlanetLabels[HouseIndex];
 							rh.FontSize = nsz;
-							rh.Foreground = new SolidColorBrush(airi.ColorRampA[HouseIndex]);
+							rh.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[HouseIndex]);
 							Textblock1.Inlines.Add(rh);
 
 							rh = new Run();
-							var fm1 = aisf.TextFamily25;
+							var fm1 = ChartFonts.TextFamily25;
 							rh.FontFamily = fm1;
 							rh.Text = " " + LegendValues[HouseIndex];
 							if (ChartVariant != 0 && ChartVariant != 11)
@@ -248,7 +248,7 @@ namespace Horoscope
 							else
 								rh.FontSize = nsz;
 
-							rh.Foreground = new SolidColorBrush(airi.ColorRampA[HouseIndex]);
+							rh.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[HouseIndex]);
 							Textblock1.Inlines.Add(rh);
 
 							Textblock1.Uid = HouseIndex.ToString();
@@ -414,8 +414,8 @@ namespace Horoscope
 						Textblock1.Uid = "tx" + HouseIndex.ToString();
 						Textblock1.Text = SignLabels[CurrentSign - 1].ToString();
 						Textblock1.TextAlignment = TextAlignment.Center;
-						Textblock1.Foreground = new SolidColorBrush(airi.ColorRampB[CurrentSign - 1]);
-						Textblock1.FontFamily = aisf.TextFamily25;
+						Textblock1.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[CurrentSign - 1]);
+						Textblock1.FontFamily = ChartFonts.TextFamily25;
 						Textblock1.FontSize = DegreeSize;
 						Canvas.SetLeft(Textblock1, x);
 						Canvas.SetTop(Textblock1, y);
@@ -570,12 +570,12 @@ namespace Horoscope
 											Run runu = new Run(ss1);
 											runu.BaselineAlignment = BaselineAlignment.Center;
 											runu.FontSize = DegreeSize * 0.5;
-											runu.FontFamily = aisf.TextFamily25;
+											runu.FontFamily = ChartFonts.TextFamily25;
 											Textblock1.Inlines.Add(runu);
 											Run runv = new Run("o");
 											runv.BaselineAlignment = BaselineAlignment.TextTop;
 											runv.FontSize = DegreeSize * 0.5;
-											runv.FontFamily = aisf.TextFamily25;
+											runv.FontFamily = ChartFonts.TextFamily25;
 
 											Textblock1.Inlines.Add(runv);
 										}
@@ -586,11 +586,11 @@ namespace Horoscope
 
 									Textblock1.Uid = HouseIndex.ToString();
 
-									Textblock1.FontFamily = aisf.TextFamily10;
+									Textblock1.FontFamily = ChartFonts.TextFamily10;
 									Textblock1.FontSize = nspace;
 									Textblock1.TextAlignment = TextAlignment.Center;
 
-									Textblock1.Foreground = new SolidColorBrush(airi.ColorRampA[LoopIndex]);
+									Textblock1.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[LoopIndex]);
 
 									Canvas.SetLeft(Textblock1, x);
 									Canvas.SetTop(Textblock1, y);
@@ -634,11 +634,11 @@ namespace Horoscope
 							Textblock1.Text = s;
 							Textblock1.Uid = HouseIndex.ToString();
 
-							Textblock1.FontFamily = aisf.TextFamily25;
+							Textblock1.FontFamily = ChartFonts.TextFamily25;
 							Textblock1.FontSize = DegreeSize;
 							Textblock1.FontWeight = FontWeights.Bold;
 							Textblock1.TextAlignment = TextAlignment.Center;
-							Textblock1.Foreground = new SolidColorBrush(airi.ColorRampA[AspectCode]);
+							Textblock1.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[AspectCode]);
 							Canvas.SetLeft(Textblock1, x);
 							Canvas.SetTop(Textblock1, y);
 							ChartCanvas.Children.Add(Textblock1);
@@ -708,10 +708,10 @@ namespace Horoscope
 									TextBlock Textblock1 = new TextBlock();
 									Textblock1.Uid = HouseIndex.ToString();
 									Textblock1.Text = s;
-									Textblock1.FontFamily = aisf.TextFamily10;
+									Textblock1.FontFamily = ChartFonts.TextFamily10;
 									Textblock1.FontSize = nspace;
 									Textblock1.TextAlignment = TextAlignment.Center;
-									Textblock1.Foreground = new SolidColorBrush(airi.ColorRampA[CurrentSign - 1]);
+									Textblock1.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[CurrentSign - 1]);
 
 									Canvas.SetLeft(Textblock1, x);
 									Canvas.SetTop(Textblock1, y);
@@ -830,12 +830,12 @@ namespace Horoscope
 										Run rk = new Run(ss2);
 										rk.BaselineAlignment = BaselineAlignment.Center;
 										rk.FontSize = DegreeSize * 0.5;
-										rk.FontFamily = aisf.TextFamily25;
+										rk.FontFamily = ChartFonts.TextFamily25;
 										Textblock1.Inlines.Add(rk);
 										Run rl = new Run("o");
 										rl.BaselineAlignment = BaselineAlignment.TextTop;
 										rl.FontSize = DegreeSize * 0.5;
-										rl.FontFamily = aisf.TextFamily25;
+										rl.FontFamily = ChartFonts.TextFamily25;
 
 										Textblock1.Inlines.Add(rl);
 									}
@@ -844,11 +844,11 @@ namespace Horoscope
 									Textblock1.Text = s;
 
 
-								Textblock1.FontFamily = aisf.TextFamily10;
+								Textblock1.FontFamily = ChartFonts.TextFamily10;
 								Textblock1.FontSize = nspace;
 								Textblock1.TextAlignment = TextAlignment.Center;
 
-								Textblock1.Foreground = new SolidColorBrush(airi.ColorRampA[LoopIndex]);
+								Textblock1.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[LoopIndex]);
 
 								Canvas.SetLeft(Textblock1, x);
 								Canvas.SetTop(Textblock1, y);
@@ -901,12 +901,12 @@ namespace Horoscope
 
 							Textblock1.Uid = HouseIndex.ToString();
 							Textblock1.Text = s;
-							Textblock1.FontFamily = aisf.TextFamily10;
+							Textblock1.FontFamily = ChartFonts.TextFamily10;
 							Textblock1.FontSize = nspace;
 							Textblock1.FontWeight = FontWeights.Bold;
 							Textblock1.TextAlignment = TextAlignment.Center;
 
-							Textblock1.Foreground = new SolidColorBrush(airi.ColorRampA[0]);
+							Textblock1.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[0]);
 
 							Canvas.SetLeft(Textblock1, x);
 							Canvas.SetTop(Textblock1, y);
@@ -937,12 +937,12 @@ namespace Horoscope
 						Textblock2.Uid = HouseIndex.ToString();
 						Textblock2.Text = s;
 						Textblock2.FontWeight = FontWeights.Bold;
-						Textblock2.FontFamily = aisf.TextFamily10;
+						Textblock2.FontFamily = ChartFonts.TextFamily10;
 						Textblock2.FontSize = nspace;
 
 						Textblock2.TextAlignment = TextAlignment.Center;
 
-						Textblock2.Foreground = new SolidColorBrush(airi.ColorRampA[AspectCode]);
+						Textblock2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[AspectCode]);
 
 						Canvas.SetLeft(Textblock2, x);
 						Canvas.SetTop(Textblock2, y);

@@ -107,19 +107,19 @@ namespace Horoscope
                 left_Top = (M + n) / 2;
                 // Symbol font size before scaling: the base size minus the bit-field width plus
                 // the user adjustment.
-                double xpoint = aisf.TextSize10 - GlobalState.BitFieldWidth + aisa;
-                aisd = (int)aisf.TextSize10;
+                double xpoint = ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset;
+                CurrentFontSize = (int)ChartFonts.TextSize10;
                 // Variants other than 0 and 11 use a text size 5 points smaller.
                 if (ChartVariant != 0 && ChartVariant != 11)
                 {
-                    aisd = (int)(aisf.TextSize10 - 5);
+                    CurrentFontSize = (int)(ChartFonts.TextSize10 - 5);
                 }
 
-                aisd = aisd + aisa;
-                double marker = aisf.TextSize07 + aisa;
+                CurrentFontSize = CurrentFontSize + FontSizeOffset;
+                double marker = ChartFonts.TextSize07 + FontSizeOffset;
                 // The truncation to int happens after scaling, so small fonts lose up to one
                 // point.
-                aisd = (int)(aisd * left_Top);
+                CurrentFontSize = (int)(CurrentFontSize * left_Top);
                 xpoint = (int)(xpoint * left_Top);
                 Grid gdh = new Grid();
                 TextBlock tbl, tbl2;
@@ -158,13 +158,13 @@ namespace Horoscope
 
                             tbl = new TextBlock();
                             r = new Run();
-                            r.FontFamily = aisf.TextFamily10;
+                            r.FontFamily = ChartFonts.TextFamily10;
                             r.Text = PlanetLabels[HouseIndex];
                             r.FontSize = marker;
-                            r.Foreground = new SolidColorBrush(airi.ColorRampA[HouseIndex]);
+                            r.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[HouseIndex]);
                             tbl.Inlines.Add(r);
                             r = new Run();
-                            r.FontFamily = aisf.TextFamily25;
+                            r.FontFamily = ChartFonts.TextFamily25;
                             r.Text = " " + PlanetInfoTexts[HouseIndex];
                             if (ChartVariant != 0 && ChartVariant != 11)
                             {
@@ -176,7 +176,7 @@ namespace Horoscope
                             {
                                 r.FontSize = marker;
                             }
-                            r.Foreground = new SolidColorBrush(airi.ColorRampA[HouseIndex]);
+                            r.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[HouseIndex]);
                             tbl.Inlines.Add(r);
                             tbl.Uid = Convert.ToString(HouseIndex);
                             tbl.TextAlignment = TextAlignment.Center;
@@ -275,10 +275,10 @@ namespace Horoscope
                                 // from the previous pass.
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        aisd = (int)(aisd * 0.75);
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.75);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
@@ -287,16 +287,16 @@ namespace Horoscope
                                 tbl.Uid = "tx" + HouseIndex;
                                 // Colour comes from the cusp's sign code, which also selects the
                                 // symbol shown after the numeral.
-                                tbl.Foreground = new SolidColorBrush(airi.ColorRampB[(int)CuspSigns[AltCounter]]);
+                                tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[(int)CuspSigns[AltCounter]]);
                                 r = new Run();
                                 r.Text = wd[HouseIndex - 1] + " ";
-                                r.FontFamily = aisf.TextFamily25;
-                                r.FontSize = aisd;
+                                r.FontFamily = ChartFonts.TextFamily25;
+                                r.FontSize = CurrentFontSize;
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)CuspSigns[AltCounter]];
                                 r.FontSize = xpoint;
-                                r.FontFamily = aisf.TextFamily10;
+                                r.FontFamily = ChartFonts.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 // Options is created lazily. The Show paths further down also use
                                 // Options without creating it, so they rely on this branch or an
@@ -309,8 +309,8 @@ namespace Horoscope
                                 Options.FormatDegreeMinute(CuspDegrees[AltCounter], out degree);
                                 r = new Run();
                                 r.Text = " " + degree;
-                                r.FontFamily = aisf.TextFamily25;
-                                r.FontSize = aisd;
+                                r.FontFamily = ChartFonts.TextFamily25;
+                                r.FontSize = CurrentFontSize;
                                 tbl.Inlines.Add(r);
                                 if (characterrows.Length > 0)
                                 {
@@ -331,26 +331,26 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        aisd = (int)(aisd * 0.75);
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.75);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
                                 tbl = new TextBlock();
                                 tbl.Uid = "tx" + HouseIndex;
-                                tbl.Foreground = new SolidColorBrush(airi.ColorRampB[(int)PlanetCodes[AltCounter]]);
+                                tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[(int)PlanetCodes[AltCounter]]);
                                 r = new Run();
                                 r.Text = wd[HouseIndex - 1] + " ";
-                                r.FontFamily = aisf.TextFamily25;
-                                r.FontSize = aisd;
+                                r.FontFamily = ChartFonts.TextFamily25;
+                                r.FontSize = CurrentFontSize;
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)PlanetCodes[AltCounter]];
                                 r.FontSize = xpoint;
-                                r.FontFamily = aisf.TextFamily10;
+                                r.FontFamily = ChartFonts.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 if (Options == null)
                                 {
@@ -360,8 +360,8 @@ namespace Horoscope
                                 Options.FormatDegreeMinute(PlanetLongitudes[AltCounter], out degree);
                                 r = new Run();
                                 r.Text = " " + degree;
-                                r.FontFamily = aisf.TextFamily25;
-                                r.FontSize = aisd;
+                                r.FontFamily = ChartFonts.TextFamily25;
+                                r.FontSize = CurrentFontSize;
                                 tbl.Inlines.Add(r);
                                 if (characterrows.Length > 0)
                                 {
@@ -390,26 +390,26 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        aisd = (int)(aisd * 0.75);
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.75);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
                                 tbl = new TextBlock();
                                 tbl.Uid = "tx" + HouseIndex;
-                                tbl.Foreground = new SolidColorBrush(airi.ColorRampB[CenterY - 1]);
+                                tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[CenterY - 1]);
                                 r = new Run();
                                 r.Text = wd[HouseIndex - 1] + " ";
-                                r.FontFamily = aisf.TextFamily25;
-                                r.FontSize = aisd;
+                                r.FontFamily = ChartFonts.TextFamily25;
+                                r.FontSize = CurrentFontSize;
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)CuspSigns[AltCounter]];
                                 r.FontSize = xpoint;
-                                r.FontFamily = aisf.TextFamily10;
+                                r.FontFamily = ChartFonts.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 if (Options == null)
                                 {
@@ -419,8 +419,8 @@ namespace Horoscope
                                 Options.FormatDegreeMinute(CuspDegrees[AltCounter], out degree);
                                 r = new Run();
                                 r.Text = " " + degree;
-                                r.FontFamily = aisf.TextFamily25;
-                                r.FontSize = aisd;
+                                r.FontFamily = ChartFonts.TextFamily25;
+                                r.FontSize = CurrentFontSize;
                                 tbl.Inlines.Add(r);
                                 if (characterrows.Length > 0)
                                 {
@@ -441,26 +441,26 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        aisd = (int)(aisd * 0.75);
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.75);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
                                 tbl = new TextBlock();
                                 tbl.Uid = "tx" + HouseIndex;
-                                tbl.Foreground = new SolidColorBrush(airi.ColorRampB[CenterY - 1]);
+                                tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[CenterY - 1]);
                                 r = new Run();
                                 r.Text = wd[HouseIndex - 1] + " ";
-                                r.FontFamily = aisf.TextFamily25;
-                                r.FontSize = aisd;
+                                r.FontFamily = ChartFonts.TextFamily25;
+                                r.FontSize = CurrentFontSize;
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)PlanetCodes[AltCounter]];
                                 r.FontSize = xpoint;
-                                r.FontFamily = aisf.TextFamily10;
+                                r.FontFamily = ChartFonts.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 if (Options == null)
                                 {
@@ -470,8 +470,8 @@ namespace Horoscope
                                 Options.FormatDegreeMinute(PlanetLongitudes[AltCounter], out degree);
                                 r = new Run();
                                 r.Text = " " + degree;
-                                r.FontFamily = aisf.TextFamily25;
-                                r.FontSize = aisd;
+                                r.FontFamily = ChartFonts.TextFamily25;
+                                r.FontSize = CurrentFontSize;
                                 tbl.Inlines.Add(r);
                                 if (characterrows.Length > 0)
                                 {
@@ -569,21 +569,21 @@ namespace Horoscope
                             {
                                 if (ShowAspects || ShowPlanets)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     // When degree or aspect marks are shown, symbols and text
                                     // shrink to 90% to make room for them.
                                     xpoint *= 0.9;
-                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
-                                    aisd = (int)(aisd * 0.9);
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
+                                    CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        aisd = (int)(aisd * 0.8);
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
                                 else
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        aisd = (int)(aisd * 0.8);
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
                                 var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                 posX = Convert.ToInt32(pLoc[0]);
@@ -597,9 +597,9 @@ namespace Horoscope
                             tbl = new TextBlock();
                             tbl.Uid = "tx" + HouseIndex;
                             tbl.Text = SignLabels[CurrentSign - 1].ToString();
-                            tbl.Foreground = new SolidColorBrush(airi.ColorRampB[CurrentSign - 1]);
-                            tbl.FontFamily = aisf.TextFamily25;
-                            tbl.FontSize = aisd;
+                            tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[CurrentSign - 1]);
+                            tbl.FontFamily = ChartFonts.TextFamily25;
+                            tbl.FontSize = CurrentFontSize;
                             if (characterrows.Length > 0)
                             {
                                 ApplyTextLayout(characterrows[0]["Align"].ToString(), M, n, Convert.ToDouble(characterrows[0]["Width"]), Convert.ToDouble(characterrows[0]["Height"]), Convert.ToInt32(characterrows[0]["Angle"]), ref tbl);
@@ -664,19 +664,19 @@ namespace Horoscope
                                         {
                                             if (ShowAspects || ShowPlanets)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                                 xpoint *= 0.9;
-                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
-                                                aisd = (int)(aisd * 0.9);
+                                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
+                                                CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    aisd = (int)(aisd * 0.8);
+                                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
                                             else
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    aisd = (int)(aisd * 0.8);
+                                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
                                             var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                             posX = Convert.ToInt32(pLoc[0]);
@@ -694,13 +694,13 @@ namespace Horoscope
                                         {
                                             r.FontSize = xpoint * 0.75;
                                             r.BaselineAlignment = BaselineAlignment.Center;
-                                            r.FontFamily = aisf.TextFamily25;
+                                            r.FontFamily = ChartFonts.TextFamily25;
                                             tbl.Inlines.Add(r);
                                         }
                                         r = new Run(PlanetLabels[PlanetIndex]);
 
                                         r.FontSize = xpoint;
-                                        r.FontFamily = aisf.TextFamily10;
+                                        r.FontFamily = ChartFonts.TextFamily10;
                                         tbl.Inlines.Add(r);
                                         // With marks on, a 2×3 grid holds the symbol across both
                                         // rows in column 0, a 2·M gap in column 1, and the marks
@@ -710,7 +710,7 @@ namespace Horoscope
                                             tbl.TextAlignment = TextAlignment.Left;
                                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
                                             tbl.VerticalAlignment = VerticalAlignment.Center;
-                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                            tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                             Grid.SetRow(tbl, 0); Grid.SetRowSpan(tbl, 2);
                                             Grid.SetColumn(tbl, 0);
                                             gdh.Children.Add(tbl);
@@ -725,7 +725,7 @@ namespace Horoscope
                                                     r2.FontSize = xpoint * 0.7;
                                                 else
                                                     r2.FontSize = xpoint * 0.6;
-                                                r2.FontFamily = aisf.TextFamily10;
+                                                r2.FontFamily = ChartFonts.TextFamily10;
                                                 tbl2.Inlines.Add(r2);
                                                 if (PlanetIndex < 10)
                                                 {
@@ -749,7 +749,7 @@ namespace Horoscope
                                                 tbl2.VerticalAlignment = VerticalAlignment.Top;
                                                 tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                 tbl2.TextAlignment = TextAlignment.Center;
-                                                tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                                tbl2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                                 Grid.SetRow(tbl2, 0);
                                                 Grid.SetColumn(tbl2, 2);
                                                 gdh.Children.Add(tbl2);
@@ -761,13 +761,13 @@ namespace Horoscope
                                                 // position within its sign.
                                                 Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[PlanetIndex], 30), out label);
                                                 r = new Run(label);
-                                                r.FontSize = aisd * 0.6;
-                                                r.FontFamily = aisf.TextFamily25;
+                                                r.FontSize = CurrentFontSize * 0.6;
+                                                r.FontFamily = ChartFonts.TextFamily25;
                                                 tbl2.Inlines.Add(r);
                                                 tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                 tbl2.VerticalAlignment = VerticalAlignment.Bottom;
                                                 tbl2.TextAlignment = TextAlignment.Center;
-                                                tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                                tbl2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                                 Grid.SetRow(tbl2, 1);
                                                 Grid.SetColumn(tbl2, 2);
                                                 gdh.Children.Add(tbl2);
@@ -807,7 +807,7 @@ namespace Horoscope
                                             {
                                                 tbl.TextAlignment = TextAlignment.Center;
                                             }
-                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                            tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                             Canvas.SetLeft(tbl, posX);
                                             Canvas.SetTop(tbl, posY);
                                             ChartCanvas.Children.Add(tbl);
@@ -843,10 +843,10 @@ namespace Horoscope
                                 // fewer, the number is drawn at 0,0.
                                 if (characterrows.Length > 1)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        aisd = (int)(aisd * 0.8);
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
@@ -855,8 +855,8 @@ namespace Horoscope
                                 tbl.Uid = Convert.ToString(HouseIndex);
                                 tbl.Text = ed;
                                 tbl.Uid = Convert.ToString(HouseIndex);
-                                tbl.FontFamily = aisf.TextFamily25;
-                                tbl.FontSize = aisd;
+                                tbl.FontFamily = ChartFonts.TextFamily25;
+                                tbl.FontSize = CurrentFontSize;
 
                                 tbl.FontWeight = FontWeights.Bold;
 
@@ -869,7 +869,7 @@ namespace Horoscope
                                     tbl.TextAlignment = TextAlignment.Center;
                                 }
 
-                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[3]);
+                                tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[3]);
                                 Canvas.SetLeft(tbl, posX);
                                 Canvas.SetTop(tbl, posY);
                                 ChartCanvas.Children.Add(tbl);
@@ -934,19 +934,19 @@ namespace Horoscope
                                         {
                                             if (ShowAspects || ShowPlanets)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                                 xpoint *= 0.9;
-                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
-                                                aisd = (int)(aisd * 0.9);
+                                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
+                                                CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    aisd = (int)(aisd * 0.8);
+                                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
                                             else
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    aisd = (int)(aisd * 0.8);
+                                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
                                             var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                             posX = Convert.ToInt32(pLoc[0]);
@@ -962,11 +962,11 @@ namespace Horoscope
                                         r = new Run(ed);
                                         r.FontSize = xpoint * 0.75;
                                         r.BaselineAlignment = BaselineAlignment.Center;
-                                        r.FontFamily = aisf.TextFamily25;
+                                        r.FontFamily = ChartFonts.TextFamily25;
                                         tbl.Inlines.Add(r);
                                         r = new Run(PlanetLabels[PlanetIndex]);
                                         r.FontSize = xpoint;
-                                        r.FontFamily = aisf.TextFamily10;
+                                        r.FontFamily = ChartFonts.TextFamily10;
                                         tbl.Inlines.Add(r);
                                         if (ShowAspects || ShowPlanets)
                                         {
@@ -978,7 +978,7 @@ namespace Horoscope
                                                     r2.FontSize = xpoint * 0.7;
                                                 else
                                                     r2.FontSize = xpoint * 0.6;
-                                                r2.FontFamily = aisf.TextFamily10;
+                                                r2.FontFamily = ChartFonts.TextFamily10;
                                                 tbl2.Inlines.Add(r2);
                                                 if (PlanetIndex < 10)
                                                 {
@@ -1002,7 +1002,7 @@ namespace Horoscope
                                                 tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                 tbl2.VerticalAlignment = VerticalAlignment.Top;
                                                 tbl2.TextAlignment = TextAlignment.Center;
-                                                tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                                tbl2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                                 Grid.SetRow(tbl2, 0);
                                                 Grid.SetColumn(tbl2, 2);
                                                 gdh.Children.Add(tbl2);
@@ -1013,13 +1013,13 @@ namespace Horoscope
                                                 Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[PlanetIndex], 30), out label);
                                                 r = new Run(label);
                                                 r.BaselineAlignment = BaselineAlignment.Bottom;
-                                                r.FontSize = aisd * 0.6;
-                                                r.FontFamily = aisf.TextFamily25;
+                                                r.FontSize = CurrentFontSize * 0.6;
+                                                r.FontFamily = ChartFonts.TextFamily25;
                                                 tbl2.Inlines.Add(r);
                                                 tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                 tbl2.VerticalAlignment = VerticalAlignment.Bottom;
                                                 tbl2.TextAlignment = TextAlignment.Center;
-                                                tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                                tbl2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                                 Grid.SetRow(tbl2, 1);
                                                 Grid.SetColumn(tbl2, 2);
                                                 gdh.Children.Add(tbl2);
@@ -1027,7 +1027,7 @@ namespace Horoscope
                                             tbl.TextAlignment = TextAlignment.Left;
                                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
                                             tbl.VerticalAlignment = VerticalAlignment.Center;
-                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                            tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                             Grid.SetRow(tbl, 0); Grid.SetRowSpan(tbl, 2);
                                             Grid.SetColumn(tbl, 0);
                                             gdh.Children.Add(tbl);
@@ -1062,7 +1062,7 @@ namespace Horoscope
                                             {
                                                 tbl.TextAlignment = TextAlignment.Center;
                                             }
-                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                            tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                             Canvas.SetLeft(tbl, posX);
                                             Canvas.SetTop(tbl, posY);
                                             ChartCanvas.Children.Add(tbl);
@@ -1093,10 +1093,10 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 1)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        aisd = (int)(aisd * 0.8);
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
@@ -1105,8 +1105,8 @@ namespace Horoscope
                                 tbl.Uid = Convert.ToString(HouseIndex);
                                 tbl.Text = ed;
                                 tbl.Uid = Convert.ToString(HouseIndex);
-                                tbl.FontFamily = aisf.TextFamily25;
-                                tbl.FontSize = aisd;
+                                tbl.FontFamily = ChartFonts.TextFamily25;
+                                tbl.FontSize = CurrentFontSize;
 
                                 tbl.FontWeight = FontWeights.Bold;
 
@@ -1121,7 +1121,7 @@ namespace Horoscope
 
                                 // In style 6, the number takes the colour of the planet slot
                                 // matching its sign index.
-                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[AspectCode]);
+                                tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[AspectCode]);
                                 Canvas.SetLeft(tbl, posX);
                                 Canvas.SetTop(tbl, posY);
                                 ChartCanvas.Children.Add(tbl);
@@ -1158,7 +1158,7 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
@@ -1176,8 +1176,8 @@ namespace Horoscope
                                 {
                                     tbl.TextAlignment = TextAlignment.Center;
                                 }
-                                tbl.Foreground = new SolidColorBrush(airi.ColorRampB[AspectCode]);
-                                tbl.FontFamily = aisf.TextFamily10;
+                                tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[AspectCode]);
+                                tbl.FontFamily = ChartFonts.TextFamily10;
                                 tbl.FontSize = (double)xpoint;
                                 Canvas.SetLeft(tbl, posX);
                                 Canvas.SetTop(tbl, posY);
@@ -1324,10 +1324,10 @@ namespace Horoscope
                                             posX = 0; posY = 0;
                                             if (characterrows.Length > 0)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    aisd = (int)(aisd * 0.8);
+                                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                                 var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                 posX = Convert.ToInt32(pLoc[0]);
                                                 posY = Convert.ToInt32(pLoc[1]);
@@ -1338,17 +1338,17 @@ namespace Horoscope
                                             tbl.Uid = Convert.ToString(HouseIndex);
                                             r = new Run(label);
                                             r.FontSize = xpoint;
-                                            r.FontFamily = aisf.TextFamily10;
+                                            r.FontFamily = ChartFonts.TextFamily10;
                                             tbl.Inlines.Add(r);
                                             tbl2 = new TextBlock();
                                             Options.FormatWholeDegrees(lv[TopPadding], out label);
                                             r = new Run(label);
-                                            r.FontSize = aisd * 0.6;
-                                            r.FontFamily = aisf.TextFamily25;
+                                            r.FontSize = CurrentFontSize * 0.6;
+                                            r.FontFamily = ChartFonts.TextFamily25;
                                             tbl2.Inlines.Add(r);
                                             tbl2.VerticalAlignment = VerticalAlignment.Bottom;
                                             tbl2.TextAlignment = TextAlignment.Center;
-                                            tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[pointIds[TopPadding]]);
+                                            tbl2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[pointIds[TopPadding]]);
                                             Grid.SetRow(tbl2, 1);
                                             Grid.SetColumn(tbl2, 2);
                                             gdh.Children.Add(tbl2);
@@ -1356,7 +1356,7 @@ namespace Horoscope
                                             tbl.TextAlignment = TextAlignment.Left;
                                             tbl.HorizontalAlignment = HorizontalAlignment.Left;
                                             tbl.VerticalAlignment = VerticalAlignment.Center;
-                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[pointIds[TopPadding]]);
+                                            tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[pointIds[TopPadding]]);
                                             Grid.SetRow(tbl, 0); Grid.SetRowSpan(tbl, 2);
                                             Grid.SetColumn(tbl, 0);
                                             gdh.Children.Add(tbl);
@@ -1387,10 +1387,10 @@ namespace Horoscope
                                             posX = 0; posY = 0;
                                             if (characterrows.Length > 0)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                                aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    aisd = (int)(aisd * 0.8);
+                                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                                 var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                 posX = Convert.ToInt32(pLoc[0]);
                                                 posY = Convert.ToInt32(pLoc[1]);
@@ -1400,11 +1400,11 @@ namespace Horoscope
                                             tbl = new TextBlock();
                                             tbl.Uid = "tx" + HouseIndex;
                                             r = new Run(ed);
-                                            r.FontSize = (double)aisd;
-                                            r.FontFamily = aisf.TextFamily25;
+                                            r.FontSize = (double)CurrentFontSize;
+                                            r.FontFamily = ChartFonts.TextFamily25;
                                             tbl.Inlines.Add(r);
                                             tbl.TextAlignment = TextAlignment.Center;
-                                            tbl.Foreground = new SolidColorBrush(airi.ColorRampA[pointIds[TopPadding] - 12 - 1]);
+                                            tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[pointIds[TopPadding] - 12 - 1]);
                                             Grid.SetRow(tbl, 0); Grid.SetRowSpan(tbl, 2);
                                             Grid.SetColumn(tbl, 0);
                                             gdh.Children.Add(tbl);
@@ -1412,12 +1412,12 @@ namespace Horoscope
                                             tbl2 = new TextBlock();
                                             Options.FormatWholeDegrees(lv[TopPadding], out label);
                                             r = new Run(label);
-                                            r.FontSize = aisd * 0.6;
-                                            r.FontFamily = aisf.TextFamily25;
+                                            r.FontSize = CurrentFontSize * 0.6;
+                                            r.FontFamily = ChartFonts.TextFamily25;
                                             tbl2.Inlines.Add(r);
                                             tbl2.VerticalAlignment = VerticalAlignment.Bottom;
                                             tbl2.TextAlignment = TextAlignment.Center;
-                                            tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[pointIds[TopPadding] - 12 - 1]);
+                                            tbl2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[pointIds[TopPadding] - 12 - 1]);
                                             Grid.SetRow(tbl2, 1);
                                             Grid.SetColumn(tbl2, 2);
                                             gdh.Children.Add(tbl2);
@@ -1486,19 +1486,19 @@ namespace Horoscope
                                                 {
                                                     if (ShowAspects || ShowPlanets)
                                                     {
-                                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                                         xpoint *= 0.9;
-                                                        aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
-                                                        aisd = (int)(aisd * 0.9);
+                                                        CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
+                                                        CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                                         if (ChartVariant != 0 && ChartVariant != 11)
-                                                            aisd = (int)(aisd * 0.8);
+                                                            CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                                     }
                                                     else
                                                     {
-                                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                                        aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                        CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                         if (ChartVariant != 0 && ChartVariant != 11)
-                                                            aisd = (int)(aisd * 0.8);
+                                                            CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                                     }
                                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                     posX = Convert.ToInt32(pLoc[0]);
@@ -1517,9 +1517,9 @@ namespace Horoscope
                                                 {
                                                     tbl.TextAlignment = TextAlignment.Center;
                                                 }
-                                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[CurrentSign - 1]);
-                                                tbl.FontFamily = aisf.TextFamily25;
-                                                tbl.FontSize = aisd;
+                                                tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[CurrentSign - 1]);
+                                                tbl.FontFamily = ChartFonts.TextFamily25;
+                                                tbl.FontSize = CurrentFontSize;
                                                 Canvas.SetLeft(tbl, posX);
                                                 Canvas.SetTop(tbl, posY);
                                                 ChartCanvas.Children.Add(tbl);
@@ -1593,19 +1593,19 @@ namespace Horoscope
                                             {
                                                 if (ShowAspects || ShowPlanets)
                                                 {
-                                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
+                                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                                     xpoint *= 0.9;
-                                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
-                                                    aisd = (int)(aisd * 0.9);
+                                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
+                                                    CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                                        aisd = (int)(aisd * 0.8);
+                                                        CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                                 }
                                                 else
                                                 {
-                                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                                        aisd = (int)(aisd * 0.8);
+                                                        CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                                 }
                                                 var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                 posX = Convert.ToInt32(pLoc[0]);
@@ -1619,11 +1619,11 @@ namespace Horoscope
                                             r = new Run(ed);
                                             r.FontSize = xpoint * 0.75;
                                             r.BaselineAlignment = BaselineAlignment.Center;
-                                            r.FontFamily = aisf.TextFamily25;
+                                            r.FontFamily = ChartFonts.TextFamily25;
                                             tbl.Inlines.Add(r);
                                             r = new Run(PlanetLabels[PlanetIndex]);
                                             r.FontSize = xpoint;
-                                            r.FontFamily = aisf.TextFamily10;
+                                            r.FontFamily = ChartFonts.TextFamily10;
                                             tbl.Inlines.Add(r);
                                             if (ShowAspects || ShowPlanets)
                                             {
@@ -1636,7 +1636,7 @@ namespace Horoscope
                                                         r2.FontSize = xpoint * 0.7;
                                                     else
                                                         r2.FontSize = xpoint * 0.6;
-                                                    r2.FontFamily = aisf.TextFamily10;
+                                                    r2.FontFamily = ChartFonts.TextFamily10;
                                                     tbl2.Inlines.Add(r2);
                                                     if (PlanetIndex < 10)
                                                     {
@@ -1660,7 +1660,7 @@ namespace Horoscope
                                                     tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                     tbl2.VerticalAlignment = VerticalAlignment.Top;
                                                     tbl2.TextAlignment = TextAlignment.Center;
-                                                    tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                                    tbl2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                                     Grid.SetRow(tbl2, 0);
                                                     Grid.SetColumn(tbl2, 2);
                                                     gdh.Children.Add(tbl2);
@@ -1670,13 +1670,13 @@ namespace Horoscope
                                                     tbl2 = new TextBlock();
                                                     Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[PlanetIndex], 30), out label);
                                                     r = new Run(label);
-                                                    r.FontSize = aisd * 0.6;
-                                                    r.FontFamily = aisf.TextFamily25;
+                                                    r.FontSize = CurrentFontSize * 0.6;
+                                                    r.FontFamily = ChartFonts.TextFamily25;
                                                     tbl2.Inlines.Add(r);
                                                     tbl2.HorizontalAlignment = HorizontalAlignment.Left;
                                                     tbl2.VerticalAlignment = VerticalAlignment.Bottom;
                                                     tbl2.TextAlignment = TextAlignment.Center;
-                                                    tbl2.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                                    tbl2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                                     Grid.SetRow(tbl2, 1);
                                                     Grid.SetColumn(tbl2, 2);
                                                     gdh.Children.Add(tbl2);
@@ -1684,7 +1684,7 @@ namespace Horoscope
                                                 tbl.TextAlignment = TextAlignment.Left;
                                                 tbl.HorizontalAlignment = HorizontalAlignment.Left;
                                                 tbl.VerticalAlignment = VerticalAlignment.Center;
-                                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                                tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                                 Grid.SetRow(tbl, 0); Grid.SetRowSpan(tbl, 2);
                                                 Grid.SetColumn(tbl, 0);
                                                 gdh.Children.Add(tbl);
@@ -1719,7 +1719,7 @@ namespace Horoscope
                                                 {
                                                     tbl.TextAlignment = TextAlignment.Center;
                                                 }
-                                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[PlanetIndex]);
+                                                tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetIndex]);
                                                 Canvas.SetLeft(tbl, posX);
                                                 Canvas.SetTop(tbl, posY);
                                                 ChartCanvas.Children.Add(tbl);
@@ -1754,10 +1754,10 @@ namespace Horoscope
                                     posX = 0; posY = 0;
                                     if (characterrows.Length > 0)
                                     {
-                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                        aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                        CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                         if (ChartVariant != 0 && ChartVariant != 11)
-                                            aisd = (int)(aisd * 0.8);
+                                            CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                         var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                         posX = Convert.ToInt32(pLoc[0]);
                                         posY = Convert.ToInt32(pLoc[1]);
@@ -1768,7 +1768,7 @@ namespace Horoscope
                                     TextBlock xtbl = new TextBlock();
                                     xtbl.Uid = Convert.ToString(HouseIndex);
                                     xtbl.Text = ed;
-                                    xtbl.FontFamily = aisf.TextFamily10;
+                                    xtbl.FontFamily = ChartFonts.TextFamily10;
                                     xtbl.FontSize = xpoint;
                                     if (characterrows.Length > 0)
                                     {
@@ -1778,7 +1778,7 @@ namespace Horoscope
                                     {
                                         xtbl.TextAlignment = TextAlignment.Center;
                                     }
-                                    xtbl.Foreground = new SolidColorBrush(airi.ColorRampA[0]);
+                                    xtbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[0]);
                                     Canvas.SetLeft(xtbl, posX);
                                     Canvas.SetTop(xtbl, posY);
                                     ChartCanvas.Children.Add(xtbl);
@@ -1791,10 +1791,10 @@ namespace Horoscope
                                 // only when more than one row exists.
                                 if (characterrows.Length > 1)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top;
-                                    aisd = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * left_Top);
+                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        aisd = (int)(aisd * 0.8);
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
@@ -1806,7 +1806,7 @@ namespace Horoscope
                                 tbl.Text = ed;
 
                                 tbl.FontWeight = FontWeights.Bold;
-                                tbl.FontFamily = aisf.TextFamily10;
+                                tbl.FontFamily = ChartFonts.TextFamily10;
                                 tbl.FontSize = xpoint;
                                 if (characterrows.Length > 0)
                                 {
@@ -1816,7 +1816,7 @@ namespace Horoscope
                                 {
                                     tbl.TextAlignment = TextAlignment.Center;
                                 }
-                                tbl.Foreground = new SolidColorBrush(airi.ColorRampA[AspectCode]);
+                                tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[AspectCode]);
                                 Canvas.SetLeft(tbl, posX);
                                 Canvas.SetTop(tbl, posY);
                                 ChartCanvas.Children.Add(tbl);

@@ -85,182 +85,182 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "Rect")
                     {
-                        aisy = new Rectangle();
-                        aisy.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
+                        DrawnRectangle = new Rectangle();
+                        DrawnRectangle.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
                         // A canvas child is placed by its top-left corner and needs a non-negative
                         // size. So the smaller coordinate of each pair becomes the position, and
                         // the absolute span becomes the size.
                         if (x1 < x2)
                         {
-                            Canvas.SetLeft(aisy, x1);
+                            Canvas.SetLeft(DrawnRectangle, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aisy, x2);
+                            Canvas.SetLeft(DrawnRectangle, x2);
                         }
                         if (y1 < y2)
                         {
-                            Canvas.SetTop(aisy, y1);
+                            Canvas.SetTop(DrawnRectangle, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aisy, y2);
+                            Canvas.SetTop(DrawnRectangle, y2);
                         }
-                        aisy.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
-                        aisy.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
-                        aisy.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
-                        aisy.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        aisy.Width = Math.Abs(x2 - x1);
-                        aisy.Height = Math.Abs(y2 - y1);
-                        element.Children.Add(aisy);
+                        DrawnRectangle.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
+                        DrawnRectangle.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
+                        DrawnRectangle.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
+                        DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
+                        DrawnRectangle.Width = Math.Abs(x2 - x1);
+                        DrawnRectangle.Height = Math.Abs(y2 - y1);
+                        element.Children.Add(DrawnRectangle);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "FRect")
                     {
-                        aisy = new Rectangle();
-                        aisy.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
+                        DrawnRectangle = new Rectangle();
+                        DrawnRectangle.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
                         // Filled variants use LineColor both for the fill and for the outline.
-                        aisy.Fill = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
+                        DrawnRectangle.Fill = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
                         if (x1 < x2)
                         {
-                            Canvas.SetLeft(aisy, x1);
+                            Canvas.SetLeft(DrawnRectangle, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aisy, x2);
+                            Canvas.SetLeft(DrawnRectangle, x2);
                         }
                         if (y1 < y2)
                         {
-                            Canvas.SetTop(aisy, y1);
+                            Canvas.SetTop(DrawnRectangle, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aisy, y2);
+                            Canvas.SetTop(DrawnRectangle, y2);
                         }
-                        aisy.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
-                        aisy.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
-                        aisy.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
-                        aisy.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        aisy.Width = Math.Abs(x2 - x1);
-                        aisy.Height = Math.Abs(y2 - y1);
-                        element.Children.Add(aisy);
+                        DrawnRectangle.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
+                        DrawnRectangle.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
+                        DrawnRectangle.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
+                        DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
+                        DrawnRectangle.Width = Math.Abs(x2 - x1);
+                        DrawnRectangle.Height = Math.Abs(y2 - y1);
+                        element.Children.Add(DrawnRectangle);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "Circle")
                     {
-                        aita = new Ellipse();
-                        aita.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
                         if (x1 < x2)
                         {
-                            Canvas.SetLeft(aita, x1);
+                            Canvas.SetLeft(DrawnEllipse, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aita, x2);
+                            Canvas.SetLeft(DrawnEllipse, x2);
                         }
                         if (y1 < y2)
                         {
-                            Canvas.SetTop(aita, y1);
+                            Canvas.SetTop(DrawnEllipse, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aita, y2);
+                            Canvas.SetTop(DrawnEllipse, y2);
                         }
-                        aita.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
-                        aita.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        aita.Width = Math.Abs(x2 - x1);
+                        DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
+                        DrawnEllipse.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
+                        DrawnEllipse.Width = Math.Abs(x2 - x1);
                         // A circle takes its height from the horizontal span, so it stays round
                         // whatever Y2 holds.
-                        aita.Height = Math.Abs(x2 - x1);
-                        element.Children.Add(aita);
+                        DrawnEllipse.Height = Math.Abs(x2 - x1);
+                        element.Children.Add(DrawnEllipse);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "FCircle")
                     {
-                        aita = new Ellipse();
-                        aita.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
-                        aita.Fill = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
+                        DrawnEllipse.Fill = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
                         if (x1 < x2)
                         {
-                            Canvas.SetLeft(aita, x1);
+                            Canvas.SetLeft(DrawnEllipse, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aita, x2);
+                            Canvas.SetLeft(DrawnEllipse, x2);
                         }
                         if (y1 < y2)
                         {
-                            Canvas.SetTop(aita, y1);
+                            Canvas.SetTop(DrawnEllipse, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aita, y2);
+                            Canvas.SetTop(DrawnEllipse, y2);
                         }
-                        aita.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
-                        aita.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        aita.Width = Math.Abs(x2 - x1);
+                        DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
+                        DrawnEllipse.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
+                        DrawnEllipse.Width = Math.Abs(x2 - x1);
                         // As with "Circle", height follows the X span so the filled circle stays
                         // round.
-                        aita.Height = Math.Abs(x2 - x1);
-                        element.Children.Add(aita);
+                        DrawnEllipse.Height = Math.Abs(x2 - x1);
+                        element.Children.Add(DrawnEllipse);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "Oval")
                     {
-                        aita = new Ellipse();
-                        aita.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
                         if (x1 < x2)
                         {
-                            Canvas.SetLeft(aita, x1);
+                            Canvas.SetLeft(DrawnEllipse, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aita, x2);
+                            Canvas.SetLeft(DrawnEllipse, x2);
                         }
                         if (y1 < y2)
                         {
-                            Canvas.SetTop(aita, y1);
+                            Canvas.SetTop(DrawnEllipse, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aita, y2);
+                            Canvas.SetTop(DrawnEllipse, y2);
                         }
-                        aita.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
-                        aita.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        aita.Width = Math.Abs(x2 - x1);
-                        aita.Height = Math.Abs(y2 - y1);
-                        element.Children.Add(aita);
+                        DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
+                        DrawnEllipse.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
+                        DrawnEllipse.Width = Math.Abs(x2 - x1);
+                        DrawnEllipse.Height = Math.Abs(y2 - y1);
+                        element.Children.Add(DrawnEllipse);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "FOval")
                     {
-                        aita = new Ellipse();
-                        aita.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
-                        aita.Fill = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse = new Ellipse();
+                        DrawnEllipse.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
+                        DrawnEllipse.Fill = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
                         if (x1 < x2)
                         {
-                            Canvas.SetLeft(aita, x1);
+                            Canvas.SetLeft(DrawnEllipse, x1);
                         }
                         else
                         {
-                            Canvas.SetLeft(aita, x2);
+                            Canvas.SetLeft(DrawnEllipse, x2);
                         }
                         if (y1 < y2)
                         {
-                            Canvas.SetTop(aita, y1);
+                            Canvas.SetTop(DrawnEllipse, y1);
                         }
                         else
                         {
-                            Canvas.SetTop(aita, y2);
+                            Canvas.SetTop(DrawnEllipse, y2);
                         }
-                        aita.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
-                        aita.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        aita.Width = Math.Abs(x2 - x1);
-                        aita.Height = Math.Abs(y2 - y1);
-                        element.Children.Add(aita);
+                        DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(dataTable.Rows[i]["Polygon"]));
+                        DrawnEllipse.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
+                        DrawnEllipse.Width = Math.Abs(x2 - x1);
+                        DrawnEllipse.Height = Math.Abs(y2 - y1);
+                        element.Children.Add(DrawnEllipse);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString() == "Poly")
                     {
@@ -272,8 +272,8 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
                         double controlX2 = Convert.ToDouble(controlPoints[2]) * widthScale;
                         double controlY1 = Convert.ToDouble(controlPoints[1]) * heightScale;
                         double controlY2 = Convert.ToDouble(controlPoints[3]) * heightScale;
-                        aitc = new Path();
-                        aitc.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
+                        DrawnPath = new Path();
+                        DrawnPath.Name = dataTable.Rows[i]["ObjectName"].ToString() + dataTable.Rows[i]["ObjectSeq"].ToString();
                         PathFigure pathFigure = new PathFigure();
                         pathFigure.StartPoint = new Point(Convert.ToDouble(x1), Convert.ToDouble(y1));
                         BezierSegment bezierSegment = new BezierSegment();
@@ -283,19 +283,19 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
                         pathFigure.Segments.Add(bezierSegment);
                         PathGeometry pathGeometry = new PathGeometry();
                         pathGeometry.Figures.Add(pathFigure);
-                        aitc.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
-                        aitc.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
-                        aitc.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
-                        aitc.Data = pathGeometry;
-                        element.Children.Add(aitc);
+                        DrawnPath.Stroke = GetChartBrush(dataTable.Rows[i]["LineColor"].ToString());
+                        DrawnPath.StrokeThickness = Convert.ToDouble(dataTable.Rows[i]["LineWidth"].ToString()) * strokeScale;
+                        DrawnPath.StrokeDashArray = GlobalState.GetDashArray(dataTable.Rows[i]["LineStyle"].ToString());
+                        DrawnPath.Data = pathGeometry;
+                        element.Children.Add(DrawnPath);
                     }
                     else if (dataTable.Rows[i]["ObjectName"].ToString().StartsWith("Img-"))
                     {
                         ImageBrush imageBrush = new ImageBrush();
-                        // The image path is aiqu plus ImgName; DrawChalitChart switches aiqu to
+                        // The image path is ChartImageFolder plus ImgName; DrawChalitChart switches ChartImageFolder to
                         // the black-and-white folder for "Black" styles. If several Img- rows
                         // exist, only the last one stays as the background.
-                        imageBrush.ImageSource = new BitmapImage(new Uri(aiqu + dataTable.Rows[i]["ImgName"].ToString()));
+                        imageBrush.ImageSource = new BitmapImage(new Uri(ChartImageFolder + dataTable.Rows[i]["ImgName"].ToString()));
                         element.Background = imageBrush;
                     }
                 }
@@ -320,7 +320,7 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
     {
         try
         {
-            airm = 1;
+            ChartStyleNo = 1;
             LoadChartLabels();
             Canvas canvas = new Canvas();
             canvas.Width = Math.Abs(width);
@@ -330,81 +330,81 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
             DataTable dataTable = new DataTable();
             double fontScale = 1.0;
             double fontSize = 1.0;
-            // Font scaling uses the smaller of widthScale and fontHeight / aiss. For example,
+            // Font scaling uses the smaller of widthScale and fontHeight / DesignChartHeight. For example,
             // widthScale 0.6 and a reduced fontHeight of 0.5 give fontScale 0.5.
-            fontHeight = fontHeight / aiss;
+            fontHeight = fontHeight / DesignChartHeight;
             fontScale = widthScale;
             if (widthScale > fontHeight)
             {
                 fontScale = fontHeight;
             }
-            // ScaleX and aisk are rebuilt from their own current values, so each call compounds
-            // the scale on top of the previous result. DrawChalitChart sets aist and aisu to 0
+            // ScaleX and OriginY are rebuilt from their own current values, so each call compounds
+            // the scale on top of the previous result. DrawChalitChart sets DesignOffsetX and DesignOffsetY to 0
             // before this runs.
-            ScaleX = aist + ScaleX * widthScale;
-            aisk = aisu + aisk * heightScale;
+            ScaleX = DesignOffsetX + ScaleX * widthScale;
+            OriginY = DesignOffsetY + OriginY * heightScale;
             string sql = "";
             int x = 0;
             int y = 0;
             double[] position = null;
             string text = "";
-            // aips is indexed by planet number 1..10, which is why it has spare rows. aipt holds
+            // PlanetTextPositions is indexed by planet number 1..10, which is why it has spare rows. HouseTextPositions holds
             // one entry per house, 0..11.
-            aips = new int[13, 2];
-            aipt = new int[12, 2];
+            PlanetTextPositions = new int[13, 2];
+            HouseTextPositions = new int[12, 2];
             double averageScale = (widthScale + heightScale) / 2.0;
-            double planetFontSize = aisf.TextSize10 - GlobalState.BitFieldWidth + (double)aisa;
+            double planetFontSize = ChartFonts.TextSize10 - GlobalState.BitFieldWidth + (double)FontSizeOffset;
             // Chart variants other than 0 and 11 start with a sign-label size 5 points smaller.
-            aisd = (int)aisf.TextSize10;
+            CurrentFontSize = (int)ChartFonts.TextSize10;
             if (ChartVariant != 0 && ChartVariant != 11)
             {
-                aisd = (int)(aisf.TextSize10 - 5.0);
+                CurrentFontSize = (int)(ChartFonts.TextSize10 - 5.0);
             }
-            aisd += aisa;
-            // For example, aisd 20 with averageScale 0.75 becomes 15.
-            aisd = (int)((double)aisd * averageScale);
+            CurrentFontSize += FontSizeOffset;
+            // For example, CurrentFontSize 20 with averageScale 0.75 becomes 15.
+            CurrentFontSize = (int)((double)CurrentFontSize * averageScale);
             planetFontSize = (int)(planetFontSize * averageScale);
             sql = "Select * from ChartPopMaster where PopulationName like '" + EscapeSqlLiteral(populationName) + "' and LanguageCode=0 order by PopulationNo";
             dataTable = DBModule.GetDataTable(sql, "ChartMaster", false);
             if (dataTable.Rows.Count > 0)
             {
-                aioh = airm;
-                // aipd is the sign shown in the current house. It moves forward by one per house
+                ActiveStyleCode = ChartStyleNo;
+                // HouseSign is the sign shown in the current house. It moves forward by one per house
                 // and wraps from 12 back to 1, so the twelve houses always cover all twelve signs
                 // once.
                 for (HouseIndex = 0; HouseIndex < 12; HouseIndex++)
                 {
-                    aipp = 0;
-                    // Counts the planets (slots 1..10 of aiod) in this sign. One more is then
+                    PopulationBase = 0;
+                    // Counts the planets (slots 1..10 of PlanetSignCodes) in this sign. One more is then
                     // added for the sign label itself, and that total selects the layout whose
                     // Population equals the number of labels.
-                    for (aipa = 1; aipa <= 10; aipa++)
+                    for (PlanetNo = 1; PlanetNo <= 10; PlanetNo++)
                     {
-                        if (aiod[aipa] == aipd)
+                        if (PlanetSignCodes[PlanetNo] == HouseSign)
                         {
-                            aipp++;
+                            PopulationBase++;
                         }
                     }
-                    aipa = 0;
-                    aipp++;
+                    PlanetNo = 0;
+                    PopulationBase++;
                     DataRow[] houseRows;
                     // If no layout exists for the exact label count, larger counts are tried, up
                     // to 14 above it. If none is found, houseRows stays empty and every label in
                     // the house sits at 0,0, centred.
                     while (true)
                     {
-                        houseRows = dataTable.Select("HouseNo=" + (HouseIndex + 1) + " and Population=" + (aipp + aipa), "PopulationNo ASC");
+                        houseRows = dataTable.Select("HouseNo=" + (HouseIndex + 1) + " and Population=" + (PopulationBase + PlanetNo), "PopulationNo ASC");
                         if (houseRows.Length != 0)
                         {
                             break;
                         }
-                        aipa++;
-                        if (aipa >= 15)
+                        PlanetNo++;
+                        if (PlanetNo >= 15)
                         {
                             break;
                         }
                     }
-                    text = aioo[aipd - 1];
+                    text = NumberLabels[HouseSign - 1];
                     x = 0;
                     y = 0;
                     if (houseRows.Length > 0)
@@ -412,28 +412,28 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
                         // FontSize is stored in tenths; for example 120 with fontScale 0.5 gives
                         // 6.
                         fontSize = Convert.ToDouble(houseRows[0]["FontSize"]) / 10.0 * fontScale;
-                        planetFontSize = (Convert.ToInt32(houseRows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + (double)aisa)) * averageScale;
-                        aisd = Convert.ToInt32((Convert.ToInt32(houseRows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + (double)aisa)) * averageScale);
+                        planetFontSize = (Convert.ToInt32(houseRows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + (double)FontSizeOffset)) * averageScale;
+                        CurrentFontSize = Convert.ToInt32((Convert.ToInt32(houseRows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + (double)FontSizeOffset)) * averageScale);
                         if (ChartVariant != 0 && ChartVariant != 11)
                         {
                             // Variants other than 0 and 11 shrink the label by 20%; for example 30
                             // becomes 24.
-                            aisd = (int)((double)aisd * 0.8);
+                            CurrentFontSize = (int)((double)CurrentFontSize * 0.8);
                         }
-                        position = CalculatePopulationOffset(Convert.ToInt32(houseRows[0]["X"]), Convert.ToInt32(houseRows[0]["Y"]), houseRows[0]["Align"].ToString(), fontSize, text.Length, ScaleX, aisk, widthScale, heightScale, Convert.ToDouble(houseRows[0]["Width"]));
+                        position = CalculatePopulationOffset(Convert.ToInt32(houseRows[0]["X"]), Convert.ToInt32(houseRows[0]["Y"]), houseRows[0]["Align"].ToString(), fontSize, text.Length, ScaleX, OriginY, widthScale, heightScale, Convert.ToDouble(houseRows[0]["Width"]));
                         x = Convert.ToInt32(position[0]);
                         y = Convert.ToInt32(position[1]);
                     }
                     // Keeps the placed sign-label position for each house so other code can reuse
                     // it.
-                    aipt[HouseIndex, 0] = x;
-                    aipt[HouseIndex, 1] = y;
+                    HouseTextPositions[HouseIndex, 0] = x;
+                    HouseTextPositions[HouseIndex, 1] = y;
                     TextBlock textBlock = new TextBlock();
                     textBlock.Uid = "tx" + HouseIndex;
-                    textBlock.Text = aioo[aipd - 1];
-                    textBlock.Foreground = new SolidColorBrush(airi.ColorRampB[aipd - 1]);
-                    textBlock.FontFamily = aisf.TextFamily25;
-                    textBlock.FontSize = aisd;
+                    textBlock.Text = NumberLabels[HouseSign - 1];
+                    textBlock.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[HouseSign - 1]);
+                    textBlock.FontFamily = ChartFonts.TextFamily25;
+                    textBlock.FontSize = CurrentFontSize;
                     if (houseRows.Length > 0)
                     {
                         ApplyTextLayout(houseRows[0]["Align"].ToString(), widthScale, heightScale, Convert.ToDouble(houseRows[0]["Width"]), Convert.ToDouble(houseRows[0]["Height"]), Convert.ToInt32(houseRows[0]["Angle"]), ref textBlock);
@@ -448,39 +448,39 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
                     // Row 0 of houseRows is the sign label, and row k positions the k-th planet
                     // found in this sign. AltCounter therefore counts only matching planets,
                     // starting at 1.
-                    for (AltCounter = 0, aipa = 1; aipa <= 10; aipa++)
+                    for (AltCounter = 0, PlanetNo = 1; PlanetNo <= 10; PlanetNo++)
                     {
-                        if (aiod[aipa] != aipd)
+                        if (PlanetSignCodes[PlanetNo] != HouseSign)
                         {
                             continue;
                         }
                         AltCounter++;
-                        text = aion[aipa];
+                        text = DisplayLabels[PlanetNo];
                         x = 0;
                         y = 0;
                         if (houseRows.Length > 0)
                         {
                             fontSize = Convert.ToDouble(houseRows[AltCounter]["FontSize"]) / 10.0 * fontScale;
-                            planetFontSize = (Convert.ToInt32(houseRows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + (double)aisa)) * averageScale;
-                            aisd = Convert.ToInt32((Convert.ToInt32(houseRows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + (double)aisa)) * averageScale);
+                            planetFontSize = (Convert.ToInt32(houseRows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + (double)FontSizeOffset)) * averageScale;
+                            CurrentFontSize = Convert.ToInt32((Convert.ToInt32(houseRows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + (double)FontSizeOffset)) * averageScale);
                             if (ChartVariant != 0 && ChartVariant != 11)
                             {
-                                aisd = (int)((double)aisd * 0.8);
+                                CurrentFontSize = (int)((double)CurrentFontSize * 0.8);
                             }
-                            position = CalculatePopulationOffset(Convert.ToInt32(houseRows[AltCounter]["X"]), Convert.ToInt32(houseRows[AltCounter]["Y"]), houseRows[AltCounter]["Align"].ToString(), fontSize, text.Length, ScaleX, aisk, widthScale, heightScale, Convert.ToDouble(houseRows[AltCounter]["Width"]));
+                            position = CalculatePopulationOffset(Convert.ToInt32(houseRows[AltCounter]["X"]), Convert.ToInt32(houseRows[AltCounter]["Y"]), houseRows[AltCounter]["Align"].ToString(), fontSize, text.Length, ScaleX, OriginY, widthScale, heightScale, Convert.ToDouble(houseRows[AltCounter]["Width"]));
                             x = Convert.ToInt32(position[0]);
                             y = Convert.ToInt32(position[1]);
                         }
                         // Planet positions are stored by planet number, not by house.
-                        aips[aipa, 0] = x;
-                        aips[aipa, 1] = y;
+                        PlanetTextPositions[PlanetNo, 0] = x;
+                        PlanetTextPositions[PlanetNo, 1] = y;
                         TextBlock textBlock2 = new TextBlock();
                         // Planet labels carry the bare house index as Uid, while sign labels use a
                         // "tx" prefix, so the two can be told apart.
                         textBlock2.Uid = HouseIndex.ToString();
-                        textBlock2.Text = aion[aipa];
+                        textBlock2.Text = DisplayLabels[PlanetNo];
                         textBlock2.Uid = HouseIndex.ToString();
-                        textBlock2.FontFamily = aisf.TextFamily10;
+                        textBlock2.FontFamily = ChartFonts.TextFamily10;
                         textBlock2.FontSize = planetFontSize;
                         if (houseRows.Length > 0)
                         {
@@ -492,16 +492,16 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
                         {
                             textBlock2.TextAlignment = TextAlignment.Center;
                         }
-                        textBlock2.Foreground = new SolidColorBrush(airi.ColorRampA[aipa]);
+                        textBlock2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
                         Canvas.SetLeft(textBlock2, x);
                         Canvas.SetTop(textBlock2, y);
                         canvas.Children.Add(textBlock2);
                     }
                     // Advances to the sign of the next house, wrapping 13 back to 1.
-                    aipd++;
-                    if (aipd > 12)
+                    HouseSign++;
+                    if (HouseSign > 12)
                     {
-                        aipd -= 12;
+                        HouseSign -= 12;
                     }
                 }
                 aiti.Children.Add(canvas);
@@ -522,8 +522,8 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
         try
         {
             LoadChartLabels();
-            aips = new int[13, 2];
-            aipt = new int[12, 2];
+            PlanetTextPositions = new int[13, 2];
+            HouseTextPositions = new int[12, 2];
             aiti.Background = null;
             aiti.Children.Clear();
             string chartType = "North Indian";
@@ -557,11 +557,11 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
             // fill.
             if (UseAltTheme)
             {
-                airi = GlobalState.DefaultScheme;
+                ColorScheme = GlobalState.DefaultScheme;
             }
             else
             {
-                airi = GlobalState.FontScheme;
+                ColorScheme = GlobalState.FontScheme;
             }
             string sql = "";
             string extension = "";
@@ -605,11 +605,11 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
             aitg.Background = null;
             if (ChartStyleName.StartsWith("Black"))
             {
-                aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+                ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
             }
             else
             {
-                aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
+                ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
             }
             if (extension != "")
             {
@@ -636,28 +636,28 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
             double widthScale = 1.0;
             double heightScale = 1.0;
             // BorderW and BorderH are the border design's own size; every inner measurement below
-            // is mapped by aish / BorderW and aisi / BorderH.
+            // is mapped by DesignWidth / BorderW and DesignHeight / BorderH.
             double borderWidth = Convert.ToDouble(dataTable.Rows[0]["BorderW"]);
             double borderHeight = Convert.ToDouble(dataTable.Rows[0]["BorderH"]);
-            // For example, aish 600 over a BorderW of 400 gives 1.5, so an InnerX of 40 places
+            // For example, DesignWidth 600 over a BorderW of 400 gives 1.5, so an InnerX of 40 places
             // aiti at 60.
-            widthScale = aish / borderWidth;
-            heightScale = aisi / borderHeight;
-            aitg.Width = aish;
-            aitg.Height = aisi;
+            widthScale = DesignWidth / borderWidth;
+            heightScale = DesignHeight / borderHeight;
+            aitg.Width = DesignWidth;
+            aitg.Height = DesignHeight;
             // Offsets are reset to 0 because aiti is itself moved to the inner origin just below.
-            aist = 0.0;
-            aisu = 0.0;
-            aisv = Convert.ToDouble(dataTable.Rows[0]["InnerW"]) * widthScale;
-            aisw = Convert.ToDouble(dataTable.Rows[0]["InnerH"]) * heightScale;
+            DesignOffsetX = 0.0;
+            DesignOffsetY = 0.0;
+            InnerWidth = Convert.ToDouble(dataTable.Rows[0]["InnerW"]) * widthScale;
+            InnerHeight = Convert.ToDouble(dataTable.Rows[0]["InnerH"]) * heightScale;
             Canvas.SetTop(aiti, Convert.ToDouble(dataTable.Rows[0]["InnerY"]) * heightScale);
             Canvas.SetLeft(aiti, Convert.ToDouble(dataTable.Rows[0]["InnerX"]) * widthScale);
-            aiti.Width = aisv;
-            aiti.Height = aisw;
-            // The font height is scaled by BorderScale rather than aisi, so label size does not
+            aiti.Width = InnerWidth;
+            aiti.Height = InnerHeight;
+            // The font height is scaled by BorderScale rather than DesignHeight, so label size does not
             // follow the on-screen height of the chart.
             double innerFontHeight = Convert.ToDouble(dataTable.Rows[0]["InnerH"]) * (BorderScale / borderHeight);
-            DrawChart2(chartType, aisv, aisw, innerFontHeight);
+            DrawChart2(chartType, InnerWidth, InnerHeight, innerFontHeight);
         }
         catch (Exception ex)
         {

@@ -21,7 +21,7 @@ namespace Horoscope
 				// The design rows are loaded into GlobalState.SingleChartDesignTable, and
 				// everything below reads that shared table, so it reflects this call's designName
 				// and basedesignName.
-				GlobalState.LoadSingleChartDesign(basedesignName, designName, airm, aiom);
+				GlobalState.LoadSingleChartDesign(basedesignName, designName, ChartStyleNo, ChartTypeCode);
                 double widthRatio = 1, heightRatio = 1, CusRatio = 1;
                 if (GlobalState.SingleChartDesignTable.Rows.Count > 0)
                 {
@@ -77,103 +77,103 @@ namespace Horoscope
                         }
                         else if (GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() == "Rect")
                         {
-                            aisy = new Rectangle();
-                            aisy.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
+                            DrawnRectangle = new Rectangle();
+                            DrawnRectangle.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
                             // The stored corners may come in either order, so the smaller X and Y
                             // become the top-left corner and Width/Height use absolute
                             // differences.
-                            if (_LastX < _LastX1) Canvas.SetLeft(aisy, _LastX); else Canvas.SetLeft(aisy, _LastX1);
-                            if (_LastY < _LastY1) Canvas.SetTop(aisy, _LastY); else Canvas.SetTop(aisy, _LastY1);
-                            aisy.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["Polygon"]));//회전각도
-                            aisy.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
-                            aisy.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
-                            aisy.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
-                            aisy.Width = Math.Abs(_LastX1 - _LastX);
-                            aisy.Height = Math.Abs(_LastY1 - _LastY);
-                            chart.Children.Add(aisy);
+                            if (_LastX < _LastX1) Canvas.SetLeft(DrawnRectangle, _LastX); else Canvas.SetLeft(DrawnRectangle, _LastX1);
+                            if (_LastY < _LastY1) Canvas.SetTop(DrawnRectangle, _LastY); else Canvas.SetTop(DrawnRectangle, _LastY1);
+                            DrawnRectangle.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["Polygon"]));//회전각도
+                            DrawnRectangle.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
+                            DrawnRectangle.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
+                            DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
+                            DrawnRectangle.Width = Math.Abs(_LastX1 - _LastX);
+                            DrawnRectangle.Height = Math.Abs(_LastY1 - _LastY);
+                            chart.Children.Add(DrawnRectangle);
                         }
                         else if (GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() == "FRect")
                         {
-                            aisy = new Rectangle();
-                            aisy.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
+                            DrawnRectangle = new Rectangle();
+                            DrawnRectangle.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
                             // Filled variants use LineColor for both Fill and Stroke, so the
                             // outline matches the fill.
-                            aisy.Fill = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());//채우기 색상
-                            if (_LastX < _LastX1) Canvas.SetLeft(aisy, _LastX); else Canvas.SetLeft(aisy, _LastX1);
-                            if (_LastY < _LastY1) Canvas.SetTop(aisy, _LastY); else Canvas.SetTop(aisy, _LastY1);
-                            aisy.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount][
+                            DrawnRectangle.Fill = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());//채우기 색상
+                            if (_LastX < _LastX1) Canvas.SetLeft(DrawnRectangle, _LastX); else Canvas.SetLeft(DrawnRectangle, _LastX1);
+                            if (_LastY < _LastY1) Canvas.SetTop(DrawnRectangle, _LastY); else Canvas.SetTop(DrawnRectangle, _LastY1);
+                            DrawnRectangle.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount][
                                                                     "Polygon"]));//회전각도
-                            aisy.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
-                            aisy.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
-                            aisy.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
-                            aisy.Width = Math.Abs(_LastX1 - _LastX);
-                            aisy.Height = Math.Abs(_LastY1 - _LastY);
-                            chart.Children.Add(aisy);
+                            DrawnRectangle.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
+                            DrawnRectangle.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
+                            DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
+                            DrawnRectangle.Width = Math.Abs(_LastX1 - _LastX);
+                            DrawnRectangle.Height = Math.Abs(_LastY1 - _LastY);
+                            chart.Children.Add(DrawnRectangle);
                         }
                         else if (GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() == "Circle")
                         {
-                            aita = new Ellipse();
-                            aita.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
-                            if (_LastX < _LastX1) Canvas.SetLeft(aita, _LastX); else Canvas.SetLeft(aita, _LastX1);
-                            if (_LastY < _LastY1) Canvas.SetTop(aita, _LastY); else Canvas.SetTop(aita, _LastY1);
-                            aita.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["Polygon"]));//회전각도
-                            aita.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
-                            aita.Width = Math.Abs(_LastX1 - _LastX);
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
+                            if (_LastX < _LastX1) Canvas.SetLeft(DrawnEllipse, _LastX); else Canvas.SetLeft(DrawnEllipse, _LastX1);
+                            if (_LastY < _LastY1) Canvas.SetTop(DrawnEllipse, _LastY); else Canvas.SetTop(DrawnEllipse, _LastY1);
+                            DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["Polygon"]));//회전각도
+                            DrawnEllipse.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
+                            DrawnEllipse.Width = Math.Abs(_LastX1 - _LastX);
                             // Circle height is taken from the X span, not the Y span, so a circle
                             // stays round even when widthRatio and heightRatio differ; its top
                             // still comes from the Y coordinates.
-                            aita.Height = Math.Abs(_LastX1 - _LastX);
-                            chart.Children.Add(aita);
+                            DrawnEllipse.Height = Math.Abs(_LastX1 - _LastX);
+                            chart.Children.Add(DrawnEllipse);
                         }
                         else if (GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() == "FCircle")
                         {
-                            aita = new Ellipse();
-                            aita.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
-                            aita.Fill = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());//채우기 색상
-                            if (_LastX < _LastX1) Canvas.SetLeft(aita, _LastX); else Canvas.SetLeft(aita, _LastX1);
-                            if (_LastY < _LastY1) Canvas.SetTop(aita, _LastY); else Canvas.SetTop(aita, _LastY1);
-                            aita.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["Polygon"]));//회전각도
-                            aita.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
-                            aita.Width = Math.Abs(_LastX1 - _LastX);
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
+                            DrawnEllipse.Fill = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());//채우기 색상
+                            if (_LastX < _LastX1) Canvas.SetLeft(DrawnEllipse, _LastX); else Canvas.SetLeft(DrawnEllipse, _LastX1);
+                            if (_LastY < _LastY1) Canvas.SetTop(DrawnEllipse, _LastY); else Canvas.SetTop(DrawnEllipse, _LastY1);
+                            DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["Polygon"]));//회전각도
+                            DrawnEllipse.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
+                            DrawnEllipse.Width = Math.Abs(_LastX1 - _LastX);
                             // Same as Circle: height copies the X span so the filled circle keeps
                             // equal width and height.
-                            aita.Height = Math.Abs(_LastX1 - _LastX);
-                            chart.Children.Add(aita);
+                            DrawnEllipse.Height = Math.Abs(_LastX1 - _LastX);
+                            chart.Children.Add(DrawnEllipse);
                         }
                         else if (GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() == "Oval")
                         {
-                            aita = new Ellipse();
-                            aita.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
-                            if (_LastX < _LastX1) Canvas.SetLeft(aita, _LastX); else Canvas.SetLeft(aita, _LastX1);
-                            if (_LastY < _LastY1) Canvas.SetTop(aita, _LastY); else Canvas.SetTop(aita, _LastY1);
-                            aita.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["Polygon"]));//회전각도
-                            aita.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
-                            aita.Width = Math.Abs(_LastX1 - _LastX);
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
+                            if (_LastX < _LastX1) Canvas.SetLeft(DrawnEllipse, _LastX); else Canvas.SetLeft(DrawnEllipse, _LastX1);
+                            if (_LastY < _LastY1) Canvas.SetTop(DrawnEllipse, _LastY); else Canvas.SetTop(DrawnEllipse, _LastY1);
+                            DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["Polygon"]));//회전각도
+                            DrawnEllipse.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
+                            DrawnEllipse.Width = Math.Abs(_LastX1 - _LastX);
                             // Unlike Circle, Oval uses the Y span for height, so it stretches with
                             // heightRatio independently of width.
-                            aita.Height = Math.Abs(_LastY1 - _LastY);
-                            chart.Children.Add(aita);
+                            DrawnEllipse.Height = Math.Abs(_LastY1 - _LastY);
+                            chart.Children.Add(DrawnEllipse);
                         }
                         else if (GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() == "FOval")
                         {
-                            aita = new Ellipse();
-                            aita.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
-                            aita.Fill = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());//채우기 색상
-                            if (_LastX < _LastX1) Canvas.SetLeft(aita, _LastX); else Canvas.SetLeft(aita, _LastX1);
-                            if (_LastY < _LastY1) Canvas.SetTop(aita, _LastY); else Canvas.SetTop(aita, _LastY1);
-                            aita.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["Polygon"]));//회전각도
-                            aita.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
-                            aita.Width = Math.Abs(_LastX1 - _LastX);
-                            aita.Height = Math.Abs(_LastY1 - _LastY);
-                            chart.Children.Add(aita);
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();
+                            DrawnEllipse.Fill = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());//채우기 색상
+                            if (_LastX < _LastX1) Canvas.SetLeft(DrawnEllipse, _LastX); else Canvas.SetLeft(DrawnEllipse, _LastX1);
+                            if (_LastY < _LastY1) Canvas.SetTop(DrawnEllipse, _LastY); else Canvas.SetTop(DrawnEllipse, _LastY1);
+                            DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["Polygon"]));//회전각도
+                            DrawnEllipse.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
+                            DrawnEllipse.Width = Math.Abs(_LastX1 - _LastX);
+                            DrawnEllipse.Height = Math.Abs(_LastY1 - _LastY);
+                            chart.Children.Add(DrawnEllipse);
                         }
                         else if (GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() == "Poly")
                         {
@@ -187,8 +187,8 @@ namespace Horoscope
                             double _LastbX1 = Convert.ToDouble(arr1[2]) * widthRatio;//베지어 곡선 두번째 컨트롤 포인트 X좌표
                             double _LastbY = Convert.ToDouble(arr1[1]) * heightRatio;//베지어 곡선 첫번째 컨트롤 포인트 Y좌표
                             double _LastbY1 = Convert.ToDouble(arr1[3]) * heightRatio;//베지어 곡선 두번째 컨트롤 포인트 Y좌표
-                            aitc = new Path();
-                            aitc.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();//Path에 이름 지정하기
+                            DrawnPath = new Path();
+                            DrawnPath.Name = GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString() + GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectSeq"].ToString();//Path에 이름 지정하기
                             PathFigure myPathFigure = new PathFigure();
                             myPathFigure.StartPoint = new Point(Convert.ToDouble(_LastX), Convert.ToDouble(_LastY));//베지어 곡선의 시작점의 _LastX와 _LastY로 지정
                             BezierSegment bezierSegment = new BezierSegment();
@@ -198,18 +198,18 @@ namespace Horoscope
                             myPathFigure.Segments.Add(bezierSegment);
                             PathGeometry myPathGeometry = new PathGeometry();
                             myPathGeometry.Figures.Add(myPathFigure);
-                            aitc.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
-                            aitc.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
-                            aitc.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
-                            aitc.Data = myPathGeometry;
-                            chart.Children.Add(aitc);
+                            DrawnPath.Stroke = this.GetChartBrush(GlobalState.SingleChartDesignTable.Rows[intCount]["LineColor"].ToString());
+                            DrawnPath.StrokeThickness = Convert.ToDouble(GlobalState.SingleChartDesignTable.Rows[intCount]["LineWidth"].ToString()) * CusRatio;
+                            DrawnPath.StrokeDashArray = GlobalState.GetDashArray(GlobalState.SingleChartDesignTable.Rows[intCount]["LineStyle"].ToString());
+                            DrawnPath.Data = myPathGeometry;
+                            chart.Children.Add(DrawnPath);
                         }
                         else if (GlobalState.SingleChartDesignTable.Rows[intCount]["ObjectName"].ToString().StartsWith("Img-") == true)
                         {
                             ImageBrush ImageBrush1 = new ImageBrush();
-                            // The image URI is aiqu with ImgName appended directly, so aiqu must
+                            // The image URI is ChartImageFolder with ImgName appended directly, so ChartImageFolder must
                             // already end with whatever separator the path needs.
-                            ImageBrush1.ImageSource = new BitmapImage(new Uri(aiqu + GlobalState.SingleChartDesignTable.Rows[intCount]["ImgName"].ToString()));
+                            ImageBrush1.ImageSource = new BitmapImage(new Uri(ChartImageFolder + GlobalState.SingleChartDesignTable.Rows[intCount]["ImgName"].ToString()));
                             chart.Background = ImageBrush1;
                         }
 

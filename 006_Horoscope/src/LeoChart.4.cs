@@ -22,93 +22,93 @@ namespace Horoscope
             double scale, scaley;
             try
             {
-                aiom = chartType;
+                ChartTypeCode = chartType;
                 LoadChartArray();
 
-                // For type 62 the chart array is loaded again with aiom at 0 before aiom is set
-                // back. Planet houses in aiod then come from that load, while cusp houses come
+                // For type 62 the chart array is loaded again with ChartTypeCode at 0 before ChartTypeCode is set
+                // back. Planet houses in PlanetSignCodes then come from that load, while cusp houses come
                 // from HouseSequence.
                 if (chartType == 62)
                 {
-                    aiom = 0;
+                    ChartTypeCode = 0;
                     LoadChartArray();
                 }
-                aiom = chartType;
+                ChartTypeCode = chartType;
                 LoadChartLabels();
 
                 // Design-table coordinates are scaled to the control separately on each axis. For
-                // example, aisv of 600 over aisr of 300 gives scale 2.
-                scale = aisv / aisr;
-                scaley = aisw / aiss;
+                // example, InnerWidth of 600 over DesignChartWidth of 300 gives scale 2.
+                scale = InnerWidth / DesignChartWidth;
+                scaley = InnerHeight / DesignChartHeight;
 
-                // ScaleX and aisk are turned from design origins into control pixels by adding the
-                // offsets aist and aisu. The statements change them in place, so running them
+                // ScaleX and OriginY are turned from design origins into control pixels by adding the
+                // offsets DesignOffsetX and DesignOffsetY. The statements change them in place, so running them
                 // twice per draw would scale them twice.
-                ScaleX = aist + ScaleX * scale;
-                aisk = aisu + aisk * scaley;
+                ScaleX = DesignOffsetX + ScaleX * scale;
+                OriginY = DesignOffsetY + OriginY * scaley;
                 int x1 = 0;
                 int y1 = 0;
                 string txt;
                 string txtTemp = "";
-                aips = new int[13, 2];
-                aipt = new int[12, 2];
+                PlanetTextPositions = new int[13, 2];
+                HouseTextPositions = new int[12, 2];
                 // szx is the mean of the two axis scales and sizes every font, so text stays in
                 // proportion when the control is stretched unevenly. Scales of 2 and 1 give 1.5.
                 double szx = (scale + scaley) / 2;
                 aitd = szx;
-                int firsttextwidth = Convert.ToInt32(aisf.TextSize10 - GlobalState.BitFieldWidth + aisa);
-                aisd = (int)aisf.TextSize10;
+                int firsttextwidth = Convert.ToInt32(ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset);
+                CurrentFontSize = (int)ChartFonts.TextSize10;
                 if (ChartVariant != 0 && ChartVariant != 11)
-                    aisd = (int)(aisf.TextSize10 - 5);
-                aisd = aisd + aisa;
-                aisd = (int)(aisd * szx);
+                    CurrentFontSize = (int)(ChartFonts.TextSize10 - 5);
+                CurrentFontSize = CurrentFontSize + FontSizeOffset;
+                CurrentFontSize = (int)(CurrentFontSize * szx);
                 firsttextwidth = (int)(firsttextwidth * szx);
-                // aipi is the highest planet index counted into a house. It changes by package
-                // type and mode, and the planet loops run over 1..aipi, or over 0..aipi when the
+                // LastPlanetNo is the highest planet index counted into a house. It changes by package
+                // type and mode, and the planet loops run over 1..LastPlanetNo, or over 0..LastPlanetNo when the
                 // ascendant is included.
                 if (GlobalFunction.gPackageType == 3)
                 {
-                    aipi = 10;
+                    LastPlanetNo = 10;
                 }
-                else if (aiom == 81 || GlobalFunction.OptUNP)
+                else if (ChartTypeCode == 81 || GlobalFunction.OptUNP)
                 {
-                    aipi = 12;
+                    LastPlanetNo = 12;
                 }
-                else if (aiom == 82)
+                else if (ChartTypeCode == 82)
                 {
-                    aipi = 10;
+                    LastPlanetNo = 10;
                 }
                 else
                 {
-                    aipi = 9;
+                    LastPlanetNo = 9;
                 }
-                // aion is copied from BaseLabels so that slot 10 can be replaced for package type
+                // DisplayLabels is copied from BaseLabels so that slot 10 can be replaced for package type
                 // 3 without changing the base labels.
                 for (HouseIndex = 0; HouseIndex < 13; HouseIndex++)
                 {
-                    aion[HouseIndex] = BaseLabels[HouseIndex];
+                    DisplayLabels[HouseIndex] = BaseLabels[HouseIndex];
                 }
                 if (GlobalFunction.gPackageType == 3)
                 {
-                    AscendantName = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroMunthaNm"), ref aisg)[0];
-                    aion[10] = AscendantName;
+                    AscendantName = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroMunthaNm"), ref LanguageResources)[0];
+                    DisplayLabels[10] = AscendantName;
                 }
                 else
                 {
-                    aion[10] = BaseLabels[10];
+                    DisplayLabels[10] = BaseLabels[10];
                 }
-                aioh = chartStyle;
-                // aipd is the house the first pass starts from. For type 62 it is the first cusp's
-                // house; otherwise it is the house of entry 0 in aiod.
-                if (aiom == 62)
+                ActiveStyleCode = chartStyle;
+                // HouseSign is the house the first pass starts from. For type 62 it is the first cusp's
+                // house; otherwise it is the house of entry 0 in PlanetSignCodes.
+                if (ChartTypeCode == 62)
                 {
-                    aipd = HouseSequence[1];
+                    HouseSign = HouseSequence[1];
                 }
                 else
                 {
-                    aipd = aiod[0];
+                    HouseSign = PlanetSignCodes[0];
                 }
-                CenterY = aipd;
+                CenterY = HouseSign;
                 AltCounter = 0;
                 Cursor = 0;
                 aipr = HouseSequence[1];
@@ -138,65 +138,65 @@ namespace Horoscope
                 // the end of a pass, wrapping 13 to 1.
                 for (HouseIndex = 0; HouseIndex < 12; HouseIndex++)
                 {
-                    // aipp counts the labels that share this house. It picks the design row set
+                    // PopulationBase counts the labels that share this house. It picks the design row set
                     // with the matching Population.
-                    aipp = 0;
+                    PopulationBase = 0;
                     // Modes 70 and above, except 81 and 82, skip counting and always use a
                     // population of 2.
-                    if (aiom < 70 || aiom == 81 || aiom == 82)
+                    if (ChartTypeCode < 70 || ChartTypeCode == 81 || ChartTypeCode == 82)
                     {
-                        if (aiom == 62)
+                        if (ChartTypeCode == 62)
                         {
-                            for (aipa = 1; aipa <= aipi; aipa++)
+                            for (PlanetNo = 1; PlanetNo <= LastPlanetNo; PlanetNo++)
                             {
-                                if (aiod[aipa] == CenterY)
+                                if (PlanetSignCodes[PlanetNo] == CenterY)
                                 {
-                                    aipp = aipp + 1;
+                                    PopulationBase = PopulationBase + 1;
                                 }
                             }
                         }
-                        else if (aioh == 2 || aioh == 3)
+                        else if (ActiveStyleCode == 2 || ActiveStyleCode == 3)
                         {
-                            // Styles 2 and 3 start at index 0, so entry 0 of aiod is counted as a
+                            // Styles 2 and 3 start at index 0, so entry 0 of PlanetSignCodes is counted as a
                             // member of the house as well.
-                            for (aipa = 0; aipa <= aipi; aipa++)
+                            for (PlanetNo = 0; PlanetNo <= LastPlanetNo; PlanetNo++)
                             {
-                                if (aiod[aipa] == CenterY)
+                                if (PlanetSignCodes[PlanetNo] == CenterY)
                                 {
-                                    aipp = aipp + 1;
+                                    PopulationBase = PopulationBase + 1;
                                 }
                             }
                         }
                         else
                         {
-                            for (aipa = 1; aipa <= aipi; aipa++)
+                            for (PlanetNo = 1; PlanetNo <= LastPlanetNo; PlanetNo++)
                             {
-                                if (aiod[aipa] == aipd)
+                                if (PlanetSignCodes[PlanetNo] == HouseSign)
                                 {
-                                    aipp = aipp + 1;
+                                    PopulationBase = PopulationBase + 1;
                                 }
                             }
                         }
                     }
                     else
                     {
-                        aipp = 2;
+                        PopulationBase = 2;
                     }
 
-                    // aipa is reused as the write position while the id and cs arrays are filled,
+                    // PlanetNo is reused as the write position while the id and cs arrays are filled,
                     // so it must start at 0 on each pass.
-                    aipa = 0;
+                    PlanetNo = 0;
                     AltCounter = 0;
 
-                    if (aiom == 62)
+                    if (ChartTypeCode == 62)
                     {
-                        if (airg == null)
+                        if (CuspCalculator == null)
                         {
-                            airg = new House_KP();
+                            CuspCalculator = new House_KP();
                         }
                         // Cusp degrees (airf) are fetched again on every house pass. Only the airf
                         // values are read below.
-                        airg.CallCuspCalc(out aira, out airf, out CuspRulers, out airc, out aird, out aire);
+                        CuspCalculator.CallCuspCalc(out aira, out airf, out CuspRulers, out airc, out aird, out aire);
 
                         ht = new Hashtable();
                         // Cusps are keyed 13..24 and planets 1..12 in one Hashtable, so a key
@@ -206,7 +206,7 @@ namespace Horoscope
                         {
                             if (aipr == HouseSequence[TopPadding])
                             {
-                                aipp = aipp + 1;
+                                PopulationBase = PopulationBase + 1;
                                 Cursor = Cursor + 1;
                                 if (Cursor > 12)
                                     Cursor = Cursor - 12;
@@ -216,9 +216,9 @@ namespace Horoscope
                                 ht.Add(TopPadding + 12, airf[TopPadding]);
                             }
                         }
-                        for (TopPadding = 1; TopPadding <= aipi; TopPadding++)
+                        for (TopPadding = 1; TopPadding <= LastPlanetNo; TopPadding++)
                         {
-                            if (aiod[TopPadding] == CenterY)
+                            if (PlanetSignCodes[TopPadding] == CenterY)
                             {
                                 ht.Add(TopPadding, dp[TopPadding]);
                             }
@@ -232,43 +232,43 @@ namespace Horoscope
                         {
                             if (ht.ContainsKey(i) == true)
                             {
-                                cs[aipa] = Convert.ToDouble(ht[i]);
-                                id[aipa] = i;
-                                aipa = aipa + 1;
+                                cs[PlanetNo] = Convert.ToDouble(ht[i]);
+                                id[PlanetNo] = i;
+                                PlanetNo = PlanetNo + 1;
                             }
                         }
-                        aipa = 0;
+                        PlanetNo = 0;
                         // A selection-style exchange sort puts labels in order of rising degree
                         // within the sign. The id array moves in step with cs so each degree keeps
                         // its label. Equal degrees keep their scan order.
                         for (int i = 0; i < ht.Count; i++)
                         {
-                            aipa = i + 1;
-                            while (aipa < ht.Count)
+                            PlanetNo = i + 1;
+                            while (PlanetNo < ht.Count)
                             {
-                                if (cs[i] > cs[aipa])
+                                if (cs[i] > cs[PlanetNo])
                                 {
                                     d = cs[i];
-                                    cs[i] = cs[aipa];
-                                    cs[aipa] = d;
+                                    cs[i] = cs[PlanetNo];
+                                    cs[PlanetNo] = d;
                                     t = id[i];
-                                    id[i] = id[aipa];
-                                    id[aipa] = t;
+                                    id[i] = id[PlanetNo];
+                                    id[PlanetNo] = t;
                                 }
-                                aipa = aipa + 1;
+                                PlanetNo = PlanetNo + 1;
                             }
                         }
-                        aipa = 0;
+                        PlanetNo = 0;
                         // If the design table has no layout for the exact label count, the count
                         // is raised until a row set is found, up to 14 extra. When none is found,
                         // datar is empty and every label is placed at 0,0.
                         do
                         {
-                            datar = GlobalState.DesignLookupPopTable.Select("HouseNo=" + aipr + " and Population=" + (aipp + aipa) + " and LanguageCode=" + PlainsH, "PopulationNo ASC");
+                            datar = GlobalState.DesignLookupPopTable.Select("HouseNo=" + aipr + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + PlainsH, "PopulationNo ASC");
                             if (datar.Length != 0)
                                 break;
-                            aipa = aipa + 1;
-                        } while (aipa < 15);
+                            PlanetNo = PlanetNo + 1;
+                        } while (PlanetNo < 15);
                         AltCounter = 0;
                         ds = datar.Length;
 
@@ -314,46 +314,46 @@ namespace Horoscope
                             if (id[TopPadding] <= 12)
                             {
                                 AltCounter = slots[TopPadding];
-                                txtTemp = aion[id[TopPadding]];
+                                txtTemp = DisplayLabels[id[TopPadding]];
                                 x1 = 0;
                                 y1 = 0;
                                 if (datar.Length > 0)
                                 {
                                     // Font sizes are the row's FontSize plus the theme text size
-                                    // adjusted by BitFieldWidth and aisa, then scaled by szx.
+                                    // adjusted by BitFieldWidth and FontSizeOffset, then scaled by szx.
                                     // These values replace the fallback widths worked out before
                                     // the loop.
-                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * szx);
-                                    aisd = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * szx);
+                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
                                     // Variants other than 0 and 11 shrink the secondary font to 80
                                     // percent.
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        aisd = (int)(aisd * 0.8);
-                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, ScaleX, aisk, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.8);
+                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, ScaleX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
                                     x1 = Convert.ToInt32(pos[0]);
                                     y1 = Convert.ToInt32(pos[1]);
                                 }
-                                aips[id[TopPadding], 0] = x1;
-                                aips[id[TopPadding], 1] = y1;
+                                PlanetTextPositions[id[TopPadding], 0] = x1;
+                                PlanetTextPositions[id[TopPadding], 1] = y1;
                                 tb = new TextBlock();
                                 tb.Uid = HouseIndex.ToString();
                                 Run Run1 = new Run(txtTemp);
                                 Run1.FontSize = firsttextwidth;
-                                Run1.FontFamily = aisf.TextFamily10;
+                                Run1.FontFamily = ChartFonts.TextFamily10;
                                 tb.Inlines.Add(Run1);
 
                                 TextBlock tb2 = new TextBlock();
                                 Options.FormatWholeDegrees(cs[TopPadding], out txtTemp);
                                 Run1 = new Run(txtTemp);
-                                // The degree figure is drawn at 60 percent of aisd so it reads as
+                                // The degree figure is drawn at 60 percent of CurrentFontSize so it reads as
                                 // a superscript-like note beside the name.
-                                Run1.FontSize = aisd * 0.6;
-                                Run1.FontFamily = aisf.TextFamily25;
+                                Run1.FontSize = CurrentFontSize * 0.6;
+                                Run1.FontFamily = ChartFonts.TextFamily25;
                                 tb2.Inlines.Add(Run1);
                                 tb2.VerticalAlignment = VerticalAlignment.Bottom;
                                 tb2.TextAlignment = TextAlignment.Center;
 
-                                tb2.Foreground = new SolidColorBrush(airi.ColorRampA[id[TopPadding]]);
+                                tb2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[id[TopPadding]]);
                                 Grid.SetRow(tb2, 1);
                                 Grid.SetColumn(tb2, 2);
                                 hpanel.Children.Add(tb2);
@@ -361,7 +361,7 @@ namespace Horoscope
                                 tb.TextAlignment = TextAlignment.Left;
                                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                                 tb.VerticalAlignment = VerticalAlignment.Center;
-                                tb.Foreground = new SolidColorBrush(airi.ColorRampA[id[TopPadding]]);
+                                tb.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[id[TopPadding]]);
                                 Grid.SetRow(tb, 0);
                                 Grid.SetRowSpan(tb, 2);
                                 Grid.SetColumn(tb, 0);
@@ -398,30 +398,30 @@ namespace Horoscope
                                 y1 = 0;
                                 if (datar.Length > 0)
                                 {
-                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * szx);
-                                    aisd = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * szx);
+                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                        aisd = (int)(aisd * 0.8);
-                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, ScaleX, aisk, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.8);
+                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, ScaleX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
                                     x1 = Convert.ToInt32(pos[0]);
                                     y1 = Convert.ToInt32(pos[1]);
                                 }
                                 // Cusp positions are stored by house pass, and planet positions by
-                                // aipa.
-                                aipt[HouseIndex, 0] = x1;
-                                aipt[HouseIndex, 1] = y1;
+                                // PlanetNo.
+                                HouseTextPositions[HouseIndex, 0] = x1;
+                                HouseTextPositions[HouseIndex, 1] = y1;
                                 tb = new TextBlock();
                                 // The "tx" prefix sets cusp label Uids apart from planet label
                                 // Uids, which hold the bare house index.
                                 tb.Uid = "tx" + HouseIndex.ToString();
                                 Run Run2 = new Run(txt);
-                                Run2.FontSize = aisd;
-                                Run2.FontFamily = aisf.TextFamily25;
+                                Run2.FontSize = CurrentFontSize;
+                                Run2.FontFamily = ChartFonts.TextFamily25;
                                 tb.Inlines.Add(Run2);
                                 tb.TextAlignment = TextAlignment.Left;
                                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                                 tb.VerticalAlignment = VerticalAlignment.Center;
-                                tb.Foreground = new SolidColorBrush(airi.ColorRampA[id[TopPadding] - 12 - 1]);
+                                tb.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[id[TopPadding] - 12 - 1]);
                                 Grid.SetRow(tb, 0);
                                 Grid.SetRowSpan(tb, 2);
                                 Grid.SetColumn(tb, 0);
@@ -430,12 +430,12 @@ namespace Horoscope
                                 TextBlock tb2 = new TextBlock();
                                 Options.FormatWholeDegrees(cs[TopPadding], out txtTemp);
                                 Run2 = new Run(txtTemp);
-                                Run2.FontSize = aisd * 0.6;
-                                Run2.FontFamily = aisf.TextFamily25;
+                                Run2.FontSize = CurrentFontSize * 0.6;
+                                Run2.FontFamily = ChartFonts.TextFamily25;
                                 tb2.Inlines.Add(Run2);
                                 tb2.VerticalAlignment = VerticalAlignment.Bottom;
                                 tb2.TextAlignment = TextAlignment.Center;
-                                tb2.Foreground = new SolidColorBrush(airi.ColorRampA[id[TopPadding] - 12 - 1]);
+                                tb2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[id[TopPadding] - 12 - 1]);
                                 Grid.SetRow(tb2, 1);
                                 Grid.SetColumn(tb2, 2);
                                 hpanel.Children.Add(tb2);
@@ -466,15 +466,15 @@ namespace Horoscope
                         // the counted population.
                         if (HouseIndex > 0)
                         {
-                            aipp = aipp + 1;
+                            PopulationBase = PopulationBase + 1;
                         }
 
                         ht = new Hashtable();
                         // Non-62 modes start at index 0, and the key scan runs 0..24, so index 0
                         // can appear.
-                        for (TopPadding = 0; TopPadding <= aipi; TopPadding++)
+                        for (TopPadding = 0; TopPadding <= LastPlanetNo; TopPadding++)
                         {
-                            if (aiod[TopPadding] == CenterY)
+                            if (PlanetSignCodes[TopPadding] == CenterY)
                             {
                                 ht.Add(TopPadding, dp[TopPadding]);
                             }
@@ -487,36 +487,36 @@ namespace Horoscope
                         {
                             if (ht.ContainsKey(i) == true)
                             {
-                                cs[aipa] = Convert.ToDouble(ht[i]);
-                                id[aipa] = i;
-                                aipa = aipa + 1;
+                                cs[PlanetNo] = Convert.ToDouble(ht[i]);
+                                id[PlanetNo] = i;
+                                PlanetNo = PlanetNo + 1;
                             }
                         }
 
-                        aipa = 0;
+                        PlanetNo = 0;
                         for (int i = 0; i < ht.Count; i++)
                         {
-                            aipa = i + 1;
-                            while (aipa < ht.Count)
+                            PlanetNo = i + 1;
+                            while (PlanetNo < ht.Count)
                             {
-                                if (cs[i] > cs[aipa])
+                                if (cs[i] > cs[PlanetNo])
                                 {
                                     d = cs[i];
-                                    cs[i] = cs[aipa];
-                                    cs[aipa] = d;
+                                    cs[i] = cs[PlanetNo];
+                                    cs[PlanetNo] = d;
                                     t = id[i];
-                                    id[i] = id[aipa];
-                                    id[aipa] = t;
+                                    id[i] = id[PlanetNo];
+                                    id[PlanetNo] = t;
                                 }
-                                aipa = aipa + 1;
+                                PlanetNo = PlanetNo + 1;
                             }
                         }
-                        // popOffset is kept apart from aipa in this branch, so the fallback search
-                        // does not overwrite aipa, which is used below for aips.
+                        // popOffset is kept apart from PlanetNo in this branch, so the fallback search
+                        // does not overwrite PlanetNo, which is used below for PlanetTextPositions.
                         popOffset = 0;
                         do
                         {
-                            datar = GlobalState.DesignLookupPopTable.Select("HouseNo=" + CenterY + " and Population=" + (aipp + popOffset) + " and LanguageCode=" + PlainsH, "PopulationNo ASC");
+                            datar = GlobalState.DesignLookupPopTable.Select("HouseNo=" + CenterY + " and Population=" + (PopulationBase + popOffset) + " and LanguageCode=" + PlainsH, "PopulationNo ASC");
                             if (datar.Length != 0)
                                 break;
                             popOffset = popOffset + 1;
@@ -552,36 +552,36 @@ namespace Horoscope
                             hpanel.ColumnDefinitions[2].Width = new GridLength(1, GridUnitType.Auto);
 
                             AltCounter = slots[TopPadding];
-                            txtTemp = aion[id[TopPadding]];
+                            txtTemp = DisplayLabels[id[TopPadding]];
                             x1 = 0;
                             y1 = 0;
                             if (datar.Length > 0)
                             {
-                                firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * szx);
-                                aisd = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * szx);
+                                firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
+                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                    aisd = (int)(aisd * 0.8);
-                                pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, ScaleX, aisk, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
+                                pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, ScaleX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
                                 x1 = Convert.ToInt32(pos[0]);
                                 y1 = Convert.ToInt32(pos[1]);
                             }
-                            aips[aipa, 0] = x1;
-                            aips[aipa, 1] = y1;
+                            PlanetTextPositions[PlanetNo, 0] = x1;
+                            PlanetTextPositions[PlanetNo, 1] = y1;
                             tb = new TextBlock();
                             tb.Uid = HouseIndex.ToString();
                             Run Run3 = new Run(txtTemp);
                             Run3.FontSize = firsttextwidth;
-                            Run3.FontFamily = aisf.TextFamily10;
+                            Run3.FontFamily = ChartFonts.TextFamily10;
                             tb.Inlines.Add(Run3);
                             TextBlock tb2 = new TextBlock();
                             Options.FormatWholeDegrees(cs[TopPadding], out txtTemp);
                             Run3 = new Run(txtTemp);
-                            Run3.FontSize = aisd * 0.6;
-                            Run3.FontFamily = aisf.TextFamily25;
+                            Run3.FontSize = CurrentFontSize * 0.6;
+                            Run3.FontFamily = ChartFonts.TextFamily25;
                             tb2.Inlines.Add(Run3);
                             tb2.VerticalAlignment = VerticalAlignment.Bottom;
                             tb2.TextAlignment = TextAlignment.Center;
-                            tb2.Foreground = new SolidColorBrush(airi.ColorRampA[id[TopPadding]]);
+                            tb2.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[id[TopPadding]]);
                             Grid.SetRow(tb2, 1);
                             Grid.SetColumn(tb2, 2);
                             hpanel.Children.Add(tb2);
@@ -589,7 +589,7 @@ namespace Horoscope
                             tb.TextAlignment = TextAlignment.Left;
                             tb.HorizontalAlignment = HorizontalAlignment.Left;
                             tb.VerticalAlignment = VerticalAlignment.Center;
-                            tb.Foreground = new SolidColorBrush(airi.ColorRampA[id[TopPadding]]);
+                            tb.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[id[TopPadding]]);
                             Grid.SetRow(tb, 0);
                             Grid.SetRowSpan(tb, 2);
                             Grid.SetColumn(tb, 0);
@@ -620,18 +620,18 @@ namespace Horoscope
                     aipr = aipr + 1;
                     if (aipr > 12)
                         aipr = aipr - 12;
-                    if (aiom == 62)
+                    if (ChartTypeCode == 62)
                     {
-                        // Type 62 moves aipd to the next cusp's house. Past the end of
+                        // Type 62 moves HouseSign to the next cusp's house. Past the end of
                         // HouseSequence it falls to 0.
                         if ((HouseIndex + 2) < HouseSequence.Length)
-                            aipd = HouseSequence[HouseIndex + 2];
+                            HouseSign = HouseSequence[HouseIndex + 2];
                         else
-                            aipd = 0;
+                            HouseSign = 0;
                     }
                     else
                     {
-                        aipd = CenterY;
+                        HouseSign = CenterY;
                     }
 
                 }

@@ -26,24 +26,24 @@ namespace Horoscope
             double fontScale = default;
             try
             {
-                // aiom is saved here and restored after UpdateChartType. For chart type 62 with
-                // airm 2 or 3, the update runs with aiom set to 0, and the layout below still sees
+                // ChartTypeCode is saved here and restored after UpdateChartType. For chart type 62 with
+                // ChartStyleNo 2 or 3, the update runs with ChartTypeCode set to 0, and the layout below still sees
                 // the original value.
-                savedChartType = aiom;
-                if (aiom == 62)
+                savedChartType = ChartTypeCode;
+                if (ChartTypeCode == 62)
                 {
-                    if (airm == 2 || airm == 3)
+                    if (ChartStyleNo == 2 || ChartStyleNo == 3)
                     {
 
-                        aiom = 0;
+                        ChartTypeCode = 0;
                         UpdateChartType();
 
                     }
                 }
-                aiom = savedChartType;
+                ChartTypeCode = savedChartType;
                 // Each of these two tables holds one sign number per planet index 0 to 9. Where a
-                // planet's sign (aiod) matches its entry, a symbol is appended to its annotation.
-                // The tables have only ten entries, so every lookup is guarded by aipa < 10.
+                // planet's sign (PlanetSignCodes) matches its entry, a symbol is appended to its annotation.
+                // The tables have only ten entries, so every lookup is guarded by PlanetNo < 10.
                 firstSigns = new ushort[] { 0, 1, 2, 10, 6, 4, 12, 7, 3, 9 };
                 secondSigns = new ushort[] { 0, 7, 8, 4, 12, 10, 6, 1, 9, 3 };
                 LoadChartLabels();
@@ -54,24 +54,24 @@ namespace Horoscope
                 canvas.Width = System.Math.Abs(width); canvas.Height = System.Math.Abs(height);
                 System.Windows.Controls.Canvas.SetLeft(canvas, left); System.Windows.Controls.Canvas.SetTop(canvas, top);
                 fontScale = 1; double textScale = 1;
-                // scaleLimit is divided by aiss before the comparison below. For example,
-                // scaleLimit 3 with aiss 2 gives a cap of 1.5.
-                scaleLimit = scaleLimit / aiss;
+                // scaleLimit is divided by DesignChartHeight before the comparison below. For example,
+                // scaleLimit 3 with DesignChartHeight 2 gives a cap of 1.5.
+                scaleLimit = scaleLimit / DesignChartHeight;
                 // fontScale is widthFactor capped at scaleLimit. With widthFactor 2 and a cap of
                 // 1.5, fontScale is 1.5, so text stops growing past the cap while positions keep
                 // scaling.
                 fontScale = widthFactor; if (widthFactor > scaleLimit) { fontScale = scaleLimit; }
-                // ScaleX and aisk are fields, and each call builds on their current value. With
-                // aist 10, ScaleX 100 and widthFactor 1.5, ScaleX becomes 160.
-                ScaleX = aist + (ScaleX * widthFactor);
-                aisk = aisu + (aisk * heightFactor);
+                // ScaleX and OriginY are fields, and each call builds on their current value. With
+                // DesignOffsetX 10, ScaleX 100 and widthFactor 1.5, ScaleX becomes 160.
+                ScaleX = DesignOffsetX + (ScaleX * widthFactor);
+                OriginY = DesignOffsetY + (OriginY * heightFactor);
                 System.Data.DataRow[] rows = null;
                 string prefix;
                 string text = "";
                 var posX = 0; var posY = 0;
                 var position = new double[2];
-                aips = new int[13, 2];
-                aipt = new int[12, 2];
+                PlanetTextPositions = new int[13, 2];
+                HouseTextPositions = new int[12, 2];
                 var meanScale = widthFactor;
                 if (heightFactor > widthFactor) { meanScale = heightFactor; }
                 // The scale applied to font sizes is the average of the two factors. For example,
@@ -80,70 +80,70 @@ namespace Horoscope
                 // The starting font sizes are truncated to whole numbers after scaling. These are
                 // only the values used when a house finds no population row; the per-row code
                 // below recomputes them.
-                double fontSize = aisf.TextSize10 - GlobalState.BitFieldWidth + aisa;
-                aisd = (int)aisf.TextSize10;
+                double fontSize = ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset;
+                CurrentFontSize = (int)ChartFonts.TextSize10;
                 // Chart variants other than 0 and 11 start 5 points smaller here, and are reduced
                 // again by 0.8 wherever a row is applied.
                 if (ChartVariant != 0 && ChartVariant != 11)
                 {
-                    aisd = (int)(aisf.TextSize10 - 5);
+                    CurrentFontSize = (int)(ChartFonts.TextSize10 - 5);
                 }
-                aisd += aisa;
-                double baseSize = aisf.TextSize07 + aisa;
-                aisd = (int)(aisd * meanScale);
+                CurrentFontSize += FontSizeOffset;
+                double baseSize = ChartFonts.TextSize07 + FontSizeOffset;
+                CurrentFontSize = (int)(CurrentFontSize * meanScale);
                 fontSize = (int)(fontSize * meanScale);
                 baseSize = (int)(baseSize * meanScale);
-                // aipi is the highest planet index that is scanned. Every planet loop below runs
-                // from 0 or 1 up to and including aipi, so aiod, aion and aips must hold at least
-                // aipi + 1 entries.
+                // LastPlanetNo is the highest planet index that is scanned. Every planet loop below runs
+                // from 0 or 1 up to and including LastPlanetNo, so PlanetSignCodes, DisplayLabels and PlanetTextPositions must hold at least
+                // LastPlanetNo + 1 entries.
                 if (DallaRa.GlobalFunction.gPackageType == 3)
                 {
-                    aipi = 10;
+                    LastPlanetNo = 10;
                 }
-                else if (aiom == 81 || DallaRa.GlobalFunction.OptUNP)
+                else if (ChartTypeCode == 81 || DallaRa.GlobalFunction.OptUNP)
                 {
-                    aipi = 12;
+                    LastPlanetNo = 12;
                 }
-                else if (aiom == 82) { aipi = 10; } else { aipi = 9; }
-                // This copies the 13 base labels into aion. Chart types 81 and 82 overwrite
+                else if (ChartTypeCode == 82) { LastPlanetNo = 10; } else { LastPlanetNo = 9; }
+                // This copies the 13 base labels into DisplayLabels. Chart types 81 and 82 overwrite
                 // individual entries later, while the loop runs.
                 for (HouseIndex = 0; HouseIndex < 13; HouseIndex++)
                 {
 
-                    aion[HouseIndex] = BaseLabels[HouseIndex];
+                    DisplayLabels[HouseIndex] = BaseLabels[HouseIndex];
 
                 }
                 // For package type 3, label 10 is replaced by the first segment of the expanded
                 // "AstroMunthaNm" resource string.
                 if (DallaRa.GlobalFunction.gPackageType == 3)
                 {
-                    AscendantName = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroMunthaNm"), ref aisg)[0];
-                    aion[10] = AscendantName;
+                    AscendantName = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroMunthaNm"), ref LanguageResources)[0];
+                    DisplayLabels[10] = AscendantName;
                 }
                 else
                 {
-                    aion[10] = BaseLabels[10];
+                    DisplayLabels[10] = BaseLabels[10];
                 }
-                // aioh is fixed from airm here, and from then on it chooses the layout branch for
+                // ActiveStyleCode is fixed from ChartStyleNo here, and from then on it chooses the layout branch for
                 // every house.
-                aioh = airm; var textBlock = new System.Windows.Controls.TextBlock();
+                ActiveStyleCode = ChartStyleNo; var textBlock = new System.Windows.Controls.TextBlock();
                 var grid = new System.Windows.Controls.Grid();
                 var infoBlock = new System.Windows.Controls.TextBlock();
-                // aipd is the sign shown in the first house. Chart type 62 takes it from
-                // HouseSequence, and other types take the sign stored in aiod[0]. aipd must be in
-                // the range 1 to 12, because aioo and airi.ColorRampB are read at aipd - 1.
-                if (aiom == 62)
+                // HouseSign is the sign shown in the first house. Chart type 62 takes it from
+                // HouseSequence, and other types take the sign stored in PlanetSignCodes[0]. HouseSign must be in
+                // the range 1 to 12, because NumberLabels and ColorScheme.ColorRampB are read at HouseSign - 1.
+                if (ChartTypeCode == 62)
                 {
-                    aipd = HouseSequence[1];
+                    HouseSign = HouseSequence[1];
                 }
                 else
                 {
-                    aipd = aiod[0];
+                    HouseSign = PlanetSignCodes[0];
                 }
-                // CenterY is the sign of the house being drawn. Planets whose aiod value equals it
+                // CenterY is the sign of the house being drawn. Planets whose PlanetSignCodes value equals it
                 // are placed in that house. It advances by one, wrapping from 12 to 1, after each
                 // house.
-                CenterY = aipd;
+                CenterY = HouseSign;
                 AltCounter = 0;
                 Cursor = 0;
                 // aipr is the house number used to look up rows in the chart-type-62 branches. It
@@ -169,32 +169,32 @@ namespace Horoscope
                 byte languageCode = 0;
                 for (HouseIndex = 0; HouseIndex < 12; HouseIndex++)
                 {
-                    // aipp counts the planets that fall in the current house. Together with an
+                    // PopulationBase counts the planets that fall in the current house. Together with an
                     // offset, it selects the population row set for that house.
-                    aipp = 0;
-                    if ((aiom < 70) || aiom == 81 || aiom == 82)
+                    PopulationBase = 0;
+                    if ((ChartTypeCode < 70) || ChartTypeCode == 81 || ChartTypeCode == 82)
                     {
-                        if (aiom == 62)
+                        if (ChartTypeCode == 62)
                         {
-                            for (aipa = 1; aipa <= aipi; aipa++)
+                            for (PlanetNo = 1; PlanetNo <= LastPlanetNo; PlanetNo++)
                             {
-                                // Chart type 62 starts counting at index 1. The airm 2/3 branch
+                                // Chart type 62 starts counting at index 1. The ChartStyleNo 2/3 branch
                                 // also counts index 0.
-                                if (aiod[aipa] == CenterY) { aipp += 1; }
+                                if (PlanetSignCodes[PlanetNo] == CenterY) { PopulationBase += 1; }
                             }
                         }
-                        else if (aioh == 2 || aioh == 3)
+                        else if (ActiveStyleCode == 2 || ActiveStyleCode == 3)
                         {
-                            for (aipa = 0; aipa <= aipi; aipa++)
+                            for (PlanetNo = 0; PlanetNo <= LastPlanetNo; PlanetNo++)
                             {
-                                if (aiod[aipa] == CenterY) { aipp += 1; }
+                                if (PlanetSignCodes[PlanetNo] == CenterY) { PopulationBase += 1; }
                             }
                         }
                         else
                         {
-                            for (aipa = 1; aipa <= aipi; aipa++)
+                            for (PlanetNo = 1; PlanetNo <= LastPlanetNo; PlanetNo++)
                             {
-                                if (aiod[aipa] == aipd) { aipp += 1; }
+                                if (PlanetSignCodes[PlanetNo] == HouseSign) { PopulationBase += 1; }
                             }
                         }
                     }
@@ -202,16 +202,16 @@ namespace Horoscope
                     {
                         // Chart types 70 and above (except 81 and 82) draw no planets, so they
                         // always use population 2.
-                        aipp = 2;
+                        PopulationBase = 2;
                     }
 
-                    aipa = 0;
+                    PlanetNo = 0;
                     // In this branch, population rows number the house label as row 0 and the
-                    // planets as rows 1 and up, so aipp is raised by one to count the label.
-                    if (aioh == 1 || aioh == 4 || aioh == 5)
+                    // planets as rows 1 and up, so PopulationBase is raised by one to count the label.
+                    if (ActiveStyleCode == 1 || ActiveStyleCode == 4 || ActiveStyleCode == 5)
                     {
-                        aipp += 1;
-                        // This searches for the first population value with rows, starting at aipp
+                        PopulationBase += 1;
+                        // This searches for the first population value with rows, starting at PopulationBase
                         // and trying up to 15 values. If none match, rows is left empty and every
                         // label falls back to position (0, 0) with centered text.
                         do
@@ -220,12 +220,12 @@ namespace Horoscope
 
                             // The filter is built by string concatenation. Every operand is
                             // numeric, so the expression always parses.
-                            rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + (HouseIndex + 1) + " and Population=" + (aipp + aipa) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
+                            rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + (HouseIndex + 1) + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
                             if (rows.Length != 0) { break; }
-                            aipa += 1;
-                        } while (!(aipa >= 15));
+                            PlanetNo += 1;
+                        } while (!(PlanetNo >= 15));
 
-                        text = aioo[aipd - 1];
+                        text = NumberLabels[HouseSign - 1];
 
                         posX = 0; posY = 0;
                         if (rows.Length > 0)
@@ -235,46 +235,46 @@ namespace Horoscope
                             textScale = System.Convert.ToDouble(rows[0]["FontSize"]) / 10 * fontScale;
 
                             // When annotations are shown, both sizes shrink to 90%. Variants other
-                            // than 0 and 11 shrink aisd again to 80%. For example, a row size of
-                            // 10 plus a base of 4 at meanScale 1 gives 14 × 0.9 = 12.6, with aisd
+                            // than 0 and 11 shrink CurrentFontSize again to 80%. For example, a row size of
+                            // 10 plus a base of 4 at meanScale 1 gives 14 × 0.9 = 12.6, with CurrentFontSize
                             // = 12, then 9.
                             if (ShowAspects || ShowPlanets)
                             {
-                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
                                 fontSize *= 0.9;
-                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
-                                aisd = (int)(aisd * 0.9);
+                                CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                 {
-                                    aisd = (int)(aisd * 0.8);
+                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
 
                             }
                             else
                             {
-                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
+                                CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                 {
-                                    aisd = (int)(aisd * 0.8);
+                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
                             }
 
                             position = CalculatePopulationOffset(System.Convert.ToInt32(rows[0]["X"]), System.Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(),
-                                                textScale, text.Length, ScaleX, aisk, widthFactor, heightFactor, System.Convert.ToDouble(rows[0]["Width"]));
+                                                textScale, text.Length, ScaleX, OriginY, widthFactor, heightFactor, System.Convert.ToDouble(rows[0]["Width"]));
 
                             posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                         }
-                        // aipt holds the on-canvas position of each house's label. aips holds the
+                        // HouseTextPositions holds the on-canvas position of each house's label. PlanetTextPositions holds the
                         // position of each planet label.
-                        aipt[HouseIndex, 0] = posX;
-                        aipt[HouseIndex, 1] = posY;
+                        HouseTextPositions[HouseIndex, 0] = posX;
+                        HouseTextPositions[HouseIndex, 1] = posY;
                         textBlock = new System.Windows.Controls.TextBlock();
                         // House labels get a Uid of "tx" followed by the house index. Planet
                         // labels in the same house use the bare index, so the two kinds stay
                         // distinct.
                         textBlock.Uid = "tx" + HouseIndex.ToString();
-                        textBlock.Text = aioo[aipd - 1].ToString();
+                        textBlock.Text = NumberLabels[HouseSign - 1].ToString();
                         if (rows.Length > 0)
                         {
                             ApplyTextLayout(rows[0]["Align"].ToString(), widthFactor, heightFactor, System.Convert.ToDouble(rows[0]["Width"]), System.Convert.ToDouble(rows[0]["Height"]), System.Convert.ToInt32(rows[0]["Angle"]), ref textBlock);
@@ -284,23 +284,23 @@ namespace Horoscope
                             textBlock.TextAlignment = System.Windows.TextAlignment.Center;
                         }
 
-                        // House labels are colored by sign through airi.ColorRampB. Planet labels are
-                        // colored through airi.ColorRampA.
-                        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampB[aipd - 1]);
-                        textBlock.FontFamily = aisf.TextFamily25;
-                        textBlock.FontSize = aisd;
+                        // House labels are colored by sign through ColorScheme.ColorRampB. Planet labels are
+                        // colored through ColorScheme.ColorRampA.
+                        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampB[HouseSign - 1]);
+                        textBlock.FontFamily = ChartFonts.TextFamily25;
+                        textBlock.FontSize = CurrentFontSize;
                         System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                         System.Windows.Controls.Canvas.SetTop(textBlock, posY);
                         canvas.Children.Add(textBlock);
 
-                        if (((aiom < 70) || aiom == 81 || aiom == 82))
+                        if (((ChartTypeCode < 70) || ChartTypeCode == 81 || ChartTypeCode == 82))
                         {
                             AltCounter = 0;
-                            // The same planet scan as the counting loop above (from 1 to aipi)
-                            // runs again here, so the number of planets drawn matches aipp.
-                            for (aipa = 1; aipa <= aipi; aipa++)
+                            // The same planet scan as the counting loop above (from 1 to LastPlanetNo)
+                            // runs again here, so the number of planets drawn matches PopulationBase.
+                            for (PlanetNo = 1; PlanetNo <= LastPlanetNo; PlanetNo++)
                             {
-                                if (aiod[aipa] == CenterY)
+                                if (PlanetSignCodes[PlanetNo] == CenterY)
                                 {
 
                                     // The grid has three columns: the planet glyph spanning both
@@ -338,23 +338,23 @@ namespace Horoscope
                                     // This is also why a position is read only when rows.Length >
                                     // 1.
                                     AltCounter += 1;
-                                    // Chart types 81 and 82 replace the planet's label in aion as
+                                    // Chart types 81 and 82 replace the planet's label in DisplayLabels as
                                     // it is drawn. The replacement persists for later houses and
                                     // later calls.
-                                    if (aiom == 81)
+                                    if (ChartTypeCode == 81)
                                     {
-                                        aion[aipa] = airs[aipa - 1];
+                                        DisplayLabels[PlanetNo] = ArudhaNames[PlanetNo - 1];
                                     }
-                                    else if (aiom == 82)
+                                    else if (ChartTypeCode == 82)
                                     {
-                                        aion[aipa] = aior[aipa];
+                                        DisplayLabels[PlanetNo] = aior[PlanetNo];
                                     }
                                     // For chart type 65, the planet label is prefixed with "-"
                                     // when GetPlanetSign2 returns 0 and with "+" when it returns
                                     // 2. Any other result gives no prefix.
-                                    prefix = ""; if (aiom == 65)
+                                    prefix = ""; if (ChartTypeCode == 65)
                                     {
-                                        AspectCode = GetPlanetSign2(aipa);
+                                        AspectCode = GetPlanetSign2(PlanetNo);
                                         if (AspectCode == 0)
                                         {
                                             prefix += "-";
@@ -365,7 +365,7 @@ namespace Horoscope
                                         }
                                     }
 
-                                    text = aion[aipa];
+                                    text = DisplayLabels[PlanetNo];
 
                                     posX = 0; posY = 0;
                                     if (rows.Length > 1)
@@ -374,34 +374,34 @@ namespace Horoscope
 
                                         if (ShowAspects == true || ShowPlanets == true)
                                         {
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
                                             fontSize *= 0.9;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
-                                            aisd = (int)(aisd * 0.9);
+                                            CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                            CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
-                                                aisd = (int)(aisd * 0.8);
+                                                CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
                                         }
                                         else
                                         {
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
+                                            CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
-                                                aisd = (int)(aisd * 0.8);
+                                                CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
                                         }
 
 
                                         position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, aisk,
+                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
                                                     widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                         posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                                     }
-                                    aips[aipa, 0] = posX;
-                                    aips[aipa, 1] = posY;
+                                    PlanetTextPositions[PlanetNo, 0] = posX;
+                                    PlanetTextPositions[PlanetNo, 1] = posY;
                                     textBlock = new System.Windows.Controls.TextBlock();
                                     textBlock.Uid = HouseIndex.ToString();
 
@@ -410,11 +410,11 @@ namespace Horoscope
                                     var run = new System.Windows.Documents.Run(prefix);
                                     run.FontSize = fontSize * 0.75;
                                     run.BaselineAlignment = System.Windows.BaselineAlignment.Center;
-                                    run.FontFamily = aisf.TextFamily25;
+                                    run.FontFamily = ChartFonts.TextFamily25;
                                     textBlock.Inlines.Add(run);
-                                    run = new System.Windows.Documents.Run(aion[aipa]);
+                                    run = new System.Windows.Documents.Run(DisplayLabels[PlanetNo]);
                                     run.FontSize = fontSize;
-                                    run.FontFamily = aisf.TextFamily10;
+                                    run.FontFamily = ChartFonts.TextFamily10;
                                     textBlock.Inlines.Add(run);
 
                                     if (ShowAspects == true || ShowPlanets == true)
@@ -424,18 +424,18 @@ namespace Horoscope
                                             infoBlock = new System.Windows.Controls.TextBlock();
 
                                             // The Retro and Combust values are cast to int and
-                                            // used directly as indexes into airt and
+                                            // used directly as indexes into RetroNames and
                                             // AspectNamesLong. Each must therefore be a valid
                                             // index in its table.
-                                            run = new System.Windows.Documents.Run(airt[(int)DallaRa.GlobalFunction.ActiveSet.Retro[aipa]] +
-                                                                                    AspectNamesLong[(int)DallaRa.GlobalFunction.ActiveSet.Combust[aipa]]);
+                                            run = new System.Windows.Documents.Run(RetroNames[(int)DallaRa.GlobalFunction.ActiveSet.Retro[PlanetNo]] +
+                                                                                    AspectNamesLong[(int)DallaRa.GlobalFunction.ActiveSet.Combust[PlanetNo]]);
                                             run.FontSize = fontSize * 0.7;
-                                            run.FontFamily = aisf.TextFamily10;
+                                            run.FontFamily = ChartFonts.TextFamily10;
 
                                             infoBlock.Inlines.Add(run);
-                                            if (aipa < 10)
+                                            if (PlanetNo < 10)
                                             {
-                                                if (aiod[aipa] == firstSigns[aipa])
+                                                if (PlanetSignCodes[PlanetNo] == firstSigns[PlanetNo])
                                                 {
                                                     // These two characters are glyphs in the
                                                     // "LeoPalmSymbol" font, so their meaning depends on
@@ -447,7 +447,7 @@ namespace Horoscope
 
                                                     infoBlock.Inlines.Add(run);
                                                 }
-                                                else if (aiod[aipa] == secondSigns[aipa])
+                                                else if (PlanetSignCodes[PlanetNo] == secondSigns[PlanetNo])
                                                 {
                                                     text = "]";
                                                     run = new System.Windows.Documents.Run(text);
@@ -459,7 +459,7 @@ namespace Horoscope
                                             }
 
                                             infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
-                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
                                             System.Windows.Controls.Grid.SetRow(infoBlock, 0);
                                             System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
                                             grid.Children.Add(infoBlock);
@@ -469,15 +469,15 @@ namespace Horoscope
                                         {
                                             infoBlock = new System.Windows.Controls.TextBlock();
 
-                                            Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[aipa], 30), out text);
+                                            Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[PlanetNo], 30), out text);
 
                                             run = new System.Windows.Documents.Run(text);
-                                            run.FontSize = aisd * 0.6;
-                                            run.FontFamily = aisf.TextFamily25;
+                                            run.FontSize = CurrentFontSize * 0.6;
+                                            run.FontFamily = ChartFonts.TextFamily25;
 
                                             infoBlock.Inlines.Add(run);
                                             infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
-                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
                                             System.Windows.Controls.Grid.SetRow(infoBlock, 1);
                                             System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
                                             grid.Children.Add(infoBlock);
@@ -491,7 +491,7 @@ namespace Horoscope
                                         textBlock.VerticalAlignment =
                                                     System.Windows.VerticalAlignment.Center;
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                            new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
 
                                         System.Windows.Controls.Grid.SetRow(textBlock, 0);
                                         System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
@@ -546,7 +546,7 @@ namespace Horoscope
                                         }
 
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                            new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
 
                                         System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                                         System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -557,27 +557,27 @@ namespace Horoscope
                             }
                         }
                     }
-                    else if (aioh == 6)
+                    else if (ActiveStyleCode == 6)
                     {
-                        // In this layout, aipp is not raised for a house label, and the search
+                        // In this layout, PopulationBase is not raised for a house label, and the search
                         // starts at the plain planet count.
                         do
                         {
 
-                            rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + (HouseIndex + 1) + " and Population=" + (aipp + aipa) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
+                            rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + (HouseIndex + 1) + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
                             if (rows.Length != 0) { break; }
-                            aipa += 1;
-                        } while (!(aipa >= 15));
+                            PlanetNo += 1;
+                        } while (!(PlanetNo >= 15));
 
                         // In this branch, AltCounter is raised only after a planet is drawn, so
                         // the first planet uses rows[0]. Here no house label takes a row.
-                        if (((aiom < 70) || aiom == 81 || aiom == 82))
+                        if (((ChartTypeCode < 70) || ChartTypeCode == 81 || ChartTypeCode == 82))
                         {
                             AltCounter = 0;
-                            for (aipa = 1; aipa <= aipi; aipa++)
+                            for (PlanetNo = 1; PlanetNo <= LastPlanetNo; PlanetNo++)
                             {
 
-                                if (aiod[aipa] == CenterY)
+                                if (PlanetSignCodes[PlanetNo] == CenterY)
                                 {
                                     grid = new System.Windows.Controls.Grid();
                                     grid.RowDefinitions.Add(
@@ -605,17 +605,17 @@ namespace Horoscope
                                         new System.Windows.GridLength(1.0,
                                         System.Windows.GridUnitType.Auto);
 
-                                    if (aiom == 81)
+                                    if (ChartTypeCode == 81)
                                     {
-                                        aion[aipa] = airs[aipa - 1];
+                                        DisplayLabels[PlanetNo] = ArudhaNames[PlanetNo - 1];
                                     }
-                                    else if (aiom == 82)
+                                    else if (ChartTypeCode == 82)
                                     {
-                                        aion[aipa] = aior[aipa];
+                                        DisplayLabels[PlanetNo] = aior[PlanetNo];
                                     }
-                                    prefix = ""; if (aiom == 65)
+                                    prefix = ""; if (ChartTypeCode == 65)
                                     {
-                                        AspectCode = GetPlanetSign2(aipa);
+                                        AspectCode = GetPlanetSign2(PlanetNo);
                                         if (AspectCode == 0)
                                         {
                                             prefix += "-";
@@ -626,7 +626,7 @@ namespace Horoscope
                                         }
                                     }
 
-                                    text = aion[aipa];
+                                    text = DisplayLabels[PlanetNo];
 
                                     posX = 0; posY = 0;
                                     // This checks rows.Length > 0 and then reads rows[AltCounter].
@@ -638,45 +638,45 @@ namespace Horoscope
 
                                         if (ShowAspects == true || ShowPlanets == true)
                                         {
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
                                             fontSize *= 0.9;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
-                                            aisd = (int)(aisd * 0.9);
+                                            CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                            CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
-                                                aisd = (int)(aisd * 0.8);
+                                                CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
                                         }
                                         else
                                         {
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
+                                            CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
-                                                aisd = (int)(aisd * 0.8);
+                                                CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
                                         }
 
 
                                         position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, aisk,
+                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
                                                     widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                         posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                                     }
-                                    aips[aipa, 0] = posX;
-                                    aips[aipa, 1] = posY;
+                                    PlanetTextPositions[PlanetNo, 0] = posX;
+                                    PlanetTextPositions[PlanetNo, 1] = posY;
                                     textBlock = new System.Windows.Controls.TextBlock();
                                     textBlock.Uid = HouseIndex.ToString();
 
                                     var run = new System.Windows.Documents.Run(prefix);
                                     run.FontSize = fontSize * 0.75;
                                     run.BaselineAlignment = System.Windows.BaselineAlignment.Center;
-                                    run.FontFamily = aisf.TextFamily25;
+                                    run.FontFamily = ChartFonts.TextFamily25;
                                     textBlock.Inlines.Add(run);
-                                    run = new System.Windows.Documents.Run(aion[aipa]);
+                                    run = new System.Windows.Documents.Run(DisplayLabels[PlanetNo]);
                                     run.FontSize = fontSize;
-                                    run.FontFamily = aisf.TextFamily10;
+                                    run.FontFamily = ChartFonts.TextFamily10;
                                     textBlock.Inlines.Add(run);
 
                                     if (ShowAspects == true || ShowPlanets == true)
@@ -685,16 +685,16 @@ namespace Horoscope
                                         {
                                             infoBlock = new System.Windows.Controls.TextBlock();
 
-                                            run = new System.Windows.Documents.Run(airt[(int)DallaRa.GlobalFunction.ActiveSet.Retro[aipa]] +
-                                               AspectNamesLong[(int)DallaRa.GlobalFunction.ActiveSet.Combust[aipa]]);
+                                            run = new System.Windows.Documents.Run(RetroNames[(int)DallaRa.GlobalFunction.ActiveSet.Retro[PlanetNo]] +
+                                               AspectNamesLong[(int)DallaRa.GlobalFunction.ActiveSet.Combust[PlanetNo]]);
                                             run.FontSize = fontSize * 0.7;
-                                            run.FontFamily = aisf.TextFamily10;
+                                            run.FontFamily = ChartFonts.TextFamily10;
 
                                             infoBlock.Inlines.Add(run);
 
-                                            if (aipa < 10)
+                                            if (PlanetNo < 10)
                                             {
-                                                if (aiod[aipa] == firstSigns[aipa])
+                                                if (PlanetSignCodes[PlanetNo] == firstSigns[PlanetNo])
                                                 {
                                                     text = "\\";
                                                     run = new System.Windows.Documents.Run(text);
@@ -703,7 +703,7 @@ namespace Horoscope
 
                                                     infoBlock.Inlines.Add(run);
                                                 }
-                                                else if (aiod[aipa] == secondSigns[aipa])
+                                                else if (PlanetSignCodes[PlanetNo] == secondSigns[PlanetNo])
                                                 {
                                                     text = "]";
                                                     run = new System.Windows.Documents.Run(text);
@@ -714,7 +714,7 @@ namespace Horoscope
                                                 }
                                             }
                                             infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
-                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
                                             System.Windows.Controls.Grid.SetRow(infoBlock, 0);
                                             System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
                                             grid.Children.Add(infoBlock);
@@ -724,15 +724,15 @@ namespace Horoscope
                                         {
                                             infoBlock = new System.Windows.Controls.TextBlock();
 
-                                            Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[aipa], 30), out text);
+                                            Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[PlanetNo], 30), out text);
 
                                             run = new System.Windows.Documents.Run(text);
-                                            run.FontSize = aisd * 0.6;
-                                            run.FontFamily = aisf.TextFamily25;
+                                            run.FontSize = CurrentFontSize * 0.6;
+                                            run.FontFamily = ChartFonts.TextFamily25;
 
                                             infoBlock.Inlines.Add(run);
                                             infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
-                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                            infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
                                             System.Windows.Controls.Grid.SetRow(infoBlock, 1);
                                             System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
                                             grid.Children.Add(infoBlock);
@@ -746,7 +746,7 @@ namespace Horoscope
                                         textBlock.VerticalAlignment =
                                                     System.Windows.VerticalAlignment.Center;
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                            new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
 
                                         System.Windows.Controls.Grid.SetRow(textBlock, 0);
                                         System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
@@ -794,7 +794,7 @@ namespace Horoscope
                                         }
 
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                            new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
 
                                         System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                                         System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -809,13 +809,13 @@ namespace Horoscope
                         else
                         {
                             // Chart types without planets show the sign number of each house. The
-                            // number is aiod[0] plus the house index, wrapped back into the range
-                            // 1 to 12. For example, aiod[0] 11 with HouseIndex 3 gives 14, which
+                            // number is PlanetSignCodes[0] plus the house index, wrapped back into the range
+                            // 1 to 12. For example, PlanetSignCodes[0] 11 with HouseIndex 3 gives 14, which
                             // wraps to 2.
                             AltCounter = 1;
-                            AspectCode = aiod[0] + HouseIndex;
+                            AspectCode = PlanetSignCodes[0] + HouseIndex;
                             if (AspectCode > 12) { AspectCode = AspectCode - 12; }
-                            prefix = aiod[AspectCode].ToString();
+                            prefix = PlanetSignCodes[AspectCode].ToString();
                             text = prefix;
                             // The search starts at population 2 and reads rows[1], so the row set
                             // must hold at least two rows before a position is taken.
@@ -831,18 +831,18 @@ namespace Horoscope
                             if (rows.Length > 1)
                             {
                                 textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
                                 // This size leaves out the font-base term used elsewhere, so the
-                                // bold sign number scales only from the row's FontSize plus aisa.
-                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + aisa) * meanScale);
+                                // bold sign number scales only from the row's FontSize plus FontSizeOffset.
+                                CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + FontSizeOffset) * meanScale);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                 {
-                                    aisd = (int)(aisd * 0.8);
+                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
 
 
                                 position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                            rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, aisk,
+                                            rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
                                             widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                 posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
@@ -851,8 +851,8 @@ namespace Horoscope
                             textBlock.Uid = HouseIndex.ToString();
                             textBlock.Text = prefix;
                             textBlock.Uid = HouseIndex.ToString();
-                            textBlock.FontFamily = aisf.TextFamily25;
-                            textBlock.FontSize = aisd;
+                            textBlock.FontFamily = ChartFonts.TextFamily25;
+                            textBlock.FontSize = CurrentFontSize;
                             textBlock.FontWeight = System.Windows.FontWeights.Bold;
                             if (rows.Length > 0)
                             {
@@ -868,7 +868,7 @@ namespace Horoscope
                             }
 
                             textBlock.Foreground =
-                                new System.Windows.Media.SolidColorBrush(airi.ColorRampA[AspectCode]);
+                                new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[AspectCode]);
 
                             System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                             System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -879,26 +879,26 @@ namespace Horoscope
                         // rows, starting at population 1.
                         if (HouseIndex + 1 == 12)
                         {
-                            aipp = 1;
-                            aipa = 0;
+                            PopulationBase = 1;
+                            PlanetNo = 0;
                             do
                             {
-                                rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=13 and Population=" + (aipp + aipa) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
+                                rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=13 and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
                                 if (rows.Length != 0) { break; }
-                                aipa += 1;
-                            } while (!(aipa >= 15));
+                                PlanetNo += 1;
+                            } while (!(PlanetNo >= 15));
 
 
-                            // Chart type 62 uses aiod[0] as the index into AspectNamesShort and
-                            // airi.ColorRampB. Other types subtract one, so their aiod[0] is taken as a
+                            // Chart type 62 uses PlanetSignCodes[0] as the index into AspectNamesShort and
+                            // ColorScheme.ColorRampB. Other types subtract one, so their PlanetSignCodes[0] is taken as a
                             // 1-based sign.
-                            if (aiom == 62)
+                            if (ChartTypeCode == 62)
                             {
-                                AspectCode = aiod[0];
+                                AspectCode = PlanetSignCodes[0];
                             }
                             else
                             {
-                                AspectCode = aiod[0] - 1;
+                                AspectCode = PlanetSignCodes[0] - 1;
                             }
                             text = AspectNamesShort[AspectCode];
 
@@ -907,16 +907,16 @@ namespace Horoscope
                             if (rows.Length > 0)
                             {
                                 textScale = System.Convert.ToDouble(rows[0]["FontSize"]) / 10 * fontScale;
-                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                fontSize = (System.Convert.ToInt32(rows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
 
 
                                 position = CalculatePopulationOffset(System.Convert.ToInt32(rows[0]["X"]), System.Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(),
-                                            textScale, text.Length, ScaleX, aisk, widthFactor, heightFactor, System.Convert.ToDouble(rows[0]["Width"]));
+                                            textScale, text.Length, ScaleX, OriginY, widthFactor, heightFactor, System.Convert.ToDouble(rows[0]["Width"]));
 
                                 posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                             }
-                            aipt[HouseIndex, 0] = posX;
-                            aipt[HouseIndex, 1] = posY;
+                            HouseTextPositions[HouseIndex, 0] = posX;
+                            HouseTextPositions[HouseIndex, 1] = posY;
                             textBlock = new System.Windows.Controls.TextBlock();
                             textBlock.Uid = "tx" + HouseIndex.ToString();
                             textBlock.Text = text;
@@ -929,8 +929,8 @@ namespace Horoscope
                                 textBlock.TextAlignment = System.Windows.TextAlignment.Center;
                             }
 
-                            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampB[AspectCode]);
-                            textBlock.FontFamily = aisf.TextFamily10;
+                            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampB[AspectCode]);
+                            textBlock.FontFamily = ChartFonts.TextFamily10;
                             textBlock.FontSize = fontSize;
                             System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                             System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -939,23 +939,23 @@ namespace Horoscope
                     }
                     else
                     {
-                        aipa = 0;
-                        if ((aiom < 70) || aiom == 81 || aiom == 82)
+                        PlanetNo = 0;
+                        if ((ChartTypeCode < 70) || ChartTypeCode == 81 || ChartTypeCode == 82)
                         {
                             AltCounter = 0;
-                            // Chart type 62 with airm 2 draws cusps and planets in one list,
-                            // sorted by degree. airg is created on first use and reused after
+                            // Chart type 62 with ChartStyleNo 2 draws cusps and planets in one list,
+                            // sorted by degree. CuspCalculator is created on first use and reused after
                             // that.
-                            if (aiom == 62 && aioh == 2)
+                            if (ChartTypeCode == 62 && ActiveStyleCode == 2)
                             {
-                                if (airg == null)
+                                if (CuspCalculator == null)
                                 {
-                                    airg = new DallaRa.House_KP();
+                                    CuspCalculator = new DallaRa.House_KP();
                                 }
-                                airg.CallCuspCalc(out aira, out airf, out CuspRulers, out airc, out aird, out aire);
+                                CuspCalculator.CallCuspCalc(out aira, out airf, out CuspRulers, out airc, out aird, out aire);
 
                                 // Cusps are keyed from 13 to 24 so that they never collide with
-                                // planet keys 1 to aipi, because aipi is at most 12. The key alone
+                                // planet keys 1 to LastPlanetNo, because LastPlanetNo is at most 12. The key alone
                                 // then tells the two kinds apart below. A duplicate key would make
                                 // Hashtable.Add throw.
                                 degreeTable = new System.Collections.Hashtable();
@@ -965,16 +965,16 @@ namespace Horoscope
                                     {
                                         // Each cusp that lands in this house also counts toward
                                         // the population used for the row lookup.
-                                        aipp += 1;
+                                        PopulationBase += 1;
                                         Cursor += 1;
                                         if (Cursor > 12) { Cursor = Cursor - 12; }
                                         degreeTable.Add(TopPadding + 12, airf[TopPadding]);
                                     }
                                 }
 
-                                for (TopPadding = 1; TopPadding <= aipi; TopPadding++)
+                                for (TopPadding = 1; TopPadding <= LastPlanetNo; TopPadding++)
                                 {
-                                    if (aiod[TopPadding] == CenterY)
+                                    if (PlanetSignCodes[TopPadding] == CenterY)
                                     {
                                         degreeTable.Add(TopPadding, planetDegrees[TopPadding]);
                                     }
@@ -991,39 +991,39 @@ namespace Horoscope
                                 {
                                     if (degreeTable.ContainsKey(index) == true)
                                     {
-                                        sortedDegrees[aipa] = System.Convert.ToDouble(degreeTable[index]);
-                                        keys[aipa] = index; aipa += 1;
+                                        sortedDegrees[PlanetNo] = System.Convert.ToDouble(degreeTable[index]);
+                                        keys[PlanetNo] = index; PlanetNo += 1;
                                     }
                                 }
-                                aipa = 0;
+                                PlanetNo = 0;
                                 for (index = 0; index < degreeTable.Count; index++)
                                 {
                                     {
-                                        aipa = index + 1;
-                                        while (aipa < degreeTable.Count)
+                                        PlanetNo = index + 1;
+                                        while (PlanetNo < degreeTable.Count)
                                         {
-                                            if (sortedDegrees[index] > sortedDegrees[aipa])
+                                            if (sortedDegrees[index] > sortedDegrees[PlanetNo])
                                             {
                                                 swapDegree = sortedDegrees[index];
-                                                sortedDegrees[index] = sortedDegrees[aipa];
-                                                sortedDegrees[aipa] = swapDegree;
+                                                sortedDegrees[index] = sortedDegrees[PlanetNo];
+                                                sortedDegrees[PlanetNo] = swapDegree;
                                                 swapKey = keys[index];
-                                                keys[index] = keys[aipa];
-                                                keys[aipa] = swapKey;
+                                                keys[index] = keys[PlanetNo];
+                                                keys[PlanetNo] = swapKey;
                                             }
-                                            aipa += 1;
+                                            PlanetNo += 1;
                                         }
                                     }
                                 }
-                                aipa = 0;
+                                PlanetNo = 0;
 
 
                                 do
                                 {
-                                    rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + aipr + " and Population=" + (aipp + aipa) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
+                                    rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + aipr + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
                                     if (rows.Length != 0) { break; }
-                                    aipa += 1;
-                                } while (!(aipa >= 15));
+                                    PlanetNo += 1;
+                                } while (!(PlanetNo >= 15));
 
                                 AltCounter = 0;
                                 rowCount = rows.Length;
@@ -1081,33 +1081,33 @@ namespace Horoscope
                                     if (keys[TopPadding] <= 12)
                                     {
                                         AltCounter = slotIndexes[TopPadding];
-                                        text = aion[keys[TopPadding]];
+                                        text = DisplayLabels[keys[TopPadding]];
 
                                         posX = 0; posY = 0;
                                         if (rows.Length > 0)
                                         {
                                             textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
+                                            CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
-                                                aisd = (int)(aisd * 0.8);
+                                                CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
 
                                             position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, aisk,
+                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
                                                     widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                             posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                                         }
-                                        aips[keys[TopPadding], 0] = posX;
-                                        aips[keys[TopPadding], 1] = posY;
+                                        PlanetTextPositions[keys[TopPadding], 0] = posX;
+                                        PlanetTextPositions[keys[TopPadding], 1] = posY;
                                         textBlock = new System.Windows.Controls.TextBlock();
                                         textBlock.Uid = HouseIndex.ToString();
 
                                         var run = new System.Windows.Documents.Run(text);
                                         run.FontSize = fontSize;
-                                        run.FontFamily = aisf.TextFamily10;
+                                        run.FontFamily = ChartFonts.TextFamily10;
                                         textBlock.Inlines.Add(run);
 
                                         infoBlock = new System.Windows.Controls.TextBlock();
@@ -1115,15 +1115,15 @@ namespace Horoscope
                                         Options.FormatWholeDegrees(sortedDegrees[TopPadding], out text);
 
                                         run = new System.Windows.Documents.Run(text);
-                                        run.FontSize = aisd * 0.6;
-                                        run.FontFamily = aisf.TextFamily25;
+                                        run.FontSize = CurrentFontSize * 0.6;
+                                        run.FontFamily = ChartFonts.TextFamily25;
                                         infoBlock.Inlines.Add(run);
 
                                         infoBlock.VerticalAlignment =
                                                     System.Windows.VerticalAlignment.Bottom;
                                         infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
                                         infoBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[keys[TopPadding]]);
+                                            new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[keys[TopPadding]]);
 
                                         System.Windows.Controls.Grid.SetRow(infoBlock, 1);
                                         System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
@@ -1136,7 +1136,7 @@ namespace Horoscope
                                         textBlock.VerticalAlignment =
                                                     System.Windows.VerticalAlignment.Center;
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[keys[TopPadding]]);
+                                            new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[keys[TopPadding]]);
 
                                         System.Windows.Controls.Grid.SetRow(textBlock, 0);
                                         System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
@@ -1174,32 +1174,32 @@ namespace Horoscope
                                         if (rows.Length > 0)
                                         {
                                             textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                            aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                            fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
+                                            CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                             if (ChartVariant != 0 && ChartVariant != 11)
                                             {
-                                                aisd = (int)(aisd * 0.8);
+                                                CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
 
                                             position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, aisk,
+                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
                                                     widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                             posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                                         }
-                                        aipt[HouseIndex, 0] = posX;
-                                        aipt[HouseIndex, 1] = posY;
+                                        HouseTextPositions[HouseIndex, 0] = posX;
+                                        HouseTextPositions[HouseIndex, 1] = posY;
                                         textBlock = new System.Windows.Controls.TextBlock();
                                         textBlock.Uid = "tx" + HouseIndex.ToString();
 
                                         var run = new System.Windows.Documents.Run(prefix);
-                                        run.FontSize = aisd;
-                                        run.FontFamily = aisf.TextFamily25;
+                                        run.FontSize = CurrentFontSize;
+                                        run.FontFamily = ChartFonts.TextFamily25;
                                         textBlock.Inlines.Add(run);
                                         textBlock.TextAlignment =
                                                     System.Windows.TextAlignment.Center;
                                         textBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[keys[TopPadding] - 12 - 1]);
+                                            new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[keys[TopPadding] - 12 - 1]);
 
                                         System.Windows.Controls.Grid.SetRow(textBlock, 0);
                                         System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
@@ -1213,15 +1213,15 @@ namespace Horoscope
                                         run = new System.Windows.Documents.Run(text);
                                         // Cusp degrees are drawn at 55% of the label size. Planet
                                         // degrees are drawn at 60%.
-                                        run.FontSize = aisd * 0.55;
-                                        run.FontFamily = aisf.TextFamily25;
+                                        run.FontSize = CurrentFontSize * 0.55;
+                                        run.FontFamily = ChartFonts.TextFamily25;
                                         infoBlock.Inlines.Add(run);
 
                                         infoBlock.VerticalAlignment =
                                                     System.Windows.VerticalAlignment.Bottom;
                                         infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
                                         infoBlock.Foreground =
-                                            new System.Windows.Media.SolidColorBrush(airi.ColorRampA[keys[TopPadding] - 12 - 1]);
+                                            new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[keys[TopPadding] - 12 - 1]);
 
                                         System.Windows.Controls.Grid.SetRow(infoBlock, 1);
                                         System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
@@ -1255,7 +1255,7 @@ namespace Horoscope
                             }
                             else
                             {
-                                if (aiom == 62)
+                                if (ChartTypeCode == 62)
                                 {
                                     // For chart type 62 in other house systems, each sign matching
                                     // aipr adds one row for its sign label, ahead of the planets.
@@ -1263,18 +1263,18 @@ namespace Horoscope
                                     {
                                         if (aipr == HouseSequence[TopPadding])
                                         {
-                                            aipp += 1;
+                                            PopulationBase += 1;
                                         }
                                     }
 
 
                                     do
                                     {
-                                        rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + aipr + " and Population=" + (aipp +
-                                                            aipa) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
+                                        rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + aipr + " and Population=" + (PopulationBase +
+                                                            PlanetNo) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
                                         if (rows.Length != 0) { break; }
-                                        aipa += 1;
-                                    } while (!(aipa >= 15));
+                                        PlanetNo += 1;
+                                    } while (!(PlanetNo >= 15));
 
 
                                     for (TopPadding = 1; TopPadding <= 12; TopPadding++)
@@ -1296,21 +1296,21 @@ namespace Horoscope
                                             if (rows.Length > 0)
                                             {
                                                 textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
+                                                CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                 {
-                                                    aisd = (int)(aisd * 0.8);
+                                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                                 }
 
                                                 position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                        rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, aisk,
+                                                        rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
                                                         widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                                 posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                                             }
-                                            aipt[HouseIndex, 0] = posX;
-                                            aipt[HouseIndex, 1] = posY;
+                                            HouseTextPositions[HouseIndex, 0] = posX;
+                                            HouseTextPositions[HouseIndex, 1] = posY;
                                             textBlock = new System.Windows.Controls.TextBlock();
                                             textBlock.Uid = "tx" + HouseIndex.ToString();
                                             textBlock.Text = prefix;
@@ -1327,10 +1327,10 @@ namespace Horoscope
                                             }
 
                                             textBlock.Foreground =
-                                                new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipd - 1]);
+                                                new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[HouseSign - 1]);
 
-                                            textBlock.FontFamily = aisf.TextFamily25;
-                                            textBlock.FontSize = aisd;
+                                            textBlock.FontFamily = ChartFonts.TextFamily25;
+                                            textBlock.FontSize = CurrentFontSize;
                                             System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                                             System.Windows.Controls.Canvas.SetTop(textBlock, posY);
                                             canvas.Children.Add(textBlock);
@@ -1346,20 +1346,20 @@ namespace Horoscope
                                 // values.
                                 for (int offset = 0; offset < 15; offset++)
                                 {
-                                    rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + (CenterY) + " and Population=" + (aipp + offset) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
+                                    rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + (CenterY) + " and Population=" + (PopulationBase + offset) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
                                     if (rows.Length != 0) { break; }
                                 }
 
-                                aipa = 0;
-                                while (aipa <= aipi)
+                                PlanetNo = 0;
+                                while (PlanetNo <= LastPlanetNo)
                                 {
                                     // Chart type 62 skips planet index 0, which matches the
                                     // counting loop that starts at 1.
-                                    if (aiom == 62 && aipa == 0)
+                                    if (ChartTypeCode == 62 && PlanetNo == 0)
                                     {
-                                        aipa += 1;
+                                        PlanetNo += 1;
                                     }
-                                    if (aiod[aipa] == CenterY)
+                                    if (PlanetSignCodes[PlanetNo] == CenterY)
                                     {
                                         grid = new System.Windows.Controls.Grid();
                                         grid.RowDefinitions.Add(
@@ -1387,20 +1387,20 @@ namespace Horoscope
                                             new System.Windows.GridLength(1.0,
                                             System.Windows.GridUnitType.Auto);
 
-                                        // Index 0 is not replaced, because airs is read at aipa -
+                                        // Index 0 is not replaced, because ArudhaNames is read at PlanetNo -
                                         // 1.
-                                        if (aiom == 81 && aipa != 0)
+                                        if (ChartTypeCode == 81 && PlanetNo != 0)
                                         {
-                                            aion[aipa] = airs[aipa - 1];
+                                            DisplayLabels[PlanetNo] = ArudhaNames[PlanetNo - 1];
                                         }
-                                        else if (aiom == 82 && aipa != 0)
+                                        else if (ChartTypeCode == 82 && PlanetNo != 0)
                                         {
-                                            aion[aipa] = aior[aipa];
+                                            DisplayLabels[PlanetNo] = aior[PlanetNo];
                                         }
                                         prefix = "";
-                                        if (aiom == 65)
+                                        if (ChartTypeCode == 65)
                                         {
-                                            AspectCode = GetPlanetSign2(aipa);
+                                            AspectCode = GetPlanetSign2(PlanetNo);
                                             if (AspectCode == 0)
                                             {
                                                 prefix += "-";
@@ -1410,7 +1410,7 @@ namespace Horoscope
                                                 prefix += "+";
                                             }
                                         }
-                                        text = aion[aipa];
+                                        text = DisplayLabels[PlanetNo];
 
                                         posX = 0; posY = 0;
                                         if (rows.Length > 0)
@@ -1418,44 +1418,44 @@ namespace Horoscope
                                             textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
                                             if (ShowAspects == true || ShowPlanets == true)
                                             {
-                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
+                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
                                                 fontSize *= 0.9;
-                                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
-                                                aisd = (int)(aisd * 0.9);
+                                                CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                                CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                 {
-                                                    aisd = (int)(aisd * 0.8);
+                                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                                 }
                                             }
                                             else
                                             {
-                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
+                                                CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                 {
-                                                    aisd = (int)(aisd * 0.8);
+                                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                                 }
                                             }
 
                                             position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                        rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, aisk,
+                                                        rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
                                                         widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                             posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                                         }
-                                        aips[aipa, 0] = posX;
-                                        aips[aipa, 1] = posY;
+                                        PlanetTextPositions[PlanetNo, 0] = posX;
+                                        PlanetTextPositions[PlanetNo, 1] = posY;
                                         textBlock = new System.Windows.Controls.TextBlock();
                                         textBlock.Uid = HouseIndex.ToString();
 
                                         var run = new System.Windows.Documents.Run(prefix);
                                         run.FontSize = fontSize * 0.75;
                                         run.BaselineAlignment = System.Windows.BaselineAlignment.Center;
-                                        run.FontFamily = aisf.TextFamily25;
+                                        run.FontFamily = ChartFonts.TextFamily25;
                                         textBlock.Inlines.Add(run);
-                                        run = new System.Windows.Documents.Run(aion[aipa]);
+                                        run = new System.Windows.Documents.Run(DisplayLabels[PlanetNo]);
                                         run.FontSize = fontSize;
-                                        run.FontFamily = aisf.TextFamily10;
+                                        run.FontFamily = ChartFonts.TextFamily10;
                                         textBlock.Inlines.Add(run);
 
                                         if (ShowAspects == true || ShowPlanets == true)
@@ -1464,8 +1464,8 @@ namespace Horoscope
                                             {
                                                 infoBlock = new System.Windows.Controls.TextBlock();
 
-                                                run = new System.Windows.Documents.Run(airt[(int)DallaRa.GlobalFunction.ActiveSet.Retro[aipa]] +
-                                                                        AspectNamesLong[(int)DallaRa.GlobalFunction.ActiveSet.Combust[aipa]]);
+                                                run = new System.Windows.Documents.Run(RetroNames[(int)DallaRa.GlobalFunction.ActiveSet.Retro[PlanetNo]] +
+                                                                        AspectNamesLong[(int)DallaRa.GlobalFunction.ActiveSet.Combust[PlanetNo]]);
                                                 // Variants other than 0 and 11 use a larger
                                                 // motion/combust text (70%) than the default
                                                 // variants (60%).
@@ -1478,12 +1478,12 @@ namespace Horoscope
                                                     run.FontSize = fontSize * 0.6;
                                                 }
 
-                                                run.FontFamily = aisf.TextFamily10;
+                                                run.FontFamily = ChartFonts.TextFamily10;
 
                                                 infoBlock.Inlines.Add(run);
-                                                if (aipa < 10)
+                                                if (PlanetNo < 10)
                                                 {
-                                                    if (aiod[aipa] == firstSigns[aipa])
+                                                    if (PlanetSignCodes[PlanetNo] == firstSigns[PlanetNo])
                                                     {
                                                         text = "\\";
                                                         run = new System.Windows.Documents.Run(text);
@@ -1492,7 +1492,7 @@ namespace Horoscope
 
                                                         infoBlock.Inlines.Add(run);
                                                     }
-                                                    else if (aiod[aipa] == secondSigns[aipa])
+                                                    else if (PlanetSignCodes[PlanetNo] == secondSigns[PlanetNo])
                                                     {
                                                         text = "]";
                                                         run = new System.Windows.Documents.Run(text);
@@ -1508,7 +1508,7 @@ namespace Horoscope
                                                             System.Windows.VerticalAlignment.Top;
                                                 infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
                                                 infoBlock.Foreground =
-                                                    new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                                    new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
 
                                                 System.Windows.Controls.Grid.SetRow(infoBlock, 0);
                                                 System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
@@ -1519,11 +1519,11 @@ namespace Horoscope
                                             {
                                                 infoBlock = new System.Windows.Controls.TextBlock();
 
-                                                Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[aipa], 30), out text);
+                                                Options.FormatWholeDegrees(CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[PlanetNo], 30), out text);
 
                                                 run = new System.Windows.Documents.Run(text);
-                                                run.FontSize = aisd * 0.6;
-                                                run.FontFamily = aisf.TextFamily25;
+                                                run.FontSize = CurrentFontSize * 0.6;
+                                                run.FontFamily = ChartFonts.TextFamily25;
 
                                                 infoBlock.Inlines.Add(run);
                                                 infoBlock.HorizontalAlignment =
@@ -1531,7 +1531,7 @@ namespace Horoscope
                                                 infoBlock.VerticalAlignment =
                                                             System.Windows.VerticalAlignment.Bottom;
                                                 infoBlock.TextAlignment = System.Windows.TextAlignment.Center;
-                                                infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                                infoBlock.Foreground = new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
                                                 System.Windows.Controls.Grid.SetRow(infoBlock, 1);
                                                 System.Windows.Controls.Grid.SetColumn(infoBlock, 2);
                                                 grid.Children.Add(infoBlock);
@@ -1541,7 +1541,7 @@ namespace Horoscope
                                             textBlock.VerticalAlignment =
                                                         System.Windows.VerticalAlignment.Center;
                                             textBlock.Foreground =
-                                                new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                                new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
 
                                             System.Windows.Controls.Grid.SetRow(textBlock, 0);
                                             System.Windows.Controls.Grid.SetRowSpan(textBlock, 2);
@@ -1589,7 +1589,7 @@ namespace Horoscope
                                             }
 
                                             textBlock.Foreground =
-                                                new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                                new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
 
                                             System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                                             System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -1600,7 +1600,7 @@ namespace Horoscope
                                         // so planet rows follow those labels in the same row set.
                                         AltCounter += 1;
                                     }
-                                    aipa += 1;
+                                    PlanetNo += 1;
                                 }
                             }
                         }
@@ -1608,7 +1608,7 @@ namespace Horoscope
                         {
                             // The sign number is used as the house number for the row lookup in
                             // this branch.
-                            AspectCode = aiod[0] + HouseIndex;
+                            AspectCode = PlanetSignCodes[0] + HouseIndex;
                             if (AspectCode > 12) { AspectCode = AspectCode - 12; }
                             for (int population = 2; population < 15; population++)
                             {
@@ -1620,7 +1620,7 @@ namespace Horoscope
                             // The house holding the first sign also shows BaseLabels[0]. That
                             // label takes row 0, which pushes the sign number to row 1. This is
                             // why the number's position needs rows.Length > 1.
-                            if (AspectCode == aiod[0])
+                            if (AspectCode == PlanetSignCodes[0])
                             {
                                 prefix = BaseLabels[0];
                                 text = prefix;
@@ -1630,25 +1630,25 @@ namespace Horoscope
                                 if (rows.Length > 0)
                                 {
                                     textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                    fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                    aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                    fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
+                                    CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                     {
-                                        aisd = (int)(aisd * 0.8);
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                     }
 
                                     position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, aisk,
+                                                rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
                                                 widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                     posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                                 }
-                                aips[aipa, 0] = posX;
-                                aips[aipa, 1] = posY;
+                                PlanetTextPositions[PlanetNo, 0] = posX;
+                                PlanetTextPositions[PlanetNo, 1] = posY;
                                 var labelBlock = new System.Windows.Controls.TextBlock();
                                 labelBlock.Uid = HouseIndex.ToString();
                                 labelBlock.Text = prefix;
-                                labelBlock.FontFamily = aisf.TextFamily10;
+                                labelBlock.FontFamily = ChartFonts.TextFamily10;
                                 labelBlock.FontSize = fontSize;
                                 if (rows.Length > 0)
                                 {
@@ -1664,14 +1664,14 @@ namespace Horoscope
                                 }
 
                                 labelBlock.Foreground =
-                                    new System.Windows.Media.SolidColorBrush(airi.ColorRampA[0]);
+                                    new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[0]);
 
                                 System.Windows.Controls.Canvas.SetLeft(labelBlock, posX);
                                 System.Windows.Controls.Canvas.SetTop(labelBlock, posY);
                                 canvas.Children.Add(labelBlock);
                                 AltCounter += 1;
                             }
-                            prefix = aiod[AspectCode].ToString();
+                            prefix = PlanetSignCodes[AspectCode].ToString();
                             text = prefix;
 
 
@@ -1679,26 +1679,26 @@ namespace Horoscope
                             if (rows.Length > 1)
                             {
                                 textScale = System.Convert.ToDouble(rows[AltCounter]["FontSize"]) / 10 * fontScale;
-                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale;
-                                aisd = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * meanScale);
+                                fontSize = (System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale;
+                                CurrentFontSize = System.Convert.ToInt32((System.Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                 {
-                                    aisd = (int)(aisd * 0.8);
+                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
 
                                 position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                            rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, aisk,
+                                            rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
                                             widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                 posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                             }
-                            aips[aipa, 0] = posX;
-                            aips[aipa, 1] = posY;
+                            PlanetTextPositions[PlanetNo, 0] = posX;
+                            PlanetTextPositions[PlanetNo, 1] = posY;
                             textBlock = new System.Windows.Controls.TextBlock();
                             textBlock.Uid = HouseIndex.ToString();
                             textBlock.Text = prefix;
                             textBlock.FontWeight = System.Windows.FontWeights.Bold;
-                            textBlock.FontFamily = aisf.TextFamily10;
+                            textBlock.FontFamily = ChartFonts.TextFamily10;
                             textBlock.FontSize = fontSize;
                             if (rows.Length > 0)
                             {
@@ -1713,7 +1713,7 @@ namespace Horoscope
                             }
 
                             textBlock.Foreground =
-                                new System.Windows.Media.SolidColorBrush(airi.ColorRampA[AspectCode]);
+                                new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[AspectCode]);
 
                             System.Windows.Controls.Canvas.SetLeft(textBlock, posX);
                             System.Windows.Controls.Canvas.SetTop(textBlock, posY);
@@ -1735,21 +1735,21 @@ namespace Horoscope
                         aipr = aipr - 12;
                     }
                     // Chart type 62 takes the next sign from HouseSequence. Past the end of that
-                    // table it sets aipd to 0.
-                    if (aiom == 62)
+                    // table it sets HouseSign to 0.
+                    if (ChartTypeCode == 62)
                     {
                         if (HouseIndex + 2 < HouseSequence.Length)
                         {
-                            aipd = HouseSequence[HouseIndex + 2];
+                            HouseSign = HouseSequence[HouseIndex + 2];
                         }
                         else
                         {
-                            aipd = 0;
+                            HouseSign = 0;
                         }
                     }
                     else
                     {
-                        aipd = CenterY;
+                        HouseSign = CenterY;
                     }
                 }
                 // The canvas is attached only after all houses are drawn. A failure part-way

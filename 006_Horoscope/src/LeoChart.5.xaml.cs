@@ -18,11 +18,11 @@ namespace Horoscope
             int returnValue = 0;
             try
             {
-                ascendant = aiod[0];
-                // Both positions are taken relative to the ascendant in aiod[0] and wrapped into
+                ascendant = PlanetSignCodes[0];
+                // Both positions are taken relative to the ascendant in PlanetSignCodes[0] and wrapped into
                 // 0..12 before adding 1, so a planet in the ascendant's own sign gives 1. For
                 // example, ascendant 10 and planet 3 give WrapValue(-7, 12) = 5, so the sign is 6.
-                natalSign = Convert.ToInt32(WrapValue(aiod[planet] - ascendant, 12d) + 1d);
+                natalSign = Convert.ToInt32(WrapValue(PlanetSignCodes[planet] - ascendant, 12d) + 1d);
                 transitSign = Convert.ToInt32(WrapValue(aioe[planet] - ascendant, 12d) + 1d);
                 // Adding 12 before the modulo keeps the difference non-negative, so it always
                 // falls in 0..11. A transit more than six signs ahead returns 0, the same sign
@@ -54,35 +54,35 @@ namespace Horoscope
         {
             double offset;
             // This is the offset of the position from aipl, shifted by aipe, and then scaled by
-            // both aisn and aisl. Convert.ToInt32 rounds half to even rather than truncating.
+            // both aisn and WidthUnit. Convert.ToInt32 rounds half to even rather than truncating.
             offset = position - aipl + aipe;
 
-            return Convert.ToInt32(offset * aisn * aisl);
+            return Convert.ToInt32(offset * aisn * WidthUnit);
         }
 
         public int GetChartY(int position)
         {
             double offset;
             // This mirrors GetChartX on the vertical axis, using ScaleY, SignWidthY, aiso and
-            // aism.
+            // HeightUnit.
             offset = position - ScaleY + SignWidthY;
-            return Convert.ToInt32(offset * aiso * aism);
+            return Convert.ToInt32(offset * aiso * HeightUnit);
         }
 
         private void UpdateChartType()
         {
-            // The branches are checked in order. The first applies only when aise is 0 and aiom is
+            // The branches are checked in order. The first applies only when aise is 0 and ChartTypeCode is
             // below 99. Codes 100 and above are rotation requests, and 99 is the transit overlay.
-            // When aise is not 0 and aiom is below 99, nothing is recalculated.
-            if (aise == 0 && aiom < 99)
+            // When aise is not 0 and ChartTypeCode is below 99, nothing is recalculated.
+            if (aise == 0 && ChartTypeCode < 99)
             {
                 LoadChartArray();
             }
-            else if (aiom >= 100)
+            else if (ChartTypeCode >= 100)
             {
                 ApplyRotation();
             }
-            else if (aiom == 99)
+            else if (ChartTypeCode == 99)
             {
                 CopyTransitChart();
             }
@@ -100,7 +100,7 @@ namespace Horoscope
             aiop = airo;
             BaseLabels = airp;
             aios = PlanetNamesLong;
-            aior = airr;
+            aior = UpagrahaNames;
             // Thirteen slots are allocated, so ActiveSet.PlanetDegree must not hold more than 13
             // entries or the loop below will index past the end.
             aiof = new string[13];
@@ -115,11 +115,11 @@ namespace Horoscope
             // scheme.
             if (UseAltTheme)
             {
-                airi = GlobalState.DefaultScheme;
+                ColorScheme = GlobalState.DefaultScheme;
                 return;
             }
 
-            airi = GlobalState.FontScheme;
+            ColorScheme = GlobalState.FontScheme;
         }
 
         private void ClearTextBlocks()
@@ -144,18 +144,18 @@ namespace Horoscope
             {
                 byte[] houses = new byte[13];
                 DallaRa.LeoChart calculator = new DallaRa.LeoChart();
-                // The calculator fills aiod, aioe and houses in place. The house order is kept
+                // The calculator fills PlanetSignCodes, aioe and houses in place. The house order is kept
                 // only for chart type 62.
-                calculator.ShowChart(aiom, out aiod, out aioe, out houses, ref YearlyForecast);
-                if (aiom == 62)
+                calculator.ShowChart(ChartTypeCode, out PlanetSignCodes, out aioe, out houses, ref YearlyForecast);
+                if (ChartTypeCode == 62)
                 {
                     HouseSequence = houses;
                 }
 
                 // With package type 13, the chart type is reset to 0 after loading.
-                if (airn == 13)
+                if (PackageType == 13)
                 {
-                    aiom = 0;
+                    ChartTypeCode = 0;
                 }
             }
             catch (Exception ex)
@@ -170,9 +170,9 @@ namespace Horoscope
             {
                 DallaRa.SetClass savedSet = new DallaRa.SetClass();
                 // Chart type 0 is forced for both ShowChart calls below.
-                aiom = 0;
+                ChartTypeCode = 0;
                 DallaRa.LeoChart calculator = new DallaRa.LeoChart();
-                calculator.ShowChart(aiom, out aiod, out aioe, out HouseSequence);
+                calculator.ShowChart(ChartTypeCode, out PlanetSignCodes, out aioe, out HouseSequence);
                 // The natal ActiveSet is copied into savedSet before ActiveSet is replaced,
                 // because only savedSet keeps the natal ascendant degree that is restored below.
                 savedSet.CopyInputVars(ref DallaRa.GlobalFunction.ActiveSet);
@@ -189,16 +189,16 @@ namespace Horoscope
                 DallaRa.GlobalFunction.ActiveSet.PlanetDegreeCalcFlag = false;
                 astronomy.SetAstroData();
                 byte[] transitSigns;
-                calculator.ShowChart(aiom, out transitSigns, out aioe, out HouseSequence);
+                calculator.ShowChart(ChartTypeCode, out transitSigns, out aioe, out HouseSequence);
                 // The natal ascendant degree is put back into the transit set, so transit
                 // placements are measured from the natal ascendant.
                 DallaRa.GlobalFunction.ActiveSet.PlanetDegree[0] = savedSet.PlanetDegree[0];
-                // Index 0 (the ascendant) is skipped, so aiod keeps the natal ascendant while
-                // every other entry takes the transit sign. This assumes aiod is at least as long
+                // Index 0 (the ascendant) is skipped, so PlanetSignCodes keeps the natal ascendant while
+                // every other entry takes the transit sign. This assumes PlanetSignCodes is at least as long
                 // as transitSigns.
                 for (byte i = 1; i < transitSigns.Length; i++)
                 {
-                    aiod[i] = transitSigns[i];
+                    PlanetSignCodes[i] = transitSigns[i];
                 }
             }
             catch (Exception ex)
@@ -221,27 +221,27 @@ namespace Horoscope
         {
             try
             {
-                airk = false;
+                IsRotatedPainted = false;
                 int house = 0;
                 // Rotation codes are mapped to base chart types: 100 becomes 0, 101 becomes 62 and
-                // 102 becomes 61. After this, aiom no longer holds the rotation code.
-                if (aiom == 100)
+                // 102 becomes 61. After this, ChartTypeCode no longer holds the rotation code.
+                if (ChartTypeCode == 100)
                 {
-                    aiom = 0;
+                    ChartTypeCode = 0;
                 }
-                else if (aiom == 101)
+                else if (ChartTypeCode == 101)
                 {
-                    aiom = 62;
+                    ChartTypeCode = 62;
                 }
-                else if (aiom == 102)
+                else if (ChartTypeCode == 102)
                 {
-                    aiom = 61;
+                    ChartTypeCode = 61;
                 }
 
                 DallaRa.LeoChart calculator = new DallaRa.LeoChart();
                 byte[] houses = new byte[13];
-                calculator.ShowChart(aiom, out aiod, out aioe, out houses, ref YearlyForecast);
-                if (aiom == 62)
+                calculator.ShowChart(ChartTypeCode, out PlanetSignCodes, out aioe, out houses, ref YearlyForecast);
+                if (ChartTypeCode == 62)
                 {
                     HouseSequence = houses;
                     // The rotated first house wraps back into 1..12. For example, house 10 with
@@ -275,15 +275,15 @@ namespace Horoscope
                         target++;
                     }
 
-                    // airk marks that this path has already painted the chart, so SetChartType
+                    // IsRotatedPainted marks that this path has already painted the chart, so SetChartType
                     // does not call RenderChart again.
-                    airk = true;
+                    IsRotatedPainted = true;
                     airl = house;
                     PaintRotatedCusp2(house);
                 }
                 else
                 {
-                    house = aiod[0] + DisplayMode;
+                    house = PlanetSignCodes[0] + DisplayMode;
                     if (house > 12)
                     {
                         house -= 12;
@@ -291,7 +291,7 @@ namespace Horoscope
 
                     // For other chart types only the ascendant sign is shifted. Convert.ToByte
                     // throws if house ends up outside 0..255.
-                    aiod[0] = Convert.ToByte(house);
+                    PlanetSignCodes[0] = Convert.ToByte(house);
                 }
             }
             catch (Exception ex)
@@ -334,11 +334,11 @@ namespace Horoscope
 
                 if (UseAltTheme)
                 {
-                    airi = GlobalState.DefaultScheme;
+                    ColorScheme = GlobalState.DefaultScheme;
                 }
                 else
                 {
-                    airi = GlobalState.FontScheme;
+                    ColorScheme = GlobalState.FontScheme;
                 }
 
                 // The cached border rows are dropped when the border changes, so that
@@ -358,28 +358,28 @@ namespace Horoscope
                 // by the catch.
                 borderWidth = Convert.ToDouble(GlobalState.BorderDesignTable.Rows[0]["BorderW"]);
                 borderHeight = Convert.ToDouble(GlobalState.BorderDesignTable.Rows[0]["BorderH"]);
-                // The stored border dimensions are scaled to the control size. For example, aish
+                // The stored border dimensions are scaled to the control size. For example, DesignWidth
                 // 600 against a BorderW of 300 gives a ratio of 2, so InnerW 200 becomes 400.
-                widthRatio = aish / borderWidth;
-                heightRatio = aisi / borderHeight;
+                widthRatio = DesignWidth / borderWidth;
+                heightRatio = DesignHeight / borderHeight;
 
-                aitg.Width = aish;
-                aitg.Height = aisi;
-                aist = 0d;
-                aisu = 0d;
-                aisv = Convert.ToDouble(GlobalState.BorderDesignTable.Rows[0]["InnerW"]) * widthRatio;
-                aisw = Convert.ToDouble(GlobalState.BorderDesignTable.Rows[0]["InnerH"]) * heightRatio;
+                aitg.Width = DesignWidth;
+                aitg.Height = DesignHeight;
+                DesignOffsetX = 0d;
+                DesignOffsetY = 0d;
+                InnerWidth = Convert.ToDouble(GlobalState.BorderDesignTable.Rows[0]["InnerW"]) * widthRatio;
+                InnerHeight = Convert.ToDouble(GlobalState.BorderDesignTable.Rows[0]["InnerH"]) * heightRatio;
 
                 Canvas.SetTop(aiti, Convert.ToDouble(GlobalState.BorderDesignTable.Rows[0]["InnerY"]) * heightRatio);
                 Canvas.SetLeft(aiti, Convert.ToDouble(GlobalState.BorderDesignTable.Rows[0]["InnerX"]) * widthRatio);
-                aiti.Width = aisv;
-                aiti.Height = aisw;
+                aiti.Width = InnerWidth;
+                aiti.Height = InnerHeight;
                 double innerHeight;
                 // This height uses BorderScale rather than the control height, so it stays
-                // independent of aisi.
+                // independent of DesignHeight.
                 innerHeight = Convert.ToDouble(GlobalState.BorderDesignTable.Rows[0]["InnerH"]) * (BorderScale / borderHeight);
 
-                DrawChart3(layoutName, aisv, aisw, innerHeight);
+                DrawChart3(layoutName, InnerWidth, InnerHeight, innerHeight);
             }
             catch (Exception ex)
             {
@@ -397,7 +397,7 @@ namespace Horoscope
                 ImageBrush chartBrush = new ImageBrush();
                 // Only style values 1 to 5 set a background. Any other value leaves aiti cleared
                 // and aitg's background unchanged.
-                switch (airm)
+                switch (ChartStyleNo)
                 {
                     case 1:
                         {
@@ -443,26 +443,26 @@ namespace Horoscope
 
         public byte GetChartType()
         {
-            return aiom;
+            return ChartTypeCode;
         }
 
         public void SetChartType(byte value)
         {
-            aiom = value;
-            airk = false;
+            ChartTypeCode = value;
+            IsRotatedPainted = false;
             // Package types 9 and 7 never recalculate. Type 12 skips recalculation for chart types
             // 83, 84 and 85.
-            if (airn != 9 && airn != 7)
+            if (PackageType != 9 && PackageType != 7)
             {
-                if (airn != 12 || (aiom != 83 && aiom != 84 && aiom != 85))
+                if (PackageType != 12 || (ChartTypeCode != 83 && ChartTypeCode != 84 && ChartTypeCode != 85))
                 {
                     UpdateChartType();
                 }
             }
 
-            // When ApplyRotation has already painted the rotated chart, airk is true and the
+            // When ApplyRotation has already painted the rotated chart, IsRotatedPainted is true and the
             // normal render is skipped.
-            if (!airk)
+            if (!IsRotatedPainted)
             {
                 RenderChart();
             }
@@ -470,17 +470,17 @@ namespace Horoscope
 
         public byte GetChartMode()
         {
-            return aiom;
+            return ChartTypeCode;
         }
 
         public void SetChartMode(byte value)
         {
-            aiom = value;
-            if (airn != 9)
+            ChartTypeCode = value;
+            if (PackageType != 9)
             {
                 // Unlike SetChartType, package 7 and chart type 85 do recalculate here, and
                 // PaintChart always runs.
-                if (airn != 12 || (aiom != 83 && aiom != 84))
+                if (PackageType != 12 || (ChartTypeCode != 83 && ChartTypeCode != 84))
                 {
                     UpdateChartType();
                 }
@@ -491,7 +491,7 @@ namespace Horoscope
 
         public void SetPlanetSigns(byte[] signs)
         {
-            aiod = signs;
+            PlanetSignCodes = signs;
         }
 
         public byte GetLanguage()
@@ -514,23 +514,23 @@ namespace Horoscope
 
         public byte GetChartLayout()
         {
-            return airm;
+            return ChartStyleNo;
         }
 
         public void SetChartLayout(byte value)
         {
-            airm = value;
+            ChartStyleNo = value;
             DrawChart4();
         }
 
         public byte GetChartStyle()
         {
-            return airm;
+            return ChartStyleNo;
         }
 
         public void SetChartStyle(byte value)
         {
-            airm = value;
+            ChartStyleNo = value;
             DrawKPChart2();
         }
 
@@ -546,8 +546,8 @@ namespace Horoscope
 
         public void SetPackageType(byte value)
         {
-            airn = value;
-            DallaRa.GlobalFunction.gPackageType = airn;
+            PackageType = value;
+            DallaRa.GlobalFunction.gPackageType = PackageType;
         }
 
         /// <summary>The same, for callers that pass GlobalFunction.gPackageType (a long in DallaRa).</summary>
@@ -558,22 +558,22 @@ namespace Horoscope
 
         public void LoadResourceNames()
         {
-            airo = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroPlanetNm"), ref aisg);
-            airp = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroPlanetNm2"), ref aisg);
-            PlanetNamesLong = GlobalState.ExpandTemplateSegments(aisg.GetString("PrnChartHouseNoStr1"), ref aisg);
-            aioo = new string[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "15" };
-            airr = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroUpagrahaNm2"), ref aisg);
-            airs = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroArudhaNm2"), ref aisg);
-            airt = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroRetroNm"), ref aisg);
-            AspectNamesLong = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroCombustNm"), ref aisg);
-            AspectNamesShort = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroRasiNm"), ref aisg);
-            NakshatraNames = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroRasiNm3"), ref aisg);
+            airo = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources);
+            airp = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm2"), ref LanguageResources);
+            PlanetNamesLong = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnChartHouseNoStr1"), ref LanguageResources);
+            NumberLabels = new string[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "15" };
+            UpagrahaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroUpagrahaNm2"), ref LanguageResources);
+            ArudhaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroArudhaNm2"), ref LanguageResources);
+            RetroNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroRetroNm"), ref LanguageResources);
+            AspectNamesLong = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCombustNm"), ref LanguageResources);
+            AspectNamesShort = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroRasiNm"), ref LanguageResources);
+            NakshatraNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroRasiNm3"), ref LanguageResources);
         }
 
         public void SetVarshYear(short value)
         {
-            airy = value;
-            DallaRa.GlobalFunction.LKVarshYear = airy;
+            VarshYear = value;
+            DallaRa.GlobalFunction.LKVarshYear = VarshYear;
         }
 
         public VarshPhal GetVarshPhal()
@@ -588,17 +588,17 @@ namespace Horoscope
 
         public int GetChartIndex()
         {
-            return aisa;
+            return FontSizeOffset;
         }
 
         public void SetChartIndex(int value)
         {
-            aisa = value;
+            FontSizeOffset = value;
         }
 
         public void ReloadFontSettings()
         {
-            aisg = GlobalState.SetLanguageByIndex(ChartVariant);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartVariant);
             if (ChartTitle != "")
             {
                 GlobalState.FontSchemeName = ChartTitle;
@@ -611,8 +611,8 @@ namespace Horoscope
             }
 
             GlobalState.ApplyFontScheme();
-            aisf = GlobalState.BuildControlFontScheme();
-            aisd = (int)aisf.TextSize25;
+            ChartFonts = GlobalState.BuildControlFontScheme();
+            CurrentFontSize = (int)ChartFonts.TextSize25;
 
             LoadResourceNames();
         }
@@ -625,11 +625,11 @@ namespace Horoscope
                 aiti.Children.Clear();
                 if (UseAltTheme)
                 {
-                    airi = GlobalState.DefaultScheme;
+                    ColorScheme = GlobalState.DefaultScheme;
                 }
                 else
                 {
-                    airi = GlobalState.FontScheme;
+                    ColorScheme = GlobalState.FontScheme;
                 }
 
                 string query = "";
@@ -681,11 +681,11 @@ namespace Horoscope
                 aitg.Background = (Brush)null;
                 if (ChartStyleName.StartsWith("Black"))
                 {
-                    aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+                    ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
                 }
                 else
                 {
-                    aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
+                    ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
                 }
 
                 string borderPath;
@@ -723,24 +723,24 @@ namespace Horoscope
                 // shows the message.
                 borderWidth = Convert.ToDouble(design.Rows[0]["BorderW"]);
                 borderHeight = Convert.ToDouble(design.Rows[0]["BorderH"]);
-                widthRatio = aish / borderWidth;
-                heightRatio = aisi / borderHeight;
+                widthRatio = DesignWidth / borderWidth;
+                heightRatio = DesignHeight / borderHeight;
 
-                aitg.Width = aish;
-                aitg.Height = aisi;
-                aist = 0d;
-                aisu = 0d;
-                aisv = Convert.ToDouble(design.Rows[0]["InnerW"]) * widthRatio;
-                aisw = Convert.ToDouble(design.Rows[0]["InnerH"]) * heightRatio;
+                aitg.Width = DesignWidth;
+                aitg.Height = DesignHeight;
+                DesignOffsetX = 0d;
+                DesignOffsetY = 0d;
+                InnerWidth = Convert.ToDouble(design.Rows[0]["InnerW"]) * widthRatio;
+                InnerHeight = Convert.ToDouble(design.Rows[0]["InnerH"]) * heightRatio;
 
                 Canvas.SetTop(aiti, Convert.ToDouble(design.Rows[0]["InnerY"]) * heightRatio);
                 Canvas.SetLeft(aiti, Convert.ToDouble(design.Rows[0]["InnerX"]) * widthRatio);
-                aiti.Width = aisv;
-                aiti.Height = aisw;
+                aiti.Width = InnerWidth;
+                aiti.Height = InnerHeight;
                 double innerHeight;
                 innerHeight = Convert.ToDouble(design.Rows[0]["InnerH"]) * (BorderScale / borderHeight);
 
-                PlotChart4(aisv, aisw, innerHeight);
+                PlotChart4(InnerWidth, InnerHeight, innerHeight);
             }
             catch (Exception ex)
             {

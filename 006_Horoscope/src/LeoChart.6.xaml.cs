@@ -33,42 +33,42 @@ namespace Horoscope
                 double size = 1;
                 int left, top; // Text position
 
-                aips = new int[13, 2];
-                aipt = new int[12, 2];
-                aioh = airm;
+                PlanetTextPositions = new int[13, 2];
+                HouseTextPositions = new int[12, 2];
+                ActiveStyleCode = ChartStyleNo;
 
                 // Ratios of the current size to the reference size that the stored table positions
                 // were measured against; X and Y are scaled separately.
-                double Diffy = aisw / aiss;
-                double Diffx = aisv / aisr;
+                double Diffy = InnerHeight / DesignChartHeight;
+                double Diffx = InnerWidth / DesignChartWidth;
                 // From here WidthCanvas is a ratio too, so it can be compared with Diffx.
                 // fontScale takes the smaller of the two, which keeps text from growing past the
                 // canvas width.
-                WidthCanvas /= aiss;
+                WidthCanvas /= DesignChartHeight;
 
                 double fontScale = Diffx;
                 if (Diffx > WidthCanvas)
                     fontScale = WidthCanvas;
 
-                // ScaleX and aisk are changed in place, so each call builds on whatever values the
+                // ScaleX and OriginY are changed in place, so each call builds on whatever values the
                 // previous call left behind.
-                ScaleX = aist + ScaleX * Diffx;
-                aisk = aisu + aisk * Diffy;
+                ScaleX = DesignOffsetX + ScaleX * Diffx;
+                OriginY = DesignOffsetY + OriginY * Diffy;
 
                 // Font sizes use the mean of the two axis ratios, so text keeps its proportions
                 // when the canvas is stretched more along one axis. For example, 1.2 and 0.8 give
                 // 1.0.
                 double sf = (Diffy + Diffx) / 2;
-                stsize = aisf.TextSize10 - GlobalState.BitFieldWidth + aisa;
-                aisd = (int)aisf.TextSize10;
+                stsize = ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset;
+                CurrentFontSize = (int)ChartFonts.TextSize10;
                 // Chart variants other than 0 and 11 use a house-name font 5 points smaller before
                 // scaling.
                 if (ChartVariant != 0 && ChartVariant != 11)
                 {
-                    aisd = (int)(aisf.TextSize10 - 5);
+                    CurrentFontSize = (int)(ChartFonts.TextSize10 - 5);
                 }
-                aisd += aisa;
-                aisd = (int)(aisd * sf);
+                CurrentFontSize += FontSizeOffset;
+                CurrentFontSize = (int)(CurrentFontSize * sf);
                 stsize = (int)(stsize * sf);
 
                 AltCounter = 0;
@@ -78,8 +78,8 @@ namespace Horoscope
                 // planets are placed.
                 if (ShowLabels && (IsDirty || aise == 1))
                 {
-                    airg = new DallaRa.House_KP();
-                    airg.CallChalitDegreesCalc(out PlanetLongitudes, out CuspLongitudes, out SignCodes, out PlanetCodes);
+                    CuspCalculator = new DallaRa.House_KP();
+                    CuspCalculator.CallChalitDegreesCalc(out PlanetLongitudes, out CuspLongitudes, out SignCodes, out PlanetCodes);
 
                     string[] strField = { "I", "II", "III", "IV", "V", "VI", "VII", "VIII", "IX", "X", "XI", "XII" };
 
@@ -87,8 +87,8 @@ namespace Horoscope
                     // overwrite it.
                     for (HouseIndex = 1; HouseIndex <= 12; HouseIndex++)
                     {
-                        if (aioh == 1 || aioh == 4 || aioh == 5 ||
-                          aioh == 6)
+                        if (ActiveStyleCode == 1 || ActiveStyleCode == 4 || ActiveStyleCode == 5 ||
+                          ActiveStyleCode == 6)
                         {
                             // Looks for the cusp whose code equals CenterY - 1 and keeps its index
                             // in AltCounter. If none matches, AltCounter keeps its earlier value,
@@ -105,7 +105,7 @@ namespace Horoscope
 
                             // v is used only for its length, which the offset calculation uses to
                             // adjust position for text width.
-                            v = aioo[aipd - 1];
+                            v = NumberLabels[HouseSign - 1];
 
                             left = 0;
                             top = 0;
@@ -114,29 +114,29 @@ namespace Horoscope
                             {
                                 size = Convert.ToDouble(dr[0]["FontSize"]) / 10 * fontScale;
 
-                                stsize = Convert.ToInt32(dr[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa);
+                                stsize = Convert.ToInt32(dr[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset);
                                 stsize *= sf;
-                                aisd = Convert.ToInt32((Convert.ToInt32(dr[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * sf);
+                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dr[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * sf);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                 {
                                     // This branch shrinks the label font to 80 percent; the branch
                                     // below uses 90 percent.
-                                    aisd = (int)(aisd * 0.8);
+                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
 
                                 double[] ret = CalculatePopulationOffset(System.Convert.ToInt32(dr[0]["X"]), System.Convert.ToInt32(dr[0]["Y"]),
-                                       dr[0]["Align"].ToString(), size, v.Length, ScaleX, aisk, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
+                                       dr[0]["Align"].ToString(), size, v.Length, ScaleX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
 
                                 left = System.Convert.ToInt32(ret[0]);
                                 top = System.Convert.ToInt32(ret[1]);
                             }
                             tx = new TextBlock();
                             tx.Uid = "tx" + HouseIndex.ToString();
-                            tx.Foreground = new SolidColorBrush(airi.ColorRampB[CenterY - 1]);
+                            tx.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[CenterY - 1]);
                             Run fnt = new Run();
                             fnt.Text = strField[HouseIndex - 1] + " ";
-                            fnt.FontFamily = aisf.TextFamily25;
-                            fnt.FontSize = aisd;
+                            fnt.FontFamily = ChartFonts.TextFamily25;
+                            fnt.FontSize = CurrentFontSize;
                             tx.Inlines.Add(fnt);
 
                             fnt = new Run();
@@ -144,7 +144,7 @@ namespace Horoscope
                             // index into NakshatraNames.
                             fnt.Text = NakshatraNames[(int)PlanetCodes[AltCounter]];
                             fnt.FontSize = stsize;
-                            fnt.FontFamily = aisf.TextFamily10;
+                            fnt.FontFamily = ChartFonts.TextFamily10;
                             tx.Inlines.Add(fnt);
 
                             string s1;
@@ -156,8 +156,8 @@ namespace Horoscope
 
                             fnt = new Run();
                             fnt.Text = " " + s1;
-                            fnt.FontFamily = aisf.TextFamily25;
-                            fnt.FontSize = aisd;
+                            fnt.FontFamily = ChartFonts.TextFamily25;
+                            fnt.FontSize = CurrentFontSize;
                             tx.Inlines.Add(fnt);
 
                             if (dr.Length > 0)
@@ -174,11 +174,11 @@ namespace Horoscope
 
 
                         }
-                        else if (aioh == 2 || aioh == 3)
+                        else if (ActiveStyleCode == 2 || ActiveStyleCode == 3)
                         {
-                            // Only aiom 62 searches for the cusp here. In other cases AltCounter
+                            // Only ChartTypeCode 62 searches for the cusp here. In other cases AltCounter
                             // keeps the value it had before.
-                            if (aiom == 62)
+                            if (ChartTypeCode == 62)
                             {
                                 for (int pos = 1; pos <= 12; pos++)
                                 {
@@ -194,7 +194,7 @@ namespace Horoscope
                             // follow the rotated house while the Roman numeral follows the loop.
                             dr = GlobalState.ChalitPopTable.Select("HouseNo=" + (CenterY + 24) + " and Population=1", "PopulationNo ASC");
 
-                            v = aioo[aipd - 1];
+                            v = NumberLabels[HouseSign - 1];
 
                             left = 0;
                             top = 0;
@@ -203,16 +203,16 @@ namespace Horoscope
                             {
                                 size = Convert.ToDouble(dr[0]["FontSize"]) / 10 * fontScale;
 
-                                stsize = Convert.ToInt32(dr[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa);
+                                stsize = Convert.ToInt32(dr[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset);
                                 stsize *= sf;
-                                aisd = Convert.ToInt32((Convert.ToInt32(dr[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * sf);
+                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dr[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * sf);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                 {
-                                    aisd = (int)(aisd * 0.9);
+                                    CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                 }
 
                                 double[] ret = CalculatePopulationOffset(System.Convert.ToInt32(dr[0]["X"]), System.Convert.ToInt32(dr[0]["Y"]),
-                                    dr[0]["Align"].ToString(), size, v.Length, ScaleX, aisk, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
+                                    dr[0]["Align"].ToString(), size, v.Length, ScaleX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
 
                                 left = System.Convert.ToInt32(ret[0]);
                                 top = System.Convert.ToInt32(ret[1]);
@@ -221,18 +221,18 @@ namespace Horoscope
 
                             tx = new TextBlock();
                             tx.Uid = "tx" + HouseIndex.ToString();
-                            tx.Foreground = new SolidColorBrush(airi.ColorRampB[CenterY - 1]);
+                            tx.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[CenterY - 1]);
 
                             Run fnt = new Run();
                             fnt.Text = strField[HouseIndex - 1] + " ";
-                            fnt.FontFamily = aisf.TextFamily25;
-                            fnt.FontSize = aisd;
+                            fnt.FontFamily = ChartFonts.TextFamily25;
+                            fnt.FontSize = CurrentFontSize;
                             tx.Inlines.Add(fnt);
 
                             fnt = new Run();
                             fnt.Text = NakshatraNames[(int)PlanetCodes[AltCounter]];
                             fnt.FontSize = stsize;
-                            fnt.FontFamily = aisf.TextFamily10;
+                            fnt.FontFamily = ChartFonts.TextFamily10;
                             tx.Inlines.Add(fnt);
 
                             string s1;
@@ -243,8 +243,8 @@ namespace Horoscope
 
                             fnt = new Run();
                             fnt.Text = " " + s1;
-                            fnt.FontFamily = aisf.TextFamily25;
-                            fnt.FontSize = aisd;
+                            fnt.FontFamily = ChartFonts.TextFamily25;
+                            fnt.FontSize = CurrentFontSize;
                             tx.Inlines.Add(fnt);
 
                             if (dr.Length > 0)
@@ -277,83 +277,83 @@ namespace Horoscope
                     return;
                 }
 
-                // aipi is how many entries of aiod are treated as planets: 12, 10 or 9, depending
+                // LastPlanetNo is how many entries of PlanetSignCodes are treated as planets: 12, 10 or 9, depending
                 // on mode.
-                if (aiom == 81 || DallaRa.GlobalFunction.OptUNP)
+                if (ChartTypeCode == 81 || DallaRa.GlobalFunction.OptUNP)
                 {
-                    aipi = 12;
+                    LastPlanetNo = 12;
                 }
-                else if (aiom == 82)
+                else if (ChartTypeCode == 82)
                 {
-                    aipi = 10;
+                    LastPlanetNo = 10;
                 }
                 else
                 {
-                    aipi = 9;
+                    LastPlanetNo = 9;
                 }
 
                 // Copies 13 entries, indexes 0 to 12, so BaseLabels must hold at least 13 items.
                 for (HouseIndex = 0; HouseIndex < 13; HouseIndex++)
                 {
-                    aion[HouseIndex] = BaseLabels[HouseIndex];
+                    DisplayLabels[HouseIndex] = BaseLabels[HouseIndex];
                 }
 
-                aion[10] = BaseLabels[10];
-                aioh = airm;
+                DisplayLabels[10] = BaseLabels[10];
+                ActiveStyleCode = ChartStyleNo;
 
-                // aipd is the house being drawn and must lie between 1 and 12, because aipd - 1
-                // indexes aioo and ColorRampB.
-                if (aiom == 62)
+                // HouseSign is the house being drawn and must lie between 1 and 12, because HouseSign - 1
+                // indexes NumberLabels and ColorRampB.
+                if (ChartTypeCode == 62)
                 {
-                    aipd = HouseSequence[1];
+                    HouseSign = HouseSequence[1];
                 }
                 else
                 {
-                    aipd = aiod[0];
+                    HouseSign = PlanetSignCodes[0];
                 }
 
-                CenterY = aipd;
+                CenterY = HouseSign;
 
                 AltCounter = 0;
                 Cursor = 0;
                 aipr = HouseSequence[1];
 
                 // For each of the 12 houses, the code draws the house name first and then each
-                // planet whose house code in aiod equals CenterY.
+                // planet whose house code in PlanetSignCodes equals CenterY.
                 for (HouseIndex = 0; HouseIndex < 12; HouseIndex++)
                 {
-                    aipp = 0;
-                    aipa = 1;
+                    PopulationBase = 0;
+                    PlanetNo = 1;
 
-                    // Counts the planets whose house code equals aipd. This count plus one picks
+                    // Counts the planets whose house code equals HouseSign. This count plus one picks
                     // the table layout set (Population) that matches how crowded the house is.
-                    while (aipa <= aipi)
+                    while (PlanetNo <= LastPlanetNo)
                     {
-                        if (aiod[aipa] == aipd)
+                        if (PlanetSignCodes[PlanetNo] == HouseSign)
                         {
-                            aipp++;
+                            PopulationBase++;
                         }
-                        aipa++;
+                        PlanetNo++;
                     }
-                    aipa = 0;
+                    PlanetNo = 0;
 
-                    aipp = aipp + 1;
-                    // Tries Population values from aipp up to aipp + 14 and stops at the first one
+                    PopulationBase = PopulationBase + 1;
+                    // Tries Population values from PopulationBase up to PopulationBase + 14 and stops at the first one
                     // that has rows. If none has rows, dr is empty and the name is drawn at (0,0)
                     // centred.
                     do
                     {
 
-                        dr = GlobalState.ChalitPopTable.Select("HouseNo=" + (HouseIndex + 1) + " and Population=" + (aipp + aipa) + "", "PopulationNo ASC");
+                        dr = GlobalState.ChalitPopTable.Select("HouseNo=" + (HouseIndex + 1) + " and Population=" + (PopulationBase + PlanetNo) + "", "PopulationNo ASC");
 
                         if (dr.Length != 0)
                             break;
-                        aipa = aipa + 1;
+                        PlanetNo = PlanetNo + 1;
                     }
-                    while (aipa < 15);
+                    while (PlanetNo < 15);
 
 
-                    v = aioo[aipd - 1];
+                    v = NumberLabels[HouseSign - 1];
 
 
                     left = 0;
@@ -364,35 +364,35 @@ namespace Horoscope
                     {
                         size = Convert.ToDouble(dr[0]["FontSize"]) / 10 * fontScale;
 
-                        stsize = Convert.ToInt32(dr[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa);
+                        stsize = Convert.ToInt32(dr[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset);
                         stsize *= sf;
-                        aisd = Convert.ToInt32((Convert.ToInt32(dr[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * sf);
+                        CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dr[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * sf);
                         if (ChartVariant != 0 && ChartVariant != 11)
                         {
-                            aisd = (int)(aisd * 0.8);
+                            CurrentFontSize = (int)(CurrentFontSize * 0.8);
                         }
 
                         double[] ret = CalculatePopulationOffset(System.Convert.ToInt32(dr[0]["X"]), System.Convert.ToInt32(dr[0]["Y"]),
-                            dr[0]["Align"].ToString(), size, v.Length, ScaleX, aisk, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
+                            dr[0]["Align"].ToString(), size, v.Length, ScaleX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
 
                         left = System.Convert.ToInt32(ret[0]);
                         top = System.Convert.ToInt32(ret[1]);
                     }
 
 
-                    // The house-name position is stored in aipt, which has 12 rows, one for each
+                    // The house-name position is stored in HouseTextPositions, which has 12 rows, one for each
                     // HouseIndex.
-                    aipt[HouseIndex, 0] = left;
-                    aipt[HouseIndex, 1] = top;
+                    HouseTextPositions[HouseIndex, 0] = left;
+                    HouseTextPositions[HouseIndex, 1] = top;
 
                     tx = new TextBlock();
                     tx.Uid = "tx" + HouseIndex.ToString();
-                    tx.Text = aioo[aipd - 1];
-                    tx.Foreground = new SolidColorBrush(airi.ColorRampB[aipd - 1]);
-                    tx.FontFamily = aisf.TextFamily25;
+                    tx.Text = NumberLabels[HouseSign - 1];
+                    tx.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[HouseSign - 1]);
+                    tx.FontFamily = ChartFonts.TextFamily25;
 
 
-                    tx.FontSize = aisd;
+                    tx.FontSize = CurrentFontSize;
 
 
                     if (dr.Length > 0)
@@ -414,11 +414,11 @@ namespace Horoscope
                     int num6 = -1;
                     int n = -1;
 
-                    // aiod[1..aipi] holds each planet's house. Index 0 is not a planet; it holds
+                    // PlanetSignCodes[1..LastPlanetNo] holds each planet's house. Index 0 is not a planet; it holds
                     // the starting house.
-                    for (aipa = 1; aipa <= aipi; aipa++)
+                    for (PlanetNo = 1; PlanetNo <= LastPlanetNo; PlanetNo++)
                     {
-                        if (aiod[aipa] == CenterY)
+                        if (PlanetSignCodes[PlanetNo] == CenterY)
                         {
                             AltCounter = 0;
                             num4++;
@@ -427,7 +427,7 @@ namespace Horoscope
                             // GetPlanetSign2 returns a code. A code of 0 marks the planet with
                             // "-", 2 marks it with "+", and any other value leaves it unmarked.
                             // Each mark uses its own set of table rows.
-                            AspectCode = GetPlanetSign2(aipa);
+                            AspectCode = GetPlanetSign2(PlanetNo);
                             if (AspectCode == 0)
                             {
                                 v += "-";
@@ -451,7 +451,7 @@ namespace Horoscope
                                     // This search continues from AltCounter's current value rather
                                     // than restarting at zero, so later planets in the same house
                                     // may start at a higher Population.
-                                    dr = GlobalState.ChalitPopTable.Select("HouseNo=" + num3 + " and Population=" + (aipp + AltCounter) + "", "PopulationNo ASC");
+                                    dr = GlobalState.ChalitPopTable.Select("HouseNo=" + num3 + " and Population=" + (PopulationBase + AltCounter) + "", "PopulationNo ASC");
 
                                     if (dr.Length != 0)
                                         break;
@@ -475,7 +475,7 @@ namespace Horoscope
 
                                 do
                                 {
-                                    dr = GlobalState.ChalitPopTable.Select("HouseNo=" + num3 + " and Population=" + (aipp + AltCounter) + "", "PopulationNo ASC");
+                                    dr = GlobalState.ChalitPopTable.Select("HouseNo=" + num3 + " and Population=" + (PopulationBase + AltCounter) + "", "PopulationNo ASC");
 
                                     if (dr.Length != 0)
                                         break;
@@ -496,7 +496,7 @@ namespace Horoscope
 
                                 do
                                 {
-                                    dr = GlobalState.ChalitPopTable.Select("HouseNo=" + num3 + " and Population=" + (aipp + AltCounter) + "", "PopulationNo ASC");
+                                    dr = GlobalState.ChalitPopTable.Select("HouseNo=" + num3 + " and Population=" + (PopulationBase + AltCounter) + "", "PopulationNo ASC");
 
                                     if (dr.Length != 0)
                                         break;
@@ -506,7 +506,7 @@ namespace Horoscope
                             }
 
 
-                            v = aion[aipa];
+                            v = DisplayLabels[PlanetNo];
 
 
                             left = 0;
@@ -520,31 +520,31 @@ namespace Horoscope
                                 // reports it.
                                 size = Convert.ToDouble(dr[num4]["FontSize"]) / 10 * fontScale;
 
-                                stsize = Convert.ToInt32(dr[num4]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa);
+                                stsize = Convert.ToInt32(dr[num4]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset);
                                 stsize *= sf;
-                                aisd = Convert.ToInt32((Convert.ToInt32(dr[num4]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * sf);
+                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dr[num4]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * sf);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                 {
-                                    aisd = (int)(aisd * 0.8);
+                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
                                 double[] ret = CalculatePopulationOffset(System.Convert.ToInt32(dr[num4]["X"]), System.Convert.ToInt32(dr[num4]["Y"]),
-                                       dr[num4]["Align"].ToString(), size, v.Length, ScaleX, aisk, Diffx, Diffy, Convert.ToDouble(dr[num4]["Width"]));
+                                       dr[num4]["Align"].ToString(), size, v.Length, ScaleX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[num4]["Width"]));
 
                                 left = System.Convert.ToInt32(ret[0]);
                                 top = System.Convert.ToInt32(ret[1]);
                             }
 
-                            // aips is sized 13 because planet indexes run from 1 to 12.
-                            aips[aipa, 0] = left;
-                            aips[aipa, 1] = top;
+                            // PlanetTextPositions is sized 13 because planet indexes run from 1 to 12.
+                            PlanetTextPositions[PlanetNo, 0] = left;
+                            PlanetTextPositions[PlanetNo, 1] = top;
 
 
                             tx = new TextBlock();
-                            tx.Text = aion[aipa];
+                            tx.Text = DisplayLabels[PlanetNo];
                             // The Uid is the bare house index, unlike the house-name blocks, whose
                             // Uid starts with "tx".
                             tx.Uid = (HouseIndex).ToString();
-                            tx.FontFamily = aisf.TextFamily10;
+                            tx.FontFamily = ChartFonts.TextFamily10;
                             tx.FontSize = stsize;
 
                             if (dr.Length > 0)
@@ -556,7 +556,7 @@ namespace Horoscope
                             else
                                 tx.TextAlignment = TextAlignment.Center;
 
-                            tx.Foreground = new SolidColorBrush(airi.ColorRampA[aipa]);
+                            tx.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
                             Canvas.SetLeft(tx, left);
                             Canvas.SetTop(tx, top);
 
@@ -575,18 +575,18 @@ namespace Horoscope
                     if (aipr > 12)
                         aipr -= 12;
 
-                    // For aiom 62 the next house comes from HouseSequence. Past the end of that
-                    // array aipd becomes 0, and aioo[aipd - 1] would then index -1.
-                    if (aiom == 62)
+                    // For ChartTypeCode 62 the next house comes from HouseSequence. Past the end of that
+                    // array HouseSign becomes 0, and NumberLabels[HouseSign - 1] would then index -1.
+                    if (ChartTypeCode == 62)
                     {
                         if (HouseIndex + 2 < HouseSequence.Length)
-                            aipd = HouseSequence[HouseIndex + 2];
+                            HouseSign = HouseSequence[HouseIndex + 2];
                         else
-                            aipd = 0;
+                            HouseSign = 0;
                     }
                     else
                     {
-                        aipd = CenterY;
+                        HouseSign = CenterY;
                     }
                 }
             }

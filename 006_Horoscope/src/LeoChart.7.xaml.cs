@@ -17,7 +17,7 @@ namespace Horoscope
     try
     {
       Canvas cns = new Canvas();
-      GlobalState.LoadShortDesign(grno, str, this.airm, this.aiom);
+      GlobalState.LoadShortDesign(grno, str, this.ChartStyleNo, this.ChartTypeCode);
       double CWRatio = 1.0;
       double CHRatio = 1.0;
       double ChartLWRatio = 1.0;
@@ -89,265 +89,265 @@ namespace Horoscope
               cns.Children.Add(this.LineShape);
               break;
             case "Rect":
-              this.aisy =
+              this.DrawnRectangle =
                 new Rectangle();
-              this.aisy.Name =
+              this.DrawnRectangle.Name =
                 GlobalState.ShortDesignTable.Rows[i]["ObjectName"].ToString()
                   + GlobalState.ShortDesignTable.Rows[i]["ObjectSeq"].ToString();
               // Taking the smaller coordinate as the corner and the absolute difference as the
               // size lets a design give rectangle and ellipse corners in either order.
               if (ChartX1 < ChartX2)
               {
-                Canvas.SetLeft(this.aisy, ChartX1);
+                Canvas.SetLeft(this.DrawnRectangle, ChartX1);
               }
               else
               {
-                Canvas.SetLeft(this.aisy, ChartX2);
+                Canvas.SetLeft(this.DrawnRectangle, ChartX2);
               }
               if (ChartY1 < ChartY2)
               {
-                Canvas.SetTop(this.aisy, ChartY1);
+                Canvas.SetTop(this.DrawnRectangle, ChartY1);
               }
               else
               {
-                Canvas.SetTop(this.aisy, ChartY2);
+                Canvas.SetTop(this.DrawnRectangle, ChartY2);
               }
-              this.aisy.LayoutTransform =
+              this.DrawnRectangle.LayoutTransform =
                 new RotateTransform(
                   Convert.ToDouble(GlobalState.ShortDesignTable.Rows[i]["Polygon"]));
-              this.aisy.Stroke =
+              this.DrawnRectangle.Stroke =
                 this.GetChartBrush(
                   GlobalState.ShortDesignTable.Rows[i]["LineColor"].ToString());
-              this.aisy.StrokeThickness =
+              this.DrawnRectangle.StrokeThickness =
                 Convert.ToDouble(
                   GlobalState.ShortDesignTable.Rows[i]["LineWidth"].ToString())
                   * ChartLWRatio;
-              this.aisy.StrokeDashArray =
+              this.DrawnRectangle.StrokeDashArray =
                 GlobalState.GetDashArray(
                   GlobalState.ShortDesignTable.Rows[i]["LineStyle"].ToString());
-              this.aisy.Width =
+              this.DrawnRectangle.Width =
                 Math.Abs(ChartX2 - ChartX1);
-              this.aisy.Height =
+              this.DrawnRectangle.Height =
                 Math.Abs(ChartY2 - ChartY1);
-              cns.Children.Add(this.aisy);
+              cns.Children.Add(this.DrawnRectangle);
               break;
             case "FRect":
-              this.aisy =
+              this.DrawnRectangle =
                 new Rectangle();
-              this.aisy.Name =
+              this.DrawnRectangle.Name =
                 GlobalState.ShortDesignTable.Rows[i]["ObjectName"].ToString()
                   + GlobalState.ShortDesignTable.Rows[i]["ObjectSeq"].ToString();
-              this.aisy.Fill =
+              this.DrawnRectangle.Fill =
                 this.GetChartBrush(
                   GlobalState.ShortDesignTable.Rows[i]["LineColor"].ToString());
               if (ChartX1 < ChartX2)
               {
-                Canvas.SetLeft(this.aisy, ChartX1);
+                Canvas.SetLeft(this.DrawnRectangle, ChartX1);
               }
               else
               {
-                Canvas.SetLeft(this.aisy, ChartX2);
+                Canvas.SetLeft(this.DrawnRectangle, ChartX2);
               }
               if (ChartY1 < ChartY2)
               {
-                Canvas.SetTop(this.aisy, ChartY1);
+                Canvas.SetTop(this.DrawnRectangle, ChartY1);
               }
               else
               {
-                Canvas.SetTop(this.aisy, ChartY2);
+                Canvas.SetTop(this.DrawnRectangle, ChartY2);
               }
-              this.aisy.LayoutTransform =
+              this.DrawnRectangle.LayoutTransform =
                 new RotateTransform(
                   Convert.ToDouble(GlobalState.ShortDesignTable.Rows[i]["Polygon"]));
-              this.aisy.Stroke =
+              this.DrawnRectangle.Stroke =
                 this.GetChartBrush(
                   GlobalState.ShortDesignTable.Rows[i]["LineColor"].ToString());
-              this.aisy.StrokeThickness =
+              this.DrawnRectangle.StrokeThickness =
                 Convert.ToDouble(
                   GlobalState.ShortDesignTable.Rows[i]["LineWidth"].ToString())
                   * ChartLWRatio;
-              this.aisy.StrokeDashArray =
+              this.DrawnRectangle.StrokeDashArray =
                 GlobalState.GetDashArray(
                   GlobalState.ShortDesignTable.Rows[i]["LineStyle"].ToString());
-              this.aisy.Width =
+              this.DrawnRectangle.Width =
                 Math.Abs(ChartX2 - ChartX1);
-              this.aisy.Height =
+              this.DrawnRectangle.Height =
                 Math.Abs(ChartY2 - ChartY1);
-              cns.Children.Add(this.aisy);
+              cns.Children.Add(this.DrawnRectangle);
               break;
             case "Circle":
-              this.aita =
+              this.DrawnEllipse =
                 new Ellipse();
-              this.aita.Name =
+              this.DrawnEllipse.Name =
                 GlobalState.ShortDesignTable.Rows[i]["ObjectName"].ToString()
                   + GlobalState.ShortDesignTable.Rows[i]["ObjectSeq"].ToString();
               if (ChartX1 < ChartX2)
               {
-                Canvas.SetLeft(this.aita, ChartX1);
+                Canvas.SetLeft(this.DrawnEllipse, ChartX1);
               }
               else
               {
-                Canvas.SetLeft(this.aita, ChartX2);
+                Canvas.SetLeft(this.DrawnEllipse, ChartX2);
               }
               if (ChartY1 < ChartY2)
               {
-                Canvas.SetTop(this.aita, ChartY1);
+                Canvas.SetTop(this.DrawnEllipse, ChartY1);
               }
               else
               {
-                Canvas.SetTop(this.aita, ChartY2);
+                Canvas.SetTop(this.DrawnEllipse, ChartY2);
               }
-              this.aita.LayoutTransform =
+              this.DrawnEllipse.LayoutTransform =
                 new RotateTransform(
                   Convert.ToDouble(GlobalState.ShortDesignTable.Rows[i]["Polygon"]));
-              this.aita.Stroke =
+              this.DrawnEllipse.Stroke =
                 this.GetChartBrush(
                   GlobalState.ShortDesignTable.Rows[i]["LineColor"].ToString());
-              this.aita.StrokeThickness =
+              this.DrawnEllipse.StrokeThickness =
                 Convert.ToDouble(
                   GlobalState.ShortDesignTable.Rows[i]["LineWidth"].ToString())
                   * ChartLWRatio;
-              this.aita.StrokeDashArray =
+              this.DrawnEllipse.StrokeDashArray =
                 GlobalState.GetDashArray(
                   GlobalState.ShortDesignTable.Rows[i]["LineStyle"].ToString());
               // A circle takes its diameter from the X span only; the Y2 of the row affects only
               // where the top edge goes.
-              this.aita.Width =
+              this.DrawnEllipse.Width =
                 Math.Abs(ChartX2 - ChartX1);
               // Height copies Width so the ellipse stays round even when CWRatio and CHRatio
               // differ.
-              this.aita.Height =
-                this.aita.Width;
-              cns.Children.Add(this.aita);
+              this.DrawnEllipse.Height =
+                this.DrawnEllipse.Width;
+              cns.Children.Add(this.DrawnEllipse);
               break;
             case "FCircle":
-              this.aita =
+              this.DrawnEllipse =
                 new Ellipse();
-              this.aita.Name =
+              this.DrawnEllipse.Name =
                 GlobalState.ShortDesignTable.Rows[i]["ObjectName"].ToString()
                   + GlobalState.ShortDesignTable.Rows[i]["ObjectSeq"].ToString();
-              this.aita.Fill =
+              this.DrawnEllipse.Fill =
                 this.GetChartBrush(
                   GlobalState.ShortDesignTable.Rows[i]["LineColor"].ToString());
               if (ChartX1 < ChartX2)
               {
-                Canvas.SetLeft(this.aita, ChartX1);
+                Canvas.SetLeft(this.DrawnEllipse, ChartX1);
               }
               else
               {
-                Canvas.SetLeft(this.aita, ChartX2);
+                Canvas.SetLeft(this.DrawnEllipse, ChartX2);
               }
               if (ChartY1 < ChartY2)
               {
-                Canvas.SetTop(this.aita, ChartY1);
+                Canvas.SetTop(this.DrawnEllipse, ChartY1);
               }
               else
               {
-                Canvas.SetTop(this.aita, ChartY2);
+                Canvas.SetTop(this.DrawnEllipse, ChartY2);
               }
-              this.aita.LayoutTransform =
+              this.DrawnEllipse.LayoutTransform =
                 new RotateTransform(
                   Convert.ToDouble(GlobalState.ShortDesignTable.Rows[i]["Polygon"]));
-              this.aita.Stroke =
+              this.DrawnEllipse.Stroke =
                 this.GetChartBrush(
                   GlobalState.ShortDesignTable.Rows[i]["LineColor"].ToString());
-              this.aita.StrokeThickness =
+              this.DrawnEllipse.StrokeThickness =
                 Convert.ToDouble(
                   GlobalState.ShortDesignTable.Rows[i]["LineWidth"].ToString())
                   * ChartLWRatio;
-              this.aita.StrokeDashArray =
+              this.DrawnEllipse.StrokeDashArray =
                 GlobalState.GetDashArray(
                   GlobalState.ShortDesignTable.Rows[i]["LineStyle"].ToString());
-              this.aita.Width =
+              this.DrawnEllipse.Width =
                 Math.Abs(ChartX2 - ChartX1);
-              this.aita.Height =
-                this.aita.Width;
-              cns.Children.Add(this.aita);
+              this.DrawnEllipse.Height =
+                this.DrawnEllipse.Width;
+              cns.Children.Add(this.DrawnEllipse);
               break;
             case "Oval":
-              this.aita =
+              this.DrawnEllipse =
                 new Ellipse();
-              this.aita.Name =
+              this.DrawnEllipse.Name =
                 GlobalState.ShortDesignTable.Rows[i]["ObjectName"].ToString()
                   + GlobalState.ShortDesignTable.Rows[i]["ObjectSeq"].ToString();
               if (ChartX1 < ChartX2)
               {
-                Canvas.SetLeft(this.aita, ChartX1);
+                Canvas.SetLeft(this.DrawnEllipse, ChartX1);
               }
               else
               {
-                Canvas.SetLeft(this.aita, ChartX2);
+                Canvas.SetLeft(this.DrawnEllipse, ChartX2);
               }
               if (ChartY1 < ChartY2)
               {
-                Canvas.SetTop(this.aita, ChartY1);
+                Canvas.SetTop(this.DrawnEllipse, ChartY1);
               }
               else
               {
-                Canvas.SetTop(this.aita, ChartY2);
+                Canvas.SetTop(this.DrawnEllipse, ChartY2);
               }
-              this.aita.LayoutTransform =
+              this.DrawnEllipse.LayoutTransform =
                 new RotateTransform(
                   Convert.ToDouble(GlobalState.ShortDesignTable.Rows[i]["Polygon"]));
-              this.aita.Stroke =
+              this.DrawnEllipse.Stroke =
                 this.GetChartBrush(
                   GlobalState.ShortDesignTable.Rows[i]["LineColor"].ToString());
-              this.aita.StrokeThickness =
+              this.DrawnEllipse.StrokeThickness =
                 Convert.ToDouble(
                   GlobalState.ShortDesignTable.Rows[i]["LineWidth"].ToString())
                   * ChartLWRatio;
-              this.aita.StrokeDashArray =
+              this.DrawnEllipse.StrokeDashArray =
                 GlobalState.GetDashArray(
                   GlobalState.ShortDesignTable.Rows[i]["LineStyle"].ToString());
-              this.aita.Width =
+              this.DrawnEllipse.Width =
                 Math.Abs(ChartX2 - ChartX1);
-              this.aita.Height =
+              this.DrawnEllipse.Height =
                 Math.Abs(ChartY2 - ChartY1);
-              cns.Children.Add(this.aita);
+              cns.Children.Add(this.DrawnEllipse);
               break;
             case "FOval":
-              this.aita =
+              this.DrawnEllipse =
                 new Ellipse();
-              this.aita.Name =
+              this.DrawnEllipse.Name =
                 GlobalState.ShortDesignTable.Rows[i]["ObjectName"].ToString()
                   + GlobalState.ShortDesignTable.Rows[i]["ObjectSeq"].ToString();
-              this.aita.Fill =
+              this.DrawnEllipse.Fill =
                 this.GetChartBrush(
                   GlobalState.ShortDesignTable.Rows[i]["LineColor"].ToString());
               if (ChartX1 < ChartX2)
               {
-                Canvas.SetLeft(this.aita, ChartX1);
+                Canvas.SetLeft(this.DrawnEllipse, ChartX1);
               }
               else
               {
-                Canvas.SetLeft(this.aita, ChartX2);
+                Canvas.SetLeft(this.DrawnEllipse, ChartX2);
               }
               if (ChartY1 < ChartY2)
               {
-                Canvas.SetTop(this.aita, ChartY1);
+                Canvas.SetTop(this.DrawnEllipse, ChartY1);
               }
               else
               {
-                Canvas.SetTop(this.aita, ChartY2);
+                Canvas.SetTop(this.DrawnEllipse, ChartY2);
               }
-              this.aita.LayoutTransform =
+              this.DrawnEllipse.LayoutTransform =
                 new RotateTransform(
                   Convert.ToDouble(GlobalState.ShortDesignTable.Rows[i]["Polygon"]));
-              this.aita.Stroke =
+              this.DrawnEllipse.Stroke =
                 this.GetChartBrush(
                   GlobalState.ShortDesignTable.Rows[i]["LineColor"].ToString());
-              this.aita.StrokeThickness =
+              this.DrawnEllipse.StrokeThickness =
                 Convert.ToDouble(
                   GlobalState.ShortDesignTable.Rows[i]["LineWidth"].ToString())
                   * ChartLWRatio;
-              this.aita.StrokeDashArray =
+              this.DrawnEllipse.StrokeDashArray =
                 GlobalState.GetDashArray(
                   GlobalState.ShortDesignTable.Rows[i]["LineStyle"].ToString());
-              this.aita.Width =
+              this.DrawnEllipse.Width =
                 Math.Abs(ChartX2 - ChartX1);
-              this.aita.Height =
+              this.DrawnEllipse.Height =
                 Math.Abs(ChartY2 - ChartY1);
-              cns.Children.Add(this.aita);
+              cns.Children.Add(this.DrawnEllipse);
               break;
 
             case "Poly":
@@ -367,8 +367,8 @@ namespace Horoscope
                 Convert.ToDouble(pxx[1]) * CHRatio;
               double PolyY3 =
                 Convert.ToDouble(pxx[3]) * CHRatio;
-              this.aitc = new Path();
-              this.aitc.Name =
+              this.DrawnPath = new Path();
+              this.DrawnPath.Name =
                 GlobalState.ShortDesignTable.Rows[i]["ObjectName"].ToString() +
                 GlobalState.ShortDesignTable.Rows[i]["ObjectSeq"].ToString();
               PathFigure myPathFigure = new PathFigure();
@@ -388,18 +388,18 @@ namespace Horoscope
               myPathFigure.Segments.Add(myBezierSegment);
               PathGeometry myPathGeometry = new PathGeometry();
               myPathGeometry.Figures.Add(myPathFigure);
-              this.aitc.Stroke =
+              this.DrawnPath.Stroke =
                 this.GetChartBrush(
                   GlobalState.ShortDesignTable.Rows[i]["LineColor"].ToString());
-              this.aitc.StrokeThickness =
+              this.DrawnPath.StrokeThickness =
                 Convert.ToDouble(
                   GlobalState.ShortDesignTable.Rows[i]["LineWidth"].ToString())
                   * ChartLWRatio;
-              this.aitc.StrokeDashArray =
+              this.DrawnPath.StrokeDashArray =
                 GlobalState.GetDashArray(
                   GlobalState.ShortDesignTable.Rows[i]["LineStyle"].ToString());
-              this.aitc.Data = myPathGeometry;
-              cns.Children.Add(this.aitc);
+              this.DrawnPath.Data = myPathGeometry;
+              cns.Children.Add(this.DrawnPath);
               break;
             default:
               // Any other object name starting with "Img-" becomes the canvas background. If
@@ -408,10 +408,10 @@ namespace Horoscope
               if (GlobalState.ShortDesignTable.Rows[i]["ObjectName"].ToString().StartsWith("Img-"))
               {
                 ImageBrush ib = new ImageBrush();
-                // The image URI is aiqu followed directly by ImgName, so aiqu must already end
+                // The image URI is ChartImageFolder followed directly by ImgName, so ChartImageFolder must already end
                 // with whatever separator the path needs.
                 ib.ImageSource =
-                  new BitmapImage(new Uri(this.aiqu + GlobalState.ShortDesignTable.Rows[i]["ImgName"].ToString()));
+                  new BitmapImage(new Uri(this.ChartImageFolder + GlobalState.ShortDesignTable.Rows[i]["ImgName"].ToString()));
 
                 cns.Background = ib;
               }
@@ -448,70 +448,70 @@ namespace Horoscope
       Canvas.SetLeft(cns, X1);
       Canvas.SetTop(cns, Y1);
       double ratio = 1.0;
-      // Size is turned into a ratio by dividing by aiss. The label scale is then the smaller of
+      // Size is turned into a ratio by dividing by DesignChartHeight. The label scale is then the smaller of
       // that value and CWRatio.
-      Size = Size / this.aiss;
+      Size = Size / this.DesignChartHeight;
       double ChartLWRatio = CWRatio;
       if (CWRatio > Size)
       {
         ChartLWRatio = Size;
       }
-      // ScaleX and aisk are updated from their own current values, so each call rescales whatever
+      // ScaleX and OriginY are updated from their own current values, so each call rescales whatever
       // the previous call left. Calling this twice compounds the scaling.
-      this.ScaleX = this.aist + this.ScaleX * CWRatio;
-      this.aisk = this.aisu + this.aisk * CHRatio;
+      this.ScaleX = this.DesignOffsetX + this.ScaleX * CWRatio;
+      this.OriginY = this.DesignOffsetY + this.OriginY * CHRatio;
       int TextXPos = 0;
       int TextYPos = 0;
       string TmpPop = "";
-      // aips has 13 rows because it is indexed by planet number aipa, which runs from 1 up to aipi
-      // (at most 12). aipt holds one position per house.
-      this.aips = new int[13, 2];
-      this.aipt = new int[12, 2];
+      // PlanetTextPositions has 13 rows because it is indexed by planet number PlanetNo, which runs from 1 up to LastPlanetNo
+      // (at most 12). HouseTextPositions holds one position per house.
+      this.PlanetTextPositions = new int[13, 2];
+      this.HouseTextPositions = new int[12, 2];
       double FontRatio = (CWRatio + CHRatio) / 2;
-      double PlanetFontSize = this.aisf.TextSize10 - GlobalState.BitFieldWidth + this.aisa;
-      this.aisd = (int)this.aisf.TextSize10;
+      double PlanetFontSize = this.ChartFonts.TextSize10 - GlobalState.BitFieldWidth + this.FontSizeOffset;
+      this.CurrentFontSize = (int)this.ChartFonts.TextSize10;
       // Chart variants 0 and 11 keep the full sign font size; every other variant starts 5 points
       // smaller.
       if (this.ChartVariant != 0 && this.ChartVariant != 11)
       {
-        this.aisd = (int)(this.aisf.TextSize10 - 5);
+        this.CurrentFontSize = (int)(this.ChartFonts.TextSize10 - 5);
       }
-      this.aisd += this.aisa;
-      this.aisd = (int)(this.aisd * FontRatio);
+      this.CurrentFontSize += this.FontSizeOffset;
+      this.CurrentFontSize = (int)(this.CurrentFontSize * FontRatio);
       PlanetFontSize = (int)(PlanetFontSize * FontRatio);
-      // aipi is the number of planets checked in each sign: 12 for mode 81 or when OptUNP is set,
+      // LastPlanetNo is the number of planets checked in each sign: 12 for mode 81 or when OptUNP is set,
       // 10 for mode 82, otherwise 9.
-      if (this.aiom == 81 || DallaRa.GlobalFunction.OptUNP)
+      if (this.ChartTypeCode == 81 || DallaRa.GlobalFunction.OptUNP)
       {
-        this.aipi = 12;
+        this.LastPlanetNo = 12;
       }
-      else if (this.aiom == 82)
+      else if (this.ChartTypeCode == 82)
       {
-        this.aipi = 10;
+        this.LastPlanetNo = 10;
       }
       else
       {
-        this.aipi = 9;
+        this.LastPlanetNo = 9;
       }
       for (this.HouseIndex = 0; this.HouseIndex < 13; this.HouseIndex++)
       {
-        this.aion[this.HouseIndex] = this.BaseLabels[this.HouseIndex];
+        this.DisplayLabels[this.HouseIndex] = this.BaseLabels[this.HouseIndex];
       }
       // Label 10 is copied again after the loop, so it stays BaseLabels[10] whatever the loop did.
-      this.aion[10] = this.BaseLabels[10];
-      this.aioh = this.airm;
+      this.DisplayLabels[10] = this.BaseLabels[10];
+      this.ActiveStyleCode = this.ChartStyleNo;
 
-      // In mode 62 the sign for each house follows HouseSequence. Otherwise it starts at aiod[0]
+      // In mode 62 the sign for each house follows HouseSequence. Otherwise it starts at PlanetSignCodes[0]
       // and steps through the signs in order.
-      if (this.aiom == 62)
+      if (this.ChartTypeCode == 62)
       {
-        this.aipd = this.HouseSequence[1];
+        this.HouseSign = this.HouseSequence[1];
       }
       else
       {
-        this.aipd = this.aiod[0];
+        this.HouseSign = this.PlanetSignCodes[0];
       }
-      this.CenterY = this.aipd;
+      this.CenterY = this.HouseSign;
       this.AltCounter = 0;
       this.Cursor = 0;
       this.aipr = this.HouseSequence[1];
@@ -519,33 +519,33 @@ namespace Horoscope
       int PopNo;
       for (this.HouseIndex = 0; this.HouseIndex < 12; this.HouseIndex++)
       {
-        this.aipp = 0;
-        // aipp counts the planets occupying the current sign. Adding one gives the first
+        this.PopulationBase = 0;
+        // PopulationBase counts the planets occupying the current sign. Adding one gives the first
         // population slot tried, so houses with more planets use a different layout row.
-        for (this.aipa = 1; this.aipa <= this.aipi; this.aipa++)
+        for (this.PlanetNo = 1; this.PlanetNo <= this.LastPlanetNo; this.PlanetNo++)
         {
-          if (this.aiod[this.aipa] == this.aipd)
+          if (this.PlanetSignCodes[this.PlanetNo] == this.HouseSign)
           {
-            this.aipp++;
+            this.PopulationBase++;
           }
         }
-        this.aipa = 0;
-        this.aipp++;
+        this.PlanetNo = 0;
+        this.PopulationBase++;
         // If no row exists for that slot, up to 14 further slots are tried. When none matches, dr
         // stays empty and the label is drawn at 0,0, centred.
         do
         {
-          dr = GlobalState.ShortPopTable.Select("HouseNo=" + (this.HouseIndex + 1) + " and Population=" + (this.aipp + this.aipa), "PopulationNo ASC");
+          dr = GlobalState.ShortPopTable.Select("HouseNo=" + (this.HouseIndex + 1) + " and Population=" + (this.PopulationBase + this.PlanetNo), "PopulationNo ASC");
           if (dr.Length > 0)
           {
             break;
           }
-          this.aipa++;
+          this.PlanetNo++;
         }
-        while (this.aipa < 15);
-        // aipd is a 1-based sign number, so it must be between 1 and 12 here for the aioo and
+        while (this.PlanetNo < 15);
+        // HouseSign is a 1-based sign number, so it must be between 1 and 12 here for the NumberLabels and
         // ColorRampB lookups.
-        TmpPop = this.aioo[this.aipd - 1];
+        TmpPop = this.NumberLabels[this.HouseSign - 1];
         TextXPos = 0;
         TextYPos = 0;
 
@@ -555,16 +555,16 @@ namespace Horoscope
           // gives ratio 1.8, which is passed on to the offset calculation.
           ratio = Convert.ToDouble(dr[0]["FontSize"]) / 10 * ChartLWRatio;
 
-          PlanetFontSize = (Convert.ToInt32(dr[0]["FontSize"]) + (this.aisf.TextSize10 - GlobalState.BitFieldWidth + this.aisa)) * FontRatio;
+          PlanetFontSize = (Convert.ToInt32(dr[0]["FontSize"]) + (this.ChartFonts.TextSize10 - GlobalState.BitFieldWidth + this.FontSizeOffset)) * FontRatio;
 
-          this.aisd = Convert.ToInt32((Convert.ToInt32(dr[0]["FontSize"]) + (this.aisf.TextSize10 - GlobalState.BitFieldWidth + this.aisa)) * FontRatio);
+          this.CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dr[0]["FontSize"]) + (this.ChartFonts.TextSize10 - GlobalState.BitFieldWidth + this.FontSizeOffset)) * FontRatio);
           if (this.ChartVariant != 0)
           {
             if (this.ChartVariant != 11)
             {
               // Variants other than 0 and 11 shrink the sign label to 80%. For example, a computed
               // size of 20 becomes 16.
-              this.aisd = (int)((double)this.aisd * 0.8);
+              this.CurrentFontSize = (int)((double)this.CurrentFontSize * 0.8);
             }
           }
           double[] arr;
@@ -572,15 +572,15 @@ namespace Horoscope
             this.CalculatePopulationOffset(
               Convert.ToInt32(dr[0]["X"]), Convert.ToInt32(dr[0]["Y"]),
               dr[0]["Align"].ToString(),
-              ratio, TmpPop.Length, this.ScaleX, this.aisk,
+              ratio, TmpPop.Length, this.ScaleX, this.OriginY,
               CWRatio, CHRatio,
               Convert.ToDouble(dr[0]["Width"]));
           TextXPos = Convert.ToInt32(arr[0]);
           TextYPos = Convert.ToInt32(arr[1]);
 
         }
-        this.aipt[this.HouseIndex, 0] = TextXPos;
-        this.aipt[this.HouseIndex, 1] = TextYPos;
+        this.HouseTextPositions[this.HouseIndex, 0] = TextXPos;
+        this.HouseTextPositions[this.HouseIndex, 1] = TextYPos;
         TextBlock txb =
           new TextBlock();
         // Sign labels carry Uids of "tx" plus the house index, while planet labels below use the
@@ -588,7 +588,7 @@ namespace Horoscope
         txb.Uid =
           "tx" + this.HouseIndex.ToString();
         txb.Text =
-          this.aioo[this.aipd - 1].ToString();
+          this.NumberLabels[this.HouseSign - 1].ToString();
 
         if (dr.Length > 0)
         {
@@ -605,11 +605,11 @@ namespace Horoscope
           txb.TextAlignment = TextAlignment.Center;
         }
         txb.Foreground =
-          new SolidColorBrush(this.airi.ColorRampB[this.aipd - 1]);
+          new SolidColorBrush(this.ColorScheme.ColorRampB[this.HouseSign - 1]);
         txb.FontFamily =
-          this.aisf.TextFamily25;
+          this.ChartFonts.TextFamily25;
         txb.FontSize =
-          this.aisd;
+          this.CurrentFontSize;
 
         Canvas.SetLeft(
           txb,
@@ -623,13 +623,13 @@ namespace Horoscope
         int h12Minus = -1;
         int h1 = 0;
         int h12 = 0;
-        for (this.aipa = 1; this.aipa <= this.aipi; this.aipa++)
+        for (this.PlanetNo = 1; this.PlanetNo <= this.LastPlanetNo; this.PlanetNo++)
         {
-          // Planets are matched against CenterY, which moves in step with aipd except in mode 62,
-          // where aipd follows HouseSequence instead.
-          if (this.aiod[this.aipa] == this.CenterY)
+          // Planets are matched against CenterY, which moves in step with HouseSign except in mode 62,
+          // where HouseSign follows HouseSequence instead.
+          if (this.PlanetSignCodes[this.PlanetNo] == this.CenterY)
           {
-            // AltCounter restarts for every planet, so each planet's slot search begins at aipp
+            // AltCounter restarts for every planet, so each planet's slot search begins at PopulationBase
             // again.
             this.AltCounter = 0;
             ++h1;
@@ -637,7 +637,7 @@ namespace Horoscope
             // A sign code of 2 marks the planet "+" and 0 marks it "-". Any other code leaves it
             // unmarked.
             this.AspectCode =
-              this.GetPlanetSign2(this.aipa);
+              this.GetPlanetSign2(this.PlanetNo);
             if (this.AspectCode == 0)
             {
               TmpPop =
@@ -660,7 +660,7 @@ namespace Horoscope
                   + 13f);
               do
               {
-                dr = GlobalState.ShortPopTable.Select("HouseNo=" + PopNo + " and Population=" + (this.aipp + this.AltCounter), "PopulationNo ASC");
+                dr = GlobalState.ShortPopTable.Select("HouseNo=" + PopNo + " and Population=" + (this.PopulationBase + this.AltCounter), "PopulationNo ASC");
                 if (dr.Length > 0)
                 {
                   break;
@@ -683,7 +683,7 @@ namespace Horoscope
                   + 13f);
               do
               {
-                dr = GlobalState.ShortPopTable.Select("HouseNo=" + PopNo + " and Population=" + (this.aipp + this.AltCounter), "PopulationNo ASC");
+                dr = GlobalState.ShortPopTable.Select("HouseNo=" + PopNo + " and Population=" + (this.PopulationBase + this.AltCounter), "PopulationNo ASC");
                 if (dr.Length > 0)
                 {
                   break;
@@ -702,7 +702,7 @@ namespace Horoscope
                   CalculationHelpers.FloorRemainderFloat(this.HouseIndex, 12f) + 1f);
               do
               {
-                dr = GlobalState.ShortPopTable.Select("HouseNo=" + PopNo + " and Population=" + (this.aipp + this.AltCounter), "PopulationNo ASC");
+                dr = GlobalState.ShortPopTable.Select("HouseNo=" + PopNo + " and Population=" + (this.PopulationBase + this.AltCounter), "PopulationNo ASC");
                 if (dr.Length > 0)
                 {
                   break;
@@ -711,7 +711,7 @@ namespace Horoscope
               }
               while (this.AltCounter < 15);
             }
-            TmpPop = this.aion[this.aipa];
+            TmpPop = this.DisplayLabels[this.PlanetNo];
 
             TextXPos = 0;
             TextYPos = 0;
@@ -719,14 +719,14 @@ namespace Horoscope
             {
               ratio = Convert.ToDouble(dr[h1]["FontSize"]) / 10 * ChartLWRatio;
 
-              PlanetFontSize = (Convert.ToInt32(dr[h1]["FontSize"]) + (this.aisf.TextSize10 - GlobalState.BitFieldWidth + this.aisa)) * FontRatio;
+              PlanetFontSize = (Convert.ToInt32(dr[h1]["FontSize"]) + (this.ChartFonts.TextSize10 - GlobalState.BitFieldWidth + this.FontSizeOffset)) * FontRatio;
 
-              this.aisd = Convert.ToInt32((Convert.ToInt32(dr[h1]["FontSize"]) + (this.aisf.TextSize10 - GlobalState.BitFieldWidth + this.aisa)) * FontRatio);
+              this.CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dr[h1]["FontSize"]) + (this.ChartFonts.TextSize10 - GlobalState.BitFieldWidth + this.FontSizeOffset)) * FontRatio);
               if (this.ChartVariant != 0)
               {
                 if (this.ChartVariant != 11)
                 {
-                  this.aisd = (int)((double)this.aisd * 0.8);
+                  this.CurrentFontSize = (int)((double)this.CurrentFontSize * 0.8);
                 }
               }
               double[] arr;
@@ -734,7 +734,7 @@ namespace Horoscope
                 this.CalculatePopulationOffset(
                   Convert.ToInt32(dr[h1]["X"]), Convert.ToInt32(dr[h1]["Y"]),
                   dr[h1]["Align"].ToString(),
-                  ratio, TmpPop.Length, this.ScaleX, this.aisk,
+                  ratio, TmpPop.Length, this.ScaleX, this.OriginY,
                   CWRatio, CHRatio,
                   Convert.ToDouble(dr[h1]["Width"]));
               TextXPos = Convert.ToInt32(arr[0]);
@@ -742,18 +742,18 @@ namespace Horoscope
 
 
             }
-            this.aips[this.aipa, 0] = TextXPos;
-            this.aips[this.aipa, 1] = TextYPos;
+            this.PlanetTextPositions[this.PlanetNo, 0] = TextXPos;
+            this.PlanetTextPositions[this.PlanetNo, 1] = TextYPos;
             txb =
               new TextBlock();
             txb.Uid =
               this.HouseIndex.ToString();
             txb.Text =
-              this.aion[this.aipa];
+              this.DisplayLabels[this.PlanetNo];
             txb.Uid =
               this.HouseIndex.ToString();
             txb.FontFamily =
-              this.aisf.TextFamily10;
+              this.ChartFonts.TextFamily10;
             txb.FontSize =
               PlanetFontSize;
             if (dr.Length > 0)
@@ -771,7 +771,7 @@ namespace Horoscope
               txb.TextAlignment = TextAlignment.Center;
             }
             txb.Foreground =
-              new SolidColorBrush(this.airi.ColorRampA[this.aipa]);
+              new SolidColorBrush(this.ColorScheme.ColorRampA[this.PlanetNo]);
             Canvas.SetLeft(
                 txb,
                 TextXPos);
@@ -798,7 +798,7 @@ namespace Horoscope
           this.aipr -=
             12;
         }
-        if (this.aiom == 62)
+        if (this.ChartTypeCode == 62)
         {
 
           // Mode 62 reads HouseSequence two ahead of the house just drawn, because entry 1 belongs
@@ -806,17 +806,17 @@ namespace Horoscope
           // ends before it is used.
           if (this.HouseIndex + 2 < this.HouseSequence.Length)
           {
-            this.aipd =
+            this.HouseSign =
               this.HouseSequence[this.HouseIndex + 2];
           }
           else
           {
-            this.aipd = 0;
+            this.HouseSign = 0;
           }
         }
         else
         {
-          this.aipd =
+          this.HouseSign =
             this.CenterY;
         }
       }

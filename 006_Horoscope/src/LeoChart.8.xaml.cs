@@ -30,9 +30,9 @@ namespace Horoscope
             {
                 aiti.Background = null; aiti.Children.Clear();
                 if (UseAltTheme)
-                    airi = GlobalState.DefaultScheme;
+                    ColorScheme = GlobalState.DefaultScheme;
                 else
-                    airi = GlobalState.FontScheme;
+                    ColorScheme = GlobalState.FontScheme;
                 query = ""; extension = ""; borderType = GlobalState.GetSudarshanBorderType();
                 if (borderType == "Rect")
                     if (UseAltTheme) aiti.Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor32);
@@ -75,9 +75,9 @@ namespace Horoscope
                 }
                 aith.Background = null; aitg.Background = null;
                 if (ChartStyleName.StartsWith("Black"))
-                    aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+                    ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
                 else
-                    aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
+                    ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
                 // A non-empty extension means the border is an image. "None" is excluded inside,
                 // so it gets neither an image nor a caption.
                 if (extension != "")
@@ -107,22 +107,22 @@ namespace Horoscope
                 // method then reports it and nothing is drawn.
                 borderWidth = Convert.ToDouble(borderDesign.Rows[0]["BorderW"]);
                 borderHeight = Convert.ToDouble(borderDesign.Rows[0]["BorderH"]);
-                // Scales map design units to control pixels. For example, aish 400 with BorderW
+                // Scales map design units to control pixels. For example, DesignWidth 400 with BorderW
                 // 800 gives scaleX 0.5. A BorderW of 0 gives an infinite scale and no exception.
-                scaleX = aish / borderWidth;
-                scaleY = aisi / borderHeight;
-                aitg.Width = aish; aitg.Height = aisi;
-                // Offsets are zeroed here, so in the drawing and label code below, adding aist or
-                // aisu changes nothing when it is reached from this method.
-                aist = 0; aisu = 0;
+                scaleX = DesignWidth / borderWidth;
+                scaleY = DesignHeight / borderHeight;
+                aitg.Width = DesignWidth; aitg.Height = DesignHeight;
+                // Offsets are zeroed here, so in the drawing and label code below, adding DesignOffsetX or
+                // DesignOffsetY changes nothing when it is reached from this method.
+                DesignOffsetX = 0; DesignOffsetY = 0;
                 // The inner rectangle is scaled per axis: InnerX and InnerW use scaleX, InnerY and
-                // InnerH use scaleY. The values in aisv and aisw are what PlotChartObjects scales
+                // InnerH use scaleY. The values in InnerWidth and InnerHeight are what PlotChartObjects scales
                 // the design into.
-                aisv = Convert.ToDouble(borderDesign.Rows[0]["InnerW"]) * scaleX; aisw = Convert.ToDouble(borderDesign.Rows[0]["InnerH"]) * scaleY; Canvas.SetTop(aiti, Convert.ToDouble(borderDesign.Rows[0]["InnerY"]) * scaleY); Canvas.SetLeft(aiti, Convert.ToDouble(borderDesign.Rows[0]["InnerX"]) * scaleX); aiti.Width = aisv; aiti.Height = aisw;
+                InnerWidth = Convert.ToDouble(borderDesign.Rows[0]["InnerW"]) * scaleX; InnerHeight = Convert.ToDouble(borderDesign.Rows[0]["InnerH"]) * scaleY; Canvas.SetTop(aiti, Convert.ToDouble(borderDesign.Rows[0]["InnerY"]) * scaleY); Canvas.SetLeft(aiti, Convert.ToDouble(borderDesign.Rows[0]["InnerX"]) * scaleX); aiti.Width = InnerWidth; aiti.Height = InnerHeight;
                 // Gives InnerH in BorderScale units. For example, InnerH 600, BorderH 800 and
                 // BorderScale 400 give 300.
                 double fontScale = Convert.ToDouble(borderDesign.Rows[0]["InnerH"]) * (BorderScale / borderHeight);
-                PlotChartObjects(aisv, aisw, fontScale);
+                PlotChartObjects(InnerWidth, InnerHeight, fontScale);
             }
             catch (Exception ex)
             {
@@ -143,7 +143,7 @@ namespace Horoscope
 
         /// <summary>
         /// Draws each ChartDesign row of the first matching Sudarshan design into aiti, scaled from
-        /// the ChartX/ChartY/ChartW/ChartH box to aisv by aisw. It then places the labels. With no
+        /// the ChartX/ChartY/ChartW/ChartH box to InnerWidth by InnerHeight. It then places the labels. With no
         /// design rows, nothing is drawn and no labels are placed.
         /// </summary>
         void PlotChartObjects(double chartWidth, double chartHeight, double fontScale)
@@ -162,12 +162,12 @@ namespace Horoscope
                 {
                     aisp = Convert.ToDouble(objectTable.Rows[0]["ChartX"]);
                     aisq = Convert.ToDouble(objectTable.Rows[0]["ChartY"]);
-                    aisr = Convert.ToDouble(objectTable.Rows[0]["ChartW"]);
-                    aiss = Convert.ToDouble(objectTable.Rows[0]["ChartH"]);
+                    DesignChartWidth = Convert.ToDouble(objectTable.Rows[0]["ChartW"]);
+                    DesignChartHeight = Convert.ToDouble(objectTable.Rows[0]["ChartH"]);
                     // The design box is stretched to fill the inner area on each axis. For
-                    // example, aisv 300 with ChartW 600 gives 0.5.
-                    scaleX = aisv / aisr;
-                    scaleY = aisw / aiss;
+                    // example, InnerWidth 300 with ChartW 600 gives 0.5.
+                    scaleX = InnerWidth / DesignChartWidth;
+                    scaleY = InnerHeight / DesignChartHeight;
                     // Stroke widths use the smaller of the two scales, so lines do not thicken
                     // along the more stretched axis. For example, scales of 0.5 and 0.8 give a
                     // lineScale of 0.5.
@@ -178,8 +178,8 @@ namespace Horoscope
                     double x1 = 0, x2 = 0, y1 = 0, y2 = 0, width = 0, height = 0;
                     for (int i = 0; i < objectTable.Rows.Count; i++)
                     {
-                        x1 = (Convert.ToDouble(objectTable.Rows[i]["X1"]) + aist) * scaleX; x2 = (Convert.ToDouble(objectTable.Rows[i]["X2"]) + aist) * scaleX;
-                        y1 = (Convert.ToDouble(objectTable.Rows[i]["Y1"]) + aisu) * scaleY; y2 = (Convert.ToDouble(objectTable.Rows[i]["Y2"]) + aisu) * scaleY;
+                        x1 = (Convert.ToDouble(objectTable.Rows[i]["X1"]) + DesignOffsetX) * scaleX; x2 = (Convert.ToDouble(objectTable.Rows[i]["X2"]) + DesignOffsetX) * scaleX;
+                        y1 = (Convert.ToDouble(objectTable.Rows[i]["Y1"]) + DesignOffsetY) * scaleY; y2 = (Convert.ToDouble(objectTable.Rows[i]["Y2"]) + DesignOffsetY) * scaleY;
                         // Size comes from the raw coordinate difference, so the result is the same
                         // whichever corner is listed first.
                         width = Math.Abs(Convert.ToDouble(objectTable.Rows[i]["X2"]) - Convert.ToDouble(objectTable.Rows[i]["X1"])) * scaleX; height = Math.Abs(Convert.ToDouble(objectTable.Rows[i]["Y2"]) - Convert.ToDouble(objectTable.Rows[i]["Y1"])) * scaleY;
@@ -198,92 +198,92 @@ namespace Horoscope
                         }
                         else if (objectTable.Rows[i]["ObjectName"].ToString() == "Rect")
                         {
-                            aisy = new Rectangle();
-                            aisy.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
+                            DrawnRectangle = new Rectangle();
+                            DrawnRectangle.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
                             // The smaller coordinate becomes the top-left, so a rectangle given
                             // from either corner lands in the same place.
-                            if (x1 < x2) Canvas.SetLeft(aisy, x1);
-                            else Canvas.SetLeft(aisy, x2); if (y1 < y2) Canvas.SetTop(aisy, y1);
-                            else Canvas.SetTop(aisy, y2);
-                            aisy.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
-                            aisy.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
-                            aisy.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
-                            aisy.Width = width; aisy.Height = height;
-                            aiti.Children.Add(aisy);
+                            if (x1 < x2) Canvas.SetLeft(DrawnRectangle, x1);
+                            else Canvas.SetLeft(DrawnRectangle, x2); if (y1 < y2) Canvas.SetTop(DrawnRectangle, y1);
+                            else Canvas.SetTop(DrawnRectangle, y2);
+                            DrawnRectangle.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
+                            DrawnRectangle.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
+                            DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
+                            DrawnRectangle.Width = width; DrawnRectangle.Height = height;
+                            aiti.Children.Add(DrawnRectangle);
                         }
                         else if (objectTable.Rows[i]["ObjectName"].ToString() == "FRect")
                         {
-                            aisy = new Rectangle();
-                            aisy.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
-                            aisy.Fill = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
-                            if (x1 < x2) Canvas.SetLeft(aisy, x1);
-                            else Canvas.SetLeft(aisy, x2); if (y1 < y2) Canvas.SetTop(aisy, y1);
-                            else Canvas.SetTop(aisy, y2);
-                            aisy.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
-                            aisy.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
-                            aisy.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
-                            aisy.Width = width; aisy.Height = height;
-                            aiti.Children.Add(aisy);
+                            DrawnRectangle = new Rectangle();
+                            DrawnRectangle.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
+                            DrawnRectangle.Fill = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
+                            if (x1 < x2) Canvas.SetLeft(DrawnRectangle, x1);
+                            else Canvas.SetLeft(DrawnRectangle, x2); if (y1 < y2) Canvas.SetTop(DrawnRectangle, y1);
+                            else Canvas.SetTop(DrawnRectangle, y2);
+                            DrawnRectangle.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
+                            DrawnRectangle.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
+                            DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
+                            DrawnRectangle.Width = width; DrawnRectangle.Height = height;
+                            aiti.Children.Add(DrawnRectangle);
                         }
                         else if (objectTable.Rows[i]["ObjectName"].ToString() == "Circle")
                         {
-                            aita = new Ellipse();
-                            aita.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
-                            if (x1 < x2) Canvas.SetLeft(aita, x1);
-                            else Canvas.SetLeft(aita, x2);
-                            if (y1 < y2) Canvas.SetTop(aita, y1);
-                            else Canvas.SetTop(aita, y2);
-                            aita.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
+                            if (x1 < x2) Canvas.SetLeft(DrawnEllipse, x1);
+                            else Canvas.SetLeft(DrawnEllipse, x2);
+                            if (y1 < y2) Canvas.SetTop(DrawnEllipse, y1);
+                            else Canvas.SetTop(DrawnEllipse, y2);
+                            DrawnEllipse.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
                             // The height is set to the width so the shape stays round even when
                             // scaleX and scaleY differ.
-                            aita.Width = width; aita.Height = width;
-                            aiti.Children.Add(aita);
+                            DrawnEllipse.Width = width; DrawnEllipse.Height = width;
+                            aiti.Children.Add(DrawnEllipse);
                         }
                         else if (objectTable.Rows[i]["ObjectName"].ToString() == "FCircle")
                         {
-                            aita = new Ellipse();
-                            aita.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
-                            aita.Fill = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
-                            if (x1 < x2) Canvas.SetLeft(aita, x1);
-                            else Canvas.SetLeft(aita, x2);
-                            if (y1 < y2) Canvas.SetTop(aita, y1);
-                            else Canvas.SetTop(aita, y2);
-                            aita.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
-                            aita.Width = width; aita.Height = width;
-                            aiti.Children.Add(aita);
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
+                            DrawnEllipse.Fill = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
+                            if (x1 < x2) Canvas.SetLeft(DrawnEllipse, x1);
+                            else Canvas.SetLeft(DrawnEllipse, x2);
+                            if (y1 < y2) Canvas.SetTop(DrawnEllipse, y1);
+                            else Canvas.SetTop(DrawnEllipse, y2);
+                            DrawnEllipse.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse.Width = width; DrawnEllipse.Height = width;
+                            aiti.Children.Add(DrawnEllipse);
                         }
                         else if (objectTable.Rows[i]["ObjectName"].ToString() == "Oval")
                         {
-                            aita = new Ellipse();
-                            aita.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
-                            if (x1 < x2) Canvas.SetLeft(aita, x1);
-                            else Canvas.SetLeft(aita, x2);
-                            if (y1 < y2) Canvas.SetTop(aita, y1);
-                            else Canvas.SetTop(aita, y2);
-                            aita.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
-                            aita.Width = width; aita.Height = height;
-                            aiti.Children.Add(aita);
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
+                            if (x1 < x2) Canvas.SetLeft(DrawnEllipse, x1);
+                            else Canvas.SetLeft(DrawnEllipse, x2);
+                            if (y1 < y2) Canvas.SetTop(DrawnEllipse, y1);
+                            else Canvas.SetTop(DrawnEllipse, y2);
+                            DrawnEllipse.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse.Width = width; DrawnEllipse.Height = height;
+                            aiti.Children.Add(DrawnEllipse);
                         }
                         else if (objectTable.Rows[i]["ObjectName"].ToString() == "FOval")
                         {
-                            aita = new Ellipse();
-                            aita.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
-                            aita.Fill = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
-                            if (x1 < x2) Canvas.SetLeft(aita, x1);
-                            else Canvas.SetLeft(aita, x2);
-                            if (y1 < y2) Canvas.SetTop(aita, y1);
-                            else Canvas.SetTop(aita, y2);
-                            aita.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
-                            aita.Width = width; aita.Height = height;
-                            aiti.Children.Add(aita);
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
+                            DrawnEllipse.Fill = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
+                            if (x1 < x2) Canvas.SetLeft(DrawnEllipse, x1);
+                            else Canvas.SetLeft(DrawnEllipse, x2);
+                            if (y1 < y2) Canvas.SetTop(DrawnEllipse, y1);
+                            else Canvas.SetTop(DrawnEllipse, y2);
+                            DrawnEllipse.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse.Width = width; DrawnEllipse.Height = height;
+                            aiti.Children.Add(DrawnEllipse);
                         }
                         else if (objectTable.Rows[i]["ObjectName"].ToString() == "Poly")
                         {
@@ -294,12 +294,12 @@ namespace Horoscope
                             // throw IndexOutOfRange.
                             string[] polygon = { "" }; char[] separator = new char[1]; separator[0] = ',';
                             polygon = objectTable.Rows[i]["Polygon"].ToString().Split(separator);
-                            controlX1 = (Convert.ToDouble(polygon[0]) + aist) * scaleX;
-                            controlX2 = (Convert.ToDouble(polygon[2]) + aist) * scaleX;
-                            controlY1 = (Convert.ToDouble(polygon[1]) + aisu) * scaleY;
-                            controlY2 = (Convert.ToDouble(polygon[3]) + aisu) * scaleY;
-                            aitc = new System.Windows.Shapes.Path();
-                            aitc.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
+                            controlX1 = (Convert.ToDouble(polygon[0]) + DesignOffsetX) * scaleX;
+                            controlX2 = (Convert.ToDouble(polygon[2]) + DesignOffsetX) * scaleX;
+                            controlY1 = (Convert.ToDouble(polygon[1]) + DesignOffsetY) * scaleY;
+                            controlY2 = (Convert.ToDouble(polygon[3]) + DesignOffsetY) * scaleY;
+                            DrawnPath = new System.Windows.Shapes.Path();
+                            DrawnPath.Name = objectTable.Rows[i]["ObjectName"].ToString() + objectTable.Rows[i]["ObjectSeq"].ToString();
                             PathFigure figure = new PathFigure();
                             // The curve runs from (x1, y1) to (x2, y2), and the two Polygon points
                             // bend it. The control points get the same offset and scale as the end
@@ -312,18 +312,18 @@ namespace Horoscope
                             figure.Segments.Add(curve);
                             System.Windows.Media.PathGeometry geometry = new System.Windows.Media.PathGeometry();
                             geometry.Figures.Add(figure);
-                            aitc.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
-                            aitc.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
-                            aitc.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
-                            aitc.Data = geometry;
-                            aiti.Children.Add(aitc);
+                            DrawnPath.Stroke = GetChartBrush(objectTable.Rows[i]["LineColor"].ToString());
+                            DrawnPath.StrokeThickness = Convert.ToDouble(objectTable.Rows[i]["LineWidth"].ToString()) * lineScale;
+                            DrawnPath.StrokeDashArray = GlobalState.GetDashArray(objectTable.Rows[i]["LineStyle"].ToString());
+                            DrawnPath.Data = geometry;
+                            aiti.Children.Add(DrawnPath);
                         }
                         else if (objectTable.Rows[i]["ObjectName"].ToString().StartsWith("Img-"))
                         {
                             System.Windows.Media.ImageBrush imageBrush = new ImageBrush();
-                            // aiqu is used as a folder prefix and must end with a separator. It is
+                            // ChartImageFolder is used as a folder prefix and must end with a separator. It is
                             // switched to the BW folder only for styles that start with "Black".
-                            imageBrush.ImageSource = new BitmapImage(new Uri(aiqu + objectTable.Rows[i]["ImgName"].ToString()));
+                            imageBrush.ImageSource = new BitmapImage(new Uri(ChartImageFolder + objectTable.Rows[i]["ImgName"].ToString()));
                             aiti.Background = imageBrush;
                         }
                         else PlotChartFromDesign2(objectTable.Rows[i]["ObjectName"].ToString(), x1, y1, x2, y2, fontScale);
@@ -348,31 +348,31 @@ namespace Horoscope
             try
             {
                 System.Data.DataTable populationTable; DataRow[] rows;
-                airm = 1;
+                ChartStyleNo = 1;
                 LoadChartLabels();
                 int labelX = 0, labelY = 0;
                 double[] offset = null;
                 string label = "Su";
-                aips = new int[13, 2];
-                aipt = new int[12, 2];
-                aioh = airm;
+                PlanetTextPositions = new int[13, 2];
+                HouseTextPositions = new int[12, 2];
+                ActiveStyleCode = ChartStyleNo;
                 populationTable = new System.Data.DataTable();
                 double widthScale = 1d, heightScale = 1d;
-                widthScale = aisv / aisr;
-                heightScale = aisw / aiss;
+                widthScale = InnerWidth / DesignChartWidth;
+                heightScale = InnerHeight / DesignChartHeight;
                 // fontScale is divided by the design height. This changes only the local value.
-                fontScale /= aiss;
-                // Moves the ScaleX and aisk origins into canvas pixels. Running this method twice
+                fontScale /= DesignChartHeight;
+                // Moves the ScaleX and OriginY origins into canvas pixels. Running this method twice
                 // without resetting them would scale them twice.
-                ScaleX = aist + ScaleX * widthScale;
-                aisk = aisu + aisk * heightScale;
+                ScaleX = DesignOffsetX + ScaleX * widthScale;
+                OriginY = DesignOffsetY + OriginY * heightScale;
                 double averageScale = (widthScale + heightScale) / 2d;
-                double labelSize = aisf.TextSize10 - GlobalState.BitFieldWidth + aisa;
-                aisd = (int)aisf.TextSize10;
+                double labelSize = ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset;
+                CurrentFontSize = (int)ChartFonts.TextSize10;
                 // Variants other than 0 and 11 start 5 points smaller.
-                if (ChartVariant != 0 && ChartVariant != 11) aisd = (int)(aisf.TextSize10 - 5d);
-                aisd += aisa;
-                aisd = (int)(aisd * averageScale);
+                if (ChartVariant != 0 && ChartVariant != 11) CurrentFontSize = (int)(ChartFonts.TextSize10 - 5d);
+                CurrentFontSize += FontSizeOffset;
+                CurrentFontSize = (int)(CurrentFontSize * averageScale);
                 labelSize = (int)(labelSize * averageScale);
                 string query = "";
                 AltCounter = 0;
@@ -380,68 +380,68 @@ namespace Horoscope
                 populationTable = DallaRa.DBModule.GetDataTable(query, "ChartMaster", false);
                 if (populationTable.Rows.Count > 0)
                 {
-                    // aipi is how many aiod entries (indexes 1 through aipi) are checked against
+                    // LastPlanetNo is how many PlanetSignCodes entries (indexes 1 through LastPlanetNo) are checked against
                     // each sign.
-                    if (aiom == 81 || DallaRa.GlobalFunction.OptUNP) aipi = 12;
-                    else if (aiom == 82) aipi = 10;
-                    else aipi = 9;
+                    if (ChartTypeCode == 81 || DallaRa.GlobalFunction.OptUNP) LastPlanetNo = 12;
+                    else if (ChartTypeCode == 82) LastPlanetNo = 10;
+                    else LastPlanetNo = 9;
                     HouseIndex = 0;
                     // Copies indexes 0 to 12, so BaseLabels must hold at least 13 entries.
-                    while (HouseIndex < 13) { aion[HouseIndex] = BaseLabels[HouseIndex]; HouseIndex++; }
-                    aion[10] = BaseLabels[10];
-                    aioh = airm; int houseOffset = 1;
+                    while (HouseIndex < 13) { DisplayLabels[HouseIndex] = BaseLabels[HouseIndex]; HouseIndex++; }
+                    DisplayLabels[10] = BaseLabels[10];
+                    ActiveStyleCode = ChartStyleNo; int houseOffset = 1;
                     // Ring 0 uses HouseNo 1–12, ring 1 uses 13–24, and ring 2 uses 25–36. Each
-                    // ring also sets aiom before LoadChartArray refills aiod.
+                    // ring also sets ChartTypeCode before LoadChartArray refills PlanetSignCodes.
                     for (int i = 0; i < 3; i++)
                     {
-                        if (i == 0) { aiom = 0; houseOffset = 1; }
-                        else if (i == 1) { aiom = 64; houseOffset = 13; }
-                        else if (i == 2) { aiom = 63; houseOffset = 25; }
+                        if (i == 0) { ChartTypeCode = 0; houseOffset = 1; }
+                        else if (i == 1) { ChartTypeCode = 64; houseOffset = 13; }
+                        else if (i == 2) { ChartTypeCode = 63; houseOffset = 25; }
                         LoadChartArray();
-                        if (aiom == 62) aipd = HouseSequence[1];
-                        else aipd = aiod[0];
-                        CenterY = aipd;
+                        if (ChartTypeCode == 62) HouseSign = HouseSequence[1];
+                        else HouseSign = PlanetSignCodes[0];
+                        CenterY = HouseSign;
                         AltCounter = 0; Cursor = 0; aipr = HouseSequence[1];
                         for (HouseIndex = 0; HouseIndex < 12; HouseIndex++)
                         {
-                            aipp = 0;
-                            // Counts the aiod entries that fall in this sign. One more than that
+                            PopulationBase = 0;
+                            // Counts the PlanetSignCodes entries that fall in this sign. One more than that
                             // count is the Population layout to look for first. For example, 2
                             // matches look up Population 3 first.
-                            for (aipa = 1; aipa <= aipi; aipa++)
+                            for (PlanetNo = 1; PlanetNo <= LastPlanetNo; PlanetNo++)
                             {
-                                if (aiod[aipa] == aipd) aipp = aipp + 1;
+                                if (PlanetSignCodes[PlanetNo] == HouseSign) PopulationBase = PopulationBase + 1;
                             }
-                            aipa = 0; aipp = aipp + 1;
+                            PlanetNo = 0; PopulationBase = PopulationBase + 1;
                             // If that layout is missing, the next populations are tried, up to an
                             // offset of 14. If none is found, rows is empty and labels fall back
                             // to (0, 0) with centred text.
                             do
                             {
-                                rows = populationTable.Select("HouseNo=" + (HouseIndex + houseOffset).ToString() + " and Population=" + (aipp + aipa).ToString(), "PopulationNo ASC");
+                                rows = populationTable.Select("HouseNo=" + (HouseIndex + houseOffset).ToString() + " and Population=" + (PopulationBase + PlanetNo).ToString(), "PopulationNo ASC");
                                 if (rows.Length != 0) break;
-                                aipa++;
-                            } while (aipa < 15);
-                            // aipd is 1-based here, so aipd 0 would index aioo[-1] and throw.
-                            label = aioo[aipd - 1];
+                                PlanetNo++;
+                            } while (PlanetNo < 15);
+                            // HouseSign is 1-based here, so HouseSign 0 would index NumberLabels[-1] and throw.
+                            label = NumberLabels[HouseSign - 1];
                             labelX = 0; labelY = 0;
                             if (rows.Length > 0)
                             {
-                                labelSize = (Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * averageScale; aisd = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * averageScale);
+                                labelSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * averageScale; CurrentFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * averageScale);
                                 // Sign labels in variants other than 0 and 11 shrink to 70%.
-                                if (ChartVariant != 0 && ChartVariant != 11) aisd = (int)(aisd * 0.7);
-                                offset = CalculatePopulationOffset(Convert.ToInt32(rows[0]["X"]), Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(), averageScale, label.Length, ScaleX, aisk, widthScale, heightScale, Convert.ToDouble(rows[0]["Width"]));
+                                if (ChartVariant != 0 && ChartVariant != 11) CurrentFontSize = (int)(CurrentFontSize * 0.7);
+                                offset = CalculatePopulationOffset(Convert.ToInt32(rows[0]["X"]), Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(), averageScale, label.Length, ScaleX, OriginY, widthScale, heightScale, Convert.ToDouble(rows[0]["Width"]));
                                 labelX = Convert.ToInt32(offset[0]);
                                 labelY = Convert.ToInt32(offset[1]);
                             }
-                            aipt[HouseIndex, 0] = labelX;
-                            aipt[HouseIndex, 1] = labelY;
+                            HouseTextPositions[HouseIndex, 0] = labelX;
+                            HouseTextPositions[HouseIndex, 1] = labelY;
                             textBlock = new System.Windows.Controls.TextBlock();
                             textBlock.Uid = "tx" + HouseIndex.ToString();
-                            textBlock.Text = aioo[aipd - 1].ToString();
-                            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampB[aipd - 1]);
-                            textBlock.FontFamily = aisf.TextFamily25;
-                            textBlock.FontSize = (double)aisd;
+                            textBlock.Text = NumberLabels[HouseSign - 1].ToString();
+                            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampB[HouseSign - 1]);
+                            textBlock.FontFamily = ChartFonts.TextFamily25;
+                            textBlock.FontSize = (double)CurrentFontSize;
                             if (rows.Length > 0)
                                 ApplyTextLayout(rows[0]["Align"].ToString(), widthScale, heightScale, Convert.ToDouble(rows[0]["Width"]), Convert.ToDouble(rows[0]["Height"]), Convert.ToInt32(rows[0]["Angle"]), ref textBlock);
                             else
@@ -453,31 +453,31 @@ namespace Horoscope
                             // The nth match in this sign uses rows[n]. Row 0 belongs to the sign
                             // label, so rows must hold at least one more row than there are
                             // matches, or the indexer throws and the catch ends all labelling.
-                            for (aipa = 1; aipa <= aipi; aipa++)
+                            for (PlanetNo = 1; PlanetNo <= LastPlanetNo; PlanetNo++)
                             {
-                                if (aiod[aipa] == CenterY)
+                                if (PlanetSignCodes[PlanetNo] == CenterY)
                                 {
                                     AltCounter = AltCounter + 1;
-                                    label = aion[aipa];
+                                    label = DisplayLabels[PlanetNo];
                                     labelX = 0; labelY = 0;
                                     if (rows.Length > 0)
                                     {
-                                        labelSize = (Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * averageScale; aisd = Convert.ToInt32((Convert.ToInt32(rows[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * averageScale);
+                                        labelSize = (Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * averageScale; CurrentFontSize = Convert.ToInt32((Convert.ToInt32(rows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * averageScale);
                                         // Planet labels in variants other than 0 and 11 shrink to
-                                        // 80% of aisd. That value is set on aisd only, while the
+                                        // 80% of CurrentFontSize. That value is set on CurrentFontSize only, while the
                                         // font below uses labelSize.
-                                        if (ChartVariant != 0 && ChartVariant != 11) aisd = (int)(aisd * 0.8);
-                                        offset = CalculatePopulationOffset(Convert.ToInt32(rows[AltCounter]["X"]), Convert.ToInt32(rows[AltCounter]["Y"]), rows[AltCounter]["Align"].ToString(), averageScale, label.Length, ScaleX, aisk, widthScale, heightScale, Convert.ToDouble(rows[AltCounter]["Width"]));
+                                        if (ChartVariant != 0 && ChartVariant != 11) CurrentFontSize = (int)(CurrentFontSize * 0.8);
+                                        offset = CalculatePopulationOffset(Convert.ToInt32(rows[AltCounter]["X"]), Convert.ToInt32(rows[AltCounter]["Y"]), rows[AltCounter]["Align"].ToString(), averageScale, label.Length, ScaleX, OriginY, widthScale, heightScale, Convert.ToDouble(rows[AltCounter]["Width"]));
                                         labelX = Convert.ToInt32(offset[0]);
                                         labelY = Convert.ToInt32(offset[1]);
                                     }
-                                    aips[aipa, 0] = labelX;
-                                    aips[aipa, 1] = labelY;
+                                    PlanetTextPositions[PlanetNo, 0] = labelX;
+                                    PlanetTextPositions[PlanetNo, 1] = labelY;
                                     textBlock = new System.Windows.Controls.TextBlock();
                                     textBlock.Uid = HouseIndex.ToString();
-                                    textBlock.Text = aion[aipa];
+                                    textBlock.Text = DisplayLabels[PlanetNo];
                                     textBlock.Uid = HouseIndex.ToString();
-                                    textBlock.FontFamily = aisf.TextFamily10;
+                                    textBlock.FontFamily = ChartFonts.TextFamily10;
                                     textBlock.FontSize = labelSize;
                                     // Alignment, box size and angle are taken from rows[0] for
                                     // every planet label in the house. Only the position and size
@@ -486,7 +486,7 @@ namespace Horoscope
                                         ApplyTextLayout(rows[0]["Align"].ToString(), widthScale, heightScale, Convert.ToDouble(rows[0]["Width"]), Convert.ToDouble(rows[0]["Height"]), Convert.ToInt32(rows[0]["Angle"]), ref textBlock);
                                     else
                                         textBlock.TextAlignment = TextAlignment.Center;
-                                    textBlock.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                    textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
                                     Canvas.SetLeft(textBlock, (double)(labelX));
                                     Canvas.SetTop(textBlock, (double)(labelY));
                                     aiti.Children.Add(textBlock);
@@ -498,14 +498,14 @@ namespace Horoscope
                             if (CenterY > 12) CenterY = CenterY - 12;
                             aipr = aipr + 1;
                             if (aipr > 12) aipr = aipr - 12;
-                            if (aiom == 62)
+                            if (ChartTypeCode == 62)
                             {
-                                // Past the end of HouseSequence, aipd becomes 0.
-                                if (HouseIndex + 2 < HouseSequence.Length) aipd = HouseSequence[HouseIndex + 2];
-                                else aipd = 0;
+                                // Past the end of HouseSequence, HouseSign becomes 0.
+                                if (HouseIndex + 2 < HouseSequence.Length) HouseSign = HouseSequence[HouseIndex + 2];
+                                else HouseSign = 0;
                             }
                             else
-                                aipd = CenterY;
+                                HouseSign = CenterY;
                         }
                     }
                 }

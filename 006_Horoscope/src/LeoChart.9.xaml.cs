@@ -35,12 +35,12 @@ namespace Horoscope
 				{
 					aisp = Convert.ToDouble(designTable.Rows[0]["ChartX"]);
 					aisq = Convert.ToDouble(designTable.Rows[0]["ChartY"]);
-					aisr = Convert.ToDouble(designTable.Rows[0]["ChartW"]);
-					aiss = Convert.ToDouble(designTable.Rows[0]["ChartH"]);
+					DesignChartWidth = Convert.ToDouble(designTable.Rows[0]["ChartW"]);
+					DesignChartHeight = Convert.ToDouble(designTable.Rows[0]["ChartH"]);
 					// Design coordinates are scaled to the control per axis. For example, a
 					// 500x300 control with a 250x250 design gives wf = 2 and hf = 1.2.
-					wf = aisv / aisr;
-					hf = aisw / aiss;
+					wf = InnerWidth / DesignChartWidth;
+					hf = InnerHeight / DesignChartHeight;
 					// Stroke widths use the smaller factor, 1.2 in that example, so lines do not
 					// thicken past the tighter axis.
 					lf = wf;
@@ -52,10 +52,10 @@ namespace Horoscope
 					{
 						// The design offset is added before scaling, so the offset is stretched
 						// along with the coordinates.
-						x1 = (Convert.ToDouble(dr["X1"]) + aist) * wf;
-						x2 = (Convert.ToDouble(dr["X2"]) + aist) * wf;
-						y1 = (Convert.ToDouble(dr["Y1"]) + aisu) * hf;
-						y2 = (Convert.ToDouble(dr["Y2"]) + aisu) * hf;
+						x1 = (Convert.ToDouble(dr["X1"]) + DesignOffsetX) * wf;
+						x2 = (Convert.ToDouble(dr["X2"]) + DesignOffsetX) * wf;
+						y1 = (Convert.ToDouble(dr["Y1"]) + DesignOffsetY) * hf;
+						y2 = (Convert.ToDouble(dr["Y2"]) + DesignOffsetY) * hf;
 						w = Math.Abs(Convert.ToDouble(dr["X2"]) - Convert.ToDouble(dr["X1"])) * wf;
 						h = Math.Abs(Convert.ToDouble(dr["Y2"]) - Convert.ToDouble(dr["Y1"])) * hf;
 						string objName = dr["ObjectName"].ToString();
@@ -77,52 +77,52 @@ namespace Horoscope
 						}
 						else if (objName == "Rect" || objName == "FRect")
 						{
-							aisy = new Rectangle();
-							aisy.Name = shapeName;
+							DrawnRectangle = new Rectangle();
+							DrawnRectangle.Name = shapeName;
 							if (objName == "FRect")
-								aisy.Fill = GetChartBrush(dr["LineColor"].ToString());
+								DrawnRectangle.Fill = GetChartBrush(dr["LineColor"].ToString());
 							// The smaller corner becomes the top-left, so a row stored with its
 							// corners reversed still draws in place.
-							Canvas.SetLeft(aisy, x1 < x2 ? x1 : x2);
-							Canvas.SetTop(aisy, y1 < y2 ? y1 : y2);
-							aisy.Stroke = GetChartBrush(dr["LineColor"].ToString());
-							aisy.StrokeThickness = Convert.ToDouble(dr["LineWidth"].ToString()) * lf;
-							aisy.StrokeDashArray = GlobalState.GetDashArray(dr["LineStyle"].ToString());
-							aisy.Width = w;
-							aisy.Height = h;
-							aiti.Children.Add(aisy);
+							Canvas.SetLeft(DrawnRectangle, x1 < x2 ? x1 : x2);
+							Canvas.SetTop(DrawnRectangle, y1 < y2 ? y1 : y2);
+							DrawnRectangle.Stroke = GetChartBrush(dr["LineColor"].ToString());
+							DrawnRectangle.StrokeThickness = Convert.ToDouble(dr["LineWidth"].ToString()) * lf;
+							DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(dr["LineStyle"].ToString());
+							DrawnRectangle.Width = w;
+							DrawnRectangle.Height = h;
+							aiti.Children.Add(DrawnRectangle);
 						}
 						else if (objName == "Circle" || objName == "FCircle" || objName == "Oval" || objName == "FOval")
 						{
-							aita = new Ellipse();
-							aita.Name = shapeName;
+							DrawnEllipse = new Ellipse();
+							DrawnEllipse.Name = shapeName;
 							if (objName == "FCircle" || objName == "FOval")
-								aita.Fill = GetChartBrush(dr["LineColor"].ToString());
-							Canvas.SetLeft(aita, x1 < x2 ? x1 : x2);
-							Canvas.SetTop(aita, y1 < y2 ? y1 : y2);
-							aita.Stroke = GetChartBrush(dr["LineColor"].ToString());
-							aita.StrokeThickness = Convert.ToDouble(dr["LineWidth"].ToString()) * lf;
-							aita.StrokeDashArray = GlobalState.GetDashArray(dr["LineStyle"].ToString());
-							aita.Width = w;
+								DrawnEllipse.Fill = GetChartBrush(dr["LineColor"].ToString());
+							Canvas.SetLeft(DrawnEllipse, x1 < x2 ? x1 : x2);
+							Canvas.SetTop(DrawnEllipse, y1 < y2 ? y1 : y2);
+							DrawnEllipse.Stroke = GetChartBrush(dr["LineColor"].ToString());
+							DrawnEllipse.StrokeThickness = Convert.ToDouble(dr["LineWidth"].ToString()) * lf;
+							DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dr["LineStyle"].ToString());
+							DrawnEllipse.Width = w;
 							// A circle takes its width as its height, so Y1 and Y2 are ignored for
 							// its size.
 							if (objName == "Circle" || objName == "FCircle")
-								aita.Height = w;
+								DrawnEllipse.Height = w;
 							else
-								aita.Height = h;
-							aiti.Children.Add(aita);
+								DrawnEllipse.Height = h;
+							aiti.Children.Add(DrawnEllipse);
 						}
 						else if (objName == "Poly")
 						{
 							// The Polygon field needs at least four comma-separated numbers: x and
 							// y of the first control point, then x and y of the second.
 							string[] ctrl = dr["Polygon"].ToString().Split(',');
-							double cx1 = (Convert.ToDouble(ctrl[0]) + aist) * wf;
-							double cx2 = (Convert.ToDouble(ctrl[2]) + aist) * wf;
-							double cy1 = (Convert.ToDouble(ctrl[1]) + aisu) * hf;
-							double cy2 = (Convert.ToDouble(ctrl[3]) + aisu) * hf;
-							aitc = new System.Windows.Shapes.Path();
-							aitc.Name = shapeName;
+							double cx1 = (Convert.ToDouble(ctrl[0]) + DesignOffsetX) * wf;
+							double cx2 = (Convert.ToDouble(ctrl[2]) + DesignOffsetX) * wf;
+							double cy1 = (Convert.ToDouble(ctrl[1]) + DesignOffsetY) * hf;
+							double cy2 = (Convert.ToDouble(ctrl[3]) + DesignOffsetY) * hf;
+							DrawnPath = new System.Windows.Shapes.Path();
+							DrawnPath.Name = shapeName;
 							PathFigure figure = new PathFigure();
 							figure.StartPoint = new Point(x1, y1);
 							// This draws a cubic Bezier from (X1,Y1) to (X2,Y2), bent by the two
@@ -134,16 +134,16 @@ namespace Horoscope
 							figure.Segments.Add(curve);
 							PathGeometry geometry = new PathGeometry();
 							geometry.Figures.Add(figure);
-							aitc.Stroke = GetChartBrush(dr["LineColor"].ToString());
-							aitc.StrokeThickness = Convert.ToDouble(dr["LineWidth"].ToString()) * lf;
-							aitc.StrokeDashArray = GlobalState.GetDashArray(dr["LineStyle"].ToString());
-							aitc.Data = geometry;
-							aiti.Children.Add(aitc);
+							DrawnPath.Stroke = GetChartBrush(dr["LineColor"].ToString());
+							DrawnPath.StrokeThickness = Convert.ToDouble(dr["LineWidth"].ToString()) * lf;
+							DrawnPath.StrokeDashArray = GlobalState.GetDashArray(dr["LineStyle"].ToString());
+							DrawnPath.Data = geometry;
+							aiti.Children.Add(DrawnPath);
 						}
 						else if (objName.StartsWith("Img-"))
 						{
 							ImageBrush imgBrush = new ImageBrush();
-							imgBrush.ImageSource = new BitmapImage(new Uri(aiqu + dr["ImgName"].ToString()));
+							imgBrush.ImageSource = new BitmapImage(new Uri(ChartImageFolder + dr["ImgName"].ToString()));
 							// The image becomes the canvas background. If several Img- rows exist,
 							// the last one processed wins.
 							aiti.Background = imgBrush;
@@ -171,35 +171,35 @@ namespace Horoscope
 			{
 				int[] ShannadiChakra = null;
 				ast.CallShannadiChakra(out ShannadiChakra);
-				string[] ShanFcts = GlobalState.ExpandTemplateSegments(aisg.GetString("PrnShannadiNm"), ref aisg);
-				string ShanHeader = GlobalState.ExpandTemplateSegments(aisg.GetString("PrnShannadiHead"), ref aisg)[0];
+				string[] ShanFcts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShannadiNm"), ref LanguageResources);
+				string ShanHeader = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShannadiHead"), ref LanguageResources)[0];
 				int MX = 0;
 				int MY = 0;
 				double[] pdata = null;
 				string tl = "Su";
-				aips = new int[13, 2];
-				aipt = new int[12, 2];
-				aioh = airm;
+				PlanetTextPositions = new int[13, 2];
+				HouseTextPositions = new int[12, 2];
+				ActiveStyleCode = ChartStyleNo;
 				DataTable DallaRaTabel = new DataTable();
 				DataRow[] dra;
 
 				double wf = 1, hf = 1;
-				wf = aisv / aisr;
-				hf = aisw / aiss;
-				// ScaleX and aisk are overwritten here with control coordinates. A later call
+				wf = InnerWidth / DesignChartWidth;
+				hf = InnerHeight / DesignChartHeight;
+				// ScaleX and OriginY are overwritten here with control coordinates. A later call
 				// applies the scaling again unless they are reset first.
-				ScaleX = aist + (ScaleX * wf);
-				aisk = aisu + (aisk * hf);
+				ScaleX = DesignOffsetX + (ScaleX * wf);
+				OriginY = DesignOffsetY + (OriginY * hf);
 				// Font sizes use the mean of both factors. With wf = 2 and hf = 1.2, tf is 1.6.
 				double tf = (wf + hf) / 2;
-				double fs = aisf.TextSize10 - GlobalState.BitFieldWidth + aisa;
-				aisd = (int)(aisf.TextSize10);
+				double fs = ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset;
+				CurrentFontSize = (int)(ChartFonts.TextSize10);
 				// Variants other than 0 and 11 use a number font 5 points smaller here, and 0.8 of
 				// the size further down.
 				if (ChartVariant != 0 && ChartVariant != 11)
-					aisd = (int)(aisf.TextSize10 - 5);
-				aisd = aisd + aisa;
-				aisd = (int)(aisd * tf);
+					CurrentFontSize = (int)(ChartFonts.TextSize10 - 5);
+				CurrentFontSize = CurrentFontSize + FontSizeOffset;
+				CurrentFontSize = (int)(CurrentFontSize * tf);
 				fs = (int)(fs * tf);
 				TextBlock tx;
 				string sql = "";
@@ -223,24 +223,24 @@ namespace Horoscope
 						{
 							// The stored FontSize is an offset added to the base text size, and
 							// the sum is then scaled by tf.
-							fs = (Convert.ToInt32(dra[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * tf;
-							aisd = Convert.ToInt32((Convert.ToInt32(dra[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * tf);
+							fs = (Convert.ToInt32(dra[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf;
+							CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dra[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf);
 							if (ChartVariant != 0 && ChartVariant != 11)
-								aisd = (int)(aisd * 0.8);
+								CurrentFontSize = (int)(CurrentFontSize * 0.8);
 							pdata = CalculatePopulationOffset(Convert.ToInt32(dra[0]["X"]), Convert.ToInt32(dra[0]["Y"]),
-								dra[0]["Align"].ToString(), tf, tl.Length, ScaleX, aisk, wf, hf, Convert.ToDouble(dra[0]["Width"]));
+								dra[0]["Align"].ToString(), tf, tl.Length, ScaleX, OriginY, wf, hf, Convert.ToDouble(dra[0]["Width"]));
 							// Convert.ToInt32 rounds to the nearest integer, with halves going to
 							// even, so positions snap to whole pixels.
 							MX = Convert.ToInt32(pdata[0]);
 							MY = Convert.ToInt32(pdata[1]);
 						}
-						aipt[HouseIndex, 0] = MX;
-						aipt[HouseIndex, 1] = MY;
+						HouseTextPositions[HouseIndex, 0] = MX;
+						HouseTextPositions[HouseIndex, 1] = MY;
 						tx = new TextBlock();
 						tx.Uid = "tx" + HouseIndex.ToString();
 						tx.Text = ShanFcts[HouseIndex];
-						tx.Foreground = new SolidColorBrush(airi.ThemeColor10);
-						tx.FontFamily = aisf.TextFamily10;
+						tx.Foreground = new SolidColorBrush(ColorScheme.ThemeColor10);
+						tx.FontFamily = ChartFonts.TextFamily10;
 						tx.FontSize = fs;
 						// With no layout row, the text sits at 0,0 and is centred.
 						if (dra.Length > 0)
@@ -258,25 +258,25 @@ namespace Horoscope
 						MY = 0;
 						if (dra.Length > 0)
 						{
-							fs = (Convert.ToInt32(dra[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * tf;
-							aisd = Convert.ToInt32((Convert.ToInt32(dra[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * tf);
+							fs = (Convert.ToInt32(dra[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf;
+							CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dra[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf);
 							if (ChartVariant != 0 && ChartVariant != 11)
-								aisd = (int)(aisd * 0.8);
+								CurrentFontSize = (int)(CurrentFontSize * 0.8);
 							pdata = CalculatePopulationOffset(Convert.ToInt32(dra[AltCounter]["X"]), Convert.ToInt32(dra[AltCounter]["Y"]),
-								dra[AltCounter]["Align"].ToString(), tf, tl.Length, ScaleX, aisk, wf, hf, Convert.ToDouble(dra[AltCounter]["Width"]));
+								dra[AltCounter]["Align"].ToString(), tf, tl.Length, ScaleX, OriginY, wf, hf, Convert.ToDouble(dra[AltCounter]["Width"]));
 							MX = Convert.ToInt32(pdata[0]);
 							MY = Convert.ToInt32(pdata[1]);
 						}
-						aipt[HouseIndex, 0] = MX;
-						aipt[HouseIndex, 1] = MY;
+						HouseTextPositions[HouseIndex, 0] = MX;
+						HouseTextPositions[HouseIndex, 1] = MY;
 						tx = new TextBlock();
 						tx.Uid = "tx" + HouseIndex.ToString();
 						// The chakra value is shown plus one. For example, a stored 0 displays as
 						// 1.
 						tx.Text = Convert.ToString(ShannadiChakra[HouseIndex] + 1);
-						tx.Foreground = new SolidColorBrush(airi.ThemeColor05);
-						tx.FontFamily = aisf.TextFamily25;
-						tx.FontSize = aisd;
+						tx.Foreground = new SolidColorBrush(ColorScheme.ThemeColor05);
+						tx.FontFamily = ChartFonts.TextFamily25;
+						tx.FontSize = CurrentFontSize;
 						if (dra.Length > 0)
 							ApplyTextLayout(dra[AltCounter]["Align"].ToString(), wf, hf, Convert.ToDouble(dra[AltCounter]["Width"]), Convert.ToDouble(dra[AltCounter]["Height"]), Convert.ToInt32(dra[AltCounter]["Angle"]), ref tx);
 						else
@@ -292,22 +292,22 @@ namespace Horoscope
 					MY = 0;
 					if (dra.Length > 0)
 					{
-						fs = (Convert.ToInt32(dra[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * tf;
-						aisd = Convert.ToInt32((Convert.ToInt32(dra[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * tf);
+						fs = (Convert.ToInt32(dra[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf;
+						CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dra[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf);
 						if (ChartVariant != 0 && ChartVariant != 11)
-							aisd = (int)(aisd * 0.8);
+							CurrentFontSize = (int)(CurrentFontSize * 0.8);
 						pdata = CalculatePopulationOffset(Convert.ToInt32(dra[0]["X"]), Convert.ToInt32(dra[0]["Y"]),
-							dra[0]["Align"].ToString(), tf, tl.Length, ScaleX, aisk, wf, hf, Convert.ToDouble(dra[0]["Width"]));
+							dra[0]["Align"].ToString(), tf, tl.Length, ScaleX, OriginY, wf, hf, Convert.ToDouble(dra[0]["Width"]));
 						MX = Convert.ToInt32(pdata[0]);
 						MY = Convert.ToInt32(pdata[1]);
 					}
-					aipt[HouseIndex, 0] = MX;
-					aipt[HouseIndex, 1] = MY;
+					HouseTextPositions[HouseIndex, 0] = MX;
+					HouseTextPositions[HouseIndex, 1] = MY;
 					tx = new TextBlock();
 					tx.Uid = "tx" + HouseIndex.ToString();
 					tx.Text = ShanHeader;
-					tx.Foreground = new SolidColorBrush(airi.ThemeColor10);
-					tx.FontFamily = aisf.TextFamily10;
+					tx.Foreground = new SolidColorBrush(ColorScheme.ThemeColor10);
+					tx.FontFamily = ChartFonts.TextFamily10;
 					tx.FontSize = fs;
 					if (dra.Length > 0)
 						ApplyTextLayout(dra[0]["Align"].ToString(), wf, hf, Convert.ToDouble(dra[0]["Width"]), Convert.ToDouble(dra[0]["Height"]), Convert.ToInt32(dra[0]["Angle"]), ref tx);
@@ -327,35 +327,35 @@ namespace Horoscope
 
 		public double GetDesignWidth()
 		{
-			return aish;
+			return DesignWidth;
 		}
 
 		public void SetDesignWidth(double value)
 		{
-			aish = value;
-			this.Width = aish;
-			aiti.Width = aish;
-			aitg.Width = aish;
-			// aisl is the width per 1/250 of the design. For example, a width of 500 gives 2.
-			aisl = aish / 250;
+			DesignWidth = value;
+			this.Width = DesignWidth;
+			aiti.Width = DesignWidth;
+			aitg.Width = DesignWidth;
+			// WidthUnit is the width per 1/250 of the design. For example, a width of 500 gives 2.
+			WidthUnit = DesignWidth / 250;
 		}
 
 
 		public double GetDesignHeight()
 		{
-			return aisi;
+			return DesignHeight;
 		}
 
 		public void SetDesignHeight(double value)
 		{
-			aisi = value;
+			DesignHeight = value;
 			// Setting the height also resets BorderScale, so SetLayoutHeight must be called
 			// afterwards to override it.
-			BorderScale = aisi;
-			this.Height = aisi;
-			aiti.Height = aisi;
-			aitg.Height = aisi;
-			aism = aisi / 250;
+			BorderScale = DesignHeight;
+			this.Height = DesignHeight;
+			aiti.Height = DesignHeight;
+			aitg.Height = DesignHeight;
+			HeightUnit = DesignHeight / 250;
 		}
 
 		public double GetOriginX()
@@ -371,12 +371,12 @@ namespace Horoscope
 
 		public double GetOriginY()
 		{
-			return aisk;
+			return OriginY;
 		}
 
 		public void SetOriginY(double value)
 		{
-			aisk = value;
+			OriginY = value;
 		}
 
 		public double GetLayoutHeight()

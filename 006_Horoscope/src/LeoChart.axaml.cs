@@ -78,135 +78,135 @@ namespace Horoscope {
 
                             finalChart.Children.Add(LineShape);
                         } else if (dt.Rows[i]["ObjectName"].ToString() == "Rect") {
-                            aisy = new Rectangle();
-                            aisy.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
+                            DrawnRectangle = new Rectangle();
+                            DrawnRectangle.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
                             // The left and top come from the smaller coordinate, and the width and
                             // height use Math.Abs. This lets a design store the two corners in
                             // either order and still get a non-negative size.
                             if (S3 < S4)
-                                Canvas.SetLeft(aisy, S3);
+                                Canvas.SetLeft(DrawnRectangle, S3);
                             else
-                                Canvas.SetLeft(aisy, S4);
+                                Canvas.SetLeft(DrawnRectangle, S4);
 
                             if (S5 < S6)
-                                Canvas.SetTop(aisy, S5);
+                                Canvas.SetTop(DrawnRectangle, S5);
                             else
-                                Canvas.SetTop(aisy, S6);
-                            aisy.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
-                            aisy.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
-                            aisy.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
-                            aisy.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
-                            aisy.Width = Math.Abs(S4 - S3);
-                            aisy.Height = Math.Abs(S6 - S5);
+                                Canvas.SetTop(DrawnRectangle, S6);
+                            DrawnRectangle.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
+                            DrawnRectangle.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
+                            DrawnRectangle.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
+                            DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
+                            DrawnRectangle.Width = Math.Abs(S4 - S3);
+                            DrawnRectangle.Height = Math.Abs(S6 - S5);
 
 
-                            finalChart.Children.Add(aisy);
+                            finalChart.Children.Add(DrawnRectangle);
                         } else if (dt.Rows[i]["ObjectName"].ToString() == "FRect") {
-                            aisy = new Rectangle();
-                            aisy.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
-                            aisy.Fill = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
+                            DrawnRectangle = new Rectangle();
+                            DrawnRectangle.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
+                            DrawnRectangle.Fill = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
                             if (S3 < S4)
-                                Canvas.SetLeft(aisy, S3);
+                                Canvas.SetLeft(DrawnRectangle, S3);
                             else
-                                Canvas.SetLeft(aisy, S4);
+                                Canvas.SetLeft(DrawnRectangle, S4);
 
                             if (S5 < S6)
-                                Canvas.SetTop(aisy, S5);
+                                Canvas.SetTop(DrawnRectangle, S5);
                             else
-                                Canvas.SetTop(aisy, S6);
-                            aisy.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
-                            aisy.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
-                            aisy.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
-                            aisy.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
-                            aisy.Width = Math.Abs(S4 - S3);
-                            aisy.Height = Math.Abs(S6 - S5);
+                                Canvas.SetTop(DrawnRectangle, S6);
+                            DrawnRectangle.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
+                            DrawnRectangle.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
+                            DrawnRectangle.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
+                            DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
+                            DrawnRectangle.Width = Math.Abs(S4 - S3);
+                            DrawnRectangle.Height = Math.Abs(S6 - S5);
 
-                            finalChart.Children.Add(aisy);
+                            finalChart.Children.Add(DrawnRectangle);
                         } else if (dt.Rows[i]["ObjectName"].ToString() == "Circle") {
-                            aita = new System.Windows.Shapes.Ellipse();
-                            aita.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
+                            DrawnEllipse = new System.Windows.Shapes.Ellipse();
+                            DrawnEllipse.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
                             if (S3 < S4)
-                                Canvas.SetLeft(aita, S3);
+                                Canvas.SetLeft(DrawnEllipse, S3);
                             else
-                                Canvas.SetLeft(aita, S4);
+                                Canvas.SetLeft(DrawnEllipse, S4);
 
                             if (S5 < S6)
-                                Canvas.SetTop(aita, S5);
+                                Canvas.SetTop(DrawnEllipse, S5);
                             else
-                                Canvas.SetTop(aita, S6);
-                            aita.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
-                            aita.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
-                            aita.Width = Math.Abs(S4 - S3);
+                                Canvas.SetTop(DrawnEllipse, S6);
+                            DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
+                            DrawnEllipse.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse.Width = Math.Abs(S4 - S3);
                             // A circle takes its height from the horizontal extent as well, so it
                             // stays round whatever Y1 and Y2 hold. Ovals use the vertical extent
                             // instead.
-                            aita.Height = Math.Abs(S4 - S3);
+                            DrawnEllipse.Height = Math.Abs(S4 - S3);
 
-                            finalChart.Children.Add(aita);
+                            finalChart.Children.Add(DrawnEllipse);
                         } else if (dt.Rows[i]["ObjectName"].ToString() == "FCircle") {
-                            aita = new System.Windows.Shapes.Ellipse();
-                            aita.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
-                            aita.Fill = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse = new System.Windows.Shapes.Ellipse();
+                            DrawnEllipse.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
+                            DrawnEllipse.Fill = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
                             if (S3 < S4)
-                                Canvas.SetLeft(aita, S3);
+                                Canvas.SetLeft(DrawnEllipse, S3);
                             else
-                                Canvas.SetLeft(aita, S4);
+                                Canvas.SetLeft(DrawnEllipse, S4);
 
                             if (S5 < S6)
-                                Canvas.SetTop(aita, S5);
+                                Canvas.SetTop(DrawnEllipse, S5);
                             else
-                                Canvas.SetTop(aita, S6);
-                            aita.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
-                            aita.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
-                            aita.Width = Math.Abs(S4 - S3);
-                            aita.Height = Math.Abs(S4 - S3);
+                                Canvas.SetTop(DrawnEllipse, S6);
+                            DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
+                            DrawnEllipse.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse.Width = Math.Abs(S4 - S3);
+                            DrawnEllipse.Height = Math.Abs(S4 - S3);
 
-                            finalChart.Children.Add(aita);
+                            finalChart.Children.Add(DrawnEllipse);
                         } else if (dt.Rows[i]["ObjectName"].ToString() == "Oval") {
-                            aita = new System.Windows.Shapes.Ellipse();
-                            aita.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
+                            DrawnEllipse = new System.Windows.Shapes.Ellipse();
+                            DrawnEllipse.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
                             if (S3 < S4)
-                                Canvas.SetLeft(aita, S3);
+                                Canvas.SetLeft(DrawnEllipse, S3);
                             else
-                                Canvas.SetLeft(aita, S4);
+                                Canvas.SetLeft(DrawnEllipse, S4);
 
                             if (S5 < S6)
-                                Canvas.SetTop(aita, S5);
+                                Canvas.SetTop(DrawnEllipse, S5);
                             else
-                                Canvas.SetTop(aita, S6);
-                            aita.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
-                            aita.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
-                            aita.Width = Math.Abs(S4 - S3);
-                            aita.Height = Math.Abs(S6 - S5);
+                                Canvas.SetTop(DrawnEllipse, S6);
+                            DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
+                            DrawnEllipse.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse.Width = Math.Abs(S4 - S3);
+                            DrawnEllipse.Height = Math.Abs(S6 - S5);
 
-                            finalChart.Children.Add(aita);
+                            finalChart.Children.Add(DrawnEllipse);
                         } else if (dt.Rows[i]["ObjectName"].ToString() == "FOval") {
-                            aita = new System.Windows.Shapes.Ellipse();
-                            aita.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
-                            aita.Fill = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse = new System.Windows.Shapes.Ellipse();
+                            DrawnEllipse.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
+                            DrawnEllipse.Fill = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
                             if (S3 < S4)
-                                Canvas.SetLeft(aita, S3);
+                                Canvas.SetLeft(DrawnEllipse, S3);
                             else
-                                Canvas.SetLeft(aita, S4);
+                                Canvas.SetLeft(DrawnEllipse, S4);
 
                             if (S5 < S6)
-                                Canvas.SetTop(aita, S5);
+                                Canvas.SetTop(DrawnEllipse, S5);
                             else
-                                Canvas.SetTop(aita, S6);
-                            aita.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
-                            aita.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
-                            aita.Width = Math.Abs(S4 - S3);
-                            aita.Height = Math.Abs(S6 - S5);
+                                Canvas.SetTop(DrawnEllipse, S6);
+                            DrawnEllipse.LayoutTransform = new RotateTransform(Convert.ToDouble(dt.Rows[i]["Polygon"]));
+                            DrawnEllipse.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse.Width = Math.Abs(S4 - S3);
+                            DrawnEllipse.Height = Math.Abs(S6 - S5);
 
-                            finalChart.Children.Add(aita);
+                            finalChart.Children.Add(DrawnEllipse);
                         } else if (dt.Rows[i]["ObjectName"].ToString() == "Poly") {
                             // Polygon must hold at least four comma-separated numbers, in the
                             // order x1,y1,x2,y2, for the two control points. With fewer, the index
@@ -220,8 +220,8 @@ namespace Horoscope {
                             bzpt1Y = Convert.ToDouble(pointPolygon[1]) * InnerChartHeight;
                             bzpt2Y = Convert.ToDouble(pointPolygon[3]) * InnerChartHeight;
                             //Poly Bizer Curve
-                            aitc = new System.Windows.Shapes.Path();
-                            aitc.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
+                            DrawnPath = new System.Windows.Shapes.Path();
+                            DrawnPath.Name = dt.Rows[i]["ObjectName"].ToString() + dt.Rows[i]["ObjectSeq"].ToString();
                             // Create a PathFigure which is a series of connected line and curve segments.
                             PathFigure myPathFigure = new PathFigure();
                             // Set the starting point of the PathFigure.
@@ -244,16 +244,16 @@ namespace Horoscope {
 
 
 
-                            aitc.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
-                            aitc.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
-                            aitc.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
-                            aitc.Data = myPathGeometry;
-                            finalChart.Children.Add(aitc);
+                            DrawnPath.Stroke = GetChartBrush(dt.Rows[i]["LineColor"].ToString());
+                            DrawnPath.StrokeThickness = Convert.ToDouble(dt.Rows[i]["LineWidth"].ToString()) * IfTextBlockGreaterThan100;
+                            DrawnPath.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[i]["LineStyle"].ToString());
+                            DrawnPath.Data = myPathGeometry;
+                            finalChart.Children.Add(DrawnPath);
                         } else if (dt.Rows[i]["ObjectName"].ToString().StartsWith("Img-")) {
                             ImageBrush brc = new ImageBrush();
                             brc.ImageSource =
                                 new BitmapImage(
-                                    new Uri(aiqu + dt.Rows[i]["ImgName"].ToString()));
+                                    new Uri(ChartImageFolder + dt.Rows[i]["ImgName"].ToString()));
                             // An image row replaces the canvas background rather than adding a
                             // child. If several image rows exist, the last one read wins.
                             finalChart.Background = brc;
@@ -285,7 +285,7 @@ namespace Horoscope {
 
             double ZoomScale;
             try {
-                airm = 1;
+                ChartStyleNo = 1;
                 LoadChartLabels();
                 //Plot House
                 canvasPopulationPlotSeprate = new Canvas();
@@ -302,16 +302,16 @@ namespace Horoscope {
                 double tempFontsize = 1;
 
                 // ZoomScale is the smaller of the horizontal design scale and the border width
-                // divided by aiss. It scales the stored planet font sizes used for positioning.
-                BorderWidth = BorderWidth / aiss;
+                // divided by DesignChartHeight. It scales the stored planet font sizes used for positioning.
+                BorderWidth = BorderWidth / DesignChartHeight;
                 ZoomScale = ScaleOfIX;
                 if (ScaleOfIX > BorderWidth)
                     ZoomScale = BorderWidth;
 
-                // ScaleX and aisk are built from their own current values, so the result depends
+                // ScaleX and OriginY are built from their own current values, so the result depends
                 // on what they held before this call.
-                ScaleX = aist + ScaleX * ScaleOfIX;
-                aisk = aisu + aisk * ScaleOfIY;
+                ScaleX = DesignOffsetX + ScaleX * ScaleOfIX;
+                OriginY = DesignOffsetY + OriginY * ScaleOfIY;
 
                 TextBlock PlanetBlock;
                 string sqlCmd = "";
@@ -319,38 +319,38 @@ namespace Horoscope {
                 int PosY = 0;
                 double[] Position = null;
                 string PlanetText = "";
-                aips = new int[13, 2];
-                aipt = new int[12, 2];
+                PlanetTextPositions = new int[13, 2];
+                HouseTextPositions = new int[12, 2];
 
                 // Fonts use the average of the two axis scales. For example, 2.0 and 1.0 give 1.5.
                 double FontScale = (ScaleOfIX + ScaleOfIY) / 2;
-                double PlanetFontSize = aisf.TextSize10 - GlobalState.BitFieldWidth + aisa;
-                aisd = (int)aisf.TextSize10;
+                double PlanetFontSize = ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset;
+                CurrentFontSize = (int)ChartFonts.TextSize10;
                 if (ChartVariant != 0 && ChartVariant != 11)
-                    aisd = (int)(aisf.TextSize10 - 5);
-                aisd += aisa;
-                aisd = (int)(aisd * FontScale);
+                    CurrentFontSize = (int)(ChartFonts.TextSize10 - 5);
+                CurrentFontSize += FontSizeOffset;
+                CurrentFontSize = (int)(CurrentFontSize * FontScale);
                 PlanetFontSize = (int)(PlanetFontSize * FontScale);
 
                 sqlCmd = "Select * from ChartPopMaster where PopulationName like '" + EscapeSql(PopulationName) + "' and LanguageCode=0 order by PopulationNo";
                 LeoUser = DBModule.GetDataTable(sqlCmd, "ChartMaster", false);
                 if (LeoUser.Rows.Count > 0) {
 
-                    // aipi is the number of bodies scanned per house: 12, 10 or 9, depending on
+                    // LastPlanetNo is the number of bodies scanned per house: 12, 10 or 9, depending on
                     // the mode.
-                    if (aiom == 81 || GlobalFunction.OptUNP)
-                        aipi = 12;
-                    else if (aiom == 82)
-                        aipi = 10;
+                    if (ChartTypeCode == 81 || GlobalFunction.OptUNP)
+                        LastPlanetNo = 12;
+                    else if (ChartTypeCode == 82)
+                        LastPlanetNo = 10;
                     else
-                        aipi = 9;
+                        LastPlanetNo = 9;
 
                     for (HouseIndex = 0; HouseIndex < 13; HouseIndex++) {
-                        aion[HouseIndex] = BaseLabels[HouseIndex]; //default nomenclature 
+                        DisplayLabels[HouseIndex] = BaseLabels[HouseIndex]; //default nomenclature 
                     }
 
-                    aion[10] = BaseLabels[10]; //For Uranus
-                    aioh = airm;
+                    DisplayLabels[10] = BaseLabels[10]; //For Uranus
+                    ActiveStyleCode = ChartStyleNo;
 
                     int HouseOffset = 1;
                     int A;
@@ -359,71 +359,71 @@ namespace Horoscope {
                     // 13 to 24.
                     for (A = 0; A < 3; A++) {
                         if (A == 0) {
-                            aiom = 0;
+                            ChartTypeCode = 0;
                             HouseOffset = 1;
                         } else if (A == 1) {
-                            aiom = 64;
+                            ChartTypeCode = 64;
                             HouseOffset = 13;
                         } else if (A == 2) {
-                            aiom = 63;
+                            ChartTypeCode = 63;
                             HouseOffset = 25;
                         }
-                        // LoadChartArray runs after aiom is set, so each pass loads the placement
+                        // LoadChartArray runs after ChartTypeCode is set, so each pass loads the placement
                         // data for its own mode.
                         LoadChartArray();
 
                         //Print the house population starts
-                        if (aiom == 62) { //Print only the the no of Chart according user choice
-                            aipd = HouseSequence[1];
+                        if (ChartTypeCode == 62) { //Print only the the no of Chart according user choice
+                            HouseSign = HouseSequence[1];
 
                         } else {
-                            aipd = aiod[0]; //From Start
+                            HouseSign = PlanetSignCodes[0]; //From Start
                         }
 
-                        CenterY = aipd;
+                        CenterY = HouseSign;
                         AltCounter = 0; Cursor = 0;
                         aipr = HouseSequence[1];
                         for (HouseIndex = 0; HouseIndex < 12; HouseIndex++) {
-                            aipp = 0;
+                            PopulationBase = 0;
 
                             // This counts how many bodies sit in the current sign, so the design
                             // row laid out for that many entries can be chosen.
-                            for (aipa = 1; aipa <= aipi; aipa++) {
-                                if (aiod[aipa] == aipd)
-                                    aipp += 1; // count the population in respective house
+                            for (PlanetNo = 1; PlanetNo <= LastPlanetNo; PlanetNo++) {
+                                if (PlanetSignCodes[PlanetNo] == HouseSign)
+                                    PopulationBase += 1; // count the population in respective house
                             }
-                            aipa = 0; //Set zero again .Use for position calculation
+                            PlanetNo = 0; //Set zero again .Use for position calculation
 
                             // One is added for the house label itself. A house with two planets
                             // therefore looks for a layout with Population 3.
-                            aipp += 1; //For Index position calculation
+                            PopulationBase += 1; //For Index position calculation
                             // If no layout matches the exact count, larger Population values are
                             // tried, up to 14 beyond it. If none is found, Signs is empty and text
                             // falls back to position 0,0 and centered.
                             do {
-                                Signs = LeoUser.Select("HouseNo=" + (HouseIndex + HouseOffset) + " and Population=" + (aipp + aipa), "PopulationNo ASC");
+                                Signs = LeoUser.Select("HouseNo=" + (HouseIndex + HouseOffset) + " and Population=" + (PopulationBase + PlanetNo), "PopulationNo ASC");
                                 if (Signs.Length != 0) break;
-                                aipa++;
+                                PlanetNo++;
                             }
-                            while (aipa < 15);
+                            while (PlanetNo < 15);
                             //  
-                            PlanetText = aioo[aipd - 1];
+                            PlanetText = NumberLabels[HouseSign - 1];
                             PosX = 0;
                             PosY = 0;
                             if (Signs.Length > 0) {
                                 tempFontsize = Convert.ToDouble(Signs[0]["FontSize"]) / 10 * ZoomScale;
-                                PlanetFontSize = (Convert.ToInt32(Signs[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * FontScale;
-                                aisd = Convert.ToInt32((Convert.ToInt32(Signs[0]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * FontScale);
+                                PlanetFontSize = (Convert.ToInt32(Signs[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * FontScale;
+                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(Signs[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * FontScale);
                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                    aisd = (int)(aisd * 0.8);
+                                    CurrentFontSize = (int)(CurrentFontSize * 0.8);
 
-                                Position = CalculatePopulationOffset(Convert.ToInt32(Signs[0]["X"]), Convert.ToInt32(Signs[0]["Y"]), Signs[0]["Align"].ToString(), tempFontsize, PlanetText.Length, ScaleX, aisk, ScaleOfIX, ScaleOfIY, Convert.ToDouble(Signs[0]["Width"]));
+                                Position = CalculatePopulationOffset(Convert.ToInt32(Signs[0]["X"]), Convert.ToInt32(Signs[0]["Y"]), Signs[0]["Align"].ToString(), tempFontsize, PlanetText.Length, ScaleX, OriginY, ScaleOfIX, ScaleOfIY, Convert.ToDouble(Signs[0]["Width"]));
                                 PosX = Convert.ToInt32(Position[0]);
                                 PosY = Convert.ToInt32(Position[1]);
 
                             }
-                            aipt[HouseIndex, 0] = PosX; //X array
-                            aipt[HouseIndex, 1] = PosY;
+                            HouseTextPositions[HouseIndex, 0] = PosX; //X array
+                            HouseTextPositions[HouseIndex, 1] = PosY;
 
                             PlanetBlock = new TextBlock();
 
@@ -431,10 +431,10 @@ namespace Horoscope {
                             // House label blocks get a "tx" prefix on their Uid. Planet blocks use
                             // the bare house index, so the two kinds can be told apart.
                             PlanetBlock.Uid = "tx" + HouseIndex.ToString();
-                            PlanetBlock.Text = aioo[aipd - 1].ToString();
-                            PlanetBlock.Foreground = new SolidColorBrush(airi.ColorRampB[aipd - 1]);
-                            PlanetBlock.FontFamily = aisf.TextFamily25;
-                            PlanetBlock.FontSize = aisd;
+                            PlanetBlock.Text = NumberLabels[HouseSign - 1].ToString();
+                            PlanetBlock.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[HouseSign - 1]);
+                            PlanetBlock.FontFamily = ChartFonts.TextFamily25;
+                            PlanetBlock.FontSize = CurrentFontSize;
                             if (Signs.Length > 0)
                                 ApplyTextLayout(Signs[0]["Align"].ToString(), ScaleOfIX, ScaleOfIY, Convert.ToDouble(Signs[0]["Width"]), Convert.ToDouble(Signs[0]["Height"]), Convert.ToInt32(Signs[0]["Angle"]), ref PlanetBlock);
                             else
@@ -445,13 +445,13 @@ namespace Horoscope {
                             canvasPopulationPlotSeprate.Children.Add(PlanetBlock);
                             AltCounter = 0;
 
-                            for (aipa = 1; aipa <= aipi; aipa++) {
+                            for (PlanetNo = 1; PlanetNo <= LastPlanetNo; PlanetNo++) {
 
-                                // CenterY tracks the same sign as aipd in the default order.
-                                // Planets are matched against it, not against aipd.
-                                if (aiod[aipa] == CenterY) {
+                                // CenterY tracks the same sign as HouseSign in the default order.
+                                // Planets are matched against it, not against HouseSign.
+                                if (PlanetSignCodes[PlanetNo] == CenterY) {
                                     AltCounter += 1;
-                                    PlanetText = aion[aipa];
+                                    PlanetText = DisplayLabels[PlanetNo];
                                     PosX = 0;
                                     PosY = 0;
                                     if (Signs.Length > 0) {
@@ -459,22 +459,22 @@ namespace Horoscope {
                                         // the planet slots. The chosen layout must have at least
                                         // as many rows as planets placed.
                                         tempFontsize = Convert.ToDouble(Signs[AltCounter]["FontSize"]) / 10 * ZoomScale;
-                                        PlanetFontSize = (Convert.ToInt32(Signs[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * FontScale;
-                                        aisd = Convert.ToInt32((Convert.ToInt32(Signs[AltCounter]["FontSize"]) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * FontScale);
+                                        PlanetFontSize = (Convert.ToInt32(Signs[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * FontScale;
+                                        CurrentFontSize = Convert.ToInt32((Convert.ToInt32(Signs[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * FontScale);
                                         if (ChartVariant != 0 && ChartVariant != 11)
-                                            aisd = (int)(aisd * 0.8);
+                                            CurrentFontSize = (int)(CurrentFontSize * 0.8);
 
-                                        Position = CalculatePopulationOffset(Convert.ToInt32(Signs[AltCounter]["X"]), Convert.ToInt32(Signs[AltCounter]["Y"]), Signs[AltCounter]["Align"].ToString(), tempFontsize, PlanetText.Length, ScaleX, aisk, ScaleOfIX, ScaleOfIY, Convert.ToDouble(Signs[AltCounter]["Width"]));
+                                        Position = CalculatePopulationOffset(Convert.ToInt32(Signs[AltCounter]["X"]), Convert.ToInt32(Signs[AltCounter]["Y"]), Signs[AltCounter]["Align"].ToString(), tempFontsize, PlanetText.Length, ScaleX, OriginY, ScaleOfIX, ScaleOfIY, Convert.ToDouble(Signs[AltCounter]["Width"]));
                                         PosX = Convert.ToInt32(Position[0]);
                                         PosY = Convert.ToInt32(Position[1]);
                                     }
-                                    aips[aipa, 0] = PosX; //X array
-                                    aips[aipa, 1] = PosY;
+                                    PlanetTextPositions[PlanetNo, 0] = PosX; //X array
+                                    PlanetTextPositions[PlanetNo, 1] = PosY;
 
                                     PlanetBlock = new TextBlock();
                                     PlanetBlock.Uid = HouseIndex.ToString();
-                                    PlanetBlock.Text = aion[aipa];
-                                    PlanetBlock.FontFamily = aisf.TextFamily10;
+                                    PlanetBlock.Text = DisplayLabels[PlanetNo];
+                                    PlanetBlock.FontFamily = ChartFonts.TextFamily10;
                                     PlanetBlock.FontSize = PlanetFontSize;
 
                                     if (Signs.Length > 0) {
@@ -484,7 +484,7 @@ namespace Horoscope {
                                         ApplyTextLayout(Signs[0]["Align"].ToString(), ScaleOfIX, ScaleOfIY, Convert.ToDouble(Signs[0]["Width"]), Convert.ToDouble(Signs[0]["Height"]), Convert.ToInt32(Signs[0]["Angle"]), ref PlanetBlock);
                                     } else
                                         PlanetBlock.TextAlignment = TextAlignment.Center;
-                                    PlanetBlock.Foreground = new SolidColorBrush(airi.ColorRampA[aipa]);
+                                    PlanetBlock.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
                                     Canvas.SetLeft(PlanetBlock, PosX);
                                     Canvas.SetTop(PlanetBlock, PosY);
                                     canvasPopulationPlotSeprate.Children.Add(PlanetBlock);
@@ -501,16 +501,16 @@ namespace Horoscope {
                             if (aipr > 12)
                                 aipr -= 12;
                             //
-                            if (aiom == 62) { //Print only the the no of Chart according user choice
+                            if (ChartTypeCode == 62) { //Print only the the no of Chart according user choice
                                 // HouseIndex + 2 is used because HouseSequence[1] was already used
-                                // for the first house. Past the end, aipd becomes 0.
+                                // for the first house. Past the end, HouseSign becomes 0.
                                 if (HouseIndex + 2 < HouseSequence.Length)
-                                    aipd = HouseSequence[HouseIndex + 2]; //HouseIndex=0 Second House HouseIndex=1 Third House
+                                    HouseSign = HouseSequence[HouseIndex + 2]; //HouseIndex=0 Second House HouseIndex=1 Third House
                                 else
-                                    aipd = 0;
+                                    HouseSign = 0;
 
                             } else { //Start from first House
-                                aipd = CenterY;
+                                HouseSign = CenterY;
                             }
 
                         }
@@ -528,10 +528,10 @@ namespace Horoscope {
                 aiti.Background = null;
                 aiti.Children.Clear();
                 if (UseAltTheme) {
-                    airi = GlobalState.DefaultScheme; //Color
+                    ColorScheme = GlobalState.DefaultScheme; //Color
 
                 } else {
-                    airi = GlobalState.FontScheme; //Color
+                    ColorScheme = GlobalState.FontScheme; //Color
                 }
 
                 string sqlStr = "";
@@ -583,9 +583,9 @@ namespace Horoscope {
 
                 // Black styles use the BWChart folder, and any other style the colour folder.
                 if (ChartStyleName.StartsWith("Black"))
-                    aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
+                    ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\BWChart\\ChartImage\\";
                 else
-                    aiqu = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
+                    ChartImageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Charts\\ChartImage\\";
 
                 if (j != "") {
                     if (BorderName != "None") {
@@ -619,28 +619,28 @@ namespace Horoscope {
                 // The inner scale is the panel size divided by the border design size. For
                 // example, a 600-wide panel with a BorderW of 300 gives 2.0, so an InnerX of 50
                 // places the inner chart at 100.
-                InnerChartWidth = aish / BorderWidth;
-                InnerChartHeight = aisi / BorderHeight;
+                InnerChartWidth = DesignWidth / BorderWidth;
+                InnerChartHeight = DesignHeight / BorderHeight;
 
-                aitg.Width = aish;
-                aitg.Height = aisi;
+                aitg.Width = DesignWidth;
+                aitg.Height = DesignHeight;
 
 
-                aist = 0;
-                aisu = 0;
-                aisv = Convert.ToDouble(BorderDesignTable.Rows[0]["InnerW"]) * InnerChartWidth;
-                aisw = Convert.ToDouble(BorderDesignTable.Rows[0]["InnerH"]) * InnerChartHeight;
+                DesignOffsetX = 0;
+                DesignOffsetY = 0;
+                InnerWidth = Convert.ToDouble(BorderDesignTable.Rows[0]["InnerW"]) * InnerChartWidth;
+                InnerHeight = Convert.ToDouble(BorderDesignTable.Rows[0]["InnerH"]) * InnerChartHeight;
 
 
 
                 Canvas.SetTop(aiti, Convert.ToDouble(BorderDesignTable.Rows[0]["InnerY"]) * InnerChartHeight);
                 Canvas.SetLeft(aiti, Convert.ToDouble(BorderDesignTable.Rows[0]["InnerX"]) * InnerChartWidth);
-                aiti.Width = aisv;
-                aiti.Height = aisw;
+                aiti.Width = InnerWidth;
+                aiti.Height = InnerHeight;
                 // InnerScale relates the inner height to BorderScale rather than to the panel
                 // size, so it can differ from InnerChartHeight.
                 double InnerScale = Convert.ToDouble(BorderDesignTable.Rows[0]["InnerH"]) * (BorderScale / BorderHeight);
-                PlotChart2(aisv, aisw, InnerScale);
+                PlotChart2(InnerWidth, InnerHeight, InnerScale);
 
             } catch (Exception ex) {
                 MessageBox.Show(ex.Message + "ShannadiChakra()");

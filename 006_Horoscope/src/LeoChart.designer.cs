@@ -33,10 +33,10 @@ namespace Horoscope {
                 aisq = Convert.ToDouble(dt.Rows[0]["ChartY"]);
 
 
-                aisr = Convert.ToDouble(dt.Rows[0]["ChartW"]);
-                aiss = Convert.ToDouble(dt.Rows[0]["ChartH"]);
-                c1=aisv/aisr;
-                c2=aisw/aiss;
+                DesignChartWidth = Convert.ToDouble(dt.Rows[0]["ChartW"]);
+                DesignChartHeight = Convert.ToDouble(dt.Rows[0]["ChartH"]);
+                c1=InnerWidth/DesignChartWidth;
+                c2=InnerHeight/DesignChartHeight;
                 rt=c1;
                 if (rt>c2)
                 {
@@ -45,10 +45,10 @@ namespace Horoscope {
                 aiti.Children.Clear();
                 for (int s = 0; s < dt.Rows.Count; s++)
                 {
-                    x1 = (Convert.ToDouble(dt.Rows[s]["X1"])+aist) * c1;
-                    x2 = (Convert.ToDouble(dt.Rows[s]["X2"])+aist) * c1;
-                    y1 = (Convert.ToDouble(dt.Rows[s]["Y1"])+aisu) * c2;
-                    y2 = (Convert.ToDouble(dt.Rows[s]["Y2"])+aisu) * c2;
+                    x1 = (Convert.ToDouble(dt.Rows[s]["X1"])+DesignOffsetX) * c1;
+                    x2 = (Convert.ToDouble(dt.Rows[s]["X2"])+DesignOffsetX) * c1;
+                    y1 = (Convert.ToDouble(dt.Rows[s]["Y1"])+DesignOffsetY) * c2;
+                    y2 = (Convert.ToDouble(dt.Rows[s]["Y2"])+DesignOffsetY) * c2;
                     w = Math.Abs(Convert.ToDouble(dt.Rows[s]["X2"]) - Convert.ToDouble(dt.Rows[s]["X1"])) * c1;
                     h = Math.Abs(Convert.ToDouble(dt.Rows[s]["Y2"]) - Convert.ToDouble(dt.Rows[s]["Y1"])) * c2;
                     if (dt.Rows[s]["ObjectName"].ToString() == "line")
@@ -66,168 +66,168 @@ namespace Horoscope {
                     }
                     else if (dt.Rows[s]["ObjectName"].ToString() == "Rect")
                     {
-                        aisy = new System.Windows.Shapes.Rectangle();
-                        aisy.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
+                        DrawnRectangle = new System.Windows.Shapes.Rectangle();
+                        DrawnRectangle.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
                         if (x1 < x2)
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aisy, x1);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnRectangle, x1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aisy, x2);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnRectangle, x2);
                         }
                         if (y1 < y2)
                         {
-                            System.Windows.Controls.Canvas.SetTop(aisy, y1);
+                            System.Windows.Controls.Canvas.SetTop(DrawnRectangle, y1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetTop(aisy, y2);
+                            System.Windows.Controls.Canvas.SetTop(DrawnRectangle, y2);
                         }
-                        aisy.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
-                        aisy.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
-                        aisy.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
-                        aisy.Width = w;
-                        aisy.Height = h;
-                        aiti.Children.Add(aisy);
+                        DrawnRectangle.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
+                        DrawnRectangle.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
+                        DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
+                        DrawnRectangle.Width = w;
+                        DrawnRectangle.Height = h;
+                        aiti.Children.Add(DrawnRectangle);
                     }
                     else if (dt.Rows[s]["ObjectName"].ToString() == "FRect")
                     {
-                        aisy = new System.Windows.Shapes.Rectangle();
-                        aisy.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
-                        aisy.Fill = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
+                        DrawnRectangle = new System.Windows.Shapes.Rectangle();
+                        DrawnRectangle.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
+                        DrawnRectangle.Fill = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
                         if (x1 < x2)
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aisy, x1);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnRectangle, x1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aisy, x2);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnRectangle, x2);
                         }
                         if (y1 < y2)
                         {
-                            System.Windows.Controls.Canvas.SetTop(aisy, y1);
+                            System.Windows.Controls.Canvas.SetTop(DrawnRectangle, y1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetTop(aisy, y2);
+                            System.Windows.Controls.Canvas.SetTop(DrawnRectangle, y2);
                         }
-                        aisy.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
-                        aisy.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
-                        aisy.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
-                        aisy.Width = w;
-                        aisy.Height = h;
-                        aiti.Children.Add(aisy);
+                        DrawnRectangle.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
+                        DrawnRectangle.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
+                        DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
+                        DrawnRectangle.Width = w;
+                        DrawnRectangle.Height = h;
+                        aiti.Children.Add(DrawnRectangle);
                     }
                     else if (dt.Rows[s]["ObjectName"].ToString() == "Circle")
                     {
-                        aita = new System.Windows.Shapes.Ellipse();
-                        aita.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
+                        DrawnEllipse = new System.Windows.Shapes.Ellipse();
+                        DrawnEllipse.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
                         if (x1 < x2)
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aita, x1);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnEllipse, x1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aita, x2);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnEllipse, x2);
                         }
                         if (y1 < y2)
                         {
-                            System.Windows.Controls.Canvas.SetTop(aita, y1);
+                            System.Windows.Controls.Canvas.SetTop(DrawnEllipse, y1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetTop(aita, y2);
+                            System.Windows.Controls.Canvas.SetTop(DrawnEllipse, y2);
                         }
-                        aita.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
-                        aita.Width = w;
-                        aita.Height = w;
-                        aiti.Children.Add(aita);
+                        DrawnEllipse.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
+                        DrawnEllipse.Width = w;
+                        DrawnEllipse.Height = w;
+                        aiti.Children.Add(DrawnEllipse);
                     }
                     else if (dt.Rows[s]["ObjectName"].ToString() == "FCircle")
                     {
-                        aita = new System.Windows.Shapes.Ellipse();
-                        aita.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
-                        aita.Fill = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
+                        DrawnEllipse = new System.Windows.Shapes.Ellipse();
+                        DrawnEllipse.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
+                        DrawnEllipse.Fill = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
                         if (x1 < x2)
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aita, x1);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnEllipse, x1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aita, x2);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnEllipse, x2);
                         }
                         if (y1 < y2)
                         {
-                            System.Windows.Controls.Canvas.SetTop(aita, y1);
+                            System.Windows.Controls.Canvas.SetTop(DrawnEllipse, y1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetTop(aita, y2);
+                            System.Windows.Controls.Canvas.SetTop(DrawnEllipse, y2);
                         }
-                        aita.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
-                        aita.Width = w;
-                        aita.Height = w;
-                        aiti.Children.Add(aita);
+                        DrawnEllipse.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
+                        DrawnEllipse.Width = w;
+                        DrawnEllipse.Height = w;
+                        aiti.Children.Add(DrawnEllipse);
                     }
                     else if (dt.Rows[s]["ObjectName"].ToString() == "Oval")
                     {
-                        aita = new System.Windows.Shapes.Ellipse();
-                        aita.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
+                        DrawnEllipse = new System.Windows.Shapes.Ellipse();
+                        DrawnEllipse.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
                         if (x1 < x2)
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aita, x1);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnEllipse, x1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aita, x2);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnEllipse, x2);
                         }
                         if (y1 < y2)
                         {
-                            System.Windows.Controls.Canvas.SetTop(aita, y1);
+                            System.Windows.Controls.Canvas.SetTop(DrawnEllipse, y1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetTop(aita, y2);
+                            System.Windows.Controls.Canvas.SetTop(DrawnEllipse, y2);
                         }
-                        aita.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
-                        aita.Width = w;
-                        aita.Height = h;
-                        aiti.Children.Add(aita);
+                        DrawnEllipse.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
+                        DrawnEllipse.Width = w;
+                        DrawnEllipse.Height = h;
+                        aiti.Children.Add(DrawnEllipse);
                     }
                     else if (dt.Rows[s]["ObjectName"].ToString() == "FOval")
                     {
-                        aita = new System.Windows.Shapes.Ellipse();
-                        aita.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
-                        aita.Fill = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
+                        DrawnEllipse = new System.Windows.Shapes.Ellipse();
+                        DrawnEllipse.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
+                        DrawnEllipse.Fill = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
                         if (x1 < x2)
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aita, x1);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnEllipse, x1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetLeft(aita, x2);
+                            System.Windows.Controls.Canvas.SetLeft(DrawnEllipse, x2);
                         }
                         if (y1 < y2)
                         {
-                            System.Windows.Controls.Canvas.SetTop(aita, y1);
+                            System.Windows.Controls.Canvas.SetTop(DrawnEllipse, y1);
                         }
                         else
                         {
-                            System.Windows.Controls.Canvas.SetTop(aita, y2);
+                            System.Windows.Controls.Canvas.SetTop(DrawnEllipse, y2);
                         }
-                        aita.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
-                        aita.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
-                        aita.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
-                        aita.Width = w;
-                        aita.Height = h;
-                        aiti.Children.Add(aita);
+                        DrawnEllipse.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
+                        DrawnEllipse.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
+                        DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
+                        DrawnEllipse.Width = w;
+                        DrawnEllipse.Height = h;
+                        aiti.Children.Add(DrawnEllipse);
                     }
                     else if (dt.Rows[s]["ObjectName"].ToString() == "Poly")
                     {
@@ -236,12 +236,12 @@ namespace Horoscope {
                         double y = 0;
                         double y_ = 0;
                         string[] sp = dt.Rows[s]["Polygon"].ToString().Split(',');
-                        x = (Convert.ToDouble(sp[0])+aist)* c1;
-                        x_ = (Convert.ToDouble(sp[2]) + aist) * c1;
-                        y = (Convert.ToDouble(sp[1]) + aisu) * c2;
-                        y_ = (Convert.ToDouble(sp[3]) + aisu) * c2;
-                        aitc = new System.Windows.Shapes.Path();
-                        aitc.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
+                        x = (Convert.ToDouble(sp[0])+DesignOffsetX)* c1;
+                        x_ = (Convert.ToDouble(sp[2]) + DesignOffsetX) * c1;
+                        y = (Convert.ToDouble(sp[1]) + DesignOffsetY) * c2;
+                        y_ = (Convert.ToDouble(sp[3]) + DesignOffsetY) * c2;
+                        DrawnPath = new System.Windows.Shapes.Path();
+                        DrawnPath.Name = dt.Rows[s]["ObjectName"].ToString() + dt.Rows[s]["ObjectSeq"].ToString();
                         PathFigure caf = new PathFigure();
                         caf.StartPoint = new System.Windows.Point(Convert.ToDouble(x1), Convert.ToDouble(y1));
                         BezierSegment bs = new BezierSegment();
@@ -251,16 +251,16 @@ namespace Horoscope {
                         caf.Segments.Add(bs);
                         PathGeometry peg = new PathGeometry();
                         peg.Figures.Add(caf);
-                        aitc.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
-                        aitc.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
-                        aitc.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
-                        aitc.Data = peg;
-                        aiti.Children.Add(aitc);
+                        DrawnPath.Stroke = GetChartBrush(dt.Rows[s]["LineColor"].ToString());
+                        DrawnPath.StrokeThickness = Convert.ToDouble(dt.Rows[s]["LineWidth"].ToString()) * rt;
+                        DrawnPath.StrokeDashArray = GlobalState.GetDashArray(dt.Rows[s]["LineStyle"].ToString());
+                        DrawnPath.Data = peg;
+                        aiti.Children.Add(DrawnPath);
                     }
                     else if (dt.Rows[s]["ObjectName"].ToString().StartsWith("Img-") == true)
                     {
                         System.Windows.Media.ImageBrush ib = new System.Windows.Media.ImageBrush();
-                        ib.ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(aiqu + dt.Rows[s]["ImgName"].ToString()));
+                        ib.ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(ChartImageFolder + dt.Rows[s]["ImgName"].ToString()));
                         aiti.Background = ib;
                     }
                     else
@@ -293,49 +293,49 @@ namespace Horoscope {
                 string op = "Su";
 
 
-                aips = new int[13, 2];
-                aipt = new int[12, 2];
-                aioh = airm;
+                PlanetTextPositions = new int[13, 2];
+                HouseTextPositions = new int[12, 2];
+                ActiveStyleCode = ChartStyleNo;
                 DataTable zs = new DataTable();
                 double c1 = 1;
                 double c2 = 1;
-                c1 = aisv / aisr;
-                c2 = aisw / aiss;
-                size = size / aiss;
+                c1 = InnerWidth / DesignChartWidth;
+                c2 = InnerHeight / DesignChartHeight;
+                size = size / DesignChartHeight;
                 double rt = c1;
                 if (rt > size)
                 {
                     rt = size;
                 }
-                ScaleX = aist + (ScaleX * c1);
-                aisk = aisu + (aisk * c2);
+                ScaleX = DesignOffsetX + (ScaleX * c1);
+                OriginY = DesignOffsetY + (OriginY * c2);
                 double rt_ = c1;
                 if (c2 > c1)
                 {
                     rt_ = c2;
                 }
                 rt_ = (c1 + c2) / 2;
-                double fth = (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa);
-                aisd = (int)aisf.TextSize10;
+                double fth = (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset);
+                CurrentFontSize = (int)ChartFonts.TextSize10;
                 if (ChartVariant != 0 && ChartVariant != 11)
                 {
-                    aisd = (int)(aisf.TextSize10 - 5.0);
+                    CurrentFontSize = (int)(ChartFonts.TextSize10 - 5.0);
                 }
-                aisd = aisd + aisa;
-                aisd = (int)(aisd * rt_);
+                CurrentFontSize = CurrentFontSize + FontSizeOffset;
+                CurrentFontSize = (int)(CurrentFontSize * rt_);
                 fth = (int)(fth * rt_);
-                AscendantName = GlobalState.ExpandTemplateSegments(aisg.GetString("AstroMunthaNm"), ref aisg)[0];
+                AscendantName = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroMunthaNm"), ref LanguageResources)[0];
                 HouseIndex = 0;
                 while (HouseIndex < 13)
                 {
-                    aion[HouseIndex] = airp[HouseIndex];
+                    DisplayLabels[HouseIndex] = airp[HouseIndex];
                     HouseIndex++;
                 }
-                aion[10] = AscendantName;
+                DisplayLabels[10] = AscendantName;
                 System.Windows.Controls.TextBlock tx;
 
                 string ar = "";
-                aipd = aiod[0];
+                HouseSign = PlanetSignCodes[0];
                 AltCounter = 0;
                 ar = "Select * from ChartPopMaster where PopulationName like '" + (populationName ?? "").Replace("'", "''") + "' and LanguageCode=0 order by PopulationNo";
                 DataTable zsr = DallaRa.DBModule.GetDataTable(ar, "ChartMaster", false);
@@ -345,57 +345,57 @@ namespace Horoscope {
                     HouseIndex = 0;
                     while (HouseIndex < 12)
                     {
-                        aipp = 0;
-                        aipa = 1;
-                        while (aipa <= 10)
+                        PopulationBase = 0;
+                        PlanetNo = 1;
+                        while (PlanetNo <= 10)
                         {
-                            if (aiod[aipa] == aipd)
+                            if (PlanetSignCodes[PlanetNo] == HouseSign)
                             {
-                                aipp++;
+                                PopulationBase++;
                             }
-                            aipa++;
+                            PlanetNo++;
                         }
-                        aipa = 0;
-                        aipp++;
+                        PlanetNo = 0;
+                        PopulationBase++;
                         DataRow[] dr;
                         do
                         {
-                            dr = zsr.Select("HouseNo=" + (HouseIndex + 1) + " and Population=" + (aipp + aipa), "PopulationNo ASC");
+                            dr = zsr.Select("HouseNo=" + (HouseIndex + 1) + " and Population=" + (PopulationBase + PlanetNo), "PopulationNo ASC");
                             if (dr.Length > 0)
                             {
                                 break;
                             }
-                            aipa++;
+                            PlanetNo++;
                         }
-                        while (aipa < 15);
-                        op = aioo[aipd - 1];
+                        while (PlanetNo < 15);
+                        op = NumberLabels[HouseSign - 1];
                         x = 0;
                         y = 0;
                         if (dr.Length > 0)
                         {
                             size = Convert.ToDouble(dr[0]["FontSize"]) / 10.0 * rt;
-                            fth = ((Convert.ToInt32(dr[0]["FontSize"])) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * rt_;
-                            aisd = Convert.ToInt32(((Convert.ToInt32(dr[0]["FontSize"])) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * (rt_));
+                            fth = ((Convert.ToInt32(dr[0]["FontSize"])) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * rt_;
+                            CurrentFontSize = Convert.ToInt32(((Convert.ToInt32(dr[0]["FontSize"])) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * (rt_));
                             if (ChartVariant != 0 && ChartVariant != 11)
                             {
-                                aisd = (int)(aisd * 0.8);
+                                CurrentFontSize = (int)(CurrentFontSize * 0.8);
                             }
-                            sp = CalculatePopulationOffset(Convert.ToInt32(dr[0]["X"]), Convert.ToInt32(dr[0]["Y"]), dr[0]["Align"].ToString(), (size), op.Length, ScaleX, aisk, c1, c2, Convert.ToDouble(dr[0]["Width"]));
+                            sp = CalculatePopulationOffset(Convert.ToInt32(dr[0]["X"]), Convert.ToInt32(dr[0]["Y"]), dr[0]["Align"].ToString(), (size), op.Length, ScaleX, OriginY, c1, c2, Convert.ToDouble(dr[0]["Width"]));
                             x = Convert.ToInt32(sp[0]);
                             y = Convert.ToInt32(sp[1]);
                         }
 
 
 
-                        aipt[HouseIndex, 0] = x;
-                        aipt[HouseIndex, 1] = y;
+                        HouseTextPositions[HouseIndex, 0] = x;
+                        HouseTextPositions[HouseIndex, 1] = y;
                         tx = new System.Windows.Controls.TextBlock();
                         tx.Uid = "tx" + HouseIndex.ToString();
-                        tx.Text = aioo[aipd - 1].ToString();
+                        tx.Text = NumberLabels[HouseSign - 1].ToString();
                         
-                        tx.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampB[aipd - 1]);
-                        tx.FontFamily = aisf.TextFamily25;
-                        tx.FontSize = aisd;
+                        tx.Foreground = new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampB[HouseSign - 1]);
+                        tx.FontFamily = ChartFonts.TextFamily25;
+                        tx.FontSize = CurrentFontSize;
                         if (dr.Length > 0)
                         {
                             ApplyTextLayout(dr[0]["Align"].ToString(), c1, c2, Convert.ToDouble(dr[0]["Width"]), Convert.ToDouble(dr[0]["Height"]), Convert.ToInt32(dr[0]["Angle"]), ref tx);
@@ -410,37 +410,37 @@ namespace Horoscope {
                         aiti.Children.Add(tx);
 
                         AltCounter = 0;
-                        aipa = 1;
-                        while (aipa <= 10)
+                        PlanetNo = 1;
+                        while (PlanetNo <= 10)
                         {
-                            if (aiod[aipa] == aipd)
+                            if (PlanetSignCodes[PlanetNo] == HouseSign)
                             {
                                 AltCounter++;
-                                op = aion[aipa];
+                                op = DisplayLabels[PlanetNo];
                                 x = 0;
                                 y = 0;
                                 if (dr.Length > 0)
                                 {
                                     size = Convert.ToDouble(dr[AltCounter]["FontSize"]) / 10.0 * rt;
-                                    fth = ((Convert.ToInt32(dr[AltCounter]["FontSize"])) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * (rt_);
-                                    aisd = Convert.ToInt32(((Convert.ToInt32(dr[AltCounter]["FontSize"])) + (aisf.TextSize10 - GlobalState.BitFieldWidth + aisa)) * (rt_));
+                                    fth = ((Convert.ToInt32(dr[AltCounter]["FontSize"])) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * (rt_);
+                                    CurrentFontSize = Convert.ToInt32(((Convert.ToInt32(dr[AltCounter]["FontSize"])) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * (rt_));
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                     {
-                                        aisd = (int)(aisd * 0.8);
+                                        CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                     }
-                                    sp = CalculatePopulationOffset(Convert.ToInt32(dr[AltCounter]["X"]), Convert.ToInt32(dr[AltCounter]["Y"]), dr[AltCounter]["Align"].ToString(), (size), op.Length, ScaleX, aisk, c1, c2, Convert.ToDouble(dr[AltCounter]["Width"]));
+                                    sp = CalculatePopulationOffset(Convert.ToInt32(dr[AltCounter]["X"]), Convert.ToInt32(dr[AltCounter]["Y"]), dr[AltCounter]["Align"].ToString(), (size), op.Length, ScaleX, OriginY, c1, c2, Convert.ToDouble(dr[AltCounter]["Width"]));
                                     x = Convert.ToInt32(sp[0]);
                                     y = Convert.ToInt32(sp[1]);
                                 }
 
 
 
-                                aips[aipa, 0] = x;
-                                aips[aipa, 1] = y;
+                                PlanetTextPositions[PlanetNo, 0] = x;
+                                PlanetTextPositions[PlanetNo, 1] = y;
                                 tx = new System.Windows.Controls.TextBlock();
-                                tx.Text = aion[aipa];
+                                tx.Text = DisplayLabels[PlanetNo];
                                 tx.Uid = HouseIndex.ToString();
-                                tx.FontFamily = aisf.TextFamily10;
+                                tx.FontFamily = ChartFonts.TextFamily10;
                                 tx.FontSize = fth;
                                 if (dr.Length > 0)
                                 {
@@ -451,18 +451,18 @@ namespace Horoscope {
                                     tx.TextAlignment = System.Windows.TextAlignment.Center;
                                 }
 
-                                tx.Foreground = new System.Windows.Media.SolidColorBrush(airi.ColorRampA[aipa]);
+                                tx.Foreground = new System.Windows.Media.SolidColorBrush(ColorScheme.ColorRampA[PlanetNo]);
      
                                 System.Windows.Controls.Canvas.SetLeft(tx, x);
                                 System.Windows.Controls.Canvas.SetTop(tx, y);
                                 aiti.Children.Add(tx);
                             }
-                            aipa++;
+                            PlanetNo++;
                         }
-                        aipd++;
-                        if (aipd > 12)
+                        HouseSign++;
+                        if (HouseSign > 12)
                         {
-                            aipd = aipd - 12;
+                            HouseSign = HouseSign - 12;
                         }
                         HouseIndex++;
                     }

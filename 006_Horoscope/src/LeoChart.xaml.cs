@@ -17,43 +17,43 @@ namespace Horoscope
 			Brush brush = new SolidColorBrush(Colors.Black);
 			if (colorName == "ChartLineColor1")
 			{
-				brush = new SolidColorBrush(airi.ThemeColor52);
+				brush = new SolidColorBrush(ColorScheme.ThemeColor52);
 			}
 			else if (colorName == "ChartLineColor2")
 			{
-				brush = new SolidColorBrush(airi.ThemeColor53);
+				brush = new SolidColorBrush(ColorScheme.ThemeColor53);
 			}
 			else if (colorName == "ChartLineColor3")
 			{
-				brush = new SolidColorBrush(airi.ThemeColor54);
+				brush = new SolidColorBrush(ColorScheme.ThemeColor54);
 			}
 			else if (colorName == "ChartLineColor4")
 			{
-				brush = new SolidColorBrush(airi.ThemeColor55);
+				brush = new SolidColorBrush(ColorScheme.ThemeColor55);
 			}
 			else if (colorName == "ChartLineColor5")
 			{
-				brush = new SolidColorBrush(airi.ThemeColor56);
+				brush = new SolidColorBrush(ColorScheme.ThemeColor56);
 			}
 			else if (colorName == "ChartFillColor1")
 			{
-				brush = new SolidColorBrush(airi.ThemeColor57);
+				brush = new SolidColorBrush(ColorScheme.ThemeColor57);
 			}
 			else if (colorName == "ChartFillColor2")
 			{
-				brush = new SolidColorBrush(airi.ThemeColor58);
+				brush = new SolidColorBrush(ColorScheme.ThemeColor58);
 			}
 			else if (colorName == "ChartFillColor3")
 			{
-				brush = new SolidColorBrush(airi.ThemeColor59);
+				brush = new SolidColorBrush(ColorScheme.ThemeColor59);
 			}
 			else if (colorName == "ChartFillColor4")
 			{
-				brush = new SolidColorBrush(airi.ThemeColor60);
+				brush = new SolidColorBrush(ColorScheme.ThemeColor60);
 			}
 			else if (colorName == "ChartBackColor")
 			{
-				brush = new SolidColorBrush(airi.ThemeColor61);
+				brush = new SolidColorBrush(ColorScheme.ThemeColor61);
 			}
 			return brush;
 		}
@@ -65,7 +65,7 @@ namespace Horoscope
 					IsDirty = false;
 					// This reloads the design tables from the given path before every draw, so
 					// design edits show on the next call.
-					GlobalState.LoadChartDesignTables(designPath, airm, aiom, ShowLabels, ref IsDirty);
+					GlobalState.LoadChartDesignTables(designPath, ChartStyleNo, ChartTypeCode, ShowLabels, ref IsDirty);
 					double scaleX = 1;
 					double scaleY = 1;
 					double lineScrF = 1;
@@ -77,13 +77,13 @@ namespace Horoscope
 						// ChartH are the divisors for the scale factors below.
 						aisp = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[0]["ChartX"]);
 						aisq = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[0]["ChartY"]);
-						aisr = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[0]["ChartW"]);
-						aiss = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[0]["ChartH"]);
+						DesignChartWidth = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[0]["ChartW"]);
+						DesignChartHeight = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[0]["ChartH"]);
 						// The scale factors map design units onto the drawing area, separately for
 						// each axis. The drawing fills the area rather than keeping the design's
 						// aspect ratio.
-						double ratioX = aisv / aisr;
-						double ratioY = aisw / aiss;
+						double ratioX = InnerWidth / DesignChartWidth;
+						double ratioY = InnerHeight / DesignChartHeight;
 						scaleX = ratioX;
 						scaleY = ratioY;
 						// Stroke thickness is scaled by the smaller of the two ratios. This keeps
@@ -107,10 +107,10 @@ namespace Horoscope
 						{
 							// The offset is added before scaling, so it is scaled too. With X1 10,
 							// an offset of 5 and scaleX 2, the result is 30.
-							x1 = (Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["X1"]) + aist) * scaleX;
-							x2 = (Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["X2"]) + aist) * scaleX;
-							y1 = (Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["Y1"]) + aisu) * scaleY;
-							y2 = (Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["Y2"]) + aisu) * scaleY;
+							x1 = (Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["X1"]) + DesignOffsetX) * scaleX;
+							x2 = (Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["X2"]) + DesignOffsetX) * scaleX;
+							y1 = (Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["Y1"]) + DesignOffsetY) * scaleY;
+							y2 = (Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["Y2"]) + DesignOffsetY) * scaleY;
 							// Width and height come from the raw difference between the corners.
 							// The offsets cancel out, and only the scale applies. With X1 10, X2
 							// 40 and scaleX 2, the width is 60.
@@ -135,140 +135,140 @@ namespace Horoscope
 							}
 							else if (GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() == "Rect")
 							{
-								aisy = new Rectangle();
-								aisy.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
+								DrawnRectangle = new Rectangle();
+								DrawnRectangle.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
 								// Stored corners may come in either order. The smaller scaled
 								// coordinate becomes the top-left, so a shape drawn from
 								// bottom-right to top-left still lands in place.
 								if (x1 < x2)
 								{
-									Canvas.SetLeft(aisy, x1);
+									Canvas.SetLeft(DrawnRectangle, x1);
 								}
-								else Canvas.SetLeft(aisy, x2);
+								else Canvas.SetLeft(DrawnRectangle, x2);
 								if (y1 < y2)
 								{
-									Canvas.SetTop(aisy, y1);
+									Canvas.SetTop(DrawnRectangle, y1);
 								}
-								else Canvas.SetTop(aisy, y2);
-								aisy.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
-								aisy.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
-								aisy.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
-								aisy.Width = width;
-								aisy.Height = height;
-								aiti.Children.Add(aisy);
+								else Canvas.SetTop(DrawnRectangle, y2);
+								DrawnRectangle.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
+								DrawnRectangle.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
+								DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
+								DrawnRectangle.Width = width;
+								DrawnRectangle.Height = height;
+								aiti.Children.Add(DrawnRectangle);
 							}
 							else if (GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() == "FRect")
 							{
-								aisy = new Rectangle();
-								aisy.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
+								DrawnRectangle = new Rectangle();
+								DrawnRectangle.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
 								// Filled shapes use the line colour for both fill and stroke, so
 								// the outline blends into the fill.
-								aisy.Fill = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
+								DrawnRectangle.Fill = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
 								if (x1 < x2)
 								{
-									Canvas.SetLeft(aisy, x1);
+									Canvas.SetLeft(DrawnRectangle, x1);
 								}
-								else Canvas.SetLeft(aisy, x2);
+								else Canvas.SetLeft(DrawnRectangle, x2);
 								if (y1 < y2)
 								{
-									Canvas.SetTop(aisy, y1);
+									Canvas.SetTop(DrawnRectangle, y1);
 								}
-								else Canvas.SetTop(aisy, y2);
-								aisy.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
-								aisy.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
-								aisy.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
-								aisy.Width = width;
-								aisy.Height = height;
-								aiti.Children.Add(aisy);
+								else Canvas.SetTop(DrawnRectangle, y2);
+								DrawnRectangle.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
+								DrawnRectangle.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
+								DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
+								DrawnRectangle.Width = width;
+								DrawnRectangle.Height = height;
+								aiti.Children.Add(DrawnRectangle);
 							}
 							else if (GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() == "Circle")
 							{
-								aita = new Ellipse();
-								aita.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
+								DrawnEllipse = new Ellipse();
+								DrawnEllipse.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
 								if (x1 < x2)
 								{
-									Canvas.SetLeft(aita, x1);
+									Canvas.SetLeft(DrawnEllipse, x1);
 								}
-								else Canvas.SetLeft(aita, x2);
+								else Canvas.SetLeft(DrawnEllipse, x2);
 								if (y1 < y2)
 								{
-									Canvas.SetTop(aita, y1);
+									Canvas.SetTop(DrawnEllipse, y1);
 								}
-								else Canvas.SetTop(aita, y2);
-								aita.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
-								aita.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
-								aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
-								aita.Width = width;
+								else Canvas.SetTop(DrawnEllipse, y2);
+								DrawnEllipse.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
+								DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
+								DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
+								DrawnEllipse.Width = width;
 								// A circle takes the scaled width for both sides, so it stays
 								// round even when the horizontal and vertical scales differ. Its
 								// stored Y extent is not used for size.
-								aita.Height = width;
-								aiti.Children.Add(aita);
+								DrawnEllipse.Height = width;
+								aiti.Children.Add(DrawnEllipse);
 							}
 							else if (GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() == "FCircle")
 							{
-								aita = new Ellipse();
-								aita.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
-								aita.Fill = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
+								DrawnEllipse = new Ellipse();
+								DrawnEllipse.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
+								DrawnEllipse.Fill = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
 								if (x1 < x2)
 								{
-									Canvas.SetLeft(aita, x1);
+									Canvas.SetLeft(DrawnEllipse, x1);
 								}
-								else Canvas.SetLeft(aita, x2);
+								else Canvas.SetLeft(DrawnEllipse, x2);
 								if (y1 < y2)
 								{
-									Canvas.SetTop(aita, y1);
+									Canvas.SetTop(DrawnEllipse, y1);
 								}
-								else Canvas.SetTop(aita, y2);
-								aita.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
-								aita.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
-								aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
-								aita.Width = width;
-								aita.Height = width;
-								aiti.Children.Add(aita);
+								else Canvas.SetTop(DrawnEllipse, y2);
+								DrawnEllipse.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
+								DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
+								DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
+								DrawnEllipse.Width = width;
+								DrawnEllipse.Height = width;
+								aiti.Children.Add(DrawnEllipse);
 							}
 							else if (GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() == "Oval")
 							{
-								aita = new Ellipse();
-								aita.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
+								DrawnEllipse = new Ellipse();
+								DrawnEllipse.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
 								if (x1 < x2)
 								{
-									Canvas.SetLeft(aita, x1);
+									Canvas.SetLeft(DrawnEllipse, x1);
 								}
-								else Canvas.SetLeft(aita, x2);
+								else Canvas.SetLeft(DrawnEllipse, x2);
 								if (y1 < y2)
 								{
-									Canvas.SetTop(aita, y1);
+									Canvas.SetTop(DrawnEllipse, y1);
 								}
-								else Canvas.SetTop(aita, y2);
-								aita.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
-								aita.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
-								aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
-								aita.Width = width;
-								aita.Height = height;
-								aiti.Children.Add(aita);
+								else Canvas.SetTop(DrawnEllipse, y2);
+								DrawnEllipse.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
+								DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
+								DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
+								DrawnEllipse.Width = width;
+								DrawnEllipse.Height = height;
+								aiti.Children.Add(DrawnEllipse);
 							}
 							else if (GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() == "FOval")
 							{
-								aita = new Ellipse();
-								aita.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
-								aita.Fill = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
+								DrawnEllipse = new Ellipse();
+								DrawnEllipse.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
+								DrawnEllipse.Fill = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
 								if (x1 < x2)
 								{
-									Canvas.SetLeft(aita, x1);
+									Canvas.SetLeft(DrawnEllipse, x1);
 								}
-								else Canvas.SetLeft(aita, x2);
+								else Canvas.SetLeft(DrawnEllipse, x2);
 								if (y1 < y2)
 								{
-									Canvas.SetTop(aita, y1);
+									Canvas.SetTop(DrawnEllipse, y1);
 								}
-								else Canvas.SetTop(aita, y2);
-								aita.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
-								aita.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
-								aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
-								aita.Width = width;
-								aita.Height = height;
-								aiti.Children.Add(aita);
+								else Canvas.SetTop(DrawnEllipse, y2);
+								DrawnEllipse.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
+								DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
+								DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
+								DrawnEllipse.Width = width;
+								DrawnEllipse.Height = height;
+								aiti.Children.Add(DrawnEllipse);
 							}
 							else if (GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() == "Poly")
 							{
@@ -283,12 +283,12 @@ namespace Horoscope
 								// order x1, y1, x2, y2. It must have at least four comma-separated
 								// numbers, or indexing throws and the catch below ends the whole
 								// drawing.
-								controlX1 = (Convert.ToDouble(parts[0]) + aist) * scaleX;
-								controlX2 = (Convert.ToDouble(parts[2]) + aist) * scaleX;
-								controlY1 = (Convert.ToDouble(parts[1]) + aisu) * scaleY;
-								controlY2 = (Convert.ToDouble(parts[3]) + aisu) * scaleY;
-								aitc = new Path();
-								aitc.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
+								controlX1 = (Convert.ToDouble(parts[0]) + DesignOffsetX) * scaleX;
+								controlX2 = (Convert.ToDouble(parts[2]) + DesignOffsetX) * scaleX;
+								controlY1 = (Convert.ToDouble(parts[1]) + DesignOffsetY) * scaleY;
+								controlY2 = (Convert.ToDouble(parts[3]) + DesignOffsetY) * scaleY;
+								DrawnPath = new Path();
+								DrawnPath.Name = GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChartDesignTable.Rows[i]["ObjectSeq"].ToString();
 								PathFigure figure = new PathFigure();
 								// The row's own corner points become the curve's start and end.
 								// The Polygon points only bend it.
@@ -300,16 +300,16 @@ namespace Horoscope
 								figure.Segments.Add(bezier);
 								PathGeometry geometry = new PathGeometry();
 								geometry.Figures.Add(figure);
-								aitc.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
-								aitc.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
-								aitc.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
-								aitc.Data = geometry;
-								aiti.Children.Add(aitc);
+								DrawnPath.Stroke = GetChartBrush(GlobalState.ChartDesignTable.Rows[i]["LineColor"].ToString());
+								DrawnPath.StrokeThickness = Convert.ToDouble(GlobalState.ChartDesignTable.Rows[i]["LineWidth"].ToString()) * lineScrF;
+								DrawnPath.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChartDesignTable.Rows[i]["LineStyle"].ToString());
+								DrawnPath.Data = geometry;
+								aiti.Children.Add(DrawnPath);
 							}
 							else if (GlobalState.ChartDesignTable.Rows[i]["ObjectName"].ToString().StartsWith("Img-"))
 							{
 								ImageBrush imgBrush = new ImageBrush();
-								imgBrush.ImageSource = new BitmapImage(new Uri(aiqu + GlobalState.ChartDesignTable.Rows[i]["ImgName"].ToString()));
+								imgBrush.ImageSource = new BitmapImage(new Uri(ChartImageFolder + GlobalState.ChartDesignTable.Rows[i]["ImgName"].ToString()));
 								// The image becomes the background of the whole drawing area, not
 								// a positioned child. If several image rows exist, the last one
 								// wins.

@@ -24,7 +24,7 @@ namespace Horoscope
                 IsDirty = false;
                 // IsDirty is reset first and then passed by reference, so after the load it
                 // reflects only this load.
-                GlobalState.LoadChalitDesign(WorkDBPath, airm, aiom, ShowLabels, ref IsDirty);
+                GlobalState.LoadChalitDesign(WorkDBPath, ChartStyleNo, ChartTypeCode, ShowLabels, ref IsDirty);
                 double ratioX = 1;
                 double ratioY = 1;
                 double strokeRatio = 1;
@@ -35,14 +35,14 @@ namespace Horoscope
                     // share the same frame.
                     aisp = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[0]["ChartX"]);
                     aisq = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[0]["ChartY"]);
-                    aisr = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[0]["ChartW"]);
-                    aiss = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[0]["ChartH"]);
+                    DesignChartWidth = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[0]["ChartW"]);
+                    DesignChartHeight = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[0]["ChartH"]);
 
                     // Stored positions are in design units, and these ratios map them onto the
                     // canvas. For example, a stored width of 400 drawn into 200 gives ratioX =
                     // 0.5.
-                    ratioX = aisv / aisr;
-                    ratioY = aisw / aiss;
+                    ratioX = InnerWidth / DesignChartWidth;
+                    ratioY = InnerHeight / DesignChartHeight;
                     // Strokes scale by the smaller of the two ratios, so lines never thicken past
                     // the tighter axis. With ratioX 0.5 and ratioY 0.75, a width of 4 becomes 2.
                     if (ratioX > ratioY)
@@ -67,10 +67,10 @@ namespace Horoscope
                     // above earlier ones.
                     for (int i = 0; i < GlobalState.ChalitDesignTable.Rows.Count; i++)
                     {
-                        X1 = (Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["X1"]) + aist) * ratioX;
-                        X2 = (Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["X2"]) + aist) * ratioX;
-                        Y1 = (Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["Y1"]) + aisu) * ratioY;
-                        Y2 = (Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["Y2"]) + aisu) * ratioY;
+                        X1 = (Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["X1"]) + DesignOffsetX) * ratioX;
+                        X2 = (Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["X2"]) + DesignOffsetX) * ratioX;
+                        Y1 = (Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["Y1"]) + DesignOffsetY) * ratioY;
+                        Y2 = (Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["Y2"]) + DesignOffsetY) * ratioY;
 
                         // Width and height come from the raw difference, so the offset cancels out
                         // and only the ratio applies. Abs lets rows store their corners in either
@@ -96,92 +96,92 @@ namespace Horoscope
                         }
                         else if (GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() == "Rect")
                         {
-                            aisy = new Rectangle();
-                            aisy.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
+                            DrawnRectangle = new Rectangle();
+                            DrawnRectangle.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
                             // The top-left is the smaller of each corner pair, matching the Abs
                             // size above, so a row stored right-to-left or bottom-to-top lands in
                             // the same place.
-                            if (X1 < X2) { Canvas.SetLeft(aisy, X1); } else { Canvas.SetLeft(aisy, X2); }
-                            if (Y1 < Y2) { Canvas.SetTop(aisy, Y1); } else { Canvas.SetTop(aisy, Y2); }
-                            aisy.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
-                            aisy.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
-                            aisy.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
-                            aisy.Width = W;
-                            aisy.Height = H;
-                            aiti.Children.Add(aisy);
+                            if (X1 < X2) { Canvas.SetLeft(DrawnRectangle, X1); } else { Canvas.SetLeft(DrawnRectangle, X2); }
+                            if (Y1 < Y2) { Canvas.SetTop(DrawnRectangle, Y1); } else { Canvas.SetTop(DrawnRectangle, Y2); }
+                            DrawnRectangle.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
+                            DrawnRectangle.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
+                            DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
+                            DrawnRectangle.Width = W;
+                            DrawnRectangle.Height = H;
+                            aiti.Children.Add(DrawnRectangle);
                         }
                         else if (GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() == "FRect")
                         {
-                            aisy = new Rectangle();
-                            aisy.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
+                            DrawnRectangle = new Rectangle();
+                            DrawnRectangle.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
                             // Fill and stroke share the LineColor column, so filled shapes have no
                             // separate outline colour.
-                            aisy.Fill = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
-                            if (X1 < X2) { Canvas.SetLeft(aisy, X1); } else { Canvas.SetLeft(aisy, X2); }
-                            if (Y1 < Y2) { Canvas.SetTop(aisy, Y1); } else { Canvas.SetTop(aisy, Y2); }
-                            aisy.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
-                            aisy.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
-                            aisy.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
-                            aisy.Width = W;
-                            aisy.Height = H;
-                            aiti.Children.Add(aisy);
+                            DrawnRectangle.Fill = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
+                            if (X1 < X2) { Canvas.SetLeft(DrawnRectangle, X1); } else { Canvas.SetLeft(DrawnRectangle, X2); }
+                            if (Y1 < Y2) { Canvas.SetTop(DrawnRectangle, Y1); } else { Canvas.SetTop(DrawnRectangle, Y2); }
+                            DrawnRectangle.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
+                            DrawnRectangle.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
+                            DrawnRectangle.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
+                            DrawnRectangle.Width = W;
+                            DrawnRectangle.Height = H;
+                            aiti.Children.Add(DrawnRectangle);
                         }
                         else if (GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() == "Circle")
                         {
-                            aita = new Ellipse();
-                            aita.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
-                            if (X1 < X2) { Canvas.SetLeft(aita, X1); } else { Canvas.SetLeft(aita, X2); }
-                            if (Y1 < Y2) { Canvas.SetTop(aita, Y1); } else { Canvas.SetTop(aita, Y2); }
-                            aita.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
+                            if (X1 < X2) { Canvas.SetLeft(DrawnEllipse, X1); } else { Canvas.SetLeft(DrawnEllipse, X2); }
+                            if (Y1 < Y2) { Canvas.SetTop(DrawnEllipse, Y1); } else { Canvas.SetTop(DrawnEllipse, Y2); }
+                            DrawnEllipse.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
                             // A circle uses W for both sides, so a row whose height differs from
                             // its width still draws round, sized by the horizontal extent. Use
                             // Oval when the height matters.
-                            aita.Width = W;
-                            aita.Height = W;
-                            aiti.Children.Add(aita);
+                            DrawnEllipse.Width = W;
+                            DrawnEllipse.Height = W;
+                            aiti.Children.Add(DrawnEllipse);
                         }
                         else if (GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() == "FCircle")
                         {
-                            aita = new Ellipse();
-                            aita.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
-                            aita.Fill = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
-                            if (X1 < X2) { Canvas.SetLeft(aita, X1); } else { Canvas.SetLeft(aita, X2); }
-                            if (Y1 < Y2) { Canvas.SetTop(aita, Y1); } else { Canvas.SetTop(aita, Y2); }
-                            aita.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
-                            aita.Width = W;
-                            aita.Height = W;
-                            aiti.Children.Add(aita);
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
+                            DrawnEllipse.Fill = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
+                            if (X1 < X2) { Canvas.SetLeft(DrawnEllipse, X1); } else { Canvas.SetLeft(DrawnEllipse, X2); }
+                            if (Y1 < Y2) { Canvas.SetTop(DrawnEllipse, Y1); } else { Canvas.SetTop(DrawnEllipse, Y2); }
+                            DrawnEllipse.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse.Width = W;
+                            DrawnEllipse.Height = W;
+                            aiti.Children.Add(DrawnEllipse);
                         }
                         else if (GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() == "Oval")
                         {
-                            aita = new Ellipse();
-                            aita.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
-                            if (X1 < X2) { Canvas.SetLeft(aita, X1); } else { Canvas.SetLeft(aita, X2); }
-                            if (Y1 < Y2) { Canvas.SetTop(aita, Y1); } else { Canvas.SetTop(aita, Y2); }
-                            aita.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
-                            aita.Width = W;
-                            aita.Height = H;
-                            aiti.Children.Add(aita);
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
+                            if (X1 < X2) { Canvas.SetLeft(DrawnEllipse, X1); } else { Canvas.SetLeft(DrawnEllipse, X2); }
+                            if (Y1 < Y2) { Canvas.SetTop(DrawnEllipse, Y1); } else { Canvas.SetTop(DrawnEllipse, Y2); }
+                            DrawnEllipse.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse.Width = W;
+                            DrawnEllipse.Height = H;
+                            aiti.Children.Add(DrawnEllipse);
                         }
                         else if (GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() == "FOval")
                         {
-                            aita = new Ellipse();
-                            aita.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
-                            aita.Fill = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
-                            if (X1 < X2) { Canvas.SetLeft(aita, X1); } else { Canvas.SetLeft(aita, X2); }
-                            if (Y1 < Y2) { Canvas.SetTop(aita, Y1); } else { Canvas.SetTop(aita, Y2); }
-                            aita.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
-                            aita.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
-                            aita.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
-                            aita.Width = W;
-                            aita.Height = H;
-                            aiti.Children.Add(aita);
+                            DrawnEllipse = new Ellipse();
+                            DrawnEllipse.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
+                            DrawnEllipse.Fill = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
+                            if (X1 < X2) { Canvas.SetLeft(DrawnEllipse, X1); } else { Canvas.SetLeft(DrawnEllipse, X2); }
+                            if (Y1 < Y2) { Canvas.SetTop(DrawnEllipse, Y1); } else { Canvas.SetTop(DrawnEllipse, Y2); }
+                            DrawnEllipse.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
+                            DrawnEllipse.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
+                            DrawnEllipse.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
+                            DrawnEllipse.Width = W;
+                            DrawnEllipse.Height = H;
+                            aiti.Children.Add(DrawnEllipse);
                         }
                         else if (GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() == "Poly")
                         {
@@ -195,16 +195,16 @@ namespace Horoscope
                             // catch.
                             string[] spoints = GlobalState.ChalitDesignTable.Rows[i]["Polygon"].ToString().Split(',');
 
-                            tx = (Convert.ToDouble(spoints[0]) + aist) * ratioX;
-                            ty = (Convert.ToDouble(spoints[2]) + aist) * ratioX;
-                            by = (Convert.ToDouble(spoints[1]) + aisu) * ratioY;
+                            tx = (Convert.ToDouble(spoints[0]) + DesignOffsetX) * ratioX;
+                            ty = (Convert.ToDouble(spoints[2]) + DesignOffsetX) * ratioX;
+                            by = (Convert.ToDouble(spoints[1]) + DesignOffsetY) * ratioY;
                             // Each control point adds the shared offset before scaling, in the
                             // same way as X1..Y2, so curves stay aligned with the straight shapes
                             // drawn from this row's corners.
-                            bx = (Convert.ToDouble(spoints[3]) + aisu) * ratioY;
+                            bx = (Convert.ToDouble(spoints[3]) + DesignOffsetY) * ratioY;
 
-                            aitc = new Path();
-                            aitc.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
+                            DrawnPath = new Path();
+                            DrawnPath.Name = GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString() + GlobalState.ChalitDesignTable.Rows[i]["ObjectSeq"].ToString();
 
                             PathFigure pf = new PathFigure();
                             // The curve runs from the scaled (X1,Y1) corner to the scaled (X2,Y2)
@@ -221,20 +221,20 @@ namespace Horoscope
                             PathGeometry myPathGeometry = new PathGeometry();
                             myPathGeometry.Figures.Add(pf);
 
-                            aitc.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
-                            aitc.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
-                            aitc.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
-                            aitc.Data = myPathGeometry;
-                            aiti.Children.Add(aitc);
+                            DrawnPath.Stroke = GetChartBrush(GlobalState.ChalitDesignTable.Rows[i]["LineColor"].ToString());
+                            DrawnPath.StrokeThickness = Convert.ToDouble(GlobalState.ChalitDesignTable.Rows[i]["LineWidth"].ToString()) * strokeRatio;
+                            DrawnPath.StrokeDashArray = GlobalState.GetDashArray(GlobalState.ChalitDesignTable.Rows[i]["LineStyle"].ToString());
+                            DrawnPath.Data = myPathGeometry;
+                            aiti.Children.Add(DrawnPath);
                         }
                         else if (GlobalState.ChalitDesignTable.Rows[i]["ObjectName"].ToString().StartsWith("Img-"))
                         {
                             ImageBrush myBrush1 = new ImageBrush();
                             // An image row replaces the canvas background instead of adding a
                             // child. If several image rows exist, the last one read wins. The
-                            // image path is aiqu followed directly by ImgName, with nothing
+                            // image path is ChartImageFolder followed directly by ImgName, with nothing
                             // inserted between them.
-                            myBrush1.ImageSource = new BitmapImage(new Uri(aiqu + GlobalState.ChalitDesignTable.Rows[i]["ImgName"].ToString()));
+                            myBrush1.ImageSource = new BitmapImage(new Uri(ChartImageFolder + GlobalState.ChalitDesignTable.Rows[i]["ImgName"].ToString()));
                             aiti.Background = myBrush1;
                         }
                         else
